@@ -1,0 +1,69 @@
+using System;
+
+using TALDAREN.Business.User;
+using TALDAREN.Business.DataDriven;
+using TALDAREN.Ui.Workflow.Activities;
+
+using TALDAREN.Business.Doc;
+using TALDAREN.Business.Structure;
+using TALDAREN.Business.Global;
+using TALDAREN.Business.Task;
+using TALDAREN.Business.DDOffice;
+using TALDAREN.Business.Events;
+using TALDAREN.Business.Entity;
+using TALDAREN.Business.Outlook;
+using TALDAREN.Business.Workflow;
+
+namespace TALDAREN.Business.Workflow.Requests
+{
+    /// <summary>
+    /// Request that asks the client to create an appointment. The message is carried as a plain
+    /// string payload.
+    /// </summary>
+    [Serializable]
+    public class CreateAppointmentActivityRequestInfo : AActivityRequestInfo
+    {
+
+        #region Constructors
+
+        /// <summary>
+        /// Parameterless constructor for deserialization. It only sets the handler name, so Data
+        /// stays as the base leaves it.
+        /// </summary>
+        public CreateAppointmentActivityRequestInfo()
+            : base()
+        {
+            // Assembly-qualified type name that the client resolves to run this request. Renaming
+            // or moving the invoker type breaks dispatch.
+            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.CreateAppointmentActivityRequestInvoker, IxvoTor";
+        }
+
+        /// <summary>
+        /// Non-broadcast form. It passes the base's no-broadcast flag and id.
+        /// </summary>
+        public CreateAppointmentActivityRequestInfo(int requestId, string name, string message, Guid instanceId, IDDInfoDescriptor sourceObject, IUserInfo userInfo)
+            : this(requestId, name, message, instanceId, sourceObject, AActivityV2.NO_BROADCAST, AActivityV2.NO_BROADCAST_ID, userInfo)
+        {
+
+        }
+
+        public CreateAppointmentActivityRequestInfo(int requestId, string name, string message, Guid instanceId, IDDInfoDescriptor sourceObject, bool broadcast, int broadcastId, IUserInfo userInfo)
+            : base(requestId, name, instanceId, sourceObject, broadcast, broadcastId, userInfo, ActivityRequestDataStringFactory.Instance)
+        {
+            this.Data = message;
+            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.CreateAppointmentActivityRequestInvoker, IxvoTor";
+        }
+
+        #endregion
+
+        #region Properties
+
+        public override string ModelId
+        {
+            // Model key for this request type. Changing it changes how stored or sent requests are
+            // matched to their model.
+            get { return "oe.createapt"; }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+
+using TALDAREN.Business.User;
+using TALDAREN.Ui.Workflow.Activities;
+using TALDAREN.Business.DataDriven;
+
+namespace TALDAREN.Business.Workflow.Requests
+{
+    /// <summary>
+    /// Request that asks the client to make a folder.
+    /// </summary>
+    [Serializable]
+    public class NewFolderActivityRequestInfo : AActivityRequestInfo
+    {
+        #region Constructors
+        public NewFolderActivityRequestInfo()
+            : base()
+        {
+            this.DataFactory = ActivityRequestNewFolderFactory.Instance;
+            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.CreatePrecedentAndPrintActivityRequestInvoker, IxvoTor";
+        }
+
+        public NewFolderActivityRequestInfo(int requestId, string name, Guid instanceId, IDDInfoDescriptor sourceObject, bool broadcast, int broadcastId, IUserInfo userInfo, string folder, string parent)
+            : base(requestId, name, instanceId, sourceObject, broadcast, broadcastId, userInfo, ActivityRequestDataPrecedentFactory.Instance)
+        {
+            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.NewFolderActivityRequestInvoker, IxvoTor";
+            NewFolderActivityRequestData data = new NewFolderActivityRequestData();
+        }
+
+        #endregion
+
+        #region Properties
+        public override string ModelId
+        {
+            // Model key for new-folder requests.
+            get { return "oe.newfolderrequest"; }
+        }
+        #endregion
+
+    }
+}

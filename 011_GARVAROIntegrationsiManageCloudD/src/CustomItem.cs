@@ -1,0 +1,13 @@
+using System;
+using GARVARO.Integrations.iManageCloud.ApiModel.ApiTypes;
+
+namespace GARVARO.Integrations.iManageCloud.Domain
+{
+    /// <summary>
+    /// Serializable domain wrapper over ApiCustomItem that adds no members.
+    /// </summary>
+    [Serializable]
+    public class CustomItem : ApiCustomItem
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using GARVARO.Integrations.iManageCloud.ApiModel.ApiTypes;
+
+namespace GARVARO.Integrations.iManageCloud.Domain
+{
+    public class DocumentUpdateVersionRequest : ApiDocumentUpdateVersionRequest
+    {
+        public DocumentUpdateVersionRequest() : base()
+        {
+            // Creates an empty profile so callers can set fields on it without a null check.
+            DocProfile = new DocProfileClass();
+        }
+    }
+}

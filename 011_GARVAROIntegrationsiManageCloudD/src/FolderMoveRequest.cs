@@ -1,0 +1,11 @@
+using GARVARO.Integrations.iManageCloud.ApiModel.ApiTypes;
+
+namespace GARVARO.Integrations.iManageCloud.Domain
+{
+    /// <summary>
+    /// Move request with exactly the same shape as the API request.
+    /// </summary>
+    public class FolderMoveRequest : ApiFolderMoveRequest
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
+{
+    /// <summary>
+    /// Original has value 0, so it is the default.
+    /// </summary>
+    public enum ReportDefinitionSource
+    {
+        Original,
+        LocalCustomised,
+        Server
+    }
+}

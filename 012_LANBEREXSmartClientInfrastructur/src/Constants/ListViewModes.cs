@@ -1,0 +1,15 @@
+namespace LANBEREX.SmartClient.Infrastructure.Interface.Constants
+{
+	public enum ListViewModes
+	{
+		/// <summary>
+		/// ManageMode has value 0, so it is the default.
+		/// </summary>
+		ManageMode,
+		HostedManageMode,
+		SelectSingleMode,
+		SelectMultipleMode,
+		SelectMultipleTabMode,
+		SideBarSelectMode
+	}
+}

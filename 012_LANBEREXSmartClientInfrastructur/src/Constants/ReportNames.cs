@@ -1,0 +1,9 @@
+namespace LANBEREX.SmartClient.Infrastructure.Interface.Constants
+{
+	/// <summary>
+	/// Has no members yet.
+	/// </summary>
+	public class ReportNames
+	{
+	}
+}

@@ -1,0 +1,10 @@
+namespace LANBEREX.SmartClient.Infrastructure.Interface.Services
+{
+	public interface IDistributorConfig
+	{
+		/// <summary>
+		/// Serializes this config to a string.
+		/// </summary>
+		string SaveToString();
+	}
+}

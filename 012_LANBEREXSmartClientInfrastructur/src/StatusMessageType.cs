@@ -1,0 +1,13 @@
+namespace LANBEREX.SmartClient.Infrastructure.Interface
+{
+    /// <summary>
+    /// ProgressMessage has value 0, so it is the default value.
+    /// </summary>
+    public enum StatusMessageType
+    {
+        ProgressMessage,
+        InformationMessage,
+        FailureMessage,
+        LogonMessage
+    }
+}

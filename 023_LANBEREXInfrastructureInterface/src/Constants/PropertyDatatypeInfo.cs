@@ -1,0 +1,7 @@
+using LANBEREX.Infrastructure.Registry;
+
+namespace LANBEREX.Infrastructure.Interface.Constants
+{
+    // Used in refection to decare enum key/value
+    public class PropertyDataTypeInfo : EnumInfo{}
+}

@@ -1,0 +1,12 @@
+namespace LANBEREX.Infrastructure.Interface.Constants
+{
+	/// <summary>
+	/// Groups scheduled jobs by their origin.
+	/// </summary>
+	public enum ScheduledJobCategory
+	{
+		Infrastructure,
+		User,
+		AutoBillingSchedule
+	}
+}

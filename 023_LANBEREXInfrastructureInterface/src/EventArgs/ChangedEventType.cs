@@ -1,0 +1,14 @@
+namespace LANBEREX.Infrastructure.Interface.EventArgs
+{
+	/// <summary>
+	/// None is the zero value and so is the default for an unset field.
+	/// </summary>
+	public enum ChangedEventType
+	{
+		None,
+		Created,
+		Updated,
+		Deleted,
+		Reset
+	}
+}

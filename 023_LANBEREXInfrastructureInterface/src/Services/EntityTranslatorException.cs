@@ -1,0 +1,23 @@
+using System;
+
+namespace LANBEREX.Infrastructure.Interface.Services
+{
+    /// <summary>
+    /// Serializable so it can cross application domain or remoting boundaries.
+    /// </summary>
+    [Serializable]
+    public class EntityTranslatorException : Exception
+    {
+        public EntityTranslatorException()
+        {
+        }
+
+        public EntityTranslatorException(string message) : base(message)
+        {
+        }
+
+        public EntityTranslatorException(string message, Exception innerException) : base(message, innerException)
+        {
+        }
+    }
+}

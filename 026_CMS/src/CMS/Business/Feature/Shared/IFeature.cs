@@ -1,0 +1,17 @@
+using System;
+
+namespace CMS.Business.Feature.Shared
+{
+	public interface IFeature
+	{
+		Guid Id { get; }
+		string Name { get; }
+		string Version { get; }
+	}
+
+	public interface IFeaturePlugin
+	{
+		string Name { get; }
+		string Version { get; }
+	}
+}

@@ -1,0 +1,5 @@
+namespace CMS.Business.Security.Shared {
+    public static class SecurityMgmtSessionName {
+        public const string NAME = "SecurityMgmtSession";
+    }
+}

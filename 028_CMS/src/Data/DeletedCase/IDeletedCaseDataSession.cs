@@ -1,0 +1,19 @@
+using CMS.Business.Deed;
+using System.Collections;
+using CMS.Data.StoredProcedure;
+using CMS.Data.DataAccess;
+
+namespace CMS.Data.DeletedCase
+{
+    /// <summary>
+    /// Data-access contract for deleted cases.
+    /// </summary>
+    public interface IDeletedCaseDataSession
+    {
+        /// <summary>
+        /// The caller supplies the table to delete from.
+        /// </summary>
+        void Delete(int id, string sqlTableName);
+        ArrayList FindAll();
+    }
+}

@@ -1,0 +1,7 @@
+using System;
+
+namespace CMS.Events
+{
+    [Serializable]
+    public delegate void DirtyEventHandler(object sender, DirtyEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace CMS.Events
+{
+    public delegate void NoArgsDelegate();
+}

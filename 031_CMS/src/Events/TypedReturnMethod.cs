@@ -1,0 +1,4 @@
+namespace CMS.Events
+{
+    public delegate T TypedReturnMethod<T>();
+}

@@ -1,0 +1,30 @@
+namespace TALDAREN.Ui.Office.AddIns
+{
+  using System;
+
+  /// <summary>
+  /// The pipe name and URI are read from the user's environment on every access. Each one is null
+  /// when its variable is unset.
+  /// </summary>
+  public class LibraryBridgeConstants
+  {
+    public static readonly string PIPEENV = "OELibraryPipe";
+    public static readonly string URIENV = "OELibraryUri";
+
+    public static string PIPENAME
+    {
+      get
+      {
+        return Environment.GetEnvironmentVariable(PIPEENV, EnvironmentVariableTarget.User);
+      }
+    }
+
+    public static string URI
+    {
+      get
+      {
+        return Environment.GetEnvironmentVariable(URIENV, EnvironmentVariableTarget.User);
+      }
+    }
+  }
+}

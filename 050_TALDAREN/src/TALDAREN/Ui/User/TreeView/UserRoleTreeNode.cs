@@ -1,0 +1,36 @@
+namespace TALDAREN.Ui.User.TreeView
+{
+    using TALDAREN.Business.User;
+    using TALDAREN.Ui.Images;
+
+    /// <summary>
+    /// User Role Tree Node
+    /// </summary>
+    public class UserRoleTreeNode : BaseTreeNode
+    {
+        private IUserRoleInfo userRoleInfo = null;
+
+        /// <summary>
+        /// UserRoleTreeNode Constructor
+        /// </summary>
+        public UserRoleTreeNode()
+        {
+            SelectedImageIndex = ImageIndex = TALDARENImageList.Instance.User;
+        }
+
+        /// <summary>
+        /// UserRole property
+        /// </summary>
+        public IUserRoleInfo UserRole
+        {
+            get { return userRoleInfo; }
+            set 
+            { 
+                // Unlike the user and group nodes, the role object is kept by reference, not
+                // cloned. A null value throws on the next line.
+                userRoleInfo = value;
+                this.Text = value.Name; 
+            }
+        }
+    }
+}

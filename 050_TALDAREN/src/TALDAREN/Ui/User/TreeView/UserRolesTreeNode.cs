@@ -1,0 +1,21 @@
+using TALDAREN.Ui.Images;
+
+namespace TALDAREN.Ui.User.TreeView
+{
+    /// <summary>
+    /// User Roles Tree Node
+    /// </summary>
+    public class UserRolesTreeNode : BaseTreeNode
+    {
+        /// <summary>
+        /// UserRolesTreeNode Constructor
+        /// </summary>
+        public UserRolesTreeNode()
+        {
+            // This label is shown on the root node. LoadRolesForUser replaces it with a
+            // user-specific label.
+            this.Text = "User Roles";
+            SelectedImageIndex = ImageIndex = TALDARENImageList.Instance.User;
+        }
+    }
+}

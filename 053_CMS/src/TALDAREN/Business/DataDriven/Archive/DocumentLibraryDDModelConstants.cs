@@ -1,0 +1,10 @@
+namespace TALDAREN.Business.DataDriven.Archive
+{
+    public static class DocumentLibraryDDModelConstants
+    {
+        /// <summary>
+        /// Role name that marks document library models.
+        /// </summary>
+        public const string MODEL_ROLE = "documentlibrary";        
+    }
+}

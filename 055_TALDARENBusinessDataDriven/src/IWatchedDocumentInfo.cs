@@ -1,0 +1,22 @@
+using System;
+using System.Linq;
+
+namespace TALDAREN.Business.DataDriven
+{
+    /// <summary>
+    /// Attributes for a Watched Document object
+    /// </summary>
+    public interface IWatchedDocumentInfo
+        : IDataDrivenInfo
+    {        
+        /// <summary>
+        /// Sets/gets the Status from/on the info model
+        /// </summary>
+        string Status { get; set; }
+
+        /// <summary>
+        /// Sets/gets the DateOfUpdate from/on the info model
+        /// </summary>
+        DateTime DateOfUpdate { get; set; }
+    }
+}

@@ -1,0 +1,140 @@
+using System.Collections.Generic;
+using System.Reflection;
+using CMS.Business.DataDriven;
+using CMS.Business.DataDriven.SchemaUpdate;
+
+namespace CMS.Business.Doc.SchemaUpgrades
+{
+    /// <summary>
+    /// Schema upgrades for the session
+    /// </summary>
+    public class DocumentMgmtSessionSchemaUpgrades :
+        ASchemaUpdate, ISchemaUpdate
+    {
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public DocumentMgmtSessionSchemaUpgrades()
+        {
+            ModuleAssembly = Assembly.GetExecutingAssembly();
+        }
+
+        /// <summary>
+        /// Gets a module assembly where update file is located (primary is Module. Additional modules can override Version, Updates, and source-directory
+        /// </summary>
+        public Assembly ModuleAssembly { get; private set; }
+
+        /// <summary>
+        /// Gets the name of the data driven source
+        /// </summary>
+        public string Source { get { return "DocumentMgmtSession"; } }
+
+        /// <summary>
+        /// Gets a list of Files (and their locations to be added to attachements during course of upgrades)
+        /// </summary>
+        public List<SchemaAddFile> Files
+        {
+            get
+            {
+                return new List<SchemaAddFile>();
+            }
+        }
+
+        /// <summary>
+        /// Gets a list of Attributes to remove
+        /// </summary>
+        public List<SchemaUpdateDefinition> RemoveAttributes
+        {
+            get
+            {
+                return new List<SchemaUpdateDefinition>()
+                {
+                    new IntDefinitionBuilder(KnownDataDrivenEntities.DOCUMENT, "Page Count", null, false) // we're using the new role so deleting the old attribute
+                };
+            }
+        }
+
+        /// <summary>
+        /// Gets a list of Attributes to add
+        /// </summary>
+        public List<SchemaUpdateDefinition> AddAttributes
+        {
+            get
+            {
+                var rval = new List<SchemaUpdateDefinition>();
+
+                rval.Add(new IntDefinitionBuilder(
+                             KnownDataDrivenEntities.DOCUMENT, KnownDocumentAttributeRoles.PAGECOUNT, "PageCount", true)
+                         {
+                             ReadOnly = true,
+                             LabelTitle = "Page Count",
+                             SqlName = "oe_pagecount",
+                             AddToAttributeGroup = "__FIRSTGROUP"
+                         });
+                rval.Add(
+                    (
+                        new DateDefinitionBuilder(
+                            KnownDataDrivenEntities.DOCUMENT, KnownDocumentAttributeRoles.DOCUMENTDATE, null, false)
+                        {
+                            FieldName = "Document Date",
+                            SqlName = "date",
+                            Replacements = new List<SchemaReplacement>()
+                            {
+                                new SchemaReplacement("DocumentDate")
+                                    {
+                                        Attributes = new Dictionary<string, string>()
+                                                         {
+                                                             {"class", "CMS.Business.DataDriven.Formatter.DateTimeTagFormatter, CMSDataDrivenServerLibrary"},
+                                                             {"format", @"dd/MM/yyyy"}
+                                                         }
+                                    }
+                            },
+                            AddToAttributeGroup = "__FIRSTGROUP"
+                        }
+                    )
+                );
+                rval.Add(
+                    (
+                        new YesNoDropDownDefinitionBuilder(
+                            KnownDataDrivenEntities.DOCUMENT, "AccountingAttachment", null, true)
+                        {
+                            ReadOnly = true,
+                            LabelTitle = "Accounting Attachment",
+                            SqlName = "accountingattachment",
+                            AddToAttributeGroup = "__FIRSTGROUP"
+                        }
+                    )
+                );
+                return rval;
+            }
+        }
+
+        /// <summary>
+        /// Gets a list of Attributes to verify
+        /// </summary>
+        public List<SchemaUpdateDefinition> VerifyAttributes
+        {
+            get
+            {
+                return new List<SchemaUpdateDefinition>();
+            }
+        }
+
+        /// <summary>
+        /// Gets the list of Hooks to add
+        /// </summary>
+        public Dictionary<string, string> HooksToAdd
+        {
+            get { return new Dictionary<string, string>(); }
+        }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether Gets if the DataDriven module knows about the schema to be updated. If SetAttributes() or RemoveAttributes() contains an attribute from an entity not supported by A) the version installed or B) somehow alien to CMS.Business.DataDriven.dll, the file will not be loaded in and therefore the action not executed.
+        /// A caveat to this approach is that hence adding a new Entity CAN NOT and WILL NOT be done through the Schema Update architecture ever, its just not possible I don't think.
+        /// </summary>
+        public bool IsSupported
+        {
+            get { return true; }
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Linq;
+using LANBEREX.Infrastructure.Domain;
+
+namespace LANBEREX.Accounting.Library.Extensions
+{
+    public static class WorkItemEntryExtensions
+    {
+        /// <summary>
+        /// Stays a query, so the filter runs in the database; all three conditions must hold.
+        /// </summary>
+        public static IQueryable<WorkItemEntry> BillableEntries(this IQueryable<WorkItemEntry> entries)
+        {
+            return entries.Where(entry => entry.BillingStatus == WorkItemEntryBillingStatus.ToBill && entry.WorkItemStatus == WorkItemStatus.Approved && entry.IsDeleted == false);
+        }
+    }
+}

@@ -1,0 +1,80 @@
+using System;
+
+using TALDAREN.Business.DataDriven;
+using TALDAREN.Business.Exceptions;
+using TALDAREN.Ui.MenuCommands;
+using TALDAREN.Ui.DataDriven.Forms;
+using TALDAREN.Business.Util;
+using TALDAREN.Ui.Notification;
+
+
+namespace TALDAREN.Ui.Forms.Risk
+{
+    public class OpenRiskAuditMenuItem : TALDARENMenuCommand
+    {
+        private IDataDrivenModel _model = null;
+        private IDDInfoDescriptor _oid = null;
+
+        private static string TITLE = "Open {0}...";
+
+        /// <summary>
+        /// A descriptor is required. Its model is looked up here so the text can show the model
+        /// name, for example "Open Risk Audit...".
+        /// </summary>
+        public OpenRiskAuditMenuItem(IDDInfoDescriptor oid)
+        {
+            if(oid == null)
+                throw new ArgumentNullException();
+            _oid = oid;
+            _model = DDMdlCache.Instance.GetModel(_oid.ModelId);
+            Text = string.Format(OpenRiskAuditMenuItem.TITLE, _model.ModelName);
+
+       }
+
+       protected override void OnClick(EventArgs e)
+       {
+            base.OnClick(e);
+
+            try
+            {
+                IDataDrivenInfo compInfo = DDMdlCache.Instance.MakeInstance(_oid.ModelId, true);
+                DataDrivenForm form = new DataDrivenForm();
+                form.DataDrivenInfo = compInfo;
+
+                if (form == null)
+                {
+                    throw new TALDARENException("Failed to open data driven object with the DataDrivenForm");
+                }
+                form.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+                form.BringToFront();
+                form.WindowState = System.Windows.Forms.FormWindowState.Normal;
+                // Modal. Only OK stores the edits; any other result discards them.
+                System.Windows.Forms.DialogResult result = form.ShowDialog();
+
+                if (result == System.Windows.Forms.DialogResult.OK)
+                {
+                    compInfo = form.DataDrivenInfo;
+
+                    // A failed update is turned into an exception so the catch below logs it and
+                    // tells the user.
+                    if (!EntityUtil.Instance.Session.Update(ref compInfo))
+                    {
+                        throw new TALDARENException("Failed to create the new object");
+                    }
+
+                    // Listeners are told of the change by model ID with an Update notification.
+                    LocalObjectEventArgs args = new LocalObjectEventArgs(_model.ID, Business.Notification.NotificationType.Update, compInfo);
+                    EventSinkResponse.Instance.Respond(args);
+                }
+            }
+            catch (Exception ex)
+            {
+                // Every failure, including the dialog and the notification, is logged and shown
+                // here. Nothing is rethrown to the menu.
+                Business.Util.TALDARENLogger.Logger.Error(@"Failed to create/edit composite object", ex);
+                System.Windows.Forms.MessageBox.Show(@"Failed to create/edit the " + _model + @".",
+                    @"Create - " + Business.Domain.DomainManager.Instance.Domain, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+            }
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace LANBEREX.Accounting.Interface.AccountingEvents
+{
+    using LANBEREX.Accounting.Interface.Constants;
+    using LANBEREX.Infrastructure.Library.Exceptions;
+
+    public class FinaliseSaleEvent : AccountingEvent<FinaliseSaleEventData>
+    {
+        /// <summary>
+        /// Event type FinaliseSale; load stored records with LoadState.
+        /// </summary>
+        public FinaliseSaleEvent()
+            : base(AccountingEventType.FinaliseSale)
+        {
+        }
+    }
+}

@@ -1,0 +1,24 @@
+namespace LANBEREX.Accounting.Interface.AccountingEvents
+{
+    using LANBEREX.Accounting.Interface.Constants;
+    using Infrastructure.Domain;
+    using LANBEREX.Infrastructure.Library.Exceptions;
+
+    public class OfficePaymentEvent : PaymentEvent
+    {
+        #region constructors
+        public OfficePaymentEvent() : base(AccountingEventType.OfficePayment)
+        {
+        }
+
+        /// <summary>
+        /// The stored record's EventType is overwritten with OfficePayment on load.
+        /// </summary>
+        public OfficePaymentEvent(AccountingEvent state)
+            : this()
+        {
+            LoadState(state);
+        }
+        #endregion
+    }
+}

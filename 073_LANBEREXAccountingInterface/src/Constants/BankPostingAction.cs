@@ -1,0 +1,19 @@
+using LANBEREX.Infrastructure.Interface;
+
+namespace LANBEREX.Accounting.Interface.Constants
+{
+	/// <summary>
+	/// What to do with each bank file line; the order fixes values 0 to 3.
+	/// </summary>
+	public enum BankPostingAction
+    {
+		[EnumInfo("Skip")]
+		Skip,
+        [EnumInfo("Match Existing")]
+        Matched,
+        [EnumInfo("Post New")]
+        New,
+		[EnumInfo("Lodgement")]
+		Lodgement
+    }
+}

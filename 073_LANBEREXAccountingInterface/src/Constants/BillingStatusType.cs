@@ -1,0 +1,24 @@
+using LANBEREX.Infrastructure.Interface;
+
+namespace LANBEREX.Accounting.Interface.Constants
+{
+    /// <summary>
+    /// These types must equal the BillingStatusType Table
+    /// </summary>
+    public enum BillingStatusType
+    {
+        /// <summary>
+        /// Drafted 4 comes after Billed 3 as a value.
+        /// </summary>
+        [EnumInfo("Non-Billable")]
+        NonBillable = 0,
+        [EnumInfo("Billable")]
+        Billable = 1,
+        [EnumInfo("Write Off")]
+        WriteOff = 2,
+        [EnumInfo("Billed")]
+        Billed = 3,
+		[EnumInfo("Drafted")]
+		Drafted = 4
+	}
+}

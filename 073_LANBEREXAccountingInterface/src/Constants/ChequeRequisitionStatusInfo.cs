@@ -1,0 +1,15 @@
+using LANBEREX.Infrastructure.Interface;
+
+namespace LANBEREX.Accounting.Interface.Constants
+{
+	/// <summary>
+	/// Unboxes as int then narrows to short. InternalValue must be a boxed int.
+	/// </summary>
+	public class ChequeRequisitionStatusInfo : EnumInfo
+	{
+		public short Value
+		{
+			get { return (short) (int) InternalValue; }
+		}
+	}
+}

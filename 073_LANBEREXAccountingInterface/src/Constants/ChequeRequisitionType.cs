@@ -1,0 +1,37 @@
+using System;
+using System.Linq;
+
+using LANBEREX.Infrastructure.Interface;
+
+namespace LANBEREX.Accounting.Interface.Constants
+{
+    /// <summary>
+    /// Serializable so that it can cross process boundaries.
+    /// </summary>
+    [Serializable]
+	public enum ChequeRequisitionType
+	{
+		/// <summary>
+		/// Values 0 to 7 may be persisted; append new types rather than renumber.
+		/// </summary>
+		[EnumInfo("Matter Disbursement Payment", "Drawing a cheque with intention to bill the client later", DisplayNameKey = "SelbeRa.Accounting.Resources::UIResources.ChequeRequisitionMatterDisbursement")]
+		MatterDisbursement = 0,
+        [EnumInfo("Matter Trust Payment", "Withdrawing credits from the trust ledger", DisplayNameKey = "SelbeRa.Accounting.Resources::UIResources.ChequeRequisitionTrustLedger")]
+        TrustLedger = 1,
+        [EnumInfo("Matter Office Credits", "Withdrawing credits from the office ledger", DisplayNameKey = "SelbeRa.Accounting.Resources::UIResources.ChequeRequisitionOfficeLedger")]
+        OfficeLedger = 2,
+        [EnumInfo("Office Expense Payment", "Internal office expense", DisplayNameKey = "SelbeRa.Accounting.Resources::UIResources.ChequeRequisitionOfficeExpense")]
+		OfficeExpense = 3,
+        [EnumInfo("Matter Disbursement Purchase", "Record a matter disbursement as a puchase", DisplayNameKey = "SelbeRa.Accounting.Resources::UIResources.ChequeRequisitionMatterDisbursementPurchase")]
+        MatterDisbursementPurchase = 4,
+        [EnumInfo("Office Expense Purchase", "Internal office expense as a purchase", DisplayNameKey = "SelbeRa.Accounting.Resources::UIResources.ChequeRequisitionOfficeExpensePurchase")]
+        OfficeExpensePurchase = 5,
+		/// <summary>
+		/// 6 and 7 pay an AD that already exists instead of creating one.
+		/// </summary>
+		[EnumInfo("Existing AD Office Payment", "Record a payment against an existing AD", DisplayNameKey = "SelbeRa.Accounting.Resources::UIResources.ChequeRequisitionExistingADOfficePayment")]
+		ExistingADOfficePayment = 6,
+		[EnumInfo("Existing AD Trust Payment", "Record a payment against an existing AD from trust", DisplayNameKey = "SelbeRa.Accounting.Resources::UIResources.ChequeRequisitionExistingADTrustPayment")]
+		ExistingADTrustPayment = 7
+	}
+}

@@ -1,0 +1,34 @@
+using LANBEREX.Infrastructure.Interface;
+
+namespace LANBEREX.Accounting.Interface.Constants
+{
+    /// <summary>
+    /// Indicates the type of disbursement.
+    /// </summary>
+    public enum DisbursementType
+    {
+        /// <summary>
+        /// An actual disbursement that was incurred.
+        /// </summary>
+        [EnumInfo("Incurred Disbursement")]
+        Disbursement = 1,
+
+        /// <summary>
+        /// An anticipated disbursement.        
+        /// </summary>
+        [EnumInfo("Anticipated Disbursement")]
+        AnticipatedDisbursement,
+
+        /// <summary>
+        /// A contingent disbursement.
+        /// </summary>
+        [EnumInfo("Contingent Disbursement")]
+        ContingentDisbursement,
+
+        /// <summary>
+        /// Office expense.
+        /// </summary>
+        [EnumInfo("Office Expense")]
+        OfficeExpense
+    }
+}

@@ -1,0 +1,60 @@
+using LANBEREX.Infrastructure.Interface;
+
+namespace LANBEREX.Accounting.Interface.Constants
+{
+
+    /// <summary>
+    /// Represents the method of payment type.
+    /// </summary>
+    public enum PaymentMethodType
+    {
+
+        /// <summary>
+        /// General payment method.
+        /// </summary>
+        [EnumInfo("General")]
+        General,
+
+        /// <summary>
+        /// Cheque Payment.
+        /// </summary>
+        [EnumInfo("Cheque")]
+        ChequePayment,
+
+        /// <summary>
+        /// EFT Payment.
+        /// </summary>
+        [EnumInfo("EFT")]
+        EFTPayment,
+
+        /// <summary>
+        /// Credit card payment.
+        /// </summary>
+        [EnumInfo("Credit Card")]
+        CreditCard,
+
+        /// <summary>
+        /// Cash.
+        /// </summary>
+        [EnumInfo("Cash")]
+        CashPayment,
+
+        /// <summary>
+        /// Direct deposit.
+        /// </summary>
+        [EnumInfo("Direct Deposit")]
+        DirectDeposit,
+
+        /// <summary>
+        /// Other payment.
+        /// </summary>
+        [EnumInfo("Other")]
+        OtherPayment,
+
+        /// <summary>
+        /// IFT payment.
+        /// </summary>
+        [EnumInfo("IFT")]
+        IFTPayment
+    }
+}

@@ -1,0 +1,81 @@
+using LANBEREX.Accounting.Interface.Constants;
+using LANBEREX.Infrastructure.Interface;
+
+namespace LANBEREX.Accounting.Interface.DataTypes
+{
+    /// <summary>
+    /// Represent the different targets for allocations in the office and trust ledgers.
+    /// </summary>
+    public enum AllocationTargetTypes
+    {
+
+        /// <summary>
+        /// Allocation target type is an invoice in the office ledger.
+        /// </summary>
+        [EnumInfo("Invoice")]
+        Invoice,
+
+        /// <summary>
+        /// Allocation target type is an anticipated disbursement.
+        /// </summary>
+        [EnumInfo("Anticipated Disbursement")]
+        AnticipatedDisbursement,
+
+        /// <summary>
+        /// Allocation target type is the disbursement ledger in the office ledger.
+        /// </summary>
+        [EnumInfo("Disbursement")]
+        MatterDisbursement,
+
+        /// <summary>
+        /// Describes that the allocation has been picked from an existing disbursement.
+        /// </summary>
+        [EnumInfo("Existing Disbursement")]
+        ExistingDisbursement,
+
+        /// <summary>
+        /// Allocation target type is the credit ledger in the office ledger.
+        /// </summary>
+        [EnumInfo("Matter Credit Funds")]
+        MatterCredits,
+
+        /// <summary>
+        /// Allocation target type is a purchase.
+        /// </summary>
+        [EnumInfo("Purchase")]
+        Purchase,
+
+        /// <summary>
+        /// Allocation target type is the corresponding ledger.
+        /// </summary>
+        [EnumInfo("Account")]
+        Account,
+
+        /// <summary>
+        /// Allocation to finance charges, with the label "Finance Charges" shown from the
+        /// attribute.
+        /// </summary>
+        [EnumInfo("Finance Charges")]
+        FinanceCharges,
+
+        /// <summary>
+        /// Allocation to a discount. Members here carry implicit values from zero in declaration
+        /// order, so inserting a member above shifts every later stored value, including Supplier.
+        /// </summary>
+        [EnumInfo("Discount")]
+        Discount,
+
+        /// <summary>
+        /// This InvoiceItem is an adjustment to an invoice.
+        /// </summary>
+        [EnumInfo("Invoice Item")]
+        InvoiceItemType,
+
+        /// <summary>
+        /// To be used when allocating from assets to Liabilities for Supplier.
+        /// </summary>
+        [EnumInfo("Supplier Credit")]
+        Supplier
+
+    }
+}

@@ -1,0 +1,36 @@
+#region Using Directives
+
+using LANBEREX.Infrastructure.Domain;
+using LANBEREX.Infrastructure.Interface;
+using LANBEREX.Infrastructure.Library.DataTypes;
+using System.Runtime.Serialization;
+
+#endregion
+
+namespace LANBEREX.Accounting.Interface.DataTypes
+{
+    /// <summary>
+    /// Models the report criteria for the Fee earner collection report.
+    /// </summary>
+    /// <remarks>
+    /// In naming the criteria members use the ending "Id"/"Ids" rather than "ID"/"IDS" so that the SOAP serialization
+    /// properly handles the code generation.
+    /// </remarks>
+    [DataContract]
+    public class FeeEarnerCollectionReportCriteria : FeeEarnerWIPBillingCollectionReportCriteria
+    {
+        /// <summary>
+        ///Gets or sets how to group the data in the report
+        /// </summary>
+        [DataMember]
+        public FeeEarnerCollectionReportGrouping DisplayGroupBy { get; set; }
+    }
+
+    /// <summary>
+    /// Provides the additional information about a FeeEarnerCollectionReportGrouping.
+    /// </summary>
+    public class FeeEarnerCollectionReportGroupingInfo : EnumInfo
+    {
+
+    }
+}

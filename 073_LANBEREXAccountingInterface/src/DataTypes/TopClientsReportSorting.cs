@@ -1,0 +1,14 @@
+using LANBEREX.Infrastructure.Interface;
+using LANBEREX.Infrastructure.Interface.Core.ExtendedEntity;
+namespace LANBEREX.Accounting.Interface.DataTypes
+{
+  /// <summary>
+  /// Enum display info types for report grouping and sorting.
+  /// </summary>
+  public class TopClientsReportGroupingInfo : EnumInfo
+  {
+  }
+  public class ToClientsReportSortingInfo : EnumInfo
+  {
+  }
+}

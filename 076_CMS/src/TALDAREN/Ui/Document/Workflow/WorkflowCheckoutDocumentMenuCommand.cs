@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Workflow.ComponentModel;
+using TALDAREN.Business.Doc;
+using TALDAREN.Business.Security.Shared;
+using TALDAREN.Ui.Archive.Beta.MenuCommands;
+using TALDAREN.Ui.Doc;
+using TALDAREN.Ui.Forms.Document;
+using TALDAREN.Ui.Images;
+using TALDAREN.Ui.Notification;
+using TALDAREN.Ui.Util;
+using TALDAREN.Ui.Workflow.Activities;
+using TALDAREN.Ui.Workflow.Explorer;
+
+namespace TALDAREN.Ui.Document.Workflow
+{
+    /// <summary>
+    /// Check-out for workflow templates: open designers are closed first and reopened on the
+    /// freshly fetched documents.
+    /// </summary>
+    public class WorkflowCheckoutDocumentMenuCommand : CheckoutDocumentMenuCommand
+    {
+        #region Protected Members
+
+        private DocumentExplorerTreeList treeList = null;
+        #endregion
+
+        public WorkflowCheckoutDocumentMenuCommand(List<InfoDocument> documents, DocumentExplorerTreeList treeList)
+            : base(documents, DocumentMenuCommandsContext.WORKFLOW)
+        {
+            this.treeList = treeList;
+            this.Text = "Check Out";
+        }
+
+        #region Event Overrides
+        protected override void OnClick(EventArgs e)
+        {
+            WorkflowTemplateExplorerControl wfExp = treeList as WorkflowTemplateExplorerControl;
+            if (wfExp == null) {
+                return;
+            }
+
+            // Templates open in the designer are closed before the base check-out runs.
+            foreach (InfoDocument iDoc in documents) {
+                if (wfExp.IsOpen(iDoc.Document)) {
+                    wfExp.Close(iDoc.Document);
+                }
+            }
+            base.OnClick(e);
+            
+            foreach (InfoDocument iDoc in documents) {
+                // The document is fetched again after check-out so the reopened designer sees the
+                // updated state rather than the stale selection.
+                IDocumentInfo doc = TALDAREN.Business.Doc.DocumentMgmtSessionSingleton.MasterSession.GetDocument(iDoc.Document.ID, null);
+                wfExp.Open(doc);
+            }
+        }
+
+        #endregion Event Overrides
+    }
+}

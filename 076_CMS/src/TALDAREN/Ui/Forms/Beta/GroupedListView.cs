@@ -1,0 +1,16 @@
+using System;
+using System.Windows.Forms;
+
+namespace TALDAREN.Ui.Forms.Beta {
+    /// <summary>
+    /// Adds nothing yet; OnClick only forwards to the base list view.
+    /// </summary>
+    public class GroupedListView : DotNetLib.Windows.Forms.ContainerListView {
+        public GroupedListView() {
+        }
+
+        protected override void OnClick(EventArgs e) {
+            base.OnClick(e);
+        }
+    }
+}

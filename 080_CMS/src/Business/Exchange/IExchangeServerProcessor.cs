@@ -1,0 +1,10 @@
+namespace CMS.Business.Exchange
+{
+    /// <summary>
+    /// Processes one Exchange item and reports the outcome in a result object.
+    /// </summary>
+    public interface IExchangeServerProcessor
+    {
+        IExchangeProcessingResult ProcessItem(IExchangeOid item);
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using CMS.Business.Feature.Shared;
+
+namespace CMS.Business.Feature
+{
+    /// <summary>
+    /// Feature "Web Portal", version "1.0". Implements plain IFeaturePlugin, not the
+    /// disallow-by-default interface.
+    /// </summary>
+    public class WebPortalFeaturePlugin : IFeaturePlugin
+    {
+        #region IFeaturePlugin Members
+
+        public string Name
+        {
+            get { return @"Web Portal"; }
+        }
+
+        public string Version
+        {
+            get { return @"1.0"; }
+        }
+
+        #endregion IFeaturePlugin Members
+    }
+}

@@ -1,0 +1,11 @@
+namespace TALDAREN.Ui.Desktop
+{
+    public static class TALDARENTalneViaDesktopConfigKeys
+    {
+		public const string TALDAREN_NAV_SEARCH_ON = "taldaren.nav.search.on";
+		public const bool TALDAREN_NAV_SEARCH_ON_DEFAULT_VALUE = false;
+		public const string TALDAREN_APPLICATION_UPDATE_RUNASSTANDARDUSER = "taldaren.application.update.user.runasstandard";
+		public const bool TALDAREN_APPLICATION_UPDATE_RUNASSTANDARDUSER_DEFAULT = false;
+		public const string TALDAREN_LOGON_QUESTION = "taldaren.logon.question";
+	}
+}

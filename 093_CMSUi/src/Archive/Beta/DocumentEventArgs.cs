@@ -1,0 +1,13 @@
+using CMS.Ui.MenuCommands;
+
+using CMS.Business.Doc;
+using CMS.Business.DataDriven.Event;
+
+
+namespace CMS.Ui.Archive.Beta
+{
+    /// <summary>
+    /// Raised with the document concerned.
+    /// </summary>
+    public delegate void DocumentEventHandler(IDocumentInfo documentInfo);
+}

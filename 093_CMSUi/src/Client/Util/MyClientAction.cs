@@ -1,0 +1,11 @@
+namespace CMS.Ui.Client.Util
+{
+	/// <summary>
+	/// Adds a client to, or removes one from, the user's own client list.
+	/// </summary>
+	public enum MyClientAction
+	{
+		Add,
+		Remove
+	}
+}

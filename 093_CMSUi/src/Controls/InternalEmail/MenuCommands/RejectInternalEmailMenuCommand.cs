@@ -1,0 +1,70 @@
+using System;
+using System.Windows.Forms;
+using System.Text;
+using System.Collections.Generic;
+using CMS.Ui.InternalEmail;
+using CMS.Ui.Util;
+using CMS.Ui.Images;
+using CMS.Ui.Archive.Beta.MenuCommands;
+using CMS.Business.InternalEmail;
+
+namespace CMS.Ui.Controls.InternalEmail.MenuCommands
+{
+	/// <summary>
+	/// Forwards the selected mail with a "Rejected" stamp appended to the memo.
+	/// </summary>
+	public class RejectInternalEmailMenuCommand : ExplorerMenuCommand
+	{
+		private List<CMS.Business.InternalEmail.InternalEmailInfo> internalEmails = null;
+        
+		public RejectInternalEmailMenuCommand(List<CMS.Business.InternalEmail.InternalEmailInfo> internalEmails)
+		{
+			this.internalEmails = internalEmails;
+
+			this.Text		= "Reject";
+			this.ImageIndex = CMSImageList.Instance.Cross;
+		}
+        
+		public override CMS.Ui.Archive.ExplorerContextState ContextMenuCommandState
+		{
+			set
+			{
+				switch (value)
+				{
+					case CMS.Ui.Archive.ExplorerContextState.Invalid:
+					case CMS.Ui.Archive.ExplorerContextState.Multiple:
+					case CMS.Ui.Archive.ExplorerContextState.Nothing:
+						Enabled = false; 
+						break;
+
+					default:
+					    // Only a mail in the Inbox can be rejected, matching Approve.
+					    this.Enabled = internalEmails.Count > 0 && ((InternalEmailInfo)this.internalEmails[0]).Folder == "Inbox";
+						break;						
+				}
+
+			}
+		}
+        
+		protected override void OnClick(EventArgs e)
+		{
+			if (this.internalEmails.Count < 1)
+				return;
+
+			// Same stamp layout as Approve, with "Rejected" as the marker.
+			StringBuilder additionalMemo = new StringBuilder();
+			additionalMemo.AppendLine();
+			additionalMemo.Append("-----Rejected-----");
+			additionalMemo.AppendLine();
+			additionalMemo.Append("[");
+			additionalMemo.Append(Authentication.Instance.LoggedOnUser.FriendlyName);
+			additionalMemo.Append(" - ");
+			additionalMemo.Append(DateTime.Now);
+			additionalMemo.Append("]");
+
+			InternalEmailHelper.ForwardEmails(internalEmails, additionalMemo, "Rejected");
+			
+		}
+
+	}
+}

@@ -1,0 +1,8 @@
+namespace CMS.Ui.Tag
+{
+    public enum ApplyChanges
+    {
+        ApplyToAll,
+        DoNothing
+    }
+}

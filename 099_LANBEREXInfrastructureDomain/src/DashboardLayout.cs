@@ -1,0 +1,185 @@
+namespace LANBEREX.Infrastructure.Domain
+{
+	using System;
+	using System.Diagnostics.CodeAnalysis;
+	using System.ComponentModel.DataAnnotations;
+	using System.ComponentModel.DataAnnotations.Schema;
+	using System.Data.Entity.Spatial;
+	using System.Runtime.Serialization;
+	
+
+
+    /// <summary>
+    /// Summary description for DashboardLayout.
+    /// </summary>
+    [DataContractAttribute]
+    public class DashboardLayout : EntityBase, IAccessControlledResource
+    {
+        #region IAccessControlledResource
+
+        /// <summary>
+        /// LayoutID is 0 before the first save, giving the name "DashboardLayout (New)".
+        /// </summary>
+        String IAccessControlledResource.ResourceName {
+            get { return "DashboardLayout (" + (LayoutID == 0 ? "New" : LayoutID.ToString ()) + ")"; }
+        }
+        #endregion
+
+        #region Construction
+
+		/// <summary>
+		/// Constructs a DashboardLayout object
+		/// </summary>
+		public DashboardLayout() {
+			Initialise();
+		}
+
+		#region [ Deserialisation ] 
+
+        /// <summary>
+        /// Mirrors the constructor so that deserialised instances get the same initialisation,
+        /// which DataContract would otherwise skip.
+        /// </summary>
+        [OnDeserializing]
+		private void OnDeserializing(StreamingContext sc) {
+			Initialise();
+		}
+		#endregion // Deserialisation
+		/// <summary>
+		/// Empty because this entity has no collections to create.
+		/// </summary>
+		private void Initialise() {
+		}
+		#endregion // Construction
+
+		#region [ Properties ]
+
+			#region LayoutID	
+			/// <summary>
+			/// LayoutID
+			/// </summary>
+			[DataMemberAttribute()]
+			public long LayoutID { get; set; }
+			#endregion // LayoutID
+
+			#region DashboardName	
+			/// <summary>
+			/// DashboardName
+			/// </summary>
+			[DataMemberAttribute()]
+			public String DashboardName { get; set; }
+			#endregion // DashboardName
+
+			#region Name	
+			/// <summary>
+			/// Name
+			/// </summary>
+			[DataMemberAttribute()]
+			public String Name { get; set; }
+			#endregion // Name
+
+			#region Subtitle	
+			/// <summary>
+			/// Subtitle
+			/// </summary>
+			[DataMemberAttribute()]
+			public String Subtitle { get; set; }
+			#endregion // Subtitle
+
+			#region Description	
+			/// <summary>
+			/// Description
+			/// </summary>
+			[DataMemberAttribute()]
+			public String Description { get; set; }
+			#endregion // Description
+
+			#region CreatedOn	
+			/// <summary>
+			/// CreatedOn
+			/// </summary>
+			[DataMemberAttribute()]
+			public DateTime CreatedOn { get; set; }
+			#endregion // CreatedOn
+
+			#region CreatedBy	
+			/// <summary>
+			/// CreatedBy
+			/// </summary>
+			[DataMemberAttribute()]
+			public String CreatedBy { get; set; }
+			#endregion // CreatedBy
+
+			#region LastUpdatedOn	
+			/// <summary>
+			/// LastUpdatedOn
+			/// </summary>
+			[DataMemberAttribute()]
+			public DateTime LastUpdatedOn { get; set; }
+			#endregion // LastUpdatedOn
+
+			#region LastUpdatedBy	
+			/// <summary>
+			/// LastUpdatedBy
+			/// </summary>
+			[DataMemberAttribute()]
+			public String LastUpdatedBy { get; set; }
+			#endregion // LastUpdatedBy
+
+			#region Timestamp	
+			/// <summary>
+			/// Timestamp
+			/// </summary>
+			[DataMemberAttribute()]
+			public Byte[] Timestamp { get; set; }
+			#endregion // Timestamp
+
+			#region ACLGuid	
+			/// <summary>
+			/// ACLGuid
+			/// </summary>
+			[DataMemberAttribute()]
+			public Guid? ACLGuid { get; set; }
+			#endregion // ACLGuid
+
+			#region IsDeleted	
+			/// <summary>
+			/// IsDeleted
+			/// </summary>
+			[DataMemberAttribute()]
+			public bool IsDeleted { get; set; }
+			#endregion // IsDeleted
+
+			#region UniqueID	
+			/// <summary>
+			/// UniqueID
+			/// </summary>
+			[DataMemberAttribute()]
+			public Guid UniqueID { get; set; }
+			#endregion // UniqueID
+
+			#region LayoutData	
+			/// <summary>
+			/// LayoutData
+			/// </summary>
+			[DataMemberAttribute()]
+			public String LayoutData { get; set; }
+			#endregion // LayoutData
+
+		#region Complex Properties
+
+			#region ACL	
+			/// <summary>
+			/// Gets or sets the ACL
+			/// </summary>
+			public virtual ResourceACL ACL  { get; set; }
+			#endregion //  ACL
+
+
+		#endregion // Complex Properties
+
+		#endregion // Properties
+
+
+	}//DashboardLayout
+} // LANBEREX.Infrastructure.Domain

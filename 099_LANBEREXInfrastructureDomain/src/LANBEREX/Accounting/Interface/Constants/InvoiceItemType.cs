@@ -1,0 +1,35 @@
+using LANBEREX.Infrastructure.Interface;
+
+namespace LANBEREX.Accounting.Interface.Constants
+{
+    // ReSharper disable once RedundantNameQualifier
+    /// <summary>
+    /// Represents the different types of invoice transactions in the system.
+    /// </summary>
+    public enum InvoiceItemType
+    {
+        /// <summary>
+        /// Values 0 to 5 are likely stored, so order and numbers must stay fixed when adding types.
+        /// </summary>
+        [EnumInfo("Professional Fees")]
+        Fee = 0,
+
+        [EnumInfo("Disbursements")]
+        Disbursement = 1,
+
+        [EnumInfo("Cost Recovery")]
+        CostRecovery = 2,
+
+        [EnumInfo("Discounts")]
+        Discount = 3,
+
+        [EnumInfo("Other")]
+        Other = 4,
+
+        /// <summary>
+        /// Added after Other, so it takes 5 rather than sitting next to Disbursement.
+        /// </summary>
+        [EnumInfo("Anticipated Disbursements")]
+        AnticipatedDisbursement = 5
+    }
+}

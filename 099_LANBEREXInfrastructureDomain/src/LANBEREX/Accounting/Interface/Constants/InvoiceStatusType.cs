@@ -1,0 +1,41 @@
+using System;
+using LANBEREX.Infrastructure.Interface;
+// ReSharper disable RedundantNameQualifier
+
+namespace LANBEREX.Accounting.Interface.Constants
+{
+    /// <summary>
+    /// Represents the different types of invoice status in the system.
+    /// </summary>
+    public enum InvoiceStatusType
+    {
+        [EnumInfo("Draft")]
+        Draft = 0,
+
+        [EnumInfo("Issued")]
+        Issued = 1,
+
+        /// <summary>
+        /// Kept so stored value 2 still maps; new code should use Issued.
+        /// </summary>
+        [EnumInfo("Partially Paid")]
+        [Obsolete("Partially Paid is not used (replaced by Issued)")]
+        PartiallyPaid = 2,
+
+        /// <summary>
+        /// Value 2 stays reserved by PartiallyPaid, so new statuses must not reuse it.
+        /// </summary>
+        [EnumInfo("Closed")]
+        Closed = 3,
+
+        [EnumInfo("Cancelled")]
+        Cancelled = 4,
+
+        /// <summary>
+        /// Invoice is waiting for approval before being advanced to DraftInvoice status.
+        /// Not found in database
+        /// </summary>
+        [EnumInfo("Pending Approval")]
+        PendingApproval = 5
+    }
+}

@@ -1,0 +1,36 @@
+using LANBEREX.Infrastructure.Interface;
+
+namespace LANBEREX.Accounting.Interface.Constants
+{
+    // ReSharper disable once RedundantNameQualifier
+    /// <summary>
+    /// Represents the different types of payment status in the system.
+    /// </summary>
+    public enum PaymentStatusType
+    {
+        /// <summary>
+        /// Not payable
+        /// </summary>
+        [EnumInfo("Not payable")]
+        NotPayable = 0,
+
+        /// <summary>
+        /// Unpaid
+        /// </summary>
+        [EnumInfo("Unpaid")]
+        Unpaid = 1,
+
+        /// <summary>
+        /// Paid
+        /// </summary>
+        [EnumInfo("Paid")]
+        Paid = 3,
+
+        /// <summary>
+        /// Displays as "Cancelled" though named Irrelevant. Value 2 is unused between Unpaid and
+        /// Paid.
+        /// </summary>
+        [EnumInfo("Cancelled")]
+        Irrelevant = 4
+    }
+}

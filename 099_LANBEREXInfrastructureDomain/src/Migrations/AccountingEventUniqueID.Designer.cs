@@ -1,0 +1,28 @@
+namespace LANBEREX.Infrastructure.Domain.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class AccountingEventUniqueID : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(AccountingEventUniqueID));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201901150124236_AccountingEventUniqueID"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

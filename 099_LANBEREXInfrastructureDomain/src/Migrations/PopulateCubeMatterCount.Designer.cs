@@ -1,0 +1,28 @@
+namespace LANBEREX.Infrastructure.Domain.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class PopulateCubeMatterCount : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(PopulateCubeMatterCount));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201706020215066_PopulateCubeMatterCount"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+namespace LANBEREX.Infrastructure.Domain.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class SystemGroup : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(SystemGroup));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201811290641503_SystemGroup"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

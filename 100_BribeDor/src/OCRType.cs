@@ -1,0 +1,11 @@
+namespace BribeDor
+{
+	/// <summary>
+	/// Text is 0, so an unset value means text recognition.
+	/// </summary>
+	public enum OCRType
+	{
+		Text,
+		Barcode
+	}
+}

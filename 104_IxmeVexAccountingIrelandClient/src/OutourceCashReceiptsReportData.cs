@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Microsoft.Practices.CompositeUI.WinForms;
+using Microsoft.Practices.CompositeUI.SmartParts;
+using LANBEREX.SmartClient.BusinessCore.Controls;
+using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
+using LANBEREX.SmartClient.Infrastructure.Library.Agents.GridView;
+using LANBEREX.Infrastructure.Interface.Services;
+using DevExpress.XtraGrid.Columns;
+using LANBEREX.Infrastructure.Interface.Constants;
+using DevExpress.XtraPrinting;
+using System.Runtime.Serialization;
+using DevExpress.XtraReports.UI;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using LANBEREX.SmartClient.Infrastructure.Library.Services;
+using LANBEREX.SmartClient.BusinessCore.Report;
+using LANBEREX.BusinessCore.Interface.Constants;
+using LANBEREX.WebService.ServiceContracts;
+using LANBEREX.SmartClient.Infrastructure.Agents;
+using LANBEREX.SmartClient.BusinessCore.Interface;
+using SelbeRa.SmartClient.Infrastructure.CABDevExpress.GridView;
+using LANBEREX.Infrastructure.Interface;
+using LANBEREX.SmartClient.Infrastructure.Interface.Reports;
+using LANBEREX.Infrastructure.Interface.ExceptionHandling;
+using LANBEREX.SmartClient.BusinessCore.Reports;
+using LANBEREX.Infrastructure.Interface.Reports;
+using LANBEREX.SmartClient.Accounting.Reports.ReportParameters;
+using LANBEREX.Accounting.Interface;
+using LANBEREX.SmartClient.Accounting.BillingServices;
+
+namespace IxmeVex.Accounting.Ireland.Client
+{
+    namespace Reports
+    {
+        /// <summary>
+        /// Carries the outsourced cash receipts report: the period, the account and its rows. The
+        /// class has [DataContract] but none of its members have [DataMember], so a
+        /// DataContractSerializer writes none of them across.
+        /// </summary>
+        [DataContract]
+        public class OutourceCashReceiptsReportData
+        {
+            public DateTime From { get; set;}
+            public DateTime To { get; set;}
+            public string Account { get; set;}
+
+            /// <summary>
+            /// Null until set; the parameterless constructor does not create the list, so callers
+            /// must assign it before adding rows.
+            /// </summary>
+            public List<IxmeVex.Accounting.Ireland.Client.Reports.OutourceCashReceiptsReportUiDataRow> Rows { get; set;}
+
+            public OutourceCashReceiptsReportData()
+            {
+
+            }
+
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using LANBEREX.Infrastructure.Interface;
+using LANBEREX.WebService.ServiceContracts.Constants;
+using LANBEREX.WebService.ServiceContracts.DataTypes;
+
+namespace LANBEREX.WebService.ServiceContracts.BusinessCore.DataTypes
+{
+    using System;
+    using System.Runtime.Serialization;
+    using LANBEREX.Infrastructure.Domain;
+    using LANBEREX.BusinessCore.Interface.Constants;
+    using LANBEREX.Infrastructure.Library.DataTypes;
+    using Range = LANBEREX.Infrastructure.Library.DataTypes.Range<System.DateTime?>;
+
+    #region class PaperDocumentSimpleAggregate
+    /// <summary>
+    /// A paper document with its packet, matter, client and checkout employee; same shape as
+    /// TransitMoneySimpleAggregate.
+    /// </summary>
+    [DataContract]
+    public class PaperDocumentSimpleAggregate
+    {
+        #region properties
+
+        [DataMember]
+        public string                           PacketNumber                { get; set; }
+        [DataMember]
+        public string                           PacketName                  { get; set; }
+        [DataMember]
+        public string                           PacketLocation              { get; set; }
+        [DataMember]
+        public PaperDocument                     Document                  { get; set; }
+        [DataMember]
+        public MatterSimpleAggregate            Matter                      { get; set; }
+        [DataMember]
+        public ClientSimpleAggregate            Client                      { get; set; }
+        [DataMember]
+        public EmployeeSimpleAggregate			CheckOutEmployee				{ get;set; }
+        #endregion
+    }
+    #endregion
+}

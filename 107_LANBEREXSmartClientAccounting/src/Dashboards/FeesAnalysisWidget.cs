@@ -1,0 +1,3 @@
+namespace LANBEREX.SmartClient.Accounting.Dashboards
+{
+}

@@ -1,0 +1,6 @@
+namespace LANBEREX.SmartClient.Accounting.Services
+{
+	public class WorkItemEntryService
+	{
+	}
+}

@@ -1,0 +1,80 @@
+using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
+using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
+using LANBEREX.Infrastructure.Domain;
+
+namespace LANBEREX.SmartClient.Accounting.Views.ApprovalSetupView
+{
+    /// <summary>
+    /// Editing wrapper over a domain approval step; keeps the assignee security group and its SID
+    /// in step.
+    /// </summary>
+    public class UIApprovalStep : ApprovalStepDecorator
+    {
+        private FormattedEmployee _assignee;
+        private UISecurityEntity _notifyGroup;
+
+        public UIApprovalStep()
+            : this(new ApprovalStep())
+        {
+
+        }
+
+        public UIApprovalStep(Domain.ApprovalStep inner)
+            : base(inner)
+        {
+
+        }
+
+        public override short AssigneeType
+        {
+            get
+            {
+                return base.AssigneeType;
+            }
+            set
+            {
+                // Leaving the security-group type drops the chosen group, which also clears
+                // AssigneeSID.
+                if (base.AssigneeType == (short)AssigneeTypeEnum.SecurityGroup
+                    && value != ((short)AssigneeTypeEnum.SecurityGroup))
+                {
+                    AssigneeSecurityEntity = null;
+                }
+
+                base.AssigneeType = value;
+                // Originator and current handler only make sense relative to a matter, so the step
+                // is forced to apply to matter-related items.
+                if (value == ((short)AssigneeTypeEnum.Originator) || value == ((short)AssigneeTypeEnum.CurrentHandler))
+                {
+                    AppliesToMatterRelated = true;
+                }
+            }
+        }
+
+        public UISecurityEntity AssigneeSecurityEntity
+        {
+            get
+            {
+                return _notifyGroup;
+            }
+            set
+            {
+                // Both properties are announced as changing before the write and changed after it,
+                // because setting the group also rewrites AssigneeSID.
+                NotifyPropertyChanging("AssigneeSecurityEntity");
+                NotifyPropertyChanging("AssigneeSID");
+                _notifyGroup = value;
+                if (_notifyGroup != null)
+                {
+                    AssigneeSID = _notifyGroup.SecurityGuid;
+                }
+                else
+                {
+                    AssigneeSID = null;
+                }
+                NotifyPropertyChanged("AssigneeSecurityEntity");
+                NotifyPropertyChanged("AssigneeSID");
+            }
+        }
+    }
+}

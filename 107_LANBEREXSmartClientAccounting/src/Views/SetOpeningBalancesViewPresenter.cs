@@ -1,0 +1,32 @@
+using System.Linq;
+using LANBEREX.SmartClient.Accounting.BusinessEntities;
+using LANBEREX.SmartClient.Accounting.ConstantsAndEnums;
+using SelbeRa.Accounting.Resources;
+using SelbeRa.SmartClient.Accounting.Interface.Views;
+using Microsoft.Practices.CompositeUI;
+using Microsoft.Practices.CompositeUI.UIElements;
+
+namespace LANBEREX.SmartClient.Accounting.Views
+{
+    public class SetOpeningBalancesViewPresenter : BaseAccountingPresenter<ISetOpeningBalancesView>
+    {
+        protected override void OnViewSet()
+        {
+            base.OnViewSet();
+        }
+
+        public override void OnViewReady()
+        {
+            // The base runs first, so its ready handling is done before the lookups are fetched.
+            base.OnViewReady();
+            // Only entries of JournalType.Journal are loaded. Each one is translated into the
+            // domain Journal before wrapping, and ToList runs the query once, so the view gets a
+            // fixed list.
+            var lstJournlas = AccountingService.FindJournals(LANBEREX.Accounting.Interface.Constants.JournalType.Journal).Select(ja => new FormattedJournal(EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Journal>(ja))).ToList();
+            var lstAccountingDivisions = AccountingService.FindAccountingDivisions().Select(dv => new FormattedAccountingDivision(EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.AccountingDivision>(dv))).ToList();
+            // Divisions come first and journals second, which is the parameter order
+            // OnUpdateLookup takes.
+            View.OnUpdateLookup(lstAccountingDivisions,lstJournlas);
+        }
+    }
+}

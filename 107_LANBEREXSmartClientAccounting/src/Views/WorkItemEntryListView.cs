@@ -1,0 +1,610 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using LANBEREX.Accounting.Interface;
+using LANBEREX.Accounting.Interface.Services;
+using LANBEREX.Infrastructure.Interface;
+using LANBEREX.SmartClient.Accounting.BusinessEntities;
+using LANBEREX.SmartClient.Accounting.Configurations;
+using LANBEREX.SmartClient.Accounting.Enums;
+using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
+using LANBEREX.SmartClient.BusinessCore.Views;
+using LANBEREX.SmartClient.Infrastructure.Library.UI;
+using LANBEREX.SmartClient.Infrastructure.Library.Views;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraTreeList.Columns;
+using Microsoft.Practices.CompositeUI.SmartParts;
+
+
+namespace LANBEREX.SmartClient.Accounting.Views {
+
+    [SmartPart]
+    public partial class WorkItemEntryListView : BaseView, IWorkItemEntryListView, IItemListView, IRibbonTabPageView, IAvailableTimeEntryView {
+
+        #region "fields"
+
+        private bool disposed = false;
+
+        private IList<FormattedTaskType> taskTypes;
+        private IList<LANBEREX.Accounting.Interface.Constants.WorkItemTypeInfo> workItemTypes;
+        private ItemTrackingList<FormattedEmployee> employees;
+        private IList<FormattedWorkItemTag> workItemTags;
+        private WorkItemEntryListViewConfig config;
+        private string dictionaryCulture;
+        private bool _inQuickCommit;
+        private bool finalising;
+        private ItemTrackingList<FormattedWorkItemEntry> workItems;
+        private WorkItemEntryLoadArgs loadArgs;
+        private RepositoryItemMemoButtonEdit memoButtonEdit;
+        private MatterSelector matterSelector;
+        private MatterSelector popupMatterSelector;
+        private DateTime selectedDate;
+        private AutoCorrector taskTypeAutoCorrector;
+        private bool isMatterSpecificMode;
+        private bool isViewDataUpdating;
+        private readonly object updateViewLock = new object();
+        private DevExpress.XtraEditors.BaseEdit checkedEditor;
+        private bool hasLoaded;
+        private LANBEREX.SmartClient.Infrastructure.Interface.Constants.ListViewModes _listViewMode;
+        private WorkItemEntryListViewPresenter _presenter;
+        /// <summary>
+        /// The date filter starts at today's date when the view is created.
+        /// </summary>
+        private DateTime? dateSpecificDate = DateTime.Today;
+
+        private bool timeEntryPermission = true;
+
+        private AccountingUserConfig _userConfig;
+
+        #endregion
+
+        #region "designer fields"
+
+        private System.ComponentModel.IContainer components;
+        private System.Windows.Forms.BindingSource workItemEntryBindingSource;
+        private System.Windows.Forms.BindingSource matterBindingSource;
+        private System.Windows.Forms.BindingSource taskTypeBindingSource;
+        private System.Windows.Forms.BindingSource rateTypeBindingSource;
+        private System.Windows.Forms.BindingSource workItemTypeBindingSource;
+        private System.Windows.Forms.ErrorProvider errorProvider;
+        private DevExpress.XtraGrid.GridControl entryListDataGridControl;
+        private DevExpress.XtraGrid.Views.Grid.GridView entryListDataGridView;
+        private DevExpress.XtraGrid.Columns.GridColumn colMatterNumber;
+        private DevExpress.XtraGrid.Columns.GridColumn colUnits;
+        private DevExpress.XtraGrid.Columns.GridColumn colTotalAmount;
+        private DevExpress.XtraGrid.Columns.GridColumn colRate;
+        private DevExpress.XtraGrid.Columns.GridColumn colEntryID;
+        private DevExpress.XtraGrid.Columns.GridColumn colWorkItemTypeID;
+        private DevExpress.XtraGrid.Columns.GridColumn colTitle;
+        private DevExpress.XtraGrid.Columns.GridColumn colBillingStatus;
+        private DevExpress.XtraGrid.Columns.GridColumn colEmployeeID;
+        private DevExpress.XtraEditors.Repository.RepositoryItemLookUpEdit taskTypeLookUpEdit;
+        private DevExpress.XtraGrid.Columns.GridColumn colStartDate;
+        private DevExpress.XtraEditors.Repository.RepositoryItemDateEdit entryDateEdit;
+        private DevExpress.XtraEditors.Repository.RepositoryItemLookUpEdit itemTypeLookUpEdit;
+        private DevExpress.XtraBars.BarButtonItem submitBarButtonItem;
+        private DevExpress.XtraBars.Ribbon.RibbonPageCategory workItemRibbonPageCategory;
+        private DevExpress.XtraBars.Ribbon.RibbonPageGroup generalRibbonPageGroup;
+        private DevExpress.XtraBars.BarButtonItem deleteBarButtonItem;
+        private DevExpress.XtraBars.BarButtonItem printEntriesBarButtonItem;
+        private DevExpress.XtraBars.BarEditItem timerBarEditItem;
+        private DevExpress.XtraEditors.Repository.RepositoryItemTimeEdit repositoryItemTimeEdit1;
+        private DevExpress.XtraBars.BarEditItem elapsedTimeBarEditItem;
+        private DevExpress.XtraEditors.Repository.RepositoryItemTimeEdit repositoryItemTimeEdit2;
+        private DevExpress.XtraBars.BarButtonItem newEntryBarButtonItem;
+        private DevExpress.XtraEditors.Repository.RepositoryItemDateEdit repositoryItemDateEdit1;
+        private DevExpress.XtraBars.Ribbon.RibbonPageGroup entryTaskRibbonPageGroup;
+        private DevExpress.XtraBars.BarButtonItem openMatterBarButtonItem;
+        private DevExpress.XtraGrid.Columns.GridColumn colTimerButton;
+        private DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit timerItemButtonEdit;
+        private DevExpress.XtraGrid.Columns.GridColumn colDuration;
+        private DevExpress.XtraEditors.Repository.RepositoryItemMemoEdit taskTitleMemoEdit;
+        private DevExpress.XtraGrid.Columns.GridColumn colWorkItemStatus;
+        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit taskTitleTextEdit;
+        private DevExpress.XtraBars.BarButtonItem completeBarButtonItem;
+        private DevExpress.XtraEditors.Repository.RepositoryItemComboBox rateDefinitionComboBox;
+        private DevExpress.XtraGrid.Columns.GridColumn colLastUpdatedBy;
+        private System.Windows.Forms.BindingSource employeeBindingSource;
+        private DevExpress.XtraEditors.Repository.RepositoryItemLookUpEdit employeeLookUpEdit;
+        private DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit timerStopButtonEdit;
+        private DevExpress.XtraEditors.Repository.RepositoryItemComboBox taskTypeComboBox;
+        private DevExpress.XtraGrid.Columns.GridColumn colTaskTypeID;
+        private DevExpress.XtraEditors.GroupControl timedDetailsGroupBox;
+        private DevExpress.XtraEditors.SimpleButton quickPrintFileNoteButton;
+        private DevExpress.XtraEditors.MemoEdit fileNoteMemoEdit;
+        private DevExpress.XtraEditors.GroupControl nonTimedDetailsGroupBox;
+        private DevExpress.XtraEditors.CheckEdit taxInclusiveCheckEdit;
+        private DevExpress.XtraEditors.TextEdit txtTotal;
+        private DevExpress.XtraEditors.TextEdit unitPriceTextBox;
+        private DevExpress.XtraEditors.TextEdit quantityTextBox;
+        private DevExpress.XtraBars.BarButtonItem contextNewEntryBarButton;
+        private DevExpress.XtraBars.BarButtonItem contextOpenMatterBarButton;
+        private DevExpress.XtraScheduler.UI.RepositoryItemDuration durationEditRepositoryItem;
+        private DevExpress.XtraEditors.Repository.RepositoryItemLookUpEdit billingStatusLookUpEdit;
+        private System.Windows.Forms.BindingSource billingStatusBindingSource;
+        private System.Windows.Forms.BindingSource workItemStatusBindingSource;
+        private DevExpress.XtraEditors.Repository.RepositoryItemLookUpEdit workItemStatusLookUpEdit;
+        private DevExpress.XtraBars.BarCheckItem tabBarCheckItem;
+        private DevExpress.XtraEditors.TextEdit taxTextEdit;
+        private DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit matterTextEdit;
+        private DevExpress.XtraBars.Ribbon.RibbonPage workItemRibbonPage;
+        private DevExpress.XtraGrid.Columns.GridColumn colMatterDetails;
+        private DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit itemisedButtonEdit;
+        private DevExpress.XtraEditors.SimpleButton timerButton;
+        private DevExpress.XtraEditors.LabelControl labelControl2;
+        private DevExpress.XtraEditors.TextEdit textEdit2;
+        private DevExpress.XtraEditors.TextEdit taxTextEdit1;
+        private DevExpress.XtraEditors.TextEdit unitsTextEdit;
+        private DevExpress.XtraEditors.LabelControl labelControl3;
+        private DevExpress.XtraEditors.TextEdit durationTextEdit;
+        private System.Windows.Forms.Label currentFilterLabel;
+        private DevExpress.XtraBars.BarButtonItem printFileNoteBarButtonItem;
+        private DevExpress.XtraEditors.SimpleButton printFileNoteButton;
+        private DevExpress.XtraEditors.SimpleButton simpleButton1;
+        private DevExpress.XtraEditors.SimpleButton simpleButton2;
+        private DevExpress.XtraEditors.LookUpEdit taxCodeLookUpEdit1;
+        private System.Windows.Forms.BindingSource taxCodeBindingSource;
+        private DevExpress.XtraEditors.LookUpEdit taxCodeLookUpEdit;
+        private DevExpress.XtraBars.PopupMenu entryListPopupMenu;
+        private DevExpress.XtraBars.BarButtonItem reloadBarButtonItem;
+        private DevExpress.XtraBars.Ribbon.RibbonPage containerRibbonPage;
+        private DevExpress.XtraBars.Ribbon.RibbonPageGroup tabRibbonPageGroup;
+        private DevExpress.XtraGrid.Columns.GridColumn colTotalAmountIncTax;
+        private DevExpress.XtraGrid.Columns.GridColumn colTax;
+        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit currencyTextEdit;
+        private DevExpress.XtraEditors.PopupContainerControl narrationPopupContainer;
+        private DevExpress.XtraEditors.PanelControl panelControl1;
+        private DevExpress.XtraEditors.LabelControl taskDescriptionLabel;
+        private DevExpress.XtraEditors.ListBoxControl taskTypeListBox;
+        private DevExpress.XtraEditors.Repository.RepositoryItemPopupContainerEdit narrationPopupContainerEdit;
+        private DevExpress.XtraBars.BarSubItem billingStatusSubMenu;
+        private DevExpress.XtraBars.BarSubItem entryStatusSubMenu;
+        private DevExpress.XtraEditors.PanelControl workItemDetailsPanel;
+        private DevExpress.XtraBars.BarButtonItem applyRateToSelectedButton;
+        private DevExpress.XtraEditors.Repository.RepositoryItemCheckedComboBoxEdit billingStatusFilterBarComboBoxEdit;
+        private DevExpress.XtraBars.BarButtonItem showAllEntriesBarButton;
+        private DevExpress.XtraBars.Ribbon.RibbonPageGroup showOnlyRibbonPageGroup;
+        private DevExpress.XtraSpellChecker.SpellChecker spellChecker;
+        private DevExpress.XtraTab.XtraTabControl entryMemoTabControl;
+        private DevExpress.XtraTab.XtraTabPage narrationMemoTabPage;
+        private DevExpress.XtraEditors.MemoEdit narrationMemoEdit;
+        private DevExpress.XtraTab.XtraTabPage fileNoteTabPage;
+        private DevExpress.XtraEditors.SplitterControl splitterControl1;
+        private DevExpress.XtraEditors.PanelControl dataGridViewPanel;
+        private DevExpress.XtraBars.Ribbon.RibbonControl contextualRibbonControl;
+        private System.Windows.Forms.BindingSource itemBindingSource;
+        private DevExpress.XtraTab.XtraTabControl xtraTabControl1;
+        private DevExpress.XtraTab.XtraTabPage xtraTabPage1;
+        private DevExpress.XtraEditors.MemoEdit narrationMemoEdit1;
+        private DevExpress.XtraTab.XtraTabPage xtraTabPage2;
+        private DevExpress.XtraEditors.MemoEdit fileNoteMemoEdit1;
+        private DevExpress.XtraBars.BarButtonItem loadFromFileBarButton;
+        private System.Windows.Forms.Timer autoSaveTimer;
+        private DevExpress.XtraEditors.DropDownButton distributionDropDownButton;
+        private DevExpress.XtraBars.PopupMenu filePopupMenu;
+        private DevExpress.XtraEditors.PanelControl panelControl2;
+        private DevExpress.XtraEditors.GroupControl leaveDetailsGroupBox;
+        private DevExpress.XtraTab.XtraTabControl xtraTabControl2;
+        private DevExpress.XtraTab.XtraTabPage xtraTabPage3;
+        private DevExpress.XtraEditors.MemoEdit memoEdit1;
+        private DevExpress.XtraEditors.TextEdit duration1TextEdit;
+        private DevExpress.XtraEditors.TextEdit units1TextEdit;
+        private DevExpress.XtraEditors.LabelControl labelControl1;
+        private DevExpress.XtraEditors.LabelControl labelControl4;
+        private DevExpress.XtraEditors.TextEdit daysTextEdit;
+        private DevExpress.XtraEditors.LabelControl labelControl5;
+        private DevExpress.XtraEditors.PanelControl panelControl3;
+        private DevExpress.XtraEditors.DropDownButton distributionDropDownButton1;
+        private DevExpress.XtraGrid.Columns.GridColumn colAdjustedTotal;
+        private DevExpress.XtraGrid.Columns.GridColumn colLastUpdatedOn;
+        private DevExpress.XtraGrid.Columns.GridColumn colCreatedBy;
+        private DevExpress.XtraGrid.Columns.GridColumn colCreatedOn;
+        private DevExpress.XtraGrid.Columns.GridColumn colStatusUpdatedBy;
+        private DevExpress.XtraGrid.Columns.GridColumn colStatusUpdatedOn;
+        private DevExpress.XtraGrid.Columns.GridColumn colBillAsItemised;
+        private DevExpress.XtraGrid.Columns.GridColumn colAdjustedUnits;
+        private DevExpress.XtraGrid.Columns.GridColumn colAdjustedRate;
+        private DevExpress.XtraEditors.Repository.RepositoryItemComboBox billingRateDefinitionComboBox;
+        private DevExpress.XtraBars.BarSubItem moveSelectedSubMenu;
+        private DevExpress.XtraEditors.Repository.RepositoryItemLookUpEdit repositoryItemLookUpEdit1;
+        private DevExpress.XtraBars.BarEditItem selectMatterEditItem;
+        private DevExpress.XtraEditors.Repository.RepositoryItemSearchLookUpEdit matterItemSearchLookUpEdit;
+        private DevExpress.XtraGrid.Views.Grid.GridView repositoryItemSearchLookUpEdit1View;
+        private DevExpress.XtraGrid.Columns.GridColumn colClientName;
+        private DevExpress.XtraGrid.Columns.GridColumn colMatterNumber1;
+        private DevExpress.XtraGrid.Columns.GridColumn colDetails;
+        private DevExpress.XtraGrid.Columns.GridColumn colOriginalTotalAmount;
+        private DevExpress.XtraEditors.Repository.RepositoryItemGridLookUpEdit employeeGridLookUpEdit;
+        private DevExpress.XtraGrid.Views.Grid.GridView repositoryItemGridLookUpEdit1View;
+        private DevExpress.XtraGrid.Columns.GridColumn colShortName;
+        private DevExpress.XtraGrid.Columns.GridColumn colBillingStage;
+        private DevExpress.XtraEditors.Repository.RepositoryItemComboBox billingStageComboBox;
+        private System.Windows.Forms.BindingSource billingStageBindingSource;
+        private DevExpress.XtraEditors.Repository.RepositoryItemTreeListLookUpEdit stageTreeLookUpEdit;
+        private DevExpress.Utils.ToolTipController warningToolTipController;
+        private DevExpress.XtraGrid.Views.Grid.GridView entryListSelectorGridView;
+        private DevExpress.XtraGrid.Columns.GridColumn entryDateGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn matterTitleGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn narrationGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn stageGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn typeGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn unitsGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn durationGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn rateGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn totalGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn billedByGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn entryIDGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn billingStatusGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn statusGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn lastUpdatedByGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn taskTypeGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn totalIncTaxGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn taxGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn billingAmountGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn lastUpdatedOnGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn createdByGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn createdOnGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn statusUpdatedByGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn statusUpdatedOnGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn billAsItemisedGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn billingUnitsGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn billingRateGridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn originalTotalGridColumn;
+        private DevExpress.XtraEditors.PanelControl selectionPanelControl;
+        private DevExpress.XtraEditors.SimpleButton selectButton;
+        private DevExpress.XtraGrid.Columns.GridColumn colUTBMSActivityCode;
+        private DevExpress.XtraEditors.Repository.RepositoryItemComboBox utbmsRepositoryItemComboBox;
+        internal DevExpress.XtraEditors.FormatConditionRuleDataUpdate formatConditionRuleDataUpdate1;
+        private DevExpress.XtraGrid.Columns.GridColumn colEmployeeDepartment;
+        private DevExpress.XtraGrid.Columns.GridColumn colWorkItemTag;
+        private DevExpress.XtraEditors.Repository.RepositoryItemLookUpEdit workItemTagLookUpEdit;
+        private System.Windows.Forms.BindingSource formattedWorkItemTagBindingSource;
+
+        #endregion
+
+        #region "public properties"
+
+        /// <summary>
+        /// Sets the item grid control presenter.
+        /// </summary>
+        /// <value>The presenter.</value>
+        public WorkItemEntryListViewPresenter Presenter
+        {
+            set { _presenter = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets the minimum date.
+        /// </summary>
+        /// <value>
+        /// The minimum date.
+        /// </value>
+        public DateTime? MinDate { get; set; }
+
+        /// <summary>
+        /// Gets or sets the maximum date.
+        /// </summary>
+        /// <value>
+        /// The maximum date.
+        /// </value>
+        public DateTime? MaxDate { get; set; }
+
+        private IDictionary<FormattedWorkItemEntry, DateTime> TimedEntries
+        {
+            get
+            {
+                // This read goes through the presenter, so it throws if no presenter has been set.
+                return _presenter.TimedEntries;
+            }
+        }
+
+        public WorkItemSchedulerForm RecordedTimeSchedulerForm { get; set; }
+
+        public WorkItemSchedulerForm AvailableTimeSchedulerForm { get; set; }
+
+        /// <summary>
+        /// Notes the user time source currently we are using.
+        /// </summary>
+        /// <value>
+        /// The current available time source.
+        /// </value>
+        public IAvailableTimeSource CurrentAvailableTimeSource { get; set; }
+
+        /// <summary>
+        /// Gets the available time entries.
+        /// </summary>
+        /// <value>
+        /// The available time entries.
+        /// </value>
+        public IList<IAvailableTimeEntry> AvailableTimeEntries
+        {
+
+            get
+            {
+
+                // Only the first registered time source is ever queried.
+                // CurrentAvailableTimeSource records it, or null if none is registered.
+                IAvailableTimeSource item = AvailableTimeSources.FirstOrDefault();
+                CurrentAvailableTimeSource = item;
+
+                if (item != null)
+                {
+                    // With no MinDate no query runs, and the last fetched list is returned. If
+                    // nothing was ever fetched, that is null.
+                    if (MinDate.HasValue)
+                    {
+                        try
+                        {
+                            // A null MaxDate is passed through as is. Any exception from the
+                            // source is swallowed, and the previous result is returned in its
+                            // place. Every read of this property queries the source again.
+                            _availableTimeEntries = item.GetTimeEntries(MinDate.Value, MaxDate);
+                        }
+                        catch (Exception)
+                        {
+                        }
+                    }
+                }
+                return _availableTimeEntries;
+            }
+        }
+
+        #endregion
+
+        #region "private properties"
+        private IList<IAvailableTimeEntry> _availableTimeEntries;
+
+        /// <summary>
+        /// Gets the available time sources.
+        /// </summary>
+        /// <value>
+        /// The available time sources.
+        /// </value>
+        private IList<IAvailableTimeSource> AvailableTimeSources
+        {
+            get
+            {
+                // The lookup is repeated while the cached list is empty, so a source registered
+                // after the first read is still found. A non-empty result is cached for the life
+                // of the view.
+                if (_availableTimeSource == null || !_availableTimeSource.Any())
+                {
+                    _availableTimeSource = WorkItem.RootWorkItem.Items.FindByType<IAvailableTimeSource>().ToList();
+                }
+                return _availableTimeSource;
+            }
+        }
+        private IList<IAvailableTimeSource> _availableTimeSource;
+
+        #endregion
+        public static string[] activityCodes;
+        static WorkItemEntryListView()
+        {
+            // The activity codes are read once per process from an embedded UTF-8 resource, split
+            // on commas and shared by every instance. Whitespace and empty items between commas
+            // are kept as they are.
+            activityCodes = Encoding.UTF8.GetString(ResourceActivityCodes.UTBMScodes).Split(',');
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="WorkItemEntryListView"/> class.
+        /// </summary>
+        public WorkItemEntryListView()
+        {
+            InitializeComponent();
+
+            memoButtonEdit = new RepositoryItemMemoButtonEdit();
+            // The memo button editor is created in code rather than in the designer. It opens the
+            // narration popup container and is added to the grid's repository, so columns can use
+            // it.
+            memoButtonEdit.PopupControl = narrationPopupContainer;
+
+            // The popup and close handlers are the ones named for the task type combo box, so this
+            // editor shares that behaviour.
+            memoButtonEdit.Closed += new ClosedEventHandler(taskTypeComboBox_Closed);
+            memoButtonEdit.Popup += new EventHandler(taskTypePopupContainerEdit_Popup);
+            entryListDataGridControl.RepositoryItems.Add(memoButtonEdit);
+
+            // CreateBindings runs after InitializeComponent because it adds to bindings and
+            // controls that the designer creates.
+            CreateBindings();
+
+            // Add the UTBMS ActivityCode Codes
+
+            utbmsRepositoryItemComboBox.Items.AddRange(activityCodes);
+            // The auto-save timer starts in the constructor, so it may tick before the presenter
+            // is set or data has loaded.
+            autoSaveTimer.Start();
+        }
+
+
+
+        #region "protected methods"
+        /// <summary>
+        /// Releases unmanaged and - optionally - managed resources.
+        /// </summary>
+        /// <param name="disposing">
+        /// true to release both managed and unmanaged resources; 
+        /// false to release only unmanaged resources.
+        /// </param>
+        protected override void Dispose(bool disposing)
+        {
+            // The flag makes a second Dispose call a no-op, so the presenter and components are
+            // never released twice.
+            if (!disposed)
+            {
+                // Marking this as disposed.
+                disposed = true;
+                // base.Dispose runs even if releasing the presenter or components throws.
+                try
+                {
+                    if (disposing)
+                    {
+                        // The presenter is set from outside through the Presenter property, and it
+                        // is disposed together with this view.
+                        if (_presenter != null)
+                        {
+                            _presenter.Dispose();
+                        }
+
+                        if (components != null)
+                        {
+                            components.Dispose();
+                        }
+                    }
+                }
+                finally
+                {
+                    // Allow the base class to clean up.
+                    base.Dispose(disposing);
+                }
+            }
+        }
+        #endregion
+
+        #region "private methods"
+        private void CreateBindings()
+        {
+            var timedBinding = timedDetailsGroupBox.DataBindings.Add("Visible", workItemEntryBindingSource, "WorkItemTypeID");
+            // Never pushing back to the source keeps the bool written by Format out of
+            // WorkItemTypeID. Without this, hiding a panel could try to write Visible into the
+            // entry.
+            timedBinding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+            // OnPropertyChanged lets the panel switch as soon as the entry type changes on the
+            // current row, not only when the row changes.
+            timedBinding.ControlUpdateMode = ControlUpdateMode.OnPropertyChanged;
+
+            timedBinding.Format += (sender, e) =>
+            {
+                // The three group boxes are bound to the same WorkItemTypeID, so at most one is
+                // visible for a given entry type. A null ID hides all three. The cast assumes the
+                // bound value is boxed as Int16; any other boxed type throws here.
+                bool visible = (e.Value != null) && ((System.Int16)e.Value == (Int16)WorkItemTypesEnum.TimedItem);
+                e.Value = visible;
+            };
+
+            var leaveBinding = leaveDetailsGroupBox.DataBindings.Add("Visible", workItemEntryBindingSource, "WorkItemTypeID");
+            leaveBinding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+            leaveBinding.ControlUpdateMode = ControlUpdateMode.OnPropertyChanged;
+
+            leaveBinding.Format += (sender, e) =>
+            {
+                bool visible = (e.Value != null) && ((System.Int16)e.Value == (Int16)WorkItemTypesEnum.LeaveItem);
+                e.Value = visible;
+            };
+
+            var nonTimedBinding = nonTimedDetailsGroupBox.DataBindings.Add("Visible", workItemEntryBindingSource, "WorkItemTypeID");
+            nonTimedBinding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+            nonTimedBinding.ControlUpdateMode = ControlUpdateMode.OnPropertyChanged;
+
+            nonTimedBinding.Format += (sender, e) =>
+            {
+                // Fees and disbursements share the non-timed panel, so both entry types are tested
+                // here. A new entry type matches none of the three bindings, and all panels stay
+                // hidden for it.
+                bool visible = (e.Value != null) && (
+                        ((System.Int16)e.Value == (Int16)WorkItemTypesEnum.FeeItem)
+                        || ((System.Int16)e.Value == (Int16)WorkItemTypesEnum.DisbursementItem)
+                );
+                e.Value = visible;
+            };
+
+            // Add some additional Binding to convert time values to readable formats in these fields:
+            Action<object, ConvertEventArgs> convertFormat = (sender, e) =>
+            {
+                // Durations are shown as total hours, not as days plus hours, so 1 day 2 h 5 min 9
+                // s (26.0858 h) becomes "26:05:09". Math.Floor drops the fractional hour that the
+                // minutes and seconds already show. Values that are not a TimeSpan pass through
+                // unchanged.
+                if (e.Value is TimeSpan)
+                {
+                    var timespan = (TimeSpan)e.Value;
+                    e.Value = string.Format("{0:00}:{1:00}:{2:00}", Math.Floor(timespan.TotalHours), timespan.Minutes, timespan.Seconds);
+                }
+            };
+
+            Action<object, ConvertEventArgs> convertParse = (sender, e) =>
+            {
+                TimeSpan timespan;
+                // Text that TimeSpan.TryParse rejects is left as a string, so the binding gets the
+                // raw text. Note that TryParse reads "26:05:09" as 26 days, not 26 hours, so hours
+                // of 24 or more do not round-trip through the format above.
+                if (e.Value is string && TimeSpan.TryParse((string)e.Value, out timespan))
+                {
+                    e.Value = timespan;
+                }
+            };
+
+            // These Text bindings must already exist after InitializeComponent. The indexer
+            // returns null for a missing binding, and the next line would then throw.
+            var durationBinding1 = durationTextEdit.DataBindings["Text"];
+            durationBinding1.Format += new ConvertEventHandler(convertFormat.Invoke);
+            durationBinding1.Parse += new ConvertEventHandler(convertParse.Invoke);
+
+            var durationBinding2 = duration1TextEdit.DataBindings["Text"];
+            durationBinding2.Format += new ConvertEventHandler(convertFormat.Invoke);
+            durationBinding2.Parse += new ConvertEventHandler(convertParse.Invoke);
+
+            stageTreeLookUpEdit.TreeList.Columns.AddRange(new TreeListColumn[]{
+                new TreeListColumn(){
+                    Name = "Name",
+                    Caption = "Name",
+                    FieldName = "StageName",
+                    Visible = true
+                },
+                new TreeListColumn(){
+                    Name = "Description",
+                    Caption = "Description",
+                    FieldName = "Description",
+                    Visible = true
+                }
+
+            });
+        }
+
+        /// <summary>
+        /// Applies configuration settings for the view.
+        /// </summary>
+        protected override void OnApplySettings()
+        {
+            // If no stored configuration exists, a default one is created, so config is never null
+            // after settings are applied.
+            config = GetViewConfig<WorkItemEntryListViewConfig>();
+
+            // set default config if not available
+            if (config == null)
+            {
+                config = new WorkItemEntryListViewConfig();
+            }
+        }
+
+        /// <summary>
+        /// Saves configuration settings for the view.
+        /// </summary>
+        protected override void OnSaveSettings()
+        {
+            // save the grid view layout
+            MemoryStream layoutStream = new MemoryStream();
+            // OnSaveSettings relies on OnApplySettings having run first, because config must not
+            // be null when the layout is assigned to it.
+            entryListDataGridView.SaveLayoutToStream(layoutStream);
+            // Matter-specific and employee lists keep separate grid layouts, so rearranging one
+            // does not change the other. Only the layout for the current mode is overwritten.
+            if (isMatterSpecificMode)
+            {
+                config.MatterViewLayout = layoutStream.ToArray();
+            }
+            else
+            {
+                config.EmployeeViewLayout = layoutStream.ToArray();
+            }
+            
+            SaveViewConfig(config);
+        }
+        #endregion
+
+    }
+}

@@ -1,0 +1,14 @@
+using System.Windows.Forms;
+using TALDAREN.Ui.Preference;
+
+namespace TALDAREN.Ui.SummaryPage
+{
+    /// <summary>
+    /// Options panel paired with a summary component, exposing only its name and hosting control.
+    /// </summary>
+    public interface ISummaryPageOptionsComponent : IPreference
+    {
+        string ComponentName { get; }
+        Control ComponentContainer { get; }
+    }
+}

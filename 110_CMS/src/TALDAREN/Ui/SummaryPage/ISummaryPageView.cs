@@ -1,0 +1,16 @@
+using System;
+using System.Windows.Forms;
+using TALDAREN.Ui.Preference;
+
+namespace TALDAREN.Ui.SummaryPage
+{
+    //A delegate used to inform interested parties that a new component is about to be added. This is so that the 
+    //component can have a chance to initialise itself, before being asked to load data.
+    public delegate void ComponentAddedEventHandler(Type componentType);
+
+    /// <summary>
+    /// A delegate used to inform interested parties that a new component is about to be removed.
+    /// </summary>
+    /// <param name="componentType"></param>
+    public delegate void ComponentRemovedEventHandler(Type componentType);
+}

@@ -1,0 +1,266 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+using TALDAREN.Business;
+using TALDAREN.Business.Archive;
+using TALDAREN.Business.Case;
+using TALDAREN.Business.Client;
+using TALDAREN.Business.DataDriven;
+using TALDAREN.Business.Doc;
+using TALDAREN.Business.Doc.Folder;
+using TALDAREN.Business.Doc.Impl;
+using TALDAREN.Business.Domain;
+using TALDAREN.Business.Util;
+using TALDAREN.Business.Workflow;
+using TALDAREN.Ui.Archive.Forms;
+using TALDAREN.Ui.DataDriven;
+using TALDAREN.Ui.Desktop;
+using TALDAREN.Ui.Doc.Folder;
+using TALDAREN.Ui.Notification;
+using TALDAREN.Ui.Util;
+using TALDAREN.Ui.Workflow.Activities;
+using TALDAREN.Ui.Workflow.Editors.Forms;
+
+namespace TALDAREN.Business.Workflow.Requests
+{
+    /// <summary>
+    /// This Implementation of the <see cref="IActivityRequestInvoker"/> supports the ability to import a Precedent into 
+    /// the Archive.
+    /// </summary>
+    [Serializable]
+    public class CreatePrecedentActivityRequestInvoker : IActivityRequestInvoker
+    {
+        #region Fields
+
+        /// <summary>
+        /// The Passed in <see cref="IActivityRequestInfo"/> from the Invoke call.
+        /// </summary>
+        private IActivityRequestInfo requestInfo = null;
+
+        #endregion
+
+        #region Constructors
+
+        /// <summary>
+        /// The Default Constructor.
+        /// </summary>
+        public CreatePrecedentActivityRequestInvoker()
+        {
+        }
+
+        #endregion
+
+        #region IActivityRequestInvoker Members
+
+        /// <summary>
+        /// This Method is used to Invoke the Invoke.
+        /// </summary>
+        /// <param name="requestInfo">ref Parameter as a <see cref="IActivityRequestInfo"/> for the Request to invoke.</param>
+        /// <returns>
+        /// Will return True if the Request Invoke was executed Successfully.
+        /// </returns>
+        public bool Invoke(ref IActivityRequestInfo requestInfo)
+        {
+            // The field is set first because ArchiveSourceObject reads it later in this call.
+            this.requestInfo = requestInfo;
+            var feature = BusinessAdapter.Instance.GetFeature(typeof(WorkflowFeatureSession), "WorkflowFeatureSession") as WorkflowFeatureSession;
+
+            try
+            {
+                // A failed ping means the workflow service is unreachable, so the request fails
+                // before any lookup or dialog.
+                feature.Ping();
+            }
+            catch (Exception ex)
+            {
+                TALDARENLogger.Logger.Error(ex);
+                return false;
+            }
+
+            // A missing instance also fails the request, since its source object is needed for the
+            // error text and the sub descriptor.
+            var instance = feature.GetInstance(this.requestInfo.WorkflowInstanceId);
+
+            if (instance == null)
+            {
+                return false;
+            }
+
+            var data = requestInfo.Data as PrecedentActivityRequestData;
+
+            if (data == null)
+            {
+                return false;
+            }
+
+            // The document store may belong to a different record than the instance source, for
+            // example the owner of a document or the root workflow's source.
+            var srcObj = ArchiveSourceObject;
+
+            if (srcObj == null)
+            {
+                TALDARENLogger.Logger.Error(string.Format("It was not possible to determine a Document Store for '{0}'.",
+                                                     instance.SourceObject.Name));
+                return false;
+            }
+
+            var documents = new List<IDocumentInfo>();
+
+            // Ids that no longer resolve are skipped silently; only when none resolve is the user
+            // told.
+            foreach (var id in data.PrecedentIds)
+            {
+                var doc = DocumentMgmtSessionSingleton.MasterSession.GetDocument(id);
+
+                if (doc != null)
+                {
+                    documents.Add(doc);
+                }
+            }
+
+            // With no documents left, the task still counts as done with an empty result, so the
+            // workflow is not held up by deleted templates.
+            if (documents.Count == 0)
+            {
+                MessageBox.Show("The documents for this Task are no longer available.",
+                                DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                this.requestInfo.Result = new List<IDocumentInfo>();
+                return true;
+            }
+
+            var form = new DocumentLibraryImportForm();
+            form.StartPosition = FormStartPosition.CenterParent;
+            IFolderInfo folder = null;
+
+            // A hinted folder falls back to the common folder if the hint matches nothing; with no
+            // folder the form is left to its own default.
+            if (!string.IsNullOrEmpty(data.Hint))
+            {
+                folder = DocumentHelper.GetFolder(srcObj.ID, data.Hint);
+                if (folder == null)
+                {
+                    folder = DocumentHelper.GetCommonFolder(srcObj.ID);
+                }
+            }
+            else
+            {
+                folder = DocumentHelper.GetCommonFolder(srcObj.ID);
+            }
+
+            if (folder != null)
+            {
+                form.Folder = new InfoFolder(ConvertUtil.ToDescriptor(srcObj), folder);
+            }
+
+            form.Documents = documents;
+
+            // When the store belongs to another record, the instance source is passed along so the
+            // form knows which record raised the task.
+            if (srcObj.ID != instance.SourceObject.ID)
+            {
+                form.SubInfoDes = instance.SourceObject;
+            }
+
+            form.AllowSelectionChange = false;
+            form.Mandatory = data.Mandatory;
+            form.WaitForFinish = true;
+            form.CheckedOut = data.CheckedOut;
+            form.Open = data.Open;
+            // Any dialog result other than Cancel counts as success, and AssembledDocuments is
+            // stored either way.
+            var result = form.ShowDialog(DesktopMdiParent.Instance.MdiParent);
+            this.requestInfo.Result = form.AssembledDocuments;
+            return result != DialogResult.Cancel;
+        }
+
+        #endregion
+
+        #region Private Methods
+
+        /// <summary>
+        /// Gets the ArchiveSourceObject.
+        /// </summary>
+        private IInfo ArchiveSourceObject
+        {
+            get
+            {
+                return GetArchiveSourceObject(requestInfo.SourceObject, requestInfo.WorkflowInstanceId);
+            }
+        }
+
+        /// <summary>
+        /// GetArchiveSourceObject
+        /// </summary>
+        /// <param name="infoDes">infoDes</param>
+        /// <param name="instanceId">instanceId</param>
+        /// <returns>IInfo</returns>
+        private IInfo GetArchiveSourceObject(IDDInfoDescriptor infoDes, Guid instanceId)
+        {
+            // A document resolves to its owner, trying the client first and then the case with the
+            // same InfoID.
+            if (infoDes is DocumentInfoDescriptor)
+            {
+                var document = DocumentMgmtSessionSingleton.MasterSession.GetDocument(infoDes.ID);
+
+                if (document == null)
+                {
+                    return null;
+                }
+
+                var clientObj = ClientMgmtSessionSingleton.Session.GetClientByID(document.InfoID);
+
+                if (clientObj != null)
+                {
+                    return clientObj;
+                }
+
+                return DDCaseMgmtSession.Session.GetCaseByCaseID(document.InfoID);
+            }
+            else if (infoDes is CaseInfoDescriptor)
+            {
+                return DDCaseMgmtSession.Session.GetCaseByCaseID(infoDes.ID);
+            }
+            else if (infoDes is ClientInfoDescriptor)
+            {
+                return ClientMgmtSessionSingleton.Session.GetClientByID(infoDes.ID);
+            }
+            else if (string.Compare(infoDes.ModelId, KnownDataDrivenEntities.ENTITY, true) == 0)
+            {
+                return EntityUtil.Instance.Session.FindByPrimaryKey(infoDes.ModelId, infoDes.ID);
+            }
+            else
+            {
+                // Aggregate models are matched case-insensitively and return the aggregated entity
+                // instead of the raw row.
+                foreach (var model in EntityUtil.AggregateModels(KnownDataDrivenEntities.ENTITY, true))
+                {
+                    if (string.Compare(model.ID, infoDes.ModelId, true) == 0)
+                    {
+                        return EntityUtil.GetAggregatedEntity(EntityUtil.Instance.Session.FindByPrimaryKey(infoDes.ModelId, infoDes.ID));
+                    }
+                }
+
+                var instanceInfo = BusinessAdapter.Instance.Workflow.GetInstance(instanceId);
+
+                // Walks up to the root workflow instance so a child workflow borrows its root's
+                // source object.
+                while (instanceInfo != null && instanceInfo.ParentInstanceId != Guid.Empty)
+                {
+                    instanceInfo = BusinessAdapter.Instance.Workflow.GetInstance(instanceInfo.ParentInstanceId);
+                }
+
+                // Stops when the root is this request's own instance, which would otherwise
+                // recurse on the same source without end.
+                if (instanceInfo == null || instanceInfo.InstanceId == requestInfo.WorkflowInstanceId)
+                {
+                    return null;
+                }
+
+                return GetArchiveSourceObject(instanceInfo.SourceObject, instanceInfo.InstanceId);
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,79 @@
+using System;
+using System.Windows.Forms;
+
+using TALDAREN.Ui.Forms;
+using TALDAREN.Business;
+using TALDAREN.Business.Util;
+using TALDAREN.Business.Domain;
+using TALDAREN.Business.User;
+using Taldaren = TALDAREN.Ui; // Work around for ambiguosity with the TALDAREN.Business namespace not being imported for this document.
+
+namespace TALDAREN.Business.Workflow.Requests
+{
+    /// <summary>
+    /// Handles a task asking the user to pick a replacement user for a role.
+    /// </summary>
+    [Serializable]
+    public class ReassignUserActivityRequestInvoker : IActivityRequestInvoker
+    {
+        #region Constructors
+
+        public ReassignUserActivityRequestInvoker() { }
+
+        #endregion
+
+        #region IActivityRequestInvoker Members
+
+        public bool Invoke(ref IActivityRequestInfo requestInfo)
+        {
+            Workflow.WorkflowFeatureSession session = SessionResolver.Resolve(typeof(Workflow.WorkflowFeatureSession), "WorkflowFeatureSession") as Workflow.WorkflowFeatureSession;
+            try
+            {
+                // A missing session or a false ping fails the task, but an exception from Ping is
+                // ignored and the task goes on.
+                if ((session == null) || !session.Ping())
+                {
+                    return false;
+                }
+            }
+            catch (Exception)
+            {
+            }
+
+            if ((requestInfo.Data == null) || !(requestInfo.Data is string))
+            {
+                return false;
+            }
+
+            // Data has the form "role" or "role:userId", for example "Approver:12". Split always
+            // returns at least one element, and with any other number of parts only the role is
+            // used.
+            string[] details = (requestInfo.Data as string).Split(':');
+            if (details.Length == 0)
+            {
+                return false;
+            }
+
+            string role = details[0];
+            string userId = string.Empty;
+            if (details.Length == 2)
+            {
+                userId = details[1];
+            }
+
+            UserSelectionForm usf = new UserSelectionForm();
+            usf.Role = role;
+            usf.UserId = userId;
+            usf.StartPosition = FormStartPosition.CenterParent;
+            if (usf.ShowDialog() == DialogResult.Cancel)
+            {
+                return false;
+            }
+
+            requestInfo.Result = usf.Value;
+            return true;
+        }
+
+        #endregion
+    }
+}

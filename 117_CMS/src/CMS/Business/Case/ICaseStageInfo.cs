@@ -1,0 +1,8 @@
+using CMS.Business.Util;
+namespace CMS.Business.Case
+{
+    public interface ICaseStageInfo : IInfo
+    {
+        ICaseTemplateInfo Template { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace CMS.Business.Plugin
+	{
+	public interface IDisbursementsPlugin : IPlugin
+		{
+		int GetBillableDisbursementsCount(int matterId);
+		}
+	}

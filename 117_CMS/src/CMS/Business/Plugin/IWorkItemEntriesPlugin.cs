@@ -1,0 +1,7 @@
+namespace CMS.Business.Plugin
+{
+	public interface IWorkItemEntriesPlugin : IPlugin
+	{
+		int GetPendingWorkItemEntriesCount(int matterId);
+	}
+}

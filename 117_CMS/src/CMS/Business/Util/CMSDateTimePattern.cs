@@ -1,0 +1,16 @@
+namespace CMS.Business.Util
+{
+	/// <summary>
+	/// Named date and time formats; the member names are the format identifiers.
+	/// </summary>
+	public enum CMSDateTimePattern
+	{
+		ShortDatePattern_HH_mm,
+		ddd_ShortDatePattern,
+		ShortTimePattern,
+		LongDatePattern,
+		LongTimePattern,
+		ShortDatePattern,
+		ShortDateTimePattern,
+	}
+}

@@ -1,0 +1,24 @@
+namespace CMS.Diary.Calendar.Shared
+{
+    /// <summary>
+    /// Options to provide for deleting an appointment that is part of a recurring series
+    /// </summary>
+    public enum AppointmentDeleteOptions
+    {
+        /// <summary>
+        /// Deletes the recurring series of appointments and exceptions
+        /// </summary>
+        DeleteExceptions,
+
+        /// <summary>
+        /// Converts the exception to a standalone appointment and removes the reference to the recurrence pattern from the
+        /// cloned appointment
+        /// </summary>
+        CreateStandaloneExceptions,
+
+        /// <summary>
+        /// Does not perform any actions on the recurrence pattern and exceptions
+        /// </summary>
+        DoNotDelete
+    }
+}

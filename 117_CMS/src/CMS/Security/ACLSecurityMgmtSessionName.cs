@@ -1,0 +1,10 @@
+namespace CMS.Security
+{
+    public static class ACLSecurityMgmtSessionName
+    {
+        /// <summary>
+        /// Name under which the ACL security session is registered.
+        /// </summary>
+        public const string NAME = "ACLSecurityMgmtSession";
+    }
+}

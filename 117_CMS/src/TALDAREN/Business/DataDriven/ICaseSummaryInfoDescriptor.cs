@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+
+namespace TALDAREN.Business.DataDriven
+{
+  /// <summary>
+  /// ICaseSummaryInfoDescriptor description
+  /// </summary>
+  public interface ICaseSummaryInfoDescriptor : ICaseInfoDescriptor, IDDInfoDescriptor
+  {
+    /// <summary>
+    /// Carries the attribute values loaded for the summary alongside the descriptor.
+    /// </summary>
+    List<IDataDrivenAttribute> Attrbiutes { get; set; }
+  }
+}

@@ -1,0 +1,19 @@
+using System;
+using TALDAREN.Business.Security.Shared;
+
+namespace TALDAREN.Business.DataDriven
+{
+  /// <summary>
+  /// Attribute descriptions
+  /// </summary>
+  public interface IClientInfoDescriptor : IDDInfoDescriptor
+  {
+    /// <summary>
+    /// UniqueId is a Guid and EntityId is read-only, unlike the settable Reference and Closed.
+    /// </summary>
+    string Reference { get; set; }
+    bool Closed { get; set; }
+    int EntityId { get; }
+    Guid UniqueId { get; set;  }
+  }
+}

@@ -1,0 +1,18 @@
+using System;
+using TALDAREN.Business.Security.Shared;
+
+namespace TALDAREN.Business.DataDriven
+{
+  /// <summary>
+  /// Attribute decriptions
+  /// </summary>
+  public interface IContactInfoDescriptor : IDDInfoDescriptor
+  {
+    /// <summary>
+    /// Places the contact in a folder and a category.
+    /// </summary>
+    int FolderId { get; set; }
+    int CategoryId { get; set; }
+    string CompanyName { get; set; }
+  }
+}

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using TALDAREN.Business.Security.Shared;
+
+namespace TALDAREN.Business.DataDriven
+{
+  /// <summary>
+  /// Base description of a data-driven entity
+  /// </summary>
+  public interface IDDInfoDescriptor
+  {
+    /// <summary>
+    /// The ID is unique only within its ModelId, so both are needed to find an entity.
+    /// </summary>
+    int ID { get; set; }
+    string ModelId { get; set; }
+    string Name { get; set; }
+    AccessControlList AccessControlList { get; }
+    Dictionary<string, object> SummaryAttributes { get; }
+  }
+}

@@ -1,0 +1,15 @@
+using TALDAREN.Business.User;
+
+namespace TALDAREN.Business.DataDriven
+{
+  /// <summary>
+  /// Crud hook for matters, adding a hook after conversion
+  /// </summary>
+  public interface IDDMatterCrudHook : IDDServerCrudHook, IDDCrudHook, IDDHook
+  {
+    /// <summary>
+    /// Runs after a matter has been converted and is handed its case descriptor.
+    /// </summary>
+    bool PostConvertHook(ICaseInfoDescriptor caseDes, IUserInfo userInfo);
+  }
+}

@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace TALDAREN.Business.DataDriven
+{
+  /// <summary>
+  /// Supplies entities that match the search text.
+  /// </summary>
+  public interface IEntityProvider
+  {
+    List<IDataDrivenInfo> ProvideEntities(string searchText);
+  }
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+
+namespace TALDAREN.Business.DataDriven
+{
+  /// <summary>
+  /// Loads the models, and saves a changed model back.
+  /// </summary>
+  public interface IModelLoader
+  {
+    List<IDataDrivenModel> Get();
+    void Update(IDataDrivenModel model);
+  }
+}

@@ -1,0 +1,13 @@
+namespace TALDAREN.Business.DataDriven
+{
+  /// <summary>
+  /// Alignment for one-to-many replacement output.
+  /// </summary>
+  public enum OneToManyReplacementAlignment
+  {
+    Left,
+    Right,
+    Middle,
+    None
+  }
+}

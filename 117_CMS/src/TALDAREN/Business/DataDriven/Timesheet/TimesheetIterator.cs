@@ -1,0 +1,13 @@
+using System.Collections;
+using TALDAREN.Business.Util;
+
+namespace TALDAREN.Business.DataDriven.Timesheet
+{
+	/// <summary>
+	/// Adds no behaviour; it only gives timesheet lists their own iterator type.
+	/// </summary>
+	public class TimesheetIterator : IteratorBase
+	{
+		public TimesheetIterator( ArrayList objects ) : base( objects ) {}
+	}
+}

@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+
+namespace TALDAREN.Business.Diary
+{
+	[Serializable]
+	public class DiarySyncInfoEqualityComparer : IEqualityComparer<DiarySyncInfo>
+	{
+
+		#region IEqualityComparer<DiarySyncInfo> Members
+
+		/// <summary>
+		/// Two nulls count as unequal here, unlike the usual comparer rule.
+		/// </summary>
+		public bool Equals( DiarySyncInfo x, DiarySyncInfo y )
+		{
+			if ( x == null )
+				return false;
+			if ( y == null )
+				return false;
+
+			if ( ( y.GetType() != x.GetType() ) )
+				return false;
+
+			var s1 = ( DiarySyncInfo )x;
+			var s2 = ( DiarySyncInfo )y;
+
+			// Only ExternalReference is compared, ignoring case; two null references count as
+			// equal.
+			if (string.Compare(s1.ExternalReference, s2.ExternalReference, true) != 0)
+				return false;
+
+			return true;
+		}
+
+		public int GetHashCode( DiarySyncInfo obj )
+		{
+			var info = obj;
+			if ( info == null )
+			{
+				// Also used for the fallback when ExternalReference is null, which can split
+				// entries that Equals treats as equal.
+				return 0;
+			}
+			if ( info.ExternalReference != null )
+			{
+				// Uses the current culture to ignore case, while Equals uses string.Compare with
+				// ignoreCase; these must agree or matching in hashed sets breaks.
+				return StringComparer.CurrentCultureIgnoreCase.GetHashCode( info.ExternalReference );
+			}
+			return info.DiaryEntityId;
+		}
+
+		#endregion
+	}
+}
