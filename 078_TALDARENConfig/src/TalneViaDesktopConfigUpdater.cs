@@ -8,25 +8,18 @@ namespace TALDAREN.Config
     {
         public void UpdateRemotingConfiguration(string exePath)
         {
-            var exeMap = new ExeConfigurationFileMap
-            {
-                ExeConfigFilename = exePath
-            };
             // The argument is used directly as the configuration file name, so the caller passes
-            // the .config path itself.
-            var config = ConfigurationManager.OpenMappedExeConfiguration(exeMap, ConfigurationUserLevel.None);
-            var remotingSection = config.GetSection("system.runtime.remoting");
-            var remotingSectionXml = remotingSection.SectionInformation.GetRawXml();
-
+            // the .config path itself. The file is edited as XML: Mono's configuration API neither
+            // returns nor saves the raw XML of the remoting section.
             var doc = new XmlDocument();
-            doc.LoadXml(remotingSectionXml);
+            doc.Load(exePath);
 
-            var channels = doc.SelectNodes("//channels");
+            var channels = doc.SelectNodes("//system.runtime.remoting//channels");
             // Without a channels element there is no channel to rewrite, so the run fails rather
             // than saving an unchanged file.
             if(channels.Count == 0) throw new Exception("No channels node found");
 
-            var clientProviders = doc.SelectNodes("//clientProviders");
+            var clientProviders = doc.SelectNodes("//system.runtime.remoting//clientProviders");
             // A clientProviders element anywhere means the edit already ran; returning here keeps
             // repeated runs from adding a second set.
             if (clientProviders.Count != 0) return;
@@ -63,10 +56,7 @@ namespace TALDAREN.Config
             typeNode.Attributes.Append(typeAttribute);
             clientProvidersNode.AppendChild(typeNode);
 
-            // The section must be given the new XML before Save, or the file is written unchanged.
-            remotingSection.SectionInformation.SetRawXml(doc.OuterXml);
-
-            config.Save();
+            doc.Save(exePath);
             ConfigurationManager.RefreshSection("system.runtime.remoting");
         }
     }
