@@ -39,8 +39,11 @@ namespace LANBEREX.SmartClient.Accounting
             // exist before any code calls Mapper.Map between the allocation types and the
             // bank-feed types. Creating them in the constructor means they exist before
             // AddServices or Load runs.
-            AutoMapper.Mapper.CreateMap<AllocationTarget, BankFeedAllocationTarget>();
-            AutoMapper.Mapper.CreateMap<FormattedAllocationTarget, UIBankFeedAllocationTarget>();
+            AutoMapper.Mapper.Initialize(cfg =>
+            {
+                cfg.CreateMap<AllocationTarget, BankFeedAllocationTarget>();
+                cfg.CreateMap<FormattedAllocationTarget, UIBankFeedAllocationTarget>();
+            });
 
         }
 

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 using System.Linq.Expressions;
 using CMS.Ui.DataDriven.Render;
 using CMS.Ui.DataDriven.Forms;
@@ -95,7 +95,7 @@ namespace CMS.Aus.Ui.Render
             try
             {
                 // A parse failure is logged and reported as false rather than thrown.
-                expression = DynamicExpression.ParseLambda<IDataDrivenInfo, Object>(expr);
+                expression = DynamicExpressionParser.ParseLambda<IDataDrivenInfo, Object>(ParsingConfig.Default, false, expr);
             }
             catch (Exception ex)
             {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Linq.Dynamic.Custom;
+using System.Linq.Dynamic.Core;
 using System.Linq.Expressions;
 
 using LANBEREX.Infrastructure.Domain;
@@ -94,7 +94,7 @@ namespace LANBEREX.Accounting.Library.Expressions
                 (Expression<Func<decimal, decimal>>)(amount => precise
                     ? amount * definition.TaxRate
                     : decimal.Round(amount * definition.TaxRate, 2, MidpointRounding.AwayFromZero)) :
-                DynamicExpression.ParseLambda<decimal, decimal>(definition.Expression);
+                DynamicExpressionParser.ParseLambda<decimal, decimal>(ParsingConfig.Default, false, definition.Expression);
         }
 
         /// <summary>
@@ -121,7 +121,7 @@ namespace LANBEREX.Accounting.Library.Expressions
             (Expression<Func<decimal, decimal>>)(amount => precise
                 ? amount * definition.TaxRate / (1m + definition.TaxRate)
                 : decimal.Round(amount * definition.TaxRate / (1m + definition.TaxRate), 2, MidpointRounding.AwayFromZero)) :
-            DynamicExpression.ParseLambda<decimal, decimal>(definition.InverseExpression);
+            DynamicExpressionParser.ParseLambda<decimal, decimal>(ParsingConfig.Default, false, definition.InverseExpression);
         }
         #endregion
 

@@ -68,7 +68,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
         {
             try
             {
-                var expr = System.Linq.Dynamic.Custom.DynamicExpression.ParseLambda<InvoiceApprovable, bool>(condition);
+                var expr = System.Linq.Dynamic.Core.DynamicExpressionParser.ParseLambda<InvoiceApprovable, bool>(System.Linq.Dynamic.Core.ParsingConfig.Default, false, condition);
                 error = null;
                 return true;
             }

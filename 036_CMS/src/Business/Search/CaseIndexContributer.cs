@@ -522,7 +522,7 @@ namespace CMS.Business.Search
             {
                 if (document.GetField(field) != null && !indexedValsDict.ContainsKey(field))
                 {
-                    indexedValsDict.Add(field, document.GetField(field).StringValue);
+                    indexedValsDict.Add(field, document.GetField(field).GetStringValue());
                 }
             }
             return indexedValsDict;

@@ -314,7 +314,7 @@ namespace CMS.Business.Search
             {
                 if (document.GetField(field) != null && !indexedFields.ContainsKey(field))
                 {
-                    indexedFields.Add(field, document.GetField(field).StringValue);
+                    indexedFields.Add(field, document.GetField(field).GetStringValue());
                 }
             }
 

@@ -296,7 +296,7 @@ namespace CMS.Business.Search
 				{
 					if (!results.ContainsKey(field))
 					{
-						results.Add(field, document.GetField(field).StringValue);
+						results.Add(field, document.GetField(field).GetStringValue());
 					}
 				}
 			}

@@ -375,7 +375,7 @@ namespace CMS.Business.Search
 				{
 					if (!results.ContainsKey(field))
 					{
-						results.Add(field, document.GetField(field).StringValue);
+						results.Add(field, document.GetField(field).GetStringValue());
 					}
 				}
 			}

@@ -202,6 +202,12 @@ namespace CMS.Business.Job
                 CMSLogger.Logger.Error("Failed to execute Appointment SMS reminder for appointment " + appointmentId.ToString(), ex);
             }
         }
+
+        System.Threading.Tasks.Task IJob.Execute(IJobExecutionContext context)
+        {
+            Execute(context);
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
         #endregion
     }
 }

@@ -38,8 +38,8 @@ namespace CMS.Business.Job
             if (_factoryTypeToFactories.Count > 0)
             {
                 ISchedulerFactory schedFact = new Quartz.Impl.StdSchedulerFactory();
-                _scheduler = schedFact.GetScheduler();
-                _scheduler.Start();
+                _scheduler = schedFact.GetScheduler().Result;
+                _scheduler.Start().Wait();
 
                 PriomeScheduledJobs();
             }
@@ -75,7 +75,7 @@ namespace CMS.Business.Job
             // Must match the key built in the factory's CreateQuartzJobs, e.g.
             // "AppointmentSMSReminder-42", or the delete finds nothing.
             var jobNameKey = String.Format("{0}-{1}", jobType,jobId);
-            _scheduler.DeleteJob(new JobKey(jobNameKey));
+            _scheduler.DeleteJob(new JobKey(jobNameKey)).Wait();
         }
 
         private void UpdateInScheduler(IOEScheduledJob job)
@@ -92,12 +92,12 @@ namespace CMS.Business.Job
             var factory = _factoryTypeToFactories[job.Type];
             // Deleting the job also removes its triggers. Without this step, scheduling under the
             // same key would fail because the job already exists.
-            var deleted = _scheduler.DeleteJob(new JobKey(jobNameKey));
+            var deleted = _scheduler.DeleteJob(new JobKey(jobNameKey)).Result;
 
             var quartzJobs = factory.CreateQuartzJobs(job);
             foreach (var q in quartzJobs)
             {
-                _scheduler.ScheduleJob(q.JobDetail, q.Trigger);
+                _scheduler.ScheduleJob(q.JobDetail, q.Trigger).Wait();
             }
         }
 
@@ -114,7 +114,7 @@ namespace CMS.Business.Job
             var quartzJobs = factory.CreateQuartzJobs(job);
             foreach (var q in quartzJobs)
             {
-                _scheduler.ScheduleJob(q.JobDetail,q.Trigger);
+                _scheduler.ScheduleJob(q.JobDetail,q.Trigger).Wait();
             }
            
         }
@@ -126,7 +126,7 @@ namespace CMS.Business.Job
         {
             if (_scheduler != null)
             {
-                _scheduler.Shutdown();
+                _scheduler.Shutdown().Wait();
             }
             return true;
         }

@@ -1,4 +1,5 @@
 using Lucene.Net.Analysis;
+using Lucene.Net.Analysis.Miscellaneous;
 using System.IO;
 
 namespace CMS.Business.Search
@@ -7,22 +8,28 @@ namespace CMS.Business.Search
     /// Wraps another analyzer and folds accented characters in its tokens to ASCII, so that "café"
     /// and "cafe" produce the same term.
     /// </summary>
-    public class ASCIIFoldingAnalyzer : Analyzer
+    public class ASCIIFoldingAnalyzer : AnalyzerWrapper
     {
         private readonly Analyzer subAnalyzer;
 
         public ASCIIFoldingAnalyzer(Analyzer subAnalyzer)
+            : base(subAnalyzer.Strategy)
         {
             this.subAnalyzer = subAnalyzer;
         }
 
-        public override TokenStream TokenStream(
-            string fieldName,
-            TextReader reader)
+        protected override Analyzer GetWrappedAnalyzer(string fieldName)
         {
-            TokenStream stream = subAnalyzer.TokenStream(fieldName, reader);
+            return subAnalyzer;
+        }
+
+        protected override TokenStreamComponents WrapComponents(
+            string fieldName,
+            TokenStreamComponents components)
+        {
+            TokenStream stream = components.TokenStream;
             stream = new ASCIIFoldingFilter(stream);
-            return stream;
+            return new TokenStreamComponents(components.Tokenizer, stream);
         }
     }
 }

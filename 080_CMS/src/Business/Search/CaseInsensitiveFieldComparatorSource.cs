@@ -1,5 +1,6 @@
 using Lucene.Net.Index;
 using Lucene.Net.Search;
+using Lucene.Net.Util;
 using System;
 
 namespace CMS.Business.Search
@@ -8,13 +9,13 @@ namespace CMS.Business.Search
     /// Supplies a comparator that orders a string sort field with ordinal, case-insensitive
     /// comparison.
     /// </summary>
-    public class CaseInsensitiveFieldComparatorSource : FieldComparatorSource
+    public class CaseInsensitiveFieldComparatorSource : FieldComparerSource
     {
         /// <summary>
         /// Only the hit count and field name reach the comparator; sortPos and reverse are not
         /// passed on.
         /// </summary>
-        public override FieldComparator NewComparator(string field,
+        public override FieldComparer NewComparer(string field,
             int maxHits,
             int sortPos = 0,
             bool reverse = false)
@@ -25,7 +26,7 @@ namespace CMS.Business.Search
         }
     }
 
-    public class CaseInsensitiveFieldComparator : FieldComparator
+    public class CaseInsensitiveFieldComparator : FieldComparer<string>
     {
          /// <summary>
          /// One entry per competitive slot, sized to the number of hits requested.
@@ -36,6 +37,7 @@ namespace CMS.Business.Search
         /// </summary>
         private string[] currentReaderValues;
         private string bottom;
+        private string top;
         private string field;
 
         public CaseInsensitiveFieldComparator(int numHits, string field)
@@ -53,7 +55,7 @@ namespace CMS.Business.Search
 
         public override void SetBottom(int slot)
         {
-            this.bottom = currentReaderValues[slot];
+            this.bottom = values[slot];
         }
 
         public override int CompareBottom(int doc)
@@ -61,19 +63,32 @@ namespace CMS.Business.Search
             return string.Compare(this.bottom, this.currentReaderValues[doc], StringComparison.OrdinalIgnoreCase);
         }
 
+        public override void SetTopValue(string value)
+        {
+            this.top = value;
+        }
+
+        public override int CompareTop(int doc)
+        {
+            return string.Compare(this.top, this.currentReaderValues[doc], StringComparison.OrdinalIgnoreCase);
+        }
+
         public override void Copy(int slot, int doc)
         {
             values[slot] = currentReaderValues[doc];
         }
 
-        public override void SetNextReader(IndexReader reader, int docBase)
+        public override FieldComparer SetNextReader(AtomicReaderContext context)
         {
             // Reloaded for each segment, which is why doc ids passed to CompareBottom and Copy
             // need no docBase offset.
-            currentReaderValues = FieldCache_Fields.DEFAULT.GetStrings(reader, field);
+            BinaryDocValues terms = FieldCache.DEFAULT.GetTerms(context.AtomicReader, field, false);
+            currentReaderValues = new string[context.AtomicReader.MaxDoc];
+            for (int doc = 0; doc < currentReaderValues.Length; doc++) { BytesRef term = new BytesRef(); terms.Get(doc, term); currentReaderValues[doc] = term.Utf8ToString(); }
+            return this;
         }
 
-        public override IComparable this[int slot]
+        public override string this[int slot]
         {
             get
             {

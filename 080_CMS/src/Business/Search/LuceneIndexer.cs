@@ -38,12 +38,12 @@ namespace CMS.Business.Search
             if (indexWriter == null)
             {
                 // check if index files exist
-                bool createIndex = Lucene.Net.Index.IndexReader.IndexExists(directory);
+                bool createIndex = DirectoryReader.IndexExists(directory);
 
                 // The create flag is the inverse of IndexExists: a new index is created only when
                 // none exists; otherwise the existing index is opened and added to. The analyzer
                 // drops SearchConstants.STOP_WORDS and ASCII-folds the tokens.
-                indexWriter = new IndexWriter(this.directory, new ASCIIFoldingAnalyzer(new StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_30, new HashSet<String>(SearchConstants.STOP_WORDS))), !createIndex, Lucene.Net.Index.IndexWriter.MaxFieldLength.UNLIMITED);
+                indexWriter = new IndexWriter(this.directory, new IndexWriterConfig(LuceneVersion.LUCENE_30, new ASCIIFoldingAnalyzer(new StandardAnalyzer(LuceneVersion.LUCENE_30, new Lucene.Net.Analysis.Util.CharArraySet(LuceneVersion.LUCENE_30, new HashSet<String>(SearchConstants.STOP_WORDS), false)))) { OpenMode = !createIndex ? OpenMode.CREATE : OpenMode.APPEND });
             }
             return indexWriter;
         }
@@ -53,9 +53,9 @@ namespace CMS.Business.Search
             if (entityIndexWriter == null)
             {
                 // check if index files exist
-                bool createIndex = Lucene.Net.Index.IndexReader.IndexExists(entityDirectory);
+                bool createIndex = DirectoryReader.IndexExists(entityDirectory);
 
-                entityIndexWriter = new IndexWriter(this.entityDirectory, new ASCIIFoldingAnalyzer(new StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_30, new HashSet<String>(SearchConstants.STOP_WORDS))), !createIndex, Lucene.Net.Index.IndexWriter.MaxFieldLength.UNLIMITED);
+                entityIndexWriter = new IndexWriter(this.entityDirectory, new IndexWriterConfig(LuceneVersion.LUCENE_30, new ASCIIFoldingAnalyzer(new StandardAnalyzer(LuceneVersion.LUCENE_30, new Lucene.Net.Analysis.Util.CharArraySet(LuceneVersion.LUCENE_30, new HashSet<String>(SearchConstants.STOP_WORDS), false)))) { OpenMode = !createIndex ? OpenMode.CREATE : OpenMode.APPEND });
             }
             return entityIndexWriter;
         }
@@ -66,12 +66,12 @@ namespace CMS.Business.Search
         /// </summary>
         public Lucene.Net.Index.IndexReader IndexReader()
         {
-            return IndexWriter().GetReader();
+            return IndexWriter().GetReader(true);
         }
 
         public Lucene.Net.Index.IndexReader EntityIndexReader()
         {
-            return EntityIndexWriter().GetReader();
+            return EntityIndexWriter().GetReader(true);
         }
 
         /// <summary>
@@ -80,12 +80,12 @@ namespace CMS.Business.Search
         /// </summary>
         public Lucene.Net.Search.IndexSearcher IndexSearcher()
         {
-            return new IndexSearcher(IndexWriter().GetReader());
+            return new IndexSearcher(IndexWriter().GetReader(true));
         }
 
         public Lucene.Net.Search.IndexSearcher EntityIndexSearcher()
         {
-            return new IndexSearcher(EntityIndexWriter().GetReader());
+            return new IndexSearcher(EntityIndexWriter().GetReader(true));
         }
     }
 }

@@ -24,7 +24,7 @@ using Lucene.Net.Analysis;
 using Lucene.Net.Analysis.Standard;
 using Lucene.Net.Documents;
 using Lucene.Net.Index;
-using Lucene.Net.QueryParsers;
+using Lucene.Net.QueryParsers.Classic;
 using Lucene.Net.Search;
 using Lucene.Net.Search.Highlight;
 using Lucene.Net.Store;
@@ -475,7 +475,7 @@ namespace CMS.Business.Search
 				for (int i = 0; i < maxDocuments; i++)
 				{
 					Util.CMSLogger.Logger.DebugFormat("Index: Combine search content and meta data {0} of {1}", i, maxDocuments);
-					if (indexReader.IsDeleted(i))
+					if (MultiFields.GetLiveDocs(indexReader)?.Get(i) == false)
 					{
 						continue;
 					}
@@ -1406,7 +1406,7 @@ namespace CMS.Business.Search
 				{
 					try
 					{
-						indexSearcher.Dispose();
+						indexSearcher.IndexReader.Dispose();
 					}
 					catch (Exception)
 					{
@@ -1975,10 +1975,6 @@ namespace CMS.Business.Search
 
 				searcher = entityIndex ? this.luceneIndexer.EntityIndexSearcher() : this.luceneIndexer.IndexSearcher();
 
-				// With a field sort, Lucene skips scoring unless asked. Tracking scores and the
-				// max score keeps ResultBag scores meaningful for sorted searches.
-				searcher.SetDefaultFieldSortScoring(doTrackScores: true, doMaxScore: true);
-
 				QueryParser queryParser = CreateQueryParser(searchDetails);
 
 				Query query = queryParser.Parse(searchDetails.SearchText);
@@ -1991,9 +1987,10 @@ namespace CMS.Business.Search
 
 				// Without a sort field, hits come back in relevance order. With one, the
 				// QueryWrapperFilter over the same query keeps the same matches and Sort orders
-				// them.
+				// them. With a field sort, Lucene skips scoring unless asked. Tracking scores and
+				// the max score keeps ResultBag scores meaningful for sorted searches.
 				var searchResults = (sortField == null ? searcher.Search(query, null, searchDetails.MaxResults)
-					: searcher.Search(query, new QueryWrapperFilter(query), searchDetails.MaxResults, new Sort(sortField)));
+					: searcher.Search(query, new QueryWrapperFilter(query), searchDetails.MaxResults, new Sort(sortField), doDocScores: true, doMaxScore: true));
 
 
 				var fragment = ConfigurationSettings.GetConfigInt(SearchConstants.FRAGMENT_SIZE_KEY, 100);
@@ -2001,7 +1998,7 @@ namespace CMS.Business.Search
                 {
                     TextFragmenter = new SimpleFragmenter(fragment)
                 };
-                var analyzer = new ASCIIFoldingAnalyzer(new StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_30, new HashSet<string>(SearchConstants.STOP_WORDS)));
+                var analyzer = new ASCIIFoldingAnalyzer(new StandardAnalyzer(LuceneVersion.LUCENE_30, new Lucene.Net.Analysis.Util.CharArraySet(LuceneVersion.LUCENE_30, new HashSet<string>(SearchConstants.STOP_WORDS), false)));
 
 				if (searchDetails.CategorisedSearch)
 				{
@@ -2061,14 +2058,14 @@ namespace CMS.Business.Search
 					// For documents with extracted content, the abstract is built with the
 					// highlighter only when cms.search.list is on. The content field is then
 					// blanked either way, so full text is not carried in the cached pages.
-					if (modelId == KnownDataDrivenEntities.DOCUMENT && document.GetField(DocumentSearchFields.CONTENT) != null && !string.IsNullOrEmpty(document.GetField(DocumentSearchFields.CONTENT).StringValue))
+					if (modelId == KnownDataDrivenEntities.DOCUMENT && document.GetField(DocumentSearchFields.CONTENT) != null && !string.IsNullOrEmpty(document.GetField(DocumentSearchFields.CONTENT).GetStringValue()))
 					{
-						document.GetField(LuceneHelper.ABSTRACT)?.SetValue(includeAbstract
+						(document.GetField(LuceneHelper.ABSTRACT) as Field)?.SetStringValue(includeAbstract
 							? this._contributers[modelId].GetAbstract(document, analyzer, highlighter)
 							:
 							string.Empty);
 
-						document.GetField(DocumentSearchFields.CONTENT).SetValue(string.Empty);
+						((Field)document.GetField(DocumentSearchFields.CONTENT)).SetStringValue(string.Empty);
 					}
 
 
@@ -2079,7 +2076,7 @@ namespace CMS.Business.Search
 				// The searcher and the reader lock are released before security filtering, so the
 				// database lookups below don't hold off index writers. The finally only releases
 				// the lock if it is still held.
-				searcher.Dispose();
+				searcher.IndexReader.Dispose();
 				_readWriteLock.ReleaseReaderLock();
 
 				results = RemoveUnauthorisedResults(searchDetails.UserId, results);
@@ -2102,7 +2099,7 @@ namespace CMS.Business.Search
 				
 				return searchPagedResult;
 			}
-			catch (Lucene.Net.Search.BooleanQuery.TooManyClauses ex)
+			catch (Lucene.Net.Search.BooleanQuery.TooManyClausesException ex)
 			{
 				// The clause limit is the process-wide MaxClauseCount set in startup phase 2. It
 				// is rethrown as a CMS type so Search can pass it through unchanged.
@@ -2165,21 +2162,21 @@ namespace CMS.Business.Search
 			}
 			else if (searchDetails.SortAttribute.Name == "Recently Updated")
 			{
-				searchSortField = new SortField("LastIndexed", SortField.LONG, true);
+				searchSortField = new SortField("LastIndexed", SortFieldType.INT64, true);
 			}
 			else if (searchDetails.CategorisedSearch && searchDetails.SortAttribute.Name == SearchConstants.SortCriteria.SortByLastUpdateDescending.ToString())
 			{
-				searchSortField = new SortField("LastIndexed", SortField.LONG, true);
+				searchSortField = new SortField("LastIndexed", SortFieldType.INT64, true);
 			}
 			else if (searchDetails.CategorisedSearch && searchDetails.SortAttribute.Name == SearchConstants.SortCriteria.SortByLastUpdateAscending.ToString())
 			{
-				searchSortField = new SortField("LastIndexed", SortField.LONG, false);
+				searchSortField = new SortField("LastIndexed", SortFieldType.INT64, false);
 			}
 			else if (searchDetails.CategorisedSearch && searchDetails.SortAttribute.Name == SearchConstants.SortCriteria.SortByNameDescending.ToString())
 			{
 
 				searchSortField = (searchDetails.SearchOptions.Any(s => s.Type == DefaultInfoTypes.Instance.DocumentType)) 
-					? new SortField("DocNameNoExt", SortField.STRING, true/*reverse*/)
+					? new SortField("DocNameNoExt", SortFieldType.STRING, true/*reverse*/)
 					: ((searchDetails.SearchOptions.Any(s => s.Type == DefaultInfoTypes.Instance.ClientType))
 						? new SortField("name", new CaseInsensitiveFieldComparatorSource(), true/*reverse*/) 
 						: new SortField("Name", new CaseInsensitiveFieldComparatorSource(), true/*reverse*/));
@@ -2187,18 +2184,18 @@ namespace CMS.Business.Search
 			else if (searchDetails.CategorisedSearch && searchDetails.SortAttribute.Name == SearchConstants.SortCriteria.SortByNameAscending.ToString())
 			{
 				searchSortField = (searchDetails.SearchOptions.Any(s => s.Type == DefaultInfoTypes.Instance.DocumentType))
-					? new SortField("DocNameNoExt", SortField.STRING, false/*reverse*/)
+					? new SortField("DocNameNoExt", SortFieldType.STRING, false/*reverse*/)
 					: ((searchDetails.SearchOptions.Any(s => s.Type == DefaultInfoTypes.Instance.ClientType))
 						? new SortField("name", new CaseInsensitiveFieldComparatorSource(), false/*reverse*/)
 						: new SortField("Name", new CaseInsensitiveFieldComparatorSource(), false/*reverse*/));
 			}
 			else if (!String.IsNullOrEmpty(searchDetails.SortAttribute.Name))
 			{
-                searchSortField = new SortField(searchDetails.SortAttribute.Name, (searchDetails.SortAttribute.Type == "Date" ? SortField.LONG : SortField.STRING), (searchDetails.SortAttribute.Type == "Date"));
+                searchSortField = new SortField(searchDetails.SortAttribute.Name, (searchDetails.SortAttribute.Type == "Date" ? SortFieldType.INT64 : SortFieldType.STRING), (searchDetails.SortAttribute.Type == "Date"));
 			}
 			else if (ConfigurationSettings.GetConfigBoolean("cms.search.defaultsearchbyrelevance", false))
 			{
-				searchSortField = new SortField("LastIndexed", SortField.LONG);
+				searchSortField = new SortField("LastIndexed", SortFieldType.INT64);
 			}
 
 			return searchSortField;
@@ -2252,8 +2249,8 @@ namespace CMS.Business.Search
 				}
 			}
 
-            var referenceToOldStandardAnalyzer = new ASCIIFoldingAnalyzer(new StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_30, new HashSet<string>(SearchConstants.STOP_WORDS)));
-            MultiFieldQueryParser queryParser = new MultiFieldQueryParser(Lucene.Net.Util.Version.LUCENE_30, results.ToArray(), referenceToOldStandardAnalyzer);
+            var referenceToOldStandardAnalyzer = new ASCIIFoldingAnalyzer(new StandardAnalyzer(LuceneVersion.LUCENE_30, new Lucene.Net.Analysis.Util.CharArraySet(LuceneVersion.LUCENE_30, new HashSet<string>(SearchConstants.STOP_WORDS), false)));
+            MultiFieldQueryParser queryParser = new MultiFieldQueryParser(LuceneVersion.LUCENE_30, results.ToArray(), referenceToOldStandardAnalyzer);
 			queryParser.AllowLeadingWildcard = _allowLeadingWildcard;
 
 			return queryParser;
@@ -2417,9 +2414,6 @@ namespace CMS.Business.Search
 			try
 			{
 				_readWriteLock.AcquireWriterLock(360 * 1000);
-				// Lifts Lucene's default field length cap so long document content is indexed in
-				// full.
-				luceneIndexer.IndexWriter().SetMaxFieldLength(int.MaxValue);
 				foreach (var documentToAdd in documentsToAdd)
 				{
 					try
@@ -2536,7 +2530,6 @@ namespace CMS.Business.Search
 			try
 			{
 				_readWriteLock.AcquireWriterLock(360 * 1000);
-				luceneIndexer.EntityIndexWriter().SetMaxFieldLength(int.MaxValue);
 				foreach (var documentToAdd in documentsToAdd)
 				{
 					try
@@ -2630,7 +2623,6 @@ namespace CMS.Business.Search
 			try
 			{
 				_readWriteLock.AcquireWriterLock(360 * 1000);
-				luceneIndexer.IndexWriter().SetMaxFieldLength(int.MaxValue);
 				
 				foreach (var documentToUpdate in documentsToUpdate)
 				{
@@ -2684,7 +2676,6 @@ namespace CMS.Business.Search
 			{
 				_readWriteLock.AcquireWriterLock(360 * 1000);
 
-				luceneIndexer.IndexWriter().SetMaxFieldLength(int.MaxValue);
 				luceneIndexer.IndexWriter().AddDocument(document);
 			}
 			finally
@@ -2950,8 +2941,8 @@ namespace CMS.Business.Search
 				Query query = queryParser.Parse(searchDetails.SearchText);
 				searchResults = searcher.Search(query, null, int.MaxValue);
 
-				var analyzer = new ASCIIFoldingAnalyzer(new StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_30,
-					 new HashSet<string>(SearchConstants.STOP_WORDS)));
+				var analyzer = new ASCIIFoldingAnalyzer(new StandardAnalyzer(LuceneVersion.LUCENE_30,
+					 new Lucene.Net.Analysis.Util.CharArraySet(LuceneVersion.LUCENE_30, new HashSet<string>(SearchConstants.STOP_WORDS), false)));
 
 				int maxDocsPerPage = searchResults.TotalHits;
 				// StartPosition is 1-based, and 0 or less starts at the first hit. For example, 3
@@ -2981,7 +2972,7 @@ namespace CMS.Business.Search
 				}
 				return str;
 			}
-			catch (Lucene.Net.Search.BooleanQuery.TooManyClauses ex)
+			catch (Lucene.Net.Search.BooleanQuery.TooManyClausesException ex)
 			{
 				throw new Exceptions.CMSLuceneTooManyClausesException(ex.Message);
 			}
@@ -3016,7 +3007,7 @@ namespace CMS.Business.Search
 
 				return searchPagedResult;
 			}
-			catch (Lucene.Net.QueryParsers.ParseException ex)
+			catch (Lucene.Net.QueryParsers.Classic.ParseException ex)
 			{
 				// Parse errors become SearchTextException, clause-limit errors pass through, and
 				// any other error yields an empty result.
@@ -3249,10 +3240,12 @@ namespace CMS.Business.Search
 
 				Term term = LuceneHelper.CreateTerm(LuceneHelper.SEARCH_ID, searchId);
 
-				// Deletion goes through a writable reader opened on the main index directory, not
-				// the shared writer. True is returned even when nothing matched.
-				indexReader = IndexReader.Open(new SimpleFSDirectory(new DirectoryInfo(_indexLocation)), false);
-				int removeCount = indexReader.DeleteDocuments(term);
+				// The matches are counted on a reader opened on the main index directory and deleted
+				// through the shared writer. True is returned even when nothing matched.
+				indexReader = DirectoryReader.Open(new SimpleFSDirectory(new DirectoryInfo(_indexLocation)));
+				int removeCount = indexReader.DocFreq(term);
+				luceneIndexer.IndexWriter().DeleteDocuments(term);
+				luceneIndexer.IndexWriter().Commit();
 
 				if (CMSLogger.Logger.IsDebugEnabled)
 				{

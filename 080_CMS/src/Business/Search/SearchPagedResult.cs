@@ -170,7 +170,7 @@ namespace CMS.Business.Search
 
             // Stored text is re-tokenised with ASCII folding and the configured stop words before
             // fragments are highlighted.
-            Analyzer analyzer = new ASCIIFoldingAnalyzer(new StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_30, new HashSet<string>(SearchConstants.STOP_WORDS)));
+            Analyzer analyzer = new ASCIIFoldingAnalyzer(new StandardAnalyzer(LuceneVersion.LUCENE_30, new Lucene.Net.Analysis.Util.CharArraySet(LuceneVersion.LUCENE_30, new HashSet<string>(SearchConstants.STOP_WORDS), false)));
 
             foreach (String modelId in parsedResults.Keys)
             {

@@ -31,7 +31,7 @@ namespace CMS.Business.Search.Contributer
             var saerchFields = new Dictionary<string, string>();
             // Joins the distinct stored decorator values with ";", e.g. fields "red", "blue",
             // "red" give "red;blue"; an entry with none gives "".
-            saerchFields.Add(EntitySearchFields.DECORATOR, string.Join(";",luceneDocument.GetFields(EntitySearchFields.DECORATOR).Select(x=>x.StringValue).Distinct()));
+            saerchFields.Add(EntitySearchFields.DECORATOR, string.Join(";",luceneDocument.GetFields(EntitySearchFields.DECORATOR).Select(x=>x.GetStringValue()).Distinct()));
             return saerchFields;
         }
 

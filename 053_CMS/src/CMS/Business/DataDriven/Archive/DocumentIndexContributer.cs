@@ -233,7 +233,7 @@ namespace CMS.Business.DataDriven.Archive
             {
                 using (var reader = new StringReader(contents))
                 {
-                    TokenStream tokenStream = analyzer.TokenStream(DocumentSearchFields.CONTENT, reader);
+                    TokenStream tokenStream = analyzer.GetTokenStream(DocumentSearchFields.CONTENT, reader);
                     highlightedResults = highlighter.GetBestFragment(tokenStream, contents);
                 }
             }

@@ -66,7 +66,7 @@ namespace CMS.Business.DataDriven.Archive
             {
                 using (var sr = new System.IO.StringReader(content))
                 {
-                    var tokenStream = analyzer.TokenStream(DocumentSearchFields.CONTENT, sr);
+                    var tokenStream = analyzer.GetTokenStream(DocumentSearchFields.CONTENT, sr);
                     bestFragment = highlighter.GetBestFragment(tokenStream, content);
 
                     if (!string.IsNullOrEmpty(bestFragment))

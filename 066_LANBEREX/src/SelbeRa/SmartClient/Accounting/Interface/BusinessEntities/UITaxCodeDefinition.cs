@@ -1,7 +1,7 @@
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using System;
-using System.Linq.Dynamic.Custom;
+using System.Linq.Dynamic.Core;
 
 namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
 {
@@ -53,7 +53,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
                 {
                     // The formula must parse as a lambda from one decimal to a decimal. It is only
                     // parsed here and never run.
-                    DynamicExpression.ParseLambda<Decimal, Decimal>(Expression);
+                    DynamicExpressionParser.ParseLambda<Decimal, Decimal>(ParsingConfig.Default, false, Expression);
                 }
                 catch
                 {
@@ -65,7 +65,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
             {
                 try
                 {
-                    DynamicExpression.ParseLambda<Decimal, Decimal>(InverseExpression);
+                    DynamicExpressionParser.ParseLambda<Decimal, Decimal>(ParsingConfig.Default, false, InverseExpression);
                 }
                 catch
                 {
