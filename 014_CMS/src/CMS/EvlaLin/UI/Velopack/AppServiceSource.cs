@@ -2,7 +2,7 @@ using CMS.Business.Doc;
 using CMS.Business.Doc.Transfer;
 using CMS.Business.Util;
 using CMS.Ui.Util;
-using Microsoft.Extensions.Logging;
+using Velopack.Logging;
 using NuGet.Versioning;
 using V=Velopack;
 using Velopack.NuGet;
@@ -47,7 +47,7 @@ namespace CMS.EvlaLin.UI.Velopack
         }
 
         public override Task DownloadReleaseEntry(
-            ILogger logger,
+            IVelopackLogger logger,
             V.VelopackAsset releaseEntry,
             string localFile,
             Action<int> progress,
@@ -77,7 +77,8 @@ namespace CMS.EvlaLin.UI.Velopack
         }
 
         public override Task<V.VelopackAssetFeed> GetReleaseFeed(
-            ILogger logger,
+            IVelopackLogger logger,
+            string appId,
             string channel,
             Guid? stagingId = default,
             V.VelopackAsset latestLocalRelease = null)
@@ -126,7 +127,7 @@ namespace CMS.EvlaLin.UI.Velopack
                     try
                     {
                         var package = new ZipPackage(file);
-                        var asset = V.VelopackAsset.FromZipPackage(package);
+                        var asset = V.VelopackAsset.FromZipPackageNoChecksum(package);
                         if (asset?.Version != null)
                         {
                             // Packages with no channel are accepted for every channel, and a null

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using CMS.Business.Util;
 using CMS.SharedLibrary.BusinessObject;
-using Microsoft.Extensions.Logging;
+using Velopack.Logging;
 using NuGet.Versioning;
 using Velopack;
 using Velopack.Sources;
@@ -28,7 +28,7 @@ namespace CMS.EvlaLin.UI.Velopack
         }
 
         public override async Task<VelopackAssetFeed> GetReleaseFeed(
-            ILogger logger, string channel, Guid? stagingId = null, VelopackAsset latestLocalRelease = null)
+            IVelopackLogger logger, string appId, string channel, Guid? stagingId = null, VelopackAsset latestLocalRelease = null)
         {
             var releasesFileName = CoreUtil.GetVeloReleaseIndexName(channel);
             var relasese = HttpUtil.AppendPathToUri(AsseFeedtUrl, releasesFileName);
