@@ -28,7 +28,7 @@ using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
 using LANBEREX.WebService.ServiceContracts.BusinessCore.DataTypes;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 using Spring.Aop.Framework;
 using Xunit;

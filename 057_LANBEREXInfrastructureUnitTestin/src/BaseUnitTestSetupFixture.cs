@@ -6,7 +6,7 @@ using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.Infrastructure.Library.Services;
 using LANBEREX.Infrastructure.Library.Unity;
 using SelbeRa.Accounting.BusinessLogic.EventProcessors;
-using Microsoft.Practices.Unity;
+using Unity;
 using AccountingMatterTranslator = LANBEREX.Accounting.Library.EntityTranslators.AccountingMatterTranslator;
 using ChequeRequisitionTranslator = LANBEREX.Accounting.Library.EntityTranslators.ChequeRequisitionTranslator;
 using SupplierPropertyValueTranslator = LANBEREX.Accounting.Library.EntityTranslators.SupplierPropertyValueTranslator;

@@ -3,7 +3,7 @@ using System.IO;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.Infrastructure.Library.Unity;
-using Microsoft.Practices.Unity;
+using Unity;
 using IxmeVex.Infrastructure.Licensing.Interface;
 using SelbeRa.Service.Infrastructure.Interface;
 

@@ -24,7 +24,7 @@ using LANBEREX.Infrastructure.Security;
 using LANBEREX.WebService.ServiceContracts;
 using SelbeRa.Service.Infrastructure.Interface;
 using Common.Logging;
-using Microsoft.Practices.Unity;
+using Unity;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using IxmeVex.Infrastructure.Licensing.Interface;

@@ -1,6 +1,6 @@
 using System;
 using LANBEREX.Infrastructure.Interface.Persistence;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Runtime.Serialization;
 using LANBEREX.Infrastructure.Interface;

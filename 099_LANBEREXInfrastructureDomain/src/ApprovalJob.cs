@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using LANBEREX.Infrastructure.Interface.Persistence;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Runtime.Serialization;
 using LANBEREX.Infrastructure.Interface;

@@ -8,7 +8,7 @@ using LANBEREX.Infrastructure.Library.Entity;
 using LANBEREX.Infrastructure.Library.Templates;
 using LANBEREX.Infrastructure.Security;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 
 namespace LANBEREX.Accounting.Library.EntityTranslators

@@ -7,7 +7,7 @@ using System.ServiceModel;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
-using Microsoft.Practices.Unity;
+using Unity;
 using LANBEREX.Accounting.Interface.DataTypes;
 
 namespace LANBEREX.Accounting.Library.EntityTranslators

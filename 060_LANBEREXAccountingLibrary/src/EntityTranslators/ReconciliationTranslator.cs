@@ -5,7 +5,7 @@ using System.Security.Cryptography;
 using System.ServiceModel;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface.Services;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace LANBEREX.Accounting.Library.EntityTranslators
 {

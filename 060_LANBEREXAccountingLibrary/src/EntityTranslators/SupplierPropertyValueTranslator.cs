@@ -5,7 +5,7 @@ using System.ServiceModel;
 using LANBEREX.BusinessCore.Interface;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface.Services;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace LANBEREX.Accounting.Library.EntityTranslators
 {

@@ -6,7 +6,7 @@ using System.ServiceModel;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace LANBEREX.Accounting.Library.EntityTranslators
 {

@@ -12,7 +12,7 @@ namespace LANBEREX.BusinessCore.Library.EntityTranslators
         /// Injected by Unity and can be null; GetPropertyName then reads the name straight from the
         /// loaded property.
         /// </summary>
-        [Microsoft.Practices.Unity.Dependency]
+        [Unity.Dependency]
         public ILookUpCacheService LookUpCacheService { get; set; }
 
         #region IEntityTranslator Members
