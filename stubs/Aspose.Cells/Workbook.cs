@@ -46,6 +46,8 @@ namespace Aspose.Cells
         public PdfSaveOptions(SaveFormat saveFormat) { SaveFormat = saveFormat; }
         public bool OnePagePerSheet { get; set; }
         public bool AllColumnsInOnePagePerSheet { get; set; }
+        public int PageIndex { get; set; }
+        public int PageCount { get; set; }
     }
 
     public class Workbook
@@ -455,6 +457,17 @@ namespace Aspose.Cells
         internal ColumnCollection(Worksheet worksheet) { this.worksheet = worksheet; }
 
         public Column this[int index] { get { return new Column(worksheet, index); } }
+
+        /// <summary>Columns up to the last one that holds a cell.</summary>
+        public int Count
+        {
+            get
+            {
+                int last = 0;
+                foreach (IRow row in worksheet.Sheet) last = Math.Max(last, (int)row.LastCellNum);
+                return last;
+            }
+        }
     }
 
     public class Column

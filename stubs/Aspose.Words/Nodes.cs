@@ -278,12 +278,14 @@ namespace Aspose.Words
         private readonly CompositeNode container;
         private readonly NodeType nodeType;
         private readonly bool isDeep;
+        private readonly Type only;
 
-        internal NodeCollection(CompositeNode container, NodeType nodeType, bool isDeep)
+        internal NodeCollection(CompositeNode container, NodeType nodeType, bool isDeep, Type only = null)
         {
             this.container = container;
             this.nodeType = nodeType;
             this.isDeep = isDeep;
+            this.only = only ?? typeof(Node);
         }
 
         private List<Node> Items
@@ -291,7 +293,7 @@ namespace Aspose.Words
             get
             {
                 var nodes = isDeep ? container.SelfAndDescendants().Skip(1) : container.Children;
-                return nodes.Where(n => nodeType == NodeType.Any || n.NodeType == nodeType).ToList();
+                return nodes.Where(n => (nodeType == NodeType.Any || n.NodeType == nodeType) && only.IsInstanceOfType(n)).ToList();
             }
         }
 
@@ -352,7 +354,7 @@ namespace Aspose.Words
         private readonly CompositeNode container;
         private readonly bool isDeep;
 
-        internal NodeCollection(CompositeNode container, bool isDeep) : base(container, NodeType.Any, isDeep)
+        internal NodeCollection(CompositeNode container, bool isDeep) : base(container, NodeType.Any, isDeep, typeof(T))
         {
             this.container = container;
             this.isDeep = isDeep;
@@ -453,6 +455,14 @@ namespace Aspose.Words
         }
 
         public void ClearHeadersFooters() { HeadersFooters.Clear(); }
+
+        /// <summary>Appends copies of another section's body content to this section's body.</summary>
+        public void AppendContent(Section sourceSection)
+        {
+            EnsureMinimum();
+            foreach (var node in sourceSection.Body.Children)
+                Body.AppendChild(Document.ImportNode(node, true));
+        }
 
         public override string GetText() { return base.GetText().TrimEnd('\f') + "\f"; }
 
