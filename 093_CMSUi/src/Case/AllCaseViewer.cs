@@ -17,7 +17,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
-using System.Windows.Forms.TreeListView;
 
 namespace CMS.Ui.Case
 {

@@ -1,4 +1,3 @@
-using ComponentGo.Core.Logging;
 using DorvaVel.OfficeBridge.Outlook;
 using System;
 using System.Collections.Generic;

@@ -19,7 +19,6 @@ using CMS.Ui.ListViewers.Interface;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Preference;
 
-using DotNetLib.Util;
 
 namespace CMS.Ui.Forms
 {

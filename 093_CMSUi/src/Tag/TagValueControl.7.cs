@@ -3,7 +3,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Windows.Forms.TreeListView;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;

@@ -31,6 +31,7 @@ using CMS.Ui.Preference;
 using CMS.Document.St;
 using CMS.Document.Ui;
 using CMS.Ui.DataDriven.Render;
+using DotNetLib.Windows.Forms;
 
 namespace CMS.Ui.Archive.Beta
 {

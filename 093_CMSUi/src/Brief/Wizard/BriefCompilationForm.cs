@@ -1,5 +1,8 @@
 namespace CMS.Ui.Brief.Wizard
 {
+    // Crownwood's Status, which the CMS.Ui.Status namespace would otherwise hide here.
+    using Status = Crownwood.DotNetMagic.Controls.Status;
+
 	using System;
 	using System.Collections;
 	using System.Collections.Generic;

@@ -33,6 +33,9 @@ using CMS.Ui.DataDriven.Render.SpinTypeRenderer;
 using CMS.Business.Domain;
 
 namespace CMS.Ui.Brief.Wizard{
+    // Crownwood's Status, which the CMS.Ui.Status namespace would otherwise hide here.
+    using Status = Crownwood.DotNetMagic.Controls.Status;
+
 
 	public class BriefWizard : CMS.Ui.Forms.CMSWizard, 
 		CMS.Ui.Timesheet.ITimeTrackSource{

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using CMS.Ui.Forms;
-using System.Windows.Forms.TreeListView;
 using CMS.Ui.Util;
 using System.Drawing;
 using DevExpress.XtraEditors;

@@ -8,6 +8,9 @@ using CMS.Business.Dictation;
 
 namespace CMS.Ui.Dictation.Wizards
 {
+    // Crownwood's Status, which the CMS.Ui.Status namespace would otherwise hide here.
+    using Status = Crownwood.DotNetMagic.Controls.Status;
+
 	public class DictationWizard : Forms.CMSWizard
 	{
 		private DictationInfo dictationInfo                 = null;

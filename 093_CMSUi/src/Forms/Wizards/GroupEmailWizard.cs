@@ -1,4 +1,3 @@
-using System.Windows.Forms.TreeListView;
 using CMS.Business.Client;
 using CMS.Business.DataDriven;
 using CMS.DataDriven.ServiceFramework;

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using CMS.Business.User;
 using CMS.Ui.Controls.Contact.Viewers;
 using Crownwood.DotNetMagic.Controls;
+using TabPage = Crownwood.DotNetMagic.Controls.TabPage;
 
 namespace CMS.Ui.Navigator.Contact
 {

@@ -2,7 +2,6 @@
 
 
 using System.Collections;
-using System.Windows.Forms.TreeListView;
 
 using ComponentGo.Calendars;
 

@@ -1,4 +1,4 @@
-using CMS.Schedule;
+using Schedule;
 
 namespace CMS.Task
 {

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 
 using Crownwood.DotNetMagic.Controls;
 using Crownwood.DotNetMagic.Common;
-using Crownwood.DotNetMagic.Docking;
 
 using CMS.Business.Util;
 

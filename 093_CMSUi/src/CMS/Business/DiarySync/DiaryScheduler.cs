@@ -1,6 +1,6 @@
 using System;
 using CMS.Business.Util;
-using CMS.Schedule;
+using Schedule;
 using CMS.Config;
 using CMS.Ui.Forms;
 using CMS.Business.Exceptions;

@@ -44,7 +44,6 @@ using CMS.Ui.Controls.Contact.TreeNodes;
 using CMS.Ui.Controls.Contact.Viewers;
 using CMS.Ui.Controls.Client.Viewer.TreeNodes;
 using CMS.Ui.Controls.Complnce;
-using System.Windows.Forms.TreeListView;
 
 namespace CMS.Ui.Controls.Contact.MenuItems
 {

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using DotNetLib.Localization;
 using CMS.Security;
 using CMS.Business.CaseType;
 using CMS.Business.PhoneType;

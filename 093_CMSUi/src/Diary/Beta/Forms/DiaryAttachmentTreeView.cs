@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using System.Windows.Forms;
 
-using DotNetLib.Localization;
 using CMS.Business.DataDriven;
 using CMS.Ui.Util;
 using CMS.Ui.Forms;

@@ -41,8 +41,6 @@ using CMS.Ui.DataDriven;
 #endregion
 
 #region ComponentGo
-using ComponentGo.Core;
-using ComponentGo.Common;
 using ComponentGo.Calendars;
 #endregion
 

@@ -48,8 +48,6 @@ using CMS.Ui.Wizard;
 
 #region ComponentGo
 using ComponentGo.Calendars;
-using ComponentGo.Common;
-using ComponentGo.Core;
 #endregion
 
 namespace CMS.Ui.Diary.Beta.Forms

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using System.Windows.Forms.TreeListView;
 using TALDAREN.Business.DataDriven;
 using TALDAREN.Business.Domain;
 using TALDAREN.Business.Reporting.Designer.Wizard;

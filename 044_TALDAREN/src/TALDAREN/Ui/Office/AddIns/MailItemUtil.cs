@@ -9,6 +9,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml;
 using Attachment = Microsoft.Office.Interop.Outlook.Attachment;
+using Exception = System.Exception;
 
 namespace TALDAREN.Ui.Office.AddIns
 {

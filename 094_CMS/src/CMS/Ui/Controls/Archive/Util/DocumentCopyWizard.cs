@@ -22,6 +22,9 @@ using CMS.Ui.Timesheet;
 using CMS.Ui.Util;
 
 namespace CMS.Ui.Controls.Archive.Util {
+    // Crownwood's Status, which the CMS.Ui.Status namespace would otherwise hide here.
+    using Status = Crownwood.DotNetMagic.Controls.Status;
+
 	/// <summary>
 	/// Two-page wizard: the first page takes the new name and extension, the second picks the
 	/// destination folder.
