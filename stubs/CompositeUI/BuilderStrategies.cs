@@ -193,7 +193,7 @@ namespace Microsoft.Practices.CompositeUI.BuilderStrategies
             Type type = existing.GetType();
             foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
             {
-                if (field.IsDefined(typeof(ServiceDependencyAttribute), true))
+                if (Attribute.IsDefined(field, typeof(ServiceDependencyAttribute), true))
                 {
                     field.SetValue(existing, CabBuilder.Resolve(workItem, field.FieldType, true));
                 }
@@ -205,11 +205,11 @@ namespace Microsoft.Practices.CompositeUI.BuilderStrategies
                 {
                     continue;
                 }
-                if (property.IsDefined(typeof(ServiceDependencyAttribute), true))
+                if (Attribute.IsDefined(property, typeof(ServiceDependencyAttribute), true))
                 {
                     SetProperty(property, existing, CabBuilder.Resolve(workItem, property.PropertyType, true));
                 }
-                else if (property.IsDefined(typeof(CreateNewAttribute), true))
+                else if (Attribute.IsDefined(property, typeof(CreateNewAttribute), true))
                 {
                     createNew.Add(property);
                 }

@@ -160,33 +160,25 @@ namespace Microsoft.Practices.CompositeUI.Services
     }
 
     /// <summary>
-    /// Loads each module assembly (a path relative to the program), builds its ModuleInit classes in the WorkItem,
-    /// then calls AddServices on every module before Load on every module, in catalog order.
+    /// Loads each module assembly (a path relative to the program) in catalog order and starts its ModuleInit
+    /// classes one after the other: each is built in the WorkItem, then its AddServices and its Load run.
     /// </summary>
     public class ModuleLoaderService : IModuleLoaderService
     {
         public void Load(WorkItem workItem, params IModuleInfo[] modules)
         {
-            List<ModuleInit> started = new List<ModuleInit>();
             foreach (IModuleInfo module in modules)
             {
-                string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, module.AssemblyFile);
-                Assembly assembly = Assembly.LoadFrom(path);
+                Assembly assembly = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, module.AssemblyFile));
                 foreach (Type type in assembly.GetExportedTypes())
                 {
                     if (type.IsClass && !type.IsAbstract && typeof(ModuleInit).IsAssignableFrom(type))
                     {
-                        started.Add((ModuleInit)workItem.Items.AddNew(type));
+                        ModuleInit moduleInit = (ModuleInit)workItem.Items.AddNew(type);
+                        moduleInit.AddServices();
+                        moduleInit.Load();
                     }
                 }
-            }
-            foreach (ModuleInit module in started)
-            {
-                module.AddServices();
-            }
-            foreach (ModuleInit module in started)
-            {
-                module.Load();
             }
         }
     }
