@@ -49,13 +49,20 @@ namespace Microsoft.Practices.CompositeUI.Collections
         {
             get
             {
-                TItem item = Get(id);
-                if (item == null && create != null)
+                if (create == null)
                 {
-                    item = create(id);
-                    Add(item, id);
+                    return Get(id);
                 }
-                return item;
+                lock (create)
+                {
+                    TItem item = Get(id);
+                    if (item == null)
+                    {
+                        item = create(id);
+                        Add(item, id);
+                    }
+                    return item;
+                }
             }
         }
 
@@ -187,7 +194,7 @@ namespace Microsoft.Practices.CompositeUI.Collections
         {
             List<WorkItem.Entry> local = new List<WorkItem.Entry>();
             HashSet<WorkItem.Entry> seen = new HashSet<WorkItem.Entry>();
-            foreach (WorkItem.Entry entry in owner.Entries.ToArray())
+            foreach (WorkItem.Entry entry in owner.Snapshot())
             {
                 if (Accepts(entry) && seen.Add(entry))
                 {
@@ -229,19 +236,22 @@ namespace Microsoft.Practices.CompositeUI.Collections
             {
                 throw new ArgumentNullException("serviceInstance");
             }
-            if (Contains(serviceType))
+            lock (services)
             {
-                throw new ArgumentException(string.Format("A service of type {0} is already registered.", serviceType.FullName));
-            }
-            services[serviceType] = serviceInstance;
-            try
-            {
-                owner.BuildItem(serviceInstance, serviceInstance.GetType(), null);
-            }
-            catch
-            {
-                services.Remove(serviceType);
-                throw;
+                if (Contains(serviceType))
+                {
+                    throw new ArgumentException(string.Format("A service of type {0} is already registered.", serviceType.FullName));
+                }
+                services[serviceType] = serviceInstance;
+                try
+                {
+                    owner.BuildItem(serviceInstance, serviceInstance.GetType(), null);
+                }
+                catch
+                {
+                    services.Remove(serviceType);
+                    throw;
+                }
             }
         }
 
@@ -258,8 +268,11 @@ namespace Microsoft.Practices.CompositeUI.Collections
         public object AddNew(Type serviceType, Type registerAs)
         {
             object service = BuilderStrategies.CabBuilder.Create(owner, serviceType);
-            Add(registerAs, service);
-            owned.Add(service);
+            lock (services)
+            {
+                Add(registerAs, service);
+                owned.Add(service);
+            }
             return service;
         }
 
@@ -271,11 +284,14 @@ namespace Microsoft.Practices.CompositeUI.Collections
 
         public void AddOnDemand<TService, TRegisterAs>() where TService : TRegisterAs
         {
-            if (Contains(typeof(TRegisterAs)))
+            lock (services)
             {
-                throw new ArgumentException(string.Format("A service of type {0} is already registered.", typeof(TRegisterAs).FullName));
+                if (Contains(typeof(TRegisterAs)))
+                {
+                    throw new ArgumentException(string.Format("A service of type {0} is already registered.", typeof(TRegisterAs).FullName));
+                }
+                onDemand[typeof(TRegisterAs)] = typeof(TService);
             }
-            onDemand[typeof(TRegisterAs)] = typeof(TService);
         }
 
         /// <summary>True when this WorkItem itself holds a service of the type.</summary>
@@ -286,7 +302,10 @@ namespace Microsoft.Practices.CompositeUI.Collections
 
         public bool Contains(Type serviceType)
         {
-            return services.ContainsKey(serviceType) || onDemand.ContainsKey(serviceType);
+            lock (services)
+            {
+                return services.ContainsKey(serviceType) || onDemand.ContainsKey(serviceType);
+            }
         }
 
         public TService Get<TService>()
@@ -329,48 +348,61 @@ namespace Microsoft.Practices.CompositeUI.Collections
 
         public void Remove(Type serviceType)
         {
-            onDemand.Remove(serviceType);
             object service;
-            if (services.TryGetValue(serviceType, out service))
+            lock (services)
             {
-                services.Remove(serviceType);
-                if (!services.ContainsValue(service))
+                onDemand.Remove(serviceType);
+                if (!services.TryGetValue(serviceType, out service))
                 {
-                    owner.TearDownItem(service);
+                    return;
+                }
+                services.Remove(serviceType);
+                if (services.ContainsValue(service))
+                {
+                    return;
                 }
             }
+            owner.TearDownItem(service);
         }
 
         private object GetLocal(Type serviceType)
         {
-            object service;
-            if (services.TryGetValue(serviceType, out service))
+            lock (services)
             {
-                return service;
+                object service;
+                if (services.TryGetValue(serviceType, out service))
+                {
+                    return service;
+                }
+                Type implementation;
+                if (onDemand.TryGetValue(serviceType, out implementation))
+                {
+                    onDemand.Remove(serviceType);
+                    return AddNew(implementation, serviceType);
+                }
+                return null;
             }
-            Type implementation;
-            if (onDemand.TryGetValue(serviceType, out implementation))
-            {
-                onDemand.Remove(serviceType);
-                return AddNew(implementation, serviceType);
-            }
-            return null;
         }
 
         internal void DisposeOwned()
         {
-            for (int i = owned.Count - 1; i >= 0; i--)
+            object[] created;
+            lock (services)
             {
-                owner.TearDownItem(owned[i]);
-                IDisposable disposable = owned[i] as IDisposable;
+                created = owned.ToArray();
+                owned.Clear();
+                services.Clear();
+                onDemand.Clear();
+            }
+            for (int i = created.Length - 1; i >= 0; i--)
+            {
+                owner.TearDownItem(created[i]);
+                IDisposable disposable = created[i] as IDisposable;
                 if (disposable != null)
                 {
                     disposable.Dispose();
                 }
             }
-            owned.Clear();
-            services.Clear();
-            onDemand.Clear();
         }
     }
 }

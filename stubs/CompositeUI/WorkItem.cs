@@ -200,9 +200,13 @@ namespace Microsoft.Practices.CompositeUI
             }
         }
 
-        internal List<Entry> Entries
+        /// <summary>The entries as they are now; entries are guarded, since background threads fire topics and get services.</summary>
+        internal Entry[] Snapshot()
         {
-            get { return entries; }
+            lock (entries)
+            {
+                return entries.ToArray();
+            }
         }
 
         internal bool IsDisposed
@@ -236,7 +240,7 @@ namespace Microsoft.Practices.CompositeUI
             }
             if (parent != null)
             {
-                foreach (Entry entry in parent.entries.ToArray())
+                foreach (Entry entry in parent.Snapshot())
                 {
                     WorkItem sibling = entry.Item as WorkItem;
                     if (sibling != null && sibling != this && entry.Key == typeof(WorkItem) && sibling.status == WorkItemStatus.Active)
@@ -353,11 +357,16 @@ namespace Microsoft.Practices.CompositeUI
                 status = WorkItemStatus.Inactive;
             }
 
-            Entry[] held = entries.ToArray();
+            Entry[] held = Snapshot();
             for (int i = held.Length - 1; i >= 0; i--)
             {
                 object item = held[i].Item;
-                if (entries.Remove(held[i]))
+                bool removed;
+                lock (entries)
+                {
+                    removed = entries.Remove(held[i]);
+                }
+                if (removed)
                 {
                     TearDownItem(item);
                     IDisposable disposable = item as IDisposable;
@@ -380,7 +389,7 @@ namespace Microsoft.Practices.CompositeUI
 
         internal Entry FindEntry(Type key, string entryId)
         {
-            foreach (Entry entry in entries)
+            foreach (Entry entry in Snapshot())
             {
                 if (entry.Key == key && entry.Id == entryId)
                 {
@@ -392,7 +401,7 @@ namespace Microsoft.Practices.CompositeUI
 
         internal Entry FindEntry(object item)
         {
-            foreach (Entry entry in entries)
+            foreach (Entry entry in Snapshot())
             {
                 if (ReferenceEquals(entry.Item, item))
                 {
@@ -428,12 +437,15 @@ namespace Microsoft.Practices.CompositeUI
             {
                 entryId = Guid.NewGuid().ToString();
             }
-            if (FindEntry(key, entryId) != null)
-            {
-                throw new ArgumentException(string.Format("An object with the ID \"{0}\" is already in this WorkItem.", entryId));
-            }
             Entry entry = new Entry { Id = entryId, Item = item, Key = key, SmartPart = smartPart || IsSmartPartType(item.GetType()) };
-            entries.Add(entry);
+            lock (entries)
+            {
+                if (FindEntry(key, entryId) != null)
+                {
+                    throw new ArgumentException(string.Format("An object with the ID \"{0}\" is already in this WorkItem.", entryId));
+                }
+                entries.Add(entry);
+            }
             try
             {
                 if (child != null && key == typeof(WorkItem))
@@ -449,7 +461,10 @@ namespace Microsoft.Practices.CompositeUI
             }
             catch
             {
-                entries.Remove(entry);
+                lock (entries)
+                {
+                    entries.Remove(entry);
+                }
                 if (child != null && key == typeof(WorkItem))
                 {
                     child.parent = null;
@@ -466,7 +481,10 @@ namespace Microsoft.Practices.CompositeUI
             {
                 return false;
             }
-            entries.RemoveAll(e => ReferenceEquals(e.Item, item));
+            lock (entries)
+            {
+                entries.RemoveAll(e => ReferenceEquals(e.Item, item));
+            }
             WorkItem child = item as WorkItem;
             if (child != null && entry.Key == typeof(WorkItem))
             {
@@ -482,18 +500,41 @@ namespace Microsoft.Practices.CompositeUI
 
         internal object BuildItem(object item, Type typeToBuild, string idToBuild)
         {
-            if (item != null && built.Contains(item))
+            lock (built)
             {
-                return item;
+                if (item != null && !built.Add(item))
+                {
+                    return item;
+                }
             }
-            object result = Builder.BuildUp(new WorkItemLocator(this), typeToBuild, item, idToBuild);
-            built.Add(result);
+            object result;
+            try
+            {
+                result = Builder.BuildUp(new WorkItemLocator(this), typeToBuild, item, idToBuild);
+            }
+            catch
+            {
+                lock (built)
+                {
+                    built.Remove(item);
+                }
+                throw;
+            }
+            lock (built)
+            {
+                built.Add(result);
+            }
             return result;
         }
 
         internal void TearDownItem(object item)
         {
-            if (built.Remove(item))
+            bool wasBuilt;
+            lock (built)
+            {
+                wasBuilt = built.Remove(item);
+            }
+            if (wasBuilt)
             {
                 Builder.TearDown(new WorkItemLocator(this), item);
             }
@@ -501,7 +542,7 @@ namespace Microsoft.Practices.CompositeUI
 
         private void Rename(WorkItem child, string newId)
         {
-            foreach (Entry entry in entries)
+            foreach (Entry entry in Snapshot())
             {
                 if (ReferenceEquals(entry.Item, child) && entry.Key == typeof(WorkItem))
                 {
@@ -512,10 +553,13 @@ namespace Microsoft.Practices.CompositeUI
 
         private void Forget(WorkItem child)
         {
-            Entry entry = FindEntry(child);
-            if (entry != null)
+            bool removed;
+            lock (entries)
             {
-                entries.Remove(entry);
+                removed = entries.RemoveAll(e => ReferenceEquals(e.Item, child)) > 0;
+            }
+            if (removed)
+            {
                 workItems.RaiseRemoved(child);
             }
         }
