@@ -11,7 +11,7 @@ namespace Program.Tests
     {
         static int RunUpdater(params string[] args)
         {
-            var main = Assembly.Load("TalneViaDesktopConfigUpdater").GetType("TALDAREN.Config.Program")
+            var main = Assembly.Load("TalneViaDesktopConfigUpdater").GetType("CMS.Config.Program")
                 .GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
             Environment.ExitCode = -1;
             main.Invoke(null, new object[] { args });

@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.ComponentModel;
 
-namespace TALDAREN.Product.Updater.Upgrade
+namespace CMS.Product.Updater.Upgrade
 {
     /// <summary>
     /// Singleton that finds "*.pu.upgrade" files beside this assembly and swaps them in for

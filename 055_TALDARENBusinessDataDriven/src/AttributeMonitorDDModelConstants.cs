@@ -1,6 +1,6 @@
-using TALDAREN.Security;
+using CMS.Security;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
     /// <summary>AttributeMonitorDDModelConstants
     /// 

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Concurrent;
 using System.Text;
-using TALDAREN.Business.Util;
-using TALDAREN.Security;
+using CMS.Business.Util;
+using CMS.Security;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
     /// <summary>
     /// AttributeMonitorInfo represents an attribute monitor's data and provides methods for common modifications.

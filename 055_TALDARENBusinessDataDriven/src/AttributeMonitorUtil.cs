@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 
-using TALDAREN.Business.Exceptions;
-using TALDAREN.Business.Util;
-using TALDAREN.Security;
+using CMS.Business.Exceptions;
+using CMS.Business.Util;
+using CMS.Security;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
     /// <summary>
     /// Process-wide singleton that resolves the monitor session once and groups monitor lists.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
     /// <summary>IDataDrivenAttributeMonitorMgmtSession
     /// 

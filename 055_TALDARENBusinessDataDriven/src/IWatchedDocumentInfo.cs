@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
     /// <summary>
     /// Attributes for a Watched Document object

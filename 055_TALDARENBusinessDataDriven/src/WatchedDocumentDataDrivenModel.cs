@@ -1,6 +1,6 @@
 using System;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
     /// <summary>WatchedDocumentAttributeRoles
     /// 

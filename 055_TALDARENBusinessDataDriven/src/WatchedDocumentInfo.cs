@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Concurrent;
 using System.Text;
-using TALDAREN.Security;
-using TALDAREN.Business.Util;
-using TALDAREN.Business.Case;
+using CMS.Security;
+using CMS.Business.Util;
+using CMS.Business.Case;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
     /// <summary>
     /// WatchedDocumentInfo represents a watched document's data and provides methods for common modifications.

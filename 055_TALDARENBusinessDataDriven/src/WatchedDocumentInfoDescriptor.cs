@@ -1,8 +1,8 @@
 using System;
-using TALDAREN.Business.Security.Shared;
-using TALDAREN.Security;
+using CMS.Business.Security.Shared;
+using CMS.Security;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
     /// <summary>
     /// A WatchedDocumentInfoDescriptor provides a named description for Watched Document objects and 

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-namespace TALDAREN.Config
+namespace CMS.Config
 {
     /// <summary>
     /// Exit code 0 means the file was updated or already had client providers; 1 covers a missing

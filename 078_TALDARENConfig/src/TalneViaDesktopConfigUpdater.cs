@@ -2,7 +2,7 @@ using System;
 using System.Configuration;
 using System.Xml;
 
-namespace TALDAREN.Config
+namespace CMS.Config
 {
     class TalneViaDesktopConfigUpdater
     {
@@ -52,7 +52,7 @@ namespace TALDAREN.Config
             var typeNode = doc.CreateNode(XmlNodeType.Element, "provider", null);
             var typeAttribute = doc.CreateAttribute("type");
             typeAttribute.Value =
-                "TALDAREN.Remoting.Util.ClientSinkSerializerProvider, TALDARENRemotingSharedLibrary";
+                "CMS.Remoting.Util.ClientSinkSerializerProvider, CMSRemotingSharedLibrary";
             typeNode.Attributes.Append(typeAttribute);
             clientProvidersNode.AppendChild(typeNode);
 

@@ -1,4 +1,4 @@
-namespace TALDAREN.Business.Diary
+namespace CMS.Business.Diary
 {
     /// <summary>
     /// These values are const, so they are compiled into every calling assembly; after changing

@@ -1,4 +1,4 @@
-namespace TALDAREN.Business.Diary
+namespace CMS.Business.Diary
 {
     /// <summary>
     /// Unlike the const values in CallLogConstants, these static readonly values are read at run

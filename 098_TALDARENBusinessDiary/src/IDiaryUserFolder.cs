@@ -1,4 +1,4 @@
-namespace TALDAREN.Business.Diary
+namespace CMS.Business.Diary
 {
     /// <summary>
     /// Read, Write and Share are independent flags, and nothing here requires one to imply another.

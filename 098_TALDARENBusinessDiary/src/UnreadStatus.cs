@@ -1,4 +1,4 @@
-namespace TALDAREN.Business.Diary
+namespace CMS.Business.Diary
 {
     /// <summary>
     /// READ is the first member, so an unset value of this enum means READ, not ALL.

@@ -1,4 +1,4 @@
-namespace TALDAREN.Diary.Ui
+namespace CMS.Diary.Ui
 {
     /// <summary>
     /// The AppointmentView is a generic description for the scheduler views, so developers do not have to include that code

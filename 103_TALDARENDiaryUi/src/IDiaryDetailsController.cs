@@ -1,7 +1,7 @@
-namespace TALDAREN.Diary.Ui
+namespace CMS.Diary.Ui
 {
-    using TALDAREN.Business.DataDriven;
-    using TALDAREN.Ui.MenuCommands;
+    using CMS.Business.DataDriven;
+    using CMS.Ui.MenuCommands;
     using System;
     using System.Collections.Generic;
 

@@ -1,7 +1,7 @@
-namespace TALDAREN.Diary.Ui
+namespace CMS.Diary.Ui
 {
-    using TALDAREN.Business.Diary;
-    using TALDAREN.Ui.MenuCommands;
+    using CMS.Business.Diary;
+    using CMS.Ui.MenuCommands;
     using System.Collections.Generic;
 
     /// <summary>

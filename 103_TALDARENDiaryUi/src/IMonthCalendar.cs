@@ -1,4 +1,4 @@
-namespace TALDAREN.Diary.Ui
+namespace CMS.Diary.Ui
 {
     using System;
 

@@ -1,6 +1,6 @@
-namespace TALDAREN.Diary.Ui
+namespace CMS.Diary.Ui
 {
-    using TALDAREN.Business.User;
+    using CMS.Business.User;
     using System;
     using System.Collections.Generic;
 

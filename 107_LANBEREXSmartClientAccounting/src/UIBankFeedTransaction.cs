@@ -3,7 +3,7 @@ using LANBEREX.Accounting.Interface;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Infrastructure.Domain;
-using LANBEREX.Infrastructure.Interface.Security;
+using IxmeVex.Infrastructure.Interface.Security;
 using LANBEREX.Infrastructure.Library.Resources;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;

@@ -1,4 +1,4 @@
-namespace TALDAREN.Diary.Calendar.Shared
+namespace CMS.Diary.Calendar.Shared
 {
     /// <summary>
     /// Class containing constants belonging to the DDMdlDiaryAppointment model.

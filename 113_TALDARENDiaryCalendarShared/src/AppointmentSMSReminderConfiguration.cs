@@ -1,7 +1,7 @@
-namespace TALDAREN.Diary.Calendar.Shared
+namespace CMS.Diary.Calendar.Shared
 {
-    using TALDAREN.Business.Configuration;
-    using TALDAREN.Business.Util;
+    using CMS.Business.Configuration;
+    using CMS.Business.Util;
 
     /// <summary>
     /// For provding appointment sms reminder configuration
@@ -39,7 +39,7 @@ namespace TALDAREN.Diary.Calendar.Shared
         {
             var mainConfiguration = SessionResolver.Resolve<IRemoteConfiguration>(ConfigurationMgmtSessionName.NAME);
             // The reminder flag defaults to false when the setting is absent.
-            RemindersEnabled = mainConfiguration.GetConfigBoolean("taldaren.appointment.reminder.sms", false);
+            RemindersEnabled = mainConfiguration.GetConfigBoolean("cms.appointment.reminder.sms", false);
         }
 
         /// <summary>

@@ -1,4 +1,4 @@
-namespace TALDAREN.Diary.Calendar.Shared
+namespace CMS.Diary.Calendar.Shared
 {
     using System;
     using System.Collections.Generic;

@@ -1,14 +1,14 @@
-namespace TALDAREN.Diary.Calendar.Shared
+namespace CMS.Diary.Calendar.Shared
 {
     using System;
     using System.Collections.Generic;
 
-    using TALDAREN.Business;
-    using TALDAREN.Business.DataDriven;
-    using TALDAREN.Business.FollowUp;
-    using TALDAREN.Business.Security.ServerClientShared;
-    using TALDAREN.Business.Security.Shared;
-    using TALDAREN.Business.Util;
+    using CMS.Business;
+    using CMS.Business.DataDriven;
+    using CMS.Business.FollowUp;
+    using CMS.Business.Security.ServerClientShared;
+    using CMS.Business.Security.Shared;
+    using CMS.Business.Util;
 
     /// <summary>
     /// Class containing appointment information.

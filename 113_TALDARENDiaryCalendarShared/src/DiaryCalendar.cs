@@ -1,7 +1,7 @@
-namespace TALDAREN.Diary.Calendar.Shared
+namespace CMS.Diary.Calendar.Shared
 {
     using System.Collections.Generic;
-    using TALDAREN.Business.DataDriven;
+    using CMS.Business.DataDriven;
 
     /// <summary>
     /// Class containing information regarding a diary calendar.

@@ -1,12 +1,12 @@
-namespace TALDAREN.Diary.Calendar.Shared
+namespace CMS.Diary.Calendar.Shared
 {
     using System;
 
-    using TALDAREN.Business.DataDriven;
-    using TALDAREN.Business.Security.ClientSharedShared;
-    using TALDAREN.Business.Security.ServerClientShared;
-    using TALDAREN.Business.Security.Shared;
-    using TALDAREN.Business.Util;
+    using CMS.Business.DataDriven;
+    using CMS.Business.Security.ClientSharedShared;
+    using CMS.Business.Security.ServerClientShared;
+    using CMS.Business.Security.Shared;
+    using CMS.Business.Util;
 
     /// <summary>
     /// Base class for diary calendars.

@@ -1,8 +1,8 @@
-namespace TALDAREN.Diary.Calendar.Shared
+namespace CMS.Diary.Calendar.Shared
 {
-    using TALDAREN.Business.DataDriven;
-    using TALDAREN.Business.Security.ServerClientShared;
-    using TALDAREN.Business.Security.Shared;
+    using CMS.Business.DataDriven;
+    using CMS.Business.Security.ServerClientShared;
+    using CMS.Business.Security.Shared;
 
     /// <summary>
     /// Wrapper for a <see cref="IDDInfoDescriptor"/>, with <see cref="IDiaryUserCalendar#Color"/> added.

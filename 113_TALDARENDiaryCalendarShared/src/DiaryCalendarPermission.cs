@@ -1,6 +1,6 @@
-namespace TALDAREN.Diary.Calendar.Shared
+namespace CMS.Diary.Calendar.Shared
 {
-    using TALDAREN.Business.Util;
+    using CMS.Business.Util;
 
     /// <summary>
     /// Class containing permissions for a specific diary calendar and a specific user.

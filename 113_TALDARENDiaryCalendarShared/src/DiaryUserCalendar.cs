@@ -1,4 +1,4 @@
-namespace TALDAREN.Diary.Calendar.Shared
+namespace CMS.Diary.Calendar.Shared
 {
     /// <summary>
     /// Class that contains permission information about a diary calendar summarized for a specific user.

@@ -1,4 +1,4 @@
-namespace TALDAREN.Diary.Calendar.Shared
+namespace CMS.Diary.Calendar.Shared
 {
     /// <summary>
     /// Configuration keys for the TALDAREN Calendar
@@ -8,7 +8,7 @@ namespace TALDAREN.Diary.Calendar.Shared
         /// <summary>
         /// Should new calendars default to being public
         /// </summary>
-        public const string CALENDAR_DEFAULT_PUBLIC = "taldaren.calendar.default.public";
+        public const string CALENDAR_DEFAULT_PUBLIC = "cms.calendar.default.public";
 
         /// <summary>
         /// The default value for default public calendars

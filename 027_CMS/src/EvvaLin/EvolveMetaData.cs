@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using TALDAREN.Data;
+using CMS.Data;
 using System.Data.SqlClient;
-using TALDAREN.Business.Util;
+using CMS.Business.Util;
 
 namespace EvvaLin
 {

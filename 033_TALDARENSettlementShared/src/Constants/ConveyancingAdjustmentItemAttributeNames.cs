@@ -1,4 +1,4 @@
-namespace TALDAREN.Settlement.Shared.Constants
+namespace CMS.Settlement.Shared.Constants
 {
     /// <summary>
     /// This has different attributes then the 3.3.0 ConveyanceAdjustmentItemAttributeNames

@@ -1,4 +1,4 @@
-namespace TALDAREN.Settlement.Shared.Constants
+namespace CMS.Settlement.Shared.Constants
 {
     /// <summary>
     /// Attribute names for a property lot row. FKID names the link field to its parent record.

@@ -1,4 +1,4 @@
-namespace TALDAREN.Settlement.Shared.Constants
+namespace CMS.Settlement.Shared.Constants
 {
     /// <summary>
     /// Attribute names for a settlement cheque row. ChequeID and SystemCheque are written without

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 
-namespace TALDAREN.Settlement.Shared.Constants
+namespace CMS.Settlement.Shared.Constants
 {
     /// <summary>
     /// Known types for Settlement Adjustments.
@@ -211,7 +211,7 @@ namespace TALDAREN.Settlement.Shared.Constants
             // value on ';'. An empty value gives an array holding one empty string, and a trailing
             // ';' adds an empty entry at the end.
             return
-                TALDAREN.Ui.DataDriven.Render.ComboBoxDataSourceUtil.Instance.Get($"{SettlementAdjusterName}.{context}")
+                CMS.Ui.DataDriven.Render.ComboBoxDataSourceUtil.Instance.Get($"{SettlementAdjusterName}.{context}")
                     .Split(';').ToArray()
                 ;
         }

@@ -1,4 +1,4 @@
-namespace TALDAREN.Settlement.Shared.Schema
+namespace CMS.Settlement.Shared.Schema
 {
     /// <summary>
     /// Names of the schema models used in the conveyancing database. These are readonly fields

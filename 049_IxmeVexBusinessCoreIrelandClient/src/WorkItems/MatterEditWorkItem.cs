@@ -24,7 +24,7 @@ using CMS.Ui.Util;
 using SelbeRa.Client.BusinessCore.Forms;
 using SelbeRa.Client.BusinessCore.Search.Operations;
 using SelbeRa.Client.BusinessCore.Views;
-using SelbeRa.SmartClient.BusinessCore.BusinessEntities;
+using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using DevExpress.XtraBars;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;

@@ -1,9 +1,9 @@
 using System;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.Util;
-using TALDAREN.Business.Exceptions;
+using CMS.Business.DataDriven;
+using CMS.Business.Util;
+using CMS.Business.Exceptions;
 
-namespace TALDAREN.Business.DataDriven.Descriptor
+namespace CMS.Business.DataDriven.Descriptor
 {
     /// <summary>
     /// Concrete Class to provide the attribute monitor methods for the factory method pattern
@@ -39,7 +39,7 @@ namespace TALDAREN.Business.DataDriven.Descriptor
                 return new AttributeMonitorInfo(ddAttributeMonitorModel as IDataDrivenAttributeMonitorModel);
             }
 
-            throw new TALDARENException("Cannot create a DocumentLibraryInfo. IDataDrivenAttributeMonitorModel is null or of incorrect type.");
+            throw new CMSException("Cannot create a DocumentLibraryInfo. IDataDrivenAttributeMonitorModel is null or of incorrect type.");
         }
 
         /// <summary>
@@ -85,14 +85,14 @@ namespace TALDAREN.Business.DataDriven.Descriptor
             {
                 // An undefined or empty role is logged and fails validation before any attribute
                 // lookup is tried.
-                TALDARENLogger.Logger.Error(role + " attribute role has not been defined for dd model - " + ddModel.ModelName);
+                CMSLogger.Logger.Error(role + " attribute role has not been defined for dd model - " + ddModel.ModelName);
                 return false;
             }
             //the specified role must refer to a valid attribute model with the model
             else if (ddModel.GetAttributeModel(ddModel.AttributeRoles[role]) == null)
             {
                 // A role that names an attribute missing from the model also fails validation.
-                TALDARENLogger.Logger.Error(role + " attribute role does not match to a valid attribute in model - " + ddModel.ModelName);
+                CMSLogger.Logger.Error(role + " attribute role does not match to a valid attribute in model - " + ddModel.ModelName);
                 return false;
             }
             return true;

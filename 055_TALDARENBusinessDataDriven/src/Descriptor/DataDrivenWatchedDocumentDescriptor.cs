@@ -1,9 +1,9 @@
 using System;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.Util;
-using TALDAREN.Business.Exceptions;
+using CMS.Business.DataDriven;
+using CMS.Business.Util;
+using CMS.Business.Exceptions;
 
-namespace TALDAREN.Business.DataDriven.Descriptor
+namespace CMS.Business.DataDriven.Descriptor
 {
     /// <summary>
     /// Concrete Class to provide the watched document methods for the factory method pattern
@@ -38,7 +38,7 @@ namespace TALDAREN.Business.DataDriven.Descriptor
                 return new WatchedDocumentInfo(ddWatchedDocumentModel as IDataDrivenWatchedDocumentModel);
             }
 
-            throw new TALDARENException("Cannot create a DocumentLibraryInfo. IDataDrivenWatchedDocumentModel is null or of incorrect type.");
+            throw new CMSException("Cannot create a DocumentLibraryInfo. IDataDrivenWatchedDocumentModel is null or of incorrect type.");
         }
 
         /// <summary>
@@ -82,7 +82,7 @@ namespace TALDAREN.Business.DataDriven.Descriptor
             if (String.IsNullOrEmpty(ddModel.AttributeRoles[role]))
             {
                 // A missing role is logged and rejected before GetAttributeModel is reached.
-                TALDARENLogger.Logger.Error(role + " attribute role has not been defined for dd model - " + ddModel.ModelName);
+                CMSLogger.Logger.Error(role + " attribute role has not been defined for dd model - " + ddModel.ModelName);
                 return false;
             }
             //the specified role must refer to a valid attribute model with the model
@@ -90,7 +90,7 @@ namespace TALDAREN.Business.DataDriven.Descriptor
             {
                 // The role is defined but points to no attribute in the model, so validation
                 // fails.
-                TALDARENLogger.Logger.Error(role + " attribute role does not match to a valid attribute in model - " + ddModel.ModelName);
+                CMSLogger.Logger.Error(role + " attribute role does not match to a valid attribute in model - " + ddModel.ModelName);
                 return false;
             }
             return true;

@@ -34,7 +34,7 @@ using DevExpress.XtraReports.UI;
 using Microsoft.Practices.CompositeUI;
 using IxmeVex.Accounting.Ireland.Interface;
 using IxmeVex.Accounting.Ireland.Interface.Services;
-using SelbeRa.SmartClient.Infrastructure.Interface.Controls;
+using LANBEREX.SmartClient.Infrastructure.Interface.Controls;
 using LANBEREX.Accounting.Interface.Dto;
 using SelbeRa.SmartClient.Accounting.Interface;
 using SelbeRa.SmartClient.Accounting.Report;

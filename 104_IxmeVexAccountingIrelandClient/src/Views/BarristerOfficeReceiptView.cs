@@ -9,7 +9,7 @@ using LANBEREX.SmartClient.Accounting.Views;
 using LANBEREX.SmartClient.BusinessCore.Constants;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
-using LANBEREX.Accounting.Resources;
+using SelbeRa.Accounting.Resources;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using Microsoft.Practices.CompositeUI.WeakEvents;

@@ -8,7 +8,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
 	using LANBEREX.Infrastructure.Domain;
 	using LANBEREX.Infrastructure.Domain.Constants;
 	using LANBEREX.Infrastructure.Interface;
-	using LANBEREX.Infrastructure.Interface.Security;
+	using IxmeVex.Infrastructure.Interface.Security;
 	using LANBEREX.Infrastructure.Library;
 	using LANBEREX.Infrastructure.Library.Configuration;
 	using LANBEREX.Infrastructure.Library.Security;

@@ -4,7 +4,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using SelbeRa.SmartClient.Infrastructure.CABDevExpress;
-using SelbeRa.SmartClient.Accounting.Properties;
+using LANBEREX.SmartClient.Accounting.Properties;
 using AccountingResource = SelbeRa.Accounting.Resources;
 using LANBEREX.Infrastructure.Security;
 using LANBEREX.Infrastructure.Security.Interface;

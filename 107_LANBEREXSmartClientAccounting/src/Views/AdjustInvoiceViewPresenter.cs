@@ -17,7 +17,7 @@ using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.Infrastructure.Library.Threading;
 using LANBEREX.Infrastructure.Security;
-using LANBEREX.Infrastructure.Service;
+using IxmeVex.Infrastructure.Service;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.Exceptions;
 using LANBEREX.SmartClient.Accounting.WorkItems;

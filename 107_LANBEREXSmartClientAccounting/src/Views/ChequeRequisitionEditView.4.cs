@@ -36,7 +36,7 @@ using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities.Matters;
 using SelbeRa.SmartClient.Accounting.Interface.Data;
 using SelbeRa.SmartClient.Accounting.Interface.Services;
 using SelbeRa.SmartClient.Accounting.Interface.Views.Presenter;
-using SelbeRa.SmartClient.BusinessCore.Interface.BusinessEntities;
+using LANBEREX.SmartClient.BusinessCore.Interface.BusinessEntities;
 using Common.Logging;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;

@@ -19,7 +19,7 @@ using LANBEREX.Accounting.Library;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Accounting.Library.Expressions;
 using LANBEREX.Accounting.Library.Utils;
-using LANBEREX.Accounting.Resources;
+using SelbeRa.Accounting.Resources;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;

@@ -36,8 +36,8 @@ using LANBEREX.Accounting.Interface.AccountingEvents;
 using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Accounting.Interface.Exceptions;
 using LANBEREX.Accounting.Library.Expressions;
-using LANBEREX.Accounting.Resources;
-using LANBEREX.SmartClient.Accounting.Interface.BusinessEntities;
+using SelbeRa.Accounting.Resources;
+using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 

@@ -21,7 +21,7 @@ using Microsoft.Practices.CompositeUI.Utility;
 using Microsoft.Practices.CompositeUI.Commands;
 using LANBEREX.SmartClient.Infrastructure.Module;
 using LANBEREX.Infrastructure.Resources.Accounting;
-using SelbeRa.SmartClient.Accounting.Views;
+using LANBEREX.SmartClient.Accounting.Views;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {

@@ -3,9 +3,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using TALDAREN.Diary.Calendar.Shared;
+using CMS.Diary.Calendar.Shared;
 
-namespace TALDAREN.Ui.Calendar
+namespace CMS.Ui.Calendar
 {
     /// <summary>
     /// Pop-up for a calendar entry: Settings, History and Delete buttons stacked at the top, then a

@@ -26,7 +26,7 @@ using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.BusinessCore.Services;
 using LANBEREX.Infrastructure.Library;
 using DevExpress.XtraEditors.Controls;
-using LANBEREX.Infrastructure.Interface.Security.Authorization;
+using IxmeVex.Infrastructure.Interface.Security.Authorization;
 
 #endregion
 

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Text;
-using TALDAREN.Business.Util;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business
+namespace CMS.Business
 {
     /// <summary>
     /// Converts one column's stored values in place, recording each run in an audit table so a
@@ -128,14 +128,14 @@ namespace TALDAREN.Business
                     return true;
                 if (attemptNumber == -1)
                 {
-                    TALDARENLogger.Logger.Warn("DB Update: Unable to connect to database");
+                    CMSLogger.Logger.Warn("DB Update: Unable to connect to database");
                     return false;
                 }
                 // Each audit row counts as an attempt, start and outcome rows alike, so the limit
                 // counts entries rather than runs.
                 if (attemptNumber > maxAttempts)
                 {
-                    TALDARENLogger.Logger.Warn("DB Update: We have exceeded the number of reasonable attempts (" + maxAttempts + ") to convert " + table + "." + columnName + " and therefore are giving up.");
+                    CMSLogger.Logger.Warn("DB Update: We have exceeded the number of reasonable attempts (" + maxAttempts + ") to convert " + table + "." + columnName + " and therefore are giving up.");
                     return false;
                 }
 
@@ -143,7 +143,7 @@ namespace TALDAREN.Business
 
                 if (primaryKeys == null)
                 {
-                    TALDARENLogger.Logger.Error("DB Update: Failed to find primary key for table '" + table + "'.");
+                    CMSLogger.Logger.Error("DB Update: Failed to find primary key for table '" + table + "'.");
                     OutputUpdateAudit(table, columnName, false, attemptNumber, auditTableName, "Failed to find primary key for table '" + table + "'. Returned null.");
 
                     return false;
@@ -153,34 +153,34 @@ namespace TALDAREN.Business
                 // retried.
                 if (primaryKeys.Count == 0)
                 {
-                    TALDARENLogger.Logger.Warn("DB Update: Failed to find primary key for table '" + table + "'.");
+                    CMSLogger.Logger.Warn("DB Update: Failed to find primary key for table '" + table + "'.");
                     OutputUpdateAudit(table, columnName, true, attemptNumber, auditTableName, "Failed to find primary key for table '" + table + "'. Returned 0 columns.");
                     return true;
                 }
 
-                if(TALDARENLogger.Logger.IsDebugEnabled)
-                    TALDARENLogger.Logger.Debug("DB Update: Retrieving rows from " + table + "." + columnName);
+                if(CMSLogger.Logger.IsDebugEnabled)
+                    CMSLogger.Logger.Debug("DB Update: Retrieving rows from " + table + "." + columnName);
 
                 List<DatabaseRow> rowsOfDataForConversion = RetrieveTableRows(table, columnName, primaryKeys);
                 // Null covers both a missing column and a user skip; either way it is recorded as
                 // a success and not retried.
                 if (rowsOfDataForConversion == null)
                 {
-                    TALDARENLogger.Logger.Error("DB Update: Failed to return any rows from table '" + table + "'.");
+                    CMSLogger.Logger.Error("DB Update: Failed to return any rows from table '" + table + "'.");
                     OutputUpdateAudit(table, columnName, true, attemptNumber, auditTableName, "Failed to return any rows from table '" + table + "'. Returned null. Ignore.");
                     return true;
                 }
 
                 if (rowsOfDataForConversion.Count == 0)
                 {
-                    if (TALDARENLogger.Logger.IsDebugEnabled)
-                        TALDARENLogger.Logger.Debug("DB Update: Found no rows in table '" + table + "'.");
+                    if (CMSLogger.Logger.IsDebugEnabled)
+                        CMSLogger.Logger.Debug("DB Update: Found no rows in table '" + table + "'.");
                     OutputUpdateAudit(table, columnName, true, attemptNumber, auditTableName, "Found no rows in table '" + table + "'. Returned 0 rows.");
                     return true;
                 }
 
-                if (TALDARENLogger.Logger.IsDebugEnabled)
-                    TALDARENLogger.Logger.Debug("DB Update: Updating " + rowsOfDataForConversion.Count + " rows for " + table + "." + columnName);
+                if (CMSLogger.Logger.IsDebugEnabled)
+                    CMSLogger.Logger.Debug("DB Update: Updating " + rowsOfDataForConversion.Count + " rows for " + table + "." + columnName);
 
                 // This is the blocking ugly part.
                 success = UpdateCells(table, rowsOfDataForConversion, convert);
@@ -188,12 +188,12 @@ namespace TALDAREN.Business
             // The outcome row also counts toward the next run's attempt number.
             if (success)
             {
-                TALDARENLogger.Logger.Debug("DB Update: " + table + "." + columnName + " took " + (new TimeSpan(DateTime.Now.Ticks - startTime.Ticks).ToString()) + " to complete.");
+                CMSLogger.Logger.Debug("DB Update: " + table + "." + columnName + " took " + (new TimeSpan(DateTime.Now.Ticks - startTime.Ticks).ToString()) + " to complete.");
                 OutputUpdateAudit(table, columnName, success, attemptNumber, auditTableName, "Success - '" + new TimeSpan(DateTime.Now.Ticks - startTime.Ticks));
             }
             else
             {
-                TALDARENLogger.Logger.Warn("DB Update: " + table + "." + columnName + " failed after " + (new TimeSpan(DateTime.Now.Ticks - startTime.Ticks).ToString()) + ".");
+                CMSLogger.Logger.Warn("DB Update: " + table + "." + columnName + " failed after " + (new TimeSpan(DateTime.Now.Ticks - startTime.Ticks).ToString()) + ".");
                 OutputUpdateAudit(table, columnName, success, attemptNumber, auditTableName, "Failed - '" + new TimeSpan(DateTime.Now.Ticks - startTime.Ticks));
             }
 
@@ -212,7 +212,7 @@ namespace TALDAREN.Business
             bool auditTableExists = ValidateDatabaseTable(auditTableName);
             if (!auditTableExists)
             {
-                TALDARENLogger.Logger.Error("DB Update: Unable to create/find database table " + auditTableName + " to update " + table + "." + columnName);
+                CMSLogger.Logger.Error("DB Update: Unable to create/find database table " + auditTableName + " to update " + table + "." + columnName);
                 return false;
             }
             return DoColumnUpdate(table, columnName, convert, auditTableName, maxAttempts);
@@ -259,7 +259,7 @@ namespace TALDAREN.Business
             }
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error("DB Update: Unable to execute reader: " + e);
+                CMSLogger.Logger.Error("DB Update: Unable to execute reader: " + e);
                 return false;
             }
             finally
@@ -353,7 +353,7 @@ namespace TALDAREN.Business
             }
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error("DB Update: Exception thrown while trying to find primary key for table '" + tableName + "' : " + e);
+                CMSLogger.Logger.Error("DB Update: Exception thrown while trying to find primary key for table '" + tableName + "' : " + e);
                 return null;
             }
             finally
@@ -403,17 +403,17 @@ namespace TALDAREN.Business
                     databaseRows.Add(newRow);
 
                     // Print out a message once in a while...
-                    if (TALDARENLogger.Logger.IsDebugEnabled)
+                    if (CMSLogger.Logger.IsDebugEnabled)
                         // 5 seconds
                         if (DateTime.Now.Ticks - lastMessageTimeTicks > 50000000)
                         {
                             lastMessageTimeTicks = DateTime.Now.Ticks;
-                            TALDARENLogger.Logger.Debug("DB Update: Read " + rowCount + " rows from " + tableName + "." + columnName + " from DB so far.");
+                            CMSLogger.Logger.Debug("DB Update: Read " + rowCount + " rows from " + tableName + "." + columnName + " from DB so far.");
                             // The skip flag is only polled when debug logging is on and 5 seconds
                             // have passed.
                             if (skip(tableName, columnName))
                             {
-                                TALDARENLogger.Logger.Debug("DB Update: User requested '" + tableName + "." + columnName + "' be skipped by setting skip bit in database to 1.");
+                                CMSLogger.Logger.Debug("DB Update: User requested '" + tableName + "." + columnName + "' be skipped by setting skip bit in database to 1.");
                                 return null;
                             }
                         }
@@ -426,7 +426,7 @@ namespace TALDAREN.Business
             }
             catch (Exception)
             {
-                TALDARENLogger.Logger.Warn("DB Update: The column " + tableName + "." + columnName + " does not appear to exist.");
+                CMSLogger.Logger.Warn("DB Update: The column " + tableName + "." + columnName + " does not appear to exist.");
                 return null;
             }
             finally
@@ -491,7 +491,7 @@ namespace TALDAREN.Business
                         throw new Exception("DB Update: Unable to execute update as update would affect " + affect + " rows!");
 
                     // Print out a message once in a while...
-                    if (TALDARENLogger.Logger.IsDebugEnabled)
+                    if (CMSLogger.Logger.IsDebugEnabled)
                         // 5 seconds
                         if (DateTime.Now.Ticks - lastMessageTicks > 50000000)
                         {
@@ -519,10 +519,10 @@ namespace TALDAREN.Business
                                     timeRemaining = new TimeSpan(estimatedCompletion - lastMessageTicks).TotalSeconds.ToString("F") + " est secs remaining";
                                 }
                             }
-                            TALDARENLogger.Logger.Debug("DB Update: Updating " + tableName + "." + row.DataCell.CellColumnName + " : " + ((rowCount * 100) / databaseRows.Count) + "%.  ETA " + (new DateTime(estimatedCompletion)) + " (" + timeRemaining + "). " + rowCount + " of " + databaseRows.Count + " completed.");
+                            CMSLogger.Logger.Debug("DB Update: Updating " + tableName + "." + row.DataCell.CellColumnName + " : " + ((rowCount * 100) / databaseRows.Count) + "%.  ETA " + (new DateTime(estimatedCompletion)) + " (" + timeRemaining + "). " + rowCount + " of " + databaseRows.Count + " completed.");
                             if (skip(tableName, row.DataCell.CellColumnName))
                             {
-                                TALDARENLogger.Logger.Debug("DB Update: User requested '" + tableName + "." + row.DataCell.CellColumnName + "' be skipped by setting skip bit in database to 1.");
+                                CMSLogger.Logger.Debug("DB Update: User requested '" + tableName + "." + row.DataCell.CellColumnName + "' be skipped by setting skip bit in database to 1.");
                                 transaction.Rollback();
                                 return false;
                             }
@@ -533,8 +533,8 @@ namespace TALDAREN.Business
             }
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error("DB Update: Attempting rollback for table '" + tableName);
-                TALDARENLogger.Logger.Error("DB Update: Failed to run all updates for table '" + tableName + "'. " + e);
+                CMSLogger.Logger.Error("DB Update: Attempting rollback for table '" + tableName);
+                CMSLogger.Logger.Error("DB Update: Failed to run all updates for table '" + tableName + "'. " + e);
                 return false;
             }
             finally
@@ -580,7 +580,7 @@ namespace TALDAREN.Business
             }
             else
             {
-                TALDARENLogger.Logger.Error("DB Update: No database type found for " + obj.GetType());
+                CMSLogger.Logger.Error("DB Update: No database type found for " + obj.GetType());
                 throw new Exception("No database type found for  " + obj.GetType());
             }
         }
@@ -657,7 +657,7 @@ namespace TALDAREN.Business
             }
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error(e);
+                CMSLogger.Logger.Error(e);
                 return false;
             }
             finally
@@ -740,7 +740,7 @@ namespace TALDAREN.Business
             }
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error("Unable to read attempt number from database : " + e);
+                CMSLogger.Logger.Error("Unable to read attempt number from database : " + e);
                 return -1;
             }
             finally
@@ -780,7 +780,7 @@ namespace TALDAREN.Business
                 }
                 catch (Exception e)
                 {
-                    TALDARENLogger.Logger.Error("DB Update: Failed to create database update entry " + tableName + "." + columnName, e);
+                    CMSLogger.Logger.Error("DB Update: Failed to create database update entry " + tableName + "." + columnName, e);
                     return false;
                 }
                 finally

@@ -1,7 +1,7 @@
-using TALDAREN.Business.Util;
+using CMS.Business.Util;
 using log4net;
 
-namespace TALDAREN.Business
+namespace CMS.Business
 {
     public class TALDARENAudit
     {

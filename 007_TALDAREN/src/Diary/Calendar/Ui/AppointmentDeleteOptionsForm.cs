@@ -1,8 +1,8 @@
 using System;
 using System.Windows.Forms;
-using TALDAREN.Diary.Calendar.Shared;
+using CMS.Diary.Calendar.Shared;
 
-namespace TALDAREN.Diary.Calendar.Ui
+namespace CMS.Diary.Calendar.Ui
 {
     public partial class AppointmentDeleteOptionsForm : Form
     {

@@ -2,10 +2,10 @@ using System;
 using DevExpress.XtraScheduler;
 using DevExpress.XtraScheduler.Exchange;
 using DevExpress.XtraScheduler.Outlook;
-using TALDAREN.Business.Util;
-using TALDAREN.Util;
+using CMS.Business.Util;
+using CMS.Util;
 
-namespace TALDAREN.Diary.Calendar.Ui
+namespace CMS.Diary.Calendar.Ui
 {
     /// <summary>
     /// A process-wide holder, so every AppointmentSync run writes into the same SchedulerStorage.
@@ -72,7 +72,7 @@ namespace TALDAREN.Diary.Calendar.Ui
             {
                 // Any failure, including Outlook not being available, is logged and swallowed, so
                 // the caller never sees an exception.
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
             }
         }
 

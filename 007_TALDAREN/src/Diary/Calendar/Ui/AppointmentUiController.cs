@@ -3,16 +3,16 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using TALDAREN.Business.Domain;
-using TALDAREN.Business.FollowUp;
-using TALDAREN.Business.Job.Appointment;
-using TALDAREN.Business.Notification;
-using TALDAREN.Business.Util;
-using TALDAREN.Diary.Calendar.Shared;
+using CMS.Business.Domain;
+using CMS.Business.FollowUp;
+using CMS.Business.Job.Appointment;
+using CMS.Business.Notification;
+using CMS.Business.Util;
+using CMS.Diary.Calendar.Shared;
 using DevExpress.XtraScheduler;
-using TALDAREN.Ui.Notification;
+using CMS.Ui.Notification;
 
-namespace TALDAREN.Diary.Calendar.Ui
+namespace CMS.Diary.Calendar.Ui
 {
     public class AppointmentUiController
     {
@@ -21,7 +21,7 @@ namespace TALDAREN.Diary.Calendar.Ui
 
         public AppointmentUiController()
         {
-            _session = TALDAREN.Business.Util.SessionResolver.Resolve<IDiaryCalendarMgmtSession>("DiaryCalendarMgmtSession");
+            _session = CMS.Business.Util.SessionResolver.Resolve<IDiaryCalendarMgmtSession>("DiaryCalendarMgmtSession");
         }
 
         /// <summary>
@@ -411,7 +411,7 @@ namespace TALDAREN.Diary.Calendar.Ui
                         text.Append(monthString);
                         text.Append(" ");
                         text.Append(recurrence.DayNumber);
-                        text.Append(TALDAREN.Business.Util.DateTimeUtil.GetDaySuffix(recurrence.DayNumber));
+                        text.Append(CMS.Business.Util.DateTimeUtil.GetDaySuffix(recurrence.DayNumber));
                     }
                     else
                     {

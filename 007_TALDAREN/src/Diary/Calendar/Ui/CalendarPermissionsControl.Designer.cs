@@ -1,4 +1,4 @@
-namespace TALDAREN.Diary.Calendar.Ui
+namespace CMS.Diary.Calendar.Ui
 {
     partial class CalendarPermissionsControl
     {

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using TALDAREN.Diary.Calendar.Shared;
-using TALDAREN.Business.User;
+using CMS.Diary.Calendar.Shared;
+using CMS.Business.User;
 
-namespace TALDAREN.Diary.Calendar.Ui
+namespace CMS.Diary.Calendar.Ui
 {
     public partial class CalendarPermissionsControl : UserControl
     {

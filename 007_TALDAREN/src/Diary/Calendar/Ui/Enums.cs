@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 
-namespace TALDAREN.Diary.Calendar.Ui
+namespace CMS.Diary.Calendar.Ui
 {
     /// <summary>
     /// The levels build on one another: each one grants every right of the levels above it.
@@ -30,7 +30,7 @@ namespace TALDAREN.Diary.Calendar.Ui
         /// </summary>
         public override string ToString()
         {
-            return TALDAREN.Util.EnumUtil.GetDescription(PermissionType);
+            return CMS.Util.EnumUtil.GetDescription(PermissionType);
         }
 
         public Boolean View

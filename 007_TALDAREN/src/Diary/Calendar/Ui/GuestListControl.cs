@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using TALDAREN.Diary.Calendar.Shared;
-using TALDAREN.Business.User;
-using TALDAREN.Ui.User;
+using CMS.Diary.Calendar.Shared;
+using CMS.Business.User;
+using CMS.Ui.User;
 
-namespace TALDAREN.Diary.Calendar.Ui
+namespace CMS.Diary.Calendar.Ui
 {
     public partial class GuestListControl : UserControl
     {

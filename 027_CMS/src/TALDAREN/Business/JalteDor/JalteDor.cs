@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 
-namespace TALDAREN.Business.JalteDor
+namespace CMS.Business.JalteDor
 {
     /// <summary>
     /// Plain settable license data, marked for serialization.

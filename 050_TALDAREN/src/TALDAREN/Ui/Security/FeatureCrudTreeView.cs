@@ -2,13 +2,13 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows.Forms;
 
-using TALDAREN.Business.Feature.Shared;
-using TALDAREN.Business.Security.Shared;
-using TALDAREN.Business.User;
-using TALDAREN.Ui.Forms;
-using TALDAREN.Ui.Images;
+using CMS.Business.Feature.Shared;
+using CMS.Business.Security.Shared;
+using CMS.Business.User;
+using CMS.Ui.Forms;
+using CMS.Ui.Images;
 
-namespace TALDAREN.Ui.Security
+namespace CMS.Ui.Security
 {
       /// <summary>
       /// Check-box tree with one root, one node per cached feature, and CREATE/READ/UPDATE/DELETE
@@ -109,7 +109,7 @@ namespace TALDAREN.Ui.Security
             public FeatureRootTreeNode()
                   : base("Features")
             {
-                  this.ImageIndex = this.SelectedImageIndex = TALDARENImageList.Instance.User;
+                  this.ImageIndex = this.SelectedImageIndex = CMSImageList.Instance.User;
             }
       }
 
@@ -123,7 +123,7 @@ namespace TALDAREN.Ui.Security
             public FeatureTreeNode(IFeature feature)
                   : base()
             {
-                  this.ImageIndex = this.SelectedImageIndex = TALDARENImageList.Instance.User;
+                  this.ImageIndex = this.SelectedImageIndex = CMSImageList.Instance.User;
                   this.Feature = feature;
 
                   this.Text = this.Feature.Name;
@@ -161,7 +161,7 @@ namespace TALDAREN.Ui.Security
             public FeatureCRUDTreeNode(string crudType, bool set)
                   : base()
             {
-                  this.ImageIndex = this.SelectedImageIndex = TALDARENImageList.Instance.User;
+                  this.ImageIndex = this.SelectedImageIndex = CMSImageList.Instance.User;
 
                   this.CrudType = crudType;
                   this.Checked = set;

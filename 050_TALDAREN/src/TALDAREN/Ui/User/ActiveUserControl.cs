@@ -1,15 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using TALDAREN.Business.Domain;
-using TALDAREN.Business.Notification;
-using TALDAREN.Business.User;
-using TALDAREN.Business.Util;
-using TALDAREN.Security.Shared;
-using TALDAREN.Ui.Notification;
-using TALDAREN.Ui.Util;
+using CMS.Business.Domain;
+using CMS.Business.Notification;
+using CMS.Business.User;
+using CMS.Business.Util;
+using CMS.Security.Shared;
+using CMS.Ui.Notification;
+using CMS.Ui.Util;
 
-namespace TALDAREN.Ui.User
+namespace CMS.Ui.User
 {
       public partial class ActiveUserControl : System.Windows.Forms.UserControl, INotificationSink
       {
@@ -93,7 +93,7 @@ namespace TALDAREN.Ui.User
                   }
                   catch (Exception ex)
                   {
-                        TALDARENLogger.Logger.Error("Failed to send user message", ex);
+                        CMSLogger.Logger.Error("Failed to send user message", ex);
                         MessageBox.Show("Failed to send the message at this time.", DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                   }
             }
@@ -127,7 +127,7 @@ namespace TALDAREN.Ui.User
                   }
                   catch (Exception ex)
                   {
-                        TALDARENLogger.Logger.Error("Failed to logoff users", ex);
+                        CMSLogger.Logger.Error("Failed to logoff users", ex);
                         MessageBox.Show("Failed to logoff users at this time.", DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                   }
             }
@@ -193,11 +193,11 @@ namespace TALDAREN.Ui.User
             /// Only LOGGED_ON_USER events carrying a UserLogonSession are handled. A row added here
             /// has four columns, so its last ping time is blank.
             /// </summary>
-            public void OnEvent(TALDAREN.Business.Notification.ObjectEventArgs newEvent)
+            public void OnEvent(CMS.Business.Notification.ObjectEventArgs newEvent)
             {
                   if (newEvent == null)
                   {
-                        TALDARENLogger.Logger.Warn("A null event has been passed to the event");
+                        CMSLogger.Logger.Warn("A null event has been passed to the event");
                         return;
                   }
                   try
@@ -242,7 +242,7 @@ namespace TALDAREN.Ui.User
                   catch (Exception ex)
                   {
                         // Failures are logged and not rethrown, so the notifier never sees them.
-                        TALDARENLogger.Logger.Error(string.Format("Firing Internal Event [{0}]", newEvent.EventKey), ex);
+                        CMSLogger.Logger.Error(string.Format("Firing Internal Event [{0}]", newEvent.EventKey), ex);
                   }
             }
 

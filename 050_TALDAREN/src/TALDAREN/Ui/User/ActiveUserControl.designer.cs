@@ -1,4 +1,4 @@
-namespace TALDAREN.Ui.User
+namespace CMS.Ui.User
 {
   partial class ActiveUserControl
   {

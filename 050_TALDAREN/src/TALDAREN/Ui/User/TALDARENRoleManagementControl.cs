@@ -4,33 +4,33 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows.Forms;
-using TALDAREN.Security;
-using TALDAREN.User.Ui;
-using TALDAREN.Business.Domain;
-using TALDAREN.Business.Security.Shared;
-using TALDAREN.Business.User;
-using TALDAREN.Business.Util;
-using TALDAREN.Ui.Forms;
-using TALDAREN.Ui.Images;
-using TALDAREN.Ui.Security;
-using TALDAREN.Ui.User.TreeView;
-using TALDAREN.Ui.Util;
+using CMS.Security;
+using CMS.User.Ui;
+using CMS.Business.Domain;
+using CMS.Business.Security.Shared;
+using CMS.Business.User;
+using CMS.Business.Util;
+using CMS.Ui.Forms;
+using CMS.Ui.Images;
+using CMS.Ui.Security;
+using CMS.Ui.User.TreeView;
+using CMS.Ui.Util;
 
 #endregion
 
-namespace TALDAREN.Ui.User
+namespace CMS.Ui.User
 {
     /// <summary>
     ///   The main Role management view
     /// </summary>
-    public class TALDARENRoleManagementControl : UserControl, IRoleToFeatureView
+    public class CMSRoleManagementControl : UserControl, IRoleToFeatureView
     {
         #region Constructor
 
         /// <summary>
         ///   Initializes a new instance of the <see cref="TALDARENRoleManagementControl" /> class.
         /// </summary>
-        public TALDARENRoleManagementControl(UserManagementViewController controller)
+        public CMSRoleManagementControl(UserManagementViewController controller)
         {
             // The Controller setter forwards to _userRoleTreeView only when it exists, and it is
             // still null here. CustomInitializeComponent copies Controller into the tree after
@@ -96,7 +96,7 @@ namespace TALDAREN.Ui.User
             foreach (IUserInfo user in usersForRole)
             {
                 TreeNode node = new TreeNode(user.Name);
-                node.ImageIndex = node.SelectedImageIndex = TALDARENImageList.Instance.User;
+                node.ImageIndex = node.SelectedImageIndex = CMSImageList.Instance.User;
                 parentNode.Nodes.Add(node);
                
             }
@@ -146,13 +146,13 @@ namespace TALDAREN.Ui.User
             _featureTreeView.Sort();
 
             _usersForRoleTreeView = new UserTreeView();
-            _usersForRoleTreeView.ImageList = TALDARENImageList.Instance.Icons;
+            _usersForRoleTreeView.ImageList = CMSImageList.Instance.Icons;
             _usersForRoleTreeView.Dock = DockStyle.Fill;
 
             _panelUsersToRoles.Controls.Add(_usersForRoleTreeView);
 
             TreeNode usersForRoletreeNode = new TreeNode("Users for role: ");
-            usersForRoletreeNode.ImageIndex = usersForRoletreeNode.SelectedImageIndex = TALDARENImageList.Instance.User;
+            usersForRoletreeNode.ImageIndex = usersForRoletreeNode.SelectedImageIndex = CMSImageList.Instance.User;
 
             _usersForRoleTreeView.Nodes.Add(usersForRoletreeNode);
         }

@@ -5,18 +5,18 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using TALDAREN.Ui.Controls.Dialog;
-using TALDAREN.Business.User;
-using TALDAREN.Ui.Util;
-using TALDAREN.Ui.Forms;
+using CMS.Ui.Controls.Dialog;
+using CMS.Business.User;
+using CMS.Ui.Util;
+using CMS.Ui.Forms;
 
-namespace TALDAREN.Ui.User
+namespace CMS.Ui.User
 {
     /// <summary>
     /// This is a modal dialog that creates or edits a user group. Set UserGroup before showing it,
     /// because OK writes into that object.
     /// </summary>
-    public class UserGroupWizard : TALDARENTitleForm
+    public class UserGroupWizard : CMSTitleForm
     {
         private Label label1;
         private Panel panel1;

@@ -3,16 +3,16 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using TALDAREN.Security;
-using TALDAREN.User.Ui;
-using TALDAREN.Business.Domain;
-using TALDAREN.Business.User;
-using TALDAREN.Ui.Forms;
-using TALDAREN.Ui.User.TreeView;
+using CMS.Security;
+using CMS.User.Ui;
+using CMS.Business.Domain;
+using CMS.Business.User;
+using CMS.Ui.Forms;
+using CMS.Ui.User.TreeView;
 
 #endregion
 
-namespace TALDAREN.Ui.User
+namespace CMS.Ui.User
 {
     /// <summary>
     /// This view lists users and groups and shows a checkbox role tree for the selected user.

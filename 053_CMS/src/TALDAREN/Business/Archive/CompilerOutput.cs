@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace TALDAREN.Business.Archive
+namespace CMS.Business.Archive
 {
     /// <summary>
     /// A single compiler message. Equality and hashing use Source alone, so two messages from the

@@ -3,15 +3,15 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Util;
-using TALDAREN.Business.Xml;
-using TALDAREN.Business.Tag.Language;
-using TALDAREN.Business.Word;
+using CMS.Business.Doc;
+using CMS.Business.Util;
+using CMS.Business.Xml;
+using CMS.Business.Tag.Language;
+using CMS.Business.Word;
 
 using Aspose.Cells;
 
-namespace TALDAREN.Business.Archive
+namespace CMS.Business.Archive
 {
 	/// <summary>
 	/// Template handler for Excel workbooks. It lists the tags in a workbook, copies a single
@@ -64,7 +64,7 @@ namespace TALDAREN.Business.Archive
 
 			if (!FileSystemLayer.FileExists(location))
 			{
-				TALDARENLogger.Logger.Error(string.Format("File does not exists in location '{0}'.", location));
+				CMSLogger.Logger.Error(string.Format("File does not exists in location '{0}'.", location));
 				// The extracted copy is not deleted on this path or when an exception is thrown
 				// later, because the delete only happens after a successful read.
 				throw new ApplicationException(documentInfo.Name + " does not exist");
@@ -132,7 +132,7 @@ namespace TALDAREN.Business.Archive
 			//make sure that the template exists
 			if (!FileSystemLayer.FileExists(templateLocation))
 			{
-				TALDARENLogger.Logger.Error(string.Format("Template '{0}' does not exist", templateLocation));
+				CMSLogger.Logger.Error(string.Format("Template '{0}' does not exist", templateLocation));
 				return string.Empty;
 			}
 
@@ -142,7 +142,7 @@ namespace TALDAREN.Business.Archive
 			// An existing temp name is treated as a failure rather than overwritten.
 			if (FileSystemLayer.FileExists(outputFilename))
 			{
-				TALDARENLogger.Logger.Error(string.Format("File already exists in location '{0}'.", outputFilename));
+				CMSLogger.Logger.Error(string.Format("File already exists in location '{0}'.", outputFilename));
 				return string.Empty;
 			}
 
@@ -153,7 +153,7 @@ namespace TALDAREN.Business.Archive
 
             AsposeSaveHelper.AsposeSave(workbooky, outputFilename, Extension(documents));
 
-			TALDARENLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name
+			CMSLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name
 				+ "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " - Created temp file '" + outputFilename +"'");
 			return outputFilename;
 		}
@@ -174,7 +174,7 @@ namespace TALDAREN.Business.Archive
 			string inputFilename = AssembledDocumentFactory.DownloadDocument(documentInfo);
 			if (!FileSystemLayer.FileExists(inputFilename))
 			{
-				TALDARENLogger.Logger.Error("File does not exists in location '" + inputFilename + "'.");
+				CMSLogger.Logger.Error("File does not exists in location '" + inputFilename + "'.");
 				return string.Empty;
 			}
 

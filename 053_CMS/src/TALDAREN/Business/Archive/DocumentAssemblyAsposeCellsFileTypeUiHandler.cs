@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 
-using TALDAREN.Business.Doc;
+using CMS.Business.Doc;
 using System.IO;
 
-namespace TALDAREN.Business.Archive
+namespace CMS.Business.Archive
 {
     /// <summary>
     /// UI capability handler for Excel templates; these files can never be collated into a booklet.

@@ -2,15 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Util;
-using TALDAREN.Business.Xml;
-using TALDAREN.Business.Tag.Language;
-using TALDAREN.Business.Word;
+using CMS.Business.Doc;
+using CMS.Business.Util;
+using CMS.Business.Xml;
+using CMS.Business.Tag.Language;
+using CMS.Business.Word;
 
 using Aspose.Pdf.Facades;
 
-namespace TALDAREN.Business.Archive
+namespace CMS.Business.Archive
 {
 	/// <summary>
 	/// Template handler for PDFs with form fields. Tags are the AcroForm field names, and values
@@ -71,7 +71,7 @@ namespace TALDAREN.Business.Archive
 				string location = AssembledDocumentFactory.DownloadDocument(documentInfo);
 				if (!FileSystemLayer.FileExists(location))
 				{
-					TALDARENLogger.Logger.Error("File does not exist in location '" + location + "'.");
+					CMSLogger.Logger.Error("File does not exist in location '" + location + "'.");
 					throw new ApplicationException(documentInfo.Name + " does not exist");
 				}
 
@@ -83,7 +83,7 @@ namespace TALDAREN.Business.Archive
                 else
                     FileSystemLayer.FileCopy(location, filename);
 
-				TALDARENLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name
+				CMSLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name
                     + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " - Created temp file '" + filename + "'");
 
 				Form form = new Form(filename);
@@ -101,7 +101,7 @@ namespace TALDAREN.Business.Archive
 			{
 				// Failures are logged and swallowed, so the caller gets whatever tags were
 				// gathered before the error, possibly none.
-				TALDARENLogger.Logger.Error(ex);
+				CMSLogger.Logger.Error(ex);
 			}
 			finally
 			{
@@ -149,7 +149,7 @@ namespace TALDAREN.Business.Archive
 			//make sure that the template exists
 			if (!FileSystemLayer.FileExists(templateLocation))
 			{
-				TALDARENLogger.Logger.Error(string.Format("Template '{0}' does not exist", templateLocation));
+				CMSLogger.Logger.Error(string.Format("Template '{0}' does not exist", templateLocation));
 				return string.Empty;
 			}
 
@@ -158,12 +158,12 @@ namespace TALDAREN.Business.Archive
 
 			if (FileSystemLayer.FileExists(outputFilename))
 			{
-				TALDARENLogger.Logger.Error(string.Format("File already exists in location '{0}'.", outputFilename));
+				CMSLogger.Logger.Error(string.Format("File already exists in location '{0}'.", outputFilename));
 				return string.Empty;
 			}
 
 			FileSystemLayer.FileCopy(templateLocation, outputFilename);
-			TALDARENLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name
+			CMSLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name
                 + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " - Created temp file '" + outputFilename + "'");
 			return outputFilename;
 		}
@@ -179,12 +179,12 @@ namespace TALDAREN.Business.Archive
 		{
 			if (!FileSystemLayer.FileExists(filename))
 			{
-				TALDARENLogger.Logger.Error(String.Format("The Document {0} does not exist.", filename));
+				CMSLogger.Logger.Error(String.Format("The Document {0} does not exist.", filename));
 				return false;
 			}
 
-			if (TALDARENLogger.Logger.IsDebugEnabled)
-				TALDARENLogger.Logger.Debug(String.Format("About to PreProcess {0} for Text Substitution.", filename));
+			if (CMSLogger.Logger.IsDebugEnabled)
+				CMSLogger.Logger.Debug(String.Format("About to PreProcess {0} for Text Substitution.", filename));
 
 			try
 			{
@@ -192,7 +192,7 @@ namespace TALDAREN.Business.Archive
 				// the form still holds its source open.
 				string tempFile = FileSystemLayer.GetTempFileName(FileSystemLayer.GetExtension(filename));
 				FileSystemLayer.FileCopy(filename, tempFile);
-				TALDARENLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name
+				CMSLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name
                     + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " - Created temp file '" + tempFile + "'");
 
 				Form form = new Form(tempFile);
@@ -223,7 +223,7 @@ namespace TALDAREN.Business.Archive
 				// save succeeds, so a failed save leaves the original intact.
 				string tempFileName = FileSystemLayer.GetTempFileName(FileSystemLayer.GetExtension(documentInfo.Name));
 				form.Save(tempFileName);
-				TALDARENLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name
+				CMSLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name
                     + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " - Created temp file '" + tempFileName + "'");
 
 				// The form must be closed before its files are deleted or moved.
@@ -241,7 +241,7 @@ namespace TALDAREN.Business.Archive
 			catch (Exception ex)
 			{
 				// If an exception occurs, the temp files made so far are not removed.
-				TALDARENLogger.Logger.Error(ex);
+				CMSLogger.Logger.Error(ex);
 				return false;
 			}
 
@@ -263,11 +263,11 @@ namespace TALDAREN.Business.Archive
 			string filename = AssembledDocumentFactory.DownloadDocument(documentInfo);
 			if (!FileSystemLayer.FileExists(filename))
 			{
-				TALDARENLogger.Logger.Error("File does not exists in location '" + filename + "'.");
+				CMSLogger.Logger.Error("File does not exists in location '" + filename + "'.");
 				return string.Empty;
 			}
 			//get the related tag pdf document (the document contents are ignored)
-			List<IDocumentInfo> docInfoList = TALDAREN.Business.Doc.DocumentMgmtSessionSingleton.MasterSession.GetChildDocuments(originalInfo.ID, false);
+			List<IDocumentInfo> docInfoList = CMS.Business.Doc.DocumentMgmtSessionSingleton.MasterSession.GetChildDocuments(originalInfo.ID, false);
 			// Redirection applies only when the original has exactly one child document whose base
 			// name is "Tags", compared case-insensitively. The field values then come from that
 			// document's table and not from tags.
@@ -282,7 +282,7 @@ namespace TALDAREN.Business.Archive
 				//ensure that the tags are the fields on the pdf
 				string tempFile = FileSystemLayer.GetTempFileName(FileSystemLayer.GetExtension(documentInfo.Name));
 				FileSystemLayer.FileCopy(filename, tempFile);
-                TALDARENLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name
+                CMSLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name
                     + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " - Created temp file '" + tempFile + "'");
 
 				Form form = new Form(tempFile);
@@ -307,7 +307,7 @@ namespace TALDAREN.Business.Archive
 
                 string tempFileName = FileSystemLayer.GetTempFileName(FileSystemLayer.GetExtension(documentInfo.Name));
                 form.Save(tempFileName);
-                TALDARENLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name
+                CMSLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name
                     + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " - Created temp file '" + tempFileName + "'");
 
                 form.Close();
@@ -323,7 +323,7 @@ namespace TALDAREN.Business.Archive
 			}
 			catch (Exception ex)
 			{
-				TALDARENLogger.Logger.Error(ex);
+				CMSLogger.Logger.Error(ex);
 				return string.Empty;
 			}
 		}
@@ -334,7 +334,7 @@ namespace TALDAREN.Business.Archive
             // modified.
             string tempWordFile = FileSystemLayer.GetTempFileName(FileSystemLayer.GetExtension(tagDocumentInfo.Name));
             FileSystemLayer.FileCopy(AssembledDocumentFactory.DownloadDocument(tagDocumentInfo), tempWordFile);
-            TALDARENLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name
+            CMSLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name
                 + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " - Created temp file '" + tempWordFile + "'");
 
             //	replace text in word document with the tags (consistency) (we need to read the table)
@@ -359,7 +359,7 @@ namespace TALDAREN.Business.Archive
 
             string tempFile = FileSystemLayer.GetTempFileName(FileSystemLayer.GetExtension(documentInfo.Name));
             FileSystemLayer.FileCopy(filename, tempFile);
-            TALDARENLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name
+            CMSLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name
                 + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " - Created temp file '" + tempFile + "'");
 
             // replace those fields in the pdf form
@@ -367,7 +367,7 @@ namespace TALDAREN.Business.Archive
             bool dirty = false;
             for (int i = 0; i < form.FieldNames.Length; i++)
             {
-                TALDARENLogger.Logger.Debug(form.FieldNames[i]);
+                CMSLogger.Logger.Debug(form.FieldNames[i]);
                 FieldType fieldType = FieldType.Text;
                 try
                 {
@@ -377,7 +377,7 @@ namespace TALDAREN.Business.Archive
                 }
                 catch (Exception ex)
                 {
-                    TALDARENLogger.Logger.DebugFormat("Cannot find PDF field type for {0} - treating as text. {1}", form.FieldNames[i], ex);
+                    CMSLogger.Logger.DebugFormat("Cannot find PDF field type for {0} - treating as text. {1}", form.FieldNames[i], ex);
                 }
                 switch (fieldType)
                 {
@@ -410,7 +410,7 @@ namespace TALDAREN.Business.Archive
             {
                 string tempFileName = FileSystemLayer.GetTempFileName(FileSystemLayer.GetExtension(documentInfo.Name));
                 form.Save(tempFileName);
-                TALDARENLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name
+                CMSLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name
                     + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " - Created temp file '" + tempFileName + "'");
 
                 form.Close();

@@ -6,18 +6,18 @@ using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 
-using TALDAREN.Business.Booklet;
-using TALDAREN.Business.Brief;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Doc.Impl;
-using TALDAREN.Business.Doc.Transfer;
-using TALDAREN.Business.Tag.Language;
-using TALDAREN.Business.Tag.Language.Interpreters;
-using TALDAREN.Business.Tag.Language.Standard;
-using TALDAREN.Business.Tag.Util;
-using TALDAREN.Business.Util;
-using TALDAREN.Business.Word;
-using TALDAREN.Config;
+using CMS.Business.Booklet;
+using CMS.Business.Brief;
+using CMS.Business.Doc;
+using CMS.Business.Doc.Impl;
+using CMS.Business.Doc.Transfer;
+using CMS.Business.Tag.Language;
+using CMS.Business.Tag.Language.Interpreters;
+using CMS.Business.Tag.Language.Standard;
+using CMS.Business.Tag.Util;
+using CMS.Business.Util;
+using CMS.Business.Word;
+using CMS.Config;
 
 using Aspose.Words;
 using Aspose.Words.Fields;
@@ -28,7 +28,7 @@ using Aspose.Words.Tables;
 
 using log4net;
 
-namespace TALDAREN.Business.Archive
+namespace CMS.Business.Archive
 {
     public class DocumentAssemblyAsposeWordsFileTypeHandler : IDocumentAssemblyFileTypeHandlerDirect, IDocumentAssemblyFileTypeHandler
     {
@@ -91,7 +91,7 @@ namespace TALDAREN.Business.Archive
             }
             catch (UnsupportedFileFormatException)
             {
-                TALDARENLogger.Logger.Warn("Aspose does not support file type for document - " + documentInfo);
+                CMSLogger.Logger.Warn("Aspose does not support file type for document - " + documentInfo);
 
                 return new List<ITag>();
             }
@@ -117,7 +117,7 @@ namespace TALDAREN.Business.Archive
 
             if (!FileSystemLayer.FileExists(filename))
             {
-                TALDARENLogger.Logger.Error(string.Format("File does not exists in location '{0}'.", filename));
+                CMSLogger.Logger.Error(string.Format("File does not exists in location '{0}'.", filename));
                 throw new ApplicationException(string.Format("'{0}' does not exist", documentInfo.Name));
             }
 
@@ -200,7 +200,7 @@ namespace TALDAREN.Business.Archive
             }
             catch (Exception x)
             {
-                TALDARENLogger.Logger.Error(x);
+                CMSLogger.Logger.Error(x);
             }
 
             return !CompilerOutput.HasErrors(output);
@@ -220,13 +220,13 @@ namespace TALDAREN.Business.Archive
         {
             if (!FileSystemLayer.FileExists(filename))
             {
-                TALDARENLogger.Logger.Error(string.Format("The Document {0} does not exist.", filename));
+                CMSLogger.Logger.Error(string.Format("The Document {0} does not exist.", filename));
                 return false;
             }
 
-            if (TALDARENLogger.Logger.IsDebugEnabled)
+            if (CMSLogger.Logger.IsDebugEnabled)
             {
-                TALDARENLogger.Logger.Debug(string.Format("About to PreProcess {0} for Text Substitution.", filename));
+                CMSLogger.Logger.Debug(string.Format("About to PreProcess {0} for Text Substitution.", filename));
             }
 
             string preprocessed = string.Empty;
@@ -236,13 +236,13 @@ namespace TALDAREN.Business.Archive
             // the message that is logged.
             if (!preprocessor.Preprocess(documentInfo, ref filename, out preprocessed))
             {
-                TALDARENLogger.Logger.Error(preprocessed);
+                CMSLogger.Logger.Error(preprocessed);
                 return false;
             }
 
-            if (TALDARENLogger.Logger.IsDebugEnabled)
+            if (CMSLogger.Logger.IsDebugEnabled)
             {
-                TALDARENLogger.Logger.Debug(string.Format("About to Compile {0} for Complex Text Substitution.", filename));
+                CMSLogger.Logger.Debug(string.Format("About to Compile {0} for Complex Text Substitution.", filename));
             }
 
             try
@@ -251,7 +251,7 @@ namespace TALDAREN.Business.Archive
                 ICompilerState state = new CompilerState();
                 if (!compiler.Compile(documentInfo, tags, filename, ref state))
                 {
-                    TALDARENLogger.Logger.Error(string.Format("Compilation Failure for {0}.", filename));
+                    CMSLogger.Logger.Error(string.Format("Compilation Failure for {0}.", filename));
                     return false;
                 }
             }
@@ -259,7 +259,7 @@ namespace TALDAREN.Business.Archive
             {
                 // Exceptions from compiling are logged and the method still returns true. Only a
                 // Compile that returns false is reported as a failure.
-                TALDARENLogger.Logger.Error(x);
+                CMSLogger.Logger.Error(x);
             }
             return true;
         }
@@ -275,20 +275,20 @@ namespace TALDAREN.Business.Archive
         {
             if (!Supports(documentInfo))
             {
-                TALDARENLogger.Logger.Error(string.Format("The Document {0} is Not Supported by this Handler.", documentInfo.Name));
+                CMSLogger.Logger.Error(string.Format("The Document {0} is Not Supported by this Handler.", documentInfo.Name));
                 return string.Empty;
             }
 
             string filename = AssembledDocumentFactory.DownloadDocument(documentInfo);
             if (!FileSystemLayer.FileExists(filename))
             {
-                TALDARENLogger.Logger.Error(string.Format("The Document {0} does not exist.", filename));
+                CMSLogger.Logger.Error(string.Format("The Document {0} does not exist.", filename));
                 return string.Empty;
             }
 
-            if (TALDARENLogger.Logger.IsDebugEnabled)
+            if (CMSLogger.Logger.IsDebugEnabled)
             {
-                TALDARENLogger.Logger.Debug(string.Format("About to PreProcess {0} for Text Substitution.", filename));
+                CMSLogger.Logger.Debug(string.Format("About to PreProcess {0} for Text Substitution.", filename));
             }
             // first decide if the tags are held in a separate tags document
             List<IDocumentInfo> tagDocuments = DocumentMgmtSessionSingleton.MasterSession.GetChildDocuments(originalInfo.ID, false);
@@ -305,13 +305,13 @@ namespace TALDAREN.Business.Archive
             StandardTagDocumentPreprocessor preprocessor = new StandardTagDocumentPreprocessor();
             if (!preprocessor.Preprocess(originalInfo, ref filename, out preprocessed))
             {
-                TALDARENLogger.Logger.Error(preprocessed);
+                CMSLogger.Logger.Error(preprocessed);
                 return string.Empty;
             }
 
-            if (TALDARENLogger.Logger.IsDebugEnabled)
+            if (CMSLogger.Logger.IsDebugEnabled)
             {
-                TALDARENLogger.Logger.Debug(string.Format("About to Compile {0} for Complex Text Substitution.", filename));
+                CMSLogger.Logger.Debug(string.Format("About to Compile {0} for Complex Text Substitution.", filename));
             }
 
             ICompilerState state = new CompilerState();
@@ -328,7 +328,7 @@ namespace TALDAREN.Business.Archive
                 (documentInfo as DocumentInfo).Version = originalInfo.Version;
                 if (!compiler.Compile(documentInfo, tags, filename, ref state))
                 {
-                    TALDARENLogger.Logger.Error(string.Format("Compilation Failure for {0}.", filename));
+                    CMSLogger.Logger.Error(string.Format("Compilation Failure for {0}.", filename));
                     throw new ApplicationException(string.Format("It was not possible to perform text substitution for {0}.", documentInfo.Name));
                 }
                 documentInfo.ID = orig;
@@ -338,7 +338,7 @@ namespace TALDAREN.Business.Archive
             {
                 // Compilation errors are only logged here. Processing carries on with the file as
                 // it stands, so a caller still gets a filename.
-                TALDARENLogger.Logger.Error(y);
+                CMSLogger.Logger.Error(y);
             }
 
             Document document = TagDocument.OpenDocument(ref filename);
@@ -352,14 +352,14 @@ namespace TALDAREN.Business.Archive
 
             // Form fields, merge fields and custom properties are refreshed unless this setting is
             // turned off. It defaults to on.
-            if (TALDARENConfigurationSettings.GetConfigBoolean("taldaren.document.refresh.tags", true))
+            if (CMSConfigurationSettings.GetConfigBoolean("cms.document.refresh.tags", true))
             {
                 SetFormFields(tags, documentInfo, filename);
             }
 
-            if (TALDARENLogger.Logger.IsDebugEnabled)
+            if (CMSLogger.Logger.IsDebugEnabled)
             {
-                TALDARENLogger.Logger.Debug(string.Format("Document Text Substitution completed for [{0}:{1}].", documentInfo.Name, filename));
+                CMSLogger.Logger.Debug(string.Format("Document Text Substitution completed for [{0}:{1}].", documentInfo.Name, filename));
             }
 
             return filename;
@@ -375,7 +375,7 @@ namespace TALDAREN.Business.Archive
             // overwritten.
             if (FileSystemLayer.FileExists(assembled))
             {
-                TALDARENLogger.Logger.Error("File already exists in location '" + assembled + "'.");
+                CMSLogger.Logger.Error("File already exists in location '" + assembled + "'.");
                 return null;
             }
 
@@ -390,7 +390,7 @@ namespace TALDAREN.Business.Archive
                         string source = AssembledDocumentFactory.DownloadDocument(documents[0]);
                         if (!FileSystemLayer.FileExists(source))
                         {
-                            TALDARENLogger.Logger.Error(string.Format("The source document {0} does not exist.", documents[0].ID));
+                            CMSLogger.Logger.Error(string.Format("The source document {0} does not exist.", documents[0].ID));
                             return null;
                         }
                         FileSystemLayer.FileCopy(source, assembled);
@@ -415,7 +415,7 @@ namespace TALDAREN.Business.Archive
 
                             if (!FileSystemLayer.FileExists(source))
                             {
-                                TALDARENLogger.Logger.Error(string.Format("The source document {0} does not exist.", info.ID));
+                                CMSLogger.Logger.Error(string.Format("The source document {0} does not exist.", info.ID));
                                 return null;
                             }
 
@@ -441,7 +441,7 @@ namespace TALDAREN.Business.Archive
                     break;
             }
 
-            TALDARENLogger.Logger.Debug(MethodBase.GetCurrentMethod().ReflectedType.Name + "." + MethodBase.GetCurrentMethod().Name + " - Created temp file '" + assembled + "'");
+            CMSLogger.Logger.Debug(MethodBase.GetCurrentMethod().ReflectedType.Name + "." + MethodBase.GetCurrentMethod().Name + " - Created temp file '" + assembled + "'");
             return assembled;
         }
 
@@ -465,7 +465,7 @@ namespace TALDAREN.Business.Archive
             // read.
             FileSystemLayer.FileCopy(AssembledDocumentFactory.DownloadDocument(tagDocumentInfo), tagsFilename);
 
-            TALDARENLogger.Logger.Debug(MethodBase.GetCurrentMethod().ReflectedType.Name + "." + MethodBase.GetCurrentMethod().Name + " - Created temp file '" + tagsFilename + "'");
+            CMSLogger.Logger.Debug(MethodBase.GetCurrentMethod().ReflectedType.Name + "." + MethodBase.GetCurrentMethod().Name + " - Created temp file '" + tagsFilename + "'");
 
             // A fresh handler is used for the tags document because that path preprocesses and
             // compiles the file in place and fills in its header and footer.
@@ -502,7 +502,7 @@ namespace TALDAREN.Business.Archive
                 // string.Empty argument is never the inserted value.
                 string regex = TagHelper.LiterializeExpression(tag);
                 // here we ignore case!
-                replacementCount += originalDocument.Range.Replace(new Regex(regex, RegexOptions.IgnoreCase | RegexOptions.Singleline, TALDARENConfigurationSettings.RegexTimeout), string.Empty,
+                replacementCount += originalDocument.Range.Replace(new Regex(regex, RegexOptions.IgnoreCase | RegexOptions.Singleline, CMSConfigurationSettings.RegexTimeout), string.Empty,
                     new FindReplaceOptions(new TagDocumentCompiler.SimpleTextReplacementHandler(replacementTags[tag])));
             }
 
@@ -578,7 +578,7 @@ namespace TALDAREN.Business.Archive
                 }
 
                 // Merge fields count as tags only when this setting is on. It defaults to off.
-                if (TALDARENConfigurationSettings.GetConfigBoolean("taldaren.tags.word.mergefields", false))
+                if (CMSConfigurationSettings.GetConfigBoolean("cms.tags.word.mergefields", false))
                 {
                     foreach (FieldStart fieldStart in document.GetChildNodes(NodeType.FieldStart, true))
                     {
@@ -606,7 +606,7 @@ namespace TALDAREN.Business.Archive
             }
             catch (Exception x)
             {
-                TALDARENLogger.Logger.Error(x);
+                CMSLogger.Logger.Error(x);
                 return false;
             }
         }
@@ -637,7 +637,7 @@ namespace TALDAREN.Business.Archive
                 }
                 catch (Exception x)
                 {
-                    TALDARENLogger.Logger.Error(x);
+                    CMSLogger.Logger.Error(x);
                 }
             }
 
@@ -684,7 +684,7 @@ namespace TALDAREN.Business.Archive
                     }
                 }
 
-                if (TALDARENConfigurationSettings.GetConfigBoolean("taldaren.populate.custom.document.properties", true))
+                if (CMSConfigurationSettings.GetConfigBoolean("cms.populate.custom.document.properties", true))
                 {
                     // With custom properties on, a later non-empty tag overwrites the entry in
                     // work, so the last non-empty value wins here instead of the first. Every tag,
@@ -706,7 +706,7 @@ namespace TALDAREN.Business.Archive
                     }
                 }
 
-                if (TALDARENConfigurationSettings.GetConfigBoolean("taldaren.tags.word.mergefields", false))
+                if (CMSConfigurationSettings.GetConfigBoolean("cms.tags.word.mergefields", false))
                 {
                     try
                     {
@@ -716,7 +716,7 @@ namespace TALDAREN.Business.Archive
                     }
                     catch (Exception x)
                     {
-                        TALDARENLogger.Logger.Error("Failed to execute merge field replacement", x);
+                        CMSLogger.Logger.Error("Failed to execute merge field replacement", x);
                     }
                 }
 
@@ -810,7 +810,7 @@ namespace TALDAREN.Business.Archive
                     }
                     catch (Exception x)
                     {
-                        TALDARENLogger.Logger.Error(x);
+                        CMSLogger.Logger.Error(x);
                     }
                 }
 
@@ -824,7 +824,7 @@ namespace TALDAREN.Business.Archive
             }
             catch (Exception x)
             {
-                TALDARENLogger.Logger.Error(x);
+                CMSLogger.Logger.Error(x);
                 return false;
             }
         }
@@ -879,7 +879,7 @@ namespace TALDAREN.Business.Archive
             /// the name and the rest. The rest must be non-empty for the pattern to match.
             /// </summary>
             private static readonly Regex gRegex = new Regex(@"\s*(?<start>\S+)\s+(?<name>\S+)\s+(?<end>.+)"
-                , RegexOptions.IgnoreCase, TALDARENConfigurationSettings.RegexTimeout);
+                , RegexOptions.IgnoreCase, CMSConfigurationSettings.RegexTimeout);
 
             /// <summary>
             /// Takes a regex match of a fldCode run and re-creates the field code with the field name replaced.

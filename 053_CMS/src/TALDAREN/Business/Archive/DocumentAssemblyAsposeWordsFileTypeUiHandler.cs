@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 
-using TALDAREN.Business.Doc;
+using CMS.Business.Doc;
 
-namespace TALDAREN.Business.Archive
+namespace CMS.Business.Archive
 {
     /// <summary>
     /// UI capability handler for Word-family and HTML/RTF files; every supported type can be

@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Util;
-using TALDAREN.Business.Plugin;
+using CMS.Business.Doc;
+using CMS.Business.Util;
+using CMS.Business.Plugin;
 
-namespace TALDAREN.Business.Archive
+namespace CMS.Business.Archive
 {
     /// <summary>
     /// Singleton that maps lowercase extensions to UI handler plugins, mirroring the assembly
@@ -43,7 +43,7 @@ namespace TALDAREN.Business.Archive
             }
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error(e);
+                CMSLogger.Logger.Error(e);
             }
         }
 

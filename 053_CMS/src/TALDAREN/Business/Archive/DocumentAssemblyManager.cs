@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Plugin;
-using TALDAREN.Business.Util;
+using CMS.Business.Doc;
+using CMS.Business.Plugin;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.Archive
+namespace CMS.Business.Archive
 {
     /// <summary>
     /// Singleton that maps lowercase file extensions to the assembly handler plugins that claim
@@ -48,7 +48,7 @@ namespace TALDAREN.Business.Archive
             }
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error(e);
+                CMSLogger.Logger.Error(e);
             }
         }
 
@@ -77,15 +77,15 @@ namespace TALDAREN.Business.Archive
             return false;
         }
 
-        public List<TALDAREN.Business.Tag.Language.ITag> GetTags(IDocumentInfo documentInfo)
+        public List<CMS.Business.Tag.Language.ITag> GetTags(IDocumentInfo documentInfo)
         {
-            return new List<TALDAREN.Business.Tag.Language.ITag>();
+            return new List<CMS.Business.Tag.Language.ITag>();
         }
 
         /// <summary>
         /// Always reports success so unsupported files never block a compile.
         /// </summary>
-        public bool Compile(IDocumentInfo documentInfo, TALDAREN.Business.Doc.Transfer.IFileTransferContext ftContext, ref List<ICompilerOutput> output, bool final)
+        public bool Compile(IDocumentInfo documentInfo, CMS.Business.Doc.Transfer.IFileTransferContext ftContext, ref List<ICompilerOutput> output, bool final)
         {
             // Ignore it
             return true;
@@ -106,7 +106,7 @@ namespace TALDAREN.Business.Archive
 
             if (!FileSystemLayer.FileExists(filename))
             {
-                TALDARENLogger.Logger.Error(String.Format("Template '{0}' does not exist", filename));
+                CMSLogger.Logger.Error(String.Format("Template '{0}' does not exist", filename));
                 return String.Empty;
             }
 
@@ -114,22 +114,22 @@ namespace TALDAREN.Business.Archive
             // An existing temp file is treated as a failure rather than overwritten.
             if (FileSystemLayer.FileExists(dstLocation))
             {
-                TALDARENLogger.Logger.Error(String.Format("File already exists in location '{0}'.", dstLocation));
+                CMSLogger.Logger.Error(String.Format("File already exists in location '{0}'.", dstLocation));
                 return String.Empty;
             }
 
             FileSystemLayer.FileCopy(filename, dstLocation);
-            TALDARENLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " - Created temp file '" + dstLocation + "'");
+            CMSLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " - Created temp file '" + dstLocation + "'");
             // The caller receives the path to a temp copy and must clean it up.
             return dstLocation;
         }
 
-        public string DoTextSubstitution(ref IDocumentInfo documentInfo, IDocumentInfo originalInfo, List<TALDAREN.Business.Tag.Language.ITag> tags)
+        public string DoTextSubstitution(ref IDocumentInfo documentInfo, IDocumentInfo originalInfo, List<CMS.Business.Tag.Language.ITag> tags)
         {
             string location = AssembledDocumentFactory.DownloadDocument(documentInfo);
             if (!FileSystemLayer.FileExists(location))
             {
-                TALDARENLogger.Logger.Error(String.Format("The Document {0} does not exist.", location));
+                CMSLogger.Logger.Error(String.Format("The Document {0} does not exist.", location));
                 return String.Empty;
             }
 

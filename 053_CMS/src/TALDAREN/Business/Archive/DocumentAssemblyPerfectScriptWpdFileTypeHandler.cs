@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Tag.Language;
-using TALDAREN.Business.Tag.Language.Interpreters;
-using TALDAREN.Business.Util;
+using CMS.Business.Doc;
+using CMS.Business.Tag.Language;
+using CMS.Business.Tag.Language.Interpreters;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.Archive
+namespace CMS.Business.Archive
 {
     /// <summary>
     /// Handler for WordPerfect templates. Tags are read by extracting the text and parsing
@@ -65,7 +65,7 @@ namespace TALDAREN.Business.Archive
 
             if (!FileSystemLayer.FileExists(location))
             {
-                TALDARENLogger.Logger.Error("File does not exists in location '" + location + "'.");
+                CMSLogger.Logger.Error("File does not exists in location '" + location + "'.");
                 throw new ApplicationException(documentInfo.Name + " does not exist");
             }
 
@@ -86,7 +86,7 @@ namespace TALDAREN.Business.Archive
             return analyzed;
         }
 
-        public bool Compile(IDocumentInfo documentInfo, TALDAREN.Business.Doc.Transfer.IFileTransferContext ftContext, ref List<ICompilerOutput> output, bool final)
+        public bool Compile(IDocumentInfo documentInfo, CMS.Business.Doc.Transfer.IFileTransferContext ftContext, ref List<ICompilerOutput> output, bool final)
         {
             // Ignore it
             return true;
@@ -109,7 +109,7 @@ namespace TALDAREN.Business.Archive
 
             if (!FileSystemLayer.FileExists(filename))
             {
-                TALDARENLogger.Logger.Error(String.Format("Template '{0}' does not exist", filename));
+                CMSLogger.Logger.Error(String.Format("Template '{0}' does not exist", filename));
                 return String.Empty;
             }
 
@@ -117,12 +117,12 @@ namespace TALDAREN.Business.Archive
             // A clash with an existing temp file aborts rather than overwrite it.
             if (FileSystemLayer.FileExists(dstLocation))
             {
-                TALDARENLogger.Logger.Error(String.Format("File already exists in location '{0}'.", dstLocation));
+                CMSLogger.Logger.Error(String.Format("File already exists in location '{0}'.", dstLocation));
                 return String.Empty;
             }
 
             FileSystemLayer.FileCopy(filename, dstLocation);
-            TALDARENLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " - Created temp file '" + dstLocation + "'");
+            CMSLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " - Created temp file '" + dstLocation + "'");
             return dstLocation;
         }
 
@@ -136,7 +136,7 @@ namespace TALDAREN.Business.Archive
             string location = AssembledDocumentFactory.DownloadDocument(documentInfo);
             if (!FileSystemLayer.FileExists(location))
             {
-                TALDARENLogger.Logger.Error("File does not exists in location '" + location + "'.");
+                CMSLogger.Logger.Error("File does not exists in location '" + location + "'.");
                 return String.Empty;
             }
 

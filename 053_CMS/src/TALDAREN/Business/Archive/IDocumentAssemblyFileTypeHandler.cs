@@ -1,9 +1,9 @@
 using System.Collections.Generic;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Doc.Transfer;
-using TALDAREN.Business.Tag.Language;
+using CMS.Business.Doc;
+using CMS.Business.Doc.Transfer;
+using CMS.Business.Tag.Language;
 
-namespace TALDAREN.Business.Archive
+namespace CMS.Business.Archive
 {
     public enum CompilerOutputType
     {

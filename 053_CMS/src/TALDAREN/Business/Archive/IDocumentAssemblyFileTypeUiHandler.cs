@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using TALDAREN.Business.Doc;
+using CMS.Business.Doc;
 
-namespace TALDAREN.Business.Archive
+namespace CMS.Business.Archive
 {
     /// <summary>
     /// Lightweight capability checks for the UI, with no file access.

@@ -1,11 +1,11 @@
 using System.Collections.Generic;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.DataDriven.Archive;
-using TALDAREN.Business.Tag.Language;
-using TALDAREN.Business.Doc.Transfer;
+using CMS.Business.Doc;
+using CMS.Business.DataDriven;
+using CMS.Business.DataDriven.Archive;
+using CMS.Business.Tag.Language;
+using CMS.Business.Doc.Transfer;
 
-namespace TALDAREN.Business.Archive
+namespace CMS.Business.Archive
 {
     public interface IDocumentAssemblyMgmtSession
     {

@@ -1,7 +1,7 @@
 using System;
-using TALDAREN.Business.DataDriven;
+using CMS.Business.DataDriven;
 
-namespace TALDAREN.Business.Archive
+namespace CMS.Business.Archive
 {
     /// <summary>
     /// Pairs a replacement key with either a literal value or a data-driven attribute that supplies

@@ -1,6 +1,6 @@
 using System;
 
-namespace TALDAREN.Business.Booklet
+namespace CMS.Business.Booklet
 {
     public interface IBookletContent : ICloneable
     {

@@ -1,4 +1,4 @@
-namespace TALDAREN.Business.Booklet
+namespace CMS.Business.Booklet
 {
     public enum BookletID
     {

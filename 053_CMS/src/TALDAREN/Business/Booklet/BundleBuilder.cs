@@ -1,9 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using TALDAREN.Business.Doc;
+using CMS.Business.Doc;
 
-namespace TALDAREN.Business.Booklet
+namespace CMS.Business.Booklet
 {
     public enum LastItemAdded
     {

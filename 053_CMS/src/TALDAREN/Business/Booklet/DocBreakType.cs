@@ -1,4 +1,4 @@
-namespace TALDAREN.Business.Booklet
+namespace CMS.Business.Booklet
 {
     /// <summary>
     /// Break kinds passed to InsertBreak; the Section values start a new section, while the others

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using TALDAREN.Business.DataDriven;
+using CMS.Business.DataDriven;
 
-namespace TALDAREN.Business.Booklet
+namespace CMS.Business.Booklet
 {
     public interface IBooklet
     {

@@ -1,12 +1,12 @@
-using TALDAREN.Business.Tag;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.User;
-using TALDAREN.Business.Util;
+using CMS.Business.Tag;
+using CMS.Business.Doc;
+using CMS.Business.DataDriven;
+using CMS.Business.User;
+using CMS.Business.Util;
 using System.Collections.Generic;
 using System.Collections;
 
-namespace TALDAREN.Business.Booklet
+namespace CMS.Business.Booklet
 {
     public interface IBookletMgmtSession
     {

@@ -1,11 +1,11 @@
 using System;
 using System.Text;
 using System.Collections.Generic;
-using TALDAREN.Business;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Archive;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Config;
+using CMS.Business;
+using CMS.Business.Doc;
+using CMS.Business.Archive;
+using CMS.Business.DataDriven;
+using CMS.Config;
 
 using Aspose.Words;
 using Aspose.Words.Tables;
@@ -15,9 +15,9 @@ using Aspose.Pdf.Facades;
 using Aspose.Pdf.Text;
 using Aspose.Words.Replacing;
 using System.Text.RegularExpressions;
-using TALDAREN.Business.Util;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.Booklet
+namespace CMS.Business.Booklet
 {
     /**
 		<summary>
@@ -154,7 +154,7 @@ namespace TALDAREN.Business.Booklet
             bool firstSection = true;
             int previousSection = -1;
             // now add the page numbers
-            float fontSize = (float)TALDAREN.Config.TALDARENConfigurationSettings.GetConfigDouble("taldaren.brief.pdf.pagenumber.font.size", 8.0);
+            float fontSize = (float)CMS.Config.CMSConfigurationSettings.GetConfigDouble("cms.brief.pdf.pagenumber.font.size", 8.0);
             PdfFileInfo pdfFileInfo = new PdfFileInfo(brief);
 
             // The page secquence number where page indexing starts (after the TOC)
@@ -866,7 +866,7 @@ namespace TALDAREN.Business.Booklet
                 // display value below.
                 substitutes[$"<{(tag.StartsWith("Document") ? string.Empty : "Document")}{tag}DayOfWeek>"] = Convert.ToString(value.Day);
                 substitutes[$"<{(tag.StartsWith("Document") ? string.Empty : "Document")}{tag}MonthOfYear>"] = Convert.ToString(value.Month);
-                substitutes[$"<{(tag.StartsWith("Document") ? string.Empty : "Document")}{tag}Time>"] = value.ToString(DateTimeUtil.GetCustomFormat(TALDARENDateTimePattern.ForcedTimeFormat));
+                substitutes[$"<{(tag.StartsWith("Document") ? string.Empty : "Document")}{tag}Time>"] = value.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ForcedTimeFormat));
                 substitutes[$"<{(tag.StartsWith("Document") ? string.Empty : "Document")}{tag}Day>"] = value.ToString("dddd");
                 substitutes[$"<{(tag.StartsWith("Document") ? string.Empty : "Document")}{tag}DayDD>"] = value.ToString("dd");
                 substitutes[$"<{(tag.StartsWith("Document") ? string.Empty : "Document")}{tag}Month>"] = value.ToString("MMMM");

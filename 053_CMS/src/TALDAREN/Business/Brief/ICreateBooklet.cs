@@ -1,11 +1,11 @@
 using System.Collections.Generic;
-using TALDAREN.Business.Booklet;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.User;
-using TALDAREN.Business.DataDriven;
+using CMS.Business.Booklet;
+using CMS.Business.Doc;
+using CMS.Business.User;
+using CMS.Business.DataDriven;
 using System.Collections;
 
-namespace TALDAREN.Business.Brief
+namespace CMS.Business.Brief
 {
     /// <summary>
     /// Brief-side counterpart of CreateBookletDocument with the same arguments; saveLocation may be

@@ -1,4 +1,4 @@
-namespace TALDAREN.Business.Tags
+namespace CMS.Business.Tags
 {
     /// <summary>
     /// Names an attribute and its type for tag substitution, along with an id.

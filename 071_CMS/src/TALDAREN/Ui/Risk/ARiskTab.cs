@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace TALDAREN.Ui.Risk
+namespace CMS.Ui.Risk
 {
 	/// <summary>
 	/// This abstract tab page provides 'IsDirty()' based on the dirty flag and dispatches an event to any listeners (i.e. Risk Centre) who are interested when it is set.

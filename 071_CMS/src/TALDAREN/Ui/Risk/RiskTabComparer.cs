@@ -2,10 +2,10 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 
-using TALDAREN.Business.Risk;
-using TALDAREN.Business.Plugin;
+using CMS.Business.Risk;
+using CMS.Business.Plugin;
 
-namespace TALDAREN.Ui.Risk
+namespace CMS.Ui.Risk
 {
 	/// <summary>
 	/// Summary description for RiskTabComparer.

@@ -1,8 +1,8 @@
 using System.Collections;
 
-using TALDAREN.Business.Plugin;
+using CMS.Business.Plugin;
 
-namespace TALDAREN.Ui.Risk
+namespace CMS.Ui.Risk
 {
 	/// <summary>
 	/// Summary description for RiskTabController.

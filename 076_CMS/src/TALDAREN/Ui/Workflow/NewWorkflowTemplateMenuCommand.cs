@@ -7,24 +7,24 @@ using System.Windows.Forms;
 using System.Workflow.ComponentModel;
 using System.Workflow.ComponentModel.Serialization;
 using System.Xml;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Doc.Impl;
-using TALDAREN.Business.Doc.Transfer;
-using TALDAREN.Business.Domain;
-using TALDAREN.Business.Notification;
-using TALDAREN.Business.Security.Shared;
-using TALDAREN.Business.Util;
-using TALDAREN.Security;
-using TALDAREN.Ui.Archive.Beta.MenuCommands;
-using TALDAREN.Ui.FileSystem.Util;
-using TALDAREN.Ui.Forms.Document;
-using TALDAREN.Ui.Images;
-using TALDAREN.Ui.Localisation;
-using TALDAREN.Ui.Notification;
-using TALDAREN.Ui.Util;
-using TALDAREN.Ui.Workflow.Activities;
+using CMS.Business.Doc;
+using CMS.Business.Doc.Impl;
+using CMS.Business.Doc.Transfer;
+using CMS.Business.Domain;
+using CMS.Business.Notification;
+using CMS.Business.Security.Shared;
+using CMS.Business.Util;
+using CMS.Security;
+using CMS.Ui.Archive.Beta.MenuCommands;
+using CMS.Ui.FileSystem.Util;
+using CMS.Ui.Forms.Document;
+using CMS.Ui.Images;
+using CMS.Ui.Localisation;
+using CMS.Ui.Notification;
+using CMS.Ui.Util;
+using CMS.Ui.Workflow.Activities;
 
-namespace TALDAREN.Ui.Workflow
+namespace CMS.Ui.Workflow
 {	
 	/// <summary>
 	/// Folder command that creates an empty workflow template, uploads it into the selected folder
@@ -36,20 +36,20 @@ namespace TALDAREN.Ui.Workflow
         private DocumentExplorerTreeList treeListView = null;
         #endregion
 
-        public NewWorkflowTemplateMenuCommand(TALDAREN.Ui.Doc.Folder.InfoFolder infoFolder, DocumentExplorerTreeList treeListView) : base(infoFolder)
+        public NewWorkflowTemplateMenuCommand(CMS.Ui.Doc.Folder.InfoFolder infoFolder, DocumentExplorerTreeList treeListView) : base(infoFolder)
         {
             this.treeListView = treeListView;
             Text = Local.Instance.GetText(8000014);
-            ImageIndex = TALDARENImageList.Instance.ImportExisting;
+            ImageIndex = CMSImageList.Instance.ImportExisting;
         }
 
-        public override TALDAREN.Ui.Archive.ExplorerContextState ContextMenuCommandState
+        public override CMS.Ui.Archive.ExplorerContextState ContextMenuCommandState
 		{
 			set
 			{
 				switch (value)
 				{
-				    case TALDAREN.Ui.Archive.ExplorerContextState.RecycleBin:
+				    case CMS.Ui.Archive.ExplorerContextState.RecycleBin:
                         {
                             Enabled = false;
                         }
@@ -106,7 +106,7 @@ namespace TALDAREN.Ui.Workflow
                     writer.Close();
                 }
 
-                TALDARENLogger.Logger.Debug(MethodBase.GetCurrentMethod().ReflectedType.Name + "." + MethodBase.GetCurrentMethod().Name + " - Created temp file '" + filename + "'");
+                CMSLogger.Logger.Debug(MethodBase.GetCurrentMethod().ReflectedType.Name + "." + MethodBase.GetCurrentMethod().Name + " - Created temp file '" + filename + "'");
                 
                 ProgressWindow progressWindow = new ProgressWindow();
                 progressWindow.Text = "Importing";
@@ -126,7 +126,7 @@ namespace TALDAREN.Ui.Workflow
                 progressWindow.ShowDialog();
             }
             catch (Exception ex) {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
                 Cursor.Current = Cursors.Default;
                 MessageBox.Show("Failed to Import the document(s).", DomainManager.Instance.Domain + " - Import Document", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
@@ -196,7 +196,7 @@ namespace TALDAREN.Ui.Workflow
                 cb.StepTo(2);
             }
             catch (Exception ex) {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
             }
             finally {
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;

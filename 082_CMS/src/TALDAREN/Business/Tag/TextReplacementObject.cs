@@ -1,22 +1,22 @@
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.Util;
-using TALDAREN.Business.Serialization;
+using CMS.Business.DataDriven;
+using CMS.Business.Util;
+using CMS.Business.Serialization;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using TALDAREN.Business.Client;
-using TALDAREN.Business.DataDriven.Case;
-using TALDAREN.Config;
-using TALDAREN.Business.Util.Collections;
+using CMS.Business.Client;
+using CMS.Business.DataDriven.Case;
+using CMS.Config;
+using CMS.Business.Util.Collections;
 using System.Collections.Concurrent;
 using System.Threading.Tasks;
 using System.Runtime.Serialization;
-using TALDAREN.Business.Case;
-using TALDAREN.Business.Util.Extensions;
+using CMS.Business.Case;
+using CMS.Business.Util.Extensions;
 
-namespace TALDAREN.Business.Tag
+namespace CMS.Business.Tag
 {
     #region TextReplacementObject
 
@@ -493,7 +493,7 @@ namespace TALDAREN.Business.Tag
                     if (!infoContext.ContainsKey(value.Context))
                     {
                         infoContext[value.Context] = new List<InfoLite>();
-                        TALDARENLogger.Logger.Debug(string.Format("{0} info context found", value.Context));
+                        CMSLogger.Logger.Debug(string.Format("{0} info context found", value.Context));
                     }
                     if (!infoContext[value.Context].Contains(value.Info) && EntityUtil.RequiresPadding(value.Info.modelId))
                     {
@@ -517,7 +517,7 @@ namespace TALDAREN.Business.Tag
                     // Check if parent
                     if (ddinfoLookup[infos[i]].Contains(infos[j]))
                     {
-                        TALDARENLogger.Logger.Debug(string.Format("{0} is a parent of {1}", infos[i], infos[j]));
+                        CMSLogger.Logger.Debug(string.Format("{0} is a parent of {1}", infos[i], infos[j]));
                         // Of two related records, the shallower one is the parent. The child is
                         // removed only when one of its contexts extends a non-blank parent
                         // context, so the more specific record wins, for example party over
@@ -607,28 +607,28 @@ namespace TALDAREN.Business.Tag
             }
 
             // Outcome
-            TALDARENLogger.Logger.Debug(string.Format("{0} infocontexts found", candidateContexts.Count));
-            TALDARENLogger.Logger.Debug(string.Format("{0} ordinalcontexts found", removeContexts.Count));
-            TALDARENLogger.Logger.Debug(string.Format("{0} tops and {1} children found", infos.Count, toRemove.Count));
+            CMSLogger.Logger.Debug(string.Format("{0} infocontexts found", candidateContexts.Count));
+            CMSLogger.Logger.Debug(string.Format("{0} ordinalcontexts found", removeContexts.Count));
+            CMSLogger.Logger.Debug(string.Format("{0} tops and {1} children found", infos.Count, toRemove.Count));
 
             List<string> absent = new List<string>();
             foreach (var info in infos)
             {
-                TALDARENLogger.Logger.Debug(string.Format("Checking {0}", info.name));
+                CMSLogger.Logger.Debug(string.Format("Checking {0}", info.name));
                 foreach (var infoContext3 in candidateContexts)
                 {
                     if (absent.Contains(infoContext3))
                     {
                         continue;
                     }
-                    TALDARENLogger.Logger.Debug(string.Format(" Against {0}", infoContext3));
+                    CMSLogger.Logger.Debug(string.Format(" Against {0}", infoContext3));
                     // A context shared by more than one top-level record is "absent", meaning it
                     // needs padding. Derived "...Party" contexts of an absent context are added as
                     // well, but only when they follow it after an upper-case letter.
                     if (infoContext[infoContext3].Contains(info) && infoContext[infoContext3].Count != 1)
                     {
                         absent.Add(infoContext3);
-                        TALDARENLogger.Logger.Debug(string.Format("More than one info context found for {0}", info.name));
+                        CMSLogger.Logger.Debug(string.Format("More than one info context found for {0}", info.name));
                     }
                     else if (infoContext[infoContext3].Contains(info))
                     {
@@ -641,7 +641,7 @@ namespace TALDAREN.Business.Tag
                             if (string.IsNullOrWhiteSpace(infoContext3) == false && string.IsNullOrWhiteSpace(otherContext) == false && infoContext3.StartsWith(otherContext) && char.IsUpper(infoContext3[otherContext.Length]) && infoContext3.EndsWith("Party")) // derived context
                             {
                                 absent.Add(infoContext3);
-                                TALDARENLogger.Logger.Debug(string.Format("More than one info child context found for {0}", info.name));
+                                CMSLogger.Logger.Debug(string.Format("More than one info child context found for {0}", info.name));
                                 break;
                             }
                         }
@@ -1465,7 +1465,7 @@ namespace TALDAREN.Business.Tag
             }
 
             // Get Context Debug from config file
-            var contextDebug = TALDARENConfigurationSettings.GetConfigString("taldaren.debug.tag.context", string.Empty);
+            var contextDebug = CMSConfigurationSettings.GetConfigString("cms.debug.tag.context", string.Empty);
             ConcurrentDictionary<string, InfoLite> closestBeforeOrEqualsLookup = new ConcurrentDictionary<string, InfoLite>(StringComparer.OrdinalIgnoreCase);
             ConcurrentBag<Dictionary<TextReplacement, InfoLite>> parentials = new ConcurrentBag<Dictionary<TextReplacement, InfoLite>>();
             foreach (var key in Values.Keys)
@@ -1503,7 +1503,7 @@ namespace TALDAREN.Business.Tag
                     // If this is a collection context being created.
                     if (!string.IsNullOrEmpty(contextDebug) && string.Compare(textReplacement.Context, contextDebug, true) == 0)
                     {
-                        TALDARENLogger.Logger.DebugFormat("Debug context {0} found.", contextDebug);
+                        CMSLogger.Logger.DebugFormat("Debug context {0} found.", contextDebug);
                     }
 
                     List<IInfo> infos = new List<IInfo>();
@@ -1529,7 +1529,7 @@ namespace TALDAREN.Business.Tag
                     {
                         if (!string.IsNullOrEmpty(contextDebug) && string.Compare(textReplacement.Context, contextDebug, true) == 0)
                         {
-                            TALDARENLogger.Logger.DebugFormat("Debug context {0} found.", contextDebug);
+                            CMSLogger.Logger.DebugFormat("Debug context {0} found.", contextDebug);
                         }
                         Dictionary<TextReplacement, InfoLite> textReplacementInfoLookup = new Dictionary<TextReplacement, InfoLite>();
                         textReplacementInfoLookup[textReplacement] = infoLite1;

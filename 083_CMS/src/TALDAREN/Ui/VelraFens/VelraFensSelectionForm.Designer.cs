@@ -1,4 +1,4 @@
-namespace TALDAREN.Ui.VelraFens
+namespace CMS.Ui.VelraFens
 {
     partial class VelraFensSelectionForm
     {
@@ -23,7 +23,7 @@ namespace TALDAREN.Ui.VelraFens
             this.topPanel = new System.Windows.Forms.Panel();
             this.searchLabel = new System.Windows.Forms.Label();
             this.searchTextBox = new System.Windows.Forms.TextBox();
-            this.libraryComboBox = new TALDAREN.Ui.Preference.TALDARENPreferenceComboBox();
+            this.libraryComboBox = new CMS.Ui.Preference.CMSPreferenceComboBox();
             this.libraryLabel = new System.Windows.Forms.Label();
             this.fixBottomPanel.SuspendLayout();
             this.fillPanel.SuspendLayout();
@@ -154,7 +154,7 @@ namespace TALDAREN.Ui.VelraFens
         private System.Windows.Forms.Panel fillPanel;
         private System.Windows.Forms.Panel docsPanel;
         private System.Windows.Forms.Panel topPanel;
-        private TALDAREN.Ui.Preference.TALDARENPreferenceComboBox libraryComboBox;
+        private CMS.Ui.Preference.CMSPreferenceComboBox libraryComboBox;
         private System.Windows.Forms.Label searchLabel;
         private System.Windows.Forms.TextBox searchTextBox;
         private System.Windows.Forms.Label libraryLabel;

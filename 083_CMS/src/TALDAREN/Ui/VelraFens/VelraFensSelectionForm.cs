@@ -3,15 +3,15 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using TALDAREN.Ui.Forms;
+using CMS.Ui.Forms;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
-using TALDAREN.Ui.Preference;
-using TALDAREN.Ui.Timesheet;
-using TALDAREN.VelraFens.Models;
-using TALDAREN.Business.Domain;
+using CMS.Ui.Preference;
+using CMS.Ui.Timesheet;
+using CMS.VelraFens.Models;
+using CMS.Business.Domain;
 
-namespace TALDAREN.Ui.VelraFens
+namespace CMS.Ui.VelraFens
 {
     public partial class VelraFensSelectionForm : AutoTimesheetForm, ITimeTrackOrphan, ITimeTrackSource
     {

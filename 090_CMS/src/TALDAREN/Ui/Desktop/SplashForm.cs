@@ -2,19 +2,19 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
-using TALDAREN.Business;
-using TALDAREN.Business.Util;
-using TALDAREN.Business.Doc.Objects;
-using TALDAREN.Business.Domain;
-using TALDAREN.Business.Exceptions;
-using TALDAREN.Business.User;
-using TALDAREN.Config;
-using TALDAREN.Ui.Forms;
-using TALDAREN.Ui.Localisation;
-using TALDAREN.Ui.User;
-using TALDAREN.Ui.Util;
+using CMS.Business;
+using CMS.Business.Util;
+using CMS.Business.Doc.Objects;
+using CMS.Business.Domain;
+using CMS.Business.Exceptions;
+using CMS.Business.User;
+using CMS.Config;
+using CMS.Ui.Forms;
+using CMS.Ui.Localisation;
+using CMS.Ui.User;
+using CMS.Ui.Util;
 
-namespace TALDAREN.Ui.Desktop
+namespace CMS.Ui.Desktop
 {
 	#region SplashForm Class
 
@@ -213,7 +213,7 @@ namespace TALDAREN.Ui.Desktop
             this.licensedToLabel = new System.Windows.Forms.Label();
             this.passwordLabel = new System.Windows.Forms.Label();
             this.usernameLabel = new System.Windows.Forms.Label();
-            this.userNameCombo = new TALDAREN.Ui.Forms.UserComboBox(false);
+            this.userNameCombo = new CMS.Ui.Forms.UserComboBox(false);
             this.passwordText = new DevExpress.XtraEditors.TextEdit();
             ((System.ComponentModel.ISupportInitialize)(this.companyLogoPictureBox)).BeginInit();
             this.SuspendLayout();
@@ -393,7 +393,7 @@ namespace TALDAREN.Ui.Desktop
                     userNameCombo.InitializeData(true);
 
                     // Set the last known user into the combo..
-                    int userId = TALDARENConfigurationSettings.GetConfigInt("taldaren.logon.load.user", InfoBase.INVALID_ID);
+                    int userId = CMSConfigurationSettings.GetConfigInt("cms.logon.load.user", InfoBase.INVALID_ID);
                     IUserInfo user = null;
                     if (userId != InfoBase.INVALID_ID)
                     {
@@ -411,7 +411,7 @@ namespace TALDAREN.Ui.Desktop
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
             }
         }
         #endregion
@@ -425,7 +425,7 @@ namespace TALDAREN.Ui.Desktop
             this.Text = String.Format("{0}", DomainManager.Instance.Domain);
             label4.Text = DomainManager.Instance.Domain; 
 
-            string title = TALDARENConfigurationSettings.AppSettings["taldaren.startup.info"];
+            string title = CMSConfigurationSettings.AppSettings["cms.startup.info"];
             this.licensedToLabel.Text = string.IsNullOrEmpty(title) ? String.Empty : Local.Instance.GetText(100043, new string[] { title }); // Licensed To {0}";
             bool logonNeeded = true;
             if (!string.IsNullOrEmpty(args.SessionId))
@@ -437,10 +437,10 @@ namespace TALDAREN.Ui.Desktop
             }
             else
             {
-                if (TALDARENConfigurationSettings.GetConfigBoolean("taldaren.logon.auto.logon", false))
+                if (CMSConfigurationSettings.GetConfigBoolean("cms.logon.auto.logon", false))
                 {
-                    string logonDetails = TALDARENConfigurationSettings.GetConfigString("taldaren.logon.details", string.Empty);
-                    int userId = TALDARENConfigurationSettings.GetConfigInt("taldaren.logon.load.user", InfoBase.INVALID_ID);
+                    string logonDetails = CMSConfigurationSettings.GetConfigString("cms.logon.details", string.Empty);
+                    int userId = CMSConfigurationSettings.GetConfigInt("cms.logon.load.user", InfoBase.INVALID_ID);
                     if (!string.IsNullOrEmpty(logonDetails) && userId != InfoBase.INVALID_ID)
                         logonNeeded = false;
                 }
@@ -450,7 +450,7 @@ namespace TALDAREN.Ui.Desktop
             {
                 try
                 {
-					int userId = TALDARENConfigurationSettings.GetConfigInt("taldaren.logon.load.user", InfoBase.INVALID_ID);
+					int userId = CMSConfigurationSettings.GetConfigInt("cms.logon.load.user", InfoBase.INVALID_ID);
 					if (userId != InfoBase.INVALID_ID)
 					{
 						IUserMgmtSession userMgmtSession = SessionResolver.Resolve(typeof(UserMgmtSession), "UserMgmtSession") as IUserMgmtSession;
@@ -458,15 +458,15 @@ namespace TALDAREN.Ui.Desktop
 						if (user != null)
 						{
 							userNameCombo.SelectedUser = user;
-							string logonDetails = TALDARENConfigurationSettings.GetConfigString("taldaren.logon.details", string.Empty);
+							string logonDetails = CMSConfigurationSettings.GetConfigString("cms.logon.details", string.Empty);
 							this.passwordText.Text = UnprotectLogonDetails(logonDetails);
 							AttemptLogin();
 							this.ActiveControl = passwordText;
 						}
 						else
 						{
-							TALDARENConfigurationSettings.AppSettings["taldaren.logon.load.user"] = InfoBase.INVALID_ID.ToString();
-							TALDARENConfigurationSettings.AppSettings.SaveDirty();
+							CMSConfigurationSettings.AppSettings["cms.logon.load.user"] = InfoBase.INVALID_ID.ToString();
+							CMSConfigurationSettings.AppSettings.SaveDirty();
 							LogonRequired = true;
 						}
 					}
@@ -477,11 +477,11 @@ namespace TALDAREN.Ui.Desktop
                 }
                 catch (Exception ex)
                 {
-                    TALDARENLogger.Logger.Error(ex);
+                    CMSLogger.Logger.Error(ex);
                 }
             }
-	        string imagePath = TALDARENConfigurationSettings.GetConfigString("taldaren.splash.image", string.Empty);
-	        if (!String.IsNullOrEmpty(imagePath) && TALDAREN.Business.Doc.FileSystemLayer.FileExists(imagePath))
+	        string imagePath = CMSConfigurationSettings.GetConfigString("cms.splash.image", string.Empty);
+	        if (!String.IsNullOrEmpty(imagePath) && CMS.Business.Doc.FileSystemLayer.FileExists(imagePath))
 	        {
 		        companyLogoPictureBox.Image = System.Drawing.Image.FromFile(imagePath);
 	        }
@@ -572,9 +572,9 @@ namespace TALDAREN.Ui.Desktop
         {
             try
             {
-                if (!string.IsNullOrEmpty(TALDARENConfigurationSettings.GetConfigString("taldaren.logon.question", string.Empty)))
+                if (!string.IsNullOrEmpty(CMSConfigurationSettings.GetConfigString("cms.logon.question", string.Empty)))
                 {
-                    if (MessageBox.Show(String.Format("{0}", TALDARENConfigurationSettings.GetConfigString("taldaren.logon.question", string.Empty)),
+                    if (MessageBox.Show(String.Format("{0}", CMSConfigurationSettings.GetConfigString("cms.logon.question", string.Empty)),
                                         DomainManager.Instance.Domain, MessageBoxButtons.YesNo, MessageBoxIcon.Question) !=
                         DialogResult.Yes)
                     {
@@ -630,7 +630,7 @@ namespace TALDAREN.Ui.Desktop
             catch (System.Security.Cryptography.CryptographicException)
             {
             }
-            return TALDAREN.Util.SimpleEncrypt.Decrypt(logonDetails, "LOCAL_STORE_KEY_PLACEHOLDER");
+            return CMS.Util.SimpleEncrypt.Decrypt(logonDetails, "LOCAL_STORE_KEY_PLACEHOLDER");
         }
 
         private void AttemptLogin()
@@ -654,12 +654,12 @@ namespace TALDAREN.Ui.Desktop
                 if (loggedOn)
                 {
                     // Store the last known user id.
-                    TALDARENConfigurationSettings.AppSettings["taldaren.logon.load.user"] = user.ID.ToString();
-                    if (TALDARENConfigurationSettings.GetConfigBoolean("taldaren.logon.auto.logon", false))
+                    CMSConfigurationSettings.AppSettings["cms.logon.load.user"] = user.ID.ToString();
+                    if (CMSConfigurationSettings.GetConfigBoolean("cms.logon.auto.logon", false))
                     {
-                        TALDARENConfigurationSettings.AppSettings["taldaren.logon.details"] = ProtectLogonDetails(this.passwordText.Text);
+                        CMSConfigurationSettings.AppSettings["cms.logon.details"] = ProtectLogonDetails(this.passwordText.Text);
                     }
-                    TALDARENConfigurationSettings.AppSettings.SaveDirty();
+                    CMSConfigurationSettings.AppSettings.SaveDirty();
 
                     DialogResult = DialogResult.OK;
                     LogonCompleted.Set();
@@ -671,8 +671,8 @@ namespace TALDAREN.Ui.Desktop
 
             if (!LogonRequired)
             {
-                TALDARENConfigurationSettings.AppSettings["taldaren.logon.details"] = string.Empty;
-                TALDARENConfigurationSettings.AppSettings.SaveDirty();
+                CMSConfigurationSettings.AppSettings["cms.logon.details"] = string.Empty;
+                CMSConfigurationSettings.AppSettings.SaveDirty();
                 passwordText.Text = string.Empty;
                 LogonRequired = true;
             }

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace TALDAREN.Ui.Desktop
+namespace CMS.Ui.Desktop
 {
 	#region Splasher Class
 
@@ -49,7 +49,7 @@ namespace TALDAREN.Ui.Desktop
         {
             get
             {
-                TALDAREN.Events.TypedReturnMethod<bool> method = delegate { return splashForm != null ? splashForm.Visible : false; };
+                CMS.Events.TypedReturnMethod<bool> method = delegate { return splashForm != null ? splashForm.Visible : false; };
                 if (splashForm != null && splashForm.InvokeRequired)
                     return (bool)splashForm.Invoke(method);
                 else
@@ -76,7 +76,7 @@ namespace TALDAREN.Ui.Desktop
         {
             get
             {
-                TALDAREN.Events.TypedReturnMethod<string> method = delegate
+                CMS.Events.TypedReturnMethod<string> method = delegate
                 {
                     if (splashForm == null)
                         throw new System.InvalidOperationException("Splash Form not on screen");
@@ -145,11 +145,11 @@ namespace TALDAREN.Ui.Desktop
         {
             MethodInvoker Init = delegate {
                 bool logonRequired = true;
-                if (TALDAREN.Config.TALDARENConfigurationSettings.GetConfigBoolean("taldaren.logon.auto.logon", false))
+                if (CMS.Config.CMSConfigurationSettings.GetConfigBoolean("cms.logon.auto.logon", false))
                 {
-                    string logonDetails = TALDAREN.Config.TALDARENConfigurationSettings.GetConfigString("taldaren.logon.details", string.Empty);
-                    int userId = TALDAREN.Config.TALDARENConfigurationSettings.GetConfigInt("taldaren.logon.load.user", TALDAREN.Business.Util.InfoBase.INVALID_ID);
-                    if (!string.IsNullOrEmpty(logonDetails) && userId != TALDAREN.Business.Util.InfoBase.INVALID_ID)
+                    string logonDetails = CMS.Config.CMSConfigurationSettings.GetConfigString("cms.logon.details", string.Empty);
+                    int userId = CMS.Config.CMSConfigurationSettings.GetConfigInt("cms.logon.load.user", CMS.Business.Util.InfoBase.INVALID_ID);
+                    if (!string.IsNullOrEmpty(logonDetails) && userId != CMS.Business.Util.InfoBase.INVALID_ID)
                         logonRequired = false;
                 }
                 splashForm.LogonRequired = logonRequired;
@@ -158,7 +158,7 @@ namespace TALDAREN.Ui.Desktop
                 splashForm.Invoke(Init);
             else
                 Init();
-            TALDAREN.Events.TypedReturnMethod<DialogResult> method = delegate
+            CMS.Events.TypedReturnMethod<DialogResult> method = delegate
             {
                 return splashForm.DialogResult;
             };

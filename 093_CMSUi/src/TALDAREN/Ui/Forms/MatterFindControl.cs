@@ -9,35 +9,35 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Doc.Folder;
-using TALDAREN.Business.Exceptions;
-using TALDAREN.Business.Notification;
-using TALDAREN.Business.Search;
-using TALDAREN.Business.Util;
-using TALDAREN.Config;
-using TALDAREN.Ui;
-using TALDAREN.Ui.Archive;
-using TALDAREN.Ui.Archive.Beta;
-using TALDAREN.Ui.DragAndDrop;
-using TALDAREN.Ui.Forms.Navigator;
-using TALDAREN.Ui.Images;
-using TALDAREN.Ui.InternalEmail;
-using TALDAREN.Ui.Localisation;
-using TALDAREN.Ui.MenuCommands;
-using TALDAREN.Ui.Navigator;
-using TALDAREN.Ui.Notification;
-using TALDAREN.Ui.Scanning.Wizard;
-using TALDAREN.Ui.Search;
-using TALDAREN.Ui.Util;
-using TALDAREN.Ui.Doc.Controller;
-using TALDAREN.Ui.Doc.Email;
-using TALDAREN.Ui.Doc;
-using TALDAREN.Data.Archive;
-using TALDAREN.Ui.Forms.Doc;
+using CMS.Business.DataDriven;
+using CMS.Business.Doc;
+using CMS.Business.Doc.Folder;
+using CMS.Business.Exceptions;
+using CMS.Business.Notification;
+using CMS.Business.Search;
+using CMS.Business.Util;
+using CMS.Config;
+using CMS.Ui;
+using CMS.Ui.Archive;
+using CMS.Ui.Archive.Beta;
+using CMS.Ui.DragAndDrop;
+using CMS.Ui.Forms.Navigator;
+using CMS.Ui.Images;
+using CMS.Ui.InternalEmail;
+using CMS.Ui.Localisation;
+using CMS.Ui.MenuCommands;
+using CMS.Ui.Navigator;
+using CMS.Ui.Notification;
+using CMS.Ui.Scanning.Wizard;
+using CMS.Ui.Search;
+using CMS.Ui.Util;
+using CMS.Ui.Doc.Controller;
+using CMS.Ui.Doc.Email;
+using CMS.Ui.Doc;
+using CMS.Data.Archive;
+using CMS.Ui.Forms.Doc;
 
-namespace TALDAREN.Ui.Forms
+namespace CMS.Ui.Forms
 {
     public class MatterFindControl : UserControl
     {
@@ -91,7 +91,7 @@ namespace TALDAREN.Ui.Forms
 
             _listView = new BaseListView();
             _listView.GridLines = true;
-            _listView.SmallImageList = TALDARENImageList.Instance.Icons;
+            _listView.SmallImageList = CMSImageList.Instance.Icons;
             _listView.Dock = DockStyle.Fill;
 
             panel2.Controls.Add(_listView);
@@ -167,7 +167,7 @@ namespace TALDAREN.Ui.Forms
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
             }
         }
         public ScanDocumentListView ScanDocumentListView{get;set;}
@@ -319,7 +319,7 @@ namespace TALDAREN.Ui.Forms
                             EntityUtil.Instance.Session.Update(ref dai);
 
                             {
-                                EventSinkResponse.Instance.Respond(new global::TALDAREN.Ui.Notification.LocalObjectEventArgs(dai.Model.ModelName, TALDAREN.Business.Notification.NotificationType.Change, dai));
+                                EventSinkResponse.Instance.Respond(new global::CMS.Ui.Notification.LocalObjectEventArgs(dai.Model.ModelName, CMS.Business.Notification.NotificationType.Change, dai));
                             }
                         }
                     }
@@ -328,7 +328,7 @@ namespace TALDAREN.Ui.Forms
                 }
 
                 //refresh tabs
-                foreach (TALDAREN.Ui.IUiObjectLocater loc in TALDAREN.Ui.UiObjectLocaterCache.Instance.Locaters)
+                foreach (CMS.Ui.IUiObjectLocater loc in CMS.Ui.UiObjectLocaterCache.Instance.Locaters)
                 {
                     if (loc is IUiDocumentLocater)
                     {
@@ -348,13 +348,13 @@ namespace TALDAREN.Ui.Forms
                     if (dialog.AttentionOf != null && dialog.AttentionOf.Count > 0)
                     {
                         string text = BuildInternalEmailText(dragAndDrop);
-                        InternalEmailHelper.sendEmails(TALDAREN.Ui.Util.Authentication.Instance.LoggedOnUser, new ArrayList(dialog.AttentionOf), text, text, addedDocs);
+                        InternalEmailHelper.sendEmails(CMS.Ui.Util.Authentication.Instance.LoggedOnUser, new ArrayList(dialog.AttentionOf), text, text, addedDocs);
                     }
                 }
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
             }
         }
 
@@ -386,7 +386,7 @@ namespace TALDAREN.Ui.Forms
             object[] arguments = threadState as object[];
             if (arguments == null || arguments.Length != 6)
             {
-                TALDARENLogger.Logger.Warn("Invalid arguments passed to ImportDocuments");
+                CMSLogger.Logger.Warn("Invalid arguments passed to ImportDocuments");
                 return;
             }
             IProgressCallback progress = arguments[0] as IProgressCallback;
@@ -426,7 +426,7 @@ namespace TALDAREN.Ui.Forms
                     {
                         // A file held open by another process is skipped with a warning and the
                         // rest still import.
-                        MessageBox.Show(Local.Instance.GetText(500032, new string[] { files[localFilename].ToString() }), Local.Instance.GetText(500019, new string[] { TALDAREN.Business.Domain.DomainManager.Instance.Domain }), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(Local.Instance.GetText(500032, new string[] { files[localFilename].ToString() }), Local.Instance.GetText(500019, new string[] { CMS.Business.Domain.DomainManager.Instance.Domain }), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         continue;
                     }
 
@@ -442,8 +442,8 @@ namespace TALDAREN.Ui.Forms
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
-                MessageBox.Show("Failed to import the document(s).", TALDAREN.Business.Domain.DomainManager.Instance.Domain + " - Import Document", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                CMSLogger.Logger.Error(ex);
+                MessageBox.Show("Failed to import the document(s).", CMS.Business.Domain.DomainManager.Instance.Domain + " - Import Document", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {
@@ -467,7 +467,7 @@ namespace TALDAREN.Ui.Forms
 
                 // The name is made valid before anything is created so the import never fails on
                 // the caller's raw display name.
-                docName = global::TALDAREN.Business.Doc.DocumentHelper.GetValidDocumentName(docName);
+                docName = global::CMS.Business.Doc.DocumentHelper.GetValidDocumentName(docName);
 
 
                 if (infoDes == null) { return null; }
@@ -478,10 +478,10 @@ namespace TALDAREN.Ui.Forms
                 IDocumentInfo documentInfo = DocumentController.Import(ClientDocumentHelper.GetFsId(infoDes), infoDes.ID, ((IInfo)folderPath.LeafFolder).ID, docName, filename, status, progress);
                 if (documentInfo == null) { return null; }
                 {
-                    EventSinkResponse.Instance.Respond(new global::TALDAREN.Ui.Notification.LocalObjectEventArgs(NotificationClass.Doc, NotificationType.New, documentInfo));
+                    EventSinkResponse.Instance.Respond(new global::CMS.Ui.Notification.LocalObjectEventArgs(NotificationClass.Doc, NotificationType.New, documentInfo));
                 }
 
-                bool showProperties = TALDARENConfigurationSettings.GetConfigBoolean("taldaren.document.create.properties.show", false);
+                bool showProperties = CMSConfigurationSettings.GetConfigBoolean("cms.document.create.properties.show", false);
                 if (showProperties)
                 {
                     DocumentPropertiesDialog.ShowDialog(documentInfo, progress as Control);
@@ -506,7 +506,7 @@ namespace TALDAREN.Ui.Forms
                     }
 
                     {
-                        EventSinkResponse.Instance.Respond(new global::TALDAREN.Ui.Notification.LocalObjectEventArgs(NotificationClass.Doc, NotificationType.New, linkedDocumentInfo));
+                        EventSinkResponse.Instance.Respond(new global::CMS.Ui.Notification.LocalObjectEventArgs(NotificationClass.Doc, NotificationType.New, linkedDocumentInfo));
                     }
 
                     if (showProperties)
@@ -530,10 +530,10 @@ namespace TALDAREN.Ui.Forms
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
                 Cursor.Current = Cursors.Default;
 
-                MessageBox.Show(Local.Instance.GetText(500022, new string[] { filename }), Local.Instance.GetText(500019, new string[] { TALDAREN.Business.Domain.DomainManager.Instance.Domain }), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Local.Instance.GetText(500022, new string[] { filename }), Local.Instance.GetText(500019, new string[] { CMS.Business.Domain.DomainManager.Instance.Domain }), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return null;
             }
             finally
@@ -582,7 +582,7 @@ namespace TALDAREN.Ui.Forms
                         DocumentExplorerForm.ShowInstance(infodes.ID);
                         
                         {
-                            EventSinkResponse.Instance.Respond(new global::TALDAREN.Ui.Notification.LocalObjectEventArgs(NotificationClass.UsageCaseDoc, NotificationType.New, infodes));
+                            EventSinkResponse.Instance.Respond(new global::CMS.Ui.Notification.LocalObjectEventArgs(NotificationClass.UsageCaseDoc, NotificationType.New, infodes));
                         }
 
                         Cursor.Current = Cursors.Default;
@@ -598,7 +598,7 @@ namespace TALDAREN.Ui.Forms
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
             }
         }
 
@@ -758,11 +758,11 @@ namespace TALDAREN.Ui.Forms
                 if (string.IsNullOrEmpty(q.ToString())) { return; }
 
                 ISearchDetails searchDetails = new SearchDetails(q.ToString(),
-                    new List<SearchType>() { new SearchType(TALDAREN.Business.DefaultInfoTypes.Instance.CaseType) },
+                    new List<SearchType>() { new SearchType(CMS.Business.DefaultInfoTypes.Instance.CaseType) },
                         indexes);
                 // Page size and result cap come from configuration, defaulting to 30 and 1000.
-                searchDetails.Total = TALDARENConfigurationSettings.GetConfigInt("taldaren.matterlistsearch.total", 30);
-                searchDetails.MaxResults = TALDARENConfigurationSettings.GetConfigInt("taldaren.search.list.max", 1000);
+                searchDetails.Total = CMSConfigurationSettings.GetConfigInt("cms.matterlistsearch.total", 30);
+                searchDetails.MaxResults = CMSConfigurationSettings.GetConfigInt("cms.search.list.max", 1000);
 
                 ISearchPagedResult results = SearchMgmtSessionSingleton.Session.Search(searchDetails, false);
 
@@ -777,17 +777,17 @@ namespace TALDAREN.Ui.Forms
 
                     if (result.InfoDes is IClientInfoDescriptor)
                     {
-                        item.ImageIndex = TALDARENImageList.Instance.Client;
+                        item.ImageIndex = CMSImageList.Instance.Client;
                     }
                     else if (result.InfoDes is ICaseInfoDescriptor)
                     {
                         if ( ( ( ICaseInfoDescriptor )( result.InfoDes ) ).Closed )
                         {
-                            item.ImageIndex = TALDARENImageList.Instance.CloseCase;
+                            item.ImageIndex = CMSImageList.Instance.CloseCase;
                         }
                         else
                         {
-                            item.ImageIndex = TALDARENImageList.Instance.Case;
+                            item.ImageIndex = CMSImageList.Instance.Case;
                         }
                     }
 
@@ -852,7 +852,7 @@ namespace TALDAREN.Ui.Forms
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
             }
         }
 

@@ -5,60 +5,60 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using System.Windows.Forms.TreeListView;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.Domain;
-using TALDAREN.Business.Reporting.Designer.Wizard;
-using TALDAREN.Business.Tag;
-using TALDAREN.Business.Util;
-using TALDAREN.Ui.Controller;
-using TALDAREN.Ui.Forms;
-using TALDAREN.Ui.Forms.Properties;
-using TALDAREN.Ui.MenuCommands;
-using TALDAREN.Ui.NavBars;
-using TALDAREN.Ui.Localisation;
-using TALDAREN.Ui.Preference;
+using CMS.Business.DataDriven;
+using CMS.Business.Domain;
+using CMS.Business.Reporting.Designer.Wizard;
+using CMS.Business.Tag;
+using CMS.Business.Util;
+using CMS.Ui.Controller;
+using CMS.Ui.Forms;
+using CMS.Ui.Forms.Properties;
+using CMS.Ui.MenuCommands;
+using CMS.Ui.NavBars;
+using CMS.Ui.Localisation;
+using CMS.Ui.Preference;
 using DevExpress.XtraGrid.Views.Grid;
-using TALDAREN.Ui.Controls.Grid;
-using TALDAREN.Ui.Controls.Dialog;
+using CMS.Ui.Controls.Grid;
+using CMS.Ui.Controls.Dialog;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 
-namespace TALDAREN.Ui.Precedent
+namespace CMS.Ui.Precedent
 {
 	/// <summary>
 	/// Lists one record's tags in a tree: each top-level node is a tag whose Value column joins its
 	/// distinct values with "; ", and each child node is one of those values.
 	/// </summary>
-	public class ShowTagsForm : TALDARENPreferenceForm
+	public class ShowTagsForm : CMSPreferenceForm
 	{
 		DevExpress.XtraTreeList.TreeList treeListControl = null;
 		TextEdit textEdit = null;
-		TALDARENPreferenceCheckBox checkEdit = null;
-		TALDARENPreferenceCheckBox startsWithEdit = null;
+		CMSPreferenceCheckBox checkEdit = null;
+		CMSPreferenceCheckBox startsWithEdit = null;
 		ITagFormatOptions options = null;
 		Panel tagOptionsPanel = null;
 		TagList tagList = null;
 		string filter = string.Empty;
 		bool _mouseDown = false;
 		string _objName = string.Empty;
-		TALDARENMenuCommand _exportMenuCmd = new TALDARENMenuCommand();
-		TALDARENMenuCommand _exportToTxtMenuCmd = new TALDARENMenuCommand();
-		TALDARENMenuCommand _exportToCSVMenuCmd = new TALDARENMenuCommand();
-		TALDAREN.Business.Tag.TextReplacementObject textReplacementObject = null;
+		CMSMenuCommand _exportMenuCmd = new CMSMenuCommand();
+		CMSMenuCommand _exportToTxtMenuCmd = new CMSMenuCommand();
+		CMSMenuCommand _exportToCSVMenuCmd = new CMSMenuCommand();
+		CMS.Business.Tag.TextReplacementObject textReplacementObject = null;
 		Dictionary<string, string> _tagsDict = new Dictionary<string, string>();
-		TALDARENTitleControl _titleCtrl;
+		CMSTitleControl _titleCtrl;
 		private System.Windows.Forms.Panel _pnlList;
-		TALDARENButtonControl _btnControl;
+		CMSButtonControl _btnControl;
 		private System.ComponentModel.IContainer components = null;
 
 		/// <summary>
 		/// Unlike the other constructors, this one loads no saved preferences, so the filter check
 		/// boxes always start checked.
 		/// </summary>
-		public ShowTagsForm(TALDAREN.Business.Tag.TextReplacementObject textReplacementObject, string name)
+		public ShowTagsForm(CMS.Business.Tag.TextReplacementObject textReplacementObject, string name)
 		{
 			this.textReplacementObject = textReplacementObject;
 			_objName = name;
@@ -126,7 +126,7 @@ namespace TALDAREN.Ui.Precedent
 			this.textEdit.Focus();
 		}
 
-		public TALDAREN.Ui.Forms.ITagFormatOptions Options
+		public CMS.Ui.Forms.ITagFormatOptions Options
 		{
 			set
 			{
@@ -140,7 +140,7 @@ namespace TALDAREN.Ui.Precedent
 				label.Location = new Point(4, 3);
 				this.tagOptionsPanel.Controls.Add(label);
 
-				checkEdit = new TALDARENPreferenceCheckBox();
+				checkEdit = new CMSPreferenceCheckBox();
 				checkEdit.Anchor = ((System.Windows.Forms.AnchorStyles) ((AnchorStyles.Top | AnchorStyles.Right)));
 				checkEdit.Size = new System.Drawing.Size(75, 23);
 				// Leaves room for two 79-pixel slots at the right edge: this box in the first slot
@@ -152,7 +152,7 @@ namespace TALDAREN.Ui.Precedent
 				checkEdit.CheckedChanged += new System.EventHandler(OnFilteredOnChanged);
 				this.tagOptionsPanel.Controls.Add(checkEdit);
 
-				startsWithEdit = new TALDARENPreferenceCheckBox();
+				startsWithEdit = new CMSPreferenceCheckBox();
 				startsWithEdit.Anchor = ((System.Windows.Forms.AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
 				startsWithEdit.Size = new System.Drawing.Size(75, 23);
 				startsWithEdit.Location = new Point(this.Width - (checkEdit.Width + 4), 0);
@@ -169,9 +169,9 @@ namespace TALDAREN.Ui.Precedent
 				textEdit.Location = new Point(label.Location.X + label.Width + 8, 0);
 				// Fills the gap between the label and the Tag Name box.
 				textEdit.Size = new Size(checkEdit.Location.X - 4 - (label.Location.X + label.Width + 4), 23);
-				textEdit.Properties.LookAndFeel.SkinName = TALDAREN.Ui.Forms.LookAndFeel.SkinName;
-				textEdit.Properties.LookAndFeel.UseDefaultLookAndFeel = TALDAREN.Ui.Forms.LookAndFeel.UseDefaultLookAndFeel;
-				textEdit.Properties.LookAndFeel.UseWindowsXPTheme = TALDAREN.Ui.Forms.LookAndFeel.UseWindowsXPTheme;
+				textEdit.Properties.LookAndFeel.SkinName = CMS.Ui.Forms.LookAndFeel.SkinName;
+				textEdit.Properties.LookAndFeel.UseDefaultLookAndFeel = CMS.Ui.Forms.LookAndFeel.UseDefaultLookAndFeel;
+				textEdit.Properties.LookAndFeel.UseWindowsXPTheme = CMS.Ui.Forms.LookAndFeel.UseWindowsXPTheme;
 				this.tagOptionsPanel.Controls.Add(textEdit);
 
 				// When value is not a Control, options and tagList keep their earlier objects.
@@ -284,7 +284,7 @@ namespace TALDAREN.Ui.Precedent
 				filterLabel.Location = new Point(4, 3);
 				this.tagOptionsPanel.Controls.Add(filterLabel);
 
-				checkEdit = new TALDARENPreferenceCheckBox();
+				checkEdit = new CMSPreferenceCheckBox();
 				checkEdit.Anchor = ((System.Windows.Forms.AnchorStyles) ((AnchorStyles.Top | AnchorStyles.Right)));
 				checkEdit.Size = new System.Drawing.Size(75, 23);
 				checkEdit.Location = new Point(this.Width - (checkEdit.Width + 4) * 2, 0);
@@ -294,7 +294,7 @@ namespace TALDAREN.Ui.Precedent
 				checkEdit.CheckedChanged += new System.EventHandler(OnFilteredOnChanged);
 				this.tagOptionsPanel.Controls.Add(checkEdit);
 
-				startsWithEdit = new TALDARENPreferenceCheckBox();
+				startsWithEdit = new CMSPreferenceCheckBox();
 				startsWithEdit.Anchor = ((System.Windows.Forms.AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
 				startsWithEdit.Size = new System.Drawing.Size(75, 23);
 				startsWithEdit.Location = new Point(this.Width - (checkEdit.Width + 4), 0);
@@ -312,12 +312,12 @@ namespace TALDAREN.Ui.Precedent
 				// Example: with the label at X 4 and 30 pixels wide, and checkEdit at X 322, the
 				// box starts at X 42 and is 322 - 4 - 38 = 280 wide.
 				textEdit.Size = new Size(checkEdit.Location.X - 4 - (filterLabel.Location.X + filterLabel.Width + 4), 23);
-				textEdit.Properties.LookAndFeel.SkinName = TALDAREN.Ui.Forms.LookAndFeel.SkinName;
-				textEdit.Properties.LookAndFeel.UseDefaultLookAndFeel = TALDAREN.Ui.Forms.LookAndFeel.UseDefaultLookAndFeel;
-				textEdit.Properties.LookAndFeel.UseWindowsXPTheme = TALDAREN.Ui.Forms.LookAndFeel.UseWindowsXPTheme;
+				textEdit.Properties.LookAndFeel.SkinName = CMS.Ui.Forms.LookAndFeel.SkinName;
+				textEdit.Properties.LookAndFeel.UseDefaultLookAndFeel = CMS.Ui.Forms.LookAndFeel.UseDefaultLookAndFeel;
+				textEdit.Properties.LookAndFeel.UseWindowsXPTheme = CMS.Ui.Forms.LookAndFeel.UseWindowsXPTheme;
 				this.tagOptionsPanel.Controls.Add(textEdit);
 
-				TagFormatOptionsPanel control = new TALDAREN.Ui.Forms.TagFormatOptionsPanel();
+				TagFormatOptionsPanel control = new CMS.Ui.Forms.TagFormatOptionsPanel();
 				// The same TagList is held by this.tagList and the options panel, so selections
 				// set here reach the format used for dragging.
 				control.List = this.tagList = new TagList();
@@ -336,7 +336,7 @@ namespace TALDAREN.Ui.Precedent
 			}
 			catch (Exception exc)
 			{
-				TALDARENLogger.Logger.Error(exc);
+				CMSLogger.Logger.Error(exc);
 			}
 		}
 
@@ -370,7 +370,7 @@ namespace TALDAREN.Ui.Precedent
 		/// the finally block still ends the sort and update and sends an empty or partial selection
 		/// to tagList.
 		/// </summary>
-		private void LoadTags(TALDAREN.Business.Tag.TextReplacementObject textReplacementObject)
+		private void LoadTags(CMS.Business.Tag.TextReplacementObject textReplacementObject)
 		{
 			try
 			{
@@ -468,7 +468,7 @@ namespace TALDAREN.Ui.Precedent
 			}
 			catch (Exception exc)
 			{
-				TALDARENLogger.Logger.Error("Show Tags Form - failed to load tags", exc);
+				CMSLogger.Logger.Error("Show Tags Form - failed to load tags", exc);
 			}
 			finally
 			{
@@ -516,7 +516,7 @@ namespace TALDAREN.Ui.Precedent
 				}
 				catch(Exception ex)
 				{
-					TALDARENLogger.Logger.Error(ex);
+					CMSLogger.Logger.Error(ex);
 					MessageBox.Show("Problem refreshing tags", DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				}
 				finally
@@ -543,7 +543,7 @@ namespace TALDAREN.Ui.Precedent
 
 			catch (Exception ex)
 			{
-				TALDARENLogger.Logger.Error(ex);
+				CMSLogger.Logger.Error(ex);
 			}
 		}
 
@@ -589,7 +589,7 @@ namespace TALDAREN.Ui.Precedent
 			}
 			catch (Exception ex)
 			{
-				TALDARENLogger.Logger.Error(ex);
+				CMSLogger.Logger.Error(ex);
 			}
 		}
 
@@ -635,7 +635,7 @@ namespace TALDAREN.Ui.Precedent
 			}
 			catch (Exception ex)
 			{
-				TALDARENLogger.Logger.Error(ex);
+				CMSLogger.Logger.Error(ex);
 			}
 		}
 
@@ -671,8 +671,8 @@ namespace TALDAREN.Ui.Precedent
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ShowTagsForm));
 			this._pnlList = new System.Windows.Forms.Panel();
-			this._btnControl = new TALDARENButtonControl();
-			this._titleCtrl = new TALDARENTitleControl();
+			this._btnControl = new CMSButtonControl();
+			this._titleCtrl = new CMSTitleControl();
 			this.SuspendLayout();
 			// 
 			// _pnlList
@@ -717,7 +717,7 @@ namespace TALDAREN.Ui.Precedent
 			this.Controls.Add(this._btnControl);
 			this.Controls.Add(this._pnlList);
 			this.Controls.Add(this._titleCtrl);
-			this.Icon = global::TALDAREN.Ui.Forms.Properties.Resources.App;
+			this.Icon = global::CMS.Ui.Forms.Properties.Resources.App;
 			this.Name = "ShowTagsForm";
 			this.Text = "ShowTagsForm";
 			this.ResumeLayout(false);

@@ -1,4 +1,4 @@
-namespace TALDAREN.Ui.SummaryPage
+namespace CMS.Ui.SummaryPage
 {
     partial class OESummaryPageAppointmentsOptions
     {

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using TALDAREN.Ui.Forms;
-using TALDAREN.Ui.Preference;
+using CMS.Ui.Forms;
+using CMS.Ui.Preference;
 
-namespace TALDAREN.Ui.SummaryPage
+namespace CMS.Ui.SummaryPage
 {
 	public partial class OESummaryPageAppointmentsOptions : UserControl, ISummaryPageOptionsComponent, IPreference
 	{

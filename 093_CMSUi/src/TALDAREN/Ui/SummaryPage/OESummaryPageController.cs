@@ -1,12 +1,12 @@
-using TALDAREN.Ui.Preference;
-using TALDAREN.Business.Util;
-using TALDAREN.Ui.Desktop;
+using CMS.Ui.Preference;
+using CMS.Business.Util;
+using CMS.Ui.Desktop;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using TALDAREN.Business.Plugin;
+using CMS.Business.Plugin;
 
-namespace TALDAREN.Ui.SummaryPage
+namespace CMS.Ui.SummaryPage
 {
     /// <summary>
     /// Lazy singleton that discovers plugin panels and owns the single summary page instance.
@@ -77,7 +77,7 @@ namespace TALDAREN.Ui.SummaryPage
             }
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error("OESummaryPageController failed to get contributing components", e);
+                CMSLogger.Logger.Error("OESummaryPageController failed to get contributing components", e);
             }
 
             return contributions;
@@ -101,7 +101,7 @@ namespace TALDAREN.Ui.SummaryPage
             }
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error("OESummaryPageController failed to get contributing options components", e);
+                CMSLogger.Logger.Error("OESummaryPageController failed to get contributing options components", e);
             }
 
             return contributions;
@@ -166,7 +166,7 @@ namespace TALDAREN.Ui.SummaryPage
             }
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error("Failed to open OESummaryPage", e);
+                CMSLogger.Logger.Error("Failed to open OESummaryPage", e);
             }
 
             
@@ -184,7 +184,7 @@ namespace TALDAREN.Ui.SummaryPage
             }
             catch (Exception ee)
             {
-                TALDARENLogger.Logger.Error("Failed to open OESummaryPageOptionsDialog", ee);
+                CMSLogger.Logger.Error("Failed to open OESummaryPageOptionsDialog", ee);
             }
         }
         

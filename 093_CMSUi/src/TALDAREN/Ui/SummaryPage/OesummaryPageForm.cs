@@ -3,16 +3,16 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using TALDAREN.Ui.Forms;
-using TALDAREN.Business.Util;
-using TALDAREN.Ui.Desktop;
-using TALDAREN.Business.Plugin;
-using TALDAREN.Ui.Preference;
-using TALDAREN.Business.Domain;
+using CMS.Ui.Forms;
+using CMS.Business.Util;
+using CMS.Ui.Desktop;
+using CMS.Business.Plugin;
+using CMS.Ui.Preference;
+using CMS.Business.Domain;
 
-namespace TALDAREN.Ui.SummaryPage
+namespace CMS.Ui.SummaryPage
 {
-	public partial class OeSummaryPage : TALDARENForm
+	public partial class OeSummaryPage : CMSForm
     {
         /// <summary>
         /// Every contributing component stays a key for the life of the form; the value only
@@ -170,7 +170,7 @@ namespace TALDAREN.Ui.SummaryPage
             }
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error(e);
+                CMSLogger.Logger.Error(e);
             }
         }
 
@@ -338,7 +338,7 @@ namespace TALDAREN.Ui.SummaryPage
             }
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error(e);
+                CMSLogger.Logger.Error(e);
             }
         }
 
@@ -416,7 +416,7 @@ namespace TALDAREN.Ui.SummaryPage
             }
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error(e);
+                CMSLogger.Logger.Error(e);
             }
         }
 
@@ -487,7 +487,7 @@ namespace TALDAREN.Ui.SummaryPage
             }
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error(e);
+                CMSLogger.Logger.Error(e);
             }
         }
 

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using TALDAREN.Business.Search;
-using TALDAREN.Ui.Forms;
+using CMS.Business.Search;
+using CMS.Ui.Forms;
 
-namespace TALDAREN.Ui.Shared
+namespace CMS.Ui.Shared
 {
     /// <summary>
     /// Interface for the search tabbed page

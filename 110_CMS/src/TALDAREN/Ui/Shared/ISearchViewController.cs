@@ -1,9 +1,9 @@
 using System.Collections.Generic;
-using TALDAREN.Business.Search;
-using TALDAREN.Ui.Forms;
+using CMS.Business.Search;
+using CMS.Ui.Forms;
 using System.Threading.Tasks;
 
-namespace TALDAREN.Ui.Shared
+namespace CMS.Ui.Shared
 {
     public interface ISearchViewController
     {

@@ -3,12 +3,12 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.Doc;
-using TALDAREN.Ui.Shared;
-using TALDAREN.Business.User;
+using CMS.Business.DataDriven;
+using CMS.Business.Doc;
+using CMS.Ui.Shared;
+using CMS.Business.User;
 
-namespace TALDAREN.Ui.SnapIn
+namespace CMS.Ui.SnapIn
 {
     // Generic Interface for all Snap-in
     public interface ISnapIn

@@ -2,9 +2,9 @@
 
 using System;
 using System.Windows.Forms;
-using TALDAREN.Ui.Preference;
+using CMS.Ui.Preference;
 
-namespace TALDAREN.Ui.SummaryPage
+namespace CMS.Ui.SummaryPage
 {
 
     //A delegate to specify that the component has loaded, and the details can now be displayed.

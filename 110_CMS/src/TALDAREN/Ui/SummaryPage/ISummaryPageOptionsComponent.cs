@@ -1,7 +1,7 @@
 using System.Windows.Forms;
-using TALDAREN.Ui.Preference;
+using CMS.Ui.Preference;
 
-namespace TALDAREN.Ui.SummaryPage
+namespace CMS.Ui.SummaryPage
 {
     /// <summary>
     /// Options panel paired with a summary component, exposing only its name and hosting control.

@@ -1,8 +1,8 @@
 using System;
 using System.Windows.Forms;
-using TALDAREN.Ui.Preference;
+using CMS.Ui.Preference;
 
-namespace TALDAREN.Ui.SummaryPage
+namespace CMS.Ui.SummaryPage
 {
     //A delegate used to inform interested parties that a new component is about to be added. This is so that the 
     //component can have a chance to initialise itself, before being asked to load data.

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using TALDAREN.Business.User;
-using TALDAREN.Business.DataDriven;
-namespace TALDAREN.Business.Client
+using CMS.Business.User;
+using CMS.Business.DataDriven;
+namespace CMS.Business.Client
 {
     /// <summary> Provides the ability for IDDClient entities to be used/managed in the data-driven client/casse business objects         
     ///</summary>

@@ -1,4 +1,4 @@
-namespace TALDAREN.Business.Configuration
+namespace CMS.Business.Configuration
 {
   /// <summary> Represents the contract for a configurable key/value pair        
   ///</summary>

@@ -1,4 +1,4 @@
-namespace TALDAREN.Business.Configuration
+namespace CMS.Business.Configuration
 {
   /// <summary> Provides the mechanism to allow calling class to realod the configuration         
   ///</summary>

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
-using TALDAREN.Business.User;
-using TALDAREN.Domain;
+using CMS.Business.User;
+using CMS.Domain;
 
-namespace TALDAREN.Business.Configuration
+namespace CMS.Business.Configuration
 {
     /// <summary>
     /// Provides the contract for accessing systme configuration settings from a remote boundary 

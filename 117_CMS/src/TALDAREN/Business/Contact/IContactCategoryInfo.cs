@@ -1,8 +1,8 @@
-namespace TALDAREN.Business.Contact
+namespace CMS.Business.Contact
 {
   /// <summary> Represents the contract for Category information
   /// </summary>
-  public interface IContactCategoryInfo : TALDAREN.Business.Util.IInfo
+  public interface IContactCategoryInfo : CMS.Business.Util.IInfo
   {
     /// <summary>
     /// The prefix added to insert replacements

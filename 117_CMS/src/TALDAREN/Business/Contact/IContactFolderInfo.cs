@@ -1,9 +1,9 @@
-namespace TALDAREN.Business.Contact
+namespace CMS.Business.Contact
 {
   /// <summary>
   /// Represents a contact folder; folders can nest by ParentFolderID within a category.
   /// </summary>
-  public interface IContactFolderInfo : TALDAREN.Business.Util.IInfo
+  public interface IContactFolderInfo : CMS.Business.Util.IInfo
   {
     /// <summary>
     /// The category id this folder belongs to

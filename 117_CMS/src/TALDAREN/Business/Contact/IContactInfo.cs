@@ -1,10 +1,10 @@
-using TALDAREN.Business.Security.Shared;
-namespace TALDAREN.Business.Contact
+using CMS.Business.Security.Shared;
+namespace CMS.Business.Contact
 {
   /// <summary>
   /// Represents the contract for Contact information
   /// </summary>
-  public interface IContactInfo : System.ICloneable, TALDAREN.Business.Util.IInfoProperties, TALDAREN.Business.Util.IInfo
+  public interface IContactInfo : System.ICloneable, CMS.Business.Util.IInfoProperties, CMS.Business.Util.IInfo
   {
     /// <summary>
     /// Authorization token

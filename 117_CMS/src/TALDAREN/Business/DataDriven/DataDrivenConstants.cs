@@ -1,6 +1,6 @@
 using System;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary>
   /// Constants for Data-Driven Queries - Querying, in the DD architecture, requires knowledge of the enabling classes - this class provides a useful way of accessing those constants

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
 	/// <summary>
 	/// The DataDriven Query fields for the Case Business Object.

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using TALDAREN.Business.DataDriven;
+using CMS.Business.DataDriven;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary>
   /// Raised when an info changes; changed lists the names of the changed attributes.

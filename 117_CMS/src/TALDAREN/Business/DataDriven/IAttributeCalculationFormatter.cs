@@ -1,5 +1,5 @@
 using System;
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary>
   /// Adds formula checking to the text formatter. The tuple pairs a validity flag with a message.

@@ -1,6 +1,6 @@
 using System.Collections;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary> IAttributeFormatter is the base interface to the attribute formatters system        
   ///</summary>

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary> IAttributeTextFormatter is a more specilaist version of the IAttributeFormatter, this returns a string where IAttributeFormatter can return anything        
   ///</summary>

@@ -1,6 +1,6 @@
 using System.Collections;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary> IClassInitialiser enables classes to be called generically from the system, so we can instantiate as we want, use the attributes collection to initialise        
   ///</summary>

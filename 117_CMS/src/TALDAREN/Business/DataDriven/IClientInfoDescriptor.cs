@@ -1,7 +1,7 @@
 using System;
-using TALDAREN.Business.Security.Shared;
+using CMS.Business.Security.Shared;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary>
   /// Attribute descriptions

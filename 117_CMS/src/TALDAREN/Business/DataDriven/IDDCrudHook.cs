@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using TALDAREN.Business.User;
+using CMS.Business.User;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary>
   /// Hook called before and after the create, update, delete, archive and reactivate actions of an entity

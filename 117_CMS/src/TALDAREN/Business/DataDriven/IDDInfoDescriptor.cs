@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using TALDAREN.Business.Security.Shared;
+using CMS.Business.Security.Shared;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary>
   /// Base description of a data-driven entity

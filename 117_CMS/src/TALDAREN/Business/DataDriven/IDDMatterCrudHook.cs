@@ -1,6 +1,6 @@
-using TALDAREN.Business.User;
+using CMS.Business.User;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary>
   /// Crud hook for matters, adding a hook after conversion

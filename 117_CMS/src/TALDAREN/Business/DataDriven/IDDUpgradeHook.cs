@@ -1,4 +1,4 @@
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary>
   /// Hook called before and after an upgrade

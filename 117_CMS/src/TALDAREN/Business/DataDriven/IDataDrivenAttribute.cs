@@ -1,4 +1,4 @@
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary> IDataDrivenAttribute holds a single attribute with a value           
   ///</summary>

@@ -1,7 +1,7 @@
 using System;
-using TALDAREN.Business.User;
+using CMS.Business.User;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
     /// <summary>
     /// One recorded value of an attribute at a given Version, with its user and date. Only Comment

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary> Provides the characteristics of a data-driven attribute grouping          
   ///</summary>

@@ -1,4 +1,4 @@
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   // Used for replacement tags that are composites
   public interface IDataDrivenCompositeReplacement

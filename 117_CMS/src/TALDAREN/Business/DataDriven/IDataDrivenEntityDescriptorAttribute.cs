@@ -1,4 +1,4 @@
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary> Provides a single attribute that describes the characteristics of a entity          
   ///</summary>

@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Collections.Concurrent;
-using TALDAREN.Business.Security.Shared;
-using TALDAREN.Business.User;
+using CMS.Business.Security.Shared;
+using CMS.Business.User;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary> Provides the ability for IDataDrivenEntities to be used/managed in the business objects         
   ///</summary>

@@ -2,11 +2,11 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data.SqlClient;
-using TALDAREN.Business.Security.Shared;
-using TALDAREN.Business.User;
-using TALDAREN.Business.Util;
+using CMS.Business.Security.Shared;
+using CMS.Business.User;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary>
   /// Specfic IInfo for Data-DrivenEntity provides the generic ability to see the attributes of an entity

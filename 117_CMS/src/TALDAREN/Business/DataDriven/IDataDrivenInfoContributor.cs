@@ -1,4 +1,4 @@
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
     /// <summary> IDataDrivenInfoContributor allows us to add modifications to the final XML that goes out, so we could add logic or perform calculations            
     ///</summary>

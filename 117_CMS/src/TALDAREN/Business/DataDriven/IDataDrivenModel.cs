@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
 
     /// <summary> Provides a single model for the data-driven environment and is responsible for the creation on IDataDrivenInfo entites           

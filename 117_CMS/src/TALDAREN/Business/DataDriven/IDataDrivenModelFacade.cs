@@ -1,4 +1,4 @@
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary> Provides an extension point to IDataDrivenModel objects so that additional fucntionality can be added or modified.           
   ///</summary>

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
     /// <summary> Provides the ability for IDataDrivenModel to be used/managed in the business objects           
     ///</summary>

@@ -1,9 +1,9 @@
 using System.Data.SqlClient;
-using TALDAREN.Business.Security.Shared;
-using TALDAREN.Business.User;
-using TALDAREN.Business.Util;
+using CMS.Business.Security.Shared;
+using CMS.Business.User;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary> Provides the entity description for one-to-many entities          
   ///</summary>

@@ -1,8 +1,8 @@
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using TALDAREN.Business.User;
+using CMS.Business.User;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
     /// <summary> Provides the interface to one-to-many data driven entities          
     ///</summary>

@@ -1,4 +1,4 @@
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary> IDataDrivenQueryElement is a single parameter of a query, a single element in an array of attributes for a query.          
   ///</summary>

@@ -1,4 +1,4 @@
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary> A single element for a data driven query sort, whcih tells us the attribute we want to sort on and by whtat order            
   ///</summary>

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary>
   /// Loads the models, and saves a changed model back.

@@ -1,6 +1,6 @@
 using System.Collections;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary>
   /// Turns an attribute into text for a replacement tag.

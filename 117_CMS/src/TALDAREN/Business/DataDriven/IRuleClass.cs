@@ -1,4 +1,4 @@
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary> An extension of ClassIntiliser to cover the rule class object              
   ///</summary>

@@ -1,6 +1,6 @@
 using System.Collections;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary> Provides a contract for the Rule Engine for an attribute          
   ///</summary>    

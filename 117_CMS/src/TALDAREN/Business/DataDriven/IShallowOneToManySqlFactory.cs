@@ -1,7 +1,7 @@
 using System.Collections.Concurrent;
-using TALDAREN.Business.Util;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary>
   /// Extension to the ISqlTypeFactory to allow "one to many" type factories to only retrieve infos based on thie FK

@@ -1,11 +1,11 @@
 using System.Collections;
 using System.Collections.Concurrent;
 using System.Data.SqlClient;
-using TALDAREN.Business.Security.Shared;
-using TALDAREN.Business.User;
-using TALDAREN.Business.Util;
+using CMS.Business.Security.Shared;
+using CMS.Business.User;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary>
   /// Provides mechanism for converting sql objects to/from their corresponding .Net clr counterpart

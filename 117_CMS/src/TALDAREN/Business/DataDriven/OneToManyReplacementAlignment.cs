@@ -1,4 +1,4 @@
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary>
   /// Alignment for one-to-many replacement output.

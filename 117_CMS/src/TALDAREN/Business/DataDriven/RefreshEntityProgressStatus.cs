@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 
-namespace TALDAREN.Business.DataDriven
+namespace CMS.Business.DataDriven
 {
   /// <summary>
   /// The Description text is the label shown for each state; InProgress is the only state that is

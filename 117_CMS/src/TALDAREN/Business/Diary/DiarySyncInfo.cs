@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 
-namespace TALDAREN.Business.Diary
+namespace CMS.Business.Diary
 {
 	/// <summary>
 	/// Links a diary entity to its external entry, identified by ExternalReference.

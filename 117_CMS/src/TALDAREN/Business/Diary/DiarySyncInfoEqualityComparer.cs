@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace TALDAREN.Business.Diary
+namespace CMS.Business.Diary
 {
 	[Serializable]
 	public class DiarySyncInfoEqualityComparer : IEqualityComparer<DiarySyncInfo>

@@ -1,8 +1,8 @@
 using System;
 using System.Collections;
-using TALDAREN.Business.Util;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.Diary
+namespace CMS.Business.Diary
 {
 	/// <summary>
 	/// Adds no behaviour; it only gives a distinct iterator type.

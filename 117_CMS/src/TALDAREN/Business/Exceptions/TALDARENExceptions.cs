@@ -2,25 +2,25 @@ using System;
 using System.Runtime.Remoting;
 using System.Runtime.Serialization;
 
-namespace TALDAREN.Business.Exceptions
+namespace CMS.Business.Exceptions
 {
 	/// <summary>
 	/// Root of the business errors; the serialization constructor and GetObjectData just defer to
 	/// the base.
 	/// </summary>
 	[Serializable]
-	public class TALDARENException : ApplicationException, ISerializable
+	public class CMSException : ApplicationException, ISerializable
 	{
-		public TALDARENException()
+		public CMSException()
 		: base() {}
 
-		public TALDARENException( string msg )
+		public CMSException( string msg )
 			: base( msg ) {}
 
-		public TALDARENException( string msg, Exception inner )
+		public CMSException( string msg, Exception inner )
 			: base( msg, inner ) {}
 
-		public TALDARENException( SerializationInfo info, StreamingContext context )
+		public CMSException( SerializationInfo info, StreamingContext context )
 			: base( info, context ) { }
 
 		public override void GetObjectData( SerializationInfo info, StreamingContext context )
@@ -60,7 +60,7 @@ namespace TALDAREN.Business.Exceptions
 	/// errors further down derive from TALDARENRemoteException.
 	/// </summary>
 	[Serializable]
-	public class CreateException : TALDARENException, ISerializable
+	public class CreateException : CMSException, ISerializable
 	{
 		public CreateException()
 			: base() {}
@@ -78,7 +78,7 @@ namespace TALDAREN.Business.Exceptions
 	}
 
 	[Serializable]
-	public class ArchiveCaseUnderatkingHeldException : TALDARENException
+	public class ArchiveCaseUnderatkingHeldException : CMSException
 	{
 		public ArchiveCaseUnderatkingHeldException()
 			: base() { }
@@ -92,7 +92,7 @@ namespace TALDAREN.Business.Exceptions
 	} 
 
 	[Serializable]
-	public class DeleteException : TALDARENException, ISerializable
+	public class DeleteException : CMSException, ISerializable
 	{
 		public DeleteException()
 			: base() {}
@@ -106,7 +106,7 @@ namespace TALDAREN.Business.Exceptions
 	}
 
 	[Serializable]
-	public class UpdateException : TALDARENException, ISerializable
+	public class UpdateException : CMSException, ISerializable
 	{
 		public UpdateException()
 			: base() {}
@@ -120,7 +120,7 @@ namespace TALDAREN.Business.Exceptions
 	}
 
 	[Serializable]
-	public class OverwriteException : TALDARENException, ISerializable
+	public class OverwriteException : CMSException, ISerializable
 	{
 		public OverwriteException()
 			: base() { }
@@ -134,7 +134,7 @@ namespace TALDAREN.Business.Exceptions
 	}
 
 	[Serializable]
-	public class AlreadyExistsException : TALDARENException, ISerializable
+	public class AlreadyExistsException : CMSException, ISerializable
 	{
 		public AlreadyExistsException()
 			: base() {}
@@ -148,7 +148,7 @@ namespace TALDAREN.Business.Exceptions
 	}
 
 	[Serializable]
-	public class AlreadyRunningException : TALDARENException, ISerializable
+	public class AlreadyRunningException : CMSException, ISerializable
 	{
 		public AlreadyRunningException()
 			: base() {}
@@ -179,7 +179,7 @@ namespace TALDAREN.Business.Exceptions
 	}
 
 	[Serializable]
-	public class RetrieveException : TALDARENException, ISerializable
+	public class RetrieveException : CMSException, ISerializable
 	{
 		public RetrieveException()
 			: base() { }
@@ -192,7 +192,7 @@ namespace TALDAREN.Business.Exceptions
 	}
 
 	[Serializable]
-	public class ValidationException : TALDARENException, ISerializable
+	public class ValidationException : CMSException, ISerializable
 	{
 		public ValidationException()
 			: base() { }
@@ -209,7 +209,7 @@ namespace TALDAREN.Business.Exceptions
 	/// TALDARENRemoteException.
 	/// </summary>
 	[Serializable]
-	public class InvalidLogonException : TALDARENRemoteException
+	public class InvalidLogonException : CMSRemoteException
 	{
 		public InvalidLogonException()
 			: base() {}
@@ -222,7 +222,7 @@ namespace TALDAREN.Business.Exceptions
 	}
 
 	[Serializable]
-	public class LicenseException : TALDARENRemoteException
+	public class LicenseException : CMSRemoteException
 	{
 		public LicenseException()
 			: base() { }
@@ -251,7 +251,7 @@ namespace TALDAREN.Business.Exceptions
 	}
 
 	[Serializable]
-	public class NotLoggedOnException : TALDARENRemoteException
+	public class NotLoggedOnException : CMSRemoteException
 	{
 		public NotLoggedOnException()
 			: base() {}
@@ -264,7 +264,7 @@ namespace TALDAREN.Business.Exceptions
 	}
 
 	[Serializable]
-	public class NotInitialisedException : TALDARENRemoteException
+	public class NotInitialisedException : CMSRemoteException
 	{
 		public NotInitialisedException()
 			: base() {}
@@ -277,7 +277,7 @@ namespace TALDAREN.Business.Exceptions
 	}
 
 	[Serializable]
-	public class SearchTextException : TALDARENRemoteException
+	public class SearchTextException : CMSRemoteException
 	{
 		public SearchTextException()
 			: base() { }
@@ -293,21 +293,21 @@ namespace TALDAREN.Business.Exceptions
 	/// Travels like the other remote exceptions and keeps only its message after serialization.
 	/// </summary>
 	[Serializable]
-	public class TALDARENLuceneTooManyClausesException : TALDARENRemoteException
+	public class CMSLuceneTooManyClausesException : CMSRemoteException
 	{
-		public TALDARENLuceneTooManyClausesException()
+		public CMSLuceneTooManyClausesException()
 			: base() { }
 
-		public TALDARENLuceneTooManyClausesException( string msg )
+		public CMSLuceneTooManyClausesException( string msg )
 			: base( msg ) { }
 
-		public TALDARENLuceneTooManyClausesException( SerializationInfo info, StreamingContext context )
+		public CMSLuceneTooManyClausesException( SerializationInfo info, StreamingContext context )
 			: base( info, context ) { }
 	}
 
 	// Web
 	[Serializable]
-	public class PageExpiredException : TALDARENRemoteException
+	public class PageExpiredException : CMSRemoteException
 	{
 		public PageExpiredException()
 			: base() { }
@@ -320,7 +320,7 @@ namespace TALDAREN.Business.Exceptions
 	}
 
 	[Serializable]
-	public class UserCancelledException : TALDARENRemoteException
+	public class UserCancelledException : CMSRemoteException
 	{
 		public UserCancelledException()
 			: base() { }
@@ -333,7 +333,7 @@ namespace TALDAREN.Business.Exceptions
 	}
 
 	[Serializable]
-	public class UserRoleInUseException : TALDARENRemoteException
+	public class UserRoleInUseException : CMSRemoteException
 	{
 		public UserRoleInUseException()
 			: base()
@@ -348,7 +348,7 @@ namespace TALDAREN.Business.Exceptions
 	}
 
 	[Serializable]
-	public class NotAuthorizedException : TALDARENRemoteException
+	public class NotAuthorizedException : CMSRemoteException
 	{
 		public NotAuthorizedException()
 			: base() { }
@@ -361,7 +361,7 @@ namespace TALDAREN.Business.Exceptions
 	}
 
 	[Serializable]
-	public class NotAuthenticatedException : TALDARENRemoteException
+	public class NotAuthenticatedException : CMSRemoteException
 	{
 		public NotAuthenticatedException()
 			: base() { }
@@ -377,7 +377,7 @@ namespace TALDAREN.Business.Exceptions
 	/// An exception that is thrown when an attempt is made to convert a message to event that has already been converted.
 	/// </summary>
 	[Serializable]
-	public class AlreadyConvertedException : TALDARENRemoteException
+	public class AlreadyConvertedException : CMSRemoteException
 	{
 		public AlreadyConvertedException()
 			: base() { }
@@ -393,7 +393,7 @@ namespace TALDAREN.Business.Exceptions
 	/// Exception for when an underatking is declared as a record.
 	/// </summary>
 	[Serializable]
-	public class DeclaredAsRecordException : TALDARENRemoteException
+	public class DeclaredAsRecordException : CMSRemoteException
 	{
 		public DeclaredAsRecordException()
 			: base()

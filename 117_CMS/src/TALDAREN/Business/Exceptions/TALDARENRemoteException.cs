@@ -2,7 +2,7 @@ using System;
 using System.Runtime.Remoting;
 using System.Runtime.Serialization;
 
-namespace TALDAREN.Business.Exceptions
+namespace CMS.Business.Exceptions
 {
 	/// <summary>
 	///  Replacement for RemotingException, which is sealed and causes known issues
@@ -13,7 +13,7 @@ namespace TALDAREN.Business.Exceptions
 	/// exceptions we do in the first place!
 	/// </summary>
 	[Serializable]
-	public class TALDARENRemoteException : RemotingException, ISerializable
+	public class CMSRemoteException : RemotingException, ISerializable
 	{
 		/// <summary>
 		/// Message is kept here and serialized by this class itself, so it is rebuilt without
@@ -21,12 +21,12 @@ namespace TALDAREN.Business.Exceptions
 		/// </summary>
 		string _internalMessage = string.Empty;
 
-		public TALDARENRemoteException()
+		public CMSRemoteException()
 		{
 			_internalMessage = string.Empty;
 		}
 
-		public TALDARENRemoteException( string message ) : base( message )
+		public CMSRemoteException( string message ) : base( message )
 		{
 			_internalMessage = message;
 		}
@@ -35,7 +35,7 @@ namespace TALDAREN.Business.Exceptions
 		/// Only _internalMessage is restored; base fields such as the stack trace are not written,
 		/// so they are lost across serialization.
 		/// </summary>
-		public TALDARENRemoteException( SerializationInfo info, StreamingContext context )
+		public CMSRemoteException( SerializationInfo info, StreamingContext context )
 		{
 			_internalMessage = (string)info.GetValue( "_internalMessage", typeof(string) );
 		}

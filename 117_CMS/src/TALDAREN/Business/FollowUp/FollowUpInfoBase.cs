@@ -1,11 +1,11 @@
 using System;
 
-using TALDAREN.Business.User;
-using TALDAREN.Business.Util;
-using TALDAREN.Util.Xml;
+using CMS.Business.User;
+using CMS.Business.Util;
+using CMS.Util.Xml;
 
 
-namespace TALDAREN.Business.FollowUp
+namespace CMS.Business.FollowUp
 {
 	/// <summary>
 	/// Base class for all client follow-up info objects.

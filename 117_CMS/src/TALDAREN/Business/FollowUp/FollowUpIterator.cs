@@ -1,11 +1,11 @@
 using System.Collections;
 using System.Xml.XPath;
-using TALDAREN.Business.User;
-using TALDAREN.Business.Util;
-using TALDAREN.Util.EventArguments;
-using TALDAREN.Util.Xml;
+using CMS.Business.User;
+using CMS.Business.Util;
+using CMS.Util.EventArguments;
+using CMS.Util.Xml;
 
-namespace TALDAREN.Business.FollowUp
+namespace CMS.Business.FollowUp
 {
 	/// <summary>
 	/// Iterator over an untyped list of follow-up objects. All behaviour comes from IteratorBase.

@@ -7,11 +7,11 @@ using System.Text;
 using System.Threading;
 
 
-using TALDAREN.Business.Exceptions;
-using TALDAREN.Business.Util;
-using TALDAREN.Config;
+using CMS.Business.Exceptions;
+using CMS.Business.Util;
+using CMS.Config;
 
-namespace TALDAREN.Business.Process
+namespace CMS.Business.Process
 {
     /// <summary>
     /// Starts service components for this process in two phases and registers them with the master
@@ -45,17 +45,17 @@ namespace TALDAREN.Business.Process
         /// </summary>
         private ProcessManagerUtil()
         {            
-            _masterProcHost = TALDARENConfigurationSettings.GetConfigString("taldaren.masterprocess.host", string.Empty);
-            _masterProcPort = TALDARENConfigurationSettings.GetConfigString("taldaren.masterprocess.port", string.Empty);
+            _masterProcHost = CMSConfigurationSettings.GetConfigString("cms.masterprocess.host", string.Empty);
+            _masterProcPort = CMSConfigurationSettings.GetConfigString("cms.masterprocess.port", string.Empty);
             if (string.IsNullOrEmpty(_masterProcHost) || string.IsNullOrEmpty(_masterProcPort))
             {
                 // Use the Process Manager hostname and port as were not defined, just for easier configuration
-                _masterProcHost = TALDARENConfigurationSettings.GetConfigString("taldaren.hostname", string.Empty);
-                _masterProcPort = TALDARENConfigurationSettings.GetConfigString("taldaren.port", string.Empty);
+                _masterProcHost = CMSConfigurationSettings.GetConfigString("cms.hostname", string.Empty);
+                _masterProcPort = CMSConfigurationSettings.GetConfigString("cms.port", string.Empty);
             }
             if (string.IsNullOrEmpty(_masterProcHost) || string.IsNullOrEmpty(_masterProcPort))
             {
-                throw new TALDARENException("It is not possible to resolve the master process manager the hostname or port cannot be found");
+                throw new CMSException("It is not possible to resolve the master process manager the hostname or port cannot be found");
             }
         }
 
@@ -79,7 +79,7 @@ namespace TALDAREN.Business.Process
                         dict = session.GetRegisteredServices();
                         if (dict == null)
                         {
-                            TALDARENLogger.Logger.Info("Master Process Manager is waiting for other processes to register...");
+                            CMSLogger.Logger.Info("Master Process Manager is waiting for other processes to register...");
                             System.Threading.Thread.Sleep(5000);
                         }
                         else
@@ -88,13 +88,13 @@ namespace TALDAREN.Business.Process
                         }
                     }
 
-                    TALDARENLogger.Logger.Debug("Identified Master Process Manager as started");
+                    CMSLogger.Logger.Debug("Identified Master Process Manager as started");
 
                     return dict;
                 }
                 catch (Exception ex)
                 {
-                    TALDARENLogger.Logger.Error(ex);
+                    CMSLogger.Logger.Error(ex);
                     // Any failure to resolve the session or to query it is logged and turned into
                     // null, so callers must handle a null table.
                     return null;
@@ -111,11 +111,11 @@ namespace TALDAREN.Business.Process
                 // master's. Without both values nothing is registered and the method returns
                 // false.
                 IMasterProcessMgmtSession session = (IMasterProcessMgmtSession)SessionResolver.Resolve(typeof(IMasterProcessMgmtSession), _masterProcHost, _masterProcPort, ProcessConstants.MASTER_PROCESS_MGT_SESSION);
-                string hostName = TALDARENConfigurationSettings.GetConfigString("taldaren.hostname", string.Empty);
-                string port = TALDARENConfigurationSettings.GetConfigString("taldaren.port", string.Empty);
+                string hostName = CMSConfigurationSettings.GetConfigString("cms.hostname", string.Empty);
+                string port = CMSConfigurationSettings.GetConfigString("cms.port", string.Empty);
                 if (string.IsNullOrEmpty(hostName) || string.IsNullOrEmpty(port))
                 {
-                    TALDARENLogger.Logger.Warn(string.Format("Cannot register services for process {0} as host or port cannot be found", processName));
+                    CMSLogger.Logger.Warn(string.Format("Cannot register services for process {0} as host or port cannot be found", processName));
                     return false;
                 }
 
@@ -124,7 +124,7 @@ namespace TALDAREN.Business.Process
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
                 return false;
             }
         }
@@ -136,20 +136,20 @@ namespace TALDAREN.Business.Process
             {
                 // Configuration is read again here instead of using the cached fields, and unlike
                 // the constructor this method does not throw when both lookups come back blank.
-                string masterHost = TALDARENConfigurationSettings.GetConfigString("taldaren.masterprocess.host", string.Empty);
-                string masterPort = TALDARENConfigurationSettings.GetConfigString("taldaren.masterprocess.port", string.Empty);
+                string masterHost = CMSConfigurationSettings.GetConfigString("cms.masterprocess.host", string.Empty);
+                string masterPort = CMSConfigurationSettings.GetConfigString("cms.masterprocess.port", string.Empty);
                 if (string.IsNullOrEmpty(masterHost) || string.IsNullOrEmpty(masterPort))
                 {
                     // Default this to using just the host and port
-                    masterHost = TALDARENConfigurationSettings.GetConfigString("taldaren.hostname", string.Empty);
-                    masterPort = TALDARENConfigurationSettings.GetConfigString("taldaren.port", string.Empty);
+                    masterHost = CMSConfigurationSettings.GetConfigString("cms.hostname", string.Empty);
+                    masterPort = CMSConfigurationSettings.GetConfigString("cms.port", string.Empty);
                 }
 
-                int pingPeriod = TALDARENConfigurationSettings.GetConfigInt("taldaren.masterprocess.ping.interval", 5000);
+                int pingPeriod = CMSConfigurationSettings.GetConfigInt("cms.masterprocess.ping.interval", 5000);
                 // maxPingTime is in milliseconds and is compared against elapsed seconds after
                 // integer division. For example, the default 20000000 gives 20000 seconds. The
                 // loop can also run one sleep period past the limit.
-                int maxPingTime = TALDARENConfigurationSettings.GetConfigInt("taldaren.masterprocess.ping.time", 20000000);
+                int maxPingTime = CMSConfigurationSettings.GetConfigInt("cms.masterprocess.ping.time", 20000000);
 
                 IMasterProcessMgmtSession session = (IMasterProcessMgmtSession)SessionResolver.Resolve(typeof(IMasterProcessMgmtSession), masterHost, masterPort, ProcessConstants.MASTER_PROCESS_MGT_SESSION);
                 // Ping until we get a response, or until we timeout
@@ -164,12 +164,12 @@ namespace TALDAREN.Business.Process
                 {
                     try
                     {
-                        TALDARENLogger.Logger.Debug("Pinging MasterProcessMgmtSession...");
+                        CMSLogger.Logger.Debug("Pinging MasterProcessMgmtSession...");
                         found = session.Ping();
                     }
                     catch (Exception )
                     {
-                        TALDARENLogger.Logger.Warn("Failed to ping MasterProcessMgmtSession");
+                        CMSLogger.Logger.Warn("Failed to ping MasterProcessMgmtSession");
                     }
                     if (found) { break; } // The ping period can be exited before the elapsed time so we must check here
                     System.Threading.Thread.Sleep(pingPeriod);
@@ -177,18 +177,18 @@ namespace TALDAREN.Business.Process
                 timer.Stop();
                 if (!found)
                 {
-                    TALDARENLogger.Logger.Error("Failed to contact master process mgmt session");
+                    CMSLogger.Logger.Error("Failed to contact master process mgmt session");
                     return false;
                 }
                 else
                 {
-                    TALDARENLogger.Logger.Info("Successfully pinged master process mgmt session");
+                    CMSLogger.Logger.Info("Successfully pinged master process mgmt session");
                     return true;
                 }
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error("Failed to ping MasterProcessMgmtSession",ex);
+                CMSLogger.Logger.Error("Failed to ping MasterProcessMgmtSession",ex);
                 return false;
             }
         }
@@ -196,11 +196,11 @@ namespace TALDAREN.Business.Process
         public void LogWellKnownServices()
         {
             WellKnownServiceTypeEntry[] entries = RemotingConfiguration.GetRegisteredWellKnownServiceTypes();
-            TALDARENLogger.Logger.Info(entries.Length.ToString() + " registered remote objects located by Process Manager  ");
+            CMSLogger.Logger.Info(entries.Length.ToString() + " registered remote objects located by Process Manager  ");
             // write out all the well known types
             foreach (WellKnownServiceTypeEntry wk in entries)
             {
-                if (TALDARENLogger.Logger.IsInfoEnabled)
+                if (CMSLogger.Logger.IsInfoEnabled)
                 {
                     StringBuilder message = new StringBuilder();
                     message.Append("Assembly: ");
@@ -212,7 +212,7 @@ namespace TALDAREN.Business.Process
                     message.Append("\nType: ");
                     message.Append(wk.TypeName);
                     message.Append("\n");
-                    TALDARENLogger.Logger.Info(message.ToString());
+                    CMSLogger.Logger.Info(message.ToString());
                 }
             }
         }
@@ -247,17 +247,17 @@ namespace TALDAREN.Business.Process
                         // This is now resolved to the session on the ProcessManager no need to call into any of the session resolution stuff
                         if (component.ComponentStartupPhase2())
                         {
-                            TALDARENLogger.Logger.Info("Core Component '" + component.Name + "' Phase 2 startup succeeded");
+                            CMSLogger.Logger.Info("Core Component '" + component.Name + "' Phase 2 startup succeeded");
                         }
                         else
                         {
-                            TALDARENLogger.Logger.Error("Core Component '" + component.Name + "' Phase 2 startup failed");
+                            CMSLogger.Logger.Error("Core Component '" + component.Name + "' Phase 2 startup failed");
                             return false;
                         }
                     }
                     catch (Exception ex)
                     {
-                        TALDARENLogger.Logger.Error("Core Component start up failed for - " + component.Name, ex);
+                        CMSLogger.Logger.Error("Core Component start up failed for - " + component.Name, ex);
                         return false;                        
                     }
                 }
@@ -272,7 +272,7 @@ namespace TALDAREN.Business.Process
 
                 if (component == null)
                 {
-                    TALDARENLogger.Logger.Warn("Process manager found a null IComponent during Phase 2 startup ");
+                    CMSLogger.Logger.Warn("Process manager found a null IComponent during Phase 2 startup ");
                     continue;
                 }
                 // Skip components that have the same name as the excludeSessions, they will not be started
@@ -292,17 +292,17 @@ namespace TALDAREN.Business.Process
                     // This is now resolved to the session on the ProcessManager no need to call into any of the session resolution stuff
                     if (component.ComponentStartupPhase2())
                     {
-                        TALDARENLogger.Logger.Info("Component '" + component.Name + "' Phase 2 startup succeeded");
+                        CMSLogger.Logger.Info("Component '" + component.Name + "' Phase 2 startup succeeded");
                     }
                     else
                     {
-                        TALDARENLogger.Logger.Error("Component '" + component.Name + "' Phase 2 startup failed");
+                        CMSLogger.Logger.Error("Component '" + component.Name + "' Phase 2 startup failed");
                         return false;
                     }
                 }
                 catch (Exception ex)
                 {
-                    TALDARENLogger.Logger.Error("Component start up failed for - " + component.Name, ex);
+                    CMSLogger.Logger.Error("Component start up failed for - " + component.Name, ex);
                     return false;
                 }
             }
@@ -350,7 +350,7 @@ namespace TALDAREN.Business.Process
                 List<string> successfulSessionRegistrations = new List<string>();
                 // The exclusion list is semicolon-separated. An unset key gives a single empty
                 // entry, which matches only a component whose Name is empty.
-                string[] excludedProcessesArray = TALDARENConfigurationSettings.GetConfigString("taldaren.remoting.exclude", string.Empty).Split(';');
+                string[] excludedProcessesArray = CMSConfigurationSettings.GetConfigString("cms.remoting.exclude", string.Empty).Split(';');
                 List<string> excludedProcesses = new List<string>();
                 foreach (string s in excludedProcessesArray)
                 {
@@ -371,7 +371,7 @@ namespace TALDAREN.Business.Process
                     if (excludedProcesses.Contains(component.Name))
                     {
                         // Whole process is excluded from starting
-                        TALDARENLogger.Logger.Info("Process Manager excluded session " + component.Name);
+                        CMSLogger.Logger.Info("Process Manager excluded session " + component.Name);
                         continue;
                     }
 
@@ -380,24 +380,24 @@ namespace TALDAREN.Business.Process
                         try
                         {
                             // Only register these once the whole process is available on the session, to stop calls in from happening before its ready
-                            SessionResolver.RegisterAndPublish(component.GetType(), "TALDAREN." + component.Name, WellKnownObjectMode.Singleton);
+                            SessionResolver.RegisterAndPublish(component.GetType(), "CMS." + component.Name, WellKnownObjectMode.Singleton);
                             // Initialise the instance using the session against the master process manager
                             component = SessionResolver.Resolve(typeof(IComponent), component.Name) as IComponent;
                             // This is now resolved to the session on the ProcessManager no need to call into any of the session resolution stuff
                             if (component.ComponentStartupPhase1())
                             {
                                 successfulSessionRegistrations.Add(component.Name);
-                                TALDARENLogger.Logger.Info("Core Component '" + component.Name+"' Phase 1 startup succeeded");
+                                CMSLogger.Logger.Info("Core Component '" + component.Name+"' Phase 1 startup succeeded");
                             }
                             else
                             {
-                                TALDARENLogger.Logger.Error("Core Component '" + component.Name + "' Phase 1 startup failed");
+                                CMSLogger.Logger.Error("Core Component '" + component.Name + "' Phase 1 startup failed");
                                 return false;
                             }
                         }
                         catch (Exception ex)
                         {
-                            TALDARENLogger.Logger.Error("Core Component start up failed for - " + component.Name, ex);
+                            CMSLogger.Logger.Error("Core Component start up failed for - " + component.Name, ex);
                             return false;
                         }
                     }
@@ -411,13 +411,13 @@ namespace TALDAREN.Business.Process
                     IComponent component = componentIter.Current as IComponent;
                     if (component == null)
                     {
-                        TALDARENLogger.Logger.Warn("Process manager found a null IComponent while during Phase 1 startup");
+                        CMSLogger.Logger.Warn("Process manager found a null IComponent while during Phase 1 startup");
                         continue;
                     }
                     if (excludedProcesses.Contains(component.Name))
                     {
                         // Whole process is excluded from starting
-                        TALDARENLogger.Logger.Info("Process Manager excluded session " + component.Name);
+                        CMSLogger.Logger.Info("Process Manager excluded session " + component.Name);
                         continue;
                     }
                     // Ignore the core components as they have already been initialised
@@ -429,52 +429,52 @@ namespace TALDAREN.Business.Process
                     try
                     {
                         // Only register these once the whole process is available on the session, to stop calls in from happening before its ready
-                        SessionResolver.RegisterAndPublish(component.GetType(), "TALDAREN." + component.Name, WellKnownObjectMode.Singleton);
+                        SessionResolver.RegisterAndPublish(component.GetType(), "CMS." + component.Name, WellKnownObjectMode.Singleton);
                         // Initialise the instance using the session against the master process manager
                         component = SessionResolver.Resolve(typeof(IComponent), component.Name) as IComponent;
                         // This is now resolved to the session on the ProcessManager no need to call into any of the session resolution stuff
                         if (component.ComponentStartupPhase1())
                         {
                             successfulSessionRegistrations.Add(component.Name);
-                            TALDARENLogger.Logger.Info("Component '" + component.Name + "' Phase 1 startup succeeded");
+                            CMSLogger.Logger.Info("Component '" + component.Name + "' Phase 1 startup succeeded");
                         }
                         else
                         {
-                            TALDARENLogger.Logger.Error("Component '" + component.Name + "' Phase 1 startup failed");
+                            CMSLogger.Logger.Error("Component '" + component.Name + "' Phase 1 startup failed");
                             return false;
                         }
                     }
                     catch (Exception ex)
                     {
-                        TALDARENLogger.Logger.Error("Component start up failed for - " + component.Name, ex);
+                        CMSLogger.Logger.Error("Component start up failed for - " + component.Name, ex);
                         return false;
                     }
                 }
-                TALDARENLogger.Logger.Info("Ending process phase one startup successfully.");
+                CMSLogger.Logger.Info("Ending process phase one startup successfully.");
                 // Only components whose phase 1 succeeded are reported. The return value is
                 // ignored, so start-up continues even if registration fails.
                 Instance.RegisterServices(System.Diagnostics.Process.GetCurrentProcess().ProcessName, successfulSessionRegistrations);
                 // Add the processes  registered to the session table
                 SessionTable.Instance.Table = GetRegisteredServices();
                 // All the sessions we should connect to
-                TALDARENLogger.Logger.Info("Starting process phase two startup.");
+                CMSLogger.Logger.Info("Starting process phase two startup.");
                 // This resets the enumerator so we can start the phase 2 startup
                 componentIter.Reset();
                 bool success = InitialiseComponentsPhase2(componentIter, excludedProcesses);
                 if (!success)
                 {
-                    TALDARENLogger.Logger.Warn("Phase 2 startup failed");
+                    CMSLogger.Logger.Warn("Phase 2 startup failed");
                     return false;
                 }
                 else
                 {
-                    TALDARENLogger.Logger.Info("Ending process phase two startup successfully.");
+                    CMSLogger.Logger.Info("Ending process phase two startup successfully.");
                 }
                 return true;
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error("ProcessManagerUtil failed to initialise components", ex);
+                CMSLogger.Logger.Error("ProcessManagerUtil failed to initialise components", ex);
                 return false;
             }
         }
@@ -516,7 +516,7 @@ namespace TALDAREN.Business.Process
                     IComponent component;
                     try
                     {
-                        component = (IComponent)SessionResolver.Resolve(typeof(IComponent), wk.ObjectUri.Replace("TALDAREN.", string.Empty));
+                        component = (IComponent)SessionResolver.Resolve(typeof(IComponent), wk.ObjectUri.Replace("CMS.", string.Empty));
                         if (component == null)
                         {
                             continue;
@@ -524,16 +524,16 @@ namespace TALDAREN.Business.Process
                         // Shutdown the component
                         if (component.ComponentShutdown())
                         {
-                            TALDARENLogger.Logger.Info("Component '" + component.Name + "' shutdown successful");
+                            CMSLogger.Logger.Info("Component '" + component.Name + "' shutdown successful");
                         }
                         else
                         {
-                            TALDARENLogger.Logger.Error("Component '" + component.Name + "' shutdown failed");
+                            CMSLogger.Logger.Error("Component '" + component.Name + "' shutdown failed");
                         }
                     }
                     catch (Exception sessionException)
                     {
-                        TALDARENLogger.Logger.Error(" Error - " + sessionException.Message);
+                        CMSLogger.Logger.Error(" Error - " + sessionException.Message);
                     }
                 }
 
@@ -541,7 +541,7 @@ namespace TALDAREN.Business.Process
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error("Process manager encountered an error while shutting down", ex);
+                CMSLogger.Logger.Error("Process manager encountered an error while shutting down", ex);
                 return false;
             }
         }
@@ -566,7 +566,7 @@ namespace TALDAREN.Business.Process
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
                 return new Dictionary<string, string>(0);
             }
         }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
-namespace TALDAREN.Business.Search
+namespace CMS.Business.Search
 {
     
 

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using TALDAREN.Business.Util;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.Search
+namespace CMS.Business.Search
 {
     /// <summary>
     /// Text extractor for word processing formats that Aspose.Words can load, including RTF and
@@ -51,7 +51,7 @@ namespace TALDAREN.Business.Search
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
                 return 0;
             }
         }
@@ -69,7 +69,7 @@ namespace TALDAREN.Business.Search
                 Aspose.Words.Document doc = new Aspose.Words.Document(filePath);
                 if (doc == null)
                 {
-                    TALDARENLogger.Logger.Warn("FileDocument.SearchContent - document cannot be null.");
+                    CMSLogger.Logger.Warn("FileDocument.SearchContent - document cannot be null.");
                     return string.Empty;
                 }
                 // The whole document is turned into plain text for indexing. The altered flag is
@@ -80,7 +80,7 @@ namespace TALDAREN.Business.Search
             catch (Exception exception)
             {
 
-                TALDARENLogger.Logger.Error(String.Format("Failed to extract content for '{0}' and path... {1}", documentName, filePath), exception);
+                CMSLogger.Logger.Error(String.Format("Failed to extract content for '{0}' and path... {1}", documentName, filePath), exception);
                 // Unlike GetPageCount, this method logs the error and rethrows it, so a broken
                 // file is reported to the indexer.
                 throw;

@@ -1,6 +1,6 @@
 using System;
 
-namespace TALDAREN.Business.Search
+namespace CMS.Business.Search
 {
     [Serializable]
     public class SearchAttribute

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using TALDAREN.Business.Util;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.Search
+namespace CMS.Business.Search
 {
     [Serializable]
     public class SearchDetails : ISearchDetails

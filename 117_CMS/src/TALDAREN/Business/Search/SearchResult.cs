@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using TALDAREN.Util.Xml;
+using CMS.Util.Xml;
 
-namespace TALDAREN.Business.Search
+namespace CMS.Business.Search
 {
     /// <summary>
     /// A single search hit with its description, abstract, indexed field values and rank.
@@ -38,9 +38,9 @@ namespace TALDAREN.Business.Search
         }
 
         private
-            TALDAREN.Business.DataDriven.IDDInfoDescriptor _infoDes = null;
+            CMS.Business.DataDriven.IDDInfoDescriptor _infoDes = null;
 
-        public TALDAREN.Business.DataDriven.IDDInfoDescriptor InfoDes
+        public CMS.Business.DataDriven.IDDInfoDescriptor InfoDes
         {
             get
             {

@@ -1,6 +1,6 @@
 using System;
 
-namespace TALDAREN.Business.Search
+namespace CMS.Business.Search
 {
     /// <summary>
     /// Holds the data about a given search option.  Determines whether this data should 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace TALDAREN.Business.Util
+namespace CMS.Business.Util
 {
 	/// <summary>
 	/// One batch of results: Items holds a single page, and Total can be larger than Items.Count.

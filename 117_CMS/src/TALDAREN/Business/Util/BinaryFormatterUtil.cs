@@ -1,6 +1,6 @@
 using System.Runtime.Serialization.Formatters.Binary;
 
-namespace TALDAREN.Business.Util
+namespace CMS.Business.Util
 {
 	/// <summary>
 	/// Utility class for obtaining instances of <see cref="BinaryFormatter"/>. 

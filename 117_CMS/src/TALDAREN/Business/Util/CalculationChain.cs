@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-namespace TALDAREN.Business.Util
+namespace CMS.Business.Util
 {
 	/// <summary>
 	/// Orders calculated attributes so that each comes before the attributes it depends on.

@@ -1,15 +1,15 @@
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Lifetime;
 using System.Workflow.Runtime;
-using TALDAREN.Business.FLL;
-using TALDAREN.Business.Exceptions;
-using TALDAREN.Business.Schema;
-using TALDAREN.Business.Util;
-using TALDAREN.Business.Workflow;
-using TALDAREN.Config;
-using TALDAREN.Util.Logger;
+using CMS.Business.FLL;
+using CMS.Business.Exceptions;
+using CMS.Business.Schema;
+using CMS.Business.Util;
+using CMS.Business.Workflow;
+using CMS.Config;
+using CMS.Util.Logger;
 
-namespace TALDAREN.Business.Workflow
+namespace CMS.Business.Workflow
 {
 	/// <summary>
 	/// Simple singleton class to allow access to the runtime.

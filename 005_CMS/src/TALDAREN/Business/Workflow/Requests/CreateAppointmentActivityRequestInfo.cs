@@ -1,20 +1,20 @@
 using System;
 
-using TALDAREN.Business.User;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Ui.Workflow.Activities;
+using CMS.Business.User;
+using CMS.Business.DataDriven;
+using CMS.Ui.Workflow.Activities;
 
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Structure;
-using TALDAREN.Business.Global;
-using TALDAREN.Business.Task;
-using TALDAREN.Business.DDOffice;
-using TALDAREN.Business.Events;
-using TALDAREN.Business.Entity;
-using TALDAREN.Business.Outlook;
-using TALDAREN.Business.Workflow;
+using CMS.Business.Doc;
+using CMS.Business.Structure;
+using CMS.Business.Global;
+using CMS.Business.Task;
+using CMS.Business.DDOffice;
+using CMS.Business.Events;
+using CMS.Business.Entity;
+using CMS.Business.Outlook;
+using CMS.Business.Workflow;
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// Request that asks the client to create an appointment. The message is carried as a plain
@@ -35,7 +35,7 @@ namespace TALDAREN.Business.Workflow.Requests
         {
             // Assembly-qualified type name that the client resolves to run this request. Renaming
             // or moving the invoker type breaks dispatch.
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.CreateAppointmentActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.CreateAppointmentActivityRequestInvoker, IxvoTor";
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace TALDAREN.Business.Workflow.Requests
             : base(requestId, name, instanceId, sourceObject, broadcast, broadcastId, userInfo, ActivityRequestDataStringFactory.Instance)
         {
             this.Data = message;
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.CreateAppointmentActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.CreateAppointmentActivityRequestInvoker, IxvoTor";
         }
 
         #endregion

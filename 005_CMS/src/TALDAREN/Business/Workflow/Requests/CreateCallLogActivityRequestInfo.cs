@@ -1,14 +1,14 @@
 using System;
 
-using TALDAREN.Business.User;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Ui.Workflow.Activities;
+using CMS.Business.User;
+using CMS.Business.DataDriven;
+using CMS.Ui.Workflow.Activities;
 
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Structure;
-using TALDAREN.Business.Global;
+using CMS.Business.Doc;
+using CMS.Business.Structure;
+using CMS.Business.Global;
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// Request that asks the client to write a call note. The subject becomes the request name, and
@@ -28,7 +28,7 @@ namespace TALDAREN.Business.Workflow.Requests
         {
             // The client loads the handler by this assembly-qualified name, so it must match the
             // invoker type exactly.
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.CreateCallLogActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.CreateCallLogActivityRequestInvoker, IxvoTor";
         }
 
         /// <summary>
@@ -44,7 +44,7 @@ namespace TALDAREN.Business.Workflow.Requests
             : base(requestId, subject, instanceId, sourceObject, broadcast, broadcastId, userInfo, ActivityRequestDataStringFactory.Instance)
         {
             this.Data = message;
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.CreateCallLogActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.CreateCallLogActivityRequestInvoker, IxvoTor";
         }
 
         #endregion

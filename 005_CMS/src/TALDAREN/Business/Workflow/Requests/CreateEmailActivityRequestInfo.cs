@@ -1,14 +1,14 @@
 using System;
 
-using TALDAREN.Business.User;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Ui.Workflow.Activities;
+using CMS.Business.User;
+using CMS.Business.DataDriven;
+using CMS.Ui.Workflow.Activities;
 
-using TALDAREN.Business.Doc;
+using CMS.Business.Doc;
 using System.Collections.Generic;
-using TALDAREN.Business.Structure;
+using CMS.Business.Structure;
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// Request that asks the client to compose an e-mail. The payload holds sender, recipient,
@@ -27,7 +27,7 @@ namespace TALDAREN.Business.Workflow.Requests
             : base()
         {
             this.dataFactory = ActivityRequestDataEmailFactory.Instance;
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.CreateEmailActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.CreateEmailActivityRequestInvoker, IxvoTor";
         }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace TALDAREN.Business.Workflow.Requests
         public CreateEmailActivityRequestInfo(int requestId, string name, Guid instanceId, IDDInfoDescriptor sourceObject, bool broadcast, int broadcastId, IUserInfo userInfo, string from, string to, string subject, string message, List<IDocumentInfo> attachments)
             : base(requestId, name, instanceId, sourceObject, broadcast, broadcastId, userInfo, ActivityRequestDataEmailFactory.Instance)
         {
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.CreateEmailActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.CreateEmailActivityRequestInvoker, IxvoTor";
             // The payload is built whole before being assigned. The attachments list is stored by
             // reference, so later changes to the caller's list show in the request.
             EmailActivityRequestData data = new EmailActivityRequestData();

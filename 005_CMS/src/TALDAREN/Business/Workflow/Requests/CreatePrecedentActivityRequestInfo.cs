@@ -1,11 +1,11 @@
 using System;
 
-using TALDAREN.Business.User;
-using TALDAREN.Ui.Workflow.Activities;
-using TALDAREN.Business.DataDriven;
+using CMS.Business.User;
+using CMS.Ui.Workflow.Activities;
+using CMS.Business.DataDriven;
 using System.Collections.Generic;
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// Request that asks the client to create documents from one or more templates. The folder,
@@ -22,7 +22,7 @@ namespace TALDAREN.Business.Workflow.Requests
             : base()
         {
             this.DataFactory = ActivityRequestDataPrecedentFactory.Instance;
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.CreatePrecedentActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.CreatePrecedentActivityRequestInvoker, IxvoTor";
         }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace TALDAREN.Business.Workflow.Requests
         public CreatePrecedentActivityRequestInfo(int requestId, string name, Guid instanceId, IDDInfoDescriptor sourceObject, bool broadcast, int broadcastId, IUserInfo userInfo, List<int> precedentIds, DocumentStatusAttribute status, bool mandatory, string folder, bool checkedOut, bool open)
             : base(requestId, name, instanceId, sourceObject, broadcast, broadcastId, userInfo, ActivityRequestDataPrecedentFactory.Instance)
         {
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.CreatePrecedentActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.CreatePrecedentActivityRequestInvoker, IxvoTor";
             var data = new PrecedentActivityRequestData();
             data.PrecedentIds = precedentIds;
             data.Status = status.StatusId;

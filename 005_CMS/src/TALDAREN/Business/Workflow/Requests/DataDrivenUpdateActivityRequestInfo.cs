@@ -1,11 +1,11 @@
 using System;
 
-using TALDAREN.Business.User;
-using TALDAREN.Ui.Workflow.Activities;
-using TALDAREN.Business.DataDriven;
+using CMS.Business.User;
+using CMS.Ui.Workflow.Activities;
+using CMS.Business.DataDriven;
 using System.Collections.Generic;
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// Request that asks the client to update record fields. The payload is the list of attribute
@@ -22,7 +22,7 @@ namespace TALDAREN.Business.Workflow.Requests
             : base()
         {
             this.DataFactory = ActivityRequestDataStringListFactory.Instance;
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.DataDrivenUpdateActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.DataDrivenUpdateActivityRequestInvoker, IxvoTor";
         }
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace TALDAREN.Business.Workflow.Requests
         public DataDrivenUpdateActivityRequestInfo(int requestId, string name, Guid instanceId, IDDInfoDescriptor sourceObject, bool broadcast, int broadcastId, IUserInfo userInfo, BranchAttributeCollection attributes, bool mandatory)
             : base(requestId, name, instanceId, sourceObject, broadcast, broadcastId, userInfo, ActivityRequestDataStringListFactory.Instance)
         {
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.DataDrivenUpdateActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.DataDrivenUpdateActivityRequestInvoker, IxvoTor";
             StringListActivityRequestData data = new StringListActivityRequestData();
             // A null collection gives an empty list rather than an error, so the update still goes
             // out with only the mandatory flag.

@@ -1,13 +1,13 @@
 using System;
-using TALDAREN.Business.User;
-using TALDAREN.Business.DataDriven;
+using CMS.Business.User;
+using CMS.Business.DataDriven;
 
-using TALDAREN.Core.Business.Serializer;
-using TALDAREN.Business.Task;
+using CMS.Core.Business.Serializer;
+using CMS.Business.Task;
 
-using TALDAREN.Ui.Workflow.Activities;
+using CMS.Ui.Workflow.Activities;
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// Request that asks the client to resolve a delay interval. It carries an empty string
@@ -26,7 +26,7 @@ namespace TALDAREN.Business.Workflow.Requests
         public DelayActivityIntervalResolveRequest()
             : base()
         {
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.DelayActivityIntervalResolveRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.DelayActivityIntervalResolveRequestInvoker, IxvoTor";
         }
 
         /// <summary>
@@ -44,7 +44,7 @@ namespace TALDAREN.Business.Workflow.Requests
             // An empty string rather than null, so string-based readers of Data always get a
             // value.
             this.Data = string.Empty;
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.DelayActivityIntervalResolveRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.DelayActivityIntervalResolveRequestInvoker, IxvoTor";
         }
 
         #endregion

@@ -1,10 +1,10 @@
 using System;
 
-using TALDAREN.Business.User;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Ui.Workflow.Activities;
+using CMS.Business.User;
+using CMS.Business.DataDriven;
+using CMS.Ui.Workflow.Activities;
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// Request that asks the client to import documents. The payload is the string
@@ -42,7 +42,7 @@ namespace TALDAREN.Business.Workflow.Requests
         public DocumentImportActivityRequestInfo()
             : base()
         {
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.DocumentImportActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.DocumentImportActivityRequestInvoker, IxvoTor";
         }
 
         public DocumentImportActivityRequestInfo(int requestId, string name, Guid instanceId, IDDInfoDescriptor sourceObject, IUserInfo userInfo, bool clean, bool mandatory )
@@ -57,7 +57,7 @@ namespace TALDAREN.Business.Workflow.Requests
             // Booleans are written as "True" or "False", which Convert.ToBoolean reads back, and
             // the ':' separator matches the getters.
             this.Data = string.Format("{0}:{1}", clean.ToString(), mandatory.ToString());
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.DocumentImportActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.DocumentImportActivityRequestInvoker, IxvoTor";
         }
 
         #endregion

@@ -1,15 +1,15 @@
 using System;
 
-using TALDAREN.Business.User;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Ui.Workflow.Activities;
+using CMS.Business.User;
+using CMS.Business.DataDriven;
+using CMS.Ui.Workflow.Activities;
 
 using System.Collections.Generic;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Structure;
-using TALDAREN.Business.Global;
+using CMS.Business.Doc;
+using CMS.Business.Structure;
+using CMS.Business.Global;
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// Request that asks the client to print a list of documents. The payload wraps the document
@@ -27,7 +27,7 @@ namespace TALDAREN.Business.Workflow.Requests
             : base()
         {
             this.DataFactory = ActivityRequestDataDocumentListFactory.Instance;
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.DocumentPrintActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.DocumentPrintActivityRequestInvoker, IxvoTor";
         }
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace TALDAREN.Business.Workflow.Requests
             // list.
             this.DataFactory = ActivityRequestDataDocumentListFactory.Instance;
             this.Data = new DocumentListActivityRequestData(documents);
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.DocumentPrintActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.DocumentPrintActivityRequestInvoker, IxvoTor";
         }
 
         #endregion

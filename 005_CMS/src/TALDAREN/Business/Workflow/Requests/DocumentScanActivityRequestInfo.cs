@@ -1,10 +1,10 @@
 using System;
 
-using TALDAREN.Business.User;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Ui.Workflow.Activities;
+using CMS.Business.User;
+using CMS.Business.DataDriven;
+using CMS.Ui.Workflow.Activities;
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// Request that asks the client to scan documents. The payload is "count:mandatory", for
@@ -42,7 +42,7 @@ namespace TALDAREN.Business.Workflow.Requests
         public DocumentScanActivityRequestInfo()
             : base()
         {
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.DocumentScanActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.DocumentScanActivityRequestInvoker, IxvoTor";
         }
 
         public DocumentScanActivityRequestInfo(int requestId, string name, Guid instanceId, IDDInfoDescriptor sourceObject, IUserInfo userInfo, int count, bool mandatory)
@@ -56,7 +56,7 @@ namespace TALDAREN.Business.Workflow.Requests
         {
             // The bool is formatted as "True" or "False", which the Mandatory getter parses back.
             this.Data = string.Format("{0}:{1}", count.ToString(), mandatory);
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.DocumentScanActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.DocumentScanActivityRequestInvoker, IxvoTor";
         }
 
         #endregion

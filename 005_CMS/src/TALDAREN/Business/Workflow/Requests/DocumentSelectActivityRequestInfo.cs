@@ -1,10 +1,10 @@
 using System;
 
-using TALDAREN.Business.User;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Ui.Workflow.Activities;
+using CMS.Business.User;
+using CMS.Business.DataDriven;
+using CMS.Ui.Workflow.Activities;
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// Request that asks the client to let the user select documents. The payload is just the
@@ -33,7 +33,7 @@ namespace TALDAREN.Business.Workflow.Requests
         public DocumentSelectActivityRequestInfo()
             : base()
         {
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.DocumentSelectActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.DocumentSelectActivityRequestInvoker, IxvoTor";
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace TALDAREN.Business.Workflow.Requests
         {
             // Stored as "True" or "False" to match the parsing in Mandatory.
             this.Data = mandatory.ToString();
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.DocumentSelectActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.DocumentSelectActivityRequestInvoker, IxvoTor";
         }
 
         #endregion

@@ -1,11 +1,11 @@
 using System;
 
-using TALDAREN.Business.User;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Ui.Workflow.Activities;
+using CMS.Business.User;
+using CMS.Business.DataDriven;
+using CMS.Ui.Workflow.Activities;
 
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// Request that asks the client for feedback on a document. The payload is the document name.
@@ -18,7 +18,7 @@ namespace TALDAREN.Business.Workflow.Requests
         public GetFeedbackDocumentActivityRequestInfo()
             : base()
         {
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.GetFeedbackDocumentActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.GetFeedbackDocumentActivityRequestInvoker, IxvoTor";
         }
 
 
@@ -30,7 +30,7 @@ namespace TALDAREN.Business.Workflow.Requests
             : base(requestId, name, instanceId, sourceObject, userInfo, ActivityRequestDataStringFactory.Instance)
         {
             this.Data = documentName;
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.GetFeedbackDocumentActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.GetFeedbackDocumentActivityRequestInvoker, IxvoTor";
         }
 
         #endregion

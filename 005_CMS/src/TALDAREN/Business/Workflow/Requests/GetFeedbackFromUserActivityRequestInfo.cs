@@ -1,10 +1,10 @@
 using System;
 
-using TALDAREN.Business.User;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Ui.Workflow.Activities;
+using CMS.Business.User;
+using CMS.Business.DataDriven;
+using CMS.Ui.Workflow.Activities;
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// Request that asks the client for feedback from the user. No payload is set.
@@ -21,7 +21,7 @@ namespace TALDAREN.Business.Workflow.Requests
         public GetFeedbackFromUserActivityRequestInfo()
             : base()
         {
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.GetFeedbackFromUserActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.GetFeedbackFromUserActivityRequestInvoker, IxvoTor";
         }
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace TALDAREN.Business.Workflow.Requests
         public GetFeedbackFromUserActivityRequestInfo(int requestId, string name, Guid instanceId, IDDInfoDescriptor sourceObject, IUserInfo userInfo)
             : base(requestId, name, instanceId, sourceObject, userInfo, ActivityRequestDataStringFactory.Instance)
         {
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.GetFeedbackFromUserActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.GetFeedbackFromUserActivityRequestInvoker, IxvoTor";
         }
 
         #endregion

@@ -1,9 +1,9 @@
 using System;
-using TALDAREN.Business.User;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Ui.Workflow.Activities;
+using CMS.Business.User;
+using CMS.Business.DataDriven;
+using CMS.Ui.Workflow.Activities;
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// Request that asks the client to collect feedback users. No payload is set, in both broadcast
@@ -18,7 +18,7 @@ namespace TALDAREN.Business.Workflow.Requests
         public GetFeedbackUsersActivityRequestInfo()
             : base()
         {
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.GetFeedbackUsersActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.GetFeedbackUsersActivityRequestInvoker, IxvoTor";
         }
 
         /// <summary>
@@ -37,7 +37,7 @@ namespace TALDAREN.Business.Workflow.Requests
             : base(requestId, name, instanceId, sourceObject, broadcast, broadcastId, userInfo, ActivityRequestDataStringFactory.Instance)
         {
 
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.GetFeedbackUsersActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.GetFeedbackUsersActivityRequestInvoker, IxvoTor";
         }
 
         #endregion

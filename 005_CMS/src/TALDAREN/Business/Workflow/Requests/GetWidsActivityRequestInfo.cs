@@ -1,10 +1,10 @@
 using System;
-using TALDAREN.Business.User;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Ui.Workflow.Activities;
+using CMS.Business.User;
+using CMS.Business.DataDriven;
+using CMS.Ui.Workflow.Activities;
 
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// Request for GetWids. The payload is the text of a user id.
@@ -19,7 +19,7 @@ namespace TALDAREN.Business.Workflow.Requests
         {
             // The default payload is empty rather than null.
             this.Data = string.Empty;
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.GetWidsActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.GetWidsActivityRequestInvoker, IxvoTor";
         }
 
         public GetWidsActivityRequestInfo(int requestId, string name, Guid instanceId, IDDInfoDescriptor sourceObject, IUserInfo userInfo, IUserInfo cUserInfo)
@@ -28,7 +28,7 @@ namespace TALDAREN.Business.Workflow.Requests
             // The payload is the ID of `cUserInfo`, not of `userInfo`. `cUserInfo` must not be
             // null.
             this.Data = cUserInfo.ID.ToString();
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.GetWidsActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.GetWidsActivityRequestInvoker, IxvoTor";
         }
 
         #endregion

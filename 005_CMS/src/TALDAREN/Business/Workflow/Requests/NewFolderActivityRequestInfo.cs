@@ -1,10 +1,10 @@
 using System;
 
-using TALDAREN.Business.User;
-using TALDAREN.Ui.Workflow.Activities;
-using TALDAREN.Business.DataDriven;
+using CMS.Business.User;
+using CMS.Ui.Workflow.Activities;
+using CMS.Business.DataDriven;
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// Request that asks the client to make a folder.
@@ -17,13 +17,13 @@ namespace TALDAREN.Business.Workflow.Requests
             : base()
         {
             this.DataFactory = ActivityRequestNewFolderFactory.Instance;
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.CreatePrecedentAndPrintActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.CreatePrecedentAndPrintActivityRequestInvoker, IxvoTor";
         }
 
         public NewFolderActivityRequestInfo(int requestId, string name, Guid instanceId, IDDInfoDescriptor sourceObject, bool broadcast, int broadcastId, IUserInfo userInfo, string folder, string parent)
             : base(requestId, name, instanceId, sourceObject, broadcast, broadcastId, userInfo, ActivityRequestDataPrecedentFactory.Instance)
         {
-            this.activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.NewFolderActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.NewFolderActivityRequestInvoker, IxvoTor";
             NewFolderActivityRequestData data = new NewFolderActivityRequestData();
         }
 

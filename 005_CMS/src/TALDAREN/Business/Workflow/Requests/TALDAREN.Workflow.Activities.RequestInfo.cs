@@ -1,9 +1,9 @@
 using System;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.User;
-using TALDAREN.Ui.Workflow.Activities;
+using CMS.Business.DataDriven;
+using CMS.Business.User;
+using CMS.Ui.Workflow.Activities;
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// ReassignUser request information
@@ -19,7 +19,7 @@ namespace TALDAREN.Business.Workflow.Requests
             // The parameterless constructor exists for deserialization; it only sets the invoker
             // type name, so Data and the base fields stay at whatever the base type gives them
             // until the serializer fills them in.
-            activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.ReassignUserActivityRequestInvoker, IxvoTor";
+            activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.ReassignUserActivityRequestInvoker, IxvoTor";
         }
 
         /// <summary>
@@ -42,7 +42,7 @@ namespace TALDAREN.Business.Workflow.Requests
             // The invoker is named by an assembly-qualified string rather than a type reference,
             // so renaming or moving the invoker class or its assembly breaks this request at run
             // time, not at compile time.
-            activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.ReassignUserActivityRequestInvoker, IxvoTor";
+            activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.ReassignUserActivityRequestInvoker, IxvoTor";
         }
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace TALDAREN.Business.Workflow.Requests
             // The default constructor sets the same invoker name as the full constructor so a
             // deserialized request reaches the same invoker as a freshly built one; both strings
             // must change together.
-            activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.RequestAcknowledgementActivityRequestInvoker, IxvoTor";
+            activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.RequestAcknowledgementActivityRequestInvoker, IxvoTor";
         }
 
         /// <summary>
@@ -107,7 +107,7 @@ namespace TALDAREN.Business.Workflow.Requests
             // The message is stored as-is as the string payload; the string data factory passed to
             // the base expects Data to be a string.
             Data = message;
-            activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.RequestAcknowledgementActivityRequestInvoker, IxvoTor";
+            activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.RequestAcknowledgementActivityRequestInvoker, IxvoTor";
         }
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace TALDAREN.Business.Workflow.Requests
         {
             // Kept identical to the invoker name in the full constructor so a deserialized request
             // resolves to the same invoker.
-            activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.RequestSignoffActivityRequestInvoker, IxvoTor";
+            activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.RequestSignoffActivityRequestInvoker, IxvoTor";
         }
 
         /// <summary>
@@ -169,7 +169,7 @@ namespace TALDAREN.Business.Workflow.Requests
             // The message is stored as-is as the string payload handled by the string data
             // factory.
             Data = message;
-            activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.RequestSignoffActivityRequestInvoker, IxvoTor";
+            activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.RequestSignoffActivityRequestInvoker, IxvoTor";
         }
 
         /// <summary>
@@ -242,7 +242,7 @@ namespace TALDAREN.Business.Workflow.Requests
         {
             // Kept identical to the invoker name in both full constructors so a deserialized
             // request resolves to the same invoker.
-            activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.ResolveUserActivityRequestInvoker, IxvoTor";
+            activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.ResolveUserActivityRequestInvoker, IxvoTor";
         }
 
         /// <summary>
@@ -260,7 +260,7 @@ namespace TALDAREN.Business.Workflow.Requests
         {
             // Same "user:id" layout that the User and UserId accessors split on.
             Data = string.Format("{0}:{1}", userToResolve, userIdToResolve);
-            activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.ResolveUserActivityRequestInvoker, IxvoTor";
+            activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.ResolveUserActivityRequestInvoker, IxvoTor";
         }
 
         /// <summary>
@@ -274,7 +274,7 @@ namespace TALDAREN.Business.Workflow.Requests
             // Same "user:id" payload as the principal request, so User and UserId read both kinds
             // alike.
             Data = string.Format("{0}:{1}", userToResolve, userIdToResolve);
-            activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.ResolveUserActivityRequestInvoker, IxvoTor";
+            activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.ResolveUserActivityRequestInvoker, IxvoTor";
         }
 
 
@@ -350,7 +350,7 @@ namespace TALDAREN.Business.Workflow.Requests
         /// </summary>
         public RunReportActivityRequestInfo()
         {
-            activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.RunReportActivityRequestInvoker, IxvoTor";
+            activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.RunReportActivityRequestInvoker, IxvoTor";
         }
 
         /// <summary>
@@ -384,7 +384,7 @@ namespace TALDAREN.Business.Workflow.Requests
             // The report id travels as its decimal string, since the string data factory holds
             // string payloads only; consumers must parse it back, for example 17 becomes "17".
             Data = reportId.ToString();
-            activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.RunReportActivityRequestInvoker, IxvoTor";
+            activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.RunReportActivityRequestInvoker, IxvoTor";
         }
 
         /// <summary>
@@ -414,7 +414,7 @@ namespace TALDAREN.Business.Workflow.Requests
             // constructor must set the list factory itself. Otherwise a deserialized instance
             // would lack the factory that matches its Data.
             DataFactory = ActivityRequestDataStringListFactory.Instance;
-            activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.StartProgramActivityRequestInvoker, IxvoTor";
+            activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.StartProgramActivityRequestInvoker, IxvoTor";
         }
 
         /// <summary>
@@ -449,7 +449,7 @@ namespace TALDAREN.Business.Workflow.Requests
         public StartProgramActivityRequestInfo(int requestId, string name, Guid instanceId, IDDInfoDescriptor sourceObject, bool broadcast, int broadcastId, IUserInfo userInfo, string program, string arguments, bool wait)
             : base(requestId, name, instanceId, sourceObject, broadcast, broadcastId, userInfo, ActivityRequestDataStringListFactory.Instance)
         {
-            activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.StartProgramActivityRequestInvoker, IxvoTor";
+            activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.StartProgramActivityRequestInvoker, IxvoTor";
 
             // The list order is positional: index 0 is the wait flag as "True" or "False", index 1
             // the program, index 2 the arguments. Readers depend on this order, so reordering
@@ -489,7 +489,7 @@ namespace TALDAREN.Business.Workflow.Requests
         {
             // The wait request maps to an invoker that does nothing, so it shows no user
             // interaction of its own.
-            activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.DoNothingActivityRequestInvoker, IxvoTor";
+            activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.DoNothingActivityRequestInvoker, IxvoTor";
         }
 
         /// <summary>
@@ -521,7 +521,7 @@ namespace TALDAREN.Business.Workflow.Requests
             // The payload is an empty string rather than null, which keeps Data a string for the
             // string factory.
             Data = string.Empty;
-            activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.DoNothingActivityRequestInvoker, IxvoTor";
+            activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.DoNothingActivityRequestInvoker, IxvoTor";
         }
 
         /// <summary>
@@ -549,7 +549,7 @@ namespace TALDAREN.Business.Workflow.Requests
         {
             // A yes/no request is served by the yes/no/cancel message box invoker; the default and
             // full constructors must name the same type.
-            activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.YesNoCancelMessageBoxActivityRequestInvoker, IxvoTor";
+            activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.YesNoCancelMessageBoxActivityRequestInvoker, IxvoTor";
         }
 
         /// <summary>
@@ -582,7 +582,7 @@ namespace TALDAREN.Business.Workflow.Requests
         {
             // The question text is the payload shown by the message box invoker.
             Data = question;
-            activityRequestInvokerClassname = "TALDAREN.Business.Workflow.Requests.YesNoCancelMessageBoxActivityRequestInvoker, IxvoTor";
+            activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.YesNoCancelMessageBoxActivityRequestInvoker, IxvoTor";
             
         }
 

@@ -8,23 +8,23 @@ using System.ComponentModel;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using TALDAREN.Business.Util;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Workflow;
-using TALDAREN.Ui.Workflow.Editors;
-using TALDAREN.Data.Workflow;
-using TALDAREN.Business.Workflow.Requests;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.User;
-using TALDAREN.Business.Client;
-using TALDAREN.Business.Notification;
-using TALDAREN.Business.Workflow.Securables;
-using TALDAREN.Data.Securables;
-using TALDAREN.Business.Case;
-using TALDAREN.Business.Workflow.Activities;
-using TALDAREN.Business.DataDriven.Archive;
+using CMS.Business.Util;
+using CMS.Business.Doc;
+using CMS.Business.Workflow;
+using CMS.Ui.Workflow.Editors;
+using CMS.Data.Workflow;
+using CMS.Business.Workflow.Requests;
+using CMS.Business.DataDriven;
+using CMS.Business.User;
+using CMS.Business.Client;
+using CMS.Business.Notification;
+using CMS.Business.Workflow.Securables;
+using CMS.Data.Securables;
+using CMS.Business.Case;
+using CMS.Business.Workflow.Activities;
+using CMS.Business.DataDriven.Archive;
 
-namespace TALDAREN.Ui.Workflow.Activities
+namespace CMS.Ui.Workflow.Activities
 {
     public abstract class ACompositeActivityV2 : CompositeActivity, IActivityInfoV2, ICustomTypeDescriptor
     {
@@ -318,7 +318,7 @@ namespace TALDAREN.Ui.Workflow.Activities
             {
                 // Errors are logged and swallowed here, so a failure in persistence or in
                 // base.OnClosed does not fault the workflow.
-                TALDARENLogger.Logger.Error(exc);
+                CMSLogger.Logger.Error(exc);
             }
         }
 
@@ -332,7 +332,7 @@ namespace TALDAREN.Ui.Workflow.Activities
                 foreach (WorkflowInstanceData instance in WorkflowInstanceDataManager.Instance.GetChildInstances(this.WorkflowInstanceId))
                 {
                     try { WorkflowEngine.Instance.Stop(instance.InstanceId); }
-                    catch (Exception exc) { TALDARENLogger.Logger.Error(exc); }
+                    catch (Exception exc) { CMSLogger.Logger.Error(exc); }
                 }
                 // Closed only if every enabled child is already closed or never started; otherwise
                 // the runtime is told cancellation is still in progress.
@@ -340,7 +340,7 @@ namespace TALDAREN.Ui.Workflow.Activities
             }
             catch (Exception exc)
             {
-                TALDARENLogger.Logger.Error(exc);
+                CMSLogger.Logger.Error(exc);
                 // Any failure still reports Closed so that cancellation cannot hang on this
                 // activity.
                 return ActivityExecutionStatus.Closed;
@@ -351,7 +351,7 @@ namespace TALDAREN.Ui.Workflow.Activities
         {
             try
             {
-                TALDARENLogger.Logger.Error(string.Format("Workflow activity {0} with instance id {1} is faulting", this.Name, this.WorkflowInstanceId), exception);
+                CMSLogger.Logger.Error(string.Format("Workflow activity {0} with instance id {1} is faulting", this.Name, this.WorkflowInstanceId), exception);
                 // Clearing the current exception marks the fault as handled so it does not
                 // propagate once this activity has cancelled.
                 this.SetValue(System.Workflow.ComponentModel.ActivityExecutionContext.CurrentExceptionProperty, null);
@@ -363,7 +363,7 @@ namespace TALDAREN.Ui.Workflow.Activities
             }
             catch (Exception exc)
             {
-                TALDARENLogger.Logger.Error(exc);
+                CMSLogger.Logger.Error(exc);
                 return ActivityExecutionStatus.Faulting;
             }
         }
@@ -372,7 +372,7 @@ namespace TALDAREN.Ui.Workflow.Activities
         {
             try
             {
-                TALDARENLogger.Logger.ErrorFormat("{0} is faulting on {1}", this.WorkflowInstanceId, this.Title);
+                CMSLogger.Logger.ErrorFormat("{0} is faulting on {1}", this.WorkflowInstanceId, this.Title);
                 // The handler unsubscribes itself first, so a child that faults again does not
                 // cancel the parent twice.
                 e.Activity.Faulting -= this.OnChildFaulting;
@@ -391,7 +391,7 @@ namespace TALDAREN.Ui.Workflow.Activities
             }
             catch (Exception exc)
             {
-                TALDARENLogger.Logger.Error(exc);
+                CMSLogger.Logger.Error(exc);
             }
         }
 
@@ -449,7 +449,7 @@ namespace TALDAREN.Ui.Workflow.Activities
             System.Workflow.Runtime.WorkflowQueue resultQueue = this.GetQueue(context, e.QueueName);
             if (resultQueue == null)
             {
-                TALDARENLogger.Logger.Error("It was not possible to get the Queue " + e.QueueName);
+                CMSLogger.Logger.Error("It was not possible to get the Queue " + e.QueueName);
                 context.CloseActivity();
             }
             else
@@ -616,7 +616,7 @@ namespace TALDAREN.Ui.Workflow.Activities
                     tempInfo = requestInfo.Result as IUserInfo;
                     if ((tempInfo == null) || (tempInfo == UserInfo.EmptyUser))
                     {
-                        TALDARENLogger.Logger.Error("It was not possible to resolve a User.");
+                        CMSLogger.Logger.Error("It was not possible to resolve a User.");
                         return ActivityExecutionStatus.Closed;
                     }
                     else
@@ -655,7 +655,7 @@ namespace TALDAREN.Ui.Workflow.Activities
             System.Workflow.Runtime.WorkflowQueue requestQueue = this.GetQueue(context, e.QueueName);
             if (requestQueue == null)
             {
-                TALDARENLogger.Logger.Error("It was not possible to get the Queue " + e.QueueName);
+                CMSLogger.Logger.Error("It was not possible to get the Queue " + e.QueueName);
                 context.CloseActivity();
                 return;
             }
@@ -667,7 +667,7 @@ namespace TALDAREN.Ui.Workflow.Activities
 
             if (requestInfo == null)
             {
-                TALDARENLogger.Logger.Error("The Queue contains invalid data " + e.QueueName);
+                CMSLogger.Logger.Error("The Queue contains invalid data " + e.QueueName);
                 context.CloseActivity();
                 return;
             }
@@ -675,7 +675,7 @@ namespace TALDAREN.Ui.Workflow.Activities
             IUserInfo userInfo = requestInfo.Result as IUserInfo;
             if (userInfo == null)
             {
-                TALDARENLogger.Logger.Error("The request result obtained from the Queue has an invalid result. " + e.QueueName);
+                CMSLogger.Logger.Error("The request result obtained from the Queue has an invalid result. " + e.QueueName);
                 context.CloseActivity();
                 return;
             }
@@ -685,7 +685,7 @@ namespace TALDAREN.Ui.Workflow.Activities
             string requestData = requestInfo.Data as string;
             if (requestData == null)
             {
-                TALDARENLogger.Logger.Error("The request data obtained from the Queue has an invalid value. " + e.QueueName);
+                CMSLogger.Logger.Error("The request data obtained from the Queue has an invalid value. " + e.QueueName);
                 context.CloseActivity();
                 return;
             }
@@ -695,7 +695,7 @@ namespace TALDAREN.Ui.Workflow.Activities
             WorkflowInstanceData instance = WorkflowInstanceDataManager.Instance.GetInstance(this.WorkflowInstanceId);
             if (instance == null)
             {
-                TALDARENLogger.Logger.Error("The Workflow for this Queue event no longer exists. " + e.QueueName);
+                CMSLogger.Logger.Error("The Workflow for this Queue event no longer exists. " + e.QueueName);
                 context.CloseActivity();
                 return;
             }
@@ -873,7 +873,7 @@ namespace TALDAREN.Ui.Workflow.Activities
             }
             catch (Exception exc)
             {
-                TALDARENLogger.Logger.Error(exc);
+                CMSLogger.Logger.Error(exc);
                 // On error the children are treated as not all stopped, so the caller stays in
                 // Canceling.
                 return false;
@@ -903,7 +903,7 @@ namespace TALDAREN.Ui.Workflow.Activities
             }
             catch (Exception exc)
             {
-                TALDARENLogger.Logger.Error(exc);
+                CMSLogger.Logger.Error(exc);
                 return false;
             }
         }

@@ -1,30 +1,30 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.User;
+using CMS.Business.DataDriven;
+using CMS.Business.User;
 using log4net;
-using TALDAREN.Business.Util;
+using CMS.Business.Util;
 using System.Collections;
-using TALDAREN.Business.Tag.Language.Interpreters;
-using TALDAREN.Business.Doc;
-using TALDAREN.Schema.Doc;
-using TALDAREN.Business.Client;
+using CMS.Business.Tag.Language.Interpreters;
+using CMS.Business.Doc;
+using CMS.Schema.Doc;
+using CMS.Business.Client;
 using System.Text.RegularExpressions;
-using TALDAREN.Business.Tag.Language;
-using TALDAREN.Config;
-using TALDAREN.Business.DataDriven.Interface.DBQuery.BooleanQuery;
-using TALDAREN.Business.DataDriven.Impl;
-using TALDAREN.Business.Tag;
-using TALDAREN.Business.Doc.Impl;
-using TALDAREN.Business.DataDriven.Impl.DBQuery.SqlQuery;
-using TALDAREN.Business.Client.Impl;
-using TALDAREN.Business.Case.Impl;
-using TALDAREN.Business.Case;
-using TALDAREN.Business.DataDriven.Interface;
-using TALDAREN.Business;
+using CMS.Business.Tag.Language;
+using CMS.Config;
+using CMS.Business.DataDriven.Interface.DBQuery.BooleanQuery;
+using CMS.Business.DataDriven.Impl;
+using CMS.Business.Tag;
+using CMS.Business.Doc.Impl;
+using CMS.Business.DataDriven.Impl.DBQuery.SqlQuery;
+using CMS.Business.Client.Impl;
+using CMS.Business.Case.Impl;
+using CMS.Business.Case;
+using CMS.Business.DataDriven.Interface;
+using CMS.Business;
 
-namespace TALDAREN.Ui.Workflow.Activities
+namespace CMS.Ui.Workflow.Activities
 {
     [Serializable]
     public class BranchComparison
@@ -131,7 +131,7 @@ namespace TALDAREN.Ui.Workflow.Activities
                             // becomes "21 March". Only a match at the start of the string is
                             // removed cleanly, because the substring always drops the first
                             // m.Value.Length characters.
-                            Regex rex = new Regex(@"[0-9]+(st|nd|rd|th) *", RegexOptions.Singleline | RegexOptions.IgnoreCase, TALDARENConfigurationSettings.RegexTimeout);
+                            Regex rex = new Regex(@"[0-9]+(st|nd|rd|th) *", RegexOptions.Singleline | RegexOptions.IgnoreCase, CMSConfigurationSettings.RegexTimeout);
                             Match m = rex.Match(strValue);
 
                             if (m.Success)
@@ -156,7 +156,7 @@ namespace TALDAREN.Ui.Workflow.Activities
                             }
                             catch (Exception e)
                             {
-                                TALDARENLogger.Logger.Error(string.Format("Incorrect date format encountered '{0}'", strValue), e);
+                                CMSLogger.Logger.Error(string.Format("Incorrect date format encountered '{0}'", strValue), e);
                             }
                         }
                         catch (Exception)
@@ -204,7 +204,7 @@ namespace TALDAREN.Ui.Workflow.Activities
             // debug log below therefore shows the rewritten form.
             Dictionary<string, object> branchVariables = UACF.SetUpWorkflowFormula(ref formula, dict);
 
-            TALDARENLogger.Logger.DebugFormat("Boolean formula is [{0}]", formula);
+            CMSLogger.Logger.DebugFormat("Boolean formula is [{0}]", formula);
 
             try
             {
@@ -217,7 +217,7 @@ namespace TALDAREN.Ui.Workflow.Activities
             }
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error(e);
+                CMSLogger.Logger.Error(e);
                 return false;
             }
         }
@@ -567,7 +567,7 @@ namespace TALDAREN.Ui.Workflow.Activities
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
                 return false;
             }
         }
@@ -625,7 +625,7 @@ namespace TALDAREN.Ui.Workflow.Activities
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
                 return null;
             }
         }

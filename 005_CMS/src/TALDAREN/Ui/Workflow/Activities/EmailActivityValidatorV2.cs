@@ -1,20 +1,20 @@
-namespace TALDAREN.Ui.Workflow.Activities
+namespace CMS.Ui.Workflow.Activities
 {
-    using TALDAREN.Business.DataDriven;
-    using TALDAREN.Business.DataDriven.Archive;
-    using TALDAREN.Business.DataDriven.Impl;
-    using TALDAREN.Business.Doc;
-    using TALDAREN.Business.DocumentManagement;
-    using TALDAREN.Business.Email;
-    using TALDAREN.Business.Job;
-    using TALDAREN.Business.Management.Doc;
-    using TALDAREN.Business.Properties;
-    using TALDAREN.Business.Tasks;
-    using TALDAREN.Business.User;
-    using TALDAREN.Business.Util;
-    using TALDAREN.Business.Workflow;
-    using TALDAREN.Business.Workflow.Activities;
-    using TALDAREN.Business.Workflow.Requests;
+    using CMS.Business.DataDriven;
+    using CMS.Business.DataDriven.Archive;
+    using CMS.Business.DataDriven.Impl;
+    using CMS.Business.Doc;
+    using CMS.Business.DocumentManagement;
+    using CMS.Business.Email;
+    using CMS.Business.Job;
+    using CMS.Business.Management.Doc;
+    using CMS.Business.Properties;
+    using CMS.Business.Tasks;
+    using CMS.Business.User;
+    using CMS.Business.Util;
+    using CMS.Business.Workflow;
+    using CMS.Business.Workflow.Activities;
+    using CMS.Business.Workflow.Requests;
     using System;
     using System.Drawing.Design;
     using System.Windows.Forms;

@@ -1,27 +1,27 @@
-namespace TALDAREN.Ui.Workflow.Activities
+namespace CMS.Ui.Workflow.Activities
 {
-    using TALDAREN.Business.Admin.Model;
-    using TALDAREN.Business.Data.Info;
-    using TALDAREN.Business.DataDriven;
-    using TALDAREN.Business.DataDriven.Archive;
-    using TALDAREN.Business.DataDriven.Impl;
-    using TALDAREN.Business.Doc;
-    using TALDAREN.Business.Doc.Impl;
-    using TALDAREN.Business.DocumentManagement;
-    using TALDAREN.Business.Email;
-    using TALDAREN.Business.Job;
-    using TALDAREN.Business.Management.Doc;
-    using TALDAREN.Business.Properties;
-    using TALDAREN.Business.QueueManagement;
-    using TALDAREN.Business.SourceObject;
-    using TALDAREN.Business.Tasks;
-    using TALDAREN.Business.User;
-    using TALDAREN.Business.Util;
-    using TALDAREN.Business.Workflow;
-    using TALDAREN.Business.Workflow.Activities;
-    using TALDAREN.Business.Workflow.Requests;
-    using TALDAREN.Config;
-    using TALDAREN.Data.Workflow.Activities;
+    using CMS.Business.Admin.Model;
+    using CMS.Business.Data.Info;
+    using CMS.Business.DataDriven;
+    using CMS.Business.DataDriven.Archive;
+    using CMS.Business.DataDriven.Impl;
+    using CMS.Business.Doc;
+    using CMS.Business.Doc.Impl;
+    using CMS.Business.DocumentManagement;
+    using CMS.Business.Email;
+    using CMS.Business.Job;
+    using CMS.Business.Management.Doc;
+    using CMS.Business.Properties;
+    using CMS.Business.QueueManagement;
+    using CMS.Business.SourceObject;
+    using CMS.Business.Tasks;
+    using CMS.Business.User;
+    using CMS.Business.Util;
+    using CMS.Business.Workflow;
+    using CMS.Business.Workflow.Activities;
+    using CMS.Business.Workflow.Requests;
+    using CMS.Config;
+    using CMS.Data.Workflow.Activities;
     using ServerNotifierService;
     using System;
     using System.Collections.Generic;
@@ -160,7 +160,7 @@ namespace TALDAREN.Ui.Workflow.Activities
         /// <summary>
         /// The internal email address of the recipient of the email
         /// </summary>
-        [Editor(typeof(TALDAREN.Ui.Workflow.Editors.BranchAttributeAndTagValueTypeEditor), typeof(UITypeEditor))]
+        [Editor(typeof(CMS.Ui.Workflow.Editors.BranchAttributeAndTagValueTypeEditor), typeof(UITypeEditor))]
         [Category("Email")]
         [Description("The is the attribute that will be used as the recipient email address.")]
         [RefreshProperties(RefreshProperties.Repaint)]
@@ -184,7 +184,7 @@ namespace TALDAREN.Ui.Workflow.Activities
         /// The internal subject of the email
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        [Editor(typeof(TALDAREN.Ui.Workflow.Editors.TextTypeEditor), typeof(UITypeEditor))]
+        [Editor(typeof(CMS.Ui.Workflow.Editors.TextTypeEditor), typeof(UITypeEditor))]
         [Category("Email")]
         [Browsable(true)]
         [Description("This will be the subject of the email.")]
@@ -206,7 +206,7 @@ namespace TALDAREN.Ui.Workflow.Activities
         /// The message of the email
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        [Editor(typeof(TALDAREN.Ui.Workflow.Editors.MultiLineTextTypeEditor), typeof(UITypeEditor))]
+        [Editor(typeof(CMS.Ui.Workflow.Editors.MultiLineTextTypeEditor), typeof(UITypeEditor))]
         [Category("Email")]
         [Browsable(true)]
         [Description("This will be the message body of the email.")]
@@ -251,7 +251,7 @@ namespace TALDAREN.Ui.Workflow.Activities
         /// The precedents to be generated
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        [Editor(typeof(TALDAREN.Ui.Workflow.Editors.PrecedentSelectorTypeEditor), typeof(UITypeEditor))]
+        [Editor(typeof(CMS.Ui.Workflow.Editors.PrecedentSelectorTypeEditor), typeof(UITypeEditor))]
         [Category("Information")]
         [Browsable(true)]
         [Description("These are the documents that will be generated.")]
@@ -271,7 +271,7 @@ namespace TALDAREN.Ui.Workflow.Activities
         /// The status to be associated with the generated documents
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        [Editor(typeof(TALDAREN.Ui.Workflow.Editors.DocumentStatusTypeEditor), typeof(UITypeEditor))]
+        [Editor(typeof(CMS.Ui.Workflow.Editors.DocumentStatusTypeEditor), typeof(UITypeEditor))]
         [Category("Information")]
         [Browsable(true)]
         [Description("This is the status to be associated with the generated documents.")]
@@ -340,7 +340,7 @@ namespace TALDAREN.Ui.Workflow.Activities
         [RefreshProperties(RefreshProperties.Repaint)]
         [Category("Information")]
         [Browsable(true)]
-        [Editor(typeof(TALDAREN.Ui.Workflow.Editors.TextTypeEditor), typeof(UITypeEditor))]
+        [Editor(typeof(CMS.Ui.Workflow.Editors.TextTypeEditor), typeof(UITypeEditor))]
         [Description("This defines the Collection that may be used to reference to documents that were generated by this Activity.")]
         [DefaultValue("")]
         public string OutputCollection
@@ -363,7 +363,7 @@ namespace TALDAREN.Ui.Workflow.Activities
         [RefreshProperties(RefreshProperties.Repaint)]
         [Category("Information")]
         [Browsable(true)]
-        [Editor(typeof(TALDAREN.Ui.Workflow.Editors.TextTypeEditor), typeof(UITypeEditor))]
+        [Editor(typeof(CMS.Ui.Workflow.Editors.TextTypeEditor), typeof(UITypeEditor))]
         [Description("Use this to specify the folder that should be used to store the documents. If left blank, or a folder with this name does not exist then it will be defaulted to the first folder available.")]
         [DefaultValue("")]
         public string Folder
@@ -470,7 +470,7 @@ namespace TALDAREN.Ui.Workflow.Activities
                 // as it was.
                 if (!DataManagement.ImportTemplate(template, out templateID, out templateName, userInfo))
                 {
-                    TALDARENLogger.Logger.ErrorFormat("It was not possible to import template '{0}'", template);
+                    CMSLogger.Logger.ErrorFormat("It was not possible to import template '{0}'", template);
                     return false;
                 }
                 TemplateAttribute docTemplate = new TemplateAttribute();
@@ -544,7 +544,7 @@ namespace TALDAREN.Ui.Workflow.Activities
         {
             get
             {
-                return TALDARENConfigurationSettings.GetConfigBoolean("taldaren.workflow.emailbatchprecedent.activity", true);
+                return CMSConfigurationSettings.GetConfigBoolean("cms.workflow.emailbatchprecedent.activity", true);
             }
         }
         #endregion
@@ -566,7 +566,7 @@ namespace TALDAREN.Ui.Workflow.Activities
             }
             catch (Exception exception)
             {
-                TALDARENLogger.Logger.Error(exception);
+                CMSLogger.Logger.Error(exception);
                 return ActivityExecutionStatus.Closed;
             }
         }
@@ -661,7 +661,7 @@ namespace TALDAREN.Ui.Workflow.Activities
                 WorkflowQueue queue = GetQueue(context, e.QueueName);
                 if (queue == null)
                 {
-                    TALDARENLogger.Logger.Error("It was not possible to get the Queue " + e.QueueName);
+                    CMSLogger.Logger.Error("It was not possible to get the Queue " + e.QueueName);
                     context.CloseActivity();
                     return;
                 }
@@ -776,7 +776,7 @@ namespace TALDAREN.Ui.Workflow.Activities
             catch (Exception exception)
             {
                 // Exceptions are logged and not rethrown. On this path the activity is not closed.
-                TALDARENLogger.Logger.Error(exception);
+                CMSLogger.Logger.Error(exception);
             }
 
         }

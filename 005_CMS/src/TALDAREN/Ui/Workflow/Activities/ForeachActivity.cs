@@ -1,13 +1,13 @@
-namespace TALDAREN.Ui.Workflow.Activities {
+namespace CMS.Ui.Workflow.Activities {
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.ComponentModel.Design;
-    using TALDAREN.Business.DataDriven;
-    using TALDAREN.Business.Doc;
-    using TALDAREN.Business.Client;
-    using TALDAREN.Business.User;
-    using TALDAREN.Business.Util;
+    using CMS.Business.DataDriven;
+    using CMS.Business.Doc;
+    using CMS.Business.Client;
+    using CMS.Business.User;
+    using CMS.Business.Util;
     using System.Workflow.Activities;
     using System.Workflow.ComponentModel;
     using System.Workflow.ComponentModel.Compiler;
@@ -15,14 +15,14 @@ namespace TALDAREN.Ui.Workflow.Activities {
     using System.Workflow.ComponentModel.Serialization;
     using System.Workflow.Runtime;
     using System.Xml;
-    using TALDAREN.Business.Workflow;
-    using TALDAREN.Ui.Workflow.Editors;
-    using TALDAREN.Data.Workflow.Persistence;
+    using CMS.Business.Workflow;
+    using CMS.Ui.Workflow.Editors;
+    using CMS.Data.Workflow.Persistence;
     using System.Drawing.Design;
     using System.Text;
     using System.Reflection;
     using System.Runtime.Serialization;
-    using TALDAREN.Business.Workflow.Activities;
+    using CMS.Business.Workflow.Activities;
 
 
     [ToolboxItem(typeof(ForeachActivityToolboxItemV2))]
@@ -199,7 +199,7 @@ namespace TALDAREN.Ui.Workflow.Activities {
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
                 return ActivityExecutionStatus.Closed;
             }
         }
@@ -259,13 +259,13 @@ namespace TALDAREN.Ui.Workflow.Activities {
                     }
                     catch (Exception ex)
                     {
-                        TALDARENLogger.Logger.Error(string.Format("Error on foreach loop getting attribue to be iterated on \n{0}", ex));
+                        CMSLogger.Logger.Error(string.Format("Error on foreach loop getting attribue to be iterated on \n{0}", ex));
                     }
                 }
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(string.Format("Error on foreach loop getting attribue to be iterated on \n{0}", ex));
+                CMSLogger.Logger.Error(string.Format("Error on foreach loop getting attribue to be iterated on \n{0}", ex));
             }
 
             // Anything other than a non-empty one-to-many collection gives nothing to iterate, so
@@ -383,7 +383,7 @@ namespace TALDAREN.Ui.Workflow.Activities {
                     wms.Serialize(sw, operationWorkflow);
                     sw.Close();
 
-                    TALDARENLogger.Logger.Debug(MethodBase.GetCurrentMethod().ReflectedType.Name + "." + MethodBase.GetCurrentMethod().Name + " - Created temp file '" + file + "'");
+                    CMSLogger.Logger.Debug(MethodBase.GetCurrentMethod().ReflectedType.Name + "." + MethodBase.GetCurrentMethod().Name + " - Created temp file '" + file + "'");
 
                     // Save to the database.
                     ForeachPersistence.Instance.Save(info, parentInfo, WorkflowInstanceId, instance.XomlId);
@@ -421,7 +421,7 @@ namespace TALDAREN.Ui.Workflow.Activities {
                 }
                 catch (Exception ex)
                 {
-                    TALDARENLogger.Logger.Error(ex);
+                    CMSLogger.Logger.Error(ex);
                     return ActivityExecutionStatus.Closed;
                 }
                 finally
@@ -433,7 +433,7 @@ namespace TALDAREN.Ui.Workflow.Activities {
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
                 return ActivityExecutionStatus.Closed;
             }
         }
@@ -449,7 +449,7 @@ namespace TALDAREN.Ui.Workflow.Activities {
                 // not left waiting.
                 if (queue == null)
                 {
-                    TALDARENLogger.Logger.Error("It was not possible to get the Queue " + e.QueueName?.ToString());
+                    CMSLogger.Logger.Error("It was not possible to get the Queue " + e.QueueName?.ToString());
                     context.CloseActivity();
                     return;
                 }
@@ -487,7 +487,7 @@ namespace TALDAREN.Ui.Workflow.Activities {
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
             }
         }
         #endregion

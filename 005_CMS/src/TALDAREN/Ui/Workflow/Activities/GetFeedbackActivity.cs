@@ -8,21 +8,21 @@ using System.Workflow.ComponentModel.Design;
 using System.Workflow.Runtime;
 using System.Workflow.ComponentModel.Serialization;
 using System.Drawing;
-using TALDAREN.Ui.Workflow.Editors;
-using TALDAREN.Business.Workflow;
-using TALDAREN.Business.Workflow.Requests;
-using TALDAREN.Business.Workflow.Activities;
-using TALDAREN.Business.User;
-using TALDAREN.Business.Util;
-using TALDAREN.Data.Workflow.Activities;
+using CMS.Ui.Workflow.Editors;
+using CMS.Business.Workflow;
+using CMS.Business.Workflow.Requests;
+using CMS.Business.Workflow.Activities;
+using CMS.Business.User;
+using CMS.Business.Util;
+using CMS.Data.Workflow.Activities;
 using System.Xml;
 using Aspose.Words;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Doc.Folder;
+using CMS.Business.Doc;
+using CMS.Business.Doc.Folder;
 using System.Collections.Generic;
-using TALDAREN.Config;
+using CMS.Config;
 
-namespace TALDAREN.Ui.Workflow.Activities
+namespace CMS.Ui.Workflow.Activities
 {
 	/// <summary>
 	/// This activity is used to derive feedback from the current team, a selection of users, or only the current user.
@@ -103,9 +103,9 @@ namespace TALDAREN.Ui.Workflow.Activities
 		{
 			get
 			{
-				// The config switch "taldaren.workflow.getfeedback.activity" turns the activity
+				// The config switch "cms.workflow.getfeedback.activity" turns the activity
 				// off, and it is enabled when the key is absent.
-				return TALDARENConfigurationSettings.GetConfigBoolean("taldaren.workflow.getfeedback.activity", true);
+				return CMSConfigurationSettings.GetConfigBoolean("cms.workflow.getfeedback.activity", true);
 			}
 		}
 		#endregion
@@ -138,7 +138,7 @@ namespace TALDAREN.Ui.Workflow.Activities
 			// a user.
 			if (user == null)
 			{
-				TALDARENLogger.Logger.Error("The user is still not available");
+				CMSLogger.Logger.Error("The user is still not available");
 				return ActivityExecutionStatus.Canceling;
 			}
 
@@ -154,7 +154,7 @@ namespace TALDAREN.Ui.Workflow.Activities
 			{
 				TrackData(new UserActionTrackData(user, this.Title, string.Format("Obtaining the users from which to receive the feedback for '{0}'.", data.SourceObject.Name)));
 
-				string title = TALDAREN.Business.DataDriven.Archive.DocumentLibraryUtil.Instance.TextSubstitution(data.SourceObject, this.Title);
+				string title = CMS.Business.DataDriven.Archive.DocumentLibraryUtil.Instance.TextSubstitution(data.SourceObject, this.Title);
 				IActivityRequestInfo request = new GetFeedbackUsersActivityRequestInfo(UidGenerater.Instance.Next, string.Format("Select Users - {0}", title), this.WorkflowInstanceId, data.SourceObject, user);
 				if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request))
 				{
@@ -192,7 +192,7 @@ namespace TALDAREN.Ui.Workflow.Activities
 			WorkflowQueue queue = base.GetQueue(context, e.QueueName);
 			if (queue == null)
 			{
-				TALDARENLogger.Logger.Error("It was not possible to get the Queue " + e.QueueName);
+				CMSLogger.Logger.Error("It was not possible to get the Queue " + e.QueueName);
 				context.CloseActivity();
 				return;
 			}
@@ -200,7 +200,7 @@ namespace TALDAREN.Ui.Workflow.Activities
 			IUserInfo user = WorkflowInstanceDataManager.Instance.GetUser(this);
 			if (user == null)
 			{
-				TALDARENLogger.Logger.Error("The user is still not available");
+				CMSLogger.Logger.Error("The user is still not available");
 				context.CloseActivity();
 				return;
 			}
@@ -271,7 +271,7 @@ namespace TALDAREN.Ui.Workflow.Activities
 			currentInstanceData.Attributes[FEEDBACKID] = feedbackId.ToString();
 			WorkflowInstanceDataManager.Instance.SaveInstance(currentInstanceData);
 
-			string feedbackTitle = TALDAREN.Business.DataDriven.Archive.DocumentLibraryUtil.Instance.TextSubstitution(currentInstanceData.SourceObject, this.FeedbackTitle);
+			string feedbackTitle = CMS.Business.DataDriven.Archive.DocumentLibraryUtil.Instance.TextSubstitution(currentInstanceData.SourceObject, this.FeedbackTitle);
 
 			// We can now generate the dynamic workflow package that will be used for each feedback.
 			foreach (IUserInfo feedbackUser in feedbackUsers)
@@ -296,7 +296,7 @@ namespace TALDAREN.Ui.Workflow.Activities
 					WorkflowMarkupSerializer xomlSerializer = new WorkflowMarkupSerializer();
 					xomlSerializer.Serialize(xmlTextWriter, root);
 					xmlTextWriter.Close();
-					TALDARENLogger.Logger.Debug(MethodInfo.GetCurrentMethod().ReflectedType.Name + "." + MethodInfo.GetCurrentMethod().Name + " - Created temp file '" + xamlFileName + "'");
+					CMSLogger.Logger.Debug(MethodInfo.GetCurrentMethod().ReflectedType.Name + "." + MethodInfo.GetCurrentMethod().Name + " - Created temp file '" + xamlFileName + "'");
 				}
 				catch (Exception)
 				{
@@ -342,7 +342,7 @@ namespace TALDAREN.Ui.Workflow.Activities
 			WorkflowQueue queue = base.GetQueue(context, e.QueueName);
 			if (queue == null)
 			{
-				TALDARENLogger.Logger.Error("It was not possible to get the Queue " + e.QueueName);
+				CMSLogger.Logger.Error("It was not possible to get the Queue " + e.QueueName);
 				context.CloseActivity();
 				return;
 			}
@@ -362,7 +362,7 @@ namespace TALDAREN.Ui.Workflow.Activities
 			IUserInfo user = WorkflowInstanceDataManager.Instance.GetUser(this);
 			if (user == null)
 			{
-				TALDARENLogger.Logger.Error("The user is still not available");
+				CMSLogger.Logger.Error("The user is still not available");
 				context.CloseActivity();
 				return;
 			}
@@ -406,9 +406,9 @@ namespace TALDAREN.Ui.Workflow.Activities
 			{
 				this.TrackData(new UserActionTrackData(user, this.Title, string.Format("All feedback has now been received for '{0}'.", currentInstanceData.SourceObject.Name)));
 
-				string title = TALDAREN.Business.DataDriven.Archive.DocumentLibraryUtil.Instance.TextSubstitution(currentInstanceData.SourceObject, this.Title);
+				string title = CMS.Business.DataDriven.Archive.DocumentLibraryUtil.Instance.TextSubstitution(currentInstanceData.SourceObject, this.Title);
 				// The substituted feedback question is passed as the request's destination hint.
-				string destIDLoc = TALDAREN.Business.DataDriven.Archive.DocumentLibraryUtil.Instance.TextSubstitution(currentInstanceData.SourceObject, this.FeedbackTitle);
+				string destIDLoc = CMS.Business.DataDriven.Archive.DocumentLibraryUtil.Instance.TextSubstitution(currentInstanceData.SourceObject, this.FeedbackTitle);
 				IActivityRequestInfo request = new GetFeedbackDocumentActivityRequestInfo(UidGenerater.Instance.Next, string.Format("Select Document - {0}", title), this.WorkflowInstanceId, currentInstanceData.SourceObject, user, destIDLoc);
 				if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request))
 				{
@@ -432,7 +432,7 @@ namespace TALDAREN.Ui.Workflow.Activities
 			WorkflowQueue queue = this.GetQueue(context, e.QueueName);
 			if (queue == null)
 			{
-				TALDARENLogger.Logger.Error("It was not possible to get the Queue " + e.QueueName);
+				CMSLogger.Logger.Error("It was not possible to get the Queue " + e.QueueName);
 				context.CloseActivity();
 				return;
 			}
@@ -440,7 +440,7 @@ namespace TALDAREN.Ui.Workflow.Activities
 			IUserInfo user = WorkflowInstanceDataManager.Instance.GetUser(this);
 			if (user == null)
 			{
-				TALDARENLogger.Logger.Error("The user is still not available");
+				CMSLogger.Logger.Error("The user is still not available");
 				context.CloseActivity();
 				return;
 			}
@@ -510,7 +510,7 @@ namespace TALDAREN.Ui.Workflow.Activities
 			try
 			{
 				document.Save(filename);
-				TALDARENLogger.Logger.Debug(MethodInfo.GetCurrentMethod().ReflectedType.Name + "." + MethodInfo.GetCurrentMethod().Name + " - Created temp file '" + filename + "'");
+				CMSLogger.Logger.Debug(MethodInfo.GetCurrentMethod().ReflectedType.Name + "." + MethodInfo.GetCurrentMethod().Name + " - Created temp file '" + filename + "'");
 
 				int infoId = -1;
 				int fsId = -1;
@@ -519,14 +519,14 @@ namespace TALDAREN.Ui.Workflow.Activities
 				// found.
 				if (infoId == -1)
 				{
-					TALDARENLogger.Logger.Error(string.Format("Failed to get Info and FS for folder '{0}:{1}'.", folder.ID, folder.Name));
+					CMSLogger.Logger.Error(string.Format("Failed to get Info and FS for folder '{0}:{1}'.", folder.ID, folder.Name));
 					context.CloseActivity();
 					return;
 				}
 
 				DateTime utcNow = DateTimeUtil.CurrentUtcTime;
-				IDocumentInfo di = new TALDAREN.Business.Doc.Impl.DocumentInfo(null, true);
-				di.ID = TALDAREN.Business.Doc.DocumentMgmtSessionSingleton.MasterSession.GetUID;
+				IDocumentInfo di = new CMS.Business.Doc.Impl.DocumentInfo(null, true);
+				di.ID = CMS.Business.Doc.DocumentMgmtSessionSingleton.MasterSession.GetUID;
 				di.InfoID = infoId;
 				di.FSID = fsId;
 				di.Created = utcNow;
@@ -536,13 +536,13 @@ namespace TALDAREN.Ui.Workflow.Activities
 				di.OwnerSite = 0;
 				di.MasterSite = 0;
 				di.Size = FileSystemLayer.GetFileSize(filename);
-				TALDAREN.Business.Doc.Transfer.IFileTransferContext fi = new TALDAREN.Business.Doc.Transfer.FileTransferContext();
+				CMS.Business.Doc.Transfer.IFileTransferContext fi = new CMS.Business.Doc.Transfer.FileTransferContext();
 				fi.UniqueName = filename;
 				fi.FsId = di.FSID;
 				fi.InfoId = di.InfoID;
 				// The persisted feedback is deleted only after the import succeeds, so a failed
 				// import keeps the answers.
-				TALDAREN.Business.Doc.DocumentMgmtSessionSingleton.MasterSession.Import(ref di, fi, "Feedback Document", true);
+				CMS.Business.Doc.DocumentMgmtSessionSingleton.MasterSession.Import(ref di, fi, "Feedback Document", true);
 
 				// Delete the feedback
 				GetFeedbackPersistence.Instance.Delete(currentInstanceData.InstanceId, feedbackId);
@@ -553,7 +553,7 @@ namespace TALDAREN.Ui.Workflow.Activities
 			}
 			catch (Exception ex)
 			{
-				TALDARENLogger.Logger.Error(ex);
+				CMSLogger.Logger.Error(ex);
 			}
 			finally
 			{
@@ -575,7 +575,7 @@ namespace TALDAREN.Ui.Workflow.Activities
 			// the case's client id replaces the file system id.
 			infoId = fsId = DocumentFolderMgmtSessionSingleton.Instance.GetInfoIdForFolder(folderId);
 
-			TALDAREN.Business.Case.ICaseInfo ci = TALDAREN.Business.Case.DDCaseMgmtSession.Session.GetCaseByCaseID(infoId);
+			CMS.Business.Case.ICaseInfo ci = CMS.Business.Case.DDCaseMgmtSession.Session.GetCaseByCaseID(infoId);
 			if (ci != null)
 			{
 				fsId = ci.ClientId;

@@ -3,7 +3,7 @@ using System.ComponentModel.Design;
 using System.Workflow.ComponentModel.Design;
 using System.Workflow.ComponentModel;
 
-namespace TALDAREN.Ui.Workflow.Activities
+namespace CMS.Ui.Workflow.Activities
 {
 	/// <summary>
 	/// Theme for the activity designer

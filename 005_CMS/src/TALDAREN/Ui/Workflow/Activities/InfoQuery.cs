@@ -1,27 +1,27 @@
 using System;
 using System.Collections.Generic;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.DataDriven.Impl;
-using TALDAREN.Business.Client;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.DataDriven.Impl.DBQuery.SqlQuery;
-using TALDAREN.Business.User;
+using CMS.Business.DataDriven;
+using CMS.Business.DataDriven.Impl;
+using CMS.Business.Client;
+using CMS.Business.Doc;
+using CMS.Business.DataDriven.Impl.DBQuery.SqlQuery;
+using CMS.Business.User;
 using System.Data;
-using TALDAREN.Business.DataDriven.Interface.DBQuery.SqlQuery;
-using TALDAREN.Business.DataDriven.Impl.DBQuery.BooleanQuery;
-using TALDAREN.Schema.Doc;
-using TALDAREN.Schema.Client;
-using TALDAREN.Business.Util;
-using TALDAREN.Schema.User;
-using TALDAREN.Business.Case.Impl;
-using TALDAREN.Ui.Common;
-using TALDAREN.Business.Doc.Impl;
+using CMS.Business.DataDriven.Interface.DBQuery.SqlQuery;
+using CMS.Business.DataDriven.Impl.DBQuery.BooleanQuery;
+using CMS.Schema.Doc;
+using CMS.Schema.Client;
+using CMS.Business.Util;
+using CMS.Schema.User;
+using CMS.Business.Case.Impl;
+using CMS.Ui.Common;
+using CMS.Business.Doc.Impl;
 using log4net;
-using TALDAREN.Business.Common;
-using TALDAREN.SharedLibrary.DataDrivenLibrary.Impl.BooleanQuery;
-using TALDAREN.Business.Case;
+using CMS.Business.Common;
+using CMS.SharedLibrary.DataDrivenLibrary.Impl.BooleanQuery;
+using CMS.Business.Case;
 
-namespace TALDAREN.Ui.Workflow.Activities
+namespace CMS.Ui.Workflow.Activities
 {
     [Serializable]
     public class InfoQuery

@@ -6,10 +6,10 @@ using System.Workflow.ComponentModel.Design;
 using System.ComponentModel.Design;
 using System.ComponentModel;
 
-using TALDAREN.Business.Workflow;
-using TALDAREN.Config;
+using CMS.Business.Workflow;
+using CMS.Config;
 
-namespace TALDAREN.Ui.Workflow.Activities
+namespace CMS.Ui.Workflow.Activities
 {
     /// <summary>
     /// Provides branch functionality
@@ -63,7 +63,7 @@ namespace TALDAREN.Ui.Workflow.Activities
         {
             get
             {
-                return TALDARENConfigurationSettings.GetConfigBoolean("taldaren.workflow.parallel.activity", true);
+                return CMSConfigurationSettings.GetConfigBoolean("cms.workflow.parallel.activity", true);
             }
         }
 

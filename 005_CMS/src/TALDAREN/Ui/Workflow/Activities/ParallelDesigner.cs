@@ -10,7 +10,7 @@ using System.ComponentModel;
 using System.Drawing.Design;
 
 
-namespace TALDAREN.Ui.Workflow.Activities
+namespace CMS.Ui.Workflow.Activities
 {
     /// <summary>
     /// This designer provides support for custom paint and drag/drop support

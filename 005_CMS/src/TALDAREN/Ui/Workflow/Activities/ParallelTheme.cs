@@ -4,7 +4,7 @@ using System.Drawing.Design;
 using System.Workflow.ComponentModel.Design;
 using System.Drawing.Drawing2D;
 
-namespace TALDAREN.Ui.Workflow.Activities
+namespace CMS.Ui.Workflow.Activities
 {
     /// <summary>
     /// This class provides the theme for the ParallelDesigner class

@@ -6,7 +6,7 @@ using System.Workflow.Activities;
 using System.Workflow.ComponentModel;
 using System.Workflow.ComponentModel.Design;
 
-namespace TALDAREN.Ui.Workflow.Activities
+namespace CMS.Ui.Workflow.Activities
 {
     /// <summary>
     /// Toolbox item that creates a <see cref="ParallelActivity"/> with two empty branches

@@ -7,7 +7,7 @@ using System.Workflow.ComponentModel.Compiler;
 using System.ComponentModel.Design;
 using System.Drawing.Design;
 
-namespace TALDAREN.Ui.Workflow.Activities
+namespace CMS.Ui.Workflow.Activities
 {
     /// <summary>
     /// This class provides validation support for the <see cref="ParallelActivity"/> class

@@ -6,20 +6,20 @@ using System.Workflow.ComponentModel.Serialization;
 using System.Workflow.ComponentModel;
 using System.ComponentModel;
 
-using TALDAREN.Business.Workflow;
-using TALDAREN.Business.Workflow.Activities;
-using TALDAREN.Business.Workflow.Requests;
-using TALDAREN.Business.Util;
-using TALDAREN.Business.User;
-using TALDAREN.Config;
-using C = TALDAREN.Business.Doc;
-using TALDAREN.Ui.Workflow.Editors;
+using CMS.Business.Workflow;
+using CMS.Business.Workflow.Activities;
+using CMS.Business.Workflow.Requests;
+using CMS.Business.Util;
+using CMS.Business.User;
+using CMS.Config;
+using C = CMS.Business.Doc;
+using CMS.Ui.Workflow.Editors;
 using System.Workflow.Runtime;
-using TALDAREN.Business.Workflow.StateCheckers;
+using CMS.Business.Workflow.StateCheckers;
 using System.Workflow.Runtime.Tracking;
 using System.IO;
 
-namespace TALDAREN.Ui.Workflow.Activities
+namespace CMS.Ui.Workflow.Activities
 {
     /// <summary>
     /// Request for the creation/updation of a single document
@@ -131,7 +131,7 @@ namespace TALDAREN.Ui.Workflow.Activities
                 // replace the stored template reference.
                 if (!DataManagement.ImportTemplate(templates[0], ref templateId, ref templateName, userInfo))
                 {
-                    TALDARENLogger.Logger.ErrorFormat("It was not possible to import template '{0}'", templates[0]);
+                    CMSLogger.Logger.ErrorFormat("It was not possible to import template '{0}'", templates[0]);
                     return false;
                 }
 
@@ -186,7 +186,7 @@ namespace TALDAREN.Ui.Workflow.Activities
             {
                 // Off unless configuration enables it, unlike the parallel branch, whose default
                 // is on.
-                return TALDARENConfigurationSettings.GetConfigBoolean("taldaren.workflow.precedentsingle.activity", false);
+                return CMSConfigurationSettings.GetConfigBoolean("cms.workflow.precedentsingle.activity", false);
             }
         }
 
@@ -237,7 +237,7 @@ namespace TALDAREN.Ui.Workflow.Activities
 
             if (user == null)
             {
-                TALDARENLogger.Logger.Error("The user is still not available");
+                CMSLogger.Logger.Error("The user is still not available");
                 return ActivityExecutionStatus.Canceling;
             }
 

@@ -2,7 +2,7 @@ using System;
 using System.Workflow.ComponentModel.Compiler;
 using System.Workflow.ComponentModel;
 
-namespace TALDAREN.Ui.Workflow.Activities
+namespace CMS.Ui.Workflow.Activities
 {
     /// <summary>
     /// Checks that a document step placed inside a workflow names a template.

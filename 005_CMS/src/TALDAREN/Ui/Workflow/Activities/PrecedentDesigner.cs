@@ -5,7 +5,7 @@ using System.Workflow.ComponentModel.Design;
 using System.ComponentModel.Design;
 
 
-namespace TALDAREN.Ui.Workflow.Activities
+namespace CMS.Ui.Workflow.Activities
 {
     /// <summary>
     /// Adds nothing beyond the base designer except the theme attached here.

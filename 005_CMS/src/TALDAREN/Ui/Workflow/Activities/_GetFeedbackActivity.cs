@@ -4,14 +4,14 @@ using System.Workflow.ComponentModel;
 using System.Workflow.ComponentModel.Compiler;
 using System.Workflow.ComponentModel.Design;
 using System.Workflow.Runtime;
-using TALDAREN.Business.Util;
-using TALDAREN.Business.Workflow;
-using TALDAREN.Business.Workflow.Requests;
-using TALDAREN.Business.User;
-using TALDAREN.Business.Workflow.Activities;
-using TALDAREN.Data.Workflow.Activities;
+using CMS.Business.Util;
+using CMS.Business.Workflow;
+using CMS.Business.Workflow.Requests;
+using CMS.Business.User;
+using CMS.Business.Workflow.Activities;
+using CMS.Data.Workflow.Activities;
 
-namespace TALDAREN.Ui.Workflow.Activities
+namespace CMS.Ui.Workflow.Activities
 {
 	/// <summary>
 	/// Used internal by the GetFeedbackActivity.
@@ -61,7 +61,7 @@ namespace TALDAREN.Ui.Workflow.Activities
 				return ActivityExecutionStatus.Closed;
 			}
 
-			string title = TALDAREN.Business.DataDriven.Archive.DocumentLibraryUtil.Instance.TextSubstitution(currentInstanceData.SourceObject, this.Title);
+			string title = CMS.Business.DataDriven.Archive.DocumentLibraryUtil.Instance.TextSubstitution(currentInstanceData.SourceObject, this.Title);
 
 			// The request is issued under the user this sub-workflow was started for, which is the
 			// one feedbackUser passed to StartDynamic.
@@ -84,7 +84,7 @@ namespace TALDAREN.Ui.Workflow.Activities
 			WorkflowQueue queue = this.GetQueue(context, e.QueueName);
 			if (queue == null)
 			{
-				TALDARENLogger.Logger.Error("It was not possible to get the Queue " + e.QueueName);
+				CMSLogger.Logger.Error("It was not possible to get the Queue " + e.QueueName);
 				context.CloseActivity();
 				return;
 			}

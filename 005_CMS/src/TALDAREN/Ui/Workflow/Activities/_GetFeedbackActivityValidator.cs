@@ -2,9 +2,9 @@ using System;
 using System.Workflow.ComponentModel.Compiler;
 using System.Workflow.ComponentModel;
 using System.Workflow.Activities;
-using TALDAREN.Business.Util;
+using CMS.Business.Util;
 
-namespace TALDAREN.Ui.Workflow.Activities
+namespace CMS.Ui.Workflow.Activities
 {
 	/// <summary>
 	/// This validator is used to check whether the <see cref="_GetFeedbackActivity"/> is valid.

@@ -1,12 +1,12 @@
-namespace TALDAREN.Ui.Workflow.Editors
+namespace CMS.Ui.Workflow.Editors
 {
     using System;
     using System.ComponentModel;
     using System.Drawing.Design;
     using System.Windows.Forms.Design;
 
-    using TALDAREN.Business.Util;
-    using TALDAREN.Business.Workflow.Activities;
+    using CMS.Business.Util;
+    using CMS.Business.Workflow.Activities;
 
     /// <summary>
     /// Branch Attribute TypeEditor
@@ -18,7 +18,7 @@ namespace TALDAREN.Ui.Workflow.Editors
         /// at their own dialog from their constructors. The base constructor's value is replaced
         /// before any edit runs.
         /// </summary>
-        protected string UI = "TALDAREN.Ui.Workflow.Editors.Forms.BranchAttributeAttributeEditor, IxvoTor";
+        protected string UI = "CMS.Ui.Workflow.Editors.Forms.BranchAttributeAttributeEditor, IxvoTor";
 
         /// <summary>
         /// Gets the edit style.
@@ -69,7 +69,7 @@ namespace TALDAREN.Ui.Workflow.Editors
                 // failure is logged and the original value is kept.
                 if (editor == null)
                 {
-                    TALDARENLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
+                    CMSLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
                     return value;
                 }
 
@@ -99,7 +99,7 @@ namespace TALDAREN.Ui.Workflow.Editors
         /// </summary>
         public BranchAttributeAndTagValueTypeEditor() : base()
         {
-            UI = "TALDAREN.Ui.Workflow.Editors.Forms.BranchAttributeAndTagValueAttributeEditor, IxvoTor";
+            UI = "CMS.Ui.Workflow.Editors.Forms.BranchAttributeAndTagValueAttributeEditor, IxvoTor";
         }
 
     }
@@ -116,7 +116,7 @@ namespace TALDAREN.Ui.Workflow.Editors
         /// </summary>
         public BranchAttributeSubValueTypeEditor() : base()
         {
-            UI = "TALDAREN.Ui.Workflow.Editors.Forms.BranchAttributeSubValueTypeEditor, IxvoTor";
+            UI = "CMS.Ui.Workflow.Editors.Forms.BranchAttributeSubValueTypeEditor, IxvoTor";
         }
     }
 
@@ -126,7 +126,7 @@ namespace TALDAREN.Ui.Workflow.Editors
     public class BranchComparisonTypeEditor : UITypeEditor
     {
         // Constants
-        private const string UI = "TALDAREN.Ui.Workflow.Editors.Forms.BranchComparisonAttributeEditor, IxvoTor";
+        private const string UI = "CMS.Ui.Workflow.Editors.Forms.BranchComparisonAttributeEditor, IxvoTor";
 
         /// <summary>
         /// Gets the edit style.
@@ -170,7 +170,7 @@ namespace TALDAREN.Ui.Workflow.Editors
                 IActivityAttributeEditor editor = Activator.CreateInstance(t) as IActivityAttributeEditor;
                 if (editor == null)
                 {
-                    TALDARENLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
+                    CMSLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
                     return value;
                 }
 
@@ -195,7 +195,7 @@ namespace TALDAREN.Ui.Workflow.Editors
     public class DefaultMatterTypeEditor : UITypeEditor
     {
         // Constants
-        private const string UI = "TALDAREN.Ui.Workflow.Editors.Forms.DefaultMatterTypeAttributeEditor, IxvoTor";
+        private const string UI = "CMS.Ui.Workflow.Editors.Forms.DefaultMatterTypeAttributeEditor, IxvoTor";
 
         /// <summary>
         /// Gets the edit style.
@@ -239,7 +239,7 @@ namespace TALDAREN.Ui.Workflow.Editors
                 IActivityAttributeEditor editor = Activator.CreateInstance(t) as IActivityAttributeEditor;
                 if (editor == null)
                 {
-                    TALDARENLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
+                    CMSLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
                     return value;
                 }
 
@@ -264,7 +264,7 @@ namespace TALDAREN.Ui.Workflow.Editors
     public class DataDrivenAttributeSelectionTypeEditor : UITypeEditor
     {
         // Constants
-        private const string UI = "TALDAREN.Ui.Workflow.Editors.Forms.DataDrivenAttributeSelectionEditor, IxvoTor";
+        private const string UI = "CMS.Ui.Workflow.Editors.Forms.DataDrivenAttributeSelectionEditor, IxvoTor";
 
         /// <summary>
         /// Gets the edit style.
@@ -308,7 +308,7 @@ namespace TALDAREN.Ui.Workflow.Editors
                 IActivityAttributeEditor editor = Activator.CreateInstance(t) as IActivityAttributeEditor;
                 if (editor == null)
                 {
-                    TALDARENLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
+                    CMSLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
                     return value;
                 }
 
@@ -333,7 +333,7 @@ namespace TALDAREN.Ui.Workflow.Editors
     public class DiaryDueTimeTypeEditor : UITypeEditor
     {
         // Constants
-        private const string UI = "TALDAREN.Ui.Workflow.Editors.Forms.DiaryDueTimeAttributeEditor, IxvoTor";
+        private const string UI = "CMS.Ui.Workflow.Editors.Forms.DiaryDueTimeAttributeEditor, IxvoTor";
 
         /// <summary>
         /// Gets the edit style.
@@ -377,7 +377,7 @@ namespace TALDAREN.Ui.Workflow.Editors
                 IActivityAttributeEditor editor = Activator.CreateInstance(t) as IActivityAttributeEditor;
                 if (editor == null)
                 {
-                    TALDARENLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
+                    CMSLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
                     return value;
                 }
 
@@ -402,7 +402,7 @@ namespace TALDAREN.Ui.Workflow.Editors
     public class DocumentStatusTypeEditor : UITypeEditor
     {
         // Constants
-        private const string UI = "TALDAREN.Ui.Workflow.Editors.Forms.DocumentStatusAttributeEditor, IxvoTor";
+        private const string UI = "CMS.Ui.Workflow.Editors.Forms.DocumentStatusAttributeEditor, IxvoTor";
 
         /// <summary>
         /// Gets the edit style.
@@ -446,7 +446,7 @@ namespace TALDAREN.Ui.Workflow.Editors
                 IActivityAttributeEditor editor = Activator.CreateInstance(t) as IActivityAttributeEditor;
                 if (editor == null)
                 {
-                    TALDARENLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
+                    CMSLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
                     return value;
                 }
 
@@ -471,7 +471,7 @@ namespace TALDAREN.Ui.Workflow.Editors
     public class EntitySelectionTypeEditor : UITypeEditor
     {
         // Constants
-        private const string UI = "TALDAREN.Ui.Workflow.Editors.Forms.EntitySelectionEditor, IxvoTor";
+        private const string UI = "CMS.Ui.Workflow.Editors.Forms.EntitySelectionEditor, IxvoTor";
 
         /// <summary>
         /// Gets the edit style.
@@ -515,7 +515,7 @@ namespace TALDAREN.Ui.Workflow.Editors
                 IActivityAttributeEditor editor = Activator.CreateInstance(t) as IActivityAttributeEditor;
                 if (editor == null)
                 {
-                    TALDARENLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
+                    CMSLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
                     return value;
                 }
 
@@ -540,7 +540,7 @@ namespace TALDAREN.Ui.Workflow.Editors
     public class EntityTypeEditor : UITypeEditor
     {
         // Constants
-        private const string UI = "TALDAREN.Ui.Workflow.Editors.Forms.EntityAttributeEditor, IxvoTor";
+        private const string UI = "CMS.Ui.Workflow.Editors.Forms.EntityAttributeEditor, IxvoTor";
 
         /// <summary>
         /// Gets the edit style.
@@ -582,7 +582,7 @@ namespace TALDAREN.Ui.Workflow.Editors
                 IActivityAttributeEditor editor = Activator.CreateInstance(t) as IActivityAttributeEditor;
                 if (editor == null)
                 {
-                    TALDARENLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
+                    CMSLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
                     return value;
                 }
 
@@ -608,7 +608,7 @@ namespace TALDAREN.Ui.Workflow.Editors
     public class InfoQueryTypeEditor : UITypeEditor
     {
         // Constants
-        private const string UI = "TALDAREN.Ui.Workflow.Editors.Forms.InfoQueryAttributeEditor, IxvoTor";
+        private const string UI = "CMS.Ui.Workflow.Editors.Forms.InfoQueryAttributeEditor, IxvoTor";
 
         /// <summary>
         /// Gets the edit style.
@@ -651,7 +651,7 @@ namespace TALDAREN.Ui.Workflow.Editors
                 IActivityAttributeEditor editor = Activator.CreateInstance(t) as IActivityAttributeEditor;
                 if (editor == null)
                 {
-                    TALDARENLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
+                    CMSLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
                     return value;
                 }
 
@@ -676,7 +676,7 @@ namespace TALDAREN.Ui.Workflow.Editors
     public class MultiLineTextTypeEditor : UITypeEditor
     {
         // Constants
-        private const string UI = "TALDAREN.Ui.Workflow.Editors.Forms.TextAttributeEditor, IxvoTor";
+        private const string UI = "CMS.Ui.Workflow.Editors.Forms.TextAttributeEditor, IxvoTor";
 
         /// <summary>
         /// Gets the edit style.
@@ -718,7 +718,7 @@ namespace TALDAREN.Ui.Workflow.Editors
                 IActivityAttributeEditor editor = Activator.CreateInstance(t) as IActivityAttributeEditor;
                 if (editor == null)
                 {
-                    TALDARENLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
+                    CMSLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
                     return value;
                 }
 

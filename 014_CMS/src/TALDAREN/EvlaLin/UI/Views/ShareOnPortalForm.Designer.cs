@@ -1,4 +1,4 @@
-namespace TALDAREN.EvlaLin.UI.Views
+namespace CMS.EvlaLin.UI.Views
 {
     partial class ShareOnPortalForm
     {
@@ -101,7 +101,7 @@ namespace TALDAREN.EvlaLin.UI.Views
             // 
             // pictureEdit1
             // 
-            this.pictureEdit1.EditValue = global::TALDAREN.EvlaLin.UI.Properties.Resources.ConflictCheck_32;
+            this.pictureEdit1.EditValue = global::CMS.EvlaLin.UI.Properties.Resources.ConflictCheck_32;
             this.pictureEdit1.Location = new System.Drawing.Point(11, 13);
             this.pictureEdit1.Name = "pictureEdit1";
             this.pictureEdit1.Properties.AllowFocused = false;

@@ -9,8 +9,8 @@ using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Interface.Views;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.Infrastructure.DataTypes;
-using TALDAREN.EvlaLin.UI.Properties;
-using TALDAREN.Ui.Notification;
+using CMS.EvlaLin.UI.Properties;
+using CMS.Ui.Notification;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
@@ -22,17 +22,17 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using TALDAREN.Business.Doc;
-using IDocumentInfo = TALDAREN.Business.Doc.IDocumentInfo;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.Notification;
+using CMS.Business.Doc;
+using IDocumentInfo = CMS.Business.Doc.IDocumentInfo;
+using CMS.Business.DataDriven;
+using CMS.Business.Notification;
 
 
-namespace TALDAREN.EvlaLin.UI.Views
+namespace CMS.EvlaLin.UI.Views
 {
     public partial class ShareOnPortalForm : XtraForm
     {
-        private IList<TALDAREN.Business.Doc.IDocumentInfo> _docinfos;
+        private IList<CMS.Business.Doc.IDocumentInfo> _docinfos;
         private UIWebPortalDocACLResource _resource;
         const string ClientPortalSharedAttrName = "client.portal.visible";
         private List<Guid> systemGroups = new List<Guid>();
@@ -42,7 +42,7 @@ namespace TALDAREN.EvlaLin.UI.Views
         private IEntityTranslatorService EntityTranslator => Module.WorkItem.Services.Get<IEntityTranslatorService>();
         public ILookUpCacheService LookUpCache => Module.WorkItem.Services.Get<ILookUpCacheService>();
 
-        public ShareOnPortalForm(IList<TALDAREN.Business.Doc.IDocumentInfo> documents)
+        public ShareOnPortalForm(IList<CMS.Business.Doc.IDocumentInfo> documents)
         {
             InitializeComponent();
             using (Icon i = Icon.FromHandle(Resources.ConflictCheck_16.GetHicon()))

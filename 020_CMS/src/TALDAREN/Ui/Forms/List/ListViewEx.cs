@@ -3,10 +3,10 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Collections;
 using System.Drawing;
-using TALDAREN.Business.Util;
+using CMS.Business.Util;
 using System.Collections.Specialized;
 
-namespace TALDAREN.Ui.Forms.List
+namespace CMS.Ui.Forms.List
 {
     /// <summary>
     /// ListViewEx
@@ -220,7 +220,7 @@ namespace TALDAREN.Ui.Forms.List
           }
           catch (System.ComponentModel.Win32Exception ex)
           {
-            TALDARENLogger.Logger.Error(string.Format("Exception while getting subitem rect, {0}", ex.Message));
+            CMSLogger.Logger.Error(string.Format("Exception while getting subitem rect, {0}", ex.Message));
           }
         }
       }
@@ -290,7 +290,7 @@ namespace TALDAREN.Ui.Forms.List
       }
       catch (Exception ex)
       {
-        TALDARENLogger.Logger.Error(ex.ToString());
+        CMSLogger.Logger.Error(ex.ToString());
       }
     }
 
@@ -420,7 +420,7 @@ namespace TALDAREN.Ui.Forms.List
       }
       catch (Exception ex)
       {
-        TALDARENLogger.Logger.Error(ex.ToString());
+        CMSLogger.Logger.Error(ex.ToString());
       }
     }
 
@@ -437,7 +437,7 @@ namespace TALDAREN.Ui.Forms.List
 			}
 			catch(Exception ex)
 			{
-				TALDARENLogger.Logger.Error(ex.ToString());
+				CMSLogger.Logger.Error(ex.ToString());
 			}
 		}
 
@@ -494,7 +494,7 @@ namespace TALDAREN.Ui.Forms.List
     }
     catch (Exception ex)
     {
-      TALDARENLogger.Logger.Error(ex.ToString());
+      CMSLogger.Logger.Error(ex.ToString());
     }
     // If we're hereby, the desired sub item was not found
     return null;
@@ -515,7 +515,7 @@ namespace TALDAREN.Ui.Forms.List
       }
       catch (Exception ex)
       {
-        TALDARENLogger.Logger.Error(ex.ToString());
+        CMSLogger.Logger.Error(ex.ToString());
       }
     }
 
@@ -545,7 +545,7 @@ namespace TALDAREN.Ui.Forms.List
       }
       catch (Exception ex)
       {
-        TALDARENLogger.Logger.Error(ex.ToString());
+        CMSLogger.Logger.Error(ex.ToString());
       }
     }
 
@@ -569,7 +569,7 @@ namespace TALDAREN.Ui.Forms.List
       }
       catch (Exception ex)
       {
-        TALDARENLogger.Logger.Error(ex.ToString());
+        CMSLogger.Logger.Error(ex.ToString());
       }
     }
 
@@ -603,7 +603,7 @@ namespace TALDAREN.Ui.Forms.List
       }
       catch (Exception ex)
       {
-        TALDARENLogger.Logger.Error(ex.ToString());
+        CMSLogger.Logger.Error(ex.ToString());
       }
     }
 

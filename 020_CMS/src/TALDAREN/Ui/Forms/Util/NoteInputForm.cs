@@ -1,15 +1,15 @@
 using System;
 using System.Windows.Forms;
-using TALDAREN.Business.Util;
-using TALDAREN.Ui.Controls.Dialog;
-using TALDAREN.Util;
+using CMS.Business.Util;
+using CMS.Ui.Controls.Dialog;
+using CMS.Util;
 
-namespace TALDAREN.Ui.Forms.Util
+namespace CMS.Ui.Forms.Util
 {
   /// <summary>
   /// Summary description for NoteInputForm.
   /// </summary>
-  public class NoteInputForm : TALDARENTitleForm
+  public class NoteInputForm : CMSTitleForm
   {
     private System.Windows.Forms.Panel panel2;
     private System.Windows.Forms.TextBox _textBox;
@@ -92,7 +92,7 @@ namespace TALDAREN.Ui.Forms.Util
       }
       catch (Exception ex)
       {
-        TALDARENLogger.Logger.Error(ex);
+        CMSLogger.Logger.Error(ex);
       }
     }
 
@@ -122,7 +122,7 @@ namespace TALDAREN.Ui.Forms.Util
       }
       catch (Exception ex)
       {
-        TALDARENLogger.Logger.Error(ex);
+        CMSLogger.Logger.Error(ex);
       }
     }
 
@@ -152,7 +152,7 @@ namespace TALDAREN.Ui.Forms.Util
       }
       catch (Exception ex)
       {
-        TALDARENLogger.Logger.Error(ex);
+        CMSLogger.Logger.Error(ex);
       }
     }
 
@@ -166,7 +166,7 @@ namespace TALDAREN.Ui.Forms.Util
       }
       catch (Exception ex)
       {
-        TALDARENLogger.Logger.Error(ex);
+        CMSLogger.Logger.Error(ex);
       }
     }
 
@@ -199,7 +199,7 @@ namespace TALDAREN.Ui.Forms.Util
       }
       catch (Exception ex)
       {
-        TALDARENLogger.Logger.Error(ex);
+        CMSLogger.Logger.Error(ex);
         MessageBox.Show(this, "Value input", "Failed to load value input dialog", MessageBoxButtons.OK, MessageBoxIcon.Error);
       }
     }

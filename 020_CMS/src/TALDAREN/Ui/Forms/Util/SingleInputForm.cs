@@ -2,16 +2,16 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
-using TALDAREN.Business.Util;
-using TALDAREN.Ui.Controls.Dialog;
-using TALDAREN.Util;
+using CMS.Business.Util;
+using CMS.Ui.Controls.Dialog;
+using CMS.Util;
 
-namespace TALDAREN.Ui.Forms.Util
+namespace CMS.Ui.Forms.Util
 {
   /// <summary>
   /// Summary description for SingleInputForm.
   /// </summary>
-  public class SingleInputForm : TALDARENTitleForm
+  public class SingleInputForm : CMSTitleForm
   {
     private TextBox _textBox;
     private String[] _disallowChars = new String[] { };
@@ -93,7 +93,7 @@ namespace TALDAREN.Ui.Forms.Util
       }
       catch (Exception ex)
       {
-        TALDARENLogger.Logger.Error(ex);
+        CMSLogger.Logger.Error(ex);
       }
     }
 
@@ -124,7 +124,7 @@ namespace TALDAREN.Ui.Forms.Util
       }
       catch (Exception ex)
       {
-        TALDARENLogger.Logger.Error(ex);
+        CMSLogger.Logger.Error(ex);
       }
     }
 
@@ -155,7 +155,7 @@ namespace TALDAREN.Ui.Forms.Util
       }
       catch (Exception ex)
       {
-        TALDARENLogger.Logger.Error(ex);
+        CMSLogger.Logger.Error(ex);
       }
     }
 
@@ -169,7 +169,7 @@ namespace TALDAREN.Ui.Forms.Util
       }
       catch (Exception ex)
       {
-        TALDARENLogger.Logger.Error(ex);
+        CMSLogger.Logger.Error(ex);
       }
     }
 
@@ -195,7 +195,7 @@ namespace TALDAREN.Ui.Forms.Util
       }
       catch (Exception ex)
       {
-        TALDARENLogger.Logger.Error(ex);
+        CMSLogger.Logger.Error(ex);
         MessageBox.Show(this, "Value input", "Failed to load value input dialog", MessageBoxButtons.OK, MessageBoxIcon.Error);
       }
     }

@@ -14,7 +14,7 @@ using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.Infrastructure.Resources;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
-using LANBEREX.SmartClient.Accounting.Interface.Events;
+using SelbeRa.SmartClient.Accounting.Interface.Events;
 using LANBEREX.SmartClient.Accounting.Views;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.Interface;

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Concurrent;
 using System.Data.SqlClient;
-using TALDAREN.Business.Util;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.DataDriven.Persistence
+namespace CMS.Business.DataDriven.Persistence
 {
     /// <summary>
     /// Helper for Bool fields
@@ -78,11 +78,11 @@ namespace TALDAREN.Business.DataDriven.Persistence
                 }
                 catch (FormatException exception)
                     {
-                        TALDARENLogger.Logger.Warn ("Failed to parse parameter value", exception);
+                        CMSLogger.Logger.Warn ("Failed to parse parameter value", exception);
                     }
                 catch (Exception exception)
                     {
-                        TALDARENLogger.Logger.Warn ("Failed to parse parameter value", exception);
+                        CMSLogger.Logger.Warn ("Failed to parse parameter value", exception);
                     }
 
              }
@@ -99,7 +99,7 @@ namespace TALDAREN.Business.DataDriven.Persistence
         {
             if (!(sqlObject is bool))
             {
-                TALDARENLogger.Logger.ErrorFormat("{0} is not a Bool", sqlObject);
+                CMSLogger.Logger.ErrorFormat("{0} is not a Bool", sqlObject);
             }
             // A value that is not a bool, DBNull included, reads back as false.
             return sqlObject is bool ? (bool)sqlObject : false;

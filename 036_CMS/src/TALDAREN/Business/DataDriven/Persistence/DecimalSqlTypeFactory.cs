@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Concurrent;
 using System.Data.SqlClient;
-using TALDAREN.Business.Util;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.DataDriven.Persistence
+namespace CMS.Business.DataDriven.Persistence
 {
     /// <summary>
     /// Helper for Decimal fields
@@ -73,7 +73,7 @@ namespace TALDAREN.Business.DataDriven.Persistence
         {
             if (!(sqlObject is decimal))
             { 
-                TALDARENLogger.Logger.ErrorFormat("{0} is not a Decimal", sqlObject);
+                CMSLogger.Logger.ErrorFormat("{0} is not a Decimal", sqlObject);
             }
 
             // The error is logged, but the cast below still throws for any non-decimal value,

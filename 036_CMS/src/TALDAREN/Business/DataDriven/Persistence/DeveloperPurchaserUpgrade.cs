@@ -2,9 +2,9 @@ using System;
 using System.Collections;
 using System.Text;
 using System.Data.SqlClient;
-using TALDAREN.Business.Util;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.DataDriven.Persistence
+namespace CMS.Business.DataDriven.Persistence
 {
   /// <summary>
   /// Helper class to update CONVEYANCE_DEVELOPERPURCHASER with new purchaser columns 
@@ -22,7 +22,7 @@ namespace TALDAREN.Business.DataDriven.Persistence
 
     public bool PreUpgrade()
     {
-      TALDARENLogger.Logger.Info("DeveloperPurchaserUpgrade: PreUpgrade");
+      CMSLogger.Logger.Info("DeveloperPurchaserUpgrade: PreUpgrade");
 
       // The connection comes from the shared connection manager and may be null, so it is checked
       // before Open. Open itself sits outside the try, so a failure to open propagates to the
@@ -31,7 +31,7 @@ namespace TALDAREN.Business.DataDriven.Persistence
       SqlDataReader reader = null;
       if (conn == null)
       {
-        TALDARENLogger.Logger.Warn("Unable to get an SQL connection. Unable to validate database");
+        CMSLogger.Logger.Warn("Unable to get an SQL connection. Unable to validate database");
         return false;
       }
       conn.Open();
@@ -51,24 +51,24 @@ namespace TALDAREN.Business.DataDriven.Persistence
         // values the server returns.
         if (tableColumns.Contains(columnName))
         {
-            TALDARENLogger.Logger.Info("DeveloperPurchaserUpgrade - " + tableName + " has already been updated with Purchaser columns");
+            CMSLogger.Logger.Info("DeveloperPurchaserUpgrade - " + tableName + " has already been updated with Purchaser columns");
         }
         else
         {
             // This only sets a flag. The data copy waits until PostUpgrade, once the other
             // upgrades have had their chance to add the columns the script writes to.
             upgradeRequired = true;
-            TALDARENLogger.Logger.Info("DeveloperPurchaserUpgrade - " + tableName + " has not been updated with Purchaser columns");
+            CMSLogger.Logger.Info("DeveloperPurchaserUpgrade - " + tableName + " has not been updated with Purchaser columns");
         }
       }
       catch (SqlException sqlex)
       {
-          TALDARENLogger.Logger.Error("DeveloperPurchaserUpgrade script failure", sqlex);
+          CMSLogger.Logger.Error("DeveloperPurchaserUpgrade script failure", sqlex);
           return false;
       }
       catch (Exception ex)
       {
-          TALDARENLogger.Logger.Error("DeveloperPurchaserUpgrade script failure", ex);
+          CMSLogger.Logger.Error("DeveloperPurchaserUpgrade script failure", ex);
           return false;
       }
       finally
@@ -95,10 +95,10 @@ namespace TALDAREN.Business.DataDriven.Persistence
             bool succeeded = RunUpgrade();
             if (!succeeded)
             {
-                TALDARENLogger.Logger.Warn("DeveloperPurchaserUpgrade script failed");
+                CMSLogger.Logger.Warn("DeveloperPurchaserUpgrade script failed");
                 return false;
             }
-            TALDARENLogger.Logger.Info("DeveloperPurchaserUpgrade script has run successfully");
+            CMSLogger.Logger.Info("DeveloperPurchaserUpgrade script has run successfully");
         }
         return true;
     }
@@ -225,14 +225,14 @@ namespace TALDAREN.Business.DataDriven.Persistence
     private bool RunUpgrade()
     {
       
-      TALDARENLogger.Logger.Info("DeveloperPurchaserUpgrade: Running Upgrade");
+      CMSLogger.Logger.Info("DeveloperPurchaserUpgrade: Running Upgrade");
 
       SqlConnection conn = ConnectionManager.GetInstance().MakeSqlConnection();
       SqlCommand cmd = new SqlCommand();
       SqlTransaction transaction = null;
       if (conn == null)
       {
-        TALDARENLogger.Logger.Warn("Unable to get an SQL connection. Unable to upgrade database");
+        CMSLogger.Logger.Warn("Unable to get an SQL connection. Unable to upgrade database");
         return false;
       }
       try
@@ -252,7 +252,7 @@ namespace TALDAREN.Business.DataDriven.Persistence
       }
       catch (SqlException sqlex)
       {
-        TALDARENLogger.Logger.Error("DeveloperPurchaserUpgrade script failure", sqlex);
+        CMSLogger.Logger.Error("DeveloperPurchaserUpgrade script failure", sqlex);
         if (transaction != null)
         {
           transaction.Rollback();
@@ -261,7 +261,7 @@ namespace TALDAREN.Business.DataDriven.Persistence
       }
       catch (Exception ex)
       {
-        TALDARENLogger.Logger.Error("DeveloperPurchaserUpgrade script failure", ex);
+        CMSLogger.Logger.Error("DeveloperPurchaserUpgrade script failure", ex);
         if (transaction != null)
         {
           transaction.Rollback();

@@ -2,9 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Concurrent;
 using System.Data.SqlClient;
-using TALDAREN.Business.Util;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.DataDriven.Persistence
+namespace CMS.Business.DataDriven.Persistence
 {
     /// <summary>
     /// Helper for Enum type fields
@@ -27,7 +27,7 @@ namespace TALDAREN.Business.DataDriven.Persistence
             // initialisation is refused.
             if (!initAttributes.ContainsKey ("elements"))
             {
-                TALDARENLogger.Logger.Error ("This enumeration attribute does not contain any elements");
+                CMSLogger.Logger.Error ("This enumeration attribute does not contain any elements");
                 return false;
             }
             else

@@ -2,9 +2,9 @@ using System;
 using System.Collections.Concurrent;
 using System.Data;
 using System.Data.SqlClient;
-using TALDAREN.Business.Util;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.DataDriven.Persistence
+namespace CMS.Business.DataDriven.Persistence
 {
 	/// <summary>
 	/// Helper for Int fields

@@ -2,9 +2,9 @@ using System.Collections.Concurrent;
 using System.Data.SqlClient;
 using System.Text;
 using System;
-using TALDAREN.Business.Util;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.DataDriven.Persistence
+namespace CMS.Business.DataDriven.Persistence
 {
 	/// <summary>
 	/// Helper for Long fields
@@ -85,7 +85,7 @@ namespace TALDAREN.Business.DataDriven.Persistence
             {
                 // The error is logged, but the cast below still throws for any non-long value,
                 // including DBNull.
-                TALDARENLogger.Logger.ErrorFormat("{0} is not a Long", sqlObject);
+                CMSLogger.Logger.ErrorFormat("{0} is not a Long", sqlObject);
             }
 
             return (long)sqlObject;

@@ -2,9 +2,9 @@ using System;
 using System.Collections.Concurrent;
 using System.Data.SqlClient;
 using System.Text;
-using TALDAREN.Business.Util;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.DataDriven.Persistence
+namespace CMS.Business.DataDriven.Persistence
 {
     /// <summary>
     /// Helper for PrimaryKey fields
@@ -81,7 +81,7 @@ namespace TALDAREN.Business.DataDriven.Persistence
             // including DBNull.
             if (!(sqlObject is int))
             {
-                TALDARENLogger.Logger.ErrorFormat("{0} is not an Int", sqlObject);
+                CMSLogger.Logger.ErrorFormat("{0} is not an Int", sqlObject);
             }
 
             return (int)sqlObject;

@@ -2,9 +2,9 @@ using System.Collections.Concurrent;
 using System.Data.SqlClient;
 using System.Text;
 using System;
-using TALDAREN.Business.Util;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.DataDriven.Persistence
+namespace CMS.Business.DataDriven.Persistence
 {
 	/// <summary>
 	/// Helper for SmallInt fields - do not allow for nulls
@@ -83,7 +83,7 @@ namespace TALDAREN.Business.DataDriven.Persistence
             // including DBNull.
             if (!(sqlObject is short))
             {
-                TALDARENLogger.Logger.ErrorFormat("{0} is not a Short", sqlObject);
+                CMSLogger.Logger.ErrorFormat("{0} is not a Short", sqlObject);
             }
 
             return (short)sqlObject;

@@ -4,9 +4,9 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Data.SqlClient;
 using System.Text;
-using TALDAREN.Business.Util;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.DataDriven.Persistence
+namespace CMS.Business.DataDriven.Persistence
 {
     /// <summary>
     /// Helper for String List fields

@@ -2,9 +2,9 @@ using System;
 using System.Collections.Concurrent;
 using System.Data.SqlClient;
 using System.Text;
-using TALDAREN.Business.Util;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.DataDriven.Persistence
+namespace CMS.Business.DataDriven.Persistence
 {
 	/// <summary>
 	/// Helper for String fields
@@ -114,7 +114,7 @@ namespace TALDAREN.Business.DataDriven.Persistence
             }
             catch(Exception exception)
             {
-                TALDARENLogger.Logger.ErrorFormat("Problem creating string sqlparameter for {0}:{1}", attribute.Model.Name, exception.Message);
+                CMSLogger.Logger.ErrorFormat("Problem creating string sqlparameter for {0}:{1}", attribute.Model.Name, exception.Message);
                 throw;
             }
         }
@@ -128,7 +128,7 @@ namespace TALDAREN.Business.DataDriven.Persistence
         {
             if (!(sqlObject is string))
             {
-                TALDARENLogger.Logger.ErrorFormat("{0} is not a String", sqlObject);
+                CMSLogger.Logger.ErrorFormat("{0} is not a String", sqlObject);
             }
 
             // The error is logged, but the cast still throws for any other reference type or value

@@ -1,20 +1,20 @@
 using System.Collections.Generic;
-using TALDAREN.Business.Booklet;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Notification;
-using TALDAREN.Business.Util;
-using TALDAREN.Ui.Notification;
-using TALDAREN.Ui.Util;
-using TALDAREN.Business.Exceptions;
+using CMS.Business.Booklet;
+using CMS.Business.Doc;
+using CMS.Business.Notification;
+using CMS.Business.Util;
+using CMS.Ui.Notification;
+using CMS.Ui.Util;
+using CMS.Business.Exceptions;
 using System.Windows.Forms;
 using System;
-using TALDAREN.Util;
-using TALDAREN.Events;
-using TALDAREN.Business.Doc.Booklet;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.Domain;
+using CMS.Util;
+using CMS.Events;
+using CMS.Business.Doc.Booklet;
+using CMS.Business.DataDriven;
+using CMS.Business.Domain;
 
-namespace TALDAREN.Ui.Doc.Booklet
+namespace CMS.Ui.Doc.Booklet
 {
     /// <summary>
     /// Editor controller for one booklet. The booklet is held as a flat, ordered list of entries,
@@ -222,7 +222,7 @@ namespace TALDAREN.Ui.Doc.Booklet
             }
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error("Failed to save booklet", e);
+                CMSLogger.Logger.Error("Failed to save booklet", e);
                 return false;
             }
             
@@ -389,7 +389,7 @@ namespace TALDAREN.Ui.Doc.Booklet
             }
             catch (Exception exc)
             {
-                TALDARENLogger.Logger.Error(exc);
+                CMSLogger.Logger.Error(exc);
             }
         }
 
@@ -434,7 +434,7 @@ namespace TALDAREN.Ui.Doc.Booklet
 
             if(addTo == null)
             {
-                TALDARENLogger.Logger.Error("Failed to add documents as node was not found");
+                CMSLogger.Logger.Error("Failed to add documents as node was not found");
                 return;
             }
 
@@ -532,7 +532,7 @@ namespace TALDAREN.Ui.Doc.Booklet
             else
             {
                 //add the new section to the same paragraph with parentNode
-                if (parentContent.Type == BookletContentType.Section && parentContent.Level < TALDAREN.Business.Doc.Booklet.BookletConstants.MAX_HEADING_DEPTH)
+                if (parentContent.Type == BookletContentType.Section && parentContent.Level < CMS.Business.Doc.Booklet.BookletConstants.MAX_HEADING_DEPTH)
                 {
                     content.Level = parentContent.Level + 1;
                 }
@@ -641,7 +641,7 @@ namespace TALDAREN.Ui.Doc.Booklet
                 return DateTime.Compare(this.GetDocument(x.DocId).DocumentDate, this.GetDocument(y.DocId).DocumentDate);
             }
 
-            throw new TALDARENException("A valid BookletSortAttribute was not provided.");
+            throw new CMSException("A valid BookletSortAttribute was not provided.");
         }
 
         /// <summary>
@@ -692,7 +692,7 @@ namespace TALDAREN.Ui.Doc.Booklet
                     }
                     catch (Exception exception)
                     {
-                        TALDARENLogger.Logger.Warn("Failed to sort booklet header contents", exception);
+                        CMSLogger.Logger.Warn("Failed to sort booklet header contents", exception);
                     }
                 }
             }
@@ -994,7 +994,7 @@ namespace TALDAREN.Ui.Doc.Booklet
         /// </summary>
         public void IndentRight(IBookletContent content)
         {
-            if (content.Level >= TALDAREN.Business.Doc.Booklet.BookletConstants.MAX_HEADING_DEPTH)
+            if (content.Level >= CMS.Business.Doc.Booklet.BookletConstants.MAX_HEADING_DEPTH)
             {
                 return;
             }

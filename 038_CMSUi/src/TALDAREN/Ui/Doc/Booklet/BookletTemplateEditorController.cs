@@ -1,10 +1,10 @@
-using TALDAREN.Business.Booklet;
-using TALDAREN.Business.Util;
-using TALDAREN.Ui.Util;
+using CMS.Business.Booklet;
+using CMS.Business.Util;
+using CMS.Ui.Util;
 using System.Collections.Generic;
 using System;
 
-namespace TALDAREN.Ui.Doc.Booklet
+namespace CMS.Ui.Doc.Booklet
 {
     public class BookletTemplateEditorController : IBookletTemplateEditorController
     {
@@ -58,7 +58,7 @@ namespace TALDAREN.Ui.Doc.Booklet
             }
             catch(Exception e)
             {
-                TALDARENLogger.Logger.Error("Failed to get templates");
+                CMSLogger.Logger.Error("Failed to get templates");
                 throw e;
             }
         }

@@ -1,11 +1,11 @@
 using System;
 
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.FollowUp;
-using TALDAREN.Business.User;
-using TALDAREN.Business.Util;
+using CMS.Business.DataDriven;
+using CMS.Business.FollowUp;
+using CMS.Business.User;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.Doc.Impl
+namespace CMS.Business.Doc.Impl
 {  
   /// <summary>
   /// Base for data-driven records that carry a follow-up reminder for one user.

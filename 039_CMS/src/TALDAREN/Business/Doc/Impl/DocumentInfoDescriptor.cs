@@ -1,11 +1,11 @@
 using System;
 using System.Text;
 
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.Util;
-using TALDAREN.Business.Security;
+using CMS.Business.DataDriven;
+using CMS.Business.Util;
+using CMS.Business.Security;
 
-namespace TALDAREN.Business.Doc.Impl
+namespace CMS.Business.Doc.Impl
 {  
   /// <summary>
   /// Lightweight document reference carrying the file-store and info IDs next to the data-driven

@@ -1,10 +1,10 @@
 using System;
 using System.IO;
 
-using TALDAREN.Config;
-using TALDAREN.Business.Util;
+using CMS.Config;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.Doc.Transfer
+namespace CMS.Business.Doc.Transfer
 {
   /// <summary>
   /// Server-side download source passed to clients by reference. It reads the wrapped stream in
@@ -17,7 +17,7 @@ namespace TALDAREN.Business.Doc.Transfer
 
     public override System.Runtime.Remoting.ObjRef CreateObjRef(Type requestedType)
     {
-      if (TALDARENConfigurationSettings.GetConfigBoolean("taldaren.remoting.customobjref", true))
+      if (CMSConfigurationSettings.GetConfigBoolean("cms.remoting.customobjref", true))
       {
         return new CustomRemotingObjRef(this, requestedType);
       }

@@ -3,16 +3,16 @@ using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
 
-using TALDAREN.Config;
-using TALDAREN.Business.Exceptions;
-using TALDAREN.Business.Util;
-using TALDAREN.Business.Doc.Exceptions;
-using TALDAREN.Business.Doc.Util;
-using TALDAREN.Ui.Util;
+using CMS.Config;
+using CMS.Business.Exceptions;
+using CMS.Business.Util;
+using CMS.Business.Doc.Exceptions;
+using CMS.Business.Doc.Util;
+using CMS.Ui.Util;
 
 using log4net;
 
-namespace TALDAREN.Business.Doc.Transfer
+namespace CMS.Business.Doc.Transfer
 {
   /// <summary>
   /// Client side of a chunked file transfer. Files move in portions of the configured size, and
@@ -34,7 +34,7 @@ namespace TALDAREN.Business.Doc.Transfer
 
     public void SetTransferPortionSizeInBytes()
     {
-      _defaultPortionSize = TALDARENConfigurationSettings.GetConfigInt("taldaren.file.transfer.portion", 1024000);
+      _defaultPortionSize = CMSConfigurationSettings.GetConfigInt("cms.file.transfer.portion", 1024000);
     }
 
     public FileTransferClient()
@@ -48,7 +48,7 @@ namespace TALDAREN.Business.Doc.Transfer
       }
       catch (Exception e)
       {        
-        TALDARENLogger.Logger.Error("Failed to connect to file mgmt session");                
+        CMSLogger.Logger.Error("Failed to connect to file mgmt session");                
         // Rethrowing with "throw e" resets the stack trace to this line. The original trace
         // survives only in the inner exception, if the thrower set one.
         throw e;
@@ -71,7 +71,7 @@ namespace TALDAREN.Business.Doc.Transfer
       }
       catch (Exception e)
       {
-        TALDARENLogger.Logger.Error("Failed to connect to file mgmt session");
+        CMSLogger.Logger.Error("Failed to connect to file mgmt session");
         throw e;
       }
     }
@@ -81,7 +81,7 @@ namespace TALDAREN.Business.Doc.Transfer
     {
       if (string.IsNullOrEmpty(fullFilePath))
       {
-        TALDARENLogger.Logger.Error("Failed to download document. location argument is null");
+        CMSLogger.Logger.Error("Failed to download document. location argument is null");
         throw new ArgumentNullException();
       }
 
@@ -97,7 +97,7 @@ namespace TALDAREN.Business.Doc.Transfer
     {
       if (string.IsNullOrEmpty(fullFilePath))
       {
-        TALDARENLogger.Logger.Error("Failed to download document. location argument is null");
+        CMSLogger.Logger.Error("Failed to download document. location argument is null");
         throw new ArgumentNullException();
       }
 
@@ -111,7 +111,7 @@ namespace TALDAREN.Business.Doc.Transfer
     {
       if (string.IsNullOrEmpty(localLocation) || string.IsNullOrEmpty(remoteLocation))
       {
-        TALDARENLogger.Logger.Error("Failed to download document. argument is null");
+        CMSLogger.Logger.Error("Failed to download document. argument is null");
         throw new ArgumentNullException();
       }
 
@@ -126,14 +126,14 @@ namespace TALDAREN.Business.Doc.Transfer
     {
       if (string.IsNullOrEmpty(localFileLocation))
       {
-        TALDARENLogger.Logger.Error("FT: Incorrect Parameters Passed.");
+        CMSLogger.Logger.Error("FT: Incorrect Parameters Passed.");
         throw new ArgumentNullException();
       }
 
       if (!File.Exists(localFileLocation))
       {
         string noFile = "FT Upload: [" + localFileLocation + "] does not exist.";
-        TALDARENLogger.Logger.Error(noFile);
+        CMSLogger.Logger.Error(noFile);
         throw new ArgumentException(noFile);
       }
 
@@ -163,7 +163,7 @@ namespace TALDAREN.Business.Doc.Transfer
       }
       catch (IOException ioex)
       {        
-        TALDARENLogger.Logger.Error("File '" + localFileLocation + "' already in use.", ioex);
+        CMSLogger.Logger.Error("File '" + localFileLocation + "' already in use.", ioex);
         throw new ValidationException(
           string.Format("Cannot open '{0}' because it is being used by another application.", localFileLocation));
       }
@@ -171,7 +171,7 @@ namespace TALDAREN.Business.Doc.Transfer
       {        
         // Unexpected errors are logged and reported as a null context rather than thrown. Callers
         // must check the result for null.
-        TALDARENLogger.Logger.Error("While attempting to upload the large document " +
+        CMSLogger.Logger.Error("While attempting to upload the large document " +
                                "'" + localFileLocation + "'.", ex);
         return null;
       }
@@ -206,14 +206,14 @@ namespace TALDAREN.Business.Doc.Transfer
     {
       if (string.IsNullOrEmpty(fullLocalFilePath))
       {
-        TALDARENLogger.Logger.Error("FT: Incorrect Parameters Passed.");
+        CMSLogger.Logger.Error("FT: Incorrect Parameters Passed.");
         throw new ArgumentNullException();
       }
 
       if (!File.Exists(fullLocalFilePath))
       {
         string noFile = "FT Upload: [" + fullLocalFilePath + "] does not exist.";
-        TALDARENLogger.Logger.Error(noFile);
+        CMSLogger.Logger.Error(noFile);
         throw new ArgumentException(noFile);
       }
             
@@ -237,7 +237,7 @@ namespace TALDAREN.Business.Doc.Transfer
       {
         string msg = String.Format("FT Upload - Wrror uploading document '{0}'", 
                                   fullLocalFilePath);
-        TALDARENLogger.Logger.Error(msg, e);
+        CMSLogger.Logger.Error(msg, e);
         if (fileUpload != null)
         {
           try
@@ -294,7 +294,7 @@ namespace TALDAREN.Business.Doc.Transfer
           bool done = fileUpload.UploadNextPortion(portion);
           if (!done)
           {
-            throw new TALDARENException("Aborting upload as chunk upload failed.");
+            throw new CMSException("Aborting upload as chunk upload failed.");
           }
           uploaded += portion.Length;
 
@@ -339,7 +339,7 @@ namespace TALDAREN.Business.Doc.Transfer
         bool done = fileUpload.UploadNextPortion(iv);
         if (!done)
         {
-          throw new TALDARENException("Aborting upload as chunk upload failed.");
+          throw new CMSException("Aborting upload as chunk upload failed.");
         }
         iv = null;
 
@@ -371,7 +371,7 @@ namespace TALDAREN.Business.Doc.Transfer
 
             if (!done)
             {
-              throw new TALDARENException("Aborting upload as chunk upload failed.");
+              throw new CMSException("Aborting upload as chunk upload failed.");
             }
             uploaded += bytesRead;                        
             if (progressBar != null)
@@ -454,7 +454,7 @@ namespace TALDAREN.Business.Doc.Transfer
         {             
           string msg = "Error while attempting to download the document " +
                        "'" + outputFilePath + "'.";
-          TALDARENLogger.Logger.Error(msg, e);         
+          CMSLogger.Logger.Error(msg, e);         
           throw new FileDownloadException(msg);
         }
         finally
@@ -553,7 +553,7 @@ namespace TALDAREN.Business.Doc.Transfer
       {        
         string msg = "Error while attempting to download the document " +
                       "'" + outputFilePath + "'.";
-        TALDARENLogger.Logger.Error(msg, e);
+        CMSLogger.Logger.Error(msg, e);
         throw new FileDownloadException(msg);
       }
       finally
@@ -589,7 +589,7 @@ namespace TALDAREN.Business.Doc.Transfer
       }
       catch (Exception e)
       {
-        TALDARENLogger.Logger.Error("Failed to release remote file portion download for file - " + filePath, e);
+        CMSLogger.Logger.Error("Failed to release remote file portion download for file - " + filePath, e);
       }
 
       try
@@ -599,7 +599,7 @@ namespace TALDAREN.Business.Doc.Transfer
       }
       catch (Exception e)
       {
-        TALDARENLogger.Logger.Error("Failed to about download for file - " + filePath, e);
+        CMSLogger.Logger.Error("Failed to about download for file - " + filePath, e);
       }
     }
 
@@ -621,7 +621,7 @@ namespace TALDAREN.Business.Doc.Transfer
       }
       catch (Exception e)
       {
-        TALDARENLogger.Logger.Error("Failed to release remote file upload for file - " + filePath, e);
+        CMSLogger.Logger.Error("Failed to release remote file upload for file - " + filePath, e);
       }
 
       try
@@ -630,7 +630,7 @@ namespace TALDAREN.Business.Doc.Transfer
       }
       catch (Exception e)
       {
-        TALDARENLogger.Logger.Error("Failed to about upload for file - " + filePath, e);
+        CMSLogger.Logger.Error("Failed to about upload for file - " + filePath, e);
       }
     }
   }

@@ -1,6 +1,6 @@
 using System;
 
-namespace TALDAREN.Business.Doc.Transfer
+namespace CMS.Business.Doc.Transfer
 {
   /// <summary>
   /// Serializable context returned to the client after an upload. Its IDs default to -1 and the

@@ -1,11 +1,11 @@
 using System;
 
-using TALDAREN.Config;
-using TALDAREN.Business.Exceptions;
-using TALDAREN.Business.Util;
+using CMS.Config;
+using CMS.Business.Exceptions;
+using CMS.Business.Util;
 
 
-namespace TALDAREN.Business.Doc.Transfer
+namespace CMS.Business.Doc.Transfer
 {
   /// <summary>
   /// Lazily resolved, process-wide sessions. The null checks are not locked, so concurrent first
@@ -24,7 +24,7 @@ namespace TALDAREN.Business.Doc.Transfer
         {
           // If we are using a site specific session.
           string sessionName = null;
-          int siteId = TALDARENConfigurationSettings.GetConfigInt("taldaren.site.id", -1);                    
+          int siteId = CMSConfigurationSettings.GetConfigInt("cms.site.id", -1);                    
           // Both -1, the configured default, and 0 mean no specific site. Otherwise SITE_NAME is
           // formatted with the ID, for example 3 gives FileTransferSite3MgmtSession.
           if (siteId != -1 && siteId != 0)
@@ -40,14 +40,14 @@ namespace TALDAREN.Business.Doc.Transfer
             Type type = typeof(IFileTransferMgmtSession);
             if (type == null)
             {
-              throw new TALDARENException("Failed to resolve File Transfer Mgmt Session");
+              throw new CMSException("Failed to resolve File Transfer Mgmt Session");
             }
-            TALDARENLogger.Logger.Info("FileTransferMgmtSessionSingleton::SiteSession using - " + sessionName);
+            CMSLogger.Logger.Info("FileTransferMgmtSessionSingleton::SiteSession using - " + sessionName);
             _siteInstance = SessionResolver.Resolve(typeof(IFileTransferMgmtSession), sessionName)
                             as IFileTransferMgmtSession;
             if (_siteInstance == null)
             {
-              throw new TALDARENException("Failed to resolve File Transfer Mgmt Session - " + sessionName);
+              throw new CMSException("Failed to resolve File Transfer Mgmt Session - " + sessionName);
             }
             //Force singleton instantiation
             _siteInstance.ToString();
@@ -55,7 +55,7 @@ namespace TALDAREN.Business.Doc.Transfer
           catch(Exception ret)
           {            
             string msg = "Failed to resolve File Transfer Mgmt Session - " + sessionName;            
-            TALDARENLogger.Logger.Error(msg, ret);            
+            CMSLogger.Logger.Error(msg, ret);            
             // When the site session fails, the master session is stored as the site instance.
             // Later calls do not try the site session again.
             _siteInstance = MasterSession;
@@ -77,23 +77,23 @@ namespace TALDAREN.Business.Doc.Transfer
             Type type = typeof(IFileTransferMgmtSession);
             if (type == null)
             {
-              throw new TALDARENException("Failed to resolve File Transfer Mgmt Session");
+              throw new CMSException("Failed to resolve File Transfer Mgmt Session");
             }
-            TALDARENLogger.Logger.Info("FileTransferMgmtSessionSingleton::MasterSession using - " + sessionName);
+            CMSLogger.Logger.Info("FileTransferMgmtSessionSingleton::MasterSession using - " + sessionName);
             _masterInstance = SessionResolver.Resolve(typeof(IFileTransferMgmtSession), sessionName)
                               as IFileTransferMgmtSession;
             if (_masterInstance == null)
             {
-              throw new TALDARENException("Failed to resolve File Transfer Mgmt Session - " + sessionName);
+              throw new CMSException("Failed to resolve File Transfer Mgmt Session - " + sessionName);
             }                        
           }
           catch (Exception ret)
           {
             string msg = "Failed to resolve File Transfer Mgmt Session - " + sessionName;
-            TALDARENLogger.Logger.Error(msg, ret);
+            CMSLogger.Logger.Error(msg, ret);
             // Unlike the site session, a master session failure is thrown. This is the last
             // fallback.
-            throw new TALDARENException(msg, ret);
+            throw new CMSException(msg, ret);
           }
         }
         return _masterInstance;

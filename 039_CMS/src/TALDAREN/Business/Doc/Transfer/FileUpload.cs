@@ -1,10 +1,10 @@
 using System;
 using System.IO;
 
-using TALDAREN.Config;
-using TALDAREN.Business.Util;
+using CMS.Config;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.Doc.Transfer
+namespace CMS.Business.Doc.Transfer
 {
   /// <summary>
   /// Server-side upload target. It is passed to clients by reference through remoting, and each
@@ -19,7 +19,7 @@ namespace TALDAREN.Business.Doc.Transfer
     public override System.Runtime.Remoting.ObjRef CreateObjRef(Type requestedType)
     {
       // The custom ObjRef is used unless configuration turns it off. The default is on.
-      if (TALDARENConfigurationSettings.GetConfigBoolean("taldaren.remoting.customobjref", true))
+      if (CMSConfigurationSettings.GetConfigBoolean("cms.remoting.customobjref", true))
       {
         return new CustomRemotingObjRef(this, requestedType);
       }
@@ -85,7 +85,7 @@ namespace TALDAREN.Business.Doc.Transfer
       }
       catch (Exception e)
       {        
-        TALDARENLogger.Logger.Error("Failed to write portion of uploading file - " + _stream.Name, e);
+        CMSLogger.Logger.Error("Failed to write portion of uploading file - " + _stream.Name, e);
         return false;
       }
       return true;
@@ -99,7 +99,7 @@ namespace TALDAREN.Business.Doc.Transfer
       }
       catch (Exception e)
       {        
-        TALDARENLogger.Logger.Error("Failed to close uploading file - " + _stream.Name, e);        
+        CMSLogger.Logger.Error("Failed to close uploading file - " + _stream.Name, e);        
         return false;
       }
       return true;
@@ -121,7 +121,7 @@ namespace TALDAREN.Business.Doc.Transfer
       }
       catch (Exception e)
       {
-        TALDARENLogger.Logger.Error("Failed to close uploading file - " + _stream.Name, e);        
+        CMSLogger.Logger.Error("Failed to close uploading file - " + _stream.Name, e);        
       }
     }
   }

@@ -1,16 +1,16 @@
 using System;
 using System.IO;
-using TALDAREN.Business.Archive;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Util;
-using TALDAREN.Config;
-using TALDAREN.Ui.Archive;
-using TALDAREN.Ui.Doc;
-using TALDAREN.Ui.Office.AddIns;
+using CMS.Business.Archive;
+using CMS.Business.Doc;
+using CMS.Business.Util;
+using CMS.Config;
+using CMS.Ui.Archive;
+using CMS.Ui.Doc;
+using CMS.Ui.Office.AddIns;
 using Schedule;
 
 
-namespace TALDAREN.Ui.Archive.Cleanup
+namespace CMS.Ui.Archive.Cleanup
 {
     /// <summary>
     /// This class manages clearing out purging obsolete
@@ -60,7 +60,7 @@ namespace TALDAREN.Ui.Archive.Cleanup
         {
             // Read only once, when the singleton is built. Start and Stop both return early when
             // this is false, so a later configuration change has no effect in this process.
-            _enabled = TALDARENConfigurationSettings.GetConfigBoolean("taldaren.workarea.purge.enabled", true);
+            _enabled = CMSConfigurationSettings.GetConfigBoolean("cms.workarea.purge.enabled", true);
         }
 
         #region Purge Managment Functionality
@@ -91,13 +91,13 @@ namespace TALDAREN.Ui.Archive.Cleanup
                     _timer.Elapsed += new ScheduledEventHandler(this.OnWorkareaPurge);
                     // The timer fires every day at the configured time. OnWorkareaPurge then
                     // decides from the configured day whether a purge actually runs.
-                    _timer.AddEvent(new ScheduledTime("Daily", TALDARENConfigurationSettings.GetConfigString("taldaren.workarea.purge.time", "02:37:20 PM")));
+                    _timer.AddEvent(new ScheduledTime("Daily", CMSConfigurationSettings.GetConfigString("cms.workarea.purge.time", "02:37:20 PM")));
                     _timer.Start();
                 }
             }
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error("Failed to start WorkAreaPurgeManager correctly", e);
+                CMSLogger.Logger.Error("Failed to start WorkAreaPurgeManager correctly", e);
             }
         }
 
@@ -128,7 +128,7 @@ namespace TALDAREN.Ui.Archive.Cleanup
             }
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error("Failed to stop WorkAreaPurgeManager correctly", e);
+                CMSLogger.Logger.Error("Failed to stop WorkAreaPurgeManager correctly", e);
             }
         }
         #endregion
@@ -144,7 +144,7 @@ namespace TALDAREN.Ui.Archive.Cleanup
             // With no day configured, the default is today's own name, so the check below always
             // matches and the purge runs daily. The comparison ignores case, so "monday" matches
             // "Monday".
-            string day = TALDARENConfigurationSettings.GetConfigString("taldaren.workarea.purge.day", DateTime.Now.DayOfWeek.ToString());
+            string day = CMSConfigurationSettings.GetConfigString("cms.workarea.purge.day", DateTime.Now.DayOfWeek.ToString());
             if (String.Compare(DateTime.Now.DayOfWeek.ToString(), day, true) == 0)
             {
                 DoWorkareaPurge();
@@ -169,8 +169,8 @@ namespace TALDAREN.Ui.Archive.Cleanup
             // time.
             try
             {
-                TALDARENLogger.Logger.Info("Starting workarea purge...");
-                string workareaRoot = TALDARENConfigurationSettings.AppSettings["taldaren.workarea.root"];
+                CMSLogger.Logger.Info("Starting workarea purge...");
+                string workareaRoot = CMSConfigurationSettings.AppSettings["cms.workarea.root"];
 
                 // Note. in the next two tasks some might argue for a TPL, however, it is important to not cause additional
                 // tasks and spills into these operations, since that will parrallize the damage.
@@ -194,7 +194,7 @@ namespace TALDAREN.Ui.Archive.Cleanup
                 }
 
                 // EMPTY CONVERSATIONS
-                int emptyConversationPurgeDays = TALDARENConfigurationSettings.GetConfigInt("taldaren.workarea.purge.days", 30);
+                int emptyConversationPurgeDays = CMSConfigurationSettings.GetConfigInt("cms.workarea.purge.days", 30);
                 // Taken once, so conversations and previews are aged against the same moment and
                 // the same day threshold.
                 long currentTime = DateTime.Now.Ticks;
@@ -213,7 +213,7 @@ namespace TALDAREN.Ui.Archive.Cleanup
                         }
                         catch (Exception e)
                         {
-                            TALDARENLogger.Logger.Error(e);
+                            CMSLogger.Logger.Error(e);
                         }
                     }
                 }
@@ -226,7 +226,7 @@ namespace TALDAREN.Ui.Archive.Cleanup
                 {
                     if (new TimeSpan(currentTime - FileSystemLayer.GetFileLastWriteTime(file).Ticks).TotalDays > emptyConversationPurgeDays)
                     {
-                        TALDARENLogger.Logger.Debug(String.Format("Purging Preview {0}", file));
+                        CMSLogger.Logger.Debug(String.Format("Purging Preview {0}", file));
                         FileSystemLayer.TryDeleteIfExists(file);
                     }
                 }
@@ -238,11 +238,11 @@ namespace TALDAREN.Ui.Archive.Cleanup
                 var scanpath = workareaRoot + "\\scans";
                 PurgeScanArea(scanpath);
 
-                TALDARENLogger.Logger.Info("Workarea purge completed");
+                CMSLogger.Logger.Info("Workarea purge completed");
             }
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error("Work area purge failed", e);
+                CMSLogger.Logger.Error("Work area purge failed", e);
             }
         }
 
@@ -254,7 +254,7 @@ namespace TALDAREN.Ui.Archive.Cleanup
         private void PurgeWorkAreaFiles(string rootDir)
         {
             // Uses the same key and default as the conversation and preview threshold above.
-            int maxLastModified = TALDARENConfigurationSettings.GetConfigInt("taldaren.workarea.purge.days", 30);
+            int maxLastModified = CMSConfigurationSettings.GetConfigInt("cms.workarea.purge.days", 30);
             string[] docs = Directory.GetFiles(rootDir, "*.*", SearchOption.AllDirectories);
             foreach (string doc in docs)
             {
@@ -270,15 +270,15 @@ namespace TALDAREN.Ui.Archive.Cleanup
                         File.SetAttributes(doc, FileAttributes.Normal);
                         FileSystemLayer.DeleteIfExists(doc);
 
-                        if (TALDARENLogger.Logger.IsDebugEnabled)
+                        if (CMSLogger.Logger.IsDebugEnabled)
                         {
-                            TALDARENLogger.Logger.Debug("Purged workarea document " + doc);
+                            CMSLogger.Logger.Debug("Purged workarea document " + doc);
                         }
                     }
                 }
                 catch (Exception e)
                 {
-                    TALDARENLogger.Logger.Error("Failed to purge workarea document " + doc, e);
+                    CMSLogger.Logger.Error("Failed to purge workarea document " + doc, e);
                 }
             }
         }
@@ -304,15 +304,15 @@ namespace TALDAREN.Ui.Archive.Cleanup
                     {
                         Directory.Delete(dir);
 
-                        if (TALDARENLogger.Logger.IsDebugEnabled)
+                        if (CMSLogger.Logger.IsDebugEnabled)
                         {
-                            TALDARENLogger.Logger.Debug("Purged workarea directory " + dir);
+                            CMSLogger.Logger.Debug("Purged workarea directory " + dir);
                         }
                     }
                 }
                 catch (Exception e)
                 {
-                    TALDARENLogger.Logger.Error("Failed to purge sub directory " + dir, e);
+                    CMSLogger.Logger.Error("Failed to purge sub directory " + dir, e);
                 }
             }
         }
@@ -338,15 +338,15 @@ namespace TALDAREN.Ui.Archive.Cleanup
                     // Reached only when nothing remains at any depth, so the non-recursive delete
                     // suffices.
                     Directory.Delete(workareaDir);
-                    if (TALDARENLogger.Logger.IsDebugEnabled)
+                    if (CMSLogger.Logger.IsDebugEnabled)
                     {
-                        TALDARENLogger.Logger.Debug("Purged workarea directory " + workareaDir);
+                        CMSLogger.Logger.Debug("Purged workarea directory " + workareaDir);
                     }
                 }
             }
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error("Error purging directory " + workareaDir, e);
+                CMSLogger.Logger.Error("Error purging directory " + workareaDir, e);
             }
         }
 
@@ -384,15 +384,15 @@ namespace TALDAREN.Ui.Archive.Cleanup
                     {
                         Directory.Delete(dir);
 
-                        if (TALDARENLogger.Logger.IsDebugEnabled)
+                        if (CMSLogger.Logger.IsDebugEnabled)
                         {
-                            TALDARENLogger.Logger.Debug("Purged scanarea directory " + dir);
+                            CMSLogger.Logger.Debug("Purged scanarea directory " + dir);
                         }
                     }
                 }
                 catch (Exception e)
                 {
-                    TALDARENLogger.Logger.Error("Failed to purge scan sub directory " + dir, e);
+                    CMSLogger.Logger.Error("Failed to purge scan sub directory " + dir, e);
                 }
             }
         }

@@ -2,12 +2,12 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.DataDriven.Archive;
-using TALDAREN.Business.Util;
-using TALDAREN.Ui.Forms.Doc.Library;
+using CMS.Business.DataDriven;
+using CMS.Business.DataDriven.Archive;
+using CMS.Business.Util;
+using CMS.Ui.Forms.Doc.Library;
 
-namespace TALDAREN.Ui.Forms.Doc
+namespace CMS.Ui.Forms.Doc
 {
     /// <summary>
     /// A booklet template selection form that filters views appropriately for the selection.
@@ -87,7 +87,7 @@ namespace TALDAREN.Ui.Forms.Doc
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
             }
         }
 

@@ -2,10 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.Util;
+using CMS.Business.DataDriven;
+using CMS.Business.Util;
 
-namespace TALDAREN.Ui.Forms.Doc
+namespace CMS.Ui.Forms.Doc
 {
     /// <summary>
     /// The text box designer for data driven field attributes.
@@ -146,7 +146,7 @@ namespace TALDAREN.Ui.Forms.Doc
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
             }
         }
     }

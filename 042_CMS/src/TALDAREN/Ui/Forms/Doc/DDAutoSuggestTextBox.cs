@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Drawing;
 using System.Windows.Forms;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.Util;
+using CMS.Business.DataDriven;
+using CMS.Business.Util;
 using System.Linq;
 
-namespace TALDAREN.Ui.Forms.Doc
+namespace CMS.Ui.Forms.Doc
 {
     /// <summary>
     /// The text box for data driven field attributes.
@@ -203,7 +203,7 @@ namespace TALDAREN.Ui.Forms.Doc
             {
                 // Runs on a thread-pool thread. The query is limited to this model and attribute
                 // and to the three-character prefix.
-                var uniqueValues = TALDAREN.Business.DataDriven.EntityUtil.Instance.Session.GetFilterList(_modelId, _attributeId, key, string.Empty);
+                var uniqueValues = CMS.Business.DataDriven.EntityUtil.Instance.Session.GetFilterList(_modelId, _attributeId, key, string.Empty);
                 var stringValues = uniqueValues.Values.ToArray<string>();
 
                 // The suggestion list belongs to the UI thread. Invoke waits there until the
@@ -225,7 +225,7 @@ namespace TALDAREN.Ui.Forms.Doc
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
             }
         }
 

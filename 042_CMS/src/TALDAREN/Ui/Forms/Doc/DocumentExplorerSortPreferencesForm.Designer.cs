@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace TALDAREN.Ui.Forms.Doc
+namespace CMS.Ui.Forms.Doc
 {
     /// <summary>
     /// Designer for the <see cref="DocumentExplorerSortPreferencesForm"/>.

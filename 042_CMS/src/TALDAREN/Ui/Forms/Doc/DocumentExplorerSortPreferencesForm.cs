@@ -1,15 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using TALDAREN.Ui.Controls.Dialog;
+using CMS.Ui.Controls.Dialog;
 
-namespace TALDAREN.Ui.Forms.Doc
+namespace CMS.Ui.Forms.Doc
 {
     /// <summary>
     /// DocumentExplorerSortPreferencesForm provides a user with an oppurtunity
     /// to change the default document explorer's sorting pariamenters.
     /// </summary>
-    public partial class DocumentExplorerSortPreferencesForm : TALDARENTitleForm
+    public partial class DocumentExplorerSortPreferencesForm : CMSTitleForm
     {
         #region Saving the Preference Settings
         /// <summary>

@@ -1,4 +1,4 @@
-namespace TALDAREN.Ui.Forms.Doc
+namespace CMS.Ui.Forms.Doc
 {
     /// <summary>
     /// A static class providing configuration constants.
@@ -15,7 +15,7 @@ namespace TALDAREN.Ui.Forms.Doc
         /// the bookmarks status such that they are checked in and after each save.
         /// </para>
         /// </summary>
-        public const string TALDAREN_BOOKLET_HEADINGS_PROFILE = "taldaren.booklet.headings.profile";
+        public const string TALDAREN_BOOKLET_HEADINGS_PROFILE = "cms.booklet.headings.profile";
 
         /// <summary>
         /// The default Booklet Heading Profile Configuration.
@@ -27,7 +27,7 @@ namespace TALDAREN.Ui.Forms.Doc
         /// booklets for editing. In this mode the system will not place locks on the booklet, permitting regular file system 
         /// replacement, renaming and modification processes to succeed.
         /// </summary>
-        public const string TALDAREN_BOOKLET_FASTSAVE_ENABLED = "taldaren.booklet.fastsave.enabled";
+        public const string TALDAREN_BOOKLET_FASTSAVE_ENABLED = "cms.booklet.fastsave.enabled";
 
         /// <summary>
         /// The default fast save booklet configuration value.
@@ -38,7 +38,7 @@ namespace TALDAREN.Ui.Forms.Doc
         /// Flag to indicate the system should display a confirmation dialog before permitting booklets
         /// to open for editing.
         /// </summary>
-        public const string TALDAREN_BOOKLET_PROMPT_TO_OPEN = "taldaren.booklet.prompt.before.opening";
+        public const string TALDAREN_BOOKLET_PROMPT_TO_OPEN = "cms.booklet.prompt.before.opening";
 
         /// <summary>
         /// Default for TALDAREN_BOOKLET_PROMPT_TO_OPEN. True means the confirmation dialog is shown

@@ -1,4 +1,4 @@
-namespace TALDAREN.Ui.Office.AddIns
+namespace CMS.Ui.Office.AddIns
 {
   using System.IO;
   using System.Runtime.Serialization;

@@ -1,4 +1,4 @@
-namespace TALDAREN.Ui.Office.AddIns
+namespace CMS.Ui.Office.AddIns
 {
   using System;
   using System.Collections.Generic;
@@ -414,7 +414,7 @@ namespace TALDAREN.Ui.Office.AddIns
     /// </summary>
     public string TimeEntryFormatString()
     {
-      string format = GetConfigValue("taldaren.word.default.filing.text")?.Replace("[DocumentName]", "{0}");
+      string format = GetConfigValue("cms.word.default.filing.text")?.Replace("[DocumentName]", "{0}");
 
       // A missing or empty setting falls back to "Drafting {0}", so the result always holds a {0}
       // slot that callers can fill.

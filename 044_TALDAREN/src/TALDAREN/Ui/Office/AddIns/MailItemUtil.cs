@@ -1,4 +1,4 @@
-using TALDAREN.Ui.Office.AddIns;
+using CMS.Ui.Office.AddIns;
 using ValvaTor.AddInLogger;
 using Microsoft.Office.Interop.Outlook;
 using System;
@@ -10,7 +10,7 @@ using System.Text.RegularExpressions;
 using System.Xml;
 using Attachment = Microsoft.Office.Interop.Outlook.Attachment;
 
-namespace TALDAREN.Ui.Office.AddIns
+namespace CMS.Ui.Office.AddIns
 {
     public class MailItemUtil
     {

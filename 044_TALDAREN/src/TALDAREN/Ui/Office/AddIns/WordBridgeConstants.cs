@@ -1,6 +1,6 @@
 using System;
 
-namespace TALDAREN.Ui.Office.AddIns
+namespace CMS.Ui.Office.AddIns
 {
     public class WordBridgeConstants
     {

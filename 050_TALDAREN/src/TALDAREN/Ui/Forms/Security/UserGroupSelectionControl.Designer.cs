@@ -1,4 +1,4 @@
-namespace TALDAREN.Ui.Forms.Security
+namespace CMS.Ui.Forms.Security
 {
   partial class UserGroupSelectionControl
   {

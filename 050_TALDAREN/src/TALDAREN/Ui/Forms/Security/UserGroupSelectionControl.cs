@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using TALDAREN.Business.User;
-using TALDAREN.Ui.Images;
-using TALDAREN.Ui.User.TreeView;
+using CMS.Business.User;
+using CMS.Ui.Images;
+using CMS.Ui.User.TreeView;
 
-namespace TALDAREN.Ui.Forms.Security
+namespace CMS.Ui.Forms.Security
 {
   public partial class UserGroupSelectionControl : UserControl
   {

@@ -1,16 +1,16 @@
-namespace TALDAREN.Ui.User.MenuCommands
+namespace CMS.Ui.User.MenuCommands
 {
     using System;
     using System.Collections.ObjectModel;
     using System.Windows.Forms;
-    using TALDAREN.Business.Security.Shared;
-    using TALDAREN.Business.User;
-    using TALDAREN.Business.Util;
-    using TALDAREN.Ui.Images;
-    using TALDAREN.Ui.Shared.Common.MenuCommands;
-    using TALDAREN.Ui.User.TreeView;
-    using TALDAREN.User.Ui;
-    using TALDAREN.Ui.User.Wizards;
+    using CMS.Business.Security.Shared;
+    using CMS.Business.User;
+    using CMS.Business.Util;
+    using CMS.Ui.Images;
+    using CMS.Ui.Shared.Common.MenuCommands;
+    using CMS.Ui.User.TreeView;
+    using CMS.User.Ui;
+    using CMS.Ui.User.Wizards;
     /// <summary>
     /// Copy To New Role
     /// </summary>
@@ -112,7 +112,7 @@ namespace TALDAREN.Ui.User.MenuCommands
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
 
                 MessageBox.Show("An unexpected error occurred while attempting to create the role", Business.Domain.DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }

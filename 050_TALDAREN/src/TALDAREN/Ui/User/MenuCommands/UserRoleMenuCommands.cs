@@ -1,14 +1,14 @@
 using System;
 
-using TALDAREN.Ui.Util;
-using TALDAREN.Business.Domain;
+using CMS.Ui.Util;
+using CMS.Business.Domain;
 
-namespace TALDAREN.Ui.User.MenuCommands
+namespace CMS.Ui.User.MenuCommands
 {
 	/// <summary>
 	/// Base for role tree menu commands. It holds the tree the command acts on.
 	/// </summary>
-	public class UserRolesMenuCommand : TALDAREN.Ui.MenuCommands.TALDARENMenuCommand
+	public class UserRolesMenuCommand : CMS.Ui.MenuCommands.CMSMenuCommand
 	{
         /// <summary>
         /// The UserRoleTreeView that owns the menu from which this command originated.
@@ -41,7 +41,7 @@ namespace TALDAREN.Ui.User.MenuCommands
 			base.OnClick(e);
 			try
 			{
-				Wizards.UserRoleWizard wiz = new TALDAREN.Ui.User.Wizards.UserRoleWizard();
+				Wizards.UserRoleWizard wiz = new CMS.Ui.User.Wizards.UserRoleWizard();
 				wiz.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 				if(wiz.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
 				{
@@ -58,7 +58,7 @@ namespace TALDAREN.Ui.User.MenuCommands
 			}
             catch (Exception ex)
             {
-                TALDAREN.Business.Util.TALDARENLogger.Logger.Error(ex);
+                CMS.Business.Util.CMSLogger.Logger.Error(ex);
 			}
 		}
 	}
@@ -102,12 +102,12 @@ namespace TALDAREN.Ui.User.MenuCommands
                 }
                 
                 // Publish the event that we've deleted the role
-				Notification.EventSinkResponse.Instance.Respond(new Notification.LocalObjectEventArgs(TALDAREN.Business.Notification.NotificationClass.USER_ROLES.ToString(), TALDAREN.Business.Notification.NotificationType.DELETED, node.UserRole));
+				Notification.EventSinkResponse.Instance.Respond(new Notification.LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.USER_ROLES.ToString(), CMS.Business.Notification.NotificationType.DELETED, node.UserRole));
                 
                 // Remove the node from the tree
                 TreeView.Nodes[0].Nodes.Remove(node);
 			}
-			catch(TALDAREN.Business.Exceptions.UserRoleInUseException)
+			catch(CMS.Business.Exceptions.UserRoleInUseException)
 			{
                 System.Windows.Forms.MessageBox.Show("This user role is currently in use and may not be deleted",
 					DomainManager.Instance.Domain, System.Windows.Forms.MessageBoxButtons.OK,
@@ -115,7 +115,7 @@ namespace TALDAREN.Ui.User.MenuCommands
 			}
 			catch (Exception ex)
 			{
-				TALDAREN.Business.Util.TALDARENLogger.Logger.Error(ex);
+				CMS.Business.Util.CMSLogger.Logger.Error(ex);
 				System.Windows.Forms.MessageBox.Show("An unexpected error occurred while attempting to delete the role",
 					DomainManager.Instance.Domain, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
 			}

@@ -1,22 +1,22 @@
-namespace TALDAREN.Ui.User.MenuCommands
+namespace CMS.Ui.User.MenuCommands
 {
     using System;
     using System.Windows.Forms;
-    using TALDAREN.Ui.Images;
-    using TALDAREN.Ui.MenuCommands;
-    using TALDAREN.Ui.User.TreeView;
-    using TALDAREN.Ui.User.Wizards;
-    using TALDAREN.Business.Exceptions;
-    using TALDAREN.Business.Util;
-    using TALDAREN.Business.User;
-    using TALDAREN.Business.Domain;
-    using TALDAREN.Business.AuditTrail;
+    using CMS.Ui.Images;
+    using CMS.Ui.MenuCommands;
+    using CMS.Ui.User.TreeView;
+    using CMS.Ui.User.Wizards;
+    using CMS.Business.Exceptions;
+    using CMS.Business.Util;
+    using CMS.Business.User;
+    using CMS.Business.Domain;
+    using CMS.Business.AuditTrail;
 
 
     /// <summary>
     /// User Menu Command
     /// </summary>
-    public class UsersMenuCommand : TALDARENMenuCommand
+    public class UsersMenuCommand : CMSMenuCommand
     {
         private UserTreeView userTreeView = null;
 
@@ -179,7 +179,7 @@ namespace TALDAREN.Ui.User.MenuCommands
             }
             catch ( ValidationException ex )
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
 
                 MessageBox.Show(ex.Message, DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
@@ -252,22 +252,22 @@ namespace TALDAREN.Ui.User.MenuCommands
             }
             catch(ValidationException ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
 
                 // display a messgebox with the error message from the validation exception
                 MessageBox.Show(ex.Message, DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
-            catch(TALDAREN.Business.Exceptions.LicenseException ex)
+            catch(CMS.Business.Exceptions.LicenseException ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
 
                 MessageBox.Show("Failed to activate the user as the number of active users is currently at the maximum allowed by the current license. Please contact Customer Support for additional assistance.", DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
             catch(Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
                 MessageBox.Show("Failed to activate user.", DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }

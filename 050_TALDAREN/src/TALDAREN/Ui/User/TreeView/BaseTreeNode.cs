@@ -1,4 +1,4 @@
-namespace TALDAREN.Ui.User.TreeView
+namespace CMS.Ui.User.TreeView
 {
     using System.Collections;
 

@@ -1,6 +1,6 @@
-namespace TALDAREN.Ui.User.TreeView
+namespace CMS.Ui.User.TreeView
 {
-    using TALDAREN.Ui.Images;
+    using CMS.Ui.Images;
 
     /// <summary>
     /// User Group
@@ -14,7 +14,7 @@ namespace TALDAREN.Ui.User.TreeView
         {
             // This label is shown on the root node that holds every group node.
             this.Text = "Groups";
-            SelectedImageIndex = ImageIndex = TALDARENImageList.Instance.User;
+            SelectedImageIndex = ImageIndex = CMSImageList.Instance.User;
         }
     }
 }

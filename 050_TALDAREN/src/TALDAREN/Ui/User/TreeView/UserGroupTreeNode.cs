@@ -1,8 +1,8 @@
-namespace TALDAREN.Ui.User.TreeView
+namespace CMS.Ui.User.TreeView
 {
     using System;
-    using TALDAREN.Business.User;
-    using TALDAREN.Ui.Images;
+    using CMS.Business.User;
+    using CMS.Ui.Images;
 
 
     /// <summary>
@@ -17,7 +17,7 @@ namespace TALDAREN.Ui.User.TreeView
         /// </summary>
         public UserGroupTreeNode()
         {
-            SelectedImageIndex = ImageIndex = TALDARENImageList.Instance.User;
+            SelectedImageIndex = ImageIndex = CMSImageList.Instance.User;
         }
 
         /// <summary>

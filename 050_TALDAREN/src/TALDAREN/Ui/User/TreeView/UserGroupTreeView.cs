@@ -1,18 +1,18 @@
-namespace TALDAREN.Ui.User.TreeView
+namespace CMS.Ui.User.TreeView
 {
     using System;
     using System.Collections.Generic;
     using System.Windows.Forms;
-    using TALDAREN.Security;
-    using TALDAREN.Ui.Forms;
-    using TALDAREN.Ui.MenuCommands;
-    using TALDAREN.Business.Notification;
-    using TALDAREN.Business.User;
-    using TALDAREN.Business.Util;
-    using TALDAREN.Ui.User.MenuCommands;
-    using TALDAREN.Ui.Util;
-    using TALDAREN.Business.DataDriven;
-    using TALDAREN.Business.Security.Shared;
+    using CMS.Security;
+    using CMS.Ui.Forms;
+    using CMS.Ui.MenuCommands;
+    using CMS.Business.Notification;
+    using CMS.Business.User;
+    using CMS.Business.Util;
+    using CMS.Ui.User.MenuCommands;
+    using CMS.Ui.Util;
+    using CMS.Business.DataDriven;
+    using CMS.Business.Security.Shared;
 
     /// <summary>
     /// User Group Tree View
@@ -33,7 +33,7 @@ namespace TALDAREN.Ui.User.TreeView
             }
             catch (Exception ex) 
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
             }
 
             return securityModel;

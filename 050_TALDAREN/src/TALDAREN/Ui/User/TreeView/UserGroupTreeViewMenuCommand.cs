@@ -1,15 +1,15 @@
-namespace TALDAREN.Ui.User.TreeView
+namespace CMS.Ui.User.TreeView
 {
     using System;
     using System.Windows.Forms;
-    using TALDAREN.Ui.MenuCommands;
-    using TALDAREN.Ui.User.Wizards;
-    using TALDAREN.Business.User;
+    using CMS.Ui.MenuCommands;
+    using CMS.Ui.User.Wizards;
+    using CMS.Business.User;
 
     /// <summary>
     /// User Menu Command
     /// </summary>
-    public class UserGroupMenuCommand : TALDARENMenuCommand
+    public class UserGroupMenuCommand : CMSMenuCommand
     {
         private UserGroupTreeView userGroupTreeView = null;
 

@@ -1,7 +1,7 @@
-namespace TALDAREN.Ui.User.TreeView
+namespace CMS.Ui.User.TreeView
 {
-    using TALDAREN.Business.User;
-    using TALDAREN.Ui.Images;
+    using CMS.Business.User;
+    using CMS.Ui.Images;
 
     /// <summary>
     /// User Role Tree Node
@@ -15,7 +15,7 @@ namespace TALDAREN.Ui.User.TreeView
         /// </summary>
         public UserRoleTreeNode()
         {
-            SelectedImageIndex = ImageIndex = TALDARENImageList.Instance.User;
+            SelectedImageIndex = ImageIndex = CMSImageList.Instance.User;
         }
 
         /// <summary>

@@ -1,15 +1,15 @@
-namespace TALDAREN.Ui.User.TreeView
+namespace CMS.Ui.User.TreeView
 {
     using System;
     using System.Collections;
     using System.Windows.Forms;
-    using TALDAREN.Ui.Forms;
-    using TALDAREN.Ui.MenuCommands;
-    using TALDAREN.Ui.User.MenuCommands;
-    using TALDAREN.Business.User;
-    using TALDAREN.Business.Util;
-    using TALDAREN.User.Ui;
-    using TALDAREN.Security;
+    using CMS.Ui.Forms;
+    using CMS.Ui.MenuCommands;
+    using CMS.Ui.User.MenuCommands;
+    using CMS.Business.User;
+    using CMS.Business.Util;
+    using CMS.User.Ui;
+    using CMS.Security;
 
     /// <summary>
     /// User Role Tree View
@@ -246,7 +246,7 @@ namespace TALDAREN.Ui.User.TreeView
             Nodes.Add(treeNode);
 
             // get all the roles and add tree veiw nodes representing them
-            ArrayList roles = IteratorUtil.GetAllAndRelease(TALDAREN.Ui.Util.BusinessAdapter.Instance.User.GetAllUserRoles());
+            ArrayList roles = IteratorUtil.GetAllAndRelease(CMS.Ui.Util.BusinessAdapter.Instance.User.GetAllUserRoles());
             // Each item is cast to UserRoleInfo, so any other IUserRoleInfo type would throw here.
             foreach ( UserRoleInfo role in roles )
             {

@@ -1,6 +1,6 @@
-using TALDAREN.Ui.Images;
+using CMS.Ui.Images;
 
-namespace TALDAREN.Ui.User.TreeView
+namespace CMS.Ui.User.TreeView
 {
     /// <summary>
     /// User Roles Tree Node
@@ -15,7 +15,7 @@ namespace TALDAREN.Ui.User.TreeView
             // This label is shown on the root node. LoadRolesForUser replaces it with a
             // user-specific label.
             this.Text = "User Roles";
-            SelectedImageIndex = ImageIndex = TALDARENImageList.Instance.User;
+            SelectedImageIndex = ImageIndex = CMSImageList.Instance.User;
         }
     }
 }

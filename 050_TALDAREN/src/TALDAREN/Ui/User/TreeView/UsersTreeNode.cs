@@ -1,6 +1,6 @@
-namespace TALDAREN.Ui.User.TreeView
+namespace CMS.Ui.User.TreeView
 {
-    using TALDAREN.Ui.Images;
+    using CMS.Ui.Images;
 
     /// <summary>
     /// Users
@@ -14,7 +14,7 @@ namespace TALDAREN.Ui.User.TreeView
         {
             // This is the root for active users. The user commands take it to be Nodes[0].
             this.Text = "Active Users";
-            SelectedImageIndex = ImageIndex = TALDARENImageList.Instance.User;
+            SelectedImageIndex = ImageIndex = CMSImageList.Instance.User;
         }
     }
 
@@ -31,7 +31,7 @@ namespace TALDAREN.Ui.User.TreeView
         {
             // This is the root for inactive users. The user commands take it to be Nodes[1].
             this.Text = "Inactive Users";
-            SelectedImageIndex = ImageIndex = TALDARENImageList.Instance.User;
+            SelectedImageIndex = ImageIndex = CMSImageList.Instance.User;
         }
 
     }

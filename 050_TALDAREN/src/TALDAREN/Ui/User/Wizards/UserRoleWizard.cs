@@ -1,16 +1,16 @@
 using System;
 using System.Windows.Forms;
 
-using TALDAREN.Business.Domain;
-using TALDAREN.Ui.Notification;
+using CMS.Business.Domain;
+using CMS.Ui.Notification;
 
-namespace TALDAREN.Ui.User.Wizards
+namespace CMS.Ui.User.Wizards
 {
     /// <summary>
     /// Single-page wizard that creates one user role. Finish checks the name, creates the role,
     /// publishes a CREATED notification and closes with OK.
     /// </summary>
-    public class UserRoleWizard : TALDAREN.Ui.Forms.TALDARENWizard
+    public class UserRoleWizard : CMS.Ui.Forms.CMSWizard
     {
         private Crownwood.DotNetMagic.Controls.WizardPage userRoleDetailsPage;
         private TextBox descriptionText;
@@ -53,7 +53,7 @@ namespace TALDAREN.Ui.User.Wizards
             InitializeComponent();
             CustomInitializeComponent();
             // Gives the getter an object to fill before any caller assigns a role.
-            UserRole = new TALDAREN.Business.User.UserRoleInfo();
+            UserRole = new CMS.Business.User.UserRoleInfo();
         }
         private void CustomInitializeComponent()
         {
@@ -147,7 +147,7 @@ namespace TALDAREN.Ui.User.Wizards
             }
 
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-            TALDAREN.Business.User.IUserRoleInfo userRoleInfo = this.UserRole;
+            CMS.Business.User.IUserRoleInfo userRoleInfo = this.UserRole;
             // The create call takes the info by ref and may replace it, so the notification below
             // sends the object it returns.
             if (!Util.BusinessAdapter.Instance.User.CreateUserRole(ref userRoleInfo))
@@ -160,7 +160,7 @@ namespace TALDAREN.Ui.User.Wizards
             }
 
             // Publish the event that we've created a new user role
-            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(TALDAREN.Business.Notification.NotificationClass.USER_ROLES.ToString(), TALDAREN.Business.Notification.NotificationType.CREATED, userRoleInfo));
+            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.USER_ROLES.ToString(), CMS.Business.Notification.NotificationType.CREATED, userRoleInfo));
 
             // Store the returned object, because callers read UserRole after the dialog closes, as
             // CreateUserRoleMenuCommand does for its new tree node.

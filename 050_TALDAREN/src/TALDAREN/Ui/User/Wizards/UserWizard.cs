@@ -1,26 +1,26 @@
 using System;
 using System.Windows.Forms;
 
-using TALDAREN.Ui.User.TreeView;
-using TALDAREN.Business.Exceptions;
-using TALDAREN.Ui.Notification;
-using TALDAREN.Ui.DataDriven;
-using TALDAREN.Ui.DataDriven.Forms;
-using TALDAREN.Ui.DataDriven.Render;
-using TALDAREN.Ui.Util;
+using CMS.Ui.User.TreeView;
+using CMS.Business.Exceptions;
+using CMS.Ui.Notification;
+using CMS.Ui.DataDriven;
+using CMS.Ui.DataDriven.Forms;
+using CMS.Ui.DataDriven.Render;
+using CMS.Ui.Util;
 
-using TALDAREN.Business.Util;
-using TALDAREN.Business.Domain;
-using TALDAREN.Business.DataDriven;
-using BusinessAdapter = TALDAREN.Ui.Util.BusinessAdapter;
+using CMS.Business.Util;
+using CMS.Business.Domain;
+using CMS.Business.DataDriven;
+using BusinessAdapter = CMS.Ui.Util.BusinessAdapter;
 
-namespace TALDAREN.Ui.User.Wizards
+namespace CMS.Ui.User.Wizards
 {
     /// <summary>
     /// Two-page wizard for creating or modifying a user. Page one holds the data-driven details
     /// control and page two holds the role tree with checkboxes.
     /// </summary>
-    public class UserWizard : TALDAREN.Ui.Forms.TALDARENWizard
+    public class UserWizard : CMS.Ui.Forms.CMSWizard
     {
         private Crownwood.DotNetMagic.Controls.WizardPage userDetailsPage;
         private Crownwood.DotNetMagic.Controls.WizardPage userRoleDetailsPage;
@@ -123,7 +123,7 @@ namespace TALDAREN.Ui.User.Wizards
             Title = "Create ";
             InitializeComponent();
             CustomInitializeComponent();
-            this.User = new TALDAREN.Business.User.UserInfo();
+            this.User = new CMS.Business.User.UserInfo();
         }
 
         public UserWizard(Business.User.IUserInfo userInfo)
@@ -143,7 +143,7 @@ namespace TALDAREN.Ui.User.Wizards
             ddControl.ShowButtons = false;
             userDetailsPage.Controls.Add(ddControl);
 
-            userRoleTreeView = new TALDAREN.Ui.User.TreeView.UserRoleTreeView();
+            userRoleTreeView = new CMS.Ui.User.TreeView.UserRoleTreeView();
             userRoleTreeView.Dock = DockStyle.Fill;
             userRoleTreeView.CheckBoxes = true;
             userRoleDetailsPage.Controls.Add(userRoleTreeView);
@@ -255,7 +255,7 @@ namespace TALDAREN.Ui.User.Wizards
         protected bool PerformCreate()
         {
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-            TALDAREN.Business.User.IUserInfo userInfo = this.User;
+            CMS.Business.User.IUserInfo userInfo = this.User;
             try
             {
                 IDataDrivenInfo information = ddControl.DataDrivenInfo;
@@ -268,25 +268,25 @@ namespace TALDAREN.Ui.User.Wizards
             }
             catch (ValidationException ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
                 System.Windows.Forms.MessageBox.Show(ex.Message, DomainManager.Instance.Domain, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                 return false;
             }
             catch (LicenseException ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
                 System.Windows.Forms.MessageBox.Show("Failed to create a new user as the current license will not allow additional users to be created. Please contact Customer Support.", DomainManager.Instance.Domain, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                 return false;
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
                 System.Windows.Forms.MessageBox.Show("Failed to update user.", DomainManager.Instance.Domain, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                 return false;
             }
 
             // Keep the object returned through ref so that User reflects the created record.
-            this.userInfo = (TALDAREN.Business.User.IUserInfo)userInfo;
+            this.userInfo = (CMS.Business.User.IUserInfo)userInfo;
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
 
             return true;
@@ -295,7 +295,7 @@ namespace TALDAREN.Ui.User.Wizards
         protected bool PerformModify()
         {
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-            TALDAREN.Business.User.IUserInfo userInfo = this.User;
+            CMS.Business.User.IUserInfo userInfo = this.User;
             try
             {
                 if (!BusinessAdapter.Instance.User.UpdateUserEx(userInfo, ddControl.DataDrivenInfo))
@@ -307,12 +307,12 @@ namespace TALDAREN.Ui.User.Wizards
             }
 			catch (ValidationException ex)
 			{
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
 				System.Windows.Forms.MessageBox.Show(ex.Message, DomainManager.Instance.Domain, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
 				return false;
 			}
 
-            this.userInfo = (TALDAREN.Business.User.IUserInfo)userInfo;
+            this.userInfo = (CMS.Business.User.IUserInfo)userInfo;
 
             return true;
         }
@@ -344,7 +344,7 @@ namespace TALDAREN.Ui.User.Wizards
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
             }
         }
 

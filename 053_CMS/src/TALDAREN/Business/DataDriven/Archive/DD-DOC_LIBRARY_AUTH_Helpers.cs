@@ -1,9 +1,9 @@
 using System;
 using System.Text;
-using TALDAREN.Business.Security.Shared;
-using TALDAREN.Security;
+using CMS.Business.Security.Shared;
+using CMS.Security;
 
-namespace TALDAREN.Business.DataDriven.Archive
+namespace CMS.Business.DataDriven.Archive
 {
     [Serializable]
     public class DocumentLibraryUri : IDDUri

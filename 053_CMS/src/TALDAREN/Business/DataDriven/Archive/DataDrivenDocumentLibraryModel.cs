@@ -1,7 +1,7 @@
 using System;
-using TALDAREN.Business.DataDriven;
+using CMS.Business.DataDriven;
 
-namespace TALDAREN.Business.DataDriven.Archive
+namespace CMS.Business.DataDriven.Archive
 {
     /// <summary>
     /// These strings are the attribute keys that GetValue and SetValue look up on a document

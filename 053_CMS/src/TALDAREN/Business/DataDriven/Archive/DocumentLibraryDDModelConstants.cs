@@ -1,4 +1,4 @@
-namespace TALDAREN.Business.DataDriven.Archive
+namespace CMS.Business.DataDriven.Archive
 {
     public static class DocumentLibraryDDModelConstants
     {

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.Security.Shared;
-using TALDAREN.Business.User;
+using CMS.Business.DataDriven;
+using CMS.Business.Security.Shared;
+using CMS.Business.User;
 
-namespace TALDAREN.Business.DataDriven.Archive
+namespace CMS.Business.DataDriven.Archive
 {
     [Serializable]
     public class DocumentLibraryInfo : ADataDrivenInfo, IDocumentLibraryInfo

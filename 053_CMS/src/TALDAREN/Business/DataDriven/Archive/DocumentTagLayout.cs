@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 
-namespace TALDAREN.Business.DataDriven.Archive
+namespace CMS.Business.DataDriven.Archive
 {
     /// <summary>
     /// Node kinds in a document's tag layout tree.

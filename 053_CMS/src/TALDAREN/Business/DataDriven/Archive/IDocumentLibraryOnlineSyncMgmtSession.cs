@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace TALDAREN.Business.DataDriven.Archive
+namespace CMS.Business.DataDriven.Archive
 {
     public interface IDocumentLibraryOnlineSyncMgmtSession
     {

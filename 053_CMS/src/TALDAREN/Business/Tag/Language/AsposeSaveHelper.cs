@@ -1,12 +1,12 @@
-using TALDAREN.Business.Booklet;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Util;
+using CMS.Business.Booklet;
+using CMS.Business.Doc;
+using CMS.Business.Util;
 using System;
 using Aspose.Cells;
 using Aspose.Words;
 using Aspose.Words.Layout;
 
-namespace TALDAREN.Business.Tag.Language
+namespace CMS.Business.Tag.Language
 {
     /// <summary>
     /// Avoids problems with Aspose operations while the file is open
@@ -38,7 +38,7 @@ namespace TALDAREN.Business.Tag.Language
                     }
                 }
 
-                TALDARENLogger.Logger.Debug(
+                CMSLogger.Logger.Debug(
                     System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name + "." +
                         System.Reflection.MethodBase.GetCurrentMethod().Name +
                         " - Created temp file '" + tempFile + "'");
@@ -47,7 +47,7 @@ namespace TALDAREN.Business.Tag.Language
             }
             catch (Exception exc)
             {
-                TALDARENLogger.Logger.Error(exc);
+                CMSLogger.Logger.Error(exc);
                 throw;
             }
         }
@@ -68,7 +68,7 @@ namespace TALDAREN.Business.Tag.Language
 
                 builder.Save(tmp);
 
-                TALDARENLogger.Logger.Debug(
+                CMSLogger.Logger.Debug(
                     System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name + "." +
                         System.Reflection.MethodBase.GetCurrentMethod().Name +
                         " - Created temp file '" + tmp + "'");
@@ -78,7 +78,7 @@ namespace TALDAREN.Business.Tag.Language
             }
             catch (Exception exc)
             {
-                TALDARENLogger.Logger.Error(exc);
+                CMSLogger.Logger.Error(exc);
                 throw;
             }
             finally
@@ -110,7 +110,7 @@ namespace TALDAREN.Business.Tag.Language
 
                 document.Save(tmp);
 
-                TALDARENLogger.Logger.Debug(
+                CMSLogger.Logger.Debug(
                     System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name + "." +
                         System.Reflection.MethodBase.GetCurrentMethod().Name +
                         " - Created temp file '" + tmp + "'");
@@ -120,7 +120,7 @@ namespace TALDAREN.Business.Tag.Language
             }
             catch (Exception exc)
             {
-                TALDARENLogger.Logger.Error(exc);
+                CMSLogger.Logger.Error(exc);
                 throw;
             }
             finally
@@ -145,7 +145,7 @@ namespace TALDAREN.Business.Tag.Language
 
                 workbook.Save(tmp);
 
-                TALDARENLogger.Logger.Debug(
+                CMSLogger.Logger.Debug(
                     System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name + "." +
                         System.Reflection.MethodBase.GetCurrentMethod().Name +
                         " - Created temp file '" + tmp + "'");
@@ -155,7 +155,7 @@ namespace TALDAREN.Business.Tag.Language
             }
             catch (Exception exc)
             {
-                TALDARENLogger.Logger.Error(exc);
+                CMSLogger.Logger.Error(exc);
                 throw;
             }
             finally

@@ -6,12 +6,12 @@ using System.Text;
 using Aspose.Words;
 using Aspose.Words.Tables;
 using Aspose.Words.Fields;
-using TALDAREN.Business.Util;
-using TALDAREN.Business.Doc;
+using CMS.Business.Util;
+using CMS.Business.Doc;
 using Aspose.Words.Markup;
-using TALDAREN.Business.Archive;
+using CMS.Business.Archive;
 
-namespace TALDAREN.Business.Tag.Language
+namespace CMS.Business.Tag.Language
 {
     /// <summary>
     /// Not thread safe
@@ -221,12 +221,12 @@ namespace TALDAREN.Business.Tag.Language
                                 }
                                 catch (Exception e2)
                                 {
-                                    TALDARENLogger.Logger.Error(e2);
+                                    CMSLogger.Logger.Error(e2);
                                 }
                             }
                             else
                             {
-                                TALDARENLogger.Logger.Error(e);
+                                CMSLogger.Logger.Error(e);
 
                             }
                         }
@@ -467,7 +467,7 @@ namespace TALDAREN.Business.Tag.Language
             {
                 // Without document info a placeholder with a fixed ID is used, and no cache path
                 // is read or written.
-                this.documentInfo = new Doc.Impl.DocumentInfo((TALDAREN.Business.Security.Shared.AccessControlList)null, true);
+                this.documentInfo = new Doc.Impl.DocumentInfo((CMS.Business.Security.Shared.AccessControlList)null, true);
                 this.documentInfo.Name = FileSystemLayer.GetFileName(filename);
                 this.documentInfo.ID = 2000000000;
             }
@@ -535,7 +535,7 @@ namespace TALDAREN.Business.Tag.Language
                     }
                     else
                     {
-                        TALDARENLogger.Logger.DebugFormat("Ignoring Node of type '{0}' with text '{1}'", node.NodeType, node.Range.Text);
+                        CMSLogger.Logger.DebugFormat("Ignoring Node of type '{0}' with text '{1}'", node.NodeType, node.Range.Text);
                     }
                 }
             }

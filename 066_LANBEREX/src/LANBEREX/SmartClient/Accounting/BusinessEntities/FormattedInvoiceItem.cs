@@ -12,7 +12,7 @@ using DevExpress.XtraTreeList.Data;
 using DevExpress.Data;
 using LANBEREX.Infrastructure.Interface;
 using System.ComponentModel;
-using LANBEREX.Accounting.Resources;
+using SelbeRa.Accounting.Resources;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Library;
 using System.Diagnostics;

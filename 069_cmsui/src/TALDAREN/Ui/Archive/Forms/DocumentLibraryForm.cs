@@ -3,34 +3,34 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading;
 using System.Windows.Forms;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Domain;
-using TALDAREN.Business.Notification;
-using TALDAREN.Business.Security.Shared;
-using TALDAREN.Business.User;
-using TALDAREN.Business.Util;
-using TALDAREN.Config;
-using TALDAREN.Security;
-using TALDAREN.Ui.Archive.MenuCommands;
-using TALDAREN.Ui.DataDriven.Render;
-using TALDAREN.Ui.Desktop;
-using TALDAREN.Ui.Forms;
-using TALDAREN.Ui.Forms.Doc;
-using TALDAREN.Ui.MenuCommands;
-using TALDAREN.Ui.Preference;
-using TALDAREN.Ui.Util;
+using CMS.Business.Doc;
+using CMS.Business.Domain;
+using CMS.Business.Notification;
+using CMS.Business.Security.Shared;
+using CMS.Business.User;
+using CMS.Business.Util;
+using CMS.Config;
+using CMS.Security;
+using CMS.Ui.Archive.MenuCommands;
+using CMS.Ui.DataDriven.Render;
+using CMS.Ui.Desktop;
+using CMS.Ui.Forms;
+using CMS.Ui.Forms.Doc;
+using CMS.Ui.MenuCommands;
+using CMS.Ui.Preference;
+using CMS.Ui.Util;
 
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.DataDriven.Archive;
+using CMS.Business.DataDriven;
+using CMS.Business.DataDriven.Archive;
 
-namespace TALDAREN.Ui.Archive.Forms
+namespace CMS.Ui.Archive.Forms
 {
 	/// <summary>
 	/// One MDI child window that shows each visible document library as a tab, with a lazily loaded
 	/// explorer per tab. Obtain it through Instance or ShowInstance so that only one copy is open
 	/// at a time.
 	/// </summary>
-	public class DocumentLibraryForm : TALDARENForm
+	public class DocumentLibraryForm : CMSForm
 	{
 		private static readonly String PREFERENCE_KEY = "document.library";
 		private static DocumentLibraryForm _instance = null;
@@ -121,7 +121,7 @@ namespace TALDAREN.Ui.Archive.Forms
 			}
 			catch ( Exception exc )
 			{
-				TALDARENLogger.Logger.Error( exc );
+				CMSLogger.Logger.Error( exc );
 			}
 		}
 		public void LocateFolder( int infoId, IFolderInfoDescriptor folderDes )
@@ -138,7 +138,7 @@ namespace TALDAREN.Ui.Archive.Forms
 			}
 			catch ( Exception exc )
 			{
-				TALDARENLogger.Logger.Error( exc );
+				CMSLogger.Logger.Error( exc );
 			}
 		}
 		public void SelectLibrary( int libraryId )
@@ -154,7 +154,7 @@ namespace TALDAREN.Ui.Archive.Forms
 			}
 			catch ( Exception exc )
 			{
-				TALDARENLogger.Logger.Error( exc );
+				CMSLogger.Logger.Error( exc );
 			}
 		}
 		/// <summary>
@@ -178,7 +178,7 @@ namespace TALDAREN.Ui.Archive.Forms
 			}
 			catch ( Exception exc )
 			{
-				TALDARENLogger.Logger.Error( exc );
+				CMSLogger.Logger.Error( exc );
 				return( null );
 			}
 		}
@@ -195,8 +195,8 @@ namespace TALDAREN.Ui.Archive.Forms
 			tabControl.AllowDrop = true;
 			tabControl.DropDown = true;
 
-			String position = TALDARENConfigurationSettings.GetConfigString(
-				"taldaren.document.library.tab.location", "top" );
+			String position = CMSConfigurationSettings.GetConfigString(
+				"cms.document.library.tab.location", "top" );
 			if ( String.Compare( position, "top", true ) == 0 )
 			{
 				tabControl.HeaderLocation = DevExpress.XtraTab.TabHeaderLocation.Top;
@@ -237,7 +237,7 @@ namespace TALDAREN.Ui.Archive.Forms
 			}
 			catch ( Exception exc )
 			{
-				TALDARENLogger.Logger.Error( exc );
+				CMSLogger.Logger.Error( exc );
 				MessageBox.Show(
 					"An unexpected error occurred while loading the library " + e.Page.Text,
 					DomainManager.Instance.Domain, MessageBoxButtons.OK );
@@ -291,7 +291,7 @@ namespace TALDAREN.Ui.Archive.Forms
 			}
 			catch ( Exception exc )
 			{
-				TALDARENLogger.Logger.Error( exc );
+				CMSLogger.Logger.Error( exc );
 			}
 		}
 		/// <summary>
@@ -309,8 +309,8 @@ namespace TALDAREN.Ui.Archive.Forms
 				{
 					return;
 				}
-				if ( TALDARENConfigurationSettings.GetConfigBoolean(
-					"taldaren.checkin.dialog.show", true ) == false )
+				if ( CMSConfigurationSettings.GetConfigBoolean(
+					"cms.checkin.dialog.show", true ) == false )
 				{
 					return;
 				}
@@ -327,7 +327,7 @@ namespace TALDAREN.Ui.Archive.Forms
 			}
 			catch ( Exception exc )
 			{
-				TALDARENLogger.Logger.Error( exc );
+				CMSLogger.Logger.Error( exc );
 			}
 			finally
 			{
@@ -377,7 +377,7 @@ namespace TALDAREN.Ui.Archive.Forms
 				// Dispose.
 				_eventCookie = BusinessAdapter.Instance.Notification.Register( sink,
 					NotificationClass.DocumentLibraryNotificationClass.ToString(),
-					TALDAREN.Business.Notification.NotificationType.NOTIFY_SELF );
+					CMS.Business.Notification.NotificationType.NOTIFY_SELF );
 
 				List<IDocumentLibraryInfoDescriptor> rawDocLibInfos =
 					new List<IDocumentLibraryInfoDescriptor>();
@@ -391,7 +391,7 @@ namespace TALDAREN.Ui.Archive.Forms
 					// A library whose name equals the logged-on user's ID is the personal library.
 					// When that feature is enabled it is shown without a VIEW security check.
 					bool personalLibrary =
-						TALDARENConfigurationSettings.GetConfigBoolean( "taldaren.enable.personal.library", false );
+						CMSConfigurationSettings.GetConfigBoolean( "cms.enable.personal.library", false );
 					if ( personalLibrary == true &&
 						( String.Compare( libInfo.Name,
 							(Authentication.Instance.LoggedOnUser.ID).ToString() ) == 0 ) )
@@ -420,7 +420,7 @@ namespace TALDAREN.Ui.Archive.Forms
 
 				#region personal library
 				//create the personal library and add it in 'rawDocLibInfos' if possible
-				if ( ( TALDARENConfigurationSettings.GetConfigBoolean( "taldaren.enable.personal.library", false ) == true ) &&
+				if ( ( CMSConfigurationSettings.GetConfigBoolean( "cms.enable.personal.library", false ) == true ) &&
 					( personalLibraries.Count == 0 ) )
 				{
 					IDocumentLibraryInfo personalLibrary =
@@ -432,14 +432,14 @@ namespace TALDAREN.Ui.Archive.Forms
 					personalLibrary.IsFeature = true;
 					personalLibrary.IsPublic = false;
 					personalLibrary.Owners = new List<UserRoleInfo>(
-						( UserRoleInfo[] )( TALDAREN.Business.Util.IteratorUtil.GetAllAndRelease(
-							TALDAREN.Ui.User.UserSessionProxy.Instance.GetAllUserRoles() ) ).ToArray(
+						( UserRoleInfo[] )( CMS.Business.Util.IteratorUtil.GetAllAndRelease(
+							CMS.Ui.User.UserSessionProxy.Instance.GetAllUserRoles() ) ).ToArray(
 							typeof( UserRoleInfo ) ) );
 					// The library is created under the Admin user rather than the logged-on user.
 					// If creation fails, the user is told and loading continues without it.
 					bool bCreated = DocumentLibraryUtil.Instance.Session.Create(
 						ref personalLibrary,
-						TALDAREN.Ui.User.UserSessionProxy.Instance.GetUserByName( "Admin" ) );
+						CMS.Ui.User.UserSessionProxy.Instance.GetUserByName( "Admin" ) );
 					if ( bCreated == false )
 					{
 						MessageBox.Show(
@@ -493,7 +493,7 @@ namespace TALDAREN.Ui.Archive.Forms
 					// taldaren.enable.softdocs is off. If it already has a saved position it
 					// stays.
 					if ( ( String.Compare( des.Name, "SoftDocs", true ) == 0 ) &&
-						( TALDARENConfigurationSettings.GetConfigBoolean( "taldaren.enable.softdocs", false ) == false ) )
+						( CMSConfigurationSettings.GetConfigBoolean( "cms.enable.softdocs", false ) == false ) )
 					{
 						continue;
 					}
@@ -518,7 +518,7 @@ namespace TALDAREN.Ui.Archive.Forms
 					DevExpress.XtraTab.XtraTabPage tabPage = new DevExpress.XtraTab.XtraTabPage();
 					// The personal library tab shows "<friendly name>'s Library" instead of the
 					// raw user ID.
-					String displayName = ( TALDARENConfigurationSettings.GetConfigBoolean( "taldaren.enable.personal.library", false ) == true ) &&
+					String displayName = ( CMSConfigurationSettings.GetConfigBoolean( "cms.enable.personal.library", false ) == true ) &&
 						( des.IsFeature == true ) &&
 						( String.Compare( des.Name, Authentication.Instance.LoggedOnUser.ID.ToString() ) == 0 )
 						? String.Format( "{0}'s Library", Authentication.Instance.LoggedOnUser.FriendlyName ) : des.Name;
@@ -536,15 +536,15 @@ namespace TALDAREN.Ui.Archive.Forms
 					libExplorer.Dock = DockStyle.Fill;
 					libExplorer.InfoDes = copyDescriptor;
 					tabControl.TabPages.Add( tabPage );
-					if ( TALDARENLogger.Logger.IsDebugEnabled == true )
+					if ( CMSLogger.Logger.IsDebugEnabled == true )
 					{
-						TALDARENLogger.Logger.Debug( "Loaded DocumentLibraryForm in " + new TimeSpan( DateTime.Now.Ticks - ts ).ToString() );
+						CMSLogger.Logger.Debug( "Loaded DocumentLibraryForm in " + new TimeSpan( DateTime.Now.Ticks - ts ).ToString() );
 					}
 				}
 			}
 			catch ( Exception exc )
 			{
-				TALDARENLogger.Logger.Error( exc );
+				CMSLogger.Logger.Error( exc );
 			}
 		}
 		private void SavePreferences()
@@ -580,7 +580,7 @@ namespace TALDAREN.Ui.Archive.Forms
 			}
 			catch ( Exception exc )
 			{
-				TALDARENLogger.Logger.Error( exc );
+				CMSLogger.Logger.Error( exc );
 			}
 		}
 		protected override void Dispose( bool disposing )
@@ -604,9 +604,9 @@ namespace TALDAREN.Ui.Archive.Forms
 			{
 				foreach ( Control c in page.Controls )
 				{
-					if ( c is TALDAREN.Ui.Archive.Beta.DocumentExplorerControl )
+					if ( c is CMS.Ui.Archive.Beta.DocumentExplorerControl )
 					{
-						( c as TALDAREN.Ui.Archive.Beta.DocumentExplorerControl ).Close();
+						( c as CMS.Ui.Archive.Beta.DocumentExplorerControl ).Close();
 					}
 				}
 			}

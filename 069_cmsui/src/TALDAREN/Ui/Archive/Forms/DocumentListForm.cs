@@ -2,16 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Tag.Language;
-using TALDAREN.Ui.Forms.Doc;
+using CMS.Business.Doc;
+using CMS.Business.Tag.Language;
+using CMS.Ui.Forms.Doc;
 
-namespace TALDAREN.Ui.Archive.Forms
+namespace CMS.Ui.Archive.Forms
 {
 	/// <summary>
 	/// A dialog that lists documents together with how many tags each one has.
 	/// </summary>
-	public class DocumentListForm : TALDAREN.Ui.Forms.TALDARENForm
+	public class DocumentListForm : CMS.Ui.Forms.CMSForm
 	{
 		private Dictionary<IDocumentInfo, List<ITag>> documents = null;
 		public Dictionary<IDocumentInfo, List<ITag>> Documents

@@ -4,20 +4,20 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using TALDAREN.Ui.Util;
-using TALDAREN.Ui.Localisation;
-using TALDAREN.Ui.Forms.Doc;
-using TALDAREN.Ui.MenuCommands;
-using TALDAREN.Business.Doc;
-using TALDAREN.Ui.Forms.Doc.Library;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.Domain;
-using TALDAREN.Business.Util;
-using TALDAREN.Ui.Forms.Tech;
-using TALDAREN.Business.Model;
-using Types = TALDAREN.Business.Model.Types;
+using CMS.Ui.Util;
+using CMS.Ui.Localisation;
+using CMS.Ui.Forms.Doc;
+using CMS.Ui.MenuCommands;
+using CMS.Business.Doc;
+using CMS.Ui.Forms.Doc.Library;
+using CMS.Business.DataDriven;
+using CMS.Business.Domain;
+using CMS.Business.Util;
+using CMS.Ui.Forms.Tech;
+using CMS.Business.Model;
+using Types = CMS.Business.Model.Types;
 
-namespace TALDAREN.Ui.Forms.DD
+namespace CMS.Ui.Forms.DD
 {
 	/// <summary>
 	/// Summary description for DDAttachmentList.
@@ -107,7 +107,7 @@ namespace TALDAREN.Ui.Forms.DD
             
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error("Failed to add attachment",e);
+                CMSLogger.Logger.Error("Failed to add attachment",e);
                 MessageBox.Show("Failed to add attachment.", DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 		}
@@ -124,7 +124,7 @@ namespace TALDAREN.Ui.Forms.DD
             }
             catch(Exception e)
             {
-                TALDARENLogger.Logger.Error("Failed to open attachment", e);
+                CMSLogger.Logger.Error("Failed to open attachment", e);
                 MessageBox.Show("Failed to open attachment.", DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
@@ -144,7 +144,7 @@ namespace TALDAREN.Ui.Forms.DD
             }
             catch(Exception e)
             {
-                TALDARENLogger.Logger.Error("Failed to remove attachment", e);
+                CMSLogger.Logger.Error("Failed to remove attachment", e);
                 MessageBox.Show("Failed to remove attachment", DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }

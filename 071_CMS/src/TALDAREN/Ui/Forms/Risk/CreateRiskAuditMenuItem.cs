@@ -1,16 +1,16 @@
 using System;
 
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.Exceptions;
-using TALDAREN.Ui.MenuCommands;
-using TALDAREN.Ui.DataDriven.Forms;
-using TALDAREN.Business.Util;
-using TALDAREN.Ui.Notification;
+using CMS.Business.DataDriven;
+using CMS.Business.Exceptions;
+using CMS.Ui.MenuCommands;
+using CMS.Ui.DataDriven.Forms;
+using CMS.Business.Util;
+using CMS.Ui.Notification;
 
 
-namespace TALDAREN.Ui.Forms.Risk
+namespace CMS.Ui.Forms.Risk
 {
-    internal class CreateRiskAuditMenuItem : TALDARENMenuCommand
+    internal class CreateRiskAuditMenuItem : CMSMenuCommand
     {
         private static string TITLE = @"New {0}...";
 
@@ -33,11 +33,11 @@ namespace TALDAREN.Ui.Forms.Risk
             {
                 IDataDrivenInfo info = DDMdlCache.Instance.MakeInstance("riskaudit", true);
 
-                TALDAREN.Ui.DataDriven.Forms.DataDrivenForm form = new TALDAREN.Ui.DataDriven.Forms.DataDrivenForm();
+                CMS.Ui.DataDriven.Forms.DataDrivenForm form = new CMS.Ui.DataDriven.Forms.DataDrivenForm();
                 form.DataDrivenInfo = info;
                 if (form == null)
                 {
-                    throw new TALDARENException("Failed to open data driven client with the DataDrivenForm");
+                    throw new CMSException("Failed to open data driven client with the DataDrivenForm");
                 }
                 form.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
                 form.BringToFront();
@@ -50,7 +50,7 @@ namespace TALDAREN.Ui.Forms.Risk
                     // session hands back.
                     if (!EntityUtil.Instance.Session.Create(ref info))
                     {
-                        throw new TALDARENException("Failed to create the new object");
+                        throw new CMSException("Failed to create the new object");
                     }
 
                     // Unlike the open command, which uses the model ID, this notification is keyed
@@ -63,7 +63,7 @@ namespace TALDAREN.Ui.Forms.Risk
             {
                 // Any failure is logged and reported to the user, and nothing is rethrown to the
                 // menu.
-                Business.Util.TALDARENLogger.Logger.Error(@"Failed to create composite object", ex);
+                Business.Util.CMSLogger.Logger.Error(@"Failed to create composite object", ex);
                 System.Windows.Forms.MessageBox.Show(@"Failed to create the Risk Audit.",
                     @"Create - " + Business.Domain.DomainManager.Instance.Domain, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             }

@@ -1,16 +1,16 @@
 using System;
 
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.Exceptions;
-using TALDAREN.Ui.MenuCommands;
-using TALDAREN.Ui.DataDriven.Forms;
-using TALDAREN.Business.Util;
-using TALDAREN.Ui.Notification;
+using CMS.Business.DataDriven;
+using CMS.Business.Exceptions;
+using CMS.Ui.MenuCommands;
+using CMS.Ui.DataDriven.Forms;
+using CMS.Business.Util;
+using CMS.Ui.Notification;
 
 
-namespace TALDAREN.Ui.Forms.Risk
+namespace CMS.Ui.Forms.Risk
 {
-    public class OpenRiskAuditMenuItem : TALDARENMenuCommand
+    public class OpenRiskAuditMenuItem : CMSMenuCommand
     {
         private IDataDrivenModel _model = null;
         private IDDInfoDescriptor _oid = null;
@@ -43,7 +43,7 @@ namespace TALDAREN.Ui.Forms.Risk
 
                 if (form == null)
                 {
-                    throw new TALDARENException("Failed to open data driven object with the DataDrivenForm");
+                    throw new CMSException("Failed to open data driven object with the DataDrivenForm");
                 }
                 form.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
                 form.BringToFront();
@@ -59,7 +59,7 @@ namespace TALDAREN.Ui.Forms.Risk
                     // tells the user.
                     if (!EntityUtil.Instance.Session.Update(ref compInfo))
                     {
-                        throw new TALDARENException("Failed to create the new object");
+                        throw new CMSException("Failed to create the new object");
                     }
 
                     // Listeners are told of the change by model ID with an Update notification.
@@ -71,7 +71,7 @@ namespace TALDAREN.Ui.Forms.Risk
             {
                 // Every failure, including the dialog and the notification, is logged and shown
                 // here. Nothing is rethrown to the menu.
-                Business.Util.TALDARENLogger.Logger.Error(@"Failed to create/edit composite object", ex);
+                Business.Util.CMSLogger.Logger.Error(@"Failed to create/edit composite object", ex);
                 System.Windows.Forms.MessageBox.Show(@"Failed to create/edit the " + _model + @".",
                     @"Create - " + Business.Domain.DomainManager.Instance.Domain, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             }

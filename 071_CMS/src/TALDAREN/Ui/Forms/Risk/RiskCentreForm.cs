@@ -4,17 +4,17 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using TALDAREN.Ui.Controls.Dialog;
-using TALDAREN.Ui.Localisation;
-using TALDAREN.Business.Domain;
-using TALDAREN.Ui.Risk;
+using CMS.Ui.Controls.Dialog;
+using CMS.Ui.Localisation;
+using CMS.Business.Domain;
+using CMS.Ui.Risk;
 
-namespace TALDAREN.Ui.Forms.Risk
+namespace CMS.Ui.Forms.Risk
 {
 	/// <summary>
 	/// Summary description for RiskCentreFrom.
 	/// </summary>
-	public class RiskCentreForm : TALDARENTitleForm
+	public class RiskCentreForm : CMSTitleForm
 	{
 		private System.Windows.Forms.TabControl tabControl;
 
@@ -93,7 +93,7 @@ namespace TALDAREN.Ui.Forms.Risk
 				
 				if(tabPage == null)
 				{
-					Business.Util.TALDARENLogger.Logger.Error("Failed to get tab page for Risk Centre form. Skipping...");
+					Business.Util.CMSLogger.Logger.Error("Failed to get tab page for Risk Centre form. Skipping...");
 					continue;
 				}
 

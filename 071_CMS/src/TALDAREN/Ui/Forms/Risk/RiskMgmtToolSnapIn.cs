@@ -1,12 +1,12 @@
 using System;
 using System.Windows.Forms;
-using TALDAREN.Business.User;
-using TALDAREN.Ui.SnapIn;
-using TALDAREN.Ui.Desktop;
-using TALDAREN.Ui.Localisation;
+using CMS.Business.User;
+using CMS.Ui.SnapIn;
+using CMS.Ui.Desktop;
+using CMS.Ui.Localisation;
 
 
-namespace TALDAREN.Ui.Forms.Risk
+namespace CMS.Ui.Forms.Risk
 {
 	/// <summary>
 	/// The Risk Management (Risk View) snap in.
@@ -45,7 +45,7 @@ namespace TALDAREN.Ui.Forms.Risk
 			}
 			catch(Exception ex)
 			{
-				Business.Util.TALDARENLogger.Logger.Error(@"Failed to display reporting ui", ex);
+				Business.Util.CMSLogger.Logger.Error(@"Failed to display reporting ui", ex);
 				// False reports a failed launch to the caller, after the error is logged.
 				return false;
 			}
@@ -60,9 +60,9 @@ namespace TALDAREN.Ui.Forms.Risk
         //==========================
         public override bool IsSupported(IUserInfo userInfo)
         {
-            // The key reads "taldaren.risk.display" and defaults to true. The snap-in is offered
+            // The key reads "cms.risk.display" and defaults to true. The snap-in is offered
             // unless configuration turns it off.
-            return Config.TALDARENConfigurationSettings.GetConfigBoolean(@"taldaren.risk" + @".display", true);
+            return Config.CMSConfigurationSettings.GetConfigBoolean(@"cms.risk" + @".display", true);
         }
 
         //==========================

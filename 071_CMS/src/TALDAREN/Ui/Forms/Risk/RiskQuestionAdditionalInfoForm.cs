@@ -3,31 +3,31 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using TALDAREN.Ui;
-using TALDAREN.Ui.Controls.Dialog;
-using TALDAREN.Ui.DataDriven;
-using TALDAREN.Ui.Localisation;
-using TALDAREN.Ui.Forms;
-using TALDAREN.Ui.Desktop;
-using TALDAREN.Ui.Util;
-using TALDAREN.Ui.Forms.DD;
+using CMS.Ui;
+using CMS.Ui.Controls.Dialog;
+using CMS.Ui.DataDriven;
+using CMS.Ui.Localisation;
+using CMS.Ui.Forms;
+using CMS.Ui.Desktop;
+using CMS.Ui.Util;
+using CMS.Ui.Forms.DD;
 
-using TALDAREN.Business.Risk;
-using TALDAREN.Business.DataDriven;
+using CMS.Business.Risk;
+using CMS.Business.DataDriven;
 using System.ComponentModel;
-using TALDAREN.Ui.Forms.Doc.Library;
-using TALDAREN.Business.Doc;
-using TALDAREN.Ui.Forms.Doc;
-using TALDAREN.Business.Model;
-using TALDAREN.Business.Util;
-using Types = TALDAREN.Business.Model.Types;
+using CMS.Ui.Forms.Doc.Library;
+using CMS.Business.Doc;
+using CMS.Ui.Forms.Doc;
+using CMS.Business.Model;
+using CMS.Business.Util;
+using Types = CMS.Business.Model.Types;
 
-namespace TALDAREN.Ui.Forms.Risk
+namespace CMS.Ui.Forms.Risk
 {
     /// <summary>
     /// Summary description for RiskQuestionAdditionalInfoForm.
     /// </summary>
-    public class RiskQuestionAdditionalInfoForm : TALDARENTitleForm
+    public class RiskQuestionAdditionalInfoForm : CMSTitleForm
     {
 		#region attributes
 		private DDAttachmentList _ddAttachmentList;
@@ -95,7 +95,7 @@ namespace TALDAREN.Ui.Forms.Risk
 				}
 				catch (Exception e)
 				{
-					Business.Util.TALDARENLogger.Logger.Error(e);
+					Business.Util.CMSLogger.Logger.Error(e);
 				}
 			}
 		}
@@ -126,7 +126,7 @@ namespace TALDAREN.Ui.Forms.Risk
 			// it in therefore does not set Dirty.
 			try
 			{
-                this.Text = TALDAREN.Business.Domain.DomainManager.Instance.Domain;               
+                this.Text = CMS.Business.Domain.DomainManager.Instance.Domain;               
               
 				buttonControl.SetButton2("OK");
 				buttonControl.SetButton2ClickHandler(new System.EventHandler(this.OnAcceptButtonClick));
@@ -147,7 +147,7 @@ namespace TALDAREN.Ui.Forms.Risk
 			}
 			catch (Exception ex)
             {
-                Business.Util.TALDARENLogger.Logger.Error (ex);
+                Business.Util.CMSLogger.Logger.Error (ex);
                 MessageBox.Show(this, "Value input", "Failed to load value input dialog", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }	
         }

@@ -1,21 +1,21 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using TALDAREN.Business.Workflow;
-using TALDAREN.Ui.Archive.Beta.MenuCommands;
-using TALDAREN.Ui.Doc;
-using TALDAREN.Ui.Forms.Document;
-using TALDAREN.Ui.Notification;
-using TALDAREN.Ui.Workflow.Forms;
+using CMS.Business.Workflow;
+using CMS.Ui.Archive.Beta.MenuCommands;
+using CMS.Ui.Doc;
+using CMS.Ui.Forms.Document;
+using CMS.Ui.Notification;
+using CMS.Ui.Workflow.Forms;
 using System.Windows.Forms;
-using TALDAREN.Business.Domain;
-using TALDAREN.Ui.Document.MenuCommands;
-using TALDAREN.Business.Doc;
-using TALDAREN.Ui.Util;
-using TALDAREN.Business.Security.Shared;
-using TALDAREN.Business.Util;
+using CMS.Business.Domain;
+using CMS.Ui.Document.MenuCommands;
+using CMS.Business.Doc;
+using CMS.Ui.Util;
+using CMS.Business.Security.Shared;
+using CMS.Business.Util;
 
-namespace TALDAREN.Ui.Document.Workflow
+namespace CMS.Ui.Document.Workflow
 {
     /// <summary>
     /// a Category group menu item for managing auto-start configurations
@@ -37,7 +37,7 @@ namespace TALDAREN.Ui.Document.Workflow
         /// <summary>
         /// Controls the state of the menu based of the contextual situation
         /// </summary>
-        public override TALDAREN.Ui.Archive.ExplorerContextState ContextMenuCommandState
+        public override CMS.Ui.Archive.ExplorerContextState ContextMenuCommandState
         {
             set
             {
@@ -79,14 +79,14 @@ namespace TALDAREN.Ui.Document.Workflow
             this.treeList = treeList;
         }
 
-        public override TALDAREN.Ui.Archive.ExplorerContextState ContextMenuCommandState
+        public override CMS.Ui.Archive.ExplorerContextState ContextMenuCommandState
         {
             set
             {
                 switch (value)
                 {
                     // Templates in the recycle bin cannot get auto-start settings.
-                    case TALDAREN.Ui.Archive.ExplorerContextState.RecycleBin:
+                    case CMS.Ui.Archive.ExplorerContextState.RecycleBin:
                         {
                             Enabled = false;
                             break;
@@ -154,13 +154,13 @@ namespace TALDAREN.Ui.Document.Workflow
             this.treeList = treeList;
         }
 
-        public override TALDAREN.Ui.Archive.ExplorerContextState ContextMenuCommandState
+        public override CMS.Ui.Archive.ExplorerContextState ContextMenuCommandState
         {
             set
             {
                 switch (value)
                 {
-                    case TALDAREN.Ui.Archive.ExplorerContextState.RecycleBin:
+                    case CMS.Ui.Archive.ExplorerContextState.RecycleBin:
                         {
                             Enabled = false;
                             break;

@@ -1,26 +1,26 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using TALDAREN.Business.Doc;
-using TALDAREN.Ui.Archive.Beta.MenuCommands;
-using TALDAREN.Ui.Doc;
-using TALDAREN.Ui.Forms.Document;
-using TALDAREN.Ui.Notification;
+using CMS.Business.Doc;
+using CMS.Ui.Archive.Beta.MenuCommands;
+using CMS.Ui.Doc;
+using CMS.Ui.Forms.Document;
+using CMS.Ui.Notification;
 using System.Windows.Forms;
-using TALDAREN.Business.Util;
+using CMS.Business.Util;
 using System.Workflow.ComponentModel.Compiler;
 using System.Workflow.ComponentModel.Serialization;
 using System.Workflow.ComponentModel;
-using TALDAREN.Ui.Util;
-using TALDAREN.Ui.Document.Beta.Factory;
-using TALDAREN.Ui.Document.MenuCommands;
-using TALDAREN.Ui.Doc.Controller;
-using TALDAREN.Ui.Workflow.Explorer;
-using TALDAREN.Business.Workflow;
-using TALDAREN.Business.Doc.Transfer;
-using TALDAREN.Business.Domain;
+using CMS.Ui.Util;
+using CMS.Ui.Document.Beta.Factory;
+using CMS.Ui.Document.MenuCommands;
+using CMS.Ui.Doc.Controller;
+using CMS.Ui.Workflow.Explorer;
+using CMS.Business.Workflow;
+using CMS.Business.Doc.Transfer;
+using CMS.Business.Domain;
 
-namespace TALDAREN.Ui.Document.Workflow
+namespace CMS.Ui.Document.Workflow
 {
     /// <summary>
     /// Check-in for workflow templates: each template is saved and validated on the server, and
@@ -62,7 +62,7 @@ namespace TALDAREN.Ui.Document.Workflow
                 string path = DocPathFormatter.MakeCurrentWorkareaLocation(iDoc.Document, Authentication.Instance.LoggedOnUser.ID);
                 FileTransferClient ClientHandler = new FileTransferClient(false);
                 IFileTransferContext ctx = ClientHandler.Upload(path, null);
-                TALDARENLogger.Logger.Error(string.Format("VALIDATING THE WORKFLOW '{0}'", path));
+                CMSLogger.Logger.Error(string.Format("VALIDATING THE WORKFLOW '{0}'", path));
                 List<string> list = new List<string>();
                 if (!fs.ValidateWorkflow(ctx, ref list))
                 {

@@ -2,18 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Workflow.ComponentModel;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Security.Shared;
-using TALDAREN.Ui.Archive.Beta.MenuCommands;
-using TALDAREN.Ui.Doc;
-using TALDAREN.Ui.Forms.Document;
-using TALDAREN.Ui.Images;
-using TALDAREN.Ui.Notification;
-using TALDAREN.Ui.Util;
-using TALDAREN.Ui.Workflow.Activities;
-using TALDAREN.Ui.Workflow.Explorer;
+using CMS.Business.Doc;
+using CMS.Business.Security.Shared;
+using CMS.Ui.Archive.Beta.MenuCommands;
+using CMS.Ui.Doc;
+using CMS.Ui.Forms.Document;
+using CMS.Ui.Images;
+using CMS.Ui.Notification;
+using CMS.Ui.Util;
+using CMS.Ui.Workflow.Activities;
+using CMS.Ui.Workflow.Explorer;
 
-namespace TALDAREN.Ui.Document.Workflow
+namespace CMS.Ui.Document.Workflow
 {
     /// <summary>
     /// Check-out for workflow templates: open designers are closed first and reopened on the
@@ -52,7 +52,7 @@ namespace TALDAREN.Ui.Document.Workflow
             foreach (InfoDocument iDoc in documents) {
                 // The document is fetched again after check-out so the reopened designer sees the
                 // updated state rather than the stale selection.
-                IDocumentInfo doc = TALDAREN.Business.Doc.DocumentMgmtSessionSingleton.MasterSession.GetDocument(iDoc.Document.ID, null);
+                IDocumentInfo doc = CMS.Business.Doc.DocumentMgmtSessionSingleton.MasterSession.GetDocument(iDoc.Document.ID, null);
                 wfExp.Open(doc);
             }
         }

@@ -6,21 +6,21 @@ using System.Windows.Forms;
 using System.Workflow.ComponentModel;
 using System.Workflow.ComponentModel.Serialization;
 using System.Xml;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Domain;
-using TALDAREN.Business.Notification;
-using TALDAREN.Business.Util;
-using TALDAREN.Business.Workflow;
-using TALDAREN.Ui.Archive.Beta.MenuCommands;
-using TALDAREN.Ui.Doc;
-using TALDAREN.Ui.Doc.Controller;
-using TALDAREN.Ui.Forms.Document;
-using TALDAREN.Ui.Notification;
-using TALDAREN.Ui.Util;
-using TALDAREN.Ui.Workflow.Activities;
-using TALDAREN.Ui.Workflow.Explorer;
+using CMS.Business.Doc;
+using CMS.Business.Domain;
+using CMS.Business.Notification;
+using CMS.Business.Util;
+using CMS.Business.Workflow;
+using CMS.Ui.Archive.Beta.MenuCommands;
+using CMS.Ui.Doc;
+using CMS.Ui.Doc.Controller;
+using CMS.Ui.Forms.Document;
+using CMS.Ui.Notification;
+using CMS.Ui.Util;
+using CMS.Ui.Workflow.Activities;
+using CMS.Ui.Workflow.Explorer;
 
-namespace TALDAREN.Ui.Document.Workflow {
+namespace CMS.Ui.Document.Workflow {
     /// <summary>
     /// Context-menu command that replaces a single workflow template with the contents of a folder
     /// the user picks, then reopens it in the template explorer.
@@ -35,21 +35,21 @@ namespace TALDAREN.Ui.Document.Workflow {
         public WorkflowImportDocumentMenuCommand(List<InfoDocument> documents, DocumentExplorerTreeList treeList) : base (documents){
             this.treeList = treeList;
             this.Text = "Import";
-            this.ImageIndex = TALDAREN.Ui.Images.TALDARENImageList.Instance.Save;
+            this.ImageIndex = CMS.Ui.Images.CMSImageList.Instance.Save;
             // Initial enabled state comes from the role check alone; the ContextMenuCommandState
             // setter overrides it once the explorer reports the selection type.
-            Enabled = TALDAREN.Business.Security.Shared.RoleController.Instance.HasPermission("Workflow", new string[] { "UPDATE" }, TALDAREN.Ui.Util.Authentication.Instance.LoggedOnUser.ID);
+            Enabled = CMS.Business.Security.Shared.RoleController.Instance.HasPermission("Workflow", new string[] { "UPDATE" }, CMS.Ui.Util.Authentication.Instance.LoggedOnUser.ID);
         }
 
-        public override TALDAREN.Ui.Archive.ExplorerContextState ContextMenuCommandState {
+        public override CMS.Ui.Archive.ExplorerContextState ContextMenuCommandState {
             set {
                 switch (value) {
-                    case TALDAREN.Ui.Archive.ExplorerContextState.SingleDocument: {
+                    case CMS.Ui.Archive.ExplorerContextState.SingleDocument: {
                             List<string> categories = new List<string>(0);
                             // Import is allowed only for exactly one selected document, because
                             // every selected document would be imported from the same chosen
                             // folder.
-                            this.Enabled = IsSupported(TALDAREN.Business.Security.Shared.SecurityContextManager.SecurityAction.UPDATE, categories) && documents.Count == 1;
+                            this.Enabled = IsSupported(CMS.Business.Security.Shared.SecurityContextManager.SecurityAction.UPDATE, categories) && documents.Count == 1;
                             break;
                         }
                     default: {
@@ -84,26 +84,26 @@ namespace TALDAREN.Ui.Document.Workflow {
 
                     // A result of -1 means the folder carries no linked document id, and this
                     // document is skipped without a message.
-                    int id = TALDAREN.Business.Workflow.DataManagement.GetExternalWorkflowDocumentId(dlgFB.SelectedPath);
+                    int id = CMS.Business.Workflow.DataManagement.GetExternalWorkflowDocumentId(dlgFB.SelectedPath);
                     if (id == -1){
                         continue;
                     }
                 
                     IDocumentInfo doc2;
-                    doc2 = TALDAREN.Business.Doc.DataManagement.DocumentDataManagementMgmtSessionSingleton.Instance.Get(id);
+                    doc2 = CMS.Business.Doc.DataManagement.DocumentDataManagementMgmtSessionSingleton.Instance.Get(id);
                     // A folder already linked to a different template must not overwrite this one;
                     // the user is told which template owns it.
                     if (doc2 != null && doc2.ID != doc.ID)
                     {
-                        MessageBox.Show(string.Format("This workflow has previously been linked with '{0}', please use that workflow when attempting to import from '{1}'", doc2.Name, dlgFB.SelectedPath), TALDAREN.Business.Domain.DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show(string.Format("This workflow has previously been linked with '{0}', please use that workflow when attempting to import from '{1}'", doc2.Name, dlgFB.SelectedPath), CMS.Business.Domain.DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         continue;
                     }
 
                     // ImportWorkflow may replace doc through ref, so the notification and Open
                     // below use the returned instance.
-                    if (!(TALDAREN.Business.Workflow.DataManagement.ImportWorkflow(dlgFB.SelectedPath, ref doc, DocPathFormatter.MakeCurrentWorkareaLocation(doc, Authentication.Instance.LoggedOnUser.ID), Authentication.Instance.LoggedOnUser)))
+                    if (!(CMS.Business.Workflow.DataManagement.ImportWorkflow(dlgFB.SelectedPath, ref doc, DocPathFormatter.MakeCurrentWorkareaLocation(doc, Authentication.Instance.LoggedOnUser.ID), Authentication.Instance.LoggedOnUser)))
                     {
-                        MessageBox.Show(string.Format("There was a problem import '{0}'. Please rectify the problem before attempting to continue.", TALDAREN.Business.Doc.FileSystemLayer.GetFileNameWithoutExtension(doc.Name)), TALDAREN.Business.Domain.DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show(string.Format("There was a problem import '{0}'. Please rectify the problem before attempting to continue.", CMS.Business.Doc.FileSystemLayer.GetFileNameWithoutExtension(doc.Name)), CMS.Business.Domain.DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         // A failed import stops the whole batch rather than moving on, and no
                         // success message is shown.
                         return;
@@ -112,18 +112,18 @@ namespace TALDAREN.Ui.Document.Workflow {
                     wfExp.Open(doc);
                 }
                 // Shown even when every document was skipped by a continue.
-                MessageBox.Show("Import Successfully Completed.", TALDAREN.Business.Domain.DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show("Import Successfully Completed.", CMS.Business.Domain.DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
 
 
             }
-            catch (TALDAREN.Business.Workflow.InvalidImportException ex) {
-                TALDARENLogger.Logger.Error(ex);
-                MessageBox.Show("Failed to import the workflow for the following reason...\n" + ex.Message, TALDAREN.Business.Domain.DomainManager.Instance.Domain + " - Import", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            catch (CMS.Business.Workflow.InvalidImportException ex) {
+                CMSLogger.Logger.Error(ex);
+                MessageBox.Show("Failed to import the workflow for the following reason...\n" + ex.Message, CMS.Business.Domain.DomainManager.Instance.Domain + " - Import", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             catch (Exception ex) {
-                TALDARENLogger.Logger.Error(ex);
-                MessageBox.Show("Failed to import the workflow.", TALDAREN.Business.Domain.DomainManager.Instance.Domain + " - Import", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                CMSLogger.Logger.Error(ex);
+                MessageBox.Show("Failed to import the workflow.", CMS.Business.Domain.DomainManager.Instance.Domain + " - Import", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally {
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
@@ -145,14 +145,14 @@ namespace TALDAREN.Ui.Document.Workflow {
                 RootWorkflowActivity root = serializer.Deserialize(reader) as RootWorkflowActivity;
                 reader.Close();
                 if (root == null) {
-                    TALDARENLogger.Logger.Error(string.Format("Failed to deserialize {0}.", Path.GetFileName(xomlFilename)));
+                    CMSLogger.Logger.Error(string.Format("Failed to deserialize {0}.", Path.GetFileName(xomlFilename)));
                     return null;
                 }
                 
                 return root;
             }
             catch (Exception ex) {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
                 return null;
             }
         }
@@ -164,8 +164,8 @@ namespace TALDAREN.Ui.Document.Workflow {
         /// </summary>
         private List<IDocumentInfo> _GetSubWorkflows(Activity activity, ref List<int> encountered) {
             List<IDocumentInfo> holder = new List<IDocumentInfo>();
-            if (activity is TALDAREN.Business.Workflow.Activities.IActivityInfo) {
-                IDocumentInfo subWorkflow = (activity as TALDAREN.Business.Workflow.Activities.IActivityInfo).SubWorkflow;
+            if (activity is CMS.Business.Workflow.Activities.IActivityInfo) {
+                IDocumentInfo subWorkflow = (activity as CMS.Business.Workflow.Activities.IActivityInfo).SubWorkflow;
                 // encountered is only read here, never added to, so a sub-workflow referenced
                 // twice is listed and downloaded twice unless the caller fills the list.
                 if (subWorkflow != null && !encountered.Contains(subWorkflow.ID)) {

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace TALDAREN.Ui.Forms.Beta {
+namespace CMS.Ui.Forms.Beta {
     /// <summary>
     /// Adds nothing yet; OnClick only forwards to the base list view.
     /// </summary>

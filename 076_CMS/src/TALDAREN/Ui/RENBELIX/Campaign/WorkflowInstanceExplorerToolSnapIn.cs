@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using TALDAREN.Business.Workflow.Requests;
-using TALDAREN.Ui.Util;
-using TALDAREN.Business.User;
-using TALDAREN.Ui.Desktop;
+using CMS.Business.Workflow.Requests;
+using CMS.Ui.Util;
+using CMS.Business.User;
+using CMS.Ui.Desktop;
 
-namespace TALDAREN.Ui.RENBELIX.Campaign
+namespace CMS.Ui.RENBELIX.Campaign
 {
     /// <summary>
     /// Tool entry that opens a maximised MDI child listing the workflow activity requests fetched
@@ -45,18 +45,18 @@ namespace TALDAREN.Ui.RENBELIX.Campaign
             }
         }
 
-        public bool IsSupported(TALDAREN.Business.User.IUserInfo userInfo)
+        public bool IsSupported(CMS.Business.User.IUserInfo userInfo)
         {
             // Available to every user; userInfo is not consulted.
             return true;
         }
 
-        public bool Invoke(TALDAREN.Business.User.IUserInfo userInfo, System.Windows.Forms.Form mdiParent)
+        public bool Invoke(CMS.Business.User.IUserInfo userInfo, System.Windows.Forms.Form mdiParent)
         {
             Form frm = new Form();
             ZalvoRia.WorkflowInstanceExplorerTreeListView wfExp = new ZalvoRia.WorkflowInstanceExplorerTreeListView();
             // The requests are loaded once, when the window opens.
-            List<IActivityRequestInfo> requests = TALDAREN.Ui.Util.BusinessAdapter.Instance.Workflow.GetRequests();
+            List<IActivityRequestInfo> requests = CMS.Ui.Util.BusinessAdapter.Instance.Workflow.GetRequests();
 
             wfExp.AddRequests(requests);
             wfExp.Dock = DockStyle.Fill;

@@ -2,14 +2,14 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using TALDAREN.Settlement.Client.Render;
-using TALDAREN.Settlement.Client.Views;
+using CMS.Settlement.Client.Render;
+using CMS.Settlement.Client.Views;
 
-using SETTLE = TALDAREN.Settlement.Shared.Constants.PaymentStatusTypes;
-using SELLBY = TALDAREN.Settlement.Shared.Constants.PayableByType;
-using ITEMCLASS = TALDAREN.Settlement.Shared.Constants.ItemClass;
+using SETTLE = CMS.Settlement.Shared.Constants.PaymentStatusTypes;
+using SELLBY = CMS.Settlement.Shared.Constants.PayableByType;
+using ITEMCLASS = CMS.Settlement.Shared.Constants.ItemClass;
 
-namespace TALDAREN.Settlement.Client.DataTypes
+namespace CMS.Settlement.Client.DataTypes
 {
     /// <summary>
     /// Adjustment for discharging caveats: a fixed count multiplied by a per-caveat price, always

@@ -1,12 +1,12 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business;
-using TALDAREN.Settlement.Shared.Constants;
-using TALDAREN.Business.Util;
+using CMS.Business.DataDriven;
+using CMS.Business;
+using CMS.Settlement.Shared.Constants;
+using CMS.Business.Util;
 
-namespace TALDAREN.Settlement.Client.DataTypes
+namespace CMS.Settlement.Client.DataTypes
 {
     /// <summary>
     /// This wraps one data-driven record for a single settlement adjustment line. Most setters

@@ -1,6 +1,6 @@
-using TALDAREN.Business.DataDriven;
+using CMS.Business.DataDriven;
 using System;
-namespace TALDAREN.Settlement.Client.DataTypes
+namespace CMS.Settlement.Client.DataTypes
 {
     /// <summary>
     /// Wraps one cheque record and exposes its fields by name; every property reads and writes the

@@ -1,12 +1,12 @@
-using TALDAREN.Aus.Library;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Settlement.Shared.Schema;
+using CMS.Aus.Library;
+using CMS.Business.DataDriven;
+using CMS.Settlement.Shared.Schema;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 
-namespace TALDAREN.Settlement.Client.DataTypes
+namespace CMS.Settlement.Client.DataTypes
 {
     /// <summary>
     /// Binding list of cheque wrappers over the purchase's cheque records; removals are written

@@ -1,16 +1,16 @@
-using TALDAREN.Settlement.Client.DataTypes.SettlementAdjustmentOptions;
-using TALDAREN.Settlement.Client.Render;
-using TALDAREN.Settlement.Client.Views;
-using TALDAREN.Settlement.Shared.Constants;
+using CMS.Settlement.Client.DataTypes.SettlementAdjustmentOptions;
+using CMS.Settlement.Client.Render;
+using CMS.Settlement.Client.Views;
+using CMS.Settlement.Shared.Constants;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using static TALDAREN.Settlement.Client.Render.SettlementItemEditView;
+using static CMS.Settlement.Client.Render.SettlementItemEditView;
 
-namespace TALDAREN.Settlement.Client.DataTypes
+namespace CMS.Settlement.Client.DataTypes
 {
     public static class SettlementAdjustmentArray
     {

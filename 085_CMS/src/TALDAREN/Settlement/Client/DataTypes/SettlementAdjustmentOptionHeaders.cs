@@ -1,4 +1,4 @@
-namespace TALDAREN.Settlement.Client.DataTypes
+namespace CMS.Settlement.Client.DataTypes
 {
     /// <summary>
     /// Non-selectable separator entry in the option list. It has an empty Class and no description.

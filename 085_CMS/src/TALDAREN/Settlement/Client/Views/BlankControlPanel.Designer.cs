@@ -1,4 +1,4 @@
-namespace TALDAREN.Settlement.Client.Views
+namespace CMS.Settlement.Client.Views
 {
     partial class BlankControlPanel
     {

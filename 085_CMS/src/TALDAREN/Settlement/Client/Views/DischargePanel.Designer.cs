@@ -1,4 +1,4 @@
-namespace TALDAREN.Settlement.Client.Views
+namespace CMS.Settlement.Client.Views
 {
     partial class DischargePanel
     {
@@ -110,7 +110,7 @@ namespace TALDAREN.Settlement.Client.Views
             // 
             // adjustmentItemsBindingSource
             // 
-            this.adjustmentItemsBindingSource.DataSource = typeof(TALDAREN.Settlement.Client.DataTypes.ConveyancingAdjustmentItem);
+            this.adjustmentItemsBindingSource.DataSource = typeof(CMS.Settlement.Client.DataTypes.ConveyancingAdjustmentItem);
             // 
             // DischargePanel
             // 

@@ -1,9 +1,9 @@
 using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using TALDAREN.Settlement.Client.DataTypes;
+using CMS.Settlement.Client.DataTypes;
 
-namespace TALDAREN.Settlement.Client.Views
+namespace CMS.Settlement.Client.Views
 {
     public partial class DischargePanel : UserControl
     {

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 
-namespace TALDAREN.Settlement.Client.Views
+namespace CMS.Settlement.Client.Views
 {
     public partial class InterestPanel : UserControl
     {

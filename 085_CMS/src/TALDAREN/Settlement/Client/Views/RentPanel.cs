@@ -1,6 +1,6 @@
-using TALDAREN.Settlement.Client.DataTypes;
-using TALDAREN.Settlement.Client.Render;
-using TALDAREN.Settlement.Shared.Constants;
+using CMS.Settlement.Client.DataTypes;
+using CMS.Settlement.Client.Render;
+using CMS.Settlement.Shared.Constants;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
@@ -11,7 +11,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 
-namespace TALDAREN.Settlement.Client.Views
+namespace CMS.Settlement.Client.Views
 {
     /// <summary>
     /// Panel for occupation fees; the payment status chosen here decides whether the purchaser or

@@ -8,15 +8,15 @@ using System.Windows.Forms;
 
 using log4net;
 
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Ui.Controls;
-using TALDAREN.Ui.Forms;
-using TALDAREN.Ui.MenuCommands;
-using TALDAREN.Ui.DataDriven.Render.MenuCommands;
-using TALDAREN.Business.Util;
-using TALDAREN.Ui.Preference;
+using CMS.Business.DataDriven;
+using CMS.Ui.Controls;
+using CMS.Ui.Forms;
+using CMS.Ui.MenuCommands;
+using CMS.Ui.DataDriven.Render.MenuCommands;
+using CMS.Business.Util;
+using CMS.Ui.Preference;
 
-namespace TALDAREN.Ui.DataDriven.Render
+namespace CMS.Ui.DataDriven.Render
 {
     public class OneToManyListView : UserControl, IDataDrivenOneToManyView
     {
@@ -27,7 +27,7 @@ namespace TALDAREN.Ui.DataDriven.Render
             /// any header interaction.
             /// </summary>
             public int contextMenuSet = -1;
-            public List<TALDARENMenuCommand> columnMenuCommands = new List<TALDARENMenuCommand>();
+            public List<CMSMenuCommand> columnMenuCommands = new List<CMSMenuCommand>();
             protected override void WndProc(ref Message m)
             {
                 // The base handler runs first, so the list view's own processing of each message
@@ -700,7 +700,7 @@ namespace TALDAREN.Ui.DataDriven.Render
         {
             ColumnHeader header = listView2.Columns[e.ColumnIndex];
 
-            foreach (TALDARENMenuCommand menuItem in ((MyListView)listView2).columnMenuCommands)
+            foreach (CMSMenuCommand menuItem in ((MyListView)listView2).columnMenuCommands)
             {
                 if (menuItem.Tag == header)
                 {
@@ -730,7 +730,7 @@ namespace TALDAREN.Ui.DataDriven.Render
         {
             if (model == null)
             {
-                TALDARENLogger.Logger.Error("One To Many relationships not set up with a value model");
+                CMSLogger.Logger.Error("One To Many relationships not set up with a value model");
             }
             else
             {
@@ -776,7 +776,7 @@ namespace TALDAREN.Ui.DataDriven.Render
                         }
                         catch (Exception e)
                         {
-                            TALDARENLogger.Logger.Error(e);
+                            CMSLogger.Logger.Error(e);
                         }
                     }
                 }
@@ -846,7 +846,7 @@ namespace TALDAREN.Ui.DataDriven.Render
 
             // Each column gets a checked menu entry whose Tag is its header. OnColumnWidthChanged
             // and OnColumnVisibleClicked find the column through that Tag.
-            TALDARENMenuCommand columnVisibilityMenu = new TALDARENMenuCommand(header.Name);
+            CMSMenuCommand columnVisibilityMenu = new CMSMenuCommand(header.Name);
             columnVisibilityMenu.Click += new EventHandler(OnColumnVisibleClicked);
             columnVisibilityMenu.Tag = header;
             columnVisibilityMenu.Checked = true;
@@ -869,7 +869,7 @@ namespace TALDAREN.Ui.DataDriven.Render
             }
 
             //Default Behavior
-            TALDARENMenuCommand menuItem = sender as TALDARENMenuCommand;
+            CMSMenuCommand menuItem = sender as CMSMenuCommand;
             if (menuItem == null)
             {
                 return;

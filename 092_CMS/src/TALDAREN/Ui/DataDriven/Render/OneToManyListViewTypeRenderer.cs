@@ -1,7 +1,7 @@
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.Domain;
-using TALDAREN.Business.Util;
-using TALDAREN.Ui.DataDriven.Render.MenuCommands;
+using CMS.Business.DataDriven;
+using CMS.Business.Domain;
+using CMS.Business.Util;
+using CMS.Ui.DataDriven.Render.MenuCommands;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,7 +9,7 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
-namespace TALDAREN.Ui.DataDriven.Render
+namespace CMS.Ui.DataDriven.Render
 {
     /// <summary>
     /// Renders a one to many entity type reference as a ListView control
@@ -377,7 +377,7 @@ namespace TALDAREN.Ui.DataDriven.Render
                 }
                 catch (Exception ex)
                 {
-                    TALDARENLogger.Logger.Error(string.Format("An error occurred when checking for the 'editOnly' key {0}", ex));
+                    CMSLogger.Logger.Error(string.Format("An error occurred when checking for the 'editOnly' key {0}", ex));
                 }
             }
             #endregion

@@ -7,29 +7,29 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using System.Linq;
-using TALDAREN.Config;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Notification;
-using TALDAREN.Business.User;
-using TALDAREN.Business.Util;
-using TALDAREN.Ui.Case.Digest.MenuCommands;
-using TALDAREN.Ui.Doc;
-using TALDAREN.Ui.Forms;
-using TALDAREN.Ui.Forms.Entity;
-using TALDAREN.Ui.Images;
-using TALDAREN.Ui.MenuCommands;
-using TALDAREN.Ui.Preference;
-using TALDAREN.Ui.Util;
-using TALDAREN.Business.FollowUp;
-using TALDAREN.Ui.FollowUp;
+using CMS.Config;
+using CMS.Business.DataDriven;
+using CMS.Business.Doc;
+using CMS.Business.Notification;
+using CMS.Business.User;
+using CMS.Business.Util;
+using CMS.Ui.Case.Digest.MenuCommands;
+using CMS.Ui.Doc;
+using CMS.Ui.Forms;
+using CMS.Ui.Forms.Entity;
+using CMS.Ui.Images;
+using CMS.Ui.MenuCommands;
+using CMS.Ui.Preference;
+using CMS.Ui.Util;
+using CMS.Business.FollowUp;
+using CMS.Ui.FollowUp;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.Data;
-using TALDAREN.Ui.Archive.Beta.MenuCommands;
-using TALDAREN.Ui.Archive;
-using TALDAREN.Business.InternalEmail;
+using CMS.Ui.Archive.Beta.MenuCommands;
+using CMS.Ui.Archive;
+using CMS.Business.InternalEmail;
 
-namespace TALDAREN.Ui.Case.Digest
+namespace CMS.Ui.Case.Digest
 {
     /// <summary>
     ///     Lists the activities of a case or client with filter, message and properties panes.
@@ -53,7 +53,7 @@ namespace TALDAREN.Ui.Case.Digest
         /// The page size comes from configuration and defaults to 50 items. It is also the divisor
         /// for the page count, so it must not be zero.
         /// </summary>
-        int ACTIVITY_ITEMS_PER_PAGE = TALDARENConfigurationSettings.GetConfigInt("taldaren.activity.explorer.page.size", 50);
+        int ACTIVITY_ITEMS_PER_PAGE = CMSConfigurationSettings.GetConfigInt("cms.activity.explorer.page.size", 50);
         IDDInfoDescriptor infoDes = null;
         ActivityEventSink eventSink = null;
         DevExpress.XtraGrid.GridControl gridControl = null;
@@ -62,22 +62,22 @@ namespace TALDAREN.Ui.Case.Digest
         List<int> loaded = null;
         List<ActivityItem> values = null;
         DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo downHitInfo = null;
-        List<TALDARENMenuCommand> contextMenuCommands = null;
-        private TALDARENPreferencePanel fillPanel;
-        private TALDARENPreferencePanel bottomPanel;
-        private TALDARENPreferencePanel summaryPanel;
+        List<CMSMenuCommand> contextMenuCommands = null;
+        private CMSPreferencePanel fillPanel;
+        private CMSPreferencePanel bottomPanel;
+        private CMSPreferencePanel summaryPanel;
         private ColumnHeader DescriptionHeader;
         private ColumnHeader dateHeader;
         private ColumnHeader alertHeader;
         private System.Windows.Forms.Splitter splitter1;
         private ColumnHeader typeHeader;
-        private TALDARENPreferencePanel rightFillPanel;
+        private CMSPreferencePanel rightFillPanel;
         private PreferenceGroupControl messageGroup;
         private TextBox messageText;
         private Splitter splitter2;
-        private TALDARENPreferencePanel propertiesPanel;
+        private CMSPreferencePanel propertiesPanel;
         private Splitter splitter3;
-        private TALDARENPreferencePanel filterPanel;
+        private CMSPreferencePanel filterPanel;
         private PreferenceGroupControl filterGroup;
 
         /// <summary>
@@ -129,7 +129,7 @@ namespace TALDAREN.Ui.Case.Digest
                 if (infoDes is ICaseInfoDescriptor)
                 {
                     ICaseInfoDescriptor caseInfo = infoDes as ICaseInfoDescriptor;
-                    IClientInfoDescriptor client = TALDAREN.Business.Client.ClientMgmtSessionSingleton.Session.GetClientDescriptor(caseInfo.ClientId);
+                    IClientInfoDescriptor client = CMS.Business.Client.ClientMgmtSessionSingleton.Session.GetClientDescriptor(caseInfo.ClientId);
                 }
                 else if (infoDes is IClientInfoDescriptor)
                 {
@@ -222,11 +222,11 @@ namespace TALDAREN.Ui.Case.Digest
             // Initialize paging control
 
 
-            this.pagingControl = new TALDAREN.Ui.Forms.Entity.PagingControl();
+            this.pagingControl = new CMS.Ui.Forms.Entity.PagingControl();
             this.pagingControl.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.pagingControl.FirstEnabled = this.pagingControl.LastEnabled = this.pagingControl.PrevEnabled = false;
-            this.pagingControl.Style = TALDAREN.Ui.Forms.Entity.PagingControlStyle.Button;
-            this.pagingControl.PageChange += new TALDAREN.Ui.Forms.Entity.PagingControl.PageChangeHandler(this.OnPageChanged);
+            this.pagingControl.Style = CMS.Ui.Forms.Entity.PagingControlStyle.Button;
+            this.pagingControl.PageChange += new CMS.Ui.Forms.Entity.PagingControl.PageChangeHandler(this.OnPageChanged);
 
             this.summaryPanel.Controls.Add(this.pagingControl);
 
@@ -278,7 +278,7 @@ namespace TALDAREN.Ui.Case.Digest
                     DevExpress.XtraEditors.Repository.RepositoryItemTextEdit repositoryItemTextEdit = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
                     gridControl.RepositoryItems.Add(repositoryItemTextEdit);
                     this.gridView.Columns["Description"].ColumnEdit = repositoryItemTextEdit;
-                    repositoryItemTextEdit.ContextImage = TALDARENImageList.Instance.Icons.Images[5];
+                    repositoryItemTextEdit.ContextImage = CMSImageList.Instance.Icons.Images[5];
                 }
 
                 column.View.OptionsSelection.MultiSelect = true;
@@ -329,7 +329,7 @@ namespace TALDAREN.Ui.Case.Digest
                 DevExpress.XtraGrid.Views.Grid.ViewInfo.GridCellInfo cellInfo = e.Cell as DevExpress.XtraGrid.Views.Grid.ViewInfo.GridCellInfo;
                 ActivityInfoGridRow grow = bindingList[targetGrid.GetDataSourceRowIndex(e.RowHandle)];
                 int icon = grow.GetInfo().Icon;
-                (cellInfo.ViewInfo as DevExpress.XtraEditors.ViewInfo.TextEditViewInfo).ContextImage = TALDARENImageList.Instance.Icons.Images[icon];
+                (cellInfo.ViewInfo as DevExpress.XtraEditors.ViewInfo.TextEditViewInfo).ContextImage = CMSImageList.Instance.Icons.Images[icon];
             }
         }
 
@@ -543,7 +543,7 @@ namespace TALDAREN.Ui.Case.Digest
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
             }
         }
 
@@ -638,13 +638,13 @@ namespace TALDAREN.Ui.Case.Digest
 
             // The menu is rebuilt on every selection change. An empty selection returns early and
             // leaves the previous commands in place.
-            contextMenuCommands = new List<TALDARENMenuCommand>();
+            contextMenuCommands = new List<CMSMenuCommand>();
 
             // Get print commands
             contextMenuCommands.Add(new PrintActivityMenuCommandContainer(Activities, activities, infoDes));
 
             // Get new menu commands
-            TALDARENMenuCommand newCommand = new TALDARENMenuCommand("New");
+            CMSMenuCommand newCommand = new CMSMenuCommand("New");
             // New commands are offered only for sources whose filter checkbox is checked and that
             // return a command for this descriptor.
             foreach (CheckBox checkBox in filterGroup.Controls)
@@ -656,7 +656,7 @@ namespace TALDAREN.Ui.Case.Digest
                     if (source == null)
                         continue;
 
-                    TALDARENMenuCommand command = source.GetNewMenuCommand(infoDes);
+                    CMSMenuCommand command = source.GetNewMenuCommand(infoDes);
 
                     if (command == null)
                         continue;
@@ -680,7 +680,7 @@ namespace TALDAREN.Ui.Case.Digest
                     if (commands != null && commands.Count > 0)
                     {
                         contextMenuCommands.Add(new SeparatorMenuCommand());
-                        contextMenuCommands.AddRange((TALDARENMenuCommand[])commands.ToArray(typeof(TALDARENMenuCommand)));
+                        contextMenuCommands.AddRange((CMSMenuCommand[])commands.ToArray(typeof(CMSMenuCommand)));
                     }
 
                     contextMenuCommands.Add(new SeparatorMenuCommand());
@@ -888,17 +888,17 @@ namespace TALDAREN.Ui.Case.Digest
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ActivityExplorerControl));
-            this.fillPanel = new TALDARENPreferencePanel();
-            this.summaryPanel = new TALDARENPreferencePanel();
+            this.fillPanel = new CMSPreferencePanel();
+            this.summaryPanel = new CMSPreferencePanel();
             this.splitter1 = new System.Windows.Forms.Splitter();
-            this.bottomPanel = new TALDARENPreferencePanel();
-            this.rightFillPanel = new TALDARENPreferencePanel();
+            this.bottomPanel = new CMSPreferencePanel();
+            this.rightFillPanel = new CMSPreferencePanel();
             this.messageGroup = new PreferenceGroupControl();
             this.messageText = new TextBox();
             this.splitter2 = new System.Windows.Forms.Splitter();
-            this.propertiesPanel = new TALDARENPreferencePanel();
+            this.propertiesPanel = new CMSPreferencePanel();
             this.splitter3 = new Splitter();
-            this.filterPanel = new TALDARENPreferencePanel();
+            this.filterPanel = new CMSPreferencePanel();
             this.filterGroup = new PreferenceGroupControl();
             this.DescriptionHeader = new System.Windows.Forms.ColumnHeader();
             this.typeHeader = new System.Windows.Forms.ColumnHeader();
@@ -1133,7 +1133,7 @@ namespace TALDAREN.Ui.Case.Digest
                         FollowUpDisplayManager.Instance.GetDetails(docInfo, ref detail, ref bgColor, ref fgColor);
                         return detail;
                     case "User":
-                        IUserInfo user = TALDAREN.Ui.User.UserSessionProxy.Instance.GetUserByID(info.OwnerId);
+                        IUserInfo user = CMS.Ui.User.UserSessionProxy.Instance.GetUserByID(info.OwnerId);
                         // An unknown user, or a user with an invalid ID, shows as blank.
                         return (user == null || user.ID == InfoBase.INVALID_ID) ? String.Empty : user.FriendlyName;
                     default:

@@ -1,10 +1,10 @@
-namespace TALDAREN.Ui.Forms.HotDocs
+namespace CMS.Ui.Forms.HotDocs
 {
-    using TALDAREN.Business.DataDriven;
-    using TALDAREN.Business.DataDriven.Case;
-    using TALDAREN.Business.Util;
-    using TALDAREN.Hotdocs.Shared;
-    using TALDAREN.Hotdocs.Shared.DataType;
+    using CMS.Business.DataDriven;
+    using CMS.Business.DataDriven.Case;
+    using CMS.Business.Util;
+    using CMS.Hotdocs.Shared;
+    using CMS.Hotdocs.Shared.DataType;
     using Aspose.Cells;
     using DevExpress.XtraEditors.Repository;
     using DevExpress.XtraGrid;

@@ -3,28 +3,28 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
 
-using TALDAREN.Business;
-using TALDAREN.Business.Archive;
-using TALDAREN.Business.Case;
-using TALDAREN.Business.Client;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Doc.Folder;
-using TALDAREN.Business.Doc.Impl;
-using TALDAREN.Business.Domain;
-using TALDAREN.Business.Util;
-using TALDAREN.Business.Workflow;
-using TALDAREN.Ui.Archive;
-using TALDAREN.Ui.Archive.Forms;
-using TALDAREN.Ui.DataDriven;
-using TALDAREN.Ui.Desktop;
-using TALDAREN.Ui.Doc.Folder;
-using TALDAREN.Ui.Notification;
-using TALDAREN.Ui.Util;
-using TALDAREN.Ui.Workflow.Activities;
-using TALDAREN.Ui.Workflow.Editors.Forms;
+using CMS.Business;
+using CMS.Business.Archive;
+using CMS.Business.Case;
+using CMS.Business.Client;
+using CMS.Business.DataDriven;
+using CMS.Business.Doc;
+using CMS.Business.Doc.Folder;
+using CMS.Business.Doc.Impl;
+using CMS.Business.Domain;
+using CMS.Business.Util;
+using CMS.Business.Workflow;
+using CMS.Ui.Archive;
+using CMS.Ui.Archive.Forms;
+using CMS.Ui.DataDriven;
+using CMS.Ui.Desktop;
+using CMS.Ui.Doc.Folder;
+using CMS.Ui.Notification;
+using CMS.Ui.Util;
+using CMS.Ui.Workflow.Activities;
+using CMS.Ui.Workflow.Editors.Forms;
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// This Implementation of the <see cref="IActivityRequestInvoker"/> supports the ability to import a Precedent into 
@@ -76,7 +76,7 @@ namespace TALDAREN.Business.Workflow.Requests
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
                 return false;
             }
 
@@ -100,7 +100,7 @@ namespace TALDAREN.Business.Workflow.Requests
 
             if (srcObj == null)
             {
-                TALDARENLogger.Logger.Error(string.Format("It was not possible to determine a Document Store for '{0}'.",
+                CMSLogger.Logger.Error(string.Format("It was not possible to determine a Document Store for '{0}'.",
                                                      instance.SourceObject.Name));
                 return false;
             }
@@ -194,7 +194,7 @@ namespace TALDAREN.Business.Workflow.Requests
                 catch (Exception ex)
                 {
                     this.requestInfo.Result = false;
-                    TALDARENLogger.Logger.Error(ex);
+                    CMSLogger.Logger.Error(ex);
                     Cursor.Current = Cursors.Default;
                     MessageBox.Show("Failed to Print the document(s).", DomainManager.Instance.Domain + @" - Print Document",
                                     MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -2,21 +2,21 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using TALDAREN.Business.Case;
-using TALDAREN.Business.Client;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.DataDriven.Case;
-using TALDAREN.Business.Domain;
-using TALDAREN.Business.Util;
-using TALDAREN.Ui.DataDriven;
-using TALDAREN.Ui.DataDriven.Forms;
-using TALDAREN.Ui.Notification;
-using TALDAREN.Ui.Util;
-using TALDAREN.Ui.Workflow.Activities;
+using CMS.Business.Case;
+using CMS.Business.Client;
+using CMS.Business.DataDriven;
+using CMS.Business.DataDriven.Case;
+using CMS.Business.Domain;
+using CMS.Business.Util;
+using CMS.Ui.DataDriven;
+using CMS.Ui.DataDriven.Forms;
+using CMS.Ui.Notification;
+using CMS.Ui.Util;
+using CMS.Ui.Workflow.Activities;
 
-using Notification = TALDAREN.Business.Notification;
+using Notification = CMS.Business.Notification;
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// This Implementation of the <see cref="IActivityRequestInvoker"/> supports the ability to perform an Update on a <see cref="IDataDrivenInfo"/>
@@ -180,7 +180,7 @@ namespace TALDAREN.Business.Workflow.Requests
                 }
                 catch (Exception ex)
                 {
-                    TALDARENLogger.Logger.Error(ex);
+                    CMSLogger.Logger.Error(ex);
                     MessageBox.Show(string.Format("Failed to Upgrade the {0} due to {1}.", DomainManager.Instance.CaseSingular, ex.Message),
                                     string.Format("{0} - Upgrade {1}", DomainManager.Instance.Domain, DomainManager.Instance.CaseSingular), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     requestInfo.Result = false;
@@ -206,7 +206,7 @@ namespace TALDAREN.Business.Workflow.Requests
                 }
                 catch (Exception ex)
                 {
-                    TALDARENLogger.Logger.Error(ex);
+                    CMSLogger.Logger.Error(ex);
                     MessageBox.Show(string.Format("Failed to Upgrade the {0} due to {1}.", DomainManager.Instance.CaseSingular, ex.Message),
                                     string.Format("{0} - Upgrade {1}", DomainManager.Instance.Domain, DomainManager.Instance.CaseSingular), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     requestInfo.Result = false;

@@ -1,9 +1,9 @@
 using System;
 using System.Windows.Forms;
-using TALDAREN.Business.Util;
-using TALDAREN.Ui.Workflow.Editors.Forms;
+using CMS.Business.Util;
+using CMS.Ui.Workflow.Editors.Forms;
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// This Implementation of the <see cref="IActivityRequestInvoker"/> supports the ability to resolve a Delay Interval on a Request.

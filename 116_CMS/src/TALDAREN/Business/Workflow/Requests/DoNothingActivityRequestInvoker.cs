@@ -1,11 +1,11 @@
 using System;
 using System.Windows.Forms;
 
-using TALDAREN.Business.Domain;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.DataDriven;
+using CMS.Business.Domain;
+using CMS.Business.Doc;
+using CMS.Business.DataDriven;
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// Handles a task that needs only confirmation; Result and the return value are both true only

@@ -1,14 +1,14 @@
 using System;
 using System.Windows.Forms;
 
-using TALDAREN.Business.Archive;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Workflow;
-using TALDAREN.Ui.Archive;
-using TALDAREN.Ui.Workflow.Editors.Forms;
+using CMS.Business.Archive;
+using CMS.Business.DataDriven;
+using CMS.Business.Doc;
+using CMS.Business.Workflow;
+using CMS.Ui.Archive;
+using CMS.Ui.Workflow.Editors.Forms;
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// This Implementation of the <see cref="IActivityRequestInvoker"/> supports the ability to import a Document into the Archive.

@@ -3,17 +3,17 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
 
-using TALDAREN.Business.Archive;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Domain;
-using TALDAREN.Business.Util;
-using TALDAREN.Business.Workflow;
-using TALDAREN.Ui.Archive;
-using TALDAREN.Ui.Util;
-using TALDAREN.Ui.Workflow.Editors.Forms;
+using CMS.Business.Archive;
+using CMS.Business.DataDriven;
+using CMS.Business.Doc;
+using CMS.Business.Domain;
+using CMS.Business.Util;
+using CMS.Business.Workflow;
+using CMS.Ui.Archive;
+using CMS.Ui.Util;
+using CMS.Ui.Workflow.Editors.Forms;
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// This Implementation of the <see cref="IActivityRequestInvoker"/> supports the ability to Print a Document using a Request.
@@ -125,7 +125,7 @@ namespace TALDAREN.Business.Workflow.Requests
                 // A print failure sets the result to false, and the cast below returns it, so this
                 // request fails where the precedent invoker would not.
                 this.requestInfo.Result = false;
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
                 Cursor.Current = Cursors.Default;
                 MessageBox.Show("Failed to Print the document(s).", DomainManager.Instance.Domain + @" - Print Document",
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -4,20 +4,20 @@ using System.IO;
 using System.Windows.Forms;
 using System.Threading;
 
-using TALDAREN.Business.Domain;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Doc.Folder;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.Util;
-using TALDAREN.Ui.Controls.Archive.Util;
-using TALDAREN.Ui.Workflow.Editors.Forms;
-using TALDAREN.Ui.Archive;
-using TALDAREN.Ui.Doc.Folder;
-using TALDAREN.Ui.Util;
+using CMS.Business.Domain;
+using CMS.Business.Doc;
+using CMS.Business.Doc.Folder;
+using CMS.Business.DataDriven;
+using CMS.Business.Util;
+using CMS.Ui.Controls.Archive.Util;
+using CMS.Ui.Workflow.Editors.Forms;
+using CMS.Ui.Archive;
+using CMS.Ui.Doc.Folder;
+using CMS.Ui.Util;
 
-using Taldaren = TALDAREN.Ui; // Work around for ambiguosity with the TALDAREN.Business namespace not being imported for this document.
+using Taldaren = CMS.Ui; // Work around for ambiguosity with the TALDAREN.Business namespace not being imported for this document.
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// Handles a scan task: the user picks one destination folder, scans pages, and the scans are
@@ -189,7 +189,7 @@ namespace TALDAREN.Business.Workflow.Requests
             }
             catch (Exception exc)
             {
-                TALDARENLogger.Logger.Error(exc);
+                CMSLogger.Logger.Error(exc);
                 Cursor.Current = Cursors.Default;
                 MessageBox.Show("Failed to Import the Scan(s).", DomainManager.Instance.Domain + " - Import Scan", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                 this.requestInfo.Result = new List<IDocumentInfo>();

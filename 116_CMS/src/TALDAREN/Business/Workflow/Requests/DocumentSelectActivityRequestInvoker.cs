@@ -2,20 +2,20 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using TALDAREN.Business.Domain;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.Reports;
-using TALDAREN.Ui.Reports.Forms;
-using TALDAREN.Ui.Reports.Util;
-using TALDAREN.Ui.Archive;
-using TALDAREN.Ui.Doc.Folder;
-using TALDAREN.Ui.Util;
-using TALDAREN.Ui.Workflow.Editors.Forms;
+using CMS.Business.Domain;
+using CMS.Business.Doc;
+using CMS.Business.DataDriven;
+using CMS.Business.Reports;
+using CMS.Ui.Reports.Forms;
+using CMS.Ui.Reports.Util;
+using CMS.Ui.Archive;
+using CMS.Ui.Doc.Folder;
+using CMS.Ui.Util;
+using CMS.Ui.Workflow.Editors.Forms;
 
-using Taldaren = TALDAREN.Ui; // Work around for ambiguosity with the TALDAREN.Business namespace not being imported for this document.
+using Taldaren = CMS.Ui; // Work around for ambiguosity with the TALDAREN.Business namespace not being imported for this document.
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// Handles a task asking the user to pick documents; the result is a list of IDocumentInfo.

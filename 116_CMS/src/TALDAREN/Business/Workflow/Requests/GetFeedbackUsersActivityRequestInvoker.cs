@@ -2,16 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using TALDAREN.Business.Domain;
-using TALDAREN.Business.User;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Ui.Util;
-using TALDAREN.Ui.Archive;
-using TALDAREN.Ui.Workflow.Editors.Forms;
-using TALDAREN.Business.Util;
-using Taldaren = TALDAREN.Ui; // Work around for ambiguosity with the TALDAREN.Business namespace not being imported for this document.
+using CMS.Business.Domain;
+using CMS.Business.User;
+using CMS.Business.DataDriven;
+using CMS.Ui.Util;
+using CMS.Ui.Archive;
+using CMS.Ui.Workflow.Editors.Forms;
+using CMS.Business.Util;
+using Taldaren = CMS.Ui; // Work around for ambiguosity with the TALDAREN.Business namespace not being imported for this document.
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// Handles a task asking the user to choose feedback users; the result is a List of IUserInfo.
@@ -40,7 +40,7 @@ namespace TALDAREN.Business.Workflow.Requests
             }
             catch (Exception exc)
             {
-                TALDARENLogger.Logger.Error(exc);
+                CMSLogger.Logger.Error(exc);
                 return false;
             }
 

@@ -3,17 +3,17 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Collections.Generic;
 
-using TALDAREN.Business.Domain;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Ui.Archive;
-using TALDAREN.Ui.Doc.Folder;
-using TALDAREN.Ui.Util;
+using CMS.Business.Domain;
+using CMS.Business.Doc;
+using CMS.Business.DataDriven;
+using CMS.Ui.Archive;
+using CMS.Ui.Doc.Folder;
+using CMS.Ui.Util;
 
-using Taldaren = TALDAREN.Ui; // Work around for ambiguosity with the TALDAREN.Business namespace not being imported for this document.
-using TALDAREN.Business.Util;
+using Taldaren = CMS.Ui; // Work around for ambiguosity with the TALDAREN.Business namespace not being imported for this document.
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// Handles a task that opens documents, taken from a document list in Data or else from a

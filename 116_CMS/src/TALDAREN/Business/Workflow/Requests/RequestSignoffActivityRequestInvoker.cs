@@ -1,13 +1,13 @@
 using System;
 using System.Windows.Forms;
 
-using TALDAREN.Business.Domain;
-using TALDAREN.Business.Workflow;
-using TALDAREN.Business.Util;
-using Taldaren = TALDAREN.Ui; // Work around for ambiguosity with the TALDAREN.Business namespace not being imported for this document.
-using TALDAREN.Ui.Localisation;
+using CMS.Business.Domain;
+using CMS.Business.Workflow;
+using CMS.Business.Util;
+using Taldaren = CMS.Ui; // Work around for ambiguosity with the TALDAREN.Business namespace not being imported for this document.
+using CMS.Ui.Localisation;
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// Handles a sign-off task; Result and the return value are true only on Yes.
@@ -34,7 +34,7 @@ namespace TALDAREN.Business.Workflow.Requests
             }
             catch (Exception exc)
             {
-                TALDARENLogger.Logger.Error(exc);
+                CMSLogger.Logger.Error(exc);
                 return false;
             }
 

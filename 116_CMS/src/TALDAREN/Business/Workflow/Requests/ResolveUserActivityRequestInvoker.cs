@@ -1,14 +1,14 @@
 using System;
 using System.Windows.Forms;
 
-using TALDAREN.Ui.Forms;
-using TALDAREN.Ui.Util;
-using TALDAREN.Business.Util;
-using TALDAREN.Business.Domain;
-using TALDAREN.Business.User;
-using Taldaren = TALDAREN.Ui; // Work around for ambiguosity with the TALDAREN.Business namespace not being imported for this document.
+using CMS.Ui.Forms;
+using CMS.Ui.Util;
+using CMS.Business.Util;
+using CMS.Business.Domain;
+using CMS.Business.User;
+using Taldaren = CMS.Ui; // Work around for ambiguosity with the TALDAREN.Business namespace not being imported for this document.
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// Handles a task that resolves the user for a role, asking the user only when the workflow

@@ -1,14 +1,14 @@
 using System;
 using System.Windows.Forms;
 
-using TALDAREN.Business.Domain;
-using TALDAREN.Business.Reports;
-using TALDAREN.Ui.Reports.Forms;
-using TALDAREN.Ui.Reports.Util;
-using TALDAREN.Ui.Util;
-using TALDAREN.Ui.Desktop;
+using CMS.Business.Domain;
+using CMS.Business.Reports;
+using CMS.Ui.Reports.Forms;
+using CMS.Ui.Reports.Util;
+using CMS.Ui.Util;
+using CMS.Ui.Desktop;
 
-namespace TALDAREN.Business.Workflow.Requests
+namespace CMS.Business.Workflow.Requests
 {
     /// <summary>
     /// Handles a task that runs a report template and shows its preview inside the desktop MDI

@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
-using TALDAREN.Business.FollowUp;
-using TALDAREN.Business.User;
-using TALDAREN.Business.Util;
+using CMS.Business.FollowUp;
+using CMS.Business.User;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.DataDriven.Case
+namespace CMS.Business.DataDriven.Case
 {
 	/// <summary>
 	/// Summary description for CaseHistory.
@@ -171,7 +171,7 @@ namespace TALDAREN.Business.DataDriven.Case
 				return dateTime.ToUniversalTime();
 			else
 			{
-				TALDARENLogger.Logger.Warn( "Cannot convert DateTime of 'Unspecified' kind to UTC" );
+				CMSLogger.Logger.Warn( "Cannot convert DateTime of 'Unspecified' kind to UTC" );
 				throw new Exception( "Cannot convert DateTime of 'Unspecified' kind to UTC" );
 			}
 		}
@@ -184,7 +184,7 @@ namespace TALDAREN.Business.DataDriven.Case
 				return dateTime.ToLocalTime();
 			else
 			{
-				TALDARENLogger.Logger.Warn( "Cannot convert DateTime of 'Unspecified' Kind to Local Time" );
+				CMSLogger.Logger.Warn( "Cannot convert DateTime of 'Unspecified' Kind to Local Time" );
 				throw new Exception( "Cannot convert DateTime of 'Unspecified' Kind to Local Time" );
 			}
 		}

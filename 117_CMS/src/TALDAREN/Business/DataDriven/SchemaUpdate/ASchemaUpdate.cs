@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using TALDAREN.Business.Util;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.DataDriven.SchemaUpdate
+namespace CMS.Business.DataDriven.SchemaUpdate
 {
 	/// <summary>
 	/// Base class for locating, executing and cleaning up schema changes
@@ -50,7 +50,7 @@ namespace TALDAREN.Business.DataDriven.SchemaUpdate
             // foreach throws NullReferenceException.
             foreach (KeyValuePair<string, string> item in SchemaFileList)
 			{
-				TALDARENLogger.Logger.Info(string.Format("Attempting to extract file {0} from {1}", item.Value, assembly.GetName())); ;
+				CMSLogger.Logger.Info(string.Format("Attempting to extract file {0} from {1}", item.Value, assembly.GetName())); ;
 				string source = string.Empty;
 				
 				
@@ -60,7 +60,7 @@ namespace TALDAREN.Business.DataDriven.SchemaUpdate
 				{
 					if (inStream == null)
 					{
-						TALDARENLogger.Logger.Error("File " + item.Value + " not found");
+						CMSLogger.Logger.Error("File " + item.Value + " not found");
 						// A missing resource is logged and skipped rather than thrown, so
 						// extraction carries on with the next entry.
 						continue;
@@ -72,7 +72,7 @@ namespace TALDAREN.Business.DataDriven.SchemaUpdate
 					// The whole resource is read into memory as text, using the reader's default
 					// encoding detection.
 					schema.Add(new SchemaAddFile(item.Key, source));
-					TALDARENLogger.Logger.Info(string.Format("File {0} extracted from {1}", item.Value, assembly.GetName()));
+					CMSLogger.Logger.Info(string.Format("File {0} extracted from {1}", item.Value, assembly.GetName()));
 				}
 			}
 			return schema;

@@ -1,9 +1,9 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using TALDAREN.Business.Plugin;
+using CMS.Business.Plugin;
 
-namespace TALDAREN.Business.DataDriven.SchemaUpdate
+namespace CMS.Business.DataDriven.SchemaUpdate
 {
 	/// <summary>
 	/// Manages schema updates to the CaseMap

@@ -1,4 +1,4 @@
-namespace TALDAREN.Business.DataDriven.Timesheet
+namespace CMS.Business.DataDriven.Timesheet
 {
 	/// <summary>
 	/// Attribute names used to find timesheet roles; the fields are static but not readonly, so any

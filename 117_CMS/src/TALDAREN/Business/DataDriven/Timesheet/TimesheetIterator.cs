@@ -1,7 +1,7 @@
 using System.Collections;
-using TALDAREN.Business.Util;
+using CMS.Business.Util;
 
-namespace TALDAREN.Business.DataDriven.Timesheet
+namespace CMS.Business.DataDriven.Timesheet
 {
 	/// <summary>
 	/// Adds no behaviour; it only gives timesheet lists their own iterator type.

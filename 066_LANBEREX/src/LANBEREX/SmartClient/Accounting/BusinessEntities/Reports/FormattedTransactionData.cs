@@ -8,7 +8,7 @@ using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.WebService.ServiceContracts.DataTypes.Accounting.Reports;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Accounting.Interface.Constants;
-using SelbeRa.SmartClient.BusinessCore.Interface.BusinessEntities;
+using LANBEREX.SmartClient.BusinessCore.Interface.BusinessEntities;
 using SelbeRa.SmartClient.Accounting.Interface.Constants;
 
 namespace LANBEREX.SmartClient.Accounting.BusinessEntities.Reports

@@ -6,43 +6,43 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using TALDAREN.DataDriven.Ui.Forms;
-using TALDAREN.Ui.DataDriven.Forms;
-using TALDAREN.Ui.MenuCommands;
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Ui;
-using TALDAREN.Business.Localisation;
-using TALDAREN.Business.Domain;
-using TALDAREN.Business.Exceptions;
-using TALDAREN.Ui.Notification;
-using TALDAREN.Business.Notification;
-using TALDAREN.Business.Util;
-using TALDAREN.Business.Undertaking.Shared;
-using TALDAREN.Ui.Util;
-using TALDAREN.Config;
-using TALDAREN.Ui.Dialog.Progress;
-using TALDAREN.Ui.Reporting;
-using TALDAREN.Ui.Forms.Doc;
-using TALDAREN.Business.Doc;
+using CMS.DataDriven.Ui.Forms;
+using CMS.Ui.DataDriven.Forms;
+using CMS.Ui.MenuCommands;
+using CMS.Business.DataDriven;
+using CMS.Ui;
+using CMS.Business.Localisation;
+using CMS.Business.Domain;
+using CMS.Business.Exceptions;
+using CMS.Ui.Notification;
+using CMS.Business.Notification;
+using CMS.Business.Util;
+using CMS.Business.Undertaking.Shared;
+using CMS.Ui.Util;
+using CMS.Config;
+using CMS.Ui.Dialog.Progress;
+using CMS.Ui.Reporting;
+using CMS.Ui.Forms.Doc;
+using CMS.Business.Doc;
 using Aspose.Cells;
 using Aspose.Pdf;
-using TALDAREN.Ui.Undertaking;
-using TALDAREN.Ui.Brief.Util;
-using TALDAREN.Business.Brief.Util;
-using TALDAREN.Util;
-using TALDAREN.Business.Binary.AsyncUpload;
-using TALDAREN.Business.Binary;
-using TALDAREN.Ui.Cmn.Forms.List;
-using TALDAREN.Business.Booklet;
-using TALDAREN.Business.Risk;
-using TALDAREN.Business.Risk.Audit;
-using TALDAREN.Sec.ReferenceData;
+using CMS.Ui.Undertaking;
+using CMS.Ui.Brief.Util;
+using CMS.Business.Brief.Util;
+using CMS.Util;
+using CMS.Business.Binary.AsyncUpload;
+using CMS.Business.Binary;
+using CMS.Ui.Cmn.Forms.List;
+using CMS.Business.Booklet;
+using CMS.Business.Risk;
+using CMS.Business.Risk.Audit;
+using CMS.Sec.ReferenceData;
 using Row = Aspose.Pdf.Row;
 using Cell = Aspose.Pdf.Cell;
 using Point = System.Drawing.Point;
 
 
-namespace TALDAREN.Ui.Forms.Risk.Audit
+namespace CMS.Ui.Forms.Risk.Audit
 {
     public class UndertakingListView : DescriptorSummaryListView
     {
@@ -100,7 +100,7 @@ namespace TALDAREN.Ui.Forms.Risk.Audit
 
                     // UnDertaking REPORT
  
-                    TALDARENMenuCommand taldarenMenu = new TALDARENMenuCommand("Print..");
+                    CMSMenuCommand taldarenMenu = new CMSMenuCommand("Print..");
                     taldarenMenu.MenuCommands.Add(new DelegateMenuItem("Print All", new OnMenuClick(PrintAllAction),
                             new object[] { this.SelectedItems[0].Tag }));
                     taldarenMenu.MenuCommands.Add(new DelegateMenuItem("Print Selected", new OnMenuClick(PrintSelectedAction),
@@ -113,11 +113,11 @@ namespace TALDAREN.Ui.Forms.Risk.Audit
                         IDDInfoDescriptor).ModelId);
                     // Access-control editing is added only for users in the Administrator role,
                     // and only when the selected entry has a model and an access control list.
-                    if (model != null && (TALDAREN.Ui.Util.Authentication.Instance.LoggedOnUser.HasRole(
+                    if (model != null && (CMS.Ui.Util.Authentication.Instance.LoggedOnUser.HasRole(
                             "Administrator"))
                             && (SelectedItems[0].Tag as IDDInfoDescriptor).AccessControlList != null)
                     {
-                        popupMenu.MenuCommands.Add(new TALDAREN.Security.Ui.Forms.DDObjectAccessControlListMenuCommand(
+                        popupMenu.MenuCommands.Add(new CMS.Security.Ui.Forms.DDObjectAccessControlListMenuCommand(
                                 SelectedItems[0].Tag as IDDInfoDescriptor));
                     }
                 }
@@ -169,7 +169,7 @@ namespace TALDAREN.Ui.Forms.Risk.Audit
             }
             catch (Exception exception)
             {
-                TALDARENLogger.Logger.Error(exception);
+                CMSLogger.Logger.Error(exception);
                 MessageBox.Show("Failed to open the " + _controller.Model.ModelName + ".", DomainManager.Instance.Domain,
                         MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
@@ -188,7 +188,7 @@ namespace TALDAREN.Ui.Forms.Risk.Audit
         {
             // The config flag defaults to false, so the spreadsheet is produced unless PDF output
             // is switched on.
-            if (TALDARENConfigurationSettings.GetConfigBoolean("taldaren.risk.undertakings.pdf", false))
+            if (CMSConfigurationSettings.GetConfigBoolean("cms.risk.undertakings.pdf", false))
             {
                 InternalPrintActionPDF(true);
             }
@@ -204,7 +204,7 @@ namespace TALDAREN.Ui.Forms.Risk.Audit
         /// <param name="args"></param>
         public void PrintSelectedAction(object[] args)
         {
-            if (TALDARENConfigurationSettings.GetConfigBoolean("taldaren.risk.undertakings.pdf", false))
+            if (CMSConfigurationSettings.GetConfigBoolean("cms.risk.undertakings.pdf", false))
             {
                 InternalPrintActionPDF(false);
             }
@@ -276,7 +276,7 @@ namespace TALDAREN.Ui.Forms.Risk.Audit
             FileSystemLayer.DeleteIfExists(docLoc);
             workbook.Save(docLoc);
 
-            TALDARENLogger.Logger.Debug(MethodBase.GetCurrentMethod().ReflectedType.Name + "." + MethodBase.GetCurrentMethod().Name +
+            CMSLogger.Logger.Debug(MethodBase.GetCurrentMethod().ReflectedType.Name + "." + MethodBase.GetCurrentMethod().Name +
                     " - Created temp file '" + docLoc + "'");
             DocumentOpenHelper.OpenDocument(docLoc);
         }
@@ -322,8 +322,8 @@ namespace TALDAREN.Ui.Forms.Risk.Audit
 
 
             string[][] values = new string[][] {
-            new string[]{"Report generation date", DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(TALDARENDateTimePattern.LOCAL_DATE_PATTERN))
-                + " : " + DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(TALDARENDateTimePattern.LOCAL_TIME_PATTERN))},
+            new string[]{"Report generation date", DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.LOCAL_DATE_PATTERN))
+                + " : " + DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.LOCAL_TIME_PATTERN))},
                 new string[]{"User", Authentication.Instance.LoggedOnUser.FriendlyName}
             };
 
@@ -394,7 +394,7 @@ namespace TALDAREN.Ui.Forms.Risk.Audit
             FileSystemLayer.DeleteIfExists(docLoc);
             document.Save(docLoc);
 
-            TALDARENLogger.Logger.Debug(MethodBase.GetCurrentMethod().ReflectedType.Name + "." + MethodBase.GetCurrentMethod().Name +
+            CMSLogger.Logger.Debug(MethodBase.GetCurrentMethod().ReflectedType.Name + "." + MethodBase.GetCurrentMethod().Name +
                     " - Created temp file '" + docLoc + "'");
             DocumentOpenHelper.OpenDocument(docLoc);
             Cursor.Current = Cursors.Default;
@@ -424,7 +424,7 @@ namespace TALDAREN.Ui.Forms.Risk.Audit
             }
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error(e);
+                CMSLogger.Logger.Error(e);
                 MessageBox.Show("Failed to generate report for this Audit log.", DomainManager.Instance.Domain,
                         MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
@@ -543,18 +543,18 @@ namespace TALDAREN.Ui.Forms.Risk.Audit
                 briefCreator.saveBrief = false;
                 briefCreator.title = booklet.Name + ".pdf";
                 briefCreator.config = new BookletConfig();
-                briefCreator.config.PageNumberFormat = TALDARENConfigurationSettings.GetConfigString(
-                        "taldaren.booklet.pagenumbers.format", "Page # of <total>");
+                briefCreator.config.PageNumberFormat = CMSConfigurationSettings.GetConfigString(
+                        "cms.booklet.pagenumbers.format", "Page # of <total>");
                 int val = 0;
                 // A location value that does not parse leaves val at 0.
-                int.TryParse(TALDARENConfigurationSettings.GetConfigString("taldaren.booklet.pagenumbers.location",
+                int.TryParse(CMSConfigurationSettings.GetConfigString("cms.booklet.pagenumbers.location",
                         "0"), out val);
                 briefCreator.config.PageNumberLocation = val;
                 briefCreator.config.Appendix = false;
                 briefCreator.config.Introduction = false;
                 briefCreator.config.TableOfContents = true;
-                briefCreator.config.ShowDocumentsInBookMark = TALDARENConfigurationSettings.GetConfigBoolean("taldaren.booklet.toc.docs", true);
-                briefCreator.config.UseSectionNumbering = TALDARENConfigurationSettings.GetConfigBoolean("taldaren.booklet.heading.numbering", true);
+                briefCreator.config.ShowDocumentsInBookMark = CMSConfigurationSettings.GetConfigBoolean("cms.booklet.toc.docs", true);
+                briefCreator.config.UseSectionNumbering = CMSConfigurationSettings.GetConfigBoolean("cms.booklet.heading.numbering", true);
                 briefCreator.BookFormat = BookletFormat.PDF;
                 briefCreator.config.PageNumbers = true;
 
@@ -569,7 +569,7 @@ namespace TALDAREN.Ui.Forms.Risk.Audit
             }
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error(e);
+                CMSLogger.Logger.Error(e);
                 MessageBox.Show("Failed to generate booklet for this Audit log.", DomainManager.Instance.Domain,
                         MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
@@ -623,7 +623,7 @@ namespace TALDAREN.Ui.Forms.Risk.Audit
                 if (!EntityUtil.Instance.Session.Create(ref newInfo))
                 {
                     // The exception is caught below, so the user sees the copy failure message.
-                    throw new TALDARENException("Failed to create the new object");
+                    throw new CMSException("Failed to create the new object");
                 }
 
                 EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
@@ -632,7 +632,7 @@ namespace TALDAREN.Ui.Forms.Risk.Audit
             }
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error(e);
+                CMSLogger.Logger.Error(e);
                 MessageBox.Show("Failed to copy the Audit.", DomainManager.Instance.Domain,
                         MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
@@ -786,7 +786,7 @@ namespace TALDAREN.Ui.Forms.Risk.Audit
             }
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error(e);
+                CMSLogger.Logger.Error(e);
             }
             finally
             {
@@ -809,7 +809,7 @@ namespace TALDAREN.Ui.Forms.Risk.Audit
             }
             catch (Exception e)
             {
-                TALDARENLogger.Logger.Error(e);
+                CMSLogger.Logger.Error(e);
             }
             finally
             {
@@ -832,7 +832,7 @@ namespace TALDAREN.Ui.Forms.Risk.Audit
                 // Only entries whose summary Status equals the OPEN description are deleted,
                 // together with their document, and listeners are notified of each deletion.
                 if ((undert.SummaryAttributes.ContainsKey("Status") == true) && Convert.ToString(undert.SummaryAttributes["Status"]) ==
-                    TALDAREN.Util.EnumUtil.GetDescription(UndertakingStatus.OPEN))
+                    CMS.Util.EnumUtil.GetDescription(UndertakingStatus.OPEN))
                 {
 
                     IDocumentInfo doc = DocumentMgmtSessionSingleton.MasterSession.GetDocument(undert.Document.ID, null);

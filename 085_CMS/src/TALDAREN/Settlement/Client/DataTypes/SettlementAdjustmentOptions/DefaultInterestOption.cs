@@ -1,12 +1,12 @@
 using System;
 using System.Windows.Forms;
-using TALDAREN.Settlement.Client.Render;
-using TALDAREN.Settlement.Client.Views;
+using CMS.Settlement.Client.Render;
+using CMS.Settlement.Client.Views;
 
-using SELLBY = TALDAREN.Settlement.Shared.Constants.PayableByType;
-using ITEMCLASS = TALDAREN.Settlement.Shared.Constants.ItemClass;
+using SELLBY = CMS.Settlement.Shared.Constants.PayableByType;
+using ITEMCLASS = CMS.Settlement.Shared.Constants.ItemClass;
 
-namespace TALDAREN.Settlement.Client.DataTypes.SettlementAdjustmentOptions
+namespace CMS.Settlement.Client.DataTypes.SettlementAdjustmentOptions
 {
     /// <summary>
     /// Interest charged on the settlement balance for late completion, always payable by the

@@ -1,4 +1,4 @@
-namespace TALDAREN.Ui.Forms.DataDriven.Forms
+namespace CMS.Ui.Forms.DataDriven.Forms
 {
     partial class DataDrivenDesignerForm
     {
@@ -207,7 +207,7 @@ namespace TALDAREN.Ui.Forms.DataDriven.Forms
             this.showDraftsButton});
             this.barManager.MainMenu = this.menuBar;
             this.barManager.MaxItemId = 4;
-            this.barManager.Images = TALDAREN.Ui.Images.TALDARENImageList.Instance.Icons;
+            this.barManager.Images = CMS.Ui.Images.CMSImageList.Instance.Icons;
             // 
             // menuBar
             // 
@@ -242,7 +242,7 @@ namespace TALDAREN.Ui.Forms.DataDriven.Forms
             superToolTip1.Items.Add(toolTipItem1);
             this.addNewFormButton.SuperTip = superToolTip1;
             this.addNewFormButton.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnAddNewFormButtonClicked);
-            this.addNewFormButton.ImageIndex = TALDAREN.Ui.Images.TALDARENImageList.Instance.CreateMessage;
+            this.addNewFormButton.ImageIndex = CMS.Ui.Images.CMSImageList.Instance.CreateMessage;
             this.addNewFormButton.PaintStyle = DevExpress.XtraBars.BarItemPaintStyle.CaptionGlyph;
             // 
             // removeFormButton
@@ -257,7 +257,7 @@ namespace TALDAREN.Ui.Forms.DataDriven.Forms
             superToolTip2.Items.Add(toolTipItem2);
             this.removeFormButton.SuperTip = superToolTip2;
             this.removeFormButton.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnRemoveFormButtonClicked);
-            this.removeFormButton.ImageIndex = TALDAREN.Ui.Images.TALDARENImageList.Instance.DeleteMessage;
+            this.removeFormButton.ImageIndex = CMS.Ui.Images.CMSImageList.Instance.DeleteMessage;
             this.removeFormButton.PaintStyle = DevExpress.XtraBars.BarItemPaintStyle.CaptionGlyph;
             // 
             // setupFolderProfilesButton
@@ -271,7 +271,7 @@ namespace TALDAREN.Ui.Forms.DataDriven.Forms
             superToolTip3.Items.Add(toolTipTitleItem3);
             superToolTip3.Items.Add(toolTipItem3);
             this.setupFolderProfilesButton.SuperTip = superToolTip3;
-            this.setupFolderProfilesButton.ImageIndex = TALDAREN.Ui.Images.TALDARENImageList.Instance.RenameFolder;
+            this.setupFolderProfilesButton.ImageIndex = CMS.Ui.Images.CMSImageList.Instance.RenameFolder;
             this.setupFolderProfilesButton.PaintStyle = DevExpress.XtraBars.BarItemPaintStyle.CaptionGlyph;
             this.setupFolderProfilesButton.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnSetupFolderProfilesButtonClicked);
             // 
@@ -286,7 +286,7 @@ namespace TALDAREN.Ui.Forms.DataDriven.Forms
             superToolTip4.Items.Add(toolTipTitleItem4);
             superToolTip4.Items.Add(toolTipItem4);
             this.showDraftsButton.SuperTip = superToolTip4;
-            this.showDraftsButton.ImageIndex = TALDAREN.Ui.Images.TALDARENImageList.Instance.ModifyMessage;
+            this.showDraftsButton.ImageIndex = CMS.Ui.Images.CMSImageList.Instance.ModifyMessage;
             this.showDraftsButton.PaintStyle = DevExpress.XtraBars.BarItemPaintStyle.CaptionGlyph;
             this.showDraftsButton.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ShowDraftsButtonClicked);
             // 
@@ -301,7 +301,7 @@ namespace TALDAREN.Ui.Forms.DataDriven.Forms
             superToolTip5.Items.Add(toolTipTitleItem5);
             superToolTip5.Items.Add(toolTipItem5);
             this.publishToXmlButton.SuperTip = superToolTip5;
-            this.publishToXmlButton.ImageIndex = TALDAREN.Ui.Images.TALDARENImageList.Instance.Save;
+            this.publishToXmlButton.ImageIndex = CMS.Ui.Images.CMSImageList.Instance.Save;
             this.publishToXmlButton.PaintStyle = DevExpress.XtraBars.BarItemPaintStyle.CaptionGlyph;
             this.publishToXmlButton.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
             this.publishToXmlButton.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnPublishToXmlButtonClicked);

@@ -1,26 +1,26 @@
-using TALDAREN.Business.DataDriven;
-using TALDAREN.Business.DataDriven.Case;
-using TALDAREN.Business.DataDriven.Schema;
-using TALDAREN.Business.Doc;
-using TALDAREN.Business.Domain;
-using TALDAREN.Business.Notification;
-using TALDAREN.Business.Security;
-using TALDAREN.Business.TimeManager;
-using TALDAREN.Business.Util;
-using TALDAREN.Config;
-using TALDAREN.Ui.DataDriven;
-using TALDAREN.Ui.DataDriven.Overlays;
-using TALDAREN.Ui.Doc.Controller;
-using TALDAREN.Ui.DragDrop;
-using TALDAREN.Ui.Drawing;
-using TALDAREN.Ui.Images;
-using TALDAREN.Ui.MenuCommands;
-using TALDAREN.Ui.Notification;
-using TALDAREN.Ui.Popup;
-using TALDAREN.Ui.Preference;
-using TALDAREN.Ui.User;
-using TALDAREN.Ui.Util;
-using TALDAREN.Util;
+using CMS.Business.DataDriven;
+using CMS.Business.DataDriven.Case;
+using CMS.Business.DataDriven.Schema;
+using CMS.Business.Doc;
+using CMS.Business.Domain;
+using CMS.Business.Notification;
+using CMS.Business.Security;
+using CMS.Business.TimeManager;
+using CMS.Business.Util;
+using CMS.Config;
+using CMS.Ui.DataDriven;
+using CMS.Ui.DataDriven.Overlays;
+using CMS.Ui.Doc.Controller;
+using CMS.Ui.DragDrop;
+using CMS.Ui.Drawing;
+using CMS.Ui.Images;
+using CMS.Ui.MenuCommands;
+using CMS.Ui.Notification;
+using CMS.Ui.Popup;
+using CMS.Ui.Preference;
+using CMS.Ui.User;
+using CMS.Ui.Util;
+using CMS.Util;
 using DevExpress.XtraTab;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
@@ -38,9 +38,9 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 
 
-namespace TALDAREN.Ui.Forms.DataDriven.Forms
+namespace CMS.Ui.Forms.DataDriven.Forms
 {
-    public partial class DataDrivenDesignerForm : TALDARENPreferenceForm
+    public partial class DataDrivenDesignerForm : CMSPreferenceForm
     {
         /// <summary>
         /// Working copy of the form being designed. The Model setter deep-copies what it is given,
@@ -103,14 +103,14 @@ namespace TALDAREN.Ui.Forms.DataDriven.Forms
 
         /// <summary>
         /// Shows the XML export item only when the logged-on user's friendly name contains
-        /// "Administrator" and the "taldaren.designer.exporttoxmloption" setting is true. The
+        /// "Administrator" and the "cms.designer.exporttoxmloption" setting is true. The
         /// designer file sets its visibility to Never.
         /// </summary>
         public DataDrivenDesignerForm()
         {
             InitializeComponent();
             if (Authentication.Instance.LoggedOnUser.FriendlyName.Contains("Administrator") &&
-                TALDARENConfigurationSettings.GetConfigBoolean("taldaren.designer.exporttoxmloption", false))
+                CMSConfigurationSettings.GetConfigBoolean("cms.designer.exporttoxmloption", false))
                 this.publishToXmlButton.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
         }
 
@@ -202,7 +202,7 @@ namespace TALDAREN.Ui.Forms.DataDriven.Forms
                 this.Text = DomainManager.Instance.Domain + " - Form Designer [" + modelName + "]";
                 this.LoadModel();
             }
-            copyAttributesTreeList.StateImageList = TALDARENImageList.Instance.Icons;
+            copyAttributesTreeList.StateImageList = CMSImageList.Instance.Icons;
         }
 
         protected override void OnShown(EventArgs e)
@@ -510,7 +510,7 @@ namespace TALDAREN.Ui.Forms.DataDriven.Forms
             XDocument overlayDoc = overlayBuilder.CreateOverlayFromDefinition(false);
             var overlayedModel = DataDrivenModelMgmtSessionSingleton.Instance.GetOverlayedModelWithoutPublishing(overlayDoc.ToString());
 
-            var form = new TALDAREN.Ui.DataDriven.Forms.DataDrivenForm();
+            var form = new CMS.Ui.DataDriven.Forms.DataDrivenForm();
             var previewInfo = DDMdlCache.Instance.MakePreviewInstance(overlayedModel);
             if (previewInfo is IInfoPreview)
                 (previewInfo as IInfoPreview).IsPreview = true;
@@ -1263,7 +1263,7 @@ namespace TALDAREN.Ui.Forms.DataDriven.Forms
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
                 return false;
             }
             finally
@@ -1363,7 +1363,7 @@ namespace TALDAREN.Ui.Forms.DataDriven.Forms
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Error(ex);
+                CMSLogger.Logger.Error(ex);
                 return new OverlayPublishResult {
                     Success = false,
                     Message = ex.ToString(),
@@ -1539,7 +1539,7 @@ namespace TALDAREN.Ui.Forms.DataDriven.Forms
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Warn("Failed to save copy fields", ex);
+                CMSLogger.Logger.Warn("Failed to save copy fields", ex);
             }
         }
 
@@ -1601,11 +1601,11 @@ namespace TALDAREN.Ui.Forms.DataDriven.Forms
                     continue;
 
                 // Visualisation components are never listed as hidden attributes.
-                if (!TALDAREN.Ui.DataDriven.Forms.DataDrivenAttributePanel.typeCache.ContainsKey(attribute.UiControl.ClassName))
+                if (!CMS.Ui.DataDriven.Forms.DataDrivenAttributePanel.typeCache.ContainsKey(attribute.UiControl.ClassName))
                 {
-                    TALDAREN.Ui.DataDriven.Forms.DataDrivenAttributePanel.typeCache[attribute.UiControl.ClassName] = Type.GetType(attribute.UiControl.ClassName);
+                    CMS.Ui.DataDriven.Forms.DataDrivenAttributePanel.typeCache[attribute.UiControl.ClassName] = Type.GetType(attribute.UiControl.ClassName);
                 }
-                Type objectType = TALDAREN.Ui.DataDriven.Forms.DataDrivenAttributePanel.typeCache[attribute.UiControl.ClassName];
+                Type objectType = CMS.Ui.DataDriven.Forms.DataDrivenAttributePanel.typeCache[attribute.UiControl.ClassName];
                 if (objectType == null) continue;
                 if (Activator.CreateInstance(objectType) is IVisualisationRenderer)
                     continue;
@@ -1653,7 +1653,7 @@ namespace TALDAREN.Ui.Forms.DataDriven.Forms
             TreeListNode node = this.copyAttributesTreeList.AppendNode(
                         new object[] { this.copyAttributes[attributeName].Name ?? ""}, this.parentForRootNodes);
             node.Tag = this.copyAttributes[attributeName];
-            node.StateImageIndex = TALDARENImageList.Instance.UNKNOWNDocument;
+            node.StateImageIndex = CMSImageList.Instance.UNKNOWNDocument;
             panelContainer1.ActiveChild = this.copyFieldsDockPanel; 
             this.copyFieldsDockPanel.Focus();
         }
@@ -1663,12 +1663,12 @@ namespace TALDAREN.Ui.Forms.DataDriven.Forms
             TreeListNode node = this.copyAttributesTreeList.AppendNode(
                         new object[] { tabName ?? "" }, this.parentForRootNodes);
             node.Tag = this.copyTabs[tabName];
-            node.StateImageIndex = TALDARENImageList.Instance.Folder;
+            node.StateImageIndex = CMSImageList.Instance.Folder;
             foreach (IDataDrivenAttributeModel attribute in this.copyTabs[tabName])
             {
                 TreeListNode cnode = this.copyAttributesTreeList.AppendNode(new object[] { attribute.Name ?? "" }, node);
                 cnode.Tag = attribute;
-                cnode.StateImageIndex = TALDARENImageList.Instance.UNKNOWNDocument;
+                cnode.StateImageIndex = CMSImageList.Instance.UNKNOWNDocument;
             }
             node.ExpandAll();
             panelContainer1.ActiveChild = this.copyFieldsDockPanel;
@@ -1869,7 +1869,7 @@ namespace TALDAREN.Ui.Forms.DataDriven.Forms
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Warn("Failed to save Dockpanel preferences", ex);
+                CMSLogger.Logger.Warn("Failed to save Dockpanel preferences", ex);
             }
 
             return true;
@@ -1895,7 +1895,7 @@ namespace TALDAREN.Ui.Forms.DataDriven.Forms
             }
             catch (Exception ex)
             {
-                TALDARENLogger.Logger.Warn("Failed to save Dockpanel preferences", ex);
+                CMSLogger.Logger.Warn("Failed to save Dockpanel preferences", ex);
             }
 
             return true;
@@ -1992,13 +1992,13 @@ namespace TALDAREN.Ui.Forms.DataDriven.Forms
                                 if(attribute != null)
                                 {
                                     node.Tag = attribute;
-                                    node.StateImageIndex = TALDARENImageList.Instance.UNKNOWNDocument;
+                                    node.StateImageIndex = CMSImageList.Instance.UNKNOWNDocument;
                                     copyAttributes.Add(attribute.Name, attribute);
                                 }
                             }
                             else
                             {
-                                node.StateImageIndex = TALDARENImageList.Instance.Folder;
+                                node.StateImageIndex = CMSImageList.Instance.Folder;
                                 var TALDARENAttributeModelList = new List<IDataDrivenAttributeModel>();
                                 foreach (TreeListNode cnode in node.Nodes.ToList())
                                 {
@@ -2006,7 +2006,7 @@ namespace TALDAREN.Ui.Forms.DataDriven.Forms
                                     if (attribute != null)
                                     {
                                         cnode.Tag = attribute;
-                                        cnode.StateImageIndex = TALDARENImageList.Instance.UNKNOWNDocument;
+                                        cnode.StateImageIndex = CMSImageList.Instance.UNKNOWNDocument;
                                         TALDARENAttributeModelList.Add(attribute);
                                     }
                                 }
@@ -2216,7 +2216,7 @@ namespace TALDAREN.Ui.Forms.DataDriven.Forms
                 {
                     attributes.Add(attribute);
                     // On case models, mandatory fields cannot be removed from their row.
-                    if (this.model is TALDAREN.Business.DataDriven.Case.IDataDrivenCaseModel
+                    if (this.model is CMS.Business.DataDriven.Case.IDataDrivenCaseModel
                     && EntityUtil.IsAttribute(EntityUtil.MANDATORY_ATTRIBUTES, attribute, false))
                     {
                         rowTileItem.EnableRemove = false;

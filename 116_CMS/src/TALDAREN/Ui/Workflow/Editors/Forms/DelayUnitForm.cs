@@ -3,18 +3,18 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 
-using TALDAREN.Ui.Forms;
-using TALDAREN.Ui.Workflow.Activities;
-using TALDAREN.Business.Domain;
+using CMS.Ui.Forms;
+using CMS.Ui.Workflow.Activities;
+using CMS.Business.Domain;
 using System.ComponentModel;
 using System.Drawing;
 
-namespace TALDAREN.Ui.Workflow.Editors.Forms
+namespace CMS.Ui.Workflow.Editors.Forms
 {
 	/// <summary>
 	/// Summary description for DelayUnitForm.
 	/// </summary>
-	public class DelayUnitForm : TALDARENForm
+	public class DelayUnitForm : CMSForm
 	{
 		#region Constructors
 

@@ -1,9 +1,9 @@
-using TALDAREN.Ui.Workflow.Activities;
+using CMS.Ui.Workflow.Activities;
 using System.Windows.Forms;
 
-namespace TALDAREN.Ui.Workflow.Editors.Forms
+namespace CMS.Ui.Workflow.Editors.Forms
 {
-	public class DiaryDueTimeAttributeEditor : TALDAREN.Business.Workflow.Activities.IActivityAttributeEditor
+	public class DiaryDueTimeAttributeEditor : CMS.Business.Workflow.Activities.IActivityAttributeEditor
 	{
 		#region IActivityAttributeEditor Members
 
