@@ -27,7 +27,7 @@ namespace IxmeVex.BusinessCore.Client
         /// Fired whenever a recently used entity changes. The entity's type decides which drop-down
         /// is refreshed.
         /// </summary>
-        [EventSubscription("event://BD.SmartClient.Infrastructure/RecentlyUsedEntityUpdated")]
+        [EventSubscription("event://LANBEREX.SmartClient.Infrastructure/RecentlyUsedEntityUpdated")]
         public void OnRecentlyUsedEntityUpdated(object sender, ChangedEventArgs<object> e)
         {
             object affected = e.Entity;

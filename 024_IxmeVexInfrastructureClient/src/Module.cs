@@ -365,10 +365,10 @@ namespace IxmeVex.Infrastructure.Client
             {
                 if (config == null)
                 {
-                    var configData = ConfigurationService.GetConfig(LANBEREX.Infrastructure.Domain.Constants.ConfigScopeType.User, "config://BD.SmartClient.Infrastructure/InfrastructureConfig", "Global", null);
+                    var configData = ConfigurationService.GetConfig(LANBEREX.Infrastructure.Domain.Constants.ConfigScopeType.User, "config://LANBEREX.SmartClient.Infrastructure/InfrastructureConfig", "Global", null);
 
                     if (configData == null)
-                        configData = ConfigurationService.GetConfig(LANBEREX.Infrastructure.Domain.Constants.ConfigScopeType.System, "config://BD.SmartClient.Infrastructure/InfrastructureConfig", "Global", null);
+                        configData = ConfigurationService.GetConfig(LANBEREX.Infrastructure.Domain.Constants.ConfigScopeType.System, "config://LANBEREX.SmartClient.Infrastructure/InfrastructureConfig", "Global", null);
 
                     try
                     {

@@ -25,7 +25,7 @@ namespace IxmeVex.BusinessCore.Ireland.Client
         /// Fires whenever a recently used entity changes, so both drop-downs stay in step with
         /// records opened elsewhere.
         /// </summary>
-        [EventSubscription("event://BD.SmartClient.Infrastructure/RecentlyUsedEntityUpdated")]
+        [EventSubscription("event://LANBEREX.SmartClient.Infrastructure/RecentlyUsedEntityUpdated")]
         public void OnRecentlyUsedEntityUpdated(object sender, LANBEREX.Infrastructure.Interface.EventArgs.ChangedEventArgs<object> e)
         {
             var o = e.Entity;

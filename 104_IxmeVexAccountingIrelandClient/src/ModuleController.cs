@@ -52,21 +52,21 @@ namespace IxmeVex.Accounting.Ireland.Client
             // Each distribution type is registered by a display name and a fully qualified
             // type-name key. The key string must match the constant used where items are
             // distributed, since it is compared as text.
-            distributor.RegisterItemType("Invoice", "BD.Accounting.Interface.Constants.DistributionItemTypes.Invoice", DistributionItemContext.WordDocument);
+            distributor.RegisterItemType("Invoice", "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.Invoice", DistributionItemContext.WordDocument);
             //File notes must be distributed as a word document
-            distributor.RegisterItemType("File Note", "BD.Accounting.Interface.Constants.DistributionItemTypes.FileNote", DistributionItemContext.WordDocument, true);
-            distributor.RegisterItemType(UIResources.TrustStatement, "BD.Accounting.Interface.Constants.DistributionItemTypes.TrustStatement", DistributionItemContext.WordDocument);
-            distributor.RegisterItemType(UIResources.ControlledMoniesStatement, "BD.Accounting.Interface.Constants.DistributionItemTypes.ControlledMoneyStatement", DistributionItemContext.WordDocument);
+            distributor.RegisterItemType("File Note", "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.FileNote", DistributionItemContext.WordDocument, true);
+            distributor.RegisterItemType(UIResources.TrustStatement, "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.TrustStatement", DistributionItemContext.WordDocument);
+            distributor.RegisterItemType(UIResources.ControlledMoniesStatement, "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.ControlledMoneyStatement", DistributionItemContext.WordDocument);
             // This registration omits the document context argument, so the distributor's default
             // context applies to invoice statements.
-            distributor.RegisterItemType("Invoice Statement", "BD.Accounting.Interface.Constants.DistributionItemTypes.InvoiceStatement");
-            distributor.RegisterItemType("Pre-Bill Report", "BD.Accounting.Interface.Constants.DistributionItemTypes.PreBillReport", DistributionItemContext.WordDocument);
-            distributor.RegisterItemType("Combined Ledger Report", "BD.Accounting.Interface.Constants.DistributionItemTypes.CombinedLedgerReport", DistributionItemContext.WordDocument);
-            distributor.RegisterItemType("Controlled Money Transaction", "BD.Accounting.Interface.Constants.DistributionItemTypes.ControlledMoney", DistributionItemContext.WordDocument);
-            distributor.RegisterItemType("Payment Requisition", "BD.Accounting.Interface.Constants.DistributionItemTypes.ChequeRequisition", DistributionItemContext.WordDocument);
-            distributor.RegisterItemType("Receipt Lodgment", "BD.Accounting.Interface.Constants.DistributionItemTypes.ReceiptLodgementForm", DistributionItemContext.WordDocument);
-            distributor.RegisterItemType("File Cover Sheet", "BD.Accounting.Interface.Constants.DistributionItemTypes.FileCoverSheet", DistributionItemContext.WordDocument);
-            distributor.RegisterItemType("Matter Details Report", "BD.Accounting.Interface.Constants.DistributionItemTypes.MatterDetailsReport", DistributionItemContext.WordDocument);
+            distributor.RegisterItemType("Invoice Statement", "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.InvoiceStatement");
+            distributor.RegisterItemType("Pre-Bill Report", "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.PreBillReport", DistributionItemContext.WordDocument);
+            distributor.RegisterItemType("Combined Ledger Report", "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.CombinedLedgerReport", DistributionItemContext.WordDocument);
+            distributor.RegisterItemType("Controlled Money Transaction", "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.ControlledMoney", DistributionItemContext.WordDocument);
+            distributor.RegisterItemType("Payment Requisition", "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.ChequeRequisition", DistributionItemContext.WordDocument);
+            distributor.RegisterItemType("Receipt Lodgment", "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.ReceiptLodgementForm", DistributionItemContext.WordDocument);
+            distributor.RegisterItemType("File Cover Sheet", "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.FileCoverSheet", DistributionItemContext.WordDocument);
+            distributor.RegisterItemType("Matter Details Report", "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.MatterDetailsReport", DistributionItemContext.WordDocument);
             
         }
 

@@ -20,7 +20,7 @@ using LANBEREX.BusinessCore.Interface.Constants;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.SmartClient.Infrastructure.Agents;
 using LANBEREX.SmartClient.BusinessCore.Interface;
-using SelbeRa.SmartClient.Infrastructure.CABDevExpress.GridView;
+using LANBEREX.SmartClient.Infrastructure.CABDevExpress.GridView;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.Reports;
 using LANBEREX.Infrastructure.Interface.ExceptionHandling;

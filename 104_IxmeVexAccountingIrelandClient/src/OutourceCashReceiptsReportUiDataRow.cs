@@ -7,7 +7,7 @@ using LANBEREX.SmartClient.BusinessCore.Report;
 using LANBEREX.BusinessCore.Interface.Constants;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.SmartClient.Infrastructure.Agents;
-using SelbeRa.SmartClient.Infrastructure.CABDevExpress.GridView;
+using LANBEREX.SmartClient.Infrastructure.CABDevExpress.GridView;
 using LANBEREX.Infrastructure.Interface.Reports;
 
 namespace IxmeVex.Accounting.Ireland.Client

@@ -60,18 +60,18 @@ namespace IxmeVex.Accounting.Client
             // Each type is filed under its constant name in the given context. Only the file note
             // passes true as the last argument. Invoice Statement is the only type filed to a
             // client rather than a matter.
-            fileToDistributorService.RegisterItemType("Invoice", "BD.Accounting.Interface.Constants.DistributionItemTypes.Invoice", DistributionItemContext.Matter, false);
-            fileToDistributorService.RegisterItemType("File Note", "BD.Accounting.Interface.Constants.DistributionItemTypes.FileNote", DistributionItemContext.Matter, true);
-            fileToDistributorService.RegisterItemType(UIResources.TrustStatement, "BD.Accounting.Interface.Constants.DistributionItemTypes.TrustStatement", DistributionItemContext.Matter, false);
-            fileToDistributorService.RegisterItemType(UIResources.ControlledMoniesStatement, "BD.Accounting.Interface.Constants.DistributionItemTypes.ControlledMoneyStatement", DistributionItemContext.Matter, false);
-            fileToDistributorService.RegisterItemType("Invoice Statement", "BD.Accounting.Interface.Constants.DistributionItemTypes.InvoiceStatement", DistributionItemContext.Client, false);
-            fileToDistributorService.RegisterItemType("Pre-Bill Report", "BD.Accounting.Interface.Constants.DistributionItemTypes.PreBillReport", DistributionItemContext.Matter, false);
-            fileToDistributorService.RegisterItemType("Combined Ledger Report", "BD.Accounting.Interface.Constants.DistributionItemTypes.CombinedLedgerReport", DistributionItemContext.Matter, false);
-            fileToDistributorService.RegisterItemType("Controlled Money Transaction", "BD.Accounting.Interface.Constants.DistributionItemTypes.ControlledMoney", DistributionItemContext.Matter, false);
-            fileToDistributorService.RegisterItemType("Payment Requisition", "BD.Accounting.Interface.Constants.DistributionItemTypes.ChequeRequisition", DistributionItemContext.Matter, false);
-            fileToDistributorService.RegisterItemType("Receipt Lodgment", "BD.Accounting.Interface.Constants.DistributionItemTypes.ReceiptLodgementForm", DistributionItemContext.Matter, false);
-            fileToDistributorService.RegisterItemType("File Cover Sheet", "BD.Accounting.Interface.Constants.DistributionItemTypes.FileCoverSheet", DistributionItemContext.Matter, false);
-            fileToDistributorService.RegisterItemType("Matter Details Report", "BD.Accounting.Interface.Constants.DistributionItemTypes.MatterDetailsReport", DistributionItemContext.Matter, false);
+            fileToDistributorService.RegisterItemType("Invoice", "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.Invoice", DistributionItemContext.Matter, false);
+            fileToDistributorService.RegisterItemType("File Note", "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.FileNote", DistributionItemContext.Matter, true);
+            fileToDistributorService.RegisterItemType(UIResources.TrustStatement, "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.TrustStatement", DistributionItemContext.Matter, false);
+            fileToDistributorService.RegisterItemType(UIResources.ControlledMoniesStatement, "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.ControlledMoneyStatement", DistributionItemContext.Matter, false);
+            fileToDistributorService.RegisterItemType("Invoice Statement", "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.InvoiceStatement", DistributionItemContext.Client, false);
+            fileToDistributorService.RegisterItemType("Pre-Bill Report", "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.PreBillReport", DistributionItemContext.Matter, false);
+            fileToDistributorService.RegisterItemType("Combined Ledger Report", "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.CombinedLedgerReport", DistributionItemContext.Matter, false);
+            fileToDistributorService.RegisterItemType("Controlled Money Transaction", "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.ControlledMoney", DistributionItemContext.Matter, false);
+            fileToDistributorService.RegisterItemType("Payment Requisition", "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.ChequeRequisition", DistributionItemContext.Matter, false);
+            fileToDistributorService.RegisterItemType("Receipt Lodgment", "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.ReceiptLodgementForm", DistributionItemContext.Matter, false);
+            fileToDistributorService.RegisterItemType("File Cover Sheet", "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.FileCoverSheet", DistributionItemContext.Matter, false);
+            fileToDistributorService.RegisterItemType("Matter Details Report", "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.MatterDetailsReport", DistributionItemContext.Matter, false);
         }
 
         [EventSubscription("BusinessCore.MatterDetailsOpened", ThreadOption.UserInterface)]

@@ -189,7 +189,7 @@ namespace IxmeVex.BusinessCore.Client.Views
 
             // Published globally with no work item. It reports Created when the client ID was 0
             // before the commit, and Changed otherwise.
-            WorkItem.EventTopics["event://BD.BusinessCore/ClientCommitted"]
+            WorkItem.EventTopics["event://LANBEREX.BusinessCore/ClientCommitted"]
                 .Fire(this,
                     new ChangedEventArgs<LANBEREX.Infrastructure.Domain.Client>(
                         creatingNew ? ChangedEventType.Created : ChangedEventType.Changed, formattedClient.Inner),

@@ -184,11 +184,11 @@ namespace IxmeVex.BusinessCore.Client.Views
             // shown, so they can add their own parts.
             _presenter.WorkItem.EventTopics["BusinessCore.ClientEditViewOpened"].Fire(this, new ViewExtensionEventArgs(_presenter.WorkItem, workspace), null, PublicationScope.Global);
 
-            IClientCoverView clientCoverView = _presenter.WorkItem.SmartParts.Get<IClientCoverView>("BD.SmartClient.BusinessCore.Views.IClientCoverView");
+            IClientCoverView clientCoverView = _presenter.WorkItem.SmartParts.Get<IClientCoverView>("LANBEREX.SmartClient.BusinessCore.Views.IClientCoverView");
 
             // An existing cover view registered under this id is reused, and one is created only
             // when none exists.
-            if(clientCoverView == null) clientCoverView = _presenter.WorkItem.SmartParts.AddNew<ClientCoverView>("BD.SmartClient.BusinessCore.Views.IClientCoverView");
+            if(clientCoverView == null) clientCoverView = _presenter.WorkItem.SmartParts.AddNew<ClientCoverView>("LANBEREX.SmartClient.BusinessCore.Views.IClientCoverView");
             workspace.Show(clientCoverView, new XtraTabSmartPartInfo { Title = "Client", Image = IconResources.Information_16, ActivateTab = false });
 
             var matterListDemandAddPlaceHolder = new DemandAddPlaceholderControl(typeof(MatterListView));

@@ -243,7 +243,7 @@ namespace IxmeVex.BusinessCore.Client.Views
             WorkItem.EventTopics["BusinessCore.EmployeeEditEmployeeCommitted"].Fire(this, new EventArgs<FormattedEmployee>(formattedEmployee), WorkItem, PublicationScope.Descendants);
             // This event is published globally with a null work item, unlike the others, which
             // stay inside this work item and its descendants.
-            WorkItem.EventTopics["event://BD.BusinessCore/EmployeeCommitted"].Fire(this, new ChangedEventArgs<Employee>(creatingNew ? ChangedEventType.Created : ChangedEventType.Modified, formattedEmployee.Inner), null, PublicationScope.Global);
+            WorkItem.EventTopics["event://LANBEREX.BusinessCore/EmployeeCommitted"].Fire(this, new ChangedEventArgs<Employee>(creatingNew ? ChangedEventType.Created : ChangedEventType.Modified, formattedEmployee.Inner), null, PublicationScope.Global);
             SmartClientService.RecordRecentlyUsed(EntityTranslatorService.Translate<EmployeeSimpleAggregate>(formattedEmployee.Inner), fc => fc.Employee.EmployeeID);
         }
 

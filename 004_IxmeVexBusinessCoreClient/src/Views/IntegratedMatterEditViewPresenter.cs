@@ -246,7 +246,7 @@ namespace IxmeVex.BusinessCore.Client.Views
             var context = new ReportContext();
             // The division ID goes into the report context before the report is created.
             context.State["DivisionID"] = matter.DivisionID;
-            var report = ReportRegistryService.CreateReport<FileCoverSheetReport>("report://BD.SmartClient.BusinessCore/FileCoverSheet", context);
+            var report = ReportRegistryService.CreateReport<FileCoverSheetReport>("report://LANBEREX.SmartClient.BusinessCore/FileCoverSheet", context);
             // The matter is read for DivisionID and SetData before the null check below, so that
             // check does not guard these lines.
             report.SetData(matter);
@@ -258,12 +258,12 @@ namespace IxmeVex.BusinessCore.Client.Views
                     Distributable = report
                 };
 
-                item.DistributionArgs["BD.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableTitle"] =
+                item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableTitle"] =
                     string.Concat(matter.DisplayName, "-", "File Cover Sheet", " (", matter.MatterNumber, ")");
-                item.DistributionArgs["BD.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.MatterID"] = matter.MatterID;
-                item.DistributionArgs["BD.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.ClientID"] = matter.ClientID;
-                item.DistributionArgs["BD.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableItemType"] = "BD.Accounting.Interface.Constants.DistributionItemTypes.FileCoverSheet";
-                item.DistributionArgs["BD.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableItemTypeName"] = "File Cover Sheet";
+                item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.MatterID"] = matter.MatterID;
+                item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.ClientID"] = matter.ClientID;
+                item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableItemType"] = "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.FileCoverSheet";
+                item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableItemTypeName"] = "File Cover Sheet";
 
                 PrintingService.ShowPrintPreview(string.Concat("File Cover Sheet", " (", matter.MatterNumber, ")"), item);
             }
@@ -339,7 +339,7 @@ namespace IxmeVex.BusinessCore.Client.Views
                 PublicationScope.Descendants);
             // Fired with global scope and no work item, so views outside this editor hear of the
             // create or update.
-            WorkItem.EventTopics["event://BD.BusinessCore/MatterCommitted"].Fire(this,
+            WorkItem.EventTopics["event://LANBEREX.BusinessCore/MatterCommitted"].Fire(this,
                 new MatterCommittedEventArgs(
                     creatingNew ? ChangedEventType.Created : ChangedEventType.Updated,
                     EntityTranslatorService.Translate<MatterSimpleAggregate>(matter.Inner)), null, PublicationScope.Global);

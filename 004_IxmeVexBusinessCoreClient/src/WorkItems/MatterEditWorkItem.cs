@@ -129,7 +129,7 @@ namespace IxmeVex.BusinessCore.Client.WorkItems
             try
             {
                 // Registered under the view interface name so it can be looked up by that key.
-                editView = SmartParts.AddNew<IntegratedMatterEditView>("BD.SmartClient.BusinessCore.Views.IMatterEditView");
+                editView = SmartParts.AddNew<IntegratedMatterEditView>("LANBEREX.SmartClient.BusinessCore.Views.IMatterEditView");
 
                 //hook the cleanup event
                 editView.Disposed += delegate { Dispose(); };

@@ -148,7 +148,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
 
             // Fired after layout resumes, on the global scope, so every subscriber can rebuild the
             // main menu for the new view.
-            this.workItem.EventTopics["event://BD.SmartClient.Infrastructure/MainMenuRefreshRequested"].Fire(this, 
+            this.workItem.EventTopics["event://LANBEREX.SmartClient.Infrastructure/MainMenuRefreshRequested"].Fire(this, 
                 EventArgs.Empty, null,  PublicationScope.Global);
         }
 

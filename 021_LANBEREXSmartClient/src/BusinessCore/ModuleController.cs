@@ -62,10 +62,10 @@ using SelbeRa.BusinessCore.Resources;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraScheduler.Commands;
-using SelbeRa.SmartClient.Infrastructure.CABDevExpress.BaseForms;
-using SelbeRa.SmartClient.Infrastructure.CABDevExpress.BaseForms.Layouts;
-using SelbeRa.SmartClient.Infrastructure.CABDevExpress.Controls;
-using SelbeRa.SmartClient.Infrastructure.CABDevExpress.Services;
+using LANBEREX.SmartClient.Infrastructure.CABDevExpress.BaseForms;
+using LANBEREX.SmartClient.Infrastructure.CABDevExpress.BaseForms.Layouts;
+using LANBEREX.SmartClient.Infrastructure.CABDevExpress.Controls;
+using LANBEREX.SmartClient.Infrastructure.CABDevExpress.Services;
 
 namespace LANBEREX.SmartClient.BusinessCore {
     /// <summary>

@@ -301,7 +301,7 @@ namespace IxmeVex.Infrastructure.Client.Views
             var config = await LoadConfig();
             config.LastUsedDashboardCaption = caption;
 
-            await Task.Run(() => this.ConfigurationService.SaveConfig(ConfigScopeType.User, "config://BD.SmartClient.Infrastructure/InfrastructureConfig", "Global", ConfigurationUtils.Pack(config)));
+            await Task.Run(() => this.ConfigurationService.SaveConfig(ConfigScopeType.User, "config://LANBEREX.SmartClient.Infrastructure/InfrastructureConfig", "Global", ConfigurationUtils.Pack(config)));
         }
         /// <summary>
         /// The user scope is tried first, then the organisation scope. An unpack failure is treated
@@ -311,10 +311,10 @@ namespace IxmeVex.Infrastructure.Client.Views
         private async Task<InfrastructureConfig> LoadConfig()
         {
             var defaultData = null as InfrastructureConfig;
-            var configData = this.ConfigurationService.GetConfig(ConfigScopeType.User, "config://BD.SmartClient.Infrastructure/InfrastructureConfig", "Global");
+            var configData = this.ConfigurationService.GetConfig(ConfigScopeType.User, "config://LANBEREX.SmartClient.Infrastructure/InfrastructureConfig", "Global");
             if (configData == null)
             {
-                configData = this.ConfigurationService.GetConfig(ConfigScopeType.Organization, "config://BD.SmartClient.Infrastructure/InfrastructureConfig", "Global");
+                configData = this.ConfigurationService.GetConfig(ConfigScopeType.Organization, "config://LANBEREX.SmartClient.Infrastructure/InfrastructureConfig", "Global");
             }
             try
             {

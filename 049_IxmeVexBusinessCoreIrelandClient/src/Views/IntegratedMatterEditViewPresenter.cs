@@ -310,7 +310,7 @@ namespace IxmeVex.BusinessCore.Ireland.Client.Views
 
 			// build report instance
 			FileCoverSheetReport report = ReportRegistryService.CreateReport<FileCoverSheetReport>(
-				"report://BD.SmartClient.BusinessCore/FileCoverSheet",
+				"report://LANBEREX.SmartClient.BusinessCore/FileCoverSheet",
 				context);
 
 			// prepare report instance
@@ -327,11 +327,11 @@ namespace IxmeVex.BusinessCore.Ireland.Client.Views
 				};
 
 				//ensure all of these details are filled out
-				distributionItem.DistributionArgs["BD.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableTitle"] = matter.DisplayName + "-File Cover Sheet (" + matter.MatterNumber + ")";
-				distributionItem.DistributionArgs["BD.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.MatterID"] = matter.MatterID;
-				distributionItem.DistributionArgs["BD.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.ClientID"] = matter.ClientID;
-				distributionItem.DistributionArgs["BD.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableItemType"] = "BD.Accounting.Interface.Constants.DistributionItemTypes.FileCoverSheet";
-				distributionItem.DistributionArgs["BD.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableItemTypeName"] = "File Cover Sheet";
+				distributionItem.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableTitle"] = matter.DisplayName + "-File Cover Sheet (" + matter.MatterNumber + ")";
+				distributionItem.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.MatterID"] = matter.MatterID;
+				distributionItem.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.ClientID"] = matter.ClientID;
+				distributionItem.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableItemType"] = "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.FileCoverSheet";
+				distributionItem.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableItemTypeName"] = "File Cover Sheet";
 
 				PrintingService.ShowPrintPreview("File Cover Sheet (" + matter.MatterNumber + ")", distributionItem);
 			}
@@ -420,7 +420,7 @@ namespace IxmeVex.BusinessCore.Ireland.Client.Views
 
 			// Published globally with no work item so screens outside this one can refresh; Insert
 			// versus Update comes from whether the ID was 0 before saving.
-			WorkItem.EventTopics["event://BD.BusinessCore/MatterCommitted"].Fire(
+			WorkItem.EventTopics["event://LANBEREX.BusinessCore/MatterCommitted"].Fire(
 				this,
 				new MatterCommittedEventArgs(
 					creatingNew ? ChangedEventType.Insert : ChangedEventType.Update,

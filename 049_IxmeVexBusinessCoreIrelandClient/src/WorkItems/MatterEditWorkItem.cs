@@ -24,7 +24,6 @@ using CMS.Ui.Util;
 using SelbeRa.Client.BusinessCore.Forms;
 using SelbeRa.Client.BusinessCore.Search.Operations;
 using SelbeRa.Client.BusinessCore.Views;
-using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using DevExpress.XtraBars;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
@@ -98,7 +97,7 @@ namespace IxmeVex.BusinessCore.Ireland.Client.WorkItems
             {
                 EventTopics["ShowHidePracticeExplorerRequested"].Fire(this, new LANBEREX.Infrastructure.Interface.EventArgs.EventArgs<bool>(false), null, PublicationScope.Global);
 
-                editView = SmartParts.AddNew<MatterEditView>("BD.SmartClient.BusinessCore.Views.IMatterEditView");
+                editView = SmartParts.AddNew<MatterEditView>("LANBEREX.SmartClient.BusinessCore.Views.IMatterEditView");
                 // Closing the view disposes the whole work item, so subscriptions, services and
                 // child smart parts go away with the window. The catch below relies on the same
                 // teardown.
@@ -315,7 +314,7 @@ namespace IxmeVex.BusinessCore.Ireland.Client.WorkItems
             IWorkspace workspace = Workspaces["MatterDetailsWorkspace"];
 
             // The save-new button is hidden for every matter, new or existing.
-            SmartParts.Get<MatterEditView>("BD.SmartClient.BusinessCore.Views.IMatterEditView").saveNewBarButton.Visibility = BarItemVisibility.Never;
+            SmartParts.Get<MatterEditView>("LANBEREX.SmartClient.BusinessCore.Views.IMatterEditView").saveNewBarButton.Visibility = BarItemVisibility.Never;
 
             if (new SafeCustodyPermission().IsGranted())
             {

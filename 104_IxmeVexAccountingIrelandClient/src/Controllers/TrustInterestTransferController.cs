@@ -3,7 +3,7 @@ using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using SelbeRa.SmartClient.Accounting.Report.Reports;
-using SelbeRa.SmartClient.Infrastructure.CABDevExpress;
+using LANBEREX.SmartClient.Infrastructure.CABDevExpress;
 using DevExpress.XtraReports.UI;
 using Microsoft.Practices.CompositeUI;
 

@@ -226,7 +226,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
             View.OnUpdateData(matter);
         }
 
-        [EventSubscription("event://BD.Accounting/LedgerEntryCommitted",
+        [EventSubscription("event://LANBEREX.Accounting/LedgerEntryCommitted",
            ThreadOption.UserInterface)]
         public void OnLedgerEntryCommitted(object sender, LANBEREX.Accounting.Interface.EventArgs.LedgerEntryCommittedEventArgs e)
         {

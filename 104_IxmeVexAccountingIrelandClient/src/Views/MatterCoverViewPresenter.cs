@@ -223,7 +223,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
                     () =>
                     {
                         _invoiceTemplates = new List<ReportVariationInfo>(
-                            AccountingConfig.InvoiceTemplates.Select(tp => new ReportVariationInfo("report://BD.SmartClient.Accounting/InvoiceReport")
+                            AccountingConfig.InvoiceTemplates.Select(tp => new ReportVariationInfo("report://LANBEREX.SmartClient.Accounting/InvoiceReport")
                             {
                                 Name = tp.Name,
                                 Variation = tp.ContextID.ToString(),
@@ -232,7 +232,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
                         // The built-in template is always put first, with an empty-Guid variation
                         // to mark it apart from the configured templates, whose variations are
                         // their context IDs.
-                        _invoiceTemplates.Insert(0, new ReportVariationInfo("report://BD.SmartClient.Accounting/InvoiceReport") { Name = "Built-in Template", Variation = Guid.Empty.ToString() });
+                        _invoiceTemplates.Insert(0, new ReportVariationInfo("report://LANBEREX.SmartClient.Accounting/InvoiceReport") { Name = "Built-in Template", Variation = Guid.Empty.ToString() });
                     }
                     );
             }

@@ -267,7 +267,7 @@ namespace IxmeVex.Accounting.Client.Views
 							.InvoiceTemplates
 							.Select(tp =>
 								new ReportVariationInfo(
-									"report://BD.SmartClient.Accounting/InvoiceReport")
+									"report://LANBEREX.SmartClient.Accounting/InvoiceReport")
 								{
 									Name = tp.Name,
 									Variation = tp.ContextID.ToString(),
@@ -278,7 +278,7 @@ namespace IxmeVex.Accounting.Client.Views
 						// variation.
 						_invoiceTemplates.Insert(0,
 							new ReportVariationInfo(
-								"report://BD.SmartClient.Accounting/InvoiceReport")
+								"report://LANBEREX.SmartClient.Accounting/InvoiceReport")
 							{
 								Name = "Built-in Template", Variation = Guid.Empty.ToString()
 							});

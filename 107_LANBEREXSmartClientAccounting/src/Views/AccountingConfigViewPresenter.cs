@@ -3,7 +3,7 @@ using DevExpress;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
-using SelbeRa.SmartClient.Infrastructure.CABDevExpress;
+using LANBEREX.SmartClient.Infrastructure.CABDevExpress;
 using LANBEREX.SmartClient.Accounting.Properties;
 using AccountingResource = SelbeRa.Accounting.Resources;
 using LANBEREX.Infrastructure.Security;

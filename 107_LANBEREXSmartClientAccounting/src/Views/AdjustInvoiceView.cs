@@ -1,4 +1,4 @@
-using SelbeRa.SmartClient.Infrastructure.CAB.UI;
+using LANBEREX.SmartClient.Infrastructure.CAB.UI;
 using LANBEREX.SmartClient.Accounting.Properties;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using DevExpress.XtraGrid;

@@ -1,7 +1,7 @@
 using System;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.SmartClient.Accounting.Helpers;
-using LANBEREX.Infrastructure.Client.Resources;
+using IxmeVex.Infrastructure.Client.Resources;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.Accounting.Interface.Services;
 

@@ -6,7 +6,7 @@ using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.Interface.Services;
 using LANBEREX.SmartClient.BusinessCore.Views;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
-using SelbeRa.SmartClient.Infrastructure.CABDevExpress.Library.Views;
+using LANBEREX.SmartClient.Infrastructure.CABDevExpress.Library.Views;
 using DevExpress.XtraEditors.Controls;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using System;

@@ -147,7 +147,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                 // The event is raised only after the save returns, so listeners never see
                 // categories that failed to save.
-                WorkItem.EventTopics["event://BD.Accounting/DisbursementCategoriesChanged"].Fire(this, EventArgs.Empty, null, PublicationScope.Global);
+                WorkItem.EventTopics["event://LANBEREX.Accounting/DisbursementCategoriesChanged"].Fire(this, EventArgs.Empty, null, PublicationScope.Global);
 				
 			}
             catch (Exception ex)

@@ -21,7 +21,7 @@ using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Library.Utility.Extensions;
-using SelbeRa.SmartClient.Infrastructure.CABDevExpress;
+using LANBEREX.SmartClient.Infrastructure.CABDevExpress;
 using Microsoft.Practices.ObjectBuilder;
 #endregion
     

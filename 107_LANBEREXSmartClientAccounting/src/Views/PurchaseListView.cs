@@ -31,7 +31,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using System.Data;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using System.Diagnostics.CodeAnalysis;
-using SelbeRa.SmartClient.Infrastructure.CABDevExpress;
+using LANBEREX.SmartClient.Infrastructure.CABDevExpress;
 using Microsoft.Practices.ObjectBuilder;
 
 

@@ -13,7 +13,7 @@ using System.Windows.Forms;
 using LANBEREX.Accounting.Interface;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Interface.DataTypes;
-using LANBEREX.Infrastructure.Client.Interface.UI;
+using IxmeVex.Infrastructure.Client.Interface.UI;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface.DataTypes;
 using LANBEREX.Infrastructure.Interface.Services;

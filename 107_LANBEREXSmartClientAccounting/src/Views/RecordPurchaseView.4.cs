@@ -3,7 +3,6 @@ using LANBEREX.Infrastructure.Library;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.DataManager.Context;
 using LANBEREX.SmartClient.Accounting.Interface.Common;
-using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;

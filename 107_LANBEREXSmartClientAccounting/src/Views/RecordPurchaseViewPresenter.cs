@@ -37,7 +37,6 @@ using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Accounting.Interface.Exceptions;
 using LANBEREX.Accounting.Library.Expressions;
 using SelbeRa.Accounting.Resources;
-using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 

@@ -31,7 +31,7 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors.Repository;
 using LANBEREX.SmartClient.BusinessCore.Interface;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
-using SelbeRa.SmartClient.Infrastructure.CABDevExpress;
+using LANBEREX.SmartClient.Infrastructure.CABDevExpress;
 using LANBEREX.BusinessCore.Interface;
 using SelbeRa.Accounting.Resources;
 

@@ -25,7 +25,7 @@ using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
 using System.ComponentModel;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore;
-using SelbeRa.SmartClient.Infrastructure.CABDevExpress;
+using LANBEREX.SmartClient.Infrastructure.CABDevExpress;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraSpellChecker;
 

@@ -20,11 +20,11 @@ using LANBEREX.BusinessCore.Interface.Data;
 using LANBEREX.BusinessCore.Interface.Rules;
 using LANBEREX.WebService.ServiceContracts;
 
-using SelbeRa.Accounting.Interface.WebServices;
+using LANBEREX.Accounting.Interface.WebServices;
 using SelbeRa.Accounting.Resources;
 using SelbeRa.BusinessCore.Interface.Data;
 using SelbeRa.BusinessCore.Interface.Data.Collections;
-using SelbeRa.Infrastructure.Interface.Data;
+using LANBEREX.Infrastructure.Interface.Data;
 
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;

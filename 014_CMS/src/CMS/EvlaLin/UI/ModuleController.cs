@@ -238,7 +238,7 @@ namespace CMS.EvlaLin.UI
         /// Runs again whenever the service end point changes. RegisterServices skips services that
         /// are already present, so a repeat call registers only the missing ones.
         /// </summary>
-        [EventSubscription("event://BD.SmartClient.Infrastructure/ServiceEndPointUpdated")]
+        [EventSubscription("event://LANBEREX.SmartClient.Infrastructure/ServiceEndPointUpdated")]
         public void OnServiceEndPointChanged(object sender, ServiceEndPointEventArgs e)
         {
             RegisterServices();

@@ -108,7 +108,7 @@ namespace CMS.EvlaLin.UI
 
             // Make the sync context available on the item collection
             RootWorkItem.Items.Add(SynchronizationContext.Current,
-                                   "item://BD.SmartClient.Infrastructure/SynchronizationContext");
+                                   "item://LANBEREX.SmartClient.Infrastructure/SynchronizationContext");
 
 
             //Close the splash window when the shell is actually loaded

@@ -84,7 +84,7 @@ namespace CMS.Business.Util
         public static readonly HashSet<string> KnownTypesPrefixes = new HashSet<string>
         {
             //UK Agents
-            "BD.WebService.ServiceContracts",
+            "LANBEREX.WebService.ServiceContracts",
 
             //CMS
             "CMS.",   // covers many target CMS namespaces and assemblies

@@ -71,12 +71,12 @@ namespace IxmeVex.Jalravel.Client.Views {
             if (userIdentity != null) {
                 // Saving is user-scoped even when the values were first read from the app-scoped
                 // fallback, so one user's choices never change the app default.
-                this.ConfigurationService.SaveConfig(ConfigScopeType.User, "config://BD.SmartClient.Infrastructure/InfrastructureConfig", "Global", ConfigurationUtils.Pack<InfrastructureConfig>(this.Config));
+                this.ConfigurationService.SaveConfig(ConfigScopeType.User, "config://LANBEREX.SmartClient.Infrastructure/InfrastructureConfig", "Global", ConfigurationUtils.Pack<InfrastructureConfig>(this.Config));
             }
             return userIdentity;
         }
 
-        [EventSubscription("event://BD.SmartClient.Infrastructure/ServerDiscoveryServerFound", ThreadOption.UserInterface)]
+        [EventSubscription("event://LANBEREX.SmartClient.Infrastructure/ServerDiscoveryServerFound", ThreadOption.UserInterface)]
         public void OnServerFound(object sender, EventArgs<ServiceDescriptor> e) { this.View.OnServerFound(e.Data); }
 
         public bool IsAutoSignIn() {
@@ -90,8 +90,8 @@ namespace IxmeVex.Jalravel.Client.Views {
         private InfrastructureConfig Config {
             get {
                 if (this.config == null) {
-                    var configSetting = this.ConfigurationService.GetConfig(ConfigScopeType.User, "config://BD.SmartClient.Infrastructure/InfrastructureConfig", "Global");
-                    if (configSetting == null) { configSetting = this.ConfigurationService.GetConfig(ConfigScopeType.App, "config://BD.SmartClient.Infrastructure/InfrastructureConfig", "Global");}
+                    var configSetting = this.ConfigurationService.GetConfig(ConfigScopeType.User, "config://LANBEREX.SmartClient.Infrastructure/InfrastructureConfig", "Global");
+                    if (configSetting == null) { configSetting = this.ConfigurationService.GetConfig(ConfigScopeType.App, "config://LANBEREX.SmartClient.Infrastructure/InfrastructureConfig", "Global");}
                     try {
                         // If the stored data can't be unpacked, the error is swallowed so login
                         // still opens with defaults.
