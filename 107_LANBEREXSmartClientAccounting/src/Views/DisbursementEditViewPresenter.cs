@@ -7,7 +7,7 @@ using AutoMapper;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.Constants;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
-using SelbeRa.SmartClient.Accounting.Properties;
+using LANBEREX.SmartClient.Accounting.Properties;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using LANBEREX.Accounting.Library.Expressions;
 using LANBEREX.Infrastructure.Domain;
@@ -17,11 +17,11 @@ using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.Interface.Constants;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
-using SelbeRa.SmartClient.Infrastructure.Interface;
+using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Library.Utility.Extensions;
-using SelbeRa.SmartClient.Infrastructure.CABDevExpress;
+using LANBEREX.SmartClient.Infrastructure.CABDevExpress;
 using Microsoft.Practices.ObjectBuilder;
 #endregion
     

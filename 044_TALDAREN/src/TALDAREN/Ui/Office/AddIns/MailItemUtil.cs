@@ -1,4 +1,4 @@
-using TALDAREN.Ui.Office.AddIns;
+using CMS.Ui.Office.AddIns;
 using ValvaTor.AddInLogger;
 using Microsoft.Office.Interop.Outlook;
 using System;
@@ -11,7 +11,7 @@ using System.Xml;
 using Attachment = Microsoft.Office.Interop.Outlook.Attachment;
 using Exception = System.Exception;
 
-namespace TALDAREN.Ui.Office.AddIns
+namespace CMS.Ui.Office.AddIns
 {
     public class MailItemUtil
     {
