@@ -1,4 +1,3 @@
-using CalendarDateEdit;
 using CMS.Business.Ability;
 using CMS.Business.CMSGroup;
 using CMS.Business.CaseManagement;

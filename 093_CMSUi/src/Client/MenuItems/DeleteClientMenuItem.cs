@@ -16,7 +16,6 @@ using CMS.Ui.Localisation;
 using CMS.Ui.Logging;
 using CMS.Ui.Security.StandAloneForms.UploadTreeWorkflow;
 using CMS.Ui.Util;
-using ScheduleTimer;
 using CMS.Business.Notification;
 using CMS.Ui.Notification;
 

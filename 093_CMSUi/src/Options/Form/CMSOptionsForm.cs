@@ -8,7 +8,6 @@ using CMS.Ui.Controls.Dialog;
 using CMS.Ui.Forms;
 
 
-using ScheduleTimer;
 using CMS.Business;
 using CMS.Business.DocumentLibrary;
 using CMS.Business.Otus;
