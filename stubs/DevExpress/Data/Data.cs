@@ -96,13 +96,3 @@ namespace DevExpress.Data
     }
 }
 
-namespace DevExpress.Data.Details
-{
-    /// <summary>The detail list of a master row, as a master-detail list hands it.</summary>
-    public class DetailInfo
-    {
-        public DetailInfo(string caption, IList list) { Caption = caption; List = list; }
-        public string Caption { get; private set; }
-        public IList List { get; private set; }
-    }
-}

@@ -146,7 +146,7 @@ namespace DevExpress.Utils
     public class ToolTipController : Component
     {
         static ToolTipController defaultController;
-        readonly ToolTip toolTip = new ToolTip();
+        readonly System.Windows.Forms.ToolTip toolTip = new System.Windows.Forms.ToolTip();
         readonly List<Control> clients = new List<Control>();
         readonly Dictionary<Control, string> texts = new Dictionary<Control, string>();
         readonly AppearanceObject appearance = new AppearanceObject();

@@ -256,7 +256,7 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>The panel a PopupContainerEdit drops down; it closes its owner's popup when asked.</summary>
-    public class PopupContainerControl : PanelControl
+    public class PopupContainerControl : XtraUserControl
     {
         public PopupContainerControl() { Visible = false; }
         public PopupContainerEdit OwnerEdit { get; internal set; }

@@ -43,6 +43,8 @@ namespace DevExpress.XtraEditors.Repository
         public string DisplayValueGrayed { get; set; }
         public bool HotTrackWhenReadOnly { get; set; } = true;
         public bool FullFocusRect { get; set; }
+        /// <summary>Whether the editor's width follows its caption.</summary>
+        public bool AutoWidth { get; set; }
 
         public event EventHandler CheckedChanged { add { Events.AddHandler(checkedChanged, value); } remove { Events.RemoveHandler(checkedChanged, value); } }
         public event EventHandler CheckStateChanged { add { Events.AddHandler(checkStateChanged, value); } remove { Events.RemoveHandler(checkStateChanged, value); } }
@@ -76,6 +78,7 @@ namespace DevExpress.XtraEditors.Repository
             base.Assign(item);
             var source = item as RepositoryItemCheckEdit;
             if (source == null) return;
+            AutoWidth = source.AutoWidth;
             caption = source.caption; CheckStyle = source.CheckStyle; GlyphAlignment = source.GlyphAlignment;
             valueChecked = source.valueChecked; valueUnchecked = source.valueUnchecked; valueGrayed = source.valueGrayed;
             allowGrayed = source.allowGrayed; radioGroupIndex = source.radioGroupIndex;
@@ -146,6 +149,7 @@ namespace DevExpress.XtraEditors
         {
             base.HookInnerControl(inner);
             ((CheckBox)inner).CheckStateChanged += (s, e) => OnInnerValueChanged();
+            ((CheckBox)inner).CheckedChanged += (s, e) => OnInnerValueChanged();
         }
 
         protected override object GetInnerValue() { return Properties.GetValueByState(Box.CheckState); }
@@ -202,13 +206,14 @@ namespace DevExpress.XtraEditors
             Box.TextAlign = Properties.GlyphAlignment == HorzAlignment.Far ? ContentAlignment.MiddleRight : ContentAlignment.MiddleLeft;
             if (Properties.Appearance.Options.UseTextOptions && Properties.Appearance.TextOptions.HAlignment == HorzAlignment.Center)
                 Box.CheckAlign = ContentAlignment.MiddleCenter;
+            if (Properties.AutoWidth) Width = Box.GetPreferredSize(Size.Empty).Width;
             base.OnPropertiesChanged();
         }
     }
 
     public class RadioGroup : BaseEdit
     {
-        int selectedIndex = -1;
+        int lastIndex = -1;
 
         public override string EditorTypeName { get { return "RadioGroup"; } }
         public new RepositoryItemRadioGroup Properties { get { return (RepositoryItemRadioGroup)base.Properties; } }
@@ -223,7 +228,7 @@ namespace DevExpress.XtraEditors
         /// <summary>The index of the chosen item; -1 for none. Setting it chooses the item's value.</summary>
         public int SelectedIndex
         {
-            get { return selectedIndex; }
+            get { return Properties.Items.GetItemIndexByValue(EditValue); }
             set { EditValue = value >= 0 && value < Properties.Items.Count ? Properties.Items[value].Value : null; }
         }
 
@@ -256,15 +261,16 @@ namespace DevExpress.XtraEditors
 
         protected override void ShowValue(object value)
         {
-            selectedIndex = Properties.Items.GetItemIndexByValue(value);
-            foreach (RadioButton button in Panel.Controls) button.Checked = (int)button.Tag == selectedIndex;
+            int index = Properties.Items.GetItemIndexByValue(value);
+            foreach (RadioButton button in Panel.Controls) button.Checked = (int)button.Tag == index;
         }
 
         protected override void OnEditValueChanged()
         {
             base.OnEditValueChanged();
-            int index = Properties.Items.GetItemIndexByValue(EditValue);
-            if (index == selectedIndex) return;
+            int index = SelectedIndex;
+            if (index == lastIndex) return;
+            lastIndex = index;
             ShowValue(EditValue);
             Properties.RaiseSelectedIndexChanged(EventArgs.Empty);
         }

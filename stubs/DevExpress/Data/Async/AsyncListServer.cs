@@ -164,15 +164,6 @@ namespace DevExpress.Data.Async.Helpers
     }
 }
 
-namespace DevExpress.Data.Async
-{
-    /// <summary>Marks a row the asynchronous source is still loading.</summary>
-    public static class AsyncRowLoading
-    {
-        public static bool IsLoading(object row) { return row is NotLoadedObject; }
-    }
-}
-
 namespace DevExpress.Data.Linq.Helpers
 {
     /// <summary>Copies a row's values into a row info on the reading thread, and shows them as a row on the UI thread.</summary>

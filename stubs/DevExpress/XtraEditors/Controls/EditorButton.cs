@@ -34,7 +34,7 @@ namespace DevExpress.XtraEditors.Controls
         public EditorButton() : this(ButtonPredefines.Ellipsis) { }
         public EditorButton(ButtonPredefines kind) { this.kind = kind; imageOptions.Changed += (s, e) => OnChanged(); }
         public EditorButton(ButtonPredefines kind, Image image, SuperToolTip superTip) : this(kind) { imageOptions.Image = image; this.superTip = superTip; }
-        public EditorButton(ButtonPredefines kind, string caption) : this(kind) { this.caption = caption ?? string.Empty; }
+        public EditorButton(object tag, ButtonPredefines kind) : this(kind) { Tag = tag; }
         public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft, ImageLocation imageLocation, Image image)
             : this(kind)
         {

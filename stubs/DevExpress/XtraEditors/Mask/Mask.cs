@@ -118,8 +118,12 @@ namespace DevExpress.XtraEditors.Mask
         public bool UseMaskAsDisplayFormat { get { return mask.UseMaskAsDisplayFormat; } set { mask.UseMaskAsDisplayFormat = value; } }
     }
 
+}
+
+namespace DevExpress.XtraEditors
+{
     /// <summary>The text box inside a text editor.</summary>
-    public class TextBoxMaskBox : TextBox { }
+    public class TextBoxMaskBox : System.Windows.Forms.TextBox { }
 }
 
 namespace DevExpress.Data.Mask
