@@ -57,13 +57,7 @@ namespace DevExpress.Data
         public SummaryItemType SummaryType { get; private set; }
     }
 
-    public class ListSourceGroupInfo
-    {
-        public object GroupValue { get; set; }
-        public int Level { get; set; }
-        public int ChildDataRowCount { get; set; }
-        public List<object> Summary { get; set; }
-    }
+    public class ListSourceGroupInfo { }
 
     public class ServerModeExceptionThrownEventArgs : EventArgs
     {

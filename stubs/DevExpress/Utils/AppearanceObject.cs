@@ -88,7 +88,7 @@ namespace DevExpress.Utils
         }
 
         /// <summary>The content alignment of these options, for controls that align text themselves.</summary>
-        public ContentAlignment ToContentAlignment()
+        internal ContentAlignment ToContentAlignment()
         {
             int column = hAlignment == HorzAlignment.Center ? 1 : hAlignment == HorzAlignment.Far ? 2 : 0;
             int row = vAlignment == VertAlignment.Top ? 0 : vAlignment == VertAlignment.Bottom ? 2 : 1;
@@ -178,7 +178,6 @@ namespace DevExpress.Utils
         {
             return (options.UseTextOptions || defaultOptions == null ? textOptions : defaultOptions).GetStringFormat();
         }
-        public Font GetFont() { return Font; }
         public Color GetForeColor() { return ForeColor.IsEmpty ? SystemColors.ControlText : ForeColor; }
         public Color GetBackColor() { return BackColor.IsEmpty ? SystemColors.Window : BackColor; }
         public Brush GetForeBrush(GraphicsCache cache) { return cache.GetSolidBrush(GetForeColor()); }

@@ -30,8 +30,6 @@ namespace DevExpress.Utils
         readonly BaseButtonCollection buttons = new BaseButtonCollection();
         public FlyoutPanelButtonPanelLocation ButtonPanelLocation { get; set; }
         public BaseButtonCollection Buttons { get { return buttons; } }
-        public bool ShowButtonPanel { get; set; } = true;
-        public int ButtonPanelHeight { get; set; } = 30;
     }
 
     public class FlyoutPanelButtonClickEventArgs : EventArgs
@@ -92,7 +90,7 @@ namespace DevExpress.Utils
                 control.Click += (s, e) => ButtonClick?.Invoke(this, new FlyoutPanelButtonClickEventArgs(button));
                 buttonBar.Controls.Add(control);
             }
-            buttonBar.Visible = optionsButtonPanel.ShowButtonPanel && optionsButtonPanel.Buttons.Count > 0;
+            buttonBar.Visible = optionsButtonPanel.Buttons.Count > 0;
             buttonBar.Dock = optionsButtonPanel.ButtonPanelLocation == FlyoutPanelButtonPanelLocation.Top ? DockStyle.Top : DockStyle.Bottom;
         }
 

@@ -84,7 +84,6 @@ namespace DevExpress.Utils
         public DXMouseEventArgs(MouseButtons buttons, int clicks, int x, int y, int delta, bool handled) : this(buttons, clicks, x, y, delta) { Handled = handled; }
 
         public bool Handled { get; set; }
-        public bool IsHMouseWheel { get; set; }
 
         /// <summary>The mouse arguments of an event: its own when it has them, else the current mouse state.</summary>
         public static DXMouseEventArgs GetMouseArgs(EventArgs e)
@@ -110,6 +109,5 @@ namespace DevExpress.Utils
         public PointFloat(float x, float y) { X = x; Y = y; }
         public float X { get; set; }
         public float Y { get; set; }
-        public static implicit operator PointF(PointFloat p) { return new PointF(p.X, p.Y); }
     }
 }

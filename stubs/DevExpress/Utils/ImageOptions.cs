@@ -23,7 +23,7 @@ namespace DevExpress.Utils
         public Size SvgImageSize { get { return svgImageSize; } set { svgImageSize = value; OnChanged(); } }
 
         /// <summary>The image to show: Image, else the ImageIndex-th image of an ImageList.</summary>
-        public Image GetImage()
+        internal Image GetImage()
         {
             if (image != null) return image;
             var list = images as System.Windows.Forms.ImageList;

@@ -38,24 +38,14 @@ namespace DevExpress.Utils
             Add(item);
             return item;
         }
-        public ToolTipTitleItem AddTitle(string text)
-        {
-            var item = new ToolTipTitleItem { Text = text };
-            Add(item);
-            return item;
-        }
-        public void AddSeparator() { Add(new ToolTipSeparatorItem()); }
     }
 
     public class SuperToolTipSetupArgs
     {
         readonly ToolTipTitleItem title = new ToolTipTitleItem();
         readonly ToolTipItem contents = new ToolTipItem();
-        readonly ToolTipTitleItem footer = new ToolTipTitleItem();
         public ToolTipTitleItem Title { get { return title; } }
         public ToolTipItem Contents { get { return contents; } }
-        public ToolTipTitleItem Footer { get { return footer; } }
-        public bool ShowFooterSeparator { get; set; }
         public DefaultBoolean AllowHtmlText { get; set; }
     }
 
@@ -65,7 +55,6 @@ namespace DevExpress.Utils
         public ToolTipItemCollection Items { get { return items; } }
         public DefaultBoolean AllowHtmlText { get; set; }
         public int MaxWidth { get; set; }
-        public bool FixedTooltipWidth { get; set; }
         public bool IsEmpty { get { return items.Count == 0; } }
 
         /// <summary>Replaces the items with the title, contents and footer of the arguments.</summary>
@@ -74,11 +63,6 @@ namespace DevExpress.Utils
             items.Clear();
             if (!string.IsNullOrEmpty(args.Title.Text)) items.Add(args.Title);
             if (!string.IsNullOrEmpty(args.Contents.Text)) items.Add(args.Contents);
-            if (!string.IsNullOrEmpty(args.Footer.Text))
-            {
-                if (args.ShowFooterSeparator) items.AddSeparator();
-                items.Add(args.Footer);
-            }
         }
 
         /// <summary>The tooltip as plain text: one line an item.</summary>
@@ -109,10 +93,7 @@ namespace DevExpress.Utils
         public SuperToolTip SuperTip { get; set; }
         public ToolTipType ToolTipType { get; set; }
         public Point ToolTipPosition { get; set; }
-        public ToolTipLocation ToolTipLocation { get; set; }
         public int Interval { get; set; }
-        public bool ImmediateToolTip { get; set; }
-        public DefaultBoolean AllowHtmlText { get; set; }
     }
 
     public class ToolTipControllerGetActiveObjectInfoEventArgs : EventArgs
@@ -129,15 +110,6 @@ namespace DevExpress.Utils
 
     public delegate void ToolTipControllerGetActiveObjectInfoEventHandler(object sender, ToolTipControllerGetActiveObjectInfoEventArgs e);
 
-    public class ToolTipControllerShowEventArgs : EventArgs
-    {
-        public string ToolTip { get; set; }
-        public string Title { get; set; }
-        public SuperToolTip SuperTip { get; set; }
-        public ToolTipIconType IconType { get; set; }
-        public ToolTipType ToolTipType { get; set; }
-    }
-
     /// <summary>
     /// Shows tooltips for its client controls: on mouse move it asks GetActiveObjectInfo (and a client's
     /// IToolTipControlClient.GetObjectInfo) what to show at the mouse, and shows the text of the answer.
@@ -153,7 +125,6 @@ namespace DevExpress.Utils
         object activeObject;
 
         public event ToolTipControllerGetActiveObjectInfoEventHandler GetActiveObjectInfo;
-        public event EventHandler<ToolTipControllerShowEventArgs> BeforeShow;
 
         public ToolTipController() { ToolTipType = ToolTipType.Default; }
         public ToolTipController(IContainer container) : this() { container?.Add(this); }
@@ -164,15 +135,10 @@ namespace DevExpress.Utils
         }
 
         public ToolTipType ToolTipType { get; set; }
-        public ToolTipIconType IconType { get; set; }
-        public ToolTipLocation ToolTipLocation { get; set; }
         public bool AllowHtmlText { get; set; }
         public bool KeepWhileHovered { get; set; }
-        public bool ShowBeak { get; set; }
         public bool Rounded { get; set; }
         public bool Active { get { return toolTip.Active; } set { toolTip.Active = value; } }
-        public bool ShowShadow { get; set; }
-        public bool CloseOnClick { get; set; }
         public AppearanceObject Appearance { get { return appearance; } }
         public int AutoPopDelay { get { return toolTip.AutoPopDelay; } set { toolTip.AutoPopDelay = value; } }
         public int InitialDelay { get { return toolTip.InitialDelay; } set { toolTip.InitialDelay = value; } }
@@ -217,24 +183,9 @@ namespace DevExpress.Utils
             if (Equals(info.Object, activeObject)) return;
             activeObject = info.Object;
             string text = info.SuperTip != null ? info.SuperTip.ToString() : info.Text;
-            ShowHint(text, info.Title, control, e.Location);
-        }
-
-        /// <summary>Shows the text at a point of the control.</summary>
-        public void ShowHint(string text, string title, Control control, Point location)
-        {
-            var args = new ToolTipControllerShowEventArgs { ToolTip = text, Title = title, ToolTipType = ToolTipType, IconType = IconType };
-            BeforeShow?.Invoke(this, args);
-            toolTip.ToolTipTitle = args.Title ?? string.Empty;
-            toolTip.ToolTipIcon = ToIcon(args.IconType);
-            if (control != null && !string.IsNullOrEmpty(args.ToolTip))
-                toolTip.Show(args.ToolTip, control, location.X + 12, location.Y + 16, toolTip.AutoPopDelay);
-        }
-
-        public void ShowHint(string text, Point screenLocation)
-        {
-            var form = Form.ActiveForm;
-            if (form != null) ShowHint(text, null, form, form.PointToClient(screenLocation));
+            toolTip.ToolTipTitle = info.Title ?? string.Empty;
+            toolTip.ToolTipIcon = ToIcon(info.IconType);
+            if (!string.IsNullOrEmpty(text)) toolTip.Show(text, control, e.X + 12, e.Y + 16, toolTip.AutoPopDelay);
         }
 
         public void HideHint()
@@ -249,15 +200,6 @@ namespace DevExpress.Utils
             toolTip.SetToolTip(control, text);
         }
 
-        public string GetToolTip(Control control)
-        {
-            string text;
-            return control != null && texts.TryGetValue(control, out text) ? text : null;
-        }
-
-        public void SetSuperTip(Control control, SuperToolTip superTip) { SetToolTip(control, superTip?.ToString()); }
-        public void SetTitle(Control control, string title) { toolTip.ToolTipTitle = title ?? string.Empty; }
-        public void SetToolTipIconType(Control control, ToolTipIconType type) { toolTip.ToolTipIcon = ToIcon(type); }
         public void SetAllowHtmlText(Control control, DefaultBoolean allow) { }
 
         static ToolTipIcon ToIcon(ToolTipIconType type)
@@ -290,11 +232,6 @@ namespace DevExpress.Utils
 
         public ToolTipController DefaultController { get { return ToolTipController.DefaultController; } }
 
-        public void SetToolTip(Control control, string text) { DefaultController.SetToolTip(control, text); }
-        public string GetToolTip(Control control) { return DefaultController.GetToolTip(control); }
-        public void SetSuperTip(Control control, SuperToolTip superTip) { DefaultController.SetSuperTip(control, superTip); }
-        public void SetTitle(Control control, string title) { DefaultController.SetTitle(control, title); }
-        public void SetToolTipIconType(Control control, ToolTipIconType type) { DefaultController.SetToolTipIconType(control, type); }
         public void SetAllowHtmlText(Control control, DefaultBoolean allow) { DefaultController.SetAllowHtmlText(control, allow); }
     }
 }

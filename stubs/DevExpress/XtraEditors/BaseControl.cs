@@ -46,7 +46,6 @@ namespace DevExpress.XtraEditors
 
         public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
         public bool ShowToolTips { get; set; } = true;
-        public DefaultBoolean AllowHtmlTextInToolTip { get; set; }
         public ToolTipIconType ToolTipIconType { get; set; }
         public ToolTipAnchor ToolTipAnchor { get; set; }
 

@@ -63,7 +63,6 @@ namespace DevExpress.XtraEditors
         public InplaceType InplaceType { get; set; }
         public IDXMenuManager MenuManager { get; set; }
         public bool IsModified { get { return isModified; } set { isModified = value; } }
-        public bool IsEditorActive { get { return ContainsFocus; } }
         public bool EditorContainsFocus { get { return ContainsFocus; } }
         public override bool Focused { get { return base.Focused || (innerControl != null && innerControl.Focused); } }
         /// <summary>The grid or tree that hosts this editor in place, if any.</summary>
@@ -229,7 +228,6 @@ namespace DevExpress.XtraEditors
 
         public virtual void SelectAll() { }
         public virtual void Reset() { EditValue = null; }
-        public virtual void SendKey(object message, KeyPressEventArgs e) { OnKeyPress(e); }
         #endregion
 
         #region error text

@@ -112,7 +112,6 @@ namespace DevExpress.XtraEditors
         public event ClosedEventHandler Closed { add { Properties.Closed += value; } remove { Properties.Closed -= value; } }
         public event CloseUpEventHandler CloseUp { add { Properties.CloseUp += value; } remove { Properties.CloseUp -= value; } }
         public event CancelEventHandler QueryPopUp { add { Properties.QueryPopUp += value; } remove { Properties.QueryPopUp -= value; } }
-        public event CancelEventHandler QueryCloseUp { add { Properties.QueryCloseUp += value; } remove { Properties.QueryCloseUp -= value; } }
 
         public bool IsPopupOpen { get { return popupOpen; } }
 
@@ -162,7 +161,7 @@ namespace DevExpress.XtraEditors
         /// <summary>Opens the popup: QueryPopUp may cancel; BeforePopup before, Popup after it shows.</summary>
         public virtual void ShowPopup()
         {
-            if (popupOpen || (Properties.ReadOnly && Properties.AllowDropDownWhenReadOnly != Utils.DefaultBoolean.True)) return;
+            if (popupOpen || Properties.ReadOnly) return;
             var query = new CancelEventArgs();
             Properties.RaiseQueryPopUp(query);
             if (query.Cancel) return;
@@ -180,9 +179,6 @@ namespace DevExpress.XtraEditors
         protected virtual void ClosePopup(PopupCloseMode mode)
         {
             if (!popupOpen) return;
-            var query = new CancelEventArgs();
-            if (mode != PopupCloseMode.Immediate) Properties.RaiseQueryCloseUp(query);
-            if (query.Cancel) return;
             popupOpen = false;
             bool accept = mode != PopupCloseMode.Cancel;
             var closeUp = new CloseUpEventArgs(accept ? GetPopupValue() : EditValue, accept, mode);

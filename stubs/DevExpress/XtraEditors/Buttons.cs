@@ -49,9 +49,6 @@ namespace DevExpress.XtraEditors
         public new BorderStyles BorderStyle { get; set; }
         public bool LineVisible { get; set; }
         public DashStyle LineStyle { get; set; }
-        public LabelLineOrientation LineOrientation { get; set; }
-        public Locations LineLocation { get; set; }
-        public bool ShowLineShadow { get; set; }
         public ToolTipIconType ToolTipIconType { get; set; }
         public string ToolTipTitle { get; set; }
 
@@ -114,17 +111,11 @@ namespace DevExpress.XtraEditors
         bool inFit;
     }
 
-    public enum LabelLineOrientation { Default, Horizontal, Vertical }
-
     public class SimpleButtonImageOptions : ImageOptions
     {
         ImageLocation location;
         public ImageLocation Location { get { return location; } set { location = value; OnChanged(); } }
-        public ImageAlignToText ImageToTextAlignment { get; set; }
-        public int ImageToTextIndent { get; set; } = -1;
     }
-
-    public enum ImageAlignToText { None, LeftTop, LeftCenter, LeftBottom, RightTop, RightCenter, RightBottom, TopLeft, TopCenter, TopRight, BottomLeft, BottomCenter, BottomRight }
 
     /// <summary>The base of the editors' push buttons.</summary>
     public class BaseButton : Button { }
@@ -132,7 +123,7 @@ namespace DevExpress.XtraEditors
     public class SimpleButton : BaseButton
     {
         readonly AppearanceObject appearance = new AppearanceObject();
-        readonly AppearanceObject appearanceHovered = new AppearanceObject(), appearancePressed = new AppearanceObject(), appearanceDisabled = new AppearanceObject();
+        readonly AppearanceObject appearancePressed = new AppearanceObject();
         readonly SimpleButtonImageOptions imageOptions = new SimpleButtonImageOptions();
         readonly UserLookAndFeel lookAndFeel;
         SuperToolTip superTip;
@@ -148,15 +139,12 @@ namespace DevExpress.XtraEditors
         }
 
         public AppearanceObject Appearance { get { return appearance; } }
-        public AppearanceObject AppearanceHovered { get { return appearanceHovered; } }
         public AppearanceObject AppearancePressed { get { return appearancePressed; } }
-        public AppearanceObject AppearanceDisabled { get { return appearanceDisabled; } }
         public SimpleButtonImageOptions ImageOptions { get { return imageOptions; } }
         public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
         public BorderStyles ButtonStyle { get; set; }
         public DefaultBoolean ShowFocusRectangle { get; set; }
         public bool AllowFocus { get { return GetStyle(ControlStyles.Selectable); } set { SetStyle(ControlStyles.Selectable, value); } }
-        public DefaultBoolean AllowHtmlDraw { get; set; }
         public IStyleController StyleController { get; set; }
         public ToolTipIconType ToolTipIconType { get; set; }
         public string ToolTipTitle { get; set; }
@@ -245,9 +233,6 @@ namespace DevExpress.XtraEditors
 
     public class DropDownButton : SimpleButton
     {
-        public event EventHandler ArrowButtonClick;
-        public event EventHandler ShowDropDownControl;
-
         public IDXDropDownControl DropDownControl { get; set; }
         public bool ActAsDropDown { get; set; }
         public DropDownArrowStyle DropDownArrowStyle { get; set; }
@@ -258,11 +243,8 @@ namespace DevExpress.XtraEditors
         public void ShowDropDown()
         {
             if (DropDownControl == null) return;
-            ShowDropDownControl?.Invoke(this, EventArgs.Empty);
             DropDownControl.Show(MenuManager, this, new Point(0, Height));
         }
-
-        public void HideDropDown() { DropDownControl?.Hide(); }
 
         protected override void OnClick(EventArgs e)
         {
@@ -270,7 +252,6 @@ namespace DevExpress.XtraEditors
             bool onArrow = DropDownArrowStyle != DropDownArrowStyle.Hide && position.X >= Width - 16;
             if (ActAsDropDown || onArrow)
             {
-                if (onArrow) ArrowButtonClick?.Invoke(this, EventArgs.Empty);
                 ShowDropDown();
                 if (ActAsDropDown) return;
             }

@@ -42,7 +42,6 @@ namespace DevExpress.XtraEditors.Repository
         public string DisplayValueUnchecked { get; set; }
         public string DisplayValueGrayed { get; set; }
         public bool HotTrackWhenReadOnly { get; set; } = true;
-        public bool FullFocusRect { get; set; }
         /// <summary>Whether the editor's width follows its caption.</summary>
         public bool AutoWidth { get; set; }
 
@@ -52,7 +51,7 @@ namespace DevExpress.XtraEditors.Repository
         protected internal virtual void RaiseCheckStateChanged(EventArgs e) { (Events[checkStateChanged] as EventHandler)?.Invoke(EventSender, e); }
 
         /// <summary>The check state a value stands for.</summary>
-        public CheckState GetStateByValue(object value)
+        internal CheckState GetStateByValue(object value)
         {
             if (Equals(value, valueChecked)) return CheckState.Checked;
             if (Equals(value, valueUnchecked)) return CheckState.Unchecked;
@@ -61,7 +60,7 @@ namespace DevExpress.XtraEditors.Repository
             return allowGrayed ? CheckState.Indeterminate : CheckState.Unchecked;
         }
 
-        public object GetValueByState(CheckState state)
+        internal object GetValueByState(CheckState state)
         {
             return state == CheckState.Checked ? valueChecked : state == CheckState.Unchecked ? valueUnchecked : valueGrayed;
         }
@@ -96,9 +95,7 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName { get { return "RadioGroup"; } }
         public RadioGroupItemCollection Items { get { return items; } }
         public int Columns { get; set; }
-        public bool EnableFocusRect { get; set; }
         public HorzAlignment GlyphAlignment { get; set; }
-        public RadioGroupItemsLayout ItemsLayout { get; set; }
 
         public event EventHandler SelectedIndexChanged { add { Events.AddHandler(selectedIndexChanged, value); } remove { Events.RemoveHandler(selectedIndexChanged, value); } }
         protected internal virtual void RaiseSelectedIndexChanged(EventArgs e) { (Events[selectedIndexChanged] as EventHandler)?.Invoke(EventSender, e); }
@@ -120,7 +117,6 @@ namespace DevExpress.XtraEditors.Repository
         }
     }
 
-    public enum RadioGroupItemsLayout { Default, Flow, Column }
 }
 
 namespace DevExpress.XtraEditors

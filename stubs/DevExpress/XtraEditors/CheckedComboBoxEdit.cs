@@ -36,7 +36,6 @@ namespace DevExpress.XtraEditors.Repository
         public bool SelectAllItemVisible { get; set; } = true;
         public string SelectAllItemCaption { get; set; } = "(Select All)";
         public int DropDownRows { get; set; } = 7;
-        public bool IncrementalSearch { get; set; }
         public string DisplayMember { get { return displayMember; } set { displayMember = value ?? string.Empty; GetItems(); } }
         public string ValueMember { get { return valueMember; } set { valueMember = value ?? string.Empty; GetItems(); } }
 
@@ -138,13 +137,10 @@ namespace DevExpress.XtraEditors
         protected override bool IsTextEditorDisabled { get { return true; } }
 
         /// <summary>Checks every item.</summary>
-        public void CheckAll() { SetAll(CheckState.Checked); }
-        public void UnCheckAll() { SetAll(CheckState.Unchecked); }
-
-        void SetAll(CheckState state)
+        public void CheckAll()
         {
             syncing = true;
-            try { foreach (CheckedListBoxItem item in Properties.GetItems()) item.CheckState = state; }
+            try { foreach (CheckedListBoxItem item in Properties.GetItems()) item.CheckState = CheckState.Checked; }
             finally { syncing = false; }
             ChangeEditValue(Properties.GetCheckedValue(), true);
             UpdateDisplay();

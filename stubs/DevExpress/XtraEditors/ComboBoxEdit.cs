@@ -29,10 +29,6 @@ namespace DevExpress.XtraEditors.Repository
         public bool Sorted { get { return sorted; } set { sorted = value; OnPropertiesChanged(); } }
         public int DropDownRows { get { return dropDownRows; } set { dropDownRows = value; OnPropertiesChanged(); } }
         public bool AutoComplete { get; set; } = true;
-        public bool CaseSensitiveSearch { get; set; }
-        public int DropDownItemHeight { get; set; }
-        public bool UseCtrlScroll { get; set; }
-        public bool HighlightedItemStyle { get; set; }
 
         public event EventHandler SelectedIndexChanged { add { Events.AddHandler(selectedIndexChanged, value); } remove { Events.RemoveHandler(selectedIndexChanged, value); } }
         public event EventHandler SelectedValueChanged { add { Events.AddHandler(selectedValueChanged, value); } remove { Events.RemoveHandler(selectedValueChanged, value); } }
@@ -57,8 +53,6 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName { get { return "ImageComboBoxEdit"; } }
         protected override ComboBoxItemCollection CreateItemCollection() { return new ImageComboBoxItemCollection(); }
         public new ImageComboBoxItemCollection Items { get { return (ImageComboBoxItemCollection)base.Items; } }
-        public object SmallImages { get; set; }
-        public object LargeImages { get; set; }
         public Utils.HorzAlignment GlyphAlignment { get; set; }
 
         /// <summary>The description of the item holding the value.</summary>

@@ -50,7 +50,6 @@ namespace DevExpress.XtraEditors.Repository
         public DefaultBoolean CalendarTimeEditing { get; set; }
         public CalendarView CalendarView { get; set; }
         public bool ShowToday { get; set; } = true;
-        public bool ShowClear { get; set; } = true;
         public bool ShowWeekNumbers { get; set; }
         public DateTime NullDate { get; set; } = DateTime.MinValue;
         /// <summary>The earliest date that can be chosen; DateTime.MinValue for no limit.</summary>

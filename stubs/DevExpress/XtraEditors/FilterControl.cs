@@ -24,14 +24,13 @@ namespace DevExpress.XtraEditors.Filtering
     public class FilterColumn
     {
         public FilterColumn() { }
-        public FilterColumn(string fieldName, string caption, Type columnType, RepositoryItem editor)
+        public FilterColumn(string fieldName, string caption, Type columnType)
         {
-            FieldName = fieldName; ColumnCaption = caption; ColumnType = columnType; ColumnEditor = editor;
+            FieldName = fieldName; ColumnCaption = caption; ColumnType = columnType;
         }
         public string FieldName { get; set; }
         public string ColumnCaption { get; set; }
         public Type ColumnType { get; set; }
-        public RepositoryItem ColumnEditor { get; set; }
     }
 
     public class FilterColumnCollection : Collection<FilterColumn>
@@ -40,16 +39,7 @@ namespace DevExpress.XtraEditors.Filtering
         public FilterColumn this[string fieldName] { get { return this.FirstOrDefault(c => c.FieldName == fieldName); } }
     }
 
-    public abstract class Node
-    {
-        public GroupNode ParentNode { get; internal set; }
-    }
-
-    public class GroupNode : Node
-    {
-        public GroupOperatorType NodeType { get; set; }
-        public Collection<Node> SubNodes { get; } = new Collection<Node>();
-    }
+    public abstract class Node { }
 
     /// <summary>One condition of the filter: a column, a comparison and its values.</summary>
     public class ClauseNode : Node

@@ -29,7 +29,6 @@ namespace DevExpress.XtraEditors
         public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
         public AppearanceObject Appearance { get { return appearance; } }
         public bool HotTrackItems { get; set; }
-        public bool HighlightedItemStyle { get; set; }
         public SortOrder SortOrder { get { return sortOrder; } set { sortOrder = value; Sorted = value != SortOrder.None; } }
     }
 
@@ -43,7 +42,6 @@ namespace DevExpress.XtraEditors
 
         /// <summary>Raised after an item's check state changed.</summary>
         public new event Controls.ItemCheckEventHandler ItemCheck;
-        public event ItemCheckingEventHandler ItemChecking;
 
         public CheckedListBoxControl()
         {
@@ -103,8 +101,7 @@ namespace DevExpress.XtraEditors
             {
                 BeginUpdate();
                 base.Items.Clear();
-                IEnumerable<CheckedListBoxItem> ordered = items.Cast<CheckedListBoxItem>();
-                foreach (var item in ordered) base.Items.Add(item, item.CheckState);
+                foreach (CheckedListBoxItem item in items) base.Items.Add(item, item.CheckState);
                 Sorted = SortOrder != SortOrder.None;
                 EndUpdate();
             }
@@ -117,21 +114,13 @@ namespace DevExpress.XtraEditors
             if (syncing) return;
             var item = base.Items[ice.Index] as CheckedListBoxItem;
             if (item == null) return;
-            var checking = new ItemCheckingEventArgs(ice.Index, ice.NewValue, ice.CurrentValue);
-            ItemChecking?.Invoke(this, checking);
-            if (checking.Cancel) { ice.NewValue = ice.CurrentValue; return; }
             syncing = true;
-            try { item.CheckState = checking.NewValue; }
+            try { item.CheckState = ice.NewValue; }
             finally { syncing = false; }
-            ice.NewValue = checking.NewValue;
-            ItemCheck?.Invoke(this, new Controls.ItemCheckEventArgs(ice.Index, checking.NewValue));
+            ItemCheck?.Invoke(this, new Controls.ItemCheckEventArgs(ice.Index, ice.NewValue));
         }
 
         public new void SetItemCheckState(int index, CheckState value) { items[index].CheckState = value; }
-        public new CheckState GetItemCheckState(int index) { return items[index].CheckState; }
-        public new void SetItemChecked(int index, bool value) { SetItemCheckState(index, value ? CheckState.Checked : CheckState.Unchecked); }
-        public new bool GetItemChecked(int index) { return GetItemCheckState(index) == CheckState.Checked; }
         public void CheckAll() { foreach (CheckedListBoxItem item in items) item.CheckState = CheckState.Checked; }
-        public void UnCheckAll() { foreach (CheckedListBoxItem item in items) item.CheckState = CheckState.Unchecked; }
     }
 }

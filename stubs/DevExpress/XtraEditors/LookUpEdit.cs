@@ -56,17 +56,13 @@ namespace DevExpress.XtraEditors.Repository
         public int DropDownRows { get; set; } = 7;
         public bool ShowFooter { get; set; } = true;
         public bool ShowHeader { get; set; } = true;
-        public BestFitMode BestFitMode { get; set; }
         public SearchMode SearchMode { get; set; }
-        public int AutoSearchColumnIndex { get; set; }
-        public bool CaseSensitiveSearch { get; set; }
-        public bool ThrowExceptionOnInvalidLookUpEditValueType { get; set; }
 
         public event ProcessNewValueEventHandler ProcessNewValue { add { Events.AddHandler(processNewValue, value); } remove { Events.RemoveHandler(processNewValue, value); } }
         protected internal virtual void RaiseProcessNewValue(ProcessNewValueEventArgs e) { (Events[processNewValue] as ProcessNewValueEventHandler)?.Invoke(EventSender, e); }
 
         /// <summary>The rows of the data source, in order.</summary>
-        public IList GetRows()
+        internal IList GetRows()
         {
             if (dataSource == null || dataSource is Type) return new object[0];
             var list = ListBindingHelper.GetList(dataSource);
@@ -85,8 +81,8 @@ namespace DevExpress.XtraEditors.Repository
             return property?.GetValue(row);
         }
 
-        public object GetRowValue(object row) { return GetFieldValue(row, valueMember); }
-        public string GetRowDisplayText(object row)
+        internal object GetRowValue(object row) { return GetFieldValue(row, valueMember); }
+        internal string GetRowDisplayText(object row)
         {
             var value = GetFieldValue(row, displayMember);
             return DisplayFormat.IsEmpty ? Convert.ToString(value) : DisplayFormat.GetDisplayText(value);
@@ -100,7 +96,7 @@ namespace DevExpress.XtraEditors.Repository
             return null;
         }
 
-        public int GetIndexByKeyValue(object keyValue)
+        internal int GetIndexByKeyValue(object keyValue)
         {
             if (keyValue == null) return -1;
             var rows = GetRows();
@@ -118,17 +114,11 @@ namespace DevExpress.XtraEditors.Repository
             return false;
         }
 
-        public object GetDisplayValueByKeyValue(object keyValue)
-        {
-            var row = GetDataSourceRowByKeyValue(keyValue);
-            return row == null ? null : GetFieldValue(row, displayMember);
-        }
-
         /// <summary>The key of the first row shown with this text (case-insensitive); null when none is.</summary>
-        public object GetKeyValueByDisplayText(string text)
+        internal object GetKeyValueByDisplayText(string text)
         {
             foreach (var row in GetRows())
-                if (string.Equals(GetRowDisplayText(row), text, CaseSensitiveSearch ? StringComparison.CurrentCulture : StringComparison.CurrentCultureIgnoreCase))
+                if (string.Equals(GetRowDisplayText(row), text, StringComparison.CurrentCultureIgnoreCase))
                     return GetRowValue(row);
             return null;
         }
@@ -208,8 +198,6 @@ namespace DevExpress.XtraEditors.Repository
     public partial class RepositoryItemSearchLookUpEdit : RepositoryItemGridLookUpEditBase
     {
         public override string EditorTypeName { get { return "SearchLookUpEdit"; } }
-        public bool ShowClearButton { get; set; } = true;
-        public bool ShowAddNewButton { get; set; }
     }
 
     public partial class RepositoryItemTreeListLookUpEdit : RepositoryItemLookUpEditBase
@@ -244,12 +232,6 @@ namespace DevExpress.XtraEditors
 
         /// <summary>The data-source row of the value; null when no row holds it.</summary>
         public object GetSelectedDataRow() { return Properties.GetDataSourceRowByKeyValue(EditValue); }
-
-        public object GetColumnValue(string fieldName)
-        {
-            var row = GetSelectedDataRow();
-            return row == null ? null : RepositoryItemLookUpEditBase.GetFieldValue(row, fieldName);
-        }
 
         protected override void OnPropertiesChanged()
         {

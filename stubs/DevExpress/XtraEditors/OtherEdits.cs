@@ -26,7 +26,6 @@ namespace DevExpress.XtraEditors.Repository
         public bool ShowScrollBars { get; set; }
         public bool AllowScrollViaMouseDrag { get; set; }
         public double ZoomPercent { get; set; } = 100;
-        public bool PictureStoreMode { get; set; }
     }
 
     public class RepositoryItemImageEdit : RepositoryItemPopupBase
@@ -41,13 +40,14 @@ namespace DevExpress.XtraEditors.Repository
         public ScrollBars ScrollBars { get; set; } = ScrollBars.Vertical;
         public bool WordWrap { get; set; } = true;
         public bool ShowIcon { get; set; } = true;
+        /// <summary>The size the popup opens with when PopupFormSize is not set.</summary>
+        public Size PopupStartSize { get; set; }
     }
 
     public class RepositoryItemRichTextEdit : RepositoryItem
     {
         public override string EditorTypeName { get { return "RichTextEdit"; } }
         public bool ShowCaretInReadOnly { get; set; }
-        public int MaxHeight { get; set; }
     }
 
     public class RepositoryItemHyperLinkEdit : RepositoryItemButtonEdit
@@ -91,10 +91,6 @@ namespace DevExpress.XtraEditors.Repository
         Color automaticColor = Color.Black;
         public override string EditorTypeName { get { return "ColorEdit"; } }
         public Color AutomaticColor { get { return automaticColor; } set { automaticColor = value; OnPropertiesChanged(); } }
-        public bool StoreColorAsInteger { get; set; }
-        public bool ShowCustomColors { get; set; } = true;
-        public bool ShowSystemColors { get; set; } = true;
-        public bool ShowWebColors { get; set; } = true;
         public override string GetDisplayText(FormatInfo format, object editValue)
         {
             var color = ColorEdit.ToColor(editValue, automaticColor);
@@ -128,10 +124,9 @@ namespace DevExpress.XtraEditors.Repository
         public List<string> Separators { get { return separators; } }
         public int MaxExpandLines { get; set; } = 3;
         public TokenEditAutoHeightMode AutoHeightMode { get; set; }
-        public int DropDownRowCount { get; set; } = 7;
 
         /// <summary>The token with this description (case-insensitive), or null.</summary>
-        public TokenEditToken FindToken(string description)
+        internal TokenEditToken FindToken(string description)
         {
             return tokens.FirstOrDefault(t => string.Equals(t.Description, description, StringComparison.CurrentCultureIgnoreCase));
         }
@@ -146,9 +141,6 @@ namespace DevExpress.XtraEditors.Repository
         public int Step { get { return step; } set { step = value; OnPropertiesChanged(); } }
         public bool PercentView { get; set; } = true;
         public bool ShowTitle { get; set; }
-        public ProgressViewStyle ProgressViewStyle { get; set; }
-        public Color StartColor { get; set; }
-        public Color EndColor { get; set; }
 
         public override string GetDisplayText(FormatInfo format, object editValue)
         {
@@ -167,8 +159,6 @@ namespace DevExpress.XtraEditors
     {
         public override string EditorTypeName { get { return "PictureEdit"; } }
         public new RepositoryItemPictureEdit Properties { get { return (RepositoryItemPictureEdit)base.Properties; } }
-
-        public event EventHandler ImageChanged;
 
         PictureBox Box { get { return (PictureBox)InnerControl; } }
         protected override Control CreateInnerControl() { return new PictureBox(); }
@@ -190,12 +180,6 @@ namespace DevExpress.XtraEditors
                 try { image = Image.FromStream(new MemoryStream(bytes)); } catch (ArgumentException) { image = null; }
             }
             box.Image = image;
-        }
-
-        protected override void OnEditValueChanged()
-        {
-            base.OnEditValueChanged();
-            ImageChanged?.Invoke(this, EventArgs.Empty);
         }
 
         protected override void OnPropertiesChanged()
@@ -262,6 +246,29 @@ namespace DevExpress.XtraEditors
         }
     }
 
+    /// <summary>A text editor whose popup is a memo for long text.</summary>
+    public class MemoExEdit : PopupBaseEdit
+    {
+        readonly TextBox memo = new TextBox { Multiline = true, AcceptsReturn = true, ScrollBars = ScrollBars.Vertical, BorderStyle = BorderStyle.None };
+
+        public override string EditorTypeName { get { return "MemoExEdit"; } }
+        public new RepositoryItemMemoExEdit Properties { get { return (RepositoryItemMemoExEdit)base.Properties; } }
+
+        protected override bool IsTextEditorDisabled { get { return true; } }
+
+        protected override Control GetPopupControl()
+        {
+            memo.Text = Convert.ToString(EditValue);
+            memo.ReadOnly = Properties.ReadOnly;
+            memo.WordWrap = Properties.WordWrap;
+            memo.ScrollBars = Properties.ScrollBars;
+            memo.Size = Properties.PopupStartSize.IsEmpty ? new Size(Math.Max(Width, 200), 150) : Properties.PopupStartSize;
+            return memo;
+        }
+
+        protected override object GetPopupValue() { return memo.Text; }
+    }
+
     public class ColorEdit : PopupBaseEdit
     {
         public override string EditorTypeName { get { return "ColorEdit"; } }
@@ -281,7 +288,7 @@ namespace DevExpress.XtraEditors
         public Color Color
         {
             get { return ToColor(EditValue, Properties.AutomaticColor); }
-            set { EditValue = Properties.StoreColorAsInteger ? (object)value.ToArgb() : value; }
+            set { EditValue = value; }
         }
 
         protected override void ShowValue(object value)
@@ -299,11 +306,11 @@ namespace DevExpress.XtraEditors
             var query = new CancelEventArgs();
             Properties.RaiseQueryPopUp(query);
             if (query.Cancel) return;
-            using (var dialog = new ColorDialog { Color = Color, FullOpen = Properties.ShowCustomColors })
+            using (var dialog = new ColorDialog { Color = Color })
             {
                 Properties.RaisePopup(EventArgs.Empty);
                 bool accept = dialog.ShowDialog(FindForm()) == DialogResult.OK;
-                var closeUp = new CloseUpEventArgs(Properties.StoreColorAsInteger ? (object)dialog.Color.ToArgb() : dialog.Color, accept, accept ? PopupCloseMode.Normal : PopupCloseMode.Cancel);
+                var closeUp = new CloseUpEventArgs(dialog.Color, accept, accept ? PopupCloseMode.Normal : PopupCloseMode.Cancel);
                 Properties.RaiseCloseUp(closeUp);
                 if (accept && closeUp.AcceptValue) ChangeEditValue(closeUp.Value, true);
                 UpdateDisplay();
@@ -403,9 +410,6 @@ namespace DevExpress.XtraEditors
             set { EditValue = Math.Max(Properties.Minimum, Math.Min(Properties.Maximum, value)); }
         }
 
-        public void PerformStep() { Position += Properties.Step; }
-        public void Increment(int value) { Position += value; }
-
         protected override void ShowValue(object value)
         {
             var bar = Bar;
@@ -418,7 +422,6 @@ namespace DevExpress.XtraEditors
             bar.Minimum = Math.Min(Properties.Minimum, Properties.Maximum);
             bar.Maximum = Math.Max(Properties.Minimum, Properties.Maximum);
             bar.Step = Properties.Step;
-            bar.Style = Properties.ProgressViewStyle == ProgressViewStyle.Solid ? ProgressBarStyle.Continuous : ProgressBarStyle.Blocks;
             base.OnPropertiesChanged();
         }
     }

@@ -95,7 +95,6 @@ namespace DevExpress.XtraEditors
         public bool ShowCaption { get { return showCaption; } set { showCaption = value; PerformLayout(); Invalidate(); } }
         public Locations CaptionLocation { get { return captionLocation; } set { captionLocation = value; PerformLayout(); Invalidate(); } }
         public GroupStyle GroupStyle { get; set; }
-        public Image CaptionImage { get; set; }
 
         Font CaptionFont { get { return appearanceCaption.Options.UseFont ? appearanceCaption.Font : Font; } }
         int CaptionHeight { get { return showCaption ? CaptionFont.Height + 6 : 0; } }
@@ -140,8 +139,6 @@ namespace DevExpress.XtraEditors
         public XtraForm() { lookAndFeel = new UserLookAndFeel(this); appearance.Changed += (s, e) => { if (appearance.Options.UseBackColor) BackColor = appearance.BackColor; }; }
         public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
         public AppearanceObject Appearance { get { return appearance; } }
-        public bool AllowFormSkin { get; set; } = true;
-        public DefaultBoolean FormBorderEffect { get; set; }
     }
 
     public class XtraUserControl : UserControl
@@ -245,8 +242,6 @@ namespace DevExpress.XtraEditors
     public class SeparatorControl : Control
     {
         Orientation lineOrientation = Orientation.Horizontal;
-        Color lineColor = Color.Empty;
-        int lineThickness = 1;
 
         public SeparatorControl()
         {
@@ -257,15 +252,13 @@ namespace DevExpress.XtraEditors
 
         protected override Size DefaultSize { get { return new Size(200, 19); } }
         public Orientation LineOrientation { get { return lineOrientation; } set { lineOrientation = value; Invalidate(); } }
-        public Color LineColor { get { return lineColor; } set { lineColor = value; Invalidate(); } }
-        public int LineThickness { get { return lineThickness; } set { lineThickness = Math.Max(1, value); Invalidate(); } }
         public DashStyle LineStyle { get; set; }
 
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
             var r = new Rectangle(Padding.Left, Padding.Top, Math.Max(0, Width - Padding.Horizontal), Math.Max(0, Height - Padding.Vertical));
-            using (var pen = new Pen(lineColor.IsEmpty ? SystemColors.ControlDark : lineColor, lineThickness) { DashStyle = LineStyle })
+            using (var pen = new Pen(SystemColors.ControlDark) { DashStyle = LineStyle })
             {
                 if (lineOrientation == Orientation.Horizontal) e.Graphics.DrawLine(pen, r.Left, r.Top + r.Height / 2, r.Right, r.Top + r.Height / 2);
                 else e.Graphics.DrawLine(pen, r.Left + r.Width / 2, r.Top, r.Left + r.Width / 2, r.Bottom);

@@ -14,13 +14,9 @@ namespace DevExpress.XtraEditors.Repository
     {
         public override string EditorTypeName { get { return "BaseSpinEdit"; } }
         protected override EditorButton CreateDefaultButton() { return new EditorButton(ButtonPredefines.Combo); }
-        public bool AllowFocusedAppearance { get; set; }
-        public SpinStyles SpinStyle { get; set; }
         public KeyShortcut CloseUpKey { get; set; } = new KeyShortcut(System.Windows.Forms.Keys.F4);
         public PopupBorderStyles PopupBorderStyle { get; set; }
     }
-
-    public enum SpinStyles { Vertical, Horizontal }
 
     public class RepositoryItemSpinEdit : RepositoryItemBaseSpinEdit
     {
@@ -34,10 +30,9 @@ namespace DevExpress.XtraEditors.Repository
         public decimal MaxValue { get { return maxValue; } set { maxValue = value; OnPropertiesChanged(); } }
         public decimal Increment { get { return increment; } set { increment = value; OnPropertiesChanged(); } }
         public bool IsFloatValue { get { return isFloatValue; } set { isFloatValue = value; OnPropertiesChanged(); } }
-        public bool AllowNullInputValue { get; set; }
 
         /// <summary>The value kept within MinValue and MaxValue when they set limits.</summary>
-        public decimal CheckValue(decimal value)
+        internal decimal CheckValue(decimal value)
         {
             if (minValue == 0 && maxValue == 0) return value;
             return Math.Max(minValue, Math.Min(maxValue, value));

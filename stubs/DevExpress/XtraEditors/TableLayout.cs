@@ -17,15 +17,12 @@ namespace DevExpress.XtraEditors.TableLayout
         readonly TableDefinitionLength length = new TableDefinitionLength();
         public TableDefinitionLength Length { get { return length; } }
         public int PaddingLeft { get; set; }
-        public int PaddingRight { get; set; }
     }
 
     public class TableRowDefinition
     {
         readonly TableDefinitionLength length = new TableDefinitionLength();
         public TableDefinitionLength Length { get { return length; } }
-        public int PaddingTop { get; set; }
-        public int PaddingBottom { get; set; }
     }
 
     public class TableColumnDefinitionCollection : Collection<TableColumnDefinition> { }

@@ -70,7 +70,6 @@ namespace DevExpress.XtraEditors
             if (MaskBox != null)
             {
                 MaskBox.ForeColor = prompt ? SystemColors.GrayText : (Properties.Appearance.Options.UseForeColor ? Properties.Appearance.ForeColor : ForeColor);
-                MaskBox.UseSystemPasswordChar = !prompt && Properties.UseSystemPasswordChar;
                 MaskBox.PasswordChar = prompt ? '\0' : Properties.PasswordChar;
             }
             if (inner.Text != (prompt ? Properties.NullValuePrompt : text)) inner.Text = prompt ? Properties.NullValuePrompt : text;
@@ -112,7 +111,6 @@ namespace DevExpress.XtraEditors
             if (box == null) return;
             var p = Properties;
             box.MaxLength = p.MaxLength > 0 ? p.MaxLength : 32767;
-            box.CharacterCasing = p.CharacterCasing;
             box.ReadOnly = p.ReadOnly || IsTextEditorDisabled;
             box.HideSelection = p.HideSelection;
             if (AcceptsReturn || AcceptsTab) box.Multiline = true;
@@ -153,13 +151,11 @@ namespace DevExpress.XtraEditors
         }
 
         public void Select(int start, int length) { SelectionStart = start; SelectionLength = length; }
-        public void DeselectAll() { SelectionLength = 0; }
         public void ScrollToCaret() { (InnerControl as TextBoxBase)?.ScrollToCaret(); }
         public void Copy() { (InnerControl as TextBoxBase)?.Copy(); }
         public void Cut() { (InnerControl as TextBoxBase)?.Cut(); }
         public void Paste() { (InnerControl as TextBoxBase)?.Paste(); }
         public void Undo() { (InnerControl as TextBoxBase)?.Undo(); }
-        public bool CanUndo { get { var b = InnerControl as TextBoxBase; return b != null && b.CanUndo; } }
         #endregion
     }
 

@@ -47,7 +47,6 @@ namespace DevExpress.XtraWizard
         readonly Label introduction = new Label { Dock = DockStyle.Fill, Padding = new Padding(8) };
         public WelcomeWizardPage() { Controls.Add(introduction); }
         public string IntroductionText { get { return introduction.Text; } set { introduction.Text = value; } }
-        public string ProceedText { get; set; }
     }
 
     public class CompletionWizardPage : BaseWizardPage
@@ -55,7 +54,6 @@ namespace DevExpress.XtraWizard
         readonly Label finish = new Label { Dock = DockStyle.Fill, Padding = new Padding(8) };
         public CompletionWizardPage() { Controls.Add(finish); }
         public string FinishText { get { return finish.Text; } set { finish.Text = value; } }
-        public string ProceedText { get; set; }
     }
 
     public class WizardPageCollection : Collection<BaseWizardPage>
@@ -134,13 +132,11 @@ namespace DevExpress.XtraWizard
         internal CustomizeCommandButtonsEventArgs(WizardControl wizard, BaseWizardPage page)
         {
             Page = page;
-            PrevButton = new WizardButton(wizard.backButton);
             NextButton = new WizardButton(wizard.nextButton);
             FinishButton = new WizardButton(wizard.finishButton);
             CancelButton = new WizardButton(wizard.cancelButton);
         }
         public BaseWizardPage Page { get; private set; }
-        public WizardButton PrevButton { get; private set; }
         public WizardButton NextButton { get; private set; }
         public WizardButton FinishButton { get; private set; }
         public WizardButton CancelButton { get; private set; }
@@ -167,8 +163,6 @@ namespace DevExpress.XtraWizard
         public event WizardPageChangedEventHandler SelectedPageChanged;
         public event CancelEventHandler CancelClick;
         public event CancelEventHandler FinishClick;
-        public event CancelEventHandler NextClick;
-        public event CancelEventHandler PrevClick;
         public event WizardCustomizeCommandButtonsEventHandler CustomizeCommandButtons;
 
         public WizardControl()
@@ -198,12 +192,6 @@ namespace DevExpress.XtraWizard
         public Image HeaderImage { get { return headerPicture.Image; } set { headerPicture.Image = value; } }
         public Image Image { get; set; }
         public bool UseCancelButton { get { return useCancelButton; } set { useCancelButton = value; UpdateButtons(); } }
-        public bool UseNextButton { get; set; } = true;
-        public bool UseHelpButton { get; set; }
-        public string NextText { get { return nextButton.Text; } set { nextButton.Text = value; } }
-        public string PreviousText { get { return backButton.Text; } set { backButton.Text = value; } }
-        public string FinishText { get { return finishButton.Text; } set { finishButton.Text = value; } }
-        public string CancelText { get { return cancelButton.Text; } set { cancelButton.Text = value; } }
 
         public BaseWizardPage SelectedPage
         {
@@ -242,9 +230,7 @@ namespace DevExpress.XtraWizard
         void Go(Direction direction)
         {
             int index = SelectedIndex + (direction == Direction.Forward ? 1 : -1);
-            var click = new CancelEventArgs();
-            (direction == Direction.Forward ? NextClick : PrevClick)?.Invoke(this, click);
-            if (click.Cancel || index < 0 || index >= pages.Count) return;
+            if (index < 0 || index >= pages.Count) return;
             ChangePage(pages[index], direction);
         }
 

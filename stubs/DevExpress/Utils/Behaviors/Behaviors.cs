@@ -95,7 +95,6 @@ namespace DevExpress.Utils.DragDrop
         public DragDropActions Action { get; set; }
         public InsertType InsertType { get; set; }
         public Point Location { get; set; }
-        public Keys KeyState { get; set; }
         public bool Handled { get; set; }
         public T GetData<T>() { return Data is T ? (T)Data : default(T); }
     }

@@ -13,12 +13,11 @@ namespace DevExpress.Utils.Drawing
         readonly Dictionary<Color, Pen> pens = new Dictionary<Color, Pen>();
 
         public GraphicsCache(Graphics graphics) { Graphics = graphics; }
-        public GraphicsCache(PaintEventArgs e) : this(e.Graphics) { PaintArgs = e; }
+        public GraphicsCache(PaintEventArgs e) : this(e.Graphics) { }
 
         public Graphics Graphics { get; private set; }
         public DevExpress.Utils.Paint.XPaint Paint { get { return paint ?? (paint = new DevExpress.Utils.Paint.XPaint()); } }
         DevExpress.Utils.Paint.XPaint paint;
-        public PaintEventArgs PaintArgs { get; private set; }
 
         public Brush GetSolidBrush(Color color)
         {
@@ -42,10 +41,6 @@ namespace DevExpress.Utils.Drawing
             Graphics.DrawString(text, font, brush, bounds, format);
         }
         public void DrawImage(Image image, Rectangle bounds) { if (image != null) Graphics.DrawImage(image, bounds); }
-        public SizeF CalcTextSize(string text, Font font, StringFormat format, int maxWidth)
-        {
-            return Graphics.MeasureString(text, font, maxWidth, format);
-        }
 
         public void Dispose()
         {

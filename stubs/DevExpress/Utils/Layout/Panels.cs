@@ -90,9 +90,6 @@ namespace DevExpress.Utils.Layout
             foreach (var row in rows) RowStyles.Add(new RowStyle(row.SizeType, row.Size));
         }
 
-        public void SetColumn(Control control, int column) { base.SetColumn(control, column); }
-        public void SetRow(Control control, int row) { base.SetRow(control, row); }
-
         public void BeginInit() { }
         public void EndInit() { }
     }

@@ -37,7 +37,6 @@ namespace DevExpress.Utils.Menu
 
         public string Caption { get { return caption; } set { caption = value; CaptionChanged?.Invoke(this, EventArgs.Empty); } }
         public Image Image { get; set; }
-        public Image ImageDisabled { get; set; }
         public bool Visible { get { return visible; } set { visible = value; } }
         public bool Enabled { get { return enabled; } set { enabled = value; } }
         public bool BeginGroup { get; set; }
@@ -47,8 +46,6 @@ namespace DevExpress.Utils.Menu
 
         /// <summary>Raises Click, as choosing the item does.</summary>
         protected virtual void OnClick() { Click?.Invoke(this, EventArgs.Empty); }
-
-        public void GenerateClickEvent() { OnClick(); }
 
         internal virtual ToolStripItem CreateToolStripItem()
         {
@@ -155,8 +152,6 @@ namespace DevExpress.Utils.Menu
         public DXPopupMenu() { }
         public DXPopupMenu(string caption) : base(caption) { }
 
-        public MenuViewType MenuViewType { get; set; }
-
         /// <summary>Shows the items as a context menu at a point of the control.</summary>
         public void ShowPopup(Control control, Point pos)
         {
@@ -168,5 +163,4 @@ namespace DevExpress.Utils.Menu
         }
     }
 
-    public enum MenuViewType { Menu, Toolbar, RibbonMiniToolbar }
 }

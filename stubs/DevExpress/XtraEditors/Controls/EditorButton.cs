@@ -75,7 +75,6 @@ namespace DevExpress.XtraEditors.Controls
         public bool Enabled { get { return enabled; } set { enabled = value; OnChanged(); } }
         public bool Visible { get { return visible; } set { visible = value; OnChanged(); } }
         public bool IsLeft { get { return isLeft; } set { isLeft = value; OnChanged(); } }
-        public bool IsDefaultButton { get; set; }
         public Image Image { get { return imageOptions.Image; } set { imageOptions.Image = value; } }
         public ImageLocation ImageLocation { get { return imageOptions.Location; } set { imageOptions.Location = value; } }
         public EditorButtonImageOptions ImageOptions { get { return imageOptions; } }
@@ -102,7 +101,7 @@ namespace DevExpress.XtraEditors.Controls
         }
 
         /// <summary>The text a button of this kind shows when it has no caption or image.</summary>
-        public string GetDisplayCaption()
+        internal string GetDisplayCaption()
         {
             if (caption.Length > 0 || Image != null) return caption;
             switch (kind)
@@ -166,7 +165,6 @@ namespace DevExpress.XtraEditors.Controls
         void Detach(EditorButton item) { item.Changed -= OnButtonChanged; item.Collection = null; }
 
         public void AddRange(EditorButton[] buttons) { foreach (var button in buttons) Add(button); }
-        public int VisibleCount { get { int n = 0; foreach (var b in this) if (b.Visible) n++; return n; } }
 
         public void Assign(EditorButtonCollection source)
         {

@@ -29,6 +29,5 @@ namespace DevExpress.XtraEditors
     public enum TileItemContentAlignment { Default, TopLeft, TopCenter, TopRight, MiddleLeft, MiddleCenter, MiddleRight, BottomLeft, BottomCenter, BottomRight, Manual }
     public enum TileItemImageScaleMode { Default, NoScale, Stretch, ZoomInside, ZoomOutside, Squeeze }
     public enum FormatCondition { None, Equal, NotEqual, Between, NotBetween, Less, Greater, GreaterOrEqual, LessOrEqual, Expression }
-    public enum ProgressViewStyle { Broken, Solid }
     public enum SimpleButtonImageLocation { Default, TopLeft, TopCenter, MiddleLeft, MiddleCenter, MiddleRight, BottomCenter }
 }

@@ -102,15 +102,6 @@ namespace DevExpress.XtraEditors.Controls
     }
     public delegate void ItemCheckEventHandler(object sender, ItemCheckEventArgs e);
 
-    public class ItemCheckingEventArgs : CancelEventArgs
-    {
-        public ItemCheckingEventArgs(int index, CheckState newValue, CheckState oldValue) { Index = index; NewValue = newValue; OldValue = oldValue; }
-        public int Index { get; private set; }
-        public CheckState NewValue { get; set; }
-        public CheckState OldValue { get; private set; }
-    }
-    public delegate void ItemCheckingEventHandler(object sender, ItemCheckingEventArgs e);
-
     public class BaseContainerValidateEditorEventArgs : EventArgs
     {
         public BaseContainerValidateEditorEventArgs(object value) { Value = value; Valid = true; ErrorText = string.Empty; }
@@ -122,11 +113,10 @@ namespace DevExpress.XtraEditors.Controls
 
     public class ExceptionEventArgs : EventArgs
     {
-        public ExceptionEventArgs(string errorText, Exception exception) { ErrorText = errorText; Exception = exception; ExceptionMode = ExceptionMode.DisplayError; WindowCaption = "Error"; }
+        public ExceptionEventArgs(string errorText, Exception exception) { ErrorText = errorText; Exception = exception; ExceptionMode = ExceptionMode.DisplayError; }
         public string ErrorText { get; set; }
         public Exception Exception { get; private set; }
         public ExceptionMode ExceptionMode { get; set; }
-        public string WindowCaption { get; set; }
     }
 
     public class InvalidValueExceptionEventArgs : ExceptionEventArgs

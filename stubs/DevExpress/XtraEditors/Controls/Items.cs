@@ -78,13 +78,6 @@ namespace DevExpress.XtraEditors.Controls
         public new ImageComboBoxItem this[int index] { get { return (ImageComboBoxItem)List[index]; } set { List[index] = value; } }
         public int Add(ImageComboBoxItem item) { return base.Add(item); }
         public void AddRange(ImageComboBoxItem[] items) { base.AddRange(items); }
-        /// <summary>Adds an item a value of the enumeration type, described by its name.</summary>
-        public void AddEnum(Type enumType)
-        {
-            BeginUpdate();
-            try { foreach (var value in Enum.GetValues(enumType)) Add(new ImageComboBoxItem(value.ToString(), value)); }
-            finally { EndUpdate(); }
-        }
         public ImageComboBoxItem GetItem(object value)
         {
             return InnerList.Cast<ImageComboBoxItem>().FirstOrDefault(i => Equals(i.Value, value));
@@ -185,7 +178,7 @@ namespace DevExpress.XtraEditors.Controls
         public void AddRange(CheckedListBoxItem[] items) { base.AddRange(items); }
 
         /// <summary>Raised when an item's check state changes.</summary>
-        public event EventHandler ItemCheckStateChanged;
+        internal event EventHandler ItemCheckStateChanged;
         void OnItemChanged(object sender, EventArgs e) { ItemCheckStateChanged?.Invoke(sender, e); }
 
         /// <summary>The values of the checked items, in list order.</summary>
@@ -213,7 +206,7 @@ namespace DevExpress.XtraEditors.Controls
         protected override void RemoveItem(int index) { base.RemoveItem(index); CollectionChanged?.Invoke(this, EventArgs.Empty); }
         protected override void ClearItems() { base.ClearItems(); CollectionChanged?.Invoke(this, EventArgs.Empty); }
         public void AddRange(RadioGroupItem[] items) { foreach (var item in items) Add(item); }
-        public int GetItemIndexByValue(object value)
+        internal int GetItemIndexByValue(object value)
         {
             for (int i = 0; i < Count; i++) if (Equals(this[i].Value, value)) return i;
             return -1;

@@ -10,7 +10,6 @@ namespace DevExpress.XtraEditors.DXErrorProvider
     public enum ErrorType { None, Default, Information, Warning, Critical, User1, User2, User3, User4, User5, User6, User7, User8, User9 }
     public enum ConditionOperator { None, Equals, NotEquals, Between, NotBetween, Less, Greater, GreaterOrEqual, LessOrEqual, BeginsWith, EndsWith, Contains, NotContains, Like, NotLike, IsBlank, IsNotBlank, AnyOf, NotAnyOf }
     public enum CompareControlOperator { None, Equals, NotEquals, Less, Greater, GreaterOrEqual, LessOrEqual }
-    public enum ValidationMode { Default, Manual, Auto }
 
     public class DXErrorProvider : Component, ISupportInitialize
     {
@@ -37,8 +36,6 @@ namespace DevExpress.XtraEditors.DXErrorProvider
             provider.SetError(control, errorText ?? string.Empty);
         }
 
-        public string GetError(Control control) { string text; return control != null && errors.TryGetValue(control, out text) ? text : string.Empty; }
-
         public void ClearErrors()
         {
             foreach (var control in new List<Control>(errors.Keys)) provider.SetError(control, string.Empty);
@@ -61,19 +58,15 @@ namespace DevExpress.XtraEditors.DXErrorProvider
     {
         public string ErrorText { get; set; }
         public ErrorType ErrorType { get; set; } = ErrorType.Default;
-        public bool CaseSensitive { get; set; }
     }
 
     public class ValidationRule : ValidationRuleBase { }
 
     public class ConditionValidationRule : ValidationRule
     {
-        public ConditionValidationRule() { }
-        public ConditionValidationRule(string name, ConditionOperator conditionOperator) { ConditionOperator = conditionOperator; }
         public ConditionOperator ConditionOperator { get; set; }
         public object Value1 { get; set; }
         public object Value2 { get; set; }
-        public object[] Values { get; set; }
     }
 
     /// <summary>The same rule under the name older designer files give it.</summary>
@@ -94,15 +87,11 @@ namespace DevExpress.XtraEditors.DXErrorProvider
         public DXValidationProvider() { }
         public DXValidationProvider(IContainer container) : this() { container?.Add(this); }
 
-        public ValidationMode ValidationMode { get; set; }
-
         public void SetValidationRule(Control control, ValidationRuleBase rule)
         {
             if (control == null) return;
             if (rule == null) rules.Remove(control); else rules[control] = rule;
         }
-
-        public ValidationRuleBase GetValidationRule(Control control) { ValidationRuleBase rule; return control != null && rules.TryGetValue(control, out rule) ? rule : null; }
 
         public void SetIconAlignment(Control control, ErrorIconAlignment alignment) { if (control != null) alignments[control] = alignment; }
 

@@ -23,11 +23,7 @@ namespace DevExpress.XtraEditors.Mask
         public MaskType MaskType { get { return maskType; } set { maskType = value; OnChanged(); } }
         public string EditMask { get { return editMask; } set { editMask = value ?? string.Empty; OnChanged(); } }
         public bool UseMaskAsDisplayFormat { get { return useMaskAsDisplayFormat; } set { useMaskAsDisplayFormat = value; OnChanged(); } }
-        public bool BeepOnError { get; set; }
-        public bool SaveLiteral { get; set; } = true;
         public bool ShowPlaceHolders { get; set; } = true;
-        public char PlaceHolder { get; set; } = '_';
-        public bool IgnoreMaskBlank { get; set; } = true;
         public AutoCompleteType AutoComplete { get; set; }
         public CultureInfo Culture { get; set; }
 
@@ -38,8 +34,7 @@ namespace DevExpress.XtraEditors.Mask
         public void Assign(MaskProperties source)
         {
             maskType = source.maskType; editMask = source.editMask; useMaskAsDisplayFormat = source.useMaskAsDisplayFormat;
-            BeepOnError = source.BeepOnError; SaveLiteral = source.SaveLiteral; ShowPlaceHolders = source.ShowPlaceHolders;
-            PlaceHolder = source.PlaceHolder; IgnoreMaskBlank = source.IgnoreMaskBlank; AutoComplete = source.AutoComplete; Culture = source.Culture;
+            ShowPlaceHolders = source.ShowPlaceHolders; AutoComplete = source.AutoComplete; Culture = source.Culture;
             OnChanged();
         }
 
@@ -114,7 +109,6 @@ namespace DevExpress.XtraEditors.Mask
             }
         }
 
-        public string MaskExpression { get { return mask.EditMask; } set { mask.EditMask = value; } }
         public bool UseMaskAsDisplayFormat { get { return mask.UseMaskAsDisplayFormat; } set { mask.UseMaskAsDisplayFormat = value; } }
     }
 

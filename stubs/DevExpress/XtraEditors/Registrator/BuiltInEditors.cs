@@ -12,7 +12,7 @@ namespace DevExpress.XtraEditors.Registrator
             Add(editors, "BaseEdit", typeof(BaseEdit), typeof(RepositoryItem), typeof(BaseEditViewInfo));
             Add(editors, "TextEdit", typeof(TextEdit), typeof(RepositoryItemTextEdit), typeof(TextEditViewInfo));
             Add(editors, "MemoEdit", typeof(MemoEdit), typeof(RepositoryItemMemoEdit), typeof(TextEditViewInfo));
-            Add(editors, "MemoExEdit", typeof(PopupContainerEdit), typeof(RepositoryItemMemoExEdit), typeof(PopupBaseEditViewInfo));
+            Add(editors, "MemoExEdit", typeof(MemoExEdit), typeof(RepositoryItemMemoExEdit), typeof(PopupBaseEditViewInfo));
             Add(editors, "ButtonEdit", typeof(ButtonEdit), typeof(RepositoryItemButtonEdit), typeof(ButtonEditViewInfo));
             Add(editors, "PopupBaseEdit", typeof(PopupBaseEdit), typeof(RepositoryItemPopupBase), typeof(PopupBaseEditViewInfo));
             Add(editors, "PopupContainerEdit", typeof(PopupContainerEdit), typeof(RepositoryItemPopupContainerEdit), typeof(PopupContainerEditViewInfo));

@@ -50,13 +50,11 @@ namespace DevExpress.XtraEditors.Repository
         public string Name { get; set; }
         public object Tag { get; set; }
         public bool IsLoading { get { return initCount > 0; } }
-        public bool IsDesignMode { get { return DesignMode; } }
 
         public bool ReadOnly { get { return readOnly; } set { if (readOnly == value) return; readOnly = value; OnPropertiesChanged(); } }
         public virtual bool AutoHeight { get { return autoHeight; } set { autoHeight = value; OnPropertiesChanged(); } }
         public bool AllowFocused { get { return allowFocused; } set { allowFocused = value; OnPropertiesChanged(); } }
         public bool AllowMouseWheel { get; set; } = true;
-        public DefaultBoolean AllowHtmlDraw { get; set; }
         public bool UseReadOnlyAppearance { get; set; } = true;
         public BorderStyles BorderStyle { get { return borderStyle; } set { borderStyle = value; OnPropertiesChanged(); } }
         public string NullText { get { return nullText; } set { nullText = value ?? string.Empty; OnPropertiesChanged(); } }
@@ -71,7 +69,6 @@ namespace DevExpress.XtraEditors.Repository
         public FormatInfo DisplayFormat { get { return displayFormat; } }
         public FormatInfo EditFormat { get { return editFormat; } }
         public string AccessibleName { get; set; }
-        public string AccessibleDescription { get; set; }
 
         #region events
         public event EventHandler EditValueChanged { add { Events.AddHandler(editValueChanged, value); } remove { Events.RemoveHandler(editValueChanged, value); } }
@@ -99,12 +96,6 @@ namespace DevExpress.XtraEditors.Repository
         /// <summary>The editor that events name as their sender: the owning editor, else this item.</summary>
         protected object EventSender { get { return (object)OwnerEdit ?? this; } }
         protected internal EventHandlerList EventList { get { return Events; } }
-
-        protected void Raise(object key, EventArgs e)
-        {
-            var handler = Events[key];
-            if (handler != null) handler.DynamicInvoke(EventSender, e);
-        }
 
         protected internal virtual void RaiseEditValueChanged(EventArgs e) { (Events[editValueChanged] as EventHandler)?.Invoke(EventSender, e); }
         protected internal virtual void RaiseEditValueChanging(ChangingEventArgs e) { (Events[editValueChanging] as ChangingEventHandler)?.Invoke(EventSender, e); }
@@ -138,7 +129,6 @@ namespace DevExpress.XtraEditors.Repository
         public virtual void EndInit() { if (initCount > 0 && --initCount == 0) OnPropertiesChanged(); }
         public void BeginUpdate() { updateCount++; }
         public void EndUpdate() { if (updateCount > 0 && --updateCount == 0) OnPropertiesChanged(); }
-        public void CancelUpdate() { if (updateCount > 0) updateCount--; }
 
         /// <summary>Copies the settings of another item and takes on its event handlers.</summary>
         public virtual void Assign(RepositoryItem item)

@@ -56,7 +56,7 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemPopupBase : RepositoryItemButtonEdit
     {
         static readonly object popup = new object(), closed = new object(), closeUp = new object(), queryPopUp = new object(),
-            queryCloseUp = new object(), beforePopup = new object();
+            beforePopup = new object();
 
         public override string EditorTypeName { get { return "PopupBaseEdit"; } }
         protected override EditorButton CreateDefaultButton() { return new EditorButton(ButtonPredefines.Combo); }
@@ -70,23 +70,19 @@ namespace DevExpress.XtraEditors.Repository
         public PopupBorderStyles PopupBorderStyle { get; set; }
         public bool ShowPopupCloseButton { get; set; } = true;
         public bool CloseOnOuterMouseClick { get; set; } = true;
-        public bool ShowPopupShadow { get; set; } = true;
         public bool ImmediatePopup { get; set; }
-        public DefaultBoolean AllowDropDownWhenReadOnly { get; set; }
 
         public event EventHandler Popup { add { Events.AddHandler(popup, value); } remove { Events.RemoveHandler(popup, value); } }
         public event EventHandler BeforePopup { add { Events.AddHandler(beforePopup, value); } remove { Events.RemoveHandler(beforePopup, value); } }
         public event ClosedEventHandler Closed { add { Events.AddHandler(closed, value); } remove { Events.RemoveHandler(closed, value); } }
         public event CloseUpEventHandler CloseUp { add { Events.AddHandler(closeUp, value); } remove { Events.RemoveHandler(closeUp, value); } }
         public event CancelEventHandler QueryPopUp { add { Events.AddHandler(queryPopUp, value); } remove { Events.RemoveHandler(queryPopUp, value); } }
-        public event CancelEventHandler QueryCloseUp { add { Events.AddHandler(queryCloseUp, value); } remove { Events.RemoveHandler(queryCloseUp, value); } }
 
         protected internal virtual void RaisePopup(EventArgs e) { (Events[popup] as EventHandler)?.Invoke(EventSender, e); }
         protected internal virtual void RaiseBeforePopup(EventArgs e) { (Events[beforePopup] as EventHandler)?.Invoke(EventSender, e); }
         protected internal virtual void RaiseClosed(ClosedEventArgs e) { (Events[closed] as ClosedEventHandler)?.Invoke(EventSender, e); }
         protected internal virtual void RaiseCloseUp(CloseUpEventArgs e) { (Events[closeUp] as CloseUpEventHandler)?.Invoke(EventSender, e); }
         protected internal virtual void RaiseQueryPopUp(CancelEventArgs e) { (Events[queryPopUp] as CancelEventHandler)?.Invoke(EventSender, e); }
-        protected internal virtual void RaiseQueryCloseUp(CancelEventArgs e) { (Events[queryCloseUp] as CancelEventHandler)?.Invoke(EventSender, e); }
 
         public override void Assign(RepositoryItem item)
         {

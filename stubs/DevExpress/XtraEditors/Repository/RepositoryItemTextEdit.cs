@@ -13,7 +13,6 @@ namespace DevExpress.XtraEditors.Repository
         int maxLength;
         char passwordChar;
         string nullValuePrompt = string.Empty;
-        System.Windows.Forms.CharacterCasing characterCasing;
 
         public RepositoryItemTextEdit()
         {
@@ -28,8 +27,6 @@ namespace DevExpress.XtraEditors.Repository
         public bool UseMaskAsDisplayFormat { get { return mask.UseMaskAsDisplayFormat; } set { mask.UseMaskAsDisplayFormat = value; } }
         public int MaxLength { get { return maxLength; } set { maxLength = value; OnPropertiesChanged(); } }
         public char PasswordChar { get { return passwordChar; } set { passwordChar = value; OnPropertiesChanged(); } }
-        public bool UseSystemPasswordChar { get; set; }
-        public System.Windows.Forms.CharacterCasing CharacterCasing { get { return characterCasing; } set { characterCasing = value; OnPropertiesChanged(); } }
         public string NullValuePrompt { get { return nullValuePrompt; } set { nullValuePrompt = value ?? string.Empty; OnPropertiesChanged(); } }
         public bool NullValuePromptShowForEmptyValue { get; set; }
         public bool ShowNullValuePromptWhenFocused { get; set; }
@@ -58,7 +55,7 @@ namespace DevExpress.XtraEditors.Repository
             var source = item as RepositoryItemTextEdit;
             if (source == null) return;
             mask.Assign(source.mask);
-            maxLength = source.maxLength; passwordChar = source.passwordChar; characterCasing = source.characterCasing;
+            maxLength = source.maxLength; passwordChar = source.passwordChar;
             nullValuePrompt = source.nullValuePrompt; NullValuePromptShowForEmptyValue = source.NullValuePromptShowForEmptyValue;
             AllowNullInput = source.AllowNullInput; ValidateOnEnterKey = source.ValidateOnEnterKey; ContextImage = source.ContextImage;
         }

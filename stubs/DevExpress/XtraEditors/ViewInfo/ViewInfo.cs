@@ -120,19 +120,16 @@ namespace DevExpress.Utils.Drawing
     public class ObjectPainter
     {
         public virtual Rectangle GetObjectClientRectangle(ObjectInfoArgs e) { return e.Bounds; }
-        public virtual void DrawObject(ObjectInfoArgs e) { }
     }
 
     /// <summary>A one-pixel border.</summary>
     public class BorderPainter : ObjectPainter
     {
         public override Rectangle GetObjectClientRectangle(ObjectInfoArgs e) { var r = e.Bounds; r.Inflate(-1, -1); return r; }
-        public override void DrawObject(ObjectInfoArgs e) { e.Cache?.DrawRectangle(e.Cache.GetPen(SystemColors.ControlDark), e.Bounds); }
     }
 
     public class EmptyBorderPainter : BorderPainter
     {
         public override Rectangle GetObjectClientRectangle(ObjectInfoArgs e) { return e.Bounds; }
-        public override void DrawObject(ObjectInfoArgs e) { }
     }
 }
