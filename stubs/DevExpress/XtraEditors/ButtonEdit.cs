@@ -131,7 +131,7 @@ namespace DevExpress.XtraEditors
         protected override void OnClickButton(EditorButton button)
         {
             base.OnClickButton(button);
-            if (IsDropDownButton(button)) { if (popupOpen) ClosePopup(); else ShowPopup(); }
+            if (IsDropDownButton(button) || button.Index == 0) { if (popupOpen) ClosePopup(); else ShowPopup(); }
         }
 
         protected override void OnKeyDown(KeyEventArgs e)
