@@ -22,7 +22,7 @@ namespace DevExpress.XtraEditors
         Control innerControl;
         object editValue, oldEditValue;
         int updating;
-        bool isModified;
+        bool isModified, entered;
         string errorText = string.Empty;
         ErrorProvider errorProvider;
         Timer bufferTimer;
@@ -310,8 +310,9 @@ namespace DevExpress.XtraEditors
             base.OnGotFocus(e);
         }
 
-        protected override void OnEnter(EventArgs e) { base.OnEnter(e); properties.RaiseEnter(e); }
-        protected override void OnLeave(EventArgs e) { base.OnLeave(e); properties.RaiseLeave(e); }
+        /// <summary>Enter and Leave once a visit, though the focus passes from the editor to its inner control.</summary>
+        protected override void OnEnter(EventArgs e) { if (entered) return; entered = true; base.OnEnter(e); properties.RaiseEnter(e); }
+        protected override void OnLeave(EventArgs e) { if (!entered) return; entered = false; base.OnLeave(e); properties.RaiseLeave(e); }
         protected override void OnClick(EventArgs e) { base.OnClick(e); properties.RaiseClick(e); }
         protected override void OnDoubleClick(EventArgs e) { base.OnDoubleClick(e); properties.RaiseDoubleClick(e); }
         protected override void OnKeyDown(KeyEventArgs e) { base.OnKeyDown(e); if (!e.Handled) properties.RaiseKeyDown(e); }

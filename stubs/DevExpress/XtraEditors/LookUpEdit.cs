@@ -283,6 +283,12 @@ namespace DevExpress.XtraEditors
 
         protected override void OnComboSelectedIndexChanged()
         {
+            var combo = Combo;
+            if (combo.SelectedIndex < 0)
+            {
+                if (combo.DropDownStyle != ComboBoxStyle.DropDownList) OnTypedText(combo.Text);
+                return;
+            }
             typedText = false;
             base.OnComboSelectedIndexChanged();
         }
@@ -297,10 +303,16 @@ namespace DevExpress.XtraEditors
         protected override void OnInnerTextChanged()
         {
             var combo = Combo;
-            if (combo.DropDownStyle == ComboBoxStyle.DropDownList || combo.SelectedIndex >= 0) return;
+            if (combo.DropDownStyle == ComboBoxStyle.DropDownList) return;
+            if (combo.SelectedIndex >= 0 && combo.Text == Convert.ToString(combo.Items[combo.SelectedIndex])) return;
+            OnTypedText(combo.Text);
+        }
+
+        void OnTypedText(string text)
+        {
             typedText = true;
-            if (combo.Text.Length == 0) { ChangeEditValue(null, true); return; }
-            var key = Properties.GetKeyValueByDisplayText(combo.Text);
+            if (text.Length == 0) { ChangeEditValue(null, true); return; }
+            var key = Properties.GetKeyValueByDisplayText(text);
             if (key != null) ChangeEditValue(key, true);
         }
 
@@ -315,7 +327,13 @@ namespace DevExpress.XtraEditors
                 {
                     var e = new ProcessNewValueEventArgs(text);
                     Properties.RaiseProcessNewValue(e);
-                    if (e.Handled && dataVersion != Properties.DataVersion) FillRows();
+                    if (e.Handled)
+                    {
+                        // A handler that took the text added its row: the text now names it.
+                        if (dataVersion != Properties.DataVersion) FillRows();
+                        var key = Properties.GetKeyValueByDisplayText(text);
+                        if (key != null) ChangeEditValue(key, true);
+                    }
                 }
                 UpdateDisplay();
             }
