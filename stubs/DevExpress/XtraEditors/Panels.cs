@@ -181,17 +181,29 @@ namespace DevExpress.XtraEditors
     public enum SplitFixedPanel { None, Panel1, Panel2 }
     public enum SplitPanelVisibility { Both, Panel1, Panel2 }
 
+    /// <summary>A panel of a split container: it fills its side of the splitter.</summary>
+    public class SplitGroupPanel : GroupControl
+    {
+        public SplitGroupPanel() { ShowCaption = false; BorderStyle = BorderStyles.NoBorder; Dock = DockStyle.Fill; }
+    }
+
     /// <summary>Two panels with a splitter; Horizontal puts them side by side.</summary>
     public class SplitContainerControl : SplitContainer
     {
         readonly UserLookAndFeel lookAndFeel;
+        readonly SplitGroupPanel panel1 = new SplitGroupPanel(), panel2 = new SplitGroupPanel();
         int splitterPosition = 100;
 
         public SplitContainerControl()
         {
             lookAndFeel = new UserLookAndFeel(this);
             Orientation = Orientation.Vertical;
+            base.Panel1.Controls.Add(panel1);
+            base.Panel2.Controls.Add(panel2);
         }
+
+        public new SplitGroupPanel Panel1 { get { return panel1; } }
+        public new SplitGroupPanel Panel2 { get { return panel2; } }
 
         public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
 
