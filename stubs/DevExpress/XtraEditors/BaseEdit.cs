@@ -44,7 +44,6 @@ namespace DevExpress.XtraEditors
                 Controls.Add(innerControl);
                 HookInnerControl(innerControl);
             }
-            base.Size = DefaultSize;
         }
 
         protected override Size DefaultSize { get { return new Size(100, 20); } }

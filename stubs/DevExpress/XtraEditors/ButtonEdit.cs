@@ -14,6 +14,7 @@ namespace DevExpress.XtraEditors
     public class ButtonEdit : TextEdit
     {
         readonly List<Button> buttonControls = new List<Button>();
+        Font buttonFont;
 
         public override string EditorTypeName { get { return "ButtonEdit"; } }
         public new RepositoryItemButtonEdit Properties { get { return (RepositoryItemButtonEdit)base.Properties; } }
@@ -50,7 +51,7 @@ namespace DevExpress.XtraEditors
                     TabStop = false,
                     FlatStyle = FlatStyle.Flat,
                     Tag = button,
-                    Font = new Font(Font.FontFamily, Math.Max(6f, Font.Size - 1f)),
+                    Font = buttonFont ?? (buttonFont = new Font(Font.FontFamily, Math.Max(6f, Font.Size - 1f))),
                     Padding = Padding.Empty,
                     Margin = Padding.Empty
                 };

@@ -196,6 +196,8 @@ namespace DevExpress.XtraEditors
 
     public class HyperLinkEdit : ButtonEdit
     {
+        Font linkFont;
+
         public override string EditorTypeName { get { return "HyperLinkEdit"; } }
         public new RepositoryItemHyperLinkEdit Properties { get { return (RepositoryItemHyperLinkEdit)base.Properties; } }
 
@@ -205,7 +207,7 @@ namespace DevExpress.XtraEditors
         {
             var box = MaskBox;
             box.ForeColor = Properties.LinkColor;
-            box.Font = new Font(Font, FontStyle.Underline);
+            box.Font = linkFont ?? (linkFont = new Font(Font, FontStyle.Underline));
             box.Cursor = Cursors.Hand;
             base.OnPropertiesChanged();
         }
