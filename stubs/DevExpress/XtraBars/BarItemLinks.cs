@@ -12,14 +12,13 @@ namespace DevExpress.XtraBars
 {
     public class BarItemLink
     {
-        bool beginGroup, visible = true;
+        bool beginGroup;
 
         public BarItemLink(BarItem item) { Item = item; }
 
         public BarItem Item { get; private set; }
         public BarItemLinkCollection Collection { get; internal set; }
         public bool BeginGroup { get { return beginGroup; } set { beginGroup = value; Changed(); } }
-        public bool Visible { get { return visible; } set { visible = value; Changed(); } }
 
         internal ToolStripItem CreateView(bool inMenu) { return Item.CreateView(this, inMenu); }
 
@@ -61,8 +60,6 @@ namespace DevExpress.XtraBars
         }
 
         public void AddRange(BarItem[] items) { foreach (BarItem item in items) Add(item); }
-
-        public int IndexOf(BarItemLink link) { return links.IndexOf(link); }
 
         public void Remove(BarItemLink link)
         {

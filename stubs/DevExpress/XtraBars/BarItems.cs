@@ -85,9 +85,6 @@ namespace DevExpress.XtraBars
         public Image LargeGlyph { get { return imageOptions.LargeImage; } set { imageOptions.LargeImage = value; } }
         public int ImageIndex { get { return imageOptions.ImageIndex; } set { imageOptions.ImageIndex = value; } }
 
-        /// <summary>The links that show this item, in every bar, page group and menu.</summary>
-        public IEnumerable<BarItemLink> Links { get { return links; } }
-
         /// <summary>Raises ItemClick as a click on the item does.</summary>
         public void PerformClick() { OnClick(links.FirstOrDefault()); }
 
@@ -240,9 +237,6 @@ namespace DevExpress.XtraBars
 
     public class BarCheckItem : BarBaseButtonItem
     {
-        public BarCheckItem() { }
-        public BarCheckItem(BarManager manager, bool isChecked) : base(manager, string.Empty) { Checked = isChecked; }
-
         public event ItemClickEventHandler CheckedChanged;
 
         public bool Checked { get { return Down; } set { Down = value; } }
@@ -311,7 +305,6 @@ namespace DevExpress.XtraBars
 
         public event EventHandler EditValueChanged { add { Events.AddHandler(editValueChangedKey, value); } remove { Events.RemoveHandler(editValueChangedKey, value); } }
         public event ItemClickEventHandler HiddenEditor;
-        public event ItemClickEventHandler ShownEditor;
 
         public RepositoryItem Edit { get { return edit; } set { edit = value; UpdateViews(); } }
         public int EditWidth { get; set; }
@@ -342,7 +335,6 @@ namespace DevExpress.XtraBars
             panel.Controls.Add(label);
             editors.Add(editor);
             editor.EditValueChanged += (s, e) => EditValue = editor.EditValue;
-            editor.Enter += (s, e) => ShownEditor?.Invoke(this, new ItemClickEventArgs(this, link));
             editor.Leave += (s, e) => HiddenEditor?.Invoke(this, new ItemClickEventArgs(this, link));
             var host = new ToolStripControlHost(panel) { AutoSize = false };
             host.Disposed += (s, e) => editors.Remove(editor);
@@ -379,7 +371,7 @@ namespace DevExpress.XtraBars
             bool any = false;
             foreach (BarItemLink link in links)
             {
-                if (link.Item == null || !link.Visible) continue;
+                if (link.Item == null) continue;
                 if (link.BeginGroup && any) yield return new ToolStripSeparator();
                 any = true;
                 yield return link.CreateView(inMenu);

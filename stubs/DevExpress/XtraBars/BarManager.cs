@@ -171,6 +171,7 @@ namespace DevExpress.XtraBars
             Control host = manager.GetHost(DockStyle);
             if (host == null) return;
             strip = manager.MainMenu == this ? new MenuStrip() : new ToolStrip();
+            strip.Tag = this;
             strip.Text = text;
             strip.Visible = visible;
             strip.Dock = DockStyle == BarDockStyle.Left ? System.Windows.Forms.DockStyle.Left
@@ -204,7 +205,9 @@ namespace DevExpress.XtraBars
         internal void Relayout()
         {
             bool horizontal = Dock == DockStyle.Top || Dock == DockStyle.Bottom;
-            int size = Controls.Cast<Control>().Where(c => c.Visible).Sum(c => horizontal ? c.PreferredSize.Height : c.PreferredSize.Width);
+            // A bar's own Visible, as its strip reads false until the form shows.
+            int size = Controls.Cast<Control>().Where(c => !(c.Tag is Bar) || ((Bar)c.Tag).Visible)
+                .Sum(c => horizontal ? c.PreferredSize.Height : c.PreferredSize.Width);
             if (horizontal) Height = size; else Width = size;
         }
     }
@@ -243,7 +246,6 @@ namespace DevExpress.XtraBars
         public PopupMenuBase() { linksPersistInfo = new LinksInfo(itemLinks); }
 
         public event EventHandler Popup;
-        public event EventHandler CloseUp;
 
         public string Name { get; set; }
         public BarManager Manager { get; set; }
@@ -277,7 +279,6 @@ namespace DevExpress.XtraBars
             {
                 if (Manager != null) Manager.openPopups.Remove(menu);
                 if (strip == menu) strip = null;
-                CloseUp?.Invoke(this, EventArgs.Empty);
                 // Disposed after the clicked item has raised its click.
                 Application.Idle += DisposeLater;
                 void DisposeLater(object sender, EventArgs args)

@@ -354,7 +354,7 @@ namespace DevExpress.XtraBars.Docking
                     }
                     foreach (DockPanel child in children.Where(c => c.Parent == this))
                     {
-                        var page = new TabPage(child.Text);
+                        var page = new TabPage(child.TabText ?? child.Text);
                         Controls.Remove(child);
                         child.Dock = DockingStyle.Fill;
                         page.Controls.Add(child);

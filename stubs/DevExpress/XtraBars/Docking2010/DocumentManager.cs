@@ -72,27 +72,14 @@ namespace DevExpress.XtraBars.Docking2010.Views
     /// <summary>A document: one control shown by a view.</summary>
     public class BaseDocument : Component, ISupportInitialize
     {
-        Control control;
-        string caption;
-
-        public event EventHandler CaptionChanged;
-
-        public string Caption
-        {
-            get { return caption; }
-            set { caption = value; CaptionChanged?.Invoke(this, EventArgs.Empty); }
-        }
+        public string Caption { get; set; }
 
         public string ControlName { get; set; }
         public Image Image { get; set; }
         public object Tag { get; set; }
 
         /// <summary>The document's control, once it has one (from AddDocument or QueryControl).</summary>
-        public Control Control
-        {
-            get { return control; }
-            internal set { control = value; }
-        }
+        internal Control Control { get; set; }
 
         public void BeginInit() { }
         public void EndInit() { }
@@ -258,7 +245,6 @@ namespace DevExpress.XtraBars.Docking2010.Views.WindowsUI
     /// <summary>The navigation that a view's content goes through (a document activated in place of another).</summary>
     public interface INavigationArgs
     {
-        BaseDocument Document { get; }
     }
 
     /// <summary>Implemented by a document's control that wants to know when it is navigated to and from.</summary>
@@ -274,7 +260,6 @@ namespace DevExpress.XtraBars.Docking2010.Views.WindowsUI
     {
         public NavigationEventArgs(BaseDocument document) { Document = (Document)document; }
         public Document Document { get; private set; }
-        BaseDocument INavigationArgs.Document { get { return Document; } }
     }
 
     public delegate void NavigationBarsCancelEventHandler(object sender, NavigationBarsCancelEventArgs e);

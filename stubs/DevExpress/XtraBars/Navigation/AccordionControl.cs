@@ -167,6 +167,12 @@ namespace DevExpress.XtraBars.Navigation
         /// <summary>Places each shown header, header control and content container under the one before.</summary>
         protected override void OnLayout(LayoutEventArgs levent)
         {
+            // The base constructor lays out before the elements exist.
+            if (elements == null)
+            {
+                base.OnLayout(levent);
+                return;
+            }
             int y = AutoScrollPosition.Y, width = ClientSize.Width;
             var shown = new HashSet<Control>();
             Place(elements, 0, ref y, width, shown);

@@ -261,7 +261,6 @@ namespace DevExpress.XtraBars.Ribbon
         bool visible = true;
 
         public RibbonPage() { groups = new RibbonPageGroupCollection(this); }
-        public RibbonPage(string text) : this() { this.text = text; }
 
         public RibbonPageGroupCollection Groups { get { return groups; } }
         public RibbonPageCollection Collection { get; internal set; }
