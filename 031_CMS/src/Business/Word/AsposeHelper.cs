@@ -59,7 +59,7 @@ namespace CMS.Business.Word
             // keeps running on the document in the background, so callers should not touch the
             // document right away after a false. The token is never cancelled, so it only ties the
             // wait to an unused source.
-            return Task.Factory.StartNew(() => _UpdateFields(document), token).Wait(timeout, token);
+            return System.Threading.Tasks.Task.Factory.StartNew(() => _UpdateFields(document), token).Wait(timeout, token);
         }
 
         public bool UpdateFields(Aspose.Words.Range range)
@@ -70,7 +70,7 @@ namespace CMS.Business.Word
 
             // Same timeout rule as the document overload: false means the range update is still
             // running.
-            return Task.Factory.StartNew(() => _UpdateFields(range), token).Wait(timeout, token);
+            return System.Threading.Tasks.Task.Factory.StartNew(() => _UpdateFields(range), token).Wait(timeout, token);
         }
 
         /// <summary>

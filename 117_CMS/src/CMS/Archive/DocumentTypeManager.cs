@@ -1,4 +1,3 @@
-using CMS.Business.QueryEngine;
 using CMS.Business.Util;
 using System;
 using System.Collections.Generic;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using CMS.Business.Audit;
 using CMS.Business.DataDriven;
-using CMS.Business.DataDriven.Indexing;
 using CMS.Business.FollowUp;
 using CMS.Business.Plugin;
 using CMS.Business.User;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Case;
-using CMS.Business.DataDriven.Client;
 using CMS.Business.User;
 
 namespace CMS.Business.Case

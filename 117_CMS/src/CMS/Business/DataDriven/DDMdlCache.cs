@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using CMS.Business.Util;
-using CMS.Business.DataDriven.Entity;
 using CMS.Cache;
 using CMS.Business.DataDriven.Case;
 

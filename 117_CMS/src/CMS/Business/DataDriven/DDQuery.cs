@@ -5,7 +5,6 @@ using System.Text;
 using System.Collections;
 
 using CMS.Business.Util;
-using CMS.Business.Exception;
 
 namespace CMS.Business.DataDriven
 {

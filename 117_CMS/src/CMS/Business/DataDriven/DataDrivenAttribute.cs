@@ -1,9 +1,7 @@
 using System;
 
 using CMS.Business.DataDriven;
-using CMS.Business.Property;
 using CMS.Shared;
-using CMS.Shared.Extensions;
 
 namespace CMS.Business.DataDriven
 {    

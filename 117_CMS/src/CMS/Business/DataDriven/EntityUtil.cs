@@ -14,8 +14,6 @@ namespace CMS.Business.DataDriven {
 	using CMS.Business.Util;
 	using CMS.Business.Client;
 	using CMS.Business.Case;
-	using CMS.Business.Util.Accounts;
-	using CMS.Business.Service;
 	using CMS.Business.Archive.Util;
 	using CMS.Business.Configuration;
 	using CMS.Business.DataDriven.Case;

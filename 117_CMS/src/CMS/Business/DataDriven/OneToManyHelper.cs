@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CMS.Business.Util;
-using CMS.Business.DataDriven.Entity;
 using CMS.Business.DataDriven;
 
 namespace CMS.Business.DataDriven
@@ -187,7 +186,7 @@ namespace CMS.Business.DataDriven
           visited[info.ID] = info;
         }
 
-        if (!info.IsKnownEntity() || stripKnown)
+        if (!EntityUtil.IsKnownEntity(info) || stripKnown)
         {
           info.ID = InfoBase.INVALID_ID;
         }

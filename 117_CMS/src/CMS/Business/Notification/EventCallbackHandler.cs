@@ -67,7 +67,7 @@ namespace CMS.Business.Notification
 
                 // Dispatch runs on a background task and Fire does not wait for it, so the timing
                 // logged below covers only the start of the task.
-                Task.Factory.StartNew( () => Parallel.ForEach( tempCallback, delegate( EventCacheData eventData )
+                System.Threading.Tasks.Task.Factory.StartNew( () => Parallel.ForEach( tempCallback, delegate( EventCacheData eventData )
                 {
 				    try
 				    {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using CMS.Business.Process;
 using CMS.Business.Util;
-using CMS.Business.Version;
 using CMS.Security.Shared;
 
 namespace CMS.Business.User

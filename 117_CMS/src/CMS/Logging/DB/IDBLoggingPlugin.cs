@@ -1,6 +1,5 @@
 using System;
 using CMS.Business;
-using CMS.Business.Workflow.Metadata;
 using System.Collections.Generic;
 using CMS.Business.User;
 

@@ -1,4 +1,5 @@
 using System.Collections.Concurrent;
+using CMS.Business.Util;
 using System.Collections.Generic;
 using CMS.Business.User;
 

@@ -2,7 +2,6 @@ using System;
 
 using CMS.Business.User;
 using CMS.Business.Util;
-using CMS.Util.Xml;
 
 
 namespace CMS.Business.FollowUp

@@ -2,8 +2,6 @@ using System.Collections;
 using System.Xml.XPath;
 using CMS.Business.User;
 using CMS.Business.Util;
-using CMS.Util.EventArguments;
-using CMS.Util.Xml;
 
 namespace CMS.Business.FollowUp
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CMS.Util.Xml;
 
 namespace CMS.Business.Search
 {

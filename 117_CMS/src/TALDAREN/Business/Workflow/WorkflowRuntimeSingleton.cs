@@ -1,13 +1,10 @@
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Lifetime;
 using System.Workflow.Runtime;
-using CMS.Business.FLL;
 using CMS.Business.Exceptions;
-using CMS.Business.Schema;
 using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Config;
-using CMS.Util.Logger;
 
 namespace CMS.Business.Workflow
 {

@@ -24,7 +24,7 @@ namespace CMS.Business.Archive.Util
             tmpFileName = "__SCMTempFile";
             if (CMSConfigurationSettings.GetConfigInt("cms.sharpziplib.codepage", -1) != -1)
             {
-                ICSharpCode.SharpZipLib.Zip.ZipConstants.DefaultCodePage = CMSConfigurationSettings.GetConfigInt("cms.sharpziplib.codepage", -1);
+                ICSharpCode.SharpZipLib.Zip.ZipStrings.CodePage = CMSConfigurationSettings.GetConfigInt("cms.sharpziplib.codepage", -1);
             }            
         }
 
@@ -72,7 +72,7 @@ namespace CMS.Business.Archive.Util
             string targetFullName = MakeFilename(path, NextFilename());
             ICSharpCode.SharpZipLib.Zip.ZipOutputStream s = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(File.Create(targetFullName));
             s.SetLevel(6);
-            ICSharpCode.SharpZipLib.Checksums.Crc32 crc = new ICSharpCode.SharpZipLib.Checksums.Crc32();
+            ICSharpCode.SharpZipLib.Checksum.Crc32 crc = new ICSharpCode.SharpZipLib.Checksum.Crc32();
             ICSharpCode.SharpZipLib.Zip.ZipEntry entry = new ICSharpCode.SharpZipLib.Zip.ZipEntry(name);
             entry.DateTime = DateTime.Now;
             entry.Size = f.Length;
@@ -239,7 +239,7 @@ namespace CMS.Business.Archive.Util
                 // Compress
                 ICSharpCode.SharpZipLib.Zip.ZipOutputStream zipOutputStream = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(bytes);
                 zipOutputStream.SetLevel(6);
-                ICSharpCode.SharpZipLib.Checksums.Crc32 crc = new ICSharpCode.SharpZipLib.Checksums.Crc32();
+                ICSharpCode.SharpZipLib.Checksum.Crc32 crc = new ICSharpCode.SharpZipLib.Checksum.Crc32();
 
                 using ( MemoryStream serialisedBytes = new MemoryStream() )
                 {

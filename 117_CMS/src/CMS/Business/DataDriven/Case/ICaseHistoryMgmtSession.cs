@@ -1,5 +1,4 @@
 using CMS.Business.Util;
-using CMS.Data;
 
 namespace CMS.Business.DataDriven.Case
 {

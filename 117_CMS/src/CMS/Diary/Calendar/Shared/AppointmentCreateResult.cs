@@ -1,4 +1,3 @@
-using CMS.Business.Model;
 using System;
 using System.Collections.Generic;
 

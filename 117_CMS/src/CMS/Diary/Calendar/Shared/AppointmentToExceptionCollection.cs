@@ -1,4 +1,3 @@
-using CMS.Business.Model;
 using CMS.Business.Util;
 using System;
 using System.Collections;

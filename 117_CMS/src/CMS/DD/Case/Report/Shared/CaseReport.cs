@@ -2,21 +2,13 @@ using System;
 using CMS.Config;
 using CMS.Business.Util;
 using CMS.Cache;
-using CMS.Business.Alert;
 using CMS.Business.Case;
 using CMS.Business.DataDriven;
-using CMS.Business.Document;
-using CMS.Business.Shared;
 using CMS.Business.Workflow;
 using System.Workflow.Runtime;
 using CMS.Business;
-using CMS.Business.Message;
 using Aspose.Cells;
-using CMS.Business.Shared.Document;
 using Aspose.Words;
-using CMS.Business.Util.Transfer;
-using CMS.Business.Workflow.Activities.Case.Email;
-using CMS.Business.File;
 
 namespace CMS.DD.Case.Report.Shared
 {
