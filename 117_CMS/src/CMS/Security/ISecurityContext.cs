@@ -11,11 +11,11 @@ namespace CMS.Security
     public enum SecurityContext
     {
         /// <summary>
-        /// Ignore means the context does not apply, so the decision is left to other contexts.
+        /// Abstain means the context does not apply, so the decision is left to other contexts.
         /// </summary>
-        Ignore,
+        Abstain,
         Allow,
-        Disallow
+        Deny
     }
 
     /// <summary>
@@ -44,7 +44,7 @@ namespace CMS.Security
         /// <param name="uri">the original type of the request including the ID or filter that was requested</param>
         /// <param name="userInfo">the user to check the context for</param>
         /// <param name="requestedAction">the action the user is trying to perform</param>
-        /// <returns>Ignore if this context does not match, Allow to permit access, Disallow to restrict access</returns>
+        /// <returns>Abstain if this context does not match, Allow to permit access, Deny to restrict access</returns>
         SecurityContext IsSupported(IDDInfoDescriptor infoDes, IDDUri uri, IUserInfo userInfo, string requestedAction);
     }
 }

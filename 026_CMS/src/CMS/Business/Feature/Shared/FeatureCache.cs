@@ -4,7 +4,6 @@ using System.Threading;
 using System.Linq;
 using CMS.Business.Security.Shared;
 using CMS.Business.Util;
-using CMS.Business.DependencyInjection;
 using CMS.Business.Exceptions;
 
 namespace CMS.Business.Feature.Shared

@@ -7,7 +7,6 @@ using CMS.Business.DataDriven.Case;
 using CMS.Business.Exceptions;
 using CMS.Business.Feature.Shared;
 using CMS.Business.User;
-using CMS.Business.DependencyInjection;
 
 namespace CMS.Business.Security.Shared
 {

@@ -1,6 +1,5 @@
 using System;
 using CMS.Business.Util;
-using CMS.Business.DependencyInjection;
 using System.Collections.Generic;
 
 namespace CMS.Business.Security.Shared

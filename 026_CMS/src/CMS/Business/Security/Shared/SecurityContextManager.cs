@@ -4,17 +4,10 @@ using System.Collections.Generic;
 using CMS.Business.Util;
 using CMS.Business.User;
 using CMS.Business.DataDriven;
-using CMS.Business.ResourceManager.Shared;
 using CMS.Business.Plugin;
 using CMS.Security;
 using CMS.Business.Exceptions;
-using CMS.Business.ResourceManager.Shared.Util;
-using CMS.Business.Upload.Shared.Core;
 using CMS.Business.DataDriven.Case;
-using CMS.Business.DataDriven.Archive;
-using CMS.Business.DataDriven.ScannedRequestForAssistance;
-using CMS.Business.DataDriven.Entity;
-using CMS.Business.DataDriven.Document;
 
 namespace CMS.Business.Security.Shared
 {

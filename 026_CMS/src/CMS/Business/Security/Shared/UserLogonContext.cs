@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using System.Security.Principal;
-using CMS.Business.DependencyInjection;
 using CMS.Business.Util;
 using CMS.Business.User;
 
