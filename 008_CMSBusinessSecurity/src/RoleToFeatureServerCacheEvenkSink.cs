@@ -41,12 +41,12 @@ namespace CMS.Business.Security
 			{
 				_roleToFeatureCache.ClearUserPermissionCache();
 
-				if (NotificationHelper.IsEqual(e.EventClass, NotificationClass.User))
+				if (NotificationHelper.IsEqual(e.EventClass, NotificationClass.USER))
 			    {
                     
 			        // Do nothing
 			    }
-                else if (NotificationHelper.IsEqual(e.EventClass, NotificationClass.RoleToFeature))
+                else if (NotificationHelper.IsEqual(e.EventClass, NotificationClass.ROLE_TO_FEATURE))
                 {
                     Shared.IRoleToFeature roleToFeature = e.EventObject as Shared.IRoleToFeature;
                     
@@ -55,11 +55,11 @@ namespace CMS.Business.Security
 
                     switch (e.EventType)
                     {
-                        case NotificationType.Added:
-                        case NotificationType.Modified:
+                        case NotificationType.CREATE:
+                        case NotificationType.UPDATE:
                             _roleToFeatureCache.UpdateOrAdd(roleToFeature);
                             break;
-                        case NotificationType.Removed:
+                        case NotificationType.DELETE:
                             _roleToFeatureCache.Remove(roleToFeature);
                             break;
 
@@ -86,13 +86,13 @@ namespace CMS.Business.Security
 			if (_cookie == -1)
 			{
 				_cookie = _notifySource.Register(
-						this, NotificationClass.RoleToFeature.ToString(), NotificationType.Any);
+						this, NotificationClass.ROLE_TO_FEATURE.ToString(), NotificationType.ALL);
 			}
 
 			if (_userCookie == -1)
 			{
 				_userCookie = _notifySource.Register(
-						this, EnumUtil.GetDescription(NotificationClass.User), NotificationType.Any);
+						this, EnumUtil.GetDescription(NotificationClass.USER), NotificationType.ALL);
 			}
 
 		}

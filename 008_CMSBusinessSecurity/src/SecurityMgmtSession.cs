@@ -273,8 +273,8 @@ namespace CMS.Business.Security
 
 				IRoleToFeature newRTF = _roleToFeatureDataSession.CreateRoleToFeature(roleToFeature);
 
-                Notify(new ObjectEventArgs(NotificationClass.RoleToFeature,
-							NotificationType.Modified, newRTF, context.UserId));
+                Notify(new ObjectEventArgs(NotificationClass.ROLE_TO_FEATURE,
+							NotificationType.UPDATE, newRTF, context.UserId));
 				
 				return newRTF;
 			}
@@ -307,7 +307,7 @@ namespace CMS.Business.Security
 
 				RoleToFeatureCache.UpdateOrAdd(updatedRTF);
 
-                Notify(new ObjectEventArgs(NotificationClass.RoleToFeature, NotificationType.Modified, updatedRTF, context.UserId));
+                Notify(new ObjectEventArgs(NotificationClass.ROLE_TO_FEATURE, NotificationType.UPDATE, updatedRTF, context.UserId));
 
 				return updatedRTF;
 			}
@@ -328,7 +328,7 @@ namespace CMS.Business.Security
 				_roleToFeatureDataSession.DeleteRoleToFeature(roleToFeature.FeatureId,
 					roleToFeature.RoleId);
 
-                Notify(new ObjectEventArgs(NotificationClass.RoleToFeature, NotificationType.Removed, roleToFeature, context.UserId));
+                Notify(new ObjectEventArgs(NotificationClass.ROLE_TO_FEATURE, NotificationType.DELETE, roleToFeature, context.UserId));
 			}
 			catch (Exception ex)
 			{

@@ -14,4 +14,11 @@ namespace CMS.Business.Feature.Shared
 		string Name { get; }
 		string Version { get; }
 	}
+
+	/// <summary>
+	/// A feature plugin whose feature non-admin roles do not get by default.
+	/// </summary>
+	public interface IFeaturePluginDisallowByDefault : IFeaturePlugin
+	{
+	}
 }
