@@ -1,5 +1,6 @@
 using System.Collections;
 using System.IO;
+using System.Reflection;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Messaging;
 using System.Security.Principal;
@@ -37,9 +38,14 @@ namespace CMS.Remoting.Util
     /// <summary>
     /// Reads the logon context that ClientSinkSerializer put in the request headers and runs the
     /// rest of the call with it as Thread.CurrentPrincipal; the thread's principal is put back after.
+    /// The dispatcher takes the principal of the call from the message's call context, so the
+    /// context is also put there when the sink runs after the formatter.
     /// </summary>
     public class ServerSink : BaseChannelSinkWithProperties, IServerChannelSink
     {
+        private static readonly PropertyInfo callContextPrincipal = typeof(LogicalCallContext).GetProperty("Principal",
+            BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+
         private readonly IServerChannelSink _nextSink;
 
         public ServerSink(IServerChannelSink nextSink)
@@ -58,7 +64,12 @@ namespace CMS.Remoting.Util
             IPrincipal previous = Thread.CurrentPrincipal;
             UserLogonContext caller = ClientSinkSerializer.Deserialize(requestHeaders[ClientSinkSerializer.HEADER] as string);
             if (caller != null)
+            {
                 Thread.CurrentPrincipal = caller;
+                var callContext = requestMsg == null ? null : requestMsg.Properties["__CallContext"] as LogicalCallContext;
+                if (callContext != null && callContextPrincipal != null)
+                    callContextPrincipal.SetValue(callContext, caller, null);
+            }
             try
             {
                 return _nextSink.ProcessMessage(sinkStack, requestMsg, requestHeaders, requestStream,
