@@ -30,8 +30,8 @@ namespace Program.Tests
         public int CallerId() { return UserLogonContextHelper.LoggedOnUserId; }
     }
 
-    // 117, 026, 031, 008 and CMSRemotingSharedLibrary: the business core that runs without SQL Server
-    // (settings, session lookup and publishing through the sink providers, access lists, formulas,
+    // 117, 026, 027, 031, 008 and CMSRemotingSharedLibrary: the business core that runs without SQL Server
+    // (settings, index-queue hours, session lookup and publishing through the sink providers, access lists, formulas,
     // compression, encryption and password hashes).
     public class BusinessCoreTests
     {
@@ -76,6 +76,24 @@ namespace Program.Tests
             Assert.DoesNotContain("%INSTALLPATH%", CMSConfigurationSettings.GetConfigString("cms.data.root", ""));
             Assert.True(CMSConfigurationSettings.GetConfigBoolean("cms.debug.formulas", true));
             Assert.Equal("fallback", CMSConfigurationSettings.GetConfigString("cms.not.there", "fallback"));
+        }
+
+        [Fact]
+        public void IndexQueueWorksInItsQuietHoursOrOnUrgentItems()
+        {
+            LoadSettings();
+            var state = CMS.Business.Search.SearchQueueConfigState.Instance;
+            state.Load();
+            Assert.Equal(45, state.QueueAmountBusy);
+            int hour = DateTime.Now.Hour;
+            state.QuietStart = hour;
+            state.QuietEnd = hour + 1;
+            Assert.True(state.InOptimalTimeRange());
+            state.QuietStart = (hour + 1) % 24;
+            state.QuietEnd = hour;
+            Assert.False(state.InOptimalTimeRange(state.BuzyMaxPriority + 1));
+            Assert.True(state.InOptimalTimeRange(state.BuzyMaxPriority));
+            state.Load();
         }
 
         [Fact]
