@@ -103,7 +103,7 @@ namespace CMS.Data
             /// <summary>
             /// Creates a ColumnDescriptor with the specified parameters.
             /// </summary>
-            public ColumnDescriptor(string columnName, string alterColumnSql, string versionAdded, _PreColumnCreateHook preColumnCreateHook, _PostColumnCreateHook postColumnCreateHook)
+            public ColumnDescriptor(string columnName, string alterColumnSql, string versionAdded, _PreColumnCreateHook preColumnCreateHook = null, _PostColumnCreateHook postColumnCreateHook = null)
             {
                 this.columnName = columnName;
                 this.createColumnSql = alterColumnSql;
