@@ -128,7 +128,7 @@ namespace CMS.Config
         }
         private CMSConfigurationSettings() { }
 
-        public static bool GetConfigBoolean(string configKey, bool defaultValue)
+        public static bool GetConfigBoolean(string configKey, bool defaultValue = false)
         {
             var value = AppSettings[configKey];
             // Missing and empty keys both return the default, because the indexer returns an empty
@@ -201,7 +201,7 @@ namespace CMS.Config
             return config;
         }
 
-        public static string GetConfigString(string configKey, string defaultValue)
+        public static string GetConfigString(string configKey, string defaultValue = "")
         {
             var value = AppSettings[configKey];
             if (string.IsNullOrEmpty(value))

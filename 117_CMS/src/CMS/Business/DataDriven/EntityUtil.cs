@@ -1979,7 +1979,7 @@ namespace CMS.Business.DataDriven {
 			return null;
         }
 
-        public IDataDrivenInfo FindByPrimaryKey(string model, int id, List<string> attributes) {
+        public IDataDrivenInfo FindByPrimaryKey(string model, int id, List<string> attributes = null) {
             byte[] infoBytes = Instance.Session.FindByPrimaryKeyRaw(model, id, attributes);
             if (infoBytes != null)
                 return ZipUtil.DecompressSerialisedBytes<IDataDrivenInfo>(infoBytes);
