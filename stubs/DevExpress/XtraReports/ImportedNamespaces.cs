@@ -7,3 +7,10 @@ namespace DevExpress.XtraPrinting.Preview { internal static class NamespaceMarke
 namespace DevExpress.XtraReports.Parameters { internal static class NamespaceMarker { } }
 namespace DevExpress.XtraReports.UserDesigner { internal static class NamespaceMarker { } }
 namespace DevExpress.XtraCharts.Native { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraScheduler.Native { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraScheduler.Drawing { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraScheduler.Commands { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraScheduler.Outlook { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraSpellChecker.AutoCorrection { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraRichEdit.Commands { internal static class NamespaceMarker { } }
+namespace DevExpress.Xpo { internal static class NamespaceMarker { } }
