@@ -13,13 +13,13 @@ using DevExpress.XtraPrinting;
 
 namespace DevExpress.XtraCharts
 {
-    public enum ViewType { Bar, StackedBar, FullStackedBar, Line, Point, Pie, Pie3D }
-    public enum PointView { Values, Argument, ArgumentAndValues, SeriesName, Undefined }
-    public enum NumericFormat { General, Scientific, FixedPoint, Currency, Percent, Number }
-    public enum ResolveOverlappingMode { None, Default, HideOverlapped, JustifyAroundPoint, JustifyAllAroundPoint }
-    public enum FillMode { Empty, Solid, Gradient, Hatch }
-    public enum MarkerKind { Square, Diamond, Triangle, InvertedTriangle, Circle, Plus, Cross, Star, Pentagon, Hexagon }
-    public enum PieExplodeMode { None, All, MinValue, MaxValue, UsePoints, UseFilters }
+    public enum ViewType { Bar, Pie3D }
+    public enum PointView { Undefined, ArgumentAndValues }
+    public enum NumericFormat { General, FixedPoint }
+    public enum ResolveOverlappingMode { None, Default }
+    public enum FillMode { Empty, Solid }
+    public enum MarkerKind { Square, Diamond }
+    public enum PieExplodeMode { None, All }
 
     public class SeriesPoint
     {
@@ -215,12 +215,7 @@ namespace DevExpress.XtraCharts
         {
             switch (viewType)
             {
-                case ViewType.Pie: return new PieSeriesView();
                 case ViewType.Pie3D: return new Pie3DSeriesView();
-                case ViewType.Line: return new LineSeriesView();
-                case ViewType.Point: return new PointSeriesView();
-                case ViewType.StackedBar: return new SideBySideStackedBarSeriesView();
-                case ViewType.FullStackedBar: return new SideBySideFullStackedBarSeriesView();
                 default: return new SideBySideBarSeriesView();
             }
         }

@@ -15,23 +15,22 @@ namespace DevExpress.XtraPrinting
     [Flags]
     public enum BorderSide { None = 0, Left = 1, Top = 2, Right = 4, Bottom = 8, All = 15 }
 
-    public enum BorderDashStyle { Solid, Dash, Dot, DashDot, DashDotDot, Double }
+    public enum BorderDashStyle { Solid, Double }
 
     public enum TextAlignment
     {
         TopLeft = 1, TopCenter = 2, TopRight = 4, MiddleLeft = 16, MiddleCenter = 32, MiddleRight = 64,
-        BottomLeft = 256, BottomCenter = 512, BottomRight = 1024, TopJustify = 2048, MiddleJustify = 4096, BottomJustify = 8192
+        BottomLeft = 256, BottomCenter = 512, BottomRight = 1024, TopJustify = 2048
     }
 
     /// <summary>What a page-info control prints.</summary>
-    public enum PageInfo { None, Number, NumberOfTotal, RomNumber, DateTime, UserName, Total }
+    public enum PageInfo { None, Number, NumberOfTotal, DateTime }
 
-    public enum CommandVisibility { None, Toolbar, Menu, All }
+    public enum CommandVisibility { None, All }
 
     public enum PrintingSystemCommand
     {
-        None, DocumentMap, Find, Scale, ViewWholePage, Watermark, PageSetup, MultiplePages, ZoomOut, ZoomIn,
-        ZoomToPageWidth, Print, PrintDirect, ExportPdf, SendPdf, ClosePreview
+        DocumentMap, Find, Scale, ViewWholePage, Watermark, PageSetup, MultiplePages, ZoomOut, ZoomIn, ZoomToPageWidth
     }
 
     public struct PaddingInfo
@@ -59,7 +58,6 @@ namespace DevExpress.XtraPrinting
         internal Page() { }
         internal Page(IEnumerable<string> lines) { this.lines.AddRange(lines); }
 
-        public int Index { get; internal set; }
         /// <summary>The text printed on the page, one entry a line.</summary>
         public IList<string> Lines { get { return lines; } }
     }
@@ -72,34 +70,24 @@ namespace DevExpress.XtraPrinting
         public int Count { get { return pages.Count; } }
         public Page this[int index] { get { return pages[index]; } }
 
-        public void Add(Page page) { pages.Add(page); Renumber(); }
+        public void Add(Page page) { pages.Add(page); OnChanged(); }
         /// <summary>Appends the pages of another document (copies, so the other document keeps its own).</summary>
         public void AddRange(IEnumerable<Page> range)
         {
             foreach (var page in new List<Page>(range)) pages.Add(new Page(page.Lines));
-            Renumber();
+            OnChanged();
         }
-        public void Clear() { pages.Clear(); Renumber(); }
+        public void Clear() { pages.Clear(); OnChanged(); }
         public IEnumerator<Page> GetEnumerator() { return pages.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
 
-        void Renumber()
-        {
-            for (int i = 0; i < pages.Count; i++) pages[i].Index = i;
-            Changed?.Invoke(this, EventArgs.Empty);
-        }
+        void OnChanged() { Changed?.Invoke(this, EventArgs.Empty); }
     }
 
     public class Document
     {
-        readonly PrintingSystemBase owner;
-        internal Document(PrintingSystemBase owner) { this.owner = owner; }
-
-        public string Name { get; set; }
-        /// <summary>How many pages fit across the preview's width.</summary>
+        /// <summary>How many pages fit across the preview's width (kept).</summary>
         public int AutoFitToPagesWidth { get; set; }
-        public int PageCount { get { return owner.Pages.Count; } }
-        public bool IsEmpty { get { return owner.Pages.Count == 0; } }
     }
 
     public class PrintDocumentEventArgs : EventArgs
@@ -122,7 +110,7 @@ namespace DevExpress.XtraPrinting
 
         public PrintingSystemBase()
         {
-            document = new Document(this);
+            document = new Document();
             pages.Changed += (s, e) => DocumentChanged?.Invoke(this, EventArgs.Empty);
         }
 
@@ -130,7 +118,6 @@ namespace DevExpress.XtraPrinting
         public Document Document { get { return document; } }
         public bool ContinuousPageNumbering { get; set; }
         public bool Landscape { get; set; }
-        public PaperKind PaperKind { get; set; } = PaperKind.A4;
 
         public void BeginInit() { }
         public void EndInit() { }
@@ -183,15 +170,11 @@ namespace DevExpress.XtraPrinting
     public class ExportOptions
     {
         public EmailOptions Email { get; } = new EmailOptions();
-        public PdfExportOptions Pdf { get; } = new PdfExportOptions();
     }
 
     public class EmailOptions
     {
         public string RecipientAddress { get; set; }
-        public string RecipientName { get; set; }
-        public string Subject { get; set; }
-        public string Body { get; set; }
     }
 
     public class PdfExportOptions

@@ -23,7 +23,7 @@ namespace DevExpress.XtraScheduler
         WeekendDays = Sunday | Saturday, WorkDays = Monday | Tuesday | Wednesday | Thursday | Friday, EveryDay = 127
     }
 
-    public enum FirstDayOfWeek { System, Sunday, Monday, Tuesday, Wednesday, Thursday, Friday, Saturday }
+    public enum FirstDayOfWeek { System, Sunday, Monday }
 
     public class TimeInterval
     {
@@ -146,18 +146,15 @@ namespace DevExpress.XtraScheduler
         public DateTime End { get { return end; } set { end = value < start ? start : value; } }
         public TimeSpan Duration { get { return end - start; } set { end = start + value; } }
         public CustomFieldCollection CustomFields { get { return customFields; } }
-        public object ResourceId { get; set; }
 
         /// <summary>The recurrence of a pattern; an occurrence gives its pattern's; others have none.</summary>
         public IRecurrenceInfo RecurrenceInfo { get { return RecurrencePattern != null ? RecurrencePattern.RecurrenceInfo : recurrenceInfo; } }
         public bool IsRecurring { get { return Type != AppointmentType.Normal; } }
-        public bool IsException { get { return Type == AppointmentType.ChangedOccurrence || Type == AppointmentType.DeletedOccurrence; } }
         /// <summary>For an occurrence or exception, the pattern it belongs to; else null.</summary>
         public Appointment RecurrencePattern { get; private set; }
         /// <summary>For an occurrence or exception, its place in the pattern's series (from 0); else -1.</summary>
         public int RecurrenceIndex { get; private set; }
-        public Reminder Reminder { get; private set; }
-        public bool HasReminder { get { return Reminder != null; } }
+        internal Reminder Reminder { get; private set; }
 
         internal SchedulerStorage Storage { get; set; }
         internal IEnumerable<Appointment> Exceptions { get { return exceptions; } }
@@ -190,7 +187,7 @@ namespace DevExpress.XtraScheduler
         {
             var occurrence = new Appointment(type, Enumerable.Empty<string>())
             {
-                Subject = Subject, Description = Description, Location = Location, AllDay = AllDay, ResourceId = ResourceId,
+                Subject = Subject, Description = Description, Location = Location, AllDay = AllDay,
                 RecurrencePattern = this, RecurrenceIndex = index, Storage = Storage
             };
             occurrence.customFields.Assign(customFields);

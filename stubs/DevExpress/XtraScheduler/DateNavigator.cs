@@ -6,12 +6,13 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.LookAndFeel;
 using DevExpress.XtraEditors.Calendar;
 using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraEditors.Calendar
 {
-    public enum CalendarHitInfoType { Unknown, CalendarCell, Header, LeftArrow, RightArrow, WeekNumber, Today }
+    public enum CalendarHitInfoType { Unknown, CalendarCell }
 
     public class CalendarHitInfo
     {
@@ -32,9 +33,6 @@ namespace DevExpress.XtraScheduler
 
         internal DatesCollection(DateNavigator owner) { this.owner = owner; }
 
-        public int Count { get { return dates.Count; } }
-        public DateTime this[int index] { get { return dates[index]; } }
-
         public void Add(DateTime date)
         {
             if (dates.Contains(date.Date)) return;
@@ -52,10 +50,12 @@ namespace DevExpress.XtraScheduler
         public DateNavigator()
         {
             selection = new DatesCollection(this);
+            LookAndFeel = new UserLookAndFeel(this);
             MaxSelectionCount = 366;
         }
 
         public DatesCollection Selection { get { return selection; } }
+        public UserLookAndFeel LookAndFeel { get; }
         /// <summary>Whether days with appointments are shown bold (kept; bold days come from CustomDrawDayNumberCell).</summary>
         public bool BoldAppointmentDates { get; set; }
 
@@ -68,18 +68,8 @@ namespace DevExpress.XtraScheduler
         public CalendarHitInfo GetHitInfo(MouseEventArgs e)
         {
             var hit = HitTest(e.X, e.Y);
-            switch (hit.HitArea)
-            {
-                case HitArea.Date: return new CalendarHitInfo(CalendarHitInfoType.CalendarCell, hit.Time.Date);
-                case HitArea.PrevMonthButton: return new CalendarHitInfo(CalendarHitInfoType.LeftArrow, DateTime.MinValue);
-                case HitArea.NextMonthButton: return new CalendarHitInfo(CalendarHitInfoType.RightArrow, DateTime.MinValue);
-                case HitArea.TitleMonth:
-                case HitArea.TitleYear:
-                case HitArea.TitleBackground: return new CalendarHitInfo(CalendarHitInfoType.Header, DateTime.MinValue);
-                case HitArea.WeekNumbers: return new CalendarHitInfo(CalendarHitInfoType.WeekNumber, DateTime.MinValue);
-                case HitArea.TodayLink: return new CalendarHitInfo(CalendarHitInfoType.Today, DateTime.MinValue);
-                default: return new CalendarHitInfo(CalendarHitInfoType.Unknown, DateTime.MinValue);
-            }
+            return hit.HitArea == HitArea.Date ? new CalendarHitInfo(CalendarHitInfoType.CalendarCell, hit.Time.Date)
+                : new CalendarHitInfo(CalendarHitInfoType.Unknown, DateTime.MinValue);
         }
 
         void ISupportInitialize.BeginInit() { }

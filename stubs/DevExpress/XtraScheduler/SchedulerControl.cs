@@ -17,10 +17,10 @@ using DevExpress.Utils.Menu;
 
 namespace DevExpress.XtraScheduler
 {
-    public enum SchedulerViewType { Day = 0, Week = 1, Month = 2, Timeline = 3, WorkWeek = 4, FullWeek = 5 }
+    public enum SchedulerViewType { Day = 0, Week = 1, Month = 2, WorkWeek = 4, FullWeek = 5 }
     public enum UsedAppointmentType { None, Recurring, NonRecurring, All }
     public enum NavigationButtonVisibility { Auto, Always, Never }
-    public enum SchedulerMenuItemId { DefaultMenu, AppointmentMenu, ObjectMenu, SwitchViewMenu, NewAppointment, OpenAppointment, DeleteAppointment }
+    public enum SchedulerMenuItemId { DefaultMenu, AppointmentMenu, ObjectMenu }
 
     public class TimeRuler
     {
@@ -102,8 +102,8 @@ namespace DevExpress.XtraScheduler
         public DayView DayView { get; private set; }
         public WorkWeekView WorkWeekView { get; private set; }
         public FullWeekView FullWeekView { get; private set; }
-        public WeekView WeekView { get; private set; }
-        public MonthView MonthView { get; private set; }
+        internal WeekView WeekView { get; private set; }
+        internal MonthView MonthView { get; private set; }
 
         internal SchedulerViewBase this[SchedulerViewType type]
         {
@@ -155,22 +155,17 @@ namespace DevExpress.XtraScheduler
 
     public class AppointmentDragEventArgs : EventArgs
     {
-        public AppointmentDragEventArgs(Appointment sourceAppointment, Appointment editedAppointment)
-        {
-            SourceAppointment = sourceAppointment; EditedAppointment = editedAppointment;
-        }
-        public Appointment SourceAppointment { get; private set; }
+        public AppointmentDragEventArgs(Appointment editedAppointment) { EditedAppointment = editedAppointment; }
         /// <summary>The appointment as it would be after the drop.</summary>
         public Appointment EditedAppointment { get; private set; }
         public bool Allow { get; set; } = true;
-        public bool Handled { get; set; }
     }
 
     public delegate void AppointmentDragEventHandler(object sender, AppointmentDragEventArgs e);
 
     public class AppointmentResizeEventArgs : AppointmentDragEventArgs
     {
-        public AppointmentResizeEventArgs(Appointment sourceAppointment, Appointment editedAppointment) : base(sourceAppointment, editedAppointment) { }
+        public AppointmentResizeEventArgs(Appointment editedAppointment) : base(editedAppointment) { }
     }
 
     public delegate void AppointmentResizeEventHandler(object sender, AppointmentResizeEventArgs e);
@@ -370,7 +365,7 @@ namespace DevExpress.XtraScheduler
             return result;
         }
 
-        bool IsDayBased { get { return activeViewType != SchedulerViewType.Month && activeViewType != SchedulerViewType.Week && activeViewType != SchedulerViewType.Timeline; } }
+        bool IsDayBased { get { return activeViewType != SchedulerViewType.Month && activeViewType != SchedulerViewType.Week; } }
         DayView ActiveDayView { get { return ActiveView as DayView ?? views.DayView; } }
 
         /// <summary>The time rows of a day-based view: their count and height.</summary>
@@ -599,9 +594,9 @@ namespace DevExpress.XtraScheduler
             dragged = edited = null;
             Cursor = Cursors.Default;
             if (source == null || result == null || !allowed || (result.Start == source.Start && result.End == source.End)) return;
-            AppointmentDragEventArgs args = resizing ? new AppointmentResizeEventArgs(source, result) : new AppointmentDragEventArgs(source, result);
+            AppointmentDragEventArgs args = resizing ? new AppointmentResizeEventArgs(result) : new AppointmentDragEventArgs(result);
             if (resizing) AppointmentResized?.Invoke(this, (AppointmentResizeEventArgs)args); else AppointmentDrop?.Invoke(this, args);
-            if (!args.Allow || args.Handled) { Invalidate(); return; }
+            if (!args.Allow) { Invalidate(); return; }
             var target = source.Type == AppointmentType.Occurrence ? source.RecurrencePattern.CreateException(AppointmentType.ChangedOccurrence, source.RecurrenceIndex) : source;
             target.Start = result.Start;
             target.End = result.End;
@@ -620,17 +615,17 @@ namespace DevExpress.XtraScheduler
             var menu = new SchedulerPopupMenu(appointment != null ? SchedulerMenuItemId.AppointmentMenu : inRuler ? SchedulerMenuItemId.ObjectMenu : SchedulerMenuItemId.DefaultMenu);
             if (appointment != null)
             {
-                menu.Items.Add(new DXMenuItem("Open", (s, a) => ShowEditForm(appointment)) { Tag = SchedulerMenuItemId.OpenAppointment });
-                menu.Items.Add(new DXMenuItem("Delete", (s, a) => appointment.Delete()) { Tag = SchedulerMenuItemId.DeleteAppointment });
+                menu.Items.Add(new DXMenuItem("Open", (s, a) => ShowEditForm(appointment)));
+                menu.Items.Add(new DXMenuItem("Delete", (s, a) => appointment.Delete()));
             }
             else if (!inRuler)
             {
-                menu.Items.Add(new DXMenuItem("New Appointment", (s, a) => ShowEditForm(null)) { Tag = SchedulerMenuItemId.NewAppointment });
-                var switchView = new DXSubMenuItem("Change View To") { Tag = SchedulerMenuItemId.SwitchViewMenu };
+                menu.Items.Add(new DXMenuItem("New Appointment", (s, a) => ShowEditForm(null)));
+                var switchView = new DXSubMenuItem("Change View To");
                 foreach (var type in new[] { SchedulerViewType.Day, SchedulerViewType.WorkWeek, SchedulerViewType.Week, SchedulerViewType.Month })
                 {
                     var viewType = type;
-                    switchView.Items.Add(new DXMenuCheckItem(viewType.ToString(), activeViewType == viewType) { Tag = viewType });
+                    switchView.Items.Add(new DXMenuCheckItem(viewType.ToString(), activeViewType == viewType));
                     switchView.Items[switchView.Items.Count - 1].Click += (s, a) => ActiveViewType = viewType;
                 }
                 menu.Items.Add(switchView);

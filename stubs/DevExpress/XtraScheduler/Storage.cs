@@ -9,8 +9,8 @@ using System.Linq;
 
 namespace DevExpress.XtraScheduler
 {
-    public enum FieldValueType { Object, String, Integer, Decimal, DateTime, Boolean }
-    public enum ColorSavingType { OleColor, Color, ArgbColor }
+    public enum FieldValueType { Object, String }
+    public enum ColorSavingType { OleColor, Color }
 
     public class AppointmentCustomFieldMapping
     {

@@ -91,7 +91,12 @@ namespace DevExpress.XtraSpellChecker.Parser
     {
         public string Text { get; set; } = string.Empty;
 
-        public bool CanDoNextStep(Position position) { return ((IntPosition)position).ActualIntPosition < Text.Length; }
+        /// <summary>Whether another word follows the position.</summary>
+        public bool CanDoNextStep(Position position)
+        {
+            for (int i = ((IntPosition)position).ActualIntPosition; i < Text.Length; i++) if (IsWordChar(Text[i])) return true;
+            return false;
+        }
 
         /// <summary>The place just after the next word that starts at or after the position.</summary>
         public Position GetNextPosition(Position position)

@@ -43,8 +43,6 @@ namespace DevExpress.XtraPrinting.Control
         {
             if (command == PrintingSystemCommand.ZoomToPageWidth && ClientSize.Width > 2 * Gap)
                 zoom = (ClientSize.Width - 2 * Gap) / (float)PageWidth;
-            else if (command == PrintingSystemCommand.ZoomIn) zoom *= 1.25f;
-            else if (command == PrintingSystemCommand.ZoomOut) zoom /= 1.25f;
             OnDocumentChanged(this, EventArgs.Empty);
         }
 

@@ -37,7 +37,6 @@ namespace DevExpress.XtraReports.UI
         internal BandCollection(XRControl owner) { this.owner = owner; }
 
         public int Count { get { return items.Count; } }
-        public Band this[int index] { get { return items[index]; } }
         /// <summary>The first band of this kind, or null.</summary>
         public Band this[BandKind kind] { get { return items.FirstOrDefault(b => b.BandKind == kind); } }
 
@@ -48,14 +47,12 @@ namespace DevExpress.XtraReports.UI
             items.Add(band);
         }
         public void AddRange(Band[] bands) { foreach (var band in bands) Add(band); }
-        public void Remove(Band band) { if (items.Remove(band)) band.Parent = null; }
         public IEnumerator<Band> GetEnumerator() { return items.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
     public class GroupField
     {
-        public GroupField() : this(string.Empty) { }
         public GroupField(string fieldName) : this(fieldName, XRColumnSortOrder.Ascending) { }
         public GroupField(string fieldName, XRColumnSortOrder sortOrder) { FieldName = fieldName; SortOrder = sortOrder; }
 
@@ -63,10 +60,7 @@ namespace DevExpress.XtraReports.UI
         public XRColumnSortOrder SortOrder { get; set; }
     }
 
-    public class GroupFieldCollection : List<GroupField>
-    {
-        public void AddRange(GroupField[] fields) { base.AddRange(fields); }
-    }
+    public class GroupFieldCollection : List<GroupField> { }
 
     /// <summary>A report or detail report band: bands printed once for each row of its data.</summary>
     public abstract class XtraReportBase : Band

@@ -11,13 +11,10 @@ namespace DevExpress.XtraReports.UI
 {
     public enum SummaryRunning { None, Group, Page, Report }
 
-    public enum SummaryFunc { Sum, Avg, Count, Min, Max }
-
-    /// <summary>Makes a label print an aggregate of its bound values over a group or the report.</summary>
+    /// <summary>Makes a label print the sum of its bound values over a group or the report.</summary>
     public class XRSummary
     {
         public SummaryRunning Running { get; set; }
-        public SummaryFunc Func { get; set; }
         public bool IgnoreNullValues { get; set; }
         public string FormatString { get; set; }
     }
@@ -130,8 +127,5 @@ namespace DevExpress.XtraReports.UI
         public FieldType FieldType { get; set; }
     }
 
-    public class CalculatedFieldCollection : List<CalculatedField>
-    {
-        public void AddRange(CalculatedField[] fields) { base.AddRange(fields); }
-    }
+    public class CalculatedFieldCollection : List<CalculatedField> { }
 }

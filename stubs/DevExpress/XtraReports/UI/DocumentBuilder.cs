@@ -29,6 +29,8 @@ namespace DevExpress.XtraReports.UI
 
         readonly List<Scope> scopes = new List<Scope>();
         readonly List<string> body = new List<string>();
+        // The rows of the reports and detail reports being printed, innermost last (what report summaries add up).
+        readonly Stack<IList<object>> reportRows = new Stack<IList<object>>();
 
         public static List<Page> Build(XtraReport report)
         {
@@ -51,15 +53,21 @@ namespace DevExpress.XtraReports.UI
             return builder.body.Where(line => line != PageBreakMark);
         }
 
-        void PrintReport(XtraReport report, IList<object> rows)
+        void PrintReport(XtraReport report, IList<object> rows) { PrintRows(report, rows); }
+
+        /// <summary>Prints the bands of a report or detail report band: its header, the bands for each row, its footer.</summary>
+        void PrintRows(XtraReportBase owner, IList<object> rows)
         {
-            Print(report.Bands[BandKind.ReportHeader]);
-            PrintRows(report, rows);
-            Print(report.Bands[BandKind.ReportFooter]);
+            if (rows.Count == 0 && !owner.ReportPrintOptions.PrintOnEmptyDataSource) return;
+            reportRows.Push(rows);
+            string ownerMember = scopes[scopes.Count - 1].Member;
+            PrintInScope(owner.Bands[BandKind.ReportHeader], ownerMember, rows.FirstOrDefault(), rows);
+            PrintEachRow(owner, rows);
+            PrintInScope(owner.Bands[BandKind.ReportFooter], ownerMember, rows.LastOrDefault(), rows);
+            reportRows.Pop();
         }
 
-        /// <summary>Prints the bands of a report or detail report band for each of its rows.</summary>
-        void PrintRows(XtraReportBase owner, IList<object> rows)
+        void PrintEachRow(XtraReportBase owner, IList<object> rows)
         {
             var headers = owner.Bands.OfType<GroupHeaderBand>().OrderByDescending(h => h.Level).ToList();
             var footers = owner.Bands.OfType<GroupFooterBand>().ToList();
@@ -70,7 +78,6 @@ namespace DevExpress.XtraReports.UI
 
             var sortFields = headers.SelectMany(h => h.GroupFields).Concat(detail == null ? Enumerable.Empty<GroupField>() : detail.SortFields).ToList();
             rows = Sort(rows, sortFields, member);
-            if (rows.Count == 0 && !owner.ReportPrintOptions.PrintOnEmptyDataSource) return;
 
             var starts = new int[headers.Count];
             for (int i = 0; i < rows.Count; i++)
@@ -191,14 +198,13 @@ namespace DevExpress.XtraReports.UI
                 case XtraPrinting.PageInfo.Number: return Format(PageMark, pageInfo.Format);
                 case XtraPrinting.PageInfo.NumberOfTotal:
                     return string.Format(string.IsNullOrEmpty(pageInfo.Format) ? "{0} / {1}" : pageInfo.Format, PageMark, PageCountMark);
-                case XtraPrinting.PageInfo.UserName: return Environment.UserName;
                 default: return pageInfo.Text;
             }
         }
 
         object Summarize(XRSummary summary, XRBinding binding)
         {
-            var rows = summary.Running == SummaryRunning.Report ? scopes[0].Rows : scopes[scopes.Count - 1].Rows;
+            var rows = summary.Running == SummaryRunning.Report ? reportRows.Peek() : scopes[scopes.Count - 1].Rows;
             var values = new List<object>();
             foreach (var row in rows)
             {
@@ -207,15 +213,7 @@ namespace DevExpress.XtraReports.UI
                 if (Resolve(binding.DataMember, scopes.Count - 1, out value) && value != null && value != DBNull.Value) values.Add(value);
                 scopes.RemoveAt(scopes.Count - 1);
             }
-            if (summary.Func == SummaryFunc.Count) return values.Count;
-            var numbers = values.Select(v => { decimal d; return decimal.TryParse(Convert.ToString(v, CultureInfo.InvariantCulture), NumberStyles.Any, CultureInfo.InvariantCulture, out d) ? d : 0m; }).ToList();
-            switch (summary.Func)
-            {
-                case SummaryFunc.Avg: return numbers.Count == 0 ? 0m : numbers.Average();
-                case SummaryFunc.Min: return numbers.Count == 0 ? 0m : numbers.Min();
-                case SummaryFunc.Max: return numbers.Count == 0 ? 0m : numbers.Max();
-                default: return numbers.Sum();
-            }
+            return values.Sum(v => { decimal d; return decimal.TryParse(Convert.ToString(v, CultureInfo.InvariantCulture), NumberStyles.Any, CultureInfo.InvariantCulture, out d) ? d : 0m; });
         }
 
         /// <summary>Finds a data member: relative to the innermost band whose data member it starts with, else from the report's row.</summary>

@@ -30,7 +30,6 @@ namespace DevExpress.XtraReports.UI
         public string Name { get; set; }
         public virtual string Text { get { return text; } set { text = value ?? string.Empty; } }
         public bool Visible { get; set; } = true;
-        public object Tag { get; set; }
         public XRControl Parent { get; internal set; }
 
         public Color BackColor { get; set; }
@@ -67,17 +66,6 @@ namespace DevExpress.XtraReports.UI
         public XRControlScripts Scripts { get { return scripts; } }
         public FormattingRuleCollection FormattingRules { get { return formattingRules; } }
 
-        /// <summary>The report this control is placed in (through its bands), or null.</summary>
-        public XtraReport RootReport
-        {
-            get
-            {
-                for (XRControl control = this; control != null; control = control.Parent)
-                    if (control is XtraReport && control.Parent == null) return (XtraReport)control;
-                return null;
-            }
-        }
-
         public void BeginInit() { }
         public void EndInit() { }
     }
@@ -91,7 +79,6 @@ namespace DevExpress.XtraReports.UI
 
         public int Count { get { return items.Count; } }
         public XRControl this[int index] { get { return items[index]; } }
-        public XRControl this[string name] { get { return items.Find(c => c.Name == name); } }
 
         public void Add(XRControl control)
         {
@@ -103,7 +90,6 @@ namespace DevExpress.XtraReports.UI
         public void Insert(int index, XRControl control) { Add(control); items.Remove(control); items.Insert(index, control); }
         public int IndexOf(XRControl control) { return items.IndexOf(control); }
         public void Remove(XRControl control) { if (items.Remove(control)) control.Parent = null; }
-        public bool Contains(XRControl control) { return items.Contains(control); }
         public IEnumerator<XRControl> GetEnumerator() { return items.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
@@ -165,6 +151,8 @@ namespace DevExpress.XtraReports.UI
         public PaddingInfo Padding { get; set; }
     }
 
+    public class XRControlStyleSheet : List<XRControlStyle> { }
+
     /// <summary>A rule that changes the formatting of the controls it is given to where its condition holds (kept).</summary>
     public class FormattingRule : Component
     {
@@ -180,4 +168,6 @@ namespace DevExpress.XtraReports.UI
     }
 
     public class FormattingRuleCollection : List<FormattingRule> { }
+
+    public class FormattingRuleSheet : List<FormattingRule> { }
 }

@@ -34,7 +34,14 @@ namespace DevExpress.XtraReports.UI
         public PaperKind PaperKind { get; set; } = PaperKind.Letter;
         public Margins Margins { get; set; } = new Margins(100, 100, 100, 100);
         public bool Landscape { get; set; }
+        /// <summary>The page size in hundredths of an inch.</summary>
+        public int PageWidth { get; set; } = 850;
+        public int PageHeight { get; set; } = 1100;
         public string Version { get; set; }
+        /// <summary>The report's script code (kept; no script is run).</summary>
+        public string ScriptsSource { get; set; }
+        public XRControlStyleSheet StyleSheet { get; } = new XRControlStyleSheet();
+        public FormattingRuleSheet FormattingRuleSheet { get; } = new FormattingRuleSheet();
         public CalculatedFieldCollection CalculatedFields { get { return calculatedFields; } }
         public ExportOptions ExportOptions { get; } = new ExportOptions();
         public PrintingSystemBase PrintingSystem { get { return printingSystem; } }
@@ -65,12 +72,6 @@ namespace DevExpress.XtraReports.UI
         {
             EnsureDocument();
             using (var form = PreviewForm()) form.ShowDialog();
-        }
-
-        public void ShowPreview()
-        {
-            EnsureDocument();
-            PreviewForm().Show();
         }
 
         Form PreviewForm()

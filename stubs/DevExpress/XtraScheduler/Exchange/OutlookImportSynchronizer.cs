@@ -1,6 +1,6 @@
 // Stand-in for DevExpress (DevExpress.XtraScheduler.Exchange): importing appointments from an Outlook
 // calendar. Outlook is a host that is not here: Synchronize raises OnException with the error a machine
-// without Outlook gives (class not registered), and throws it where no handler marks it handled.
+// without Outlook gives (class not registered), and throws it.
 using System;
 using System.Runtime.InteropServices;
 
@@ -13,7 +13,6 @@ namespace DevExpress.XtraScheduler.Exchange
         public AppointmentSynchronizingEventArgs(Appointment appointment, SynchronizeOperation operation) { Appointment = appointment; Operation = operation; }
         public Appointment Appointment { get; private set; }
         public SynchronizeOperation Operation { get; set; }
-        public bool Cancel { get; set; }
     }
 
     public class AppointmentSynchronizedEventArgs : EventArgs
@@ -26,7 +25,6 @@ namespace DevExpress.XtraScheduler.Exchange
     {
         public ExchangeExceptionEventArgs(Exception originalException) { OriginalException = originalException; }
         public Exception OriginalException { get; private set; }
-        public bool Handled { get; set; }
     }
 
     public delegate void AppointmentSynchronizingEventHandler(object sender, AppointmentSynchronizingEventArgs e);
@@ -35,9 +33,10 @@ namespace DevExpress.XtraScheduler.Exchange
 
     public class OutlookImportSynchronizer
     {
-        public OutlookImportSynchronizer(SchedulerStorage storage) { Storage = storage; }
+        readonly SchedulerStorage storage;
 
-        public SchedulerStorage Storage { get; private set; }
+        public OutlookImportSynchronizer(SchedulerStorage storage) { this.storage = storage; }
+
         public string CalendarFolderName { get; set; }
         /// <summary>The custom field that holds each imported appointment's Outlook entry id.</summary>
         public string ForeignIdFieldName { get; set; }
@@ -49,9 +48,8 @@ namespace DevExpress.XtraScheduler.Exchange
         public void Synchronize()
         {
             var error = new COMException("Outlook is not available on this machine (class not registered).", unchecked((int)0x80040154));
-            var args = new ExchangeExceptionEventArgs(error);
-            OnException?.Invoke(this, args);
-            if (!args.Handled) throw error;
+            OnException?.Invoke(this, new ExchangeExceptionEventArgs(error));
+            throw error;
         }
     }
 }
