@@ -396,6 +396,22 @@ namespace Aspose.Cells
 
         public Cell this[int row, int column] { get { return new Cell(worksheet.Workbook, worksheet.Sheet, row, column); } }
 
+        /// <summary>The index-th of the cells that hold something, row by row (the cells that Count counts).</summary>
+        public Cell this[int index]
+        {
+            get
+            {
+                foreach (IRow row in worksheet.Sheet)
+                {
+                    foreach (ICell cell in row)
+                    {
+                        if (index-- == 0) return this[row.RowNum, cell.ColumnIndex];
+                    }
+                }
+                throw new ArgumentOutOfRangeException("index");
+            }
+        }
+
         public Cell this[string cellName]
         {
             get
