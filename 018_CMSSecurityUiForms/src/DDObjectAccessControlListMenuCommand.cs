@@ -49,7 +49,7 @@ namespace CMS.Security.Ui.Forms {
         // The object returned by the session, not the one passed in, is sent with the
         // notification, so listeners receive the updated instance.
         IDDInfoDescriptor wrappedObj = EntityUtil.Instance.Session.UpdateAccessControlList(oid, accessControlList);
-        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(oid.ModelId, Business.Notification.NotificationType.Update, wrappedObj));
+        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(oid.ModelId, Business.Notification.NotificationType.UPDATE, wrappedObj));
 
       } catch (Exception ex) {
 

@@ -30,7 +30,7 @@ namespace CMS.Security.Ui.Forms {
         IDocumentInfo wrappedObj = DocumentMgmtSessionProxy.Instance.UpdateAccessControlList(oid, accessControlList);
         // Documents are announced with NotificationClass.NA rather than a model id, unlike
         // data-driven objects.
-        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.NA, Business.Notification.NotificationType.Update, wrappedObj));
+        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.NA, Business.Notification.NotificationType.UPDATE, wrappedObj));
       } catch (Exception ex) {
         CMSLogger.Logger.Error(ex);
         MessageBox.Show("An unexpected error occurred.", DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -38,7 +38,7 @@ namespace CMS.User.Ui
             _view.RoleToFeatureView.RoleToFeatureUpdated += OnRoleToFeatureUpdated;
             // The returned cookie is the handle for Unregister; -1 means not registered, and both
             // Shutdown and the finalizer test for it.
-            _roleCookie = NotificationMgmtSessionSingleton.Session.Register(this, NotificationClass.Role.ToString(), NotificationType.All);
+            _roleCookie = NotificationMgmtSessionSingleton.Session.Register(this, NotificationClass.Role.ToString(), NotificationType.ALL);
         }
 
         /// <summary>
@@ -130,7 +130,7 @@ namespace CMS.User.Ui
                 else
                 {
                     // notify that the feature mapping of this role has been changed
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.RoleToFeature.ToString(), NotificationType.Updated, updatedRole));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.RoleToFeature.ToString(), NotificationType.UPDATE, updatedRole));
 
                     // Mark it clean
                     _roleToFeatureCache.SetDirty(roleToFeature.RoleId, roleToFeature.FeatureId, false);
@@ -145,7 +145,7 @@ namespace CMS.User.Ui
                 UserMgmtSessionSingleton.Session.UpdateUser(userInfo);
 
                 // Alert that a user has been updated
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.User.ToString(), NotificationType.Updated, userInfo));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.User.ToString(), NotificationType.UPDATE, userInfo));
 
                 // Mark it clean
                 _userCache.SetDirty(userInfo.ID, false);
@@ -297,13 +297,13 @@ namespace CMS.User.Ui
             {
                 switch (e.EventType)
                 {
-                    case NotificationType.New:
+                    case NotificationType.CREATE:
                         _view.UserToRoleView.AddRole(userRoleInfo);
                         break;
-                    case NotificationType.Updated:
+                    case NotificationType.UPDATE:
                         _view.UserToRoleView.UpdateRole(userRoleInfo);
                         break;
-                    case NotificationType.Deleted:
+                    case NotificationType.DELETE:
                         _view.UserToRoleView.RemoveRole(userRoleInfo);
                         break;
                 }

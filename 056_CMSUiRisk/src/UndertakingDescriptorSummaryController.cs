@@ -43,7 +43,7 @@ namespace CMS.Ui.Risk
                 {
                     return false;
                 }
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(sOid.ModelId, NotificationType.Update, undertaking));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(sOid.ModelId, NotificationType.UPDATE, undertaking));
                 // A missing or non-integer case id skips the case notification; the commitment
                 // update still counts as success.
                 IDataDrivenAttribute infoIdAttr = EntityUtil.GetAttribute("le.undertaking.infoid", undertaking);
@@ -53,7 +53,7 @@ namespace CMS.Ui.Risk
                     // An unknown case id yields no case notification.
                     if (oid != null)
                     {
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case, NotificationType.Update, oid));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case, NotificationType.UPDATE, oid));
                     }
                 }
 

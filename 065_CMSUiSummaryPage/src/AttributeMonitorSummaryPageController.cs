@@ -40,7 +40,7 @@ namespace CMS.Ui.SummaryPage
         private void RegisterForEvents()
         {
             // The cookie returned here is what Shutdown passes to Unregister.
-            _cookie = BusinessAdapter.Instance.Notification.Register(this, "attributemonitor", NotificationType.Any);
+            _cookie = BusinessAdapter.Instance.Notification.Register(this, "attributemonitor", NotificationType.ALL);
         }
 
         public void Shutdown()

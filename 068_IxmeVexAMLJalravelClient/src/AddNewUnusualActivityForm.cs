@@ -36,7 +36,7 @@ namespace IxmeVex.AML.Jalravel.Client
             EntityUtil.Instance.Session.Create(ref dataDrivenInfo);
 
             // Broadcast after the save, so listeners receive the created record.
-            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs("Unusual Activity", NotificationType.Creation, dataDrivenInfo));
+            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs("Unusual Activity", NotificationType.CREATE, dataDrivenInfo));
             Close();
         }
     }

@@ -94,12 +94,12 @@ namespace IxmeVex.AML.Jalravel.Client
             
             switch (e.EventType)
             {
-                case NotificationType.Create:
+                case NotificationType.CREATE:
                     if (!this.DataDrivenInfos.Contains(entity))
                         this.AddDataDrivenInfos(new List<IDataDrivenInfo>() { entity });
                     break;
                
-                case NotificationType.Update:
+                case NotificationType.UPDATE:
                     if (this.DataDrivenInfos.Contains(entity))
                         this.UpdateDataDrivenInfos(new List<IDataDrivenInfo>() { entity });
                     break;

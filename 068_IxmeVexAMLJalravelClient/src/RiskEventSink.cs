@@ -35,7 +35,7 @@ namespace IxmeVex.AML.Jalravel.Client
             IDataDrivenModel modeli = DDMdlCache.Instance.GetModel(modelName);
             // The returned cookie is kept so Stop can unregister exactly the registrations this
             // sink made.
-            cookies.Add(NotificationMgmtSessionSingleton.Session.Register(this, modeli.ModelName, NotificationType.All));
+            cookies.Add(NotificationMgmtSessionSingleton.Session.Register(this, modeli.ModelName, NotificationType.ALL));
         }
 
         /// <summary>
@@ -75,11 +75,11 @@ namespace IxmeVex.AML.Jalravel.Client
 
                     switch (e.EventType)
                     {
-                        case NotificationType.Creation:
+                        case NotificationType.CREATE:
                             break;
-                        case NotificationType.Update:
+                        case NotificationType.UPDATE:
                             break;
-                        case NotificationType.Delete:
+                        case NotificationType.DELETE:
                             break;
                     }
                 }

@@ -112,7 +112,7 @@ namespace CMS.Ui
                     if (user.ID == Authentication.Instance.LoggedOnUser.ID)
                     {
                         EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.MyProjects
-                            , NotificationType.Updated, userCaseRelations));
+                            , NotificationType.UPDATE, userCaseRelations));
                     }
                 }
 

@@ -117,7 +117,7 @@ namespace CMS.Ui
                 switch (e.EventType)
                 {
 
-                    case NotificationType.Add:
+                    case NotificationType.CREATE:
                         ICaseInfoDescriptor newCase = e.EventObject as ICaseInfoDescriptor;
                         if (newCase == null)
                         {
@@ -137,10 +137,10 @@ namespace CMS.Ui
                         }
                         innerTreeView.Invoke(new ThreadSafeMethod(ThreadSafeAddCase), new object[] { args });
                         break;
-                    case NotificationType.Delete:
+                    case NotificationType.DELETE:
                         innerTreeView.Invoke(new ThreadSafeMethod(ThreadSafeDeleteCase), new object[] { args });
                         break;
-                    case NotificationType.Changed:
+                    case NotificationType.UPDATE:
                         innerTreeView.Invoke(new ThreadSafeMethod(ThreadSafeUpdateCase), new object[] { args });
                         break;
                 }
@@ -197,13 +197,13 @@ namespace CMS.Ui
                 object[] args = { e.EventObject };
                 switch (e.EventType)
                 {
-                    case NotificationType.Add:
+                    case NotificationType.CREATE:
                         // ignore these now, we don't know if there are cases yet
                         break;
-                    case NotificationType.Delete:
+                    case NotificationType.DELETE:
                         innerTreeView.Invoke(new ThreadSafeMethod(ThreadSafeDeleteClient), new object[] { args });
                         break;
-                    case NotificationType.Changed:
+                    case NotificationType.UPDATE:
                         innerTreeView.Invoke(new ThreadSafeMethod(ThreadSafeUpdateClient), new object[] { args });
                         break;
                 }
@@ -228,10 +228,10 @@ namespace CMS.Ui
                 object[] args = { e.EventObject };
                 switch (e.EventType)
                 {
-                    case NotificationType.Add:
+                    case NotificationType.CREATE:
                         innerTreeView.Invoke(new ThreadSafeMethod(ThreadSafeAddMyClient), new object[] { args });
                         break;
-                    case NotificationType.Delete:
+                    case NotificationType.DELETE:
                         innerTreeView.Invoke(new ThreadSafeMethod(ThreadSafeDeleteMyClient), new object[] { args });
                         break;
                 }

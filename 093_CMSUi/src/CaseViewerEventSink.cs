@@ -88,7 +88,7 @@ namespace CMS.Ui
                 switch (e.EventType)
                 {
 
-                    case NotificationType.Add:
+                    case NotificationType.CREATE:
                         // A view that is not showing all matters gets no new nodes from Add
                         // notifications.
                         if (allCasesView)
@@ -98,10 +98,10 @@ namespace CMS.Ui
                             innerTreeView.Invoke(new ThreadSafeMethod(ThreadSafeAddCase), new object[] { args });
                         }
                         break;
-                    case NotificationType.Delete:
+                    case NotificationType.DELETE:
                         innerTreeView.Invoke(new ThreadSafeMethod(ThreadSafeDeleteCase), new object[] { args });
                         break;
-                    case NotificationType.Changed:
+                    case NotificationType.UPDATE:
                         innerTreeView.Invoke(new ThreadSafeMethod(ThreadSafeUpdateCase), new object[] { args });
                         break;
                 }
@@ -138,10 +138,10 @@ namespace CMS.Ui
                 switch (e.EventType)
                 {
 
-                    case NotificationType.Add:
+                    case NotificationType.CREATE:
                         innerTreeView.Invoke(new ThreadSafeMethod(ThreadSafeAddMyCase), new object[] { args });
                         break;
-                    case NotificationType.Delete:
+                    case NotificationType.DELETE:
                         innerTreeView.Invoke(new ThreadSafeMethod(ThreadSafeDeleteMyCase), new object[] { args });
                         break;
                 }

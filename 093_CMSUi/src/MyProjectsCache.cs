@@ -81,8 +81,8 @@ namespace CMS.Ui
 
         void Register()
         {
-            _cookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.UserCaseRelation.ToString(), NotificationType.Any);
-            _caseCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.Case.ToString(), NotificationType.Removed);
+            _cookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.UserCaseRelation.ToString(), NotificationType.ALL);
+            _caseCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.Case.ToString(), NotificationType.DELETE);
         }
 
         /// <summary>
@@ -134,7 +134,7 @@ namespace CMS.Ui
             try
             {
                 // If a case is deleted it can no longer be in my cases (A removed case can no longer have a relationship)
-                if (e.EventClass.IsEqual(NotificationClass.Case) && e.EventType==NotificationType.Removed)
+                if (e.EventClass.IsEqual(NotificationClass.Case) && e.EventType==NotificationType.DELETE)
                 {
                     OnDeleteCaseEvent(e);
                     return;
@@ -159,13 +159,13 @@ namespace CMS.Ui
 
                 switch (e.EventType)
                 {
-                    case NotificationType.Created:
+                    case NotificationType.CREATE:
                         if (!_myProjectsCache.Contains(ucr.Case.ID))
                         {
                             _myProjectsCache.Add(ucr.Case.ID);
                         }
                         break;
-                    case NotificationType.Removed:
+                    case NotificationType.DELETE:
                         if (_myProjectsCache.Contains(ucr.Case.ID))
                         {
                             _myProjectsCache.Remove(ucr.Case.ID);

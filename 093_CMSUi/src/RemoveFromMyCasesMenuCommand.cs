@@ -95,7 +95,7 @@ namespace CMS.Ui
                     BusinessAdapter.Instance.UserCase.Delete(relInfo, Authentication.Instance.LoggedOnUser);
                     // Raises the removal locally so that listeners such as MyProjectsCache update
                     // without waiting for a server notification.
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UserCaseRelation, NotificationType.Removed, relInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UserCaseRelation, NotificationType.DELETE, relInfo));
                 }
             }
             catch (Exception ex)

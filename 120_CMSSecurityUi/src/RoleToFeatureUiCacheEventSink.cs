@@ -39,11 +39,11 @@ namespace CMS.Security.Ui
 		{
 			if (_cookie == -1)
 			{
-				_cookie = _notifySession.Register(this, NotificationClass.RoleToFeature.ToString(), NotificationType.ANY);
+				_cookie = _notifySession.Register(this, NotificationClass.RoleToFeature.ToString(), NotificationType.ALL);
 			}
 			if (_userCookie == -1)
 			{
-				_userCookie = _notifySession.Register(this, EnumUtil.GetDescription(NotificationClass.User), NotificationType.ANY);
+				_userCookie = _notifySession.Register(this, EnumUtil.GetDescription(NotificationClass.User), NotificationType.ALL);
 			}
 		}
 
@@ -89,11 +89,11 @@ namespace CMS.Security.Ui
 					// untouched.
 					switch (e.EventType)
 					{
-						case NotificationType.INSERT:
+						case NotificationType.CREATE:
 						case NotificationType.UPDATE:
 							_roleToFeatureCache.UpdateOrAdd(roleToFeature);
 							break;
-						case NotificationType.REMOVE:
+						case NotificationType.DELETE:
 							_roleToFeatureCache.Remove(roleToFeature);
 							break;
 					}

@@ -192,7 +192,7 @@ namespace CMS.Ui.Doc
                 if (Business.Doc.DocumentMgmtSessionSingleton.MasterSession.Update(ref docInfo))
                 {
                     Business.Doc.DocumentMgmtSessionSingleton.MasterSession.Log(docInfo, "Properties Changed");
-                    Notification.EventSinkResponse.Instance.Respond(new Notification.LocalObjectEventArgs(docInfo.Model.ID, Business.Notification.NotificationType.MODIFIED, docInfo));
+                    Notification.EventSinkResponse.Instance.Respond(new Notification.LocalObjectEventArgs(docInfo.Model.ID, Business.Notification.NotificationType.UPDATE, docInfo));
                 }
                 docInfos[i] = docInfo;
             }

@@ -359,13 +359,13 @@ namespace CMSDashboardUiLibrary
 
                 switch (e.EventType)
                 {
-                    case CMS.Business.Notification.NotificationType.Create:
+                    case CMS.Business.Notification.NotificationType.CREATE:
                         control.Invoke(new System.Action<IDiaryAppointment>(this.control.AddAppointment), appointment);
                         break;
-                    case CMS.Business.Notification.NotificationType.Update:
+                    case CMS.Business.Notification.NotificationType.UPDATE:
                         control.Invoke(new System.Action<IDiaryAppointment>(this.control.UpdateAppointment), appointment);
                         break;
-                    case CMS.Business.Notification.NotificationType.Delete:
+                    case CMS.Business.Notification.NotificationType.DELETE:
                         control.Invoke(new System.Action<IDiaryAppointment>(this.control.DeleteAppointment), appointment);
                         break;
                 }
@@ -707,7 +707,7 @@ namespace CMSDashboardUiLibrary
             callLogInfo.Status = CallLogStatus.Actioned;
 
             BusinessAdapter.Instance.CallLog.UpdateCallLog(callLogInfo, Authentication.Instance.LoggedOnUser);
-            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.CallLog, CMS.Business.Notification.NotificationType.Update, callLogInfo));
+            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.CallLog, CMS.Business.Notification.NotificationType.UPDATE, callLogInfo));
 
             //
             // Remove row
@@ -762,13 +762,13 @@ namespace CMSDashboardUiLibrary
 
                 switch (e.EventType)
                 {
-                    case CMS.Business.Notification.NotificationType.Create:
+                    case CMS.Business.Notification.NotificationType.CREATE:
                         control.Invoke(new System.Action<CallLogInfo>(this.control.AddCallLog), callInfo);
                         break;
-                    case CMS.Business.Notification.NotificationType.Update:
+                    case CMS.Business.Notification.NotificationType.UPDATE:
                         control.Invoke(new System.Action<CallLogInfo>(this.control.UpdateCallLog), callInfo);
                         break;
-                    case CMS.Business.Notification.NotificationType.Delete:
+                    case CMS.Business.Notification.NotificationType.DELETE:
                         control.Invoke(new System.Action<CallLogInfo>(this.control.DeleteCallLog), callInfo);
                         break;
                 }

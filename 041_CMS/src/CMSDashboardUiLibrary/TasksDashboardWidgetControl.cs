@@ -367,7 +367,7 @@ namespace CMSDashboardUiLibrary
 
           // This notice reaches the sink as Completed, which the sink ignores, so this row is not
           // removed by it.
-          EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Reminder, NotificationType.Updated, reminderInfo));
+          EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Reminder, NotificationType.UPDATE, reminderInfo));
         }
       }
     }
@@ -439,18 +439,18 @@ namespace CMSDashboardUiLibrary
 
         switch (e.EventType)
         {
-          case NotificationType.Added:
+          case NotificationType.CREATE:
             {
               // Invoke blocks this thread until the UI thread has applied the change.
               control.Invoke(new Action<ReminderInfo>(control.AddTask), reminder);
               break;
             }
-          case NotificationType.Updated:
+          case NotificationType.UPDATE:
             {
               control.Invoke(new Action<ReminderInfo>(control.UpdateTask), reminder);
               break;
             }
-          case NotificationType.Deleted:
+          case NotificationType.DELETE:
             {
               control.Invoke(new Action<ReminderInfo>(control.DeleteTask), reminder);
               break;

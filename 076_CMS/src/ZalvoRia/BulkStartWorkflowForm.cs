@@ -651,7 +651,7 @@ namespace ZalvoRia
             // The tracking record names the Bulk Start Workflow tool as the source of the action.
             SaveTrackingRecord(startWorkflowResult, "Workflow initiated from the Bulk Start Workflow tool by " + userInfo.FriendlyName + ".");
             EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-                NotificationClass.WORKFLOW_INSTANCE, NotificationType.CREATED, startWorkflowResult));
+                NotificationClass.WORKFLOW_INSTANCE, NotificationType.CREATE, startWorkflowResult));
         }
 
         /// <summary>

@@ -161,7 +161,7 @@ namespace CMS.Ui.Archive
 
                 // Only Added notifications update the view. Other event types for history objects
                 // do nothing.
-                if (e.EventType == NotificationType.Added)
+                if (e.EventType == NotificationType.CREATE)
                 {
                     viewer.Invoke(new Action<IDocumentAuditInfo>(this.ThreadSafeUpdateDocumentAuditUI), documentHistoryInfo);
                 }
@@ -481,7 +481,7 @@ namespace CMS.Ui.Archive
             this.documentVersionListView.HideSelection = false;
 
             NotificationClass class2 = NotificationClass.DocumentHistory;
-            NotificationType add = NotificationType.Added;
+            NotificationType add = NotificationType.CREATE;
             eventSink = new DocumentHistoryViewEventSink(this, SynchronizationContext.Current);
             documentHistoryEventCookie = BusinessAdapter.Instance.Notification.Register(eventSink, class2.ToString(), add);
             documentVersionListView.KeyDown += new KeyEventHandler(OnKeyDown);

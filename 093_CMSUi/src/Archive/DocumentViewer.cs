@@ -337,13 +337,13 @@ namespace CMS.Ui.Archive
                 IDocumentInfo document = (IDocumentInfo)e.EventObject;
 
                 //if its a created event dont do anything
-                if ( e.EventType == NotificationType.CREATED )
+                if ( e.EventType == NotificationType.CREATE )
                 {
                     return;
                 }
                 
                 //if it is a delete event send to the deleted method
-                if ( e.EventType == NotificationType.DELETED )
+                if ( e.EventType == NotificationType.DELETE )
                 {
                     // Thread Safe way of accessing the owning control of the thread.
                     innerListView.Invoke(new ThreadSafeMethod(ThreadSafeDeleteDocument),new object[]{document});
@@ -351,7 +351,7 @@ namespace CMS.Ui.Archive
                 }
                 
                 //if it is an edited event send to the updated method
-                if ( e.EventType == NotificationType.EDITED )
+                if ( e.EventType == NotificationType.UPDATE )
                 {
                     // Thread Safe way of accessing the owning control of the thread.
                     innerListView.Invoke(new ThreadSafeMethod(ThreadSafeUpdateDocument),new object[]{document});

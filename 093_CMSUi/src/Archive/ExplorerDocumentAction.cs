@@ -484,7 +484,7 @@ namespace CMS.Ui.Archive
 							try
 							{
 								DocumentController.Checkout(ref documentInfo, Authentication.Instance.LoggedOnUser.ID, progress);
-								EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification, NotificationType.Modification, documentInfo));
+								EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification, NotificationType.UPDATE, documentInfo));
 							}
 							catch (NotAuthorizedException)
 							{
@@ -733,7 +733,7 @@ namespace CMS.Ui.Archive
 							continue;
 						}
 						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification,
-							NotificationType.Creation, documentInfo));
+							NotificationType.CREATE, documentInfo));
 						bool showprogress = CMSConfigurationSettings.GetConfigBoolean("cms.document.create.properties.show", false);
 						if (showprogress)
 						{
@@ -885,7 +885,7 @@ namespace CMS.Ui.Archive
 			}
 			
 			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification,
-				NotificationType.Modification, documentInfo));
+				NotificationType.UPDATE, documentInfo));
 
 			// Mail forwarding depends on the same setting that filled the mail list in
 			// DoDocumentKeyDown. With it off, a passed mail is ignored.
@@ -1014,7 +1014,7 @@ namespace CMS.Ui.Archive
 				if (resetDoc != null)
 				{
 					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification,
-						NotificationType.Modification, resetDoc));
+						NotificationType.UPDATE, resetDoc));
 				}
 
 				throw ex;
@@ -1066,7 +1066,7 @@ namespace CMS.Ui.Archive
 			}
 
 			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification,
-				NotificationType.Modification, documentToCheckout));
+				NotificationType.UPDATE, documentToCheckout));
 			// Only documents that were actually checked out are collected. Shortcuts, documents
 			// already owned and refusals are left out.
 			checkedOutDocList.Add(documentToCheckout);
@@ -1772,7 +1772,7 @@ namespace CMS.Ui.Archive
 						fileInfo.MoveTo(newDocumentLocation);
 					}
 					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification,
-								NotificationType.Modification, documentInfo));
+								NotificationType.UPDATE, documentInfo));
 				}
 				catch (ValidationException vx)
 				{
@@ -1905,7 +1905,7 @@ namespace CMS.Ui.Archive
 								}
 							}
 							EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification,
-								NotificationType.Modification, resultantdoc));
+								NotificationType.UPDATE, resultantdoc));
 							documentsToShow.Add(resultantdoc);
 						}
 					}
@@ -2008,7 +2008,7 @@ namespace CMS.Ui.Archive
 						shortcut.InfoID = destinationFSID;
 						shortcut = BusinessAdapter.Instance.Document.CreateShortcut(shortcut, destinationDocument);
 						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification,
-							NotificationType.Creation, shortcut));
+							NotificationType.CREATE, shortcut));
 					}
 					else
 					{
@@ -2067,7 +2067,7 @@ namespace CMS.Ui.Archive
 							// therefore leaves the user owning every pasted document.
 							DocumentController.Checkout(ref currentDoc, Authentication.Instance.LoggedOnUser.ID, progress);
 							EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification,
-									NotificationType.Creation, currentDoc));
+									NotificationType.CREATE, currentDoc));
 							documentsToShow.Add(currentDoc);
 						}
 
@@ -2144,7 +2144,7 @@ namespace CMS.Ui.Archive
 				if (resultantFolder != null)
 				{
 					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Folder,
-						NotificationType.Creation, resultantFolder));
+						NotificationType.CREATE, resultantFolder));
 				}
 				// The folder clipboard is cleared only after a successful copy. On failure the
 				// user can paste again.
@@ -2317,7 +2317,7 @@ namespace CMS.Ui.Archive
 				//Respond with moved folder
 				var resultantFolder = new FolderInfo(folder.ID, folder.Name, destinationInfoFolder.Folder.ID);
 				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Folder,
-					NotificationType.Modification, resultantFolder));
+					NotificationType.UPDATE, resultantFolder));
 				// Cleared after the move so a cut folder cannot be pasted twice.
 				FolderCutAndPasteManager.Instance.Clear();
 				if (progress.IsAborting)
@@ -2525,7 +2525,7 @@ namespace CMS.Ui.Archive
 			}
 			RecentlyUsedManager.Instance.Remove(documentInfo);
 			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification,
-				NotificationType.Deletion, documentInfo));
+				NotificationType.DELETE, documentInfo));
 
 			foreach (IDocumentInfo document in deletedChildDocList)
 			{
@@ -2541,13 +2541,13 @@ namespace CMS.Ui.Archive
 				}
 				RecentlyUsedManager.Instance.Remove(document);
 				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification,
-					NotificationType.Deletion, document));
+					NotificationType.DELETE, document));
 			}
 
 			foreach (IDocumentShortcutInfo shortcut in shortcuts)
 			{
 				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification,
-					NotificationType.Deletion, shortcut));
+					NotificationType.DELETE, shortcut));
 			}
 
 			return ActionStatus.EXECUTING;
@@ -2579,7 +2579,7 @@ namespace CMS.Ui.Archive
 				DesktopMdiParent.Instance.ClearOptions();
 				//inform ui folder has been deleted
 				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Folder,
-					NotificationType.Deletion, folderInfo));
+					NotificationType.DELETE, folderInfo));
 				progress.StepTo(1);
 			}
 			catch (Exception ex)
@@ -2673,7 +2673,7 @@ namespace CMS.Ui.Archive
 						else
 						{
 							BusinessAdapter.Instance.DocumentFolder.DeleteFolder(folderInfo.ID);
-							EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Folder, NotificationType.Deletion, folderInfo));
+							EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Folder, NotificationType.DELETE, folderInfo));
 						}
 					}
 					else
@@ -2826,7 +2826,7 @@ namespace CMS.Ui.Archive
 					string workareaFile = DocPathFormatter.MakeCurrentWorkareaLocation(document, Authentication.Instance.LoggedOnUser.ID);
 					FileSystemLayer.DeleteIfExists(workareaFile);
 					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification,
-						NotificationType.Modification, document));
+						NotificationType.UPDATE, document));
 				}
 				catch (Exception ex)
 				{

@@ -226,7 +226,7 @@ namespace CMS.Ui.Automation
 
                 UpdateDocumentProperties(ref documentInfo, DocumentAutomationConstants.ToDictionary(properties));
 
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.Document, Business.Notification.NotificationType.Create, documentInfo));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.Document, Business.Notification.NotificationType.CREATE, documentInfo));
 
                 documentId = BridgeUtil.ToString(documentInfo.ID);
                 return BridgeUtil.ToString(DocumentResult.Success);

@@ -1314,7 +1314,7 @@ namespace CMS.Ui.Calendar
 			{
 				this.formPanel = formPanel;
 				// Registers for every notification type in the Appointment class.
-				cookies[0] = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.Appointment.ToString(), NotificationType.All);
+				cookies[0] = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.Appointment.ToString(), NotificationType.ALL);
 			}
 			public void Unregister()
 			{
@@ -1344,18 +1344,18 @@ namespace CMS.Ui.Calendar
 
 						switch (e.EventType)
 						{
-							case NotificationType.ObjectCreated:
+							case NotificationType.CREATE:
 								// Invoke runs the change on the panel's UI thread and waits for it
 								// to finish.
 								formPanel.Invoke(new Action<IDiaryAppointment>(formPanel.CreateAppointment), new object[] { ida });
 								break;
 
-							case NotificationType.ObjectModified:
+							case NotificationType.UPDATE:
 								formPanel.Invoke(new Action<IDiaryAppointment>(formPanel.UpdateAppointment), new object[] { ida });
 								break;
 
 							//an id of the deleted appointment will be sent
-							case NotificationType.ObjectDeleted:
+							case NotificationType.DELETE:
 								// A delete notification carries the appointment ID as an int, not
 								// the appointment itself.
 								int appointmentId = (int)e.EventObject;

@@ -42,7 +42,7 @@ namespace CMS.Ui.Calendar
 				// sink; Unregister depends on the cookie being set here.
 				if (cookie == -1)
 				{
-					cookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.DiaryCalendar.ToString(), NotificationType.All);
+					cookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.DiaryCalendar.ToString(), NotificationType.ALL);
 				}
 			}
 
@@ -78,7 +78,7 @@ namespace CMS.Ui.Calendar
 						IDiaryCalendarInfoDescriptor calendarInfoDescriptor = e.EventObject as IDiaryCalendarInfoDescriptor;
 						switch (e.EventType)
 						{
-							case NotificationType.Deleted:
+							case NotificationType.DELETE:
 								// Unlike the other cases this call is not marshalled through
 								// Invoke, so it runs on whatever thread delivered the event.
 								calendarOptionPanel.RemoveCalendar(calendarInfoDescriptor.ID);
@@ -91,7 +91,7 @@ namespace CMS.Ui.Calendar
 						IDiaryUserCalendar userCalendar = calendar.ToUserCalendar(Authentication.Instance.LoggedOnUser.ID);
 						switch (e.EventType)
 						{
-							case NotificationType.Updated:
+							case NotificationType.UPDATE:
 								if (userCalendar.View)
 								{
 									// Notifications may arrive off the UI thread, so list changes
@@ -101,7 +101,7 @@ namespace CMS.Ui.Calendar
 								break;
 							// A new calendar that the user cannot view is removed rather than
 							// ignored, in case an earlier event had already added it.
-							case NotificationType.New:
+							case NotificationType.CREATE:
 								if (!userCalendar.View)
 								{
 									calendarOptionPanel.Invoke(new Action<int>(calendarOptionPanel.RemoveCalendar), userCalendar.ID);

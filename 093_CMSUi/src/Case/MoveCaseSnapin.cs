@@ -141,14 +141,14 @@ namespace CMS.Ui.Case
                         MessageBox.Show(String.Format("Successfully moved matter", DomainManager.Instance.CaseSingular, MessageBoxButtons.OK, MessageBoxIcon.Asterisk));
 
                         // top UI notification
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CaseUpdated, NotificationType.Removed, caseDes));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CaseUpdated, NotificationType.DELETE, caseDes));
 
                         // The case is read again after the move, so the descriptor sent in the
                         // Added notification carries the new client and reference.
                         ICaseInfo caseInfo = (DDCaseMgmtSession.Session as ICaseMgmtSession).GetCaseByCaseID(caseDes.ID);
                         ICaseInfoDescriptor parentDescriptor = new CaseInfoDescriptor((caseInfo as IDataDrivenCaseInfo));
 
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CaseUpdated, NotificationType.Added, parentDescriptor));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CaseUpdated, NotificationType.CREATE, parentDescriptor));
                     }
                     catch (DataDrivenVersionException ddve)
                     {

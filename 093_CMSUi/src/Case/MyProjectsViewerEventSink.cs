@@ -60,12 +60,12 @@ namespace CMS.Ui.Case
             caseInstanceTreeNodeFactory = CaseInstanceTreeNodeFactory.Instance;
 
 			INotificationSink sink = this;
-			NotificationType all = NotificationType.All;
+			NotificationType all = NotificationType.ALL;
 			// Two registrations are made: one for case changes and one for changes to which users
 			// are linked to a case. Each returns its own cookie, and Shutdown unregisters each one
 			// separately.
 			caseCookie = BusinessAdapter.Instance.Notification.Register(sink,EnumUtil.GetDescription(NotificationClass.Case), all);
-			myCaseCookie = BusinessAdapter.Instance.Notification.Register(sink,EnumUtil.GetDescription(NotificationClass.MyCaseUsers), NotificationType.All);
+			myCaseCookie = BusinessAdapter.Instance.Notification.Register(sink,EnumUtil.GetDescription(NotificationClass.MyCaseUsers), NotificationType.ALL);
 		}
 
 		/// <summary>
@@ -111,12 +111,12 @@ namespace CMS.Ui.Case
 			object[] eventData = new object[] {e.EventObject};
 			switch (e.EventType)
 			{
-				case NotificationType.Added:
+				case NotificationType.CREATE:
 					// The event object is wrapped twice. Invoke spreads its outer array into the
 					// delegate's parameters, so the single object[] parameter receives eventData.
 					_innerTreeView.Invoke(new ThreadSafeMethod(ThreadSafeAddMyCase), new object[]{eventData});
 					break;
-				case NotificationType.Deleted:
+				case NotificationType.DELETE:
 					_innerTreeView.Invoke(new ThreadSafeMethod(ThreadSafeDeleteMyCase), new object[]{eventData});
 					break;
 				default:
@@ -178,10 +178,10 @@ namespace CMS.Ui.Case
 			{
 				// Only Deleted and Updated are acted on for cases. Case additions reach the tree
 				// only through the user-case relation Added path.
-				case NotificationType.Deleted:
+				case NotificationType.DELETE:
 					_innerTreeView.Invoke(new ThreadSafeMethod(ThreadSafeDeleteCase), new object[]{eventData});
 					break;
-				case NotificationType.Updated:
+				case NotificationType.UPDATE:
 					_innerTreeView.Invoke(new ThreadSafeMethod(ThreadSafeUpdateCase), new object[]{eventData});
 					break;
 				default:

@@ -377,8 +377,8 @@ namespace CMS.Ui.Case
 
                 switch (e.EventType)
                 {
-                    case NotificationType.New:
-                    case NotificationType.Modified:
+                    case NotificationType.CREATE:
+                    case NotificationType.UPDATE:
                         UpdateCaseDesCache(caseDes);
                         break;
                     // Every type other than New or Modified, including NotSet, is treated as a

@@ -97,7 +97,7 @@ namespace CMS.Ui.Case
                 return;
             switch (relationEvent.EventType)
             {
-                case NotificationType.New:
+                case NotificationType.CREATE:
                     {
                         // The new parent ID is fetched from the server because the event carries
                         // only the child descriptor.
@@ -108,16 +108,16 @@ namespace CMS.Ui.Case
                         // whose parent has changed.
                         EventSinkResponse.Instance.Respond(
                             new LocalObjectEventArgs(NotificationClass.Case,
-                                                     NotificationType.Modified, caseDes));
+                                                     NotificationType.UPDATE, caseDes));
                         break;
                     }
-                case NotificationType.Deleted:
+                case NotificationType.DELETE:
                     {
                         RelationCache.Instance.RemoveParentRelationship(caseDes.ID);
                         break;
                     }
                 // A modified relationship needs no cache change here.
-                case NotificationType.Modified:
+                case NotificationType.UPDATE:
                 default:
                     break;
             }

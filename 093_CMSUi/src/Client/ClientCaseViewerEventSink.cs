@@ -202,7 +202,7 @@ namespace CMS.Ui.Client
 			try
 			{
 				//ignore these events if they are really searches
-				if (e.EventType == NotificationType.ADD && displayType == DisplayType.Search)
+				if (e.EventType == NotificationType.CREATE && displayType == DisplayType.Search)
 					return;
 
 				// The checks run in this order, so a client or case descriptor never reaches the
@@ -261,7 +261,7 @@ namespace CMS.Ui.Client
 			switch(e.EventType)
 			{
 				//Add a new client to this tree
-				case NotificationType.ADD:
+				case NotificationType.CREATE:
 					// A filtered tree drops added clients that fail its filter.
 					if (displayType == DisplayType.Filtered && innerTreeView is FilteredTreeView)
 					{
@@ -402,7 +402,7 @@ namespace CMS.Ui.Client
 				{
 					// A reopened client is added with a synthetic ADD event that carries the
 					// original user ID.
-					ThreadSafeAddClient(new object[]{new ObjectEventArgs(NotificationClass.DD_CLIENT, NotificationType.ADD, clientDes, userId)});
+					ThreadSafeAddClient(new object[]{new ObjectEventArgs(NotificationClass.DD_CLIENT, NotificationType.CREATE, clientDes, userId)});
 				}
 				//treat all other update events normally...updating the information held for the client
 				else
@@ -456,7 +456,7 @@ namespace CMS.Ui.Client
 			switch(e.EventType)
 			{
 				//Add a new client to this tree
-				case NotificationType.ADD:
+				case NotificationType.CREATE:
 					innerTreeView.Invoke(new ThreadSafeMethod(this.ThreadSafeAddMyClient), new object[] {new object[]{e}});
 					break;
 					//Perma-deletion of the client
@@ -521,7 +521,7 @@ namespace CMS.Ui.Client
 			switch(e.EventType)
 			{
 				//case added to this tree
-				case NotificationType.ADD:
+				case NotificationType.CREATE:
 					innerTreeView.Invoke(new ThreadSafeMethod(this.ThreadSafeAddCase), new object[] {new object[] {e}});
 					break;
 				//case removed from this tree

@@ -28,7 +28,7 @@ namespace CMS.Ui.Client
             aggregateSession = Business.Util.SessionResolver.Resolve(typeof(IDataDrivenClientMgmtSession), "DataDrivenClientMgmtSession") as IDataDrivenClientMgmtSession;
             // Registers this proxy for every client notification type so OnEvent can keep both
             // caches current.
-            int registered = BusinessAdapter.Instance.Notification.Register(this, CMS.Util.EnumUtil.GetDescription(NotificationClass.Client), NotificationType.Any, Priority.Normal);
+            int registered = BusinessAdapter.Instance.Notification.Register(this, CMS.Util.EnumUtil.GetDescription(NotificationClass.Client), NotificationType.ALL, Priority.Normal);
             _cachedAll = Config.CMSConfigurationSettings.GetConfigBoolean("cms.client.des.cache.all", true);
             // The dictionary must exist before LoadCache runs, and GetClientDescriptor relies on
             // it being non-null even when nothing was loaded.
@@ -320,7 +320,7 @@ namespace CMS.Ui.Client
             }
             switch(clientEvent.EventType)
             {
-                case NotificationType.Update:
+                case NotificationType.UPDATE:
                 case NotificationType.Assign:
                     // The cached full record is dropped so the next GetClientByID refetches it.
                     // The descriptor is replaced by the one carried in the event.
@@ -335,7 +335,7 @@ namespace CMS.Ui.Client
                         idToclientDesDict.Add(data.ID, data);
                     }
                     return;
-                case NotificationType.Delete:
+                case NotificationType.DELETE:
                     RemoveFromCache(data.ID); //远程客户端有删除操作
                     RemoveClientDescriptor(data.ID);
                     return;

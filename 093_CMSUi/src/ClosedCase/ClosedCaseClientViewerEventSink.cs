@@ -47,10 +47,10 @@ namespace CMS.Ui.ClosedCase
             INotificationSink thisSink = this;
 
             // Register for Case notification
-            caseCookie = BusinessAdapter.Instance.Notification.Register(thisSink, NotificationClass.Case.ToString(), NotificationType.Update);
+            caseCookie = BusinessAdapter.Instance.Notification.Register(thisSink, NotificationClass.Case.ToString(), NotificationType.UPDATE);
 
             // Register for Client notification
-            clientCookie = BusinessAdapter.Instance.Notification.Register(thisSink, EnumUtil.GetDescription(NotificationClass.Client), NotificationType.All);
+            clientCookie = BusinessAdapter.Instance.Notification.Register(thisSink, EnumUtil.GetDescription(NotificationClass.Client), NotificationType.ALL);
 
         }
 
@@ -73,7 +73,7 @@ namespace CMS.Ui.ClosedCase
             try
             {
                 // Closing, reopening and editing a closed case all arrive as case updates.
-                if (e.EventObject is ICaseInfoDescriptor && e.EventType == NotificationType.Update)
+                if (e.EventObject is ICaseInfoDescriptor && e.EventType == NotificationType.UPDATE)
                 {
                     // Invoke blocks until the handler has run on the tree's thread. The outer
                     // array is Invoke's argument list; the inner one becomes the handler's
@@ -122,12 +122,12 @@ namespace CMS.Ui.ClosedCase
             switch (e.EventType)
             {
                 // Client creation needs no action in this view.
-                case NotificationType.Create:
+                case NotificationType.CREATE:
                     break;
-                case NotificationType.Delete:
+                case NotificationType.DELETE:
                     innerTreeView.Invoke(new ThreadSafeMethod(ThreadSafeDeleteClient), new object[] { parms });
                     break;
-                case NotificationType.Update:
+                case NotificationType.UPDATE:
                     innerTreeView.Invoke(new ThreadSafeMethod(ThreadSafeUpdateClient), new object[] { parms });
                     break;
             }

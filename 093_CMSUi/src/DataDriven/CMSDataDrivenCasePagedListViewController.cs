@@ -39,7 +39,7 @@ namespace CMS.Ui.DataDriven
 
             // The registration cookie is kept in _cookie. Events for every case model arrive here,
             // so OnEvent filters them by model ID.
-            _cookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.Case.ToString(), NotificationType.Any);
+            _cookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.Case.ToString(), NotificationType.ALL);
         }
 
         #region IPagedListViewController Members
@@ -182,11 +182,11 @@ namespace CMS.Ui.DataDriven
                 // ignored.
                 if (caseInfoDescriptor == null || caseInfoDescriptor.ModelId != _model.ID)
                     return;
-                if (eventArgs.EventType == NotificationType.Add)
+                if (eventArgs.EventType == NotificationType.CREATE)
                 {
                     _view.LoadListItems(GetItems(0, PageSize));
                 }
-                else if (eventArgs.EventType == NotificationType.Update)
+                else if (eventArgs.EventType == NotificationType.UPDATE)
                 {
                     // On an update the list reloads only when the case is on the currently shown
                     // page. Adds and deletes always reload, because they shift paging and totals.
@@ -207,7 +207,7 @@ namespace CMS.Ui.DataDriven
                         _view.LoadListItems(GetItems(0, PageSize));
                     }
                 }
-                else if (eventArgs.EventType == NotificationType.Delete)
+                else if (eventArgs.EventType == NotificationType.DELETE)
                 {
                     _view.LoadListItems(GetItems(0,PageSize));
                 }

@@ -87,7 +87,7 @@ namespace CMS.Ui.DataDriven
                 {                                    
                    List<IDataDrivenEntityInfoDescriptor> list = EntityUtil.Instance.Session.FindAll(KnownDataDrivenEntities.FIRM);                                    
                    firmInfo = (list.Count == 0) ? DDMdlCache.Instance.MakeInstance(KnownDataDrivenEntities.FIRM, true) :  EntityUtil.Instance.FindByPrimaryKey(KnownDataDrivenEntities.FIRM, list[0].ID);
-                   cookie = CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Register(this, KnownDataDrivenEntities.FIRM, NotificationType.All);
+                   cookie = CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Register(this, KnownDataDrivenEntities.FIRM, NotificationType.ALL);
                 }
                 return firmInfo;
             }
@@ -106,19 +106,19 @@ namespace CMS.Ui.DataDriven
         /// </summary>
         public void OnEvent(ObjectEventArgs newEvent)
         {
-            if (newEvent == null || newEvent.EventType == NotificationType.Deleted)
+            if (newEvent == null || newEvent.EventType == NotificationType.DELETE)
                 return;
 
             try
             {
                 switch (newEvent.EventType)
                 {
-                    case NotificationType.ObjectCreated:
-                    case NotificationType.Updated:
+                    case NotificationType.CREATE:
+                    case NotificationType.UPDATE:
                         firmInfo = null;
                         GetFirm();
                         break;
-                    case NotificationType.Deleted:
+                    case NotificationType.DELETE:
                         break;
                 }
             }

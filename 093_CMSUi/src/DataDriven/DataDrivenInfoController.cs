@@ -63,7 +63,7 @@ namespace CMS.Ui.DataDriven
                     {
                         return false;
                     }
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(info.Model.ModelName, CMS.Business.Notification.NotificationType.Updated, info));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(info.Model.ModelName, CMS.Business.Notification.NotificationType.UPDATE, info));
                 }
 
                 return true;
@@ -96,7 +96,7 @@ namespace CMS.Ui.DataDriven
                     {
                         return false;
                     }
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(info.Model.ModelName, CMS.Business.Notification.NotificationType.ObjectCreated, info));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(info.Model.ModelName, CMS.Business.Notification.NotificationType.CREATE, info));
                 }
                 return true;
             }
@@ -125,7 +125,7 @@ namespace CMS.Ui.DataDriven
                         continue;
                     }
                     // Only deletions the session accepted are announced.
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(oid.ModelId, CMS.Business.Notification.NotificationType.ObjectCreated, oid));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(oid.ModelId, CMS.Business.Notification.NotificationType.CREATE, oid));
                 }
 
                 return true;

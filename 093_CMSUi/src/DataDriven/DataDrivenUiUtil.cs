@@ -177,7 +177,7 @@ namespace CMS.Ui.DataDriven
                 // The case goes into the recently used list and a local Add notification is raised
                 // only after the form has opened. In dialog mode that is after the dialog closes.
                 CaseRecentlyUsedSingleton.Instance.Manager.Add(caseDes);
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DataDrivenCase, NotificationType.Add, caseDes));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DataDrivenCase, NotificationType.CREATE, caseDes));
             }           
             catch (Exception ex)
             {
@@ -381,7 +381,7 @@ namespace CMS.Ui.DataDriven
 
             // The notification is raised even when Update returned false, and it carries the info
             // as sent.
-            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(info.ModelId, NotificationType.Update, info));
+            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(info.ModelId, NotificationType.UPDATE, info));
         }
 
         private static void OnFormClosed(object sender, FormClosedEventArgs e)

@@ -41,8 +41,8 @@ namespace CMS.Ui.Dictation
 			INotificationSink notificationHandler = eventSink;
 			// Only newly added dictations raise the alert here, while reassignments register for
 			// every event type and are filtered later.
-			_dictationCookie = BusinessAdapter.Instance.Notification.Register(notificationHandler, NotificationClass.Dictation.ToString(), NotificationType.ObjectAdd);
-			_dictationReassignCookie = BusinessAdapter.Instance.Notification.Register(notificationHandler, NotificationClass.DictationReassign.ToString(), NotificationType.All);			
+			_dictationCookie = BusinessAdapter.Instance.Notification.Register(notificationHandler, NotificationClass.Dictation.ToString(), NotificationType.CREATE);
+			_dictationReassignCookie = BusinessAdapter.Instance.Notification.Register(notificationHandler, NotificationClass.DictationReassign.ToString(), NotificationType.ALL);			
 		}
 
 		public void Shutdown()
@@ -75,8 +75,8 @@ namespace CMS.Ui.Dictation
 					// && binds tighter than ||, so this reads as (reassign and update) or (new
 					// dictation and add).
 					if (e.EventClass == NotificationClass.DictationReassign.ToString() 
-						&& e.EventType == NotificationType.ObjectUpdate 
-                        || (e.EventClass == NotificationClass.Dictation.ToString() && e.EventType == NotificationType.ObjectAdd))
+						&& e.EventType == NotificationType.UPDATE 
+                        || (e.EventClass == NotificationClass.Dictation.ToString() && e.EventType == NotificationType.CREATE))
 					{
                         if (TaskbarNotifyController.Instance.UseTaskbarPopups)
                         {

@@ -362,7 +362,7 @@ namespace CMS.Ui.Dictation
 			// events are marshalled to.
 			this.eventSink = new EventSink(treeListView, SynchronizationContext.Current);
             INotificationSink notificationHandler = eventSink;
-            this.dictationEventCookie = BusinessAdapter.Instance.Notification.Register(notificationHandler, EnumUtil.GetDescription(NotificationClass.Dictation), NotificationType.All);
+            this.dictationEventCookie = BusinessAdapter.Instance.Notification.Register(notificationHandler, EnumUtil.GetDescription(NotificationClass.Dictation), NotificationType.ALL);
 			
 			//Retrieves all the active users (Transcribers), and there's dictations
 			ArrayList users = IteratorUtil.GetAllAndRelease(BusinessAdapter.Instance.User.GetAllActiveUsers("Transcriber"));
@@ -536,7 +536,7 @@ namespace CMS.Ui.Dictation
 				return;
 			}
 
-			if (e.EventType == NotificationType.ObjectAdd)
+			if (e.EventType == NotificationType.CREATE)
 			{
                 //when show instance method is called MDI will be the parent of this instance so prevent it from popping up  
                 //  when the currently opened dictation is finished
@@ -549,11 +549,11 @@ namespace CMS.Ui.Dictation
 				// change.
 				treeListView.Invoke(new EventSink.ThreadSafeMethod(ThreadSafeAddDictation), new object[] {e.EventObject});
 			}
-			else if (e.EventType == NotificationType.ObjectUpdate)
+			else if (e.EventType == NotificationType.UPDATE)
 			{
 				treeListView.Invoke(new EventSink.ThreadSafeMethod(ThreadSafeUpdateDictation), new object[] {e.EventObject});
 			}
-			else if (e.EventType == NotificationType.ObjectDelete)
+			else if (e.EventType == NotificationType.DELETE)
 			{
 				treeListView.Invoke(new EventSink.ThreadSafeMethod(ThreadSafeDeleteDictation), new object[] {e.EventObject});
 			}

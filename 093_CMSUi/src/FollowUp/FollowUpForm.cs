@@ -432,7 +432,7 @@ namespace CMS.Ui.FollowUp
                 else
                     Notification.EventSinkResponse.Instance.Respond(new Notification.LocalObjectEventArgs(
                         this.notifyClass, 
-                        Business.Notification.NotificationType.Update, 
+                        Business.Notification.NotificationType.UPDATE, 
                         followUpInfo));
             }
         }

@@ -475,13 +475,13 @@ namespace CMS.Ui.FollowUp{
 			try{
 				this.rwLock.AcquireWriterLock(-1);
 				switch(e.EventType){
-					case NotificationType.Add:
+					case NotificationType.CREATE:
 						this.Add(info);
 						break;
-					case NotificationType.Update:
+					case NotificationType.UPDATE:
 						Update(info);
 						break;
-					case NotificationType.Delete:
+					case NotificationType.DELETE:
 						Remove(info);
 						break;
 				}

@@ -248,7 +248,7 @@ namespace CMS.Ui.Forms {
                     document = session.GetDocument(document.ID, null);
 
                     node.Remove();
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Documents, NotificationType.Updated, document));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Documents, NotificationType.UPDATE, document));
                 }
 
                 // The list is rebuilt with every remaining document node, not just checked ones,

@@ -36,17 +36,17 @@ namespace CMS.Ui.Project
 
 			switch(e.EventType)
 			{
-				case NotificationType.Add:
+				case NotificationType.CREATE:
 					// Invoke blocks the notifying thread until the tree has changed, since tree
 					// nodes may only be touched on the UI thread.
 					projectTreeView.Invoke(new ThreadSafeMethod(ThreadSafeAddCase), new Object[]{caseDes});	
 					break;
 
-				case NotificationType.Remove:
+				case NotificationType.DELETE:
 					projectTreeView.Invoke(new ThreadSafeMethod(ThreadSafeRemoveCase), new Object[]{caseDes});	
 					break;
 
-				case NotificationType.Update:
+				case NotificationType.UPDATE:
 					projectTreeView.Invoke(new ThreadSafeMethod(ThreadSafeUpdateCase), new Object[]{caseDes});	
 					break;
 			}

@@ -120,7 +120,7 @@ namespace CMS.Ui.SummaryPage
                     BusinessAdapter.Instance.CallLog.UpdateCallLog(callLogInfo, Authentication.Instance.LoggedOnUser);
                     // Announced locally after the save. An exception from UpdateCallLog skips this
                     // notification and is only logged.
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CMS_CALL_LOG, NotificationType.UPDATED, callLogInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CMS_CALL_LOG, NotificationType.UPDATE, callLogInfo));
                 }
             }
             catch (Exception ex)
@@ -152,13 +152,13 @@ namespace CMS.Ui.SummaryPage
                     return;
                 switch (eventArgs.EventType)
                 {
-                    case NotificationType.CREATED:
+                    case NotificationType.CREATE:
                         _callLogControl.AddCallLog(callLogInfo);
                         break;
-                    case NotificationType.UPDATED:
+                    case NotificationType.UPDATE:
                         _callLogControl.UpdateCallLog(callLogInfo);
                         break;
-                    case NotificationType.DELETED:
+                    case NotificationType.DELETE:
                         _callLogControl.RemoveCallLog(callLogInfo.ID);
                         break;
                 }

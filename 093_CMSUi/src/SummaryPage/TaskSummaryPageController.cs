@@ -160,7 +160,7 @@ namespace CMS.Ui.SummaryPage
                         {
                             reminder.Status = ReminderStatus.INACTIVE;
                             BusinessAdapter.Instance.Reminder.UpdateReminder(reminder, Authentication.Instance.LoggedOnUser);
-                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.REMINDER, NotificationType.MODIFIED, reminder));
+                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.REMINDER, NotificationType.UPDATE, reminder));
                         }
                     }                    
                 }
@@ -189,13 +189,13 @@ namespace CMS.Ui.SummaryPage
                 ReminderInfo reminderInfo = eventArgs.EventObject as ReminderInfo;
                 switch (eventArgs.EventType)
                 {
-                    case NotificationType.CREATED:
+                    case NotificationType.CREATE:
                         _taskControl.AddTask(reminderInfo);
                         break;
-                    case NotificationType.MODIFIED:
+                    case NotificationType.UPDATE:
                         _taskControl.UpdateTask(reminderInfo);
                         break;
-                    case NotificationType.DELETED:
+                    case NotificationType.DELETE:
                         _taskControl.RemoveTask(reminderInfo.ID);
                         break;
                 }

@@ -126,7 +126,7 @@ namespace CMS.Ui.Tools
 			}
 
 			// Add events are ignored, so the count only moves on the other event types.
-			if (newEvent.EventType == NotificationType.ADD_EVENT)
+			if (newEvent.EventType == NotificationType.CREATE)
 			{
 				return;
 			}
@@ -141,7 +141,7 @@ namespace CMS.Ui.Tools
 
 				// A delete lowers the count by one and any other non-add event raises it. For
 				// example, a count of 3 and one delete gives "Internal Mail (2)".
-				count += (newEvent.EventType == NotificationType.DELETE_EVENT) ? -1 : 1;
+				count += (newEvent.EventType == NotificationType.DELETE) ? -1 : 1;
 				// At zero or below the plain title is shown with no count.
 				name = (count > 0) ? $"{IM_TITLE} ({count})" : IM_TITLE;
 

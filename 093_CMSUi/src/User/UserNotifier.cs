@@ -44,7 +44,7 @@ namespace CMS.Ui.User
                 // Changes to any account other than the signed-in user are ignored.
                 if (user.ID != Authentication.Instance.LoggedOnUser.ID) return;  
 
-				if (e.EventType != CMS.Business.Notification.NotificationType.Modified) return;
+				if (e.EventType != CMS.Business.Notification.NotificationType.UPDATE) return;
 			
 				// The changed object replaces the signed-in user, so later role and ID checks see
 				// the update.
@@ -62,7 +62,7 @@ namespace CMS.Ui.User
 			CMS.Business.Notification.INotificationSink iSink = sink;
 			// The returned cookie is the only handle for unregistering; it stays -1 until Start
 			// runs.
-			userCookie = Util.BusinessAdapter.Instance.Notification.Register(iSink, CMS.Business.Notification.NotificationClass.User.ToString(), CMS.Business.Notification.NotificationType.All);
+			userCookie = Util.BusinessAdapter.Instance.Notification.Register(iSink, CMS.Business.Notification.NotificationClass.User.ToString(), CMS.Business.Notification.NotificationType.ALL);
 		}
 
 		public void Shutdown()

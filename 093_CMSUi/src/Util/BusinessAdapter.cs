@@ -144,13 +144,13 @@ namespace CMS.Ui.Util
                 {
                     switch (e.EventType)
                     {
-                        case NotificationType.Add:
-                        case NotificationType.Edit:
+                        case NotificationType.CREATE:
+                        case NotificationType.UPDATE:
                             {
                                 DDMdlCache.Instance.AddOrUpdateModel(model);
                             }
                             break;
-                        case NotificationType.Delete:
+                        case NotificationType.DELETE:
                             {
                                 DDMdlCache.Instance.RemoveModel(model, e.UserID);
                             }

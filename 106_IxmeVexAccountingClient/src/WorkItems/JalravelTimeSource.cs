@@ -80,7 +80,7 @@ namespace IxmeVex.Accounting.Client.WorkItems
             
             timesheet.Converted = true;
             bool result = CMS.Ui.Util.BusinessAdapter.Instance.Timesheet.Update(timesheet, CMS.Ui.Util.Authentication.Instance.LoggedOnUser);
-            var barg = new BusinessObjectEventArgs(ClassInfo.Timesheet, NotificationType.Update, timesheet);
+            var barg = new BusinessObjectEventArgs(ClassInfo.Timesheet, NotificationType.UPDATE, timesheet);
             // The update notification is raised whether or not the update succeeded.
             EventSinkResponse.Instance.Respond(barg);
             

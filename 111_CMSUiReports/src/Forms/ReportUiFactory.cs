@@ -62,7 +62,7 @@ namespace CMS.Ui.Reports.Forms
                 }
 
                 EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(ReportConstants.NOTIFICATIONCLASS,
-                     NotificationType.Create, (object)reportInfo));
+                     NotificationType.CREATE, (object)reportInfo));
                 return reportInfo;
 			}
 			catch (NotAuthorizedException)

@@ -55,7 +55,7 @@ namespace CMS.Ui.Reports.MenuCommands
                     MessageBox.Show("It was not possible to save the report at this time.",Business.Domain.DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
                 }                
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(ReportConstants.NOTIFICATIONCLASS, Business.Notification.NotificationType.NEW, report));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(ReportConstants.NOTIFICATIONCLASS, Business.Notification.NotificationType.CREATE, report));
 
             }
             catch (NotAuthorizedException)

@@ -63,7 +63,7 @@ namespace CMS.Ui.Reports.MenuCommands
                     return;
                 }
                 // The edit notice carries no report, unlike the new-report notice.
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(ReportConstants.NOTIFICATIONCLASS, Business.Notification.NotificationType.EDITED, null));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(ReportConstants.NOTIFICATIONCLASS, Business.Notification.NotificationType.UPDATE, null));
             }
             catch (NotAuthorizedException)
             {

@@ -407,7 +407,7 @@ namespace CMS.Business.DataDriven
 					data[0]=info;
 					data[1]=info.Model;
 					data[2]=!userId.HasValue ? logon.UserId : userId.Value;
-					data[3]=NotificationType.Create;
+					data[3]=NotificationType.CREATE;
 					data[4]=new List<int>();
 
 
@@ -671,7 +671,7 @@ namespace CMS.Business.DataDriven
 					data[0]=info;
 					data[1]=info.Model;
 					data[2]=!userId.HasValue ? logon.UserId : userId.Value;
-					data[3]=NotificationType.Update;
+					data[3]=NotificationType.UPDATE;
 					data[4]=encountered;
 					data[5]=message;
 
@@ -1336,7 +1336,7 @@ namespace CMS.Business.DataDriven
 					}
 				}
 
-				NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(oid.ModelId,NotificationType.Update,mutableAcl,user.UserId));
+				NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(oid.ModelId,NotificationType.UPDATE,mutableAcl,user.UserId));
 
 				return mutableAcl as IDDInfoDescriptor;
 			}
@@ -3143,7 +3143,7 @@ namespace CMS.Business.DataDriven
 
 					CMSLogger.Logger.Debug(string.Format("PQ: EntityProcessQueue for {0}:{1}",info.ID,info.ModelId));
 
-					if (type==NotificationType.Delete)
+					if (type==NotificationType.DELETE)
 					{
 						dependencyPersistence.Delete(info.ID);
 					}
@@ -3161,7 +3161,7 @@ namespace CMS.Business.DataDriven
 						TextReplacementPersistence.Instance.Purge();
 					}
 
-					if (type!=NotificationType.Create && !encountered.Contains(info.ID))
+					if (type!=NotificationType.CREATE && !encountered.Contains(info.ID))
 					{
 						IDataDrivenInfo aggr=string.Compare(info.ModelId,KnownDataDrivenEntities.ENTITY,/*ignore case*/true)==0 ? info : null;
 						if (EntityUtil.IsKnownEntity(info))
@@ -3428,7 +3428,7 @@ namespace CMS.Business.DataDriven
                         ClientDataDrivenContextHook.Remove(aggregatorInfo.ID);
 
 						Guid clientUniqueId=EntityUtil.ParseClientUniqueId(client);
-						NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Client,NotificationType.Update,
+						NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Client,NotificationType.UPDATE,
 							new ClientInfoDescriptor(client,clientUniqueId)));
 					}
 					else
@@ -3447,7 +3447,7 @@ namespace CMS.Business.DataDriven
 						{
 							DataDrivenEntityPersistence.Instance.SaveDescriptorAttributes(aggregatorInfo,new DataDrivenEntityInfoDescriptor(aggregatorInfo).Attributes);
 
-							NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(aggregatorInfo.Model.ID,NotificationType.Update,new DataDrivenEntityInfoDescriptor(aggregatorInfo)));
+							NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(aggregatorInfo.Model.ID,NotificationType.UPDATE,new DataDrivenEntityInfoDescriptor(aggregatorInfo)));
 						}
 					}
 				}
@@ -3547,7 +3547,7 @@ namespace CMS.Business.DataDriven
 					data[0]=info;
 					data[1]=mdl;
 					data[2]=userId;
-					data[3]=NotificationType.Delete;
+					data[3]=NotificationType.DELETE;
 					data[4]=new List<int>();
 
 					if (!CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG,EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT))

@@ -119,7 +119,7 @@ namespace CMS.Business.Deed
                 }
 
                 NotificationClass notificationClass = NotificationClass.DEEDS;
-                NotificationType  notificationType  = NotificationType.ADD;
+                NotificationType  notificationType  = NotificationType.CREATE;
                 ObjectEventArgs   args              = new ObjectEventArgs(notificationClass,
                                                                           notificationType,
                                                                           deedInfo,

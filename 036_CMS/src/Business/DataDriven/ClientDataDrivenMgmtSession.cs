@@ -663,7 +663,7 @@ namespace CMS.Business.DataDriven
                     // notification is fired.
                     return false;
                 }
-                object info2 = new object[] { clientInfo, userInfo, NotificationType.OBJECT_NEW };
+                object info2 = new object[] { clientInfo, userInfo, NotificationType.CREATE };
                 if (overrideAsyncCommitThread || !CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT))
                 {
                     this._AsyncCommit(info2);
@@ -678,7 +678,7 @@ namespace CMS.Business.DataDriven
 
                 // Fired after the async commit is queued or run, so listeners may see the new
                 // client before its descriptor refresh has run.
-                this.notificationConnection.Fire(new ObjectEventArgs(NotificationClass.CLIENT, NotificationType.OBJECT_NEW, clientDescriptor, userInfo.ID));
+                this.notificationConnection.Fire(new ObjectEventArgs(NotificationClass.CLIENT, NotificationType.CREATE, clientDescriptor, userInfo.ID));
 
                 return true;
             }
@@ -747,7 +747,7 @@ namespace CMS.Business.DataDriven
                 ClientClientDataSession.Instance.DeleteWhereParent(clientInfo.ID);
                 ClientClientDataSession.Instance.DeleteWhereAssociate(clientInfo.ID);
 
-                object info = new object[] { clientInfo, userInfo, NotificationType.OBJECT_DELETE };
+                object info = new object[] { clientInfo, userInfo, NotificationType.DELETE };
                 if (overrideAsyncCommitThread || !CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT))
                 {
                     this._AsyncCommit(info);
@@ -779,7 +779,7 @@ namespace CMS.Business.DataDriven
                     return false;
                 }
 
-                this.notificationConnection.Fire(new ObjectEventArgs(NotificationClass.CLIENT, NotificationType.OBJECT_DELETE, clientDescriptor, userInfo.ID));
+                this.notificationConnection.Fire(new ObjectEventArgs(NotificationClass.CLIENT, NotificationType.DELETE, clientDescriptor, userInfo.ID));
 
                 DataDrivenLogUtil.Debug("    Client Deleted", clientInfo);
 
@@ -1012,7 +1012,7 @@ namespace CMS.Business.DataDriven
 
                 SourceObjectRegistry.Instance.Update(clientInfo, changedAttributes);
 
-                object info3 = new object[] { clientInfo, userInfo, NotificationType.OBJECT_UPDATE };
+                object info3 = new object[] { clientInfo, userInfo, NotificationType.UPDATE };
                 if (overrideAsyncCommitThread || !CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT))
                 {
                     this._AsyncCommit(info3);
@@ -1044,7 +1044,7 @@ namespace CMS.Business.DataDriven
 
                 // Looked up again from the dictionary so the notification carries the descriptor
                 // rebuilt above.
-                this.notificationConnection.Fire(new ObjectEventArgs(NotificationClass.CLIENT, NotificationType.OBJECT_UPDATE, this.clientDescDict[infoId], userInfo.ID));
+                this.notificationConnection.Fire(new ObjectEventArgs(NotificationClass.CLIENT, NotificationType.UPDATE, this.clientDescDict[infoId], userInfo.ID));
 
                 DataDrivenLogUtil.Debug("    Client Update Success", clientInfo);
                 return true;
@@ -2044,10 +2044,10 @@ namespace CMS.Business.DataDriven
                 NotificationType notification = (NotificationType)objData[2];
                 DataDrivenLogUtil.Debug("_AsyncCommit", info);
                 CMSLogger.Logger.Debug(string.Format("PQ: ClientProcessQueue for {0}", info.ID));
-                if (notification == NotificationType.OBJECT_NEW || notification == NotificationType.OBJECT_UPDATE)
+                if (notification == NotificationType.CREATE || notification == NotificationType.UPDATE)
                 {
                     //on update we just destroy all the dependency info and do it over again as we do not know what has changed 
-                    if (notification == NotificationType.OBJECT_UPDATE)
+                    if (notification == NotificationType.UPDATE)
                     {
                         //remove all text replacement cache entries where the client's data table is involved
                         TextReplacementPersistence.Instance.Delete(info.ID, info.ModelId);
@@ -2063,12 +2063,12 @@ namespace CMS.Business.DataDriven
                     DataDrivenEntityPersistence.Instance.SaveDescriptorAttributes(info, EntityUtil.GetDescriptorAttributes(info));
                     dependencyPersistence.Save(info.ID, EntityUtil.GetDependencyList(info));
 
-                    if (notification == NotificationType.OBJECT_UPDATE)
+                    if (notification == NotificationType.UPDATE)
                     {
                         this.NotifySleepingWorkflows(info);
                     }
                 }
-                else if (notification == NotificationType.OBJECT_DELETE)
+                else if (notification == NotificationType.DELETE)
                 {
                     DataDrivenEntityPersistence.Instance.SaveDescriptorAttributes(info, new List<IDataDrivenEntityDescriptorAttribute>());
                     Parallel.ForEach(dependencyPersistence.FindByDependency(info.ID), new Action<int>(dependencyId =>
@@ -2178,7 +2178,7 @@ namespace CMS.Business.DataDriven
                         // This throws if the cached principal has no descriptor, which aborts the
                         // surrounding delete.
                         IClientInfoDescriptor clubbedClientDescriptor = this.clientDescDict[clubbedClientId];
-                        ObjectEventArgs e = new ObjectEventArgs(NotificationClass.CLIENT, NotificationType.OBJECT_UPDATE, clubbedClientDescriptor, userInfo.ID);
+                        ObjectEventArgs e = new ObjectEventArgs(NotificationClass.CLIENT, NotificationType.UPDATE, clubbedClientDescriptor, userInfo.ID);
                         this.notificationConnection.Fire(e);
                     }
                 }

@@ -487,12 +487,12 @@ namespace CMS.Business.DataDriven
                 caseHistoryInfo.User = userInfo;
                 CaseHistoryDataSession.Instance.Create(caseHistoryInfo);
 
-                DataDrivenVersionManager.Instance.Set(caseInfo as IDataDrivenInfo, newCaseDescriptor, userInfo.ID, NotificationClass.Case, NotificationType.Create);
+                DataDrivenVersionManager.Instance.Set(caseInfo as IDataDrivenInfo, newCaseDescriptor, userInfo.ID, NotificationClass.Case, NotificationType.CREATE);
 
                 NotificationMgmtSessionSingleton.Session.Fire(
-                new ObjectEventArgs(NotificationClass.Case, NotificationType.Create, newCaseDescriptor, userInfo.ID));
+                new ObjectEventArgs(NotificationClass.Case, NotificationType.CREATE, newCaseDescriptor, userInfo.ID));
 
-                object[] commitData = new object[] { caseInfo, userInfo, NotificationType.Create };
+                object[] commitData = new object[] { caseInfo, userInfo, NotificationType.CREATE };
                 if (!CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT))
                 {
                     // were not queueing, do it now.
@@ -597,12 +597,12 @@ namespace CMS.Business.DataDriven
                     return false;
                 }
 
-                DataDrivenVersionManager.Instance.Set(childCaseInfo as IDataDrivenInfo, newCaseDescriptor, userInfo.ID, NotificationClass.Case, NotificationType.Create);
+                DataDrivenVersionManager.Instance.Set(childCaseInfo as IDataDrivenInfo, newCaseDescriptor, userInfo.ID, NotificationClass.Case, NotificationType.CREATE);
 
                 NotificationMgmtSessionSingleton.Session.Fire(
-                new ObjectEventArgs(NotificationClass.Case, NotificationType.Create, newCaseDescriptor, userInfo.ID));
+                new ObjectEventArgs(NotificationClass.Case, NotificationType.CREATE, newCaseDescriptor, userInfo.ID));
 
-                object[] commitData = new object[] { childCaseInfo, userInfo, NotificationType.Create };
+                object[] commitData = new object[] { childCaseInfo, userInfo, NotificationType.CREATE };
                 if (!CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT))
                 {
                     // were not queueing, do it now.
@@ -615,7 +615,7 @@ namespace CMS.Business.DataDriven
                 }
 
                 NotificationMgmtSessionSingleton.Session.Fire(
-                    new ObjectEventArgs(NotificationClass.CaseRelationship, NotificationType.Create,
+                    new ObjectEventArgs(NotificationClass.CaseRelationship, NotificationType.CREATE,
                     newCaseDescriptor, userInfo.ID));
             }
             catch (NotAuthorizedException)
@@ -669,7 +669,7 @@ namespace CMS.Business.DataDriven
                     return false;
                 }
 
-                object[] commitData = new object[] { caseInfo, userInfo, NotificationType.Update };
+                object[] commitData = new object[] { caseInfo, userInfo, NotificationType.UPDATE };
                 if (!CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT))
                 {
                     // were not queueing, do it now.
@@ -726,9 +726,9 @@ namespace CMS.Business.DataDriven
                 CaseHistoryDataSession.Instance.Create(caseHistoryInfo);
 
                 CaseInfoDescriptor newInfo = new CaseInfoDescriptor((caseInfo as IDataDrivenCaseInfo));
-                DataDrivenVersionManager.Instance.Set(caseInfo as IDataDrivenInfo, newInfo, userInfo.ID, NotificationClass.Case, NotificationType.Update);
+                DataDrivenVersionManager.Instance.Set(caseInfo as IDataDrivenInfo, newInfo, userInfo.ID, NotificationClass.Case, NotificationType.UPDATE);
 
-                object[] commitData = new object[] { caseInfo, userInfo, NotificationType.Update };
+                object[] commitData = new object[] { caseInfo, userInfo, NotificationType.UPDATE };
 
                 if (!CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT))
                 {
@@ -742,7 +742,7 @@ namespace CMS.Business.DataDriven
                 }
 
                 NotificationMgmtSessionSingleton.Session.Fire(
-                    new ObjectEventArgs(NotificationClass.Case, NotificationType.Update, newInfo, userInfo.ID));
+                    new ObjectEventArgs(NotificationClass.Case, NotificationType.UPDATE, newInfo, userInfo.ID));
             }
             catch (NotAuthorizedException)
             {
@@ -814,7 +814,7 @@ namespace CMS.Business.DataDriven
                 {
                     relationshipMgmtSession.DeleteParentRelationship(caseInfo.ID);
                 }
-                object[] commitData = new object[] { caseInfo, userInfo, NotificationType.Delete };
+                object[] commitData = new object[] { caseInfo, userInfo, NotificationType.DELETE };
                 if (!CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT))
                 {
                     // were not queueing, do it now.
@@ -834,9 +834,9 @@ namespace CMS.Business.DataDriven
                     return false;
                 }
 
-                DataDrivenVersionManager.Instance.Set(caseInfo as IDataDrivenInfo, removedInfo, userInfo.ID, NotificationClass.Case, NotificationType.Delete);
+                DataDrivenVersionManager.Instance.Set(caseInfo as IDataDrivenInfo, removedInfo, userInfo.ID, NotificationClass.Case, NotificationType.DELETE);
 
-                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Case, NotificationType.Delete, removedInfo, userInfo.ID));
+                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Case, NotificationType.DELETE, removedInfo, userInfo.ID));
 
                 return true;
             }
@@ -1185,18 +1185,18 @@ namespace CMS.Business.DataDriven
                 CaseHistoryDataSession.Instance.Create(caseHistoryInfo);
 
                 // notify of change in version, the old one has been given up and a new one adopted.
-                DataDrivenVersionManager.Instance.Set(versionStamp, newCaseDes, userInfo.ID, NotificationClass.Case, NotificationType.Update);
+                DataDrivenVersionManager.Instance.Set(versionStamp, newCaseDes, userInfo.ID, NotificationClass.Case, NotificationType.UPDATE);
 
                 if (!ConvertFolders(caseDes.ID, model, newModel, userInfo))
                 {
                     CMSLogger.Logger.WarnFormat("Failed to upgrade folders for {0}", caseDes.ID);
                 }
 
-                CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(newCaseDes.ID, KnownDataDrivenEntities.CASE, newCaseDes.Name, NotificationType.Update.ToString(), null);
+                CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(newCaseDes.ID, KnownDataDrivenEntities.CASE, newCaseDes.Name, NotificationType.UPDATE.ToString(), null);
                 DDHooksHelper.RunPostConvertHooks(newCaseDes, userInfo, typeof(IDDMatterCrudHook));
                 upgraded[newCaseDes.ID] = newCaseDes.ModelId;
 
-                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Case, NotificationType.Update, newCaseDes, userInfo.ID));
+                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Case, NotificationType.UPDATE, newCaseDes, userInfo.ID));
 
                 return true;
             }
@@ -1368,12 +1368,12 @@ namespace CMS.Business.DataDriven
                     throw new CMSException(string.Format("DataDrivenMgtSession: CloseCase - Post archive hooks failed for case {0}", ddCaseInfo.ID));
                 }
 
-                DataDrivenVersionManager.Instance.Set(ddCaseInfo, closedInfo, userInfo.ID, NotificationClass.Case, NotificationType.Update);
+                DataDrivenVersionManager.Instance.Set(ddCaseInfo, closedInfo, userInfo.ID, NotificationClass.Case, NotificationType.UPDATE);
 
                 NotificationMgmtSessionSingleton.Session.Fire(
-                new ObjectEventArgs(NotificationClass.Case, NotificationType.Update, closedInfo, userInfo.ID));
+                new ObjectEventArgs(NotificationClass.Case, NotificationType.UPDATE, closedInfo, userInfo.ID));
 
-                object[] commitData = new object[] { caseInfo, userInfo, NotificationType.Update };
+                object[] commitData = new object[] { caseInfo, userInfo, NotificationType.UPDATE };
                 if (!CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT))
                 {
                     // were not queueing, do it now.
@@ -1484,13 +1484,13 @@ namespace CMS.Business.DataDriven
                 ICaseInfoDescriptor reopenedInfo = new CaseInfoDescriptor(caseInfo as IDataDrivenCaseInfo);
                 UpdateCaseDesCache(reopenedInfo);
 
-                DataDrivenVersionManager.Instance.Set(caseInfo as IDataDrivenInfo, reopenedInfo, userInfo.ID, NotificationClass.Case, NotificationType.Update);
+                DataDrivenVersionManager.Instance.Set(caseInfo as IDataDrivenInfo, reopenedInfo, userInfo.ID, NotificationClass.Case, NotificationType.UPDATE);
 
                 NotificationMgmtSessionSingleton.Session.Fire(
-        new ObjectEventArgs(NotificationClass.Case, NotificationType.Update, reopenedInfo, userInfo.ID));
+        new ObjectEventArgs(NotificationClass.Case, NotificationType.UPDATE, reopenedInfo, userInfo.ID));
 
                 // Tell the search engine that we have an updated case
-                CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(reopenedInfo.ID, KnownDataDrivenEntities.CASE, reopenedInfo.Name, NotificationType.Update.ToString(), null);
+                CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(reopenedInfo.ID, KnownDataDrivenEntities.CASE, reopenedInfo.Name, NotificationType.UPDATE.ToString(), null);
 
                 preReactivateResult = DDHooksHelper.RunPostReactivateHooks(caseInfo as IDataDrivenCaseInfo, userInfo, typeof(IDDServerCrudHook));
                 if (!preReactivateResult)
@@ -1986,11 +1986,11 @@ namespace CMS.Business.DataDriven
                     return false;
                 }
                 new CaseDataDrivenContextHook().PostUpdateHookEx(childCaseInfo as IDataDrivenInfo, userInfo);
-                DataDrivenVersionManager.Instance.Set(childCaseInfo as IDataDrivenInfo, newInfo, userInfo.ID, NotificationClass.Case, NotificationType.Update);
+                DataDrivenVersionManager.Instance.Set(childCaseInfo as IDataDrivenInfo, newInfo, userInfo.ID, NotificationClass.Case, NotificationType.UPDATE);
                 NotificationMgmtSessionSingleton.Session.Fire(
                  new ObjectEventArgs(NotificationClass.Case,
-                                     NotificationType.Update, newInfo, userInfo.ID));
-                object[] commitData = new object[] { childCaseInfo, userInfo, NotificationType.Update };
+                                     NotificationType.UPDATE, newInfo, userInfo.ID));
+                object[] commitData = new object[] { childCaseInfo, userInfo, NotificationType.UPDATE };
                 if (!CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT))
                 {
                     // were not queueing, do it now.
@@ -2002,7 +2002,7 @@ namespace CMS.Business.DataDriven
                     queueData[childCaseInfo.ID] = commitData;
                 }
 
-                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CaseRelationship, NotificationType.Update, newInfo, userInfo.ID));
+                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CaseRelationship, NotificationType.UPDATE, newInfo, userInfo.ID));
             }
             catch (NotAuthorizedException ex)
             {
@@ -2195,14 +2195,14 @@ namespace CMS.Business.DataDriven
                 // Match the rules for normal case updates
                 DataDrivenEntityPersistence.Instance.SaveDescriptorAttributes(caseInfo as IDataDrivenInfo, new MatterAttributeDescriptorGenerator().GetMatterAttributes(caseInfo as IDataDrivenCaseInfo));
 
-                CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(newInfo.ID, KnownDataDrivenEntities.CASE, newInfo.Name, NotificationType.Update.ToString(), null);
+                CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(newInfo.ID, KnownDataDrivenEntities.CASE, newInfo.Name, NotificationType.UPDATE.ToString(), null);
 
                 new CaseDataDrivenContextHook().PostUpdateHookEx(caseInfo as IDataDrivenInfo, currentUserInfo);
 
-                DataDrivenVersionManager.Instance.Set(caseInfo as IDataDrivenInfo, newInfo, currentUserInfo.ID, NotificationClass.Case, NotificationType.Update);
+                DataDrivenVersionManager.Instance.Set(caseInfo as IDataDrivenInfo, newInfo, currentUserInfo.ID, NotificationClass.Case, NotificationType.UPDATE);
                 NotificationMgmtSessionSingleton.Session.Fire(
                  new ObjectEventArgs(NotificationClass.Case,
-                                     NotificationType.Update, newInfo, currentUserInfo.ID));
+                                     NotificationType.UPDATE, newInfo, currentUserInfo.ID));
 
                 return true;
             }
@@ -2304,7 +2304,7 @@ namespace CMS.Business.DataDriven
                     return false;
                 }
 
-                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Case, NotificationType.Update, new CaseInfoDescriptor(destinationCaseInfo), currentUserInfo.ID));
+                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Case, NotificationType.UPDATE, new CaseInfoDescriptor(destinationCaseInfo), currentUserInfo.ID));
 
                 Delete(sourceCaseInfo as ICaseInfo, currentUserInfo, false);
                 return true;
@@ -2586,7 +2586,7 @@ namespace CMS.Business.DataDriven
 
                 CMSLogger.Logger.Debug(String.Format("PQ: CaseProcessQueue for {0}", case_info.ID));
 
-                if (action == NotificationType.Delete)
+                if (action == NotificationType.DELETE)
                 {
                     DataDrivenEntityPersistence.Instance.SaveDescriptorAttributes(case_info as IDataDrivenInfo, new List<IDataDrivenEntityDescriptorAttribute>());
                     TextReplacementPersistence.Instance.Delete(case_info.ID, KnownDataDrivenEntities.CASE);
@@ -2595,7 +2595,7 @@ namespace CMS.Business.DataDriven
                 else
                 {
                     // capture changes in the case details such that we can refresh the context.
-                    if (action == NotificationType.Update)
+                    if (action == NotificationType.UPDATE)
                     {
                         List<string> contexts = EntityUtil.ContextAttributes(case_info as IDataDrivenInfo);
                         bool hasContext = isTriggeredOn == null;
@@ -2710,14 +2710,14 @@ namespace CMS.Business.DataDriven
 
                     dependencyPersistence.Save(case_info.ID, EntityUtil.GetDependencyList(case_info as IDataDrivenInfo));
 
-                    if (action == NotificationType.Update)
+                    if (action == NotificationType.UPDATE)
                     {
                         NotifySleepingWorkflows(case_info as IDataDrivenInfo);
                     }
                 }
 
                 CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(case_info.ID, KnownDataDrivenEntities.CASE, case_info.Name, action.ToString(),
-                    action == NotificationType.Delete ? null : case_info);
+                    action == NotificationType.DELETE ? null : case_info);
             }
 
             catch (Exception e)

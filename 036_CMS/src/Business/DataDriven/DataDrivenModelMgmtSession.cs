@@ -374,7 +374,7 @@ namespace CMS.Business.DataDriven {
                     NotificationMgmtSessionSingleton.Session.Fire(
                         new ObjectEventArgs(
                             (int)NotificationClass.DATA_DRIVEN_MODEL,
-                            (int)NotificationType.UPDATED,
+                            (int)NotificationType.UPDATE,
                             evnt,
                             UserInfo.OTHER_USER_ID));
 
@@ -642,7 +642,7 @@ namespace CMS.Business.DataDriven {
                     NotificationMgmtSessionSingleton.Session.Fire(
                         new ObjectEventArgs(
                             (int)NotificationClass.DATA_DRIVEN_MODEL,
-                            (int)NotificationType.UPDATED,
+                            (int)NotificationType.UPDATE,
                             model,
                             UserLogonContextHelper.LogonContext.UserId));
 
@@ -877,7 +877,7 @@ namespace CMS.Business.DataDriven {
                 NotificationMgmtSessionSingleton.Session.Fire(
                     new ObjectEventArgs(
                         (int)NotificationClass.DATA_DRIVEN_MODEL,
-                        (int)NotificationType.ADDED,
+                        (int)NotificationType.CREATE,
                         dataDrivenModelTemp,
                         UserLogonContextHelper.LogonContext.UserId));
 
@@ -954,7 +954,7 @@ namespace CMS.Business.DataDriven {
                 NotificationMgmtSessionSingleton.Session.Fire(
                     new ObjectEventArgs(
                         (int)NotificationClass.DATA_DRIVEN_MODEL,
-                        (int)NotificationType.DELETED,
+                        (int)NotificationType.DELETE,
                         model,
                         UserLogonContextHelper.LogonContext.UserId));
 

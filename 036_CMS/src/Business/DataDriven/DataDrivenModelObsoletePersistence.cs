@@ -164,7 +164,7 @@ namespace CMS.Business.DataDriven
                     // Include modelId and logged in userId
                     SchemaChangedHookHelper.RunSchemaChangedHook(changedModel.ID, UserLogonContextHelper.LoggedOnUserId);
                     NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.DATADRIVEN_CASE_MODEL,
-                                                        NotificationType.UPDATED, changedModel, UserLogonContextHelper.LogonContext.UserId));
+                                                        NotificationType.UPDATE, changedModel, UserLogonContextHelper.LogonContext.UserId));
 
                 }
 

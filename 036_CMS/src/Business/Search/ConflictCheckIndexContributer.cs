@@ -226,7 +226,7 @@ namespace CMS.Business.Search
 		{
 			get
 			{
-				return NotificationType.Create;
+				return NotificationType.CREATE;
 			}
 		}
 

@@ -300,7 +300,7 @@ namespace CMS.Business.Search
 		{
 			get
 			{
-				return NotificationType.Create;
+				return NotificationType.CREATE;
 			}
 		}
 

@@ -220,7 +220,7 @@ namespace CMS.Ui.Doc.Controller
 				if (documentInfo != null)
 				{
 					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Document,
-						NotificationType.Updated, documentInfo));
+						NotificationType.UPDATE, documentInfo));
 				}
 
 				// Rethrowing this way resets the exception's stack trace to this method.
@@ -496,7 +496,7 @@ namespace CMS.Ui.Doc.Controller
 			}
 
 			// fire document and folder updated notification
-			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Folder, NotificationType.Created, folderInfo));
+			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Folder, NotificationType.CREATE, folderInfo));
 
 			return folderInfo;
 		}

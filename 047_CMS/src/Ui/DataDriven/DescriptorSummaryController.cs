@@ -135,7 +135,7 @@ namespace CMS.Ui.DataDriven
 			// current; calling Initialise again registers again and overwrites the previous
 			// cookie.
 			_notCookie = CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Register(
-				this, _ddModel.ID, NotificationType.All);
+				this, _ddModel.ID, NotificationType.ALL);
 		}
 
         /// <summary>
@@ -166,7 +166,7 @@ namespace CMS.Ui.DataDriven
 			_view.ResizeColumns();
 
 			_notCookie = CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Register(
-				this, _ddModel.ID, NotificationType.All);
+				this, _ddModel.ID, NotificationType.ALL);
 		}
 
         public bool OnDeleteItem(IDDInfoDescriptor oid)
@@ -182,7 +182,7 @@ namespace CMS.Ui.DataDriven
 				// Raises a local delete event so every registered summary of this model, this one
 				// included, drops the row through OnEvent.
 				EventSinkResponse.Instance.Respond(
-					new LocalObjectEventArgs(_ddModel.ID, NotificationType.Delete,
+					new LocalObjectEventArgs(_ddModel.ID, NotificationType.DELETE,
 					oid));
 			}
 			catch (System.Exception e)
@@ -242,7 +242,7 @@ namespace CMS.Ui.DataDriven
 			// Registers again for edit events only and replaces the cookie, so the finaliser
 			// unregisters only this latest registration.
 			_notCookie = CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Register(
-				this, _ddModel.ID, NotificationType.Edit);
+				this, _ddModel.ID, NotificationType.UPDATE);
 		}
 
 		#endregion
@@ -263,15 +263,15 @@ namespace CMS.Ui.DataDriven
 			{
 				IDDInfoDescriptor oid = args.EventObject as IDDInfoDescriptor;
 				
-				if (args.EventType == NotificationType.Add)
+				if (args.EventType == NotificationType.CREATE)
 				{
 					_view.AddListItem(_view.ConstructRow(oid, _aModelList), oid);
 				}
-				else if (args.EventType == NotificationType.Edit)
+				else if (args.EventType == NotificationType.UPDATE)
 				{
 					_view.UpdateListItem(_view.ConstructRow(oid, _aModelList), oid);
 				}
-				else if (args.EventType == NotificationType.Delete)
+				else if (args.EventType == NotificationType.DELETE)
 				{
 					_view.DeleteListItem(oid);
 				}

@@ -101,7 +101,7 @@ namespace CMS.Ui.DataDriven
 
 			// Registers for all event types on this model so OnEvent keeps rows current.
 			_notCookie = CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Register(
-				this, _ddModel.ID, NotificationType.All);
+				this, _ddModel.ID, NotificationType.ALL);
 		}
 
         public bool OnDeleteItem(IDDInfoDescriptor oid)
@@ -114,7 +114,7 @@ namespace CMS.Ui.DataDriven
 				}
 				// Local delete event lets every registered summary of this model remove the row.
 				EventSinkResponse.Instance.Respond(
-					new LocalObjectEventArgs(_ddModel.ID, NotificationType.Delete,
+					new LocalObjectEventArgs(_ddModel.ID, NotificationType.DELETE,
 					oid));
 			}
 			catch (System.Exception e)
@@ -170,7 +170,7 @@ namespace CMS.Ui.DataDriven
 			}
 			// Re-registers for edit events only and overwrites the earlier cookie.
 			_notCookie = CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Register(
-				this, _ddModel.ID, NotificationType.Edit);
+				this, _ddModel.ID, NotificationType.UPDATE);
 		}
 
 		#endregion
@@ -190,15 +190,15 @@ namespace CMS.Ui.DataDriven
 			{
 				IDDInfoDescriptor oid = args.EventObject as IDDInfoDescriptor;
 
-				if (args.EventType == NotificationType.Add)
+				if (args.EventType == NotificationType.CREATE)
 				{
 					_view.AddListItem(_view.ConstructRow(oid, _aModelList), oid);
 				}
-				else if (args.EventType == NotificationType.Edit)
+				else if (args.EventType == NotificationType.UPDATE)
 				{
 					_view.UpdateListItem(_view.ConstructRow(oid, _aModelList), oid);
 				}
-				else if (args.EventType == NotificationType.Delete)
+				else if (args.EventType == NotificationType.DELETE)
 				{
 					_view.DeleteListItem(oid);
 				}

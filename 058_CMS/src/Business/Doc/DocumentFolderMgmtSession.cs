@@ -155,7 +155,7 @@ namespace CMS.Business.Doc
                 NotificationMgmtSessionSingleton.Session.Fire(
                     new ObjectEventArgs(
                         NotificationClass.Folder,
-                        NotificationType.Add,
+                        NotificationType.CREATE,
                         folder,
                         UserLogonContextHelper.LogonContext.UserId));
 
@@ -244,7 +244,7 @@ namespace CMS.Business.Doc
                 NotificationMgmtSessionSingleton.Session.Fire(
                     new ObjectEventArgs(
                         NotificationClass.Folder,
-                        NotificationType.Add,
+                        NotificationType.CREATE,
                         folder,
                         UserLogonContextHelper.LogonContext.UserId));
 
@@ -484,7 +484,7 @@ namespace CMS.Business.Doc
                 NotificationMgmtSessionSingleton.Session.Fire(
                     new ObjectEventArgs(
                         NotificationClass.Folder,
-                        NotificationType.Delete,
+                        NotificationType.DELETE,
                         folderInfoToFire,
                         UserLogonContextHelper.LogonContext.UserId));
             }
@@ -526,7 +526,7 @@ namespace CMS.Business.Doc
                 NotificationMgmtSessionSingleton.Session.Fire(
                     new ObjectEventArgs(
                         NotificationClass.Folder,
-                        NotificationType.Update,
+                        NotificationType.UPDATE,
                         folderInfoToFire,
                         UserLogonContextHelper.LogonContext.UserId));
             }

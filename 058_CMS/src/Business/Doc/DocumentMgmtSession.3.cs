@@ -129,11 +129,11 @@ namespace CMS.Business.Doc
                 DocumentDataTierManager.Instance.ChangeVersionTag(docInfo.ID, versionTag, docInfo.LastModifiedBy);
                 docInfo.VersionTag = versionTag;
 
-                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.BusinessObject, NotificationType.Updated, docInfo, context.UserId));
+                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.BusinessObject, NotificationType.UPDATE, docInfo, context.UserId));
                 // Workflow documents are queued through the workflow path. The plain index queue
                 // is used only when that call returns false.
-                if (!AddWorkFlowDocumentCheckAsynchAddToIndexQueue(docInfo, NotificationType.Updated))
-                    CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(docInfo.ID, "oe.doc", docInfo.Name, Business.Notification.NotificationType.Updated.ToString(), docInfo);
+                if (!AddWorkFlowDocumentCheckAsynchAddToIndexQueue(docInfo, NotificationType.UPDATE))
+                    CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(docInfo.ID, "oe.doc", docInfo.Name, Business.Notification.NotificationType.UPDATE.ToString(), docInfo);
 
                 // The history entry is recorded as a RENAMED action, and the old and new tags
                 // appear only in the comment.
@@ -254,16 +254,16 @@ namespace CMS.Business.Doc
 
                 //add to index queue
                 NotificationMgmtSessionSingleton.Session.Fire(
-                    new ObjectEventArgs(NotificationClass.BusinessObject, NotificationType.Updated, docInfo, context.UserId));
-                if(!AddWorkFlowDocumentCheckAsynchAddToIndexQueue(docInfo, NotificationType.Updated))
-                    CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(docInfo.ID, "oe.doc", docInfo.Name, Business.Notification.NotificationType.Updated.ToString(), docInfo);
+                    new ObjectEventArgs(NotificationClass.BusinessObject, NotificationType.UPDATE, docInfo, context.UserId));
+                if(!AddWorkFlowDocumentCheckAsynchAddToIndexQueue(docInfo, NotificationType.UPDATE))
+                    CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(docInfo.ID, "oe.doc", docInfo.Name, Business.Notification.NotificationType.UPDATE.ToString(), docInfo);
 
                 foreach (var childDocInfo in childDocInfoList)
                 {
                     NotificationMgmtSessionSingleton.Session.Fire(
-                       new ObjectEventArgs(NotificationClass.BusinessObject, NotificationType.Updated, childDocInfo, context.UserId));
-                    if (!AddWorkFlowDocumentCheckAsynchAddToIndexQueue(childDocInfo, NotificationType.Updated))
-                        CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(childDocInfo.ID, "oe.doc", childDocInfo.Name, Business.Notification.NotificationType.Updated.ToString(), childDocInfo);
+                       new ObjectEventArgs(NotificationClass.BusinessObject, NotificationType.UPDATE, childDocInfo, context.UserId));
+                    if (!AddWorkFlowDocumentCheckAsynchAddToIndexQueue(childDocInfo, NotificationType.UPDATE))
+                        CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(childDocInfo.ID, "oe.doc", childDocInfo.Name, Business.Notification.NotificationType.UPDATE.ToString(), childDocInfo);
                 }
                 //manually delete the files if move is successful
                 if (isMoveAcrossFsAndInfoId) {
@@ -332,7 +332,7 @@ namespace CMS.Business.Doc
                 if (iidOfSource == iidOfDestination)
                 {
                     DocumentFolderMgmtSessionSingleton.Instance.Move(folderInfo, parentFolderInfo);
-                    NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Folder, NotificationType.Updated, folderInfo, UserLogonContextHelper.LogonContext.UserId));
+                    NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Folder, NotificationType.UPDATE, folderInfo, UserLogonContextHelper.LogonContext.UserId));
                     return;
                 }
 
@@ -357,7 +357,7 @@ namespace CMS.Business.Doc
                     }
                     DocumentDataTierManager.Instance.UndoCheckout(ref docInfo);
                 }
-                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Folder, NotificationType.Updated, folderInfo, UserLogonContextHelper.LogonContext.UserId));
+                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Folder, NotificationType.UPDATE, folderInfo, UserLogonContextHelper.LogonContext.UserId));
             }
             catch (NotAuthorizedException)
             {
@@ -397,8 +397,8 @@ namespace CMS.Business.Doc
 
                 foreach (var docId in mapOfMovedDocuments.Keys)
                 {
-                    if (!AddWorkFlowDocumentCheckAsynchAddToIndexQueue(docId, existingInfoId, NotificationType.Updated))
-                        CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(docId, "oe.doc", mapOfMovedDocuments[docId], Business.Notification.NotificationType.Updated.ToString(), null);
+                    if (!AddWorkFlowDocumentCheckAsynchAddToIndexQueue(docId, existingInfoId, NotificationType.UPDATE))
+                        CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(docId, "oe.doc", mapOfMovedDocuments[docId], Business.Notification.NotificationType.UPDATE.ToString(), null);
 
                     // Cached entries for moved documents are dropped so later reads reload them
                     // with their new FSID.
@@ -444,8 +444,8 @@ namespace CMS.Business.Doc
                 {
                     // Reindexing is keyed to the new InfoID because the documents now belong to
                     // it.
-                    if(!AddWorkFlowDocumentCheckAsynchAddToIndexQueue(docId, newInfoId, NotificationType.Updated))
-                        CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(docId, "oe.doc", mapOfMovedDocuments[docId], Business.Notification.NotificationType.Updated.ToString(), null);
+                    if(!AddWorkFlowDocumentCheckAsynchAddToIndexQueue(docId, newInfoId, NotificationType.UPDATE))
+                        CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(docId, "oe.doc", mapOfMovedDocuments[docId], Business.Notification.NotificationType.UPDATE.ToString(), null);
 
                     idToDocDict.Remove(docId);
                 }
@@ -709,8 +709,8 @@ namespace CMS.Business.Doc
 
                 DocumentAuditDataTier.Instance.Create(auditInfo);
                 // Logging reindexes the document so the new history entry becomes searchable.
-                if (!AddWorkFlowDocumentCheckAsynchAddToIndexQueue(docInfo, NotificationType.Updated))
-                    CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(docInfo.ID, "oe.doc", docInfo.Name, Business.Notification.NotificationType.Updated.ToString(), docInfo);
+                if (!AddWorkFlowDocumentCheckAsynchAddToIndexQueue(docInfo, NotificationType.UPDATE))
+                    CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(docInfo.ID, "oe.doc", docInfo.Name, Business.Notification.NotificationType.UPDATE.ToString(), docInfo);
 
                 return auditInfo;
             }

@@ -605,9 +605,9 @@ namespace CMS.Business.Doc
                 // make it re-indexable.
                 if (!isShortcut)
                 {
-                    if (!AddWorkFlowDocumentCheckAsynchAddToIndexQueue(documentId, folderId, NotificationType.ItemModified))
+                    if (!AddWorkFlowDocumentCheckAsynchAddToIndexQueue(documentId, folderId, NotificationType.UPDATE))
                     {
-                        CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(documentId, "oe.doc", documentId.ToString(), NotificationType.ItemModified.ToString(), null);
+                        CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(documentId, "oe.doc", documentId.ToString(), NotificationType.UPDATE.ToString(), null);
                     }
                 }
 
@@ -708,7 +708,7 @@ namespace CMS.Business.Doc
                 DataDrivenEntityPersistence.Instance.Update(shortcutInfo.Model, ref shortcutInfo, null);
             }
 
-            NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(shortcutInfo.Model.ModelName, NotificationType.ItemModified, shortcutInfo, userId));
+            NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(shortcutInfo.Model.ModelName, NotificationType.UPDATE, shortcutInfo, userId));
         }
 
         /// <summary>
@@ -824,7 +824,7 @@ namespace CMS.Business.Doc
                 DocumentAuditDataTier.Instance.Create(history);
 
                 // Add this new info to the queue
-                CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(documentShortcutInfo.ID, "oe.docshortcut", documentShortcutInfo.Name, NotificationType.ItemModified.ToString(), documentShortcutInfo);
+                CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(documentShortcutInfo.ID, "oe.docshortcut", documentShortcutInfo.Name, NotificationType.UPDATE.ToString(), documentShortcutInfo);
 
                 if (parentDocInfo != null)
                 {

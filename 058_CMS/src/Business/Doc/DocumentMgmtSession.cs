@@ -150,30 +150,30 @@ namespace CMS.Business.Doc
 
                 NotificationMgmtSessionSingleton.Session.Fire
                 (
-                    new ObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CHANGED, documentInfo, logonContext.UserId)
+                    new ObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.UPDATE, documentInfo, logonContext.UserId)
                 );
 
                 if (reindex)
                 {
                     // add document meta information to index [name, custom fields, etc]
-                    if (!AddWorkFlowDocumentCheckAsynchAddToIndexQueue(documentInfo, NotificationType.CHANGED))
+                    if (!AddWorkFlowDocumentCheckAsynchAddToIndexQueue(documentInfo, NotificationType.UPDATE))
                         CMSIndexQueueUtility.Instance.AddToIndexQueue(
                             documentInfo.ID,
                             "oe.doc",
                             documentInfo.Name,
-                            NotificationType.CHANGED.ToString(),
+                            NotificationType.UPDATE.ToString(),
                             documentInfo);
 
                     // a new document version is uploaded, add document content to index
                     if (documentInfo.MasterSite == siteId && contentExtensions.Contains(
                         FileSystemLayer.GetExtension(documentInfo.Name),
                         StringComparer.OrdinalIgnoreCase))
-                        if (!AddWorkFlowDocumentCheckAsynchAddToIndexQueue(documentInfo, NotificationType.CHANGED))
+                        if (!AddWorkFlowDocumentCheckAsynchAddToIndexQueue(documentInfo, NotificationType.UPDATE))
                             CMSIndexQueueUtility.Instance.AddToIndexQueue(
                                 documentInfo.ID,
                                 "oe.doccontent",
                                 documentInfo.Name,
-                                NotificationType.CHANGED.ToString(),
+                                NotificationType.UPDATE.ToString(),
                                 documentInfo);
                 }
 

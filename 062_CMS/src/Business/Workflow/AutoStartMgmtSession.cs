@@ -132,7 +132,7 @@ namespace CMS.Business.Workflow
                 // The notification is fired only after the record has been persisted, so listeners
                 // never see an unsaved change.
                 NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(AutoStartConstants.AUTO_START,
-                    (exists ? NotificationType.Updated : NotificationType.Created),
+                    (exists ? NotificationType.UPDATE : NotificationType.CREATE),
                     autoStartInfo, userInfo.ID));
 
                 return true;
@@ -160,7 +160,7 @@ namespace CMS.Business.Workflow
                 }
 
                 NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(AutoStartConstants.AUTO_START,
-                    NotificationType.Deleted, autoStartInfo, userInfo.ID));
+                    NotificationType.DELETE, autoStartInfo, userInfo.ID));
 
                 return true;
             }

@@ -93,7 +93,7 @@ namespace CMS.Business.Workflow
                     Encache(userInfo);
                 }
 
-                NotificationMgmtSessionSingleton.Session.Register(this, EnumUtil.GetDescription(NotificationClass.UserInfo), NotificationType.All);
+                NotificationMgmtSessionSingleton.Session.Register(this, EnumUtil.GetDescription(NotificationClass.UserInfo), NotificationType.ALL);
             }
 
             // An unknown role, or a role with no members, yields null.
@@ -150,17 +150,17 @@ namespace CMS.Business.Workflow
             {
                 switch (newEvent.EventType)
                 {
-                    case NotificationType.Created:
+                    case NotificationType.CREATE:
                         {
                             Encache(userInfo);
                             break;
                         }
-                    case NotificationType.Deleted:
+                    case NotificationType.DELETE:
                         {
                             Decache(userInfo);
                             break;
                         }
-                    case NotificationType.Updated:
+                    case NotificationType.UPDATE:
                         {
                             Recache(userInfo);
                             break;

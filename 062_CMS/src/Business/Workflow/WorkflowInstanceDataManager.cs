@@ -230,7 +230,7 @@ namespace CMS.Business.Workflow
 
 			// fire update event
 			eventSession.Fire(new ObjectEventArgs(NotificationClass.Workflow,
-				NotificationType.Updated,
+				NotificationType.UPDATE,
 				wid.Info, wid.InstanceOwner.ID, true));
 			return true;
 		}

@@ -37,17 +37,17 @@ namespace CMS.Ui.Archive.Forms
             if (des == null)
                 return;
 
-            if (e.EventType == NotificationType.IEvtIoCreate)
+            if (e.EventType == NotificationType.CREATE)
             {
                 // Invoke blocks the notifying thread until the tab change has run on the UI
                 // thread.
                 tabControl.Invoke(new ThreadSafeMethod(ThreadSafeAddDocumentLibrary), new object[] { des });
             }
-            else if (e.EventType == NotificationType.IEvtIoDestroy)
+            else if (e.EventType == NotificationType.DELETE)
             {
                 tabControl.Invoke(new ThreadSafeMethod(ThreadSafeDeleteDocumentLibrary), new object[] { des });
             }
-            else if (e.EventType == NotificationType.IEvtIoModify)
+            else if (e.EventType == NotificationType.UPDATE)
             {
                 tabControl.Invoke(new ThreadSafeMethod(ThreadSafeUpdateDocumentLibrary), new object[] { des });
             }

@@ -193,7 +193,7 @@ namespace CMS.Ui.Doc.Forms
                EventSinkResponse.Instance.Respond(
                               new LocalObjectEventArgs(
                                  NotificationClass.Info,
-                                 NotificationType.Add,
+                                 NotificationType.CREATE,
                                  newDocInfo));
 
             }

@@ -106,7 +106,7 @@ namespace CMS.Business.Client
 				// The notification goes out only after Create returns. Any exception from either
 				// step is logged and swallowed, so a failed Fire leaves the entry stored with no
 				// notification, and the caller is not told.
-				this.notificationSession.Fire(new ObjectEventArgs(NotificationClass.ClientHistory, NotificationType.Added, clientHistoryInfo, clientHistoryInfo.UserId));
+				this.notificationSession.Fire(new ObjectEventArgs(NotificationClass.ClientHistory, NotificationType.CREATE, clientHistoryInfo, clientHistoryInfo.UserId));
 			}
 			catch (Exception ex) 
 			{

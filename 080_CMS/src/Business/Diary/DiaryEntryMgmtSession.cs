@@ -66,7 +66,7 @@ namespace CMS.Business.Diary
 			// The returned cookie identifies this registration and stays -1 until this line runs.
 			// OnEvent may be called from here on, so the relation sessions are set before
 			// registering.
-			_notificationCookie = CMS.Business.Notification.PullNotificationSessionProxy.Instance.Register(this, NotificationClass.DOCUMENT.ToString(), NotificationType.DELETED);
+			_notificationCookie = CMS.Business.Notification.PullNotificationSessionProxy.Instance.Register(this, NotificationClass.DOCUMENT.ToString(), NotificationType.DELETE);
 			return true;
 		}
 
@@ -208,7 +208,7 @@ namespace CMS.Business.Diary
 
 						createdUsers.Add(diaryEntry.User.ID);
 						this.notificationConnection.Fire(new ObjectEventArgs(NotificationClass.DIARY,
-														 NotificationType.INSERT, diaryEntry, userInfo.ID));
+														 NotificationType.CREATE, diaryEntry, userInfo.ID));
 
 						validated.Add(diaryEntry);
 					}
@@ -335,7 +335,7 @@ namespace CMS.Business.Diary
 						}
 
 						notificationConnection.Fire(new ObjectEventArgs(NotificationClass.DIARY,
-																		NotificationType.DELETED, validatedDiaryEntryInfo, userInfo.ID));
+																		NotificationType.DELETE, validatedDiaryEntryInfo, userInfo.ID));
 						CMSLogger.Logger.Info(String.Format("APPOINTMENT ACTION: User {0} deleted appointment {1} for user {2}",
 														userInfo.ID, validatedDiaryEntryInfo.Subject, validatedDiaryEntryInfo.User.ID));
 					}
@@ -477,7 +477,7 @@ namespace CMS.Business.Diary
 					}
 
 					this.notificationConnection.Fire(new ObjectEventArgs(NotificationClass.DIARY,
-																		 NotificationType.MODIFIED, diaryEntryInfo, userInfo.ID));
+																		 NotificationType.UPDATE, diaryEntryInfo, userInfo.ID));
 				}
 				catch (Exception ex)
 				{
@@ -548,7 +548,7 @@ namespace CMS.Business.Diary
 					DiaryEntryDataSession.Instance.SetFollowUp(newAppointment);
 
 					this.notificationConnection.Fire(new ObjectEventArgs(NotificationClass.DIARY,
-																		 NotificationType.INSERT, newAppointment, userInfo.ID));
+																		 NotificationType.CREATE, newAppointment, userInfo.ID));
 
 					// The link ID is read again after each creation. The next new recipient is
 					// then created with the link ID now stored for this entry.
@@ -1060,7 +1060,7 @@ namespace CMS.Business.Diary
 				if (result)
 				{
 					notificationConnection.Fire(new ObjectEventArgs(NotificationClass.DIARY,
-																	 NotificationType.MODIFIED, followUpInfo, userInfo.ID));
+																	 NotificationType.UPDATE, followUpInfo, userInfo.ID));
 				}
 				return result;
 			}
@@ -1089,7 +1089,7 @@ namespace CMS.Business.Diary
 				if (result)
 				{
 					notificationConnection.Fire(new ObjectEventArgs(NotificationClass.DIARY,
-																	 NotificationType.MODIFIED, followUpInfo, userInfo.ID));
+																	 NotificationType.UPDATE, followUpInfo, userInfo.ID));
 				}
 				return result;
 			}
@@ -1136,7 +1136,7 @@ namespace CMS.Business.Diary
 		{
 			try
 			{
-				if (newEvent.EventType == NotificationType.DELETED)
+				if (newEvent.EventType == NotificationType.DELETE)
 				{
 					IDocumentInfo docInfo = newEvent.EventObject as IDocumentInfo;
 					if (docInfo == null)

@@ -559,7 +559,7 @@ namespace CMS.Business.Dictation
                 
                 // fire the notification
                 Notification.ObjectEventArgs args = new Notification.ObjectEventArgs(
-                    Notification.NotificationClass.Dictation, Notification.NotificationType.Add,
+                    Notification.NotificationClass.Dictation, Notification.NotificationType.CREATE,
                     dictationInfo, userInfo.ID);
                 // The notification is fired before the post-create hooks, so listeners can see the
                 // dictation before those hooks have run.
@@ -595,7 +595,7 @@ namespace CMS.Business.Dictation
             // fire the notification
             Notification.ObjectEventArgs args = new Notification.ObjectEventArgs(
                 Notification.NotificationClass.DictationReassign,
-                Notification.NotificationType.Update, dictationInfo, userInfo.ID);
+                Notification.NotificationType.UPDATE, dictationInfo, userInfo.ID);
             // This fires only after UpdateDictation succeeded, so a failed update raises neither
             // notification.
             notificationConnection.Fire(args);
@@ -687,7 +687,7 @@ namespace CMS.Business.Dictation
 
                 // fire the notification
                 Notification.ObjectEventArgs args = new Notification.ObjectEventArgs(
-                    Notification.NotificationClass.Dictation, Notification.NotificationType.Update, 
+                    Notification.NotificationClass.Dictation, Notification.NotificationType.UPDATE, 
                     dictationInfo, userInfo.ID);
                 // This generic Update notification is fired for every update path.
                 // ReassignDictation fires a second, reassign-specific notification afterwards.
@@ -771,7 +771,7 @@ namespace CMS.Business.Dictation
 
                 // fire the notification
                 Notification.ObjectEventArgs args = new Notification.ObjectEventArgs(
-                    Notification.NotificationClass.Dictation, Notification.NotificationType.Delete,
+                    Notification.NotificationClass.Dictation, Notification.NotificationType.DELETE,
                     dictationInfo, userInfo.ID);
                 // The full deleted info object travels with the notification, since it can no
                 // longer be loaded by ID.

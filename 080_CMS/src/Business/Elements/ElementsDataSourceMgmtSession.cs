@@ -63,7 +63,7 @@ namespace CMS.Business.Elements
 
 			// Fired only after the save returns. The event carries the key, the new elements and
 			// the current user's id.
-			NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs("DataSourceElements", NotificationType.Update, new string[] { dataSourceKey, dataSourceElements }, UserLogonContextHelper.LogonContext.UserId));
+			NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs("DataSourceElements", NotificationType.UPDATE, new string[] { dataSourceKey, dataSourceElements }, UserLogonContextHelper.LogonContext.UserId));
 		}
 	} // class ElementDataSourceMgmtSession
 } // CMS.Business.Elements

@@ -85,7 +85,7 @@ namespace CMS.Business.InternalEmail
             // This subscribes only to Document Deleted events, which OnEvent depends on. The class
             // is passed as the enum member's name string, and the returned cookie is kept so
             // shutdown can unregister.
-            _notificationCookie = PullNotificationSessionProxy.Instance.Register(this, Enum.GetName(typeof(NotificationClass), NotificationClass.Document), NotificationType.Deleted);
+            _notificationCookie = PullNotificationSessionProxy.Instance.Register(this, Enum.GetName(typeof(NotificationClass), NotificationClass.Document), NotificationType.DELETE);
             return true;
         }
         /// <summary>
@@ -207,7 +207,7 @@ namespace CMS.Business.InternalEmail
 
                     // Fire the event of adding the email
                     ObjectEventArgs eventArgs = new ObjectEventArgs(NotificationClass.InternalEmail,
-                                                                    NotificationType.Added,
+                                                                    NotificationType.CREATE,
                                                                     internalEmailInfo,
                                                                     userInfo.ID);
 
@@ -378,7 +378,7 @@ namespace CMS.Business.InternalEmail
                     FollowUpDataSession.Instance.Delete(internalEmailInfo);
 
                     ObjectEventArgs eventArgs = new ObjectEventArgs(NotificationClass.InternalEmail,
-                                                                    NotificationType.Deleted,
+                                                                    NotificationType.DELETE,
                                                                     internalEmailInfo,
                                                                     userId);
 
@@ -428,7 +428,7 @@ namespace CMS.Business.InternalEmail
 
                     // Fire the event of updateing the information
                     ObjectEventArgs eventArgs = new ObjectEventArgs(NotificationClass.InternalEmail,
-                                                                    NotificationType.Updated,
+                                                                    NotificationType.UPDATE,
                                                                     internalEmailInfo,
                                                                     userInfo.ID);
 
@@ -634,7 +634,7 @@ namespace CMS.Business.InternalEmail
                 if (result)
                 {
                     notificationConnection.Fire(new ObjectEventArgs(NotificationClass.InternalEmail,
-						NotificationType.Updated,
+						NotificationType.UPDATE,
 						followUpInfo,
                         userInfo.ID));
                 }
@@ -667,7 +667,7 @@ namespace CMS.Business.InternalEmail
                 if (result)
                 {
                     notificationConnection.Fire(new ObjectEventArgs(NotificationClass.InternalEmail,
-						NotificationType.Updated,
+						NotificationType.UPDATE,
 						followUpInfo,
                         userInfo.ID));
                 }
@@ -760,7 +760,7 @@ namespace CMS.Business.InternalEmail
             {
                 // Handle Document Deleted..
                 if (NotificationHelper.IsEqual(NotificationClass.Document, newEvent.EventClass) &&
-                    newEvent.EventType == NotificationType.Deleted)
+                    newEvent.EventType == NotificationType.DELETE)
                 {
                     // Deleted events whose object is not a document are dropped silently.
                     if ((newEvent.EventObject is IDocumentInfo) == false)

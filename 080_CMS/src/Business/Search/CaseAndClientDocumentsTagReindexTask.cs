@@ -147,7 +147,7 @@ namespace CMS.Business.Search
                             // notification or writes the index entry directly.
                             if (ReindexAddToQueueConfig.AddToQueue)
                             {
-                                CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(infoTagWrapper.ID, infoTagWrapper.ModelId, infoTagWrapper.Name, NotificationType.Updated.ToString(), null);
+                                CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(infoTagWrapper.ID, infoTagWrapper.ModelId, infoTagWrapper.Name, NotificationType.UPDATE.ToString(), null);
                             }
                             else
                             {
@@ -547,7 +547,7 @@ namespace CMS.Business.Search
 
                         if (ReindexAddToQueueConfig.AddToQueue)
                         {
-                            CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(descriptor.ID, descriptor.ModelId, descriptor.Name, NotificationType.Updated.ToString(), null);
+                            CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(descriptor.ID, descriptor.ModelId, descriptor.Name, NotificationType.UPDATE.ToString(), null);
                         }
                         else
                         {

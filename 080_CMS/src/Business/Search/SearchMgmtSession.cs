@@ -899,8 +899,8 @@ namespace CMS.Business.Search
 							}
 
 							CMS.Business.Util.IInfo info = null;
-							if (searchQueueItem.EventType == Notification.NotificationType.CREATED.ToString()
-								|| searchQueueItem.EventType == Notification.NotificationType.UPDATED.ToString()
+							if (searchQueueItem.EventType == Notification.NotificationType.CREATE.ToString()
+								|| searchQueueItem.EventType == Notification.NotificationType.UPDATE.ToString()
 								)
 							{
 								// Content rows are neither built nor deleted here, so they stay in
@@ -933,8 +933,8 @@ namespace CMS.Business.Search
 
 
 							RequiresIndexResult requiresIndexResult;
-							if (searchQueueItem.EventType == Notification.NotificationType.CREATED.ToString()
-								|| searchQueueItem.EventType == Notification.NotificationType.UPDATED.ToString())
+							if (searchQueueItem.EventType == Notification.NotificationType.CREATE.ToString()
+								|| searchQueueItem.EventType == Notification.NotificationType.UPDATE.ToString())
 							{
 								// Irrelevant items are dropped from the queue. Fail goes through
 								// the attempt counter like any other failure.

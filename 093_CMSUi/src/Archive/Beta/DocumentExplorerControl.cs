@@ -766,9 +766,9 @@ namespace CMS.Ui.Archive.Beta
         public void Initialize()
         {
             // Hook event in
-            documentEventCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.Document.ToString(), NotificationType.All);
-            folderEventCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.DocumentFolder.ToString(), NotificationType.All);
-            datadrivenDocumentEventCookie = BusinessAdapter.Instance.Notification.Register(this, DDMdlCache.Instance.GetModel("oe.doc").ModelName, NotificationType.All);
+            documentEventCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.Document.ToString(), NotificationType.ALL);
+            folderEventCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.DocumentFolder.ToString(), NotificationType.ALL);
+            datadrivenDocumentEventCookie = BusinessAdapter.Instance.Notification.Register(this, DDMdlCache.Instance.GetModel("oe.doc").ModelName, NotificationType.ALL);
         }
 
         public void Close()
@@ -1761,7 +1761,7 @@ namespace CMS.Ui.Archive.Beta
                         return;
                     }
 
-                    if (e.EventType == NotificationType.Create)
+                    if (e.EventType == NotificationType.CREATE)
                     {
                         if (!this.infoDes.ID.Equals(docInfo.InfoID))
                         {
@@ -1770,11 +1770,11 @@ namespace CMS.Ui.Archive.Beta
 
                         this.treeListView.Invoke(new ThreadSafeMethod(this.ThreadSafeAddDocument), docInfo);
                     }
-                    else if (e.EventType == NotificationType.Delete)
+                    else if (e.EventType == NotificationType.DELETE)
                     {
                         this.treeListView.Invoke(new ThreadSafeMethod(this.ThreadSafeDeleteDocument), docInfo);
                     }
-                    else if (e.EventType == NotificationType.Update)
+                    else if (e.EventType == NotificationType.UPDATE)
                     {
                         this.treeListView.Invoke(new ThreadSafeMethod(this.ThreadSafeUpdateDocument), docInfo);
                     }
@@ -1798,15 +1798,15 @@ namespace CMS.Ui.Archive.Beta
                         infoId = BusinessAdapter.Instance.DocumentFolder.GetInfoIdForFolder(folderInfo.ID);
                     }
                     
-                    if (e.EventType == NotificationType.Create && this.infoDes.ID.Equals(infoId))
+                    if (e.EventType == NotificationType.CREATE && this.infoDes.ID.Equals(infoId))
                     {
                         this.treeListView.Invoke(new ThreadSafeMethod(this.ThreadSafeAddFolder), folderInfo);
                     }
-                    else if (e.EventType == NotificationType.Delete)
+                    else if (e.EventType == NotificationType.DELETE)
                     {
                         this.treeListView.Invoke(new ThreadSafeMethod(this.ThreadSafeDeleteFolder), folderInfo);
                     }
-                    else if (e.EventType == NotificationType.Update)
+                    else if (e.EventType == NotificationType.UPDATE)
                     {
                         this.treeListView.Invoke(new ThreadSafeMethod(this.ThreadSafeDeleteFolder), folderInfo);
                         if (this.infoDes.ID.Equals(infoId))

@@ -87,13 +87,13 @@ namespace CMS.Ui.Archive.Forms
 
                 IDocumentInfo arg = (IDocumentInfo)e.EventObject;
 
-                if (e.EventType == NotificationType.Updated)
+                if (e.EventType == NotificationType.UPDATE)
                 {
                     // Invoke blocks the notifying thread until the UI thread has updated the row,
                     // because ListView items may only be touched on their owning thread.
                     listView.Invoke(new Action<BaseListView, IDocumentInfo>(this.ThreadSafeUpdateDocument), new Object[] { listView, arg });
                 }
-                else if (e.EventType == NotificationType.Deleted)
+                else if (e.EventType == NotificationType.DELETE)
                 {
                     listView.Invoke(new Action<BaseListView, IDocumentInfo>(this.ThreadSafeDeleteDocument), new Object[] { listView, arg });
                 }
@@ -236,7 +236,7 @@ namespace CMS.Ui.Archive.Forms
             // The sink keeps the UI context so notifications raised on other threads can be passed
             // back to it.
             eventSink = new EventSink(listView, SynchronizationContext.Current);
-            eventSinkCookie = BusinessAdapter.Instance.Notification.Register(eventSink, NotificationClass.Document.ToString(), NotificationType.All);
+            eventSinkCookie = BusinessAdapter.Instance.Notification.Register(eventSink, NotificationClass.Document.ToString(), NotificationType.ALL);
 
             // Rows are added only from the recently-used list; later additions arrive through the
             // Added event.

@@ -187,7 +187,7 @@ namespace CMS.Ui.Archive.Util
 
                         EventSinkResponse.Instance.
                             Respond(new LocalObjectEventArgs(NotificationClass.Booklet, 
-                                                             NotificationType.Insert, defaultBrief));
+                                                             NotificationType.CREATE, defaultBrief));
 
                         // Tagging the row makes the Briefs getter return the newly created
                         // booklet, and a second Finish click does not create it again.

@@ -56,7 +56,7 @@ namespace CMS.Search
                     if (!EntityUtil.Instance.Session.Update(ref info))
                         break;
 
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(info.Model.ModelName, CMS.Business.Notification.NotificationType.UPDATED, info));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(info.Model.ModelName, CMS.Business.Notification.NotificationType.UPDATE, info));
                     break;
                 case SearchResultOpenActionType.OPEN_DOCUMENT:
                     IDocumentInfo docInfo = BusinessAdapter.Instance.Document.GetDocument(oid.ID);

@@ -141,19 +141,19 @@ namespace CMS.Ui.Case.Digest
             // thread. Other event types are ignored.
             switch (e.EventType)
             {
-                case NotificationType.Add:
+                case NotificationType.CREATE:
 
                     activityView.Invoke(new ThreadSafeMethod(ThreadSafeAddDigest), new object[] { e });
 
                     break;
 
-                case NotificationType.Remove:
+                case NotificationType.DELETE:
 
                     activityView.Invoke(new ThreadSafeMethod(ThreadSafeRemoveDigest), new object[] { e });
 
                     break;
 
-                case NotificationType.Update:
+                case NotificationType.UPDATE:
 
                     activityView.Invoke(new ThreadSafeMethod(ThreadSafeUpdateDigest), new object[] { e });
 

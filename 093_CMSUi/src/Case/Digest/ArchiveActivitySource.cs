@@ -298,7 +298,7 @@ namespace CMS.Ui.Case.Digest
                 // After a successful change, a local Update event is raised so that open activity
                 // lists refresh through the same path as server notifications.
                 EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CMSDocument, 
-                    NotificationType.Update, followUpInfo));
+                    NotificationType.UPDATE, followUpInfo));
             }
 
             return successful;
@@ -310,7 +310,7 @@ namespace CMS.Ui.Case.Digest
             if (successful)
             {
                 EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CMSDocument, 
-                    NotificationType.Update, followUpInfo));
+                    NotificationType.UPDATE, followUpInfo));
             }
 
             return successful;

@@ -237,7 +237,7 @@ namespace CMS.Ui.Case.Digest
             // The change notice goes out only when the case session reports success.
             if (retVal)
             {
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotifyClass, NotificationType.Modified, followUpInfo));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotifyClass, NotificationType.UPDATE, followUpInfo));
             }
 
             return retVal;
@@ -248,7 +248,7 @@ namespace CMS.Ui.Case.Digest
             bool retVal = BusinessAdapter.Instance.CaseHistory.RemoveFollowUp(followUpInfo, userInfo);
             if (retVal)
             {
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotifyClass, NotificationType.Modified, followUpInfo));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotifyClass, NotificationType.UPDATE, followUpInfo));
             }
 
             return retVal;

@@ -243,7 +243,7 @@ namespace CMS.Ui.Case.Digest
             // a failed follow-up change.
             if (retVal)
             {
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotifyClass, NotificationType.Modified, followUpInfo));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotifyClass, NotificationType.UPDATE, followUpInfo));
             }
 
             return retVal;
@@ -254,7 +254,7 @@ namespace CMS.Ui.Case.Digest
             bool retVal = BusinessAdapter.Instance.ClientHistory.RemoveFollowUp(followUpInfo, userInfo);
             if (retVal)
             {
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotifyClass, NotificationType.Modified, followUpInfo));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotifyClass, NotificationType.UPDATE, followUpInfo));
             }
 
             return retVal;

@@ -260,7 +260,7 @@ namespace CMS.Ui.Case.Digest
             // Listeners get an Updated notification only when the business call reports success.
             if (r)
             {
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotifyClass, NotificationType.Updated, followUpInfo));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotifyClass, NotificationType.UPDATE, followUpInfo));
             }
             return r;
         }
@@ -272,7 +272,7 @@ namespace CMS.Ui.Case.Digest
             // A successful removal is also announced as Updated, not as a deletion.
             if (r)
             {
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotifyClass, NotificationType.Updated, followUpInfo));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotifyClass, NotificationType.UPDATE, followUpInfo));
             }
             return r;
         }

@@ -141,7 +141,7 @@ namespace CMS.Ui.Case.MenuCommands
 				// Listeners are told only after the remove call returns. If the remove throws, no
 				// Deleted notice is sent.
 				BusinessAdapter.Instance.CaseHistory.RemoveCaseHistory(noteInfo);
-				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CaseHistory, NotificationType.Deleted, noteInfo));
+				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CaseHistory, NotificationType.DELETE, noteInfo));
 			}
 		}
 	}

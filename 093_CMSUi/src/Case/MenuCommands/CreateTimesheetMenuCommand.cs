@@ -89,7 +89,7 @@ namespace CMS.Ui.Case.MenuCommands
                 
                 //fire creation event to be processed by listeners
                 CreateEventArgs evtArgs = new CreateEventArgs(NotificationClass.Timesheet,
-                                                              NotificationType.Creation, timesheet);
+                                                              NotificationType.CREATE, timesheet);
 
                 // The notification is sent only after the create call returns. If the create
                 // throws, no event is raised.

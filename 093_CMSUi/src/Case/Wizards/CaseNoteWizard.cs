@@ -173,7 +173,7 @@ namespace CMS.Ui.Case.Wizards
 				if (modify)
 				{
 					BusinessAdapter.Instance.CaseHistory.UpdateCaseHistory(info);
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CaseHistory, NotificationType.Updated, info));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CaseHistory, NotificationType.UPDATE, info));
 				}
 				else
 				{
@@ -181,7 +181,7 @@ namespace CMS.Ui.Case.Wizards
 					// listeners are told, so they can identify the new record.
 					int key = BusinessAdapter.Instance.CaseHistory.AddCaseHistory(info);
 					info.ID = key;
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CaseHistory, NotificationType.Added, info));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CaseHistory, NotificationType.CREATE, info));
 				}
 				DialogResult = DialogResult.OK;
 				Close();

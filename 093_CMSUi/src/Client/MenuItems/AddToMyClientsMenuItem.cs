@@ -76,7 +76,7 @@ namespace CMS.Ui.Client.MenuItems
 					{
 						// Tell the world that something has changed
 						NotificationClass nc = NotificationClass.ClientContact;
-						NotificationType nrs = NotificationType.OnCreate;
+						NotificationType nrs = NotificationType.CREATE;
 						Object args = ucrInfo;
 						// The notification is raised only after a successful create, so listeners
 						// see exactly the relations that were added.
@@ -192,7 +192,7 @@ namespace CMS.Ui.Client.MenuItems
 						{
 							// Tell the world that something has changed
 							CMS.Business.Notification.NotificationClass nc = CMS.Business.Notification.NotificationClass.ClientContact;
-							CMS.Business.Notification.NotificationType nrs = CMS.Business.Notification.NotificationType.OnCreate;
+							CMS.Business.Notification.NotificationType nrs = CMS.Business.Notification.NotificationType.CREATE;
 							Object args = ucrInfo;
 							Notification.EventSinkResponse.Instance.Respond(new Notification.LocalObjectEventArgs(nc, nrs, args));
 						}
@@ -315,7 +315,7 @@ namespace CMS.Ui.Client.MenuItems
 							CMS.Business.Notification.NotificationClass nc = CMS.Business.Notification.NotificationClass.ClientContact;
 							// OnDelete tells listeners the relation was removed, mirroring
 							// OnCreate in the add commands.
-							CMS.Business.Notification.NotificationType nrs = CMS.Business.Notification.NotificationType.OnDelete;
+							CMS.Business.Notification.NotificationType nrs = CMS.Business.Notification.NotificationType.DELETE;
 							Object args = ucrInfo;
 							Notification.EventSinkResponse.Instance.Respond(new Notification.LocalObjectEventArgs(nc, nrs, args));
 						}

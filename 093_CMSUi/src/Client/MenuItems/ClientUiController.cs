@@ -602,7 +602,7 @@ namespace CMS.Ui.Client.MenuItems
                 new LocalObjectEventArgs
                 (
                     CMS.Business.Notification.NotificationClass.NCLI,
-                    CMS.Business.Notification.NotificationType.ADD,
+                    CMS.Business.Notification.NotificationType.CREATE,
                     new ClientInfoDescriptor(clientInfo, uniqueId)
                 )
             );
@@ -791,7 +791,7 @@ namespace CMS.Ui.Client.MenuItems
                 new LocalObjectEventArgs
                 (
                     CMS.Business.Notification.NotificationClass.NCLI,
-                    CMS.Business.Notification.NotificationType.UPD,
+                    CMS.Business.Notification.NotificationType.UPDATE,
                     new ClientInfoDescriptor(clientInfo, uniqueId)
                 )
             );

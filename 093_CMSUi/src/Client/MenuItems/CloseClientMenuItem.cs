@@ -105,7 +105,7 @@ namespace CMS.Ui.Client.MenuItems
             }
             else
             {
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Client, NotificationType.Updated, this.clientInfoDes));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Client, NotificationType.UPDATE, this.clientInfoDes));
             }
         }
 	}
@@ -202,7 +202,7 @@ namespace CMS.Ui.Client.MenuItems
                 }
                 else
                 {
-                    this.OnNotification(NotificationClass.UserClientRelationship, NotificationType.Added, info);
+                    this.OnNotification(NotificationClass.UserClientRelationship, NotificationType.CREATE, info);
                 }
             }
         }

@@ -103,7 +103,7 @@ namespace CMS.Ui.Client.MenuItems
             {
                 // A notification is raised only after a successful delete, so other views never
                 // see a removal that did not happen.
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UserClient, NotificationType.Delete, userClientToRemove));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UserClient, NotificationType.DELETE, userClientToRemove));
             }
         }
     }

@@ -184,7 +184,7 @@ namespace CMS.Ui.ClosedCase.Wizards
                     {
                         // Notify that the case has been updated
                         EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case,
-                            NotificationType.Update, new CaseInfoDescriptor(_closedCaseInfo)));
+                            NotificationType.UPDATE, new CaseInfoDescriptor(_closedCaseInfo)));
                     }
                     else
                     {
@@ -204,7 +204,7 @@ namespace CMS.Ui.ClosedCase.Wizards
                     ICaseInfoDescriptor caseInfoDes = new CaseInfoDescriptor(_closedCaseInfo);
                     caseInfoDes.Closed = true;
                     EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case,
-                        NotificationType.Update, caseInfoDes));
+                        NotificationType.UPDATE, caseInfoDes));
                 }
             }
 

@@ -332,7 +332,7 @@ namespace CMS.Ui.Controls.Contact
 				Ui.Notification.EventSinkResponse.Instance.Respond(
 					new Ui.Notification.LocalObjectEventArgs(
 						Business.Notification.NotificationClass.ContactCategory,
-						Business.Notification.NotificationType.New,
+						Business.Notification.NotificationType.CREATE,
 						category ) );
 
 				// Change the mouse cursor
@@ -368,7 +368,7 @@ namespace CMS.Ui.Controls.Contact
 				Ui.Notification.EventSinkResponse.Instance.Respond(
 					new Ui.Notification.LocalObjectEventArgs(
 						Business.Notification.NotificationClass.ContactCategory,
-						Business.Notification.NotificationType.Update,
+						Business.Notification.NotificationType.UPDATE,
 						category ) );
 
 				// Change the mouse cursor

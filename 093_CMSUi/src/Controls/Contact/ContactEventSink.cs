@@ -87,15 +87,15 @@ namespace CMS.Ui.Controls.Contact
 			if( contactInfo == null )
 				return;
 
-			if( e.EventType == NotificationType.New)
+			if( e.EventType == NotificationType.CREATE)
 			{
 				this.innerTreeView.Invoke( new Action<IDataDrivenInfo>(ThreadSafeAddContact), new object[] { contactInfo } );
 			}
-			else if (e.EventType == NotificationType.Delete)
+			else if (e.EventType == NotificationType.DELETE)
 			{
 				this.innerTreeView.Invoke( new Action<IDataDrivenInfo>(ThreadSafeDeleteContact), new object[] { contactInfo } );
 			}
-			else if (e.EventType == NotificationType.Update)
+			else if (e.EventType == NotificationType.UPDATE)
 			{
 				this.innerTreeView.Invoke( new Action<IDataDrivenInfo>(ThreadSafeUpdateContact), new object[] { contactInfo } );
 			}
@@ -274,15 +274,15 @@ namespace CMS.Ui.Controls.Contact
 			if( cat == null )
 				return;
 
-			if( e.EventType == NotificationType.New)
+			if( e.EventType == NotificationType.CREATE)
 			{
 				innerTreeView.Invoke( new Action<IContactCategoryInfo>(ThreadSafeAddContactCategory), new object[] { cat } );
 			}
-			else if (e.EventType == NotificationType.Delete)
+			else if (e.EventType == NotificationType.DELETE)
 			{
 				innerTreeView.Invoke( new Action<IContactCategoryInfo>(ThreadSafeDeleteContactCategory), new object[] { cat } );
 			}
-			else if (e.EventType == NotificationType.Update)
+			else if (e.EventType == NotificationType.UPDATE)
 			{
 				innerTreeView.Invoke( new Action<IContactCategoryInfo>(ThreadSafeUpdateContactCategory), new object[] { cat } );
 			}
@@ -338,15 +338,15 @@ namespace CMS.Ui.Controls.Contact
 			if( folder == null )
 				return;
 
-			if( e.EventType == NotificationType.New)
+			if( e.EventType == NotificationType.CREATE)
 			{
 				innerTreeView.Invoke( new Action<IContactFolderInfo>(ThreadSafeAddContactFolder), new object[] { folder } );
 			}
-			else if (e.EventType == NotificationType.Delete)
+			else if (e.EventType == NotificationType.DELETE)
 			{
 				innerTreeView.Invoke( new Action<IContactFolderInfo>(ThreadSafeDeleteContactFolder), new object[] { folder } );
 			}
-			else if (e.EventType == NotificationType.Update)
+			else if (e.EventType == NotificationType.UPDATE)
 			{
 				innerTreeView.Invoke( new Action<IContactFolderInfo>(ThreadSafeUpdateContactFolder), new object[] { folder } );
 			}

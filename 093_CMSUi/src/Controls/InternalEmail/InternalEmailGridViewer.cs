@@ -969,14 +969,14 @@ namespace CMS.Ui.Controls.InternalEmail {
             // Register for the notifications
             this.eventSink = new InternalEmailEventSink(this.inboxGridViewControl, this.sentGridViewControl, this.archivedGridViewControl, this.propertiesListView, this.messageText, this, System.Threading.SynchronizationContext.Current);
             NotificationClass notificationClass = NotificationClass.InternalEmail;
-            NotificationType notificationType = NotificationType.All;
+            NotificationType notificationType = NotificationType.ALL;
             this.emailEventCookie = BusinessAdapter.Instance.Notification.Register(this.eventSink, notificationClass.ToString(), notificationType);
             notificationClass = NotificationClass.Case;
-            notificationType = NotificationType.Update;
+            notificationType = NotificationType.UPDATE;
             this.caseEventCookie = BusinessAdapter.Instance.Notification.Register(this.eventSink, notificationClass.ToString(), notificationType);
-            this.clientEventCookie = BusinessAdapter.Instance.Notification.Register(this.eventSink, NotificationClass.Client.ToString(), NotificationType.Update);
+            this.clientEventCookie = BusinessAdapter.Instance.Notification.Register(this.eventSink, NotificationClass.Client.ToString(), NotificationType.UPDATE);
             notificationClass = NotificationClass.Archive;
-            notificationType = NotificationType.All;
+            notificationType = NotificationType.ALL;
             this.archiveEventCookie = BusinessAdapter.Instance.Notification.Register(this.eventSink, notificationClass.ToString(), notificationType);
 
             this.WindowState = FormWindowState.Maximized;
@@ -1354,7 +1354,7 @@ namespace CMS.Ui.Controls.InternalEmail {
                     BusinessAdapter.Instance.InternalEmail.MarkAsRead(emailBodyCache.ID);
                     EventSinkResponse.Instance.Respond(
                     new LocalObjectEventArgs(
-                    EnumUtil.GetDescription(NotificationClass.InternalEmailRefresh), NotificationType.Delete, null));
+                    EnumUtil.GetDescription(NotificationClass.InternalEmailRefresh), NotificationType.DELETE, null));
                 }
                 // The desktop options menu is rebuilt for the current selection after each change
                 // of the highlighted message.
@@ -1577,7 +1577,7 @@ namespace CMS.Ui.Controls.InternalEmail {
 
                     // Each fetched email is fed through the sink as an Add, the same path used by
                     // live notifications.
-                    eventSink.OnInternalEmailEvent(new LocalObjectEventArgs(NotificationClass.InternalEmail, NotificationType.Add, eInfo));
+                    eventSink.OnInternalEmailEvent(new LocalObjectEventArgs(NotificationClass.InternalEmail, NotificationType.CREATE, eInfo));
                 }
             }
             catch (Exception e)
@@ -1721,30 +1721,30 @@ namespace CMS.Ui.Controls.InternalEmail {
             }
             private void OnInboxUiEvent(ObjectEventArgs e)
             {
-                if (e.EventType == NotificationType.Add)
+                if (e.EventType == NotificationType.CREATE)
                 {
                     inboxListView.Invoke(new Action<GridControl, InternalEmailInfo>(this.ThreadSafeAddInternalEmail), new object[] { inboxListView, e.EventObject as InternalEmailInfo }); ;
                 }
-                else if (e.EventType == NotificationType.Delete)
+                else if (e.EventType == NotificationType.DELETE)
                 {
                     inboxListView.Invoke(new Action<GridControl, InternalEmailInfo>(this.ThreadSafeDeleteInternalEmail), new object[] { inboxListView, e.EventObject as InternalEmailInfo }); ;
                 }
-                else if (e.EventType == NotificationType.Update)
+                else if (e.EventType == NotificationType.UPDATE)
                 {
                     inboxListView.Invoke(new Action<GridControl, InternalEmailInfo>(this.ThreadSafeUpdateInternalEmail), new object[] { inboxListView, e.EventObject as InternalEmailInfo }); ;
                 }
             }
             private void OnSentUiEvent(ObjectEventArgs e)
             {
-                if (e.EventType == NotificationType.Add)
+                if (e.EventType == NotificationType.CREATE)
                 {
                     sentListView.Invoke(new Action<GridControl, InternalEmailInfo>(this.ThreadSafeAddInternalEmail), new object[] { sentListView, e.EventObject as InternalEmailInfo }); ;
                 }
-                else if (e.EventType == NotificationType.Delete)
+                else if (e.EventType == NotificationType.DELETE)
                 {
                     sentListView.Invoke(new Action<GridControl, InternalEmailInfo>(this.ThreadSafeDeleteInternalEmail), new object[] { sentListView, e.EventObject as InternalEmailInfo }); ;
                 }
-                else if (e.EventType == NotificationType.Update)
+                else if (e.EventType == NotificationType.UPDATE)
                 {
                     sentListView.Invoke(new Action<GridControl, InternalEmailInfo>(this.ThreadSafeUpdateInternalEmail), new object[] { sentListView, e.EventObject as InternalEmailInfo }); ;
                 }
@@ -1756,15 +1756,15 @@ namespace CMS.Ui.Controls.InternalEmail {
             /// </summary>
             private void OnArchivedUiEvent(ObjectEventArgs e)
             {
-                if (e.EventType == NotificationType.Add)
+                if (e.EventType == NotificationType.CREATE)
                 {
                     archivedListView.Invoke(new Action<GridControl, InternalEmailInfo>(this.ThreadSafeAddInternalEmail), new object[] { archivedListView, e.EventObject as InternalEmailInfo }); ;
                 }
-                else if (e.EventType == NotificationType.Delete)
+                else if (e.EventType == NotificationType.DELETE)
                 {
                     archivedListView.Invoke(new Action<GridControl, InternalEmailInfo>(this.ThreadSafeDeleteInternalEmail), new object[] { archivedListView, e.EventObject as InternalEmailInfo }); ;
                 }
-                else if (e.EventType == NotificationType.Update)
+                else if (e.EventType == NotificationType.UPDATE)
                 {
                     archivedListView.Invoke(new Action<GridControl, InternalEmailInfo>(this.ThreadSafeUpdateInternalEmail), new object[] { archivedListView, e.EventObject as InternalEmailInfo }); ;
                 }
@@ -1852,7 +1852,7 @@ namespace CMS.Ui.Controls.InternalEmail {
                     return;
                 }
 
-                if (e.EventType == NotificationType.Update)
+                if (e.EventType == NotificationType.UPDATE)
                 {
                      inboxListView.Invoke(new Action<GridControl, ICaseInfoDescriptor>(this.ThreadSafeUpdateCase), new object[] { inboxListView, caseInfoDes });
                      sentListView.Invoke(new Action<GridControl, ICaseInfoDescriptor>(this.ThreadSafeUpdateCase), new object[] { sentListView, caseInfoDes });
@@ -1869,7 +1869,7 @@ namespace CMS.Ui.Controls.InternalEmail {
                     return;
                 }
 
-                if (e.EventType == NotificationType.Update)
+                if (e.EventType == NotificationType.UPDATE)
                 {
                     this.inboxListView.Invoke(new Action<GridControl, IClientInfoDescriptor>(this.ThreadSafeUpdateClient), new object[] { this.inboxListView, clientInfoDes });
                     this.sentListView.Invoke(new Action<GridControl, IClientInfoDescriptor>(this.ThreadSafeUpdateClient), new object[] { this.sentListView, clientInfoDes });
@@ -1948,13 +1948,13 @@ namespace CMS.Ui.Controls.InternalEmail {
 
                 IDocumentInfo documentInfo = (IDocumentInfo)e.EventObject;
 
-                if (e.EventType == NotificationType.Update)
+                if (e.EventType == NotificationType.UPDATE)
                 {
                     this.inboxListView.Invoke(new Action<GridControl, IDocumentInfo>(this.ThreadSafeUpdateDocument), new object[] { this.inboxListView, documentInfo });
                     this.sentListView.Invoke(new Action<GridControl, IDocumentInfo>(this.ThreadSafeUpdateDocument), new object[] { this.sentListView, documentInfo });
                     this.archivedListView.Invoke(new Action<GridControl, IDocumentInfo>(this.ThreadSafeUpdateDocument), new object[] { this.archivedListView, documentInfo });
                 }
-                else if (e.EventType == NotificationType.Delete)
+                else if (e.EventType == NotificationType.DELETE)
                 {
                     this.inboxListView.Invoke(new Action<GridControl, IDocumentInfo>(this.ThreadSafeDeleteDocument), new object[] { this.inboxListView, documentInfo });
                     this.sentListView.Invoke(new Action<GridControl, IDocumentInfo>(this.ThreadSafeDeleteDocument), new object[] { this.sentListView, documentInfo });

@@ -632,7 +632,7 @@ namespace CMS.Ui.DataDriven.Forms
                     taskInfo.Status = ReminderStatus.HANDLED;
                     CMSLogger.Logger.Debug("Updating the Task " + taskInfo.ID.ToString() + ":" + taskInfo.Subject + " to handled");
                     BusinessAdapter.Instance.Reminder.UpdateReminder(taskInfo, Authentication.Instance.LoggedOnUser);
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.REMINDER, NotificationType.ITEM_CHANGED, taskInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.REMINDER, NotificationType.UPDATE, taskInfo));
                     CMSLogger.Logger.Debug("    Reminder updated and local event fired");
                 }
             }
@@ -674,7 +674,7 @@ namespace CMS.Ui.DataDriven.Forms
                             if (ClientMgmtSessionSingleton.Session.UpdateClient(ref clientInfo, Authentication.Instance.LoggedOnUser))
                             {
                                 Guid uniqueId = EntityUtil.ParseClientUniqueId(clientInfo);
-                                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CLIENT, NotificationType.ITEM_CHANGED, new ClientInfoDescriptor(clientInfo, uniqueId)));
+                                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CLIENT, NotificationType.UPDATE, new ClientInfoDescriptor(clientInfo, uniqueId)));
                             }
                         }
 

@@ -66,7 +66,7 @@ namespace CMS.Ui.DataDriven.Forms
                           ddInfo != null && string.Compare(ddInfo.Model.ModelName, KnownDataDrivenEntities.CONTACT, true) == 0 ? NotificationClass.CONTACT.ToString() :
                           ddInfo.Model.ModelName;
 
-        cookie = BusinessAdapter.Instance.Notification.Register(this, category, NotificationType.ANY);
+        cookie = BusinessAdapter.Instance.Notification.Register(this, category, NotificationType.ALL);
         ddInfoId = ddInfo.ID;
       }
 
@@ -121,13 +121,13 @@ namespace CMS.Ui.DataDriven.Forms
 
           switch (e.EventType)
           {
-            case NotificationType.ON_DELETE:
+            case NotificationType.DELETE:
               // A deletion closes the form through the cancel path after the user is told who
               // deleted the record.
               MessageBox.Show(string.Format("{0} has been deleted by {1}. This window will now close.", ddInfo.Name, BusinessAdapter.Instance.User.GetUserByID(e.UserID).FriendlyName), string.Format("{0} - {1} Deleted", DomainManager.Instance.Domain, ddInfo.Name), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
               control.CancelClicked(this, EventArgs.Empty);
               break;
-            case NotificationType.ON_UPDATE:
+            case NotificationType.UPDATE:
               break;
           }
         }

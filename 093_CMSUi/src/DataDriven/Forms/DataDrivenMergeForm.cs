@@ -388,13 +388,13 @@ namespace CMS.Ui.DataDriven.Forms
               if (client != null)
               {
                 foreach (ICaseInfoDescriptor caseInfo in DDCaseMgmtSession.Session.GetCaseDescriptorsByClientID(client.ID))
-                  EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.ctCase, NotificationType.ntDelete, caseInfo));
+                  EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.ctCase, NotificationType.DELETE, caseInfo));
 
                 Guid uniqueId = EntityUtil.ParseClientUniqueId(client);
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.ctClient, NotificationType.ntDelete, new ClientInfoDescriptor(client, uniqueId)));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.ctClient, NotificationType.DELETE, new ClientInfoDescriptor(client, uniqueId)));
               }
               else
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(redundant.ModelId, NotificationType.ntDelete, new DataDrivenEntityInfoDescriptor(redundant)));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(redundant.ModelId, NotificationType.DELETE, new DataDrivenEntityInfoDescriptor(redundant)));
 
 
             }
@@ -487,7 +487,7 @@ namespace CMS.Ui.DataDriven.Forms
           return false;
         else
         {
-          EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(primaryInfo.ModelId, NotificationType.ntUpdate, new DataDrivenEntityInfoDescriptor(primaryInfo)));
+          EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(primaryInfo.ModelId, NotificationType.UPDATE, new DataDrivenEntityInfoDescriptor(primaryInfo)));
 
           return true;
         }
@@ -508,7 +508,7 @@ namespace CMS.Ui.DataDriven.Forms
         }
 
         Guid uniqueId = EntityUtil.ParseClientUniqueId(primaryClientInfo);
-        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.ctClient, NotificationType.ntUpdate, new ClientInfoDescriptor(primaryClientInfo, uniqueId)));
+        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.ctClient, NotificationType.UPDATE, new ClientInfoDescriptor(primaryClientInfo, uniqueId)));
 
         // The surviving client now owns the merged cases, so each of its cases is announced as
         // changed.

@@ -82,12 +82,12 @@ namespace CMS.Ui.DataDriven.Forms
                 Guid clientUniqueId = EntityUtil.ParseClientUniqueId(client);
                 // The Create notification is sent before createOk is checked, so it goes out even
                 // when creation failed.
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.POST_CLIENT, NotificationType.Create, new ClientInfoDescriptor(client, clientUniqueId)));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.POST_CLIENT, NotificationType.CREATE, new ClientInfoDescriptor(client, clientUniqueId)));
             }
             else
             {
                 createOk = EntityUtil.Instance.Session.Create(ref entityInfo);
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(entityInfo.Model.ModelName, NotificationType.Create, new DataDrivenEntityInfoDescriptor(entityInfo)));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(entityInfo.Model.ModelName, NotificationType.CREATE, new DataDrivenEntityInfoDescriptor(entityInfo)));
             }
             if (!createOk)
             {

@@ -87,7 +87,7 @@ namespace CMS.Ui.DataDriven.Hooks
                 else
                 {
                     // notify every other app that this has happened
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UserClientRelation, NotificationType.Create, userClientRelation));   
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UserClientRelation, NotificationType.CREATE, userClientRelation));   
                 }
             }
             // Always true: relation failures are reported to the user but never fail the create.

@@ -97,7 +97,7 @@ namespace CMS.Ui.DataDriven.Menu
                 else
                     EventSinkResponse.Instance.Respond(new
                       LocalObjectEventArgs(firmInfo.ModelId,
-                                           CMS.Business.Notification.NotificationType.Create,
+                                           CMS.Business.Notification.NotificationType.CREATE,
                                            new DataDrivenEntityInfoDescriptor(firmInfo)));
             }
             else
@@ -109,7 +109,7 @@ namespace CMS.Ui.DataDriven.Menu
                 else
                     EventSinkResponse.Instance.Respond(new
                       LocalObjectEventArgs(firmInfo.ModelId,
-                                           CMS.Business.Notification.NotificationType.Update,
+                                           CMS.Business.Notification.NotificationType.UPDATE,
                                            new DataDrivenEntityInfoDescriptor(firmInfo)));
             }
         }

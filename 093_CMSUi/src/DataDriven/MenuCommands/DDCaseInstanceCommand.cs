@@ -203,8 +203,8 @@ namespace CMS.Ui.DataDriven.MenuCommands
 				}
 
 				// Both case and case-note listeners are told of the delete.
-				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case, NotificationType.Delete, caseDescriptor));
-				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CaseNote, NotificationType.Delete, caseDescriptor));
+				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case, NotificationType.DELETE, caseDescriptor));
+				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CaseNote, NotificationType.DELETE, caseDescriptor));
 			}
 			catch (DataDrivenVersionException ex)
 			{

@@ -133,7 +133,7 @@ namespace CMS.Ui.DataDriven.MenuCommands
                     // The parent link is cached locally as soon as the child exists, so other
                     // views see it without reloading.
                     RelationCache.Instance.AddParentRelationship((this.parentCaseDescriptor as IDDInfoDescriptor).ID, (newCaseInfoDesc as IDDInfoDescriptor).ID);
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.DataDrivenChildCase, Business.Notification.NotificationType.Add, newCaseInfoDesc));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.DataDrivenChildCase, Business.Notification.NotificationType.CREATE, newCaseInfoDesc));
                     caseInfo = ci as IDataDrivenCaseInfo;
                 }
                 else
@@ -196,11 +196,11 @@ namespace CMS.Ui.DataDriven.MenuCommands
                     IDocumentInfo[] newDocuments = ProspectUtil.CopyProspectDocumentsToMatterAsShortcuts(caseInfo, form.ProspectInfo,true);
                     foreach (IDocumentInfo newDocument in newDocuments)
                     {
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.Document, Business.Notification.NotificationType.Add, newDocument));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.Document, Business.Notification.NotificationType.CREATE, newDocument));
                     }
                 }
 
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.Case, Business.Notification.NotificationType.Add, newCaseInfoDesc));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.Case, Business.Notification.NotificationType.CREATE, newCaseInfoDesc));
             }
             catch (Exception ex)
             {

@@ -223,7 +223,7 @@ namespace CMS.Ui.DataDriven.MenuCommands
 
 						// A case deleted elsewhere cannot be saved. The exception's own
 						// notification is passed on so other views reflect the change.
-						if (ex.NotificationType == NotificationType.Delete)
+						if (ex.NotificationType == NotificationType.DELETE)
 						{
 							MessageBox.Show(string.Format("'{0}' has been deleted by '{1}', it will not be possible to save your changes.", caseInfo.Name, user.FriendlyName),
 								string.Format("{0} - Update {1}", DomainManager.Instance.Domain, DomainManager.Instance.CaseSingular),
@@ -395,7 +395,7 @@ namespace CMS.Ui.DataDriven.MenuCommands
 				// no merge.
 				ICaseInfoDescriptor caseInfoDescriptor = new CaseInfoDescriptor(caseInfo);
 
-				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case, NotificationType.Update, caseInfoDescriptor));
+				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case, NotificationType.UPDATE, caseInfoDescriptor));
 			}
 			catch (Exception ex)
 			{

@@ -221,7 +221,7 @@ namespace CMS.Ui.DataDriven.Render
             TaskEventSink TaskEventSink = new TaskEventSink(this, System.Threading.SynchronizationContext.Current);
             // Listens to every task notification type; the sink below drops the ones for other
             // records.
-            taskCookie = BusinessAdapter.Instance.Notification.Register(TaskEventSink, NotificationClass.Task.ToString(), NotificationType.Any);
+            taskCookie = BusinessAdapter.Instance.Notification.Register(TaskEventSink, NotificationClass.Task.ToString(), NotificationType.ALL);
         }
 
         private void OnTaskKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
@@ -302,17 +302,17 @@ namespace CMS.Ui.DataDriven.Render
                     return;
                 }
 
-                if (e.EventType == NotificationType.Add)
+                if (e.EventType == NotificationType.CREATE)
                 {
                     // Invoke blocks the notifying thread until the UI thread has finished the
                     // change.
                     renderer.Invoke(new ThreadSafeMethod(ThreadSafeAddTask), new object[] { e.EventObject });
                 }
-                else if (e.EventType == NotificationType.Delete)
+                else if (e.EventType == NotificationType.DELETE)
                 {
                     renderer.Invoke(new ThreadSafeMethod(ThreadSafeDeleteTask), new object[] { e.EventObject });
                 }
-                else if (e.EventType == NotificationType.Update)
+                else if (e.EventType == NotificationType.UPDATE)
                 {
                     renderer.Invoke(new ThreadSafeMethod(ThreadSafeUpdateTask), new object[] { e.EventObject });
                 }

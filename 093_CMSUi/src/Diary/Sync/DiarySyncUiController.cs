@@ -1102,7 +1102,7 @@ namespace CMS.Ui.Diary.Sync
                 {
                     finalList.Add(change);
                     change.OEDiaryEntity.ID = diaryInfo.DiaryEntityId;
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(ResolveNotificationClass(diaryInfo.DiaryEntity), NotificationType.INSERT, change.OEDiaryEntity));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(ResolveNotificationClass(diaryInfo.DiaryEntity), NotificationType.CREATE, change.OEDiaryEntity));
                 }
             }
 

@@ -110,8 +110,8 @@ namespace CMS.Ui.Dictation.MenuCommands
                 // status change is sent as modified.
                 NotificationType notificationType = 
                     (status == DictationStatus.Complete ? 
-                    NotificationType.OBJECT_DELETED : 
-                    NotificationType.OBJECT_MODIFIED);
+                    NotificationType.DELETE : 
+                    NotificationType.UPDATE);
 
 				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
                     NotificationClass.BASE_OPERATIONS_NOTIFICATION_TREE_LIST_VIEW,

@@ -84,7 +84,7 @@ namespace CMS.Ui.Dictation.MenuCommands
 
 				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
                     NotificationClass.BASE_OPERATIONS_NOTIFICATION_TREE_LIST_VIEW,
-					NotificationType.OBJECT_DELETED,
+					NotificationType.DELETE,
 					node.Dictation));
 			}
 

@@ -80,12 +80,12 @@ namespace CMS.Ui.Dictation.MenuCommands
 				
 				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
 					NotificationClass.BASE_OPERATIONS_NOTIFICATION_TREE_LIST_VIEW,
-					NotificationType.OBJECT_DELETED,
+					NotificationType.DELETE,
 					oldDictation));
 
 				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
 					NotificationClass.BASE_OPERATIONS_NOTIFICATION_TREE_LIST_VIEW,
-					NotificationType.OBJECT_ADDED,
+					NotificationType.CREATE,
 					workingDictation));
             }
         }

@@ -571,7 +571,7 @@ namespace CMS.Ui.Dictation.Wizards
 			Notification.EventSinkResponse.Instance.Respond(
 				new Notification.LocalObjectEventArgs(
 					Business.Notification.NotificationClass.Dictation,
-					Business.Notification.NotificationType.Create,
+					Business.Notification.NotificationType.CREATE,
 					info));
 
 			Cursor.Current				= Cursors.Default;
@@ -603,7 +603,7 @@ namespace CMS.Ui.Dictation.Wizards
 			Notification.EventSinkResponse.Instance.Respond(
 				new Notification.LocalObjectEventArgs(
 					Business.Notification.NotificationClass.Dictation,
-					Business.Notification.NotificationType.Modify,
+					Business.Notification.NotificationType.UPDATE,
 					info));
 
 			Cursor.Current				= Cursors.Default;

@@ -115,7 +115,7 @@ namespace CMS.Ui.Forms.Contacts
             this.grid.DataSource = null;
             
             this.eventSink = new EventSink(this, System.Threading.SynchronizationContext.Current);
-            this.cookies.Add(BusinessAdapter.Instance.Notification.Register(this.eventSink, KnownDataDrivenEntities.CONTACT, NotificationType.All));
+            this.cookies.Add(BusinessAdapter.Instance.Notification.Register(this.eventSink, KnownDataDrivenEntities.CONTACT, NotificationType.ALL));
         }
 
         #endregion
@@ -640,17 +640,17 @@ namespace CMS.Ui.Forms.Contacts
                     }
 
                     // its a member of our view so add it or update it
-                    if (e.EventType == NotificationType.Create)
+                    if (e.EventType == NotificationType.CREATE)
                     {
                         // Invoke is synchronous: the notification thread waits until the UI thread
                         // has applied the change.
                         cards.Invoke(new Action<IDataDrivenEntityInfoDescriptor>(this.ThreadSafeAddContact), new object[] { entity });
                     }
-                    else if(e.EventType == NotificationType.Delete)
+                    else if(e.EventType == NotificationType.DELETE)
                     {
                         cards.Invoke(new Action<IDataDrivenEntityInfoDescriptor>(this.ThreadSafeDeleteContact), new object[] { entity });
                     }
-                    else if(e.EventType == NotificationType.Modify)
+                    else if(e.EventType == NotificationType.UPDATE)
                     {
                         cards.Invoke(new Action<IDataDrivenEntityInfoDescriptor>(this.ThreadSafeUpdateContact), new object[] { entity });
                     }

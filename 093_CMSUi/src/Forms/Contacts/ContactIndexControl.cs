@@ -74,9 +74,9 @@ namespace CMS.Ui.Forms.Contacts
 			// Registers for every notification type on both categories and folders, so later
 			// changes update the tree live.
 			BusinessAdapter.Instance.Notification.Register(this.eventSink,
-				EnumUtil.GetDescription(NotificationClass.ContactCategory), NotificationType.Any);
+				EnumUtil.GetDescription(NotificationClass.ContactCategory), NotificationType.ALL);
 			BusinessAdapter.Instance.Notification.Register(this.eventSink,
-				EnumUtil.GetDescription(NotificationClass.ContactFolder), NotificationType.Any);
+				EnumUtil.GetDescription(NotificationClass.ContactFolder), NotificationType.ALL);
 
 			try
 			{
@@ -398,15 +398,15 @@ namespace CMS.Ui.Forms.Contacts
 				IContactCategoryInfo category = e.EventObject as IContactCategoryInfo;
 				if (category == null) return;
 
-				if (e.EventType == NotificationType.Create)
+				if (e.EventType == NotificationType.CREATE)
 				{
 					this.treeView.Invoke(new Action<IContactCategoryInfo>(this.ThreadSafeAddContactCategory), new object[] { category });
 				}
-				else if (e.EventType == NotificationType.Delete)
+				else if (e.EventType == NotificationType.DELETE)
 				{
 					this.treeView.Invoke(new Action<IContactCategoryInfo>(this.ThreadSafeDeleteContactCategory), new object[] { category });
 				}
-				else if (e.EventType == NotificationType.Update)
+				else if (e.EventType == NotificationType.UPDATE)
 				{
 					this.treeView.Invoke(new Action<IContactCategoryInfo>(this.ThreadSafeUpdateContactCategory), new object[] { category });
 				}
@@ -445,15 +445,15 @@ namespace CMS.Ui.Forms.Contacts
 				IContactFolderInfo folder = e.EventObject as IContactFolderInfo;
 				if(folder == null) return;
 
-				if(e.EventType == NotificationType.Create)
+				if(e.EventType == NotificationType.CREATE)
 				{
 					this.treeView.Invoke(new Action<IContactFolderInfo>(this.ThreadSafeAddContactFolder), new object[] { folder });
 				}
-				else if(e.EventType == NotificationType.Delete)
+				else if(e.EventType == NotificationType.DELETE)
 				{
 					this.treeView.Invoke(new Action<IContactFolderInfo>(this.ThreadSafeDeleteContactFolder), new object[] { folder });
 				}
-				else if(e.EventType == NotificationType.Update)
+				else if(e.EventType == NotificationType.UPDATE)
 				{
 					this.treeView.Invoke(new Action<IContactFolderInfo>(this.ThreadSafeUpdateContactFolder), new object[] { folder });
 				}

@@ -172,7 +172,7 @@ namespace CMS.Ui.Forms.Doc
 
 					// Every deletion is published so that open views can drop the dictation.
 					EventSinkResponse.Instance.Respond(
-						new LocalObjectEventArgs(NotificationClass.DictationMgmt, NotificationType.Deleted, info));
+						new LocalObjectEventArgs(NotificationClass.DictationMgmt, NotificationType.DELETE, info));
 
 					progress.Increment(1);
 				}

@@ -101,7 +101,7 @@ namespace CMS.Ui.Forms.Document
 
             // Raise a notification of this changed event.
             EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(documentInfo.Model.ID,
-                CMS.Business.Notification.NotificationType.CHANGE, documentInfo));
+                CMS.Business.Notification.NotificationType.UPDATE, documentInfo));
 
             #region Legacy Functionality - Mimic Document Name
             // Off by default; when enabled, each shortcut to this document is reloaded and updated
@@ -124,7 +124,7 @@ namespace CMS.Ui.Forms.Document
 
                         // Raise a notification of this changed event.
                         EventSinkResponse.Instance.Respond(
-                            new LocalObjectEventArgs("oe.docshortcut", CMS.Business.Notification.NotificationType.CHANGE, ddInfo));
+                            new LocalObjectEventArgs("oe.docshortcut", CMS.Business.Notification.NotificationType.UPDATE, ddInfo));
                     }
                 }
             }

@@ -151,7 +151,7 @@ namespace CMS.Ui.Forms.Document
                         return;
 
                     // Check that we are not dealing with a different folder, only if required
-                    if (e.EventType == NotificationType.ADDITION)
+                    if (e.EventType == NotificationType.CREATE)
                     {
                         // Additions are shown only when the document's InfoID matches the current
                         // record; with no descriptor set, every addition is accepted.
@@ -163,9 +163,9 @@ namespace CMS.Ui.Forms.Document
 
                     // Deletions and changes are not filtered by record, so the control has to
                     // ignore items it does not hold.
-                    if (e.EventType == NotificationType.DELETION)
+                    if (e.EventType == NotificationType.DELETE)
                         this.Invoke(new ThreadSafeDocumentMethod(this.control.RemoveDocument), new object[] { doc } );
-                    else if (e.EventType == NotificationType.CHANGE)
+                    else if (e.EventType == NotificationType.UPDATE)
                         this.Invoke(new ThreadSafeDocumentMethod(this.control.UpdateDocument), new object[] { doc });
 
                     // Documents are handled completely here, so an event object that is both a
@@ -179,7 +179,7 @@ namespace CMS.Ui.Forms.Document
                     IFolderInfo folderInfo = e.EventObject as IFolderInfo;
 
                     // Check that we are not dealing with a different folder, only if required
-                    if (e.EventType == NotificationType.ADDITION)
+                    if (e.EventType == NotificationType.CREATE)
                     {
                         // A parent-folder info carries its record id; other folders need a lookup
                         // through the folder session to find it.
@@ -192,9 +192,9 @@ namespace CMS.Ui.Forms.Document
                             this.Invoke(new ThreadSafeFolderMethod(this.control.AddFolder), new object[] { folderInfo });
                     }
 
-                    if (e.EventType == NotificationType.DELETION)
+                    if (e.EventType == NotificationType.DELETE)
                         this.Invoke(new ThreadSafeFolderMethod(this.control.RemoveFolder), new object[] { folderInfo });
-                    else if (e.EventType == NotificationType.CHANGE)
+                    else if (e.EventType == NotificationType.UPDATE)
                         this.Invoke(new ThreadSafeFolderMethod(this.control.UpdateFolder), new object[] { folderInfo });
                 }
             }

@@ -2290,7 +2290,7 @@ namespace CMS.Ui.Forms.Document
 
                             // Raises the local update notification, so open explorers refresh the
                             // name.
-                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.DocumentFolder, Business.Notification.NotificationType.Update, folderInfo));
+                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.DocumentFolder, Business.Notification.NotificationType.UPDATE, folderInfo));
                         }
                         catch (Exception exception)
                         {

@@ -225,7 +225,7 @@ namespace CMS.Ui.Forms.Document
                                     // listeners one at a time. If a later document fails, the
                                     // earlier shortcuts remain, and the copy below never happens.
                                     shortcutToDoc = DocumentMgmtSessionSingleton.MasterSession.CreateShortcut(shortcutToDoc, null);
-                                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DataDriven, NotificationType.Create, shortcutToDoc));
+                                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DataDriven, NotificationType.CREATE, shortcutToDoc));
                                     shortcuts.Add(shortcutToDoc);
                                 }
 

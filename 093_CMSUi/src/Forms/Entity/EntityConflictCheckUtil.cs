@@ -134,7 +134,7 @@ namespace CMS.Ui.Forms.Entity
                             CMS.Ui.Notification.EventSinkResponse.Instance.Respond(
                                 new CMS.Ui.Notification.LocalObjectEventArgs(
                                     CMS.Business.Notification.NotificationClass.Document,
-                                    CMS.Business.Notification.NotificationType.ObjectCreated,
+                                    CMS.Business.Notification.NotificationType.CREATE,
                                     di));
 
                             EntityUtil.SetAttributeValue("Document", cc, di.ID);
@@ -173,7 +173,7 @@ namespace CMS.Ui.Forms.Entity
                             CMS.Ui.Notification.EventSinkResponse.Instance.Respond(
                                 new CMS.Ui.Notification.LocalObjectEventArgs(
                                     CMS.Business.Notification.NotificationClass.Document,
-                                    CMS.Business.Notification.NotificationType.ObjectCreated,
+                                    CMS.Business.Notification.NotificationType.CREATE,
                                     di));
 
                             EntityUtil.SetAttributeValue("Document", cc, di.ID);

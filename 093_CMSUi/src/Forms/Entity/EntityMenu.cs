@@ -452,7 +452,7 @@ namespace CMS.Ui.Forms.Entity
                     // The local notification and the post-create hooks run only after a successful
                     // create. If the hooks fail, the new row is not added to the control, but the
                     // created instance is not rolled back.
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(info.ModelId, NotificationType.Create, info));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(info.ModelId, NotificationType.CREATE, info));
 
                     bool result = DDHooksHelper.RunPostCreateHooks(info, Authentication.Instance.LoggedOnUser, typeof(IDDGuiCrudHook));
 

@@ -192,9 +192,9 @@ namespace CMS.Ui.Registrar.Viewers
             eventSink = new EventSink(this.innerTreeView, SynchronizationContext.Current);
             INotificationSink sink = eventSink;
             closedCaseEventCookie = BusinessAdapter.Instance.Notification.Register(sink,
-                NotificationClass.CaseClosed_DD.ToString(), NotificationType.Modified);
+                NotificationClass.CaseClosed_DD.ToString(), NotificationType.UPDATE);
             clientEventCookie = BusinessAdapter.Instance.Notification.Register(sink,
-                NotificationClass.Client_INF.ToString(), NotificationType.Modified);
+                NotificationClass.Client_INF.ToString(), NotificationType.UPDATE);
 
             System.Collections.Generic.List<ICaseInfoDescriptor> closedCases = BusinessAdapter.Instance.Case.GetClosedCases(CMS.Ui.Util.Authentication.Instance.LoggedOnUser);
             foreach (ICaseInfoDescriptor aCase in closedCases)
@@ -309,7 +309,7 @@ namespace CMS.Ui.Registrar.Viewers
                     OnClientUiEvent(e);
                 }
                 else if (e.EventObject is ICaseInfoDescriptor
-                    && e.EventType == NotificationType.Modified)
+                    && e.EventType == NotificationType.UPDATE)
                 {
                     // Notifications may arrive off the UI thread, so tree changes are marshalled
                     // onto the tree view's thread with Invoke. Invoke blocks the notifying thread
@@ -320,7 +320,7 @@ namespace CMS.Ui.Registrar.Viewers
 
             private void OnClientUiEvent(ObjectEventArgs e)
             {
-                if (e.EventType != NotificationType.Modified) return;
+                if (e.EventType != NotificationType.UPDATE) return;
                 this.innerTreeView.Invoke(new ThreadSafeMethod(ThreadSafeUpdateClient), e.EventObject);
             }
 
@@ -540,7 +540,7 @@ namespace CMS.Ui.Registrar.MenuCommands
 
                 // notify about the case
                 EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-                    NotificationClass.CaseClosed_DD, NotificationType.Modified, closedCase));
+                    NotificationClass.CaseClosed_DD, NotificationType.UPDATE, closedCase));
 
                 // notify about the parent case if there is one
                 int parentId = BusinessAdapter.Instance.Relationship.GetParentId(closedCase.ID);
@@ -554,7 +554,7 @@ namespace CMS.Ui.Registrar.MenuCommands
                         ICaseInfoDescriptor parentCase = BusinessAdapter.Instance.Case.GetCaseDescriptorById(parentId);
                         
                         EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-                            NotificationClass.CaseClosed_DD, NotificationType.Modified, parentCase));
+                            NotificationClass.CaseClosed_DD, NotificationType.UPDATE, parentCase));
                     }
                     catch (Exception ex)
                     {
@@ -568,7 +568,7 @@ namespace CMS.Ui.Registrar.MenuCommands
                 else
                 {
                     EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-                        NotificationClass.CaseClosed_DD, NotificationType.Created, closedCase));
+                        NotificationClass.CaseClosed_DD, NotificationType.CREATE, closedCase));
                 }
             }
             catch (Exception ex)

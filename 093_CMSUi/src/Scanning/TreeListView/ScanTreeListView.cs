@@ -287,7 +287,7 @@ namespace CMS.Ui.Scanning.TreeListView
             {
                 foreach (ScanInfo scanInfo in scans)
                 {
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(CMSDocNotificationClass.Scan, NotificationType.Create, scanInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(CMSDocNotificationClass.Scan, NotificationType.CREATE, scanInfo));
                 }
             }
             catch (Exception ex)

@@ -235,7 +235,7 @@ namespace CMS.Ui
 
                     EventSinkResponse.Instance.Respond(
                                 new Notification.LocalObjectEventArgs(NotificationClass.Client,
-                                    NotificationType.Update, clientToArchive));
+                                    NotificationType.UPDATE, clientToArchive));
 
                     _archivedClients++;
                 }

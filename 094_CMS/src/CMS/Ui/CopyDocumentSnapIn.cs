@@ -268,7 +268,7 @@ namespace CMS.Ui
 
                             EventSinkResponse.Instance.Respond(
                                     new LocalObjectEventArgs(NotificationClass.Document,
-                                        NotificationType.Insert, _lnewDocumentInfo));
+                                        NotificationType.CREATE, _lnewDocumentInfo));
 
                             _pastedDocuments.Add(_lnewDocumentInfo);
 

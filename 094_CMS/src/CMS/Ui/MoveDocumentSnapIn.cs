@@ -308,7 +308,7 @@ namespace CMS.Ui
                                 // A notification is raised for every returned document, whether or
                                 // not its location changed, so the client refreshes each one.
                                 EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.Domain,
-                                                                                            CMS.Business.Notification.NotificationType.Updated,
+                                                                                            CMS.Business.Notification.NotificationType.UPDATE,
                                                                                             newInfo));
                             }
                         }

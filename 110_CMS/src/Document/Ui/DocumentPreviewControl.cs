@@ -64,11 +64,11 @@ namespace CMS.Document.Ui
                         pv != null &&
                         pv.ID == eo.ID )
                     {
-                        if ( e.EventType == NotificationType.ObjectDeleted )
+                        if ( e.EventType == NotificationType.DELETE )
                         {
                             control.ClearPreview( string.Empty );
                         }
-                        else if ( e.EventType == NotificationType.ObjectModified )
+                        else if ( e.EventType == NotificationType.UPDATE )
                         {
                             // Reload only for a newer version or a rename (case-insensitive); an
                             // equal or older version with the same name keeps the current image.

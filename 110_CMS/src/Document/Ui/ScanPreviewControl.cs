@@ -69,11 +69,11 @@ namespace CMS.Document.Ui
                         {
                             return;
                         }
-                        if ( e.EventType == NotificationType.ObjectDeleted )
+                        if ( e.EventType == NotificationType.DELETE )
                         {
                             control.ClearPreview();
                         }
-                        else if ( e.EventType == NotificationType.ObjectModified )
+                        else if ( e.EventType == NotificationType.UPDATE )
                         {
                             // Reloads only when the name changed, compared case-insensitively.
                             if( string.Compare( pv.Name, eo.Name, true ) != 0 )

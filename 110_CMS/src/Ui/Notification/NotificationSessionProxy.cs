@@ -148,11 +148,11 @@ namespace CMS.Ui.Notification
         /// </summary>
         protected void RegisterForAll(EventCacheData data)
         {
-            data.eventType = NotificationType.CREATED;
+            data.eventType = NotificationType.CREATE;
             RegisterForIndividual(data);
-            data.eventType = NotificationType.UPDATED;
+            data.eventType = NotificationType.UPDATE;
             RegisterForIndividual(data);
-            data.eventType = NotificationType.DELETED;
+            data.eventType = NotificationType.DELETE;
             RegisterForIndividual(data);
         }
 
@@ -193,11 +193,11 @@ namespace CMS.Ui.Notification
 
         protected void UnregisterFromAll(ref EventCacheData data)
         {
-            data.eventType = NotificationType.CREATED;
+            data.eventType = NotificationType.CREATE;
             UnregisterFromIndividual(ref data);
-            data.eventType = NotificationType.UPDATED;
+            data.eventType = NotificationType.UPDATE;
             UnregisterFromIndividual(ref data);
-            data.eventType = NotificationType.DELETED;
+            data.eventType = NotificationType.DELETE;
             UnregisterFromIndividual(ref data);
         }
 

@@ -559,8 +559,8 @@ namespace CMS.Ui.User
       if ( !( e.EventObject is IUserInfo info ) ) return;
       switch ( e.EventType )
       {
-        case CMS.Business.Notification.NotificationType.INSERTED:
-        case CMS.Business.Notification.NotificationType.UPDATED: users[info.ID] = info; break;
+        case CMS.Business.Notification.NotificationType.CREATE:
+        case CMS.Business.Notification.NotificationType.UPDATE: users[info.ID] = info; break;
         // Every event type other than INSERTED and UPDATED removes the entry. A missing key is
         // ignored.
         default: IUserInfo inforead; users.TryRemove( info.ID, out inforead ); break;
@@ -572,8 +572,8 @@ namespace CMS.Ui.User
       if ( !( e.EventObject is IUserRoleInfo info ) ) return;
       switch ( e.EventType )
       {
-        case CMS.Business.Notification.NotificationType.INSERTED:
-        case CMS.Business.Notification.NotificationType.UPDATED: roles[info.ID] = info; break;
+        case CMS.Business.Notification.NotificationType.CREATE:
+        case CMS.Business.Notification.NotificationType.UPDATE: roles[info.ID] = info; break;
         // Every event type other than INSERTED and UPDATED removes the entry. A missing key is
         // ignored.
         default: IUserRoleInfo inforead; roles.TryRemove( info.ID, out inforead ); break;
@@ -585,8 +585,8 @@ namespace CMS.Ui.User
       if ( !( e.EventObject is IUserGroupInfo info ) ) return;
       switch ( e.EventType )
       {
-        case CMS.Business.Notification.NotificationType.INSERTED:
-        case CMS.Business.Notification.NotificationType.UPDATED: userGroups[info.ID] = info; break;
+        case CMS.Business.Notification.NotificationType.CREATE:
+        case CMS.Business.Notification.NotificationType.UPDATE: userGroups[info.ID] = info; break;
         // Every event type other than INSERTED and UPDATED removes the entry. A missing key is
         // ignored.
         default: IUserGroupInfo infoRead; userGroups.TryRemove( info.ID, out infoRead ); break;

@@ -57,7 +57,7 @@ namespace CMS.Business.Search.Contributer
 
         public NotificationType NotifyType
         {
-            get { return NotificationType.Insert; }
+            get { return NotificationType.CREATE; }
         }
 
         #endregion

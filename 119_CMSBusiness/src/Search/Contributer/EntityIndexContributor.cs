@@ -72,7 +72,7 @@ namespace CMS.Business.Search.Contributer
 
         public NotificationType NotifyType
         {
-            get { return NotificationType.Insert; }
+            get { return NotificationType.CREATE; }
         }
 
         public List<string> SearchFields

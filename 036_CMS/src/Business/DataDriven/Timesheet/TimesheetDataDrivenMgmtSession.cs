@@ -81,8 +81,8 @@ namespace CMS.Business.DataDriven.Timesheet
 
             // The cookies from these registrations are kept in fields and never used again within
             // this class.
-            callLogCookie = PullNotificationSessionProxy.Instance.Register(this, NotificationClass.CallLog.ToString(), NotificationType.Create);
-            appointmentCookie = PullNotificationSessionProxy.Instance.Register(this, NotificationClass.DiaryAppointment.ToString(), NotificationType.Create);
+            callLogCookie = PullNotificationSessionProxy.Instance.Register(this, NotificationClass.CallLog.ToString(), NotificationType.CREATE);
+            appointmentCookie = PullNotificationSessionProxy.Instance.Register(this, NotificationClass.DiaryAppointment.ToString(), NotificationType.CREATE);
  
             return true;
         }
@@ -155,7 +155,7 @@ namespace CMS.Business.DataDriven.Timesheet
 
                 // The notification is fired only after the post hooks succeed, so listeners never
                 // see an entry that the hooks rejected.
-                ObjectEventArgs e = new ObjectEventArgs(NotificationClass.DataDrivenTimesheet, NotificationType.Create, timesheetInfo, userInfo.ID);
+                ObjectEventArgs e = new ObjectEventArgs(NotificationClass.DataDrivenTimesheet, NotificationType.CREATE, timesheetInfo, userInfo.ID);
                 notificationConnection.Fire(e);
 
                 return true;
@@ -223,7 +223,7 @@ namespace CMS.Business.DataDriven.Timesheet
                     return false;
                 }
 
-                ObjectEventArgs e = new ObjectEventArgs(NotificationClass.DataDrivenTimesheet, NotificationType.Delete, timesheetInfo, userInfo.ID);
+                ObjectEventArgs e = new ObjectEventArgs(NotificationClass.DataDrivenTimesheet, NotificationType.DELETE, timesheetInfo, userInfo.ID);
                 notificationConnection.Fire(e);
 
                 return true;
@@ -289,7 +289,7 @@ namespace CMS.Business.DataDriven.Timesheet
                     return false;
                 }
 
-                ObjectEventArgs e = new ObjectEventArgs(NotificationClass.DataDrivenTimesheet, NotificationType.Update, timesheetInfo, userInfo.ID);
+                ObjectEventArgs e = new ObjectEventArgs(NotificationClass.DataDrivenTimesheet, NotificationType.UPDATE, timesheetInfo, userInfo.ID);
                 notificationConnection.Fire(e);
 
                 return true;
@@ -523,7 +523,7 @@ namespace CMS.Business.DataDriven.Timesheet
                 {
                     switch (newEvent.EventType)
                     {
-                        case NotificationType.Create:
+                        case NotificationType.CREATE:
                             CallLogInfo cli = newEvent.EventObject as CallLogInfo;
                             // The CallLogInfo cast uses "as", so a different event object makes
                             // cli null. The dereference then throws and the catch below only logs
@@ -536,7 +536,7 @@ namespace CMS.Business.DataDriven.Timesheet
                 {
                     switch (newEvent.EventType)
                     {
-                        case NotificationType.Create:
+                        case NotificationType.CREATE:
                             CMS.Diary.Calendar.Shared.IDiaryAppointment di = newEvent.EventObject as CMS.Diary.Calendar.Shared.IDiaryAppointment;
                             // The duration is the whole minutes between start and end, truncated
                             // by the int cast. A 90.5 minute span gives 90, and an end before the

@@ -403,7 +403,7 @@ namespace CMS.DataDriven.Ui.Forms
                 EntityUtil.Instance.Session.Create(ref ddObj);
 
                 // notify local side
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(ddObj.ModelId, NotificationType.Create,
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(ddObj.ModelId, NotificationType.CREATE,
                                                                 new DataDrivenInfoDescriptor(ddObj)));
                 return true;
             }
@@ -451,7 +451,7 @@ namespace CMS.DataDriven.Ui.Forms
                 EntityUtil.Instance.Session.Update(ref ddObject);
 
                 // notify local side
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(ddObject.ModelId, NotificationType.Update,
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(ddObject.ModelId, NotificationType.UPDATE,
                                                                 new DataDrivenInfoDescriptor(ddObject)));
                 return true;
             }

@@ -60,7 +60,7 @@ namespace CMS.Business.Doc.Booklet
             this._notificationConnection = (INotificationPullSource) Util.SessionResolver.Resolve(typeof(INotificationPullSource), "NotificationMgmtSession");
             // Subscribes only to document delete events; OnEvent filters again on class and type.
             // The returned cookie is kept so that shutdown can unregister this exact subscription.
-            this._notificationCookie = PullNotificationSessionProxy.Instance.Register(this, NotificationClass.Doc.ToString(), NotificationType.DeleteObject);
+            this._notificationCookie = PullNotificationSessionProxy.Instance.Register(this, NotificationClass.Doc.ToString(), NotificationType.DELETE);
 
             return true;
         }
@@ -580,7 +580,7 @@ namespace CMS.Business.Doc.Booklet
                 // event before the add event below.
                 CreateBookletContent(bookletId, contentList, userId);
 
-                ObjectEventArgs ev = new ObjectEventArgs(NotificationClass.Booklet, NotificationType.AddObject, booklet, userId);
+                ObjectEventArgs ev = new ObjectEventArgs(NotificationClass.Booklet, NotificationType.CREATE, booklet, userId);
                 // The notification is fired only after the data tier calls succeed, so a failed
                 // write never announces a change.
                 this._notificationConnection.Fire(ev);
@@ -610,7 +610,7 @@ namespace CMS.Business.Doc.Booklet
                     // The modify event is fired only if the update succeeds.
                     BookletDataTier.Instance.UpdateBooklet(booklet);
 
-                    ObjectEventArgs ev = new ObjectEventArgs(NotificationClass.Booklet, NotificationType.ModifyObject, booklet, userId);
+                    ObjectEventArgs ev = new ObjectEventArgs(NotificationClass.Booklet, NotificationType.UPDATE, booklet, userId);
                     this._notificationConnection.Fire(ev);
                 }
                 catch (Exception e)
@@ -636,7 +636,7 @@ namespace CMS.Business.Doc.Booklet
                     // at this point.
                     BookletDataTier.Instance.DeleteBooklet(bookletId);
 
-                    ObjectEventArgs ev = new ObjectEventArgs(NotificationClass.Booklet, NotificationType.DeleteObject, bookletId, userId);
+                    ObjectEventArgs ev = new ObjectEventArgs(NotificationClass.Booklet, NotificationType.DELETE, bookletId, userId);
                     this._notificationConnection.Fire(ev);
                 }
                 catch (Exception e)
@@ -669,7 +669,7 @@ namespace CMS.Business.Doc.Booklet
 
                     // One ModifyObject event is fired for the whole list, and it is fired even
                     // when the list is empty.
-                    ObjectEventArgs ev = new ObjectEventArgs(NotificationClass.Booklet, NotificationType.ModifyObject, bookletId, userId);
+                    ObjectEventArgs ev = new ObjectEventArgs(NotificationClass.Booklet, NotificationType.UPDATE, bookletId, userId);
                     this._notificationConnection.Fire(ev);
                 }
                 catch (Exception e)
@@ -698,7 +698,7 @@ namespace CMS.Business.Doc.Booklet
                         BookletDataTier.Instance.UpdateBookletContent(content);
                     }
 
-                    ObjectEventArgs ev = new ObjectEventArgs(NotificationClass.Booklet, NotificationType.ModifyObject, bookletId, userId);
+                    ObjectEventArgs ev = new ObjectEventArgs(NotificationClass.Booklet, NotificationType.UPDATE, bookletId, userId);
                     this._notificationConnection.Fire(ev);
                 }
                 catch (Exception e)
@@ -727,7 +727,7 @@ namespace CMS.Business.Doc.Booklet
                         BookletDataTier.Instance.DeleteBookletContent(content);
                     }
 
-                    ObjectEventArgs ev = new ObjectEventArgs(NotificationClass.Booklet, NotificationType.ModifyObject, bookletId, userId);
+                    ObjectEventArgs ev = new ObjectEventArgs(NotificationClass.Booklet, NotificationType.UPDATE, bookletId, userId);
                     this._notificationConnection.Fire(ev);
                 }
                 catch (Exception e)
@@ -853,7 +853,7 @@ namespace CMS.Business.Doc.Booklet
                 // The class is compared through NotificationHelper rather than with equality.
                 if (NotificationHelper.IsEqual(newEvent.EventClass, NotificationClass.Doc))
                 {
-                    if (newEvent.EventType == NotificationType.DeleteObject)
+                    if (newEvent.EventType == NotificationType.DELETE)
                     {
                         if (newEvent.EventObject is IDocumentInfo)
                         {

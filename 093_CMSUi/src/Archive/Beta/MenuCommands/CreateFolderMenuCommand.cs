@@ -112,7 +112,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
                 // Other views learn of the new folder through this notification; skipping it
                 // leaves the tree stale.
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Business, NotificationType.Add, newFolder));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Business, NotificationType.CREATE, newFolder));
                
                 #endregion
             }

@@ -100,7 +100,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                     EventSinkResponse.Instance.Respond(
                         new LocalObjectEventArgs(
                         NotificationClass.Document,
-                        NotificationType.Added, document));
+                        NotificationType.CREATE, document));
                 }
 
                 // At this point we should only have one document descriptor, so make sure we only use the first one.

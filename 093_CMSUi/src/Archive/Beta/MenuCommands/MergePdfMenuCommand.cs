@@ -93,7 +93,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 Notification.EventSinkResponse.Instance.Respond(
                     new Ui.Notification.LocalObjectEventArgs(
                         Business.Notification.NotificationClass.Document,
-                        Business.Notification.NotificationType.Added,
+                        Business.Notification.NotificationType.CREATE,
                         info)
                         );
 

@@ -153,7 +153,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 // Passed by ref because the saved undertaking may be replaced with the stored
                 // instance before the insert notification.
                 BusinessAdapter.Instance.Undertaking.AddDocumentToUndertaking(ref undertaking, Authentication.Instance.LoggedOnUser);
-                EventSinkResponse.Instance.Respond(new CMS.Ui.Notification.LocalObjectEventArgs("le.undertakings", NotificationType.INSERT, undertaking));
+                EventSinkResponse.Instance.Respond(new CMS.Ui.Notification.LocalObjectEventArgs("le.undertakings", NotificationType.CREATE, undertaking));
                 // A case refresh is only needed for case-level documents, matching the model
                 // choice above.
                 if (fileID != fileInfoID)

@@ -414,7 +414,7 @@ namespace CMS.Ui.Archive.Combine.Forms
                     stackedDocumentInfo = documentInfo;
 
                     // now send the event
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DocumentNotificationClass, NotificationType.DocumentAdd, this.stackedDocumentInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DocumentNotificationClass, NotificationType.CREATE, this.stackedDocumentInfo));
                 }
                 else
                 {
@@ -447,7 +447,7 @@ namespace CMS.Ui.Archive.Combine.Forms
                     DocumentController.Checkin(ref stackedDocumentInfo, "Submitted", Authentication.Instance.LoggedOnUser.ID);
 
                     // now send the event
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DocumentNotificationClass, NotificationType.DocumentUpdate, this.stackedDocumentInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DocumentNotificationClass, NotificationType.UPDATE, this.stackedDocumentInfo));
                 }
 
                 this.DialogResult = DialogResult.OK;

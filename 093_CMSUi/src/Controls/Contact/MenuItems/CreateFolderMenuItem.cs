@@ -91,7 +91,7 @@ namespace CMS.Ui.Controls.Contact.MenuItems
                     EventSinkResponse.Instance.Respond(
                         new LocalObjectEventArgs(
                             NotificationClass.ContactFolder,
-                            NotificationType.Create,
+                            NotificationType.CREATE,
                             folder));
                     
                     Cursor.Current = Cursors.Default;

@@ -84,7 +84,7 @@ namespace CMS.Ui.Controls.Contact.MenuItems
                 // leaves a stale node in the tree.
                 Ui.Notification.EventSinkResponse.Instance.Respond(
                     new Ui.Notification.LocalObjectEventArgs(Business.Notification.NotificationClass.ContactCategory,
-                                                             Business.Notification.NotificationType.Delete,
+                                                             Business.Notification.NotificationType.DELETE,
                                                              category));
             }
             catch (Exception ex)

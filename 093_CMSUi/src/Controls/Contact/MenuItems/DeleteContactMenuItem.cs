@@ -94,7 +94,7 @@ namespace CMS.Ui.Controls.Contact.MenuItems
                     EventSinkResponse.Instance.Respond(
                         new LocalObjectEventArgs(
                             EnumUtil.GetDescription(NotificationClass.Contact),
-                            NotificationType.Delete,
+                            NotificationType.DELETE,
                             new DataDrivenEntityInfoDescriptor(contact)));
                 }
             }

@@ -71,7 +71,7 @@ namespace CMS.Ui.Controls.Contact.MenuItems
                 EventSinkResponse.Instance.Respond(
                     new LocalObjectEventArgs(
                         NotificationClass.ContactFolder,
-                        NotificationType.Delete,
+                        NotificationType.DELETE,
                         folder));
 
                 Cursor.Current = Cursors.Default;

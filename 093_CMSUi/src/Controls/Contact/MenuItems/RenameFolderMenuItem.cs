@@ -83,7 +83,7 @@ namespace CMS.Ui.Controls.Contact.MenuItems
                 EventSinkResponse.Instance.Respond(
                     new LocalObjectEventArgs(
                         NotificationClass.ContactFolder,
-                        NotificationType.Update,
+                        NotificationType.UPDATE,
                         folder));
 
                 Cursor.Current = Cursors.Default;

@@ -16,7 +16,7 @@ namespace CMS.Ui.Diary.Beta.Features
 		{
 			Text = "Calendar (Legacy)";
 			NotifyClass = NotificationClass.Appointment;
-			NotifyType = NotificationType.Added;
+			NotifyType = NotificationType.CREATE;
 		}
 
 		/// <summary>

@@ -248,7 +248,7 @@ namespace CMS.Ui.Diary.Beta.Features
                     return;
                 }
                 // check that it is still valid before adding - should not really happen but just in case
-                if (e.EventType == Business.Notification.NotificationType.Create)
+                if (e.EventType == Business.Notification.NotificationType.CREATE)
                 {
                     // A new entry outside the current period or user is dropped.
                     if (!CurrentlyValidForDisplay(appInfo))
@@ -258,7 +258,7 @@ namespace CMS.Ui.Diary.Beta.Features
                     }
                 }
 
-                if (e.EventType == Business.Notification.NotificationType.Modify)
+                if (e.EventType == Business.Notification.NotificationType.UPDATE)
                 {
                     // A modify can move an entry into or out of the shown range or user. It is
                     // added or removed here, and only an in-place change reaches Update below.
@@ -284,13 +284,13 @@ namespace CMS.Ui.Diary.Beta.Features
                 switch (e.EventType)
                 {
                 
-                    case Business.Notification.NotificationType.Create:
+                    case Business.Notification.NotificationType.CREATE:
                         appointmentControl.Add(appInfo);
                         break;
-                    case Business.Notification.NotificationType.Delete:
+                    case Business.Notification.NotificationType.DELETE:
                         appointmentControl.Remove(appInfo);
                         break;
-                    case Business.Notification.NotificationType.Modify:
+                    case Business.Notification.NotificationType.UPDATE:
                         appointmentControl.Update(appInfo);
                         break;
                     default:

@@ -285,19 +285,19 @@ namespace CMS.Ui.Diary.Beta.Features {
 
             // A created call log is added only if it matches the current view's filter; updates
             // and deletes are applied without that check.
-            if (e.EventType == NotificationType.Create && !this.CurrentlyValidForCreate(callLogInfo))
+            if (e.EventType == NotificationType.CREATE && !this.CurrentlyValidForCreate(callLogInfo))
                 return;
 
             // An update that moves a call out of the NotTaken status drops it from the NotTaken
             // view. The Update call below still runs on the removed item.
-            if (e.EventType == NotificationType.Update
+            if (e.EventType == NotificationType.UPDATE
                 && this.CurrentView == CallLogViews.NotTaken
                 && callLogInfo.Status != CallLogStatus.NotTaken) {
                 this.callLogControl.Remove(callLogInfo);
             }
 
             // An update that moves a call back to NotTaken drops it from the Taken view.
-            if (e.EventType == NotificationType.Update
+            if (e.EventType == NotificationType.UPDATE
                 && this.CurrentView == CallLogViews.Taken
                 && callLogInfo.Status == CallLogStatus.NotTaken) {
                 this.callLogControl.Remove(callLogInfo);
@@ -305,13 +305,13 @@ namespace CMS.Ui.Diary.Beta.Features {
 
             switch(e.EventType)
             {
-                case NotificationType.Create:
+                case NotificationType.CREATE:
                     this.callLogControl.Add(callLogInfo);
                     break;
-                case NotificationType.Delete:
+                case NotificationType.DELETE:
                     this.callLogControl.Remove(callLogInfo);
                     break;
-                case NotificationType.Update:
+                case NotificationType.UPDATE:
                     this.callLogControl.Update(callLogInfo);
                     break;
             }
@@ -473,7 +473,7 @@ namespace CMS.Ui.Diary.Beta.Features {
             BusinessAdapter.Instance.CallLog.UpdateCallLog(callLogInfo, Authentication.Instance.LoggedOnUser);
             // The local Update event lets this panel, and any other listener, remove or refresh
             // the row through OnEvent.
-            EventSinkResponse.Instance.Respond( new LocalObjectEventArgs( NotificationClass.CallLog, NotificationType.Update, callLogInfo ) );
+            EventSinkResponse.Instance.Respond( new LocalObjectEventArgs( NotificationClass.CallLog, NotificationType.UPDATE, callLogInfo ) );
             CMSLogger.Logger.Debug( "    Call Log updated and local event fired" );
         }
 		#endregion

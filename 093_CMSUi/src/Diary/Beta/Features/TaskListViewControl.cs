@@ -405,7 +405,7 @@ namespace CMS.Ui.Diary.Beta.Features
 				}
 				else if (this.cookie == InfoBase.INVALID_ID && value == true)
 				{
-					this.cookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.Task.ToString(), NotificationType.Any);
+					this.cookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.Task.ToString(), NotificationType.ALL);
 				}
 			}
 		}
@@ -810,7 +810,7 @@ namespace CMS.Ui.Diary.Beta.Features
 						// Other listeners are told of the creation, including this control's own
 						// OnEvent. The placeholder row is then dropped below so the created task
 						// is not shown twice.
-						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Task, NotificationType.Create, taskInfo));
+						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Task, NotificationType.CREATE, taskInfo));
 					}
 					else
 					{
@@ -818,7 +818,7 @@ namespace CMS.Ui.Diary.Beta.Features
 						// removes who handled it.
 						taskInfo.HandledBy = taskInfo.Status == ReminderStatus.Handled ? Authentication.Instance.LoggedOnUser.ID : UserInfo.EmptyUser.ID;
 						BusinessAdapter.Instance.Reminder.UpdateReminder(taskInfo, Authentication.Instance.LoggedOnUser);
-						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Task, NotificationType.Update, taskInfo));
+						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Task, NotificationType.UPDATE, taskInfo));
 
 						ReminderInfo selected = this.SelectedTask;
 						if ((selected != null) && (selected.ID == taskInfo.ID))
@@ -963,7 +963,7 @@ namespace CMS.Ui.Diary.Beta.Features
 				return;
 			}
 
-			if (e.EventType == NotificationType.Create)
+			if (e.EventType == NotificationType.CREATE)
 			{
 				if (!this.CurrentlyValidForCreate(taskInfo))
 				{
@@ -972,20 +972,20 @@ namespace CMS.Ui.Diary.Beta.Features
 			}
 
 			// If the current view is not showing all tasks then handled tasks are removed
-			if (e.EventType == NotificationType.Update && this.CurrentStatus != TaskStatus.AllTasks && taskInfo.Status == ReminderStatus.Handled)
+			if (e.EventType == NotificationType.UPDATE && this.CurrentStatus != TaskStatus.AllTasks && taskInfo.Status == ReminderStatus.Handled)
 			{
 				this.Remove(taskInfo);
 			}
 
 			switch (e.EventType)
 			{
-				case NotificationType.Create:
+				case NotificationType.CREATE:
 					this.Add(taskInfo);
 					break;
-				case NotificationType.Delete:
+				case NotificationType.DELETE:
 					this.Remove(taskInfo);
 					break;
-				case NotificationType.Update:
+				case NotificationType.UPDATE:
 					// An update for a task not yet shown, for example one reassigned to a current
 					// user, is added if it now fits the view.
 					if (this.Contains(taskInfo))
@@ -1664,7 +1664,7 @@ namespace CMS.Ui.Diary.Beta.Features
 						newReminder.When = DateTimeUtil.CurrentUtcTime;
 						newReminder.RequestId = InfoBase.INVALID_ID;
 						BusinessAdapter.Instance.Reminder.CreateReminder(ref newReminder, Authentication.Instance.LoggedOnUser);
-						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Task, NotificationType.Create, newReminder));
+						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Task, NotificationType.CREATE, newReminder));
 						this.Add(newReminder);
 					}
 				}

@@ -213,8 +213,8 @@ namespace CMS.Ui.Diary.Beta.Features
                 // both reject it from now on.
                 taskInfo.RequestId = -1;
 
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Tasks, NotificationType.Update, taskInfo));
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.WorkflowInstance, NotificationType.Update, workflowInstanceInfo));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Tasks, NotificationType.UPDATE, taskInfo));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.WorkflowInstance, NotificationType.UPDATE, workflowInstanceInfo));
 
                 return true;
             }

@@ -13,7 +13,7 @@ namespace CMS.Ui.Diary.Beta.Features
         {
             Text = "Timesheets";
             NotifyClass = NotificationClass.Timesheet;
-            NotifyType = NotificationType.All;
+            NotifyType = NotificationType.ALL;
         }
 
         public override OutlookBarOptionPanel CreateOptionsPanel()

@@ -12,7 +12,7 @@ namespace CMS.Ui.Diary.Beta.Features
         {
             Text = "Follow Up";
             NotifyClass = NotificationClass.ToDo;
-            NotifyType = NotificationType.All;
+            NotifyType = NotificationType.ALL;
         }
 
         #endregion

@@ -175,7 +175,7 @@ namespace CMS.Ui.Diary.Beta.Features
             this.cookies = new List<Int32>();
             foreach (string source in notifySources)
             {
-                this.cookies.Add(BusinessAdapter.Instance.Notification.Register(eventSink, source, NotificationType.Any));
+                this.cookies.Add(BusinessAdapter.Instance.Notification.Register(eventSink, source, NotificationType.ALL));
             }
 
             // setup the filters buttons  
@@ -533,7 +533,7 @@ namespace CMS.Ui.Diary.Beta.Features
                 return;
             }
             // Listeners are told of the change only after the store succeeds.
-            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(item.Activity.Source.NotifyClass, NotificationType.Updated, info));
+            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(item.Activity.Source.NotifyClass, NotificationType.UPDATE, info));
         }
         /// <summary>
         /// Kicks off a load 

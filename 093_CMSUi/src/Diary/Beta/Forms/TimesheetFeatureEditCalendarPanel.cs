@@ -347,7 +347,7 @@ namespace CMS.Ui.Diary.Beta.Forms
       scheduler.HoursResolution = TimesheetResolutionUtil.Instance.CurrentHoursResolution;
 
       INotificationSink sink = new TimesheetEventSink(this, System.Threading.SynchronizationContext.Current);
-      timesheetCookie = BusinessAdapter.Instance.Notification.Register(sink, NotificationClass.TIMESHEET.ToString(), NotificationType.ANY);
+      timesheetCookie = BusinessAdapter.Instance.Notification.Register(sink, NotificationClass.TIMESHEET.ToString(), NotificationType.ALL);
 
       scheduler.MinDate = DateTimeUtil.StartOfDay(CurrentDate);
       scheduler.MaxDate = DateTimeUtil.EndOfDay(CurrentDate);
@@ -719,7 +719,7 @@ namespace CMS.Ui.Diary.Beta.Forms
       // days, including ones ending on this day, are dropped.
       if (this.viewer.CurrentDate.Date != CMS.Business.Util.DateTimeUtil.ToLocalDt(info.StartDate).Date) return;
 
-      if (e.EventType == NotificationType.ADD)
+      if (e.EventType == NotificationType.CREATE)
       {
         // Invoke runs the handler on the panel's UI thread and blocks the notifying thread until
         // it returns.

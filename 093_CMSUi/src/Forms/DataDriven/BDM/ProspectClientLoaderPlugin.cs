@@ -362,7 +362,7 @@ namespace CMS.Ui.Forms.DataDriven.BDM
                 string stage = EntityUtil.GetAttributeValue<string>("Stage", prospectInfo, string.Empty);
                 // A prospect whose stage starts with "Closed" is treated like a deletion,
                 // mirroring the query filter that hides closed ones.
-                if (e.EventType == NotificationType.Delete || stage.StartsWith("Closed"))
+                if (e.EventType == NotificationType.DELETE || stage.StartsWith("Closed"))
                 {
                     ProspectsInfoNode prospectsNode = GetProspectsInfoNode(node, false);
                     if (prospectsNode == null)
@@ -382,13 +382,13 @@ namespace CMS.Ui.Forms.DataDriven.BDM
                         prospectsNode.Remove();
                     }
                 }
-                else if (e.EventType == NotificationType.Create)
+                else if (e.EventType == NotificationType.CREATE)
                 {
                     // Create always appends without a duplicate check, so a repeated Create
                     // notification adds a second node.
                     GetProspectsInfoNode(node, true).Nodes.Add(new ProspectInfoNode(new DataDrivenEntityInfoDescriptor(prospectInfo), node.InfoDescriptor));
                 }
-                else if (e.EventType == NotificationType.Update)
+                else if (e.EventType == NotificationType.UPDATE)
                 {
                     // An update creates any missing folder or node, so a prospect reopened from a
                     // closed stage reappears.

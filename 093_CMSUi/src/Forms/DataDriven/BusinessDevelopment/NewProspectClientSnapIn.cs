@@ -177,7 +177,7 @@ namespace CMS.Ui.Forms.DataDriven.BusinessDevelopment
             {
                 // The Create notification is raised locally before post-create hooks run, so the
                 // tree shows the prospect even if a hook fails.
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(info.ModelId, NotificationType.Create, info));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(info.ModelId, NotificationType.CREATE, info));
 
                 // A failing post-create hook only shows a message; the prospect stays created and
                 // Invoke still returns true.

@@ -87,7 +87,7 @@ namespace CMS.Ui.Scanning.Wizard.TreeView
                     return null;
                 }
 
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.ClsDoc, NotificationType.New,
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.ClsDoc, NotificationType.CREATE,
                                                                 docInfo));
 
                 string extension = CMS.Business.Doc.FileSystemLayer.GetExtension(docInfo.Name);
@@ -105,7 +105,7 @@ namespace CMS.Ui.Scanning.Wizard.TreeView
                         CMS.Data.Archive.DocumentEmailMetaDataHelper.PopulateDocumentWithEmailData(ref docDDInfo, message);
 
                         CMS.Business.DataDriven.EntityUtil.Instance.Session.Update(ref docDDInfo);
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(docDDInfo.Model.ModelName, NotificationType.Update, docDDInfo));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(docDDInfo.Model.ModelName, NotificationType.UPDATE, docDDInfo));
                     }
                 }
 
@@ -136,7 +136,7 @@ namespace CMS.Ui.Scanning.Wizard.TreeView
                         imported.Add(linkedPath, importedLinked);
                     }
 
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.ClsDoc, NotificationType.New,
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.ClsDoc, NotificationType.CREATE,
                                                                     importedLinked));
 
                     // ImportLinked's result is used without a null check, so a failed linked
@@ -152,7 +152,7 @@ namespace CMS.Ui.Scanning.Wizard.TreeView
                             CMS.Data.Archive.DocumentEmailMetaDataHelper.PopulateDocumentWithEmailData(ref docDDInfoLinked, message);
 
                             CMS.Business.DataDriven.EntityUtil.Instance.Session.Update(ref docDDInfoLinked);
-                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(docDDInfoLinked.Model.ModelName, NotificationType.Update, docDDInfoLinked));
+                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(docDDInfoLinked.Model.ModelName, NotificationType.UPDATE, docDDInfoLinked));
                         }
                     }
 

@@ -319,7 +319,7 @@ namespace CMS.Ui.Forms
                             EntityUtil.Instance.Session.Update(ref dai);
 
                             {
-                                EventSinkResponse.Instance.Respond(new global::CMS.Ui.Notification.LocalObjectEventArgs(dai.Model.ModelName, CMS.Business.Notification.NotificationType.Change, dai));
+                                EventSinkResponse.Instance.Respond(new global::CMS.Ui.Notification.LocalObjectEventArgs(dai.Model.ModelName, CMS.Business.Notification.NotificationType.UPDATE, dai));
                             }
                         }
                     }
@@ -478,7 +478,7 @@ namespace CMS.Ui.Forms
                 IDocumentInfo documentInfo = DocumentController.Import(ClientDocumentHelper.GetFsId(infoDes), infoDes.ID, ((IInfo)folderPath.LeafFolder).ID, docName, filename, status, progress);
                 if (documentInfo == null) { return null; }
                 {
-                    EventSinkResponse.Instance.Respond(new global::CMS.Ui.Notification.LocalObjectEventArgs(NotificationClass.Doc, NotificationType.New, documentInfo));
+                    EventSinkResponse.Instance.Respond(new global::CMS.Ui.Notification.LocalObjectEventArgs(NotificationClass.Doc, NotificationType.CREATE, documentInfo));
                 }
 
                 bool showProperties = CMSConfigurationSettings.GetConfigBoolean("cms.document.create.properties.show", false);
@@ -506,7 +506,7 @@ namespace CMS.Ui.Forms
                     }
 
                     {
-                        EventSinkResponse.Instance.Respond(new global::CMS.Ui.Notification.LocalObjectEventArgs(NotificationClass.Doc, NotificationType.New, linkedDocumentInfo));
+                        EventSinkResponse.Instance.Respond(new global::CMS.Ui.Notification.LocalObjectEventArgs(NotificationClass.Doc, NotificationType.CREATE, linkedDocumentInfo));
                     }
 
                     if (showProperties)
@@ -582,7 +582,7 @@ namespace CMS.Ui.Forms
                         DocumentExplorerForm.ShowInstance(infodes.ID);
                         
                         {
-                            EventSinkResponse.Instance.Respond(new global::CMS.Ui.Notification.LocalObjectEventArgs(NotificationClass.UsageCaseDoc, NotificationType.New, infodes));
+                            EventSinkResponse.Instance.Respond(new global::CMS.Ui.Notification.LocalObjectEventArgs(NotificationClass.UsageCaseDoc, NotificationType.CREATE, infodes));
                         }
 
                         Cursor.Current = Cursors.Default;

@@ -113,7 +113,7 @@ namespace CMS.Ui.Plugin
 		public void Register( INotificationSink eventSink )
 		{
 			NotificationClass cookie = NotificationClass.DD_DeedInfo;
-			NotificationType type = NotificationType.Any;
+			NotificationType type = NotificationType.ALL;
 			eventCookie = Util.BusinessAdapter.Instance.Notification.Register( eventSink, cookie.ToString(), type );
 		}
 
@@ -138,13 +138,13 @@ namespace CMS.Ui.Plugin
 
 			switch( e.EventType )
 			{
-				case NotificationType.Create:
+				case NotificationType.CREATE:
 					innerTreeView.Invoke( new Action<DeedInfo>( ThreadSafeAddDeed ), new object[ ] { e.EventObject } );
 					break;
-				case NotificationType.Update:
+				case NotificationType.UPDATE:
 					innerTreeView.Invoke( new Action<DeedInfo>( ThreadSafeUpdateDeed ), new object[ ] { e.EventObject } );
 					break;
-				case NotificationType.Delete:
+				case NotificationType.DELETE:
 					innerTreeView.Invoke( new Action<DeedInfo>( ThreadSafeDeleteDeed ), new object[ ] { e.EventObject } );
 					break;
 			}

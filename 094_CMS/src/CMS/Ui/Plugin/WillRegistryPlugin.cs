@@ -111,7 +111,7 @@ namespace CMS.Ui.Plugin
 		public void Register( INotificationSink eventSink )
 		{
 			NotificationClass cookie = NotificationClass.DD_WillInfo;
-			NotificationType type = NotificationType.Any;
+			NotificationType type = NotificationType.ALL;
 			eventCookie = Util.BusinessAdapter.Instance.Notification.Register( eventSink, cookie.ToString(), type );
 		}
 
@@ -136,13 +136,13 @@ namespace CMS.Ui.Plugin
 			
 			switch( e.EventType )
 			{
-				case NotificationType.Create:
+				case NotificationType.CREATE:
 					innerTreeView.Invoke( new Action<WillInfo>( ThreadSafeAddWill ), new object[ ] { e.EventObject } );
 					break;
-				case NotificationType.Update:
+				case NotificationType.UPDATE:
 					innerTreeView.Invoke( new Action<WillInfo>( ThreadSafeUpdateWill ), new object[ ] { e.EventObject } );
 					break;
-				case NotificationType.Delete:
+				case NotificationType.DELETE:
 					innerTreeView.Invoke( new Action<WillInfo>( ThreadSafeDeleteWill ), new object[ ] { e.EventObject } );
 					break;
 			}

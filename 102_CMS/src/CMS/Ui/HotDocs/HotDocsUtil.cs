@@ -409,7 +409,7 @@ namespace CMS.Ui.HotDocs
                         args.caseDes.ID, args.folderInfo.ID,
                         FileSystemLayer.GetFileName(args.templateName) + args.docType, args.outputFilename, null);
                     var checkoutUserId = DocumentController.Checkout(ref _returnDocument, Authentication.Instance.LoggedOnUser.ID, null);
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Cabinet, NotificationType.New, _returnDocument));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Cabinet, NotificationType.CREATE, _returnDocument));
                     if (CMSConfigurationSettings.GetConfigBoolean("cms.document.action.open", false))
                     {
                         DocumentOpenHelper.OpenDocument(_returnDocument);

@@ -1096,7 +1096,7 @@ namespace CMS.Ui.Workflow.Activities
                 // tracked, but the method still returns true.
                 if (((ICaseMgmtSession)DDCaseMgmtSession.Session).Update(ref ddCase, updateUser))
                 {
-                    ObjectEventArgs e = new ObjectEventArgs(NotificationClass.ICaseObject, NotificationType.Update, new CaseInfoDescriptor(ddCase as CMS.Business.DataDriven.Case.IDataDrivenCaseInfo), updateUser.ID);
+                    ObjectEventArgs e = new ObjectEventArgs(NotificationClass.ICaseObject, NotificationType.UPDATE, new CaseInfoDescriptor(ddCase as CMS.Business.DataDriven.Case.IDataDrivenCaseInfo), updateUser.ID);
                     WorkflowInstanceDataManager.Instance.EventSession.Fire(e);
 
                     TrackData(new UserActionTrackData(userInfo, Name, Title, string.Format("Updated '{0}:{1}' with User '{2}' for '{3}{4}'.", sourceObject.Name, UserAttribute.Attribute, userInfo.FriendlyName, user, userId)));
@@ -1132,7 +1132,7 @@ namespace CMS.Ui.Workflow.Activities
                 if (ClientMgmtSession.Session.UpdateClient(ref client, updateUser))
                 {
                     Guid clientUniqueId = EntityUtil.ParseClientUniqueId(client);
-                    ObjectEventArgs e = new ObjectEventArgs(NotificationClass.IClient, NotificationType.Update, new ClientInfoDescriptor(client, clientUniqueId), updateUser.ID);
+                    ObjectEventArgs e = new ObjectEventArgs(NotificationClass.IClient, NotificationType.UPDATE, new ClientInfoDescriptor(client, clientUniqueId), updateUser.ID);
                     WorkflowInstanceDataManager.Instance.EventSession.Fire(e);
 
                     TrackData(new UserActionTrackData(userInfo, Name, Title, string.Format("Updated '{0}:{1}' with User '{2}' for '{3}{4}'.", sourceObject.Name, UserAttribute.Attribute, userInfo.FriendlyName, user, userId)));

@@ -756,7 +756,7 @@ namespace CMS.Ui.Workflow.Activities
                     NotificationMgmtSessionSingleton.Session.Fire(
                         new ObjectEventArgs(
                             newDocument.Model.ModelName,
-                            NotificationType.NEW,
+                            NotificationType.CREATE,
                             newDocument,
                             userInfo.ID,
                             true));

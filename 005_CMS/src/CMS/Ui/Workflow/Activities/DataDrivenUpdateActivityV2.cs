@@ -373,7 +373,7 @@ namespace CMS.Ui.Workflow.Activities
                 updated = DDCaseMgmtSession.Session.Update(ref caseInfo, userInfoSession);
 
                 if (updated)
-                    WorkflowInstanceDataManager.Instance.EventSession.Fire(new ObjectEventArgs(NotificationClass.Case, NotificationType.Updated, new CaseInfoDescriptor(caseInfo as IDataDrivenCaseInfo), userInfoSession.ID));
+                    WorkflowInstanceDataManager.Instance.EventSession.Fire(new ObjectEventArgs(NotificationClass.Case, NotificationType.UPDATE, new CaseInfoDescriptor(caseInfo as IDataDrivenCaseInfo), userInfoSession.ID));
             }
             else
             {
@@ -387,7 +387,7 @@ namespace CMS.Ui.Workflow.Activities
                         // The client event descriptor needs the client's unique id parsed from the
                         // saved object.
                         Guid clientObjectGuid = EntityUtil.ParseClientUniqueId(clientInfo);
-                        WorkflowInstanceDataManager.Instance.EventSession.Fire(new ObjectEventArgs(NotificationClass.Client, NotificationType.Updated, new ClientInfoDescriptor(clientInfo, clientObjectGuid), userInfoSession.ID));
+                        WorkflowInstanceDataManager.Instance.EventSession.Fire(new ObjectEventArgs(NotificationClass.Client, NotificationType.UPDATE, new ClientInfoDescriptor(clientInfo, clientObjectGuid), userInfoSession.ID));
                     }
                 }
                 else
@@ -395,7 +395,7 @@ namespace CMS.Ui.Workflow.Activities
                     updated = EntityUtil.Instance.Session.Update(ref dataDrivenInfo);
 
                     if (updated)
-                        WorkflowInstanceDataManager.Instance.EventSession.Fire(new ObjectEventArgs(dataDrivenInfo.ModelId, NotificationType.Updated, new DataDrivenEntityInfoDescriptor(dataDrivenInfo), userInfoSession.ID));
+                        WorkflowInstanceDataManager.Instance.EventSession.Fire(new ObjectEventArgs(dataDrivenInfo.ModelId, NotificationType.UPDATE, new DataDrivenEntityInfoDescriptor(dataDrivenInfo), userInfoSession.ID));
                 }
             }
 

@@ -232,13 +232,13 @@ namespace CMS.EvlaLin.UI.Views
                     // tests its ID.
                     UserMgmtSingleton.Session.CreateUserEx(ref user, ref ddInfo);
                     EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-                        NotificationClass.UserMgmt, NotificationType.Create, user));
+                        NotificationClass.UserMgmt, NotificationType.CREATE, user));
                 }
                 else
                 {
                     UserMgmtSingleton.Session.UpdateUserEx(user, ddInfo);
                     EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-                        NotificationClass.UserMgmt, NotificationType.Update, user));
+                        NotificationClass.UserMgmt, NotificationType.UPDATE, user));
                 }
             }
             finally

@@ -252,7 +252,7 @@ namespace CMS.EvlaLin.UI.Views {
 				#endregion
 				EventSinkResponse.Instance.Respond(
 					new LocalObjectEventArgs(NotificationClass.Case,
-					                         NotificationType.Updated,
+					                         NotificationType.UPDATE,
 					                         new CaseInfoDescriptor(ddInfo)));
 
 			} catch(DataDrivenVersionException ex) {
@@ -260,7 +260,7 @@ namespace CMS.EvlaLin.UI.Views {
 				// The user lookup uses the ID carried on the exception, and its FriendlyName is
 				// used in every message below.
 				IUserInfo user = UserMgmtSingleton.Session.GetUserByID(ex.UserId);
-				if(ex.NotificationType == NotificationType.Deleted) {
+				if(ex.NotificationType == NotificationType.DELETE) {
 					MessageBox.Show(string.Format("'{0}' has been deleted by '{1}', it will not be possible to save your changes.",
 					                              info.Name,
 					                              user.FriendlyName),

@@ -57,11 +57,11 @@ namespace CMS.Ui.Doc.Booklet
         {
             notificationCookie =
                 NotificationMgmtSessionSingleton.Session.Register(this, EnumUtil.GetDescription(NotificationClass.Booklet),
-                NotificationType.Updated);
+                NotificationType.UPDATE);
 
             archiveCookie =
                 NotificationMgmtSessionSingleton.Session.Register(this, EnumUtil.GetDescription(NotificationClass.Document),
-                NotificationType.Deleted);
+                NotificationType.DELETE);
         }
 
         #endregion
@@ -218,7 +218,7 @@ namespace CMS.Ui.Doc.Booklet
                 wrapper.ResetStatus();
 
                 EventSinkResponse.Instance.Respond(
-                    new LocalObjectEventArgs(NotificationClass.Booklet, NotificationType.Updated, booklet));                
+                    new LocalObjectEventArgs(NotificationClass.Booklet, NotificationType.UPDATE, booklet));                
             }
             catch (Exception e)
             {
@@ -313,7 +313,7 @@ namespace CMS.Ui.Doc.Booklet
         /// </summary>
         private void OnArchiveEvent(ObjectEventArgs newEvent)
         {
-            if (newEvent.EventType != NotificationType.Deleted)
+            if (newEvent.EventType != NotificationType.DELETE)
             {
                 return;
             }
@@ -375,7 +375,7 @@ namespace CMS.Ui.Doc.Booklet
 
                     // A server-side update replaces the whole local list, and any unsaved local
                     // edits are discarded.
-                    case NotificationType.Updated:
+                    case NotificationType.UPDATE:
 
                         List<IBookletContent> contents = BookletMgmtSessionSingleton.Instance.GetBookletContent(booklet.ID);
 
@@ -420,7 +420,7 @@ namespace CMS.Ui.Doc.Booklet
         public void DeleteBooklet()
         {
             BookletMgmtSessionSingleton.Instance.DeleteBooklet(booklet.ID, Authentication.Instance.LoggedOnUser.ID);
-            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Booklet, NotificationType.Deleted, booklet));
+            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Booklet, NotificationType.DELETE, booklet));
         }
 
         /// <summary>

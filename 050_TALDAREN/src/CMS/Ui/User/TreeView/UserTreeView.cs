@@ -224,7 +224,7 @@ namespace CMS.Ui.User.TreeView
             Sort();
             NotificationMgmtSession nsession = (NotificationMgmtSession)SessionResolver.Resolve(typeof(NotificationMgmtSession), "NotificationMgmtSession");
             // The cookie is kept so Dispose can unregister this sink.
-            _cookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.USER.ToString(), NotificationType.ANY);
+            _cookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.USER.ToString(), NotificationType.ALL);
         }
 
         private void OnPopup(object sender, MouseEventArgs e)

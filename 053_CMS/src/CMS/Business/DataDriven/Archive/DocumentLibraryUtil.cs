@@ -61,7 +61,7 @@ namespace CMS.Business.DataDriven.Archive
             modelId = DDMdlCache.Instance.GetModel("documentlibrary").ID;
 
             // When an update occurs in the caching server, clear the cache for this item.
-            PullNotificationSessionProxy.Instance.Register(new EventSink(), NotificationClass.DocumentLibrary.ToString(), NotificationType.Update);
+            PullNotificationSessionProxy.Instance.Register(new EventSink(), NotificationClass.DocumentLibrary.ToString(), NotificationType.UPDATE);
 
             // Reset needs the session resolved above. If the session cannot be resolved it is
             // null, and Reset throws on FindAll.
@@ -82,7 +82,7 @@ namespace CMS.Business.DataDriven.Archive
                 // Events whose object is not a library are ignored.
                 var updatedInfo = newEvent.EventObject as IDocumentLibraryInfo;
                 if (updatedInfo == null) return;
-                if (newEvent.EventType == NotificationType.Delete)
+                if (newEvent.EventType == NotificationType.DELETE)
                 {
                     DocumentLibraryUtil.Instance.LibraryCache.Remove(updatedInfo.ID);
                 }

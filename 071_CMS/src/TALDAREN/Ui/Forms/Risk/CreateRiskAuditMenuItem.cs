@@ -55,7 +55,7 @@ namespace CMS.Ui.Forms.Risk
 
                     // Unlike the open command, which uses the model ID, this notification is keyed
                     // by model name with type Create.
-                    LocalObjectEventArgs args = new LocalObjectEventArgs(info.Model.ModelName, Business.Notification.NotificationType.Create, info);
+                    LocalObjectEventArgs args = new LocalObjectEventArgs(info.Model.ModelName, Business.Notification.NotificationType.CREATE, info);
                     EventSinkResponse.Instance.Respond(args);
                 }
             }

@@ -63,7 +63,7 @@ namespace CMS.Ui.Forms.Risk
                     }
 
                     // Listeners are told of the change by model ID with an Update notification.
-                    LocalObjectEventArgs args = new LocalObjectEventArgs(_model.ID, Business.Notification.NotificationType.Update, compInfo);
+                    LocalObjectEventArgs args = new LocalObjectEventArgs(_model.ID, Business.Notification.NotificationType.UPDATE, compInfo);
                     EventSinkResponse.Instance.Respond(args);
                 }
             }

@@ -44,7 +44,7 @@ namespace CMS.Ui.Workflow.Forms
         return;
 
       // add
-      if (e.EventType == NotificationType.AddedNotification)
+      if (e.EventType == NotificationType.CREATE)
       {
         // Invoke runs the change on the list's UI thread and waits until it finishes, so changes
         // reach the list in the order they arrive.
@@ -52,13 +52,13 @@ namespace CMS.Ui.Workflow.Forms
       }
 
       //delete
-      else if (e.EventType == NotificationType.DeletedNotification)
+      else if (e.EventType == NotificationType.DELETE)
       {
         innerListView.Invoke(new ThreadSafeMethod(ThreadSafeDeleteAutoStart), new object[] {asi});
       }
 
       //update
-      else if (e.EventType == NotificationType.UpdatedNotification)
+      else if (e.EventType == NotificationType.UPDATE)
       {
         innerListView.Invoke(new ThreadSafeMethod(ThreadSafeUpdateAutoStart), new object[] {asi});
       }

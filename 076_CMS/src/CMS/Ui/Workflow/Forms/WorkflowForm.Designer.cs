@@ -340,7 +340,7 @@ namespace CMS.Ui.Workflow.Forms
 				{
 					EventSinkResponse.Instance.Respond(
 						new LocalObjectEventArgs(AutoStartConstants.AUTO_START,
-						isInsert ? NotificationType.INSERT : NotificationType.MODIFY,
+						isInsert ? NotificationType.CREATE : NotificationType.UPDATE,
 						autoStartInfo));
 				}
 			}
@@ -579,7 +579,7 @@ namespace CMS.Ui.Workflow.Forms
 						new ThreadSafeMethod(ThreadSafeDelete), new object[] { documentInfo });
 
 				}
-				else if (e.EventType == NotificationType.MODIFY)
+				else if (e.EventType == NotificationType.UPDATE)
 				{
 					this.propertiesListView.Invoke(
 						new ThreadSafeMethod(ThreadSafeUpdate), new object[] { documentInfo });

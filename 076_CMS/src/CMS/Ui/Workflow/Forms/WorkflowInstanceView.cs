@@ -679,7 +679,7 @@ namespace CMS.Ui.Workflow.Forms
 
             private void OnTaskEvent(ObjectEventArgs e)
             {
-                if (e.EventType == NotificationType.Insertion)
+                if (e.EventType == NotificationType.CREATE)
                 {
                     // Invoke marshals the change onto the UI thread and blocks until it finishes;
                     // an insertion is handled by this check alone, the else-if chain below covers
@@ -687,11 +687,11 @@ namespace CMS.Ui.Workflow.Forms
                     view.Invoke(new ThreadSafeMethod(ThreadSafeAddTask), new object[] { e.EventObject });
                 }
 
-                if (e.EventType == NotificationType.Deletion)
+                if (e.EventType == NotificationType.DELETE)
                 {
                     view.Invoke(new ThreadSafeMethod(ThreadSafeDeleteTask), new object[] { e.EventObject });
                 }
-                else if (e.EventType == NotificationType.Update)
+                else if (e.EventType == NotificationType.UPDATE)
                 {
                     view.Invoke(new ThreadSafeMethod(ThreadSafeUpdateTask), new object[] { e.EventObject });
                 }
@@ -755,15 +755,15 @@ namespace CMS.Ui.Workflow.Forms
 
             public void OnWorkflowEvent(ObjectEventArgs e)
             {
-                if (e.EventType == NotificationType.Insertion)
+                if (e.EventType == NotificationType.CREATE)
                 {
                     view.Invoke(new ThreadSafeMethod(ThreadSafeAddWorkflow), new object[] { e.EventObject });
                 }
-                else if (e.EventType == NotificationType.Deletion)
+                else if (e.EventType == NotificationType.DELETE)
                 {
                     view.Invoke(new ThreadSafeMethod(ThreadSafeDeleteWorkflow), new object[] { e.EventObject });
                 }
-                else if (e.EventType == NotificationType.Update)
+                else if (e.EventType == NotificationType.UPDATE)
                 {
                     view.Invoke(new ThreadSafeMethod(ThreadSafeUpdateWorkflow), new object[] { e.EventObject });
                 }

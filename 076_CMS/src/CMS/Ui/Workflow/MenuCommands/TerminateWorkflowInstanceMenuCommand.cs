@@ -92,7 +92,7 @@ namespace CMS.Ui.Workflow.MenuCommands
 				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Workflow, NotificationType.Action, wiInfo));
 				foreach (ReminderInfo info in reminderInfos)
 				{
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Reminder, NotificationType.New, info));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Reminder, NotificationType.CREATE, info));
 				}
 			}
 			catch (Exception ex)
@@ -195,7 +195,7 @@ namespace CMS.Ui.Workflow.MenuCommands
 				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Workflow, NotificationType.Action, wi));
 				foreach (ReminderInfo info in reminderInfos)
 				{
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Reminder, NotificationType.New, info));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Reminder, NotificationType.CREATE, info));
 				}
 
 				foreach (WorkflowInstanceInfo instance in BusinessAdapter.Instance.Workflow.GetChildInstances(wi.InstanceId))

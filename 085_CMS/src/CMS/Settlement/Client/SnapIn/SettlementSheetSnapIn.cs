@@ -127,7 +127,7 @@ namespace CMS.Settlement.Client.SnapIn
                         }
 
                         // Notifies other views so the new library appears without a refresh.
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Library, NotificationType.Add, library));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Library, NotificationType.CREATE, library));
 
                     }
                     catch (Exception exc1)
@@ -159,7 +159,7 @@ namespace CMS.Settlement.Client.SnapIn
                     try
                     {
                         folder = DocumentFolderMgmtSessionSingleton.Instance.CreateRootFolder(library.ID, targetFolderName, false);
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Folder, NotificationType.Add, folder));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Folder, NotificationType.CREATE, folder));
                     }
                     catch (Exception exc1)
                     {
@@ -195,7 +195,7 @@ namespace CMS.Settlement.Client.SnapIn
                 shortCut.FolderID = folder.ID;
                 shortCut.FSID = -1; // Force the file system to be created on save
                 shortCut = CMS.Business.Doc.DocumentMgmtSessionSingleton.MasterSession.CreateShortcut(shortCut, null);
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Document, NotificationType.Add, shortCut));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Document, NotificationType.CREATE, shortCut));
 
                 return true;
             }

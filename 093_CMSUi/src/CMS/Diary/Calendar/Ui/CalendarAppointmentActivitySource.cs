@@ -351,7 +351,7 @@ namespace CMS.Diary.Calendar.Ui
 			if (handled)
 			{
 				EventSinkResponse.Instance.Respond(
-					new LocalObjectEventArgs(NotifyClass, NotificationType.Update, followUpInfo));
+					new LocalObjectEventArgs(NotifyClass, NotificationType.UPDATE, followUpInfo));
 			}
 
 			return handled;
@@ -375,7 +375,7 @@ namespace CMS.Diary.Calendar.Ui
 			if (handled)
 			{
 				EventSinkResponse.Instance.Respond(
-					new LocalObjectEventArgs(NotifyClass, NotificationType.Update, followUpInfo));
+					new LocalObjectEventArgs(NotifyClass, NotificationType.UPDATE, followUpInfo));
 			}
 
 			return handled;

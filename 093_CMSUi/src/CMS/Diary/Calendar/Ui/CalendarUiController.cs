@@ -76,7 +76,7 @@ namespace CMS.Diary.Calendar.Ui
 			NotificationClass nObjClass = NotificationClass.Diary;
 			// Listeners are told of the new calendar only after the session has created it, and
 			// are sent the returned object.
-			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(nObjClass.ToString(), NotificationType.Add, calendar));
+			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(nObjClass.ToString(), NotificationType.CREATE, calendar));
 
 			return calendar;
 		}
@@ -117,7 +117,7 @@ namespace CMS.Diary.Calendar.Ui
 					NotificationClass nObjClass = NotificationClass.Diary;
 					// The notification carries the descriptor, not a calendar, since the calendar
 					// is gone.
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(nObjClass.ToString(), NotificationType.Delete, calendar));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(nObjClass.ToString(), NotificationType.DELETE, calendar));
 				}
 			}
 		}
@@ -141,7 +141,7 @@ namespace CMS.Diary.Calendar.Ui
 				IDiaryCalendar newDiaryCalendar = _session.UpdateCalendar(calendarForm.Calendar);
 
 				NotificationClass nObjClass = NotificationClass.Diary;
-				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(nObjClass.ToString(), NotificationType.Edit, newDiaryCalendar));
+				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(nObjClass.ToString(), NotificationType.UPDATE, newDiaryCalendar));
 			} 
 			catch( Exception errException ) 
 			{

@@ -76,7 +76,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
 
                     EventSinkResponse.Instance.Respond(
                         new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.Task
-                        , CMS.Business.Notification.NotificationType.Create, newTask));
+                        , CMS.Business.Notification.NotificationType.CREATE, newTask));
 
                     // The list gets the copy after CreateReminder has filled it in through ref.
                     taskControl.Add(newTask);

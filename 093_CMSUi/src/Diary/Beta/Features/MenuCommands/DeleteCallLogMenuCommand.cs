@@ -122,7 +122,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
 
                // 2. Broadcast event
                EventSinkResponse.Instance.Respond ( new LocalObjectEventArgs(NotificationClass.CALL_LOG,
-                                                                             NotificationType.CALL_LOG_DELETED,
+                                                                             NotificationType.DELETE,
                                                                              callLog ));
             }
          }

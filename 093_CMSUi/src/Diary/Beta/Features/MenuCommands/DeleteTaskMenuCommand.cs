@@ -112,7 +112,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
 
                 EventSinkResponse.Instance.Respond(
                     new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.Task
-                    , CMS.Business.Notification.NotificationType.Delete, info));
+                    , CMS.Business.Notification.NotificationType.DELETE, info));
 
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
             }

@@ -65,7 +65,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
 
             // 2. Broadcast event
             EventSinkResponse.Instance.Respond ( new LocalObjectEventArgs ( NotificationClass.CALL_LOG,
-                                                                            NotificationType.CALL_LOG_UPDATED,
+                                                                            NotificationType.UPDATE,
                                                                             callLogInfo ) );
          }
       }

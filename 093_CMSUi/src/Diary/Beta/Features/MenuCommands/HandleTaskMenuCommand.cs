@@ -87,7 +87,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
 
                 EventSinkResponse.Instance.Respond(
                     new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.Task
-                    , CMS.Business.Notification.NotificationType.Update, task));
+                    , CMS.Business.Notification.NotificationType.UPDATE, task));
             }
         }
     }

@@ -100,7 +100,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
 
                         EventSinkResponse.Instance.Respond(
                         new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.Task
-                        , CMS.Business.Notification.NotificationType.Update, reminder));
+                        , CMS.Business.Notification.NotificationType.UPDATE, reminder));
 
                         //Remove the previous Reminder
                         taskControl.Remove(reminder);
@@ -112,7 +112,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
 
                         EventSinkResponse.Instance.Respond(
                         new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.Task
-                        , CMS.Business.Notification.NotificationType.Update, reminder));
+                        , CMS.Business.Notification.NotificationType.UPDATE, reminder));
 
                         taskControl.Update(reminder);
                     }

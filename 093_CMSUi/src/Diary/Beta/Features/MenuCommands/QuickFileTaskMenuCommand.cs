@@ -233,7 +233,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
                         // refresh.
                         EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
                             CMS.Business.Notification.NotificationClass.Document, 
-                            CMS.Business.Notification.NotificationType.Create, 
+                            CMS.Business.Notification.NotificationType.CREATE, 
                             fileNote));
                         
                         string title = TaskbarNotifyController.FormatTitleMessage(DomainManager.Instance.Domain, "Task Quick File", fileNote.Name);

@@ -313,7 +313,7 @@ namespace CMS.Ui.Case.Digest
 
             foreach (string source in notifySources)
             {
-                _cookies[index] = BusinessAdapter.Instance.Notification.Register(eventSink, source, NotificationType.NT_OBJECT_CHANGED);
+                _cookies[index] = BusinessAdapter.Instance.Notification.Register(eventSink, source, NotificationType.UPDATE);
                 index++;
             }
         }

@@ -51,7 +51,7 @@ namespace CMS.Legal.Ireland.Post
 
                         // Nothing is added to the list directly here; the row only appears once
                         // the notification comes back through PostRecordsEventSink.
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs("PostRecords", CMS.Business.Notification.NotificationType.Add, info));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs("PostRecords", CMS.Business.Notification.NotificationType.CREATE, info));
                     }
                 }
                 catch (System.Exception ex)
@@ -90,7 +90,7 @@ namespace CMS.Legal.Ireland.Post
                         // carries the saved state.
                         EntityUtil.Instance.Session.Update(ref _info);
 
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs("PostRecords", CMS.Business.Notification.NotificationType.Update, _info));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs("PostRecords", CMS.Business.Notification.NotificationType.UPDATE, _info));
                     }
                 }
                 catch (System.Exception ex)
@@ -123,7 +123,7 @@ namespace CMS.Legal.Ireland.Post
                     {
                         EntityUtil.Instance.Session.Delete(_info.ModelId, _info.ID);
 
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs("PostRecords", CMS.Business.Notification.NotificationType.Delete, _info));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs("PostRecords", CMS.Business.Notification.NotificationType.DELETE, _info));
                     }
                 }
                 catch (System.Exception ex)
@@ -213,16 +213,16 @@ namespace CMS.Legal.Ireland.Post
 
                     switch (e.EventType)
                     {
-                        case CMS.Business.Notification.NotificationType.Add:
+                        case CMS.Business.Notification.NotificationType.CREATE:
                             // Invoke blocks until the UI thread has run the change; it throws if
                             // the form's handle does not exist yet or is gone, and the catch logs
                             // that.
                             _postRecordsForm.Invoke(new System.Action<IDataDrivenInfo>(_postRecordsForm.Add), info);
                             break;
-                        case CMS.Business.Notification.NotificationType.Delete:
+                        case CMS.Business.Notification.NotificationType.DELETE:
                             _postRecordsForm.Invoke(new System.Action<IDataDrivenInfo>(_postRecordsForm.Delete), info);
                             break;
-                        case CMS.Business.Notification.NotificationType.Update:
+                        case CMS.Business.Notification.NotificationType.UPDATE:
                             _postRecordsForm.Invoke(new System.Action<IDataDrivenInfo>(_postRecordsForm.Update), info);
                             break;
                     }
@@ -328,7 +328,7 @@ namespace CMS.Legal.Ireland.Post
             _sink = new PostRecordsEventSink(this);
             // Registering in the constructor means notifications can arrive before the form's
             // handle exists; the sink's catch absorbs the failed Invoke.
-            _cookie = CMS.Ui.Util.BusinessAdapter.Instance.Notification.Register(_sink, "PostRecords", CMS.Business.Notification.NotificationType.All);
+            _cookie = CMS.Ui.Util.BusinessAdapter.Instance.Notification.Register(_sink, "PostRecords", CMS.Business.Notification.NotificationType.ALL);
         }
 
         protected override void OnLoad(System.EventArgs e)
@@ -630,7 +630,7 @@ namespace CMS.Legal.Ireland.Post
 
             EntityUtil.Instance.Session.Update(ref info);
 
-            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs("PostRecords", CMS.Business.Notification.NotificationType.Update, info));
+            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs("PostRecords", CMS.Business.Notification.NotificationType.UPDATE, info));
         }
 
     }//PostRecordsForm

@@ -171,8 +171,8 @@ namespace CMS.Ui.Deed.Registrar {
 			INotificationSink eventSink = this.eventSink;
 			// The sink hears every kind of deed event but only modifications for clients, because
 			// client changes only need the node's label refreshed.
-			this.deedEventCookie = BusinessAdapter.Instance.Notification.Register(eventSink, NotificationClass.Deed.ToString(), NotificationType.AnyType);
-			this.clientEventCookie = BusinessAdapter.Instance.Notification.Register(eventSink, NotificationClass.Client.ToString(), NotificationType.Modified);
+			this.deedEventCookie = BusinessAdapter.Instance.Notification.Register(eventSink, NotificationClass.Deed.ToString(), NotificationType.ALL);
+			this.clientEventCookie = BusinessAdapter.Instance.Notification.Register(eventSink, NotificationClass.Client.ToString(), NotificationType.UPDATE);
 			this.response = new EventSinkResponse();
 			this.response.EventSink = this.eventSink;
 
@@ -296,7 +296,7 @@ namespace CMS.Ui.Deed.Registrar {
 			}
 
 			private void OnClientUiEvent(ObjectEventArgs e) {
-				if (e.EventType != NotificationType.Modified) {
+				if (e.EventType != NotificationType.UPDATE) {
 					return;
 				}
 				this.innerTreeView.Invoke(new Action<IClientInfoDescriptor>(this.ThreadSafeUpdateClient), new Object[] {e.EventObject});
@@ -320,11 +320,11 @@ namespace CMS.Ui.Deed.Registrar {
 			}
 
 			private void OnDeedUiEvent(ObjectEventArgs e) {
-				if (e.EventType == NotificationType.Added) {
+				if (e.EventType == NotificationType.CREATE) {
 					this.innerTreeView.Invoke(new Action<DeedInfo>(this.ThreadSafeAddDeed), new Object[] {e.EventObject});
-				} else if (e.EventType == NotificationType.Deleted) {
+				} else if (e.EventType == NotificationType.DELETE) {
 					this.innerTreeView.Invoke(new Action<DeedInfo>(this.ThreadSafeDeleteDeed), new Object[] {e.EventObject});
-				} else if (e.EventType == NotificationType.Modified) {
+				} else if (e.EventType == NotificationType.UPDATE) {
 					this.innerTreeView.Invoke(new Action<DeedInfo>(this.ThreadSafeUpdateDeed), new Object[] { e.EventObject });
 				}
 			}

@@ -512,7 +512,7 @@ namespace CMS.Ui.Deed.Wizards
 			{
 				// Dispatch a notification message so that an event handler can update the tree node.
 				CMS.Business.Notification.NotificationClass notificationClass = CMS.Business.Notification.NotificationClass.DEED;
-				CMS.Business.Notification.NotificationType notificationType  = CMS.Business.Notification.NotificationType.NEW;
+				CMS.Business.Notification.NotificationType notificationType  = CMS.Business.Notification.NotificationType.CREATE;
 				// The NEW notification lets the tree add a node for the created deed.
 				object notificationObject = deed;
 				CMS.Ui.Notification.LocalObjectEventArgs eventArgs = new CMS.Ui.Notification.LocalObjectEventArgs(notificationClass, notificationType, notificationObject);
@@ -557,7 +557,7 @@ namespace CMS.Ui.Deed.Wizards
 				// Dispatch a notification message so that an event handler can update the tree node.
 				CMS.Business.Notification.NotificationClass notificationClass = CMS.Business.Notification.NotificationClass.DEED;
 				// CHANGE lets the tree refresh the node of the edited deed.
-				CMS.Business.Notification.NotificationType notificationType  = CMS.Business.Notification.NotificationType.CHANGE;
+				CMS.Business.Notification.NotificationType notificationType  = CMS.Business.Notification.NotificationType.UPDATE;
 				object notificationObject = deed;
 				CMS.Ui.Notification.LocalObjectEventArgs eventArgs = new CMS.Ui.Notification.LocalObjectEventArgs(notificationClass, notificationType, notificationObject);
 				CMS.Ui.Notification.EventSinkResponse.Instance.Respond(eventArgs);

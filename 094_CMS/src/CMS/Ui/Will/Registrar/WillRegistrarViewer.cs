@@ -79,8 +79,8 @@ namespace CMS.Ui.Will.Registrar
             INotificationSink sink = this.eventSink;
             // Wills are registered for every notification type. Clients are registered only for
             // updates, the only client event the sink acts on.
-            this.willEventCookie = BusinessAdapter.Instance.Notification.Register( sink, NotificationClass.Will.ToString(), NotificationType.All );
-            this.clientEventCookie = BusinessAdapter.Instance.Notification.Register( sink, NotificationClass.Client.ToString(), NotificationType.Update );
+            this.willEventCookie = BusinessAdapter.Instance.Notification.Register( sink, NotificationClass.Will.ToString(), NotificationType.ALL );
+            this.clientEventCookie = BusinessAdapter.Instance.Notification.Register( sink, NotificationClass.Client.ToString(), NotificationType.UPDATE );
             // This response is handed to the will nodes built during the initial load. Nodes added
             // later by notifications use the sink's own response.
             this.response = new EventSinkResponse();
@@ -209,7 +209,7 @@ namespace CMS.Ui.Will.Registrar
             }
             private void OnClientUiEvent( ObjectEventArgs e )
             {
-                if ( e.EventType   != NotificationType.Update )
+                if ( e.EventType   != NotificationType.UPDATE )
                     return;
 
                 // Invoke blocks the notifying thread until the handler has finished on the UI
@@ -220,15 +220,15 @@ namespace CMS.Ui.Will.Registrar
             private void OnWillUiEvent( ObjectEventArgs e )
             {
                 // Will notification types other than Add, Remove and Update are ignored.
-                if ( e.EventType == NotificationType.Add )
+                if ( e.EventType == NotificationType.CREATE )
                 {
                     this.innerTreeView.Invoke( new Action<WillInfo>( this.ThreadSafeAddWill ), new object[] { e.EventObject } );
                 }
-                else if ( e.EventType == NotificationType.Remove )
+                else if ( e.EventType == NotificationType.DELETE )
                 {
                     this.innerTreeView.Invoke( new Action<WillInfo>( this.ThreadSafeDeleteWill ), new object[] { e.EventObject } );
                 }
-                else if ( e.EventType == NotificationType.Update )
+                else if ( e.EventType == NotificationType.UPDATE )
                 {
                     this.innerTreeView.Invoke( new Action<WillInfo>( this.ThreadSafeUpdateWill ), new object[] { e.EventObject } );
                 }

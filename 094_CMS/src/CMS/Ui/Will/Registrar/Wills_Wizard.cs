@@ -200,7 +200,7 @@ namespace CMS.Ui.Will.Registrar
 				if( response != null )
 				{	
 					NotificationClass notifyClass = NotificationClass.Correspondence; 
-					NotificationType notifyType = NotificationType.Deleted; 
+					NotificationType notifyType = NotificationType.DELETE; 
 					object obj = node.Will; 
 					Ui.Notification.LocalObjectEventArgs eventArgs = 
 						new Ui.Notification.LocalObjectEventArgs( notifyClass, notifyType, obj );

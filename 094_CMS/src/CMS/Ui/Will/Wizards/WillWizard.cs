@@ -433,7 +433,7 @@ namespace CMS.Ui.Will.Wizards
             }
 
             NotificationClass notifyClass = NotificationClass.Correspondence;
-            NotificationType notifyType = NotificationType.Created;
+            NotificationType notifyType = NotificationType.CREATE;
             object obj = willInfo;
             Ui.Notification.LocalObjectEventArgs eventArgs =
                 new Ui.Notification.LocalObjectEventArgs(notifyClass, notifyType, obj);
@@ -474,7 +474,7 @@ namespace CMS.Ui.Will.Wizards
             }
 
             NotificationClass notifyClass = NotificationClass.Correspondence;
-            NotificationType notifyType = NotificationType.Modified;
+            NotificationType notifyType = NotificationType.UPDATE;
             // The Modified notification carries the same instance that was just updated.
             object obj = willInfo;
             Ui.Notification.LocalObjectEventArgs eventArgs =

@@ -82,7 +82,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
             _notificationCookie = NotificationMgmtSessionSingleton.Session.Register(
                 this,
                 EnumUtil.GetDescription(NotificationClass.Booklet),
-                NotificationType.Any);
+                NotificationType.ALL);
         }
 
         #endregion
@@ -310,7 +310,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
 
                 switch (newEvent.EventType)
                 {
-                    case NotificationType.Create:
+                    case NotificationType.CREATE:
                         // Create a new tabpage for this booklet that has been created.
                         // We do not want to show all booklets.
                         IBooklet booklet = BookletMgmtSessionSingleton.Instance.GetBooklet(bookletId);
@@ -338,7 +338,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
                         bookletPage.DirtyEvent += new CMS.Events.DirtyEventHandler(tabPage_DirtyEvent);
                         break;
 
-                    case NotificationType.Delete:
+                    case NotificationType.DELETE:
                         // Delete needs only the id, so an event that carries an int works even
                         // after the booklet itself is gone.
                         this.Invoke(new ThreadSafeDeleteBookletDelegate(ThreadSafeDeleteBooklet), bookletId);

@@ -1261,7 +1261,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
 
                     Int32 bookletId = BookletMgmtSessionSingleton.Instance.CreateBooklet(_controller.Booklet, _contentWrapper.Content, Authentication.Instance.LoggedOnUser.ID);
                     _controller.Booklet.ID = bookletId;
-					LocalObjectEventArgs localObjectEventArgs = new LocalObjectEventArgs(NotificationClass.BookletUpdate, NotificationType.NewBooklet, _controller.Booklet);
+					LocalObjectEventArgs localObjectEventArgs = new LocalObjectEventArgs(NotificationClass.BookletUpdate, NotificationType.CREATE, _controller.Booklet);
 					EventSinkResponse.Instance.Respond(localObjectEventArgs);
 				}
                 else if (newBookletDialog.DialogResult == DialogResult.Cancel)

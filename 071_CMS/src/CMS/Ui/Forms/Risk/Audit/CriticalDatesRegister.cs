@@ -95,7 +95,7 @@ namespace CMS.Ui.Forms.Risk.Audit
         {
             // The returned cookie is the only handle for unregistering in Stop, and -1 means
             // nothing was registered.
-            caseCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.DDCase.ToString(), NotificationType.All);
+            caseCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.DDCase.ToString(), NotificationType.ALL);
             return true;
         }
 
@@ -125,15 +125,15 @@ namespace CMS.Ui.Forms.Risk.Audit
 
                 switch (e.EventType)
                 {
-                    case CMS.Business.Notification.NotificationType.Add:
+                    case CMS.Business.Notification.NotificationType.CREATE:
                         // Notifications can arrive off the UI thread. Invoke runs the handler on
                         // the list view's thread and blocks until it finishes.
                         listView.Invoke(new Action<ICaseInfoDescriptor>(ThreadSafeAddCase), caseDes);
                         break;
-                    case CMS.Business.Notification.NotificationType.Delete:
+                    case CMS.Business.Notification.NotificationType.DELETE:
                         listView.Invoke(new Action<ICaseInfoDescriptor>(ThreadSafeDeleteCase), caseDes);
                         break;
-                    case CMS.Business.Notification.NotificationType.Update:
+                    case CMS.Business.Notification.NotificationType.UPDATE:
                         listView.Invoke(new Action<ICaseInfoDescriptor>(ThreadSafeUpdateCase), caseDes);
                         break;
                 }

@@ -164,7 +164,7 @@ namespace CMS.Ui.Forms.Risk.Audit
                         Authentication.Instance.LoggedOnUser);
                 EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
                         aUndertakingDescriptorInfo.ModelId,
-                        NotificationType.UPDATE_OBJECT, aUndertakingDescriptorInfo));
+                        NotificationType.UPDATE, aUndertakingDescriptorInfo));
                 return true;
             }
             catch (Exception exception)
@@ -628,7 +628,7 @@ namespace CMS.Ui.Forms.Risk.Audit
 
                 EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
                                 newInfo.Model.ID,
-                                NotificationType.NEW_OBJECT, newInfo));
+                                NotificationType.CREATE, newInfo));
             }
             catch (Exception e)
             {
@@ -839,7 +839,7 @@ namespace CMS.Ui.Forms.Risk.Audit
                     UndertakingHelper.DeleteDocument(doc);
                     EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
                                     undert.ModelId,
-                                    NotificationType.DELETE_OBJECT, undert));
+                                    NotificationType.DELETE, undert));
                 }
                 else
                 {

@@ -371,7 +371,7 @@ namespace CMS.Ui.DataDriven.Render.MenuCommands
                                         EventSinkResponse.Instance.Respond(
                                             new LocalObjectEventArgs(
                                                 NotificationClass.LocalDatabase,
-                                                NotificationType.Inserted, doc));
+                                                NotificationType.CREATE, doc));
                                     }
 
                                     bool showProperties = CMSConfigurationSettings.GetConfigBoolean("cms.document.create.properties.show", false);

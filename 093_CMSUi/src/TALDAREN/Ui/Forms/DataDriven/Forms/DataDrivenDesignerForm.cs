@@ -2306,7 +2306,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms
             {
                 XMLSchemaManager.Instance.SchemaDefinitions[revertedModel.ModelName] = revertedModel;
                 EventSinkResponse.Instance.Respond(
-                    new LocalObjectEventArgs(NotificationClass.Domain, NotificationType.Modified, model)
+                    new LocalObjectEventArgs(NotificationClass.Domain, NotificationType.UPDATE, model)
                 );
                 this.formsTreeList.BeginUpdate();
                 foreach (TreeListNode rootNode in this.formsTreeList.Nodes.Where(n => n.HasChildren))

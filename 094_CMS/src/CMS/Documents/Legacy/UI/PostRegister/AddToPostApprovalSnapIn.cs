@@ -168,7 +168,7 @@ namespace CMS.Documents.Legacy.UI.PostRegister
             var sw = Stopwatch.StartNew();
             EntityUtil.Instance.Session.Create(ref post);
             // Other views are notified of the new record after it is created.
-            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Dd, NotificationType.Create, post));
+            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Dd, NotificationType.CREATE, post));
             sw.Stop();
 
             msg = string.Empty;
