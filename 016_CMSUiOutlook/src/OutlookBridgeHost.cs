@@ -536,7 +536,7 @@ namespace CMS.Ui.Outlook
                         // The filing is recorded under the mail's monikor, which the CheckIfExists
                         // path later uses to detect duplicates.
                         session.SaveFiling(caseDesc.ID, info.ID, ToMonikor(mailItem.Filename));
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case, NotificationType.CREATE, info));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.CREATE, info));
                         documents.Add(info);
 
                         IDataDrivenInfo doc = EntityUtil.Instance.FindByPrimaryKey(KnownDataDrivenEntities.DOCUMENT, info.ID, null);
@@ -557,7 +557,7 @@ namespace CMS.Ui.Outlook
                         // attachment that is itself a .msg has its own attachments extracted as
                         // well.
                         IDocumentInfo document = DocumentController.ImportLinked(info, FileSystemLayer.GetFileName(attachment), attachment, null);
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case, NotificationType.CREATE, document));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.CREATE, document));
                         if (string.Compare(FileSystemLayer.GetExtension(document.Name), ".msg", true) == 0)
                         {
                             DragAndDropUiController.ExtractAndImportEmailAttachments(document, DragAndDropUiController.LocaliseSentDate(mailItem.Sent));
@@ -649,7 +649,7 @@ namespace CMS.Ui.Outlook
                     // A case is filed under its client. Any other owner is used as both the filing
                     // root and the owner.
                     IDocumentInfo info = DocumentController.Import((infoDescriptor is ICaseInfoDescriptor) ? (infoDescriptor as ICaseInfoDescriptor).ClientId : infoDescriptor.ID, infoDescriptor.ID, folder.ID, FileSystemLayer.GetFileName(filename), filename, null);
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case, NotificationType.Saved, info));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.Saved, info));
                     if (documents == null)
                     {
                         documents = new List<IDocumentInfo>();
@@ -824,7 +824,7 @@ namespace CMS.Ui.Outlook
                     SetDocumentAttributes(_conversationDocInfo, conversationFilename, out outlookSubject);
                     if (_conversationDocInfo != null)
                     {
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case, NotificationType.CREATE, _conversationDocInfo));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.CREATE, _conversationDocInfo));
                         CMSLogger.Logger.InfoFormat("OutlookBridgeHost.AutoFileConversation {0} filed email with document id {1}", conversationFilename, _conversationDocInfo.ID);
                     }
                 }
@@ -851,7 +851,7 @@ namespace CMS.Ui.Outlook
                         CMS.Business.Util.CMSLogger.Logger.Debug(MethodBase.GetCurrentMethod().ReflectedType.Name + "." + MethodBase.GetCurrentMethod().Name + " - Created temp file '" + tempFile + "'");
 
                         IDocumentInfo _document = DocumentController.ImportLinked(_conversationDocInfo, name, tempFile, null);
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case, NotificationType.CREATE, _document));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.CREATE, _document));
                         FileSystemLayer.TryDeleteIfExists(tempFile);
                     }
                 }
@@ -934,7 +934,7 @@ namespace CMS.Ui.Outlook
                     SetDocumentAttributes(_conversationDocInfo, conversationFilename, out outlookSubject);
                     if (_conversationDocInfo != null)
                     {
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case, NotificationType.CREATE, _conversationDocInfo));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.CREATE, _conversationDocInfo));
                         CMSLogger.Logger.InfoFormat("OutlookBridgeHost.AutoFileConversation {0} filed email with document id {1}", conversationFilename, _conversationDocInfo.ID);
                     }
                 }
@@ -1003,7 +1003,7 @@ namespace CMS.Ui.Outlook
 
             if (_conversationDoc != null)
             {
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case, NotificationType.Saved, _conversationDoc));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.Saved, _conversationDoc));
             }
 
             return BridgeUtil.ToString(RecommendationFilingResult.Success);
@@ -1212,7 +1212,7 @@ namespace CMS.Ui.Outlook
                         bridgeHost.AddToEmailQueue(outlookSubject, mailItem.Sent, caseDesc.Reference);
                     }
 
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case, NotificationType.CREATE, emaildocumentInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.CREATE, emaildocumentInfo));
 
                     // The target document and each valid id from the semicolon list are collected,
                     // each id once. Every one of them is logged as emailed.
@@ -1258,7 +1258,7 @@ namespace CMS.Ui.Outlook
                             {
                                 IDocumentShortcutInfo shortcut = DocumentShortcutHelper.CreateNewShortcut(emaildocumentInfo);
                                 shortcut = (IDocumentShortcutInfo)DocumentMgmtSessionSingleton.MasterSession.CreateShortcut(shortcut, item);
-                                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case, NotificationType.CREATE, shortcut));
+                                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.CREATE, shortcut));
                             }
                         }
                     }
@@ -1293,7 +1293,7 @@ namespace CMS.Ui.Outlook
                                 {
                                     IDocumentShortcutInfo shortcut = DocumentShortcutHelper.CreateNewShortcut(item);
                                     shortcut = (IDocumentShortcutInfo)DocumentMgmtSessionSingleton.MasterSession.CreateShortcut(shortcut, emaildocumentInfo);
-                                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case, NotificationType.CREATE, shortcut));
+                                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.CREATE, shortcut));
                                 }
                                 alreadyExists = CMSConfigurationSettings.GetConfigBoolean("cms.email.existingattachmentasshortcut", false);
                                 break;
@@ -1308,7 +1308,7 @@ namespace CMS.Ui.Outlook
                         IDocumentInfo document1 = DocumentController.ImportLinked(emaildocumentInfo, FileSystemLayer.GetFileName(attachment), attachment, null);
                         if (document1 != null)
                         {
-                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case, NotificationType.CREATE, document1));
+                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.CREATE, document1));
                             if (string.Compare(FileSystemLayer.GetExtension(document1.Name), ".msg", true) == 0)
                             {
                                 DragAndDropUiController.ExtractAndImportEmailAttachments(document1, DragAndDropUiController.LocaliseSentDate(mailItem.Sent));

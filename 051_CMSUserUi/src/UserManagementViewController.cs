@@ -130,7 +130,7 @@ namespace CMS.User.Ui
                 else
                 {
                     // notify that the feature mapping of this role has been changed
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.RoleToFeature.ToString(), NotificationType.UPDATE, updatedRole));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.ROLE_TO_FEATURE.ToString(), NotificationType.UPDATE, updatedRole));
 
                     // Mark it clean
                     _roleToFeatureCache.SetDirty(roleToFeature.RoleId, roleToFeature.FeatureId, false);
@@ -145,7 +145,7 @@ namespace CMS.User.Ui
                 UserMgmtSessionSingleton.Session.UpdateUser(userInfo);
 
                 // Alert that a user has been updated
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.User.ToString(), NotificationType.UPDATE, userInfo));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.USER.ToString(), NotificationType.UPDATE, userInfo));
 
                 // Mark it clean
                 _userCache.SetDirty(userInfo.ID, false);

@@ -53,7 +53,7 @@ namespace CMS.Ui.Risk
                     // An unknown case id yields no case notification.
                     if (oid != null)
                     {
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case, NotificationType.UPDATE, oid));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, oid));
                     }
                 }
 

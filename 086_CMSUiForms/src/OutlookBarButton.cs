@@ -26,7 +26,7 @@ namespace CMS.Ui.Forms
         private OutlookBarOptionPanel optionPanel = null;
         private IOutlookBarPanel outlookBarPanel = null;
         protected OutlookBarFormPanel formPanel = null;
-        private NotificationClass notifyClass = NotificationClass.Diary;
+        private NotificationClass notifyClass = NotificationClass.DIARY;
         private NotificationType notifyType = 0;
         #endregion
         #region Methods

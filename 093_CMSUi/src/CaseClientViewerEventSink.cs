@@ -73,8 +73,8 @@ namespace CMS.Ui
                 caseCategoryTreeNodeFactory = new CaseCategoryTreeNodeFactory();
                 caseInstanceTreeNodeFactory = CaseInstanceTreeNodeFactory.Instance;
 
-                caseCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.Case.ToString(), NotificationType.None);
-                clientCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.Client.ToString(), NotificationType.None);
+                caseCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.CASE.ToString(), NotificationType.None);
+                clientCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.CLIENT.ToString(), NotificationType.None);
                 // The relation listener is registered only in my-clients mode, so the property
                 // must be set before Initialize is called.
                 if (myClientEventSink)

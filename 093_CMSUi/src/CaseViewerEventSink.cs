@@ -59,7 +59,7 @@ namespace CMS.Ui
 
                 // NotificationType.None is passed as the type filter for the Case class, and
                 // OnCaseUiEvent then switches on Add, Delete and Changed.
-                caseCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.Case.ToString(), NotificationType.None);
+                caseCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.CASE.ToString(), NotificationType.None);
             }
 
             public void Shutdown()

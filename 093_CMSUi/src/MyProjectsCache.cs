@@ -82,7 +82,7 @@ namespace CMS.Ui
         void Register()
         {
             _cookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.UserCaseRelation.ToString(), NotificationType.ALL);
-            _caseCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.Case.ToString(), NotificationType.DELETE);
+            _caseCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.CASE.ToString(), NotificationType.DELETE);
         }
 
         /// <summary>
@@ -134,7 +134,7 @@ namespace CMS.Ui
             try
             {
                 // If a case is deleted it can no longer be in my cases (A removed case can no longer have a relationship)
-                if (e.EventClass.IsEqual(NotificationClass.Case) && e.EventType==NotificationType.DELETE)
+                if (e.EventClass.IsEqual(NotificationClass.CASE) && e.EventType==NotificationType.DELETE)
                 {
                     OnDeleteCaseEvent(e);
                     return;

@@ -39,11 +39,11 @@ namespace CMS.Security.Ui
 		{
 			if (_cookie == -1)
 			{
-				_cookie = _notifySession.Register(this, NotificationClass.RoleToFeature.ToString(), NotificationType.ALL);
+				_cookie = _notifySession.Register(this, NotificationClass.ROLE_TO_FEATURE.ToString(), NotificationType.ALL);
 			}
 			if (_userCookie == -1)
 			{
-				_userCookie = _notifySession.Register(this, EnumUtil.GetDescription(NotificationClass.User), NotificationType.ALL);
+				_userCookie = _notifySession.Register(this, EnumUtil.GetDescription(NotificationClass.USER), NotificationType.ALL);
 			}
 		}
 
@@ -73,10 +73,10 @@ namespace CMS.Security.Ui
 				// recomputed.
 				_roleToFeatureCache.ClearUserPermissionCache();
 
-				if (NotificationHelper.IsEqual(e.EventClass, NotificationClass.User))
+				if (NotificationHelper.IsEqual(e.EventClass, NotificationClass.USER))
 				{
 				}
-				else if (NotificationHelper.IsEqual(e.EventClass, NotificationClass.RoleToFeature))
+				else if (NotificationHelper.IsEqual(e.EventClass, NotificationClass.ROLE_TO_FEATURE))
 				{
 					//If a RoleToFeature object is changed then update the RoleToFeatureCache
 					IRoleToFeature roleToFeature = e.EventObject as IRoleToFeature;

@@ -337,7 +337,7 @@ namespace CMSDashboardUiLibrary
             public void Register()
             {
                 // A cookie of -1 means registration never happened, and Unregister checks for it.
-                cookie = BusinessAdapter.Instance.Notification.Register(this, CMS.Business.Notification.NotificationClass.DiaryAppointment.ToString(), CMS.Business.Notification.NotificationType.None);
+                cookie = BusinessAdapter.Instance.Notification.Register(this, CMS.Business.Notification.NotificationClass.DIARYAPPOINTMENT.ToString(), CMS.Business.Notification.NotificationType.None);
             }
 
             public void Unregister()
@@ -707,7 +707,7 @@ namespace CMSDashboardUiLibrary
             callLogInfo.Status = CallLogStatus.Actioned;
 
             BusinessAdapter.Instance.CallLog.UpdateCallLog(callLogInfo, Authentication.Instance.LoggedOnUser);
-            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.CallLog, CMS.Business.Notification.NotificationType.UPDATE, callLogInfo));
+            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.CALLLOG, CMS.Business.Notification.NotificationType.UPDATE, callLogInfo));
 
             //
             // Remove row
@@ -737,7 +737,7 @@ namespace CMSDashboardUiLibrary
 
             public void Register()
             {
-                cookie = BusinessAdapter.Instance.Notification.Register(this, CMS.Business.Notification.NotificationClass.CallLog.ToString(), CMS.Business.Notification.NotificationType.None);
+                cookie = BusinessAdapter.Instance.Notification.Register(this, CMS.Business.Notification.NotificationClass.CALLLOG.ToString(), CMS.Business.Notification.NotificationType.None);
             }
 
             public void Unregister()

@@ -192,7 +192,7 @@ namespace CMSDashboardUiLibrary
 
             public void Register()
             {
-                cookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.Reminder.ToString(), NotificationType.UPDATE);
+                cookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.REMINDER.ToString(), NotificationType.UPDATE);
             }
 
             public void Unregister()

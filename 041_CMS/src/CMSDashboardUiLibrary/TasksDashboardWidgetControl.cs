@@ -367,7 +367,7 @@ namespace CMSDashboardUiLibrary
 
           // This notice reaches the sink as Completed, which the sink ignores, so this row is not
           // removed by it.
-          EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Reminder, NotificationType.UPDATE, reminderInfo));
+          EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.REMINDER, NotificationType.UPDATE, reminderInfo));
         }
       }
     }
@@ -413,7 +413,7 @@ namespace CMSDashboardUiLibrary
       {
         cookie = BusinessAdapter.Instance.Notification.Register(
             this,
-            NotificationClass.Reminder.ToString(),
+            NotificationClass.REMINDER.ToString(),
             NotificationType.EventNotification);
       }
       public void Unregister()

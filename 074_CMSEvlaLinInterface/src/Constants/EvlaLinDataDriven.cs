@@ -175,12 +175,12 @@ namespace CMS.EvlaLin.Interface.Constants
     {
         public const string All = "All";
 
-        public static readonly string ClientChanged = Business.Notification.NotificationClass.Client.ToString();
+        public static readonly string ClientChanged = Business.Notification.NotificationClass.CLIENT.ToString();
         public static readonly string MatterChanged = Business.Notification.NotificationClass.Matter.ToString();
         public static readonly string EntityChanged = "ENTITY";
         public static readonly string ProspectChanged = "PROSPECT";
         public static readonly string ConflictCheckChanged = "CONFLICTCHECK";
-        public static readonly string TimeSheetChanged = Business.Notification.NotificationClass.Timesheet.ToString();
+        public static readonly string TimeSheetChanged = Business.Notification.NotificationClass.TIMESHEET.ToString();
         public const string ClientChanging = "ClientChanging";
         public const string MatterChanging = "MatterChanging";
         public const string EntityChanging = "EntityChanging";

@@ -174,7 +174,7 @@ namespace CMS.Security
                 }
             }
 
-            NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.UserGroup, NotificationType.UPDATE, userGroup, -1));
+            NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.USER_GROUP, NotificationType.UPDATE, userGroup, -1));
         }
 
         /// <summary>

@@ -480,7 +480,7 @@ namespace CMS.Ui.Archive
             this.documentVersionListView.ItemDrag += new ItemDragEventHandler(OnDocumentVersionDrag);
             this.documentVersionListView.HideSelection = false;
 
-            NotificationClass class2 = NotificationClass.DocumentHistory;
+            NotificationClass class2 = NotificationClass.DOCUMENTHISTORY;
             NotificationType add = NotificationType.CREATE;
             eventSink = new DocumentHistoryViewEventSink(this, SynchronizationContext.Current);
             documentHistoryEventCookie = BusinessAdapter.Instance.Notification.Register(eventSink, class2.ToString(), add);

@@ -2143,7 +2143,7 @@ namespace CMS.Ui.Archive
 				var resultantFolder = DocumentMgmtSessionSingleton.MasterSession.Copy(folder, destinationInfoFolder.Folder, destinationInfoId, destinationInfoFolder.InfoDescriptor.ID, null);
 				if (resultantFolder != null)
 				{
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Folder,
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.FOLDER,
 						NotificationType.CREATE, resultantFolder));
 				}
 				// The folder clipboard is cleared only after a successful copy. On failure the
@@ -2316,7 +2316,7 @@ namespace CMS.Ui.Archive
 				}
 				//Respond with moved folder
 				var resultantFolder = new FolderInfo(folder.ID, folder.Name, destinationInfoFolder.Folder.ID);
-				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Folder,
+				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.FOLDER,
 					NotificationType.UPDATE, resultantFolder));
 				// Cleared after the move so a cut folder cannot be pasted twice.
 				FolderCutAndPasteManager.Instance.Clear();
@@ -2578,7 +2578,7 @@ namespace CMS.Ui.Archive
 				// Cleared after the server delete so options tied to the removed folder disappear.
 				DesktopMdiParent.Instance.ClearOptions();
 				//inform ui folder has been deleted
-				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Folder,
+				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.FOLDER,
 					NotificationType.DELETE, folderInfo));
 				progress.StepTo(1);
 			}
@@ -2673,7 +2673,7 @@ namespace CMS.Ui.Archive
 						else
 						{
 							BusinessAdapter.Instance.DocumentFolder.DeleteFolder(folderInfo.ID);
-							EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Folder, NotificationType.DELETE, folderInfo));
+							EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.FOLDER, NotificationType.DELETE, folderInfo));
 						}
 					}
 					else

@@ -1314,7 +1314,7 @@ namespace CMS.Ui.Calendar
 			{
 				this.formPanel = formPanel;
 				// Registers for every notification type in the Appointment class.
-				cookies[0] = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.Appointment.ToString(), NotificationType.ALL);
+				cookies[0] = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.DIARYAPPOINTMENT.ToString(), NotificationType.ALL);
 			}
 			public void Unregister()
 			{
@@ -1338,7 +1338,7 @@ namespace CMS.Ui.Calendar
 				try
 				{
 					//we should always get objects of this type
-					if (e.EventClass == NotificationClass.Appointment.ToString())
+					if (e.EventClass == NotificationClass.DIARYAPPOINTMENT.ToString())
 					{
 						IDiaryAppointment ida = e.EventObject as IDiaryAppointment;
 

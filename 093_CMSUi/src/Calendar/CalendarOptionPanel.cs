@@ -42,7 +42,7 @@ namespace CMS.Ui.Calendar
 				// sink; Unregister depends on the cookie being set here.
 				if (cookie == -1)
 				{
-					cookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.DiaryCalendar.ToString(), NotificationType.ALL);
+					cookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.DIARYCALENDAR.ToString(), NotificationType.ALL);
 				}
 			}
 

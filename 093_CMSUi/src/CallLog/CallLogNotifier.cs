@@ -401,11 +401,11 @@ namespace CMS.Ui.CallLog
             // Calling Start twice overwrites the cookies and leaves the first registrations
             // without a matching Unregister.
             callLogCookie = BusinessAdapter.Instance.Notification.Register(
-                notificationSink, NotificationClass.CallLog.ToString(), CMS.Business.Notification.NotificationType.CREATE);
+                notificationSink, NotificationClass.CALLLOG.ToString(), CMS.Business.Notification.NotificationType.CREATE);
             reminderCookie = BusinessAdapter.Instance.Notification.Register(
-                notificationSink, NotificationClass.Reminder.ToString(), CMS.Business.Notification.NotificationType.CREATE);
+                notificationSink, NotificationClass.REMINDER.ToString(), CMS.Business.Notification.NotificationType.CREATE);
             diaryCookie = BusinessAdapter.Instance.Notification.Register(
-                notificationSink, NotificationClass.Diary.ToString(), CMS.Business.Notification.NotificationType.CREATE);
+                notificationSink, NotificationClass.DIARY.ToString(), CMS.Business.Notification.NotificationType.CREATE);
         }
 
         /// <summary>

@@ -160,7 +160,7 @@ namespace CMS.Ui.Case
                 // Sends a Modified event for the new descriptor so cached copies, such as the one
                 // in ParentCaseSessionProxy, are replaced.
                 EventSinkResponse.Instance.Respond(
-                    new LocalObjectEventArgs(NotificationClass.Case, NotificationType.UPDATE, newCaseDes));
+                    new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, newCaseDes));
             }
             catch (DataDriven.DataDrivenVersionException ex)
             {

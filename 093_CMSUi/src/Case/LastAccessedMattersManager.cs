@@ -121,7 +121,7 @@ namespace CMS.Ui.Case
                 // AccessUpdated tells viewers to move an existing node to the top; AccessStarted
                 // tells them to add a new one.
                 CMS.Business.Notification.NotificationType notificationType = (needToRemove) ? NotificationType.AccessUpdated : NotificationType.AccessStarted;
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CaseLastAccessed, notificationType, caseDes));              
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE_LAST_ACCESSED, notificationType, caseDes));              
 
                 // if we have more than 'total' cases tracked, let's expire the older case in request
                 if (this._lastAccessed.Count > this._total)
@@ -133,7 +133,7 @@ namespace CMS.Ui.Case
                     this._lastAccessed.Remove(numToRemove);
 
                     ICaseInfoDescriptor expiredCaseDes = BusinessAdapter.Instance.Case.GetCaseDescriptorById(numToRemove);
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CaseLastAccessed, CMS.Business.Notification.NotificationType.AccessExpired, expiredCaseDes));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE_LAST_ACCESSED, CMS.Business.Notification.NotificationType.AccessExpired, expiredCaseDes));
                 }
 
                 // refresh last 50 cases

@@ -53,7 +53,7 @@ namespace CMS.Ui.Case
             // Nothing is received until Initialize registers; each sink needs its own Shutdown to
             // unregister.
             this._openCaseCookie = BusinessAdapter.Instance.Notification.Register(sink
-                , NotificationClass.CaseLastAccessed.GetDescription()
+                , NotificationClass.CASE_LAST_ACCESSED.GetDescription()
                 , default(NotificationType));
 
         }

@@ -64,7 +64,7 @@ namespace CMS.Ui.Case
 			// Two registrations are made: one for case changes and one for changes to which users
 			// are linked to a case. Each returns its own cookie, and Shutdown unregisters each one
 			// separately.
-			caseCookie = BusinessAdapter.Instance.Notification.Register(sink,EnumUtil.GetDescription(NotificationClass.Case), all);
+			caseCookie = BusinessAdapter.Instance.Notification.Register(sink,EnumUtil.GetDescription(NotificationClass.CASE), all);
 			myCaseCookie = BusinessAdapter.Instance.Notification.Register(sink,EnumUtil.GetDescription(NotificationClass.MyCaseUsers), NotificationType.ALL);
 		}
 

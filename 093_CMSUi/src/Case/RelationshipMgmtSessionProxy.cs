@@ -107,7 +107,7 @@ namespace CMS.Ui.Case
                         // Sends a case Modified event so case views and caches refresh the child,
                         // whose parent has changed.
                         EventSinkResponse.Instance.Respond(
-                            new LocalObjectEventArgs(NotificationClass.Case,
+                            new LocalObjectEventArgs(NotificationClass.CASE,
                                                      NotificationType.UPDATE, caseDes));
                         break;
                     }

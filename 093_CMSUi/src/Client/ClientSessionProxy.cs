@@ -28,7 +28,7 @@ namespace CMS.Ui.Client
             aggregateSession = Business.Util.SessionResolver.Resolve(typeof(IDataDrivenClientMgmtSession), "DataDrivenClientMgmtSession") as IDataDrivenClientMgmtSession;
             // Registers this proxy for every client notification type so OnEvent can keep both
             // caches current.
-            int registered = BusinessAdapter.Instance.Notification.Register(this, CMS.Util.EnumUtil.GetDescription(NotificationClass.Client), NotificationType.ALL, Priority.Normal);
+            int registered = BusinessAdapter.Instance.Notification.Register(this, CMS.Util.EnumUtil.GetDescription(NotificationClass.CLIENT), NotificationType.ALL, Priority.Normal);
             _cachedAll = Config.CMSConfigurationSettings.GetConfigBoolean("cms.client.des.cache.all", true);
             // The dictionary must exist before LoadCache runs, and GetClientDescriptor relies on
             // it being non-null even when nothing was loaded.
@@ -309,7 +309,7 @@ namespace CMS.Ui.Client
         {
             // Only client-class events whose object is a descriptor are handled. Anything else is
             // ignored.
-            if (clientEvent == null || NotificationHelper.IsNotEqual(clientEvent.EventClass, NotificationClass.Client))
+            if (clientEvent == null || NotificationHelper.IsNotEqual(clientEvent.EventClass, NotificationClass.CLIENT))
             {
                 return;
             }

@@ -47,10 +47,10 @@ namespace CMS.Ui.ClosedCase
             INotificationSink thisSink = this;
 
             // Register for Case notification
-            caseCookie = BusinessAdapter.Instance.Notification.Register(thisSink, NotificationClass.Case.ToString(), NotificationType.UPDATE);
+            caseCookie = BusinessAdapter.Instance.Notification.Register(thisSink, NotificationClass.CASE.ToString(), NotificationType.UPDATE);
 
             // Register for Client notification
-            clientCookie = BusinessAdapter.Instance.Notification.Register(thisSink, EnumUtil.GetDescription(NotificationClass.Client), NotificationType.ALL);
+            clientCookie = BusinessAdapter.Instance.Notification.Register(thisSink, EnumUtil.GetDescription(NotificationClass.CLIENT), NotificationType.ALL);
 
         }
 

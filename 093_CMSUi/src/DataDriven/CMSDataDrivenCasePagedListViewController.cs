@@ -39,7 +39,7 @@ namespace CMS.Ui.DataDriven
 
             // The registration cookie is kept in _cookie. Events for every case model arrive here,
             // so OnEvent filters them by model ID.
-            _cookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.Case.ToString(), NotificationType.ALL);
+            _cookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.CASE.ToString(), NotificationType.ALL);
         }
 
         #region IPagedListViewController Members

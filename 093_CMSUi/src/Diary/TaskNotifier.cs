@@ -89,7 +89,7 @@ namespace CMS.Ui.Diary
 		public void Start()
 		{
 			// The sink gets SynchronizationContext.Current of the thread that calls Start.
-			cookie = Ui.Util.BusinessAdapter.Instance.Notification.Register(new EventSink(SynchronizationContext.Current), NotificationClass.Reminder.ToString(), NotificationType.UPDATE);
+			cookie = Ui.Util.BusinessAdapter.Instance.Notification.Register(new EventSink(SynchronizationContext.Current), NotificationClass.REMINDER.ToString(), NotificationType.UPDATE);
 		}
 
 		public void Shutdown()

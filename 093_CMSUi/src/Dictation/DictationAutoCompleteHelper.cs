@@ -64,7 +64,7 @@ namespace CMS.Ui.Dictation
                             // carries it.
                             dictationInfo.AutoCompleteGeneratedDocumentId = templateDoc.ID;
                             BusinessAdapter.Instance.Dictation.UpdateDictation(ref dictationInfo, Authentication.Instance.LoggedOnUser);
-                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Dictation, NotificationType.UPDATE, dictationInfo));
+                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DICTATION, NotificationType.UPDATE, dictationInfo));
                         }
                     }
                     if (templateDoc == null)

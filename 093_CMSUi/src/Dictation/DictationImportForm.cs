@@ -606,7 +606,7 @@ namespace CMS.Ui.Dictation
 						// create.
 						BackupDictation(localDictation);
 						innerListView.Items.Remove(item);
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Dictation, NotificationType.CREATE, dictation));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DICTATION, NotificationType.CREATE, dictation));
 						currentProgress.StepTo(iListViewItem);
 					}
 				}

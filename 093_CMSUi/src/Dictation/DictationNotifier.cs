@@ -41,8 +41,8 @@ namespace CMS.Ui.Dictation
 			INotificationSink notificationHandler = eventSink;
 			// Only newly added dictations raise the alert here, while reassignments register for
 			// every event type and are filtered later.
-			_dictationCookie = BusinessAdapter.Instance.Notification.Register(notificationHandler, NotificationClass.Dictation.ToString(), NotificationType.CREATE);
-			_dictationReassignCookie = BusinessAdapter.Instance.Notification.Register(notificationHandler, NotificationClass.DictationReassign.ToString(), NotificationType.ALL);			
+			_dictationCookie = BusinessAdapter.Instance.Notification.Register(notificationHandler, NotificationClass.DICTATION.ToString(), NotificationType.CREATE);
+			_dictationReassignCookie = BusinessAdapter.Instance.Notification.Register(notificationHandler, NotificationClass.DICTATIONREASSIGN.ToString(), NotificationType.ALL);			
 		}
 
 		public void Shutdown()
@@ -74,9 +74,9 @@ namespace CMS.Ui.Dictation
                     }
 					// && binds tighter than ||, so this reads as (reassign and update) or (new
 					// dictation and add).
-					if (e.EventClass == NotificationClass.DictationReassign.ToString() 
+					if (e.EventClass == NotificationClass.DICTATIONREASSIGN.ToString() 
 						&& e.EventType == NotificationType.UPDATE 
-                        || (e.EventClass == NotificationClass.Dictation.ToString() && e.EventType == NotificationType.CREATE))
+                        || (e.EventClass == NotificationClass.DICTATION.ToString() && e.EventType == NotificationType.CREATE))
 					{
                         if (TaskbarNotifyController.Instance.UseTaskbarPopups)
                         {

@@ -362,7 +362,7 @@ namespace CMS.Ui.Dictation
 			// events are marshalled to.
 			this.eventSink = new EventSink(treeListView, SynchronizationContext.Current);
             INotificationSink notificationHandler = eventSink;
-            this.dictationEventCookie = BusinessAdapter.Instance.Notification.Register(notificationHandler, EnumUtil.GetDescription(NotificationClass.Dictation), NotificationType.ALL);
+            this.dictationEventCookie = BusinessAdapter.Instance.Notification.Register(notificationHandler, EnumUtil.GetDescription(NotificationClass.DICTATION), NotificationType.ALL);
 			
 			//Retrieves all the active users (Transcribers), and there's dictations
 			ArrayList users = IteratorUtil.GetAllAndRelease(BusinessAdapter.Instance.User.GetAllActiveUsers("Transcriber"));

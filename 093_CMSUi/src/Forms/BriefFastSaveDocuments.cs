@@ -331,7 +331,7 @@ namespace CMS.Ui.Forms
 
             // Status is reset only after every create, update and delete has been sent.
             this._wrapper.ResetStatus();
-            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Booklet, NotificationType.UPDATE, booklet));
+            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.BOOKLET, NotificationType.UPDATE, booklet));
         }
         /// <summary>
         /// Returns the first section whose full path matches the folder path, ignoring case;

@@ -305,7 +305,7 @@ namespace CMS.Ui.Forms
                     BusinessAdapter.Instance.Reminder.UpdateReminder(taskInfo, Authentication.Instance.LoggedOnUser);
                     // Raises a local Updated notification so other views of this reminder refresh
                     // without another server round trip.
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Reminder, NotificationType.UPDATE, taskInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.REMINDER, NotificationType.UPDATE, taskInfo));
                     CMSLogger.Logger.Debug("    Reminder updated and local event fired");
                 }
             }

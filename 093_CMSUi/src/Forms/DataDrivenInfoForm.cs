@@ -298,7 +298,7 @@ namespace CMS.Ui.Forms
                     CMSLogger.Logger.Debug("Updating the Task " + taskInfo.ID.ToString() + ":" + taskInfo.Subject + " to handled");
                     BusinessAdapter.Instance.Reminder.UpdateReminder(taskInfo, Authentication.Instance.LoggedOnUser);
                     // The local Updated event lets other open views refresh this reminder.
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Reminder, NotificationType.UPDATE, taskInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.REMINDER, NotificationType.UPDATE, taskInfo));
                     CMSLogger.Logger.Debug("    Reminder updated and local event fired");
                 }
             }

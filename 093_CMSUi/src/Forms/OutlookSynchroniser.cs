@@ -426,7 +426,7 @@ namespace CMS.Ui.Forms
                             ReminderInfo reminder = BusinessAdapter.Instance.Reminder.UpdateReminder(taskChange.Reminder, Authentication.Instance.LoggedOnUser);
                             // The notification lets the open desktop show the updated follow-up
                             // without a reload.
-                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Reminder, NotificationType.UPDATE, reminder));
+                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.REMINDER, NotificationType.UPDATE, reminder));
 
                             // A fresh sync record is filled from the saved reminder and the
                             // current Outlook times. This replaces the stored record, so the next
@@ -458,7 +458,7 @@ namespace CMS.Ui.Forms
                         // argument. The sync record below needs both.
                         BusinessAdapter.Instance.Reminder.CreateReminder(ref evolveTask, Authentication.Instance.LoggedOnUser);
                         //We need to do this so that the the user sees the new reminder icon on the desktop
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Reminder, NotificationType.CREATE, evolveTask));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.REMINDER, NotificationType.CREATE, evolveTask));
 
                         DiarySyncInfo newSyncInfo = new DiarySyncInfo();
                         newSyncInfo.ExternalReference = task.EntryID;
@@ -813,7 +813,7 @@ namespace CMS.Ui.Forms
                             AppointmentCreateResult result = _calendarSession.CreateAppointment(appointments.Appointment, null);
 
                             //We need to do this so that the the user sees the new diary entry when navigating to it
-                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DiaryAppointment, NotificationType.CREATE, result.Appointment));
+                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DIARYAPPOINTMENT, NotificationType.CREATE, result.Appointment));
 
                             //Save the sync info so that subsequent times we can check if the item has changed
                             syncInfo = new DiarySyncInfo();
@@ -841,7 +841,7 @@ namespace CMS.Ui.Forms
                                 AppointmentUpdateResult result = _calendarSession.UpdateAppointment(appointments.Appointment, null);
                                 
                                 //We need to do this so that the the user sees the updated diary entry when navigating to it
-                                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DiaryAppointment, NotificationType.UPDATE, result.Appointment));
+                                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DIARYAPPOINTMENT, NotificationType.UPDATE, result.Appointment));
                                 // Both sync times are refreshed, so the next run treats this
                                 // update as synchronised in both directions.
                                 syncInfo.LocalSyncDate = DateTimeUtil.ToLocalDt(result.Appointment.ModifiedDate);

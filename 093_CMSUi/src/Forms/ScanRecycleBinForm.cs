@@ -86,7 +86,7 @@ namespace CMS.Ui.Forms
 				session.RestoreDeletedScan(scan, Authentication.Instance.LoggedOnUser);
 				// Each restore raises a local Add notification so other views can show the scan
 				// again.
-				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.Scan, Business.Notification.NotificationType.CREATE, scan));
+				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.SCAN, Business.Notification.NotificationType.CREATE, scan));
 			}
 
 			DialogResult = DialogResult.OK;

@@ -279,7 +279,7 @@ namespace CMS.Ui.InternalEmail
 
             foreach (InternalEmailInfo info in informFromList)
             {
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.InternalEmailInfo, NotificationType.CREATE, info));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.INTERNALEMAIL, NotificationType.CREATE, info));
             }
 
             Cursor.Current = Cursors.Default;
@@ -299,9 +299,9 @@ namespace CMS.Ui.InternalEmail
             {
                 if ((forwardInternalEmail.ToId) == (Authentication.Instance.LoggedOnUser).ID)
                 {
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.InternalEmailInfo, NotificationType.CREATE, forwardInternalEmail));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.INTERNALEMAIL, NotificationType.CREATE, forwardInternalEmail));
                 }
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.InternalEmailInfo, NotificationType.CREATE, retEmail));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.INTERNALEMAIL, NotificationType.CREATE, retEmail));
             }
         }
 
@@ -358,7 +358,7 @@ namespace CMS.Ui.InternalEmail
                 InternalEmailInfo removedEmail = mail;
                 //Remove selected email
                 BusinessAdapter.Instance.InternalEmail.RemoveDocumentFromInternalEmail(ref removedEmail, Authentication.Instance.LoggedOnUser.ID);
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.InternalEmailInfo, NotificationType.DELETE, removedEmail));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.INTERNALEMAIL, NotificationType.DELETE, removedEmail));
 
                 // Status is empty, the recipient is the original sender and the sender is the
                 // logged-on user.
@@ -450,11 +450,11 @@ namespace CMS.Ui.InternalEmail
                             continue;
                         }
 
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.InternalEmailInfo, NotificationType.CREATE, retEmail));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.INTERNALEMAIL, NotificationType.CREATE, retEmail));
 
                         //Remove selected email
                         BusinessAdapter.Instance.InternalEmail.RemoveDocumentFromInternalEmail(ref internalEmail, Authentication.Instance.LoggedOnUser.ID);
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.InternalEmailInfo, NotificationType.DELETE, internalEmail));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.INTERNALEMAIL, NotificationType.DELETE, internalEmail));
                     }
 
                     foreach (IUserInfo user in users)
@@ -478,11 +478,11 @@ namespace CMS.Ui.InternalEmail
 
 							if (user.ID == Authentication.Instance.LoggedOnUser.ID)
 							{
-								EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.InternalEmailInfo, NotificationType.CREATE, eMail));
+								EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.INTERNALEMAIL, NotificationType.CREATE, eMail));
 							}
 
 							EventSinkResponse.Instance.Respond(
-								new LocalObjectEventArgs(NotificationClass.InternalEmailInfo, NotificationType.CREATE, retEmail));
+								new LocalObjectEventArgs(NotificationClass.INTERNALEMAIL, NotificationType.CREATE, retEmail));
                     }
                 }
             }

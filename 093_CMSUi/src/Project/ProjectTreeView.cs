@@ -38,7 +38,7 @@ namespace CMS.Ui.Project
 
 			eventSink = new ProjectTreeViewEventSink( this, System.Threading.SynchronizationContext.Current );
 
-			CMS.Ui.Util.BusinessAdapter.Instance.Notification.Register( eventSink, CMS.Business.Notification.NotificationClass.Case.ToString(),CMS.Business.Notification.NotificationType.ALL);
+			CMS.Ui.Util.BusinessAdapter.Instance.Notification.Register( eventSink, CMS.Business.Notification.NotificationClass.CASE.ToString(),CMS.Business.Notification.NotificationType.ALL);
 
 			this.BeforeExpand += new System.Windows.Forms.TreeViewCancelEventHandler(this.ProjectTreeView_BeforeExpand);
 			this.DoubleClick += new EventHandler(ProjectTreeView_DoubleClick);

@@ -59,7 +59,7 @@ namespace CMS.Ui.SummaryPage
         void RegisterForEvents()
         {
             // Register for call log event changes
-            _callLogCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.CMS_CALL_LOG.ToString(), NotificationType.CURRENT);            
+            _callLogCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.CALLLOG.ToString(), NotificationType.CURRENT);            
         }
 
         /// <summary>
@@ -120,7 +120,7 @@ namespace CMS.Ui.SummaryPage
                     BusinessAdapter.Instance.CallLog.UpdateCallLog(callLogInfo, Authentication.Instance.LoggedOnUser);
                     // Announced locally after the save. An exception from UpdateCallLog skips this
                     // notification and is only logged.
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CMS_CALL_LOG, NotificationType.UPDATE, callLogInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CALLLOG, NotificationType.UPDATE, callLogInfo));
                 }
             }
             catch (Exception ex)

@@ -36,7 +36,7 @@ namespace CMS.Ui.Tools
 		#region constructor
 		public InternalEmailButton()
 		{
-			notCookie = BusinessAdapter.Instance.Notification.Register(this, EnumUtil.GetDescription(NotificationClass.InternalEmail), NotificationType.BOTH_ADD_AND_REMOVE_EVENTS);
+			notCookie = BusinessAdapter.Instance.Notification.Register(this, EnumUtil.GetDescription(NotificationClass.INTERNALEMAIL), NotificationType.BOTH_ADD_AND_REMOVE_EVENTS);
 			// The unread count is fetched off the UI thread, so NameChanged may be raised on a
 			// worker thread.
 			var getCountThread = new Thread(_GetCount);

@@ -62,7 +62,7 @@ namespace CMS.Ui.User
 			CMS.Business.Notification.INotificationSink iSink = sink;
 			// The returned cookie is the only handle for unregistering; it stays -1 until Start
 			// runs.
-			userCookie = Util.BusinessAdapter.Instance.Notification.Register(iSink, CMS.Business.Notification.NotificationClass.User.ToString(), CMS.Business.Notification.NotificationType.ALL);
+			userCookie = Util.BusinessAdapter.Instance.Notification.Register(iSink, CMS.Business.Notification.NotificationClass.USER.ToString(), CMS.Business.Notification.NotificationType.ALL);
 		}
 
 		public void Shutdown()

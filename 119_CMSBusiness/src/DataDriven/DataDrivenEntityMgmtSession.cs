@@ -3428,7 +3428,7 @@ namespace CMS.Business.DataDriven
                         ClientDataDrivenContextHook.Remove(aggregatorInfo.ID);
 
 						Guid clientUniqueId=EntityUtil.ParseClientUniqueId(client);
-						NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Client,NotificationType.UPDATE,
+						NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CLIENT,NotificationType.UPDATE,
 							new ClientInfoDescriptor(client,clientUniqueId)));
 					}
 					else

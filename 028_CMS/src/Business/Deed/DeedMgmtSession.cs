@@ -118,7 +118,7 @@ namespace CMS.Business.Deed
                     FileSystemLayer.MoveFile(ftContext.UniqueName, archivedFilename);
                 }
 
-                NotificationClass notificationClass = NotificationClass.DEEDS;
+                NotificationClass notificationClass = NotificationClass.DEED;
                 NotificationType  notificationType  = NotificationType.CREATE;
                 ObjectEventArgs   args              = new ObjectEventArgs(notificationClass,
                                                                           notificationType,
@@ -162,7 +162,7 @@ namespace CMS.Business.Deed
 				// Updates the record only; the archived document and folder are left untouched.
 				dataSession.Update(ref deedInfo);
 
-                NotificationClass notificationClass = NotificationClass.DEEDS;
+                NotificationClass notificationClass = NotificationClass.DEED;
                 NotificationType  notificationType  = NotificationType.UPDATE;
                 ObjectEventArgs   args              = new ObjectEventArgs(notificationClass,
                                                                           notificationType,
@@ -212,7 +212,7 @@ namespace CMS.Business.Deed
                     FileSystemLayer.MoveFile(ftContext.UniqueName, archivedFilename);
                 }
 
-                ObjectEventArgs args = new ObjectEventArgs(NotificationClass.DEEDS,
+                ObjectEventArgs args = new ObjectEventArgs(NotificationClass.DEED,
                                                            NotificationType.UPDATE,
                                                            deedInfo,
                                                            userInfo.ID);
@@ -249,7 +249,7 @@ namespace CMS.Business.Deed
 
                 CleanDeedArchive(deedInfo);
 
-                NotificationClass notificationClass = NotificationClass.DEEDS;
+                NotificationClass notificationClass = NotificationClass.DEED;
                 NotificationType  notificationType  = NotificationType.DELETE;
                 ObjectEventArgs   args              = new ObjectEventArgs(notificationClass,
                                                                           notificationType,

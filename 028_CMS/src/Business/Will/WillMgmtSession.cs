@@ -125,7 +125,7 @@ namespace CMS.Business.Will
 				}
 
 				/// Get the Notification Session
-				ObjectEventArgs objectEventArgs = new ObjectEventArgs(NotificationClass.Will, NotificationType.CREATE, willInfo, userInfo.ID);
+				ObjectEventArgs objectEventArgs = new ObjectEventArgs(NotificationClass.WILL, NotificationType.CREATE, willInfo, userInfo.ID);
 				notificationConnection.Fire(objectEventArgs);
 
 				return true;
@@ -161,7 +161,7 @@ namespace CMS.Business.Will
 				dataSession.Update(ref willInfo);
 
 				/// Get the Notification Session
-				ObjectEventArgs objectEventArgs = new ObjectEventArgs(NotificationClass.Will, NotificationType.UPDATE, willInfo, userInfo.ID);
+				ObjectEventArgs objectEventArgs = new ObjectEventArgs(NotificationClass.WILL, NotificationType.UPDATE, willInfo, userInfo.ID);
 				notificationConnection.Fire(objectEventArgs);
 
 				return true;
@@ -201,7 +201,7 @@ namespace CMS.Business.Will
 					FileSystemLayer.MoveFile(ftContext.UniqueName, filename);
 				}
 				/// Get the Notification Session
-				ObjectEventArgs objectEventArgs = new ObjectEventArgs(NotificationClass.Will, NotificationType.UPDATE, willInfo, userInfo.ID);
+				ObjectEventArgs objectEventArgs = new ObjectEventArgs(NotificationClass.WILL, NotificationType.UPDATE, willInfo, userInfo.ID);
 				// This overload does not check userInfo; when it is null, this line throws, and
 				// the method returns false after the record and files have already changed.
 				notificationConnection.Fire(objectEventArgs);
@@ -241,7 +241,7 @@ namespace CMS.Business.Will
 				
 				
 				/// Get the Notification Session
-				ObjectEventArgs objectEventArgs = new ObjectEventArgs(NotificationClass.Will, NotificationType.DELETE, willInfo, userInfo.ID);
+				ObjectEventArgs objectEventArgs = new ObjectEventArgs(NotificationClass.WILL, NotificationType.DELETE, willInfo, userInfo.ID);
 				notificationConnection.Fire(objectEventArgs);
 
 				return true;

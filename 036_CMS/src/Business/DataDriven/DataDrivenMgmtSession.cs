@@ -487,10 +487,10 @@ namespace CMS.Business.DataDriven
                 caseHistoryInfo.User = userInfo;
                 CaseHistoryDataSession.Instance.Create(caseHistoryInfo);
 
-                DataDrivenVersionManager.Instance.Set(caseInfo as IDataDrivenInfo, newCaseDescriptor, userInfo.ID, NotificationClass.Case, NotificationType.CREATE);
+                DataDrivenVersionManager.Instance.Set(caseInfo as IDataDrivenInfo, newCaseDescriptor, userInfo.ID, NotificationClass.CASE, NotificationType.CREATE);
 
                 NotificationMgmtSessionSingleton.Session.Fire(
-                new ObjectEventArgs(NotificationClass.Case, NotificationType.CREATE, newCaseDescriptor, userInfo.ID));
+                new ObjectEventArgs(NotificationClass.CASE, NotificationType.CREATE, newCaseDescriptor, userInfo.ID));
 
                 object[] commitData = new object[] { caseInfo, userInfo, NotificationType.CREATE };
                 if (!CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT))
@@ -597,10 +597,10 @@ namespace CMS.Business.DataDriven
                     return false;
                 }
 
-                DataDrivenVersionManager.Instance.Set(childCaseInfo as IDataDrivenInfo, newCaseDescriptor, userInfo.ID, NotificationClass.Case, NotificationType.CREATE);
+                DataDrivenVersionManager.Instance.Set(childCaseInfo as IDataDrivenInfo, newCaseDescriptor, userInfo.ID, NotificationClass.CASE, NotificationType.CREATE);
 
                 NotificationMgmtSessionSingleton.Session.Fire(
-                new ObjectEventArgs(NotificationClass.Case, NotificationType.CREATE, newCaseDescriptor, userInfo.ID));
+                new ObjectEventArgs(NotificationClass.CASE, NotificationType.CREATE, newCaseDescriptor, userInfo.ID));
 
                 object[] commitData = new object[] { childCaseInfo, userInfo, NotificationType.CREATE };
                 if (!CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT))
@@ -726,7 +726,7 @@ namespace CMS.Business.DataDriven
                 CaseHistoryDataSession.Instance.Create(caseHistoryInfo);
 
                 CaseInfoDescriptor newInfo = new CaseInfoDescriptor((caseInfo as IDataDrivenCaseInfo));
-                DataDrivenVersionManager.Instance.Set(caseInfo as IDataDrivenInfo, newInfo, userInfo.ID, NotificationClass.Case, NotificationType.UPDATE);
+                DataDrivenVersionManager.Instance.Set(caseInfo as IDataDrivenInfo, newInfo, userInfo.ID, NotificationClass.CASE, NotificationType.UPDATE);
 
                 object[] commitData = new object[] { caseInfo, userInfo, NotificationType.UPDATE };
 
@@ -742,7 +742,7 @@ namespace CMS.Business.DataDriven
                 }
 
                 NotificationMgmtSessionSingleton.Session.Fire(
-                    new ObjectEventArgs(NotificationClass.Case, NotificationType.UPDATE, newInfo, userInfo.ID));
+                    new ObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, newInfo, userInfo.ID));
             }
             catch (NotAuthorizedException)
             {
@@ -834,9 +834,9 @@ namespace CMS.Business.DataDriven
                     return false;
                 }
 
-                DataDrivenVersionManager.Instance.Set(caseInfo as IDataDrivenInfo, removedInfo, userInfo.ID, NotificationClass.Case, NotificationType.DELETE);
+                DataDrivenVersionManager.Instance.Set(caseInfo as IDataDrivenInfo, removedInfo, userInfo.ID, NotificationClass.CASE, NotificationType.DELETE);
 
-                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Case, NotificationType.DELETE, removedInfo, userInfo.ID));
+                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CASE, NotificationType.DELETE, removedInfo, userInfo.ID));
 
                 return true;
             }
@@ -1185,7 +1185,7 @@ namespace CMS.Business.DataDriven
                 CaseHistoryDataSession.Instance.Create(caseHistoryInfo);
 
                 // notify of change in version, the old one has been given up and a new one adopted.
-                DataDrivenVersionManager.Instance.Set(versionStamp, newCaseDes, userInfo.ID, NotificationClass.Case, NotificationType.UPDATE);
+                DataDrivenVersionManager.Instance.Set(versionStamp, newCaseDes, userInfo.ID, NotificationClass.CASE, NotificationType.UPDATE);
 
                 if (!ConvertFolders(caseDes.ID, model, newModel, userInfo))
                 {
@@ -1196,7 +1196,7 @@ namespace CMS.Business.DataDriven
                 DDHooksHelper.RunPostConvertHooks(newCaseDes, userInfo, typeof(IDDMatterCrudHook));
                 upgraded[newCaseDes.ID] = newCaseDes.ModelId;
 
-                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Case, NotificationType.UPDATE, newCaseDes, userInfo.ID));
+                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, newCaseDes, userInfo.ID));
 
                 return true;
             }
@@ -1368,10 +1368,10 @@ namespace CMS.Business.DataDriven
                     throw new CMSException(string.Format("DataDrivenMgtSession: CloseCase - Post archive hooks failed for case {0}", ddCaseInfo.ID));
                 }
 
-                DataDrivenVersionManager.Instance.Set(ddCaseInfo, closedInfo, userInfo.ID, NotificationClass.Case, NotificationType.UPDATE);
+                DataDrivenVersionManager.Instance.Set(ddCaseInfo, closedInfo, userInfo.ID, NotificationClass.CASE, NotificationType.UPDATE);
 
                 NotificationMgmtSessionSingleton.Session.Fire(
-                new ObjectEventArgs(NotificationClass.Case, NotificationType.UPDATE, closedInfo, userInfo.ID));
+                new ObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, closedInfo, userInfo.ID));
 
                 object[] commitData = new object[] { caseInfo, userInfo, NotificationType.UPDATE };
                 if (!CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT))
@@ -1484,10 +1484,10 @@ namespace CMS.Business.DataDriven
                 ICaseInfoDescriptor reopenedInfo = new CaseInfoDescriptor(caseInfo as IDataDrivenCaseInfo);
                 UpdateCaseDesCache(reopenedInfo);
 
-                DataDrivenVersionManager.Instance.Set(caseInfo as IDataDrivenInfo, reopenedInfo, userInfo.ID, NotificationClass.Case, NotificationType.UPDATE);
+                DataDrivenVersionManager.Instance.Set(caseInfo as IDataDrivenInfo, reopenedInfo, userInfo.ID, NotificationClass.CASE, NotificationType.UPDATE);
 
                 NotificationMgmtSessionSingleton.Session.Fire(
-        new ObjectEventArgs(NotificationClass.Case, NotificationType.UPDATE, reopenedInfo, userInfo.ID));
+        new ObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, reopenedInfo, userInfo.ID));
 
                 // Tell the search engine that we have an updated case
                 CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(reopenedInfo.ID, KnownDataDrivenEntities.CASE, reopenedInfo.Name, NotificationType.UPDATE.ToString(), null);
@@ -1986,9 +1986,9 @@ namespace CMS.Business.DataDriven
                     return false;
                 }
                 new CaseDataDrivenContextHook().PostUpdateHookEx(childCaseInfo as IDataDrivenInfo, userInfo);
-                DataDrivenVersionManager.Instance.Set(childCaseInfo as IDataDrivenInfo, newInfo, userInfo.ID, NotificationClass.Case, NotificationType.UPDATE);
+                DataDrivenVersionManager.Instance.Set(childCaseInfo as IDataDrivenInfo, newInfo, userInfo.ID, NotificationClass.CASE, NotificationType.UPDATE);
                 NotificationMgmtSessionSingleton.Session.Fire(
-                 new ObjectEventArgs(NotificationClass.Case,
+                 new ObjectEventArgs(NotificationClass.CASE,
                                      NotificationType.UPDATE, newInfo, userInfo.ID));
                 object[] commitData = new object[] { childCaseInfo, userInfo, NotificationType.UPDATE };
                 if (!CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT))
@@ -2199,9 +2199,9 @@ namespace CMS.Business.DataDriven
 
                 new CaseDataDrivenContextHook().PostUpdateHookEx(caseInfo as IDataDrivenInfo, currentUserInfo);
 
-                DataDrivenVersionManager.Instance.Set(caseInfo as IDataDrivenInfo, newInfo, currentUserInfo.ID, NotificationClass.Case, NotificationType.UPDATE);
+                DataDrivenVersionManager.Instance.Set(caseInfo as IDataDrivenInfo, newInfo, currentUserInfo.ID, NotificationClass.CASE, NotificationType.UPDATE);
                 NotificationMgmtSessionSingleton.Session.Fire(
-                 new ObjectEventArgs(NotificationClass.Case,
+                 new ObjectEventArgs(NotificationClass.CASE,
                                      NotificationType.UPDATE, newInfo, currentUserInfo.ID));
 
                 return true;
@@ -2304,7 +2304,7 @@ namespace CMS.Business.DataDriven
                     return false;
                 }
 
-                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Case, NotificationType.UPDATE, new CaseInfoDescriptor(destinationCaseInfo), currentUserInfo.ID));
+                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, new CaseInfoDescriptor(destinationCaseInfo), currentUserInfo.ID));
 
                 Delete(sourceCaseInfo as ICaseInfo, currentUserInfo, false);
                 return true;

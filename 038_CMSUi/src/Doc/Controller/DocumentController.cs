@@ -496,7 +496,7 @@ namespace CMS.Ui.Doc.Controller
 			}
 
 			// fire document and folder updated notification
-			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Folder, NotificationType.CREATE, folderInfo));
+			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.FOLDER, NotificationType.CREATE, folderInfo));
 
 			return folderInfo;
 		}

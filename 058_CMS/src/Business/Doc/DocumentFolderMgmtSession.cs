@@ -154,7 +154,7 @@ namespace CMS.Business.Doc
                 // now fire event
                 NotificationMgmtSessionSingleton.Session.Fire(
                     new ObjectEventArgs(
-                        NotificationClass.Folder,
+                        NotificationClass.FOLDER,
                         NotificationType.CREATE,
                         folder,
                         UserLogonContextHelper.LogonContext.UserId));
@@ -243,7 +243,7 @@ namespace CMS.Business.Doc
                 // now fire event
                 NotificationMgmtSessionSingleton.Session.Fire(
                     new ObjectEventArgs(
-                        NotificationClass.Folder,
+                        NotificationClass.FOLDER,
                         NotificationType.CREATE,
                         folder,
                         UserLogonContextHelper.LogonContext.UserId));
@@ -483,7 +483,7 @@ namespace CMS.Business.Doc
                 // now fire event
                 NotificationMgmtSessionSingleton.Session.Fire(
                     new ObjectEventArgs(
-                        NotificationClass.Folder,
+                        NotificationClass.FOLDER,
                         NotificationType.DELETE,
                         folderInfoToFire,
                         UserLogonContextHelper.LogonContext.UserId));
@@ -525,7 +525,7 @@ namespace CMS.Business.Doc
                 // now fire event
                 NotificationMgmtSessionSingleton.Session.Fire(
                     new ObjectEventArgs(
-                        NotificationClass.Folder,
+                        NotificationClass.FOLDER,
                         NotificationType.UPDATE,
                         folderInfoToFire,
                         UserLogonContextHelper.LogonContext.UserId));

@@ -332,7 +332,7 @@ namespace CMS.Business.Doc
                 if (iidOfSource == iidOfDestination)
                 {
                     DocumentFolderMgmtSessionSingleton.Instance.Move(folderInfo, parentFolderInfo);
-                    NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Folder, NotificationType.UPDATE, folderInfo, UserLogonContextHelper.LogonContext.UserId));
+                    NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.FOLDER, NotificationType.UPDATE, folderInfo, UserLogonContextHelper.LogonContext.UserId));
                     return;
                 }
 
@@ -357,7 +357,7 @@ namespace CMS.Business.Doc
                     }
                     DocumentDataTierManager.Instance.UndoCheckout(ref docInfo);
                 }
-                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Folder, NotificationType.UPDATE, folderInfo, UserLogonContextHelper.LogonContext.UserId));
+                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.FOLDER, NotificationType.UPDATE, folderInfo, UserLogonContextHelper.LogonContext.UserId));
             }
             catch (NotAuthorizedException)
             {

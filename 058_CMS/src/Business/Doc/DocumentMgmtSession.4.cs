@@ -811,7 +811,7 @@ namespace CMS.Business.Doc
                 DocumentHooksHelper.RunPostCreateHooks(documentShortcutInfo, lc.UserId);
 
                 // Add to Notification framework.
-                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Workflow, NotificationType.CreatedOrUpdated, documentShortcutInfo, lc.UserId));
+                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.WORKFLOW, NotificationType.CreatedOrUpdated, documentShortcutInfo, lc.UserId));
 
                 var history = new DocumentHistoryInfo();
                 history.DocumentId = documentShortcutInfo.ID;

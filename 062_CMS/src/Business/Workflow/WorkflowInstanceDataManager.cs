@@ -229,7 +229,7 @@ namespace CMS.Business.Workflow
 			wid = Encache(wid);
 
 			// fire update event
-			eventSession.Fire(new ObjectEventArgs(NotificationClass.Workflow,
+			eventSession.Fire(new ObjectEventArgs(NotificationClass.WORKFLOW,
 				NotificationType.UPDATE,
 				wid.Info, wid.InstanceOwner.ID, true));
 			return true;
@@ -301,7 +301,7 @@ namespace CMS.Business.Workflow
 				Decache(wid);
 
 				// fire update event
-				eventSession.Fire(new ObjectEventArgs(EnumUtil.GetDescription(NotificationClass.Workflow),
+				eventSession.Fire(new ObjectEventArgs(EnumUtil.GetDescription(NotificationClass.WORKFLOW),
 				                                      NotificationType.Completed,
 													  wid.Info, wid.InstanceOwner.ID, true));
 				return true;
@@ -992,7 +992,7 @@ namespace CMS.Business.Workflow
 				ActivityRequestPersistence.Instance.Save(requestInfo);
 
 				// send event that an update has occured
-				eventSession.Fire(new ObjectEventArgs(NotificationClass.Workflow,
+				eventSession.Fire(new ObjectEventArgs(NotificationClass.WORKFLOW,
 				                                      NotificationType.Completed,
 													  wid.Info, wid.InstanceOwner.ID, true));
 
@@ -1096,7 +1096,7 @@ namespace CMS.Business.Workflow
 				}
 
 				// send event that an update has occured
-				eventSession.Fire(new ObjectEventArgs(NotificationClass.Workflow,
+				eventSession.Fire(new ObjectEventArgs(NotificationClass.WORKFLOW,
 				                                      NotificationType.Completed,
 													  wid.Info, wid.InstanceOwner.ID, true));
 

@@ -134,7 +134,7 @@ namespace CMS.Business.CallLog
                             }
                         }
                         // Fired after the store, so listeners receive the persisted log.
-                        this.notificationSession.Fire(new ObjectEventArgs(NotificationClass.CallLog, NotificationType.CREATE, callLog, userInfo.ID));
+                        this.notificationSession.Fire(new ObjectEventArgs(NotificationClass.CALLLOG, NotificationType.CREATE, callLog, userInfo.ID));
                         // Added before the post-create hooks run. If a post hook throws, the log
                         // is still returned as created.
                         createdCallLogs.Add(callLog);
@@ -255,7 +255,7 @@ namespace CMS.Business.CallLog
                         DiaryRelationDataSession.Instance.DeleteForInfo(callLog);
                         // One Deleted notification fires per log removed, including the related
                         // ones.
-                        notificationSession.Fire(new ObjectEventArgs(NotificationClass.CallLog, NotificationType.DELETE, callLog, userInfo.ID));
+                        notificationSession.Fire(new ObjectEventArgs(NotificationClass.CALLLOG, NotificationType.DELETE, callLog, userInfo.ID));
                         /// Run the post delete hooks
                         CallLogHooksHelper.Instance.RunPostDeleteHooks(callLogInfo, userInfo);
                     }
@@ -370,7 +370,7 @@ namespace CMS.Business.CallLog
                         // A failure on one member is logged, and the remaining members are still
                         // updated.
                         callLogDataSession.Update(callLog);
-                        notificationSession.Fire(new ObjectEventArgs(NotificationClass.CallLog, NotificationType.UPDATE, callLog, userInfo.ID));
+                        notificationSession.Fire(new ObjectEventArgs(NotificationClass.CALLLOG, NotificationType.UPDATE, callLog, userInfo.ID));
                         /// Run the post update hooks
                         CallLogHooksHelper.Instance.RunPostUpdateHooks(callLogInfo, userInfo);
                     }
@@ -735,7 +735,7 @@ namespace CMS.Business.CallLog
                 // logged and turned into a false return.
                 if (bRc)
                 {
-                    notificationSession.Fire(new ObjectEventArgs(NotificationClass.CallLog, NotificationType.UPDATE, followUpInfo, userInfo.ID));
+                    notificationSession.Fire(new ObjectEventArgs(NotificationClass.CALLLOG, NotificationType.UPDATE, followUpInfo, userInfo.ID));
                 }
                 return bRc;
             }
@@ -764,7 +764,7 @@ namespace CMS.Business.CallLog
                 bool bRc = FollowUpDataSession.Instance.Delete(followUpInfo);
                 if (bRc)
                 {
-                    notificationSession.Fire(new ObjectEventArgs(NotificationClass.CallLog, NotificationType.UPDATE, followUpInfo, userInfo.ID));
+                    notificationSession.Fire(new ObjectEventArgs(NotificationClass.CALLLOG, NotificationType.UPDATE, followUpInfo, userInfo.ID));
                 }
                 return bRc;
             }

@@ -71,7 +71,7 @@ namespace CMS.Business.Case
 				// The event is fired only after Create returns. If firing throws, the caller still
 				// gets -1 even though Create already succeeded.
 				notificationSession.Fire(
-					new ObjectEventArgs(NotificationClass.Cases, NotificationType.CREATE, historyInfo, historyInfo.User.ID));
+					new ObjectEventArgs(NotificationClass.CASE, NotificationType.CREATE, historyInfo, historyInfo.User.ID));
 				return id;
 			}
 			catch( Exception exc) 
@@ -324,7 +324,7 @@ namespace CMS.Business.Case
 				if( success)
 				{
 					notificationSession.Fire(new 
-						ObjectEventArgs(NotificationClass.Cases, NotificationType.UPDATE, followUpInfo, userInfo.ID));
+						ObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, followUpInfo, userInfo.ID));
 				}
 				return success;
 			}
@@ -354,7 +354,7 @@ namespace CMS.Business.Case
 				if( success)
 				{
 					notificationSession.Fire(new 
-						ObjectEventArgs(NotificationClass.Cases, NotificationType.UPDATE, followUpInfo, userInfo.ID));
+						ObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, followUpInfo, userInfo.ID));
 				}
 				return success;
 			}

@@ -155,7 +155,7 @@ namespace CMS.Business.Contact
                 contactCategory = dataConnection.Create(contactCategory);
 
                 // Fire a notification system event.
-                ObjectEventArgs obj = new ObjectEventArgs(NotificationClass.ContactCategory, NotificationType.CREATE,
+                ObjectEventArgs obj = new ObjectEventArgs(NotificationClass.CONTACTCATEGORY, NotificationType.CREATE,
                                                             contactCategory, userInfo.ID);
                 // Fired only after the record is stored. If Fire throws, the category exists but
                 // the method still returns false.
@@ -205,7 +205,7 @@ namespace CMS.Business.Contact
                 // Fire leaves the change saved but returns false.
                 dataConnection.Update(contactCategory);
 
-                ObjectEventArgs obj = new ObjectEventArgs(NotificationClass.ContactCategory, NotificationType.UPDATE,
+                ObjectEventArgs obj = new ObjectEventArgs(NotificationClass.CONTACTCATEGORY, NotificationType.UPDATE,
                                                             contactCategory, userInfo.ID);
                 notificationConnection.Fire(obj);
                 return true;
@@ -251,7 +251,7 @@ namespace CMS.Business.Contact
             {
                 // Deletes by ID only; the notification carries the caller's object as passed in.
                 dataConnection.Delete(contactCategory.ID);
-                ObjectEventArgs obj = new ObjectEventArgs(NotificationClass.ContactCategory, NotificationType.DELETE,
+                ObjectEventArgs obj = new ObjectEventArgs(NotificationClass.CONTACTCATEGORY, NotificationType.DELETE,
                                                             contactCategory, userInfo.ID);
 
                 notificationConnection.Fire(obj);

@@ -85,7 +85,7 @@ namespace CMS.Business.Contact
                     // stays stored but the method returns false.
                     folderInfo = this.contactFolderDataSession.Create(folderInfo);
                     object notificationIInfo = folderInfo;
-                    ObjectEventArgs e = new ObjectEventArgs(NotificationClass.Contact, NotificationType.CREATE, notificationIInfo, userInfo.ID);
+                    ObjectEventArgs e = new ObjectEventArgs(NotificationClass.CONTACT, NotificationType.CREATE, notificationIInfo, userInfo.ID);
                     this.notificationConnection.Fire(e);
                     return true;
                 }
@@ -132,7 +132,7 @@ namespace CMS.Business.Contact
                 // Nothing is announced if the update throws, because Fire comes after it.
                 this.contactFolderDataSession.Update(ref folderInfo);
                 object notificationIInfo = folderInfo;
-                ObjectEventArgs e = new ObjectEventArgs(NotificationClass.Contact, NotificationType.UPDATE, notificationIInfo, userInfo.ID);
+                ObjectEventArgs e = new ObjectEventArgs(NotificationClass.CONTACT, NotificationType.UPDATE, notificationIInfo, userInfo.ID);
                 this.notificationConnection.Fire(e);
                 return true;
             }
@@ -178,7 +178,7 @@ namespace CMS.Business.Contact
                 // its row is gone.
                 this.contactFolderDataSession.Delete(folderInfo.ID);
                 object notificationIInfo = folderInfo;
-                ObjectEventArgs e = new ObjectEventArgs(NotificationClass.Contact, NotificationType.DELETE, notificationIInfo, userInfo.ID);
+                ObjectEventArgs e = new ObjectEventArgs(NotificationClass.CONTACT, NotificationType.DELETE, notificationIInfo, userInfo.ID);
                 this.notificationConnection.Fire(e);
                 return true;
             }

@@ -559,7 +559,7 @@ namespace CMS.Business.Dictation
                 
                 // fire the notification
                 Notification.ObjectEventArgs args = new Notification.ObjectEventArgs(
-                    Notification.NotificationClass.Dictation, Notification.NotificationType.CREATE,
+                    Notification.NotificationClass.DICTATION, Notification.NotificationType.CREATE,
                     dictationInfo, userInfo.ID);
                 // The notification is fired before the post-create hooks, so listeners can see the
                 // dictation before those hooks have run.
@@ -594,7 +594,7 @@ namespace CMS.Business.Dictation
 
             // fire the notification
             Notification.ObjectEventArgs args = new Notification.ObjectEventArgs(
-                Notification.NotificationClass.DictationReassign,
+                Notification.NotificationClass.DICTATIONREASSIGN,
                 Notification.NotificationType.UPDATE, dictationInfo, userInfo.ID);
             // This fires only after UpdateDictation succeeded, so a failed update raises neither
             // notification.
@@ -687,7 +687,7 @@ namespace CMS.Business.Dictation
 
                 // fire the notification
                 Notification.ObjectEventArgs args = new Notification.ObjectEventArgs(
-                    Notification.NotificationClass.Dictation, Notification.NotificationType.UPDATE, 
+                    Notification.NotificationClass.DICTATION, Notification.NotificationType.UPDATE, 
                     dictationInfo, userInfo.ID);
                 // This generic Update notification is fired for every update path.
                 // ReassignDictation fires a second, reassign-specific notification afterwards.
@@ -771,7 +771,7 @@ namespace CMS.Business.Dictation
 
                 // fire the notification
                 Notification.ObjectEventArgs args = new Notification.ObjectEventArgs(
-                    Notification.NotificationClass.Dictation, Notification.NotificationType.DELETE,
+                    Notification.NotificationClass.DICTATION, Notification.NotificationType.DELETE,
                     dictationInfo, userInfo.ID);
                 // The full deleted info object travels with the notification, since it can no
                 // longer be loaded by ID.

@@ -206,7 +206,7 @@ namespace CMS.Business.InternalEmail
                     internalEmailDataSession.Create(ref internalEmailInfo);
 
                     // Fire the event of adding the email
-                    ObjectEventArgs eventArgs = new ObjectEventArgs(NotificationClass.InternalEmail,
+                    ObjectEventArgs eventArgs = new ObjectEventArgs(NotificationClass.INTERNALEMAIL,
                                                                     NotificationType.CREATE,
                                                                     internalEmailInfo,
                                                                     userInfo.ID);
@@ -377,7 +377,7 @@ namespace CMS.Business.InternalEmail
                     // If there are associated followups, delete them
                     FollowUpDataSession.Instance.Delete(internalEmailInfo);
 
-                    ObjectEventArgs eventArgs = new ObjectEventArgs(NotificationClass.InternalEmail,
+                    ObjectEventArgs eventArgs = new ObjectEventArgs(NotificationClass.INTERNALEMAIL,
                                                                     NotificationType.DELETE,
                                                                     internalEmailInfo,
                                                                     userId);
@@ -427,7 +427,7 @@ namespace CMS.Business.InternalEmail
                     internalEmailDataSession.Update(ref internalEmailInfo);
 
                     // Fire the event of updateing the information
-                    ObjectEventArgs eventArgs = new ObjectEventArgs(NotificationClass.InternalEmail,
+                    ObjectEventArgs eventArgs = new ObjectEventArgs(NotificationClass.INTERNALEMAIL,
                                                                     NotificationType.UPDATE,
                                                                     internalEmailInfo,
                                                                     userInfo.ID);
@@ -633,7 +633,7 @@ namespace CMS.Business.InternalEmail
 
                 if (result)
                 {
-                    notificationConnection.Fire(new ObjectEventArgs(NotificationClass.InternalEmail,
+                    notificationConnection.Fire(new ObjectEventArgs(NotificationClass.INTERNALEMAIL,
 						NotificationType.UPDATE,
 						followUpInfo,
                         userInfo.ID));
@@ -666,7 +666,7 @@ namespace CMS.Business.InternalEmail
 
                 if (result)
                 {
-                    notificationConnection.Fire(new ObjectEventArgs(NotificationClass.InternalEmail,
+                    notificationConnection.Fire(new ObjectEventArgs(NotificationClass.INTERNALEMAIL,
 						NotificationType.UPDATE,
 						followUpInfo,
                         userInfo.ID));

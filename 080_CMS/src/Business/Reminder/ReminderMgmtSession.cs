@@ -74,7 +74,7 @@ namespace CMS.Business.Reminder {
 			ReminderDataSession.Instance.CheckThenRunNameColumnNvarcharUpgrade();
 
 			// register ourselves as listeners for notification on the client class
-			cookie = PullNotificationSessionProxy.Instance.Register(this, NotificationClass.Client.ToString(), NotificationType.DELETE);
+			cookie = PullNotificationSessionProxy.Instance.Register(this, NotificationClass.CLIENT.ToString(), NotificationType.DELETE);
 
 			return true;
 		}
@@ -135,7 +135,7 @@ namespace CMS.Business.Reminder {
 						if (!result) {
 							CMSLogger.Logger.Warn("It was not possible to create the Reminder FollowUp");
 						}
-                        ObjectEventArgs args = new ObjectEventArgs(NotificationClass.Reminder, NotificationType.CREATE,
+                        ObjectEventArgs args = new ObjectEventArgs(NotificationClass.REMINDER, NotificationType.CREATE,
                                                                   reminderInfo, userInfo.ID);
 						// Reminders tied to a request (RequestId other than -1) are marked for
 						// user propagation.
@@ -197,7 +197,7 @@ namespace CMS.Business.Reminder {
 				if (!result) {
 					CMSLogger.Logger.Warn("It was not possible to create the Reminder FollowUp");
 				}
-				var args = new ObjectEventArgs(NotificationClass.Reminder, NotificationType.CREATE, reminderInfo, userInfo.ID);
+				var args = new ObjectEventArgs(NotificationClass.REMINDER, NotificationType.CREATE, reminderInfo, userInfo.ID);
                 // Propagation is forced either by the caller's flag or by a request link.
                 args.UserPropagate = userPropogate || reminderInfo.RequestId != -1;
 				NotificationMgmtSessionSingleton.Session.Fire(args);
@@ -270,7 +270,7 @@ namespace CMS.Business.Reminder {
 						ScheduleTaskHook.DeleteInfo(remInfo);
 
 						// fire off events
-						ObjectEventArgs args = new ObjectEventArgs(NotificationClass.Reminder.GetDescription(), NotificationType.DELETE, remInfo, userInfo.ID, true);
+						ObjectEventArgs args = new ObjectEventArgs(NotificationClass.REMINDER.GetDescription(), NotificationType.DELETE, remInfo, userInfo.ID, true);
 						NotificationMgmtSessionSingleton.Session.Fire(args);
 
 					} catch (Exception ex) {
@@ -391,7 +391,7 @@ namespace CMS.Business.Reminder {
 						ScheduleTaskHook.SyncWithInfo(remInfo);
 
 						// fire off events
-						ObjectEventArgs args = new ObjectEventArgs(NotificationClass.Reminder.GetDescription(), NotificationType.UPDATE, remInfo, userInfo.ID, true);
+						ObjectEventArgs args = new ObjectEventArgs(NotificationClass.REMINDER.GetDescription(), NotificationType.UPDATE, remInfo, userInfo.ID, true);
 						NotificationMgmtSessionSingleton.Session.Fire(args);
 					} catch (Exception ex) {
 						CMSLogger.Logger.Error(ex);
@@ -1080,7 +1080,7 @@ namespace CMS.Business.Reminder {
 
 				bool retVal = ReminderDataSession.Instance.SetFollowUp(followUpInfo);
 				if (retVal) {
-					NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Reminder, NotificationType.UPDATE, followUpInfo, userInfo.ID));
+					NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.REMINDER, NotificationType.UPDATE, followUpInfo, userInfo.ID));
 				}
 
 				return retVal;
@@ -1102,7 +1102,7 @@ namespace CMS.Business.Reminder {
 
 				bool retVal = FollowUpDataSession.Instance.Delete(followUpInfo);
 				if (retVal) {
-					NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Reminder, NotificationType.UPDATE, followUpInfo, userInfo.ID));
+					NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.REMINDER, NotificationType.UPDATE, followUpInfo, userInfo.ID));
 				}
 
 				return retVal;

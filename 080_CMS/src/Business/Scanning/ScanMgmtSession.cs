@@ -83,7 +83,7 @@ namespace CMS.Business.Scanning
 				FileSystemLayer.MoveFile(tempFilename, scanFilename);
 			
 				// Fire the change event
-				ObjectEventArgs args = new ObjectEventArgs(NotificationClass.Scanning, NotificationType.CREATE, scanInfo , userInfo.ID);
+				ObjectEventArgs args = new ObjectEventArgs(NotificationClass.SCAN, NotificationType.CREATE, scanInfo , userInfo.ID);
 				notificationConnection.Fire(args);
 			}				
 			catch(Exception e) 
@@ -116,7 +116,7 @@ namespace CMS.Business.Scanning
 				}
 				
 				//Fire the change event	
-				ObjectEventArgs args = new ObjectEventArgs(NotificationClass.Scanning, NotificationType.UPDATE, scanInfo, userInfo.ID);
+				ObjectEventArgs args = new ObjectEventArgs(NotificationClass.SCAN, NotificationType.UPDATE, scanInfo, userInfo.ID);
 				notificationConnection.Fire(args);
 			}				
 			catch(Exception e) 
@@ -138,7 +138,7 @@ namespace CMS.Business.Scanning
 				innerDataSession.RestoreDeletedScan(scanInfo);
 
 				// Fire the change event
-				ObjectEventArgs args = new ObjectEventArgs(NotificationClass.Scanning, NotificationType.UPDATE, scanInfo, userInfo.ID);
+				ObjectEventArgs args = new ObjectEventArgs(NotificationClass.SCAN, NotificationType.UPDATE, scanInfo, userInfo.ID);
 				notificationConnection.Fire(args);
 			}				
 			catch(Exception e) 
@@ -161,7 +161,7 @@ namespace CMS.Business.Scanning
 				innerDataSession.Delete(ref scanInfo);
 				
 				// Fire the change event
-				ObjectEventArgs args = new ObjectEventArgs(NotificationClass.Scanning, NotificationType.DELETE, scanInfo, userInfo.ID);
+				ObjectEventArgs args = new ObjectEventArgs(NotificationClass.SCAN, NotificationType.DELETE, scanInfo, userInfo.ID);
 				notificationConnection.Fire(args);
 			}				
 			catch(Exception e) 
@@ -185,7 +185,7 @@ namespace CMS.Business.Scanning
 				CleanScanArchive(scanInfo);
 
 				// Fire the change event
-				ObjectEventArgs args = new ObjectEventArgs(NotificationClass.Scanning, NotificationType.DELETE, scanInfo, userInfo.ID);
+				ObjectEventArgs args = new ObjectEventArgs(NotificationClass.SCAN, NotificationType.DELETE, scanInfo, userInfo.ID);
 				notificationConnection.Fire(args);
 			}				
 			catch(Exception e) 
@@ -218,7 +218,7 @@ namespace CMS.Business.Scanning
 				CleanScanArchive(scanInfo);
 
 				// There is no user parameter here, so the event is raised for the logged-on user.
-				ObjectEventArgs args = new ObjectEventArgs(NotificationClass.Scanning, NotificationType.DELETE, scanInfo, context.UserId);
+				ObjectEventArgs args = new ObjectEventArgs(NotificationClass.SCAN, NotificationType.DELETE, scanInfo, context.UserId);
 				notificationConnection.Fire(args);
 			}
 			catch(Exception e) 

@@ -143,7 +143,7 @@ namespace CMS.Business.Search
 
         public string NotifyClass
         {
-            get { return NotificationClass.Tag.ToString(); }
+            get { return NotificationClass.TAG.ToString(); }
         }
 
         public NotificationType NotifyType

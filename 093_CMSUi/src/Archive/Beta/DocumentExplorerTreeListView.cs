@@ -1248,7 +1248,7 @@ namespace CMS.Ui.Archive.Beta
 							Cursor.Current = Cursors.WaitCursor;
 							folder.Name = dlg.FolderName;
 							BusinessAdapter.Instance.DocumentFolder.UpdateFolder(folder);
-							EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Folder, NotificationType.Renamed, folder));
+							EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.FOLDER, NotificationType.Renamed, folder));
 						}
 						catch (Exception ex)
 						{

@@ -186,7 +186,7 @@ namespace CMS.Ui.Archive.Util
                         defaultBrief.ID = id;
 
                         EventSinkResponse.Instance.
-                            Respond(new LocalObjectEventArgs(NotificationClass.Booklet, 
+                            Respond(new LocalObjectEventArgs(NotificationClass.BOOKLET, 
                                                              NotificationType.CREATE, defaultBrief));
 
                         // Tagging the row makes the Briefs getter return the newly created

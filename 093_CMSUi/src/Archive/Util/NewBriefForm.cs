@@ -99,7 +99,7 @@ namespace CMS.Ui.Archive.Util {
 
 			_booklet.ID = bookletID;
 			
-			CMS.Ui.Notification.EventSinkResponse.Instance.Respond(new Ui.Notification.LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.Booklet, CMS.Business.Notification.NotificationType.CREATE, _booklet));
+			CMS.Ui.Notification.EventSinkResponse.Instance.Respond(new Ui.Notification.LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.BOOKLET, CMS.Business.Notification.NotificationType.CREATE, _booklet));
 
 			// Brief stays null unless this path completes; callers should read it only after an OK
 			// result.

@@ -366,7 +366,7 @@ namespace CMS.Ui.Brief.Util
                     else
                     {
                         // Announces the new folder so open views can show it.
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Folder, NotificationType.CREATE, briefFolderInfo));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.FOLDER, NotificationType.CREATE, briefFolderInfo));
                     }
                 }
             }

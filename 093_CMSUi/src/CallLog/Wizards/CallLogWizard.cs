@@ -855,7 +855,7 @@ namespace CMS.Ui.CallLog.Wizards
         foreach (CallLogInfo cinfo in logs)
         {
           EventSinkResponse.Instance.Respond(
-            new LocalObjectEventArgs(NotificationClass.CallLog, NotificationType.CREATE, cinfo));
+            new LocalObjectEventArgs(NotificationClass.CALLLOG, NotificationType.CREATE, cinfo));
         }
       }
       catch (Exception ex)
@@ -884,7 +884,7 @@ namespace CMS.Ui.CallLog.Wizards
       {
         BusinessAdapter.Instance.CallLog.UpdateCallLog(cinfo, Authentication.Instance.LoggedOnUser);
         EventSinkResponse.Instance.Respond(
-          new LocalObjectEventArgs(NotificationClass.CallLog, NotificationType.UPDATE, cinfo));
+          new LocalObjectEventArgs(NotificationClass.CALLLOG, NotificationType.UPDATE, cinfo));
       }
       catch (Exception ex)
       {

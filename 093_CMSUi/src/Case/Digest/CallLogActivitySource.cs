@@ -73,7 +73,7 @@ namespace CMS.Ui.Case.Digest
 
         #region Properties
     
-        public override string NotifyClass { get { return EnumUtil.GetDescription(NotificationClass.CallLog); } }
+        public override string NotifyClass { get { return EnumUtil.GetDescription(NotificationClass.CALLLOG); } }
 
         #endregion
 

@@ -54,7 +54,7 @@ namespace CMS.Ui.Case.Digest
         {
             get
             {
-                return NotificationClass.Case.GetDescription();
+                return NotificationClass.CASE.GetDescription();
             }
         }
 

@@ -35,7 +35,7 @@ namespace CMS.Ui.Case.Digest
         {
             get
             {
-                return NotificationClass.Client.GetDescription();
+                return NotificationClass.CLIENT.GetDescription();
             }
         }
 

@@ -69,7 +69,7 @@ namespace CMS.Ui.Case.Digest
 		#endregion
 
 		#region Properties
-		public override string NotifyClass { get { return EnumUtil.GetDescription( NotificationClass.InternalEmail ); } }
+		public override string NotifyClass { get { return EnumUtil.GetDescription( NotificationClass.INTERNALEMAIL ); } }
 
 		#endregion
 
@@ -283,7 +283,7 @@ namespace CMS.Ui.Case.Digest
 			{
 				// Sends the NotificationClass value itself, not the NotifyClass description string
 				// the other sources send.
-				EventSinkResponse.Instance.Respond( new LocalObjectEventArgs( NotificationClass.InternalEmail,
+				EventSinkResponse.Instance.Respond( new LocalObjectEventArgs( NotificationClass.INTERNALEMAIL,
 					NotificationType.AttentionChange, followUpInfo ) );
 			}
 			return result;
@@ -294,7 +294,7 @@ namespace CMS.Ui.Case.Digest
 			bool result = BusinessAdapter.Instance.InternalEmail.RemoveFollowUp( followUpInfo, userInfo );
 			if( result )
 			{
-				EventSinkResponse.Instance.Respond( new LocalObjectEventArgs( NotificationClass.InternalEmail,
+				EventSinkResponse.Instance.Respond( new LocalObjectEventArgs( NotificationClass.INTERNALEMAIL,
 					NotificationType.AttentionChange, followUpInfo ) );
 			}
 

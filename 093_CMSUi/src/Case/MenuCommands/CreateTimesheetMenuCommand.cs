@@ -88,7 +88,7 @@ namespace CMS.Ui.Case.MenuCommands
                 BusinessAdapter.Instance.Timesheet.Create(ref timesheet, Authentication.Instance.LoggedOnUser);
                 
                 //fire creation event to be processed by listeners
-                CreateEventArgs evtArgs = new CreateEventArgs(NotificationClass.Timesheet,
+                CreateEventArgs evtArgs = new CreateEventArgs(NotificationClass.TIMESHEET,
                                                               NotificationType.CREATE, timesheet);
 
                 // The notification is sent only after the create call returns. If the create

@@ -105,7 +105,7 @@ namespace CMS.Ui.Client.MenuItems
             }
             else
             {
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Client, NotificationType.UPDATE, this.clientInfoDes));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CLIENT, NotificationType.UPDATE, this.clientInfoDes));
             }
         }
 	}

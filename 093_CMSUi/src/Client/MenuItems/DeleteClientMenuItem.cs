@@ -137,7 +137,7 @@ namespace CMS.Ui.Client.MenuItems
                 foreach (int parentClientId in associateParents)
                 {
                     var associateParent = BusinessAdapter.Instance.Client.GetClientDescriptor(parentClientId);
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Client, NotificationType.UPDATE, associateParent));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CLIENT, NotificationType.UPDATE, associateParent));
                 }
 
 
@@ -145,7 +145,7 @@ namespace CMS.Ui.Client.MenuItems
 
                 // The Deleted notification is raised only after DeleteClient returns; if it
                 // throws, the catch shows the error and no notification is sent.
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Client, NotificationType.DELETE, this.clientInfoDes));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CLIENT, NotificationType.DELETE, this.clientInfoDes));
 
                 Cursor.Current = Cursors.Default;
             }

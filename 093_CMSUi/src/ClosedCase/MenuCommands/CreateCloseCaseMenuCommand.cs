@@ -241,7 +241,7 @@ namespace CMS.Ui.ClosedCase.MenuCommands
 					c.Closed = true;
                     
 					// notify
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case, NotificationType.UPDATE, c));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, c));
 				}
 				Cursor.Current = Cursors.Default;
 			}

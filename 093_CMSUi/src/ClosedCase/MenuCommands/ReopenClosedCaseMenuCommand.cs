@@ -105,7 +105,7 @@ namespace CMS.Ui.ClosedCase.MenuCommands
 				// carries its reactivated state.
 				CaseDescriptor = new CMS.Business.DataDriven.CaseInfoDescriptor(caseInfo);
 				// notify
-				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case, NotificationType.UPDATE, CaseDescriptor));
+				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, CaseDescriptor));
 			}
 			catch (Exception ex)
 			{

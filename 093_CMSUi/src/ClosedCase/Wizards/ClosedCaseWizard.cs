@@ -183,7 +183,7 @@ namespace CMS.Ui.ClosedCase.Wizards
                     if (BusinessAdapter.Instance.Case.UpdateClosedCase(ref closedCaseInfo, Authentication.Instance.LoggedOnUser))
                     {
                         // Notify that the case has been updated
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case,
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE,
                             NotificationType.UPDATE, new CaseInfoDescriptor(_closedCaseInfo)));
                     }
                     else
@@ -203,7 +203,7 @@ namespace CMS.Ui.ClosedCase.Wizards
                     // Notify that the case has been updated
                     ICaseInfoDescriptor caseInfoDes = new CaseInfoDescriptor(_closedCaseInfo);
                     caseInfoDes.Closed = true;
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case,
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE,
                         NotificationType.UPDATE, caseInfoDes));
                 }
             }

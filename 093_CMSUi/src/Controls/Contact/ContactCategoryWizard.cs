@@ -331,7 +331,7 @@ namespace CMS.Ui.Controls.Contact
 				// Notify any that are listening of the new category
 				Ui.Notification.EventSinkResponse.Instance.Respond(
 					new Ui.Notification.LocalObjectEventArgs(
-						Business.Notification.NotificationClass.ContactCategory,
+						Business.Notification.NotificationClass.CONTACTCATEGORY,
 						Business.Notification.NotificationType.CREATE,
 						category ) );
 
@@ -367,7 +367,7 @@ namespace CMS.Ui.Controls.Contact
 				// Notify any that are listening of the modified category
 				Ui.Notification.EventSinkResponse.Instance.Respond(
 					new Ui.Notification.LocalObjectEventArgs(
-						Business.Notification.NotificationClass.ContactCategory,
+						Business.Notification.NotificationClass.CONTACTCATEGORY,
 						Business.Notification.NotificationType.UPDATE,
 						category ) );
 

@@ -968,14 +968,14 @@ namespace CMS.Ui.Controls.InternalEmail {
 
             // Register for the notifications
             this.eventSink = new InternalEmailEventSink(this.inboxGridViewControl, this.sentGridViewControl, this.archivedGridViewControl, this.propertiesListView, this.messageText, this, System.Threading.SynchronizationContext.Current);
-            NotificationClass notificationClass = NotificationClass.InternalEmail;
+            NotificationClass notificationClass = NotificationClass.INTERNALEMAIL;
             NotificationType notificationType = NotificationType.ALL;
             this.emailEventCookie = BusinessAdapter.Instance.Notification.Register(this.eventSink, notificationClass.ToString(), notificationType);
-            notificationClass = NotificationClass.Case;
+            notificationClass = NotificationClass.CASE;
             notificationType = NotificationType.UPDATE;
             this.caseEventCookie = BusinessAdapter.Instance.Notification.Register(this.eventSink, notificationClass.ToString(), notificationType);
-            this.clientEventCookie = BusinessAdapter.Instance.Notification.Register(this.eventSink, NotificationClass.Client.ToString(), NotificationType.UPDATE);
-            notificationClass = NotificationClass.Archive;
+            this.clientEventCookie = BusinessAdapter.Instance.Notification.Register(this.eventSink, NotificationClass.CLIENT.ToString(), NotificationType.UPDATE);
+            notificationClass = NotificationClass.ARCHIVE;
             notificationType = NotificationType.ALL;
             this.archiveEventCookie = BusinessAdapter.Instance.Notification.Register(this.eventSink, notificationClass.ToString(), notificationType);
 
@@ -1577,7 +1577,7 @@ namespace CMS.Ui.Controls.InternalEmail {
 
                     // Each fetched email is fed through the sink as an Add, the same path used by
                     // live notifications.
-                    eventSink.OnInternalEmailEvent(new LocalObjectEventArgs(NotificationClass.InternalEmail, NotificationType.CREATE, eInfo));
+                    eventSink.OnInternalEmailEvent(new LocalObjectEventArgs(NotificationClass.INTERNALEMAIL, NotificationType.CREATE, eInfo));
                 }
             }
             catch (Exception e)

@@ -388,10 +388,10 @@ namespace CMS.Ui.DataDriven.Forms
               if (client != null)
               {
                 foreach (ICaseInfoDescriptor caseInfo in DDCaseMgmtSession.Session.GetCaseDescriptorsByClientID(client.ID))
-                  EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.ctCase, NotificationType.DELETE, caseInfo));
+                  EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.DELETE, caseInfo));
 
                 Guid uniqueId = EntityUtil.ParseClientUniqueId(client);
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.ctClient, NotificationType.DELETE, new ClientInfoDescriptor(client, uniqueId)));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CLIENT, NotificationType.DELETE, new ClientInfoDescriptor(client, uniqueId)));
               }
               else
                 EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(redundant.ModelId, NotificationType.DELETE, new DataDrivenEntityInfoDescriptor(redundant)));
@@ -508,12 +508,12 @@ namespace CMS.Ui.DataDriven.Forms
         }
 
         Guid uniqueId = EntityUtil.ParseClientUniqueId(primaryClientInfo);
-        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.ctClient, NotificationType.UPDATE, new ClientInfoDescriptor(primaryClientInfo, uniqueId)));
+        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CLIENT, NotificationType.UPDATE, new ClientInfoDescriptor(primaryClientInfo, uniqueId)));
 
         // The surviving client now owns the merged cases, so each of its cases is announced as
         // changed.
         foreach (ICaseInfoDescriptor caseInfo in DDCaseMgmtSession.Session.GetCaseDescriptorsByClientID(primaryInfo.ID))
-          EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.ctCase, NotificationType.ntUpdateChild, caseInfo));
+          EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.ntUpdateChild, caseInfo));
 
         return true;
       }

@@ -203,7 +203,7 @@ namespace CMS.Ui.DataDriven.MenuCommands
 				}
 
 				// Both case and case-note listeners are told of the delete.
-				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case, NotificationType.DELETE, caseDescriptor));
+				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.DELETE, caseDescriptor));
 				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CaseNote, NotificationType.DELETE, caseDescriptor));
 			}
 			catch (DataDrivenVersionException ex)

@@ -200,7 +200,7 @@ namespace CMS.Ui.DataDriven.MenuCommands
                     }
                 }
 
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.Case, Business.Notification.NotificationType.CREATE, newCaseInfoDesc));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.CASE, Business.Notification.NotificationType.CREATE, newCaseInfoDesc));
             }
             catch (Exception ex)
             {

@@ -395,7 +395,7 @@ namespace CMS.Ui.DataDriven.MenuCommands
 				// no merge.
 				ICaseInfoDescriptor caseInfoDescriptor = new CaseInfoDescriptor(caseInfo);
 
-				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case, NotificationType.UPDATE, caseInfoDescriptor));
+				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, caseInfoDescriptor));
 			}
 			catch (Exception ex)
 			{

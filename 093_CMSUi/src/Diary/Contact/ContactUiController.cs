@@ -116,7 +116,7 @@ namespace CMS.Ui.Diary.Contact
                     return false;
                 }
                 // send notification that update has been performed
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(EnumUtil.GetDescription(NotificationClass.Contact), NotificationType.UPDATE, new DataDrivenEntityInfoDescriptor(entityInfo)));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(EnumUtil.GetDescription(NotificationClass.CONTACT), NotificationType.UPDATE, new DataDrivenEntityInfoDescriptor(entityInfo)));
             }
             else
             {
@@ -131,7 +131,7 @@ namespace CMS.Ui.Diary.Contact
                     return false;
                 }
                 // send notification that create has been performed
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(EnumUtil.GetDescription(NotificationClass.Contact), NotificationType.CREATE, new DataDrivenEntityInfoDescriptor(entityInfo)));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(EnumUtil.GetDescription(NotificationClass.CONTACT), NotificationType.CREATE, new DataDrivenEntityInfoDescriptor(entityInfo)));
             }
 
             return true;
@@ -181,7 +181,7 @@ namespace CMS.Ui.Diary.Contact
                 return false;
             }
             // send notification that update has been performed
-            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(EnumUtil.GetDescription(NotificationClass.Contact), NotificationType.UPDATE, new DataDrivenEntityInfoDescriptor(entityInfo)));
+            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(EnumUtil.GetDescription(NotificationClass.CONTACT), NotificationType.UPDATE, new DataDrivenEntityInfoDescriptor(entityInfo)));
 
             return true;
         }

@@ -836,7 +836,7 @@ namespace CMS.Ui.Diary.Wizards
 
 				foreach (DiaryEntryInfo appointment in appointments)
 				{
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Diary, NotificationType.CREATE, appointment));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DIARY, NotificationType.CREATE, appointment));
 				}
 			}
 			catch (Exception e)
@@ -946,7 +946,7 @@ namespace CMS.Ui.Diary.Wizards
 						// carrying the ID is enough.
 						DiaryEntryInfo updatedAppointment = new DiaryEntryInfo();
 						updatedAppointment.ID = id;
-						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Diary, NotificationType.DELETE, updatedAppointment));
+						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DIARY, NotificationType.DELETE, updatedAppointment));
 						oldIDs.Add(id);
 					}
 				}
@@ -959,7 +959,7 @@ namespace CMS.Ui.Diary.Wizards
 			{
 				if (!oldIDs.Contains(appointmentInfo.ID))
 				{
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Diary, NotificationType.UPDATE, appointmentInfo));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DIARY, NotificationType.UPDATE, appointmentInfo));
 				}
 			}
 			else
@@ -968,7 +968,7 @@ namespace CMS.Ui.Diary.Wizards
 				{
 					// Null entries in the fetched table are skipped rather than sent as updates.
 					if (info == null) continue;
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Diary, NotificationType.UPDATE, info));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DIARY, NotificationType.UPDATE, info));
 				}
 			}
 		}

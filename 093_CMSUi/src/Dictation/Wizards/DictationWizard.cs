@@ -570,7 +570,7 @@ namespace CMS.Ui.Dictation.Wizards
 			// DictationException escape without restoring the cursor.
 			Notification.EventSinkResponse.Instance.Respond(
 				new Notification.LocalObjectEventArgs(
-					Business.Notification.NotificationClass.Dictation,
+					Business.Notification.NotificationClass.DICTATION,
 					Business.Notification.NotificationType.CREATE,
 					info));
 
@@ -602,7 +602,7 @@ namespace CMS.Ui.Dictation.Wizards
 
 			Notification.EventSinkResponse.Instance.Respond(
 				new Notification.LocalObjectEventArgs(
-					Business.Notification.NotificationClass.Dictation,
+					Business.Notification.NotificationClass.DICTATION,
 					Business.Notification.NotificationType.UPDATE,
 					info));
 

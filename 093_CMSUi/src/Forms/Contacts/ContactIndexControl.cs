@@ -74,9 +74,9 @@ namespace CMS.Ui.Forms.Contacts
 			// Registers for every notification type on both categories and folders, so later
 			// changes update the tree live.
 			BusinessAdapter.Instance.Notification.Register(this.eventSink,
-				EnumUtil.GetDescription(NotificationClass.ContactCategory), NotificationType.ALL);
+				EnumUtil.GetDescription(NotificationClass.CONTACTCATEGORY), NotificationType.ALL);
 			BusinessAdapter.Instance.Notification.Register(this.eventSink,
-				EnumUtil.GetDescription(NotificationClass.ContactFolder), NotificationType.ALL);
+				EnumUtil.GetDescription(NotificationClass.CONTACTFOLDER), NotificationType.ALL);
 
 			try
 			{

@@ -927,7 +927,7 @@ namespace CMS.Ui.Reminder.Wizards
                 BusinessAdapter.Instance.Reminder.CreateReminder(ref list, Authentication.Instance.LoggedOnUser);
                 foreach (ReminderInfo info in list)
                 {
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Reminder, NotificationType.CREATE, info));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.REMINDER, NotificationType.CREATE, info));
                 }
             }
             catch (Exception ex)
@@ -959,7 +959,7 @@ namespace CMS.Ui.Reminder.Wizards
                 BusinessAdapter.Instance.Reminder.UpdateReminder(info, Authentication.Instance.LoggedOnUser);
                 // The notification carries reminderInfo, which is the same object the Reminder
                 // getter just filled and returned as info.
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Reminder, NotificationType.UPDATE, reminderInfo));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.REMINDER, NotificationType.UPDATE, reminderInfo));
 
                 // complete the reply request for Workflows
                 if (info.Status == ReminderStatus.Complete && info.RequestId != -1)

@@ -67,12 +67,12 @@ namespace CMS.Ui.Scanning.MenuCommands
 					FileTransferClient ftc = new FileTransferClient(false);
 					IFileTransferContext fileTransferContext = ftc.Upload(extract.Extract, null);
 					BusinessAdapter.Instance.Scan.CreateScan(ref info, fileTransferContext, Authentication.Instance.LoggedOnUser);
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.Scan, Business.Notification.NotificationType.CREATE, info));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.SCAN, Business.Notification.NotificationType.CREATE, info));
 
 					// The extract is removed only after the upload and create succeed, so a
 					// failure keeps the file.
 					System.IO.File.Delete(extract.Extract);
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.Scan, Business.Notification.NotificationType.DELETE, extract));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.SCAN, Business.Notification.NotificationType.DELETE, extract));
 				}
 			}
 			catch(Exception ex)

@@ -160,7 +160,7 @@ namespace CMS.Ui.Scanning.MenuCommands
             try
             {
                 foreach (ScanInfo scanInfo in scans)
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Scan, NotificationType.CREATE, scanInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.SCAN, NotificationType.CREATE, scanInfo));
             }
             catch (Exception e)
             {
@@ -630,7 +630,7 @@ namespace CMS.Ui.Scanning.MenuCommands
                     BusinessAdapter.Instance.Scan.UpdateScan(ref scanInfo, Authentication.Instance.LoggedOnUser);
 
                     EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-                        NotificationClass.Scan, NotificationType.UPDATE, scanInfo));
+                        NotificationClass.SCAN, NotificationType.UPDATE, scanInfo));
                 }
                 catch (Exception ex)
                 {
@@ -699,7 +699,7 @@ namespace CMS.Ui.Scanning.MenuCommands
                     BusinessAdapter.Instance.Scan.UpdateScan(ref scan, Authentication.Instance.LoggedOnUser);
 
                     EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-                        NotificationClass.Scan, NotificationType.UPDATE, scan));
+                        NotificationClass.SCAN, NotificationType.UPDATE, scan));
 
                 }
                 else if (selectedNode.Tag as ScanExtract != null)
@@ -844,7 +844,7 @@ namespace CMS.Ui.Scanning.MenuCommands
                     // The Delete notification is sent only after the server call returns for this
                     // scan.
                     EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-                        NotificationClass.Scan, NotificationType.DELETE, scanInfo));
+                        NotificationClass.SCAN, NotificationType.DELETE, scanInfo));
                 }
             }
             catch (Exception ex)

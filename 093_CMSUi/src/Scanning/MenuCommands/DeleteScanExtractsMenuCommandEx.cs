@@ -48,7 +48,7 @@ namespace CMS.Ui.Scanning.MenuCommands
 					// Each file is deleted on its own, so one failure is logged and the rest are
 					// still removed.
 					File.Delete(extract.Extract);
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.Scan, Business.Notification.NotificationType.DELETE, extract));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.SCAN, Business.Notification.NotificationType.DELETE, extract));
 				}
 				catch(Exception ex)
 				{

@@ -92,7 +92,7 @@ namespace CMS.Ui.Scanning.MenuCommands
                         // failure leaves it reassigned with no mail sent.
                         info.User = user;
                         BusinessAdapter.Instance.Scan.UpdateScan(ref info, Authentication.Instance.LoggedOnUser);
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.Scan, Business.Notification.NotificationType.UPDATE, info));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.SCAN, Business.Notification.NotificationType.UPDATE, info));
                     }
                 }
 			}

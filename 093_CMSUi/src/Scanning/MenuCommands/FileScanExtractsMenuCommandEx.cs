@@ -80,7 +80,7 @@ namespace CMS.Ui.Scanning.MenuCommands
 								CMSLogger.Logger.Error(String.Format(" Matched with {0}", extract.Extract));
 							}
 							File.Delete(extract.Extract);
-							EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.Scan, Business.Notification.NotificationType.DELETE, extract));
+							EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.SCAN, Business.Notification.NotificationType.DELETE, extract));
 						}
 						catch(Exception ex)
 						{

@@ -54,7 +54,7 @@ namespace CMS.Ui.Scanning.MenuCommands
 				{
 					// Listeners are told of the deletion before the file is removed, so a failed
 					// delete still hides the extract from views.
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.Scan, Business.Notification.NotificationType.DELETE, extractInfo));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.SCAN, Business.Notification.NotificationType.DELETE, extractInfo));
 
 					if(FileSystemLayer.FileExists(extractInfo.Extract))
 					{

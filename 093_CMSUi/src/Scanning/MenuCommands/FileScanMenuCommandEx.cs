@@ -116,7 +116,7 @@ namespace CMS.Ui.Scanning.MenuCommands
                             if (info != null)
                             {
                                 BusinessAdapter.Instance.Scan.DeleteScan(ref info, Authentication.Instance.LoggedOnUser);
-                                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.Scan, Business.Notification.NotificationType.DELETE, info));
+                                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.SCAN, Business.Notification.NotificationType.DELETE, info));
                             }
 
 						}

@@ -80,7 +80,7 @@ namespace CMS.Ui.Scanning.MenuCommands
 				{
 					// The scan is announced as deleted before its local copy is removed, so views
 					// update even if the delete throws.
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.Scan, Business.Notification.NotificationType.DELETE, info));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.SCAN, Business.Notification.NotificationType.DELETE, info));
 					var filename = ScanUtil.Instance.LocalScanFilename(info);
 					if (FileSystemLayer.FileExists(filename))
 					{

@@ -104,7 +104,7 @@ namespace CMS.Ui.Timesheet.Scheduler
             {
                 entry.Consume(temp.Timesheet);
                 BusinessAdapter.Instance.Timesheet.Delete(temp.Timesheet, Authentication.Instance.LoggedOnUser);
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.TimesheetClass, NotificationType.DELETE, temp.Timesheet));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.TIMESHEET, NotificationType.DELETE, temp.Timesheet));
                 scheduler.Appointments.Remove(temp);
                 entries.Remove(temp);
             }
@@ -117,13 +117,13 @@ namespace CMS.Ui.Timesheet.Scheduler
                 ITimesheetInfo timesheet = entry.Timesheet;
                 BusinessAdapter.Instance.Timesheet.Create(ref timesheet, Authentication.Instance.LoggedOnUser);
                 entry.Timesheet = timesheet;
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.TimesheetClass, NotificationType.CREATE, timesheet));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.TIMESHEET, NotificationType.CREATE, timesheet));
             }
             else if (merges.Count > 0)
             {
                 //updating the timesheet (modified from merge)
                 BusinessAdapter.Instance.Timesheet.Update(entry.Timesheet, Authentication.Instance.LoggedOnUser);
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.TimesheetClass, NotificationType.UPDATE, entry.Timesheet));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.TIMESHEET, NotificationType.UPDATE, entry.Timesheet));
             }
                 
             this.scheduler.Appointments.Add(entry);
@@ -153,20 +153,20 @@ namespace CMS.Ui.Timesheet.Scheduler
             {
                 entry.Consume(temp.Timesheet);
                 BusinessAdapter.Instance.Timesheet.Delete(temp.Timesheet, Authentication.Instance.LoggedOnUser);
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.TimesheetClass, NotificationType.DELETE, temp.Timesheet));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.TIMESHEET, NotificationType.DELETE, temp.Timesheet));
                 scheduler.Appointments.Remove(temp);
                 entries.Remove(temp);
             }
 
             //updating the timesheet
             BusinessAdapter.Instance.Timesheet.Update(entry.Timesheet, Authentication.Instance.LoggedOnUser);
-            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.TimesheetClass, NotificationType.UPDATE, entry.Timesheet));
+            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.TIMESHEET, NotificationType.UPDATE, entry.Timesheet));
         }
 
         public void RemoveEntry(TimesheetEntry entry)
         {
             BusinessAdapter.Instance.Timesheet.Delete(entry.Timesheet, Authentication.Instance.LoggedOnUser);
-            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.TimesheetClass, NotificationType.DELETE, entry.Timesheet));
+            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.TIMESHEET, NotificationType.DELETE, entry.Timesheet));
             scheduler.Appointments.Remove(entry);
             entries.Remove(entry);
         }

@@ -317,7 +317,7 @@ namespace CMS.Ui.Timesheet.Scheduler
                         return;
                     }
 
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Timesheet, NotificationType.UPDATE, timesheetInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.TIMESHEET, NotificationType.UPDATE, timesheetInfo));
 
                     // The record is assigned back so the entry reflects the confirmed state.
                     entry.Timesheet = timesheetInfo;

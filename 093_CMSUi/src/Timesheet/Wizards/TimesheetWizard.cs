@@ -627,7 +627,7 @@ namespace CMS.Ui.Timesheet.Wizards
                 BusinessAdapter.Instance.Timesheet.Create(ref timesheetInfo, Authentication.Instance.LoggedOnUser);
 
                 // Other parts of the app learn of the new record only through this notification.
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Timesheet, NotificationType.CREATE, timesheetInfo));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.TIMESHEET, NotificationType.CREATE, timesheetInfo));
 
                 DialogResult = DialogResult.OK;
                 Close();
@@ -647,7 +647,7 @@ namespace CMS.Ui.Timesheet.Wizards
 
                 BusinessAdapter.Instance.Timesheet.Update(timesheetInfo, Authentication.Instance.LoggedOnUser);
 
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Timesheet, NotificationType.UPDATE, timesheetInfo));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.TIMESHEET, NotificationType.UPDATE, timesheetInfo));
 
                 DialogResult = DialogResult.OK;
                 Close();

@@ -234,7 +234,7 @@ namespace CMS.Ui
                         continue;
 
                     EventSinkResponse.Instance.Respond(
-                                new Notification.LocalObjectEventArgs(NotificationClass.Client,
+                                new Notification.LocalObjectEventArgs(NotificationClass.CLIENT,
                                     NotificationType.UPDATE, clientToArchive));
 
                     _archivedClients++;

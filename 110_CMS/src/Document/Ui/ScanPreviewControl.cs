@@ -167,7 +167,7 @@ namespace CMS.Document.Ui
         
             eventCookie = NotificationMgmtSessionSingleton.Session.Register(
                     eventSink,
-                    NotificationClass.Scan.ToString(),
+                    NotificationClass.SCAN.ToString(),
                     NotificationType.None );
         }
 

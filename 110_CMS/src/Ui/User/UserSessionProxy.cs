@@ -62,13 +62,13 @@ namespace CMS.Ui.User
 
       // Changes pushed by the server for users, roles and groups arrive through OnUiEvent.
       NotificationMgmtSessionSingleton.Session.Register( this,
-        EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.User ),
+        EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.USER ),
         CMS.Business.Notification.NotificationType.SENT_TO_UI );
       NotificationMgmtSessionSingleton.Session.Register( this,
-        EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.UserRole ),
+        EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.USER_ROLE ),
         CMS.Business.Notification.NotificationType.SENT_TO_UI );
       NotificationMgmtSessionSingleton.Session.Register( this,
-        EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.UserGroup ),
+        EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.USER_GROUP ),
         CMS.Business.Notification.NotificationType.SENT_TO_UI );
     }
 
@@ -381,13 +381,13 @@ namespace CMS.Ui.User
 
         //re-register with id of the logged on identity
         NotificationMgmtSessionSingleton.Session.Register( this,
-                EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.User ),
+                EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.USER ),
                 CMS.Business.Notification.NotificationType.SENT_TO_UI );
         NotificationMgmtSessionSingleton.Session.Register( this,
-          EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.UserRole ),
+          EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.USER_ROLE ),
           CMS.Business.Notification.NotificationType.SENT_TO_UI );
         NotificationMgmtSessionSingleton.Session.Register( this,
-          EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.UserGroup ),
+          EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.USER_GROUP ),
           CMS.Business.Notification.NotificationType.SENT_TO_UI );
 
       }
@@ -429,13 +429,13 @@ namespace CMS.Ui.User
 
         //re-register with id of the logged on identity
         NotificationMgmtSessionSingleton.Session.Register( this,
-                EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.User ),
+                EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.USER ),
                 CMS.Business.Notification.NotificationType.SENT_TO_UI );
         NotificationMgmtSessionSingleton.Session.Register( this,
-          EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.UserRole ),
+          EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.USER_ROLE ),
           CMS.Business.Notification.NotificationType.SENT_TO_UI );
         NotificationMgmtSessionSingleton.Session.Register( this,
-          EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.UserGroup ),
+          EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.USER_GROUP ),
           CMS.Business.Notification.NotificationType.SENT_TO_UI );
 
       }
@@ -479,10 +479,10 @@ namespace CMS.Ui.User
 
         //re-register with id of the logged on identity
         NotificationMgmtSessionSingleton.Session.Register( this,
-                EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.User ),
+                EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.USER ),
                 CMS.Business.Notification.NotificationType.SENT_TO_UI );
         NotificationMgmtSessionSingleton.Session.Register( this,
-          EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.UserRole ),
+          EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.USER_ROLE ),
           CMS.Business.Notification.NotificationType.SENT_TO_UI );
       }
       catch ( NoLicenseLogonException noLicenseEx )

@@ -163,7 +163,7 @@ namespace CMS.Business.Workflow
                     // The event is fired only after a successful update, and before the cache is
                     // refreshed.
                     WorkflowInstanceDataManager.Instance.EventSession.Fire(
-                        new ObjectEventArgs( NotificationClass.Case, NotificationType.UPDATE, new CaseInfoDescriptor( c as IDataDrivenCaseInfo ), userInfo.ID ) );
+                        new ObjectEventArgs( NotificationClass.CASE, NotificationType.UPDATE, new CaseInfoDescriptor( c as IDataDrivenCaseInfo ), userInfo.ID ) );
                     // Without recache the cached copy stays as it was until it expires or a change
                     // event patches it.
                     if ( recache )
@@ -181,7 +181,7 @@ namespace CMS.Business.Workflow
                     // not the one held by the caller.
                     Guid uniqueId = EntityUtil.ParseClientUniqueId( c );
                     WorkflowInstanceDataManager.Instance.EventSession.Fire(
-                        new ObjectEventArgs( NotificationClass.Client, NotificationType.UPDATE, new ClientInfoDescriptor( c, uniqueId ), userInfo.ID ) );
+                        new ObjectEventArgs( NotificationClass.CLIENT, NotificationType.UPDATE, new ClientInfoDescriptor( c, uniqueId ), userInfo.ID ) );
                     if ( recache )
                     {
                         cache.Set( ( t as IDataDrivenInfo ).ID.ToString(), t, policy );

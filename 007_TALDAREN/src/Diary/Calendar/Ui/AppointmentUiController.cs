@@ -255,12 +255,12 @@ namespace CMS.Diary.Calendar.Ui
             {
                 foreach (IDiaryAppointment appt in result.GuestAppointments)
                 {
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DiaryAppointment, NotificationType.CREATE, appt));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DIARYAPPOINTMENT, NotificationType.CREATE, appt));
                 }
             }
             else
             {
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DiaryAppointment, NotificationType.CREATE, result.Appointment));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DIARYAPPOINTMENT, NotificationType.CREATE, result.Appointment));
             }
 
         }
@@ -269,18 +269,18 @@ namespace CMS.Diary.Calendar.Ui
         {
             AppointmentUpdateResult result = _session.UpdateAppointment(appointment, smsReminder);
 
-            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DiaryAppointment, NotificationType.UPDATE, result.Appointment));
+            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DIARYAPPOINTMENT, NotificationType.UPDATE, result.Appointment));
             foreach (IDiaryAppointment appt in result.UpdatedGuestAppointments)
             {
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DiaryAppointment, NotificationType.UPDATE, appt));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DIARYAPPOINTMENT, NotificationType.UPDATE, appt));
             }
             foreach (IDiaryAppointment appt in result.NewGuestAppointments)
             {
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DiaryAppointment, NotificationType.CREATE, appt));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DIARYAPPOINTMENT, NotificationType.CREATE, appt));
             }
             foreach (int apptId in result.DeletedGuestAppointmentIds)
             {
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DiaryAppointment, NotificationType.DELETE, apptId));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DIARYAPPOINTMENT, NotificationType.DELETE, apptId));
             }
 
         }
@@ -365,27 +365,27 @@ namespace CMS.Diary.Calendar.Ui
                         newException.RecurrenceExceptionIndex = recurrenceIndex;
                         newException.Deleted = true;
                         _session.CreateAppointment(newException, null);
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DiaryAppointment, NotificationType.CREATE, newException));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DIARYAPPOINTMENT, NotificationType.CREATE, newException));
                         return;
                     }
                     else
                     {
                         appointment.Deleted = true;
                         _session.UpdateAppointment(appointment, null);
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DiaryAppointment, NotificationType.UPDATE, appointment));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DIARYAPPOINTMENT, NotificationType.UPDATE, appointment));
                         return;
                     }
                 }
             }
             AppointmentDeleteResult deleteResult = _session.DeleteAppointment(appointmentForDeletion, true, deleteOption);
-            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DiaryAppointment, NotificationType.DELETE, appointmentForDeletion.ID));
+            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DIARYAPPOINTMENT, NotificationType.DELETE, appointmentForDeletion.ID));
             foreach (int apptId in deleteResult.DeletedGuestAppointments)
             {
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DiaryAppointment, NotificationType.DELETE, apptId));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DIARYAPPOINTMENT, NotificationType.DELETE, apptId));
             }
             foreach (IDiaryAppointment appt in deleteResult.CreatedStandaloneAppointments)
             {
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DiaryAppointment, NotificationType.CREATE, appt));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DIARYAPPOINTMENT, NotificationType.CREATE, appt));
             }
         }
 

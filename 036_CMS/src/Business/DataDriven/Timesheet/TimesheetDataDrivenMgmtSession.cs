@@ -81,8 +81,8 @@ namespace CMS.Business.DataDriven.Timesheet
 
             // The cookies from these registrations are kept in fields and never used again within
             // this class.
-            callLogCookie = PullNotificationSessionProxy.Instance.Register(this, NotificationClass.CallLog.ToString(), NotificationType.CREATE);
-            appointmentCookie = PullNotificationSessionProxy.Instance.Register(this, NotificationClass.DiaryAppointment.ToString(), NotificationType.CREATE);
+            callLogCookie = PullNotificationSessionProxy.Instance.Register(this, NotificationClass.CALLLOG.ToString(), NotificationType.CREATE);
+            appointmentCookie = PullNotificationSessionProxy.Instance.Register(this, NotificationClass.DIARYAPPOINTMENT.ToString(), NotificationType.CREATE);
  
             return true;
         }
@@ -519,7 +519,7 @@ namespace CMS.Business.DataDriven.Timesheet
             {
                 // The event class is compared case-insensitively against the enum name, because
                 // registration used ToString() of the same values.
-                if (String.Compare(newEvent.EventClass, NotificationClass.CallLog.ToString(), true) == 0)
+                if (String.Compare(newEvent.EventClass, NotificationClass.CALLLOG.ToString(), true) == 0)
                 {
                     switch (newEvent.EventType)
                     {
@@ -532,7 +532,7 @@ namespace CMS.Business.DataDriven.Timesheet
                             break;
                     }
                 }
-                else if (String.Compare(newEvent.EventClass, NotificationClass.DiaryAppointment.ToString(), true) == 0)
+                else if (String.Compare(newEvent.EventClass, NotificationClass.DIARYAPPOINTMENT.ToString(), true) == 0)
                 {
                     switch (newEvent.EventType)
                     {

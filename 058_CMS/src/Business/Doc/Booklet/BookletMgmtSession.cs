@@ -580,7 +580,7 @@ namespace CMS.Business.Doc.Booklet
                 // event before the add event below.
                 CreateBookletContent(bookletId, contentList, userId);
 
-                ObjectEventArgs ev = new ObjectEventArgs(NotificationClass.Booklet, NotificationType.CREATE, booklet, userId);
+                ObjectEventArgs ev = new ObjectEventArgs(NotificationClass.BOOKLET, NotificationType.CREATE, booklet, userId);
                 // The notification is fired only after the data tier calls succeed, so a failed
                 // write never announces a change.
                 this._notificationConnection.Fire(ev);
@@ -610,7 +610,7 @@ namespace CMS.Business.Doc.Booklet
                     // The modify event is fired only if the update succeeds.
                     BookletDataTier.Instance.UpdateBooklet(booklet);
 
-                    ObjectEventArgs ev = new ObjectEventArgs(NotificationClass.Booklet, NotificationType.UPDATE, booklet, userId);
+                    ObjectEventArgs ev = new ObjectEventArgs(NotificationClass.BOOKLET, NotificationType.UPDATE, booklet, userId);
                     this._notificationConnection.Fire(ev);
                 }
                 catch (Exception e)
@@ -636,7 +636,7 @@ namespace CMS.Business.Doc.Booklet
                     // at this point.
                     BookletDataTier.Instance.DeleteBooklet(bookletId);
 
-                    ObjectEventArgs ev = new ObjectEventArgs(NotificationClass.Booklet, NotificationType.DELETE, bookletId, userId);
+                    ObjectEventArgs ev = new ObjectEventArgs(NotificationClass.BOOKLET, NotificationType.DELETE, bookletId, userId);
                     this._notificationConnection.Fire(ev);
                 }
                 catch (Exception e)
@@ -669,7 +669,7 @@ namespace CMS.Business.Doc.Booklet
 
                     // One ModifyObject event is fired for the whole list, and it is fired even
                     // when the list is empty.
-                    ObjectEventArgs ev = new ObjectEventArgs(NotificationClass.Booklet, NotificationType.UPDATE, bookletId, userId);
+                    ObjectEventArgs ev = new ObjectEventArgs(NotificationClass.BOOKLET, NotificationType.UPDATE, bookletId, userId);
                     this._notificationConnection.Fire(ev);
                 }
                 catch (Exception e)
@@ -698,7 +698,7 @@ namespace CMS.Business.Doc.Booklet
                         BookletDataTier.Instance.UpdateBookletContent(content);
                     }
 
-                    ObjectEventArgs ev = new ObjectEventArgs(NotificationClass.Booklet, NotificationType.UPDATE, bookletId, userId);
+                    ObjectEventArgs ev = new ObjectEventArgs(NotificationClass.BOOKLET, NotificationType.UPDATE, bookletId, userId);
                     this._notificationConnection.Fire(ev);
                 }
                 catch (Exception e)
@@ -727,7 +727,7 @@ namespace CMS.Business.Doc.Booklet
                         BookletDataTier.Instance.DeleteBookletContent(content);
                     }
 
-                    ObjectEventArgs ev = new ObjectEventArgs(NotificationClass.Booklet, NotificationType.UPDATE, bookletId, userId);
+                    ObjectEventArgs ev = new ObjectEventArgs(NotificationClass.BOOKLET, NotificationType.UPDATE, bookletId, userId);
                     this._notificationConnection.Fire(ev);
                 }
                 catch (Exception e)

@@ -134,7 +134,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 				BusinessAdapter.Instance.DocumentFolder.UpdateFolder(folderInfo.Folder);
 				
 				// Send the event notifications
-				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Folder, NotificationType.UPDATE, folderInfo.Folder));
+				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.FOLDER, NotificationType.UPDATE, folderInfo.Folder));
 			}
 			catch (Exception ex)
 			{

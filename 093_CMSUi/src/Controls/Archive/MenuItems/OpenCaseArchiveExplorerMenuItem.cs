@@ -29,7 +29,7 @@ namespace CMS.Ui.Controls.Archive.MenuItems
             // Records the case as recently used and then raises a local Created notification for
             // it, so listeners treat an opened archive like a newly created case.
             CaseRecentlyUsedSingleton.Instance.Manager.Add(caseDes);
-            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Case, CMS.Business.Notification.NotificationType.CREATE, caseDes));
+            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, CMS.Business.Notification.NotificationType.CREATE, caseDes));
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
         }
     }

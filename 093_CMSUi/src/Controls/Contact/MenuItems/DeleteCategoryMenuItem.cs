@@ -83,7 +83,7 @@ namespace CMS.Ui.Controls.Contact.MenuItems
                 // Other views learn of the removal only through this notification; skipping it
                 // leaves a stale node in the tree.
                 Ui.Notification.EventSinkResponse.Instance.Respond(
-                    new Ui.Notification.LocalObjectEventArgs(Business.Notification.NotificationClass.ContactCategory,
+                    new Ui.Notification.LocalObjectEventArgs(Business.Notification.NotificationClass.CONTACTCATEGORY,
                                                              Business.Notification.NotificationType.DELETE,
                                                              category));
             }

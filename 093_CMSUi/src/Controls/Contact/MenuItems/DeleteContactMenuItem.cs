@@ -93,7 +93,7 @@ namespace CMS.Ui.Controls.Contact.MenuItems
                     // Inform the loose controls
                     EventSinkResponse.Instance.Respond(
                         new LocalObjectEventArgs(
-                            EnumUtil.GetDescription(NotificationClass.Contact),
+                            EnumUtil.GetDescription(NotificationClass.CONTACT),
                             NotificationType.DELETE,
                             new DataDrivenEntityInfoDescriptor(contact)));
                 }

@@ -70,7 +70,7 @@ namespace CMS.Ui.Controls.Contact.MenuItems
                 // Everything went well, inform the controls
                 EventSinkResponse.Instance.Respond(
                     new LocalObjectEventArgs(
-                        NotificationClass.ContactFolder,
+                        NotificationClass.CONTACTFOLDER,
                         NotificationType.DELETE,
                         folder));
 

@@ -151,7 +151,7 @@ namespace CMS.Ui.Controls.Contact.MenuItems
                     }
                     
                     //Need to respond to notification to update the UI for the changes that have been made.
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(EnumUtil.GetDescription(NotificationClass.CM_ContactCategory), NotificationType.UPDATE, new DataDrivenEntityInfoDescriptor(copy)));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(EnumUtil.GetDescription(NotificationClass.CONTACTCATEGORY), NotificationType.UPDATE, new DataDrivenEntityInfoDescriptor(copy)));
                 }
             }
             catch (Exception ex)

@@ -82,7 +82,7 @@ namespace CMS.Ui.Controls.Contact.MenuItems
                 // Everything went well, inform the controls
                 EventSinkResponse.Instance.Respond(
                     new LocalObjectEventArgs(
-                        NotificationClass.ContactFolder,
+                        NotificationClass.CONTACTFOLDER,
                         NotificationType.UPDATE,
                         folder));
 

@@ -209,10 +209,10 @@ namespace CMS.Ui.Controls.Contact.Viewers
                 // Both registrations share one eventSink; only contact and contact-folder data
                 // changes are watched.
                 contactEventCookie = BusinessAdapter.Instance.Notification.Register(eventSink,
-                    EnumUtil.GetDescription(NotificationClass.Contact), NotificationType.UPDATE);
+                    EnumUtil.GetDescription(NotificationClass.CONTACT), NotificationType.UPDATE);
 
                 folderEventCookie = BusinessAdapter.Instance.Notification.Register(eventSink,
-                    EnumUtil.GetDescription(NotificationClass.ContactFolder), NotificationType.UPDATE);
+                    EnumUtil.GetDescription(NotificationClass.CONTACTFOLDER), NotificationType.UPDATE);
 
                 // BeginUpdate stops the tree from repainting until EndUpdate in the finally block,
                 // which runs even if loading throws.

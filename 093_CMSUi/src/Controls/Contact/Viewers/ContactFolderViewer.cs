@@ -167,7 +167,7 @@ namespace CMS.Ui.Controls.Contact.Viewers
 		{
 			try
 			{
-				NotificationClass notificationClass		= NotificationClass.ContactFolder;
+				NotificationClass notificationClass		= NotificationClass.CONTACTFOLDER;
 				NotificationType notificationType		= NotificationType.Regular;
 				// Every InitializeData call registers again and overwrites this cookie, so only
 				// the last registration is unregistered in Dispose.

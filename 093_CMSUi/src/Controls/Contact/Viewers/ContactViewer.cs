@@ -101,9 +101,9 @@ namespace CMS.Ui.Controls.Contact.Viewers
 		/// </summary>
 		public void InitializeData()
 		{
-			NotificationClass contactNC                     = NotificationClass.Contact;
-			NotificationClass categoryNC					= NotificationClass.ContactCategory;
-			NotificationClass folderNC						= NotificationClass.ContactFolder;
+			NotificationClass contactNC                     = NotificationClass.CONTACT;
+			NotificationClass categoryNC					= NotificationClass.CONTACTCATEGORY;
+			NotificationClass folderNC						= NotificationClass.CONTACTFOLDER;
 			NotificationType notificationType				= NotificationType.Regular;
 
 			this._contactEventCookie						= BusinessAdapter.Instance.Notification.Register(this._eventSink, EnumUtil.GetDescription(contactNC), notificationType);

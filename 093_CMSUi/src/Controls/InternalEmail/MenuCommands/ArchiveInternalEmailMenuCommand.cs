@@ -72,18 +72,18 @@ namespace CMS.Ui.Controls.InternalEmail.MenuCommands
 
                     // The archive copy is announced before the original is removed, so views never
                     // lose both at once.
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.InternalEmail, NotificationType.CREATE, archiveInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.INTERNALEMAIL, NotificationType.CREATE, archiveInfo));
 
 					// remove the internal mail once it has been archived
                     BusinessAdapter.Instance.InternalEmail.RemoveDocumentFromInternalEmail(ref email, Authentication.Instance.LoggedOnUser.ID);
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.InternalEmail, NotificationType.DELETE, email));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.INTERNALEMAIL, NotificationType.DELETE, email));
 
 
 					// An unread mail for the current user also raises a workflow notice, so unread
 					// counts can refresh.
 					if (email.UnRead && email.ToId == Authentication.Instance.LoggedOnUser.ID)
 					{
-						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(EnumUtil.GetDescription(NotificationClass.Workflow), NotificationType.DELETE, null));
+						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(EnumUtil.GetDescription(NotificationClass.WORKFLOW), NotificationType.DELETE, null));
 					}
 				}
 			}

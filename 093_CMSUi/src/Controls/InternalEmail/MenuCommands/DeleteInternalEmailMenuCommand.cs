@@ -143,13 +143,13 @@ namespace CMS.Ui.Controls.InternalEmail.MenuCommands
 
 					// Tells open views to drop the mail only after the business layer confirms
 					// removal.
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.InternalEmail, NotificationType.DELETE, email));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.INTERNALEMAIL, NotificationType.DELETE, email));
 
 					// Deleting an unread mail addressed to the current user also raises a workflow
 					// notice, so unread counts can refresh.
 					if (email.UnRead && email.ToId == Authentication.Instance.LoggedOnUser.ID)
 					{
-						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(EnumUtil.GetDescription(NotificationClass.Workflow), NotificationType.DELETE, null));
+						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(EnumUtil.GetDescription(NotificationClass.WORKFLOW), NotificationType.DELETE, null));
 					}
 				}
 				catch (Exception ex)

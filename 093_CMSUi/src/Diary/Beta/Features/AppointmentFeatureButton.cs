@@ -15,7 +15,7 @@ namespace CMS.Ui.Diary.Beta.Features
 		public AppointmentFeatureButton() : base()
 		{
 			Text = "Calendar (Legacy)";
-			NotifyClass = NotificationClass.Appointment;
+			NotifyClass = NotificationClass.DIARYAPPOINTMENT;
 			NotifyType = NotificationType.CREATE;
 		}
 

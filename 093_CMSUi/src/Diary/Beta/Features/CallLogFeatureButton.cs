@@ -9,7 +9,7 @@ namespace CMS.Ui.Diary.Beta.Features
         {
             Text = "Call Logs";
             // Subscribes to call-log notifications of any type.
-            NotifyClass = NotificationClass.CallLog;
+            NotifyClass = NotificationClass.CALLLOG;
             NotifyType = NotificationType.Unknown;
         }
 

@@ -168,7 +168,7 @@ namespace CMS.Ui.Diary.Beta.Features
 
                     // The cast to IFollowUpInfo[] throws if any selected call log does not
                     // implement IFollowUpInfo.
-                    FollowUpMenuCommand followUpMenuCmd = new FollowUpMenuCommand( new List< IFollowUpInfo >( (IFollowUpInfo[])callLogs.ToArray( typeof( IFollowUpInfo ) ) ), EnumUtil.GetDescription( NotificationClass.CallLog ),
+                    FollowUpMenuCommand followUpMenuCmd = new FollowUpMenuCommand( new List< IFollowUpInfo >( (IFollowUpInfo[])callLogs.ToArray( typeof( IFollowUpInfo ) ) ), EnumUtil.GetDescription( NotificationClass.CALLLOG ),
                         CurrentUser, CurrentStartDate );
                     cmds.Add(new SeparatorMenuCommand());
                     cmds.Add(followUpMenuCmd);

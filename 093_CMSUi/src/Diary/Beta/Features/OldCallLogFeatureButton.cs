@@ -12,7 +12,7 @@ namespace CMS.Ui.Diary.Beta.Features
         public OldCallLogFeatureButton()
         {
             Text = "Call Logs";
-            NotifyClass = NotificationClass.CallLog;
+            NotifyClass = NotificationClass.CALLLOG;
             NotifyType = NotificationType.Unknown;
         }
 

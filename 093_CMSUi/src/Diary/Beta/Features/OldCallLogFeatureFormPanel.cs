@@ -473,7 +473,7 @@ namespace CMS.Ui.Diary.Beta.Features {
             BusinessAdapter.Instance.CallLog.UpdateCallLog(callLogInfo, Authentication.Instance.LoggedOnUser);
             // The local Update event lets this panel, and any other listener, remove or refresh
             // the row through OnEvent.
-            EventSinkResponse.Instance.Respond( new LocalObjectEventArgs( NotificationClass.CallLog, NotificationType.UPDATE, callLogInfo ) );
+            EventSinkResponse.Instance.Respond( new LocalObjectEventArgs( NotificationClass.CALLLOG, NotificationType.UPDATE, callLogInfo ) );
             CMSLogger.Logger.Debug( "    Call Log updated and local event fired" );
         }
 		#endregion

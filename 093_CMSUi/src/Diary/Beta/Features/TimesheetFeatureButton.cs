@@ -12,7 +12,7 @@ namespace CMS.Ui.Diary.Beta.Features
         public TimesheetFeatureButton()
         {
             Text = "Timesheets";
-            NotifyClass = NotificationClass.Timesheet;
+            NotifyClass = NotificationClass.TIMESHEET;
             NotifyType = NotificationType.ALL;
         }
 

@@ -297,7 +297,7 @@ namespace CMS.Ui.Diary.Beta.Forms
 					comands.Add(new SeparatorMenuCommand());
 					// The follow-up command takes CurrentStartDate, so OnCalendarPopup must set
 					// the dates before building this menu.
-					comands.Add(new CMS.Ui.FollowUp.FollowUpMenuCommand(selectedAppointment, CMS.Util.EnumUtil.GetDescription(CMS.Business.Notification.NotificationClass.DiaryAppointment), this.User, this.CurrentStartDate)); 
+					comands.Add(new CMS.Ui.FollowUp.FollowUpMenuCommand(selectedAppointment, CMS.Util.EnumUtil.GetDescription(CMS.Business.Notification.NotificationClass.DIARYAPPOINTMENT), this.User, this.CurrentStartDate)); 
 				}
 
 				if (CMS.Ui.Forms.OutlookDiarySync.SynchroniseAppointments)

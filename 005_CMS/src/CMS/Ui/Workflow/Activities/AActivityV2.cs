@@ -1113,7 +1113,7 @@ namespace CMS.Ui.Workflow.Activities
 				userAttribute.Value = userInfo;
 				if (((ICaseMgmtSession)DDCaseMgmtSession.Session).Update(ref sourceInfo, adminInfo))
 				{
-					ObjectEventArgs caseEvent = new ObjectEventArgs(NotificationClass.Case, NotificationType.UPDATE, new CaseInfoDescriptor(sourceInfo as IDataDrivenCaseInfo), adminInfo.ID);
+					ObjectEventArgs caseEvent = new ObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, new CaseInfoDescriptor(sourceInfo as IDataDrivenCaseInfo), adminInfo.ID);
 					WorkflowInstanceDataManager.Instance.EventSession.Fire(caseEvent);
 					TrackData(new UserActionTrackData(userInfo, Name, Title, string.Format("Updated '{0}:{1}' with User '{2}' for '{3}{4}'.", sourceObject.Name, UserAttribute.Attribute, userInfo.FriendlyName, user, userId)));
 				}
@@ -1143,7 +1143,7 @@ namespace CMS.Ui.Workflow.Activities
 				if (ClientMgmtSessionSingleton.Session.UpdateClient(ref client, adminInfo))
 				{
 					Guid clientUniqueId = EntityUtil.ParseClientUniqueId(client);
-					ObjectEventArgs clientEvent = new ObjectEventArgs(NotificationClass.Client, NotificationType.UPDATE, new ClientInfoDescriptor(client, clientUniqueId), adminInfo.ID);
+					ObjectEventArgs clientEvent = new ObjectEventArgs(NotificationClass.CLIENT, NotificationType.UPDATE, new ClientInfoDescriptor(client, clientUniqueId), adminInfo.ID);
 					WorkflowInstanceDataManager.Instance.EventSession.Fire(clientEvent);
 					TrackData(new UserActionTrackData(userInfo, Name, Title, string.Format("Updated '{0}:{1}' with User '{2}' for '{3}{4}'.", sourceObject.Name, UserAttribute.Attribute, userInfo.FriendlyName, user, userId)));
 				}

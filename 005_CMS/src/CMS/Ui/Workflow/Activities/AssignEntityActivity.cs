@@ -489,7 +489,7 @@ namespace CMS.Ui.Workflow.Activities
                     isSaved = DDCaseMgmtSession.Session.Update(ref caseInfo, workflowUser);
                     if (isSaved)
                     {
-                        WorkflowInstanceDataManager.Instance.EventSession.Fire(new ObjectEventArgs(NotificationClass.Case, NotificationType.UPDATE, new CaseInfoDescriptor(caseInfo as IDataDrivenCaseInfo), workflowUser.ID));
+                        WorkflowInstanceDataManager.Instance.EventSession.Fire(new ObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, new CaseInfoDescriptor(caseInfo as IDataDrivenCaseInfo), workflowUser.ID));
                     }
                 }
                 else
@@ -503,7 +503,7 @@ namespace CMS.Ui.Workflow.Activities
                             {
                                 System.Guid KernelId = EntityUtil.ParseClientUniqueId(clientInfo);
 
-                                WorkflowInstanceDataManager.Instance.EventSession.Fire(new ObjectEventArgs(NotificationClass.Client, NotificationType.UPDATE, new ClientInfoDescriptor(clientInfo, KernelId), workflowUser.ID));
+                                WorkflowInstanceDataManager.Instance.EventSession.Fire(new ObjectEventArgs(NotificationClass.CLIENT, NotificationType.UPDATE, new ClientInfoDescriptor(clientInfo, KernelId), workflowUser.ID));
                             }
                         
                     }

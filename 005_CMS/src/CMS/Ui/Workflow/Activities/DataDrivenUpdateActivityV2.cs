@@ -373,7 +373,7 @@ namespace CMS.Ui.Workflow.Activities
                 updated = DDCaseMgmtSession.Session.Update(ref caseInfo, userInfoSession);
 
                 if (updated)
-                    WorkflowInstanceDataManager.Instance.EventSession.Fire(new ObjectEventArgs(NotificationClass.Case, NotificationType.UPDATE, new CaseInfoDescriptor(caseInfo as IDataDrivenCaseInfo), userInfoSession.ID));
+                    WorkflowInstanceDataManager.Instance.EventSession.Fire(new ObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, new CaseInfoDescriptor(caseInfo as IDataDrivenCaseInfo), userInfoSession.ID));
             }
             else
             {
@@ -387,7 +387,7 @@ namespace CMS.Ui.Workflow.Activities
                         // The client event descriptor needs the client's unique id parsed from the
                         // saved object.
                         Guid clientObjectGuid = EntityUtil.ParseClientUniqueId(clientInfo);
-                        WorkflowInstanceDataManager.Instance.EventSession.Fire(new ObjectEventArgs(NotificationClass.Client, NotificationType.UPDATE, new ClientInfoDescriptor(clientInfo, clientObjectGuid), userInfoSession.ID));
+                        WorkflowInstanceDataManager.Instance.EventSession.Fire(new ObjectEventArgs(NotificationClass.CLIENT, NotificationType.UPDATE, new ClientInfoDescriptor(clientInfo, clientObjectGuid), userInfoSession.ID));
                     }
                 }
                 else

@@ -954,7 +954,7 @@ namespace CMS.Ui.Workflow.Activities
                 if (CaseMgmtSession.Session.Update(ref caseInfo, updateBy))
                 {
                     IEventSession eventSession = WorkflowInstanceDataManager.Instance.EventSession;
-                    ObjectEventArgs eventArgs = new ObjectEventArgs(NotificationClass.Case, NotificationType.UPDATE, new CaseInfoDescriptor(caseInfo as IDDCaseInfo), updateBy.ID);
+                    ObjectEventArgs eventArgs = new ObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, new CaseInfoDescriptor(caseInfo as IDDCaseInfo), updateBy.ID);
                     eventSession.Fire(eventArgs);
 
                     this.TrackData(new UserActionTrackData(userInfo, this.Name, this.Title, string.Format("Updated '{0}:{1}' with User '{2}' for '{3}{4}'.", sourceObject.Name, this.UserAttribute.Attribute, userInfo.FriendlyName, user, userId)));

@@ -212,7 +212,7 @@ namespace CMS.EvlaLin.UI.Views
                     {
                         DDHooksHelper.RunPostUpdateHooks(ci, Authentication.Instance.LoggedOnUser, typeof(IDDGuiCrudHook));
                         Guid key = EntityUtil.ParseClientUniqueId(ci);
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Client, NotificationType.UPDATE, new ClientInfoDescriptor(ci, key)));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CLIENT, NotificationType.UPDATE, new ClientInfoDescriptor(ci, key)));
                     }
                 }
                 finally

@@ -251,7 +251,7 @@ namespace CMS.EvlaLin.UI.Views {
 				}
 				#endregion
 				EventSinkResponse.Instance.Respond(
-					new LocalObjectEventArgs(NotificationClass.Case,
+					new LocalObjectEventArgs(NotificationClass.CASE,
 					                         NotificationType.UPDATE,
 					                         new CaseInfoDescriptor(ddInfo)));
 

@@ -56,7 +56,7 @@ namespace CMS.Ui.Doc.Booklet
         public BookletController()
         {
             notificationCookie =
-                NotificationMgmtSessionSingleton.Session.Register(this, EnumUtil.GetDescription(NotificationClass.Booklet),
+                NotificationMgmtSessionSingleton.Session.Register(this, EnumUtil.GetDescription(NotificationClass.BOOKLET),
                 NotificationType.UPDATE);
 
             archiveCookie =
@@ -218,7 +218,7 @@ namespace CMS.Ui.Doc.Booklet
                 wrapper.ResetStatus();
 
                 EventSinkResponse.Instance.Respond(
-                    new LocalObjectEventArgs(NotificationClass.Booklet, NotificationType.UPDATE, booklet));                
+                    new LocalObjectEventArgs(NotificationClass.BOOKLET, NotificationType.UPDATE, booklet));                
             }
             catch (Exception e)
             {
@@ -352,7 +352,7 @@ namespace CMS.Ui.Doc.Booklet
                     return;
                 }
 
-                if (String.Compare(newEvent.EventClass, EnumUtil.GetDescription(NotificationClass.Booklet), true) != 0)
+                if (String.Compare(newEvent.EventClass, EnumUtil.GetDescription(NotificationClass.BOOKLET), true) != 0)
                 {
                     return;
                 }
@@ -420,7 +420,7 @@ namespace CMS.Ui.Doc.Booklet
         public void DeleteBooklet()
         {
             BookletMgmtSessionSingleton.Instance.DeleteBooklet(booklet.ID, Authentication.Instance.LoggedOnUser.ID);
-            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Booklet, NotificationType.DELETE, booklet));
+            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.BOOKLET, NotificationType.DELETE, booklet));
         }
 
         /// <summary>

@@ -731,7 +731,7 @@ namespace CMS.DueDiligence.Ui.Forms
                     {
                         if (value)
                         {
-                            cookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.Entity.ToString(), NotificationType.CmsSystem);
+                            cookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.ENTITY.ToString(), NotificationType.CmsSystem);
                         }
                     }
             }

@@ -102,7 +102,7 @@ namespace CMS.Ui.User.MenuCommands
                 }
                 
                 // Publish the event that we've deleted the role
-				Notification.EventSinkResponse.Instance.Respond(new Notification.LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.USER_ROLES.ToString(), CMS.Business.Notification.NotificationType.DELETE, node.UserRole));
+				Notification.EventSinkResponse.Instance.Respond(new Notification.LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.USER_ROLE.ToString(), CMS.Business.Notification.NotificationType.DELETE, node.UserRole));
                 
                 // Remove the node from the tree
                 TreeView.Nodes[0].Nodes.Remove(node);

@@ -204,7 +204,7 @@ namespace CMS.Ui.User.TreeView
             // setup notification for assoications
             NotificationMgmtSession session = (NotificationMgmtSession)SessionResolver.Resolve(typeof(NotificationMgmtSession),"NotificationMgmtSession");
             // The cookie is kept so Dispose can unregister this sink.
-            _cookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.USER_GROUPS.ToString(), NotificationType.STANDARD);
+            _cookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.USER_GROUP.ToString(), NotificationType.STANDARD);
         }
 
 

@@ -160,7 +160,7 @@ namespace CMS.Ui.User.Wizards
             }
 
             // Publish the event that we've created a new user role
-            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.USER_ROLES.ToString(), CMS.Business.Notification.NotificationType.CREATE, userRoleInfo));
+            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.USER_ROLE.ToString(), CMS.Business.Notification.NotificationType.CREATE, userRoleInfo));
 
             // Store the returned object, because callers read UserRole after the dialog closes, as
             // CreateUserRoleMenuCommand does for its new tree node.

@@ -149,7 +149,7 @@ namespace CMS.Ui.Workflow.Forms
             // intialise event sinks last
             WorkflowInstanceEventSink sink = new WorkflowInstanceEventSink(this, workflow, System.Threading.SynchronizationContext.Current);
             workflowCookie = BusinessAdapter.Instance.Notification.Register(
-                sink, NotificationClass.Workflow.ToString(), NotificationType.None);
+                sink, NotificationClass.WORKFLOW.ToString(), NotificationType.None);
             taskCookie = BusinessAdapter.Instance.Notification.Register(
                 sink, NotificationClass.Task.ToString(), NotificationType.None);
         }
@@ -671,7 +671,7 @@ namespace CMS.Ui.Workflow.Forms
                 {
                     OnTaskEvent(e);
                 }
-                else if (NotificationHelper.IsEqual(e.EventClass, NotificationClass.Workflow))
+                else if (NotificationHelper.IsEqual(e.EventClass, NotificationClass.WORKFLOW))
                 {
                     OnWorkflowEvent(e);
                 }

@@ -89,10 +89,10 @@ namespace CMS.Ui.Workflow.MenuCommands
 					return;
 				}
 
-				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Workflow, NotificationType.Action, wiInfo));
+				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.WORKFLOW, NotificationType.Action, wiInfo));
 				foreach (ReminderInfo info in reminderInfos)
 				{
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Reminder, NotificationType.CREATE, info));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.REMINDER, NotificationType.CREATE, info));
 				}
 			}
 			catch (Exception ex)
@@ -192,10 +192,10 @@ namespace CMS.Ui.Workflow.MenuCommands
 					return;
 				}
 
-				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Workflow, NotificationType.Action, wi));
+				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.WORKFLOW, NotificationType.Action, wi));
 				foreach (ReminderInfo info in reminderInfos)
 				{
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Reminder, NotificationType.CREATE, info));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.REMINDER, NotificationType.CREATE, info));
 				}
 
 				foreach (WorkflowInstanceInfo instance in BusinessAdapter.Instance.Workflow.GetChildInstances(wi.InstanceId))

@@ -61,7 +61,7 @@ namespace CMS.Ui.Workflow.MenuCommands
                 if (wiInfo == null)
                     System.Windows.Forms.MessageBox.Show("An unexpected problem occurred while attempting to save the Workflow information.", DomainManager.Instance.Domain, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                 else
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Workflow, NotificationType.UPDATE, wiInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.WORKFLOW, NotificationType.UPDATE, wiInfo));
             }
         }
     }

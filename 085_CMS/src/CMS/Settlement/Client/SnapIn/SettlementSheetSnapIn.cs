@@ -127,7 +127,7 @@ namespace CMS.Settlement.Client.SnapIn
                         }
 
                         // Notifies other views so the new library appears without a refresh.
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Library, NotificationType.CREATE, library));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.LIBRARY, NotificationType.CREATE, library));
 
                     }
                     catch (Exception exc1)
@@ -159,7 +159,7 @@ namespace CMS.Settlement.Client.SnapIn
                     try
                     {
                         folder = DocumentFolderMgmtSessionSingleton.Instance.CreateRootFolder(library.ID, targetFolderName, false);
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Folder, NotificationType.CREATE, folder));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.FOLDER, NotificationType.CREATE, folder));
                     }
                     catch (Exception exc1)
                     {

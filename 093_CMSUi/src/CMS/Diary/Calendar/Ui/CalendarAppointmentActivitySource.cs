@@ -44,7 +44,7 @@ namespace CMS.Diary.Calendar.Ui
 		{
 			get
 			{
-				return CMS.Business.Notification.NotificationClass.Appointment.ToString();
+				return CMS.Business.Notification.NotificationClass.DIARYAPPOINTMENT.ToString();
 			}
 		}
 		

@@ -73,7 +73,7 @@ namespace CMS.Diary.Calendar.Ui
 		public IDiaryCalendar CreateCalendar(IDiaryCalendar calendar)
 		{
 			calendar = _session.CreateCalendar(calendar);
-			NotificationClass nObjClass = NotificationClass.Diary;
+			NotificationClass nObjClass = NotificationClass.DIARY;
 			// Listeners are told of the new calendar only after the session has created it, and
 			// are sent the returned object.
 			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(nObjClass.ToString(), NotificationType.CREATE, calendar));
@@ -114,7 +114,7 @@ namespace CMS.Diary.Calendar.Ui
 				{
 					_session.DeleteCalendar(calendar.ID);
 
-					NotificationClass nObjClass = NotificationClass.Diary;
+					NotificationClass nObjClass = NotificationClass.DIARY;
 					// The notification carries the descriptor, not a calendar, since the calendar
 					// is gone.
 					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(nObjClass.ToString(), NotificationType.DELETE, calendar));
@@ -140,7 +140,7 @@ namespace CMS.Diary.Calendar.Ui
 
 				IDiaryCalendar newDiaryCalendar = _session.UpdateCalendar(calendarForm.Calendar);
 
-				NotificationClass nObjClass = NotificationClass.Diary;
+				NotificationClass nObjClass = NotificationClass.DIARY;
 				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(nObjClass.ToString(), NotificationType.UPDATE, newDiaryCalendar));
 			} 
 			catch( Exception errException ) 

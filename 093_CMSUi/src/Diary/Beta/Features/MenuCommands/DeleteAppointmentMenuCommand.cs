@@ -112,14 +112,14 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
 
                         // Notify Multi-Delete
                         EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-                            NotificationClass.Diary, NotificationType.DELETE, app));
+                            NotificationClass.DIARY, NotificationType.DELETE, app));
                     }
                 }
                 else
                 {
                     // A single-copy delete notifies only for the selected appointment.
                     EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-                        NotificationClass.Diary, NotificationType.DELETE, appointment));
+                        NotificationClass.DIARY, NotificationType.DELETE, appointment));
                 }
 
                 // nb. The update in the view will be done by the EventSinkRegister, which must be set for every view.

@@ -121,7 +121,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
                BusinessAdapter.Instance.CallLog.DeleteCallLog(callLog, hasOtherRecipients, Authentication.Instance.LoggedOnUser);
 
                // 2. Broadcast event
-               EventSinkResponse.Instance.Respond ( new LocalObjectEventArgs(NotificationClass.CALL_LOG,
+               EventSinkResponse.Instance.Respond ( new LocalObjectEventArgs(NotificationClass.CALLLOG,
                                                                              NotificationType.DELETE,
                                                                              callLog ));
             }

@@ -64,7 +64,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
             BusinessAdapter.Instance.CallLog.UpdateCallLog(callLogInfo, Authentication.Instance.LoggedOnUser);
 
             // 2. Broadcast event
-            EventSinkResponse.Instance.Respond ( new LocalObjectEventArgs ( NotificationClass.CALL_LOG,
+            EventSinkResponse.Instance.Respond ( new LocalObjectEventArgs ( NotificationClass.CALLLOG,
                                                                             NotificationType.UPDATE,
                                                                             callLogInfo ) );
          }

@@ -120,7 +120,7 @@ namespace CMS.Legal.Ireland.Post
                 EntityUtil.Instance.Session.Update(ref postInfo);
 
                 // Update Post Details
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.PostApproval, NotificationType.UPDATE, postInfo));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.POST_APPROVAL, NotificationType.UPDATE, postInfo));
             }
 
         }
@@ -855,7 +855,7 @@ namespace CMS.Legal.Ireland.Post
                     MessageBox.Show("It was not possible to start the workflow at this time.", Business.Domain.DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
 
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Workflow, NotificationType.CREATE, instanceInfo));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.WORKFLOW, NotificationType.CREATE, instanceInfo));
             }
 
         }
@@ -962,7 +962,7 @@ namespace CMS.Legal.Ireland.Post
                     base.OnClick(e);
 
                     EntityUtil.Instance.Session.Update(ref postInfo);
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.PostApproval, NotificationType.UPDATE, postInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.POST_APPROVAL, NotificationType.UPDATE, postInfo));
                 }
                 catch (Exception ex)
                 {
@@ -1021,7 +1021,7 @@ namespace CMS.Legal.Ireland.Post
                     if (result == System.Windows.Forms.DialogResult.Yes)
                     {
                         EntityUtil.Instance.Session.Delete(postInfo.ModelId, postInfo.ID);
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.PostApproval, NotificationType.DELETE, postInfo));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.POST_APPROVAL, NotificationType.DELETE, postInfo));
                     }
                 }
                 catch (Exception ex)
@@ -1096,7 +1096,7 @@ namespace CMS.Legal.Ireland.Post
                     postInfo["Printed By"].Value = Authentication.Instance.LoggedOnUser;
                     EntityUtil.Instance.Session.Update(postInfo, ref postInfo);
 
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.PostApproval, NotificationType.UPDATE, postInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.POST_APPROVAL, NotificationType.UPDATE, postInfo));
 
                     System.Windows.Forms.MessageBox.Show("Printed all documents");
                 }
@@ -1139,7 +1139,7 @@ namespace CMS.Legal.Ireland.Post
                     postInfo["Printed By"].Value = Authentication.Instance.LoggedOnUser;
                     EntityUtil.Instance.Session.Update(postInfo, ref postInfo);
 
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.PostApproval, NotificationType.UPDATE, postInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.POST_APPROVAL, NotificationType.UPDATE, postInfo));
                 }
                 catch (Exception ex)
                 {
@@ -1213,7 +1213,7 @@ namespace CMS.Legal.Ireland.Post
                     postInfo["Printed By"].Value = Authentication.Instance.LoggedOnUser;
                     EntityUtil.Instance.Session.Update(postInfo, ref postInfo);
 
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.PostApproval, NotificationType.UPDATE, postInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.POST_APPROVAL, NotificationType.UPDATE, postInfo));
 
                     MessageBox.Show(string.Format("Printed {0}", docName));
 
@@ -1274,7 +1274,7 @@ namespace CMS.Legal.Ireland.Post
                     postInfo["Printed By"].Value = Authentication.Instance.LoggedOnUser;
                     EntityUtil.Instance.Session.Update(postInfo, ref postInfo);
 
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.PostApproval, NotificationType.UPDATE, postInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.POST_APPROVAL, NotificationType.UPDATE, postInfo));
                 }
                 catch (Exception ex)
                 {

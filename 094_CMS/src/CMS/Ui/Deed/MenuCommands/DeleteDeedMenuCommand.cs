@@ -67,7 +67,7 @@ namespace CMS.Ui.Deed.MenuCommands
                 }
 
                 // notify other clients that the deed has been deleted
-                LocalObjectEventArgs args = new LocalObjectEventArgs( NotificationClass.Deed, NotificationType.DELETE, crtn.Deed );
+                LocalObjectEventArgs args = new LocalObjectEventArgs( NotificationClass.DEED, NotificationType.DELETE, crtn.Deed );
                 // Sent only after a successful delete, so other clients never drop a deed that
                 // still exists.
                 EventSinkResponse.Instance.Respond( args );

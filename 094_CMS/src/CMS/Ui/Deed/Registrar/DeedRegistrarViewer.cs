@@ -171,8 +171,8 @@ namespace CMS.Ui.Deed.Registrar {
 			INotificationSink eventSink = this.eventSink;
 			// The sink hears every kind of deed event but only modifications for clients, because
 			// client changes only need the node's label refreshed.
-			this.deedEventCookie = BusinessAdapter.Instance.Notification.Register(eventSink, NotificationClass.Deed.ToString(), NotificationType.ALL);
-			this.clientEventCookie = BusinessAdapter.Instance.Notification.Register(eventSink, NotificationClass.Client.ToString(), NotificationType.UPDATE);
+			this.deedEventCookie = BusinessAdapter.Instance.Notification.Register(eventSink, NotificationClass.DEED.ToString(), NotificationType.ALL);
+			this.clientEventCookie = BusinessAdapter.Instance.Notification.Register(eventSink, NotificationClass.CLIENT.ToString(), NotificationType.UPDATE);
 			this.response = new EventSinkResponse();
 			this.response.EventSink = this.eventSink;
 

@@ -62,7 +62,7 @@ namespace CMS.Ui.Deed.Registrar {
 				// The delete event is raised locally only after the server reports success, so a
 				// failed delete leaves the tree untouched.
 				if (this.response != null) {
-					this.response.Respond(new LocalObjectEventArgs(NotificationClass.Deed, NotificationType.DELETE, node.Deed));
+					this.response.Respond(new LocalObjectEventArgs(NotificationClass.DEED, NotificationType.DELETE, node.Deed));
 				}
 			} catch (Exception exception) {
 				CMSLogger.Logger.Error(exception);

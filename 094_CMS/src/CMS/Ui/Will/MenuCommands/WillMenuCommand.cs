@@ -184,7 +184,7 @@ namespace CMS.Ui.Will.MenuCommands
 
                 // Sent only after a successful delete. The viewer's sink removes the matching will
                 // node when it receives a Remove.
-                EventSinkResponse.Instance.Respond( new LocalObjectEventArgs( NotificationClass.Will, NotificationType.DELETE, willNode.Will ) );
+                EventSinkResponse.Instance.Respond( new LocalObjectEventArgs( NotificationClass.WILL, NotificationType.DELETE, willNode.Will ) );
             }
             catch ( Exception ex )
             {

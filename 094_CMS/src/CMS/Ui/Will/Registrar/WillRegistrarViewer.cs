@@ -79,8 +79,8 @@ namespace CMS.Ui.Will.Registrar
             INotificationSink sink = this.eventSink;
             // Wills are registered for every notification type. Clients are registered only for
             // updates, the only client event the sink acts on.
-            this.willEventCookie = BusinessAdapter.Instance.Notification.Register( sink, NotificationClass.Will.ToString(), NotificationType.ALL );
-            this.clientEventCookie = BusinessAdapter.Instance.Notification.Register( sink, NotificationClass.Client.ToString(), NotificationType.UPDATE );
+            this.willEventCookie = BusinessAdapter.Instance.Notification.Register( sink, NotificationClass.WILL.ToString(), NotificationType.ALL );
+            this.clientEventCookie = BusinessAdapter.Instance.Notification.Register( sink, NotificationClass.CLIENT.ToString(), NotificationType.UPDATE );
             // This response is handed to the will nodes built during the initial load. Nodes added
             // later by notifications use the sink's own response.
             this.response = new EventSinkResponse();

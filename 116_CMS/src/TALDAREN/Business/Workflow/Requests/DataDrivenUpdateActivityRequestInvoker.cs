@@ -155,7 +155,7 @@ namespace CMS.Business.Workflow.Requests
 
                 var uniqueId = EntityUtil.ParseClientUniqueId(clientInfo);
 
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Notification.NotificationClass.Client,
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Notification.NotificationClass.CLIENT,
                                                                             Notification.NotificationType.Upgraded,
                                                                             new ClientInfoDescriptor(clientInfo, uniqueId)));
             }
@@ -174,7 +174,7 @@ namespace CMS.Business.Workflow.Requests
                         return true;
                     }
 
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Notification.NotificationClass.Case,
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Notification.NotificationClass.CASE,
                                                                                 Notification.NotificationType.Upgraded,
                                                                                 new CaseInfoDescriptor(caseInfo as IDataDrivenCaseInfo)));
                 }

@@ -81,7 +81,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
             // has set the descriptor.
             _notificationCookie = NotificationMgmtSessionSingleton.Session.Register(
                 this,
-                EnumUtil.GetDescription(NotificationClass.Booklet),
+                EnumUtil.GetDescription(NotificationClass.BOOKLET),
                 NotificationType.ALL);
         }
 
@@ -286,7 +286,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
 
                 // Only booklet-class events are handled; the class match ignores case, the same
                 // way the registration in the constructor names the class.
-                if (newEvent == null || String.Compare(newEvent.EventClass, EnumUtil.GetDescription(NotificationClass.Booklet), true) != 0)
+                if (newEvent == null || String.Compare(newEvent.EventClass, EnumUtil.GetDescription(NotificationClass.BOOKLET), true) != 0)
                 {
                     return;
                 }

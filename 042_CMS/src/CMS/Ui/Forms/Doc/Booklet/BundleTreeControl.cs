@@ -1196,7 +1196,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
                 int id = BookletMgmtSessionSingleton.Instance.CreateBooklet(controller.Booklet, contentWrapper.Contents, Authentication.Instance.LoggedOnUser.ID);
                 controller.Booklet.ID = id;
                 // Other views learn of the new bundle through a CLASS_ADD notification.
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CMS_BOOKLET, NotificationType.CLASS_ADD, controller.Booklet));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.BOOKLET, NotificationType.CLASS_ADD, controller.Booklet));
             }
             catch (Exception ex)
             {
@@ -1271,7 +1271,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
                 // headings produced by ApplyCaseProfile. Otherwise it starts empty.
                 List<CMS.Business.Booklet.IBookletContent> applyBookletProfile = CMSConfigurationSettings.GetConfigBoolean("cms.booklet.headings.profile", true) ? b.ApplyCaseProfile(controller.InfoDes) : new List<CMS.Business.Booklet.IBookletContent>();
                 b.ID = BookletMgmtSessionSingleton.Instance.CreateBooklet(b, applyBookletProfile, Authentication.Instance.LoggedOnUser.ID);
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CMS_BOOKLET, NotificationType.CLASS_ADD, b));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.BOOKLET, NotificationType.CLASS_ADD, b));
             }
             catch (Exception ex)
             {

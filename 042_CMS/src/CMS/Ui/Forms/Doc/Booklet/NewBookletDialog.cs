@@ -409,7 +409,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
 					newBooklet.ID = bookletId;
 
 					///////////////////////////////////NOTIFICATION//////////////////////////////////////////////
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Booklet, NotificationType.CREATE, newBooklet));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.BOOKLET, NotificationType.CREATE, newBooklet));
 					_createdBooklet = newBooklet;
 				}
 				else
@@ -490,7 +490,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
 						}
 
 						///////////////////////////////////NOTIFICATION//////////////////////////////////////////////
-						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Booklet, NotificationType.UPDATE, this._booklet));
+						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.BOOKLET, NotificationType.UPDATE, this._booklet));
 					}
 				}
 				
