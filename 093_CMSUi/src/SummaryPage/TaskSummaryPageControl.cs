@@ -529,7 +529,7 @@ namespace CMS.Ui.SummaryPage
             {
                 StringBuilder sb = new StringBuilder();
                 sb.Append("Due: ");
-                sb.Append(DateTimeUtil.ToLocalDt(taskInfo.When).ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.SHORT_DATE_TIME)));
+                sb.Append(DateTimeUtil.ToLocalDt(taskInfo.When).ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDateTimePattern)));
 
                 if (taskInfo.Info != null)
                 {

@@ -148,7 +148,7 @@ namespace CMS.Ui.Case.Digest
             // A due date on the minimum-value date counts as unset and is left out of the text.
             if (followUpInfo.FollowUpDueDate.Date > DateTimeUtil.MIN_VALUE.Date)
             {
-                details.Append(string.Format(" {0}", followUpInfo.FollowUpDueDate.ToLocalDt().ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDate))));
+                details.Append(string.Format(" {0}", followUpInfo.FollowUpDueDate.ToLocalDt().ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDatePattern))));
             }
 
             text = details.ToString().Trim();

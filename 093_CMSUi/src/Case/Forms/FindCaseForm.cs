@@ -456,7 +456,7 @@ namespace CMS.Ui.Case.Forms
 
                 cell = row.Cells.Add(string.Empty, AsposeReportingHelper.Instance.CaptionText);
                 string[][] criteria = {
-					new[] { "Date", $"{DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.DATE))} : {DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.TIME_SHORT))}" },
+					new[] { "Date", $"{DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.DATE))} : {DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortTimePattern))}" },
 					new [] { "User", Authentication.Instance.LoggedOnUser.FriendlyName }
 				};
 

@@ -135,7 +135,7 @@ namespace CMS.Ui.Case.MenuCommands
                                                CMS.Business.Domain.DomainManager.Instance.CaseSingular,
                                                string.Format("{0} : {1}",caseInfo.Name,caseInfo.Reference),
                                                "Report Date",
-                                               DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.PrettyDate)) + " : " + DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortTime)),
+                                               DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.PrettyDate)) + " : " + DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortTimePattern)),
                                                string.Empty,string.Empty,
                                                "User",
                                                Authentication.Instance.LoggedOnUser.FriendlyName,
@@ -230,7 +230,7 @@ namespace CMS.Ui.Case.MenuCommands
 				CMS.Business.Domain.DomainManager.Instance.CaseSingular,
 				$"{caseInfo.Name} : {caseInfo.Reference}",
 				"Report Date",
-				DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.PrettyDate)) + " : " + DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortTime)),
+				DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.PrettyDate)) + " : " + DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortTimePattern)),
 				string.Empty,string.Empty,
 				"User",
 				Authentication.Instance.LoggedOnUser.FriendlyName,
@@ -447,7 +447,7 @@ namespace CMS.Ui.Case.MenuCommands
                 StringBuilder dateString = new StringBuilder();
                 dateString.Append(timeItem.StartDate.ToLocalDt().ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.PrettyDate)));
                 dateString.Append(" ");
-                dateString.Append(timeItem.StartDate.ToLocalDt().ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.LongTime)));
+                dateString.Append(timeItem.StartDate.ToLocalDt().ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.LongTimePattern)));
                 worksheet.Cells[row, cell++].PutValue(dateString.ToString());
                 worksheet.Cells[row, cell++].PutValue(timeItem.Duration.RoundToMinute().ToString(true));
             }
@@ -625,7 +625,7 @@ namespace CMS.Ui.Case.MenuCommands
                     StringBuilder dateString = new StringBuilder();
                     dateString.Append(timeItem.StartDate.ToLocalDt().ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.PrettyDate)));
                     dateString.Append(" ");
-                    dateString.Append(timeItem.StartDate.ToLocalDt().ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.LongTime)));
+                    dateString.Append(timeItem.StartDate.ToLocalDt().ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.LongTimePattern)));
                     row.Cells.Add(dateString.ToString(), AsposeReportingHelper.Instance.CellText);
                     row.Cells.Add(timeItem.Duration.RoundToMinute().ToString(true), AsposeReportingHelper.Instance.CellText);
                 } // Determine if this is an unconfirmed time log and format it accordingly.
@@ -639,7 +639,7 @@ namespace CMS.Ui.Case.MenuCommands
                     StringBuilder dateString = new StringBuilder();
                     dateString.Append(timeItem.StartDate.ToLocalDt().ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.PrettyDate)));
                     dateString.Append(" ");
-                    dateString.Append(timeItem.StartDate.ToLocalDt().ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.LongTime)));
+                    dateString.Append(timeItem.StartDate.ToLocalDt().ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.LongTimePattern)));
                     row.Cells.Add(dateString.ToString(), AsposeReportingHelper.Instance.CellText);
                     row.Cells.Add(timeItem.Duration.RoundToMinute().ToString(true), AsposeReportingHelper.Instance.CellText);
                 }

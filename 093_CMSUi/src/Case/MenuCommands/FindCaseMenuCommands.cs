@@ -184,7 +184,7 @@ namespace CMS.Ui.Case.MenuCommands
 					List<ICaseInfoDescriptor> caseInfos = CMS.Ui.Util.BusinessAdapter.Instance.Case.GetCasesByDate(caseForm.CaseDate);
 					// The date is shown in the short-date format only for display; the search uses
 					// the full CaseDate value.
-					this.ShowCases(caseInfos, caseForm.CaseDate.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDate)));
+					this.ShowCases(caseInfos, caseForm.CaseDate.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDatePattern)));
 				}
 				catch(CMS.Business.Exceptions.NotAuthorizedException notAuthEx)
 				{

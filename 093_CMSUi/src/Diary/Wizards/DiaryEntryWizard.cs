@@ -462,7 +462,7 @@ namespace CMS.Ui.Diary.Wizards
 			// 
 			this.endDateTimePicker.CalendarTitleBackColor = System.Drawing.SystemColors.Control;
 			this.endDateTimePicker.CalendarTitleForeColor = System.Drawing.SystemColors.ControlText;
-			this.endDateTimePicker.CustomFormat = DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDate);
+			this.endDateTimePicker.CustomFormat = DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDatePattern);
 			this.endDateTimePicker.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
 			this.endDateTimePicker.Location = new System.Drawing.Point(84, 121);
 			this.endDateTimePicker.Name = "endDateTimePicker";
@@ -473,7 +473,7 @@ namespace CMS.Ui.Diary.Wizards
 			// 
 			this.startDateTimePicker.CalendarTitleBackColor = System.Drawing.SystemColors.Control;
 			this.startDateTimePicker.CalendarTitleForeColor = System.Drawing.SystemColors.ControlText;
-			this.startDateTimePicker.CustomFormat = DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDate);
+			this.startDateTimePicker.CustomFormat = DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDatePattern);
 			this.startDateTimePicker.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
 			this.startDateTimePicker.Location = new System.Drawing.Point(84, 89);
 			this.startDateTimePicker.Name = "startDateTimePicker";

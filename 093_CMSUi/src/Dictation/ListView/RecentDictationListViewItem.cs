@@ -18,7 +18,7 @@ namespace CMS.Ui.Dictation.ListView
                 filename = value;
 
                 SubItems[0].Text = Path.GetFileName(filename);
-                SubItems[1].Text = File.GetCreationTime(filename).ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDateTime));
+                SubItems[1].Text = File.GetCreationTime(filename).ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDateTimePattern));
             }
 		}
 		#endregion Properties

@@ -93,8 +93,8 @@ namespace CMS.Ui.Forms.Entity
 				c = r.Cells.Add(string.Empty, AsposeReportingHelper.Instance.CaptionText);
 
 				string[][] headers = new string[][] { 
-					new string[] {"Report Created", DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.LongDate))
-						+ " : " + DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortTime))},
+					new string[] {"Report Created", DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.LongDatePattern))
+						+ " : " + DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortTimePattern))},
 					new string[] {"Search Text", this.control.SearchText},
 					new string[] {"User", Authentication.Instance.LoggedOnUser.FriendlyName}};
 

@@ -77,7 +77,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
       message.AppendLine("---------------");
       message.Append("Report generation date: ");
       message.AppendLine(DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.FullDate)) + " : " +
-                                               DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortTime)));
+                                               DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortTimePattern)));
       message.Append("User: ");
       message.AppendLine(currentUser);
 

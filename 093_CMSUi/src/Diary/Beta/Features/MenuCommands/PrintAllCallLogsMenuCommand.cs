@@ -97,7 +97,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
       string[][] message =
 			{
 				new [] { "Report generation date", String.Concat( DateTime.Now.ToString( DateTimeUtil.GetCustomFormat( CMSDateTimePattern.FullDate ) ), " : ",
-                                                          DateTime.Now.ToString( DateTimeUtil.GetCustomFormat( CMSDateTimePattern.ShortTime ) ) ) },
+                                                          DateTime.Now.ToString( DateTimeUtil.GetCustomFormat( CMSDateTimePattern.ShortTimePattern ) ) ) },
 				new [] { "User",   callLogControl.CurrentUser.FriendlyName }
 			};
 
