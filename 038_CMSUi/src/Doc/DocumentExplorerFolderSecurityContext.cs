@@ -88,7 +88,7 @@ namespace CMS.Ui.Doc
 					// reject.
 					if (Authentication.Instance.LoggedOnUser.HasRole("Administrator"))
 					{
-						return SecurityContext.Explicit;
+						return SecurityContext.Allow;
 					}
 
 					// Permissions are checked against the document folder model, not against this
@@ -99,26 +99,26 @@ namespace CMS.Ui.Doc
 					{
 						case "create":
 							return RoleController.Instance.HasPermission(ddmodel.ModelName, new[] { DDKeyAccess.Create.ToString().ToUpper() }, Authentication.Instance.LoggedOnUser.ID)
-								? SecurityContext.Explicit : SecurityContext.Reject;
+								? SecurityContext.Allow : SecurityContext.Deny;
 						case "update":
 							return RoleController.Instance.HasPermission(ddmodel.ModelName, new[] { DDKeyAccess.Update.ToString().ToUpper() }, Authentication.Instance.LoggedOnUser.ID)
-								? SecurityContext.Explicit : SecurityContext.Reject;
+								? SecurityContext.Allow : SecurityContext.Deny;
 						case "delete":
 							return RoleController.Instance.HasPermission(ddmodel.ModelName, new[] { DDKeyAccess.Delete.ToString().ToUpper() }, Authentication.Instance.LoggedOnUser.ID)
-								? SecurityContext.Explicit : SecurityContext.Reject;
+								? SecurityContext.Allow : SecurityContext.Deny;
 						// Retrieve is always allowed with no role check.
 						case "retrieve":
-							return SecurityContext.Explicit;
+							return SecurityContext.Allow;
 						// Any action not listed is rejected outright rather than passed on with
 						// None.
 						default:
-							return SecurityContext.Reject;
+							return SecurityContext.Deny;
 					}
 				}
 			}
 
 			// None means this context takes no position on the request.
-			return SecurityContext.None;
+			return SecurityContext.Abstain;
 		}
 
 		#endregion Methods

@@ -48,7 +48,7 @@ namespace CMS.Ui.Doc
         {
             if (uri.IsEmpty || infoDes.ModelId != _modelId )
             {
-                return SecurityContext.NONE;
+                return SecurityContext.Abstain;
             }
             List<string> modelIds = uri.ModelIds;
 
@@ -56,12 +56,12 @@ namespace CMS.Ui.Doc
             // contexts.
             if (modelIds.Count != 2 || String.Compare(modelIds[0],_libraryModelId)==0)
             {
-                return SecurityContext.NONE;
+                return SecurityContext.Abstain;
             }
             //If logged on user is administrator give complete permission
             if (Authentication.Instance.LoggedOnUser.HasRole("Administrator"))
             {
-                return SecurityContext.GRANT;
+                return SecurityContext.Allow;
             }
 
             IDataDrivenModel docModel = DDMdlCache.Instance.GetModel(_modelId);
@@ -73,38 +73,38 @@ namespace CMS.Ui.Doc
                 case "create":
                     if (RoleController.Instance.HasPermission(docModel.ModelName, new string[] { "CREATE" }, Authentication.Instance.LoggedOnUser.ID))
                     {
-                        return SecurityContext.GRANT;
+                        return SecurityContext.Allow;
                     }
                     else
                     {
-                        return SecurityContext.REJECT;
+                        return SecurityContext.Deny;
                     }
 
                 case "update":
                     if (RoleController.Instance.HasPermission(docModel.ModelName, new string[] { "UPDATE" }, Authentication.Instance.LoggedOnUser.ID))
                     {
-                        return SecurityContext.GRANT;
+                        return SecurityContext.Allow;
                     }
                     else
                     {
-                        return SecurityContext.REJECT;
+                        return SecurityContext.Deny;
                     }
 
                 case "delete":
                     if (RoleController.Instance.HasPermission(docModel.ModelName, new string[] { "DELETE" }, Authentication.Instance.LoggedOnUser.ID))
                     {
-                        return SecurityContext.GRANT;
+                        return SecurityContext.Allow;
                     }
                     else
                     {
-                        return SecurityContext.REJECT;
+                        return SecurityContext.Deny;
                     }
 
                 case "retrieve":
-                    return SecurityContext.GRANT;
+                    return SecurityContext.Allow;
 
                 default:
-                    return SecurityContext.REJECT;
+                    return SecurityContext.Deny;
             }
         }
 

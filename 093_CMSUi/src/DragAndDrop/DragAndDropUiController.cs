@@ -781,7 +781,7 @@ namespace CMS.Ui.DragAndDrop
                 CMS.Security.SecurityContext securityResult = SecurityContextManager.Instance.IsSupported(folderInfoDes, targetUri,
                     Authentication.Instance.LoggedOnUser,
                     SecurityContextManager.SecurityAction.dragdrop, docModel.ModelName);
-                if (securityResult != CMS.Security.SecurityContext.granted || InfoSecurityLockdown.Instance.IsLockedDown(parentElement.ModelId, parentElement.ID))
+                if (securityResult != CMS.Security.SecurityContext.Allow || InfoSecurityLockdown.Instance.IsLockedDown(parentElement.ModelId, parentElement.ID))
                 {
                     MessageBox.Show("You do not have permission to add a document here.",
                         DomainManager.Instance.Domain + " - Import Document", MessageBoxButtons.OK, MessageBoxIcon.Hand);

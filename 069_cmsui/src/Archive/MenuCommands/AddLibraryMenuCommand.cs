@@ -34,7 +34,7 @@ namespace CMS.Ui.Archive.MenuCommands
             IDocumentLibraryInfoDescriptor libraryInfoDes = new DocumentLibraryInfoDescriptor(libraryInfo);
             Enabled = SecurityContextManager.Instance.IsSupported(
                 libraryInfoDes, new DocumentLibraryUri(libraryInfoDes), Authentication.Instance.LoggedOnUser,
-                SecurityContextManager.SecurityAction.CREATE, "Library") == SecurityContext.ACCESSIBLE;
+                SecurityContextManager.SecurityAction.CREATE, "Library") == SecurityContext.Allow;
         }
 
         protected override void OnClick(EventArgs e)

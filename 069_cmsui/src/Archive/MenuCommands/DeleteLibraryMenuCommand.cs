@@ -23,7 +23,7 @@ namespace CMS.Ui.Archive.MenuCommands
             Text = Local.Instance.GetText(3240006);
             Enabled = SecurityContextManager.Instance.IsSupported(
                 this.libraryDes, new DocumentLibraryUri(this.libraryDes), Authentication.Instance.LoggedOnUser,
-                SecurityContextManager.SecurityAction.DELETE, "Library") == SecurityContext.ACCESSIBLE;
+                SecurityContextManager.SecurityAction.DELETE, "Library") == SecurityContext.Allow;
 
             // The user's own personal feature library, named by the user ID, cannot be deleted
             // here.

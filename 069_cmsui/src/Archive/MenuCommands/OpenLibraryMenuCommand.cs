@@ -28,10 +28,10 @@ namespace CMS.Ui.Archive.MenuCommands
             // Enabled if the user may either read or update the library.
             Enabled = SecurityContextManager.Instance.IsSupported(
                 this.libraryDes, new DocumentLibraryUri(this.libraryDes), Authentication.Instance.LoggedOnUser,
-                SecurityContextManager.SecurityAction.RETRIEVE, "Library") == SecurityContext.ACCESSIBLE
+                SecurityContextManager.SecurityAction.RETRIEVE, "Library") == SecurityContext.Allow
                 || SecurityContextManager.Instance.IsSupported(
                 this.libraryDes, new DocumentLibraryUri(this.libraryDes), Authentication.Instance.LoggedOnUser,
-                SecurityContextManager.SecurityAction.UPDATE, "Library") == SecurityContext.ACCESSIBLE;
+                SecurityContextManager.SecurityAction.UPDATE, "Library") == SecurityContext.Allow;
 
             // With personal libraries on, the user's own feature library, named by the user ID,
             // cannot be opened here.
@@ -67,7 +67,7 @@ namespace CMS.Ui.Archive.MenuCommands
             // editable.
             form.DisplayOnly = SecurityContextManager.Instance.IsSupported(this.libraryDes,
                 new DocumentLibraryUri(this.libraryDes), Authentication.Instance.LoggedOnUser,
-                SecurityContextManager.SecurityAction.RETRIEVE, "Library") == SecurityContext.INACCESSIBLE;
+                SecurityContextManager.SecurityAction.RETRIEVE, "Library") == SecurityContext.Deny;
             form.DataDrivenInfo = libraryInfo;
             form.WarnOnClose = CMSConfigurationSettings.GetConfigBoolean("cms.ddform.warnonclose", false);
             form.Text = Local.Instance.GetText(3240003, new string[] { libraryInfo.Name }); 

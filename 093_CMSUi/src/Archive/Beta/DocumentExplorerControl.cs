@@ -1630,7 +1630,7 @@ namespace CMS.Ui.Archive.Beta
 
             SecurityContext access = SecurityContextManager.Instance.IsSupported(info, new IDDUri(infos), Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.READ, DDMdlCache.Instance.GetModel(info.ModelId).ModelName);
 
-            if (access == SecurityContext.NONE)
+            if (access == SecurityContext.Abstain)
             {
                 return;
             }

@@ -718,7 +718,7 @@ namespace CMS.Ui.Archive.Beta
 				uri,
 				Authentication.Instance.LoggedOnUser,
 				action,
-				DDMdlCache.Instance.GetModel("oe.doc").ModelName) == SecurityContext.ALLOW;
+				DDMdlCache.Instance.GetModel("oe.doc").ModelName) == SecurityContext.Allow;
 		}
 
 		private void HandleDocumentKeyDown(KeyEventArgs e)
@@ -1742,7 +1742,7 @@ namespace CMS.Ui.Archive.Beta
 
 				// A document will not be added if the user doesn't have permission
 				// or the case is locked down.
-				if (hasAccess != SecurityContext.ALLOW || InfoSecurityLockdown.Instance.IsLockedDown(_infoDes.ModelId, _infoDes.ID))
+				if (hasAccess != SecurityContext.Allow || InfoSecurityLockdown.Instance.IsLockedDown(_infoDes.ModelId, _infoDes.ID))
 				{
 					MessageBox.Show("You do not have permission to add a document here.", DomainManager.Instance.Domain + " - Drop Document", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return;

@@ -380,7 +380,7 @@ namespace CMS.Ui.Archive.Forms
                 DocumentLibraryInfoDescriptor descriptor = new DocumentLibraryInfoDescriptor(docLibInfo);
                 if (SecurityContextManager.Instance.IsSupported(descriptor, new DocumentLibraryUri(descriptor),
                     Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.Read,
-                    "Library") != SecurityContext.ALLOW)
+                    "Library") != SecurityContext.Allow)
                     continue;
 
                 // Add the library

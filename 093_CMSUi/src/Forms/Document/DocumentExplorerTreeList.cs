@@ -2620,7 +2620,7 @@ namespace CMS.Ui.Forms.Document
             CMS.Security.IDDUri uri = new CMS.Security.IDDUri(resource);
             CMS.Security.SecurityContext securityContext = Business.Security.Shared.SecurityContextManager.Instance.IsSupported(desc, uri, Authentication.Instance.LoggedOnUser, Business.Security.Shared.SecurityContextManager.SecurityAction.ReadContents, DDMdlCache.Instance.GetModel(desc.ModelId).ModelName);
 
-            if (securityContext == CMS.Security.SecurityContext.NoAccess)
+            if (securityContext == CMS.Security.SecurityContext.Deny)
             {
                 return;
             }

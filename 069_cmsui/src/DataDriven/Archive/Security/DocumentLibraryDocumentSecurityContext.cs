@@ -27,34 +27,34 @@ namespace CMS.Ui.DataDriven.Archive.Security
         {
             if (uri.IsEmpty || (infoDes.ModelId != this.modelId))
             {
-                return SecurityContext.IRRELEVANT;
+                return SecurityContext.Abstain;
             }
             List<string> tags = uri.ModelIds;
             // Applies only to two-level URIs whose first model is the library; anything else is
             // left to other contexts.
             if ((tags.Count != 2) || (tags[0] != this.librarySC.ModelId))
             {
-                return SecurityContext.IRRELEVANT;
+                return SecurityContext.Abstain;
             }
             IDocumentLibraryInfo library = DocumentLibraryUtil.Instance.LibraryCache[uri.Ids[0]];
             if (library == null)
             {
-                return SecurityContext.IRRELEVANT;
+                return SecurityContext.Abstain;
             }
             // A public library with no owners includes everyone for every action, bypassing the
             // role checks below.
             if (library.IsPublic && (library.Owners.Count == 0))
             {
-                return SecurityContext.INCLUDED;
+                return SecurityContext.Allow;
             }
             // Otherwise the user must hold one of the owner roles; the action checks below can
             // only narrow this result.
-            SecurityContext ret = SecurityContext.EXCLUDED;
+            SecurityContext ret = SecurityContext.Deny;
             foreach (UserRoleInfo urInfo in library.Owners)
             {
                 if (userInfo.HasRole(urInfo.Name))
                 {
-                    ret = SecurityContext.INCLUDED;
+                    ret = SecurityContext.Allow;
                     break;
                 }
             }
@@ -64,32 +64,32 @@ namespace CMS.Ui.DataDriven.Archive.Security
                 case "create":
                     if (!RoleController.Instance.HasPermission(docModel.ModelName, new string[] { "CREATE" }, Authentication.Instance.LoggedOnUser.ID))
                     {
-                        return SecurityContext.EXCLUDED;
+                        return SecurityContext.Deny;
                     }
                     return ret;
 
                 case "update":
-                    return (!RoleController.Instance.HasPermission(docModel.ModelName, new string[] { "UPDATE" }, Authentication.Instance.LoggedOnUser.ID) ? SecurityContext.EXCLUDED : ret);
+                    return (!RoleController.Instance.HasPermission(docModel.ModelName, new string[] { "UPDATE" }, Authentication.Instance.LoggedOnUser.ID) ? SecurityContext.Deny : ret);
 
                 // Delete is gated on UPDATE, not a delete permission.
                 case "delete":
-                    return (!RoleController.Instance.HasPermission(docModel.ModelName, new string[] { "UPDATE" }, Authentication.Instance.LoggedOnUser.ID) ? SecurityContext.EXCLUDED : ret);
+                    return (!RoleController.Instance.HasPermission(docModel.ModelName, new string[] { "UPDATE" }, Authentication.Instance.LoggedOnUser.ID) ? SecurityContext.Deny : ret);
 
                 case "retrieve":
                     if (library == null)
                     {
-                        return SecurityContext.IRRELEVANT;
+                        return SecurityContext.Abstain;
                     }
                     // Public libraries are readable by anyone, even when the user holds no owner
                     // role.
                     if (library.IsPublic)
                     {
-                        return SecurityContext.INCLUDED;
+                        return SecurityContext.Allow;
                     }
                     return ret;
             }
             // Unrecognised actions are denied.
-            return SecurityContext.EXCLUDED;
+            return SecurityContext.Deny;
         }
 
         public string ModelId

@@ -41,7 +41,7 @@ namespace CMS.Ui.DataDriven.Archive.Security
             // can decide.
             if (uri.IsEmpty || infoDes.ModelId != this.modelId)
             {
-                return SecurityContext.INAPPLICABLE;
+                return SecurityContext.Abstain;
             }
 
             List<string> modelIds = uri.ModelIds;
@@ -49,7 +49,7 @@ namespace CMS.Ui.DataDriven.Archive.Security
             // deeper or shallower paths are left to other contexts.
             if (modelIds.Count != 2 || modelIds[0] != this.librarySC.ModelId)
             {
-                return SecurityContext.INAPPLICABLE;
+                return SecurityContext.Abstain;
             }
 
             // The library is looked up in the client cache, so a library not yet cached is treated
@@ -57,29 +57,29 @@ namespace CMS.Ui.DataDriven.Archive.Security
             IDocumentLibraryInfo libraryInfo = DocumentLibraryUtil.Instance.LibraryCache[uri.Ids[0]];
             if (libraryInfo == null)
             {
-                return SecurityContext.INAPPLICABLE;
+                return SecurityContext.Abstain;
             }
             
             // A public library with no owners is open to everyone for every action, before any
             // role or permission check.
             if (libraryInfo.IsPublic && libraryInfo.Owners.Count == 0)
             {
-                return SecurityContext.ACCESSIBLE;
+                return SecurityContext.Allow;
             }
 
-            SecurityContext sc = SecurityContext.INACCESSIBLE;
+            SecurityContext sc = SecurityContext.Deny;
             // Owning the library through any one role is required before the action itself is
             // checked.
             foreach (UserRoleInfo role in libraryInfo.Owners)
             {
                 if (userInfo.HasRole(role.Name))
                 {
-                    sc = SecurityContext.ACCESSIBLE;
+                    sc = SecurityContext.Allow;
                     break;
                 }
             }
 
-            if (sc != SecurityContext.ACCESSIBLE)
+            if (sc != SecurityContext.Allow)
             {
                 return sc;
             }
@@ -92,7 +92,7 @@ namespace CMS.Ui.DataDriven.Archive.Security
                 case "create":
                     if (!RoleController.Instance.HasPermission(dataModel.ModelName, new string[] { "CREATE" }, Authentication.Instance.LoggedOnUser.ID))
                     {
-                        return SecurityContext.INACCESSIBLE;
+                        return SecurityContext.Deny;
                     }
                     else
                     {
@@ -101,7 +101,7 @@ namespace CMS.Ui.DataDriven.Archive.Security
                 case "update":
                     if (!RoleController.Instance.HasPermission(dataModel.ModelName, new string[] { "UPDATE" }, Authentication.Instance.LoggedOnUser.ID))
                     {
-                        return SecurityContext.INACCESSIBLE;
+                        return SecurityContext.Deny;
                     }
                     else
                     {
@@ -112,7 +112,7 @@ namespace CMS.Ui.DataDriven.Archive.Security
                 case "delete":
                     if (!RoleController.Instance.HasPermission(dataModel.ModelName, new string[] { "UPDATE" }, Authentication.Instance.LoggedOnUser.ID))
                     {
-                        return SecurityContext.INACCESSIBLE;
+                        return SecurityContext.Deny;
                     }
                     else
                     {
@@ -122,27 +122,27 @@ namespace CMS.Ui.DataDriven.Archive.Security
                 case "retrieve":
                     if (libraryInfo == null)
                     {
-                        return SecurityContext.INAPPLICABLE;
+                        return SecurityContext.Abstain;
                     }
 
                     if (libraryInfo.IsPublic)
                     {
-                        return SecurityContext.ACCESSIBLE;
+                        return SecurityContext.Allow;
                     }
 
                     foreach (UserRoleInfo role in libraryInfo.Owners)
                     {
                         if (userInfo.HasRole(role.Name))
                         {
-                            return SecurityContext.ACCESSIBLE;
+                            return SecurityContext.Allow;
                         }
                     }
 
-                    return SecurityContext.INACCESSIBLE;
+                    return SecurityContext.Deny;
                 // Unknown action names are denied; the comparison is case-insensitive through
                 // ToLower.
                 default:
-                    return SecurityContext.INACCESSIBLE;                        
+                    return SecurityContext.Deny;                        
             }      
         }
 

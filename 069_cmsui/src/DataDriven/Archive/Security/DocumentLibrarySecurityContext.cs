@@ -41,7 +41,7 @@ namespace CMS.Ui.DataDriven.Archive.Security
             // decides applicability.
             if (infoDes.ModelId != this.modelId)
             {
-                return SecurityContext.INAPPLICABLE;
+                return SecurityContext.Abstain;
             }
 
             switch (requestedAction.ToLower())
@@ -52,18 +52,18 @@ namespace CMS.Ui.DataDriven.Archive.Security
                     if (!Authentication.Instance.LoggedOnUser.HasRole("Template Administrator")
                         && !Authentication.Instance.LoggedOnUser.HasRole("Administrator"))
                     {
-                        return SecurityContext.INACCESSIBLE;
+                        return SecurityContext.Deny;
                     }
                     else
                     {
-                        return SecurityContext.ACCESSIBLE;
+                        return SecurityContext.Allow;
                     }
                 case "update":
                     // Update needs both the global "Library" UPDATE permission and ownership of
                     // this library through one of its roles.
                     if (!RoleController.Instance.HasPermission("Library", new string[] { "UPDATE" }, Authentication.Instance.LoggedOnUser.ID))
                     {
-                        return SecurityContext.INACCESSIBLE;
+                        return SecurityContext.Deny;
                     }
 
                     // A library missing from the cache yields INAPPLICABLE, leaving the decision
@@ -71,65 +71,65 @@ namespace CMS.Ui.DataDriven.Archive.Security
                     IDocumentLibraryInfo library = DocumentLibraryUtil.Instance.LibraryCache[infoDes.ID];
                     if (library == null)
                     {
-                        return SecurityContext.INAPPLICABLE;
+                        return SecurityContext.Abstain;
                     }
                     
                     foreach (UserRoleInfo role in library.Owners)
                     {
                         if (userInfo.HasRole(role.Name))
                         {
-                            return SecurityContext.ACCESSIBLE;
+                            return SecurityContext.Allow;
                         }
                     }
 
-                    return SecurityContext.INACCESSIBLE;
+                    return SecurityContext.Deny;
                 case "delete":
                     // Delete is gated by the UPDATE permission, the same as update.
                     if (!RoleController.Instance.HasPermission("Library", new string[] { "UPDATE" }, Authentication.Instance.LoggedOnUser.ID))
                     {
-                        return SecurityContext.INACCESSIBLE;
+                        return SecurityContext.Deny;
                     }
 
                     IDocumentLibraryInfo library1 = DocumentLibraryUtil.Instance.LibraryCache[infoDes.ID];
                     if (library1 == null)
                     {
-                        return SecurityContext.INAPPLICABLE;
+                        return SecurityContext.Abstain;
                     }
 
                     foreach (UserRoleInfo role in library1.Owners)
                     {
                         if (userInfo.HasRole(role.Name))
                         {
-                            return SecurityContext.ACCESSIBLE;
+                            return SecurityContext.Allow;
                         }
                     }
 
-                    return SecurityContext.INACCESSIBLE;
+                    return SecurityContext.Deny;
                 case "retrieve":
                     IDocumentLibraryInfo library2 = DocumentLibraryUtil.Instance.LibraryCache[infoDes.ID];
                     if (library2 == null)
                     {
-                        return SecurityContext.INAPPLICABLE;
+                        return SecurityContext.Abstain;
                     }
                     
                     // Public libraries can be read by anyone; otherwise only owners may read.
                     if (library2.IsPublic)
                     {
-                        return SecurityContext.ACCESSIBLE;
+                        return SecurityContext.Allow;
                     }
 
                     foreach (UserRoleInfo role in library2.Owners)
                     {
                         if (userInfo.HasRole(role.Name))
                         {
-                            return SecurityContext.ACCESSIBLE;
+                            return SecurityContext.Allow;
                         }
                     }
 
-                    return SecurityContext.INACCESSIBLE;
+                    return SecurityContext.Deny;
                 // Unknown actions are denied.
                 default:
-                    return SecurityContext.INACCESSIBLE;                        
+                    return SecurityContext.Deny;                        
             }            
         }
 

@@ -58,7 +58,7 @@ namespace CMS.Ui.Workflow
                         {
                             // Enabling depends on the EXPORT_EXISTING permission for the Workflow
                             // context on this folder.
-                            Enabled = SecurityContextManager.Instance.IsSupported(FolderDes, Uri, Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.EXPORT_EXISTING, "Workflow") == SecurityContext.AUTHORIZED;
+                            Enabled = SecurityContextManager.Instance.IsSupported(FolderDes, Uri, Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.EXPORT_EXISTING, "Workflow") == SecurityContext.Allow;
                         }
 						break;
 				}

@@ -412,7 +412,7 @@ namespace CMS.Ui.Archive.Forms
 						Authentication.Instance.LoggedOnUser,
 						SecurityContextManager.SecurityAction.VIEW,
 						"Library" );
-					if (ctx == SecurityContext.ALLOW)
+					if (ctx == SecurityContext.Allow)
 					{
 						rawDocLibInfos.Add(des);
 					}
