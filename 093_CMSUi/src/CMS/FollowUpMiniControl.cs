@@ -92,7 +92,7 @@ namespace CMS
 			{
 				// No selection reads as NONE, which has no list entry.
 				if (flagComboBox.SelectedItem == null)
-					return FollowUpType.NONE;
+					return FollowUpType.None;
 
 				return (FollowUpType) ((ComboBoxExItem)flagComboBox.SelectedItem).Tag;
 			}
@@ -122,13 +122,13 @@ namespace CMS
 		private void CustomInitializeComponent()
 		{
 			flagComboBox.ImageList = followUpImageList;
-			flagComboBox.Items.Add(new ComboBoxExItem("Red Flag", 0, FollowUpType.RED_FLAG));
-			flagComboBox.Items.Add(new ComboBoxExItem("Blue Flag", 1, FollowUpType.BLUE_FLAG));
-			flagComboBox.Items.Add(new ComboBoxExItem("Yellow Flag", 2, FollowUpType.YELLOW_FLAG));
-			flagComboBox.Items.Add(new ComboBoxExItem("Green Flag", 3, FollowUpType.GREEN_FLAG));
-			flagComboBox.Items.Add(new ComboBoxExItem("Orange Flag", 4, FollowUpType.ORANGE_FLAG));
-			flagComboBox.Items.Add(new ComboBoxExItem("Purple Flag", 5, FollowUpType.PURPLE_FLAG));
-			flagComboBox.Items.Add(new ComboBoxExItem("Complete", 6, FollowUpType.COMPLETED));
+			flagComboBox.Items.Add(new ComboBoxExItem("Red Flag", 0, FollowUpType.Red));
+			flagComboBox.Items.Add(new ComboBoxExItem("Blue Flag", 1, FollowUpType.Blue));
+			flagComboBox.Items.Add(new ComboBoxExItem("Yellow Flag", 2, FollowUpType.Yellow));
+			flagComboBox.Items.Add(new ComboBoxExItem("Green Flag", 3, FollowUpType.Green));
+			flagComboBox.Items.Add(new ComboBoxExItem("Orange Flag", 4, FollowUpType.Orange));
+			flagComboBox.Items.Add(new ComboBoxExItem("Purple Flag", 5, FollowUpType.Purple));
+			flagComboBox.Items.Add(new ComboBoxExItem("Complete", 6, FollowUpType.Complete));
 
 			dueByPicker.TabIndex = 0;
 			reminderTimeComboBox.TabIndex = 1;

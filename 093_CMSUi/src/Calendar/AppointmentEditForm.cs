@@ -607,9 +607,9 @@ namespace CMS.Ui.Calendar
                 {
                     // NoFollowUp and UnitOfWork both count as having no follow-up of its own here,
                     // so the box stays unticked and no details are loaded.
-                    _chkFollowUp.Checked = appointment.FollowUp != FollowUpType.NoFollowUp && appointment.FollowUp != FollowUpType.UnitOfWork;
+                    _chkFollowUp.Checked = appointment.FollowUp != FollowUpType.None && appointment.FollowUp != FollowUpType.UnitOfWork;
                 }
-                if (appointment.FollowUp != FollowUpType.NoFollowUp && appointment.FollowUp != FollowUpType.UnitOfWork)
+                if (appointment.FollowUp != FollowUpType.None && appointment.FollowUp != FollowUpType.UnitOfWork)
                 {
                     _followUpControl.FollowUpDetails = appointment;
                 }

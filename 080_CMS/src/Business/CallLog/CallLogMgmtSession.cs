@@ -123,7 +123,7 @@ namespace CMS.Business.CallLog
                         callLogDataSession.Create(ref callLog);
                         // Only follow-up types other than NO_FOLLOWUP and IRREGULAR get a
                         // follow-up record when the log is created.
-                        if(callLog.FollowUp!=FollowUpType.NO_FOLLOWUP && callLog.FollowUp != FollowUpType.IRREGULAR)
+                        if(callLog.FollowUp!=FollowUpType.None && callLog.FollowUp != FollowUpType.IRREGULAR)
                         {
                             // A false result is only logged as a warning. The call log stays
                             // created.
@@ -381,7 +381,7 @@ namespace CMS.Business.CallLog
                 }
 
                 /// NOTE: this CallLog may not have a followup, so this may actually be a delete operation
-                bool rc = callLogInfo.FollowUp == FollowUpType.NO_FOLLOWUP ? FollowUpDataSession.Instance.Delete(callLogInfo) : callLogDataSession.SetFollowUp(callLogInfo);
+                bool rc = callLogInfo.FollowUp == FollowUpType.None ? FollowUpDataSession.Instance.Delete(callLogInfo) : callLogDataSession.SetFollowUp(callLogInfo);
                 // The follow-up change applies only to the passed log, after all members are
                 // updated. NO_FOLLOWUP deletes it; any other type, IRREGULAR included, sets it. A
                 // false result is only logged.

@@ -196,7 +196,7 @@ namespace CMS.Business.Diary
 
 						// A follow-up is only stored for types other than NONE and EVERWHERE. A
 						// failure to store it only logs a warning.
-						if (diaryEntry.FollowUp != FollowUpType.NONE
+						if (diaryEntry.FollowUp != FollowUpType.None
 							&& diaryEntry.FollowUp != FollowUpType.EVERWHERE)
 						{
 							bool result = DiaryEntryDataSession.Instance.SetFollowUp(diaryEntry);
@@ -467,7 +467,7 @@ namespace CMS.Business.Diary
 					// The follow-up action is chosen from the edited entry, not from each stored
 					// row. NONE removes the follow-up and any other type stores it. A failure here
 					// only logs a warning.
-					bool result = (diaryEntry.FollowUp == FollowUpType.NONE)
+					bool result = (diaryEntry.FollowUp == FollowUpType.None)
 						? FollowUpDataSession.Instance.Delete(diaryEntryInfo)
 						: DiaryEntryDataSession.Instance.SetFollowUp(diaryEntryInfo);
 

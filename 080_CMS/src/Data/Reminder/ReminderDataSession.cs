@@ -1395,7 +1395,7 @@ namespace CMS.Data.Reminder
         {
             // Completed and Cancelled delete the stored follow-up instead of saving one. The
             // result is whatever FollowUpDataSession returns. followUpInfo must not be null.
-            if (followUpInfo.FollowUp == FollowUpType.Completed
+            if (followUpInfo.FollowUp == FollowUpType.Complete
                 || followUpInfo.FollowUp == FollowUpType.Cancelled)
             {
                 //For completed and cancelled, don't create a row, just delete row

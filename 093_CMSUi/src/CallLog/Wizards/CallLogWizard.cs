@@ -302,10 +302,10 @@ namespace CMS.Ui.CallLog.Wizards
         InfoDescriptor = callLogInfo.InfoDescriptor;
         // An OVERDUE follow-up leaves the box unchecked, but its details are still loaded below.
         // Saving without ticking the box clears the follow-up.
-        followUpCheck.Checked = (callLogInfo.FollowUp != FollowUpType.NONE && callLogInfo.FollowUp != FollowUpType.OVERDUE);
+        followUpCheck.Checked = (callLogInfo.FollowUp != FollowUpType.None && callLogInfo.FollowUp != FollowUpType.OVERDUE);
         textDuration.EditValue = callLogInfo.DurationMinutes;
 
-        if (callLogInfo.FollowUp != FollowUpType.NONE)
+        if (callLogInfo.FollowUp != FollowUpType.None)
           followUpMiniControl.FollowUpDetails = callLogInfo;
       }
     }

@@ -281,7 +281,7 @@ namespace CMS.Ui.Case.Digest
 
             // A completed follow-up is dropped only from the cross-case view, where no descriptor
             // is set. A client or case view keeps it and updates it in place.
-            if ((infoFollowUp.FollowUp == FollowUpType.Completed) && (infoDes == null))
+            if ((infoFollowUp.FollowUp == FollowUpType.Complete) && (infoDes == null))
             {
                 ThreadSafeRemoveDigest(obj);
             }

@@ -53,7 +53,7 @@ namespace CMS.Ui.Case.Digest
                     FollowUpType.Output,
                     FollowUpType.Limitation,
                     FollowUpType.ToDo,
-                    FollowUpType.Completed
+                    FollowUpType.Complete
                 };
             }
         }
@@ -109,7 +109,7 @@ namespace CMS.Ui.Case.Digest
 
                     return (back) ? Color.Violet : Color.White;
 
-                case FollowUpType.Completed:
+                case FollowUpType.Complete:
                 default:
 
                     // Completed and any unknown type fall back to white on black, the same as an
@@ -125,7 +125,7 @@ namespace CMS.Ui.Case.Digest
         public void GetDetails(IFollowUpInfo followUpInfo, ref string text, ref Color backColor, ref Color foreColor)
         {
             // No need to return anything
-            if (followUpInfo.FollowUp == FollowUpType.Completed)
+            if (followUpInfo.FollowUp == FollowUpType.Complete)
             {
                 text = string.Empty;
                 return;

@@ -59,7 +59,7 @@ namespace CMS.Ui.Diary.Forms
                 this.messageText.Text = value.Name;
                 // The follow-up section is enabled only while a follow-up is pending. A type of
                 // None or Finished leaves it disabled, as the designer sets it.
-                this.followUpGroup.Enabled = value.FollowUp != CMS.Business.FollowUp.FollowUpType.None && value.FollowUp != CMS.Business.FollowUp.FollowUpType.Finished;
+                this.followUpGroup.Enabled = value.FollowUp != CMS.Business.FollowUp.FollowUpType.None && value.FollowUp != CMS.Business.FollowUp.FollowUpType.Complete;
                 this.followUpMiniReadOnlyControl.FollowUpDetails = value;
             }
 		}

@@ -312,8 +312,8 @@ namespace CMS.Ui.Diary.Wizards
 			this.Attachments = appointmentInfo.Attachments;
 			// The follow-up box starts ticked only while the follow-up is neither completed nor
 			// deleted. Its details are loaded unless it is completed.
-			this.followUpCheck.Checked = appointmentInfo.FollowUp != FollowUpType.Completed && appointmentInfo.FollowUp != FollowUpType.Deleted;
-			if (appointmentInfo.FollowUp != FollowUpType.Completed)
+			this.followUpCheck.Checked = appointmentInfo.FollowUp != FollowUpType.Complete && appointmentInfo.FollowUp != FollowUpType.Deleted;
+			if (appointmentInfo.FollowUp != FollowUpType.Complete)
 			{
 				this.followUpMiniControl.FollowUpDetails = appointmentInfo;
 			}
@@ -342,8 +342,8 @@ namespace CMS.Ui.Diary.Wizards
 			this.Subject    = dinfo.Subject;
 			this.MessageBody    = dinfo.Text;
 			this.Attachments = dinfo.Attachments;
-			this.followUpCheck.Checked = dinfo.FollowUp != FollowUpType.Completed && dinfo.FollowUp != FollowUpType.Deleted;
-			if (dinfo.FollowUp != FollowUpType.Completed)
+			this.followUpCheck.Checked = dinfo.FollowUp != FollowUpType.Complete && dinfo.FollowUp != FollowUpType.Deleted;
+			if (dinfo.FollowUp != FollowUpType.Complete)
 			{
 				this.followUpMiniControl.FollowUpDetails = dinfo;
 			}

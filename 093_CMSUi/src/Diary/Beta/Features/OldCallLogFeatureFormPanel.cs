@@ -437,7 +437,7 @@ namespace CMS.Ui.Diary.Beta.Features {
             // - note]" prefix, e.g. "[Flag: X - call back]    body"; the note part is omitted when
             // the note is empty.
             IFollowUpInfo followUp = callLogInfo;
-            if (followUp != null && followUp.FollowUp != FollowUpType.Flag_No)
+            if (followUp != null && followUp.FollowUp != FollowUpType.None)
             {
                 messageBody.Append("[Flag: ");
                 messageBody.Append(followUp.FollowUp.ToString());

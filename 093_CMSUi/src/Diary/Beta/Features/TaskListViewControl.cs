@@ -1488,7 +1488,7 @@ namespace CMS.Ui.Diary.Beta.Features
 			}
 
 			if (string.Compare(e.Column.FieldName, "Follow Up", true) == 0 &&
-				(row.Task.FollowUp != FollowUpType.Not || row.Task.FollowUp != FollowUpType.Completed))
+				(row.Task.FollowUp != FollowUpType.None || row.Task.FollowUp != FollowUpType.Complete))
 			{
 				string text = string.Empty;
 				Color backColor = Color.White;
@@ -1844,7 +1844,7 @@ namespace CMS.Ui.Diary.Beta.Features
 				switch (column.FieldName)
 				{
 					case "Follow Up":
-						FollowUpType type = FollowUpType.Not;
+						FollowUpType type = FollowUpType.None;
 						string text = (string)e.Value;
 						foreach (FollowUpType followUp in FollowUpDisplayManager.Instance.FollowUpTypes)
 						{
@@ -2243,7 +2243,7 @@ namespace CMS.Ui.Diary.Beta.Features
 						{
 							row.Task.FollowUpDueDate = DateTimeUtil.MIN_VALUE.ToUniversalTime();
 							row.Task.FollowUpReminder = FollowUpInfoBase.NO_REMINDER;
-							row.Task.FollowUp = FollowUpType.Completed;
+							row.Task.FollowUp = FollowUpType.Complete;
 							row.Task.FollowUpUserID = UserInfo.EmptyUser.ID;
 							row.Task.FollowUpNote = string.Empty;
 							existing = true;
@@ -3089,7 +3089,7 @@ namespace CMS.Ui.Diary.Beta.Features
 						return (this.taskInfo.Status == ReminderStatus.Handled);
 					case "Follow Up":
 						IFollowUpInfo info = this.taskInfo;
-						return (info.FollowUp == FollowUpType.Not || info.FollowUp == FollowUpType.Completed) ? string.Empty : info.FollowUp.ToString();
+						return (info.FollowUp == FollowUpType.None || info.FollowUp == FollowUpType.Complete) ? string.Empty : info.FollowUp.ToString();
 					case "Workflow":
 						return (this.taskInfo.RequestId != InfoBase.INVALID_ID) ? "Yes" : string.Empty;
 					case "Reminder Date":

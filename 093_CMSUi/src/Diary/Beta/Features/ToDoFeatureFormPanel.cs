@@ -441,7 +441,7 @@ namespace CMS.Ui.Diary.Beta.Features
             var followUp = selectedActivity.Info as IFollowUpInfo;
             // Only an open follow-up gets a prefix, e.g. "[Flag: X - note]    " before the source
             // message. The note part is left out when the note is empty.
-            if ( followUp != null && followUp.FollowUp != FollowUpType.Completed)
+            if ( followUp != null && followUp.FollowUp != FollowUpType.Complete)
             {
 
                 messageBuilder.Append("[Flag: ");
@@ -513,7 +513,7 @@ namespace CMS.Ui.Diary.Beta.Features
                 return;
             }
             IFollowUpInfo info = item.Activity.Info as IFollowUpInfo;
-            if (info == null || info.FollowUp == FollowUpType.Completed)
+            if (info == null || info.FollowUp == FollowUpType.Complete)
             {
                 return;
             }
@@ -526,7 +526,7 @@ namespace CMS.Ui.Diary.Beta.Features
             }
             Cursor.Current = Cursors.WaitCursor;
             // take our stored item, flag it as having the green flag
-            info.FollowUp = FollowUpType.Completed;
+            info.FollowUp = FollowUpType.Complete;
             if (!item.Activity.Source.SetFollowUp(info, Authentication.Instance.LoggedOnUser))
             {
                 MessageBox.Show("It was not possible to Complete this Follow Up at this point. Please try again and if the problem persists contact a member of technical support.", DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -24,7 +24,7 @@ namespace CMS.Business.Doc.Impl
     /// </summary>
     protected DateTime followUpDueDate = DateTime.SpecifyKind(DateTime.Now, DateTimeKind.Local);
     protected string followUpNote = string.Empty;
-    protected FollowUpType followUpType = FollowUpType.NONE;
+    protected FollowUpType followUpType = FollowUpType.None;
     protected int followUpReminder = FollowUpInfoBase.NO_REMINDER;
     #endregion FollowUp Data Protected Variables
 
@@ -77,7 +77,7 @@ namespace CMS.Business.Doc.Impl
     {
       // Active means a follow-up is set, assigned to the given user (or any user when userInfo is
       // null), and due within the whole days from start to end.
-      return (FollowUp != FollowUpType.NONE) && 
+      return (FollowUp != FollowUpType.None) && 
              (userInfo == null || FollowUpUserID == userInfo.ID) &&
              (FollowUpDueDate.Ticks >= DateTimeUtil.StartOfDay(start).Ticks &&
               FollowUpDueDate.Ticks <= DateTimeUtil.EndOfDay(end).Ticks);
@@ -101,7 +101,7 @@ namespace CMS.Business.Doc.Impl
     /// </summary>
     public void ClearFollowUp()
     {
-      FollowUp = FollowUpType.NONE;      
+      FollowUp = FollowUpType.None;      
       FollowUpNote = string.Empty;
       FollowUpUserID = -1;
       FollowUpReminder = -1;      

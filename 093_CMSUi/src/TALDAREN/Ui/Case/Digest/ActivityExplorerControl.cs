@@ -565,7 +565,7 @@ namespace CMS.Ui.Case.Digest
 
                 if (info != null)
                 {
-                    if(info.FollowUp != FollowUpType.FU_NONE)
+                    if(info.FollowUp != FollowUpType.None)
                     {
                         message.Append("[Flag: ");
                         message.Append(info.FollowUp.ToString());
