@@ -390,7 +390,7 @@ namespace CMS.Ui.Archive
 			{
 				// A document is offered for checkout only if the user can update it, it is not
 				// checked out, it is at the master site and its local file is not open.
-				if (ExplorerDocumentMenuCommand.IsSupported(SecurityContextManager.SecurityAction.Update, Authentication.Instance.LoggedOnUser, null,
+				if (ExplorerDocumentMenuCommand.IsSupported(SecurityContextManager.SecurityAction.UPDATE, Authentication.Instance.LoggedOnUser, null,
 					new List<InfoDocument>() { new InfoDocument(new DocumentLibraryInfoDescriptor("Document Library", documentInfo.InfoID, string.Empty, false), documentInfo) })
 					&& documentInfo.Owner == DocumentHelper.NO_OWNER_ID && documentInfo.MasterSite == 0)
 				{

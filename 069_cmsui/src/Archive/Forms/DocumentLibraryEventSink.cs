@@ -71,7 +71,7 @@ namespace CMS.Ui.Archive.Forms
                 Business.Security.Shared.SecurityContextManager.Instance.IsSupported(des,
                 new DocumentLibraryUri(des),                
                 Util.Authentication.Instance.LoggedOnUser,
-                Business.Security.Shared.SecurityContextManager.SecurityAction.Read, "Library") != Security.SecurityContext.Allow)
+                Business.Security.Shared.SecurityContextManager.SecurityAction.RETRIEVE, "Library") != Security.SecurityContext.Allow)
             {
                 return;
             }
@@ -151,7 +151,7 @@ namespace CMS.Ui.Archive.Forms
             if (des.IsFeature || Business.Security.Shared.SecurityContextManager.Instance.IsSupported(des,
                 new DocumentLibraryUri(des),
                 Util.Authentication.Instance.LoggedOnUser,
-                Business.Security.Shared.SecurityContextManager.SecurityAction.Read, "Library") != Security.SecurityContext.Allow)
+                Business.Security.Shared.SecurityContextManager.SecurityAction.RETRIEVE, "Library") != Security.SecurityContext.Allow)
             {
                  // A library that became personal or lost read access is treated as deleted,
                  // closing its tab and clearing its cache entry.

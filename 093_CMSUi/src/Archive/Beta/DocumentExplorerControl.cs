@@ -1628,7 +1628,7 @@ namespace CMS.Ui.Archive.Beta
             IDDInfoDescriptor info = new DocumentInfoDescriptor(docs[0]);
             info.ModelId = "oe.doc";
 
-            SecurityContext access = SecurityContextManager.Instance.IsSupported(info, new IDDUri(infos), Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.READ, DDMdlCache.Instance.GetModel(info.ModelId).ModelName);
+            SecurityContext access = SecurityContextManager.Instance.IsSupported(info, new IDDUri(infos), Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.RETRIEVE, DDMdlCache.Instance.GetModel(info.ModelId).ModelName);
 
             if (access == SecurityContext.Abstain)
             {

@@ -936,7 +936,7 @@ namespace CMS.Ui.Archive.Beta
 							{
 								return;
 							}
-							bool isAllowedCheckout = LoggedInUserHasPermissionTo(docList4CheckOut, SecurityContextManager.SecurityAction.ALTER);
+							bool isAllowedCheckout = LoggedInUserHasPermissionTo(docList4CheckOut, SecurityContextManager.SecurityAction.UPDATE);
 							if (!isAllowedCheckout)
 							{
 								MessageBox.Show("You do not have permission to carry out the requested action.", DomainManager.Instance.Domain + " - Check Out", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -987,7 +987,7 @@ namespace CMS.Ui.Archive.Beta
 						try
 						{
 							List<IDocumentInfo> docList4CheckIn = SelectedDocuments;
-							bool isAllowedCheckin = LoggedInUserHasPermissionTo(docList4CheckIn, SecurityContextManager.SecurityAction.ALTER);
+							bool isAllowedCheckin = LoggedInUserHasPermissionTo(docList4CheckIn, SecurityContextManager.SecurityAction.UPDATE);
 							if (!isAllowedCheckin)
 							{
 								MessageBox.Show("You do not have permission to carry out the requested action.", DomainManager.Instance.Domain + " - Check In", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1072,7 +1072,7 @@ namespace CMS.Ui.Archive.Beta
 								return;
 							}
 
-							bool isOk = LoggedInUserHasPermissionTo(docs, SecurityContextManager.SecurityAction.ALTER);
+							bool isOk = LoggedInUserHasPermissionTo(docs, SecurityContextManager.SecurityAction.UPDATE);
 							if (!isOk)
 							{
 								MessageBox.Show("You do not have permission to carry out the requested action.", DomainManager.Instance.Domain + " - Check In", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1135,7 +1135,7 @@ namespace CMS.Ui.Archive.Beta
 						{
 							break;
 						}
-						bool isAllowed = LoggedInUserHasPermissionTo(docList4Rename, SecurityContextManager.SecurityAction.ALTER);
+						bool isAllowed = LoggedInUserHasPermissionTo(docList4Rename, SecurityContextManager.SecurityAction.UPDATE);
 						if (!isAllowed)
 						{
 							MessageBox.Show("You do not have permission to carry out the requested action.", DomainManager.Instance.Domain + " - Rename", MessageBoxButtons.OK, MessageBoxIcon.Error);

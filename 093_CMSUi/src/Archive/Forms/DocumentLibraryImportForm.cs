@@ -379,7 +379,7 @@ namespace CMS.Ui.Archive.Forms
 
                 DocumentLibraryInfoDescriptor descriptor = new DocumentLibraryInfoDescriptor(docLibInfo);
                 if (SecurityContextManager.Instance.IsSupported(descriptor, new DocumentLibraryUri(descriptor),
-                    Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.Read,
+                    Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.RETRIEVE,
                     "Library") != SecurityContext.Allow)
                     continue;
 

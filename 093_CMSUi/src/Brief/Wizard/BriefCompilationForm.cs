@@ -529,7 +529,7 @@ namespace CMS.Ui.Brief.Wizard
 				else
 				{
 					DocumentLibraryInfoDescriptor dlibInfoDes = new DocumentLibraryInfoDescriptor( dlibInfo );
-					if( SecurityContextManager.Instance.IsSupported( dlibInfoDes, new DocumentLibraryUri( dlibInfoDes ), Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.View, "Library" ) != SecurityContext.Context.NoAccess )
+					if( SecurityContextManager.Instance.IsSupported( dlibInfoDes, new DocumentLibraryUri( dlibInfoDes ), Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.RETRIEVE, "Library" ) != SecurityContext.Context.NoAccess )
 					{
 						this.documentLibraryComboBox.Items.Add( dlibInfo );
 					}

@@ -1124,7 +1124,7 @@ namespace CMS.Ui.Forms.Document
             resources.Add(folder.ModelId, folder.ID);
 
             CMS.Security.IDDUri uri = new CMS.Security.IDDUri(resources);
-            CMS.Security.SecurityContext securityContext = Business.Security.Shared.SecurityContextManager.Instance.IsSupported(folder, uri, Authentication.Instance.LoggedOnUser, Business.Security.Shared.SecurityContextManager.SecurityAction.Create, DDMdlCache.Instance.GetModel("oe.doc").ModelName);
+            CMS.Security.SecurityContext securityContext = Business.Security.Shared.SecurityContextManager.Instance.IsSupported(folder, uri, Authentication.Instance.LoggedOnUser, Business.Security.Shared.SecurityContextManager.SecurityAction.CREATE, DDMdlCache.Instance.GetModel("oe.doc").ModelName);
             // Dropping needs create permission for the folder, and the archive must not be locked
             // down.
             if (securityContext != CMS.Security.SecurityContext.LegacyAccess || InfoSecurityLockdown.Instance.IsLockedDown(this.infoDes.ModelId, this.infoDes.ID))
@@ -2253,7 +2253,7 @@ namespace CMS.Ui.Forms.Document
                         try
                         {
                             ExplorerContextState state = ExplorerFolderAction.Instance.GetContextState(folderInfo);
-                            bool hasPermission = this.LoggedInUserHasPermissionTo(folderInfo, Business.Security.Shared.SecurityContextManager.SecurityAction.Update);
+                            bool hasPermission = this.LoggedInUserHasPermissionTo(folderInfo, Business.Security.Shared.SecurityContextManager.SecurityAction.UPDATE);
 
                             if (state == ExplorerContextState.SpecialFolder && !Authentication.Instance.LoggedOnUser.HasRole("Administrator") || !hasPermission)
                             {
@@ -2618,7 +2618,7 @@ namespace CMS.Ui.Forms.Document
             desc.ModelId = "oe.doc";
 
             CMS.Security.IDDUri uri = new CMS.Security.IDDUri(resource);
-            CMS.Security.SecurityContext securityContext = Business.Security.Shared.SecurityContextManager.Instance.IsSupported(desc, uri, Authentication.Instance.LoggedOnUser, Business.Security.Shared.SecurityContextManager.SecurityAction.ReadContents, DDMdlCache.Instance.GetModel(desc.ModelId).ModelName);
+            CMS.Security.SecurityContext securityContext = Business.Security.Shared.SecurityContextManager.Instance.IsSupported(desc, uri, Authentication.Instance.LoggedOnUser, Business.Security.Shared.SecurityContextManager.SecurityAction.RETRIEVE, DDMdlCache.Instance.GetModel(desc.ModelId).ModelName);
 
             if (securityContext == CMS.Security.SecurityContext.Deny)
             {

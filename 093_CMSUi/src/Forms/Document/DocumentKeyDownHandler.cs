@@ -203,7 +203,7 @@ namespace CMS.Ui.Forms.Document
                         case 83: // Ctrl + S
                             // Creating shortcuts only needs Read permission on the selected
                             // documents.
-                            bool ctrlCopy = LoggedInUserHasPermissionTo(documents, infoDes, SecurityContextManager.SecurityAction.Read);
+                            bool ctrlCopy = LoggedInUserHasPermissionTo(documents, infoDes, SecurityContextManager.SecurityAction.RETRIEVE);
                             if (!ctrlCopy)
                             {
                                 MessageBox.Show("You do not have permission to carry out the requested action.", DomainManager.Instance.Domain + " - Shortcut", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -241,7 +241,7 @@ namespace CMS.Ui.Forms.Document
                             }
                             break;
                         case 67: // Ctrl + C
-                            bool ctrlC = LoggedInUserHasPermissionTo(documents, infoDes, SecurityContextManager.SecurityAction.Read);
+                            bool ctrlC = LoggedInUserHasPermissionTo(documents, infoDes, SecurityContextManager.SecurityAction.RETRIEVE);
                             if (!ctrlC)
                             {
                                 MessageBox.Show("You do not have permission to carry out the requested action.", DomainManager.Instance.Domain + " - Copy", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -277,7 +277,7 @@ namespace CMS.Ui.Forms.Document
                                 return;
                             }
 
-                            bool ctrlX = LoggedInUserHasPermissionTo(documents, infoDes, SecurityContextManager.SecurityAction.Read);
+                            bool ctrlX = LoggedInUserHasPermissionTo(documents, infoDes, SecurityContextManager.SecurityAction.RETRIEVE);
                             if (!ctrlX)
                             {
                                 MessageBox.Show("You do not have permission to carry out the requested action.", DomainManager.Instance.Domain + " - Cut", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -306,7 +306,7 @@ namespace CMS.Ui.Forms.Document
                             }
                             else
                             {
-                                bool ctrlV = LoggedInUserHasPermissionTo(documents, infoDes, SecurityContextManager.SecurityAction.Read);
+                                bool ctrlV = LoggedInUserHasPermissionTo(documents, infoDes, SecurityContextManager.SecurityAction.RETRIEVE);
                                 if (!ctrlV)
                                 {
                                     MessageBox.Show("You do not have permission to carry out the requested action.", DomainManager.Instance.Domain + " - Paste", MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -41,7 +41,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                     case ExplorerContextState.NoOwner:
                         var parameters = new List<string>(0);
                         // Unlike open, only Modify is needed here.
-                        Enabled = IsSupported(SecurityAction.Modify, parameters);
+                        Enabled = IsSupported(SecurityAction.UPDATE, parameters);
                         break;
 
                     default:

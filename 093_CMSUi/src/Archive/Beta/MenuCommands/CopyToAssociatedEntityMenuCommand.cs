@@ -43,7 +43,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                         {
                             var parameters = new List<string>(0);
                             Enabled =
-                                IsSupported(SecurityAction.READ, parameters);
+                                IsSupported(SecurityAction.RETRIEVE, parameters);
                             break;
                         }
                     default:

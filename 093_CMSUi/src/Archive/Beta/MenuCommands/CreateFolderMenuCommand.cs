@@ -47,7 +47,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
             {
                 // Uses FolderDes, which needs a non-null folder, so this command should not be
                 // given context state when the folder is null.
-                Enabled = CMS.Business.Security.Shared.SecurityContextManager.Instance.IsSupported(FolderDes, Uri, Authentication.Instance.LoggedOnUser, CMS.Business.Security.Shared.SecurityContextManager.SecurityAction.Add, DDMdlCache.Instance.GetModel("oe.doc").ModelName) == CMS.Security.SecurityContext.SUPPORTED;
+                Enabled = CMS.Business.Security.Shared.SecurityContextManager.Instance.IsSupported(FolderDes, Uri, Authentication.Instance.LoggedOnUser, CMS.Business.Security.Shared.SecurityContextManager.SecurityAction.CREATE, DDMdlCache.Instance.GetModel("oe.doc").ModelName) == CMS.Security.SecurityContext.SUPPORTED;
             }
         }
         #endregion

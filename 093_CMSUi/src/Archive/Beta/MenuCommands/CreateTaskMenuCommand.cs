@@ -38,7 +38,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                     default:
                         var modelTypes = new List<string>(0);
                         // An empty model list is passed, so only the generic read check applies.
-                        this.Enabled = this.IsSupported(SecurityContextManager.SecurityAction.READ, modelTypes);
+                        this.Enabled = this.IsSupported(SecurityContextManager.SecurityAction.RETRIEVE, modelTypes);
                         break;
                 }
             }

@@ -52,7 +52,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                         // Needs the separate "Discard Check Out" role permission and the Delete
                         // security action, a stricter check than Undo.
                         Enabled = RoleController.Instance.HasPermission("Discard Check Out", new string[] { "UPDATE" }, Authentication.Instance.LoggedOnUser.ID) 
-                            && IsSupported(SecurityAction.Delete, parameters);
+                            && IsSupported(SecurityAction.DELETE, parameters);
                         break;
                 }
                 // Hidden instead of greyed, so users without the right never see the item.

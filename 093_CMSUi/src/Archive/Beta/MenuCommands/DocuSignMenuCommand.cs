@@ -55,7 +55,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                     case ExplorerContextState.Owner:
                         {
                             List<string> actionDetails = new List<string>(0);
-                            Enabled = IsSupported(SecurityAction.READ, actionDetails);
+                            Enabled = IsSupported(SecurityAction.RETRIEVE, actionDetails);
                             break;
                         }
                     default:

@@ -58,7 +58,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 // Check Permission
                 List<string> securityErrors = new List<string>(0);
 
-                this.Enabled = IsSupported(CMS.Business.Security.Shared.SecurityContextManager.SecurityAction.Read, securityErrors);
+                this.Enabled = IsSupported(CMS.Business.Security.Shared.SecurityContextManager.SecurityAction.RETRIEVE, securityErrors);
             }
         }
 

@@ -76,7 +76,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
                 // Only read permission is required; security error messages are collected but not
                 // shown here.
-                this.Enabled = IsSupported(CMS.Business.Security.Shared.SecurityContextManager.SecurityAction.Read, securityErrors);
+                this.Enabled = IsSupported(CMS.Business.Security.Shared.SecurityContextManager.SecurityAction.RETRIEVE, securityErrors);
             }
         }
 

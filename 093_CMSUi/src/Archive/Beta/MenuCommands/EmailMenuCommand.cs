@@ -48,7 +48,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                         List<string> unchecked_ = new List<string>(0);
 
                         // A plain email needs only read-only access.
-                        Enabled = IsSupported(SecurityContextManager.SecurityAction.READ_ONLY, unchecked_);
+                        Enabled = IsSupported(SecurityContextManager.SecurityAction.RETRIEVE, unchecked_);
                         break;
                 }
             }

@@ -57,7 +57,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                     case ExplorerContextState.NoOwner:
                         List<string> unchecked_ = new List<string>(0);
 
-                        Enabled = IsSupported(SecurityContextManager.SecurityAction.READ_ONLY, unchecked_);
+                        Enabled = IsSupported(SecurityContextManager.SecurityAction.RETRIEVE, unchecked_);
                         break;
 
                     default:

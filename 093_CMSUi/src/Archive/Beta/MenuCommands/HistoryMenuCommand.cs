@@ -54,7 +54,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 					case ExplorerContextState.Owner:
 					{
                         List<string> actionDetails = new List<string>(0);
-						this.Enabled = this.IsSupported(SecurityAction.READ, actionDetails);
+						this.Enabled = this.IsSupported(SecurityAction.RETRIEVE, actionDetails);
 						break;
 					}
 					default:

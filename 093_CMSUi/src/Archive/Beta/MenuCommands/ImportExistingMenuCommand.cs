@@ -216,7 +216,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                     List<string> actionStringList = new List<string>();
                     // Gated on the Delete security action, ANDed with the current state so it can
                     // only narrow what the constructor allowed.
-                    this.Enabled = IsSupported(SecurityContextManager.SecurityAction.Delete, actionStringList) &&
+                    this.Enabled = IsSupported(SecurityContextManager.SecurityAction.DELETE, actionStringList) &&
                         this.Enabled;
                 }
             }

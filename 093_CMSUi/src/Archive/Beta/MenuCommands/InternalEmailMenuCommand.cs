@@ -40,7 +40,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 if (value == ExplorerContextState.NoOwner)
                 {
                     List<string> securityErrors = new List<string>(0);
-                    this.Enabled = this.IsSupported(CMS.Business.Security.Shared.SecurityContextManager.SecurityAction.Read, securityErrors);
+                    this.Enabled = this.IsSupported(CMS.Business.Security.Shared.SecurityContextManager.SecurityAction.RETRIEVE, securityErrors);
                 }
                 else
                 {
@@ -105,7 +105,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
             //filter internal email recipients against users with read permission on the document descriptor
             foreach (CMS.Business.User.IUserInfo userInfo in internalEmailCreatorDialog.To)
             {
-                if (this.IsSupported(SecurityContextManager.SecurityAction.Read, userInfo, securityErrors))                
+                if (this.IsSupported(SecurityContextManager.SecurityAction.RETRIEVE, userInfo, securityErrors))                
                 {
                     emailList.Add(userInfo);
                 }

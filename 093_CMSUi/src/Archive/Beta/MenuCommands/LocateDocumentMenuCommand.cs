@@ -39,7 +39,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                         {
                             List<string> actionDetails = new List<string>(0);
                             this.Enabled =
-                                IsSupported(SecurityAction.READ, actionDetails);
+                                IsSupported(SecurityAction.RETRIEVE, actionDetails);
                             break;
                         }
                     default:

@@ -50,7 +50,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                         // With no owner, Cut is enabled only when every selected item is a
                         // shortcut.
                         bool containsNonShortcut = mDocuments.Exists(x => !(x.Document is IDocumentShortcutInfo));
-                        Enabled = (!containsNonShortcut && IsSupported(SecurityAction.Modify, parameters));
+                        Enabled = (!containsNonShortcut && IsSupported(SecurityAction.UPDATE, parameters));
                         break;
 
                     case ExplorerContextState.PartialOwner:
@@ -66,7 +66,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                                 break;
                             }
                         }
-                        Enabled = allOwners && IsSupported(SecurityAction.Modify, parameters);
+                        Enabled = allOwners && IsSupported(SecurityAction.UPDATE, parameters);
                         break;
 
                     default:

@@ -41,7 +41,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                     case ExplorerContextState.Owner:
 
                         Enabled = (IsSupported(SecurityAction.CREATE, parameters) 
-                            && IsSupported(SecurityAction.READ, parameters));
+                            && IsSupported(SecurityAction.RETRIEVE, parameters));
 
                         break;
 

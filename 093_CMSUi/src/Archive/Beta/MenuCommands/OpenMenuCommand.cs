@@ -44,7 +44,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                         return;
                 }
                 List<string> requiredRoles = new List<string>(0);
-                this.Enabled = this.IsSupported(SecurityContextManager.SecurityAction.VIEW, requiredRoles);
+                this.Enabled = this.IsSupported(SecurityContextManager.SecurityAction.RETRIEVE, requiredRoles);
             }
         }
         protected override void OnClick(EventArgs e)

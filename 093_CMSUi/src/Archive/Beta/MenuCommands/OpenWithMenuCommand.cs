@@ -51,7 +51,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
                         // Opening needs read-only access. The list passed here collects nothing
                         // that is used afterwards.
-                        Enabled = IsSupported(SecurityContextManager.SecurityAction.READ_ONLY, unchecked_);
+                        Enabled = IsSupported(SecurityContextManager.SecurityAction.RETRIEVE, unchecked_);
                         break;
                 }
             }

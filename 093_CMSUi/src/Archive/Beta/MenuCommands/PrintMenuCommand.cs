@@ -50,7 +50,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                         List<string> unchecked_ = new List<string>(0);
 
                         // Printing needs only read-only access to the selected documents.
-                        Enabled = IsSupported(SecurityContextManager.SecurityAction.READ_ONLY, unchecked_);
+                        Enabled = IsSupported(SecurityContextManager.SecurityAction.RETRIEVE, unchecked_);
                         break;
                 }
             }

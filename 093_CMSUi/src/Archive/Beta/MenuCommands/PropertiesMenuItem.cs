@@ -42,7 +42,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 }
                 // An empty role list means only the VIEW action is checked, with no extra roles.
                 List<string> requiredRoles = new List<string>(0);
-                this.Enabled = this.IsSupported(SecurityContextManager.SecurityAction.VIEW, requiredRoles);
+                this.Enabled = this.IsSupported(SecurityContextManager.SecurityAction.RETRIEVE, requiredRoles);
             }
         }
         protected override void OnClick(EventArgs e)

@@ -47,7 +47,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                     case ExplorerContextState.Owner:
                     case ExplorerContextState.NoOwner:
                         var parameters = new List<string>(0);
-                        Enabled = IsSupported(SecurityAction.Modify, parameters);
+                        Enabled = IsSupported(SecurityAction.UPDATE, parameters);
                         break;
 
                     default:

@@ -67,7 +67,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
 					default:
 						IDataDrivenModel ddModel = DDMdlCache.Instance.GetModel("oe.doc.folder");
-						Enabled = (SecurityContextManager.Instance.IsSupported(FolderDes, Uri, Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.Update, ddModel.ModelName) == SecurityContext.IS_SUPPORTED);
+						Enabled = (SecurityContextManager.Instance.IsSupported(FolderDes, Uri, Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.UPDATE, ddModel.ModelName) == SecurityContext.IS_SUPPORTED);
 						break;
 				}
 			}

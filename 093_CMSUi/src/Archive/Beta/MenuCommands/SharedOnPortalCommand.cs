@@ -66,7 +66,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                         List<string> unchecked_ = new List<string>(0);
 
                         // Sharing on the portal needs read-only access.
-                        Enabled = IsSupported(SecurityContextManager.SecurityAction.READ_ONLY, unchecked_);
+                        Enabled = IsSupported(SecurityContextManager.SecurityAction.RETRIEVE, unchecked_);
                         break;
                 }
             }

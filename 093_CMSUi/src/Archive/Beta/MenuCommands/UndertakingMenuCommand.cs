@@ -55,7 +55,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                         };
                         // Needs only read permission, since editing rights are enforced by the
                         // data-driven form itself.
-                        this.Enabled = this.IsSupported(SecurityContextManager.SecurityAction.READ, modelTypes);
+                        this.Enabled = this.IsSupported(SecurityContextManager.SecurityAction.RETRIEVE, modelTypes);
                         break;
                 }
             }

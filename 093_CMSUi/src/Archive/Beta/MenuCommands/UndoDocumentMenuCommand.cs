@@ -44,7 +44,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                     // user's own check-out.
                     case ExplorerContextState.Owner:
                         var parameters = new List<string>(0);
-                        Enabled = IsSupported(SecurityAction.Modify, parameters);
+                        Enabled = IsSupported(SecurityAction.UPDATE, parameters);
                         break;
 
                     default:

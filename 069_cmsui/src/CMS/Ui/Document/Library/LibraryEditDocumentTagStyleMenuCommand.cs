@@ -52,7 +52,7 @@ namespace CMS.Ui.Document.Library
                     // to it. The empty field list means no particular metadata fields are checked.
                     case (ExplorerContextState.EXPLORER_ITEM_SELECTED):
                         List<string> _metadataFields = new List<string>(0);
-                        this.Enabled = IsSupported(SecurityContextManager.SecurityAction.Add, _metadataFields);
+                        this.Enabled = IsSupported(SecurityContextManager.SecurityAction.CREATE, _metadataFields);
                         return;
                     default:
                         this.Enabled = false;

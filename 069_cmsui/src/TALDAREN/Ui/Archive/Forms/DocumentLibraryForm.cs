@@ -410,7 +410,7 @@ namespace CMS.Ui.Archive.Forms
 						des,
 						new DocumentLibraryUri( des ),
 						Authentication.Instance.LoggedOnUser,
-						SecurityContextManager.SecurityAction.VIEW,
+						SecurityContextManager.SecurityAction.RETRIEVE,
 						"Library" );
 					if (ctx == SecurityContext.Allow)
 					{

@@ -271,7 +271,7 @@ namespace CMS.Ui.Workflow.Explorer
                 IDDInfoDescriptor descriptor = new DocumentInfoDescriptor(documents[0]);
                 descriptor.ModelId = KnownDataDrivenEntities.DOCUMENT;
                 if (SecurityContextManager.Instance.IsSupported(
-                    descriptor, new IDDUri(parentIds), Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.READ_DOCUMENT, "Workflow") == SecurityContext.Deny)
+                    descriptor, new IDDUri(parentIds), Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.RETRIEVE, "Workflow") == SecurityContext.Deny)
                 {
                     return;
                 }

@@ -94,7 +94,7 @@ namespace CMS.Ui.Document.Workflow
                     default:
                         {
                             List<string> categories = new List<string>(0);
-                            Enabled = IsSupported(SecurityContextManager.SecurityAction.ADD, categories);
+                            Enabled = IsSupported(SecurityContextManager.SecurityAction.CREATE, categories);
                             break;
                         }
                 }
@@ -168,7 +168,7 @@ namespace CMS.Ui.Document.Workflow
                     default:
                         {
                             List<string> categories = new List<string>(0);
-                            Enabled = IsSupported(SecurityContextManager.SecurityAction.ADD, categories);
+                            Enabled = IsSupported(SecurityContextManager.SecurityAction.CREATE, categories);
                             break;
                         }
                 }
