@@ -86,9 +86,9 @@ namespace CMS.Ui.Forms
 
 		    switch (message.DiaryEntity)
 		    {
-		        case DiaryEntity.Appointment: { item.ImageIndex = CMSImageList.Instance.Appointment; break; }
-		        case DiaryEntity.Contact: { item.ImageIndex = CMSImageList.Instance.Contact; break; }
-		        case DiaryEntity.Reminder: { item.ImageIndex = CMSImageList.Instance.Reminder; break; }
+		        case DiaryEntity.APPOINTMENT: { item.ImageIndex = CMSImageList.Instance.Appointment; break; }
+		        case DiaryEntity.CONTACT: { item.ImageIndex = CMSImageList.Instance.Contact; break; }
+		        case DiaryEntity.REMINDER: { item.ImageIndex = CMSImageList.Instance.Reminder; break; }
 		    }
 
 		    return item;

@@ -817,7 +817,7 @@ namespace CMS.Ui.Forms
 
                             //Save the sync info so that subsequent times we can check if the item has changed
                             syncInfo = new DiarySyncInfo();
-                            syncInfo.DiaryEntity = DiaryEntity.Appointment;
+                            syncInfo.DiaryEntity = DiaryEntity.APPOINTMENT;
                             syncInfo.DiaryEntityId = result.Appointment.ID;
                             syncInfo.ExternalReference = appointment.EntryID;
                             // ExternalSyncDate is stored in UTC here. It is converted back to
@@ -828,7 +828,7 @@ namespace CMS.Ui.Forms
 
                             BusinessAdapter.Instance.DiarySync.CreateDiarySync(new List<DiarySyncInfo>() { syncInfo });
 
-                            logMessages.Add(new DiarySyncLogMessage(appointment.Subject, "Created", DiaryEntity.Appointment, DiarySyncDirection.OutlookToTalneVia));
+                            logMessages.Add(new DiarySyncLogMessage(appointment.Subject, "Created", DiaryEntity.APPOINTMENT, DiarySyncDirection.OutlookToTalneVia));
                         }
                         else
                         {
@@ -850,7 +850,7 @@ namespace CMS.Ui.Forms
 
                                 BusinessAdapter.Instance.DiarySync.UpdateDiarySyncInfo(syncInfo);
 
-                                logMessages.Add(new DiarySyncLogMessage(appointment.Subject, "Updated", DiaryEntity.Appointment, DiarySyncDirection.OutlookToTalneVia));
+                                logMessages.Add(new DiarySyncLogMessage(appointment.Subject, "Updated", DiaryEntity.APPOINTMENT, DiarySyncDirection.OutlookToTalneVia));
                             }
                         }
                     }
@@ -916,7 +916,7 @@ namespace CMS.Ui.Forms
                             olAppointment.Save();
                             //Save the sync info so that subsequent times we can check if the item has changed
                             syncInfo = new DiarySyncInfo();
-                            syncInfo.DiaryEntity = DiaryEntity.Appointment;
+                            syncInfo.DiaryEntity = DiaryEntity.APPOINTMENT;
                             syncInfo.DiaryEntityId = evolveApt.ID;
                             syncInfo.ExternalReference = olAppointment.EntryID;
                             syncInfo.ExternalSyncDate = olAppointment.LastModificationTime.ToUniversalTime();
@@ -925,7 +925,7 @@ namespace CMS.Ui.Forms
 
                             BusinessAdapter.Instance.DiarySync.CreateDiarySync(new List<DiarySyncInfo>() { syncInfo });
 
-                            logMessages.Add(new DiarySyncLogMessage(evolveApt.Subject, "Created", DiaryEntity.Appointment, DiarySyncDirection.TalneViaToOutlook));
+                            logMessages.Add(new DiarySyncLogMessage(evolveApt.Subject, "Created", DiaryEntity.APPOINTMENT, DiarySyncDirection.TalneViaToOutlook));
                         }
                         else
                         {
@@ -949,7 +949,7 @@ namespace CMS.Ui.Forms
 
                                 BusinessAdapter.Instance.DiarySync.UpdateDiarySyncInfo(syncInfo);
 
-                                logMessages.Add(new DiarySyncLogMessage(evolveApt.Subject, "Updated", DiaryEntity.Appointment, DiarySyncDirection.TalneViaToOutlook));
+                                logMessages.Add(new DiarySyncLogMessage(evolveApt.Subject, "Updated", DiaryEntity.APPOINTMENT, DiarySyncDirection.TalneViaToOutlook));
                             }
                         }
                     }
@@ -961,7 +961,7 @@ namespace CMS.Ui.Forms
 
                 //Now find out what we have deleted on the server
                 List<DiarySyncInfo> deletedTasks = BusinessAdapter.Instance.DiarySync.FindDiarySyncForDeletion(Authentication.Instance.LoggedOnUser.ID,
-                    DiaryEntity.Appointment, DateTimeUtil.StartOfDay(DateTime.Now));
+                    DiaryEntity.APPOINTMENT, DateTimeUtil.StartOfDay(DateTime.Now));
                 // Outlook appointments whose diary entry has been deleted are removed. The subject
                 // is logged before Delete because it is read from the item.
                 foreach (DiarySyncInfo deletedTask in deletedTasks)
@@ -975,7 +975,7 @@ namespace CMS.Ui.Forms
                         }
 
                         logMessages.Add(new DiarySyncLogMessage(outlookTask.Subject, string.Format("Deleted {0} from Outlook", outlookTask.Subject, deletedTask.DiaryEntityId),
-                            DiaryEntity.Appointment, DiarySyncDirection.TalneViaToOutlook));
+                            DiaryEntity.APPOINTMENT, DiarySyncDirection.TalneViaToOutlook));
 
                         outlookTask.Delete();
                     }

@@ -428,13 +428,13 @@ namespace CMS.Ui.OutlookApi
 						// the save that stamps the sync time moves the modification time a little.
 						if (Math.Abs(appItem.LastModificationTime.Ticks - userPropData.Ticks) > 60 * 1000 * 10000) // 10000 ticks in a millisecond, so a minute is 60 * 1000 * 10000
 						{
-							DiaryChange changeItem = DiaryChangeFactory.Create(DiarySyncDirection.OutlookToTalneVia, CMS.Business.Diary.DiaryEntity.Appointment, DiarySyncChangeType.Modify, null, appItem, BuildEvolveAppointment(appItem));
+							DiaryChange changeItem = DiaryChangeFactory.Create(DiarySyncDirection.OutlookToTalneVia, CMS.Business.Diary.DiaryEntity.APPOINTMENT, DiarySyncChangeType.Modify, null, appItem, BuildEvolveAppointment(appItem));
 							modifiedAppChangesList.Add(changeItem);
 						}
 					}
 					else
 					{
-						DiaryChange changeItem = DiaryChangeFactory.Create(DiarySyncDirection.OutlookToTalneVia, CMS.Business.Diary.DiaryEntity.Appointment, DiarySyncChangeType.Create, null, appItem, BuildEvolveAppointment(appItem));
+						DiaryChange changeItem = DiaryChangeFactory.Create(DiarySyncDirection.OutlookToTalneVia, CMS.Business.Diary.DiaryEntity.APPOINTMENT, DiarySyncChangeType.Create, null, appItem, BuildEvolveAppointment(appItem));
 						newAppChangesList.Add(changeItem);
 					}
 					currAppItem = items.FindNext();
@@ -471,13 +471,13 @@ namespace CMS.Ui.OutlookApi
 						// reason.
 						if (Math.Abs(contactItem.LastModificationTime.Ticks - userPropData.Ticks) > 60 * 1000 * 10000) // 10000 ticks in a millisecond, so a minute is 60 * 1000 * 10000
 						{
-							DiaryChange changeItem = DiaryChangeFactory.Create(DiarySyncDirection.OutlookToTalneVia, CMS.Business.Diary.DiaryEntity.Contact, DiarySyncChangeType.Modify, null, contactItem, BuildContact(contactItem));
+							DiaryChange changeItem = DiaryChangeFactory.Create(DiarySyncDirection.OutlookToTalneVia, CMS.Business.Diary.DiaryEntity.CONTACT, DiarySyncChangeType.Modify, null, contactItem, BuildContact(contactItem));
 							modifiedContactChangesList.Add(changeItem);
 						}
 					}
 					else
 					{
-						DiaryChange changeItem = DiaryChangeFactory.Create(DiarySyncDirection.OutlookToTalneVia, CMS.Business.Diary.DiaryEntity.Contact, DiarySyncChangeType.Create, null, contactItem, BuildContact(contactItem));
+						DiaryChange changeItem = DiaryChangeFactory.Create(DiarySyncDirection.OutlookToTalneVia, CMS.Business.Diary.DiaryEntity.CONTACT, DiarySyncChangeType.Create, null, contactItem, BuildContact(contactItem));
 						newContactChangesList.Add(changeItem);
 					}
 				}// end while

@@ -170,7 +170,7 @@ namespace CMS.Business.Diary {
                                 continue;
                             }
                             diarySyncInfo.DiaryEntityId = reminderInfo.ID;
-                            diarySyncInfo.DiaryEntity = DiaryEntity.Reminder;
+                            diarySyncInfo.DiaryEntity = DiaryEntity.REMINDER;
                             diarySyncInfo.UserId = userInfo.ID;
                             // LocalSyncDate is set to the server's own modified date. Later dirty
                             // checks compare changes against this value.
@@ -197,7 +197,7 @@ namespace CMS.Business.Diary {
                             // that swap.
                             entryCollection.Appointment = appointmentCollection.Appointment;
                             diarySyncInfo.DiaryEntityId = entryCollection.ID;
-                            diarySyncInfo.DiaryEntity = DiaryEntity.Appointment;
+                            diarySyncInfo.DiaryEntity = DiaryEntity.APPOINTMENT;
                             diarySyncInfo.UserId = userInfo.ID;
                             diarySyncInfo.LocalSyncDate = entryCollection.Appointment.ModifiedDate;
                         }
@@ -212,7 +212,7 @@ namespace CMS.Business.Diary {
                                 continue;
                             }
                             diarySyncInfo.DiaryEntityId = contactInfo.ID;
-                            diarySyncInfo.DiaryEntity = DiaryEntity.Contact;
+                            diarySyncInfo.DiaryEntity = DiaryEntity.CONTACT;
                             diarySyncInfo.UserId = userInfo.ID;
                             diarySyncInfo.LocalSyncDate = EntityUtil.LastModifiedDate(contactInfo);
                         }
@@ -355,7 +355,7 @@ namespace CMS.Business.Diary {
 
                                 UpdateExistingReminder(ref existingReminderInfo, reminderInfo);
                                 existingReminderInfo = reminderSession.UpdateReminder(existingReminderInfo, userInfo);
-                                diarySyncInfo.DiaryEntity = DiaryEntity.Reminder;
+                                diarySyncInfo.DiaryEntity = DiaryEntity.REMINDER;
                                 // LocalSyncDate comes from the reminder returned by
                                 // UpdateReminder, so it matches the modified date the server
                                 // actually saved.
@@ -376,7 +376,7 @@ namespace CMS.Business.Diary {
                                     null);
 
                                 existingAppointmentInfo = updateResult.Appointment;
-                                diarySyncInfo.DiaryEntity = DiaryEntity.Appointment;
+                                diarySyncInfo.DiaryEntity = DiaryEntity.APPOINTMENT;
                                 diarySyncInfo.LocalSyncDate = updateResult.Appointment.ModifiedDate;
                                 info = existingAppointmentInfo;
                             }
@@ -390,7 +390,7 @@ namespace CMS.Business.Diary {
                                 }
                                 UpdateExistingContact(ref existingContactInfo, contactInfo);
                                 EntityUtil.Instance.Session.Update(ref existingContactInfo);
-                                diarySyncInfo.DiaryEntity = DiaryEntity.Contact;
+                                diarySyncInfo.DiaryEntity = DiaryEntity.CONTACT;
                                 // LocalSyncDate is taken from the first element of the "entities"
                                 // collection. If that collection is missing or empty,
                                 // LocalSyncDate keeps whatever value the caller supplied.
@@ -518,16 +518,16 @@ namespace CMS.Business.Diary {
                 List<IInfo> entries = null;
                 // An entity type not listed here returns null rather than an empty list.
                 switch (diaryEntity) {
-                    case DiaryEntity.Reminder:
+                    case DiaryEntity.REMINDER:
                         entries = reminderSession.GetUnSynchronisedReminders(userId);
                         break;
-                    case DiaryEntity.Appointment:
+                    case DiaryEntity.APPOINTMENT:
                         var calSession = SessionResolver.Resolve<IDiaryCalendarMgmtSession>("DiaryCalendarMgmtSession");
                         // Only appointments are limited by fromDate. Reminders and contacts ignore
                         // it.
                         entries = calSession.GetUnSynchronisedAppointments(userId, fromDate);
                         break;
-                    case DiaryEntity.Contact:
+                    case DiaryEntity.CONTACT:
                         entries = DiarySyncDataSession.Instance.FindUnSynchronisedContacts(userId);
                         break;
                 }
@@ -563,13 +563,13 @@ namespace CMS.Business.Diary {
                 List<DiarySyncInfo> entries = null;
                 // fromDate is not used for any entity type. An unlisted type returns null.
                 switch (diaryEntity) {
-                    case DiaryEntity.Reminder:
+                    case DiaryEntity.REMINDER:
                         entries = DiarySyncDataSession.Instance.GetDirtyReminders(userId);
                         break;
-                    case DiaryEntity.Appointment:
+                    case DiaryEntity.APPOINTMENT:
                         entries = DiarySyncDataSession.Instance.GetDirtyAppointments(userId);
                         break;
-                    case DiaryEntity.Contact:
+                    case DiaryEntity.CONTACT:
                         entries = DiarySyncDataSession.Instance.GetDirtyContacts(userId);
                         break;
                 }
@@ -626,13 +626,13 @@ namespace CMS.Business.Diary {
                 List<DiarySyncInfo> entries = null;
                 // An entity type not listed here returns null.
                 switch (diaryEntity) {
-                    case DiaryEntity.Reminder:
+                    case DiaryEntity.REMINDER:
                         entries = DiarySyncDataSession.Instance.FindReminderDiarySyncForDeletion(userId, fromDate);
                         break;
-                    case DiaryEntity.Appointment:
+                    case DiaryEntity.APPOINTMENT:
                         entries = DiarySyncDataSession.Instance.FindAppointmentDiarySyncForDeletion(userId, fromDate);
                         break;
-                    case DiaryEntity.Contact:
+                    case DiaryEntity.CONTACT:
                         // Contacts take no date base.
                         entries = DiarySyncDataSession.Instance.FindContactDiarySyncForDeletion(userId);
                         break;
@@ -786,11 +786,11 @@ namespace CMS.Business.Diary {
         /// </summary>
         public static string ResolveEntity(DiaryEntity diaryEntity) {
             switch (diaryEntity) {
-                case DiaryEntity.Appointment:
+                case DiaryEntity.APPOINTMENT:
                     return DiarySyncMgmtSession.APPOINTMENT;
-                case DiaryEntity.Reminder:
+                case DiaryEntity.REMINDER:
                     return DiarySyncMgmtSession.REMINDER;
-                case DiaryEntity.Contact:
+                case DiaryEntity.CONTACT:
                     return DiarySyncMgmtSession.CONTACT;
                 default:
                     throw new CMSException("Unknown diary entity");
@@ -807,13 +807,13 @@ namespace CMS.Business.Diary {
             }
 
             if (string.Compare(DiarySyncMgmtSession.REMINDER, dbTableName, true) == 0) {
-                return DiaryEntity.Reminder;
+                return DiaryEntity.REMINDER;
             }
             else if (string.Compare(DiarySyncMgmtSession.APPOINTMENT, dbTableName, true) == 0) {
-                return DiaryEntity.Appointment;
+                return DiaryEntity.APPOINTMENT;
             }
             else if (string.Compare(DiarySyncMgmtSession.CONTACT, dbTableName, true) == 0) {
-                return DiaryEntity.Contact;
+                return DiaryEntity.CONTACT;
             }
             else {
                 throw new CMSException("Failed to resolve table " + dbTableName + " to a diary entity");

@@ -34,7 +34,7 @@ namespace CMS.Ui.Diary.Sync
 
       switch (diaryEntity)
       {
-        case DiaryEntity.Reminder:
+        case DiaryEntity.REMINDER:
           {
             TaskChange taskChange = new TaskChange(syncDirection, changeType);
             taskChange.OutlookTask = outlookItem as TaskItem;
@@ -42,7 +42,7 @@ namespace CMS.Ui.Diary.Sync
             diaryEntityChange = taskChange;
             break;
           }
-        case DiaryEntity.Appointment:
+        case DiaryEntity.APPOINTMENT:
           {
             AppointmentChange appointmentChange = new AppointmentChange(syncDirection, changeType);
             appointmentChange.OutlookAppointment = outlookItem as AppointmentItem;
@@ -50,7 +50,7 @@ namespace CMS.Ui.Diary.Sync
             diaryEntityChange = appointmentChange;
             break;
           }
-        case DiaryEntity.Contact:
+        case DiaryEntity.CONTACT:
           {
             ContactChange contactChange = new ContactChange(syncDirection, changeType);
             contactChange.OutlookContact = outlookItem as ContactItem;
