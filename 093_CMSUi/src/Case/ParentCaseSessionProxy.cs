@@ -65,7 +65,7 @@ namespace CMS.Ui.Case
                 }
             }
             // Register for updates to the cache
-            Ui.Util.BusinessAdapter.Instance.Notification.Register(this, NotificationClass.Case.ToString(), NotificationType.NotSet, Priority.Normal);
+            Ui.Util.BusinessAdapter.Instance.Notification.Register(this, NotificationClass.CASE.ToString(), NotificationType.NotSet, Priority.Normal);
         }
 
         /// <summary>
@@ -377,8 +377,8 @@ namespace CMS.Ui.Case
 
                 switch (e.EventType)
                 {
-                    case NotificationType.New:
-                    case NotificationType.Modified:
+                    case NotificationType.CREATE:
+                    case NotificationType.UPDATE:
                         UpdateCaseDesCache(caseDes);
                         break;
                     // Every type other than New or Modified, including NotSet, is treated as a

@@ -154,8 +154,8 @@ namespace CMS.Business.Doc
                 // now fire event
                 NotificationMgmtSessionSingleton.Session.Fire(
                     new ObjectEventArgs(
-                        NotificationClass.Folder,
-                        NotificationType.Add,
+                        NotificationClass.FOLDER,
+                        NotificationType.CREATE,
                         folder,
                         UserLogonContextHelper.LogonContext.UserId));
 
@@ -243,8 +243,8 @@ namespace CMS.Business.Doc
                 // now fire event
                 NotificationMgmtSessionSingleton.Session.Fire(
                     new ObjectEventArgs(
-                        NotificationClass.Folder,
-                        NotificationType.Add,
+                        NotificationClass.FOLDER,
+                        NotificationType.CREATE,
                         folder,
                         UserLogonContextHelper.LogonContext.UserId));
 
@@ -483,8 +483,8 @@ namespace CMS.Business.Doc
                 // now fire event
                 NotificationMgmtSessionSingleton.Session.Fire(
                     new ObjectEventArgs(
-                        NotificationClass.Folder,
-                        NotificationType.Delete,
+                        NotificationClass.FOLDER,
+                        NotificationType.DELETE,
                         folderInfoToFire,
                         UserLogonContextHelper.LogonContext.UserId));
             }
@@ -525,8 +525,8 @@ namespace CMS.Business.Doc
                 // now fire event
                 NotificationMgmtSessionSingleton.Session.Fire(
                     new ObjectEventArgs(
-                        NotificationClass.Folder,
-                        NotificationType.Update,
+                        NotificationClass.FOLDER,
+                        NotificationType.UPDATE,
                         folderInfoToFire,
                         UserLogonContextHelper.LogonContext.UserId));
             }

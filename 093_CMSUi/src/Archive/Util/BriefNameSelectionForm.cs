@@ -186,8 +186,8 @@ namespace CMS.Ui.Archive.Util
                         defaultBrief.ID = id;
 
                         EventSinkResponse.Instance.
-                            Respond(new LocalObjectEventArgs(NotificationClass.Booklet, 
-                                                             NotificationType.Insert, defaultBrief));
+                            Respond(new LocalObjectEventArgs(NotificationClass.BOOKLET, 
+                                                             NotificationType.CREATE, defaultBrief));
 
                         // Tagging the row makes the Briefs getter return the newly created
                         // booklet, and a second Finish click does not create it again.

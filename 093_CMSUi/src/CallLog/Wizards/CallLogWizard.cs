@@ -302,10 +302,10 @@ namespace CMS.Ui.CallLog.Wizards
         InfoDescriptor = callLogInfo.InfoDescriptor;
         // An OVERDUE follow-up leaves the box unchecked, but its details are still loaded below.
         // Saving without ticking the box clears the follow-up.
-        followUpCheck.Checked = (callLogInfo.FollowUp != FollowUpType.NONE && callLogInfo.FollowUp != FollowUpType.OVERDUE);
+        followUpCheck.Checked = (callLogInfo.FollowUp != FollowUpType.None && callLogInfo.FollowUp != FollowUpType.OVERDUE);
         textDuration.EditValue = callLogInfo.DurationMinutes;
 
-        if (callLogInfo.FollowUp != FollowUpType.NONE)
+        if (callLogInfo.FollowUp != FollowUpType.None)
           followUpMiniControl.FollowUpDetails = callLogInfo;
       }
     }
@@ -855,7 +855,7 @@ namespace CMS.Ui.CallLog.Wizards
         foreach (CallLogInfo cinfo in logs)
         {
           EventSinkResponse.Instance.Respond(
-            new LocalObjectEventArgs(NotificationClass.CallLog, NotificationType.Created, cinfo));
+            new LocalObjectEventArgs(NotificationClass.CALLLOG, NotificationType.CREATE, cinfo));
         }
       }
       catch (Exception ex)
@@ -884,7 +884,7 @@ namespace CMS.Ui.CallLog.Wizards
       {
         BusinessAdapter.Instance.CallLog.UpdateCallLog(cinfo, Authentication.Instance.LoggedOnUser);
         EventSinkResponse.Instance.Respond(
-          new LocalObjectEventArgs(NotificationClass.CallLog, NotificationType.Updated, cinfo));
+          new LocalObjectEventArgs(NotificationClass.CALLLOG, NotificationType.UPDATE, cinfo));
       }
       catch (Exception ex)
       {

@@ -331,8 +331,8 @@ namespace CMS.Ui.Controls.Contact
 				// Notify any that are listening of the new category
 				Ui.Notification.EventSinkResponse.Instance.Respond(
 					new Ui.Notification.LocalObjectEventArgs(
-						Business.Notification.NotificationClass.ContactCategory,
-						Business.Notification.NotificationType.New,
+						Business.Notification.NotificationClass.CONTACTCATEGORY,
+						Business.Notification.NotificationType.CREATE,
 						category ) );
 
 				// Change the mouse cursor
@@ -367,8 +367,8 @@ namespace CMS.Ui.Controls.Contact
 				// Notify any that are listening of the modified category
 				Ui.Notification.EventSinkResponse.Instance.Respond(
 					new Ui.Notification.LocalObjectEventArgs(
-						Business.Notification.NotificationClass.ContactCategory,
-						Business.Notification.NotificationType.Update,
+						Business.Notification.NotificationClass.CONTACTCATEGORY,
+						Business.Notification.NotificationType.UPDATE,
 						category ) );
 
 				// Change the mouse cursor

@@ -50,7 +50,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 // Check Permission
                 List<string> securityErrors = new List<string>(0);
 
-                this.Enabled = IsSupported(CMS.Business.Security.Shared.SecurityContextManager.SecurityAction.Read, securityErrors);
+                this.Enabled = IsSupported(CMS.Business.Security.Shared.SecurityContextManager.SecurityAction.RETRIEVE, securityErrors);
             }
         }
 
@@ -93,7 +93,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 Notification.EventSinkResponse.Instance.Respond(
                     new Ui.Notification.LocalObjectEventArgs(
                         Business.Notification.NotificationClass.Document,
-                        Business.Notification.NotificationType.Added,
+                        Business.Notification.NotificationType.CREATE,
                         info)
                         );
 

@@ -70,8 +70,8 @@ namespace CMS.Ui.Controls.Contact.MenuItems
                 // Everything went well, inform the controls
                 EventSinkResponse.Instance.Respond(
                     new LocalObjectEventArgs(
-                        NotificationClass.ContactFolder,
-                        NotificationType.Delete,
+                        NotificationClass.CONTACTFOLDER,
+                        NotificationType.DELETE,
                         folder));
 
                 Cursor.Current = Cursors.Default;

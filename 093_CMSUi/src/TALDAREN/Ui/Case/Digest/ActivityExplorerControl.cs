@@ -313,7 +313,7 @@ namespace CMS.Ui.Case.Digest
 
             foreach (string source in notifySources)
             {
-                _cookies[index] = BusinessAdapter.Instance.Notification.Register(eventSink, source, NotificationType.NT_OBJECT_CHANGED);
+                _cookies[index] = BusinessAdapter.Instance.Notification.Register(eventSink, source, NotificationType.UPDATE);
                 index++;
             }
         }
@@ -565,7 +565,7 @@ namespace CMS.Ui.Case.Digest
 
                 if (info != null)
                 {
-                    if(info.FollowUp != FollowUpType.FU_NONE)
+                    if(info.FollowUp != FollowUpType.None)
                     {
                         message.Append("[Flag: ");
                         message.Append(info.FollowUp.ToString());
