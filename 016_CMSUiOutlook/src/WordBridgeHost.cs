@@ -321,7 +321,7 @@ namespace CMS.Ui.Outlook
                         try
                         {
                             String wordfilename = DocumentController.Checkout(ref document, Authentication.Instance.LoggedOnUser.ID, null);
-                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Document, NotificationType.UPDATE, document));
+                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.UPDATE, document));
 
                             // The add-in's working file replaces the fresh workarea copy, so edits
                             // made before checkout are kept. The ref parameter then hands the
@@ -436,7 +436,7 @@ namespace CMS.Ui.Outlook
                     document.Size = FileSystemLayer.GetFileSize(filename);
 
                     DocumentController.CheckinAndRename(ref document, name, comment, Authentication.Instance.LoggedOnUser.ID, null, version, status);
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Document, NotificationType.UPDATE, document));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.UPDATE, document));
 
                     result = CheckinCheckoutResult.Success;
                 }
@@ -685,7 +685,7 @@ namespace CMS.Ui.Outlook
 
                 filename = DocumentController.Checkout(ref imported, Authentication.Instance.LoggedOnUser.ID, null);
 
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Document, NotificationType.UPDATE, imported));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.UPDATE, imported));
 
                 result = RecommendationFilingResult.Success;
             }

@@ -185,7 +185,7 @@ namespace CMS.Ui.Archive
                     // to handle import result
                     EventSinkResponse.Instance.Respond(
                         new LocalObjectEventArgs(
-                            NotificationClass.Document,
+                            NotificationClass.DOCUMENT,
                             NotificationType.DocumentImport,
                             documentInfo));
                     // The setting is read again for every file and defaults to false, so the

@@ -69,7 +69,7 @@ namespace CMS.Ui.Archive
                     documentInfo.Name = string.Format("{0}{1}", FileSystemLayer.GetFileNameWithoutExtension(documentInfo.Name), FileSystemLayer.GetExtension(revertDocumentInfo.Name));
                     // Listeners and the viewer get the refreshed document because checkout may
                     // have changed its name and owner.
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Doc, NotificationType.UPDATE, documentInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.UPDATE, documentInfo));
 
                     viewer.DocumentInfo = documentInfo;
                 }

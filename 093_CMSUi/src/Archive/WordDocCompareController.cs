@@ -54,7 +54,7 @@ namespace CMS.Ui.Archive
 
                     if (DocumentInfo != null)
                     {
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Doc, NotificationType.CREATE, DocumentInfo));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, DocumentInfo));
                         // After import, the file that is opened is the downloaded linked document
                         // instead of the temp comparison file.
                         outputFilename = DocumentController.DownloadDocument(DocumentInfo, null);

@@ -226,7 +226,7 @@ namespace CMS.Ui.Automation
 
                 UpdateDocumentProperties(ref documentInfo, DocumentAutomationConstants.ToDictionary(properties));
 
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.Document, Business.Notification.NotificationType.CREATE, documentInfo));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.DOCUMENT, Business.Notification.NotificationType.CREATE, documentInfo));
 
                 documentId = BridgeUtil.ToString(documentInfo.ID);
                 return BridgeUtil.ToString(DocumentResult.Success);
@@ -279,7 +279,7 @@ namespace CMS.Ui.Automation
                 }
 
                 filename = DocumentController.Checkout(ref documentInfo, Authentication.Instance.LoggedOnUser.ID);
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.Document, Business.Notification.NotificationType.CheckedOut, documentInfo));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.DOCUMENT, Business.Notification.NotificationType.CheckedOut, documentInfo));
 
                 return BridgeUtil.ToString(DocumentResult.Success);
             }
@@ -346,7 +346,7 @@ namespace CMS.Ui.Automation
 
                 DocumentController.Checkin(ref documentInfo, comment, Authentication.Instance.LoggedOnUser.ID);
                 UpdateDocumentProperties(ref documentInfo, DocumentAutomationConstants.ToDictionary(properties));
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.Document, Business.Notification.NotificationType.CheckedIn, documentInfo));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.DOCUMENT, Business.Notification.NotificationType.CheckedIn, documentInfo));
 
                 return BridgeUtil.ToString(DocumentResult.Success);
             }

@@ -76,7 +76,7 @@ namespace CMS.Ui.Dictation
                     if (templateDoc.Owner == -1)
                     {
                         DocumentController.Checkout(ref templateDoc, templateDoc.Owner, null);
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Document, NotificationType.UPDATE, templateDoc));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.UPDATE, templateDoc));
                     }
                     CMS.Ui.Forms.Doc.DocumentOpenHelper.OpenDocument(templateDoc);
                 }
@@ -160,7 +160,7 @@ namespace CMS.Ui.Dictation
                 // in that user's name.
                 templateDocument.Owner = Authentication.Instance.LoggedOnUser.ID;				
 				DocumentController.Checkout(ref templateDocument, templateDocument.Owner, null);
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Document, NotificationType.UPDATE, templateDocument));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.UPDATE, templateDocument));
                 return templateDocument;
 			}
 			catch(Exception ex)

@@ -44,7 +44,7 @@ namespace CMS.Ui.Undertaking
             // modified Document event.
             ICaseInfoDescriptor _doc = ((ICaseMgmtSession)BusinessAdapter.Instance.Case).GetCaseDescriptorById(documentInfo.InfoID);
             LocalObjectEventArgs e = new LocalObjectEventArgs(
-            NotificationClass.Document, NotificationType.UPDATE, _doc);
+            NotificationClass.DOCUMENT, NotificationType.UPDATE, _doc);
             EventSinkResponse.Instance.Respond(e);
         }
     }

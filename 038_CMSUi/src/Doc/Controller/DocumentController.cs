@@ -219,7 +219,7 @@ namespace CMS.Ui.Doc.Controller
 				// fire doc updated notification
 				if (documentInfo != null)
 				{
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Document,
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT,
 						NotificationType.UPDATE, documentInfo));
 				}
 

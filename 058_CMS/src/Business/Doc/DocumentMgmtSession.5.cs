@@ -402,13 +402,13 @@ namespace CMS.Business.Doc
 
 				int userId = UserLogonContextHelper.LogonContext.UserId;
 
-				NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Document, NotificationMgmtSession.DocumentUpdatedEvent, docInfo, userId));
+				NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.DOCUMENT, NotificationMgmtSession.DocumentUpdatedEvent, docInfo, userId));
 
 				// Child notifications fire only after every move has succeeded, so listeners never
 				// see a half-moved set. PerformMove also fires its own update per document.
 				foreach (var childDoc in childDocs)
 				{
-					NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Document, NotificationMgmtSession.DocumentUpdatedEvent, childDoc, userId));
+					NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.DOCUMENT, NotificationMgmtSession.DocumentUpdatedEvent, childDoc, userId));
 				}
 
 				return moved;
@@ -723,7 +723,7 @@ namespace CMS.Business.Doc
 			}
 
 			// Only a fully successful add raises the created event.
-			NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Document, NotificationMgmtSession.DocumentCreatedEvent, documentInfo, userId));
+			NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.DOCUMENT, NotificationMgmtSession.DocumentCreatedEvent, documentInfo, userId));
 
 			return id;
 		}
@@ -747,7 +747,7 @@ namespace CMS.Business.Doc
 				idToDocDict[docInfo.ID] = docInfo;
 
 			// Trigger notification
-			NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Document, NotificationMgmtSession.DocumentUpdatedEvent, docInfo, userId));
+			NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.DOCUMENT, NotificationMgmtSession.DocumentUpdatedEvent, docInfo, userId));
 
 			// Workflow documents are queued by that helper. Only when it declines is the plain
 			// index queue used, keyed by model name.
@@ -855,7 +855,7 @@ namespace CMS.Business.Doc
 			if (enableCaching)
 				idToDocDict[docInfo.ID] = docInfo;
 
-			NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.Document, NotificationMgmtSession.DocumentUpdatedEvent, docInfo, logonContext.UserId));
+			NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.DOCUMENT, NotificationMgmtSession.DocumentUpdatedEvent, docInfo, logonContext.UserId));
 
 			if (!AddWorkFlowDocumentCheckAsynchAddToIndexQueue(docInfo, NotificationMgmtSession.DocumentUpdatedEvent))
 			{

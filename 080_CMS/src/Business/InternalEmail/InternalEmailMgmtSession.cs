@@ -85,7 +85,7 @@ namespace CMS.Business.InternalEmail
             // This subscribes only to Document Deleted events, which OnEvent depends on. The class
             // is passed as the enum member's name string, and the returned cookie is kept so
             // shutdown can unregister.
-            _notificationCookie = PullNotificationSessionProxy.Instance.Register(this, Enum.GetName(typeof(NotificationClass), NotificationClass.Document), NotificationType.DELETE);
+            _notificationCookie = PullNotificationSessionProxy.Instance.Register(this, Enum.GetName(typeof(NotificationClass), NotificationClass.DOCUMENT), NotificationType.DELETE);
             return true;
         }
         /// <summary>
@@ -759,7 +759,7 @@ namespace CMS.Business.InternalEmail
             try
             {
                 // Handle Document Deleted..
-                if (NotificationHelper.IsEqual(NotificationClass.Document, newEvent.EventClass) &&
+                if (NotificationHelper.IsEqual(NotificationClass.DOCUMENT, newEvent.EventClass) &&
                     newEvent.EventType == NotificationType.DELETE)
                 {
                     // Deleted events whose object is not a document are dropped silently.

@@ -766,7 +766,7 @@ namespace CMS.Ui.Archive.Beta
         public void Initialize()
         {
             // Hook event in
-            documentEventCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.Document.ToString(), NotificationType.ALL);
+            documentEventCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.DOCUMENT.ToString(), NotificationType.ALL);
             folderEventCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.DocumentFolder.ToString(), NotificationType.ALL);
             datadrivenDocumentEventCookie = BusinessAdapter.Instance.Notification.Register(this, DDMdlCache.Instance.GetModel("oe.doc").ModelName, NotificationType.ALL);
         }

@@ -839,7 +839,7 @@ namespace CMS.Ui.Archive.Beta
 								IDocumentShortcutInfo shortcut = DocumentShortcutHelper.CreateNewShortcut(doc);
 								shortcut = DocumentMgmtSessionSingleton.MasterSession.CreateShortcut(shortcut, null) as IDocumentShortcutInfo; // The CreateShortcut is in fact a DB transaction call for shortcuts
 								// Notifcation part
-								EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Document, NotificationType.CREATE, shortcut));
+								EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, shortcut));
 
 								docs.Add(shortcut);
 							}

@@ -236,7 +236,7 @@ namespace CMS.Ui.Archive.Forms
             // The sink keeps the UI context so notifications raised on other threads can be passed
             // back to it.
             eventSink = new EventSink(listView, SynchronizationContext.Current);
-            eventSinkCookie = BusinessAdapter.Instance.Notification.Register(eventSink, NotificationClass.Document.ToString(), NotificationType.ALL);
+            eventSinkCookie = BusinessAdapter.Instance.Notification.Register(eventSink, NotificationClass.DOCUMENT.ToString(), NotificationType.ALL);
 
             // Rows are added only from the recently-used list; later additions arrive through the
             // Added event.

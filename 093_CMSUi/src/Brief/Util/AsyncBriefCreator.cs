@@ -233,7 +233,7 @@ namespace CMS.Ui.Brief.Util
                     // The read-only attribute keeps the opened archive copy from being edited in
                     // place.
                     System.IO.File.SetAttributes(filePath, System.IO.FileAttributes.ReadOnly);
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Document, NotificationType.CREATE, briefDocumentInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, briefDocumentInfo));
                 }
                 
                 DocumentOpenHelper.NotifyOpenDocument(filePath, "Bundle Ready");
@@ -308,7 +308,7 @@ namespace CMS.Ui.Brief.Util
                     // path below is its work-area location.
                     briefDocumentInfo.IsCheckedOut = true;
                     
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Document, NotificationType.CREATE, briefDocumentInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, briefDocumentInfo));
                 }
 
                 if (progressCallback != null)

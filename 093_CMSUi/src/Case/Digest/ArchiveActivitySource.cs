@@ -59,7 +59,7 @@ namespace CMS.Ui.Case.Digest
 
         public override string NotifyClass
         {
-            get { return EnumUtil.GetDescription(NotificationClass.CMSDocument); }
+            get { return EnumUtil.GetDescription(NotificationClass.DOCUMENT); }
         }
 
         #endregion Properties
@@ -297,7 +297,7 @@ namespace CMS.Ui.Case.Digest
             {
                 // After a successful change, a local Update event is raised so that open activity
                 // lists refresh through the same path as server notifications.
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CMSDocument, 
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, 
                     NotificationType.UPDATE, followUpInfo));
             }
 
@@ -309,7 +309,7 @@ namespace CMS.Ui.Case.Digest
             bool successful = ((IFollowUpMgmtSession)BusinessAdapter.Instance.Document).RemoveFollowUp(followUpInfo, userInfo);
             if (successful)
             {
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CMSDocument, 
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, 
                     NotificationType.UPDATE, followUpInfo));
             }
 

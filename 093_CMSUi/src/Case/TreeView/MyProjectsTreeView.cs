@@ -377,7 +377,7 @@ namespace CMS.Ui.Case.TreeView
 					infoDes.ID, folderPath.LeafFolder.ID, docName, filename, status, progress);
 
 				if (doc == null) return null;
-				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Document, NotificationType.CREATE, doc));
+				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, doc));
 
 				show = CMSConfigurationSettings.GetConfigBoolean("cms.document.create.properties.show", false);
 				if (show)
@@ -395,7 +395,7 @@ namespace CMS.Ui.Case.TreeView
 					if (!imported.ContainsKey(docPath))
 						imported.Add(docPath, attachDoc);
 
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Document, NotificationType.CREATE, attachDoc));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, attachDoc));
 
 					if (show)
 						DocumentPropertiesDialog.ShowDialog(attachDoc, progress as Control);

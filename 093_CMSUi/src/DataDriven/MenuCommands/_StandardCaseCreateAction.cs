@@ -196,7 +196,7 @@ namespace CMS.Ui.DataDriven.MenuCommands
                     IDocumentInfo[] newDocuments = ProspectUtil.CopyProspectDocumentsToMatterAsShortcuts(caseInfo, form.ProspectInfo,true);
                     foreach (IDocumentInfo newDocument in newDocuments)
                     {
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.Document, Business.Notification.NotificationType.CREATE, newDocument));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.DOCUMENT, Business.Notification.NotificationType.CREATE, newDocument));
                     }
                 }
 

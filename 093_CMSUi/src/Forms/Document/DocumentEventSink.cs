@@ -80,7 +80,7 @@ namespace CMS.Ui.Forms.Document
             this.useInvoke = useInvoke;
 
             // Register this instance with the notification manager.
-            this.cookies.Add(NotificationMgmtSessionSingleton.Session.Register(this, NotificationClass.Document.ToString(), NotificationType.ALL));
+            this.cookies.Add(NotificationMgmtSessionSingleton.Session.Register(this, NotificationClass.DOCUMENT.ToString(), NotificationType.ALL));
 
             // Register this instance with the notification manager, for folders.
             this.cookies.Add(NotificationMgmtSessionSingleton.Session.Register(this, NotificationClass.DocumentFolder.ToString(), NotificationType.ALL));
@@ -91,7 +91,7 @@ namespace CMS.Ui.Forms.Document
             // The document model is registered separately only when its name differs from the
             // Document class name, case-insensitively, so the same class is never registered
             // twice.
-            if (String.Compare(templateModel.ModelName, NotificationClass.Document.ToString(), true) != 0)
+            if (String.Compare(templateModel.ModelName, NotificationClass.DOCUMENT.ToString(), true) != 0)
                 this.cookies.Add(NotificationMgmtSessionSingleton.Session.Register(this, templateModel.ModelName, NotificationType.ALL));
         }
         #endregion

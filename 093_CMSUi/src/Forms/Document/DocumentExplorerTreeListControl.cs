@@ -828,7 +828,7 @@ namespace CMS.Ui.Forms.Document
 					// out of the result and the cache.
 					if (!requestedInfo.ContainsKey(docInfo.ID))
 					{
-						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Document, NotificationType.CREATE, docInfo));
+						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, docInfo));
 					}
 					else
 					{
@@ -836,7 +836,7 @@ namespace CMS.Ui.Forms.Document
 						// fresh copy goes into the result and its cache stamp is renewed.
 						if (requestedInfo[docInfo.ID].Version != docInfo.Version || requestedInfo[docInfo.ID].Owner != docInfo.Owner)
 						{
-							EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Document, NotificationType.UPDATE, docInfo));
+							EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.UPDATE, docInfo));
 						}
 						downloaded.Add(docInfo);
 						downloadCache[docInfo.ID] = DateTime.Now.Ticks;

@@ -133,7 +133,7 @@ namespace CMS.Ui.Forms.Entity
 
                             CMS.Ui.Notification.EventSinkResponse.Instance.Respond(
                                 new CMS.Ui.Notification.LocalObjectEventArgs(
-                                    CMS.Business.Notification.NotificationClass.Document,
+                                    CMS.Business.Notification.NotificationClass.DOCUMENT,
                                     CMS.Business.Notification.NotificationType.CREATE,
                                     di));
 
@@ -172,7 +172,7 @@ namespace CMS.Ui.Forms.Entity
 
                             CMS.Ui.Notification.EventSinkResponse.Instance.Respond(
                                 new CMS.Ui.Notification.LocalObjectEventArgs(
-                                    CMS.Business.Notification.NotificationClass.Document,
+                                    CMS.Business.Notification.NotificationClass.DOCUMENT,
                                     CMS.Business.Notification.NotificationType.CREATE,
                                     di));
 

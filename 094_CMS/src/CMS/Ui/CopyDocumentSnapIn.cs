@@ -267,7 +267,7 @@ namespace CMS.Ui
                             DocumentController.Checkout(ref _lnewDocumentInfo, Authentication.Instance.LoggedOnUser.ID, null);
 
                             EventSinkResponse.Instance.Respond(
-                                    new LocalObjectEventArgs(NotificationClass.Document,
+                                    new LocalObjectEventArgs(NotificationClass.DOCUMENT,
                                         NotificationType.CREATE, _lnewDocumentInfo));
 
                             _pastedDocuments.Add(_lnewDocumentInfo);

@@ -190,7 +190,7 @@ namespace CMS.Document.Ui
             // The cookie is kept so Dispose can unregister; -1 means registration never happened.
             eventCookie = NotificationMgmtSessionSingleton.Session.Register(
                     eventSink,
-                    NotificationClass.Document.ToString(),
+                    NotificationClass.DOCUMENT.ToString(),
                     NotificationType.None );
         }
 

@@ -60,7 +60,7 @@ namespace CMS.Business.Doc.Booklet
             this._notificationConnection = (INotificationPullSource) Util.SessionResolver.Resolve(typeof(INotificationPullSource), "NotificationMgmtSession");
             // Subscribes only to document delete events; OnEvent filters again on class and type.
             // The returned cookie is kept so that shutdown can unregister this exact subscription.
-            this._notificationCookie = PullNotificationSessionProxy.Instance.Register(this, NotificationClass.Doc.ToString(), NotificationType.DELETE);
+            this._notificationCookie = PullNotificationSessionProxy.Instance.Register(this, NotificationClass.DOCUMENT.ToString(), NotificationType.DELETE);
 
             return true;
         }
@@ -851,7 +851,7 @@ namespace CMS.Business.Doc.Booklet
             try
             {
                 // The class is compared through NotificationHelper rather than with equality.
-                if (NotificationHelper.IsEqual(newEvent.EventClass, NotificationClass.Doc))
+                if (NotificationHelper.IsEqual(newEvent.EventClass, NotificationClass.DOCUMENT))
                 {
                     if (newEvent.EventType == NotificationType.DELETE)
                     {

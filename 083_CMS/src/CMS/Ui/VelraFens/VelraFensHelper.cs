@@ -229,7 +229,7 @@ namespace CMS.Ui.VelraFens
                 // Saves over the checked-out working copy, so the stored document carries the id
                 // in its footer.
                 application.Documents.CurrentRingFormDocument.Save(fileNameInCMSw);
-                LocalObjectEventArgs e = new LocalObjectEventArgs(NotificationClass.Document, NotificationType.CREATE, doc);
+                LocalObjectEventArgs e = new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, doc);
                 // Publishes a document-create notification so other views learn of the new
                 // document.
                 EventSinkResponse.Instance.Respond(e);

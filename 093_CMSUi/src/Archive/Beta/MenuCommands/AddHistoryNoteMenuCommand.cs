@@ -94,7 +94,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                         // The timestamp is local client time taken at the moment each entry is
                         // logged, so entries for a large selection may differ slightly.
                         DocumentHistoryInfo history = DocumentMgmtSessionSingleton.MasterSession.Log( doc, "Note", input.Value.Trim(), DateTime.Now );
-                        EventSinkResponse.Instance.Respond( new LocalObjectEventArgs( NotificationClass.DOC, NotificationType.UPDATE, history ) );
+                        EventSinkResponse.Instance.Respond( new LocalObjectEventArgs( NotificationClass.DOCUMENT, NotificationType.UPDATE, history ) );
                     }
                 }
             }

@@ -403,7 +403,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                         if (documentInfo1 != null)
                         {
                             // mark explorer for update
-                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Document, NotificationType.CREATE, documentInfo1));
+                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, documentInfo1));
                         }
                         bool createTemplateProperties = CMSConfigurationSettings.GetConfigBoolean("cms.document.create.properties.show", false);
                         if (createTemplateProperties)

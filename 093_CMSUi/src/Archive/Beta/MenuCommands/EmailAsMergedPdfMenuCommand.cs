@@ -99,7 +99,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                         form.PdfDocument);
                     EventSinkResponse.Instance.Respond(
                         new LocalObjectEventArgs(
-                        NotificationClass.Document,
+                        NotificationClass.DOCUMENT,
                         NotificationType.CREATE, document));
                 }
 

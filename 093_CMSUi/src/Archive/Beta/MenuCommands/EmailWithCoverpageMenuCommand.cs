@@ -189,7 +189,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                     return;
                 }
 
-                Notification.EventSinkResponse.Instance.Respond(new Ui.Notification.LocalObjectEventArgs(Business.Notification.NotificationClass.Document, Business.Notification.NotificationType.CREATE, coverSheetDoc));
+                Notification.EventSinkResponse.Instance.Respond(new Ui.Notification.LocalObjectEventArgs(Business.Notification.NotificationClass.DOCUMENT, Business.Notification.NotificationType.CREATE, coverSheetDoc));
 
 
                 List<Business.Doc.IDocumentInfo> docs = new List<Business.Doc.IDocumentInfo>();

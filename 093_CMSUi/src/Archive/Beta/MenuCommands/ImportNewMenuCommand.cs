@@ -117,7 +117,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 				}
 
 				EventSinkResponse.Instance.Respond(
-					new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.Document,
+					new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.DOCUMENT,
 						CMS.Business.Notification.NotificationType.LocalDocumentAdd, doc));
 
 				string destPath;
@@ -141,7 +141,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 				destPath = DocumentController.Checkout(ref doc, createUser.ID, null);
 
 				EventSinkResponse.Instance.Respond(
-					new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.Document,
+					new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.DOCUMENT,
 						CMS.Business.Notification.NotificationType.LocalDocumentCheckout, doc));
 
 				if (CMSConfigurationSettings.GetConfigBoolean("cms.document.action.open", false))

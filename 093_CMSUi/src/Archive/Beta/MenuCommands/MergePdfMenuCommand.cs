@@ -92,7 +92,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
                 Notification.EventSinkResponse.Instance.Respond(
                     new Ui.Notification.LocalObjectEventArgs(
-                        Business.Notification.NotificationClass.Document,
+                        Business.Notification.NotificationClass.DOCUMENT,
                         Business.Notification.NotificationType.CREATE,
                         info)
                         );

@@ -177,7 +177,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                     // comment when one was given.
                     DocumentController.Checkin(ref doc, message.ToString(), Ui.Util.Authentication.Instance.LoggedOnUser.ID, null);
 
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOC, NotificationType.UPDATE, doc));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.UPDATE, doc));
                 }
             }
             catch (Exception ex)

@@ -187,7 +187,7 @@ namespace CMS.Ui.Scanning.Wizard.TreeView
                             foreach (IDocumentInfo movedDoc in movedDocs)
                             {
                                 //Notification
-                                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Document, NotificationType.UPDATE, movedDoc));
+                                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.UPDATE, movedDoc));
 
                                 // The non-versioned workarea file only needs relocating when the
                                 // file store or owning entity changed. The source path uses the
@@ -215,7 +215,7 @@ namespace CMS.Ui.Scanning.Wizard.TreeView
                             foreach (IDocumentInfo copiedDoc in copiedDocs)
                             {
                                 // Copies raise Created rather than Updated.
-                                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Document, NotificationType.CREATE, copiedDoc));
+                                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, copiedDoc));
 
                                 // The existing workarea file is moved, not duplicated, to the
                                 // copy's location.

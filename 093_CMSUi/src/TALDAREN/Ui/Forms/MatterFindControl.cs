@@ -478,7 +478,7 @@ namespace CMS.Ui.Forms
                 IDocumentInfo documentInfo = DocumentController.Import(ClientDocumentHelper.GetFsId(infoDes), infoDes.ID, ((IInfo)folderPath.LeafFolder).ID, docName, filename, status, progress);
                 if (documentInfo == null) { return null; }
                 {
-                    EventSinkResponse.Instance.Respond(new global::CMS.Ui.Notification.LocalObjectEventArgs(NotificationClass.Doc, NotificationType.CREATE, documentInfo));
+                    EventSinkResponse.Instance.Respond(new global::CMS.Ui.Notification.LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, documentInfo));
                 }
 
                 bool showProperties = CMSConfigurationSettings.GetConfigBoolean("cms.document.create.properties.show", false);
@@ -506,7 +506,7 @@ namespace CMS.Ui.Forms
                     }
 
                     {
-                        EventSinkResponse.Instance.Respond(new global::CMS.Ui.Notification.LocalObjectEventArgs(NotificationClass.Doc, NotificationType.CREATE, linkedDocumentInfo));
+                        EventSinkResponse.Instance.Respond(new global::CMS.Ui.Notification.LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, linkedDocumentInfo));
                     }
 
                     if (showProperties)

@@ -70,5 +70,6 @@ namespace CMS.Business.Notification
         [Description("ENTITY")]             ENTITY,                 // Notification class for Entity Info
         [Description("PROSPECT")]           PROSPECT,               // Notification class for EntityProspect Info
 		[Description("CONFLICTCHECK")]		CONFLICTCHECK,			// Notification class for conflict check
+		[Description("DOCUMENT")]			DOCUMENT,				// Notification class for Document objects
 		}
 	}

@@ -317,7 +317,7 @@ namespace CMS.EvlaLin.UI.Views
                         if (DocumentMgmtSessionSingleton.MasterSession.Update(ref _docinfo))
                         {
                             DocumentMgmtSessionSingleton.MasterSession.Log(_docinfo, "Properties Changed", string.Empty, null);
-                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Document, NotificationType.UPDATE, _docinfo));
+                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.UPDATE, _docinfo));
                         }
                     }
                 }

@@ -60,7 +60,7 @@ namespace CMS.Ui.Doc.Booklet
                 NotificationType.UPDATE);
 
             archiveCookie =
-                NotificationMgmtSessionSingleton.Session.Register(this, EnumUtil.GetDescription(NotificationClass.Document),
+                NotificationMgmtSessionSingleton.Session.Register(this, EnumUtil.GetDescription(NotificationClass.DOCUMENT),
                 NotificationType.DELETE);
         }
 
@@ -346,7 +346,7 @@ namespace CMS.Ui.Doc.Booklet
                     return;
                 }
 
-                if (String.Compare(newEvent.EventClass, EnumUtil.GetDescription(NotificationClass.Document), true) == 0)
+                if (String.Compare(newEvent.EventClass, EnumUtil.GetDescription(NotificationClass.DOCUMENT), true) == 0)
                 {
                     OnArchiveEvent(newEvent);
                     return;

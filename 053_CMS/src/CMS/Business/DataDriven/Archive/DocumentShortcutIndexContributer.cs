@@ -636,7 +636,7 @@ namespace CMS.Business.DataDriven.Archive
         {
             get
             {
-                return NotificationClass.Document.ToString();
+                return NotificationClass.DOCUMENT.ToString();
             }
         }
 

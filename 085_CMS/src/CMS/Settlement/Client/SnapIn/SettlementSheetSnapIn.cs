@@ -195,7 +195,7 @@ namespace CMS.Settlement.Client.SnapIn
                 shortCut.FolderID = folder.ID;
                 shortCut.FSID = -1; // Force the file system to be created on save
                 shortCut = CMS.Business.Doc.DocumentMgmtSessionSingleton.MasterSession.CreateShortcut(shortCut, null);
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Document, NotificationType.CREATE, shortCut));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, shortCut));
 
                 return true;
             }

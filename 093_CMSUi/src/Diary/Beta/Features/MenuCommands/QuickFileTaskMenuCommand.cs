@@ -232,7 +232,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
                         // Tells other open views that a document was created, so folder views can
                         // refresh.
                         EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-                            CMS.Business.Notification.NotificationClass.Document, 
+                            CMS.Business.Notification.NotificationClass.DOCUMENT, 
                             CMS.Business.Notification.NotificationType.CREATE, 
                             fileNote));
                         

@@ -274,7 +274,7 @@ namespace CMS.Legal.Ireland.Post
             // The file name carries only the day, so several lists made for one case on the same
             // day share the same name.
             IDocumentInfo importedDoc = DocumentController.Import(caseInfo.ClientId, caseInfo.ID, temporaryFolderId, String.Format("PAF List {0}.docx", DateTime.Now.ToString("dd-MM-yyyy")), savePath, null);
-            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Document, NotificationType.CREATE, importedDoc));
+            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, importedDoc));
             DocumentOpenHelper.OpenDocument(importedDoc);
         }
 
