@@ -58,7 +58,7 @@ namespace CMS.Product.Updater.Upgrade
                     // Strips the folder and the ".pu.upgrade" suffix, so "X.dll.pu.upgrade" maps
                     // to "X.dll" in the parent folder. Replace removes every occurrence of
                     // ".pu.upgrade" in the name, not only the trailing one.
-                    string yFile = xFile.Substring(xFile.LastIndexOf(@"\") + 1).Replace(PRODUCT_UPDATER_UPGRADE_EXT.Substring(1), "");
+                    string yFile = Path.GetFileName(xFile).Replace(PRODUCT_UPDATER_UPGRADE_EXT.Substring(1), "");
                     yFile = Path.Combine(parentDirectory, yFile);
                     if (AssemblyRequiresUpdate(xFile, yFile))
                     {
@@ -214,7 +214,7 @@ namespace CMS.Product.Updater.Upgrade
                 {
                     if (File.Exists(xFile))
                     {
-                        string yFile = xFile.Substring(xFile.LastIndexOf(@"\")+1).Replace(PRODUCT_UPDATER_UPGRADE_EXT.Substring(1), "");
+                        string yFile = Path.GetFileName(xFile).Replace(PRODUCT_UPDATER_UPGRADE_EXT.Substring(1), "");
                         yFile = Path.Combine(parentDirectory, yFile);
                         ReplaceAssembley(xFile, yFile);
                     }
