@@ -5,7 +5,7 @@ namespace LANBEREX.Infrastructure.Interface
     /// <summary>
     /// Provides a base class for extension event args.
     /// </summary>
-    public class ExtensionEventArgs : EventArgs
+    public class ExtensionEventArgs : System.EventArgs
     {
         private bool throwException;
 

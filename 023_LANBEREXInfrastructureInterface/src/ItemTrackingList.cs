@@ -600,7 +600,7 @@ namespace LANBEREX.Infrastructure.Interface
 
         #region ISerializable Members
 
-        public class EntityEventArg : EventArgs
+        public class EntityEventArg : System.EventArgs
         {
             public EntityEventArg(int index, TEntity entity)
             {

@@ -2,7 +2,7 @@ using System;
 
 namespace LANBEREX.Infrastructure.Interface
 {
-    public class ProgressCallbackArgs : EventArgs
+    public class ProgressCallbackArgs : System.EventArgs
     {
         public ProgressCallbackArgs()
         {

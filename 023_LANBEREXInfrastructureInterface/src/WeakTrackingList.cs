@@ -432,7 +432,7 @@ namespace LANBEREX.Infrastructure.Interface
         }
         #endregion
 
-        public class EntityEventArg : EventArgs
+        public class EntityEventArg : System.EventArgs
         {
             public EntityEventArg(TEntity entity)
             {

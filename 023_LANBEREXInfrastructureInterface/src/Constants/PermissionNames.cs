@@ -1,4 +1,3 @@
-using LANBEREX.Infrastructure.Registry;
 
 namespace LANBEREX.Infrastructure.Interface.Constants
 {

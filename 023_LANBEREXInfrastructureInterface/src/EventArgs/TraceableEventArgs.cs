@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using LANBEREX.Infrastructure.Interface.Utility;
 
 namespace LANBEREX.Infrastructure.Interface.EventArgs
 {

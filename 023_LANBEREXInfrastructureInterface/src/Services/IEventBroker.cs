@@ -7,7 +7,7 @@ namespace LANBEREX.Infrastructure.Interface.Services
 	/// </summary>
 	public interface IEventBroker
 	{
-		void Fire(object sender, string topicName, EventArgs args);
+		void Fire(object sender, string topicName, System.EventArgs args);
 
 		void Register(object o);
 
