@@ -50,7 +50,7 @@ namespace LANBEREX.Infrastructure.Interface
         /// <typeparam name="TEnum">The Enumeration type</typeparam>
         /// <param name="value">The enumeration value</param>
         /// <returns>A string representing the friendly name</returns>
-        public static string GetDescription<TEnum>(TEnum value)
+        public static string GetDescription<TEnum>(this TEnum value)
         {
             return GetDescription(typeof(TEnum), value);
         }
@@ -101,7 +101,7 @@ namespace LANBEREX.Infrastructure.Interface
             return GetDisplayName(fieldInfo);
         }
 
-        public static string GetDisplayName<TEnum>(TEnum value)
+        public static string GetDisplayName<TEnum>(this TEnum value)
         {
             return GetDisplayName(typeof(TEnum), value);
         }

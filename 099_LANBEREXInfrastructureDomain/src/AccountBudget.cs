@@ -1,13 +1,9 @@
 using System;
-using LANBEREX.Infrastructure.Interface.Persistence;
 using Unity;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Runtime.Serialization;
-using LANBEREX.Infrastructure.Domain.Audit;
-using LANBEREX.Infrastructure.Domain.Auxilliaries;
 using LANBEREX.Infrastructure.Domain.Extensions;
 using LANBEREX.Infrastructure.Interface;
-using SelbeRa.BusinessCore.Resources.CommonMetadata;
 
 namespace LANBEREX.Infrastructure.Domain
 {

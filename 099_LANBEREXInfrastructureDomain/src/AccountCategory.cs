@@ -1,9 +1,7 @@
 using System;
-using LANBEREX.Infrastructure.Interface.Persistence;
 using Unity;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Runtime.Serialization;
-using LANBEREX.Infrastructure.Domain.Audit;
 using LANBEREX.Infrastructure.Interface;
 
 namespace LANBEREX.Infrastructure.Domain

@@ -1,5 +1,4 @@
 using System;
-using LANBEREX.Infrastructure.Interface.Persistence;
 using Unity;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Runtime.Serialization;

@@ -1,11 +1,9 @@
 using System;
 using System.Linq;
-using LANBEREX.Infrastructure.Interface.Persistence;
 using Unity;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Runtime.Serialization;
 using LANBEREX.Infrastructure.Interface;
-using SelbeRa.BusinessCore.Resources.CommonMetadata;
 
 namespace LANBEREX.Infrastructure.Domain
 {

@@ -9,7 +9,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using LANBEREX.Accounting.Interface.Exceptions;
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.Infrastructure.Interface.LightweightEntities;
 
 namespace LANBEREX.Infrastructure.Domain
 {
@@ -20,6 +19,15 @@ namespace LANBEREX.Infrastructure.Domain
     [DataContract]
     public class DisbursementSet : EntityBase
     {
+        /// <summary>
+        /// The disbursement type that a set may not hold (see Validate); the other types are those of
+        /// LANBEREX.Accounting.Interface.Constants.DisbursementType (1 to 4).
+        /// </summary>
+        public enum DisbursementType : short
+        {
+            JointAndSeveral = 5
+        }
+
         [DataMember(Order = 10)]
         private decimal _TotalAmount;
         private bool calculatingTotalAmount;

@@ -4,7 +4,6 @@ using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
 using System.Runtime.Serialization;
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.Infrastructure.Interface.LightweightEntities;
 
 namespace LANBEREX.Infrastructure.Domain
 {

@@ -4,11 +4,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Linq.Expressions;
-using LANBEREX.CreditCard.Interface;
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.Infrastructure.Interface.Database;
-using LANBEREX.Infrastructure.Interface.LightweightEntities;
-using LANBEREX.Infrastructure.Interface.Registry;
 
 namespace LANBEREX.Infrastructure.Domain
 {
@@ -26,7 +22,7 @@ namespace LANBEREX.Infrastructure.Domain
         /// </summary>
         public static Expression<Func<Entity, string>> SortNameExpression()
         {
-            return et => et == null ? "" : et.EntityTypeID == (short)EntityTypes.Person 
+            return et => et == null ? "" : et.EntityTypeID == (short)LANBEREX.BusinessCore.Interface.Constants.EntityType.Individual 
                 ? (et.LastName + ", " + et.FirstName + " " + et.MiddleName).Trim()
                 : !string.IsNullOrEmpty(et.OrganisationName) ? et.OrganisationName : et.PreferredName;
         }

@@ -7,9 +7,8 @@ using System.Data.Entity.Infrastructure;
 using System.Data.Entity.Validation;
 using System.Linq;
 using System.Runtime.Serialization;
+using LANBEREX.Accounting.Interface.Constants;
 
-using Announcements;
-using Announcements.Helpers;
 
 using SelbeRa.BusinessCore.Resources;
 
@@ -351,26 +350,26 @@ namespace LANBEREX.Infrastructure.Domain
             // them.
             _totalAmount = groupedItems.Sum(ii => ii.Amount + ii.Tax);
             _feesAmount = groupedItems
-                .Where(gs => gs.ItemType == (short)InvoiceItemType.Fees)
+                .Where(gs => gs.ItemType == (short)InvoiceItemType.Fee)
                 .Sum(ii => ii.Amount + ii.Tax);
 
             _disbursementsAmount = groupedItems
-                .Where(gs => gs.ItemType == (short)InvoiceItemType.Disbursements || gs.ItemType == (short)InvoiceItemType.AnticipatedDisbursements)
+                .Where(gs => gs.ItemType == (short)InvoiceItemType.Disbursement || gs.ItemType == (short)InvoiceItemType.AnticipatedDisbursement)
                 .Sum(ii => ii.Amount + ii.Tax);
 
             _costRecoveriesAmount = groupedItems
-                .Where(gs => gs.ItemType == (short)InvoiceItemType.CostRecoveries)
+                .Where(gs => gs.ItemType == (short)InvoiceItemType.CostRecovery)
                 .Sum(ii => ii.Amount + ii.Tax);
 
             // This is the sum of absolute differences per fees group, so a rise of 50 in one group
             // and a cut of 50 in another give 100, not 0.
-            _feesChangedAmount = groupedItems.Where(gs => gs.ItemType == (short)InvoiceItemType.Fees).Sum(ii => Math.Abs(ii.Amount - ii.OriginalAmount));
+            _feesChangedAmount = groupedItems.Where(gs => gs.ItemType == (short)InvoiceItemType.Fee).Sum(ii => Math.Abs(ii.Amount - ii.OriginalAmount));
 
             // Per fees group this adds 1 minus |Amount / OriginalAmount|, with 0 added when
             // OriginalAmount is 0. For example, 900 against an original 1000 gives 0.1, so two
             // such groups sum to 0.2 rather than an average. A value above the original gives a
             // negative term.
-            _feesChangedPercentage = groupedItems.Where(gs => gs.ItemType == (short)InvoiceItemType.Fees).Sum(ii => 1 - (ii.OriginalAmount == 0 ? 0 : Math.Abs(ii.Amount / ii.OriginalAmount)));
+            _feesChangedPercentage = groupedItems.Where(gs => gs.ItemType == (short)InvoiceItemType.Fee).Sum(ii => 1 - (ii.OriginalAmount == 0 ? 0 : Math.Abs(ii.Amount / ii.OriginalAmount)));
         }
 
         private decimal? GetBalance()

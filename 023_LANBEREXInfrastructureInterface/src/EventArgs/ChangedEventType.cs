@@ -9,6 +9,13 @@ namespace LANBEREX.Infrastructure.Interface.EventArgs
 		Created,
 		Updated,
 		Deleted,
-		Reset
+		Reset,
+		// Other names the callers give the same changes.
+		Added = Created,
+		New = Created,
+		Insert = Created,
+		Modified = Updated,
+		Changed = Updated,
+		Update = Updated
 	}
 }

@@ -5,7 +5,6 @@ using System.Resources;
 
 namespace LANBEREX.Infrastructure.Domain.Migrations
 {
-    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
     public sealed partial class BillingPlanActivityType : DbMigration, IMigrationMetadata
     {
         public override void Up()

@@ -5,7 +5,6 @@ namespace LANBEREX.Infrastructure.Domain.Migrations
     using System.Data.Entity.Migrations;
     using System.Data.Entity.Migrations.Infrastructure;
     
-    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
     public sealed partial class DecimalPrecision : DbMigration, IMigrationMetadata
     {
         public override void Up()

@@ -5,7 +5,6 @@ using System.Resources;
 
 namespace LANBEREX.Infrastructure.Domain.Migrations
 {
-    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
     public sealed partial class DisbursementCategory : DbMigration, IMigrationMetadata
     {
         public override void Up()

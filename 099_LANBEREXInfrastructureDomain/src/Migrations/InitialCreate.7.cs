@@ -4,7 +4,6 @@ namespace LANBEREX.Infrastructure.Domain.Migrations {
     using System.Data.Entity.Migrations;
     using System.Data.Entity.Migrations.Infrastructure;
 
-    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
     public sealed partial class InitialCreate : DbMigration, IMigrationMetadata {
         public override void Up() {
             this.CreateTable(

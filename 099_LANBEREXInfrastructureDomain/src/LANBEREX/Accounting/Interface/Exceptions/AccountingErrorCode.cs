@@ -10,6 +10,11 @@ namespace LANBEREX.Accounting.Interface.Exceptions
     public enum AccountingErrorCode
     {
         /// <summary>
+        /// No error code (what AccountingFault.ErrorCode gives for a code it cannot read).
+        /// </summary>
+        None                                    = 0,
+
+        /// <summary>
         /// The EnumInfo attribute carries a short title and a message; "{0}"-style placeholders in
         /// the message are filled by whoever raises the error, so argument order must match the
         /// placeholders.
