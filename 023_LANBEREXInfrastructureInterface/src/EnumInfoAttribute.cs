@@ -32,9 +32,28 @@ namespace LANBEREX.Infrastructure.Interface
             this.description = description;
         }
 
+        /// <summary>
+        /// Create a description with the given value, naming the EnumInfo type that describes the
+        /// enum's values
+        /// </summary>
+        /// <param name="infoType">The EnumInfo type of the enum</param>
+        /// <param name="displayName">The display name of the enum value</param>
+        public EnumInfoAttribute(Type infoType, string displayName)
+            : this(displayName)
+        {
+            this.infoType = infoType;
+        }
+
         #endregion
 
         #region Members
+
+        private Type infoType;
+
+        public Type InfoType
+        {
+            get { return infoType; }
+        }
 
         private string displayName;
 

@@ -7,7 +7,6 @@ namespace LANBEREX.Accounting.Interface.AccountingEvents
 
     using LANBEREX.Accounting.Interface.Constants;
     using LANBEREX.Infrastructure.Domain;
-    using LANBEREX.Infrastructure.Loggers;
     using LANBEREX.Infrastructure.Library;
 
     /// <summary>

@@ -1,7 +1,6 @@
 namespace LANBEREX.Accounting.Interface.AccountingEvents
 {
     using LANBEREX.Accounting.Interface.Constants;
-    using LANBEREX.Infrastructure.Library.Exceptions;
 
     /// <summary>
     /// Event type ApplyCredit. Existing state is loaded through LoadState, since there is no state

@@ -3,7 +3,6 @@ namespace LANBEREX.Accounting.Interface.AccountingEvents
     using LANBEREX.Accounting.Interface.Constants;
     using LANBEREX.Accounting.Interface.DataTypes;
     using LANBEREX.Infrastructure.Domain;
-    using LANBEREX.Infrastructure.Library.Exceptions;
 
     public class ControlledMoneyTransactionEvent : AccountingEvent<ControlledMoneyTransactionEventData>
     {

@@ -1,7 +1,6 @@
 namespace LANBEREX.Accounting.Interface.AccountingEvents
 {
     using LANBEREX.Accounting.Interface.Constants;
-    using LANBEREX.Infrastructure.Library.Exceptions;
 
     public class FinaliseSaleEvent : AccountingEvent<FinaliseSaleEventData>
     {

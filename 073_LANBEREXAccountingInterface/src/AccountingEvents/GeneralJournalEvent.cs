@@ -2,7 +2,6 @@ namespace LANBEREX.Accounting.Interface.AccountingEvents
 {
     using LANBEREX.Accounting.Interface.Constants;
     using Infrastructure.Domain;
-    using LANBEREX.Infrastructure.Library.Exceptions;
 
     public class GeneralJournalEvent : AccountingEvent<GeneralJournalEventData>
     {

@@ -2,7 +2,6 @@ namespace LANBEREX.Accounting.Interface.AccountingEvents
 {
     using LANBEREX.Accounting.Interface.Constants;
     using Infrastructure.Domain;
-    using LANBEREX.Infrastructure.Library.Exceptions;
 
     /// <summary>
     /// Shared payment data type; each subclass fixes the event type passed to the base.

@@ -1,4 +1,3 @@
-using LANBEREX.Accounting.Interface.ChequeRequisitions;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Infrastructure.Domain;

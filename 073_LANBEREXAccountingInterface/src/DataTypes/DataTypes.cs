@@ -5,7 +5,6 @@ using LANBEREX.Infrastructure.Library;
 using System.Linq;
 using System.Runtime.Serialization;
 using LANBEREX.Infrastructure.Library.DataTypes;
-using LANBEREX.BusinessCore.Interface.BillableServicesService.BillableServices;
 using LANBEREX.Infrastructure.Domain;
 
 namespace LANBEREX.Accounting.Interface.DataTypes

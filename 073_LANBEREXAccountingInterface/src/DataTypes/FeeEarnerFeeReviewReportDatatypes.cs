@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using LANBEREX.Infrastructure.Library.NetExtensions;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.BusinessCore.Interface.Constants;
 

@@ -1,5 +1,4 @@
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.Infrastructure.Interface.Core.ExtendedEntity;
 namespace LANBEREX.Accounting.Interface.DataTypes
 {
   /// <summary>

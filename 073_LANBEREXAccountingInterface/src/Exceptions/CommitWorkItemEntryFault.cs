@@ -13,7 +13,7 @@ namespace LANBEREX.Accounting.Interface.Exceptions
         /// one.
         /// </summary>
         public CommitWorkItemEntryFault(DataArgumentException[] failedEntries)
-            : base(AccountingErrorCode.CommitWorkItemEntriesWorkItemException)
+            : base(AccountingErrorCode.CommitWorkItemEntryFailed)
         {
             FailedWorkItemEntries = failedEntries;
         }

@@ -12,7 +12,7 @@ namespace LANBEREX.Accounting.Interface.Exceptions
         /// Plain-message form uses the same commit error code as CommitWorkItemEntryFault.
         /// </summary>
         public WorkItemEntryFault(string message) 
-            : base(AccountingErrorCode.CommitWorkItemEntriesWorkItemException, message) { }
+            : base(AccountingErrorCode.CommitWorkItemEntryFailed, message) { }
 
         /// <summary>
         /// The arguments go to the base with the chosen error code.

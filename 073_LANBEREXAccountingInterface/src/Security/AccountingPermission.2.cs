@@ -8,7 +8,6 @@ using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.Infrastructure.Security;
-using LANBEREX.Infrastructure.Security.Interface;
 
 namespace LANBEREX.Accounting.Interface.Security
 {

@@ -11,7 +11,7 @@ namespace LANBEREX.WebService.ServiceContracts.Accounting.DataTypes
     public class DisbursementSetSummary
     {
         [DataMember]
-        public Infrastructure.Domain.DisbursementSet DisbursementSet
+        public LANBEREX.Infrastructure.Domain.DisbursementSet DisbursementSet
         {
             get;
             set;

@@ -10,7 +10,7 @@ namespace LANBEREX.WebService.ServiceContracts.Accounting.DataTypes
     public class DisbursementSimpleAggregate
     {
         [DataMember]
-        public Infrastructure.Domain.Disbursement Disbursement
+        public LANBEREX.Infrastructure.Domain.Disbursement Disbursement
         {
             get;
             set;

@@ -5,7 +5,6 @@ using System.Runtime.Serialization;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Infrastructure.Interface;
-using RR = SelbeRa.Accounting.Resources.ResourceFiles.AccountingResources;
 
 namespace LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Infrastructure.Domain.DataTypes;
-using RR = SelbeRa.Accounting.Resources.ResourceFiles.AccountingResources;
 using LANBEREX.Infrastructure.Interface;
 
 namespace LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using LANBEREX.Accounting.Interface.Constants;
-using LANBEREX.Infrastructure.Library.Extensions;
 
 namespace LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting
 {

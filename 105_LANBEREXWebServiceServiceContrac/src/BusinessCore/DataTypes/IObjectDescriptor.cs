@@ -1,0 +1,9 @@
+namespace LANBEREX.WebService.ServiceContracts.BusinessCore.DataTypes
+{
+    /// <summary>
+    /// A light reference to a business object, sent for display (ClientDescriptor, MatterDescriptor).
+    /// </summary>
+    public interface IObjectDescriptor
+    {
+    }
+}

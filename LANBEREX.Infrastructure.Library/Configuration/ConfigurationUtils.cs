@@ -1,0 +1,24 @@
+namespace LANBEREX.Infrastructure.Library.Configuration
+{
+    /// <summary>
+    /// Packs configuration objects into the text that the configuration service stores
+    /// (ConfigurationSetting.ConfigData) and unpacks them again.
+    /// </summary>
+    public static class ConfigurationUtils
+    {
+        public static string Pack(object config)
+        {
+            return SerializationUtils.GetString(config);
+        }
+
+        public static string Pack<T>(T config)
+        {
+            return SerializationUtils.GetString(config);
+        }
+
+        public static T Unpack<T>(string configData)
+        {
+            return SerializationUtils.GetObject<T>(configData);
+        }
+    }
+}
