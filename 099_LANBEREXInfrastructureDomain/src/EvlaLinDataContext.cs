@@ -68,6 +68,8 @@ namespace LANBEREX.Infrastructure.Domain
 			// with children then fails unless the children are handled first, which protects
 			// ledgers and invoices.
 			modelBuilder.Conventions.Remove<OneToManyCascadeDeleteConvention>();
+			// Tables are named for their entity type (dbo.Account), as the migrations create them.
+			modelBuilder.Conventions.Remove<PluralizingTableNameConvention>();
 			// Loads every EntityTypeConfiguration in this assembly, so new mapping classes apply
 			// without being registered by hand.
 			modelBuilder.Configurations.AddFromAssembly(typeof(EvlaLinDataContext).Assembly);

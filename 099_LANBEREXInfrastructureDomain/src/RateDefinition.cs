@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel.DataAnnotations;
 using System.Runtime.Serialization;
 
 namespace LANBEREX.Infrastructure.Domain
@@ -24,6 +25,10 @@ namespace LANBEREX.Infrastructure.Domain
         {
         }
 
+        /// <summary>
+        /// The rate's own id (the key).
+        /// </summary>
+        [Key]
         [DataMember]
         public long RateTypeID { get; set; }
 
