@@ -231,8 +231,9 @@ namespace LANBEREX.WebService.ServiceContracts
 								.Union(new[] { method.ReturnType }));
 
 			// The comparer treats T[] and IList<T> as the same type, so for example Order[] and
-			// IList<Order> keep only the first one found.
-			dataContractTypes = dataContractTypes.Union(serviceContractTypes).Distinct(new ExportTypeComparer()).ToList();
+			// IList<Order> keep only the first one found. Interfaces are left out: their contract is
+			// xs:anyType, the one object already has, and a second type under it is refused.
+			dataContractTypes = dataContractTypes.Union(serviceContractTypes.Where(type => !type.IsInterface)).Distinct(new ExportTypeComparer()).ToList();
 		}
 
 
