@@ -6,6 +6,7 @@ using System.Data.Entity.Migrations;
 using System.Data.Entity.Migrations.Infrastructure;
 using System.Data.Entity.Migrations.Model;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using System.Security;
@@ -37,19 +38,7 @@ namespace Program.Tests
         [Fact]
         public void TheModelMapsToTheMigrationsTablesWithDecimalsOf29By10AndNoCascadeDelete()
         {
-            XDocument edmx;
-            using (var context = new EvlaLinDataContext(ConnectionString, true))
-            using (var stream = new MemoryStream())
-            {
-                using (var writer = XmlWriter.Create(stream))
-                {
-                    EdmxWriter.WriteEdmx(context, writer);
-                }
-
-                stream.Position = 0;
-                edmx = XDocument.Load(stream);
-            }
-
+            var edmx = CurrentModel();
             var store = edmx.Descendants().Single(e => e.Name.LocalName == "StorageModels");
             var tables = store.Descendants().Where(e => e.Name.LocalName == "EntitySet")
                 .Select(e => "dbo." + ((string)e.Attribute("Table") ?? (string)e.Attribute("Name"))).ToList();
@@ -60,6 +49,20 @@ namespace Program.Tests
             Assert.NotEmpty(decimals);
             Assert.All(decimals, p => Assert.Equal("29,10", (string)p.Attribute("Precision") + "," + (string)p.Attribute("Scale")));
             Assert.DoesNotContain(store.Descendants(), e => e.Name.LocalName == "OnDelete" && (string)e.Attribute("Action") == "Cascade");
+        }
+
+        [Fact]
+        public void TheLatestMigrationLeavesTheCurrentModel()
+        {
+            var latest = Migrations().Select(t => (IMigrationMetadata)Activator.CreateInstance(t)).OrderBy(m => m.Id, StringComparer.Ordinal).Last();
+
+            XDocument target;
+            using (var gzip = new GZipStream(new MemoryStream(Convert.FromBase64String(latest.Target)), CompressionMode.Decompress))
+            {
+                target = XDocument.Load(gzip);
+            }
+
+            Assert.True(XNode.DeepEquals(CurrentModel().Root, target.Root), "the model differs from the one the latest migration leaves");
         }
 
         [Fact]
@@ -111,6 +114,21 @@ namespace Program.Tests
 
             Assert.True(new AccountingGeneralPermission { CanViewFinancials = true }.IsGranted(principal));
             Assert.False(new AccountingGeneralPermission { CanViewFinancials = true, CanViewTrustLedger = true }.IsGranted(principal));
+        }
+
+        private static XDocument CurrentModel()
+        {
+            using (var context = new EvlaLinDataContext(ConnectionString, true))
+            using (var stream = new MemoryStream())
+            {
+                using (var writer = XmlWriter.Create(stream))
+                {
+                    EdmxWriter.WriteEdmx(context, writer);
+                }
+
+                stream.Position = 0;
+                return XDocument.Load(stream);
+            }
         }
 
         private static IEnumerable<Type> Migrations()
