@@ -114,7 +114,11 @@ namespace DevExpress.XtraEditors
             base.HookInnerControl(inner);
             var combo = (ComboBox)inner;
             combo.SelectedIndexChanged += (s, e) => { if (!IsUpdatingDisplay) OnComboSelectedIndexChanged(); };
-            combo.DropDown += (s, e) => { if (!IsPopupOpen && !BeginNativePopup()) BeginInvoke(new Action(() => combo.DroppedDown = false)); };
+            combo.DropDown += (s, e) =>
+            {
+                if (!HasNativeDropDown) { BeginInvoke(new Action(() => { combo.DroppedDown = false; ShowPopup(); })); return; }
+                if (!IsPopupOpen && !BeginNativePopup()) BeginInvoke(new Action(() => combo.DroppedDown = false));
+            };
             combo.DropDownClosed += (s, e) => EndNativePopup();
         }
 
@@ -125,8 +129,9 @@ namespace DevExpress.XtraEditors
             if (Combo.DropDownStyle != ComboBoxStyle.DropDownList && Combo.SelectedIndex < 0) OnInnerValueChanged();
         }
 
-        public override void ShowPopup() { if (!IsPopupOpen && Combo.IsHandleCreated) Combo.DroppedDown = true; }
-        protected override void ClosePopup(PopupCloseMode mode) { if (IsPopupOpen) Combo.DroppedDown = false; }
+        /// <summary>Drops the combo box down; kinds with a popup of their own (no native drop-down) open that instead.</summary>
+        public override void ShowPopup() { if (!HasNativeDropDown) { base.ShowPopup(); return; } if (!IsPopupOpen && Combo.IsHandleCreated) Combo.DroppedDown = true; }
+        protected override void ClosePopup(PopupCloseMode mode) { if (!HasNativeDropDown) { base.ClosePopup(mode); return; } if (IsPopupOpen) Combo.DroppedDown = false; }
 
         protected override void OnPropertiesChanged()
         {

@@ -44,6 +44,9 @@ namespace DevExpress.XtraEditors.ViewInfo
         public virtual bool IsSupportIncrementalSearch { get { return true; } }
         protected virtual bool AllowMaskBoxWhenDisabled { get { return false; } }
         public Image ContextImage { get; set; }
+        /// <summary>The error a grid cell shows with an icon; empty for none.</summary>
+        public string ErrorIconText { get; set; } = string.Empty;
+        public bool ShowErrorIcon { get; set; }
 
         /// <summary>Works out the content and text areas within the bounds.</summary>
         public virtual void CalcViewInfo(Rectangle bounds)
