@@ -238,6 +238,8 @@ namespace DevExpress.XtraGrid.Columns
         public GridColumnSummaryItem SummaryItem { get { if (summary.Count == 0) summary.Add(new GridColumnSummaryItem()); return summary[0]; } }
 
         public void BestFit() { View?.BestFitColumn(this); }
+        public void Group() { GroupIndex = View == null ? 0 : View.SortInfo.GroupCount; }
+        public void UnGroup() { GroupIndex = -1; }
 
         void OnChanged() { View?.OnColumnChanged(this); }
         void OnDataChanged() { View?.OnColumnDataChanged(this); }

@@ -112,7 +112,7 @@ namespace DevExpress.XtraGrid.Views.Layout.Events
 {
     public class LayoutViewCustomDrawCardCaptionEventArgs : CustomDrawEventArgs
     {
-        public LayoutViewCustomDrawCardCaptionEventArgs(Utils.Drawing.GraphicsCache cache, Rectangle bounds, AppearanceObject appearance, int rowHandle, string caption, Action defaultDraw)
+        public LayoutViewCustomDrawCardCaptionEventArgs(DevExpress.Utils.Drawing.GraphicsCache cache, Rectangle bounds, AppearanceObject appearance, int rowHandle, string caption, Action defaultDraw)
             : base(cache, bounds, appearance, defaultDraw)
         {
             RowHandle = rowHandle; CardCaption = caption;
@@ -181,12 +181,12 @@ namespace DevExpress.XtraGrid.Views.Layout
             EnsureData();
             graphics.FillRectangle(SystemBrushes.Control, bounds);
             layout.Calc(bounds, CardSize, 8, OptionsView.ViewMode == LayoutViewMode.Column || OptionsView.ViewMode == LayoutViewMode.SingleRecord);
-            using (var cache = new Utils.Drawing.GraphicsCache(graphics))
+            using (var cache = new DevExpress.Utils.Drawing.GraphicsCache(graphics))
                 foreach (var item in layout.Items) DrawCard(cache, item.Key, item.Value);
             DrawLoadingPanel(graphics, bounds);
         }
 
-        void DrawCard(Utils.Drawing.GraphicsCache cache, int rowHandle, Rectangle box)
+        void DrawCard(DevExpress.Utils.Drawing.GraphicsCache cache, int rowHandle, Rectangle box)
         {
             var g = cache.Graphics;
             g.FillRectangle(SystemBrushes.Window, box);
@@ -378,7 +378,7 @@ namespace DevExpress.XtraGrid.Views.Tile
             int x = bounds.X + padding.Left, y = bounds.Y + padding.Top - topOffset;
             object lastGroup = null;
             bool first = true;
-            using (var cache = new Utils.Drawing.GraphicsCache(graphics))
+            using (var cache = new DevExpress.Utils.Drawing.GraphicsCache(graphics))
             {
                 for (int i = 0; i < RowCount; i++)
                 {
@@ -413,7 +413,7 @@ namespace DevExpress.XtraGrid.Views.Tile
             DrawLoadingPanel(graphics, bounds);
         }
 
-        void DrawTile(Utils.Drawing.GraphicsCache cache, int rowHandle, Rectangle tile)
+        void DrawTile(DevExpress.Utils.Drawing.GraphicsCache cache, int rowHandle, Rectangle tile)
         {
             var g = cache.Graphics;
             bool focused = rowHandle == FocusedRowHandle;

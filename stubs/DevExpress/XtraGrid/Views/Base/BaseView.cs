@@ -113,6 +113,14 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public virtual void Refresh() { LayoutChanged(); gridControl?.Update(); }
+
+        /// <summary>The in-place editor that is open; null when none is.</summary>
+        public virtual XtraEditors.BaseEdit ActiveEditor { get { return null; } }
+        public bool IsEditing { get { return ActiveEditor != null; } }
+        public virtual void ShowEditor() { }
+        public virtual void HideEditor() { }
+        public virtual bool PostEditor() { return true; }
+        public virtual bool CloseEditor() { return PostEditor(); }
         public abstract void RefreshData();
 
         public bool IsLoadingPanelVisible { get { return loadingPanelVisible; } }

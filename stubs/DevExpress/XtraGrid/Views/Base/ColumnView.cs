@@ -93,7 +93,7 @@ namespace DevExpress.XtraGrid.Views.Base
             invalidValueException = new object(), validateRow = new object(), invalidRowException = new object(),
             rowUpdated = new object(), beforeLeaveRow = new object(), initNewRow = new object(), rowDeleted = new object(),
             selectionChanged = new object(), rowCountChanged = new object(), startSorting = new object(), endSorting = new object(),
-            columnChanged = new object(), asyncCompleted = new object();
+            columnChanged = new object(), asyncCompleted = new object(), filterPopupExcelData = new object();
 
         readonly GridColumnCollection columns;
         readonly GridColumnSortInfoCollection sortInfo;
@@ -195,6 +195,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public event EventHandler StartSorting { add { Events.AddHandler(startSorting, value); } remove { Events.RemoveHandler(startSorting, value); } }
         public event EventHandler EndSorting { add { Events.AddHandler(endSorting, value); } remove { Events.RemoveHandler(endSorting, value); } }
         public event EventHandler AsyncCompleted { add { Events.AddHandler(asyncCompleted, value); } remove { Events.RemoveHandler(asyncCompleted, value); } }
+        public event Grid.FilterPopupExcelDataEventHandler FilterPopupExcelData { add { Events.AddHandler(filterPopupExcelData, value); } remove { Events.RemoveHandler(filterPopupExcelData, value); } }
 
         protected T GetHandler<T>(object key) where T : class { return Events[key] as T; }
         protected void RaiseCellValueChanged(CellValueChangedEventArgs e) { GetHandler<CellValueChangedEventHandler>(cellValueChanged)?.Invoke(this, e); }
@@ -255,7 +256,7 @@ namespace DevExpress.XtraGrid.Views.Base
             MarkDataDirty();
         }
 
-        bool IsSortedOrFiltered { get { return sortInfo.Count > 0 || !ReferenceEquals(activeFilterCriteria, null) || findFilterText.Length > 0 || Events[customRowFilter] != null; } }
+        bool IsSortedOrFiltered { get { return sortInfo.Count > 0 || !ReferenceEquals(activeFilterCriteria, null) || findFilterText.Length > 0 || columnFilters.Count > 0 || Events[customRowFilter] != null; } }
 
         /// <summary>The grid control's data source (or data member) changed: read the rows anew.</summary>
         protected internal override void OnDataSourceChanged()
@@ -575,6 +576,8 @@ namespace DevExpress.XtraGrid.Views.Base
             bool visible = true;
             if (activeFilterEnabled && !ReferenceEquals(activeFilterCriteria, null))
                 visible = CriteriaEvaluator.Fit(activeFilterCriteria, field => GetListSourceRowCellValue(listIndex, field));
+            if (visible && columnFilters.Count > 0)
+                visible = columnFilters.All(f => f.Value.Contains(GetRowCellDisplayTextCore(listIndex, f.Key)));
             if (visible && findFilterText.Length > 0)
                 visible = columns.GetVisible().Any(c => GetRowCellDisplayTextCore(listIndex, c).IndexOf(findFilterText, StringComparison.CurrentCultureIgnoreCase) >= 0);
             var handler = GetHandler<RowFilterEventHandler>(customRowFilter);
@@ -925,7 +928,41 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public bool ActiveFilterEnabled { get { return activeFilterEnabled; } set { activeFilterEnabled = value; MarkDataDirty(); } }
-        public void ClearColumnsFilter() { ActiveFilterCriteria = null; }
+        public void ClearColumnsFilter() { columnFilters.Clear(); ActiveFilterCriteria = null; }
+
+        readonly Dictionary<GridColumn, HashSet<string>> columnFilters = new Dictionary<GridColumn, HashSet<string>>();
+
+        /// <summary>The items a column's filter list offers: the texts its rows show, once each; FilterPopupExcelData may change them.</summary>
+        internal List<object> GetColumnFilterItems(GridColumn column)
+        {
+            EnsureList();
+            var items = new List<object>();
+            var seen = new HashSet<string>();
+            if (list != null)
+                for (int i = 0; i < list.Count; i++)
+                {
+                    var value = GetListSourceRowCellValue(i, column);
+                    var text = GetDisplayText(column, value, i, GridControl.InvalidRowHandle);
+                    if (seen.Add(text)) items.Add(new Grid.ExcelFilterDataItem(value, text));
+                }
+            items.Sort((a, b) => string.Compare(Convert.ToString(a), Convert.ToString(b), StringComparison.CurrentCultureIgnoreCase));
+            GetHandler<Grid.FilterPopupExcelDataEventHandler>(filterPopupExcelData)?.Invoke(this, new Grid.FilterPopupExcelDataEventArgs(column, items));
+            return items;
+        }
+
+        /// <summary>Keeps only the rows whose text in the column is one of the given (all rows for null).</summary>
+        internal void SetColumnFilter(GridColumn column, IEnumerable<string> texts)
+        {
+            if (texts == null) columnFilters.Remove(column);
+            else columnFilters[column] = new HashSet<string>(texts, StringComparer.CurrentCultureIgnoreCase);
+            MarkDataDirty();
+        }
+
+        internal HashSet<string> GetColumnFilter(GridColumn column)
+        {
+            HashSet<string> texts;
+            return columnFilters.TryGetValue(column, out texts) ? texts : null;
+        }
 
         /// <summary>The find-panel text; rows that show it in a visible column stay.</summary>
         public string FindFilterText { get { return findFilterText; } }
@@ -1297,7 +1334,6 @@ namespace DevExpress.XtraGrid.Views.Base
             SetFocusedRowCore(RowCount > 0 ? GetVisibleRowHandle(0) : GridControl.InvalidRowHandle, true);
         }
 
-        public bool IsEditing { get { return activeEditor != null; } }
         /// <summary>Whether the focused row has changes not yet validated.</summary>
         public bool IsRowModified { get { return rowModified; } }
         internal bool HasPendingNewRow { get { return pendingNewListIndex >= 0; } }
@@ -1331,7 +1367,7 @@ namespace DevExpress.XtraGrid.Views.Base
         #endregion
 
         #region in-place editing
-        public BaseEdit ActiveEditor { get { return activeEditor; } }
+        public override BaseEdit ActiveEditor { get { return activeEditor; } }
         public object EditingValue { get { return activeEditor?.EditValue; } set { if (activeEditor != null) activeEditor.EditValue = value; } }
         public bool EditingValueModified { get { return activeEditor != null && (activeEditorModified || activeEditor.IsModified); } }
 
@@ -1357,7 +1393,7 @@ namespace DevExpress.XtraGrid.Views.Base
         bool postingEditor;
 
         /// <summary>Opens an in-place editor on the focused cell, unless ShowingEditor cancels.</summary>
-        public virtual void ShowEditor()
+        public override void ShowEditor()
         {
             var column = FocusedColumn;
             int rowHandle = FocusedRowHandle;
@@ -1452,7 +1488,7 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         /// <summary>Validates the editor's value (ValidatingEditor) and stores it in the cell; false when it is not valid.</summary>
-        public virtual bool PostEditor()
+        public override bool PostEditor()
         {
             if (activeEditor == null) return true;
             bool modified = activeEditorModified || activeEditor.IsModified;
@@ -1481,7 +1517,7 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         /// <summary>Posts the editor's value and closes it; false (the editor stays) when the value is not valid.</summary>
-        public bool CloseEditor()
+        public override bool CloseEditor()
         {
             if (activeEditor == null) return true;
             if (!PostEditor()) return false;
@@ -1490,7 +1526,7 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         /// <summary>Closes the editor without storing its value.</summary>
-        public virtual void HideEditor()
+        public override void HideEditor()
         {
             var editor = activeEditor;
             if (editor == null) return;

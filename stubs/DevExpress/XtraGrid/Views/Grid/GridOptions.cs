@@ -208,6 +208,13 @@ namespace DevExpress.XtraGrid.Views.Grid
     }
     public delegate void CustomRowCellEditEventHandler(object sender, CustomRowCellEditEventArgs e);
 
+    /// <summary>The arguments of ValidatingEditor for an editor of the edit form: the column it edits.</summary>
+    public class EditFormValidateEditorEventArgs : DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs
+    {
+        public EditFormValidateEditorEventArgs(GridColumn column, object value) : base(value) { Column = column; }
+        public GridColumn Column { get; private set; }
+    }
+
     public class InitNewRowEventArgs : RowEventArgs
     {
         public InitNewRowEventArgs(int rowHandle) : base(rowHandle) { }

@@ -35,8 +35,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             columnPositionChanged = new object(), groupRowCollapsing = new object(), groupRowExpanding = new object(),
             groupRowCollapsed = new object(), groupRowExpanded = new object(), masterRowEmpty = new object(), masterRowGetChildList = new object(),
             masterRowGetRelationCount = new object(), masterRowGetRelationName = new object(), masterRowGetRelationDisplayCaption = new object(),
-            masterRowExpanded = new object(), masterRowCollapsed = new object(), masterRowExpanding = new object(), filterPopupExcelData = new object(),
-            topRowChanged = new object(), customDrawColumnHeader = new object(), customDrawFooterCell = new object(), customDrawRowIndicator = new object();
+            masterRowExpanded = new object(), masterRowCollapsed = new object(), topRowChanged = new object();
 
         readonly GridOptionsCustomization optionsCustomization = new GridOptionsCustomization();
         readonly GridOptionsDetail optionsDetail = new GridOptionsDetail();
@@ -143,7 +142,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event MasterRowGetRelationNameEventHandler MasterRowGetRelationDisplayCaption { add { Events.AddHandler(masterRowGetRelationDisplayCaption, value); } remove { Events.RemoveHandler(masterRowGetRelationDisplayCaption, value); } }
         public event CustomMasterRowEventHandler MasterRowExpanded { add { Events.AddHandler(masterRowExpanded, value); } remove { Events.RemoveHandler(masterRowExpanded, value); } }
         public event CustomMasterRowEventHandler MasterRowCollapsed { add { Events.AddHandler(masterRowCollapsed, value); } remove { Events.RemoveHandler(masterRowCollapsed, value); } }
-        public event FilterPopupExcelDataEventHandler FilterPopupExcelData { add { Events.AddHandler(filterPopupExcelData, value); } remove { Events.RemoveHandler(filterPopupExcelData, value); } }
         public event EventHandler TopRowChanged { add { Events.AddHandler(topRowChanged, value); } remove { Events.RemoveHandler(topRowChanged, value); } }
 
         protected override object CustomColumnGroupKey { get { return customColumnGroup; } }
@@ -1031,6 +1029,12 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (!headerAppearance.Options.UseBackColor && appearance.HeaderPanel.Options.UseBackColor) headerAppearance.BackColor = appearance.HeaderPanel.BackColor;
                 string caption = column.OptionsColumn.ShowCaption ? column.GetCaption() : string.Empty;
                 CellPainter.DrawHeader(g, columnInfo.Bounds, caption, headerAppearance, SortGlyph(column), column == pressedColumn);
+                if (AllowsColumnFilter(column) && (column == hotColumn || GetColumnFilter(column) != null))
+                {
+                    var glyph = FilterButtonBounds(columnInfo.Bounds);
+                    g.FillPolygon(GetColumnFilter(column) != null ? SystemBrushes.Highlight : SystemBrushes.ControlDark,
+                        new[] { new Point(glyph.X + 1, glyph.Y + 3), new Point(glyph.Right - 1, glyph.Y + 3), new Point(glyph.X + glyph.Width / 2, glyph.Bottom - 3) });
+                }
             }
             var last = info.ColumnInfos.Count > 0 ? info.ColumnInfos[info.ColumnInfos.Count - 1].Bounds.Right : left;
             if (last < panel.Right) CellPainter.DrawHeader(g, new Rectangle(last, panel.Y, panel.Right - last, panel.Height), string.Empty, appearance.HeaderPanel, 0, false);
@@ -1384,7 +1388,8 @@ namespace DevExpress.XtraGrid.Views.Grid
                 {
                     if (!column.Bounds.Contains(point)) continue;
                     hit.Column = column.Column;
-                    hit.HitTest = point.X >= column.Bounds.Right - 4 ? GridHitTest.ColumnEdge : GridHitTest.Column;
+                    hit.HitTest = point.X >= column.Bounds.Right - 4 ? GridHitTest.ColumnEdge
+                        : AllowsColumnFilter(column.Column) && FilterButtonBounds(column.Bounds).Contains(point) ? GridHitTest.ColumnFilterButton : GridHitTest.Column;
                 }
                 if (hit.Column == null && info.ColumnInfos.Count > 0 && point.X < info.ColumnInfos[0].Bounds.X && point.X < info.ClientBounds.X + info.IndicatorWidth)
                     hit.HitTest = GridHitTest.ColumnPanel;
@@ -1439,7 +1444,38 @@ namespace DevExpress.XtraGrid.Views.Grid
         #endregion
 
         #region mouse and keys
-        GridColumn dragColumn, resizeColumn, pressedColumn;
+        GridColumn dragColumn, resizeColumn, pressedColumn, hotColumn;
+
+        bool AllowsColumnFilter(GridColumn column) { return optionsCustomization.AllowFilter && column.OptionsFilter.AllowFilter; }
+        static Rectangle FilterButtonBounds(Rectangle header) { return new Rectangle(header.Right - 18, header.Y + (header.Height - 12) / 2, 12, 12); }
+
+        /// <summary>Drops down the column's filter list (FilterPopupExcelData may change its items); OK keeps the rows with the checked texts.</summary>
+        void ShowFilterPopup(GridColumn column)
+        {
+            if (GridControl == null) return;
+            var items = GetColumnFilterItems(column);
+            var current = GetColumnFilter(column);
+            var panel = new Panel { Size = new Size(Math.Max(160, column.VisibleWidth), 220) };
+            var list = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true, IntegralHeight = false };
+            foreach (var item in items) list.Items.Add(item, current == null || current.Contains(Convert.ToString(item)));
+            var buttons = new Panel { Dock = DockStyle.Bottom, Height = 28 };
+            var ok = new Button { Text = "OK", Dock = DockStyle.Right, Width = 60 };
+            var clear = new Button { Text = "Clear Filter", Dock = DockStyle.Left, Width = 80 };
+            buttons.Controls.AddRange(new Control[] { ok, clear });
+            panel.Controls.AddRange(new Control[] { list, buttons });
+            var dropDown = new ToolStripDropDown { Padding = Padding.Empty };
+            dropDown.Items.Add(new ToolStripControlHost(panel) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, Size = panel.Size });
+            ok.Click += (s, e) =>
+            {
+                var texts = list.CheckedItems.Cast<object>().Select(Convert.ToString).ToList();
+                SetColumnFilter(column, texts.Count == list.Items.Count ? null : texts);
+                dropDown.Close();
+            };
+            clear.Click += (s, e) => { SetColumnFilter(column, null); dropDown.Close(); };
+            dropDown.Closed += (s, e) => GridControl?.BeginInvoke(new Action(dropDown.Dispose));
+            var header = viewInfo.GetColumnInfo(column)?.Bounds ?? Rectangle.Empty;
+            dropDown.Show(GridControl, new Point(header.X, header.Bottom));
+        }
         bool dragStarted, dragFromGroupPanel;
         Point dragStart;
         int resizeStartX, resizeStartWidth, dragInsertX;
@@ -1466,6 +1502,12 @@ namespace DevExpress.XtraGrid.Views.Grid
                     resizeColumn = hit.Column;
                     resizeStartX = e.X;
                     resizeStartWidth = hit.Column.VisibleWidth;
+                    return;
+                }
+                if (hit.HitTest == GridHitTest.ColumnFilterButton)
+                {
+                    CloseEditor();
+                    ShowFilterPopup(hit.Column);
                     return;
                 }
                 if (hit.HitTest == GridHitTest.Column || hit.HitTest == GridHitTest.GroupPanelColumn)
@@ -1587,6 +1629,12 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 resizeColumn.Width = Math.Max(resizeColumn.MinWidth, resizeStartWidth + e.X - resizeStartX);
                 return;
+            }
+            if (e.Button == MouseButtons.None)
+            {
+                var hot = CalcHitInfo(e.Location);
+                var column = hot.InColumnPanel ? hot.Column : null;
+                if (column != hotColumn) { hotColumn = column; Invalidate(); }
             }
             if (e.Button == MouseButtons.Left && DragRowsTo(e.Location)) return;
             if (dragColumn == null || e.Button != MouseButtons.Left) return;
