@@ -11,7 +11,6 @@ namespace DevExpress.XtraGrid.Utils { internal static class NamespaceMarker { } 
 namespace DevExpress.XtraGrid.Views.Grid.EditForm.Helpers { internal static class NamespaceMarker { } }
 namespace DevExpress.XtraGrid.Views.Layout.ViewInfo { internal static class NamespaceMarker { } }
 namespace DevExpress.XtraGrid.Views.Printing { internal static class NamespaceMarker { } }
-namespace DevExpress.XtraTreeList.Data { internal static class NamespaceMarker { } }
 namespace DevExpress.XtraTreeList.Nodes.Operations { internal static class NamespaceMarker { } }
 namespace DevExpress.XtraTreeList.Change { internal static class NamespaceMarker { } }
 namespace DevExpress.XtraLayout.Customization { internal static class NamespaceMarker { } }

@@ -265,6 +265,43 @@ namespace DevExpress.XtraLayout
         public SimpleSeparator() { TextVisible = false; }
     }
 
+    /// <summary>A bar between items; dragging it moves the edge between the items on its two sides.</summary>
+    public class SplitterItem : BaseLayoutItem
+    {
+        public SplitterItem() { TextVisible = false; }
+
+        /// <summary>A splitter taller than wide stands between items to its left and right.</summary>
+        internal bool IsVertical { get { return Height >= Width; } }
+
+        internal void MoveBy(int delta)
+        {
+            var group = Parent;
+            if (group == null || delta == 0) return;
+            var siblings = group.Items.Where(i => i != this && i.Visible).ToList();
+            Func<BaseLayoutItem, bool> across = IsVertical
+                ? (Func<BaseLayoutItem, bool>)(i => i.Y < Y + Height && i.Y + i.Height > Y)
+                : (i => i.X < X + Width && i.X + i.Width > X);
+            var before = siblings.Where(i => across(i) && (IsVertical ? i.X + i.Width == X : i.Y + i.Height == Y)).ToList();
+            var after = siblings.Where(i => across(i) && (IsVertical ? i.X == X + Width : i.Y == Y + Height)).ToList();
+            const int least = 10;
+            foreach (var item in before) delta = Math.Max(delta, least - (IsVertical ? item.Width : item.Height));
+            foreach (var item in after) delta = Math.Min(delta, (IsVertical ? item.Width : item.Height) - least);
+            if (delta == 0) return;
+            group.BeginUpdate();
+            try
+            {
+                foreach (var item in before) { if (IsVertical) item.Width += delta; else item.Height += delta; }
+                foreach (var item in after)
+                {
+                    if (IsVertical) { item.X += delta; item.Width -= delta; }
+                    else { item.Y += delta; item.Height -= delta; }
+                }
+                if (IsVertical) X += delta; else Y += delta;
+            }
+            finally { group.EndUpdate(); }
+        }
+    }
+
     public class LayoutGroupItemCollection : Collection<BaseLayoutItem>
     {
         readonly LayoutControlGroup group;
@@ -560,6 +597,41 @@ namespace DevExpress.XtraLayout
 
         protected override void OnResize(EventArgs e) { base.OnResize(e); OnItemsChanged(); }
 
+        SplitterItem dragSplitter;
+        Point dragFrom;
+
+        SplitterItem SplitterAt(Point point) { return root?.AllItems().OfType<SplitterItem>().FirstOrDefault(i => i.Visible && i.Bounds.Contains(point)); }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            if (e.Button != MouseButtons.Left) return;
+            dragSplitter = SplitterAt(e.Location);
+            dragFrom = e.Location;
+            if (dragSplitter != null) Capture = true;
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            if (dragSplitter != null)
+            {
+                int delta = dragSplitter.IsVertical ? e.X - dragFrom.X : e.Y - dragFrom.Y;
+                int x = dragSplitter.X, y = dragSplitter.Y;
+                dragSplitter.MoveBy(delta);
+                dragFrom = new Point(dragFrom.X + dragSplitter.X - x, dragFrom.Y + dragSplitter.Y - y);
+                return;
+            }
+            var splitter = SplitterAt(e.Location);
+            Cursor = splitter == null ? Cursors.Default : splitter.IsVertical ? Cursors.VSplit : Cursors.HSplit;
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            if (dragSplitter != null) { dragSplitter = null; Capture = false; }
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             var g = e.Graphics;
@@ -594,6 +666,8 @@ namespace DevExpress.XtraLayout
                     if (!caption.IsEmpty)
                         TextRenderer.DrawText(g, item.Text, font, caption, controlItem.Enabled ? color : SystemColors.GrayText, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
                 }
+                else if (item is SplitterItem)
+                    ControlPaint.DrawBorder3D(g, item.Bounds, Border3DStyle.Etched);
                 else if (item is SimpleSeparator)
                 {
                     var b = item.Bounds;

@@ -90,7 +90,7 @@ namespace DevExpress.XtraTreeList.Columns
         public RepositoryItem RealColumnEdit { get { return columnEdit ?? (defaultEdit ?? (defaultEdit = GridColumnEditDefaults.For(ColumnType))); } }
         RepositoryItem defaultEdit;
 
-        public UnboundColumnType UnboundType { get; set; }
+        public DevExpress.XtraTreeList.Data.UnboundColumnType UnboundType { get; set; }
         public Type UnboundDataType { get; set; }
         public Type ColumnType { get { return UnboundDataType ?? TreeList?.GetFieldType(fieldName) ?? typeof(object); } }
 
@@ -222,4 +222,9 @@ namespace DevExpress.XtraGrid
     {
         public static RepositoryItem For(Type type) { return Columns.GridColumn.CreateDefaultEdit(type); }
     }
+}
+
+namespace DevExpress.XtraTreeList.Data
+{
+    public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object }
 }

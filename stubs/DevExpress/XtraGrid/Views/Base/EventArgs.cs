@@ -18,6 +18,16 @@ namespace DevExpress.Data
         public object Row { get; private set; }
     }
     public delegate void RowDeletedEventHandler(object sender, RowDeletedEventArgs e);
+
+    public enum CustomSummaryProcess { Start, Calculate, Finalize }
+    public class CustomSummaryEventArgs : EventArgs
+    {
+        public CustomSummaryEventArgs(CustomSummaryProcess summaryProcess, object item) { SummaryProcess = summaryProcess; Item = item; }
+        public CustomSummaryProcess SummaryProcess { get; private set; }
+        public object Item { get; private set; }
+        public object TotalValue { get; set; }
+        public bool TotalValueReady { get; set; }
+    }
 }
 
 namespace DevExpress.XtraGrid.Views.Base
