@@ -175,6 +175,9 @@ namespace DevExpress.XtraEditors
 
         protected override Size DefaultSize { get { return new Size(100, 96); } }
 
+        /// <summary>A text box sized before it had a handle keeps a single line's height until laid out again.</summary>
+        protected override void OnCreateControl() { base.OnCreateControl(); PerformLayout(); }
+
         protected override void UpdateMaskBoxProperties(bool always)
         {
             base.UpdateMaskBoxProperties(always);
