@@ -63,8 +63,8 @@ namespace DevExpress.XtraTabbedMdi
         public event MdiTabPageEventHandler PageAdded;
         public event MdiTabPageEventHandler PageRemoved;
         public event EventHandler SelectedPageChanged;
+        /// <summary>Pages never float from this manager, so this is never raised.</summary>
         public event EventHandler FloatMDIChildActivated;
-        public event EventHandler FloatMDIChildDeactivated;
 
         public XtraTabbedMdiManager() { }
         public XtraTabbedMdiManager(IContainer container) { container?.Add(this); }
