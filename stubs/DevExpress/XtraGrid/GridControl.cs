@@ -175,7 +175,7 @@ namespace DevExpress.XtraGrid
     }
 
     [ToolboxItem(true)]
-    public class GridControl : EditorContainer, IViewController
+    public class GridControl : EditorContainer, IViewController, DevExpress.XtraPrinting.IPrintable
     {
         /// <summary>The handle of no row.</summary>
         public const int InvalidRowHandle = int.MinValue;
