@@ -9,10 +9,6 @@ using CMS.Business.Search;
 using CMS.Business.Security;
 using CMS.Business.Security.Data;
 using CMS.Business.Util;
-using CMS.Data.Search;
-using CMS.Data.Security;
-using CMS.Data.IO;
-using CMS.SharedClientServerLibrary.Common;
 using System.Collections.Concurrent;
 
 namespace CMS.Data.User

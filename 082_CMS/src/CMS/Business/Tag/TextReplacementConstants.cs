@@ -1,5 +1,4 @@
 using System;
-using CMS.SharedClientServerLibrary.Data;
 using System.Collections.Generic;
 
 namespace CMS.Business.Tag

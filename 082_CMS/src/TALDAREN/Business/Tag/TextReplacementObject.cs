@@ -9,12 +9,10 @@ using System.Text;
 using CMS.Business.Client;
 using CMS.Business.DataDriven.Case;
 using CMS.Config;
-using CMS.Business.Util.Collections;
 using System.Collections.Concurrent;
 using System.Threading.Tasks;
 using System.Runtime.Serialization;
 using CMS.Business.Case;
-using CMS.Business.Util.Extensions;
 
 namespace CMS.Business.Tag
 {
@@ -1614,14 +1612,14 @@ namespace CMS.Business.Tag
                     string ordinalText = ordinalContext.Substring(0, startOrdinal);
                     if (txtHelper.ToOrdinal(ordinalText, out ordinal))
                     {
-                        foreach (var info in collections[ordinalContext].Keys)
+                        foreach (var ordinalInfo in collections[ordinalContext].Keys)
                         {
                             // FirstClient
-                            ordinalTextReplacements.Add(new TextReplacement(info, key, string.Format("{0}OrdinalNumber", key), Convert.ToString(ordinal), false, ordinal, typeof(int)));
+                            ordinalTextReplacements.Add(new TextReplacement(ordinalInfo, key, string.Format("{0}OrdinalNumber", key), Convert.ToString(ordinal), false, ordinal, typeof(int)));
                             // FirstClientText
-                            ordinalTextReplacements.Add(new TextReplacement(info, key, string.Format("{0}OrdinalText", key), txtHelper.SpellCurrency(Convert.ToString(ordinal), string.Empty, string.Empty, " ")));
+                            ordinalTextReplacements.Add(new TextReplacement(ordinalInfo, key, string.Format("{0}OrdinalText", key), txtHelper.SpellCurrency(Convert.ToString(ordinal), string.Empty, string.Empty, " ")));
                             // First CLient
-                            ordinalTextReplacements.Add(new TextReplacement(info, key, string.Format("{0}Ordinal", key), txtHelper.SpellOrdinal(Convert.ToString(ordinal), true)));
+                            ordinalTextReplacements.Add(new TextReplacement(ordinalInfo, key, string.Format("{0}Ordinal", key), txtHelper.SpellOrdinal(Convert.ToString(ordinal), true)));
                         }
                     }
                 }
