@@ -6,7 +6,6 @@ using CMS.Business.DataDriven;
 using CMS.Business.Util;
 using CMS.Business.Exceptions;
 using CMS.Business.DataDriven.Case;
-using CMS.Business.DataDriven.Extension;
 
 namespace CMS.Business.DataDriven
 {

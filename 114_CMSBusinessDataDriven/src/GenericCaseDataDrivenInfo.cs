@@ -9,11 +9,7 @@ using log4net;
 using CMS.Cache;
 using CMS.Business.Util;
 using CMS.Business.Case;
-using CMS.Business.Locks;
-using CMS.Business.Company;
-using CMS.Business.DataDriven.Extension;
 using CMS.Business.DataDriven.Case;
-using CMS.Business.DataDriven.Util;
 
 namespace CMS.Business.DataDriven
 {

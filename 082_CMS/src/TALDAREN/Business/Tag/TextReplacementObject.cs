@@ -2128,7 +2128,7 @@ namespace CMS.Business.Tag
                     {
                         correct1.Append(number[i]);
                     }
-                    Int32.TryParse(correct1.ToString(), out n);
+                    Int32.TryParse(correct1.ToString().PadRight(2, '0'), out n);
                 }
                 // Convert.ToInt32 throws on values outside the int range and on signs without
                 // digits, such as "-". FormatReplacement catches that exception and falls back to
@@ -2156,16 +2156,17 @@ namespace CMS.Business.Tag
                 {
                     if (m % 1000 != 0)
                     {
+                        if (sb.Length > 0)
+                        {
+                            sb.Insert(0, separator);
+                        }
                         sb.Insert(0, SpellThreeDigits(m % 1000) + r_positionArray[digCount]);
-                    }
-                    if (m / 1000 != 0)
-                    {
-                        sb.Insert(0, separator);
                     }
                     m /= 1000;
                     digCount++;
                 }
                 string retVal = sb.ToString();
+                int fractionValue = n;
 
                 StringBuilder sb1 = new StringBuilder();
                 digCount = 0;
@@ -2219,9 +2220,8 @@ namespace CMS.Business.Tag
                     else
                     {
                         retVal2.AppendFormat("{0} {1}", retVal1.Trim(), fraction);
-                        // By this point m has been divided down to 0 by the loop above, so this
-                        // test always passes and the fractional unit is always made plural.
-                        if (m != 1)
+                        // Uses the fractional value saved before its loop, as for the whole part.
+                        if (fractionValue != 1)
                         {
                             retVal2.Append("s");
                         }
