@@ -8,8 +8,6 @@ using System.Text;
 using System.Threading;
 using System.Collections.Concurrent;
 
-using CMS.Business.BR.Sql;
-using CMS.Business.Cls;
 using CMS.Business.DataDriven;
 using CMS.Business.Exceptions;
 using CMS.Business.Feature.Shared;
@@ -19,7 +17,6 @@ using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Impl;
-using CMS.Business.Doc.Shared;
 using CMS.Business.FollowUp;
 using System.Linq;
 using CMS.Cache;

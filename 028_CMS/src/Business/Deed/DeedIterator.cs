@@ -3,7 +3,6 @@
 using System.Collections;
 
 using CMS.Business.Util;
-using CMS.Business.Data;
 
 #endregion
 

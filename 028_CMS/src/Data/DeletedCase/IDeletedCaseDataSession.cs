@@ -1,7 +1,5 @@
 using CMS.Business.Deed;
 using System.Collections;
-using CMS.Data.StoredProcedure;
-using CMS.Data.DataAccess;
 
 namespace CMS.Data.DeletedCase
 {

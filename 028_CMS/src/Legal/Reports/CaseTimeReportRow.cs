@@ -1,10 +1,7 @@
-using CMS.Business.StringTable;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Config;
 using CMS.Data;
-using CMS.Data.DataAccess;
-using CMS.Legal.Business;
 using CMS.Security;
 using System;
 

@@ -12,7 +12,6 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Xml;
-using DataDriven = CMS.Business.DataDriven;
 using User = CMS.Business.User;
 using Case = CMS.Business.Case;
 using Client = CMS.Business.Client;
@@ -20,6 +19,8 @@ using Dictation = CMS.Business.Dictation;
 
 namespace CMS.Legal.Reports
 {
+    using DataDriven = CMS.Business.DataDriven;
+
     public class LegalReportsMgmtSession : AMgmtSession
     {
         public LegalReportsMgmtSession()

@@ -9,7 +9,6 @@ using CMS.Business.Workflow;
 using CMS.Business.User;
 using System.Data.SqlClient;
 
-using CMS.Ui.Workflow.Activities.Util;
 using CMS.Ui.Workflow.Activities;
 
 namespace CMS.Ralvebex.Shared

@@ -10,7 +10,6 @@ using System.Drawing.Design;
 using System.Drawing.Drawing2D;
 using System.ComponentModel.Design;
 using CMS.Ui.Workflow.Activities;
-using CMS.Ui.Workflow.Activities.Util;
 using CMS.Business.Workflow;
 
 namespace CMS.Ralvebex.Shared

@@ -9,7 +9,7 @@ using System.Workflow.ComponentModel.Design;
 using CMS.Ui.Workflow.Activities;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
-using CMS.MetricsServiceProxy;
+using static CMS.MetricsServiceProxy;
 using CMS.Business.Util;
 using CMS.Business.Dictation;
 
@@ -17,7 +17,6 @@ using CMS.Business.Workflow.Requests;
 using CMS.Business.User;
 
 using System.Runtime.CompilerServices;
-using CMS.Ui.Workflow.Activities.Util;
 using CMS.Config;
 
 namespace CMS.Ralvebex.Shared

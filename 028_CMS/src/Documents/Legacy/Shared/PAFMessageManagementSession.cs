@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using CMS.Business;
-using CMS.Business.Reporting;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Config;

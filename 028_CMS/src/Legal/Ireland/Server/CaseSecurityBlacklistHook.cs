@@ -34,7 +34,7 @@ namespace CMS.Legal.Ireland.Server
 
                 var svc = SessionResolver.Resolve<IACLSecurityMgmtSession>("ACLSecurityMgmtSession");
                 CasePermissions perms = null;
-                svc.GetPermissions(new DataDrivenInfoDescriptor(ddInfo, false), ref perms);
+                svc.GetPermissions(new DataDrivenInfoDescriptor(ddInfo, false), out perms);
                 // Permissions are saved under the "Admin" user's ID, not under the creating user's
                 // ID.
                 var user = CMS.Business.User.UserMgmtSingleton.Session.GetUserByName("Admin");

@@ -4,7 +4,6 @@ using System.Workflow.ComponentModel.Compiler;
 using CMS.Business.Util;
 using CMS.Business.Doc;
 using CMS.Ui.Workflow.Editors;
-using CMS.Data.Document;
 
 namespace CMS.Ui.Workflow.Activities
 {

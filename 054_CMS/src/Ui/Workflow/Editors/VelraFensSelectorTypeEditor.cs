@@ -4,9 +4,7 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using CMS.Business.User;
-using CMS.Business.User.Impl;
 using CMS.Business.Util;
-using CMS.Data.Util;
 using CMS.VelraFens.Models;
 using CMS.Ui.Workflow.Activities;
 
