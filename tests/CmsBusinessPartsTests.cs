@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using CMS.Business.Archive.Util;
 using CMS.Business.Exceptions;
 using CMS.Business.Tag;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Logging.DB;
+using CMS.VelraFens.Shared;
 using Xunit;
 
 namespace Program.Tests
@@ -78,6 +80,40 @@ namespace Program.Tests
             Assert.Empty(session.GetLogs());
             Assert.Empty(session.GetLogsEntries("Search", new UserInfo()));
             Assert.Equal(0, session.SearchLogMessages("Search", 0, 30, "index", new UserInfo()).Total);
+        }
+
+        [Fact]
+        public void PrecedentCatalogueIsReadFromTheSpreadsheetUpToTheFirstEmptyRow()
+        {
+            string appData = Environment.GetEnvironmentVariable("AppData");
+            string folder = Path.Combine(Path.GetTempPath(), "biz13-" + Guid.NewGuid());
+            Directory.CreateDirectory(Path.Combine(folder, "Jalravel", "TalneVia", "Client"));
+            var workbook = new Aspose.Cells.Workbook();
+            var cells = workbook.Worksheets[0].Cells;
+            string[][] rows =
+            {
+                new[] { "Form", "File", "Description", "Group", "Subgroup" },
+                new[] { "N1", "n1.xfd", "Notice", "Conveyancing", "Sale" },
+                new[] { "", "", "", "", "" },
+                new[] { "N2", "n2.xfd", "After the gap", "Probate", "" },
+            };
+            for (int r = 0; r < rows.Length; r++)
+                for (int c = 0; c < rows[r].Length; c++)
+                    cells[r, c].PutValue(rows[r][c]);
+            workbook.Save(Path.Combine(folder, "Jalravel", "TalneVia", "Client", "VelraFensDb.xlsx"));
+            try
+            {
+                Environment.SetEnvironmentVariable("AppData", folder);
+                var precedents = VelraFensPrecedentExcelLoader.Instance.LoadVelraFenPrecedents();
+                Assert.Single(precedents);
+                Assert.Equal(new[] { "N1", "n1.xfd", "Notice", "Conveyancing", "Sale" },
+                    new[] { precedents[0].FormName, precedents[0].FileName, precedents[0].Description, precedents[0].Group, precedents[0].SubGroup });
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("AppData", appData);
+                Directory.Delete(folder, true);
+            }
         }
     }
 }
