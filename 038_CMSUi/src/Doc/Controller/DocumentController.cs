@@ -219,8 +219,8 @@ namespace CMS.Ui.Doc.Controller
 				// fire doc updated notification
 				if (documentInfo != null)
 				{
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Document,
-						NotificationType.Updated, documentInfo));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT,
+						NotificationType.UPDATE, documentInfo));
 				}
 
 				// Rethrowing this way resets the exception's stack trace to this method.
@@ -496,7 +496,7 @@ namespace CMS.Ui.Doc.Controller
 			}
 
 			// fire document and folder updated notification
-			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Folder, NotificationType.Created, folderInfo));
+			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.FOLDER, NotificationType.CREATE, folderInfo));
 
 			return folderInfo;
 		}

@@ -37,17 +37,17 @@ namespace CMS.Ui.Archive.Forms
             if (des == null)
                 return;
 
-            if (e.EventType == NotificationType.IEvtIoCreate)
+            if (e.EventType == NotificationType.CREATE)
             {
                 // Invoke blocks the notifying thread until the tab change has run on the UI
                 // thread.
                 tabControl.Invoke(new ThreadSafeMethod(ThreadSafeAddDocumentLibrary), new object[] { des });
             }
-            else if (e.EventType == NotificationType.IEvtIoDestroy)
+            else if (e.EventType == NotificationType.DELETE)
             {
                 tabControl.Invoke(new ThreadSafeMethod(ThreadSafeDeleteDocumentLibrary), new object[] { des });
             }
-            else if (e.EventType == NotificationType.IEvtIoModify)
+            else if (e.EventType == NotificationType.UPDATE)
             {
                 tabControl.Invoke(new ThreadSafeMethod(ThreadSafeUpdateDocumentLibrary), new object[] { des });
             }
@@ -71,7 +71,7 @@ namespace CMS.Ui.Archive.Forms
                 Business.Security.Shared.SecurityContextManager.Instance.IsSupported(des,
                 new DocumentLibraryUri(des),                
                 Util.Authentication.Instance.LoggedOnUser,
-                Business.Security.Shared.SecurityContextManager.SecurityAction.Read, "Library") != Security.SecurityContext.Granted)
+                Business.Security.Shared.SecurityContextManager.SecurityAction.RETRIEVE, "Library") != Security.SecurityContext.Allow)
             {
                 return;
             }
@@ -151,7 +151,7 @@ namespace CMS.Ui.Archive.Forms
             if (des.IsFeature || Business.Security.Shared.SecurityContextManager.Instance.IsSupported(des,
                 new DocumentLibraryUri(des),
                 Util.Authentication.Instance.LoggedOnUser,
-                Business.Security.Shared.SecurityContextManager.SecurityAction.Read, "Library") != Security.SecurityContext.Granted)
+                Business.Security.Shared.SecurityContextManager.SecurityAction.RETRIEVE, "Library") != Security.SecurityContext.Allow)
             {
                  // A library that became personal or lost read access is treated as deleted,
                  // closing its tab and clearing its cache entry.

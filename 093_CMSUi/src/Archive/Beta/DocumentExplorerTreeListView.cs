@@ -718,7 +718,7 @@ namespace CMS.Ui.Archive.Beta
 				uri,
 				Authentication.Instance.LoggedOnUser,
 				action,
-				DDMdlCache.Instance.GetModel("oe.doc").ModelName) == SecurityContext.ALLOW;
+				DDMdlCache.Instance.GetModel("oe.doc").ModelName) == SecurityContext.Allow;
 		}
 
 		private void HandleDocumentKeyDown(KeyEventArgs e)
@@ -839,7 +839,7 @@ namespace CMS.Ui.Archive.Beta
 								IDocumentShortcutInfo shortcut = DocumentShortcutHelper.CreateNewShortcut(doc);
 								shortcut = DocumentMgmtSessionSingleton.MasterSession.CreateShortcut(shortcut, null) as IDocumentShortcutInfo; // The CreateShortcut is in fact a DB transaction call for shortcuts
 								// Notifcation part
-								EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Document, NotificationType.Added, shortcut));
+								EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, shortcut));
 
 								docs.Add(shortcut);
 							}
@@ -936,7 +936,7 @@ namespace CMS.Ui.Archive.Beta
 							{
 								return;
 							}
-							bool isAllowedCheckout = LoggedInUserHasPermissionTo(docList4CheckOut, SecurityContextManager.SecurityAction.ALTER);
+							bool isAllowedCheckout = LoggedInUserHasPermissionTo(docList4CheckOut, SecurityContextManager.SecurityAction.UPDATE);
 							if (!isAllowedCheckout)
 							{
 								MessageBox.Show("You do not have permission to carry out the requested action.", DomainManager.Instance.Domain + " - Check Out", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -987,7 +987,7 @@ namespace CMS.Ui.Archive.Beta
 						try
 						{
 							List<IDocumentInfo> docList4CheckIn = SelectedDocuments;
-							bool isAllowedCheckin = LoggedInUserHasPermissionTo(docList4CheckIn, SecurityContextManager.SecurityAction.ALTER);
+							bool isAllowedCheckin = LoggedInUserHasPermissionTo(docList4CheckIn, SecurityContextManager.SecurityAction.UPDATE);
 							if (!isAllowedCheckin)
 							{
 								MessageBox.Show("You do not have permission to carry out the requested action.", DomainManager.Instance.Domain + " - Check In", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1072,7 +1072,7 @@ namespace CMS.Ui.Archive.Beta
 								return;
 							}
 
-							bool isOk = LoggedInUserHasPermissionTo(docs, SecurityContextManager.SecurityAction.ALTER);
+							bool isOk = LoggedInUserHasPermissionTo(docs, SecurityContextManager.SecurityAction.UPDATE);
 							if (!isOk)
 							{
 								MessageBox.Show("You do not have permission to carry out the requested action.", DomainManager.Instance.Domain + " - Check In", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1135,7 +1135,7 @@ namespace CMS.Ui.Archive.Beta
 						{
 							break;
 						}
-						bool isAllowed = LoggedInUserHasPermissionTo(docList4Rename, SecurityContextManager.SecurityAction.ALTER);
+						bool isAllowed = LoggedInUserHasPermissionTo(docList4Rename, SecurityContextManager.SecurityAction.UPDATE);
 						if (!isAllowed)
 						{
 							MessageBox.Show("You do not have permission to carry out the requested action.", DomainManager.Instance.Domain + " - Rename", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1248,7 +1248,7 @@ namespace CMS.Ui.Archive.Beta
 							Cursor.Current = Cursors.WaitCursor;
 							folder.Name = dlg.FolderName;
 							BusinessAdapter.Instance.DocumentFolder.UpdateFolder(folder);
-							EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Folder, NotificationType.Renamed, folder));
+							EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.FOLDER, NotificationType.Renamed, folder));
 						}
 						catch (Exception ex)
 						{
@@ -1742,7 +1742,7 @@ namespace CMS.Ui.Archive.Beta
 
 				// A document will not be added if the user doesn't have permission
 				// or the case is locked down.
-				if (hasAccess != SecurityContext.ALLOW || InfoSecurityLockdown.Instance.IsLockedDown(_infoDes.ModelId, _infoDes.ID))
+				if (hasAccess != SecurityContext.Allow || InfoSecurityLockdown.Instance.IsLockedDown(_infoDes.ModelId, _infoDes.ID))
 				{
 					MessageBox.Show("You do not have permission to add a document here.", DomainManager.Instance.Domain + " - Drop Document", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return;

@@ -312,8 +312,8 @@ namespace CMS.Ui.Diary.Wizards
 			this.Attachments = appointmentInfo.Attachments;
 			// The follow-up box starts ticked only while the follow-up is neither completed nor
 			// deleted. Its details are loaded unless it is completed.
-			this.followUpCheck.Checked = appointmentInfo.FollowUp != FollowUpType.Completed && appointmentInfo.FollowUp != FollowUpType.Deleted;
-			if (appointmentInfo.FollowUp != FollowUpType.Completed)
+			this.followUpCheck.Checked = appointmentInfo.FollowUp != FollowUpType.Complete && appointmentInfo.FollowUp != FollowUpType.Deleted;
+			if (appointmentInfo.FollowUp != FollowUpType.Complete)
 			{
 				this.followUpMiniControl.FollowUpDetails = appointmentInfo;
 			}
@@ -342,8 +342,8 @@ namespace CMS.Ui.Diary.Wizards
 			this.Subject    = dinfo.Subject;
 			this.MessageBody    = dinfo.Text;
 			this.Attachments = dinfo.Attachments;
-			this.followUpCheck.Checked = dinfo.FollowUp != FollowUpType.Completed && dinfo.FollowUp != FollowUpType.Deleted;
-			if (dinfo.FollowUp != FollowUpType.Completed)
+			this.followUpCheck.Checked = dinfo.FollowUp != FollowUpType.Complete && dinfo.FollowUp != FollowUpType.Deleted;
+			if (dinfo.FollowUp != FollowUpType.Complete)
 			{
 				this.followUpMiniControl.FollowUpDetails = dinfo;
 			}
@@ -462,7 +462,7 @@ namespace CMS.Ui.Diary.Wizards
 			// 
 			this.endDateTimePicker.CalendarTitleBackColor = System.Drawing.SystemColors.Control;
 			this.endDateTimePicker.CalendarTitleForeColor = System.Drawing.SystemColors.ControlText;
-			this.endDateTimePicker.CustomFormat = DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDate);
+			this.endDateTimePicker.CustomFormat = DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDatePattern);
 			this.endDateTimePicker.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
 			this.endDateTimePicker.Location = new System.Drawing.Point(84, 121);
 			this.endDateTimePicker.Name = "endDateTimePicker";
@@ -473,7 +473,7 @@ namespace CMS.Ui.Diary.Wizards
 			// 
 			this.startDateTimePicker.CalendarTitleBackColor = System.Drawing.SystemColors.Control;
 			this.startDateTimePicker.CalendarTitleForeColor = System.Drawing.SystemColors.ControlText;
-			this.startDateTimePicker.CustomFormat = DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDate);
+			this.startDateTimePicker.CustomFormat = DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDatePattern);
 			this.startDateTimePicker.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
 			this.startDateTimePicker.Location = new System.Drawing.Point(84, 89);
 			this.startDateTimePicker.Name = "startDateTimePicker";
@@ -836,7 +836,7 @@ namespace CMS.Ui.Diary.Wizards
 
 				foreach (DiaryEntryInfo appointment in appointments)
 				{
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Diary, NotificationType.Created, appointment));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DIARY, NotificationType.CREATE, appointment));
 				}
 			}
 			catch (Exception e)
@@ -946,7 +946,7 @@ namespace CMS.Ui.Diary.Wizards
 						// carrying the ID is enough.
 						DiaryEntryInfo updatedAppointment = new DiaryEntryInfo();
 						updatedAppointment.ID = id;
-						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Diary, NotificationType.Deleted, updatedAppointment));
+						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DIARY, NotificationType.DELETE, updatedAppointment));
 						oldIDs.Add(id);
 					}
 				}
@@ -959,7 +959,7 @@ namespace CMS.Ui.Diary.Wizards
 			{
 				if (!oldIDs.Contains(appointmentInfo.ID))
 				{
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Diary, NotificationType.Updated, appointmentInfo));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DIARY, NotificationType.UPDATE, appointmentInfo));
 				}
 			}
 			else
@@ -968,7 +968,7 @@ namespace CMS.Ui.Diary.Wizards
 				{
 					// Null entries in the fetched table are skipped rather than sent as updates.
 					if (info == null) continue;
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Diary, NotificationType.Updated, info));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DIARY, NotificationType.UPDATE, info));
 				}
 			}
 		}

@@ -570,8 +570,8 @@ namespace CMS.Ui.Dictation.Wizards
 			// DictationException escape without restoring the cursor.
 			Notification.EventSinkResponse.Instance.Respond(
 				new Notification.LocalObjectEventArgs(
-					Business.Notification.NotificationClass.Dictation,
-					Business.Notification.NotificationType.Create,
+					Business.Notification.NotificationClass.DICTATION,
+					Business.Notification.NotificationType.CREATE,
 					info));
 
 			Cursor.Current				= Cursors.Default;
@@ -602,8 +602,8 @@ namespace CMS.Ui.Dictation.Wizards
 
 			Notification.EventSinkResponse.Instance.Respond(
 				new Notification.LocalObjectEventArgs(
-					Business.Notification.NotificationClass.Dictation,
-					Business.Notification.NotificationType.Modify,
+					Business.Notification.NotificationClass.DICTATION,
+					Business.Notification.NotificationType.UPDATE,
 					info));
 
 			Cursor.Current				= Cursors.Default;

@@ -133,8 +133,8 @@ namespace CMS.Ui.Forms.Entity
 
                             CMS.Ui.Notification.EventSinkResponse.Instance.Respond(
                                 new CMS.Ui.Notification.LocalObjectEventArgs(
-                                    CMS.Business.Notification.NotificationClass.Document,
-                                    CMS.Business.Notification.NotificationType.ObjectCreated,
+                                    CMS.Business.Notification.NotificationClass.DOCUMENT,
+                                    CMS.Business.Notification.NotificationType.CREATE,
                                     di));
 
                             EntityUtil.SetAttributeValue("Document", cc, di.ID);
@@ -172,8 +172,8 @@ namespace CMS.Ui.Forms.Entity
 
                             CMS.Ui.Notification.EventSinkResponse.Instance.Respond(
                                 new CMS.Ui.Notification.LocalObjectEventArgs(
-                                    CMS.Business.Notification.NotificationClass.Document,
-                                    CMS.Business.Notification.NotificationType.ObjectCreated,
+                                    CMS.Business.Notification.NotificationClass.DOCUMENT,
+                                    CMS.Business.Notification.NotificationType.CREATE,
                                     di));
 
                             EntityUtil.SetAttributeValue("Document", cc, di.ID);

@@ -67,7 +67,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
 					default:
 						IDataDrivenModel ddModel = DDMdlCache.Instance.GetModel("oe.doc.folder");
-						Enabled = (SecurityContextManager.Instance.IsSupported(FolderDes, Uri, Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.Update, ddModel.ModelName) == SecurityContext.IS_SUPPORTED);
+						Enabled = (SecurityContextManager.Instance.IsSupported(FolderDes, Uri, Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.UPDATE, ddModel.ModelName) == SecurityContext.IS_SUPPORTED);
 						break;
 				}
 			}
@@ -134,7 +134,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 				BusinessAdapter.Instance.DocumentFolder.UpdateFolder(folderInfo.Folder);
 				
 				// Send the event notifications
-				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Folder, NotificationType.Updated, folderInfo.Folder));
+				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.FOLDER, NotificationType.UPDATE, folderInfo.Folder));
 			}
 			catch (Exception ex)
 			{

@@ -90,8 +90,8 @@ namespace CMS.Ui.Controls.Contact.MenuItems
                     // Everything went well, inform the controls
                     EventSinkResponse.Instance.Respond(
                         new LocalObjectEventArgs(
-                            NotificationClass.ContactFolder,
-                            NotificationType.Create,
+                            NotificationClass.CONTACTFOLDER,
+                            NotificationType.CREATE,
                             folder));
                     
                     Cursor.Current = Cursors.Default;

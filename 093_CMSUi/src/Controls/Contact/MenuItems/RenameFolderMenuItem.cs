@@ -82,8 +82,8 @@ namespace CMS.Ui.Controls.Contact.MenuItems
                 // Everything went well, inform the controls
                 EventSinkResponse.Instance.Respond(
                     new LocalObjectEventArgs(
-                        NotificationClass.ContactFolder,
-                        NotificationType.Update,
+                        NotificationClass.CONTACTFOLDER,
+                        NotificationType.UPDATE,
                         folder));
 
                 Cursor.Current = Cursors.Default;

@@ -12,8 +12,8 @@ namespace CMS.Ui.Diary.Beta.Features
         public TimesheetFeatureButton()
         {
             Text = "Timesheets";
-            NotifyClass = NotificationClass.Timesheet;
-            NotifyType = NotificationType.All;
+            NotifyClass = NotificationClass.TIMESHEET;
+            NotifyType = NotificationType.ALL;
         }
 
         public override OutlookBarOptionPanel CreateOptionsPanel()

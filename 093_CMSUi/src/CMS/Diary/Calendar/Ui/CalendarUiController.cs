@@ -73,10 +73,10 @@ namespace CMS.Diary.Calendar.Ui
 		public IDiaryCalendar CreateCalendar(IDiaryCalendar calendar)
 		{
 			calendar = _session.CreateCalendar(calendar);
-			NotificationClass nObjClass = NotificationClass.Diary;
+			NotificationClass nObjClass = NotificationClass.DIARY;
 			// Listeners are told of the new calendar only after the session has created it, and
 			// are sent the returned object.
-			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(nObjClass.ToString(), NotificationType.Add, calendar));
+			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(nObjClass.ToString(), NotificationType.CREATE, calendar));
 
 			return calendar;
 		}
@@ -114,10 +114,10 @@ namespace CMS.Diary.Calendar.Ui
 				{
 					_session.DeleteCalendar(calendar.ID);
 
-					NotificationClass nObjClass = NotificationClass.Diary;
+					NotificationClass nObjClass = NotificationClass.DIARY;
 					// The notification carries the descriptor, not a calendar, since the calendar
 					// is gone.
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(nObjClass.ToString(), NotificationType.Delete, calendar));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(nObjClass.ToString(), NotificationType.DELETE, calendar));
 				}
 			}
 		}
@@ -140,8 +140,8 @@ namespace CMS.Diary.Calendar.Ui
 
 				IDiaryCalendar newDiaryCalendar = _session.UpdateCalendar(calendarForm.Calendar);
 
-				NotificationClass nObjClass = NotificationClass.Diary;
-				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(nObjClass.ToString(), NotificationType.Edit, newDiaryCalendar));
+				NotificationClass nObjClass = NotificationClass.DIARY;
+				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(nObjClass.ToString(), NotificationType.UPDATE, newDiaryCalendar));
 			} 
 			catch( Exception errException ) 
 			{

@@ -81,8 +81,8 @@ namespace CMS.Ui.Forms.Doc.Booklet
             // has set the descriptor.
             _notificationCookie = NotificationMgmtSessionSingleton.Session.Register(
                 this,
-                EnumUtil.GetDescription(NotificationClass.Booklet),
-                NotificationType.Any);
+                EnumUtil.GetDescription(NotificationClass.BOOKLET),
+                NotificationType.ALL);
         }
 
         #endregion
@@ -286,7 +286,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
 
                 // Only booklet-class events are handled; the class match ignores case, the same
                 // way the registration in the constructor names the class.
-                if (newEvent == null || String.Compare(newEvent.EventClass, EnumUtil.GetDescription(NotificationClass.Booklet), true) != 0)
+                if (newEvent == null || String.Compare(newEvent.EventClass, EnumUtil.GetDescription(NotificationClass.BOOKLET), true) != 0)
                 {
                     return;
                 }
@@ -310,7 +310,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
 
                 switch (newEvent.EventType)
                 {
-                    case NotificationType.Create:
+                    case NotificationType.CREATE:
                         // Create a new tabpage for this booklet that has been created.
                         // We do not want to show all booklets.
                         IBooklet booklet = BookletMgmtSessionSingleton.Instance.GetBooklet(bookletId);
@@ -338,7 +338,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
                         bookletPage.DirtyEvent += new CMS.Events.DirtyEventHandler(tabPage_DirtyEvent);
                         break;
 
-                    case NotificationType.Delete:
+                    case NotificationType.DELETE:
                         // Delete needs only the id, so an event that carries an int works even
                         // after the booklet itself is gone.
                         this.Invoke(new ThreadSafeDeleteBookletDelegate(ThreadSafeDeleteBooklet), bookletId);
