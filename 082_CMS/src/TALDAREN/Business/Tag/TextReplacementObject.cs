@@ -9,12 +9,10 @@ using System.Text;
 using CMS.Business.Client;
 using CMS.Business.DataDriven.Case;
 using CMS.Config;
-using CMS.Business.Util.Collections;
 using System.Collections.Concurrent;
 using System.Threading.Tasks;
 using System.Runtime.Serialization;
 using CMS.Business.Case;
-using CMS.Business.Util.Extensions;
 
 namespace CMS.Business.Tag
 {
@@ -1614,14 +1612,14 @@ namespace CMS.Business.Tag
                     string ordinalText = ordinalContext.Substring(0, startOrdinal);
                     if (txtHelper.ToOrdinal(ordinalText, out ordinal))
                     {
-                        foreach (var info in collections[ordinalContext].Keys)
+                        foreach (var ordinalInfo in collections[ordinalContext].Keys)
                         {
                             // FirstClient
-                            ordinalTextReplacements.Add(new TextReplacement(info, key, string.Format("{0}OrdinalNumber", key), Convert.ToString(ordinal), false, ordinal, typeof(int)));
+                            ordinalTextReplacements.Add(new TextReplacement(ordinalInfo, key, string.Format("{0}OrdinalNumber", key), Convert.ToString(ordinal), false, ordinal, typeof(int)));
                             // FirstClientText
-                            ordinalTextReplacements.Add(new TextReplacement(info, key, string.Format("{0}OrdinalText", key), txtHelper.SpellCurrency(Convert.ToString(ordinal), string.Empty, string.Empty, " ")));
+                            ordinalTextReplacements.Add(new TextReplacement(ordinalInfo, key, string.Format("{0}OrdinalText", key), txtHelper.SpellCurrency(Convert.ToString(ordinal), string.Empty, string.Empty, " ")));
                             // First CLient
-                            ordinalTextReplacements.Add(new TextReplacement(info, key, string.Format("{0}Ordinal", key), txtHelper.SpellOrdinal(Convert.ToString(ordinal), true)));
+                            ordinalTextReplacements.Add(new TextReplacement(ordinalInfo, key, string.Format("{0}Ordinal", key), txtHelper.SpellOrdinal(Convert.ToString(ordinal), true)));
                         }
                     }
                 }
@@ -2130,7 +2128,7 @@ namespace CMS.Business.Tag
                     {
                         correct1.Append(number[i]);
                     }
-                    Int32.TryParse(correct1.ToString(), out n);
+                    Int32.TryParse(correct1.ToString().PadRight(2, '0'), out n);
                 }
                 // Convert.ToInt32 throws on values outside the int range and on signs without
                 // digits, such as "-". FormatReplacement catches that exception and falls back to
@@ -2158,16 +2156,17 @@ namespace CMS.Business.Tag
                 {
                     if (m % 1000 != 0)
                     {
+                        if (sb.Length > 0)
+                        {
+                            sb.Insert(0, separator);
+                        }
                         sb.Insert(0, SpellThreeDigits(m % 1000) + r_positionArray[digCount]);
-                    }
-                    if (m / 1000 != 0)
-                    {
-                        sb.Insert(0, separator);
                     }
                     m /= 1000;
                     digCount++;
                 }
                 string retVal = sb.ToString();
+                int fractionValue = n;
 
                 StringBuilder sb1 = new StringBuilder();
                 digCount = 0;
@@ -2221,9 +2220,8 @@ namespace CMS.Business.Tag
                     else
                     {
                         retVal2.AppendFormat("{0} {1}", retVal1.Trim(), fraction);
-                        // By this point m has been divided down to 0 by the loop above, so this
-                        // test always passes and the fractional unit is always made plural.
-                        if (m != 1)
+                        // Uses the fractional value saved before its loop, as for the whole part.
+                        if (fractionValue != 1)
                         {
                             retVal2.Append("s");
                         }
