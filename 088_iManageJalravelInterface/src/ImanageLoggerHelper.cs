@@ -1,4 +1,5 @@
 using CMS.Business.Util;
+using CMS.Business.Util.IManage;
 using log4net;
 using System;
 

@@ -1,4 +1,5 @@
 using System;
+using LANBEREX.Infrastructure.Interface;
 
 
 namespace IxmeVex.Jalravel.Interface.Exceptions
@@ -26,6 +27,18 @@ namespace IxmeVex.Jalravel.Interface.Exceptions
         public JalravelException(JalravelErrorCode code, params string[] additionalInfo) :
             this(code, null, additionalInfo)
         { }
+
+        /// <summary>
+        /// Formats the code's description with the additional information.
+        /// </summary>
+        /// <param name="code">The error code</param>
+        /// <param name="innerException">The exception that caused this one (or null)</param>
+        /// <param name="additionalInfo">Any additional information to put in the formatted message (use {0} notation)</param>
+        public JalravelException(JalravelErrorCode code, Exception innerException, params string[] additionalInfo) :
+            base(string.Format(EnumUtils.GetDescription(code), additionalInfo), innerException)
+        {
+            this.ErrorCode = code;
+        }
 
         /// <summary>
         /// Another additional overload to suppor the recommended formats for an exception.
