@@ -14,8 +14,6 @@ namespace CMS.Business.DataDriven {
 	using CMS.Business.Util;
 	using CMS.Business.Client;
 	using CMS.Business.Case;
-	using CMS.Business.Util.Accounts;
-	using CMS.Business.Service;
 	using CMS.Business.Archive.Util;
 	using CMS.Business.Configuration;
 	using CMS.Business.DataDriven.Case;
@@ -1981,7 +1979,7 @@ namespace CMS.Business.DataDriven {
 			return null;
         }
 
-        public IDataDrivenInfo FindByPrimaryKey(string model, int id, List<string> attributes) {
+        public IDataDrivenInfo FindByPrimaryKey(string model, int id, List<string> attributes = null) {
             byte[] infoBytes = Instance.Session.FindByPrimaryKeyRaw(model, id, attributes);
             if (infoBytes != null)
                 return ZipUtil.DecompressSerialisedBytes<IDataDrivenInfo>(infoBytes);
