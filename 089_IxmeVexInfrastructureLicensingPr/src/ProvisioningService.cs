@@ -9,6 +9,7 @@ using System.Runtime.Serialization;
 using System.ServiceModel;
 using System.Threading;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using System.Diagnostics;
 using System.Net.Http;
 using System.Reflection;
@@ -555,7 +556,7 @@ namespace IxmeVex.Infrastructure.Licensing.Provisioning
             {
                 this._localLicenseCache = new Dictionary<string, LicenseDataSet>();
             
-                var entity = ConfigurationService.GetConfig(ConfigScopeType.Environment, "IxmeVex.Infrastructure.Licensing.LocalCache", "Global");
+                var entity = ConfigurationService.GetConfig(ConfigScopeType.GlobalScope, "IxmeVex.Infrastructure.Licensing.LocalCache", "Global", null);
                 if (entity != null)
                 {
                     try
@@ -576,7 +577,7 @@ namespace IxmeVex.Infrastructure.Licensing.Provisioning
             {
                 impCtx.Impersonate();
 
-                this.ConfigurationService.SaveConfig(ConfigScopeType.Environment, "IxmeVex.Infrastructure.Licensing.LocalCache", "Global", ConfigurationUtils.Pack(this._localLicenseCache));
+                this.ConfigurationService.SaveConfig(ConfigScopeType.GlobalScope, "IxmeVex.Infrastructure.Licensing.LocalCache", "Global", ConfigurationUtils.Pack(this._localLicenseCache), null);
             }
         }
 
