@@ -13,8 +13,7 @@ using LANBEREX.BusinessCore.Interface.DataTypes;
 using LANBEREX.Accounting.Interface.Exceptions;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.WebService.ServiceContracts.ReportService;
-using LANBEREX.Infrastructure.Reports;
+using MatterAccountSummary = LANBEREX.WebService.ServiceContracts.DataTypes.MatterAccountSummary;
   
 namespace IxmeVex.Accounting.Ireland.Interface.Services
 {
