@@ -85,7 +85,7 @@ namespace CMS.Business.InternalEmail
             // This subscribes only to Document Deleted events, which OnEvent depends on. The class
             // is passed as the enum member's name string, and the returned cookie is kept so
             // shutdown can unregister.
-            _notificationCookie = PullNotificationSessionProxy.Instance.Register(this, Enum.GetName(typeof(NotificationClass), NotificationClass.Document), NotificationType.Deleted);
+            _notificationCookie = PullNotificationSessionProxy.Instance.Register(this, Enum.GetName(typeof(NotificationClass), NotificationClass.DOCUMENT), NotificationType.DELETE);
             return true;
         }
         /// <summary>
@@ -206,8 +206,8 @@ namespace CMS.Business.InternalEmail
                     internalEmailDataSession.Create(ref internalEmailInfo);
 
                     // Fire the event of adding the email
-                    ObjectEventArgs eventArgs = new ObjectEventArgs(NotificationClass.InternalEmail,
-                                                                    NotificationType.Added,
+                    ObjectEventArgs eventArgs = new ObjectEventArgs(NotificationClass.INTERNALEMAIL,
+                                                                    NotificationType.CREATE,
                                                                     internalEmailInfo,
                                                                     userInfo.ID);
 
@@ -377,8 +377,8 @@ namespace CMS.Business.InternalEmail
                     // If there are associated followups, delete them
                     FollowUpDataSession.Instance.Delete(internalEmailInfo);
 
-                    ObjectEventArgs eventArgs = new ObjectEventArgs(NotificationClass.InternalEmail,
-                                                                    NotificationType.Deleted,
+                    ObjectEventArgs eventArgs = new ObjectEventArgs(NotificationClass.INTERNALEMAIL,
+                                                                    NotificationType.DELETE,
                                                                     internalEmailInfo,
                                                                     userId);
 
@@ -427,8 +427,8 @@ namespace CMS.Business.InternalEmail
                     internalEmailDataSession.Update(ref internalEmailInfo);
 
                     // Fire the event of updateing the information
-                    ObjectEventArgs eventArgs = new ObjectEventArgs(NotificationClass.InternalEmail,
-                                                                    NotificationType.Updated,
+                    ObjectEventArgs eventArgs = new ObjectEventArgs(NotificationClass.INTERNALEMAIL,
+                                                                    NotificationType.UPDATE,
                                                                     internalEmailInfo,
                                                                     userInfo.ID);
 
@@ -633,8 +633,8 @@ namespace CMS.Business.InternalEmail
 
                 if (result)
                 {
-                    notificationConnection.Fire(new ObjectEventArgs(NotificationClass.InternalEmail,
-						NotificationType.Updated,
+                    notificationConnection.Fire(new ObjectEventArgs(NotificationClass.INTERNALEMAIL,
+						NotificationType.UPDATE,
 						followUpInfo,
                         userInfo.ID));
                 }
@@ -666,8 +666,8 @@ namespace CMS.Business.InternalEmail
 
                 if (result)
                 {
-                    notificationConnection.Fire(new ObjectEventArgs(NotificationClass.InternalEmail,
-						NotificationType.Updated,
+                    notificationConnection.Fire(new ObjectEventArgs(NotificationClass.INTERNALEMAIL,
+						NotificationType.UPDATE,
 						followUpInfo,
                         userInfo.ID));
                 }
@@ -759,8 +759,8 @@ namespace CMS.Business.InternalEmail
             try
             {
                 // Handle Document Deleted..
-                if (NotificationHelper.IsEqual(NotificationClass.Document, newEvent.EventClass) &&
-                    newEvent.EventType == NotificationType.Deleted)
+                if (NotificationHelper.IsEqual(NotificationClass.DOCUMENT, newEvent.EventClass) &&
+                    newEvent.EventType == NotificationType.DELETE)
                 {
                     // Deleted events whose object is not a document are dropped silently.
                     if ((newEvent.EventObject is IDocumentInfo) == false)

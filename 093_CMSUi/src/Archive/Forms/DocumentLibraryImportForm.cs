@@ -379,8 +379,8 @@ namespace CMS.Ui.Archive.Forms
 
                 DocumentLibraryInfoDescriptor descriptor = new DocumentLibraryInfoDescriptor(docLibInfo);
                 if (SecurityContextManager.Instance.IsSupported(descriptor, new DocumentLibraryUri(descriptor),
-                    Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.Read,
-                    "Library") != SecurityContext.ALLOW)
+                    Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.RETRIEVE,
+                    "Library") != SecurityContext.Allow)
                     continue;
 
                 // Add the library

@@ -234,8 +234,8 @@ namespace CMS.Ui
                         continue;
 
                     EventSinkResponse.Instance.Respond(
-                                new Notification.LocalObjectEventArgs(NotificationClass.Client,
-                                    NotificationType.Update, clientToArchive));
+                                new Notification.LocalObjectEventArgs(NotificationClass.CLIENT,
+                                    NotificationType.UPDATE, clientToArchive));
 
                     _archivedClients++;
                 }

@@ -267,8 +267,8 @@ namespace CMS.Ui
                             DocumentController.Checkout(ref _lnewDocumentInfo, Authentication.Instance.LoggedOnUser.ID, null);
 
                             EventSinkResponse.Instance.Respond(
-                                    new LocalObjectEventArgs(NotificationClass.Document,
-                                        NotificationType.Insert, _lnewDocumentInfo));
+                                    new LocalObjectEventArgs(NotificationClass.DOCUMENT,
+                                        NotificationType.CREATE, _lnewDocumentInfo));
 
                             _pastedDocuments.Add(_lnewDocumentInfo);
 

@@ -69,11 +69,11 @@ namespace CMS.Document.Ui
                         {
                             return;
                         }
-                        if ( e.EventType == NotificationType.ObjectDeleted )
+                        if ( e.EventType == NotificationType.DELETE )
                         {
                             control.ClearPreview();
                         }
-                        else if ( e.EventType == NotificationType.ObjectModified )
+                        else if ( e.EventType == NotificationType.UPDATE )
                         {
                             // Reloads only when the name changed, compared case-insensitively.
                             if( string.Compare( pv.Name, eo.Name, true ) != 0 )
@@ -167,7 +167,7 @@ namespace CMS.Document.Ui
         
             eventCookie = NotificationMgmtSessionSingleton.Session.Register(
                     eventSink,
-                    NotificationClass.Scan.ToString(),
+                    NotificationClass.SCAN.ToString(),
                     NotificationType.None );
         }
 

@@ -93,8 +93,8 @@ namespace CMS.Ui.Controls.Contact.MenuItems
                     // Inform the loose controls
                     EventSinkResponse.Instance.Respond(
                         new LocalObjectEventArgs(
-                            EnumUtil.GetDescription(NotificationClass.Contact),
-                            NotificationType.Delete,
+                            EnumUtil.GetDescription(NotificationClass.CONTACT),
+                            NotificationType.DELETE,
                             new DataDrivenEntityInfoDescriptor(contact)));
                 }
             }

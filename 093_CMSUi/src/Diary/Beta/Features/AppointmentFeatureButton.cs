@@ -15,8 +15,8 @@ namespace CMS.Ui.Diary.Beta.Features
 		public AppointmentFeatureButton() : base()
 		{
 			Text = "Calendar (Legacy)";
-			NotifyClass = NotificationClass.Appointment;
-			NotifyType = NotificationType.Added;
+			NotifyClass = NotificationClass.DIARYAPPOINTMENT;
+			NotifyType = NotificationType.CREATE;
 		}
 
 		/// <summary>

@@ -56,12 +56,12 @@ namespace CMS.Ui.Doc.Booklet
         public BookletController()
         {
             notificationCookie =
-                NotificationMgmtSessionSingleton.Session.Register(this, EnumUtil.GetDescription(NotificationClass.Booklet),
-                NotificationType.Updated);
+                NotificationMgmtSessionSingleton.Session.Register(this, EnumUtil.GetDescription(NotificationClass.BOOKLET),
+                NotificationType.UPDATE);
 
             archiveCookie =
-                NotificationMgmtSessionSingleton.Session.Register(this, EnumUtil.GetDescription(NotificationClass.Document),
-                NotificationType.Deleted);
+                NotificationMgmtSessionSingleton.Session.Register(this, EnumUtil.GetDescription(NotificationClass.DOCUMENT),
+                NotificationType.DELETE);
         }
 
         #endregion
@@ -218,7 +218,7 @@ namespace CMS.Ui.Doc.Booklet
                 wrapper.ResetStatus();
 
                 EventSinkResponse.Instance.Respond(
-                    new LocalObjectEventArgs(NotificationClass.Booklet, NotificationType.Updated, booklet));                
+                    new LocalObjectEventArgs(NotificationClass.BOOKLET, NotificationType.UPDATE, booklet));                
             }
             catch (Exception e)
             {
@@ -313,7 +313,7 @@ namespace CMS.Ui.Doc.Booklet
         /// </summary>
         private void OnArchiveEvent(ObjectEventArgs newEvent)
         {
-            if (newEvent.EventType != NotificationType.Deleted)
+            if (newEvent.EventType != NotificationType.DELETE)
             {
                 return;
             }
@@ -346,13 +346,13 @@ namespace CMS.Ui.Doc.Booklet
                     return;
                 }
 
-                if (String.Compare(newEvent.EventClass, EnumUtil.GetDescription(NotificationClass.Document), true) == 0)
+                if (String.Compare(newEvent.EventClass, EnumUtil.GetDescription(NotificationClass.DOCUMENT), true) == 0)
                 {
                     OnArchiveEvent(newEvent);
                     return;
                 }
 
-                if (String.Compare(newEvent.EventClass, EnumUtil.GetDescription(NotificationClass.Booklet), true) != 0)
+                if (String.Compare(newEvent.EventClass, EnumUtil.GetDescription(NotificationClass.BOOKLET), true) != 0)
                 {
                     return;
                 }
@@ -375,7 +375,7 @@ namespace CMS.Ui.Doc.Booklet
 
                     // A server-side update replaces the whole local list, and any unsaved local
                     // edits are discarded.
-                    case NotificationType.Updated:
+                    case NotificationType.UPDATE:
 
                         List<IBookletContent> contents = BookletMgmtSessionSingleton.Instance.GetBookletContent(booklet.ID);
 
@@ -420,7 +420,7 @@ namespace CMS.Ui.Doc.Booklet
         public void DeleteBooklet()
         {
             BookletMgmtSessionSingleton.Instance.DeleteBooklet(booklet.ID, Authentication.Instance.LoggedOnUser.ID);
-            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Booklet, NotificationType.Deleted, booklet));
+            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.BOOKLET, NotificationType.DELETE, booklet));
         }
 
         /// <summary>

@@ -410,9 +410,9 @@ namespace CMS.Ui.Archive.Forms
 						des,
 						new DocumentLibraryUri( des ),
 						Authentication.Instance.LoggedOnUser,
-						SecurityContextManager.SecurityAction.VIEW,
+						SecurityContextManager.SecurityAction.RETRIEVE,
 						"Library" );
-					if (ctx == SecurityContext.ALLOW)
+					if (ctx == SecurityContext.Allow)
 					{
 						rawDocLibInfos.Add(des);
 					}

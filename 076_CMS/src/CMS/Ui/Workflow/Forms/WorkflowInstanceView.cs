@@ -149,7 +149,7 @@ namespace CMS.Ui.Workflow.Forms
             // intialise event sinks last
             WorkflowInstanceEventSink sink = new WorkflowInstanceEventSink(this, workflow, System.Threading.SynchronizationContext.Current);
             workflowCookie = BusinessAdapter.Instance.Notification.Register(
-                sink, NotificationClass.Workflow.ToString(), NotificationType.None);
+                sink, NotificationClass.WORKFLOW.ToString(), NotificationType.None);
             taskCookie = BusinessAdapter.Instance.Notification.Register(
                 sink, NotificationClass.Task.ToString(), NotificationType.None);
         }
@@ -671,7 +671,7 @@ namespace CMS.Ui.Workflow.Forms
                 {
                     OnTaskEvent(e);
                 }
-                else if (NotificationHelper.IsEqual(e.EventClass, NotificationClass.Workflow))
+                else if (NotificationHelper.IsEqual(e.EventClass, NotificationClass.WORKFLOW))
                 {
                     OnWorkflowEvent(e);
                 }
@@ -679,7 +679,7 @@ namespace CMS.Ui.Workflow.Forms
 
             private void OnTaskEvent(ObjectEventArgs e)
             {
-                if (e.EventType == NotificationType.Insertion)
+                if (e.EventType == NotificationType.CREATE)
                 {
                     // Invoke marshals the change onto the UI thread and blocks until it finishes;
                     // an insertion is handled by this check alone, the else-if chain below covers
@@ -687,11 +687,11 @@ namespace CMS.Ui.Workflow.Forms
                     view.Invoke(new ThreadSafeMethod(ThreadSafeAddTask), new object[] { e.EventObject });
                 }
 
-                if (e.EventType == NotificationType.Deletion)
+                if (e.EventType == NotificationType.DELETE)
                 {
                     view.Invoke(new ThreadSafeMethod(ThreadSafeDeleteTask), new object[] { e.EventObject });
                 }
-                else if (e.EventType == NotificationType.Update)
+                else if (e.EventType == NotificationType.UPDATE)
                 {
                     view.Invoke(new ThreadSafeMethod(ThreadSafeUpdateTask), new object[] { e.EventObject });
                 }
@@ -755,15 +755,15 @@ namespace CMS.Ui.Workflow.Forms
 
             public void OnWorkflowEvent(ObjectEventArgs e)
             {
-                if (e.EventType == NotificationType.Insertion)
+                if (e.EventType == NotificationType.CREATE)
                 {
                     view.Invoke(new ThreadSafeMethod(ThreadSafeAddWorkflow), new object[] { e.EventObject });
                 }
-                else if (e.EventType == NotificationType.Deletion)
+                else if (e.EventType == NotificationType.DELETE)
                 {
                     view.Invoke(new ThreadSafeMethod(ThreadSafeDeleteWorkflow), new object[] { e.EventObject });
                 }
-                else if (e.EventType == NotificationType.Update)
+                else if (e.EventType == NotificationType.UPDATE)
                 {
                     view.Invoke(new ThreadSafeMethod(ThreadSafeUpdateWorkflow), new object[] { e.EventObject });
                 }

@@ -121,8 +121,8 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
                BusinessAdapter.Instance.CallLog.DeleteCallLog(callLog, hasOtherRecipients, Authentication.Instance.LoggedOnUser);
 
                // 2. Broadcast event
-               EventSinkResponse.Instance.Respond ( new LocalObjectEventArgs(NotificationClass.CALL_LOG,
-                                                                             NotificationType.CALL_LOG_DELETED,
+               EventSinkResponse.Instance.Respond ( new LocalObjectEventArgs(NotificationClass.CALLLOG,
+                                                                             NotificationType.DELETE,
                                                                              callLog ));
             }
          }

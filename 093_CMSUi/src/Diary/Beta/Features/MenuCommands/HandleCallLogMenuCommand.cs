@@ -64,8 +64,8 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
             BusinessAdapter.Instance.CallLog.UpdateCallLog(callLogInfo, Authentication.Instance.LoggedOnUser);
 
             // 2. Broadcast event
-            EventSinkResponse.Instance.Respond ( new LocalObjectEventArgs ( NotificationClass.CALL_LOG,
-                                                                            NotificationType.CALL_LOG_UPDATED,
+            EventSinkResponse.Instance.Respond ( new LocalObjectEventArgs ( NotificationClass.CALLLOG,
+                                                                            NotificationType.UPDATE,
                                                                             callLogInfo ) );
          }
       }

@@ -232,8 +232,8 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
                         // Tells other open views that a document was created, so folder views can
                         // refresh.
                         EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-                            CMS.Business.Notification.NotificationClass.Document, 
-                            CMS.Business.Notification.NotificationType.Create, 
+                            CMS.Business.Notification.NotificationClass.DOCUMENT, 
+                            CMS.Business.Notification.NotificationType.CREATE, 
                             fileNote));
                         
                         string title = TaskbarNotifyController.FormatTitleMessage(DomainManager.Instance.Domain, "Task Quick File", fileNote.Name);
