@@ -7,14 +7,8 @@ using CMS.Shared;
 using log4net;
 using CMS.Business.Util;
 using CMS.Business.Exceptions;
-using CMS.Business.Attachment;
-using CMS.Business.Transaction;
-using CMS.Business.Caching;
-using CMS.Business.DataDriven.ReplacementTags;
 using CMS.Business.DataDriven.Case;
-using CMS.Business.DataDriven.Case.ReplacementTags;
 using CMS.Domain;
-using CMS.Business.DomainManagement;
 using CMS.Business.Search;
 
 namespace CMS.Business.DataDriven
