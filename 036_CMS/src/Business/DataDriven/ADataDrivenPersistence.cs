@@ -1,13 +1,6 @@
 using CMS.Business.Configuration;
-using CMS.Business.DataDriven.Enums;
-using CMS.Business.Expression;
-using CMS.Business.Expression.Assembling;
-using CMS.Business.Services;
-using CMS.Business.Sharing;
 using CMS.Business.Util;
 using CMS.Data;
-using CMS.Data.Configuration;
-using CMS.Data.Services;
 using System;
 using System.Collections;
 using System.Collections.Concurrent;

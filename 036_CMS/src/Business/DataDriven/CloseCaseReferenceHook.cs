@@ -1,7 +1,6 @@
 using System;
 using System.Data.SqlClient;
 using System.Threading;
-using CMS.Business.Hook;
 using CMS.Business.Util;
 using CMS.Business.Case;
 using CMS.Business.User;
@@ -19,12 +18,12 @@ namespace CMS.Business.DataDriven
 		/// </summary>
 		private ReaderWriterLock rwLock = new ReaderWriterLock();
 
-		public bool PreCreateHook(Hook.IDataDrivenInfo ddInfo, IUserInfo userInfo) { return true; }
-		public bool PostCreateHook(Hook.IDataDrivenInfo ddInfo, IUserInfo userInfo) { return true; }
-		public bool PreUpdateHook(Hook.IDataDrivenInfo ddInfo, IUserInfo userInfo) { return true; }
-		public bool PostUpdateHook(Hook.IDataDrivenInfo ddInfo, IUserInfo userInfo) { return true; }
-		public bool PreDeleteHook(Hook.IDataDrivenInfo ddInfo, IUserInfo userInfo) { return true; }
-		public bool PostDeleteHook(Hook.IDataDrivenInfo ddInfo, IUserInfo userInfo) { return true; }
+		public bool PreCreateHook(IDataDrivenInfo ddInfo, IUserInfo userInfo) { return true; }
+		public bool PostCreateHook(IDataDrivenInfo ddInfo, IUserInfo userInfo) { return true; }
+		public bool PreUpdateHook(IDataDrivenInfo ddInfo, IUserInfo userInfo) { return true; }
+		public bool PostUpdateHook(IDataDrivenInfo ddInfo, IUserInfo userInfo) { return true; }
+		public bool PreDeleteHook(IDataDrivenInfo ddInfo, IUserInfo userInfo) { return true; }
+		public bool PostDeleteHook(IDataDrivenInfo ddInfo, IUserInfo userInfo) { return true; }
 
 		/// <summary>
 		/// Adds an archive number to Storage the first time a case is archived. It always returns
@@ -69,9 +68,9 @@ namespace CMS.Business.DataDriven
 			return true;
 		}
 
-		public bool PostArchiveHook(Hook.IDataDrivenInfo ddInfo, IUserInfo userInfo) { return true; }
-		public bool PreReactivateHook(Hook.IDataDrivenInfo ddInfo, IUserInfo userInfo) { return true; }
-		public bool PostReactivateHook(Hook.IDataDrivenInfo ddInfo, IUserInfo userInfo) { return true; }
+		public bool PostArchiveHook(IDataDrivenInfo ddInfo, IUserInfo userInfo) { return true; }
+		public bool PreReactivateHook(IDataDrivenInfo ddInfo, IUserInfo userInfo) { return true; }
+		public bool PostReactivateHook(IDataDrivenInfo ddInfo, IUserInfo userInfo) { return true; }
 
 		#region Internal methods
 		/// <summary>

@@ -5,7 +5,6 @@ using CMS.Business.Exceptions;
 using CMS.Business.Util;
 using CMS.Business.Doc.Impl;
 using CMS.Business.Config;
-using CMS.Business.Security.DAO;
 using System.Net.Mail;
 using CMS.Business.Notification;
 using CMS.Business.User;

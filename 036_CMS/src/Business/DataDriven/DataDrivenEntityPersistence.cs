@@ -766,7 +766,7 @@ namespace CMS.Business.DataDriven
             // this is where we will store any joins we need to make
             List<string> defaultParams = null;
             List<IDataDrivenModel> allModels = null;
-            EntityUtil.AllModels(model, attributes, ref allModels, ref defaultParams);
+            EntityUtil.AllModels(model, attributes, out allModels, out defaultParams);
 
             IDataDrivenModel dqOverrideModel = null; // this is the model to use along with the query join to highlight the join and make the IDDI constructed from the base model
             Dictionary<string, IDataDrivenModel> joinedModels = new Dictionary<string, IDataDrivenModel>(StringComparer.OrdinalIgnoreCase);
@@ -1396,7 +1396,7 @@ namespace CMS.Business.DataDriven
             // this is where we will store any joins we need to make
             List<string> defaultParams = null;
             List<IDataDrivenModel> allModels = null;
-            EntityUtil.AllModels(model, attributes, ref allModels, ref defaultParams);
+            EntityUtil.AllModels(model, attributes, out allModels, out defaultParams);
 
             IDataDrivenModel dqOverrideModel = null; // this is the model to use along with the query join to highlight the join and make the IDDI constructed from the base model
             Dictionary<string, IDataDrivenModel> joinedModels = new Dictionary<string, IDataDrivenModel>(StringComparer.OrdinalIgnoreCase);

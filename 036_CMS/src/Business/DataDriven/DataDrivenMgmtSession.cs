@@ -22,7 +22,6 @@ using CMS.Business.Doc.Folder;
 using CMS.Business.DataDriven.Case;
 using CMS.Business.Notification;
 using CMS.Business.Archive.Util;
-using CMS.Business.Archive.Printing;
 using CMS.Business.Configuration;
 using CMS.Business.Exceptions;
 using CMS.Business.Search;
@@ -31,18 +30,14 @@ using CMS.Business.Contact;
 using CMS.Data.Archive;
 using CMS.Data.Case;
 using CMS.Data.User;
-using CMS.Document.Shared;
 using CMS.DataDriven.Shared;
 using CMS.Business.Util;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Persistence;
 using CMS.DD.Case.Report.Server;
 using CMS.DD.Case.Report.Shared;
-using CMS.DD.Shared;
 using CMS.Config;
-using CMS.Business.DataDriven.Security;
 using CMS.Security;
-using CMS.DataDriven.Shared.Utils;
 using CMS.Ui.DataDriven.Hooks;
 using CMS.Data.Client;
 using CMS.Server.Case;
@@ -615,7 +610,7 @@ namespace CMS.Business.DataDriven
                 }
 
                 NotificationMgmtSessionSingleton.Session.Fire(
-                    new ObjectEventArgs(NotificationClass.CaseRelationship, NotificationType.CREATE,
+                    new ObjectEventArgs(NotificationClass.RELATION, NotificationType.CREATE,
                     newCaseDescriptor, userInfo.ID));
             }
             catch (NotAuthorizedException)
@@ -2002,7 +1997,7 @@ namespace CMS.Business.DataDriven
                     queueData[childCaseInfo.ID] = commitData;
                 }
 
-                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CaseRelationship, NotificationType.UPDATE, newInfo, userInfo.ID));
+                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.RELATION, NotificationType.UPDATE, newInfo, userInfo.ID));
             }
             catch (NotAuthorizedException ex)
             {

@@ -373,8 +373,8 @@ namespace CMS.Business.DataDriven {
                     // Notify subscribers that cms has changed
                     NotificationMgmtSessionSingleton.Session.Fire(
                         new ObjectEventArgs(
-                            (int)NotificationClass.DATA_DRIVEN_MODEL,
-                            (int)NotificationType.UPDATE,
+                            NotificationClass.SCHEMA,
+                            NotificationType.UPDATE,
                             evnt,
                             UserInfo.OTHER_USER_ID));
 
@@ -641,8 +641,8 @@ namespace CMS.Business.DataDriven {
 
                     NotificationMgmtSessionSingleton.Session.Fire(
                         new ObjectEventArgs(
-                            (int)NotificationClass.DATA_DRIVEN_MODEL,
-                            (int)NotificationType.UPDATE,
+                            NotificationClass.SCHEMA,
+                            NotificationType.UPDATE,
                             model,
                             UserLogonContextHelper.LogonContext.UserId));
 
@@ -876,8 +876,8 @@ namespace CMS.Business.DataDriven {
                 SchemaChangedHookHelper.RunSchemaChangedHook(dataDrivenModelTemp.ID, UserLogonContextHelper.LoggedOnUserId);
                 NotificationMgmtSessionSingleton.Session.Fire(
                     new ObjectEventArgs(
-                        (int)NotificationClass.DATA_DRIVEN_MODEL,
-                        (int)NotificationType.CREATE,
+                        NotificationClass.SCHEMA,
+                        NotificationType.CREATE,
                         dataDrivenModelTemp,
                         UserLogonContextHelper.LogonContext.UserId));
 
@@ -953,8 +953,8 @@ namespace CMS.Business.DataDriven {
 
                 NotificationMgmtSessionSingleton.Session.Fire(
                     new ObjectEventArgs(
-                        (int)NotificationClass.DATA_DRIVEN_MODEL,
-                        (int)NotificationType.DELETE,
+                        NotificationClass.SCHEMA,
+                        NotificationType.DELETE,
                         model,
                         UserLogonContextHelper.LogonContext.UserId));
 

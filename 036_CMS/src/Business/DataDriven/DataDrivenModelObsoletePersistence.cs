@@ -163,7 +163,7 @@ namespace CMS.Business.DataDriven
                     IDataDrivenModel changedModel = DDMdlCache.Instance.GetModel(modelId);
                     // Include modelId and logged in userId
                     SchemaChangedHookHelper.RunSchemaChangedHook(changedModel.ID, UserLogonContextHelper.LoggedOnUserId);
-                    NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.DATADRIVEN_CASE_MODEL,
+                    NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.SCHEMA,
                                                         NotificationType.UPDATE, changedModel, UserLogonContextHelper.LogonContext.UserId));
 
                 }

@@ -5,10 +5,8 @@ using System.Collections.Generic;
 using System.Text;
 using CMS.Business.Doc.Impl;
 using CMS.Business.Hooks;
-using CMS.Business.Menu.Impl;
 using CMS.Business.Tag;
 using CMS.Business.User;
-using CMS.Business.User.Impl;
 
 namespace CMS.Business.DataDriven
 {

@@ -1,6 +1,5 @@
 using System;
 using CMS.Business.Security.Shared;
-using CMS.Business.User.Impl;
 
 namespace CMS.Business.DataDriven
 {

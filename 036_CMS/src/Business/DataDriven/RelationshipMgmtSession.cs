@@ -164,7 +164,7 @@ namespace CMS.Business.DataDriven
 				RelationCache.Instance.AddParentRelationship(parentId, child.ID);
                 // Listeners are told only after both stores agree; the -1 is passed through
                 // unchanged.
-                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CASE, NotificationType.CASE_RELATIONSHIP_CHANGED_TYPE, child, -1));
+                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, child, -1));
 				CMSLogger.Logger.Info(String.Format("Created parent/child relationship for {0}/{1}", parentId, child.ID));
 				return true;
 			}
@@ -207,7 +207,7 @@ namespace CMS.Business.DataDriven
 
 				// The cache is updated only after the database delete reports success.
 				RelationCache.Instance.RemoveParentRelationship(childCaseId);
-                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CASE, NotificationType.CASE_RELATIONSHIP_REMOVED_TYPE, caseInfoDes, -1));
+                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CASE, NotificationType.DELETE, caseInfoDes, -1));
 
 				return true;
 			}

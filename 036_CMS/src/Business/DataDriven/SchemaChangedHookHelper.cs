@@ -20,7 +20,7 @@ namespace CMS.Business.DataDriven
             PluginManager pluginManager = new PluginManager();
             pluginManager.InterfacePlugin = true;
             pluginManager.PluginType = typeof(ISchemaChangedHook);
-            List<IPlugin> plugins = pluginManager.GetPlugins();
+            System.Collections.ArrayList plugins = pluginManager.GetPlugins();
 
             // The foreach casts each plug-in to ISchemaChangedHook, so a plug-in that does not
             // implement it throws an InvalidCastException from the static constructor.

@@ -2,12 +2,10 @@ using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Case;
 using CMS.Business.User;
 using CMS.Business.Contact;
-using CMS.Business.Settings;
 using CMS.Data;
 using CMS.Business;
 using CMS.Data.Contact;
 using CMS.Business.Util;
-using CMS.Data.Util;
 using System.Data.SqlClient;
 using System.Data;
 using System.Collections.Concurrent;
@@ -17,8 +15,6 @@ using System.Linq;
 using CMS.Config;
 using CMS.Business.Security;
 using CMS.Data.Hooks;
-using CMS.Business.Security.OrgUnit;
-using CMS.Business.Security.OrgUnit.Util;
 using System;
 using System.Text;
 
@@ -74,7 +70,7 @@ namespace CMS.Business.Hooks
         /// </summary>
         public static List<string> BusinessTypes(IDataDrivenInfo contactInfo)
         {
-            return BusinessTypes(contactInfo.GetAttribute(KnownContactAttributeRoles.BUSINESSTYPE));
+            return BusinessTypes(EntityUtil.GetAttribute(KnownContactAttributeRoles.BUSINESSTYPE, contactInfo));
         }
 
         public static List<string> BusinessTypes(IDataDrivenAttribute attribute)
@@ -97,7 +93,7 @@ namespace CMS.Business.Hooks
                 {
                     foreach (IDataDrivenInfo info in attribute.Value as OneToManyCollection)
                     {
-                        string name = info.GetAttribute(KnownEntityAttributeRoles.NAME).Value as string;
+                        string name = EntityUtil.GetAttribute(KnownEntityAttributeRoles.NAME, info).Value as string;
                         // Blank names are skipped, and duplicates are dropped ignoring case, so
                         // "Retail" and "retail" count once.
                         if (!string.IsNullOrWhiteSpace(name) && !list.Contains(name, StringComparer.CurrentCultureIgnoreCase))
@@ -196,7 +192,7 @@ namespace CMS.Business.Hooks
 
         void _Update(IDataDrivenInfo info, IUserInfo userInfo, List<string> oldBusinessTypes)
         {
-            IDataDrivenAttribute entityAttribute = info.GetAttribute(KnownDataDrivenEntities.ENTITY);
+            IDataDrivenAttribute entityAttribute = EntityUtil.GetAttribute(KnownDataDrivenEntities.ENTITY, info);
 
             // Without an Entity object there is nothing to link contexts to, so the update stops
             // here.
@@ -258,7 +254,7 @@ namespace CMS.Business.Hooks
 
                     // With no aggregated entity there are no context rows to adjust, so the update
                     // ends after the rebuild.
-                    IDataDrivenInfo entity = info.GetAggregatedEntity();
+                    IDataDrivenInfo entity = EntityUtil.GetAggregatedEntity(info);
 
                     if (entity == null)
                     {

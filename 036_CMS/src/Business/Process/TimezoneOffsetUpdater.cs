@@ -188,23 +188,23 @@ namespace CMS.Business.Process
                 {
                     // The ticks are reinterpreted as Local so that the conversion treats the
                     // stored value as local time, whatever Kind the value arrived with.
-                    DateTime dt = new DateTime(((decimal)data).ToDateTime().Ticks, DateTimeKind.Local);
+                    DateTime dt = new DateTime(DateTimeUtil.ToDateTime((decimal)data).Ticks, DateTimeKind.Local);
 
                     if (dt == DateTimeUtil.MIN_VALUE || dt == DateTimeUtil.MAX_VALUE)
-                        return dt.ToDecimal();
+                        return DateTimeUtil.ToDecimal(dt);
 
                     // A value at exactly midnight is taken to be a date-only value, so it is left
                     // unshifted. Otherwise the offset could move it onto the previous or next day.
                     if (dt.Date == dt)
-                        return dt.ToDecimal();
+                        return DateTimeUtil.ToDecimal(dt);
 
                     // ToUtcDT is applied twice in a row. Do not remove either call before checking
                     // what ToUtcDT does with a value that is already UTC.
-                    dt = dt.ToUtcDT();
+                    dt = DateTimeUtil.ToUtcDT(dt);
 
-                    dt = dt.ToUtcDT();
+                    dt = DateTimeUtil.ToUtcDT(dt);
 
-                    return dt.ToDecimal();
+                    return DateTimeUtil.ToDecimal(dt);
                 }
                 else if (data is DateTime)
                 {
@@ -216,9 +216,9 @@ namespace CMS.Business.Process
                     if (dt.Date == dt)
                         return dt;
 
-                    dt = dt.ToUtcDT();
+                    dt = DateTimeUtil.ToUtcDT(dt);
 
-                    dt = dt.ToUtcDT();
+                    dt = DateTimeUtil.ToUtcDT(dt);
 
                     return dt;
                 }

@@ -4,16 +4,11 @@ using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Case;
 using CMS.Business.DataDriven.Persistence;
 using CMS.Business.DataDriven.Schema;
-using CMS.Business.Index;
-using CMS.Business.Logging.Templates;
-using CMS.Business.Matter;
 using CMS.Business.Notification;
-using CMS.Business.Storage;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Config;
 using CMS.Security;
-using CMS.WebUtilities;
 using Lucene.Net.Analysis;
 using Lucene.Net.Documents;
 using Lucene.Net.Search.Highlight;
@@ -91,7 +86,7 @@ namespace CMS.Business.Search
 
         public RequiresIndexResult RequiredIndexing(IInfo info)
         {
-            return RequiresIndexResult.Undefined;
+            return RequiresIndexResult.REQUIRED;
         }
 
         /// <summary>
@@ -329,7 +324,7 @@ namespace CMS.Business.Search
         {
             get
             {
-                return NotificationClass.CaseActivity.ToString();
+                return NotificationClass.CASE.ToString();
             }
         }
         #endregion
@@ -337,7 +332,7 @@ namespace CMS.Business.Search
         #region imp
         public NotificationType NotifyType
         {
-            get { return NotificationType.Store; }
+            get { return NotificationType.CREATE; }
         }
         #endregion
 

@@ -33,7 +33,7 @@ namespace CMS.Business.Search
 
         public RequiresIndexResult RequiredIndexing(IInfo info)
         {
-            return RequiresIndexResult.NoConstraints;
+            return RequiresIndexResult.REQUIRED;
         }
 
         #endregion
@@ -326,7 +326,7 @@ namespace CMS.Business.Search
 
         private static readonly String CLOSED = "closed";
         public String NotifyClass { get { return NotificationClass.CLIENT.ToString(); } }
-        public NotificationType NotifyType { get { return NotificationType.INDEX; } }
+        public NotificationType NotifyType { get { return NotificationType.CREATE; } }
 
         #endregion
     }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Text;
 using CMS.Config;
 using CMS.Business.DataDriven;
-using CMS.Business.Document;
 using CMS.Business.Notification;
 using CMS.Business.User;
 using CMS.Business.Util;
@@ -109,7 +108,7 @@ namespace CMS.Business.Search
 		/// <seealso cref="IIndexContributer.RequiredIndexing"/>
 		public RequiresIndexResult RequiredIndexing(IInfo info)
 		{
-			return RequiresIndexResult.Required;
+			return RequiresIndexResult.REQUIRED;
 		}
 
 		/// <seealso cref="IIndexContributer.ConstructAbstract"/>

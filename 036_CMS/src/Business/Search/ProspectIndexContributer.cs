@@ -12,7 +12,6 @@ using Lucene.Net.Analysis;
 using Lucene.Net.Documents;
 using Lucene.Net.Search.Highlight;
 using System.Text;
-using CMS.Business.DataDriven.Data;
 
 namespace CMS.Business.Search
 {
@@ -170,7 +169,7 @@ namespace CMS.Business.Search
 		public RequiresIndexResult RequiredIndexing(IInfo info)
 		{
 			// Every prospect is indexed, whatever its content.
-			return RequiresIndexResult.Required;
+			return RequiresIndexResult.REQUIRED;
 		}
 
 

@@ -2,7 +2,6 @@ using CMS.Business.Case;
 using CMS.Business.Client;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Case;
-using CMS.Business.DataDriven.Client;
 using CMS.Business.DataDriven.Persistence;
 using CMS.Business.Util;
 using log4net.Repository.Hierarchy;

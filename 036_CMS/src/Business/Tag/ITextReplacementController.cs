@@ -1,7 +1,6 @@
 using System;
 
 using CMS.Business.DataDriven;
-using CMS.Business.Document;
 using CMS.Business.Util;
 
 namespace CMS.Business.Tag

@@ -5,7 +5,6 @@ using CMS.Business.Util;
 using CMS.Business.Exceptions;
 using System.Data.SqlClient;
 using CMS.Data;
-using CMS.Business.DataDriven.Case.Server;
 using CMS.Business.Security.Shared;
 using CMS.Ui.DataDriven.Hooks;
 using CMS.Data.User;

@@ -101,11 +101,11 @@ namespace CMS.Business.Search.Contributer
 
 
         /// <summary>
-        /// Always Yes here, unlike the per-model contributors, which always answer No.
+        /// Always REQUIRED, as for the per-model contributors.
         /// </summary>
         public RequiresIndexResult RequiredIndexing(IInfo info)
         {
-            return RequiresIndexResult.Yes;
+            return RequiresIndexResult.REQUIRED;
         }
 
         public string ConstructAbstract(IInfo info)

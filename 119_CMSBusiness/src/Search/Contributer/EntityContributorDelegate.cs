@@ -89,7 +89,7 @@ namespace CMS.Business.Search.Contributer
 
         public RequiresIndexResult RequiredIndexing(IInfo info)
         {
-            return RequiresIndexResult.No;
+            return RequiresIndexResult.REQUIRED;
         }
 
         /// <summary>

@@ -4,8 +4,6 @@ using System.Linq;
 using System.Data.SqlClient;
 using CMS.Business.Util;
 using CMS.Business.Case;
-using CMS.Data.Util;
-using CMS.Business.DataDriven.AttributeValidator;
 using CMS.Business.Exceptions;
 using System.Collections;
 using CMS.Cache;

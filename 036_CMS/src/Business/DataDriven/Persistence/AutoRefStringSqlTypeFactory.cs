@@ -78,7 +78,7 @@ namespace CMS.Business.DataDriven.Persistence
                     // Each "[date:pattern]" token is replaced with the current local time
                     // formatted by that pattern. For example, "[date:yyyy]" becomes the four-digit
                     // year.
-                    Regex regex = new Regex(@"\[date:(.*?)\]", RegexOptions.IgnoreCase, Config.CMSConfigurationSettings.RegexTimeout);
+                    Regex regex = new Regex(@"\[date:(.*?)\]", RegexOptions.IgnoreCase, CMS.Config.CMSConfigurationSettings.RegexTimeout);
                     MatchCollection matches = regex.Matches(format);
                     foreach (Match m in matches)
                     {

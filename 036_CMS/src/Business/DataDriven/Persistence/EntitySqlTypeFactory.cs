@@ -1,5 +1,4 @@
 using CMS.Business.DataDriven;
-using CMS.Business.Enterprise;
 using CMS.Business.Person;
 using CMS.Business.Util;
 using System;

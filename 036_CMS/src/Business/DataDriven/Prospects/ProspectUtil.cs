@@ -9,7 +9,6 @@ using System.Runtime.Remoting.Messaging;
 using System.Text;
 using CMS.Business.DataDriven.Case;
 using CMS.Business.Client;
-using CMS.Common;
 
 namespace CMS.Business.DataDriven.Prospects
 {

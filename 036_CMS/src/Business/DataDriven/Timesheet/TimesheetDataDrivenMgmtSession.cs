@@ -3,37 +3,22 @@ using System.IO;
 using System.Workflow.Runtime;
 using System.Transactions;
 using CMS.Business;
-using CMS.Ui.Controls.Html.Dynamic;
 using CMS.Business.Doc;
 using CMS.Business.DataDriven;
-using CMS.Business.File;
-using CMS.Business.FileCabinet.Interface;
 using CMS.Business.Util;
 using CMS.Business.Exceptions;
-using CMS.Business.Station;
-using CMS.Business.Teamwork;
 using CMS.Business.User;
 using CMS.Business.Client;
 using CMS.Business.Case;
-using CMS.Business.Role;
 using CMS.Business.Process;
-using CMS.Business.Document;
-using CMS.Business.Group;
-using CMS.Business.Protocol;
-using CMS.Business.Message;
-using CMS.Business.Unit;
 using CMS.Business.Security.Shared;
 using CMS.Business.Notification;
-using CMS.Business.Schema;
 using CMS.Business.CallLog;
 using CMS.Config;
 
-using CMS.DataWarehouse.DataDriven.Server;
 
 using System.IO.Compression;
-using CMS.Workflow.DataDriven.Server;
 
-using CMS.Schema.DataDriven.Client.FileCabinet.Interface;
 
 using CMS.Ui.DataDriven.Hooks;
 
@@ -155,7 +140,7 @@ namespace CMS.Business.DataDriven.Timesheet
 
                 // The notification is fired only after the post hooks succeed, so listeners never
                 // see an entry that the hooks rejected.
-                ObjectEventArgs e = new ObjectEventArgs(NotificationClass.DataDrivenTimesheet, NotificationType.CREATE, timesheetInfo, userInfo.ID);
+                ObjectEventArgs e = new ObjectEventArgs(NotificationClass.TIMESHEET, NotificationType.CREATE, timesheetInfo, userInfo.ID);
                 notificationConnection.Fire(e);
 
                 return true;
@@ -223,7 +208,7 @@ namespace CMS.Business.DataDriven.Timesheet
                     return false;
                 }
 
-                ObjectEventArgs e = new ObjectEventArgs(NotificationClass.DataDrivenTimesheet, NotificationType.DELETE, timesheetInfo, userInfo.ID);
+                ObjectEventArgs e = new ObjectEventArgs(NotificationClass.TIMESHEET, NotificationType.DELETE, timesheetInfo, userInfo.ID);
                 notificationConnection.Fire(e);
 
                 return true;
@@ -289,7 +274,7 @@ namespace CMS.Business.DataDriven.Timesheet
                     return false;
                 }
 
-                ObjectEventArgs e = new ObjectEventArgs(NotificationClass.DataDrivenTimesheet, NotificationType.UPDATE, timesheetInfo, userInfo.ID);
+                ObjectEventArgs e = new ObjectEventArgs(NotificationClass.TIMESHEET, NotificationType.UPDATE, timesheetInfo, userInfo.ID);
                 notificationConnection.Fire(e);
 
                 return true;

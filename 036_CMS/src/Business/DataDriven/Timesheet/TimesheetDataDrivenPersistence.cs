@@ -27,6 +27,11 @@ namespace CMS.Business.DataDriven.Timesheet
         /// </summary>
         private static TimesheetDataDrivenPersistence instance = new TimesheetDataDrivenPersistence();
 
+        /// <summary>
+        /// True while a query holds its connection open.
+        /// </summary>
+        private bool CONNECTION_OPEN;
+
         public static TimesheetDataDrivenPersistence Instance {
             get {
                 return instance;
