@@ -77,15 +77,11 @@ namespace CMS.Service
 
         static void UpdateRemotingConfiguration()
         {
-            // Load the remoting section of the configuration file of this application
+            // Load the configuration file of this application. It is read and written as XML:
+            // Mono's configuration API neither returns nor saves the raw XML of the remoting section.
             Configuration configuration = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-            // If the section is absent, GetSection returns null and the next line throws.
-            ConfigurationSection configSection = configuration.GetSection("system.runtime.remoting");
-            string xmlSection = configSection.SectionInformation.GetRawXml();
-
-            // parse the XML in the section
             XmlDocument doc = new XmlDocument();
-            doc.LoadXml(xmlSection);
+            doc.Load(configuration.FilePath);
 
             // Get the channel nodes
             // By specifying // instead of / we do not need the exact path to the channel.
@@ -135,11 +131,9 @@ namespace CMS.Service
 
                 channelNode.AppendChild(clientProvidersNode);
 
-                // Update the configuration XML with the new changes
-                configSection.SectionInformation.SetRawXml(doc.OuterXml);
                 // Saving rewrites the exe config in the install folder, so the service account
                 // needs write access there.
-                configuration.Save();
+                doc.Save(configuration.FilePath);
                 // Refresh the configuration section so the updated configuration will be used from this point on
                 ConfigurationManager.RefreshSection("system.runtime.remoting");
             }
@@ -199,9 +193,7 @@ namespace CMS.Service
             // Add the ServerSinkProvider node to the serverProviders node
             serverProviderNodeList[0].AppendChild(serverSinkProviderNode);
 
-            // Update the configuration XML with the new changes
-            configSection.SectionInformation.SetRawXml(doc.OuterXml);
-            configuration.Save();
+            doc.Save(configuration.FilePath);
             // Refresh the configuration section so the updated configuration will be used from this point on
             ConfigurationManager.RefreshSection("system.runtime.remoting");
         }
