@@ -16,7 +16,10 @@ namespace CMS.Archive
         XLTX,   // Excel Template 2007-2013
         TIF,
         TIFF,
-        PDF
+        PDF,
+        DOCM,   // Word macro-enabled document
+        XLSB,   // Excel binary workbook
+        XLSM    // Excel macro-enabled workbook
     }
     
     

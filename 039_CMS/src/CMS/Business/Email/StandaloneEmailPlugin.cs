@@ -4,7 +4,6 @@ using CMS.Business.Doc;
 using System;
 using CMS.Config;
 using System.Net.Mail;
-using CMS.Exceptions;
 using System.Collections.Generic;
 using System.IO;
 

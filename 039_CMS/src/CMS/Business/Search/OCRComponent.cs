@@ -1,6 +1,5 @@
 using System;
 using CMS.Business.Util;
-using CMS.DBAccess;
 using CMS.Business.Doc;
 using CMS.Business.Exceptions;
 

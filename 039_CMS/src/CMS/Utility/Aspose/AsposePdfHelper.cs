@@ -47,7 +47,7 @@ namespace CMS.Utility.Aspose
         public bool GeneratePDFFromFile(string originalFile, string pdfFile)
         {
             // Microsoft Word document file
-            if (DocumentTypeManager.Instance.IsDocumentType(originalFile, DocumentExtension.WORD) || 
+            if (DocumentTypeManager.Instance.IsDocumentType(originalFile, DocumentExtension.DOC) || 
                 DocumentTypeManager.Instance.IsDocumentType(originalFile, DocumentExtension.DOCX) || DocumentTypeManager.Instance.IsDocumentType(originalFile, DocumentExtension.DOCM) ||
                 DocumentTypeManager.Instance.IsDocumentType(originalFile, DocumentExtension.RTF) ||
                 string.Compare(FileSystemLayer.GetExtension(originalFile), ".rtf", true) == 0 ||
@@ -60,9 +60,9 @@ namespace CMS.Utility.Aspose
                 return true;
             }
             // microsoft excel file ext types-------
-            else if (DocumentTypeManager.Instance.IsDocumentType(originalFile, DocumentExtension.EXCEL) || 
-                    DocumentTypeManager.Instance.IsDocumentType(originalFile, DocumentExtension.EXCELX) || DocumentTypeManager.Instance.IsDocumentType(originalFile, DocumentExtension.EXCELB) ||
-                    DocumentTypeManager.Instance.IsDocumentType(originalFile, DocumentExtension.EXCELM))
+            else if (DocumentTypeManager.Instance.IsDocumentType(originalFile, DocumentExtension.XLS) || 
+                    DocumentTypeManager.Instance.IsDocumentType(originalFile, DocumentExtension.XLSX) || DocumentTypeManager.Instance.IsDocumentType(originalFile, DocumentExtension.XLSB) ||
+                    DocumentTypeManager.Instance.IsDocumentType(originalFile, DocumentExtension.XLSM))
             {
 
                 // Excel conversion failures are logged and reported as false, not thrown.

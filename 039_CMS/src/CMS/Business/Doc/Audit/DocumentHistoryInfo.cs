@@ -112,7 +112,7 @@ namespace CMS.Business.Doc.Audit
             {
                 // Every stored time is converted by ToUtcDT, so comparisons between entries are
                 // made in UTC.
-                this.timestamp = value.ToUtcDT();
+                this.timestamp = DateTimeUtil.ToUtcDT(value);
             }
         }
 

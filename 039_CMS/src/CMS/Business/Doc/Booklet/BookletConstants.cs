@@ -4,7 +4,6 @@ using System.Linq;
 using CMS.Business.Util;
 using System.ComponentModel;
 using CMS.Business.DataDriven;
-using CMS.Business.Doc.Supers;
 using CMS.Business.Security;
 using CMS.Business.Doc.DataManagement;
 

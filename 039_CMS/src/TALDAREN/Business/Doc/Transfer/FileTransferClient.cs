@@ -7,7 +7,6 @@ using CMS.Config;
 using CMS.Business.Exceptions;
 using CMS.Business.Util;
 using CMS.Business.Doc.Exceptions;
-using CMS.Business.Doc.Util;
 using CMS.Ui.Util;
 
 using log4net;
