@@ -142,10 +142,10 @@ namespace CMS.Data.Doc
                 new TableDescriptor.ColumnDescriptor("acl", "ALTER TABLE [document] ADD [acl] [NVarChar](max) DEFAULT('') NOT NULL", "2011.1.0.0", null, PostAclColumnCreateHook)
             };
             TableDescriptor td = new TableDescriptor("DOCUMENT", GetDocumentCreateSqlText(), cols, CreateDocumentIndexes);
-            TableDescriptor docVersionTd = new TableDescriptor("DOCUMENT_VERSION", GetDocumentVersionCreateSqlText());
+            TableDescriptor docVersionTd = new TableDescriptor("DOCUMENT_VERSION", GetDocumentVersionCreateSqlText(), null);
 
-            TableDescriptor folderDocTd = new TableDescriptor("FOLDER_DOCUMENT", GetFolderDocumentRelCreateText());
-            TableDescriptor docDocTd = new TableDescriptor("DOCUMENT_DOCUMENT", GetDocumentDocumentRelCreateText());
+            TableDescriptor folderDocTd = new TableDescriptor("FOLDER_DOCUMENT", GetFolderDocumentRelCreateText(), null);
+            TableDescriptor docDocTd = new TableDescriptor("DOCUMENT_DOCUMENT", GetDocumentDocumentRelCreateText(), null);
             docDocTd.PostTableVerifyHook = CreateDocumentDocumentIndexes;
 
             List<TableDescriptor.ColumnDescriptor> shortCols = new List<TableDescriptor.ColumnDescriptor> {                
@@ -153,7 +153,7 @@ namespace CMS.Data.Doc
             };
             TableDescriptor tdShortcut = new TableDescriptor("DOCUMENT_SHORTCUT", GetDocumentShortcutCreateText(), shortCols, CreateDocumentShortcutIndexes);
 
-            TableDescriptor tdShortcutJoinView = new TableDescriptor("DOCUMENTS_SHORTCUTS_VIEW", GetDocumentsShortcutsCreateText());
+            TableDescriptor tdShortcutJoinView = new TableDescriptor("DOCUMENTS_SHORTCUTS_VIEW", GetDocumentsShortcutsCreateText(), null);
             // The CREATE text for the view lacks s_acl. This hook alters the view afterwards to
             // add it.
             tdShortcutJoinView.PostTableVerifyHook = AlterDocumentsAndShortcutsViewHook;
