@@ -33,6 +33,7 @@ namespace Program.Tests
     // 117, 026, 027, 031, 008 and CMSRemotingSharedLibrary: the business core that runs without SQL Server
     // (settings, index-queue hours, session lookup and publishing through the sink providers, access lists, formulas,
     // compression, encryption and password hashes).
+    [Collection("CMS settings")]
     public class BusinessCoreTests
     {
         static readonly object configLock = new object();
