@@ -1863,12 +1863,12 @@ namespace CMS.Business.DataDriven
                             return clients;
                         }
 
-                        DataDrivenAttribute attribute = new DataDrivenAttribute(this.clientModel.ID, model);
-                        attribute.Value = boolCollections[boolCollectionKey][i].Value;
+                        DataDrivenAttribute queryAttribute = new DataDrivenAttribute(this.clientModel.ID, model);
+                        queryAttribute.Value = boolCollections[boolCollectionKey][i].Value;
 
                         if (comparisonOperator == " like ")
                         {
-                            if (attribute.Value == null || !(attribute.Value is string))
+                            if (queryAttribute.Value == null || !(queryAttribute.Value is string))
                             {
                                 // it must be a one to many key reference
                                 comparisonOperator = " = ";
@@ -1883,7 +1883,7 @@ namespace CMS.Business.DataDriven
                         }
                         else
                         {
-                            sqlParameter = factory.ToSqlParameter(attribute);
+                            sqlParameter = factory.ToSqlParameter(queryAttribute);
                         }
                         sqlParameter.ParameterName = string.Format("{0}{1}{2}", sqlParameter.ParameterName, boolCollectionKey.Trim(), i);
 

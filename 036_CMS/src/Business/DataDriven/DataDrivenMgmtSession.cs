@@ -235,20 +235,20 @@ namespace CMS.Business.DataDriven
 
                     switch (attribute.LinkType)
                     {
-                        case CaseReportAttributeLinkType.Case:
+                        case CaseReportAttributeLinkType.CASE_DATA_DRIVEN:
                             IDataDrivenAttributeModel ddAttribute = caseModel.GetAttributeModel(attribute.AttributeName);
                             columnMaps.Add(new CaseReportDataTableColumnMap(caseModel.SqlName, ddAttribute.SqlName));
                             break;
-                        case CaseReportAttributeLinkType.CaseAttribute:
+                        case CaseReportAttributeLinkType.CASE_GENERIC:
                             columnMaps.Add(new CaseReportDataTableColumnMap("cases", csFieldMap[attribute.AttributeName]));
                             break;
-                        case CaseReportAttributeLinkType.History:
+                        case CaseReportAttributeLinkType.CASE_HISTORY:
                             columnMaps.Add(new CaseReportDataTableColumnMap("case_history", attribute.AttributeName));
                             break;
-                        case CaseReportAttributeLinkType.Client:
+                        case CaseReportAttributeLinkType.CLIENT:
                             if (attribute is CaseReportClientNameAttribute)
                             {
-                                if ((attribute as CaseReportClientNameAttribute).ClientNameType == CaseReportClientNameSplitType.Single)
+                                if ((attribute as CaseReportClientNameAttribute).ClientNameType == CaseReportClientNameSplitType.SINGLE)
                                 {
                                     List<string> clientNameStrings = new List<string>();
                                     clientNameStrings.Add(clientModel.GetAttributeModel(attribute.AttributeName).SqlName);
@@ -267,10 +267,10 @@ namespace CMS.Business.DataDriven
                                 columnMaps.Add(new CaseReportDataTableColumnMap("client", attribute.AttributeName));
                             }
                             break;
-                        case CaseReportAttributeLinkType.Contact:
+                        case CaseReportAttributeLinkType.CONTACT:
                             columnMaps.Add(new CaseReportDataTableColumnMap("contact", attribute.AttributeName));
                             break;
-                        case CaseReportAttributeLinkType.FreeText:
+                        case CaseReportAttributeLinkType.FREE_TEXT:
                             freeTextMap.Add(query.AttributeNames.IndexOf(attribute), (attribute as CaseReportFreeTextAttribute).FreeText);
                             break;
                     }
@@ -294,7 +294,7 @@ namespace CMS.Business.DataDriven
                 string fileTransferFolderName = ServerDocumentHelper.GenerateFtName();
                 string fileTransferFolder = FileSystemLayer.CombinePaths(ServerDocumentHelper.PrimaryArchive, "File Transfer");
                 string filePath = FileSystemLayer.CombinePaths(fileTransferFolder, fileTransferFolderName);
-                ICaseReport mockReport = new CaseReport("Claim Instruction Date Report 1", CaseReportFormat.Excel);
+                ICaseReport mockReport = new CaseReport("Claim Instruction Date Report 1", CaseReportFormat.EXCEL);
                 List<string> displayColumns = new List<string>();
                 Dictionary<string, string> dateFormats = new Dictionary<string, string>();
                 foreach (ICaseReportAttribute attribute in query.AttributeNames)
@@ -305,7 +305,7 @@ namespace CMS.Business.DataDriven
                         dateFormats.Add(attribute.DisplayName, (attribute as CaseReportDateAttribute).DateFormat);
                     }
                 }
-                CaseReportFactory.GenerateReport(reportQueryResult, CaseReportFormat.Excel, filePath, displayColumns, dateFormats);
+                CaseReportFactory.GenerateReport(reportQueryResult, CaseReportFormat.EXCEL, filePath, displayColumns, dateFormats);
                 mockReport.FileTransferLocation = filePath;
                 return mockReport;
             }

@@ -190,7 +190,7 @@ namespace CMS.Business.DataDriven {
                             fileLocation = CreateNewModelFromString(addFile.ModelName, addFile.XmlString);
 
                             var model =
-                                XMLSchemaManager.Instance.LoadSchemaFile(new FileInfo(fileLocation));
+                                XMLSchemaManager.Instance.LoadSchemaFile(new FileInfo(fileLocation), false);
 
                             // The new model is cached straight away, so the attribute and hook
                             // steps below can find it.
@@ -679,7 +679,7 @@ namespace CMS.Business.DataDriven {
             int folderId = DocumentFolderMgmtSessionSingleton.Instance.GetFolderPath(libId, -1, "Overlays", true).LeafFolder.ID;
 
             FileTransferClient client = new FileTransferClient();
-            IFileTransferContext clientTransfer = client.Upload(docLocation);
+            IFileTransferContext clientTransfer = client.Upload(docLocation, null);
 
             //Save file as document
             IDocumentInfo physicalDoc = new DocumentInfo(null, true);

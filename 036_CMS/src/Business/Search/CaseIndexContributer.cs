@@ -288,10 +288,10 @@ namespace CMS.Business.Search
                     // The client attached to the case attribute is used when present; otherwise,
                     // and again if that lookup yields no client, it is loaded by the case's client
                     // id.
-                    IClientInfo clientInfo = (clientAttribute != null && clientAttribute.Value is IClientInfo) ? clientAttribute.Value as IClientInfo : DataDrivenEntityPersistence.Instance.FindByPrimaryKey(DDMdlCache.Instance.GetModel(KnownDataDrivenEntities.CLIENT), caseInfoToIndex.ClientId) as IClientInfo;
+                    IClientInfo clientInfo = (clientAttribute != null && clientAttribute.Value is IClientInfo) ? clientAttribute.Value as IClientInfo : DataDrivenEntityPersistence.Instance.FindByPrimaryKey(DDMdlCache.Instance.GetModel(KnownDataDrivenEntities.CLIENT), caseInfoToIndex.ClientId, null) as IClientInfo;
                     if (clientInfo == null)
                     {
-                        clientInfo = DataDrivenEntityPersistence.Instance.FindByPrimaryKey(DDMdlCache.Instance.GetModel(KnownDataDrivenEntities.CLIENT), caseInfoToIndex.ClientId) as IClientInfo;
+                        clientInfo = DataDrivenEntityPersistence.Instance.FindByPrimaryKey(DDMdlCache.Instance.GetModel(KnownDataDrivenEntities.CLIENT), caseInfoToIndex.ClientId, null) as IClientInfo;
                     }
 
                     // This setting must agree with the one read in SearchFields, so that the

@@ -314,11 +314,11 @@ namespace CMS.Business.Search
 			}
 			else if (eventObject is int)
 			{
-				return DataDrivenEntityPersistence.Instance.FindByPrimaryKey(DDMdlCache.Instance.GetModel(this.ModelId), (int)eventObject);
+				return DataDrivenEntityPersistence.Instance.FindByPrimaryKey(DDMdlCache.Instance.GetModel(this.ModelId), (int)eventObject, null);
 			}
 			else if (eventObject is IDDInfoDescriptor)
 			{
-				return DataDrivenEntityPersistence.Instance.FindByPrimaryKey(DDMdlCache.Instance.GetModel(this.ModelId), (eventObject as IDDInfoDescriptor).ID);
+				return DataDrivenEntityPersistence.Instance.FindByPrimaryKey(DDMdlCache.Instance.GetModel(this.ModelId), (eventObject as IDDInfoDescriptor).ID, null);
 			}
 			return null;
 		}

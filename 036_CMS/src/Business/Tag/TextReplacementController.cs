@@ -463,7 +463,7 @@ namespace CMS.Business.Tag
 			startingTags.Add(new TextReplacement(InfoLite.Empty, string.Empty, TextReplacementControllerBase.CURRENT_DAY_OF_WEEK, Convert.ToString(DateTime.Now.Day), false, DateTime.Now.Day, typeof(Int32)));
 			startingTags.Add(new TextReplacement(InfoLite.Empty, string.Empty, TextReplacementControllerBase.CURRENT_MONTH_OF_YEAR, Convert.ToString(DateTime.Now.Month), false, DateTime.Now.Month, typeof(Int32)));
 			startingTags.Add(new TextReplacement(InfoLite.Empty, string.Empty, TextReplacementControllerBase.CURRENT_DATE, DateTimeUtil.LongDate, false, DateTime.Now, typeof(DateTime)));
-			startingTags.Add(new TextReplacement(InfoLite.Empty, string.Empty, TextReplacementControllerBase.CURRENT_TIME, DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.HHmm)), false, DateTime.Now, typeof(DateTime)));
+			startingTags.Add(new TextReplacement(InfoLite.Empty, string.Empty, TextReplacementControllerBase.CURRENT_TIME, DateTime.Now.ToString("HH:mm"), false, DateTime.Now, typeof(DateTime)));
 			startingTags.Add(new TextReplacement(InfoLite.Empty, string.Empty, TextReplacementControllerBase.CURRENT_DAY, DateTime.Now.ToString("dddd"), false, DateTime.Now.DayOfWeek, typeof(Int32)));
 			startingTags.Add(new TextReplacement(InfoLite.Empty, string.Empty, TextReplacementControllerBase.CURRENT_DAYDD, DateTime.Now.ToString("dd"), false, DateTime.Now.DayOfWeek, typeof(Int32)));
 			startingTags.Add(new TextReplacement(InfoLite.Empty, string.Empty, TextReplacementControllerBase.CURRENT_MONTH, DateTime.Now.ToString("MMMM"), false, DateTime.Now.Month, typeof(Int32)));

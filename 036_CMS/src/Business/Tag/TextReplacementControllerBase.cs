@@ -451,9 +451,9 @@ namespace CMS.Business.Tag
                 {
                     string containerContext = JoinContexts(runtimeContext, context);
                     string replacementContext = string.Empty;
-                    if (alignment == OneToManyReplacementAlignment.Horizontal)
+                    if (alignment == OneToManyReplacementAlignment.Left)
                     {
-                        // Horizontal alignment puts the item's ordinal between the runtime context
+                        // Left alignment puts the item's ordinal between the runtime context
                         // and the caller's context. "Contact" + ordinal 2 + "Name" gives
                         // "Contact2Name". The ordinal comes from the state and depends on what was
                         // numbered earlier under the same container.
@@ -462,7 +462,7 @@ namespace CMS.Business.Tag
                     }
                     else
                     {
-                        // Vertical and other alignments join the caller's context only when there
+                        // None and other alignments join the caller's context only when there
                         // are no siblings, the contexts differ and the item is not already
                         // registered under the runtime context. Otherwise the runtime context is
                         // used alone.
@@ -796,7 +796,7 @@ namespace CMS.Business.Tag
                             List<string> prefixes = new List<string> { string.Empty };
 
                             // Non-empty contexts under a prefix ancestor also get an
-                            // ordinal-numbered key. Vertical alignment keeps only the bare key.
+                            // ordinal-numbered key. None alignment keeps only the bare key.
                             if (!string.IsNullOrEmpty(context)
                                 && !(attribute.Value is IDataDrivenInfo))
                             {
@@ -806,7 +806,7 @@ namespace CMS.Business.Tag
                                     string ordinal =
                                         state.GetNextOrdinal(ancestor, context, "1").ToString();
 
-                                    if (alignment != OneToManyReplacementAlignment.Vertical)
+                                    if (alignment != OneToManyReplacementAlignment.None)
                                     {
                                         prefixes.Add(ordinal);
                                     }
@@ -820,20 +820,20 @@ namespace CMS.Business.Tag
                                 if (!string.IsNullOrEmpty(context))
                                 {
                                     // Where the ordinal prefix goes depends on alignment. With
-                                    // context "Contact", tag "Name" and prefix "2", Horizontal
-                                    // gives "2ContactName", Reverse gives "ContactName2", default
-                                    // gives "Contact2Name" and Vertical gives "ContactName".
+                                    // context "Contact", tag "Name" and prefix "2", Left
+                                    // gives "2ContactName", Right gives "ContactName2", default
+                                    // gives "Contact2Name" and None gives "ContactName".
                                     switch (alignment)
                                     {
-                                        case OneToManyReplacementAlignment.Horizontal:
+                                        case OneToManyReplacementAlignment.Left:
                                             key = string.Format("{0}{1}{2}", prefix, context, t);
                                             newContext = JoinContexts(prefix.ToString(), context);
                                             break;
-                                        case OneToManyReplacementAlignment.Reverse:
+                                        case OneToManyReplacementAlignment.Right:
                                             key = string.Format("{0}{1}{2}", context, t, prefix);
                                             newContext = JoinContexts(context, prefix.ToString());
                                             break;
-                                        case OneToManyReplacementAlignment.Vertical:
+                                        case OneToManyReplacementAlignment.None:
                                             key = string.Format("{0}{1}", context, t);
                                             newContext = context;
                                             break;
@@ -885,7 +885,7 @@ namespace CMS.Business.Tag
                 foreach (string key in compositeReplacements.Keys)
                 {
                     // Composite values are always emitted both bare and numbered, whatever the
-                    // alignment. Vertical yields the same key twice. Each key also takes a fresh
+                    // alignment. None yields the same key twice. Each key also takes a fresh
                     // ordinal from the state.
                     List<string> prefixes = new List<string> { string.Empty, state.GetNextOrdinal(info, context, "1").ToString() };
                     foreach (var prefix in prefixes)
@@ -896,15 +896,15 @@ namespace CMS.Business.Tag
                         {
                             switch (alignment)
                             {
-                                case OneToManyReplacementAlignment.Horizontal:
+                                case OneToManyReplacementAlignment.Left:
                                     key1 = string.Format("{0}{1}{2}", prefix, context, key);
                                     newContext = JoinContexts(prefix.ToString(), context);
                                     break;
-                                case OneToManyReplacementAlignment.Reverse:
+                                case OneToManyReplacementAlignment.Right:
                                     key1 = string.Format("{0}{1}{2}", context, key, prefix);
                                     newContext = JoinContexts(context, prefix.ToString());
                                     break;
-                                case OneToManyReplacementAlignment.Vertical:
+                                case OneToManyReplacementAlignment.None:
                                     key1 = string.Format("{0}{1}", context, key);
                                     newContext = context;
                                     break;

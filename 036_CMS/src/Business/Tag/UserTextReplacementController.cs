@@ -22,7 +22,7 @@ namespace CMS.Business.Tag {
             // Server-side code reads the user entity directly through persistence; other code goes
             // through the entity session.
             IDataDrivenInfo user = (ExecutionSpace.ServerSide)
-                ? DataDrivenEntityPersistence.Instance.FindByPrimaryKey(DDMdlCache.Instance.GetModel(KnownDataDrivenEntities.USER), userInfo.ID)
+                ? DataDrivenEntityPersistence.Instance.FindByPrimaryKey(DDMdlCache.Instance.GetModel(KnownDataDrivenEntities.USER), userInfo.ID, null)
                 : EntityUtil.Instance.Session.FindByPrimaryKey(KnownDataDrivenEntities.USER, userInfo.ID);
             if (user == null) {
                 return true;

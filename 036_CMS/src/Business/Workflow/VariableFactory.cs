@@ -262,7 +262,7 @@ namespace CMS.Business.Workflow
                             info,
                             string.Empty,
                             $"{variable}Time",
-                            date.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.Time)),
+                            date.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortTimePattern)),
                             false,
                             date,
                             typeof(DateTime)));
@@ -556,7 +556,7 @@ namespace CMS.Business.Workflow
                 return string.Format("decimal:{0}", value);
 
             if (string.Compare(type, "date", true) == 0)
-                return string.Format("datetime:{0}", ((DateTime)value).ToUtcDT().Ticks);
+                return string.Format("datetime:{0}", DateTimeUtil.ToUtcDT((DateTime)value).Ticks);
 
             if (string.Compare(type, "yes no", true) == 0)
                 return string.Format("bool:{0}", ((bool)value ? bool.TrueString : bool.FalseString));
@@ -573,7 +573,7 @@ namespace CMS.Business.Workflow
                 return string.Empty;
 
             if (value is DateTime)
-                return ((DateTime)value).ToLocalDt().ToString(false);
+                return DateTimeUtil.ToString(DateTimeUtil.ToLocalDt((DateTime)value), false);
 
             return value.ToString(); 
         }

@@ -217,8 +217,8 @@ namespace CMS.Data.Hooks
                     }
                     #endregion
                     #region Loop Parties Decorators
-                    // Party role labels are added only when asked for through TransientEntity.
-                    if (source == DecoratorSource.TransientEntity)
+                    // Party role labels are added only when asked for through ContactAndParty.
+                    if (source == DecoratorSource.ContactAndParty)
                     {
                         IDataDrivenModel model = DDMdlCache.Instance.GetModel(KnownDataDrivenEntities.PARTY);
                         if (model != null && !string.IsNullOrEmpty(model.SqlName))
@@ -415,10 +415,10 @@ namespace CMS.Data.Hooks
                     // Rows flagged as deleted are filtered out. Client models always use the
                     // column "deleted". Other models use the column mapped to their "deleted"
                     // attribute, and only when that column has a name.
-                    if (ddMdl is Business.Client.IDataDrivenClientModel || EntityUtil.GetAttribute("deleted", ddMdl, false) != null)
+                    if (ddMdl is Business.DataDriven.IDataDrivenClientModel || EntityUtil.GetAttribute("deleted", ddMdl, false) != null)
                     {
                         string sqlName = "deleted";
-                        if (!(ddMdl is Business.Client.IDataDrivenClientModel))
+                        if (!(ddMdl is Business.DataDriven.IDataDrivenClientModel))
                         {
                             sqlName = EntityUtil.GetAttribute("deleted", ddMdl, false).SqlName;
                         }

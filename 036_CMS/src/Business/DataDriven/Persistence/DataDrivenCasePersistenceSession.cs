@@ -601,9 +601,9 @@ namespace CMS.Business.DataDriven.Persistence
                             // Single quotes are doubled so the value stays one SQL string literal:
                             // O'Brien becomes 'O''Brien'.
                             sqlBuilder.Append(((string)element.Value).Replace("'", "''"));
-                            // CO adds only a trailing %, so this match is a prefix match ("abc"
+                            // Like adds only a trailing %, so this match is a prefix match ("abc"
                             // becomes 'abc%'); any % or _ in the value still acts as a wildcard.
-                            if (element.Comparison == DataDrivenQueryOperator.CO)
+                            if (element.Comparison == DataDrivenQueryOperator.Like)
                             {
                                 sqlBuilder.Append("%");
                             }
@@ -766,12 +766,12 @@ namespace CMS.Business.DataDriven.Persistence
                 // Any other sort order appends nothing, and SQL Server sorts ascending by default.
                 switch(querySort.SortOrder)
                 {
-                    case DataDrivenQuerySortOrder.ASC:
+                    case DataDrivenQuerySortOrder.ASCENDING:
                     {
                         sql.Append(" ASC ");
                         break;
                     }
-                    case DataDrivenQuerySortOrder.DESC:
+                    case DataDrivenQuerySortOrder.DESCENDING:
                     {
                         sql.Append(" DESC ");
                         break;
@@ -941,7 +941,7 @@ namespace CMS.Business.DataDriven.Persistence
                                     if (factory != null)
                                     {
                                         // use the factory to make type/value pairs
-                                        IDataDrivenAttribute attrib = new DataDrivenAttribute(attributeModel);
+                                        IDataDrivenAttribute attrib = new DataDrivenAttribute(attributeModel, null);
                                         try
                                         {
                                             // The model column is read by its SqlName, which comes
@@ -1065,7 +1065,7 @@ namespace CMS.Business.DataDriven.Persistence
                 DDQueryParameter param = new DDQueryParameter(EntityAttributeRoles.ID, caseId, " AND ", " = " );
                 // Exactly one match is expected; no match or more than one logs a warning and
                 // returns null.
-                List<IDataDrivenInfo> infos = DataDrivenEntityPersistence.Instance.FindAll<IDataDrivenInfo>(model, new List<DDQueryParameter> { param }, null, attributes, null, new ConcurrentDictionary<int, IInfo>(), shallow).Values;
+                List<IDataDrivenInfo> infos = DataDrivenEntityPersistence.Instance.FindAll<IDataDrivenInfo>(model, new List<DDQueryParameter> { param }, null, attributes, null, new ConcurrentDictionary<int, IInfo>(), shallow, true, includeDeleted, true).Values;
 
                 //Check for casted DataDrivenCaseInfo
                 if (infos == null || infos.Count != 1)

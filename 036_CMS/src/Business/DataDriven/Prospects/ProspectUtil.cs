@@ -34,7 +34,7 @@ namespace CMS.Business.DataDriven.Prospects
                 string folderPath = GetFolderPath(familyFolder);
                 // The matter gets the same folder path the source document sits in, rooted at the
                 // case ID; -1 is passed as the second argument as the code stands.
-                IFolderInfo entityFolder = DocumentFolderMgmtSessionSingleton.Instance.GetFolderPath(caseInfo.ID, -1, folderPath).LeafFolder;
+                IFolderInfo entityFolder = DocumentFolderMgmtSessionSingleton.Instance.GetFolderPath(caseInfo.ID, -1, folderPath, true).LeafFolder;
 
                 IDocumentShortcutInfo shortcutInfo = DocumentShortcutHelper.CreateNewShortcut(docInfo);
                 shortcutInfo.Name = docInfo.Name;
@@ -43,7 +43,7 @@ namespace CMS.Business.DataDriven.Prospects
                 // FSID -1 and the source InfoID make the new entry point at the existing document
                 // rather than a stored copy.
                 shortcutInfo.FSID = -1;
-                shortcutInfo = (IDocumentShortcutInfo)DocumentMgmtSessionSingleton.MasterSession.CreateShortcut(shortcutInfo);
+                shortcutInfo = (IDocumentShortcutInfo)DocumentMgmtSessionSingleton.MasterSession.CreateShortcut(shortcutInfo, null);
 
                 entities.Add(shortcutInfo);
             }

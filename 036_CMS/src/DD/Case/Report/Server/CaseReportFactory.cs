@@ -12,7 +12,7 @@ namespace CMS.DD.Case.Report.Server
         {
             switch (format)
             {
-                case CaseReportFormat.Excel:
+                case CaseReportFormat.EXCEL:
                     // Any format other than Excel produces no file.
                     GenerateExcelReport(
                         dataResult,
@@ -84,7 +84,7 @@ namespace CMS.DD.Case.Report.Server
                         {
                             // DateTime columns without a requested format still get the shared
                             // month-day-year time pattern rather than the culture default.
-                            value = ((DateTime)field).ToString(DateTimeUtil.GetCustomFormat(Business.Util.CMSDateTimePattern.MM_dd_yyyy_hh_mm_ss_tt));
+                            value = ((DateTime)field).ToString("MM/dd/yyyy hh:mm:ss tt");
                         }
                     }
                     else
