@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using CMS.Business.DataDriven;
+using CMS.Business.DataDriven.Descriptor;
+using CMS.Business.DataDriven.Persistence;
+using CMS.Business.Exceptions;
+using CMS.Business.Util;
+using Xunit;
+
+namespace Program.Tests
+{
+    // The data-driven engine (036) and the models of 055: models built by their descriptors from
+    // definitions, records read through the SQL type factories, and the tables the models need.
+    public class DataDrivenTests
+    {
+        const string Factories = "CMS.Business.DataDriven.Persistence.{0}SqlTypeFactory,CMSDataDrivenServerLibrary";
+
+        static DataDrivenTests()
+        {
+            CMSLogger.CreateInstance(log4net.LogManager.GetLogger(typeof(DataDrivenTests)));
+            // As a server started by its master: the sessions it resolves are in its session table.
+            SessionTable.Instance.Table = new Dictionary<string, string>();
+        }
+
+        static int index;
+
+        static DataDrivenAttributeModel Attribute(string name, string sqlName, string type, string size = "", string role = null)
+        {
+            var model = new DataDrivenAttributeModel { Name = name, SqlName = sqlName, SqlSize = size, Index = index++ };
+            if (type != null)
+                model.SqlClass = new SqlClass(string.Format(Factories, type));
+            if (role != null)
+                model.Attributes["role"] = role;
+            return model;
+        }
+
+        static IDataDrivenAttribute Value(DataDrivenAttributeModel model, object value)
+        {
+            return new DataDrivenAttribute(model, null) { Value = value };
+        }
+
+        static DataDrivenModel WatchedDocumentModel(bool withIdRole)
+        {
+            var model = (DataDrivenModel)new DataDrivenWatchedDocumentDescriptor().MakeModel("oe.watcheddoc");
+            model.ModelName = "Watched Document";
+            model.SqlName = "dd_watcheddoc";
+            model.AddAttributeModel(Attribute("ID", "id", "PrimaryKey"));
+            model.AddAttributeModel(Attribute("Status", "status", "Int"));
+            model.AddAttributeModel(Attribute("Date Of Update", "updated", "DateTime"));
+            model.AddAttributeRole(WatchedDocumentAttributeRoles.STATUS, "Status");
+            model.AddAttributeRole(WatchedDocumentAttributeRoles.DATEOFUPDATE, "Date Of Update");
+            if (withIdRole)
+                model.AddAttributeRole(DataDrivenModel.ID_ROLE, "ID");
+            return model;
+        }
+
+        [Fact]
+        public void AWatchedDocumentModelMadeByItsDescriptorReadsARecordThroughItsTypeFactories()
+        {
+            DataDrivenModel model = WatchedDocumentModel(true);
+            Assert.True(model.ModelFacade.ValidateModel(model));
+            Assert.Equal("Watched Document:Status", model.GetAttributeModel("Status").Identifier);
+
+            var updated = new DateTime(2024, 3, 1, 9, 30, 0, DateTimeKind.Utc);
+            var info = (WatchedDocumentInfo)model.MakeInstance(false);
+            info.InfoReader = new ConcurrentDictionary<string, object>(new Dictionary<string, object>
+            {
+                { "dd_watcheddoc.ID", 42 }, { "dd_watcheddoc.id", 42 },
+                { "dd_watcheddoc.status", 1 }, { "dd_watcheddoc.updated", DateTimeUtil.ToDecimal(updated) },
+            });
+
+            Assert.Equal(42, info.ID);
+            Assert.Equal("NotHeld", info.Status);
+            Assert.Equal(updated, info.DateOfUpdate);
+        }
+
+        [Fact]
+        public void AModelIsRefusedWithoutAnIdRoleAndARoleHoldsOneAttribute()
+        {
+            DataDrivenModel model = WatchedDocumentModel(false);
+            Assert.False(model.ModelFacade.ValidateModel(model));
+
+            model.AddAttributeRole(DataDrivenModel.ID_ROLE, "No Such Attribute");
+            Assert.False(model.ModelFacade.ValidateModel(model));
+            Assert.Throws<CMSException>(() => model.AddAttributeRole(DataDrivenModel.ID_ROLE, "ID"));
+        }
+
+        [Fact]
+        public void FactoriesTurnValuesIntoSqlParametersAndBack()
+        {
+            var flag = Attribute("Flag", "flag", "Bool");
+            Assert.Equal(true, new BoolSqlTypeFactory().ToSqlParameter(Value(flag, "1")).Value);
+            Assert.Equal(false, new BoolSqlTypeFactory().ToSqlParameter(Value(flag, null)).Value);
+            flag.DefaultValue = "True";
+            Assert.Equal(true, new BoolSqlTypeFactory().ToSqlParameter(Value(flag, null)).Value);
+            Assert.Equal(false, new BoolSqlTypeFactory().FromSqlObject(DBNull.Value, null));
+
+            var colour = Attribute("Colour", "colour", "Enum");
+            colour.SqlClass.Attributes["elements"] = "Red; Green";
+            Assert.Equal(1, new EnumSqlTypeFactory().ToSqlParameter(Value(colour, "green")).Value);
+            Assert.Equal(-1, new EnumSqlTypeFactory().ToSqlParameter(Value(colour, "Blue")).Value);
+
+            var tags = Attribute("Tags", "tags", "StringList", "200");
+            Assert.Equal("a;b", new StringListSqlTypeFactory().ToSqlParameter(Value(tags, new List<string> { "b", "a" })).Value);
+            Assert.Equal(new List<string> { "x", "y" }, new StringListSqlTypeFactory().ToDefaultValue("x;y"));
+
+            var amount = Attribute("Amount", "amount", "Decimal", "10.3");
+            var parameter = new DecimalSqlTypeFactory().ToSqlParameter(Value(amount, "not a number"));
+            Assert.Equal(new object[] { (byte)10, (byte)3, 0m }, new object[] { parameter.Precision, parameter.Scale, parameter.Value });
+
+            var when = Attribute("When", "whenat", "DateTime");
+            var date = new DateTime(2023, 12, 31, 23, 59, 0, DateTimeKind.Utc);
+            object stored = new DateTimeSqlTypeFactory().ToSqlParameter(Value(when, date)).Value;
+            Assert.Equal(date, new DateTimeSqlTypeFactory().FromSqlObject(stored, null));
+            Assert.Equal(0, new DateTimeSqlTypeFactory().ToSqlParameter(Value(when, "tomorrow")).Value);
+
+            var note = Attribute("Note", "note", "String", "5000");
+            Assert.Contains("nvarchar (MAX)", new StringSqlTypeFactory().ToCreateString(note));
+            Assert.Equal(string.Empty, new StringSqlTypeFactory().ToSqlParameter(Value(note, null)).Value);
+            Assert.Throws<ArgumentException>(() => new StringSqlTypeFactory().ToCreateString(Attribute("Bad", "bad", "String")));
+        }
+
+        [Fact]
+        public void AModelsTableIsCreatedWholeOrGetsOnlyTheColumnsItLacks()
+        {
+            var model = new DataDrivenModel("oe.phone");
+            model.ModelName = "Phone";
+            model.SqlName = "dd_phone";
+            model.AddAttributeModel(Attribute("ID", "id", "PrimaryKey"));
+            model.AddAttributeModel(Attribute("Number", "number", "String", "50"));
+            model.AddAttributeModel(Attribute("Mobile", "mobile", "Bool"));
+            model.AddAttributeModel(Attribute("Label", "", "String", "20"));
+            model.AddAttributeModel(Attribute("Shown", "shown", null));
+
+            Assert.Equal(new List<string> { "CREATE TABLE [dd_phone] ( [id] int primary key not null default(-1), [number] nvarchar (50) not null default(''), [mobile] bit not null default(0))" },
+                XMLSchemaDatabaseManager.SchemaStatements(model, new List<string>()));
+
+            Assert.Equal(new List<string> { "alter table [dd_phone] add [mobile] bit not null default(0)" },
+                XMLSchemaDatabaseManager.SchemaStatements(model, new List<string> { "ID", "Number" }));
+            Assert.Empty(XMLSchemaDatabaseManager.SchemaStatements(model, new List<string> { "id", "number", "mobile" }));
+        }
+    }
+}
