@@ -1567,7 +1567,7 @@ namespace CMS.Business.DataDriven
 				}
 
 
-				coll = DataDrivenEntityPersistence.Instance.FindAll<IDataDrivenInfo>(model, query, null,attributes,/*page*/null,new ConcurrentDictionary<int, IInfo>()).Values;
+				coll = DataDrivenEntityPersistence.Instance.FindAll<IDataDrivenInfo>(model, query, null,attributes,/*page*/null,new ConcurrentDictionary<int, IInfo>(),false,true,false,true).Values;
 				
 				DataDrivenLogUtil.Debug(string.Format("Entity Find Info(c): {0} {1} found",coll.Count,modelId));
 
@@ -1690,7 +1690,8 @@ namespace CMS.Business.DataDriven
 				new ConcurrentDictionary<int, IInfo>(),
 				false,
 				true,
-				includeDeleted
+				includeDeleted,
+				true
 			);
 
 			return coll;
@@ -2568,7 +2569,7 @@ namespace CMS.Business.DataDriven
 					null,
 					attributes,
 					pageDetail,
-					new ConcurrentDictionary<int, IInfo>());
+					new ConcurrentDictionary<int, IInfo>(), false, true, false, true);
 			}
 			catch (NotAuthorizedException)
 			{
@@ -3429,7 +3430,7 @@ namespace CMS.Business.DataDriven
 
 						Guid clientUniqueId=EntityUtil.ParseClientUniqueId(client);
 						NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CLIENT,NotificationType.UPDATE,
-							new ClientInfoDescriptor(client,clientUniqueId)));
+							new ClientInfoDescriptor(client,clientUniqueId),userInfo.ID));
 					}
 					else
 					{
@@ -3447,7 +3448,7 @@ namespace CMS.Business.DataDriven
 						{
 							DataDrivenEntityPersistence.Instance.SaveDescriptorAttributes(aggregatorInfo,new DataDrivenEntityInfoDescriptor(aggregatorInfo).Attributes);
 
-							NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(aggregatorInfo.Model.ID,NotificationType.UPDATE,new DataDrivenEntityInfoDescriptor(aggregatorInfo)));
+							NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(aggregatorInfo.Model.ID,NotificationType.UPDATE,new DataDrivenEntityInfoDescriptor(aggregatorInfo),userInfo.ID));
 						}
 					}
 				}
@@ -3669,9 +3670,9 @@ namespace CMS.Business.DataDriven
 			{
 				CMSLogger.Logger.Info(string.Format("Refresh {0} - No {1} found",newProgress.Id, typeId));
 
-				newProgress.Status = RefreshEntityProgressStatus.Finished;
+				newProgress.Status = RefreshEntityProgressStatus.Complete;
 			}
-			else if(refreshProgressCache.Values.Any(k=>k.Status == RefreshEntityProgressStatus.Running && k.TypeID == newProgress.TypeID))
+			else if(refreshProgressCache.Values.Any(k=>k.Status == RefreshEntityProgressStatus.InProgress && k.TypeID == newProgress.TypeID))
 			{
 				CMSLogger.Logger.Info(string.Format("Refresh {0} - {1} currently in progress",newProgress.Id, typeId));
 
@@ -3756,10 +3757,10 @@ namespace CMS.Business.DataDriven
 					}
 				}
 
-				if (newProgress.Status == RefreshEntityProgressStatus.Running)
+				if (newProgress.Status == RefreshEntityProgressStatus.InProgress)
 				{
 					CMSLogger.Logger.Info(string.Format("Refresh {0} - Completed",newProgress.Id));
-					newProgress.Status = RefreshEntityProgressStatus.Finished;
+					newProgress.Status = RefreshEntityProgressStatus.Complete;
 				}
 			}
 			catch (Exception ex)
@@ -3785,7 +3786,7 @@ namespace CMS.Business.DataDriven
 		{
 			foreach (RefreshEntityProgress progress in refreshProgressCache.Values)
 			{
-				if (progress.Status == RefreshEntityProgressStatus.Running && progress.TypeID == id)
+				if (progress.Status == RefreshEntityProgressStatus.InProgress && progress.TypeID == id)
 				{
 					CMSLogger.Logger.Info(string.Format("Refresh {0} - Cancelling Request",progress.Id));
 					this.cancelRefresh.Add(progress.Id);

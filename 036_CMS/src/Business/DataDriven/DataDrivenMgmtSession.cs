@@ -650,6 +650,84 @@ namespace CMS.Business.DataDriven
             return true;
         }
 
+        /// <summary>
+        /// Saves a changed case: refused when another user saved it since it was read; the update
+        /// hooks run around the write, a MODIFIED history entry is kept and the change is committed
+        /// and notified.
+        /// </summary>
+        public bool Update(ref ICaseInfo caseInfo, IUserInfo userInfo)
+        {
+            UserLogonContext userLogonContext = UserLogonContextHelper.LogonContext;
+            RoleController.Instance.Check("Cases", new string[] { "UPDATE" }, userLogonContext.UserId);
+
+            if (!DataDrivenVersionManager.Instance.Newer(caseInfo as IDataDrivenInfo))
+            {
+                DataDrivenVersionData versionData = DataDrivenVersionManager.Instance.GetData(caseInfo as IDataDrivenInfo);
+
+                IUserInfo updatedByUser = (versionData != null && versionData.userId != UserInfo.EmptyUser.ID) ? (UserDataSession.Instance.FindByPrimaryKey(versionData.userId) as IUserInfo) : UserInfo.EmptyUser as IUserInfo;
+
+                string msgDetail = string.Format("'{0}' has been updated by another user, please reopen and attempt to save your changes again.", caseInfo.Name);
+                if (updatedByUser.ID != UserInfo.EmptyUser.ID)
+                {
+                    msgDetail = string.Format("'{0}' has been updated by {1}, please reopen and attempt to save your changes again.", caseInfo.Name, updatedByUser.FriendlyName);
+                }
+                throw new DataDrivenVersionException(msgDetail, versionData);
+            }
+
+            try
+            {
+                if (!DDHooksHelper.RunPreUpdateHooks(caseInfo as IDataDrivenInfo, userInfo, typeof(IDDServerCrudHook)))
+                {
+                    CMSLogger.Logger.Warn(string.Format("DataDrivenMgtSession: Update - pre hooks failed for case {0}", caseInfo.ID));
+                    return false;
+                }
+
+                caseInfo.ModifiedDate = DateTime.UtcNow;
+                DataDrivenCasePersistenceSession.Instance.Update(ref caseInfo);
+
+                var caseHistoryInfo = new CaseHistoryInfo(CaseHistoryInfo.Operations.MODIFIED);
+                caseHistoryInfo.CaseId = caseInfo.ID;
+                caseHistoryInfo.User = userInfo;
+                CaseHistoryDataSession.Instance.Create(caseHistoryInfo);
+
+                CaseInfoDescriptor newInfo = new CaseInfoDescriptor(caseInfo as IDataDrivenCaseInfo);
+                UpdateCaseDesCache(newInfo);
+
+                if (!DDHooksHelper.RunPostUpdateHooks(caseInfo as IDataDrivenInfo, userInfo, typeof(IDDServerCrudHook)))
+                {
+                    CMSLogger.Logger.Warn(string.Format("DataDrivenMgtSession: Update - post hooks failed for case {0}", caseInfo.ID));
+                    return false;
+                }
+
+                DataDrivenVersionManager.Instance.Set(caseInfo as IDataDrivenInfo, newInfo, userInfo.ID, NotificationClass.CASE, NotificationType.UPDATE);
+
+                object[] commitData = new object[] { caseInfo, userInfo, NotificationType.UPDATE };
+                if (!CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT))
+                {
+                    _AsyncCommit(commitData);
+                }
+                else
+                {
+                    queueData[caseInfo.ID] = commitData;
+                }
+
+                NotificationMgmtSessionSingleton.Session.Fire(
+                    new ObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, newInfo, userInfo.ID));
+            }
+            catch (NotAuthorizedException)
+            {
+                throw;
+            }
+            catch (Exception e)
+            {
+                string msg = "Failed to update data driven case";
+                CMSLogger.Logger.Error(msg, e);
+                throw new CMSRemoteException(msg);
+            }
+
+            return true;
+        }
+
         public bool UpdateUndertaking(ICaseInfo caseInfo, Undertakings undertaking)
         {
             try
@@ -2115,7 +2193,7 @@ namespace CMS.Business.DataDriven
                     {
                         using (SqlCommand cmd = new SqlCommand(queryStr, conn))
                         {
-                            cmd.Parameters.Add(new SqlParameter("@modified", now.ToDecimal()));
+                            cmd.Parameters.Add(new SqlParameter("@modified", DateTimeUtil.ToDecimal(now)));
                             if (isMatterRereference)
                             {
                                 cmd.Parameters.Add(new SqlParameter("@reference", nextReference ?? string.Empty));

@@ -531,7 +531,7 @@ namespace CMS.Business.DataDriven.Case
         /// <summary>
         /// Active is always reported as true; casedate is converted to UTC.
         /// </summary>
-        public override Dictionary<string, object> SimpleProperties
+        public Dictionary<string, object> SimpleProperties
         {
             get
             {

@@ -255,6 +255,14 @@ namespace CMS.Business.DataDriven.Persistence
          * @param casInfo - ICaseInfo interface holding CaseInfo details
          * @param sessionInfo - IUserInfo required for Trigger functionalities
          */
+        /// <summary>
+        /// A report reads the generic case tables, so the case data session makes it.
+        /// </summary>
+        public ICaseReportQueryResult CreateCaseReport(ICaseReportDataQuery dataQuery)
+        {
+            return CaseDataSession.Instance.CreateCaseReport(dataQuery);
+        }
+
         public void Update(ref ICaseInfo caseInfo)
         {
             DataDrivenLogUtil.Debug("CaseDataDrivenPersistence Update", caseInfo);
@@ -1094,7 +1102,7 @@ namespace CMS.Business.DataDriven.Persistence
                 //Include client
                 if (clientInfo == null && !shallow)
                 {
-                    clientInfo = DataDrivenEntityPersistence.Instance.FindByPrimaryKey(DDMdlCache.Instance.GetModel(KnownDataDrivenEntities.CLIENT), caseInfo.ClientId) as IClientInfo;
+                    clientInfo = DataDrivenEntityPersistence.Instance.FindByPrimaryKey(DDMdlCache.Instance.GetModel(KnownDataDrivenEntities.CLIENT), caseInfo.ClientId, null) as IClientInfo;
                 }
 
                 if (clientInfo != null)
