@@ -1,12 +1,10 @@
 using CMS.Business.Util;
-using CMS.Business.Document;
 using CMS.Business.User;
 using CMS.Business.DataDriven.Case;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using CMS.Business.Client;
 using CMS.Business.Exceptions;
-using CMS.Business.Clause;
 
 namespace CMS
 {

@@ -6,7 +6,6 @@ namespace CMS.Diary.Calendar.Shared
     using CMS.Business;
     using CMS.Business.DataDriven;
     using CMS.Business.FollowUp;
-    using CMS.Business.Security.ServerClientShared;
     using CMS.Business.Security.Shared;
     using CMS.Business.Util;
 

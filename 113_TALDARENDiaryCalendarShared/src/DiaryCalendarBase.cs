@@ -3,8 +3,6 @@ namespace CMS.Diary.Calendar.Shared
     using System;
 
     using CMS.Business.DataDriven;
-    using CMS.Business.Security.ClientSharedShared;
-    using CMS.Business.Security.ServerClientShared;
     using CMS.Business.Security.Shared;
     using CMS.Business.Util;
 

@@ -1,7 +1,6 @@
 namespace CMS.Diary.Calendar.Shared
 {
     using CMS.Business.DataDriven;
-    using CMS.Business.Security.ServerClientShared;
     using CMS.Business.Security.Shared;
 
     /// <summary>

@@ -132,7 +132,7 @@ namespace CMS.ProcessMgr
         {
             // Status stays Initialisation on every failure path below. Only full success sets
             // Running, which is what lets a later Start call try again.
-            CMSServerProcessManager.ServerStatus = ServerStatus.Initialisation;
+            CMSServerProcessManager.ServerStatus = ServerStatus.Starting;
             CMSLogger.Logger.Info("Starting process phase one startup.");
 
             // Set Aspose licences before we attempt anything that might need them
@@ -234,7 +234,7 @@ namespace CMS.ProcessMgr
                 // becomes Running.
                 RegisterTasks();
                 ProcessManagerUtil.Instance.LogWellKnownServices();
-                CMSServerProcessManager.ServerStatus = ServerStatus.Running;
+                CMSServerProcessManager.ServerStatus = ServerStatus.Normal;
                 #endregion
 
                 MetricsServiceProxy.MetricsServiceSession.Start();
@@ -276,7 +276,7 @@ namespace CMS.ProcessMgr
             {
                 try
                 {
-                    if (CMSServerProcessManager.ServerStatus == ServerStatus.Running)
+                    if (CMSServerProcessManager.ServerStatus == ServerStatus.Normal)
                     {
                         CMSLogger.Logger.Info("This process has already started");
                         return true;
@@ -322,7 +322,7 @@ namespace CMS.ProcessMgr
             {
                 // Repeated Stop calls after a completed shutdown return true without touching the
                 // components.
-                if (CMSServerProcessManager.ServerStatus == ServerStatus.ShutdownComplete)
+                if (CMSServerProcessManager.ServerStatus == ServerStatus.Shutdown)
                 {
                     CMSLogger.Logger.Info("This process has already been shutdown");
                     return true;
@@ -336,7 +336,7 @@ namespace CMS.ProcessMgr
                 	DocumentDataManager.Instance.Deinitialise();
             		ProcessManagerUtil.Instance.ShutdownComponents();
 
-                    CMSServerProcessManager.ServerStatus = ServerStatus.ShutdownComplete;
+                    CMSServerProcessManager.ServerStatus = ServerStatus.Shutdown;
                     return true;
                 }
                 catch (Exception e)

@@ -9,7 +9,6 @@ using System.Runtime.Remoting.Lifetime;
 using System.Runtime.Serialization.Formatters;
 using System.Security.Principal;
 using System.Text;
-using CMS.Scheduler;
 using CMS.Config;
 using CMS.Business.Process;
 using System.Linq;
@@ -44,7 +43,7 @@ namespace CMS.ProcessMgr
 
 		#region Class Variables
 
-		private ServerStatus status = ServerStatus.None;
+		private ServerStatus status = ServerStatus.Starting;
 
 		private List<string> requiredProcesses = new List<string>();
 
@@ -178,7 +177,7 @@ namespace CMS.ProcessMgr
 					{
 						CMSLogger.Logger.Info("All required processes have registered their sessions");
 						// status is set only here, so once Ready it never goes back.
-						status = ServerStatus.Ready;
+						status = ServerStatus.Normal;
 					}
 				}
 				catch(Exception ex)
@@ -209,7 +208,7 @@ namespace CMS.ProcessMgr
 		{
 			try
 			{
-				if (status == ServerStatus.Ready)
+				if (status == ServerStatus.Normal)
 				{
 					CMSLogger.Logger.Info("This process has already started");
 					return true;

@@ -1,5 +1,4 @@
 using CMS.Business.DataDriven.SchemaUpdate;
-using CMS.Exceptions;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Resources;

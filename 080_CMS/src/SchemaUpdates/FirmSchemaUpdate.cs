@@ -1,6 +1,5 @@
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.SchemaUpdate;
-using CMS.Exceptions;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Resources;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Data.SqlClient;
 
 using CMS.Business.Exceptions;
-using CMS.Business.External;
 using CMS.Business.Util;
 using CMS.Business.Notification;
 using CMS.Config;
@@ -13,9 +12,7 @@ using CMS.Data;
 using CMS.Business.Case;
 using CMS.Business.Client;
 using CMS.Business.DataDriven;
-using CMS.Business.Conflict;
 using CMS.Data.User;
-using CMS.Business.Authorisation;
 using CMS.Business.User;
 using CMS.Data.Case;
 
@@ -159,7 +156,7 @@ namespace CMS.Security
                 ACLSecurityManager.Instance.ACLPermissions[infoDes.ID] = permissions;
 
                 NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(
-                    NotificationClass.CASESECURITY, NotificationType.UPDATE, infoDes, userId));
+                    NotificationClass.SECURITY, NotificationType.UPDATE, infoDes, userId));
 
                 // The security notification is fired first. Any descriptor that is not a case
                 // descriptor is announced under the CLIENT class.

@@ -5,7 +5,6 @@ using CMS.Business.Util;
 using CMS.Data;
 using CMS.Business.DataDriven;
 using CMS.Business.Doc;
-using CMS.Business.Tasks;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,4 +1,3 @@
-using CMS.Business.Dates;
 using CMS.Business.User;
 using CMS.Business.Util;
 using System;

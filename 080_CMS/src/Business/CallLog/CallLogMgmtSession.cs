@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Collections;
 using System.Collections.Generic;
-using CMS.Business.Delegates;
 using CMS.Business.Exceptions;
 using CMS.Business.Security.Shared;
 using CMS.Business.Util;
@@ -121,9 +120,9 @@ namespace CMS.Business.CallLog
                         // Create takes the info by ref, so the follow-up, notification and hooks
                         // below all see the stored instance.
                         callLogDataSession.Create(ref callLog);
-                        // Only follow-up types other than NO_FOLLOWUP and IRREGULAR get a
+                        // Only follow-up types other than None and Complete get a
                         // follow-up record when the log is created.
-                        if(callLog.FollowUp!=FollowUpType.None && callLog.FollowUp != FollowUpType.IRREGULAR)
+                        if(callLog.FollowUp!=FollowUpType.None && callLog.FollowUp != FollowUpType.Complete)
                         {
                             // A false result is only logged as a warning. The call log stays
                             // created.

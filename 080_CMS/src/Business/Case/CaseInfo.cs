@@ -36,7 +36,7 @@ namespace CMS.Business.Case
         /// A new case carries the current UTC date until CaseDate is set.
         /// </summary>
         protected DateTime caseDate = DateTimeUtil.CurrentDateAsUtc;
-        protected Undertakings undertaking = Undertakings.Double;
+        protected Undertakings undertaking = Undertakings.NA;
         protected string _storage = string.Empty;
         protected bool _closed = false;
         protected DateTime _createdDate = DateTimeUtil.MIN_VALUE;

@@ -145,7 +145,7 @@ namespace CMS.Business.Case
                 caseDataSession.Update(ref caseInfo);
 
                 ICaseInfoDescriptor updatedInfo = ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseDescriptorById(caseInfo.ID);
-                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CASE, NotificationType.Elaborate, updatedInfo, userInfo.ID));
+                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, updatedInfo, userInfo.ID));
 
                 return true;
             }

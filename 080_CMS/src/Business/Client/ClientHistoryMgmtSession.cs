@@ -2,14 +2,12 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using CMS.Server.Standard.Notification;
 using CMS.Business.Client;
 using CMS.Business.FollowUp;
 using CMS.Business.Exceptions;
 using CMS.Business.DataDriven;
 using CMS.Business.Notification;
 using CMS.Business.Util;
-using CMS.Data.Shared;
 using CMS.Data.Client;
 using CMS.Data.FollowUp;
 
@@ -106,7 +104,7 @@ namespace CMS.Business.Client
 				// The notification goes out only after Create returns. Any exception from either
 				// step is logged and swallowed, so a failed Fire leaves the entry stored with no
 				// notification, and the caller is not told.
-				this.notificationSession.Fire(new ObjectEventArgs(NotificationClass.ClientHistory, NotificationType.CREATE, clientHistoryInfo, clientHistoryInfo.UserId));
+				this.notificationSession.Fire(new ObjectEventArgs(NotificationClass.CLIENTAUDIT, NotificationType.CREATE, clientHistoryInfo, clientHistoryInfo.UserId));
 			}
 			catch (Exception ex) 
 			{
@@ -276,7 +274,7 @@ namespace CMS.Business.Client
 				// bool, throws into the catch below.
 				bool results = (bool)ClientHistoryDataSession.Instance.SetFollowUp(followUpInfo);
 
-				if (results) { this.notificationSession.Fire(new ObjectEventArgs(NotificationClass.ClientHistory, NotificationType.Note, followUpInfo, ((IInfo)userInfo).ID)); }
+				if (results) { this.notificationSession.Fire(new ObjectEventArgs(NotificationClass.CLIENTAUDIT, NotificationType.UPDATE, followUpInfo, ((IInfo)userInfo).ID)); }
 
 				return results;
 			}
@@ -289,7 +287,7 @@ namespace CMS.Business.Client
 
 		/// <summary>
 		/// Removal goes through FollowUpDataSession, while SetFollowUp writes through
-		/// ClientHistoryDataSession. Both fire a Note notification on success.
+		/// ClientHistoryDataSession. Both fire an UPDATE notification on success.
 		/// </summary>
 		public bool RemoveFollowUp(IFollowUpInfo followUpInfo, CMS.Business.User.IUserInfo userInfo) 
 		{
@@ -301,7 +299,7 @@ namespace CMS.Business.Client
 				}
 
 				bool results = (bool)FollowUpDataSession.Instance.Delete(followUpInfo );
-				if (results) { this.notificationSession.Fire(new ObjectEventArgs(NotificationClass.ClientHistory, NotificationType.Note,followUpInfo, ((IInfo)userInfo).ID)); }
+				if (results) { this.notificationSession.Fire(new ObjectEventArgs(NotificationClass.CLIENTAUDIT, NotificationType.UPDATE,followUpInfo, ((IInfo)userInfo).ID)); }
 
 				return results;
 			}

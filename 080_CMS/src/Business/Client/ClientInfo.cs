@@ -7,7 +7,6 @@ using System.Linq;
 using System.Text;
 using System.Xml;
 using CMS.Business.DataDriven;
-using CMS.Business.EntityExtension;
 using CMS.Business.Util;
 
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using CMS.Business.AAA;
 using CMS.Business.Exceptions;
 using CMS.Business.Notification;
 using CMS.Business.Util;

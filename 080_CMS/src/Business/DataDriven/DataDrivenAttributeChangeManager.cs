@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using CMS.Business.DataDriven;
 using CMS.Business.Exceptions;
 using CMS.Business.Util;
-using CMS.Utils.Misc;
 using DataDrivenAttributeChangedEvent = CMS.Business.DataDriven.DataDrivenAttribute.DataDrivenAttributeHandler;
 
 namespace CMS.Business.DataDriven

@@ -7,10 +7,8 @@ using CMS.Business.Doc.Folder;
 using CMS.Business.Security.Shared;
 using CMS.Business.Util;
 using CMS.Business.Diary;
-using CMS.Business.Workflow.Interface;
 using CMS.Business.Workflow.Requests;
 using CMS.Business.User;
-using CMS.Business.Workflow.Span;
 
 namespace CMS.Business.DataDriven
 {

@@ -194,10 +194,10 @@ namespace CMS.Business.Diary
 							this.innerContactRelationSession.Create(diaryEntry.ID, contact.ID);
 						}
 
-						// A follow-up is only stored for types other than NONE and EVERWHERE. A
+						// A follow-up is only stored for types other than None and Complete. A
 						// failure to store it only logs a warning.
 						if (diaryEntry.FollowUp != FollowUpType.None
-							&& diaryEntry.FollowUp != FollowUpType.EVERWHERE)
+							&& diaryEntry.FollowUp != FollowUpType.Complete)
 						{
 							bool result = DiaryEntryDataSession.Instance.SetFollowUp(diaryEntry);
 							if (!result)

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using CMS.Business.Doc;
-using CMS.Business.EditLock;
 using CMS.Business.FollowUp;
 using CMS.Business.User;
 using CMS.Business.Util;

@@ -7,7 +7,6 @@ using CMS.Business.Exceptions;
 using CMS.Business.FollowUp;
 using CMS.Business.Notification;
 using CMS.Business.Security.Shared;
-using CMS.Business.Session;
 using CMS.Business.User;
 using CMS.Data.InternalEmail;
 using CMS.Business.Util;

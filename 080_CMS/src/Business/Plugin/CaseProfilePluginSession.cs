@@ -2,13 +2,9 @@ using System;
 using System.Threading;
 using System.Collections;
 using CMS.Business.Exceptions;
-using CMS.Business.VersionControl;
 using CMS.Business.Configuration;
 using CMS.Business.Util;
 using CMS.Business.DataDriven;
-using CMS.Business.DataDriven.Configuration;
-using CMS.Business.DataDriven.Case.Inference;
-using CMS.Business.EventLog;
 using err = CMS.Business.Error;
 
 namespace CMS.Business.Plugin

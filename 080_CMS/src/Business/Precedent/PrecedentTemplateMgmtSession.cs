@@ -4,10 +4,7 @@ using System.Text;
 
 using CMS.Config;
 using CMS.Data.Precedent;
-using CMS.Data.Xml;
 using CMS.Business.Doc;
-using CMS.Business.Doc.Tag;
-using CMS.Security.Manager;
 using CMS.Business.Util;
 
 namespace CMS.Business.Precedent

@@ -6,12 +6,10 @@ using CMS.Business.Client;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Case;
 using CMS.Business.Exceptions;
-using CMS.Business.Shared;
 using CMS.Business.Util;
 using CMS.Data.Case;
 using CMS.Data.Relations;
 using CMS.Business.Notification;
-using CMS.Server.Standard.Notification;
 using CMS.Business.Security.Shared; 
 
 namespace CMS.Business.Relations

@@ -141,7 +141,7 @@ namespace CMS.Business.Relations
                 userCaseDataSession.Create(relation);
                 // Created fires only after the store accepted the relation, and carries the acting
                 // user's ID rather than the relation's user.
-                notificationConnection.Fire(new ObjectEventArgs(NotificationClass.UserCaseRelation, NotificationType.CREATE, relation, userInfo.ID));
+                notificationConnection.Fire(new ObjectEventArgs(NotificationClass.MYCASE, NotificationType.CREATE, relation, userInfo.ID));
                 return true;
             }
             catch (System.Exception e)
@@ -190,7 +190,7 @@ namespace CMS.Business.Relations
                 CMSLogger.Logger.Debug("Deleting the relation");
                 // Fires after the store delete; if Fire throws, the relation is already gone but
                 // false is returned.
-                notificationConnection.Fire(new ObjectEventArgs(NotificationClass.UserCaseRelation, NotificationType.DELETE, relation, userInfo.ID));
+                notificationConnection.Fire(new ObjectEventArgs(NotificationClass.MYCASE, NotificationType.DELETE, relation, userInfo.ID));
                 return true;
             }
             catch (System.Exception e)

@@ -134,7 +134,7 @@ namespace CMS.Business.Relations
                 // Created is fired only when the acting user links someone other than themselves;
                 // a self-assignment is stored without notification.
                 if (userInfo.ID != relation.UserID)
-                    notificationConnection.Fire(new ObjectEventArgs(NotificationClass.UserClientRelation, NotificationType.CREATE, relation, userInfo.ID));
+                    notificationConnection.Fire(new ObjectEventArgs(NotificationClass.MYCLIENT, NotificationType.CREATE, relation, userInfo.ID));
                 return true;
             }
             catch (Exception e)
@@ -183,7 +183,7 @@ namespace CMS.Business.Relations
                 userClientDataSession.Delete(relation);
                 // Unlike Create, Deleted fires even when the acting user removes their own
                 // relation.
-                notificationConnection.Fire(new ObjectEventArgs(NotificationClass.UserClientRelation, NotificationType.DELETE, relation, userInfo.ID));
+                notificationConnection.Fire(new ObjectEventArgs(NotificationClass.MYCLIENT, NotificationType.DELETE, relation, userInfo.ID));
                 return true;
             }
             catch (Exception e)

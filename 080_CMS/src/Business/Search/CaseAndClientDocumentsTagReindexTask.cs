@@ -7,7 +7,6 @@ using CMS.Business.Doc;
 using CMS.Business.Doc.Impl;
 using CMS.Business.Notification;
 using CMS.Business.Util;
-using CMS.Remoting.SharedLibrary;
 using CMS.Tag;
 
 namespace CMS.Business.Search

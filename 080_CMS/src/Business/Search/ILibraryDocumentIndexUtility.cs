@@ -10,9 +10,7 @@ using Lucene.Net.Analysis;
 using CMS.Business.Doc;
 using CMS.Business.Search;
 using CMS.Business.Util;
-using CMS.Business.License;
 using CMS.Business.Client;
-using CMS.Business.Matter;
 using CMS.Business.Exceptions;
 
 namespace CMS.Business.Search

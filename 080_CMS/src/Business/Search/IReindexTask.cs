@@ -3,7 +3,6 @@ using Lucene.Net.Documents;
 
 using CMS.Business.Doc;
 using CMS.Business.IO;
-using CMS.Business.Matter;
 using CMS.Business.Client;
 using CMS.Business.Exceptions;
 using CMS.Business.Util;

@@ -2,8 +2,6 @@ using System;
 using CMS.Business.Search;
 using Lucene.Net.Documents;
 using System.Collections.Generic;
-using CMS.Business.DataDriven.DocumentElement;
-using CMS.Business.DataDriven.Client;
 
 namespace CMS.Business.Search
 {

@@ -6,7 +6,6 @@ using System.Text;
 using System.Collections.Concurrent;
 using System.Threading.Tasks;
 using CMS.Business.DataDriven;
-using CMS.Business.DataDriven.ModelledNodeUI;
 using CMS.Business.Util;
 using CMS.Business.User;
 using Lucene.Net.Documents;

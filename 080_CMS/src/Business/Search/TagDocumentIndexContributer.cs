@@ -6,8 +6,6 @@ using CMS.Business.DataDriven;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Impl;
 using CMS.Business.Notification;
-using CMS.Business.Ocm;
-using CMS.Business.Search.Implementations;
 using CMS.Business.Util;
 using CMS.Config;
 using CMS.Security;

@@ -10,7 +10,6 @@ using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Timesheet;
 using CMS.Business.User;
 using CMS.Business.Util;
-using CMS.Data.DataDriven;
 
 namespace CMS.Business.Timesheet
 {

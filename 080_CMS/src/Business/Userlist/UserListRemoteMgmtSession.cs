@@ -4,10 +4,8 @@ using System;
 using System.Collections.Generic;
 
 using CMS.Business.Exceptions;
-using CMS.Business.UserList;
 using CMS.Business.Util;
 using CMS.Config;
-using CMS.Data.UserDefaultSettings;
 
 namespace CMS.Business.Userlist
 {

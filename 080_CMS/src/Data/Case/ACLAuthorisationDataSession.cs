@@ -1,4 +1,3 @@
-using CMS.Business.cms;
 using CMS.Business.Security.Shared;
 using CMS.Business.User;
 using CMS.Business.Util;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using CMS.Business.Case;
-using CMS.Business.cms;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Case;
 using CMS.Business.FollowUp;
@@ -38,14 +37,14 @@ namespace CMS.Data.Case
             int result = innerSession.Create(noteInfo);
             // The event is fired only after the insert returns. noteInfo.User must be set, because
             // its ID identifies the user on the event.
-            NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CaseHistory, NotificationType.CREATE, noteInfo, noteInfo.User.ID));
+            NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CASEAUDIT, NotificationType.CREATE, noteInfo, noteInfo.User.ID));
             return result;
         }
 
         public void Update(CaseHistoryInfo noteInfo)
         {
             innerSession.Update(noteInfo);
-            NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CaseHistory, NotificationType.UPDATE, noteInfo, noteInfo.User.ID));
+            NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CASEAUDIT, NotificationType.UPDATE, noteInfo, noteInfo.User.ID));
         }
 
         public void Delete(CaseHistoryInfo noteInfo)
@@ -55,7 +54,7 @@ namespace CMS.Data.Case
             // The follow-up is removed after the note, using the note's id and ModelId.
             FollowUpDataSession.Instance.Delete(noteInfo.ID, noteInfo.ModelId);
 
-            NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CaseHistory, NotificationType.DELETE, noteInfo, noteInfo.User.ID));
+            NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CASEAUDIT, NotificationType.DELETE, noteInfo, noteInfo.User.ID));
         }
         public void Delete(ICaseInfo caseInfo)
         {
@@ -70,7 +69,7 @@ namespace CMS.Data.Case
                 //Delete FollowUpInfo
                 FollowUpDataSession.Instance.Delete(noteInfo.ID, noteInfo.ModelId);
 
-                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CaseHistory, NotificationType.DELETE, noteInfo, noteInfo.User.ID));
+                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CASEAUDIT, NotificationType.DELETE, noteInfo, noteInfo.User.ID));
             }
         }
 
@@ -86,7 +85,7 @@ namespace CMS.Data.Case
                 //Delete FollowUpInfo
                 FollowUpDataSession.Instance.Delete(noteInfo.ID, "oe.casehistory");
 
-                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CaseHistory, NotificationType.DELETE, noteInfo, noteInfo.User.ID));
+                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CASEAUDIT, NotificationType.DELETE, noteInfo, noteInfo.User.ID));
             }
         }
 

@@ -1,7 +1,6 @@
 using CMS.Business.Diary;
 using CMS.Business.Exceptions;
 using CMS.Business.FollowUp;
-using CMS.Business.IVR;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Data.Relations;
@@ -11,8 +10,6 @@ using System.Collections;
 using System.Collections.Generic;
 using CMS.Data.FollowUp;
 using CMS.Business.DataDriven;
-using CMS.Data.MatterCentre;
-using CMS.Business.MatterCentre;
 
 namespace CMS.Data.Diary
 {
@@ -277,13 +274,12 @@ namespace CMS.Data.Diary
         #endregion
 
         /// <summary>
-        /// Meeting follow-ups are reported as successful without anything being stored. Every other
+        /// A follow-up of None is reported as successful without anything being stored. Every other
         /// type is written through FollowUpDataSession.
         /// </summary>
         public bool SetFollowUp(IFollowUpInfo followUpInfo)
         {
-            if (followUpInfo.FollowUp == FollowUpType.MEETING_IN_ROOM
-                || followUpInfo.FollowUp == FollowUpType.MEETING_ON_SITE)
+            if (followUpInfo.FollowUp == FollowUpType.None)
             {
                 return true;
             }

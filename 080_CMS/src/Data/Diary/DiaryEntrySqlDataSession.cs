@@ -224,7 +224,7 @@ namespace CMS.Data.Diary
                 // field is loaded from the database.
                 var diaryEntryInfo = new DiaryEntryInfo();
                 diaryEntryInfo.ID = diaryEntryId;
-                notificationMgmtSession.Fire(new ObjectEventArgs(NotificationClass.NotifyDiary, NotificationType.DELETE, diaryEntryInfo, loggedOnUserID));
+                notificationMgmtSession.Fire(new ObjectEventArgs(NotificationClass.DIARY, NotificationType.DELETE, diaryEntryInfo, loggedOnUserID));
 
             }
             catch (Exception e)

@@ -8,15 +8,9 @@ using CMS.Business.DataDriven;
 using CMS.Business.Dictation;
 using CMS.Business.Doc;
 using CMS.Business.Exceptions;
-using CMS.Business.IVR;
-using CMS.Business.Message;
-using CMS.Business.Note;
-using CMS.Business.Task;
 using CMS.Business.User;
 using CMS.Business.Util;
-using CMS.Data.Cases;
 using CMS.Data.Doc;
-using CMS.Data.Util;
 
 
 namespace CMS.Data.Dictation

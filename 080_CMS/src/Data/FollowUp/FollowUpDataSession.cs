@@ -112,8 +112,8 @@ namespace CMS.Data.FollowUp
                 throw new Business.Exceptions.CMSException("Cannot create follow up with a null or empty Model ID");
             }
 
-            // If the FollowUp is 'Delete Follow Up' and the due date is before MIN_VALUE just delete it.
-            if (followUpInfo.FollowUp == FollowUpType.DELETEFOLLOWUP && followUpInfo.FollowUpDueDate.Date < DateTimeUtil.MIN_VALUE.Date)
+            // If the FollowUp is Complete (a cleared follow-up) and the due date is before MIN_VALUE just delete it.
+            if (followUpInfo.FollowUp == FollowUpType.Complete && followUpInfo.FollowUpDueDate.Date < DateTimeUtil.MIN_VALUE.Date)
             {
                 return Delete(followUpInfo);
             }
@@ -181,7 +181,7 @@ namespace CMS.Data.FollowUp
             }
 
             //If passed follow up is a delete then delete the existing record if it exists
-            if (followUpInfo.FollowUp == FollowUpType.DELETEFOLLOWUP)
+            if (followUpInfo.FollowUp == FollowUpType.Complete)
             {
                 return Delete(followUpInfo);
             }

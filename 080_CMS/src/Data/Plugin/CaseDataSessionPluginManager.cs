@@ -5,7 +5,6 @@ using System.Text;
 using CMS.Business.Plugin;
 using CMS.Business.Util;
 using CMS.Data.Case;
-using CMS.Data.Assessment;
 
 namespace CMS.Data.Plugin
 {

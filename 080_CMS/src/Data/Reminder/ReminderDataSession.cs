@@ -17,9 +17,7 @@ using CMS.Business.Client;
 using CMS.Business.Doc;
 using System.Linq;
 using System.Threading;
-using CMS.Business.Note;
 using CMS.Util;
-using CMS.Business.DDMonitor;
 using CMS.Config;
 using CMS.Data.User;
 
@@ -424,9 +422,9 @@ namespace CMS.Data.Reminder
 					sqlCommand.Parameters.Add("@createdate", SqlDbType.Decimal, 18).Value = DateTimeUtil.ToDecimal(taskInfo.LastModifiedDate);
 					sqlCommand.Parameters.Add("@modifydate", SqlDbType.Decimal, 18).Value = DateTimeUtil.ToDecimal(taskInfo.LastModifiedDate);
 					sqlCommand.Parameters.Add("@requestid", SqlDbType.Int).Value = taskInfo.RequestId;
-					// handledby is the logged-on user only while the status is Active. Otherwise
+					// handledby is the logged-on user only while the status is Handled. Otherwise
 					// it is the empty user's id.
-					sqlCommand.Parameters.Add("@handledby", SqlDbType.Int).Value = (taskInfo.Status == ReminderStatus.Active) ? UserLogonContextHelper.LogonContext.UserId : UserInfo.EmptyUser.ID;
+					sqlCommand.Parameters.Add("@handledby", SqlDbType.Int).Value = (taskInfo.Status == ReminderStatus.Handled) ? UserLogonContextHelper.LogonContext.UserId : UserInfo.EmptyUser.ID;
 					// The attachment defaults to empty and the info id to -1. Both change only
 					// when Info is set with a valid id. With an empty model id the attachment
 					// stays empty, but info_id_fk still receives the id.
@@ -501,7 +499,7 @@ namespace CMS.Data.Reminder
 					sqlCommand.Parameters.Add("@requestid", SqlDbType.Int).Value = taskInfo.RequestId;
 					// handledby follows the same rule as in Create and is rewritten on every
 					// update. A reminder saved while not Active loses its handler.
-					sqlCommand.Parameters.Add("@handledby", SqlDbType.Int).Value = taskInfo.Status == ReminderStatus.Active ? UserLogonContextHelper.LogonContext.UserId : UserInfo.EmptyUser.ID;
+					sqlCommand.Parameters.Add("@handledby", SqlDbType.Int).Value = taskInfo.Status == ReminderStatus.Handled ? UserLogonContextHelper.LogonContext.UserId : UserInfo.EmptyUser.ID;
 					sqlCommand.Parameters.Add("@attachment", SqlDbType.NVarChar, 30).Value = string.Empty;
 					int infoIdDeprc = -1;
                     string modelId = string.Empty;
@@ -1393,10 +1391,10 @@ namespace CMS.Data.Reminder
         /// <returns>True if the follow up details were successfully persisted, otherwise false.</returns>
         public bool SetFollowUp(IFollowUpInfo followUpInfo)
         {
-            // Completed and Cancelled delete the stored follow-up instead of saving one. The
+            // Complete and None delete the stored follow-up instead of saving one. The
             // result is whatever FollowUpDataSession returns. followUpInfo must not be null.
             if (followUpInfo.FollowUp == FollowUpType.Complete
-                || followUpInfo.FollowUp == FollowUpType.Cancelled)
+                || followUpInfo.FollowUp == FollowUpType.None)
             {
                 //For completed and cancelled, don't create a row, just delete row
                 return FollowUp.FollowUpDataSession.Instance.Delete(followUpInfo);

@@ -6,9 +6,6 @@ using CMS.Business;
 using CMS.Business.Scanning;
 using CMS.Business.Util;
 using CMS.Business.Exceptions;
-using CMS.Data.Util;
-using CMS.Business.Print;
-using CMS.Business.Reporting;
 
 namespace CMS.Data.Scanning
 {

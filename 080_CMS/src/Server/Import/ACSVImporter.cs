@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml;
 using CMS.Business.DataDriven;
 using CMS.Business.Util;
-using CMS.Data.Sql;
 
 namespace CMS.Server.Import
 {

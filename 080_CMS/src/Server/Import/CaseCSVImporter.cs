@@ -9,10 +9,8 @@ using CMS.Business.Case;
 using CMS.Business.Client;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Case;
-using CMS.Business.Time;
 using CMS.Business.User;
 using CMS.Business.Util;
-using CMS.Business.Util.CSVImport;
 using CMSSharedUtils.Extensions;
 using LumenWorks.Framework.IO.Csv;
 

@@ -7,12 +7,9 @@ using System.Text;
 using System.Xml.XPath;
 using CMS.Business.Client;
 using CMS.Business.DataDriven;
-using CMS.Business.Report;
 using CMS.Business.Security.Shared;
 using CMS.Business.User;
 using CMS.Business.Util;
-using CMS.Shared.Common;
-using CMS.Shared.Util;
 using LumenWorks.Framework.IO.Csv;
 
 namespace CMS.Server.Import

@@ -6,8 +6,6 @@ using System.IO;
 using System.Xml.XPath;
 using CMS.Business.User;
 using CMS.Business.Util;
-using CMS.Shared.Common;
-using CMS.Shared.Util;
 using LumenWorks.Framework.IO.Csv;
 using CMS.Business;
 using CMS.Business.Security.Shared;

@@ -5,7 +5,6 @@ using CMS.Business.Util;
 using CMS.Config;
 using CMS.Data;
 using CMS.Diary.Calendar.Shared;
-using CMS.Security.Server;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -195,7 +194,7 @@ namespace CMS.Diary.Calendar.Server
                                         // Set follow up for this user
 
                                         FollowUpInfoBase followUpBase = new FollowUpInfoBase(InfoBase.INVALID_ID, string.Empty);
-                                        followUpBase.FollowUp = FollowUpType.Single;
+                                        followUpBase.FollowUp = FollowUpType.Red;
 
                                         // The follow-up due date counts back from the reminder
                                         // time. Example: reminder 8 March 12:00 with FollowUp 1
@@ -317,7 +316,7 @@ namespace CMS.Diary.Calendar.Server
                 if (attrAutoDateDetails.FollowUp > 0)
                 {
                     FollowUpInfoBase followUpBase = new FollowUpInfoBase(InfoBase.INVALID_ID, string.Empty);
-                    followUpBase.FollowUp = FollowUpType.Single;
+                    followUpBase.FollowUp = FollowUpType.Red;
 
                     DateTime dueDate = reminder.When;
 
