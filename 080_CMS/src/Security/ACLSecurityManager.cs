@@ -7,6 +7,7 @@ using CMS.Business.Notification;
 using CMS.Business.DataDriven;
 using System.Collections.Concurrent;
 using CMS.Business;
+using CMS.Business.Util;
 
 namespace CMS.Security
 {

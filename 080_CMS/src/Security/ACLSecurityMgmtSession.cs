@@ -256,9 +256,9 @@ namespace CMS.Security
                 string modelInstance = modelInfo[1];
 
                 string modelId = string.Empty;
-                // The model cache is force-reloaded once for every row, not once for the whole
+                // The model list is read once for every row, not once for the whole
                 // value.
-                var models = DDMdlCache.Instance.GetModels(forceReload: true);
+                var models = DDMdlCache.Instance.GetModels(true);
                 foreach (IDataDrivenModel model in models.Values)
                 {
                     // Category and instance are compared case-insensitively, and the first

@@ -37,7 +37,7 @@ namespace CMS.Tag
                         }
                         // A null result becomes a CMSException. The catch below wraps that again,
                         // so callers see a CMSException whose inner exception is this one.
-                        instance = (Tag.ITagMgmtSession)SessionResolver.Resolve(type, "TagMgmtSession");
+                        instance = (ITagMgmtSession)SessionResolver.Resolve(type, "TagMgmtSession");
                         if (instance == null)
                         {
                             string message = "Failed to resolve Tag Mgmt Session";

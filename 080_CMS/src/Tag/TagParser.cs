@@ -52,7 +52,7 @@ namespace CMS.Tag
                 }
             }
             // The tag is built with id -1.
-            ITag t = new CMS.Business.Diary.Tag(tagNamespace, tagKey, tagValue, /*dummy id*/-1);
+            ITag t = new Tag(tagNamespace, tagKey, tagValue, /*dummy id*/-1);
             return t;
         }
 	}

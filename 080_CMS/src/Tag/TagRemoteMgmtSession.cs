@@ -214,7 +214,7 @@ namespace CMS.Tag
 
                 // Only the record id is queued, under "oe.infotags" as an Update; the tags
                 // themselves are not passed.
-                CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(infoId, "oe.infotags", string.Empty, NotificationType.UPDATE.ToString());
+                CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(infoId, "oe.infotags", string.Empty, NotificationType.UPDATE.ToString(), null);
             }
             catch (Exception e)
             {
@@ -294,7 +294,7 @@ namespace CMS.Tag
             {   
                 TagDataTier.Instance.DeleteTags(tags, infoId);
 
-                CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(infoId, "oe.infotags", string.Empty, NotificationType.UPDATE.ToString());
+                CMSIndexQueueUtility.Instance.AsyncAddToIndexQueue(infoId, "oe.infotags", string.Empty, NotificationType.UPDATE.ToString(), null);
             }
             catch (Exception e)
             {

@@ -308,7 +308,7 @@ namespace CMS.Business.Client
                 var groupIndex = 0;
 
                 var ddAttribute =
-                    new DataDrivenAttribute(new DummyDataDrivenAttributeModel());
+                    new DataDrivenAttribute(new DummyDataDrivenAttributeModel(), null);
                 ddAttribute.Value = string.Empty;
 
                 while (reader.Read())
@@ -378,7 +378,7 @@ namespace CMS.Business.Client
 
                                     role = null;
                                     ddAttribute =
-                                        new DataDrivenAttribute(new DummyDataDrivenAttributeModel());
+                                        new DataDrivenAttribute(new DummyDataDrivenAttributeModel(), null);
                                     ddAttribute.Value = string.Empty;
                                 }
 

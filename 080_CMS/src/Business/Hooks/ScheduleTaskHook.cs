@@ -1064,6 +1064,15 @@ namespace CMS.Business.Hooks
         }
 
         /// <summary>
+        /// Records the time of the update, which lets PostUpdateHook sync the record's key dates.
+        /// </summary>
+        public bool PreUpdateHook(DataDriven.IDataDrivenInfo ddInfo, CMS.Business.User.IUserInfo userInfo)
+        {
+            CanPostUpdate[ddInfo.ID] = DateTime.Now.Ticks;
+            return true;
+        }
+
+        /// <summary>
         /// Always returns true and logs errors.
         /// </summary>
         public bool PostUpdateHook(DataDriven.IDataDrivenInfo ddInfo, CMS.Business.User.IUserInfo userInfo)

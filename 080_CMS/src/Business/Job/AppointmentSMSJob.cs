@@ -78,14 +78,14 @@ namespace CMS.Business.Job
                 // types and single appointments go on to send on every firing.
                 if (appointment.RecurrencePattern != null)
                 {
-                    if (appointment.RecurrencePattern.RecurrenceType == RecurrenceType.Daily)
+                    if (appointment.RecurrencePattern.RecurrenceType == (int)RecurrenceType.Daily)
                     {
                         // recInfo and newAppointment carry the same pattern. The calculator is
                         // built from recInfo and is asked for occurrences of newAppointment.
                         RecurrenceInfo recInfo = new RecurrenceInfo();
                         recInfo.DayNumber = appointment.RecurrencePattern.DayNumber;
-                        recInfo.Start = appointment.RecurrencePattern.RecurrenceStart.ToLocalDt();
-                        recInfo.End = appointment.RecurrencePattern.RecurrenceEnd.ToLocalDt();
+                        recInfo.Start = DateTimeUtil.ToLocalDt(appointment.RecurrencePattern.RecurrenceStart);
+                        recInfo.End = DateTimeUtil.ToLocalDt(appointment.RecurrencePattern.RecurrenceEnd);
                         recInfo.Month = appointment.RecurrencePattern.Month;
                         recInfo.OccurrenceCount = appointment.RecurrencePattern.OccurrenceCount;
                         recInfo.Periodicity = appointment.RecurrencePattern.Periodicity;
@@ -98,10 +98,10 @@ namespace CMS.Business.Job
 
                         var newAppointment =
                             DevExpress.XtraScheduler.Compatibility.StaticAppointmentFactory.CreateAppointment(
-                            AppointmentType.Pattern,appointment.StartDate.ToLocalDt(),appointment.EndDate.ToLocalDt());
+                            AppointmentType.Pattern,DateTimeUtil.ToLocalDt(appointment.StartDate),DateTimeUtil.ToLocalDt(appointment.EndDate));
                         newAppointment.RecurrenceInfo.DayNumber = appointment.RecurrencePattern.DayNumber;
-                        newAppointment.RecurrenceInfo.Start = appointment.RecurrencePattern.RecurrenceStart.ToLocalDt();
-                        newAppointment.RecurrenceInfo.End = appointment.RecurrencePattern.RecurrenceEnd.ToLocalDt();
+                        newAppointment.RecurrenceInfo.Start = DateTimeUtil.ToLocalDt(appointment.RecurrencePattern.RecurrenceStart);
+                        newAppointment.RecurrenceInfo.End = DateTimeUtil.ToLocalDt(appointment.RecurrencePattern.RecurrenceEnd);
                         newAppointment.RecurrenceInfo.Month = appointment.RecurrencePattern.Month;
                         newAppointment.RecurrenceInfo.OccurrenceCount = appointment.RecurrencePattern.OccurrenceCount;
                         newAppointment.RecurrenceInfo.Periodicity = appointment.RecurrencePattern.Periodicity;

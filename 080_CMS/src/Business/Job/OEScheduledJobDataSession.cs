@@ -106,7 +106,7 @@ namespace CMS.Business.Job
             sqlCommand.Parameters.Add(new SqlParameter("@id", job.ID));
             sqlCommand.Parameters.Add(new SqlParameter("@jobType", job.Type));
             sqlCommand.Parameters.Add(new SqlParameter("@additionalInformation", job.AdditionalInformation));
-            sqlCommand.Parameters.Add(new SqlParameter("@startTime", job.StartTimeUtc.ToDecimal()));
+            sqlCommand.Parameters.Add(new SqlParameter("@startTime", DateTimeUtil.ToDecimal(job.StartTimeUtc)));
 
             using (var conn = ConnectionManager.GetInstance().MakeSqlConnection())
             {
@@ -140,7 +140,7 @@ namespace CMS.Business.Job
             sqlCommand.Parameters.Add(new SqlParameter("@id", job.ID));
             sqlCommand.Parameters.Add(new SqlParameter("@jobType", job.Type));
             sqlCommand.Parameters.Add(new SqlParameter("@additionalInfo", job.AdditionalInformation));
-            sqlCommand.Parameters.Add(new SqlParameter("@startTime",job.StartTimeUtc.ToDecimal()));
+            sqlCommand.Parameters.Add(new SqlParameter("@startTime",DateTimeUtil.ToDecimal(job.StartTimeUtc)));
 
             using (var conn = ConnectionManager.GetInstance().MakeSqlConnection())
             {

@@ -5,7 +5,6 @@ using CMS.Business.Exceptions;
 using CMS.Business.Configuration;
 using CMS.Business.Util;
 using CMS.Business.DataDriven;
-using err = CMS.Business.Error;
 
 namespace CMS.Business.Plugin
 {

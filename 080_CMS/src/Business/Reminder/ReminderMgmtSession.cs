@@ -270,7 +270,7 @@ namespace CMS.Business.Reminder {
 						ScheduleTaskHook.DeleteInfo(remInfo);
 
 						// fire off events
-						ObjectEventArgs args = new ObjectEventArgs(NotificationClass.REMINDER.GetDescription(), NotificationType.DELETE, remInfo, userInfo.ID, true);
+						ObjectEventArgs args = new ObjectEventArgs(CMS.Util.EnumUtil.GetDescription(NotificationClass.REMINDER), NotificationType.DELETE, remInfo, userInfo.ID, true);
 						NotificationMgmtSessionSingleton.Session.Fire(args);
 
 					} catch (Exception ex) {
@@ -391,7 +391,7 @@ namespace CMS.Business.Reminder {
 						ScheduleTaskHook.SyncWithInfo(remInfo);
 
 						// fire off events
-						ObjectEventArgs args = new ObjectEventArgs(NotificationClass.REMINDER.GetDescription(), NotificationType.UPDATE, remInfo, userInfo.ID, true);
+						ObjectEventArgs args = new ObjectEventArgs(CMS.Util.EnumUtil.GetDescription(NotificationClass.REMINDER), NotificationType.UPDATE, remInfo, userInfo.ID, true);
 						NotificationMgmtSessionSingleton.Session.Fire(args);
 					} catch (Exception ex) {
 						CMSLogger.Logger.Error(ex);

@@ -211,7 +211,7 @@ namespace CMS.Business.Scanning
 				
 				// The import runs before the scan is deleted, so a failed import leaves the scan
 				// in place.
-				DocumentMgmtSessionSingleton.MasterSession.Import(ref newDocInfo, ftContext, FileExtension.GetProposedDocumentName(scanInfo.Name), "Imported from Scans", true);
+				DocumentMgmtSessionSingleton.MasterSession.Import(ref newDocInfo, ftContext, "Imported from Scans", true);
 				
 				// Delete the corresponding scan from database and disk
 				innerDataSession.Delete(ref scanInfo);

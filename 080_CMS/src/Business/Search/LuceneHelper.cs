@@ -280,7 +280,7 @@ namespace CMS.Business.Search
                     var cts = new System.Threading.CancellationTokenSource(TimeSpan.FromSeconds(10));
 
                     // Pass the cancellation token to the Task.Factory.StartNew() method.
-                    Task<int> pageCountTask = Task.Factory.StartNew(() =>
+                    Task<int> pageCountTask = System.Threading.Tasks.Task.Factory.StartNew(() =>
                     {
                         return _extIndexerDict[Path.GetExtension(documentName).ToLower()].GetPageCount(filename);
                     }, cts.Token);

@@ -200,7 +200,7 @@ namespace CMS.Business.Search
                 var cts = new CancellationTokenSource();
                 var ct = cts.Token;
                 var task =
-                    Task.Factory.StartNew(
+                    System.Threading.Tasks.Task.Factory.StartNew(
                         () => _GetPageCount(filePath, out pageCount),
                         ct);
                 return (task.Wait(timeout, ct)) ? pageCount : 0;

@@ -32,13 +32,14 @@ using Lucene.Net.Util;
 
 using CMS.Security;
 using CMS.Logging.DB;
-using Entity = CMS.Business.DataDriven.Entity;
 using ConfigurationSettings = CMS.Config.CMSConfigurationSettings;
 using CMSLogger = CMS.Business.Util.CMSLogger;
 using KnownDataDrivenEntities = CMS.Business.DataDriven.KnownDataDrivenEntities;
 
 namespace CMS.Business.Search
 {
+	using Process = System.Diagnostics.Process;
+
 	/// <summary>
 	/// Business level implementation of a Search management subsystem
 	/// </summary>
@@ -726,7 +727,7 @@ namespace CMS.Business.Search
 
 		private ISearchPath BuildCasePath(CMS.Business.DataDriven.ICaseInfoDescriptor caseDes)
 		{
-			ISearchPath searchPath = new SearchPath();
+			ISearchPath searchPath = new SearchPath(null);
 			List<ISearchPathPart> searchPathParts = new List<ISearchPathPart>();
 
 			// add client
@@ -936,10 +937,10 @@ namespace CMS.Business.Search
 							if (searchQueueItem.EventType == Notification.NotificationType.CREATE.ToString()
 								|| searchQueueItem.EventType == Notification.NotificationType.UPDATE.ToString())
 							{
-								// Irrelevant items are dropped from the queue. Fail goes through
+								// NOT_REQUIRED_DELETE items are dropped from the queue. NOT_REQUIRED_RETRY goes through
 								// the attempt counter like any other failure.
 								requiresIndexResult = contrib.RequiredIndexing(info);
-								if (requiresIndexResult == RequiresIndexResult.Irrelevant)
+								if (requiresIndexResult == RequiresIndexResult.NOT_REQUIRED_DELETE)
 								{
 									if (Util.CMSLogger.Logger.IsDebugEnabled)
 									{
@@ -949,7 +950,7 @@ namespace CMS.Business.Search
 									continue;
 								}
 
-								if (requiresIndexResult == RequiresIndexResult.Fail)
+								if (requiresIndexResult == RequiresIndexResult.NOT_REQUIRED_RETRY)
 								{
 									if (!HandleIndexQueueFailure(searchQueueItem))
 									{

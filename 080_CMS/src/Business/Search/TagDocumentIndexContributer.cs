@@ -57,8 +57,8 @@ namespace CMS.Business.Search
 
         public RequiresIndexResult RequiredIndexing(IInfo info)
         {
-            // Always returns NO.
-            return RequiresIndexResult.NO;
+            // Always returns NOT_REQUIRED_DELETE.
+            return RequiresIndexResult.NOT_REQUIRED_DELETE;
         }
 
         public string ModelId
@@ -146,7 +146,7 @@ namespace CMS.Business.Search
 
         public NotificationType NotifyType
         {
-            get { return NotificationType.Content; }
+            get { return NotificationType.UPDATE; }
         }
 
         public IInfo ResolveInfo(object eventObject)

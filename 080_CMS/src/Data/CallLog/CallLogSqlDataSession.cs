@@ -1016,8 +1016,8 @@ namespace CMS.Data.CallLog
 		public bool SetFollowUp(IFollowUpInfo followUpInfo)
 		{
 			// Don't need to keep track of follow-ups for completed calls
-			if (followUpInfo.FollowUp == FollowUpType.inCompleted ||
-				followUpInfo.FollowUp == FollowUpType.inCanceled)
+			if (followUpInfo.FollowUp == FollowUpType.Complete ||
+				followUpInfo.FollowUp == FollowUpType.None)
 			{ return true; }
 
 			return CMS.Data.FollowUp.FollowUpDataSession.Instance.Create(followUpInfo);

@@ -52,8 +52,8 @@ namespace CMS.Data.Case
                         try
                         {
                             int id = (int)reader["id"];
-                            DateTime created = ((decimal)reader["created"]).ToDateTime().AsUtcDt();
-                            DateTime modified = ((decimal)reader["modified"]).ToDateTime().AsUtcDt();
+                            DateTime created = DateTimeUtil.AsUtcDt(DateTimeUtil.ToDateTime((decimal)reader["created"]));
+                            DateTime modified = DateTimeUtil.AsUtcDt(DateTimeUtil.ToDateTime((decimal)reader["modified"]));
 
                             cases.Add(new CaseDateWrapper(id, created,modified));
                         }
@@ -91,7 +91,7 @@ namespace CMS.Data.Case
 
                         if (reader.Read())
                         {
-                            return ((decimal)reader["operationtimestamp"]).ToDateTime().AsUtcDt();
+                            return DateTimeUtil.AsUtcDt(DateTimeUtil.ToDateTime((decimal)reader["operationtimestamp"]));
                         }
 
                         return null;
@@ -128,7 +128,7 @@ namespace CMS.Data.Case
 
                         if (reader.Read())
                         {
-                            return ((decimal)reader["operationtimestamp"]).ToDateTime().AsUtcDt();
+                            return DateTimeUtil.AsUtcDt(DateTimeUtil.ToDateTime((decimal)reader["operationtimestamp"]));
                         }
 
                         return null;
@@ -152,7 +152,7 @@ namespace CMS.Data.Case
             {
                 StringBuilder builder = new StringBuilder();
                 builder.Append("UPDATE [cases] SET [created]=");
-                builder.Append(created.ToDecimal());
+                builder.Append(DateTimeUtil.ToDecimal(created));
                 builder.Append(" WHERE [id]=");
                 builder.Append(caseId);
 
@@ -181,7 +181,7 @@ namespace CMS.Data.Case
             {
                 StringBuilder builder = new StringBuilder();
                 builder.Append("UPDATE [cases] SET [modified]=");
-                builder.Append(modified.ToDecimal());
+                builder.Append(DateTimeUtil.ToDecimal(modified));
                 builder.Append(" WHERE [id]=");
                 builder.Append(caseId);
 

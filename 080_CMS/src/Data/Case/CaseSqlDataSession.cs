@@ -87,7 +87,7 @@ namespace CMS.Data.Case
             }
             sql.Append(" WHERE ");
             sql.Append(dataQuery.QueryColumnName);
-            sql.Append(dataQuery.QueryParamOperator.GetDescription());
+            sql.Append(EnumUtil.GetDescription(dataQuery.QueryParamOperator));
             sql.Append(dataQuery.QueryValues[0]);
             foreach (var clause in dataQuery.AdditionalWhereClauses)
             {

@@ -10,7 +10,6 @@ using CMS.Business.Doc;
 using CMS.Business.Exceptions;
 using CMS.Business.User;
 using CMS.Business.Util;
-using CMS.Data.Doc;
 
 
 namespace CMS.Data.Dictation

@@ -1045,7 +1045,7 @@ namespace CMS.Data.InternalEmail
                         folderSql.Append(" OR ");
                     }
                     folderSql.Append("im.[folder]='");
-                    folderSql.Append(folder.GetDescription());
+                    folderSql.Append(CMS.Util.EnumUtil.GetDescription(folder));
                     folderSql.Append("'");
                     firstTimeInSubClause = false;
                 }

@@ -11,7 +11,6 @@ using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Case;
 using CMS.Business.User;
 using CMS.Business.Util;
-using CMSSharedUtils.Extensions;
 using LumenWorks.Framework.IO.Csv;
 
 namespace CMS.Server.Import

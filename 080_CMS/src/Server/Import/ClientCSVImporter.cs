@@ -165,9 +165,9 @@ namespace CMS.Server.Import
                                 }
 
                                 string role = string.Empty;
-                                if (attributeModel.Attributes.ContainsKey(ACSVImporter.MappingNames.Role))
+                                if (attributeModel.Attributes.ContainsKey(KnownEntityAttributeProperties.ROLE))
                                 {
-                                    role = attributeModel.Attributes[MappingNames.Role];
+                                    role = attributeModel.Attributes[KnownEntityAttributeProperties.ROLE];
                                 }
 
                                 // Name-role attributes are skipped here because they are set below

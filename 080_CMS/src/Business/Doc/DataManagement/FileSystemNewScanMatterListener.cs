@@ -150,7 +150,7 @@ namespace CMS.Business.Doc.DataManagement
             string defaultFolderName = CMSConfigurationSettings.GetConfigString("cms.scan.import.folder", @"Scans");
 
             //get the root folders of the current case
-            IFolderInfo[] folderInfos = DocumentFolderMgmtSessionSingleton.Instance.GetRootFolders(caseDes.ID);
+            System.Collections.Generic.List<IFolderInfo> folderInfos = DocumentFolderMgmtSessionSingleton.Instance.GetRootFolders(caseDes.ID);
 
             //check if there's an existing scan folder
             foreach (IFolderInfo folderInfo in folderInfos)
