@@ -292,7 +292,7 @@ namespace CMS.Business.Template
 
 				// Created and Modified share one UTC timestamp.
 				DateTime now = DateTimeUtil.CurrentUtcTime;
-				IDocumentInfo docInfo = new Doc.Impl.DocumentInfo();
+				IDocumentInfo docInfo = new Doc.Impl.DocumentInfo(null, true);
 				docInfo.InfoID = infoId;
 				docInfo.FSID = fsId;
 				docInfo.Created = now;

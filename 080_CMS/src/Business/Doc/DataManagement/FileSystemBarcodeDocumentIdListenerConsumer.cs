@@ -102,9 +102,9 @@ namespace CMS.Business.Doc.DataManagement
                 }
 
                 FileTransferClient client = new FileTransferClient();
-                IFileTransferContext context = client.Upload(filename);
+                IFileTransferContext context = client.Upload(filename, null);
 
-                IDocumentInfo linkedDocumentInfo = new DocumentInfo(CreateMode.DonotCreateSupervisoryInitialState);
+                IDocumentInfo linkedDocumentInfo = new DocumentInfo(null, true);
                 // The linked document takes the master's base name with the scanned file's
                 // extension. Example: master Lease.docx and scan001.pdf give Lease.pdf. It shares
                 // the master's FSID, InfoID and FolderID.

@@ -7,6 +7,7 @@ using CMS.Business.Doc;
 using CMS.Business.Doc.Transfer;
 using CMS.Business.PDF;
 using CMS.Business.Plugin;
+using CMS.Business.Tiff;
 using CMS.Business.Util;
 using CMS.Config;
 
