@@ -37,11 +37,11 @@ namespace LANBEREX.Infrastructure.UnitTesting
 			// Minutes are rounded up, then split into 6-minute units. For example, 13.2 min rounds
 			// to 14, and 14 gives 2 units with 2 left over.
 			int unitsDiv = Math.DivRem((int)decimal.Ceiling((decimal)duration.TotalMinutes), 6, out int unitsRem);
-			// RandomInt(2) returns 0 or 1, so Fixed and Duration are equally likely.
-			var workItemType = RandomInt(2) == 0 ? WorkItemType.Fixed : WorkItemType.Duration;
-			// A remainder bumps the count up one unit, so 14 min is 3 units. Fixed entries are
+			// RandomInt(2) returns 0 or 1, so itemised and timed fees are equally likely.
+			var workItemType = RandomInt(2) == 0 ? WorkItemType.ItemisedFee : WorkItemType.TimedFee;
+			// A remainder bumps the count up one unit, so 14 min is 3 units. Itemised entries are
 			// always 1 unit, whatever the duration.
-			int units = workItemType == WorkItemType.Duration ? unitsDiv + (unitsRem > 0 ? 1 : 0) : 1;
+			int units = workItemType == WorkItemType.TimedFee ? unitsDiv + (unitsRem > 0 ? 1 : 0) : 1;
 			decimal rate = RandomDecimal(600);
 
 			// Any status defined on the enum can be picked, with equal weight, through its
@@ -55,9 +55,9 @@ namespace LANBEREX.Infrastructure.UnitTesting
 
 			WorkItemEntry workItemEntry;
 
-			if (workItemType == WorkItemType.Duration)
+			if (workItemType == WorkItemType.TimedFee)
 			{
-				// The Duration branch takes its length from a fresh 6 to 479 minute span, not the
+				// The timed branch takes its length from a fresh 6 to 479 minute span, not the
 				// duration above. DurationTicks and Units both come from this span, so they agree
 				// with each other.
 				var timeSpan = RandomTimeSpan();
@@ -65,7 +65,7 @@ namespace LANBEREX.Infrastructure.UnitTesting
 				workItemEntry = new WorkItemEntry
 				{
 					WorkItemTypeID = (short)workItemType,
-					BillingStatus = (short)BillingStatus.Billable,
+					BillingStatus = (short)BillingStatusType.Billable,
 					MatterID = matterId,
 					WorkItemStatus = (short)status,
 					StartTime = startTime,
@@ -88,7 +88,7 @@ namespace LANBEREX.Infrastructure.UnitTesting
 				workItemEntry = new WorkItemEntry
 				{
 					WorkItemTypeID = (short)workItemType,
-					BillingStatus = (short)BillingStatus.Billable,
+					BillingStatus = (short)BillingStatusType.Billable,
 					MatterID = matterId,
 					WorkItemStatus = (short)status,
 					StartTime = startTime,
@@ -100,7 +100,7 @@ namespace LANBEREX.Infrastructure.UnitTesting
 					Rate = rate
 				};
 
-				// Fixed entries have Units = 1 here, so tax is simply 10% of the rate. For
+				// Itemised entries have Units = 1 here, so tax is simply 10% of the rate. For
 				// example, rate 350 gives 35.
 				workItemEntry.Tax = RandomInt(2) != 0 ? (decimal?)null : units * rate * 0.1M;
 				workItemEntry.TaxCode = 3;

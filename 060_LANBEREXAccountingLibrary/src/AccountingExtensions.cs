@@ -87,17 +87,17 @@ namespace LANBEREX.Accounting.Library
             if (payment.PaymentMethod != null)
             {
                 summary = EnumUtils.GetDisplayName((PaymentMethodType)payment.PaymentMethod.PaymentMethodType);
-                if (payment.PaymentMethod.PaymentMethodType == (short)PaymentMethodType.Cheque)
+                if (payment.PaymentMethod.PaymentMethodType == (short)PaymentMethodType.ChequePayment)
                 {
                     summary += " " + payment.ChequeNumber + (payment.ChequeType.HasValue ? " " + EnumUtils.GetDisplayName(
                         (ChequeType)payment.ChequeType.Value) : string.Empty);
                 }
-                else if (payment.PaymentMethod.PaymentMethodType == (short)PaymentMethodType.EFT)
+                else if (payment.PaymentMethod.PaymentMethodType == (short)PaymentMethodType.EFTPayment)
                 {
                     summary += " " + payment.EFTNumber + (string.IsNullOrWhiteSpace(payment.EFTReference) ? ""
                         : (" (" + payment.EFTReference + ")"));
                 }
-                else if (payment.PaymentMethod.PaymentMethodType == (short)PaymentMethodType.IFT)
+                else if (payment.PaymentMethod.PaymentMethodType == (short)PaymentMethodType.IFTPayment)
                 {
                     summary += " " + payment.IFTReference;
                 }
@@ -115,12 +115,12 @@ namespace LANBEREX.Accounting.Library
             if (payment.PaymentMethod != null)
             {
                 line = string.Concat(EnumUtils.GetDisplayName((PaymentMethodType)payment.PaymentMethod.PaymentMethodType), " - ");
-                if (payment.PaymentMethod.PaymentMethodType == (short)PaymentMethodType.Cheque)
+                if (payment.PaymentMethod.PaymentMethodType == (short)PaymentMethodType.ChequePayment)
                 {
                     line += string.Format("#: {0}; Type: {1}", payment.ChequeNumber, payment.ChequeType.HasValue ? 
                             EnumUtils.GetDisplayName((ChequeType)payment.ChequeType.Value) : "");
                 }
-                else if (payment.PaymentMethod.PaymentMethodType == (short)PaymentMethodType.EFT)
+                else if (payment.PaymentMethod.PaymentMethodType == (short)PaymentMethodType.EFTPayment)
                 {
                     line += string.Format("{0}({1}) {2}; {3}; {4}{5}{6}", 
                         string.IsNullOrWhiteSpace(payment.EFTNumber) ? "" : "#" + payment.EFTNumber + "; ",
@@ -131,7 +131,7 @@ namespace LANBEREX.Accounting.Library
                         string.IsNullOrWhiteSpace(payment.EFTBankReference) ? "" : "; " + payment.EFTBankReference,
                         string.IsNullOrWhiteSpace(payment.EFTPurposeCode) ? "" : "; " + payment.EFTPurposeCode);
                 }
-                else if (payment.PaymentMethod.PaymentMethodType == (short)PaymentMethodType.IFT)
+                else if (payment.PaymentMethod.PaymentMethodType == (short)PaymentMethodType.IFTPayment)
                 {
                     line += string.Format("{0} {1}{2}{3}", 
                         string.IsNullOrWhiteSpace(payment.SWIFTCode) ? "" : "(" + payment.SWIFTCode + ")",
@@ -145,7 +145,7 @@ namespace LANBEREX.Accounting.Library
                         payment.CreditCardType, HideNumber(payment.CreditCardNumber), payment.CreditCardName, 
                         payment.CreditCardExpiry.HasValue ? payment.CreditCardExpiry.Value.ToString("yyyy-MM") : "");
                 }
-                else if (payment.PaymentMethod.PaymentMethodType == (short)PaymentMethodType.Cash)
+                else if (payment.PaymentMethod.PaymentMethodType == (short)PaymentMethodType.CashPayment)
                 {
                     // Missing cash amounts show as 0.00.
                     line += String.Format("In Notes: {0:n2}; In Coins: {1:n2}", payment.CashNotes ?? 0, payment.CashCoins ?? 0);

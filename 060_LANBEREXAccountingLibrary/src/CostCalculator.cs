@@ -17,7 +17,7 @@ namespace LANBEREX.Accounting.Library
             decimal value = 0.0m;
             if (we.Units.HasValue && we.Rate.HasValue)
             {
-                if (we.WorkItemTypeID == (short)WorkItemType.Time)
+                if (we.WorkItemTypeID == (short)WorkItemType.TimedFee)
                 {
                     decimal minutesWorked = (decimal)we.Units;
                     decimal ratePerMinute = ((decimal)we.Rate);

@@ -145,7 +145,7 @@ namespace LANBEREX.Accounting.Library
         /// <param name="accountType">The account the debit is occurring against.</param>
         public JournalEntry Debit(AccountType accountType, decimal amount)
         {
-            // The tax code ID here is the literal 1 rather than TaxCode.Free, which the other
+            // The tax code ID here is the literal 1 rather than TaxCode.GSTFree, which the other
             // single-amount overloads use.
             return this.Debit(accountType, amount, 0, 1);
         }
@@ -155,7 +155,7 @@ namespace LANBEREX.Accounting.Library
         /// <param name="accountType">The account the debit is occurring against.</param>
         public JournalEntry Debit(AccountType accountType, long? costCentreId, decimal amount)
         {
-            return this.Debit(accountType, costCentreId, amount, 0, TaxCode.Free);
+            return this.Debit(accountType, costCentreId, amount, 0, TaxCode.GSTFree);
         }
 
         /// <summary>Add a Debit</summary>
@@ -164,7 +164,7 @@ namespace LANBEREX.Accounting.Library
         /// <returns>The Journal Entry that was added</returns>
         public JournalEntry Debit(long accountId, decimal amount)
         {
-            return this.Debit(accountId, amount, 0, TaxCode.Free, null);
+            return this.Debit(accountId, amount, 0, TaxCode.GSTFree, null);
         }
 
         /// <summary>Add a Debit</summary>
@@ -173,7 +173,7 @@ namespace LANBEREX.Accounting.Library
         /// <returns>The Journal Entry that was added</returns>
         public JournalEntry Debit(long accountId, decimal amount, string description)
         {
-            return this.Debit(accountId, amount, 0, TaxCode.Free, description);
+            return this.Debit(accountId, amount, 0, TaxCode.GSTFree, description);
         }
 
         /// <summary>Add a Debit</summary>
@@ -440,7 +440,7 @@ namespace LANBEREX.Accounting.Library
             // this journal" ArgumentException that GetAccount would throw.
             if (accountId == 0)
             {
-                throw FaultUtils.CreateFaultException<AccountingFault>(new AccountingFault(AccountingErrorCode.EmptyAccountableRelationship, "Cannot find account with ID 0"));
+                throw FaultUtils.CreateFaultException<AccountingFault>(new AccountingFault(AccountingErrorCode.NoValidAccount, "Cannot find account with ID 0"));
             }
 
             // The zero check runs before the account lookup, so a zero post to an account outside
@@ -584,9 +584,9 @@ namespace LANBEREX.Accounting.Library
         /// <returns></returns>
         public JournalEntry GetJournalEntry(AccountType accountType)
         {
-            // Uses TaxCode.Free with a null cost centre, division and memo, so an entry posted
+            // Uses TaxCode.GSTFree with a null cost centre, division and memo, so an entry posted
             // with any of these will not be found.
-            return this.GetJournalEntry(accountType, TaxCode.Free);
+            return this.GetJournalEntry(accountType, TaxCode.GSTFree);
         }
 
         /// <summary>
@@ -616,7 +616,7 @@ namespace LANBEREX.Accounting.Library
         /// <returns></returns>
         public JournalEntry GetJournalEntry(long accountId)
         {
-            return this.GetJournalEntry(accountId, TaxCode.Free);
+            return this.GetJournalEntry(accountId, TaxCode.GSTFree);
         }
 
         /// <summary>
@@ -656,14 +656,14 @@ namespace LANBEREX.Accounting.Library
             }
 
             TransactionType type = (TransactionType)transaction.TransactionType;
-            // Any type except Quote needs at least two journal entries, unless ledger entries are
-            // linked. A quote may have one entry or none.
-            if (journalEntries.Count < 2 && ledgerEntries.Count == 0 && transaction.TransactionType != (int)TransactionType.Quote)
+            // Every transaction needs at least two journal entries, unless ledger entries are
+            // linked.
+            if (journalEntries.Count < 2 && ledgerEntries.Count == 0)
             {
-                throw FaultUtils.CreateFaultException<AccountingFault>(new AccountingFault(AccountingErrorCode.InsufficientLineItemsForTransaction));
+                throw FaultUtils.CreateFaultException<AccountingFault>(new AccountingFault(AccountingErrorCode.MissingJournalOrLedgerEntries));
             }
             
-            if (type == TransactionType.Journal)
+            if (type == TransactionType.LedgerTransfer)
             {
                 // Journal-type transactions need at least two linked ledger entries whose signed
                 // amounts net to zero. Example: a debit of 250 and credits of 200 and 50 give 250
@@ -745,7 +745,7 @@ namespace LANBEREX.Accounting.Library
             // The total is the sum of debits. Journal-type transactions total their linked ledger
             // entries, and all other types total their journal entries. Example: journal-entry
             // debits of 80 and 20 give a total of 100, and credits are not counted.
-            if (type == TransactionType.Journal)
+            if (type == TransactionType.LedgerTransfer)
             {
                 total = ledgerEntries
                     .Where(le => le.IsDebit)
@@ -792,7 +792,7 @@ namespace LANBEREX.Accounting.Library
 
                 if (account == null)
                 {
-                    throw FaultUtils.CreateFaultException<AccountingFault>(new AccountingFault(AccountingErrorCode.EmptyAccountableRelationship,
+                    throw FaultUtils.CreateFaultException<AccountingFault>(new AccountingFault(AccountingErrorCode.NoValidAccount,
                         string.Format("Cannot find '{0}' account {1}in this journal",
                                        accountType, associatedJournalId.HasValue ? " for journal " + associatedJournalId.ToString() + " " : "")
                         ));
@@ -857,7 +857,7 @@ namespace LANBEREX.Accounting.Library
         /// <exception cref="ArgumentException">Thrown if there is no tax payment account for the given tax code</exception>
         public Account GetTaxPaymentAccount(long taxDefinitionId)
         {
-            return this.OnGetAccount(AccountType.TaxPayment, taxDefinitionId, null);
+            return this.OnGetAccount(AccountType.TaxPaid, taxDefinitionId, null);
         }
 
         /// <summary>
@@ -869,7 +869,7 @@ namespace LANBEREX.Accounting.Library
         public Account GetTaxCollectionAccount(long taxDefinitionId)
         {
             // The lookup uses the TaxPayment account type with the given tax definition.
-            Account account = this.OnGetAccount(AccountType.TaxPayment, taxDefinitionId, null);
+            Account account = this.OnGetAccount(AccountType.TaxPaid, taxDefinitionId, null);
             if (account == null)
             {
                 throw new ArgumentException("Journal does not contain an account for tax paid", "accountType");
@@ -1106,8 +1106,8 @@ namespace LANBEREX.Accounting.Library
                 // Each account must belong to the journal, or GetAccountType throws. Tax payment
                 // and collection accounts are left out of the net figure, which that tax balances
                 // against.
-                if (!this.GetAccountType(je.AccountID).Contains(AccountType.TaxPayment)
-                    && !this.GetAccountType(je.AccountID).Contains(AccountType.TaxCollection))
+                if (!this.GetAccountType(je.AccountID).Contains(AccountType.TaxPaid)
+                    && !this.GetAccountType(je.AccountID).Contains(AccountType.TaxCollected))
                 {
                     // The net is debits positive and credits negative. Example: a debit of 110.00
                     // and a credit of 100.00 on ordinary accounts give a net of 10.00.

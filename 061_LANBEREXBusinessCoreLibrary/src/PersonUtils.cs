@@ -6,7 +6,6 @@ using LANBEREX.Infrastructure.Interface;
 using LANBEREX.WebService.ServiceContracts.Exceptions;
 using LANBEREX.Accounting.Interface.Exceptions;
 using SelbeRa.BusinessCore.Resources;
-using DomainBase = LANBEREX.Infrastructure.Domain.DomainBase;
 
 namespace LANBEREX.BusinessCore.Library
 {

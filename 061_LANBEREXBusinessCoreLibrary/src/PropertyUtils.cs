@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using LANBEREX.Infrastructure.Domain;
-using DomainBase = LANBEREX.Infrastructure.Domain.DomainBase;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.BusinessCore.Interface.Constants;
 
@@ -15,11 +14,11 @@ namespace LANBEREX.BusinessCore.Library
         /// </summary>
         public static Property Create(PropertyType propertyType)
         {
-            if (propertyType == PropertyType.Matter)
+            if (propertyType == PropertyType.MatterProperty)
                 return new MatterProperty();
-            if (propertyType == PropertyType.Client)
+            if (propertyType == PropertyType.ClientProperty)
                 return new ClientProperty();
-            if (propertyType == PropertyType.Supplier)
+            if (propertyType == PropertyType.SupplierProperty)
                 return new SupplierProperty();
             return new Property();
         }
@@ -33,13 +32,13 @@ namespace LANBEREX.BusinessCore.Library
             // Builds a new instance of the subtype for the given type and replaces the caller's
             // reference; the object passed in is not modified.
             Property ret;
-            if (propertyType == PropertyType.Matter)
+            if (propertyType == PropertyType.MatterProperty)
                 ret = new MatterProperty();
-            else if (propertyType == PropertyType.Client)
+            else if (propertyType == PropertyType.ClientProperty)
                 ret = new ClientProperty();
-            else if (propertyType == PropertyType.Supplier)
+            else if (propertyType == PropertyType.SupplierProperty)
                 ret = new SupplierProperty();
-            else if (propertyType == PropertyType.Employee)
+            else if (propertyType == PropertyType.EmployeeProperty)
                 ret = new EmployeeProperty();
             else
                 ret = new Property();

@@ -87,7 +87,7 @@ namespace LANBEREX.Infrastructure.Domain
         /// <summary>
         /// Row versions are equal when both are missing or both hold the same bytes.
         /// </summary>
-        public static bool TimestampEquals(byte[] first, byte[] second)
+        public static bool TimestampEquals(this byte[] first, byte[] second)
         {
             if (first == null || second == null)
             {
@@ -107,6 +107,15 @@ namespace LANBEREX.Infrastructure.Domain
             SetIfPresent(entity, "LastUpdatedBy", userName);
             SetIfPresent(entity, "CreatedOn", now);
             SetIfPresent(entity, "LastUpdatedOn", now);
+        }
+
+        /// <summary>
+        /// Stamps the entity as last changed now by the user (LastUpdatedBy/On).
+        /// </summary>
+        public static void TimestampAsUpdated(this EntityBase entity, string userName)
+        {
+            SetIfPresent(entity, "LastUpdatedBy", userName);
+            SetIfPresent(entity, "LastUpdatedOn", DateTime.Now);
         }
 
         public static T GetProperty<T>(object entity, string propertyName)

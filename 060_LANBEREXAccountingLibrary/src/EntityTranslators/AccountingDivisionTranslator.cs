@@ -5,7 +5,6 @@ using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.Exceptions;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.Infrastructure.Library.Entity;
-using LANBEREX.Infrastructure.Library.Templates;
 using LANBEREX.Infrastructure.Security;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using Unity;

@@ -100,17 +100,17 @@ namespace LANBEREX.Accounting.Library.EntityTranslators
 			{
 				// Both transfer directions share one event class; the direction is kept only in
 				// the loaded state.
-				case AccountingEventType.TrustOfficeTransfer:
-				case AccountingEventType.OfficeTrustTransfer:
+				case AccountingEventType.TrustToOfficeTransfer:
+				case AccountingEventType.OfficeToTrustTransfer:
 					evt = new TrustOfficeTransferEvent();
 					break;
-				// Office general journal entries are treated as office payments here, not as
-				// general journal events.
-				case AccountingEventType.OfficeGeneralJournal:
+				// The obsolete office payment kinds are read as office payments, as their
+				// Obsolete note says.
+				case AccountingEventType.OfficePaymentForClient:
 				case AccountingEventType.OfficePayment:
-				case AccountingEventType.OfficeSalePayment:
-				case AccountingEventType.OfficePurchasePayment:
-				case AccountingEventType.OfficeOtherPayment:
+				case AccountingEventType.OfficeRefundCreditToClient:
+				case AccountingEventType.OfficePayingOfficeExpenses:
+				case AccountingEventType.OfficePayingDisbursement:
 					evt = new OfficePaymentEvent();
 					break;
 				case AccountingEventType.OfficeReceipt:
@@ -140,13 +140,13 @@ namespace LANBEREX.Accounting.Library.EntityTranslators
 				case AccountingEventType.WriteOffDisbursement:
 					evt = new WriteOffDisbursementEvent();
 					break;
-				case AccountingEventType.WriteOffSales:
+				case AccountingEventType.WriteOffSale:
 					evt = new WriteOffSalesEvent();
 					break;
 				case AccountingEventType.BankDeposit:
 					evt = new BankDepositEvent();
 					break;
-				case AccountingEventType.UnlinkTransaction:
+				case AccountingEventType.UnlinkOfficeReceipt:
 					evt = new UnlinkOfficeReceiptEvent();
 					break;
 				case AccountingEventType.ControlledMoneyTransaction:
@@ -158,7 +158,7 @@ namespace LANBEREX.Accounting.Library.EntityTranslators
 				default:
 					// An event type with no case here is reported to the web service client as an
 					// accounting fault, not as a translator exception.
-					throw FaultUtils.CreateFaultException( new AccountingFault( AccountingErrorCode.UNSUPPORTED_EVENT_TYPE, (AccountingEventType) aEvent.EventType ) );
+					throw FaultUtils.CreateFaultException( new AccountingFault( AccountingErrorCode.EventNotSupported, (AccountingEventType) aEvent.EventType ) );
 			}
 
 			evt.LoadState( aEvent );

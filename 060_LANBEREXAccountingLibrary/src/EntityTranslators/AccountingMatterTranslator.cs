@@ -7,6 +7,8 @@ using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.Infrastructure.Library.Entity;
 using System;
+using EntityAssociationType = LANBEREX.BusinessCore.Interface.Constants.AssociationTypeID;
+using MatterPropertyType = LANBEREX.Accounting.Interface.Constants.MatterPropertyID;
 
 namespace LANBEREX.Accounting.Library.EntityTranslators
 {
@@ -64,15 +66,15 @@ namespace LANBEREX.Accounting.Library.EntityTranslators
 				// loaded matter and client.
 				var introducerIDExpand = ClientExpressions.AssociatedEmployeeID( ( long )EntityAssociationType.ClientIntroducer );
 				var introducerExpand = ClientExpressions.AssociatedEmployee( ( long )EntityAssociationType.ClientIntroducer );
-				var matterCategoryPropertyExpand = MatterExpressions.PropertyValue<string>( ( long )MatterPropertyType.MatterCategory );
+				var matterCategoryPropertyExpand = MatterExpressions.PropertyValue<string>( ( long )MatterPropertyType.MatterCategories );
 				var feeBasisExpand = MatterExpressions.PropertyValue<string>( ( long )MatterPropertyType.FeeBasis );
 				var instructionDateExpand = MatterExpressions.PropertyValue<DateTime?>( ( long )MatterPropertyType.MatterInstructionDate );
-				var debtorFallbackExpand = MatterExpressions.PropertyValue<string>( ( long )MatterPropertyType.MatterDebtorsStatus );
+				var debtorFallbackExpand = MatterExpressions.PropertyValue<string>( ( long )MatterPropertyType.DebtorStatus );
 
 				var cacheName = "LANBEREX.BuinsessCoreService::MatterReportAggregate";
 
-				var fallbackBillingEntityExpand = MatterExpressions.MatterAssociate( ( long )EntityAssociationType.MatterFallbackBillingEntity );
-				var fallbackClientBillingEntityExpand = ClientExpressions.ClientAssociate( ( long )EntityAssociationType.ClientFallbackBillingEntity );
+				var fallbackBillingEntityExpand = MatterExpressions.MatterAssociate( ( long )EntityAssociationType.MatterBillingContact );
+				var fallbackClientBillingEntityExpand = ClientExpressions.ClientAssociate( ( long )EntityAssociationType.ClientBillingContact );
 
 				// Report summaries are cached per matter ID and shared by every caller of this
 				// cache name.
@@ -122,7 +124,7 @@ namespace LANBEREX.Accounting.Library.EntityTranslators
 							DivisionID = matter.DivisionID,
 							FeeBasis = feeBasisExpand.Invoke( matter ),
 							InstructionDate = instructionDateExpand.Invoke( matter ),
-							Status = matter.Status.GetDisplayName(),
+							Status = ((MatterStatusType)matter.Status).GetDisplayName(),
 							MatterStatus = matter.Status,
 						};
 
@@ -209,7 +211,7 @@ namespace LANBEREX.Accounting.Library.EntityTranslators
 				if ( !string.IsNullOrEmpty( inData.MatterCategory ) )
 					outData.MatterPropertyValues.Add( new MatterPropertyValue()
 						{
-							PropertyID = ( long )MatterPropertyType.MatterCategory,
+							PropertyID = ( long )MatterPropertyType.MatterCategories,
 							PropertyValue = SqlVariant.Wrap( inData.MatterCategory )
 						}
 					);
@@ -266,7 +268,7 @@ namespace LANBEREX.Accounting.Library.EntityTranslators
 				if ( inData.AssistingPerson != null )
 					outData.EmployeeMatters.Add( new EmployeeMatter()
 						{
-							AssociationTypeID = ( long )EntityAssociationType.MatterAssistingPerson,
+							AssociationTypeID = ( long )EntityAssociationType.MatterTeamMemberPerson,
 							Employee = new Employee()
 							{
 								Entity = new Entity()
@@ -283,7 +285,7 @@ namespace LANBEREX.Accounting.Library.EntityTranslators
 				if ( !string.IsNullOrWhiteSpace( inData.MatterBillingContactName ) )
 					outData.MatterAssociates.Add( new MatterAssociate()
 						{
-							AssociationTypeID = ( long )EntityAssociationType.MatterFallbackBillingEntity,
+							AssociationTypeID = ( long )EntityAssociationType.MatterBillingContact,
 							Entity = new Entity()
 							{
 								PreferredName = inData.MatterBillingContactName,

@@ -6,6 +6,7 @@ namespace LANBEREX.Accounting.Library.EntityTranslators
     using System;
     using System.Linq;
     using LANBEREX.Infrastructure.Interface.Services;
+    using LANBEREX.Accounting.Interface.Constants;
 
     /// <summary>
     /// Converts disbursements and disbursement sets between stored entities and their summary,
@@ -82,7 +83,7 @@ namespace LANBEREX.Accounting.Library.EntityTranslators
                 // subtract and credits add. Example: credits of 100 and 20 with a debit of 30 give
                 // a balance of 90. Entries on any other ledger type are ignored, and an empty set
                 // gives 0.
-                result.Balance = backing.LedgerEntries.Where(le => le.Ledger == null || le.Ledger.LedgerType == LedgerType.LegalFees).Sum(le => (le.IsDebit ? -1 : 1) * le.Amount);
+                result.Balance = backing.LedgerEntries.Where(le => le.Ledger == null || le.Ledger.LedgerType == (short)LedgerType.Office).Sum(le => (le.IsDebit ? -1 : 1) * le.Amount);
 
                 return result;
             }
@@ -103,7 +104,7 @@ namespace LANBEREX.Accounting.Library.EntityTranslators
                         : null
                 };
 
-                result.Balance = backing.LedgerEntries.Where(le => le.Ledger == null || le.Ledger.LedgerType == LedgerType.LegalFees).Sum(le => (le.IsDebit ? -1 : 1) * le.Amount);
+                result.Balance = backing.LedgerEntries.Where(le => le.Ledger == null || le.Ledger.LedgerType == (short)LedgerType.Office).Sum(le => (le.IsDebit ? -1 : 1) * le.Amount);
                 // The ledger entries are flattened so each one travels with its journal entry and
                 // that entry's transaction, which may be null.
                 result.LedgerEntries = backing.LedgerEntries.Select(le => new LedgerEntryTransactionAggregate()
@@ -169,7 +170,7 @@ namespace LANBEREX.Accounting.Library.EntityTranslators
                         : null
                 };
 
-                result.Balance = backing.LedgerEntries.Where(le => le.Ledger == null || le.Ledger.LedgerType == LedgerType.LegalFees).Sum(le => (le.IsDebit ? -1 : 1) * le.Amount);
+                result.Balance = backing.LedgerEntries.Where(le => le.Ledger == null || le.Ledger.LedgerType == (short)LedgerType.Office).Sum(le => (le.IsDebit ? -1 : 1) * le.Amount);
 
                 return result;
             }
@@ -224,7 +225,7 @@ namespace LANBEREX.Accounting.Library.EntityTranslators
                 // InvoiceBalance is filled only when the disbursement is Billed and has a matching
                 // invoice item; otherwise it stays null, even for a billed disbursement with no
                 // item.
-                result.InvoiceBalance = (backing.BillingStatus == DisbursementBillingStatus.Billed && invoiceItem != null) ? invoiceItem.Invoice.Balance : null;
+                result.InvoiceBalance = (backing.BillingStatus == (short)BillingStatusType.Billed && invoiceItem != null) ? invoiceItem.Invoice.Balance : null;
                 // A supplier on the disbursement set takes precedence over the supplier recorded
                 // on the disbursement itself.
                 if (backing.DisbursementSet != null && backing.DisbursementSet.Supplier != null)

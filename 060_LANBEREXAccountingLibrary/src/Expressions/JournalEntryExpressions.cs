@@ -151,30 +151,30 @@ namespace LANBEREX.Accounting.Library.Expressions
                 predicate = predicate.And(
                     je =>
                         //EFT
-                        (je.Transaction.Payment.PaymentMethod.PaymentMethodType == (int)PaymentMethodTypeCode.EFT &&
+                        (je.Transaction.Payment.PaymentMethod.PaymentMethodType == (int)PaymentMethodType.EFTPayment &&
                             je.Transaction.Payment.EFTReference!=null &&
                             je.Transaction.Payment.EFTReference.StartsWith(paymentRef))
                         ||
-                        (je.Transaction.Payment.PaymentMethod.PaymentMethodType == (int)PaymentMethodTypeCode.EFT &&
+                        (je.Transaction.Payment.PaymentMethod.PaymentMethodType == (int)PaymentMethodType.EFTPayment &&
                             je.Transaction.Payment.EFTNumber != null && je.Transaction.Payment.EFTNumber.StartsWith(paymentRef))
                         //IFT
                         ||
-                        (je.Transaction.Payment.PaymentMethod.PaymentMethodType == (int)PaymentMethodTypeCode.InternalFund &&
+                        (je.Transaction.Payment.PaymentMethod.PaymentMethodType == (int)PaymentMethodType.IFTPayment &&
                             je.Transaction.Payment.IFTReference != null &&
                             je.Transaction.Payment.IFTReference.StartsWith(paymentRef))
                         //Cheques
                         ||
-                        (je.Transaction.Payment.PaymentMethod.PaymentMethodType == (int)PaymentMethodTypeCode.Cheque &&
+                        (je.Transaction.Payment.PaymentMethod.PaymentMethodType == (int)PaymentMethodType.ChequePayment &&
                             je.Transaction.Payment.ChequeNumber!=null &&
                             je.Transaction.Payment.ChequeNumber.StartsWith(paymentRef))
                         //Credit Card
                         ||
-                        (je.Transaction.Payment.PaymentMethod.PaymentMethodType == (int)PaymentMethodTypeCode.CreditCard &&
+                        (je.Transaction.Payment.PaymentMethod.PaymentMethodType == (int)PaymentMethodType.CreditCard &&
                             je.Transaction.Payment.CreditCardNumber!=null &&
                             je.Transaction.Payment.CreditCardNumber.EndsWith(paymentRef))
                         //Default
                         ||
-                        (je.Transaction.Payment.PaymentMethod.PaymentMethodType == (int)PaymentMethodTypeCode.Unassigned &&
+                        (je.Transaction.Payment.PaymentMethod.PaymentMethodType == (int)PaymentMethodType.General &&
                             je.Transaction.Payment.Memo!=null &&
                             je.Transaction.Payment.Memo.StartsWith(paymentRef))
                     );

@@ -7,7 +7,7 @@ using System.Linq.Expressions;
 using LANBEREX.Infrastructure.Library.DataTypes;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Domain.DataTypes;
-using LANBEREX.WebService.ServiceContracts.Library;
+using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Interface.Configuration;
 
 #endregion
@@ -32,6 +32,18 @@ namespace LANBEREX.Accounting.Library.Expressions
         }
 
         /// <summary>
+        /// Timed fees are charged by time, every other item by units.
+        /// </summary>
+        public static Expression<Func<WorkItemEntry, decimal>> ExTaxTotal(int minutesPerUnit)
+        {
+            long TicksPerMin = TimeSpan.TicksPerMinute;
+
+            return wi => wi.WorkItemTypeID == (short)WorkItemType.TimedFee
+                ? Math.Ceiling((decimal)(wi.DurationTicks ?? 0) / TicksPerMin / minutesPerUnit) * ((wi.Rate ?? 0) / 60 * minutesPerUnit)
+                : (wi.Rate ?? 0) * (wi.Units ?? 1);
+        }
+
+        /// <summary>
         /// A missing Units counts as one, so the total falls back to the rate.
         /// </summary>
         public static Expression<Func<WorkItemEntry, decimal>> NonTimedEntryExTaxTotal(bool billingAmount = false)
@@ -42,25 +54,25 @@ namespace LANBEREX.Accounting.Library.Expressions
         }
 
         /// <summary>
-        /// Only Jobsite and Project entries give hours; every other type gives zero.
+        /// Only timed fee and leave entries give hours; every other type gives zero.
         /// </summary>
         public static Expression<Func<WorkItemEntry, double>> TimedEntryHours(AccountingConfig config)
         {
             long TicksPerMin = TimeSpan.TicksPerMinute;
 
-            return entry => (entry.WorkItemTypeID == (long)WorkItemType.Jobsite || entry.WorkItemTypeID == (long)WorkItemType.Project) ? ((entry.DurationTicks ?? 0) / (double)TicksPerMin) / 60D : 0D;
+            return entry => (entry.WorkItemTypeID == (long)WorkItemType.TimedFee || entry.WorkItemTypeID == (long)WorkItemType.Leave) ? ((entry.DurationTicks ?? 0) / (double)TicksPerMin) / 60D : 0D;
         }
 
 
         /// <summary>
-        /// Only Project entries count. With a zero or missing rate the hours come from the
+        /// Only timed fee entries count. With a zero or missing rate the hours come from the
         /// duration; otherwise they are Total divided by Rate. Reversing entries give negative
         /// hours.
         /// </summary>
         public static Expression<Func<WorkItemEntry, decimal>> TimedEntryChargeableHours()
         {
             return entry =>
-                          (int)entry.WorkItemTypeID != (int)WorkItemType.Project ? 0 :
+                          (int)entry.WorkItemTypeID != (int)WorkItemType.TimedFee ? 0 :
                           ((entry.Rate ?? 0) == 0 ?
                               (entry.ReversesID != null ? -(((decimal)entry.DurationTicks) / TimeSpan.TicksPerHour) :
                                   ((decimal)entry.DurationTicks / TimeSpan.TicksPerHour)

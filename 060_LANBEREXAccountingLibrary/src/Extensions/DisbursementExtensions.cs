@@ -11,7 +11,7 @@ namespace LANBEREX.Accounting.Library.Extensions
         /// </summary>
         public static void GetSupplierBalance(this Disbursement disbursement, Func<long, decimal, decimal> taxFn, Func<long, decimal, decimal> taxComponentFn, out decimal balanceExTax, out decimal balanceTax)
         {
-            if (disbursement.DisbursementSet != null && disbursement.DisbursementSet.PaymentStatus == DisbursementPaymentStatus.Paid)
+            if (disbursement.DisbursementSet != null && disbursement.DisbursementSet.PaymentStatus == (short)DisbursementPaymentStatus.Paid)
             {
                 balanceExTax = disbursement.Amount;
                 balanceTax = disbursement.Tax ?? 0;

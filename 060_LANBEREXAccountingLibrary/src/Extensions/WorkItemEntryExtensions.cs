@@ -1,5 +1,6 @@
 using System.Linq;
 using LANBEREX.Infrastructure.Domain;
+using LANBEREX.Accounting.Interface.Constants;
 
 namespace LANBEREX.Accounting.Library.Extensions
 {
@@ -10,7 +11,7 @@ namespace LANBEREX.Accounting.Library.Extensions
         /// </summary>
         public static IQueryable<WorkItemEntry> BillableEntries(this IQueryable<WorkItemEntry> entries)
         {
-            return entries.Where(entry => entry.BillingStatus == WorkItemEntryBillingStatus.ToBill && entry.WorkItemStatus == WorkItemStatus.Approved && entry.IsDeleted == false);
+            return entries.Where(entry => entry.BillingStatus == (short)BillingStatusType.Billable && entry.WorkItemStatus == (short)WorkItemStatusType.Finalized && entry.IsDeleted == false);
         }
     }
 }

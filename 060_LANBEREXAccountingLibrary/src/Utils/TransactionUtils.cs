@@ -98,7 +98,7 @@ namespace LANBEREX.Accounting.Library.Utils
         /// Every overload ends here; db must not be null because the transaction is created through
         /// it.
         /// </summary>
-        public static Transaction MakeTransaction(EvlaLinDataContext db, long journalId, long? divisionId, long? accountId, string referenceNumber, TransactionType transactionType, JournalEntry[] journalEntries, DateTime entryDate, DateTime originalDate, decimal amount, string otherParty, string description, string memo, Payment payment)
+        public static Transaction MakeTransaction(this EvlaLinDataContext db, long journalId, long? divisionId, long? accountId, string referenceNumber, TransactionType transactionType, JournalEntry[] journalEntries, DateTime entryDate, DateTime originalDate, decimal amount, string otherParty, string description, string memo, Payment payment)
         {
 
             Transaction tx = db.Transactions.Create();
@@ -123,10 +123,10 @@ namespace LANBEREX.Accounting.Library.Utils
             if (journalEntries.Length > 0)
             {
                 // Debits must equal credits and the transaction amount to within half a cent;
-                // otherwise an ImbalancedTransaction fault is thrown before anything is attached.
+                // otherwise a DebitCreditAmountMismatch fault is thrown before anything is attached.
                 if (Math.Abs(totalDebit - totalCredit) >= 0.005M || Math.Abs(totalDebit - amount) >= 0.005M)
                 {
-                    throw FaultUtils.CreateFaultException(new AccountingFault(AccountingErrorCode.ImbalancedTransaction));
+                    throw FaultUtils.CreateFaultException(new AccountingFault(AccountingErrorCode.DebitCreditAmountMismatch));
                 }
             }
 
@@ -150,7 +150,7 @@ namespace LANBEREX.Accounting.Library.Utils
 
             if (original.IsReversal)
             {
-                throw FaultUtils.CreateFaultException(new AccountingFault(AccountingErrorCode.CannotReverseReversal));
+                throw FaultUtils.CreateFaultException(new AccountingFault(AccountingErrorCode.TransactionAlreadyReversed));
             }
 
             // A reversal dated earlier on the same client date is moved to just after the
@@ -163,7 +163,7 @@ namespace LANBEREX.Accounting.Library.Utils
                 }
                 else
                 {
-                    throw FaultUtils.CreateFaultException(new AccountingFault(AccountingErrorCode.ReverseDateBeforeOriginal));
+                    throw FaultUtils.CreateFaultException(new AccountingFault(AccountingErrorCode.CannotDateReversalEarlierThanOriginal));
                 }
             }
 
@@ -177,7 +177,7 @@ namespace LANBEREX.Accounting.Library.Utils
             // traced; a cheque with no number reads "CHQ not printed".
             if (null != original.Payment?.PaymentMethod)
             {
-                if (original.Payment.PaymentMethod.PaymentMethodType == (short)PaymentMethodType.Cheque)
+                if (original.Payment.PaymentMethod.PaymentMethodType == (short)PaymentMethodType.ChequePayment)
                 {
                     if (!String.IsNullOrWhiteSpace(original.Payment.ChequeNumber))
                     {
@@ -188,7 +188,7 @@ namespace LANBEREX.Accounting.Library.Utils
                         paymentRef = "CHQ not printed";
                     }
                 }
-                else if (original.Payment.PaymentMethod.PaymentMethodType == (short)PaymentMethodType.EFT)
+                else if (original.Payment.PaymentMethod.PaymentMethodType == (short)PaymentMethodType.EFTPayment)
                 {
                     paymentRef = "EFT " + original.Payment.EFTNumber + (String.IsNullOrWhiteSpace(original.Payment.EFTReference) ? "" : (" (" + original.Payment.EFTReference + ")"));
                 }
@@ -232,7 +232,7 @@ namespace LANBEREX.Accounting.Library.Utils
 
             if (original.IsReversal)
             {
-                throw FaultUtils.CreateFaultException(new AccountingFault(AccountingErrorCode.CannotReverseReversal, "JournalEntryID: " + original.JournalEntryID.ToString()));
+                throw FaultUtils.CreateFaultException(new AccountingFault(AccountingErrorCode.TransactionAlreadyReversed, "JournalEntryID: " + original.JournalEntryID.ToString()));
             }
             
             JournalEntry reversal = db.JournalEntries.Create();
@@ -272,7 +272,7 @@ namespace LANBEREX.Accounting.Library.Utils
                     || original.Disbursement.LedgerEntries.Where(le => le.LedgerID == original.Disbursement.Matter.AccountingMatters.Single().OfficeLedgerID).FirstOrDefault() == null
                     || original.Disbursement.LedgerEntries.Where(le => le.LedgerID == original.Disbursement.Matter.AccountingMatters.Single().OfficeLedgerID).Any(le => le.IsReversal))
                 {
-                    throw FaultUtils.CreateFaultException(new AccountingFault(AccountingErrorCode.CannotReverseReversal, "LedgerEntryID: " + original.LedgerEntryID.ToString()));
+                    throw FaultUtils.CreateFaultException(new AccountingFault(AccountingErrorCode.TransactionAlreadyReversed, "LedgerEntryID: " + original.LedgerEntryID.ToString()));
                 }
             }
 
@@ -282,7 +282,7 @@ namespace LANBEREX.Accounting.Library.Utils
             string paymentRef = null;
             if (null != txn.Payment?.PaymentMethod)
             {
-                if (txn.Payment.PaymentMethod.PaymentMethodType == (short)PaymentMethodType.Cheque)
+                if (txn.Payment.PaymentMethod.PaymentMethodType == (short)PaymentMethodType.ChequePayment)
                 {
                     if (!String.IsNullOrWhiteSpace(txn.Payment.ChequeNumber))
                     {
@@ -293,7 +293,7 @@ namespace LANBEREX.Accounting.Library.Utils
                         paymentRef = "CHQ not printed";
                     }
                 }
-                else if (txn.Payment.PaymentMethod.PaymentMethodType == (short)PaymentMethodType.EFT)
+                else if (txn.Payment.PaymentMethod.PaymentMethodType == (short)PaymentMethodType.EFTPayment)
                 {
                     paymentRef = "EFT " + txn.Payment.EFTNumber + (String.IsNullOrWhiteSpace(txn.Payment.EFTReference) ? "" : (" (" + txn.Payment.EFTReference + ")"));
                 }
@@ -321,11 +321,11 @@ namespace LANBEREX.Accounting.Library.Utils
             reversal.InvoiceAllocations.AddRange(original.InvoiceAllocations.Select(ia => new InvoiceAllocation() { InvoiceID = ia.InvoiceID, Amount = -ia.Amount, Tax = -ia.Tax, TaxCode = ia.TaxCode, ItemType = ia.ItemType, AllocationType = ia.AllocationType }));
 
             // For disbursements the reversal is posted to the matter's office ledger when the
-            // original ledger is an operation ledger, else to its trust ledger.
+            // original ledger is an office ledger, else to its trust ledger.
             if (null != original.Disbursement)
             {
                 var op = original.Disbursement?.Matter?.AccountingMatters.First();
-                reversal.LedgerID = original.Ledger.LedgerType == (short)LANBEREX.Accounting.Interface.Constants.LedgerType.Operation ? op.OfficeLedgerID : op.TrustLedgerID;
+                reversal.LedgerID = original.Ledger.LedgerType == (short)LANBEREX.Accounting.Interface.Constants.LedgerType.Office ? op.OfficeLedgerID : op.TrustLedgerID;
             }
 
             // When that moves the reversal to another ledger, the disbursement's entry on the
@@ -347,7 +347,7 @@ namespace LANBEREX.Accounting.Library.Utils
             return reversal;
         }
 
-        public static JournalEntry MakeJournalEntry(EvlaLinDataContext db, Account account, bool isDebit, decimal amount)
+        public static JournalEntry MakeJournalEntry(this EvlaLinDataContext db, Account account, bool isDebit, decimal amount)
         {
             // Defaults the tax code to GST.
             return MakeJournalEntry(db, account, isDebit, amount, TaxCode.GST);

@@ -7,6 +7,7 @@ using LANBEREX.WebService.ServiceContracts.DataTypes;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.Infrastructure.Library.Entity;
 using LANBEREX.WebService.ServiceContracts.BusinessCore.DataTypes;
+using LANBEREX.BusinessCore.Interface.Constants;
 #endregion
 
 namespace LANBEREX.BusinessCore.Library.EntityTranslators
@@ -210,7 +211,7 @@ namespace LANBEREX.BusinessCore.Library.EntityTranslators
                 };
                 // Uses the billing associate when one exists, otherwise the client's own entity.
                 // Client.Entity must be non-null, since ClientName reads SortName first.
-                var billing = client.GetAssociate((long)AssociationType.Billing) ?? client.Entity;
+                var billing = client.GetAssociate(AssociationTypeID.ClientBillingContact) ?? client.Entity;
                 if (billing != null)
                 {
                     result2.BillingEntityID = billing.EntityID;
@@ -256,7 +257,7 @@ namespace LANBEREX.BusinessCore.Library.EntityTranslators
                     billingEntity.Contacts.Add(new Contact { ContactType = "Work Email", Value = result2.BillingEmail });
                     client.ClientAssociates.Add(new ClientAssociate
                     {
-                        AssociationTypeID = (long)AssociationType.Billing,
+                        AssociationTypeID = AssociationTypeID.ClientBillingContact,
                         Entity = billingEntity
                     }
                    );

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface.Services;
-using LANBEREX.Infrastructure.Library.Core;
 using LANBEREX.Infrastructure.Library.Entity;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using LANBEREX.BusinessCore.Interface.DataTypes;

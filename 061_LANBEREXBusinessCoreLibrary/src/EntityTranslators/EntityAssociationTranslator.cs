@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface.Services;
-using LANBEREX.Infrastructure.Library.Core;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 
 namespace LANBEREX.BusinessCore.Library.EntityTranslators

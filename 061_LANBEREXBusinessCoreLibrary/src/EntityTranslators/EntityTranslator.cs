@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface.Services;
-using LANBEREX.Infrastructure.Library.Core;
 using LANBEREX.Infrastructure.Library.Entity;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 

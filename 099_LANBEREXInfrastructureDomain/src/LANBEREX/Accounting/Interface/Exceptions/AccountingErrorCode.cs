@@ -551,5 +551,14 @@ namespace LANBEREX.Accounting.Interface.Exceptions
 
         [EnumInfo("Cannot cancel prepayment", "You cannot reverse a prepayment transaction, you must reverse the original transaction")]
         ReversePrepaymentFailed                 = 7143,
+
+        [EnumInfo("Transaction not built", "The transaction builder holds no transaction: {0}")]
+        NotInstantiated                         = 7144,
+
+        [EnumInfo("Invalid ledger entries", "A journal transaction needs at least two ledger entries whose debits and credits balance.")]
+        InvalidLedgerEntries                    = 7145,
+
+        [EnumInfo("No entity given", "Neither an entity nor a name was given.")]
+        NeitherIDNorNameSpecifiedForEntity      = 7146,
     }
 }

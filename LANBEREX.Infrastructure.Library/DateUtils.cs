@@ -1,0 +1,37 @@
+using System;
+
+namespace LANBEREX.Infrastructure.Library
+{
+    /// <summary>
+    /// Date helpers for posting dates.
+    /// </summary>
+    public static class DateUtils
+    {
+        /// <summary>
+        /// The smallest step between two posting times that the database keeps apart: SQL Server's
+        /// datetime rounds to 1/300 s, so 10 ms always stays after the original.
+        /// </summary>
+        private static readonly TimeSpan Quantum = TimeSpan.FromMilliseconds(10);
+
+        /// <summary>
+        /// The first posting time after the given one.
+        /// </summary>
+        public static DateTime NextQuanta(this DateTime date)
+        {
+            return date.Add(Quantum);
+        }
+
+        /// <summary>
+        /// Whether both times fall on the same day on the client's (local) calendar.
+        /// </summary>
+        public static bool IsOnSameClientDate(this DateTime date, DateTime other)
+        {
+            return ToClientTime(date).Date == ToClientTime(other).Date;
+        }
+
+        private static DateTime ToClientTime(DateTime date)
+        {
+            return date.Kind == DateTimeKind.Utc ? date.ToLocalTime() : date;
+        }
+    }
+}
