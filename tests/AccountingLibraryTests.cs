@@ -195,6 +195,18 @@ namespace Program.Tests
             Assert.Equal(36m, total(itemised));
         }
 
+        // 057's test data: a made-up time entry is priced as the cost calculator charges it.
+        [Fact]
+        public void MadeUpWorkItemEntriesArePricedAsTheCostCalculatorCharges()
+        {
+            for (var i = 0; i < 20; i++)
+            {
+                var entry = LANBEREX.Infrastructure.UnitTesting.AccountingEntityMaker.MakeWorkItemEntry(1, 2, null, "tester");
+                Assert.Equal(Math.Round(CostCalculator.GetWorkItemTotal(entry), 6), Math.Round(entry.Total.Value, 6));
+                Assert.Equal("tester", entry.CreatedBy);
+            }
+        }
+
         [Fact]
         public void APropertyTreeTakesTheSubtypeOfItsPropertyType()
         {
