@@ -187,7 +187,8 @@ namespace CMS.Diary.Calendar.Server
         }
 
         /// <summary>
-        /// The days of the month (in UTC) on which appointments of the calendars start.
+        /// The days of the month (in UTC) on which single appointments and moved occurrences of the
+        /// calendars start; the occurrences of a series are the client's to work out.
         /// </summary>
         public List<DateTime> FindDatesForMonth(DateTime date, List<int> calendarIds)
         {
