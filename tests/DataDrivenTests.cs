@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
+using CMS.Business.DataDriven.Case;
+using CMS.Business.DataDriven.Schema;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Descriptor;
 using CMS.Business.DataDriven.Persistence;
@@ -139,6 +142,63 @@ namespace Program.Tests
             Assert.Equal(new List<string> { "alter table [dd_phone] add [mobile] bit not null default(0)" },
                 XMLSchemaDatabaseManager.SchemaStatements(model, new List<string> { "ID", "Number" }));
             Assert.Empty(XMLSchemaDatabaseManager.SchemaStatements(model, new List<string> { "id", "number", "mobile" }));
+        }
+
+        const string CaseSchema = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<ddmodels>
+  <ddmodel name=""Conveyancing"" id=""oe.conveyancing"">
+    <category value=""Property"" /><instance value=""Sale"" /><sqlname value=""dd_conveyancing"" />
+    <attribute role=""ID""><name value=""ID"" /><sqlname value=""id"" /><sqlclass value=""CMS.Business.DataDriven.Persistence.PrimaryKeySqlTypeFactory,CMSDataDrivenServerLibrary"" /></attribute>
+    <attribute role=""Name""><name value=""Matter Name"" /><sqlname value=""mattername"" /><sqlsize value=""100"" /><sqlclass value=""CMS.Business.DataDriven.Persistence.StringSqlTypeFactory,CMSDataDrivenServerLibrary"" /></attribute>
+    <attribute role=""Reference""><name value=""Our Ref"" /><sqlname value=""ourref"" /><sqlsize value=""20"" /><sqlclass value=""CMS.Business.DataDriven.Persistence.StringSqlTypeFactory,CMSDataDrivenServerLibrary"" /></attribute>
+  </ddmodel>
+</ddmodels>";
+
+        const string PhoneSchema = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<ddmodels>
+  <ddmodel name=""Phone"" id=""oe.phone"" descriptor=""CMS.Business.DataDriven.DataDrivenEntityDescriptor,CMSDataDrivenServerLibrary"">
+    <sqlname value=""dd_phone"" />
+    <attribute role=""ID""><name value=""ID"" /><sqlname value=""id"" /><sqlclass value=""CMS.Business.DataDriven.Persistence.PrimaryKeySqlTypeFactory,CMSDataDrivenServerLibrary"" /></attribute>
+  </ddmodel>
+</ddmodels>";
+
+        const string PhonePartial = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<partial.ddmodels>
+  <partial.ddmodel name=""Phone"">
+    <attribute><name value=""Number"" /><sqlname value=""number"" /><sqlsize value=""30"" /><sqlclass value=""CMS.Business.DataDriven.Persistence.StringSqlTypeFactory,CMSDataDrivenServerLibrary"" /></attribute>
+  </partial.ddmodel>
+</partial.ddmodels>";
+
+        static string SchemaFolder(params string[] files)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "ddschema" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            for (int i = 0; i < files.Length; i += 2)
+                File.WriteAllText(Path.Combine(folder, files[i]), files[i + 1]);
+            return folder;
+        }
+
+        [Fact]
+        public void SchemaFilesLoadAsCaseAndOneToManyModelsWithTheirPartialAttributes()
+        {
+            string folder = SchemaFolder("Conveyancing.schema.xml", CaseSchema, "Phone.schema.xml", PhoneSchema, "PhoneExtra.schema.xml", PhonePartial);
+            XMLSchemaManager.Instance.Load(folder, true);
+
+            var conveyancing = XMLSchemaManager.Instance.SchemaDefinitions["Conveyancing"] as DataDrivenCaseModel;
+            Assert.NotNull(conveyancing);
+            Assert.Equal(new[] { "Property", "Sale", "Our Ref" }, new[] { conveyancing.Category, conveyancing.Instance, conveyancing.AttributeRoles[DataDrivenCaseModel.REFERENCE_ROLE] });
+
+            var phone = XMLSchemaManager.Instance.SchemaDefinitions["Phone"];
+            Assert.IsType<DataDrivenGenericOneToManyModel>(phone);
+            Assert.Equal(new List<string> { "alter table [dd_phone] add [number] nvarchar (30) not null default('')" },
+                XMLSchemaDatabaseManager.SchemaStatements(phone, new List<string> { "id" }));
+        }
+
+        [Fact]
+        public void ACaseSchemaWithoutAReferenceRoleIsRefused()
+        {
+            string folder = SchemaFolder("Conveyancing.schema.xml", CaseSchema.Replace(@"role=""Reference""", ""));
+            Assert.Throws<CMSException>(() => XMLSchemaManager.Instance.Load(folder, true));
         }
     }
 }

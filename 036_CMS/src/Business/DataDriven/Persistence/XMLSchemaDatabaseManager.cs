@@ -107,27 +107,27 @@ namespace CMS.Business.DataDriven.Persistence
         }
 
         /// <summary>
-        /// The attributes stored in the model's own table: those listed under the model's id in
-        /// its attribute table (the others live in the tables of the models it extends), or all of
-        /// them when there is no such list; only attributes with a column name.
+        /// The attributes stored in the model's own table: those with a column name that its
+        /// attribute table does not list under another model (whose table holds them).
         /// </summary>
         private static List<IDataDrivenAttributeModel> TableAttributes(IDataDrivenModel model)
         {
             List<IDataDrivenAttributeModel> attributes = new List<IDataDrivenAttributeModel>();
-            List<string> names = null;
-            model.ModelAttributeTable.TryGetValue(model.ID, out names);
-
             foreach (IDataDrivenAttributeModel attributeModel in model.AttributeModels)
             {
                 if (string.IsNullOrEmpty(attributeModel.SqlName))
                 {
                     continue;
                 }
-                if (names != null && !names.Exists(n => string.Compare(n, attributeModel.Name, true) == 0))
+                bool elsewhere = false;
+                foreach (KeyValuePair<string, List<string>> table in model.ModelAttributeTable)
                 {
-                    continue;
+                    elsewhere |= string.Compare(table.Key, model.ID, true) != 0 && table.Value.Contains(attributeModel.Name);
                 }
-                attributes.Add(attributeModel);
+                if (!elsewhere)
+                {
+                    attributes.Add(attributeModel);
+                }
             }
             return attributes;
         }
