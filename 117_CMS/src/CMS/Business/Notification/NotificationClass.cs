@@ -71,5 +71,6 @@ namespace CMS.Business.Notification
         [Description("PROSPECT")]           PROSPECT,               // Notification class for EntityProspect Info
 		[Description("CONFLICTCHECK")]		CONFLICTCHECK,			// Notification class for conflict check
 		[Description("DOCUMENT")]			DOCUMENT,				// Notification class for Document objects
+		[Description("BLOG_EVENT")]			BLOG_EVENT,				// Notification class for blog entries
 		}
 	}

@@ -2,7 +2,8 @@ namespace CMS.Business.Notification
 	{
 	/// <summary>
 	/// ALL is 0, beside CREATE, DELETE and UPDATE, and is given as an event type when a listener
-	/// registers.
+	/// registers. None (no type filter) and SENT_TO_UI (every event sent to the client) are the
+	/// names the client's listeners give ALL.
 	/// </summary>
-	public enum NotificationType { ALL = 0, CREATE = 1, DELETE = 2, UPDATE = 3 }
+	public enum NotificationType { ALL = 0, CREATE = 1, DELETE = 2, UPDATE = 3, None = ALL, SENT_TO_UI = ALL }
 	}
