@@ -191,7 +191,7 @@ namespace CMS.Ui.Doc
                 Business.Doc.IDocumentInfo docInfo = docInfos[i] as Business.Doc.IDocumentInfo;
                 if (Business.Doc.DocumentMgmtSessionSingleton.MasterSession.Update(ref docInfo))
                 {
-                    Business.Doc.DocumentMgmtSessionSingleton.MasterSession.Log(docInfo, "Properties Changed");
+                    Business.Doc.DocumentMgmtSessionSingleton.MasterSession.Log(docInfo, "Properties Changed", string.Empty);
                     Notification.EventSinkResponse.Instance.Respond(new Notification.LocalObjectEventArgs(docInfo.Model.ID, Business.Notification.NotificationType.UPDATE, docInfo));
                 }
                 docInfos[i] = docInfo;

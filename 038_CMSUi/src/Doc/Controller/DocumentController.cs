@@ -534,7 +534,7 @@ namespace CMS.Ui.Doc.Controller
 			}
 			else
 			{
-				return DownloadDocument(docInfo.FSID, docInfo.InfoID, docInfo.ID, docInfo.Version, nonVersFilePath, docInfo.Created, docInfo.Modified, DocumentDownloadActionsCache.Instance.GetActionNames(DocumentDownloadActionType.DownloadForCheckout), true, progress);
+				return DownloadDocument(docInfo.FSID, docInfo.InfoID, docInfo.ID, docInfo.Version, nonVersFilePath, docInfo.Created, docInfo.Modified, DocumentDownloadActionsCache.Instance.GetActionNames(DocumentDownloadActionType.CHECKOUT), true, progress);
 			}
 		}
 

@@ -282,7 +282,7 @@ namespace CMS.Ui.Forms.Doc
                 if (logOpen)
                 {
                     IDocumentInfo doc = (parentDoc != null) ? parentDoc : docInfo;
-                    DocumentMgmtSessionSingleton.MasterSession.Log(doc, DocumentHistoryInfo.Operations.OPENED);
+                    DocumentMgmtSessionSingleton.MasterSession.Log(doc, DocumentHistoryInfo.Operations.OPENED, string.Empty);
                 }
 
                 RecentlyUsedManager.Instance.Add(docInfo);

@@ -7,7 +7,6 @@ using CMS.Business.Util;
 using CMS.Business.Doc;
 using System.Reflection;
 using CMS.Business.Exceptions;
-using CMS.Business.Doc.FileInfo;
 
 namespace CMS.Ui.Images
 {

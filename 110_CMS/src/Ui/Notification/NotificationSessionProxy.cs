@@ -109,7 +109,7 @@ namespace CMS.Ui.Notification
         /// <returns>The unique subscription cookie.</returns>
         public int Register(INotificationSink sink, string eventClass, NotificationType eventType)
         {
-            return Register(sink, eventClass, eventType, Priority.NORMAL);
+            return Register(sink, eventClass, eventType, Priority.Normal);
         }
 
         /// <summary>
@@ -336,7 +336,7 @@ namespace CMS.Ui.Notification
                         // skipped.
                         if (!CMSConfigurationSettings.GetConfigBoolean("cms.documents.events.enabled", true))
                         {
-                            if (evt.EventClass == NotificationClass.DOCUMENT_EVENT.ToString() || evt.EventClass == NotificationClass.BLOG_EVENT.ToString())
+                            if (evt.EventClass == NotificationClass.DOCUMENT.ToString() || evt.EventClass == NotificationClass.BLOG_EVENT.ToString())
                             {
                                 CMSLogger.Logger.Info("Skipping document event");
                                 continue;

@@ -61,13 +61,13 @@ namespace CMS.Ui.User
         userGroups[info.ID] = info;
 
       // Changes pushed by the server for users, roles and groups arrive through OnUiEvent.
-      NotificationMgmtSessionSingleton.Session.Register( this,
+      CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Register( this,
         EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.USER ),
         CMS.Business.Notification.NotificationType.SENT_TO_UI );
-      NotificationMgmtSessionSingleton.Session.Register( this,
+      CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Register( this,
         EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.USER_ROLE ),
         CMS.Business.Notification.NotificationType.SENT_TO_UI );
-      NotificationMgmtSessionSingleton.Session.Register( this,
+      CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Register( this,
         EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.USER_GROUP ),
         CMS.Business.Notification.NotificationType.SENT_TO_UI );
     }
@@ -380,13 +380,13 @@ namespace CMS.Ui.User
         Authentication.Instance.Initialise( );
 
         //re-register with id of the logged on identity
-        NotificationMgmtSessionSingleton.Session.Register( this,
+        CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Register( this,
                 EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.USER ),
                 CMS.Business.Notification.NotificationType.SENT_TO_UI );
-        NotificationMgmtSessionSingleton.Session.Register( this,
+        CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Register( this,
           EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.USER_ROLE ),
           CMS.Business.Notification.NotificationType.SENT_TO_UI );
-        NotificationMgmtSessionSingleton.Session.Register( this,
+        CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Register( this,
           EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.USER_GROUP ),
           CMS.Business.Notification.NotificationType.SENT_TO_UI );
 
@@ -428,13 +428,13 @@ namespace CMS.Ui.User
         Authentication.Instance.Initialise( );
 
         //re-register with id of the logged on identity
-        NotificationMgmtSessionSingleton.Session.Register( this,
+        CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Register( this,
                 EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.USER ),
                 CMS.Business.Notification.NotificationType.SENT_TO_UI );
-        NotificationMgmtSessionSingleton.Session.Register( this,
+        CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Register( this,
           EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.USER_ROLE ),
           CMS.Business.Notification.NotificationType.SENT_TO_UI );
-        NotificationMgmtSessionSingleton.Session.Register( this,
+        CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Register( this,
           EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.USER_GROUP ),
           CMS.Business.Notification.NotificationType.SENT_TO_UI );
 
@@ -478,10 +478,10 @@ namespace CMS.Ui.User
         Authentication.Instance.Initialise( );
 
         //re-register with id of the logged on identity
-        NotificationMgmtSessionSingleton.Session.Register( this,
+        CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Register( this,
                 EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.USER ),
                 CMS.Business.Notification.NotificationType.SENT_TO_UI );
-        NotificationMgmtSessionSingleton.Session.Register( this,
+        CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Register( this,
           EnumUtil.GetDescription( CMS.Business.Notification.NotificationClass.USER_ROLE ),
           CMS.Business.Notification.NotificationType.SENT_TO_UI );
       }

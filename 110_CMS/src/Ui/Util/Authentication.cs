@@ -6,9 +6,7 @@ using CMS.Business;
 using CMS.Business.User;
 using CMS.Business.Userlist;
 using CMS.Business.Notification;
-using CMS.Ui.Log;
 using CMS.Ui.Notification;
-using CMS.Ui.Messages;
 using System.Runtime.Remoting;
 using CMS.Business.Util;
 
@@ -82,7 +80,7 @@ namespace CMS.Ui.Util
 				if(_eventCookie == -1)
 					return;
 
-				NotificationMgmtSessionSingleton.Session.Unregister(_eventCookie);
+				CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Unregister(_eventCookie);
 			}
 			catch(Exception)
 			{
@@ -101,7 +99,7 @@ namespace CMS.Ui.Util
 			{
 				// Failures are swallowed, so _eventCookie stays -1 and no user updates will
 				// arrive.
-				_eventCookie = NotificationMgmtSessionSingleton.Session.Register(
+				_eventCookie = CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Register(
 					this, 
 					EnumUtil.GetDescription(NotificationClass.USER), 
 					NotificationType.UPDATE);
