@@ -302,7 +302,7 @@ namespace CMS.Business.Workflow
 
 				// fire update event
 				eventSession.Fire(new ObjectEventArgs(EnumUtil.GetDescription(NotificationClass.WORKFLOW),
-				                                      NotificationType.Completed,
+				                                      NotificationType.UPDATE,
 													  wid.Info, wid.InstanceOwner.ID, true));
 				return true;
 			}
@@ -907,14 +907,14 @@ namespace CMS.Business.Workflow
 				{
 					taskInfo = new ReminderInfo(ReminderInfo.INVALID_REMINDER_ID, requestInfo.Name,
 						DateTime.Now,
-						requestMessageBody, wid.InstanceOwner, requestInfo.User, ReminderStatus.Outstanding, wid.SourceObject);
+						requestMessageBody, wid.InstanceOwner, requestInfo.User, ReminderStatus.Unhandled, wid.SourceObject);
 				}
 				else
 				{
 					WorkflowInstanceData wid1 = GetRootInstance (wid.InstanceId);
 					taskInfo = new ReminderInfo(ReminderInfo.INVALID_REMINDER_ID, requestInfo.Name,
 						DateTime.Now,
-						requestMessageBody, wid.InstanceOwner, requestInfo.User, ReminderStatus.Outstanding, wid1.SourceObject);
+						requestMessageBody, wid.InstanceOwner, requestInfo.User, ReminderStatus.Unhandled, wid1.SourceObject);
 				}
 				return IssueRequest(activityInfo, requestInfo, taskInfo);
 			}
@@ -993,7 +993,7 @@ namespace CMS.Business.Workflow
 
 				// send event that an update has occured
 				eventSession.Fire(new ObjectEventArgs(NotificationClass.WORKFLOW,
-				                                      NotificationType.Completed,
+				                                      NotificationType.UPDATE,
 													  wid.Info, wid.InstanceOwner.ID, true));
 
 				return true;
@@ -1085,7 +1085,7 @@ namespace CMS.Business.Workflow
 				{
 					// Here the reminder is marked Completed and kept, whereas StopInstance deletes
 					// the reminder.
-					taskInfo.Status = ReminderStatus.Completed;
+					taskInfo.Status = ReminderStatus.Handled;
 					taskSession.UpdateReminder(taskInfo, taskInfo.ToUser);
 				}
 				// The request is removed from the in-memory list only when it is present there, so
@@ -1097,7 +1097,7 @@ namespace CMS.Business.Workflow
 
 				// send event that an update has occured
 				eventSession.Fire(new ObjectEventArgs(NotificationClass.WORKFLOW,
-				                                      NotificationType.Completed,
+				                                      NotificationType.UPDATE,
 													  wid.Info, wid.InstanceOwner.ID, true));
 
 				return true;

@@ -5,7 +5,6 @@ using System.Diagnostics;
 
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
-using CMS.Business.State;
 using CMS.Business.User;
 using CMS.Business.Util;
 
