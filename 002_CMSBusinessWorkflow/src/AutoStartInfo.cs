@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using CMS.Business.Doc;
 using CMS.Business.Search;
 using CMS.Business.Util;
-using CMS.Business.Util.CMSLogger;
-using CMS.Business.Session;
 
 namespace CMS.Business.Workflow
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using CMS.Ui.Workflow.Activities;
 using CMS.Business.Util;
-using CMS.Business.Session;
 using System.Runtime.CompilerServices;
 using System.Collections;
 

@@ -4,7 +4,7 @@ using System.Workflow.ComponentModel;
 using System.Workflow.Activities;
 using System.ComponentModel.Design;
 using System.Workflow.ComponentModel.Design;
-using CMS.Business.Util.CMSLogger;
+using static CMS.Business.Util.CMSLogger;
 
 namespace CMS.Ui.Workflow.Activities
 {
@@ -115,7 +115,7 @@ namespace CMS.Ui.Workflow.Activities
                 if ((descriptor.Category == "Activity" || descriptor.Category == "Conditions") && descriptor.IsBrowsable)
                 {
                     // Each kept descriptor is wrapped rather than returned as is.
-                    filtered.Add(new RootWorkflowActivityPropertyDescriptor(descriptor));
+                    filtered.Add(new ActivityPropertyDescriptor(descriptor, descriptor.DisplayName));
                 }
             }
             return filtered;
