@@ -3,7 +3,6 @@ using CMS.Business.Workflow.Activities;
 using CMS.Business.Configuration;
 using CMS.Business.Workflow;
 using CMS.Business.Process;
-using CMS.Business.Offline;
 using CMS.Business.Doc;
 using CMS.Business.DataDriven;
 

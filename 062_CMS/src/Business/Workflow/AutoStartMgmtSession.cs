@@ -7,7 +7,6 @@ using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Business.Notification;
 using CMS.Util;
-using CMS.Business.Offline;
 using CMS.Business.DataDriven;
 using CMS.Business.Doc;
 using CMS.Business.Process;

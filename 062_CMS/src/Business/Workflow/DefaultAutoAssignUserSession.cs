@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using CMS.Business.User;
-using CMS.Business.Offline;
 using CMS.Business.Util;
 using CMS.Business.Workflow.Activities;
 using CMS.Business.Notification;
@@ -93,7 +92,7 @@ namespace CMS.Business.Workflow
                     Encache(userInfo);
                 }
 
-                NotificationMgmtSessionSingleton.Session.Register(this, EnumUtil.GetDescription(NotificationClass.UserInfo), NotificationType.ALL);
+                NotificationMgmtSessionSingleton.Session.Register(this, EnumUtil.GetDescription(NotificationClass.USER), NotificationType.ALL);
             }
 
             // An unknown role, or a role with no members, yields null.

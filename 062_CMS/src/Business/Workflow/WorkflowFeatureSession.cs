@@ -4,10 +4,7 @@ using System.Collections.Generic;
 
 using CMS.Business;
 using CMS.Data;
-using CMS.Data.DataDriven;
-using CMS.Data.Util;
 using CMS.Data.Workflow;
-using CMS.Data.Workflow.Base;
 using CMS.Business.Util;
 using CMS.Business.Process;
 using CMS.Business.Exceptions;
@@ -23,8 +20,6 @@ using CMS.Data.Reminder;
 using System.Diagnostics;
 using System.Workflow.ComponentModel.Compiler;
 using CMS.Business.Doc;
-using CMS.Business.Util.Misc;
-using CMS.Data.Constants;
 using System.Workflow.Runtime.Tracking;
 
 namespace CMS.Business.Workflow

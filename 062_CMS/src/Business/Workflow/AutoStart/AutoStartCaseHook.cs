@@ -58,7 +58,7 @@ namespace CMS.Business.Workflow.AutoStart
 			((IDDCrudHook)AutoStartGenericCaseHook.Instance).PostCreateHook(ddInfo, userInfo);
 			// The check runs on the calling thread, so no thread is started when no rule exists
 			// for this model and action.
-			if (AutoStartPersistence.Instance.FindCount(ddInfo.Model.ModelName, AutoStartAction.Insert) == 0)
+			if (AutoStartPersistence.Instance.FindCount(ddInfo.Model.ModelName, AutoStartAction.AfterCreate) == 0)
 			{
 				return true;
 			}
@@ -82,7 +82,7 @@ namespace CMS.Business.Workflow.AutoStart
 				{
 					Model = ddInfo.Model;
 				}
-				Instantiate(ddInfo, descriptor, userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ModelName, AutoStartAction.Insert));
+				Instantiate(ddInfo, descriptor, userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ModelName, AutoStartAction.AfterCreate));
 			}
 			catch (Exception ex)
 			{
@@ -111,7 +111,7 @@ namespace CMS.Business.Workflow.AutoStart
 		public bool PostUpdateHook(IDataDrivenInfo ddInfo, IUserInfo userInfo)
 		{
 			((IDDCrudHook)AutoStartGenericCaseHook.Instance).PostUpdateHook(ddInfo, userInfo);
-			if (AutoStartPersistence.Instance.FindCount(ddInfo.Model.ModelName, AutoStartAction.Update) == 0)
+			if (AutoStartPersistence.Instance.FindCount(ddInfo.Model.ModelName, AutoStartAction.AfterUpdate) == 0)
 			{
 				return true;
 			}
@@ -131,13 +131,13 @@ namespace CMS.Business.Workflow.AutoStart
 				{
 					Model = ddInfo.Model;
 				}
-				Instantiate(ddInfo, descriptor, userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ModelName, AutoStartAction.Update));
+				Instantiate(ddInfo, descriptor, userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ModelName, AutoStartAction.AfterUpdate));
 				List<string> value = null;
 				// TryRemove makes each dirty list serve one update only. The plain update rules
 				// run first, and the attribute-specific rules run after them.
 				if (DIRTY_ATTRIBUTES.TryRemove((ddInfo as IInfo).ID, out value) && value != null)
 				{
-					Instantiate(value, ddInfo, descriptor, userInfo, AutoStartAction.Update, string.Empty);
+					Instantiate(value, ddInfo, descriptor, userInfo, AutoStartAction.AfterUpdate, string.Empty);
 				}
 			}
 			catch (Exception ex)
@@ -164,7 +164,7 @@ namespace CMS.Business.Workflow.AutoStart
 		public bool PostArchiveHook(IDataDrivenInfo ddInfo, IUserInfo userInfo)
 		{
 			((IDDCrudHook)AutoStartGenericCaseHook.Instance).PostArchiveHook(ddInfo, userInfo);
-			if (AutoStartPersistence.Instance.FindCount(ddInfo.Model.ModelName, AutoStartAction.Archive) == 0)
+			if (AutoStartPersistence.Instance.FindCount(ddInfo.Model.ModelName, AutoStartAction.AfterArchive) == 0)
 			{
 				return true;
 			}
@@ -184,7 +184,7 @@ namespace CMS.Business.Workflow.AutoStart
 				{
 					Model = ddInfo.Model;
 				}
-				Instantiate(ddInfo, descriptor, userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ModelName, AutoStartAction.Archive));
+				Instantiate(ddInfo, descriptor, userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ModelName, AutoStartAction.AfterArchive));
 			}
 			catch (Exception ex)
 			{
@@ -200,7 +200,7 @@ namespace CMS.Business.Workflow.AutoStart
 		public bool PostReactivateHook(IDataDrivenInfo ddInfo, IUserInfo userInfo)
 		{
 			((IDDCrudHook)AutoStartGenericCaseHook.Instance).PostReactivateHook(ddInfo, userInfo);
-			if (AutoStartPersistence.Instance.FindCount(ddInfo.Model.ModelName, AutoStartAction.Reactivate) == 0)
+			if (AutoStartPersistence.Instance.FindCount(ddInfo.Model.ModelName, AutoStartAction.AfterReactivate) == 0)
 			{
 				return true;
 			}
@@ -223,7 +223,7 @@ namespace CMS.Business.Workflow.AutoStart
 				// Reactivate gets its rules from the AutoStartUtil session and not from
 				// AutoStartPersistence, which the count check above uses, so the two sources can
 				// give different results.
-				Instantiate(ddInfo, descriptor, userInfo, AutoStartUtil.Instance.Session.Get(ddInfo.Model.ModelName, AutoStartAction.Reactivate));
+				Instantiate(ddInfo, descriptor, userInfo, AutoStartUtil.Instance.Session.Get(ddInfo.Model.ModelName, AutoStartAction.AfterReactivate));
 			}
 			catch (Exception ex)
 			{

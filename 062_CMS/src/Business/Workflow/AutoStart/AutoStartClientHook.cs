@@ -44,7 +44,7 @@ namespace CMS.Business.Workflow.AutoStart
 		{
 			// The count is taken under the fixed CLIENT entity, but the thread later finds rules
 			// by the record's model name, so the two have to match for rules to run.
-			if (AutoStartPersistence.Instance.FindCount(KnownDataDrivenEntities.CLIENT, AutoStartAction.Insert) == 0)
+			if (AutoStartPersistence.Instance.FindCount(KnownDataDrivenEntities.CLIENT, AutoStartAction.AfterCreate) == 0)
 			{
 				return true;
 			}
@@ -63,7 +63,7 @@ namespace CMS.Business.Workflow.AutoStart
 				// parse is not reported.
 				Guid.TryParse(ddInfo.Model.ID, out var result);
 				ClientInfoDescriptor descriptor = new ClientInfoDescriptor(ddInfo as IClientInfo, result);
-				Instantiate(ddInfo, descriptor, userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ModelName, AutoStartAction.Insert));
+				Instantiate(ddInfo, descriptor, userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ModelName, AutoStartAction.AfterCreate));
 			}
 			catch (Exception ex)
 			{
@@ -91,7 +91,7 @@ namespace CMS.Business.Workflow.AutoStart
 
 		public bool PostUpdateHook(IDataDrivenInfo ddInfo, IUserInfo userInfo)
 		{
-			if (AutoStartPersistence.Instance.FindCount(KnownDataDrivenEntities.CLIENT, AutoStartAction.Update) == 0)
+			if (AutoStartPersistence.Instance.FindCount(KnownDataDrivenEntities.CLIENT, AutoStartAction.AfterUpdate) == 0)
 			{
 				return true;
 			}
@@ -108,13 +108,13 @@ namespace CMS.Business.Workflow.AutoStart
 				IUserInfo userInfo = array[1] as IUserInfo;
 				Guid.TryParse(ddInfo.Model.ID, out var result);
 				ClientInfoDescriptor descriptor = new ClientInfoDescriptor(ddInfo as IClientInfo, result);
-				Instantiate(ddInfo, descriptor, userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ModelName, AutoStartAction.Update));
+				Instantiate(ddInfo, descriptor, userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ModelName, AutoStartAction.AfterUpdate));
 				List<string> value = null;
 				// The dirty list is removed even when the plain update rules are the only ones
 				// that apply, so a list never carries over to a later update.
 				if (DIRTY_ATTRIBUTES.TryRemove((ddInfo as IInfo).ID, out value) && value != null)
 				{
-					Instantiate(value, ddInfo, descriptor, userInfo, AutoStartAction.Update, string.Empty);
+					Instantiate(value, ddInfo, descriptor, userInfo, AutoStartAction.AfterUpdate, string.Empty);
 				}
 			}
 			catch (Exception ex)
@@ -140,7 +140,7 @@ namespace CMS.Business.Workflow.AutoStart
 
 		public bool PostArchiveHook(IDataDrivenInfo ddInfo, IUserInfo userInfo)
 		{
-			if (AutoStartPersistence.Instance.FindCount(KnownDataDrivenEntities.CLIENT, AutoStartAction.Archive) == 0)
+			if (AutoStartPersistence.Instance.FindCount(KnownDataDrivenEntities.CLIENT, AutoStartAction.AfterArchive) == 0)
 			{
 				return true;
 			}
@@ -156,7 +156,7 @@ namespace CMS.Business.Workflow.AutoStart
 				IDataDrivenInfo ddInfo = array[0] as IDataDrivenInfo;
 				IUserInfo userInfo = array[1] as IUserInfo;
 				Guid.TryParse(ddInfo.Model.ID, out var result);
-				Instantiate(ddInfo, new ClientInfoDescriptor(ddInfo as IClientInfo, result), userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ModelName, AutoStartAction.Archive));
+				Instantiate(ddInfo, new ClientInfoDescriptor(ddInfo as IClientInfo, result), userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ModelName, AutoStartAction.AfterArchive));
 			}
 			catch (Exception ex)
 			{
@@ -171,7 +171,7 @@ namespace CMS.Business.Workflow.AutoStart
 
 		public bool PostReactivateHook(IDataDrivenInfo ddInfo, IUserInfo userInfo)
 		{
-			if (AutoStartPersistence.Instance.FindCount(KnownDataDrivenEntities.CLIENT, AutoStartAction.Reactivate) == 0)
+			if (AutoStartPersistence.Instance.FindCount(KnownDataDrivenEntities.CLIENT, AutoStartAction.AfterReactivate) == 0)
 			{
 				return true;
 			}
@@ -187,7 +187,7 @@ namespace CMS.Business.Workflow.AutoStart
 				IDataDrivenInfo ddInfo = array[0] as IDataDrivenInfo;
 				IUserInfo userInfo = array[1] as IUserInfo;
 				Guid.TryParse(ddInfo.Model.ID, out var result);
-				Instantiate(ddInfo, new ClientInfoDescriptor(ddInfo as IClientInfo, result), userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ModelName, AutoStartAction.Reactivate));
+				Instantiate(ddInfo, new ClientInfoDescriptor(ddInfo as IClientInfo, result), userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ModelName, AutoStartAction.AfterReactivate));
 			}
 			catch (Exception ex)
 			{

@@ -80,7 +80,7 @@ namespace CMS.Business.Workflow.AutoStart
         public bool PostCreateHook(IDataDrivenInfo ddInfo, CMS.Business.User.IUserInfo userInfo)
         {
             //case创建自动启动执行器
-            if(AutoStartPersistence.Instance.FindCount(Model.ModelName, AutoStartAction.创建)> 0)
+            if(AutoStartPersistence.Instance.FindCount(Model.ModelName, AutoStartAction.AfterCreate)> 0)
             {
                 Thread thread = new Thread(new ParameterizedThreadStart(_PostCreateHook));
                 thread.Start(new object[] { ddInfo, userInfo });
@@ -98,7 +98,7 @@ namespace CMS.Business.Workflow.AutoStart
                 IUserInfo userInfo = paramers[1] as IUserInfo;
                 // If the record is not an IDataDrivenCaseInfo, the as cast gives null to the
                 // descriptor.
-                Instantiate(ddInfo, new CaseInfoDescriptor(ddInfo as IDataDrivenCaseInfo), userInfo, AutoStartPersistence.Instance.Find(Model.ModelName, AutoStartAction.创建));
+                Instantiate(ddInfo, new CaseInfoDescriptor(ddInfo as IDataDrivenCaseInfo), userInfo, AutoStartPersistence.Instance.Find(Model.ModelName, AutoStartAction.AfterCreate));
             }
             catch (Exception exec)
             {
@@ -123,7 +123,7 @@ namespace CMS.Business.Workflow.AutoStart
         public bool PostUpdateHook(IDataDrivenInfo ddInfo, IUserInfo userInfo)
         {
             //case更新自动启动执行器
-            if (AutoStartPersistence.Instance.FindCount(Model.ModelName, AutoStartAction.更新) > 0)
+            if (AutoStartPersistence.Instance.FindCount(Model.ModelName, AutoStartAction.AfterUpdate) > 0)
             {
                 Thread thread = new Thread(new ParameterizedThreadStart(_PostUpdateHook));
                 thread.Start(new object[] { ddInfo, userInfo });
@@ -140,14 +140,14 @@ namespace CMS.Business.Workflow.AutoStart
                 // One descriptor is built and shared by both the event-wide and the field-level
                 // step.
                 ICaseInfoDescriptor caseDescriptor = new CaseInfoDescriptor(ddInfo as IDataDrivenCaseInfo);
-                Instantiate(ddInfo, caseDescriptor, userInfo, AutoStartPersistence.Instance.Find(Model.ModelName, AutoStartAction.更新));
+                Instantiate(ddInfo, caseDescriptor, userInfo, AutoStartPersistence.Instance.Find(Model.ModelName, AutoStartAction.AfterUpdate));
                 List<String> updateAttrs = null;
                 // Removing the entry ensures field-level actions are not repeated for this update.
                 if (DIRTY_ATTRIBUTES.TryRemove(ddInfo.ID, out updateAttrs) == false || updateAttrs == null) return;
 
                 // Unlike the generic hook, the case model name is passed for the field-level
                 // lookup.
-                Instantiate(updateAttrs, ddInfo, caseDescriptor, userInfo, AutoStartAction.更新, Model.ModelName);
+                Instantiate(updateAttrs, ddInfo, caseDescriptor, userInfo, AutoStartAction.AfterUpdate, Model.ModelName);
             }
             catch (Exception exec)
             {
@@ -180,7 +180,7 @@ namespace CMS.Business.Workflow.AutoStart
         public bool PostArchiveHook(IDataDrivenInfo ddInfo, IUserInfo userInfo)
         {
             // The lookup uses the case model name, not the record's own model.
-            if (AutoStartPersistence.Instance.FindCount(Model.ModelName, AutoStartAction.归档) > 0)
+            if (AutoStartPersistence.Instance.FindCount(Model.ModelName, AutoStartAction.AfterArchive) > 0)
             {
                 Thread thread = new Thread(new ParameterizedThreadStart(_PostArchiveHook));
                 thread.Start(new object[] { ddInfo, userInfo });
@@ -195,7 +195,7 @@ namespace CMS.Business.Workflow.AutoStart
                 object[] paramers = data as object[];
                 IDataDrivenInfo ddInfo = paramers[0] as IDataDrivenInfo;
                 IUserInfo userInfo = paramers[1] as IUserInfo;
-                Instantiate(ddInfo, new CaseInfoDescriptor(ddInfo as IDataDrivenCaseInfo), userInfo, AutoStartPersistence.Instance.Find(Model.ModelName, AutoStartAction.归档));
+                Instantiate(ddInfo, new CaseInfoDescriptor(ddInfo as IDataDrivenCaseInfo), userInfo, AutoStartPersistence.Instance.Find(Model.ModelName, AutoStartAction.AfterArchive));
             }
             catch (Exception exec)
             {
@@ -216,7 +216,7 @@ namespace CMS.Business.Workflow.AutoStart
         public bool PostReactivateHook(IDataDrivenInfo ddInfo, IUserInfo userInfo)
         {
             // No thread is started unless a reactivate action is configured.
-            if (AutoStartPersistence.Instance.FindCount(Model.ModelName, AutoStartAction.重开) > 0)
+            if (AutoStartPersistence.Instance.FindCount(Model.ModelName, AutoStartAction.AfterReactivate) > 0)
             {
                 Thread thread = new Thread(new ParameterizedThreadStart(_PostReactivateHook));
                 thread.Start(new object[] { ddInfo, userInfo });
@@ -230,7 +230,7 @@ namespace CMS.Business.Workflow.AutoStart
                 object[] paramers = data as object[];
                 IDataDrivenInfo ddInfo = paramers[0] as IDataDrivenInfo;
                 IUserInfo userInfo = paramers[1] as IUserInfo;
-                Instantiate(ddInfo, new CaseInfoDescriptor(ddInfo as IDataDrivenCaseInfo), userInfo, AutoStartPersistence.Instance.Find(Model.ModelName, AutoStartAction.重开));
+                Instantiate(ddInfo, new CaseInfoDescriptor(ddInfo as IDataDrivenCaseInfo), userInfo, AutoStartPersistence.Instance.Find(Model.ModelName, AutoStartAction.AfterReactivate));
             }
             catch (Exception exec)
             {

@@ -5,10 +5,7 @@ using CMS.Business.DataDriven;
 using CMS.Business.Doc;
 using CMS.Business.User;
 using CMS.Business.Util;
-using CMS.Business.Workflow.AccessManagement;
 using CMS.Data.Workflow;
-using CMS.Business.Org;
-using CMS.Data.Org;
 using System.Threading;
 
 namespace CMS.Business.Workflow.AutoStart
@@ -46,7 +43,7 @@ namespace CMS.Business.Workflow.AutoStart
         {
             // The count check avoids starting a thread when no action is configured for this model
             // and event.
-            if (AutoStartPersistence.Instance.FindCount(ddInfo.Model.ModelName, AutoStartAction.创建) > 0)
+            if (AutoStartPersistence.Instance.FindCount(ddInfo.Model.ModelName, AutoStartAction.AfterCreate) > 0)
             {
                 // Exceptions on this thread cannot reach the caller; the worker catches and logs
                 // them, and the hook always returns true.
@@ -68,7 +65,7 @@ namespace CMS.Business.Workflow.AutoStart
                 IDDInfoDescriptor descriptor = ConvertUtil.ToDescriptor(ddInfo);
                 // Actions here are looked up by model ID, while the update and archive workers
                 // look them up by model name.
-                Instantiate(ddInfo, descriptor, userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ID, AutoStartAction.创建));
+                Instantiate(ddInfo, descriptor, userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ID, AutoStartAction.AfterCreate));
             }
             catch (Exception exec)
             {
@@ -96,7 +93,7 @@ namespace CMS.Business.Workflow.AutoStart
 
         public bool PostUpdateHook(IDataDrivenInfo ddInfo, IUserInfo userInfo)
         {
-            if (AutoStartPersistence.Instance.FindCount(ddInfo.Model.ModelName, AutoStartAction.更新) > 0)
+            if (AutoStartPersistence.Instance.FindCount(ddInfo.Model.ModelName, AutoStartAction.AfterUpdate) > 0)
             {
                 Thread thread = new Thread(new ParameterizedThreadStart(_PostUpdateHook));
                 thread.Start(new object[] { ddInfo, userInfo });
@@ -115,14 +112,14 @@ namespace CMS.Business.Workflow.AutoStart
                 IDDInfoDescriptor descriptor = ConvertUtil.ToDescriptor(ddInfo);
                 // Actions bound to the update event as a whole run first, then those tied to
                 // particular changed fields.
-                Instantiate(ddInfo, descriptor, userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ModelName, AutoStartAction.更新));
+                Instantiate(ddInfo, descriptor, userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ModelName, AutoStartAction.AfterUpdate));
                 List<String> updateAttrs = null;
                 // TryRemove drains the entry, so each record's changed-field actions run at most
                 // once per recorded update; if no attribute was dirty, nothing was stored and only
                 // the plain update actions run.
                 if (DIRTY_ATTRIBUTES.TryRemove(ddInfo.ID, out updateAttrs) == false || updateAttrs == null) return;
                 // An empty model name is passed for the field-level lookup.
-                Instantiate(updateAttrs, ddInfo, descriptor, userInfo, AutoStartAction.更新, "");
+                Instantiate(updateAttrs, ddInfo, descriptor, userInfo, AutoStartAction.AfterUpdate, "");
             }
             catch (Exception exec)
             {
@@ -148,7 +145,7 @@ namespace CMS.Business.Workflow.AutoStart
 
         public bool PostArchiveHook(IDataDrivenInfo ddInfo, IUserInfo userInfo)
         {
-            if (AutoStartPersistence.Instance.FindCount(ddInfo.Model.ModelName, AutoStartAction.归档) > 0)
+            if (AutoStartPersistence.Instance.FindCount(ddInfo.Model.ModelName, AutoStartAction.AfterArchive) > 0)
             {
                 Thread thread = new Thread(new ParameterizedThreadStart(_PostArchiveHook));
                 thread.Start(new object[] { ddInfo, userInfo });
@@ -164,7 +161,7 @@ namespace CMS.Business.Workflow.AutoStart
                 IDataDrivenInfo ddInfo = paramers[0] as IDataDrivenInfo;
                 IUserInfo userInfo = paramers[1] as IUserInfo;
                 IDDInfoDescriptor descriptor = ConvertUtil.ToDescriptor(ddInfo);
-                Instantiate(ddInfo, descriptor, userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ModelName, AutoStartAction.归档));
+                Instantiate(ddInfo, descriptor, userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ModelName, AutoStartAction.AfterArchive));
             }
             catch (Exception exec)
             {
@@ -178,7 +175,7 @@ namespace CMS.Business.Workflow.AutoStart
 
         public bool PostReactivateHook(IDataDrivenInfo ddInfo, IUserInfo userInfo)
         {
-            if (AutoStartPersistence.Instance.FindCount(ddInfo.Model.ModelName, AutoStartAction.重开) > 0)
+            if (AutoStartPersistence.Instance.FindCount(ddInfo.Model.ModelName, AutoStartAction.AfterReactivate) > 0)
             {
                 Thread thread = new Thread(new ParameterizedThreadStart(_PostReactivateHook));
                 thread.Start(new object[] { ddInfo, userInfo });
@@ -194,7 +191,7 @@ namespace CMS.Business.Workflow.AutoStart
                 IUserInfo userInfo = paramers[1] as IUserInfo;
                 IDDInfoDescriptor descriptor = ConvertUtil.ToDescriptor(ddInfo);
                 // Looked up by model ID, like the create worker.
-                Instantiate(ddInfo, descriptor, userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ID, AutoStartAction.重开));
+                Instantiate(ddInfo, descriptor, userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ID, AutoStartAction.AfterReactivate));
             }
             catch (Exception exec)
             {
