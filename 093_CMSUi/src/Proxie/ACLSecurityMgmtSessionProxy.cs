@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.Collections.Concurrent;
 using CMS.Business.DataDriven;
 using CMS.Business.Notification;
-using CMS.Document.Version;
 using CMS.Security;
 using CMS.Business.Util;
-using CMS.Business.Document.Search;
-using CMS.Document.Groups;
 using CMS.Business.User;
 using System.Linq;
 using CMS.Util;
@@ -68,9 +65,9 @@ namespace CMS.Ui.Proxie
                 // Sometimes a case id may be repeated but that's okay. Don't try to optimize with a HashSet<int> here.
 
                 int notificationStandardId = Ui.Util.BusinessAdapter.Instance.Notification.Register(this,
-                    EnumUtil.GetDescription(NotificationClass.CSSECURITY)
+                    EnumUtil.GetDescription(NotificationClass.SECURITY)
                     , NotificationType.UPDATE
-                    , Priority.NORMAL);
+                    , Priority.Normal);
 
                 // Loaded last, after registering for notifications, so a failure here still throws
                 // even though the proxy is already registered as a sink.
@@ -97,7 +94,7 @@ namespace CMS.Ui.Proxie
 
             // The proxy is subscribed to security events; by the time an event arrives here
             // the aggregate session has already been updated, so it can be queried for the new permissions.
-            if (NotificationHelper.IsEqual(securityEvent.EventClass, NotificationClass.CSSECURITY) && 
+            if (NotificationHelper.IsEqual(securityEvent.EventClass, NotificationClass.SECURITY) && 
                 securityEvent.EventType == NotificationType.UPDATE)
             {
                 // We're only catering for case security.
@@ -262,11 +259,11 @@ namespace CMS.Ui.Proxie
                 }
 
                 //Make the permission local.  Don't wait for the notification to return
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CSSECURITY, NotificationType.UPDATE, infoDes));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.SECURITY, NotificationType.UPDATE, infoDes));
                 // The local security event makes OnEvent refresh this cache from the aggregate
                 // session immediately; the indexing event is chosen by descriptor kind, client
                 // versus case.
-                NotificationClass targetLabel = infoDes is IClientInfoDescriptor ? NotificationClass.CSCLIENTINDEXING : NotificationClass.CSCASEINDEXING;
+                NotificationClass targetLabel = infoDes is IClientInfoDescriptor ? NotificationClass.CLIENT : NotificationClass.CASE;
                 EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(targetLabel, NotificationType.UPDATE, infoDes));
             }
             catch(Exception e)

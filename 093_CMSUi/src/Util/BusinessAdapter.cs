@@ -1,102 +1,44 @@
 using CMS.Business.Archive;
 using CMS.Business.Backup;
-using CMS.Business.Calendar;
-using CMS.Business.Calendar.Month;
-using CMS.Business.Calendar.Shared;
-using CMS.Business.Calendar.Week;
-using CMS.Business.Call;
 using CMS.Business.CallLog;
 using CMS.Business.Case;
-using CMS.Business.Cash;
 using CMS.Business.Client;
 using CMS.Business.Configuration;
 using CMS.Business.Contact;
-using CMS.Business.Contact.Shared;
-using CMS.Business.Contacts.Shared;
 using CMS.Business.DataDriven;
-using CMS.Business.DataDriven.Attributes;
 using CMS.Business.DataDriven.Schema;
 using CMS.Business.DataDriven.Timesheet;
 using CMS.Business.Diary;
-using CMS.Business.Diary.Entities;
-using CMS.Business.Diary.Entities.Scheduler;
 using CMS.Business.Dictation;
 using CMS.Business.Doc;
-using CMS.Business.Doc.Archive;
 using CMS.Business.Doc.Audit;
-using CMS.Business.Doc.Comment;
-using CMS.Business.Doc.Draft;
-using CMS.Business.Doc.Export;
 using CMS.Business.Doc.Folder;
-using CMS.Business.Doc.Import;
-using CMS.Business.Doc.Print;
-using CMS.Business.Doc.Store;
-using CMS.Business.Doc.Store.ConversionEngine;
 using CMS.Business.Doc.Transfer;
 using CMS.Business.Exceptions;
-using CMS.Business.Exports;
-using CMS.Business.Infringement;
 using CMS.Business.InternalEmail;
-using CMS.Business.Invoice;
-using CMS.Business.Jurisdiction;
-using CMS.Business.Linker;
 using CMS.Business.Notification;
-using CMS.Business.Pay;
-using CMS.Business.Questionnaire;
 using CMS.Business.Relations;
 using CMS.Business.Reminder;
-using CMS.Business.Resource;
 using CMS.Business.Scanning;
-using CMS.Business.Schedulers;
 using CMS.Business.Search;
-using CMS.Business.Server;
-using CMS.Business.Server.SecurityManagement;
-using CMS.Business.Server.TextReplacement;
-using CMS.Business.Shared.Modifix;
-using CMS.Business.Shared.Shims.RTF;
-using CMS.Business.StaffPerformance;
-using CMS.Business.StandingText;
-using CMS.Business.Status;
 using CMS.Business.Tag;
 using CMS.Business.Template;
-using CMS.Business.Tree.Shared;
 using CMS.Business.Undertaking.Shared;
 using CMS.Business.User;
 using CMS.Business.Util;
-using CMS.Business.Watermark;
-using CMS.Business.Workarea;
 using CMS.Business.Workflow;
 using CMS.Cache;
-using CMS.CachedObject;
 using CMS.Config;
 using CMS.Data;
-using CMS.Diary.Calendar.MonthViewClient;
-using CMS.Diary.Calendar.MonthViewClient.Shared;
 using CMS.Diary.Calendar.Shared;
-using CMS.Diary.Calendar.WeekViewClient;
-using CMS.Diary.Calendar.WeekViewClient.Shared;
-using CMS.Diary.Entities.Scheduler;
-using CMS.Diary.Session;
-using CMS.Diary.Session.Shared;
-using CMS.Reports;
-using CMS.Reports.Contact.Shared;
-using CMS.Reports.Invoice.Shared;
-using CMS.Reports.Time.Shared;
-using CMS.Reports.Time.Util;
 using CMS.Search;
 using CMS.Security;
-using CMS.Tree.Shared;
-using CMS.Ui.Base;
 using CMS.Ui.Case;
 using CMS.Ui.Client;
 using CMS.Ui.Notification;
 using CMS.Ui.Proxie;
 using CMS.Ui.Status;
-using CMS.Ui.StyleUtil;
 using CMS.Ui.User;
-using CMS.UI.Util;
-using CMS.UiInfra;
-using CMS.Utils;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -129,7 +71,7 @@ namespace CMS.Ui.Util
             {
                 // Registers for model notifications so that OnUiEvent receives adds, edits and
                 // deletes made elsewhere.
-                NotificationMgmtSessionSingleton.Session.Register(this, NotificationClass.Model.ToString(), NotificationType.Normal);
+                CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Register(this, NotificationClass.SCHEMA.ToString(), NotificationType.ALL);
             }
 
             /// <summary>
@@ -1026,7 +968,7 @@ namespace CMS.Ui.Util
                 // assign it; both get the value from the same singleton.
                 if( this.notificationMgmtSession == null )
                 {
-                    this.notificationMgmtSession = NotificationMgmtSessionSingleton.Session;
+                    this.notificationMgmtSession = CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session;
                 }
                 return this.notificationMgmtSession;
             }
