@@ -5,8 +5,6 @@ using System.Collections;
 using CMS.Config;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Search;
-using CMS.Ui.Documents;
-using CMS.Ui.WebBrowser;
 using CMS.Ui.Docking;
 using DevExpress.XtraBars;
 using DevExpress.Utils.Menu;
@@ -17,18 +15,9 @@ using DevExpress.XtraBars.Docking2010;
 using DevExpress.XtraBars.Docking2010.Views.Tabbed;
 using CMS.Business.Util;
 using CMS.Business.Domain;
-using CMS.Business.Computations;
-using CMS.Ui.Activity;
-using CMS.Ui.Viper.AuditManagement;
-using CMS.Ui.Viper.LibraryManagement;
-using CMS.Ui.Viper.PrecedentManagement;
 using CMS.Ui.DataDriven;
-using CMS.Ui.Utility;
-using CMS.Ui.Viper;
-using CMS.Ui.Viper.ImageManagement;
 using DevExpress.XtraNavBar;
 using DevExpress.Utils;
-using CMS.Ui.DataDriven.Reporting;
 
 namespace CMS.Ui.Desktop
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using CMS.Client;
 using CMS.Business;
 using CMS.Business.Domain;
 using CMS.Business.Util;

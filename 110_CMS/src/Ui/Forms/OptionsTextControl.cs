@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using CMS.Client;
 using CMS.Business;
 
 namespace CMS.Ui.Forms

@@ -5,7 +5,6 @@ using CMS.Config;
 using CMS.Ui.Forms.Search;
 using CMS.Ui.Preference;
 using CMS.Ui.Search;
-using CMS.Utilities;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
