@@ -83,7 +83,7 @@ namespace iManage.Jalravel.Interface.Plugin
 			// Results" with report.pdf becomes "Conflict Search Results.pdf".
 			conflictCheckDocument = DocumentController.Import(entity, entity, folderId, string.Format("{0}{1}", string.IsNullOrWhiteSpace(documentName) ? "Conflict Search Results" : documentName, FileSystemLayer.GetExtension(filename)), filename, null);
 
-			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DatabaseTableRow, NotificationType.CREATE, conflictCheckDocument));
+			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, conflictCheckDocument));
 
 			EntityUtil.SetAttributeValue("Document", conflictCheckInfo, conflictCheckDocument.ID);
 			EntityUtil.SetAttributeValue("Entity", conflictCheckInfo, entity.ToString());
