@@ -29,7 +29,7 @@ namespace CMS.Ui.Shared
         /// Runs one search per category and returns no paged result, so results reach the view
         /// through it.
         /// </summary>
-        Task PerformCategorisedSearches(ISearchDetails searchDetails);
+        System.Threading.Tasks.Task PerformCategorisedSearches(ISearchDetails searchDetails);
         /// <summary>
         /// Advances the paging state held by the controller, so call it only after a search has
         /// run.
