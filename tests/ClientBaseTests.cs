@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using CMS.Business.DataDriven;
 using CMS.Business.Doc;
@@ -11,6 +12,7 @@ using CMS.Business.Util;
 using CMS.Ui.Doc;
 using CMS.Ui.Doc.Controller;
 using CMS.Ui.Notification;
+using CMS.Ui.Options;
 using CMS.Ui.Util;
 using CMS.Util;
 using Xunit;
@@ -46,6 +48,27 @@ namespace Program.Tests
                 ObjectEventArgs e;
                 return Events.TryTake(out e, 5000) ? e : null;
             }
+        }
+
+        class Tab : IOptionsTab
+        {
+            readonly string name;
+            readonly OptionsTabType type;
+
+            public Tab(string name, OptionsTabType type)
+            {
+                this.name = name;
+                this.type = type;
+            }
+
+            public event DirtyEventHandler DirtyEventHandler { add { } remove { } }
+            public bool Initialise() { return true; }
+            public string GetTabName() { return name; }
+            public string GetTabTooltip() { return name; }
+            public string GetTabDescription() { return name; }
+            public bool SaveOptions() { return true; }
+            public OptionsTabType GetOptionsTabType() { return type; }
+            public System.Windows.Forms.TabPage GetTabPage() { return null; }
         }
 
         static UserInfo User(int id, string friendlyName)
@@ -111,6 +134,20 @@ namespace Program.Tests
 
             Authentication.Instance.OnEvent(new ObjectEventArgs(NotificationClass.USER, NotificationType.DELETE, User(7, ""), 1));
             Assert.True(Authentication.Instance.Invalid);
+        }
+
+        [Fact]
+        public void TheOptionsTabsSortByKindThenByNameWithAnythingElseFirst()
+        {
+            var tabs = new System.Collections.ArrayList
+            {
+                new Tab("Security", OptionsTabType.Admin), new Tab("Scanning", OptionsTabType.Admin),
+                new Tab("General", OptionsTabType.General), "not a tab",
+            };
+            tabs.Sort(new OptionTabComparer());
+            Assert.Equal("not a tab", tabs[0]);
+            Assert.Equal(new[] { "General", "Scanning", "Security" },
+                tabs.GetRange(1, 3).Cast<IOptionsTab>().Select(t => t.GetTabName()).ToArray());
         }
 
         [Fact]
