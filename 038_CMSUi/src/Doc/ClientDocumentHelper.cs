@@ -4,10 +4,8 @@ using CMS.Business.Exceptions;
 using CMS.Business.Doc;
 
 using CMS.Business.Domain;
-using CMS.Business.Topics;
 using CMS.Business.Util;
 using CMS.Domain;
-using CMS.Business.DataDriven.Topics.Descriptors;
 using CMS.Business.DataDriven;
 using CMS.Business.Case;
 using CMS.Data.Archive;

@@ -1,8 +1,6 @@
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
-using CMS.Business.DataDriven.Security;
 using CMS.Business.Doc;
-using CMS.Business.Domain.Persister;
 using CMS.Business.Security.Shared;
 using CMS.Security;
 using CMS.Ui.Util;

@@ -2,7 +2,6 @@ using CMS.Business.Booklet;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.DataDriven.Case;
-using CMS.Business.DataDriven.Client;
 using CMS.Business.Doc;
 using CMS.Events;
 using System.Collections.Generic;

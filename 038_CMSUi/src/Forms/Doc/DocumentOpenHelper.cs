@@ -18,7 +18,6 @@ using CMS.Ui.Util;
 
 using CMS.Config;
 using CMS.Archive;
-using CMS.Business.Doc.Search;
 using CMS.Ui.Images;
 using CMS.Ui.Doc.Images;
 using DevExpress.XtraBars.Alerter;
@@ -398,15 +397,15 @@ namespace CMS.Ui.Forms.Doc
                     if (CMSConfigurationSettings.GetConfigBoolean("cms.word.single.window", false))
                     {
                         string strippedExt = FileSystemLayer.GetExtension(docLocation).TrimStart(new char[] { '.' });
-                        DocumentExtension docExt = DocumentExtension.doc;
+                        DocumentExtension docExt = DocumentExtension.DOC;
                         if (Enum.TryParse<DocumentExtension>(strippedExt, true, out docExt))
                         {
                             switch (docExt)
                             {
-                                case DocumentExtension.doc:
-                                case DocumentExtension.dot:
-                                case DocumentExtension.docx:
-                                case DocumentExtension.docm:
+                                case DocumentExtension.DOC:
+                                case DocumentExtension.DOT:
+                                case DocumentExtension.DOCX:
+                                case DocumentExtension.DOCM:
                                     {
                                         //throttle the execution
                                         System.Threading.Thread.Sleep(CMSConfigurationSettings.GetConfigInt("cms.word.single.window.wait",100)); //100 ms wait time should suffice here

@@ -8,7 +8,6 @@ using CMS.Business.Domain;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.Doc;
-using CMS.Business.Doc.Search;
 using CMS.Business.Exceptions;
 using CMS.Business.Util;
 using CMS.Business.Security.Shared;

@@ -1,6 +1,5 @@
 using System;
 using CMS.Business.Doc;
-using CMS.Business.Doc.Search;
 using CMS.Business.Util;
 using System.Collections;
 using System.Threading;
