@@ -188,7 +188,7 @@ namespace CMS.Document.Ui
                         SynchronizationContext.Current );
         
             // The cookie is kept so Dispose can unregister; -1 means registration never happened.
-            eventCookie = NotificationMgmtSessionSingleton.Session.Register(
+            eventCookie = CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Register(
                     eventSink,
                     NotificationClass.DOCUMENT.ToString(),
                     NotificationType.None );
@@ -263,7 +263,7 @@ namespace CMS.Document.Ui
                     if ( !DocumentMgmtSessionSingleton.MasterSession.GetDocumentPreview(
                         documentInfo,
                         0,
-                        ref documentAddress ) )
+                        out documentAddress ) )
                     {
                         return string.Empty;
                     }
@@ -424,7 +424,7 @@ namespace CMS.Document.Ui
             {
                 // The work runs on a pool thread so the server calls and file I/O do not block the
                 // UI.
-                Task.Factory.StartNew( _QueuePendingPreview, new object[] { documentInfo } );
+                System.Threading.Tasks.Task.Factory.StartNew( _QueuePendingPreview, new object[] { documentInfo } );
             }
             catch ( Exception ex )
             {
@@ -584,7 +584,7 @@ namespace CMS.Document.Ui
             if( eventSink != null &&
                 eventCookie != -1 )
             {
-                NotificationMgmtSessionSingleton.Session.Unregister( eventCookie );
+                CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Unregister( eventCookie );
                 eventSink = null;
             }
             // The image may already be disposed; errors here are ignored so base disposal still

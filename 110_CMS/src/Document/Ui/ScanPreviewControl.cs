@@ -165,7 +165,7 @@ namespace CMS.Document.Ui
                         this,
                         SynchronizationContext.Current );
         
-            eventCookie = NotificationMgmtSessionSingleton.Session.Register(
+            eventCookie = CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Register(
                     eventSink,
                     NotificationClass.SCAN.ToString(),
                     NotificationType.None );
@@ -298,7 +298,7 @@ namespace CMS.Document.Ui
 
             try
             {
-                Task.Factory.StartNew( _QueuePendingPreview, new object[] { scanInfo } );
+                System.Threading.Tasks.Task.Factory.StartNew( _QueuePendingPreview, new object[] { scanInfo } );
             }
             catch ( Exception ex )
             {
@@ -313,7 +313,7 @@ namespace CMS.Document.Ui
         {
             try
             {
-                Task.Factory.StartNew( _QueuePendingExtractPreview, new object[] { scanExtract } );
+                System.Threading.Tasks.Task.Factory.StartNew( _QueuePendingExtractPreview, new object[] { scanExtract } );
             }
             catch ( Exception ex )
             {
@@ -476,7 +476,7 @@ namespace CMS.Document.Ui
             if ( eventSink != null &&
                 eventCookie != -1 )
             {
-                NotificationMgmtSessionSingleton.Session.Unregister( eventCookie );
+                CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Unregister( eventCookie );
                 eventSink = null;
             }
             if ( picturePreview != null &&
