@@ -2,7 +2,6 @@ namespace CMS.Ui.Forms
 {
     using System;
     using CMS.Config;
-    using CMS.Ui.Base;
 
     public abstract class AIntegrationOptionsTab : System.Windows.Forms.UserControl, IIntegrationOptionsTab
     {

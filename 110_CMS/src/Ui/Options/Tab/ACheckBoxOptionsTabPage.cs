@@ -296,7 +296,7 @@ namespace CMS.Ui.Options.Tab
         public abstract override string GetTabName();
         public abstract override string GetTabTooltip();
         public abstract override string GetTabDescription();
-        public abstract override CMSOfficeBridge.OptionsTabType GetOptionsTabType();
+        public abstract override OptionsTabType GetOptionsTabType();
         #endregion
     }
 }
