@@ -65,7 +65,7 @@ namespace CMS.Ui.Case
                 }
             }
             // Register for updates to the cache
-            Ui.Util.BusinessAdapter.Instance.Notification.Register(this, NotificationClass.CASE.ToString(), NotificationType.NotSet, Priority.Normal);
+            Ui.Util.BusinessAdapter.Instance.Notification.Register(this, NotificationClass.CASE.ToString(), NotificationType.ALL, Priority.Normal);
         }
 
         /// <summary>

@@ -25,8 +25,8 @@ namespace CMS.Ui.Case
             // arrives in between is not seen.
             RelationCache.Instance.ParentChildRelations = GetAllParentChildRelationships();
             int registrationId = BusinessAdapter.Instance.Notification.Register(this,
-                                                                                NotificationClass.CaseRelationship.ToString(),
-                                                                                NotificationType.NotSet);
+                                                                                NotificationClass.RELATION.ToString(),
+                                                                                NotificationType.ALL);
         }
 
         public Hashtable GetAllParentChildRelationships()
@@ -90,7 +90,7 @@ namespace CMS.Ui.Case
         public void OnEvent(ObjectEventArgs relationEvent)
         {
             // Events of any other class, and null events, are ignored.
-            if (relationEvent == null || NotificationHelper.IsNotEqual(relationEvent.EventClass, NotificationClass.CaseRelationship))
+            if (relationEvent == null || NotificationHelper.IsNotEqual(relationEvent.EventClass, NotificationClass.RELATION))
                 return;
             DataDriven.ICaseInfoDescriptor caseDes = relationEvent.EventObject as DataDriven.ICaseInfoDescriptor;
             if (caseDes == null)
