@@ -7,7 +7,6 @@ using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.DataDriven.Case;
 using CMS.Business.DataDriven.Persistence;
-using CMS.Business.DataDriven.Validation.Util;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Impl;
 using CMS.Business.Notification;
@@ -15,7 +14,6 @@ using CMS.Business.Tag;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Config;
-using CMS.Data.DataDriven;
 
 namespace CMS.Business.Workflow
 {

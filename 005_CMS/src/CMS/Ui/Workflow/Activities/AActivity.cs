@@ -510,7 +510,7 @@ namespace CMS.Ui.Workflow.Activities
             return TypeDescriptor.GetEditor(this, editorBaseType, true);
         }
 
-        public EventDescriptorCollection GetEvents(Attribute[] attributes)
+        public EventDescriptorCollection GetEvents(System.Attribute[] attributes)
         {
             return TypeDescriptor.GetEvents(this, attributes, true);
         }
@@ -524,7 +524,7 @@ namespace CMS.Ui.Workflow.Activities
         /// Designer-internal properties in the "Activity" category and non-browsable ones are
         /// hidden, and the rest are wrapped so their display names can change.
         /// </summary>
-        public PropertyDescriptorCollection GetProperties(Attribute[] attributes)
+        public PropertyDescriptorCollection GetProperties(System.Attribute[] attributes)
         {
             PropertyDescriptorCollection activityProperties = TypeDescriptor.GetProperties(this, attributes, true);
             PropertyDescriptorCollection activityBindableProperties = new PropertyDescriptorCollection(null);

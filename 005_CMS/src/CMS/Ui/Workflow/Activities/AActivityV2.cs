@@ -11,28 +11,19 @@ using CMS.Business.Client;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Case;
 using CMS.Business.Doc;
-using CMS.Business.DynamicForm;
-using CMS.Business.JobProcessing;
 using CMS.Business.Notification;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
 using CMS.Business.Workflow.Requests;
-using CMS.Data.FileConverter;
 using CMS.Data.Workflow;
-using CMS.MetricsServiceProxy;
+using static CMS.MetricsServiceProxy;
 using CMS.Shared;
 using CMS.Ui.Workflow.Editors;
 using System.Workflow.Runtime.Hosting;
-using CMS.Business.Import;
 using CMS.Business.Email;
-using CMS.Server.FileService;
-using CMS.Business.DataDriven.Client;
-using CMS.Business.System;
 using CMS.Ui.Doc;
-using CMS.Data.Email;
-using CMS.Server.Topaz;
 
 namespace CMS.Ui.Workflow.Activities
 {
@@ -403,7 +394,7 @@ namespace CMS.Ui.Workflow.Activities
 		}
 
 		/// <summary>
-		/// Entry point of the activity. A StartAt result of Closed skips the activity entirely.
+		/// Entry point of the activity. A StartAt result of No (a start point lies elsewhere) skips the activity entirely.
 		/// Otherwise the user is resolved first, and the subclass's work only runs through
 		/// ContinueAfterUserResolve. Any exception is logged and closes the activity, so a failure
 		/// never faults the workflow from here.
@@ -413,11 +404,11 @@ namespace CMS.Ui.Workflow.Activities
 			try
 			{
 				StartAtResult startAtResult = StartAt;
-				if (startAtResult == StartAtResult.Closed)
+				if (startAtResult == StartAtResult.No)
 				{
 					return ActivityExecutionStatus.Closed;
 				}
-				else if (startAtResult == StartAtResult.Start)
+				else if (startAtResult == StartAtResult.Yes)
 				{
 					if (WorkflowStartAtManager.Instance.StartedAt(WorkflowInstanceId, Name))
 					{
@@ -1019,7 +1010,7 @@ namespace CMS.Ui.Workflow.Activities
 			return TypeDescriptor.GetEditor(this, editorBaseType, true);
 		}
 
-		public EventDescriptorCollection GetEvents(Attribute[] attributes)
+		public EventDescriptorCollection GetEvents(System.Attribute[] attributes)
 		{
 			return TypeDescriptor.GetEvents(this, attributes, true);
 		}
@@ -1033,7 +1024,7 @@ namespace CMS.Ui.Workflow.Activities
 		/// Hides the workflow's own "Activity" category and any non-browsable property from the
 		/// designer. Each remaining property is wrapped so that it shows a friendly display name.
 		/// </summary>
-		public PropertyDescriptorCollection GetProperties(Attribute[] attributes)
+		public PropertyDescriptorCollection GetProperties(System.Attribute[] attributes)
 		{
 			PropertyDescriptorCollection inPDC = TypeDescriptor.GetProperties(this, attributes, true);
 			PropertyDescriptorCollection outPDC = new PropertyDescriptorCollection(null);

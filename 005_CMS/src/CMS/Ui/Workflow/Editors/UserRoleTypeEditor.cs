@@ -5,7 +5,6 @@ using System.Windows.Forms.Design;
 using System.Windows.Forms;
 using CMS.Business.Util;
 using CMS.Business.Workflow.Activities;
-using CMS.Common;
 
 namespace CMS.Ui.Workflow.Editors
 {

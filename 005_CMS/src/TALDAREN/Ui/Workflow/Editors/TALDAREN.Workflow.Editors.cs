@@ -76,7 +76,7 @@ namespace CMS.Ui.Workflow.Editors
                 object newValue = null;
                 // A false result, such as a cancelled dialog, keeps the original value. Only a
                 // true result replaces the value, even if newValue is null.
-                if (!editor.Invoke(new object[] { value }, out newValue))
+                if (!editor.Invoke(new object[] { value }, ref newValue))
                 {
                     return value;
                 }
@@ -176,7 +176,7 @@ namespace CMS.Ui.Workflow.Editors
 
                 object newValue = null;
                 // The value is replaced only when the dialog reports success.
-                if (!editor.Invoke(new object[] { value }, out newValue))
+                if (!editor.Invoke(new object[] { value }, ref newValue))
                 {
                     return value;
                 }
@@ -245,7 +245,7 @@ namespace CMS.Ui.Workflow.Editors
 
                 object newValue = null;
                 // The value is replaced only when the dialog reports success.
-                if (!editor.Invoke(new object[] { value }, out newValue))
+                if (!editor.Invoke(new object[] { value }, ref newValue))
                 {
                     return value;
                 }
@@ -314,7 +314,7 @@ namespace CMS.Ui.Workflow.Editors
 
                 object newValue = null;
                 // The value is replaced only when the dialog reports success.
-                if (!editor.Invoke(new object[] { value }, out newValue))
+                if (!editor.Invoke(new object[] { value }, ref newValue))
                 {
                     return value;
                 }
@@ -383,7 +383,7 @@ namespace CMS.Ui.Workflow.Editors
 
                 object newValue = null;
                 // The value is replaced only when the dialog reports success.
-                if (!editor.Invoke(new object[] { value }, out newValue))
+                if (!editor.Invoke(new object[] { value }, ref newValue))
                 {
                     return value;
                 }
@@ -452,7 +452,7 @@ namespace CMS.Ui.Workflow.Editors
 
                 object newValue = null;
                 // The value is replaced only when the dialog reports success.
-                if (!editor.Invoke(new object[] { value }, out newValue))
+                if (!editor.Invoke(new object[] { value }, ref newValue))
                 {
                     return value;
                 }
@@ -521,7 +521,7 @@ namespace CMS.Ui.Workflow.Editors
 
                 object newValue = null;
                 // The value is replaced only when the dialog reports success.
-                if (!editor.Invoke(new object[] { value }, out newValue))
+                if (!editor.Invoke(new object[] { value }, ref newValue))
                 {
                     return value;
                 }
@@ -589,7 +589,7 @@ namespace CMS.Ui.Workflow.Editors
                 object newValue = null;
                 // Unlike most editors here, this one also passes the property's display name, so
                 // the dialog's Invoke must accept a second argument in that position.
-                if (!editor.Invoke(new object[] { value, context.PropertyDescriptor.DisplayName }, out newValue))
+                if (!editor.Invoke(new object[] { value, context.PropertyDescriptor.DisplayName }, ref newValue))
                 {
                     return value;
                 }
@@ -657,7 +657,7 @@ namespace CMS.Ui.Workflow.Editors
 
                 object newValue = null;
                 // The value is replaced only when the dialog reports success.
-                if (!editor.Invoke(new object[] { value }, out newValue))
+                if (!editor.Invoke(new object[] { value }, ref newValue))
                 {
                     return value;
                 }
@@ -726,7 +726,7 @@ namespace CMS.Ui.Workflow.Editors
                 // The text dialog receives three positional arguments: the value, the display
                 // name, and true. The order must match what the dialog's Invoke reads; the meaning
                 // of the flag is defined by the dialog.
-                if (!editor.Invoke(new object[] { value, context.PropertyDescriptor.DisplayName, true }, out newValue))
+                if (!editor.Invoke(new object[] { value, context.PropertyDescriptor.DisplayName, true }, ref newValue))
                 {
                     return value;
                 }
