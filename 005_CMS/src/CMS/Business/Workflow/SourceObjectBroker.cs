@@ -228,7 +228,7 @@ namespace CMS.Business.Workflow
             // without a different context object the info itself is used
             return data == null || data.SourceObject.ID == info.ID ?
                 TextReplacementUtil.GetTextReplacementObject( ConvertUtil.ToDescriptor( info ) ) : 
-                TextReplacementUtil.GetTextReplacementObject( data.SourceObject, new DataDrivenEntityInfoDescriptor( info ) );
+                TextReplacementUtil.GetTextReplacementObject( data.SourceObject, new DataDrivenEntityInfoDescriptor( info ), null );
         }
 
         /// <summary>

@@ -20,7 +20,6 @@ using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.Workflow.Activities;
 using CMS.Business.User;
-using CMS.Shared.WorkflowActivity;
 using CMS.Config;
 using CMS.Data.Workflow.Activities;
 
