@@ -638,7 +638,7 @@ namespace CMS.Ui.Workflow.Activities
         /// </summary>
         /// <param name="attributes"></param>
         /// <returns></returns>
-        public EventDescriptorCollection GetEvents(Attribute[] attributes)
+        public EventDescriptorCollection GetEvents(System.Attribute[] attributes)
         {
             return TypeDescriptor.GetEvents(this, attributes, true);
         }
@@ -657,7 +657,7 @@ namespace CMS.Ui.Workflow.Activities
         /// </summary>
         /// <param name="attributes"></param>
         /// <returns></returns>
-        public PropertyDescriptorCollection GetProperties(Attribute[] attributes)
+        public PropertyDescriptorCollection GetProperties(System.Attribute[] attributes)
         {
             // Passing true avoids calling back into this method.
             PropertyDescriptorCollection propColl = TypeDescriptor.GetProperties( this, attributes, true );

@@ -10,7 +10,6 @@ using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
 using CMS.Data.Workflow.Activities;
-using CMS.Ui.Workflow.Util;
 
 namespace CMS.Ui.Workflow.Activities
 {

@@ -27,7 +27,7 @@ namespace CMS.Ui.Workflow.Activities
     /// activity properties.
     /// </summary>
     public abstract class ASequenceActivity :
-        SequenceActivity, IActivityInfo, ICustomTypeDescriptor
+        System.Workflow.Activities.SequenceActivity, IActivityInfo, ICustomTypeDescriptor
     {
         public ASequenceActivity()
         {
@@ -533,7 +533,7 @@ namespace CMS.Ui.Workflow.Activities
             return TypeDescriptor.GetEditor(this, editorBaseType, true);
         }
 
-        public EventDescriptorCollection GetEvents(Attribute[] attributes)
+        public EventDescriptorCollection GetEvents(System.Attribute[] attributes)
         {
             return TypeDescriptor.GetEvents(this, attributes, true);
         }
@@ -547,7 +547,7 @@ namespace CMS.Ui.Workflow.Activities
         /// Properties in the "Activity" category and non-browsable ones are dropped. Each remaining
         /// property is wrapped so that it shows its display name.
         /// </summary>
-        public PropertyDescriptorCollection GetProperties(Attribute[] attributes)
+        public PropertyDescriptorCollection GetProperties(System.Attribute[] attributes)
         {
             PropertyDescriptorCollection properties
                                     = TypeDescriptor.GetProperties(this, attributes, true);

@@ -31,7 +31,7 @@ namespace CMS.Ui.Workflow.Activities
     /// References:
     /// http://blogs.msdn.com/b/endpoint/archive/2009/02/10/notes-from-integration-world.aspx
     /// </summary>
-    public abstract class ASequenceActivityV2 : SequenceActivity, IActivityInfoV2, ICustomTypeDescriptor
+    public abstract class ASequenceActivityV2 : System.Workflow.Activities.SequenceActivity, IActivityInfoV2, ICustomTypeDescriptor
     {
         public static DependencyProperty TitleProperty = DependencyProperty.Register("Title", typeof(string), typeof(ASequenceActivityV2));
         public static DependencyProperty DescriptionProperty = DependencyProperty.Register("Description", typeof(string), typeof(ASequenceActivityV2));
@@ -924,17 +924,17 @@ namespace CMS.Ui.Workflow.Activities
             return TypeDescriptor.GetEditor(this, editorBaseType, true);
         } // GetEditor(Type editorBaseType)
 
-        public EventDescriptorCollection GetEvents(Attribute[] attributes)
+        public EventDescriptorCollection GetEvents(System.Attribute[] attributes)
         {
             return TypeDescriptor.GetEvents(this, attributes, true);
-        } // GetEvents(Attribute[] attributes)
+        } // GetEvents(System.Attribute[] attributes)
 
         public EventDescriptorCollection GetEvents()
         {
             return TypeDescriptor.GetEvents(this, true);
         } // GetEvents()
 
-        public PropertyDescriptorCollection GetProperties(Attribute[] attributes)
+        public PropertyDescriptorCollection GetProperties(System.Attribute[] attributes)
         {
             PropertyDescriptorCollection props = TypeDescriptor.GetProperties(this, attributes, true);
             PropertyDescriptorCollection filteredProps = new PropertyDescriptorCollection(null);
@@ -949,7 +949,7 @@ namespace CMS.Ui.Workflow.Activities
                 filteredProps.Add(new ActivityPropertyDescriptor(prop, GetPropertyDisplayName(prop.DisplayName)));
             }
             return filteredProps;
-        } // GetProperties(Attribute[] attributes)
+        } // GetProperties(System.Attribute[] attributes)
 
         public PropertyDescriptorCollection GetProperties()
         {

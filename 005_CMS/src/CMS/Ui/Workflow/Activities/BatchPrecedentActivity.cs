@@ -19,7 +19,6 @@ using CMS.Business.Workflow.Requests;
 using CMS.Business.Workflow.Activities;
 using CMS.Config;
 using CMS.Data.Workflow.Activities;
-using CMS.Ui.Workflow.Design;
 using CMS.Ui.Workflow.Editors;
 
 namespace CMS.Ui.Workflow.Activities

@@ -10,7 +10,6 @@ using System.Workflow.Runtime;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.DataDriven.Case;
-using CMS.Business.DataDriven.ClientRelated;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Folder;
 using CMS.Business.Doc.Impl;

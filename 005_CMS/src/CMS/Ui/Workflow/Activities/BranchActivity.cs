@@ -14,7 +14,6 @@ using CMS.Business.DataDriven;
 using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Config;
-using CMS.Ui.Workflow.Design;
 using CMS.Ui.Workflow.Editors;
 
 namespace CMS.Ui.Workflow.Activities

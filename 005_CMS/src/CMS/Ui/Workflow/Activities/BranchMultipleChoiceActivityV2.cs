@@ -13,7 +13,6 @@ using CMS.Business.DataDriven.Archive;
 using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
-using CMS.Business.Workflow.Design.Editors;
 using CMS.Business.Workflow.Requests;
 using CMS.Business.User;
 using CMS.Config;

@@ -7,7 +7,6 @@ using System.Workflow.ComponentModel.Compiler;
 using System.Workflow.Runtime;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
-using CMS.Business.Views;
 using CMS.Business.User;
 using CMS.Business.Reminder;
 using CMS.Business.Workflow;
@@ -15,7 +14,6 @@ using CMS.Business.Workflow.Requests;
 using CMS.Business.Workflow.Activities;
 using CMS.Data.Workflow;
 using CMS.Business.Util;
-using CMS.Business.Operations;
 using CMS.Config;
 
 namespace CMS.Ui.Workflow.Activities

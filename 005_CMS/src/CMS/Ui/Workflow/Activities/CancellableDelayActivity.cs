@@ -14,7 +14,6 @@ using CMS.Business.Reminder;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Requests;
 using CMS.Business.Workflow.Activities;
-using CMS.Business.AuditTrail;
 using CMS.Data.Workflow;
 using CMS.Business.Util;
 using CMS.Ui.Workflow.Editors;

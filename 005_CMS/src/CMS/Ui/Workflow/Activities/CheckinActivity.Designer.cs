@@ -16,7 +16,6 @@ using CMS.Data.Workflow.Activities;
 using CMS.Business.DataDriven;
 using CMS.Config;
 using CMS.Business.Workflow.Activities;
-using CMS.Data.Applications;
 using CMS.Business.DataDriven.Archive;
 using System.ComponentModel.Design;
 

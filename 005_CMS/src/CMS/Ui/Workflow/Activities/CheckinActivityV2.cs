@@ -15,8 +15,6 @@ using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
 using CMS.Business.Workflow.Requests;
 using CMS.Config;
-using CMS.Ui.Workflow.Base;
-using CMS.Ui.Workflow.Util;
 
 #endregion
 

@@ -11,9 +11,7 @@ using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Config;
 using CMS.Data.Workflow.Activities;
-using CMS.Ui.Workflow.Base;
 using CMS.Ui.Workflow.Editors;
-using CMS.Ui.Workflow.Util;
 
 #endregion
 

@@ -13,32 +13,19 @@ using System.Workflow.Runtime;
 
 using Aspose.Words;
 
-using CMS.Business.Autogen;
-using CMS.Business.Calendar;
 using CMS.Business.Case;
 using CMS.Business.Client;
 using CMS.Business.DataDriven;
 using CMS.Business.Diary;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Impl;
-using CMS.Business.Flow;
 using CMS.Business.Util;
 using CMS.Business.User;
-using CMS.Business.Xml;
 using CMS.Config;
-using CMS.Ldap;
-using CMS.Data.Doc.Enums;
-using CMS.Data.Doc.Factories;
-using CMS.Data.Doc.Requests;
-using CMS.Data.Doc.Responses;
-using CMS.Data.SQLServer.mgmt;
 using CMS.Data.Workflow.Activities;
-using CMS.Document.Comments;
-using CMS.Report;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Requests;
 using CMS.Business.Workflow.Activities;
-using CMS.Business.CaseMgmt;
 
 using CMS.Ui.Workflow.Editors;
 

@@ -6,9 +6,7 @@ using System.Workflow.ComponentModel.Compiler;
 using System.Workflow.ComponentModel.Design;
 
 using CMS.Business.Client;
-using CMS.Business.Client.Impl;
 using CMS.Business.DataDriven;
-using CMS.Business.History;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Business.Workflow;

@@ -14,43 +14,21 @@ using System.ComponentModel.Design;
 using System.Runtime.Serialization.Formatters.Binary;
 
 using CMS.Security;
-using CMS.Security.Factories;
-using CMS.Security.Requests;
-using CMS.Security.Responses;
-using CMS.Business.Cache;
 using CMS.Business.Client;
-using CMS.Business.Autogen;
 using CMS.Business.Case;
 using CMS.Config;
-using CMS.Business.Task;
-using CMS.Business.Calendar;
-using CMS.Business.Xml;
 using CMS.Business.Util;
 using CMS.Business.Diary;
-using CMS.Business.Flow;
-using CMS.Business.Stage;
 using CMS.Business.DataDriven;
 using CMS.Business.User;
-using CMS.Business.Conflict;
-using CMS.Business.Lookup;
-using CMS.Business.CaseMgmt;
-using CMS.Business.DataScope;
 using CMS.Data;
-using CMS.Data.SQLServer.mgmt;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
 using CMS.Business.Workflow.Requests;
 
 using CMS.Ui;
-using CMS.Ui.List.Config;
 using CMS.Ui.Workflow.Editors;
 
-using CMS.UiShared.CaseMgmt;
-using CMS.UiShared.OpenAccess;
-using CMS.UiShared.Editors;
-using CMS.UiShared.Ui;
-using CMS.UiShared.ListView;
-using CMS.UiShared.ListView.Filter;
 using System.Workflow.Activities;
 
 

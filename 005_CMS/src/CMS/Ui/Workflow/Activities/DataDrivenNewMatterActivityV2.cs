@@ -1,11 +1,9 @@
-using CMS.Business.Activity;
 using CMS.Business.Case;
 using CMS.Business.Client;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.DataDriven.Case;
 using CMS.Business.DataDriven.Prospects;
-using CMS.Business.Document;
 using CMS.Business.Search;
 using CMS.Business.User;
 using CMS.Business.Util;

@@ -16,9 +16,7 @@ using System.Runtime.Serialization;
 using System.Workflow.ComponentModel.Serialization;
 using CMS.Business.User;
 using CMS.Business.Workflow.Requests;
-using CMS.Ui.Editors;
 using CMS.Business.DataDriven;
-using CMS.Business.Security.Authorize;
 
 
 namespace CMS.Ui.Workflow.Activities

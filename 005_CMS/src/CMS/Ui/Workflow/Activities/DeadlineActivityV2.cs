@@ -16,7 +16,6 @@ using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.Security;
 using CMS.Business.User;
-using CMS.Business.Messaging;
 using CMS.Business.DataDriven.Case;
 using CMS.Config;
 using CMS.Ui.Workflow.Editors;

@@ -19,8 +19,6 @@ namespace CMS.Ui.Workflow.Activities
     using CMS.Business.Workflow.Activities;
     using CMS.Business.Workflow.Requests;
     using CMS.Business.Util;
-    using CMS.Business.JobSchedule;
-    using CMS.Business.Workflow.Exceptions;
     using CMS.Config;
     #endregion Namespaces
 

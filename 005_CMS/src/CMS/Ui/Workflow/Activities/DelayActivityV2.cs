@@ -7,7 +7,6 @@ using System.Workflow.Activities;
 using System.Drawing.Design;
 using System.ComponentModel;
 using CMS.Config;
-using CMS.Business.Security.Authorize;
 using CMS.Ui.Workflow.Editors;
 using CMS.Data.Workflow;
 using CMS.Business.Workflow;
@@ -15,14 +14,11 @@ using CMS.Business.Workflow.Requests;
 using CMS.Business.User;
 using CMS.Business.Workflow.Activities;
 using CMS.Business.Util;
-using CMS.Business.Workflow.Requests.Approvers.Managers;
-using CMS.Business.Workflow.Requests.Approvers;
 using CMS.Business.DataDriven;
 using System.Linq;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.Doc;
 using CMS.Business.Search;
-using CMS.Business.Admin;
 
 namespace CMS.Ui.Workflow.Activities
 {

@@ -2,7 +2,6 @@ using System;
 using CMS.Config;
 using CMS.Business.Workflow.Activities;
 using CMS.Business.Util;
-using CMS.Business.Admin;
 
 
 namespace CMS.Ui.Workflow.Activities

@@ -15,7 +15,6 @@ namespace CMS.Ui.Workflow.Activities
     using CMS.Business.Workflow;
     using CMS.Business.User;
     using CMS.Business.Workflow.Activities;
-    using CMS.Business.Exception;
     using CMS.Business.DataDriven;
     using CMS.Business.DataDriven.Archive;
     using CMS.Business.Workflow.Requests;

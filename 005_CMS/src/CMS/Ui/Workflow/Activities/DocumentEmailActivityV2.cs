@@ -15,7 +15,6 @@ namespace CMS.Ui.Workflow.Activities
     using CMS.Business.User;
     using CMS.Business.Workflow;
     using CMS.Business.Util;
-    using CMS.Business.Exception;
     using CMS.Business.Workflow.Activities;
     using CMS.Business.Workflow.Requests;
     using CMS.Security;
@@ -23,6 +22,7 @@ namespace CMS.Ui.Workflow.Activities
     using System.ComponentModel.Design;
     using System.Drawing.Design;
     using System.Workflow.ComponentModel.Compiler;
+    using System.Workflow.ComponentModel.Design;
     using CMS.Business.DataDriven.Archive;
     using CMS.Ui.Workflow.Editors;
 

@@ -11,16 +11,13 @@ using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Folder;
-using CMS.Business.Param;
 using CMS.Business.Tag;
 using CMS.Business.Tag.Language;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Config;
-using CMS.Data.Prec;
 using CMS.Data.Workflow.Activities;
-using CMS.Business.Prec;
 
 namespace CMS.Ui.Workflow.Activities
 {

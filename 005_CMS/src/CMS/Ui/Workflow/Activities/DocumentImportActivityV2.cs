@@ -6,7 +6,6 @@ using System.Workflow.ComponentModel.Compiler;
 using System.Workflow.ComponentModel.Design;
 using System.Workflow.Runtime;
 using CMS.Business.Doc;
-using CMS.Business.Param;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Business.Workflow;

@@ -16,13 +16,9 @@ using CMS.Business.Doc;
 using CMS.Business.Doc.Impl;
 using CMS.Business.Reports;
 using CMS.Business.User;
-using CMS.Business.User.Impl;
-using CMS.Business.User.Security;
 using CMS.Business.Util;
-using CMS.Business.Workflow.Logout;
 using CMS.Business.Workflow.Requests;
 using CMS.Config;
-using CMS.Data.Reports;
 using CMS.Ui;
 using CMS.Ui.Workflow.Activities;
 

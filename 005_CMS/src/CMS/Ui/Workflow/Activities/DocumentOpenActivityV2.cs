@@ -6,29 +6,21 @@ using System.Drawing.Design;
 using System.Security.Permissions;
 using System.Workflow.ComponentModel;
 using System.Workflow.ComponentModel.Compiler;
+using System.Workflow.ComponentModel.Design;
 using System.Workflow.ComponentModel.Serialization;
 using System.Workflow.Runtime;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
-using CMS.Business.DataDriven.Form;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Impl;
-using CMS.Business.DtSearch;
-using CMS.Business.ListData;
 using CMS.Business.Security;
 using CMS.Business.User;
 using CMS.Business.Util;
-using CMS.Business.Vendor;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
-using CMS.Business.Workflow.Data;
 using CMS.Business.Workflow.Requests;
-using CMS.Business.Workflow.Tasks;
-using CMS.Business.XmlSerialization.Query;
-using CMS.Business.DataDriven.SmartForms;
 using CMS.Config;
 using System.Timers;
-using CMS.Business.Widgets;
 
 namespace CMS.Ui.Workflow.Activities
 {

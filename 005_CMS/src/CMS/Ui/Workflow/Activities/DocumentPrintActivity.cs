@@ -14,12 +14,9 @@ using CMS.Business.Doc;
 using CMS.Business.Doc.Impl;
 using CMS.Business.Reports;
 using CMS.Business.User;
-using CMS.Business.User.Impl;
-using CMS.Business.User.Security;
 using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
-using CMS.Business.Workflow.Logout;
 using CMS.Business.Workflow.Requests;
 using CMS.Config;
 using CMS.Data.Doc;
@@ -30,7 +27,6 @@ using CMS.Ui.Workflow.Editors;
 
 using Aspose.Words;
 using Aspose.Words.Saving;
-using CMS.Data.Utils;
 
 namespace CMS.Ui.Workflow.Activities {
 	[ToolboxItem(typeof(ActivityToolboxItem))]

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel.Design;
 using System.Diagnostics;
+using Activity = System.Workflow.ComponentModel.Activity;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Security.Permissions;

@@ -18,12 +18,9 @@ namespace CMS.Ui.Workflow.Activities
   using System.Xml.Serialization;
   using CMS.Config;
   using CMS.Ui.Workflow.Editors;
-  using CMS.Ui.Workflow.Design;
 
   using CMS.Business.User;
-  using CMS.Business.Sec.Authorise;
   using CMS.Business.Doc;
-  using CMS.Business.Sec.Permission;
   using CMS.Business.Util;
   using CMS.Business.Workflow;
   using CMS.Business.Workflow.Requests;

@@ -23,7 +23,6 @@ using CMS.Business.User;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.InternalEmail;
-using CMS.Business.Session;
 
 
 namespace CMS.Ui.Workflow.Activities

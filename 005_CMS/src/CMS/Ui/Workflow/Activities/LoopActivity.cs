@@ -16,7 +16,6 @@ namespace CMS.Ui.Workflow.Activities
   using System.Xml.Serialization;
   using CMS.Config;
   using CMS.Ui.Workflow.Editors;
-  using CMS.Ui.Workflow.Design;
 
   using CMS.Business.Workflow;
   using CMS.Business.Doc;

@@ -16,10 +16,8 @@ using CMS.Business;
 using CMS.Business.DataDriven;
 using CMS.Business.Util;
 using CMS.Config;
-using CMS.Ui.Editors;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
-using CMS.Business.Workflow.WorkflowDef;
 using CMS.Business.User;
 
 namespace CMS.Ui.Workflow.Activities

@@ -7,9 +7,7 @@ using System.Workflow.Activities;
 using System.Workflow.ComponentModel;
 using System.Workflow.ComponentModel.Design;
 using CMS.Business.Doc.Folder;
-using CMS.Business.Doc.Server;
 using CMS.Business.User;
-using CMS.Business.Audit;
 using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
@@ -28,22 +26,15 @@ namespace CMS.Ui.Workflow.Activities
     using System.Collections.Generic;
     using System.IO;
     using CMS.Business.Util;
-    using CMS.Business.Mail;
-    using CMS.Business.Attachment;
-    using CMS.Business.Logger;
-    using CMS.Business.Admin;
     using System.Workflow.ComponentModel.Serialization;
-    using CMS.Business.Admin.Activity;
     using CMS.Business.Workflow.Activities;
     using CMS.Config;
     using System.Drawing.Design;
     using CMS.Ui.Workflow.Editors;
     using CMS.Business.DataDriven;
     using CMS.Business.DataDriven.Archive;
-    using CMS.Business.Util.Barcode;
     using CMS.Business.Security.Shared;
     using CMS.Ui.Util;
-    using CMS.Business.Security.Server;
 
     // Make sure that this validator is used to verify this activity can be saved
     [ToolboxItem(typeof(ActivityToolboxItem))]

@@ -5,7 +5,6 @@ using System.Workflow.ComponentModel.Design;
 using System.ComponentModel.Design;
 using CMS.Config;
 using CMS.Business.DataDriven;
-using CMS.Ui.Views.RestrictionEditors;
 using CMS.Ui.Workflow.Editors;
 
 namespace CMS.Ui.Workflow.Activities

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Workflow.ComponentModel;
 using System.Workflow.ComponentModel.Design;
 using CMS.Ui.Util;
-using CMS.Ui.Workflow.Properties;
 
 namespace CMS.Ui.Workflow.Activities
 {

@@ -11,7 +11,6 @@ using System.Xml.Serialization;
 
 using CMS.Business.Util;
 using CMS.Business.Workflow;
-using CMS.Business.Workflow.Exceptions;
 using CMS.Business.Workflow.Activities;
 using CMS.Business.Workflow.Requests;
 using CMS.Business.Doc;
@@ -19,8 +18,6 @@ using CMS.Business.Doc.Impl;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.User;
-using CMS.Schema;
-using CMS.Server.Remoting;
 
 namespace CMS.Ui.Workflow.Activities
 {

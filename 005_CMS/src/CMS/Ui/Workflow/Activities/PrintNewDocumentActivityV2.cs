@@ -7,7 +7,6 @@ using System.Workflow.ComponentModel;
 using System.Workflow.ComponentModel.Compiler;
 using System.Workflow.ComponentModel.Design;
 using System.Workflow.ComponentModel.Serialization;
-using System.Workflow.ComponentModel.Design.Serialization;
 using System.Workflow.Runtime;
 
 using CMS.Config;
@@ -17,7 +16,6 @@ using CMS.Business.Doc;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.Workflow;
-using CMS.Business.Workflow.SchemaManagement;
 using CMS.Business.Util;
 using CMS.Business.Workflow.Activities;
 using CMS.Business.User;

@@ -14,14 +14,12 @@ using System.Workflow.Activities;
 using CMS.Business.DataDriven;
 using CMS.Business.Util;
 using CMS.Business.Workflow;
-using CMS.Business.Workflow.Exceptions;
 using CMS.Business.Workflow.Activities;
 using CMS.Business.Workflow.Requests;
 using CMS.Business.Doc.Impl;
 using CMS.Business.Doc;
 using CMS.Business.User;
 using CMS.Shared;
-using CMS.Server.Remoting;
 using CMS.Business.DataDriven.Archive;
 
 namespace CMS.Ui.Workflow.Activities

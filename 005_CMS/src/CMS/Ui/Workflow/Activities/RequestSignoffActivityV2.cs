@@ -6,14 +6,12 @@ using System.Workflow.ComponentModel;
 using System.Workflow.ComponentModel.Compiler;
 using System.Workflow.ComponentModel.Design;
 using System.Workflow.ComponentModel.Serialization;
-using System.Workflow.ComponentModel.Design.Serialization;
 
 using CMS.Config;
 using CMS.Business.Util;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.Workflow;
-using CMS.Business.Workflow.SchemaManagement;
 using CMS.Business.Workflow.Activities;
 using CMS.Business.User;
 using CMS.Business.Workflow.Requests;

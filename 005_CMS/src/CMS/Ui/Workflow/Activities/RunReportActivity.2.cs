@@ -11,19 +11,13 @@ using CMS.Business.User;
 using CMS.Data.User;
 using CMS.Ui.Workflow.Editors;
 using CMS.Business.Workflow;
-using CMS.Business.Workflow.Activities.Flow;
-using CMS.Business.Workflow.Shared.DynamicProperties;
 using CMS.Config;
 using log4net;
 using CMS.Business.Util;
 using CMS.Business.Workflow.Requests;
-using CMS.Util.Shared;
 using System.Workflow.ComponentModel.Compiler;
-using CMS.Business.Document;
 using CMS.Business.DataDriven.Archive;
-using CMS.Business.SchemaManager;
 using CMS.Business.DataDriven;
-using CMS.Business.DataDriven.Exceptions;
 
 namespace CMS.Ui.Workflow.Activities
 {

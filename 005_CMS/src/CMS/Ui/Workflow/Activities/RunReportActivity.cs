@@ -19,7 +19,6 @@ using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
 using CMS.Business.Workflow.Requests;
-using CMS.Ui.Security.Securable;
 using CMS.Ui.Workflow.Editors;
 
 namespace CMS.Ui.Workflow.Activities

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Workflow.ComponentModel.Design;
 using System.Workflow.ComponentModel;
-using CMS.Business.Workflow.Activities.Flow;
 
 namespace CMS.Ui.Workflow.Activities
 {

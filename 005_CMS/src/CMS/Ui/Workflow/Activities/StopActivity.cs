@@ -22,9 +22,6 @@ using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
 using CMS.Business.Workflow.Requests;
-using CMS.Ui.Html;
-using CMS.Ui.Security.Securable;
-using CMS.Ui.Security.Securable.Users;
 using CMS.Ui.Shared;
 using CMS.Ui.Util;
 

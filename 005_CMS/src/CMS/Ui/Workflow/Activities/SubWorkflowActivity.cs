@@ -13,7 +13,6 @@ using System.Workflow.Runtime;
 using CMS.Business.Doc;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
-using CMS.Business.Query;
 using CMS.Business.Search;
 using CMS.Business.Security;
 using CMS.Business.User;
@@ -21,10 +20,7 @@ using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
 using CMS.Config;
-using CMS.Ui.DataDriven.Query;
 using CMS.Ui.Search;
-using CMS.Ui.Security.Securable;
-using CMS.Ui.Search.Models;
 using CMS.Ui.Workflow.Editors;
 
 namespace CMS.Ui.Workflow.Activities

@@ -14,8 +14,6 @@ namespace CMS.Ui.Workflow.Activities
 
     using System.ComponentModel;
 
-    using CMS.Ui.Workflow.Activities.Designers;
-    using CMS.Ui.Workflow.Activities.Designers.Verbs;
 
     using CMS.Business.Util;
     using CMS.Business.DataDriven;
@@ -25,7 +23,6 @@ namespace CMS.Ui.Workflow.Activities
     using CMS.Ui.Workflow.Editors;
     using CMS.Data.User;
     using CMS.Business.DataDriven.Archive;
-    using CMS.Data.Workflow.Requests;
     using CMS.Config;
 
     /// <summary>

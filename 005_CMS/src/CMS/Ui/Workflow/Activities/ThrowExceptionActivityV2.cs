@@ -2,8 +2,6 @@ using CMS.Business.Util;
 using CMS.Business.Exceptions;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
-using CMS.Ui.Workflow.Activities.Designers;
-using CMS.Ui.Workflow.Activities.Designers.Verbs;
 
 namespace CMS.Ui.Workflow.Activities
 {

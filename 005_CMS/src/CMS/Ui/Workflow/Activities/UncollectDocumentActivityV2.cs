@@ -15,7 +15,6 @@ namespace CMS.Ui.Workflow.Activities
     using CMS.Business.DataDriven;
     using CMS.Business.Workflow;
     using CMS.Business.Workflow.Requests;
-    using CMS.Business.Sec;
     using CMS.Business.User;
     using CMS.Business.Doc;
     using CMS.Business.Doc.Impl;
@@ -25,9 +24,6 @@ namespace CMS.Ui.Workflow.Activities
 
     using System.ComponentModel;
 
-    using CMS.Ui.Workflow.Activities.Designers;
-    using CMS.Ui.Workflow.Activities.Designers.Verbs;
-    using CMS.Data.Workflow.Requests;
     using CMS.Data.Workflow.Activities;
 
     /// <summary>

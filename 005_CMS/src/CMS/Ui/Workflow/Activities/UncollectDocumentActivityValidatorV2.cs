@@ -1,7 +1,6 @@
 using System;
 using System.Workflow.ComponentModel.Compiler;
 using System.Collections.ObjectModel;
-using CMS.Business.Workflow.Rules;
 using CMS.Business.Reminder;
 using CMS.Ui.Workflow.Editors;
 using CMS.Ui.Workflow.Activities;

@@ -13,7 +13,6 @@ using CMS.Business;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.Doc;
-using CMS.Business.Permission;
 using CMS.Business.Reminder;
 using CMS.Business.User;
 using CMS.Business.Util;
@@ -21,11 +20,6 @@ using CMS.Business.Workflow;
 using CMS.Business.Workflow.Requests;
 using CMS.Config;
 using CMS.Data.Workflow.Activities;
-using CMS.Ui.Business.DrawingObjects;
-using CMS.Ui.Business.DrawingObjects.Drawables;
-using CMS.Ui.Editors;
-using CMS.Ui.Menu;
-using CMS.Ui.Workflow.Activities.ActivityData;
 using CMS.Ui.Workflow.Editors;
 
 

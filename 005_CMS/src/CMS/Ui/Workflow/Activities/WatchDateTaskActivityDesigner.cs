@@ -8,7 +8,6 @@ using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
 using CMS.Config;
-using CMS.Ui.Workflow.Activities.ActivityData;
 
 namespace CMS.Ui.Workflow.Activities
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.ComponentModel.Design;
 using System.Drawing.Design;
 using System.Reflection;
 using System.Text;
@@ -17,7 +18,6 @@ using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
 using CMS.Config;
-using CMS.Ui.Workflow.Activities.ActivityData;
 using CMS.Ui.Workflow.Editors;
 
 

@@ -5,6 +5,7 @@ using System.Workflow.ComponentModel.Design;
 using System.Workflow.ComponentModel.Compiler;
 using System.Collections.ObjectModel;
 using System.Diagnostics;
+using Activity = System.Workflow.ComponentModel.Activity;
 using System.Drawing;
 using System.Workflow.Activities.Rules;
 

@@ -16,43 +16,20 @@ namespace CMS.Ui.Workflow.Activities
     using System.Workflow.Runtime;
     using System.Workflow.Activities;
     using System.Workflow.Activities.Rules;
-    using NG = WorkflowNamedGlobals;
 
     using CMS.Business.Exceptions;
     using CMS.Business;
-    using CMS.Business.Util.Collections;
 
-    using CMS.Schemas;
 
-    using CMS.Shared.Collections;
     using CMS.Server;
-    using CMS.Server.Documents;
-    using CMS.Server.Models;
-    using CMS.Shared.Documents.Models;
 
-    using CMS.Business.Models;
-    using CMS.Server.Services;
     using CMS.Shared;
 
     using CMS.Ui.Shared;
-    using CMS.Ui.Documents;
     using log4net;
 
-    using CMS.Ui.Shared.Workflow;
-    using CMS.Ui.WorkspaceTemplate;
-    using CMS.Shared.Services;
-    using CMS.Security.Providers;
-    using CMS.Business.DataDriven.Util;
     using CMS.Ui.Util;
-    using CMS.Security.Names;
-    using CMS.Reports;
-    using CMS.Sync;
-    using CMS.Shared.Reports.Models;
-    using CMS.Shared.Models;
-    using CMS.Shared.Reports;
     using CMS.Business.Util;
-    using CMS.Shared.Util;
-    using Common;
 
     public class YesNoActivityValidatorV2 : CompositeActivityValidator
     {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.ComponentModel.Design;
 using System.Collections;
 using System.Workflow.ComponentModel.Compiler;
 using System.Workflow.ComponentModel.Serialization;
@@ -15,9 +16,6 @@ using CMS.Config;
 using CMS.Business.Doc;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
-using CMS.Business.Emails;
-using CMS.Business.Notifications;
-using CMS.Business.Report;
 using CMS.Business.Util;
 using CMS.Business.User;
 using CMS.Business.Workflow;

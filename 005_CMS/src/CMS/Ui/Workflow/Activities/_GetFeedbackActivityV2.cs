@@ -16,24 +16,15 @@ using CMS.Business.InternalEmail;
 using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
-using CMS.Business.Workflow.Calendar;
-using CMS.Business.Workflow.Impl;
 using CMS.Business.Workflow.Requests;
 using CMS.Business.Doc;
-using CMS.Business.Card;
 using CMS.Business.User;
 using CMS.Business.DataDriven;
 using CMS.Business.Contact;
-using CMS.Business.RFIDevice;
-using CMS.Business.Authorization;
-using CMS.Business.Authorization.Impl;
 using CMS.Business.DataDriven.Archive;
-using CMS.Business.DataDriven.Calendar;
 
-using CMS.Business.Calendar;
 using CMS.Data.Workflow.Activities;
 using CMS.Ui.Workflow.Editors;
-using CMS.Business.Calendar.Impl;
 
 
 namespace CMS.Ui.Workflow.Activities

@@ -5,13 +5,6 @@ using CMS.Business.DataDriven;
 using CMS.Ui.Workflow.Activities;
 
 using CMS.Business.Doc;
-using CMS.Business.Structure;
-using CMS.Business.Global;
-using CMS.Business.Task;
-using CMS.Business.DDOffice;
-using CMS.Business.Events;
-using CMS.Business.Entity;
-using CMS.Business.Outlook;
 using CMS.Business.Workflow;
 
 namespace CMS.Business.Workflow.Requests

@@ -5,8 +5,6 @@ using CMS.Business.DataDriven;
 using CMS.Ui.Workflow.Activities;
 
 using CMS.Business.Doc;
-using CMS.Business.Structure;
-using CMS.Business.Global;
 
 namespace CMS.Business.Workflow.Requests
 {

@@ -6,7 +6,6 @@ using CMS.Ui.Workflow.Activities;
 
 using CMS.Business.Doc;
 using System.Collections.Generic;
-using CMS.Business.Structure;
 
 namespace CMS.Business.Workflow.Requests
 {

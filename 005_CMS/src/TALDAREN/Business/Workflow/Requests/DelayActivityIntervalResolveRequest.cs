@@ -2,8 +2,6 @@ using System;
 using CMS.Business.User;
 using CMS.Business.DataDriven;
 
-using CMS.Core.Business.Serializer;
-using CMS.Business.Task;
 
 using CMS.Ui.Workflow.Activities;
 

@@ -6,8 +6,6 @@ using CMS.Ui.Workflow.Activities;
 
 using System.Collections.Generic;
 using CMS.Business.Doc;
-using CMS.Business.Structure;
-using CMS.Business.Global;
 
 namespace CMS.Business.Workflow.Requests
 {

@@ -18,8 +18,6 @@ using CMS.Business.DataDriven;
 using CMS.Business.User;
 using CMS.Business.Client;
 using CMS.Business.Notification;
-using CMS.Business.Workflow.Securables;
-using CMS.Data.Securables;
 using CMS.Business.Case;
 using CMS.Business.Workflow.Activities;
 using CMS.Business.DataDriven.Archive;
@@ -795,7 +793,7 @@ namespace CMS.Ui.Workflow.Activities
             return TypeDescriptor.GetEditor(this, editorBaseType, true);
         }
 
-        public EventDescriptorCollection GetEvents(Attribute[] attributes)
+        public EventDescriptorCollection GetEvents(System.Attribute[] attributes)
         {
             return TypeDescriptor.GetEvents(this, attributes, true);
         }
@@ -805,7 +803,7 @@ namespace CMS.Ui.Workflow.Activities
             return TypeDescriptor.GetEvents(this, true);
         }
 
-        public PropertyDescriptorCollection GetProperties(Attribute[] attributes)
+        public PropertyDescriptorCollection GetProperties(System.Attribute[] attributes)
         {
             PropertyDescriptorCollection collection = TypeDescriptor.GetProperties(this, attributes, true);
             PropertyDescriptorCollection retVal = new PropertyDescriptorCollection(null);

@@ -6,22 +6,14 @@ using CMS.Business.User;
 using log4net;
 using CMS.Business.Util;
 using System.Collections;
-using CMS.Business.Tag.Language.Interpreters;
 using CMS.Business.Doc;
-using CMS.Schema.Doc;
 using CMS.Business.Client;
 using System.Text.RegularExpressions;
 using CMS.Business.Tag.Language;
 using CMS.Config;
-using CMS.Business.DataDriven.Interface.DBQuery.BooleanQuery;
-using CMS.Business.DataDriven.Impl;
 using CMS.Business.Tag;
 using CMS.Business.Doc.Impl;
-using CMS.Business.DataDriven.Impl.DBQuery.SqlQuery;
-using CMS.Business.Client.Impl;
-using CMS.Business.Case.Impl;
 using CMS.Business.Case;
-using CMS.Business.DataDriven.Interface;
 using CMS.Business;
 
 namespace CMS.Ui.Workflow.Activities

@@ -2,14 +2,9 @@ namespace CMS.Ui.Workflow.Activities
 {
     using CMS.Business.DataDriven;
     using CMS.Business.DataDriven.Archive;
-    using CMS.Business.DataDriven.Impl;
     using CMS.Business.Doc;
-    using CMS.Business.DocumentManagement;
     using CMS.Business.Email;
     using CMS.Business.Job;
-    using CMS.Business.Management.Doc;
-    using CMS.Business.Properties;
-    using CMS.Business.Tasks;
     using CMS.Business.User;
     using CMS.Business.Util;
     using CMS.Business.Workflow;

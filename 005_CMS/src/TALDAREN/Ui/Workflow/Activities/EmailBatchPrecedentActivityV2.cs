@@ -1,20 +1,11 @@
 namespace CMS.Ui.Workflow.Activities
 {
-    using CMS.Business.Admin.Model;
-    using CMS.Business.Data.Info;
     using CMS.Business.DataDriven;
     using CMS.Business.DataDriven.Archive;
-    using CMS.Business.DataDriven.Impl;
     using CMS.Business.Doc;
     using CMS.Business.Doc.Impl;
-    using CMS.Business.DocumentManagement;
     using CMS.Business.Email;
     using CMS.Business.Job;
-    using CMS.Business.Management.Doc;
-    using CMS.Business.Properties;
-    using CMS.Business.QueueManagement;
-    using CMS.Business.SourceObject;
-    using CMS.Business.Tasks;
     using CMS.Business.User;
     using CMS.Business.Util;
     using CMS.Business.Workflow;
@@ -22,7 +13,6 @@ namespace CMS.Ui.Workflow.Activities
     using CMS.Business.Workflow.Requests;
     using CMS.Config;
     using CMS.Data.Workflow.Activities;
-    using ServerNotifierService;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

@@ -1,24 +1,13 @@
 using System;
 using System.Collections.Generic;
 using CMS.Business.DataDriven;
-using CMS.Business.DataDriven.Impl;
 using CMS.Business.Client;
 using CMS.Business.Doc;
-using CMS.Business.DataDriven.Impl.DBQuery.SqlQuery;
 using CMS.Business.User;
 using System.Data;
-using CMS.Business.DataDriven.Interface.DBQuery.SqlQuery;
-using CMS.Business.DataDriven.Impl.DBQuery.BooleanQuery;
-using CMS.Schema.Doc;
-using CMS.Schema.Client;
 using CMS.Business.Util;
-using CMS.Schema.User;
-using CMS.Business.Case.Impl;
-using CMS.Ui.Common;
 using CMS.Business.Doc.Impl;
 using log4net;
-using CMS.Business.Common;
-using CMS.SharedLibrary.DataDrivenLibrary.Impl.BooleanQuery;
 using CMS.Business.Case;
 
 namespace CMS.Ui.Workflow.Activities

@@ -15,7 +15,6 @@ using CMS.Config;
 using C = CMS.Business.Doc;
 using CMS.Ui.Workflow.Editors;
 using System.Workflow.Runtime;
-using CMS.Business.Workflow.StateCheckers;
 using System.Workflow.Runtime.Tracking;
 using System.IO;
 
