@@ -21,7 +21,7 @@ namespace CMS.Ui.Workflow.Activities
         /// </summary>
         public static readonly DependencyProperty PromptProperty =
             DependencyProperty.Register("Prompt", typeof (bool), typeof (AppointmentActivityV2),
-                                        new PropertyMetadata(VallaVel.Metadata));
+                                        new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         [RefreshProperties(RefreshProperties.Repaint)]
         [Editor(typeof (TextTypeEditor), typeof (UITypeEditor))]

@@ -28,7 +28,7 @@ namespace CMS.Ui.Workflow.Activities
         /// </summary>
         public static readonly DependencyProperty PromptProperty =
             DependencyProperty.Register("Prompt", typeof(bool), typeof(AppointmentActivity),
-                new PropertyMetadata(VallaVel.Metadata));
+                new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         #region Properties
 

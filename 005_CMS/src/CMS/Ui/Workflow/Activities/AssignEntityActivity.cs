@@ -34,7 +34,7 @@ namespace CMS.Ui.Workflow.Activities
     [System.ComponentModel.Designer(typeof(AssignEntityActivityDesigner))]
     public class AssignEntityActivityV2 : AActivityV2
     {
-        public static readonly DependencyProperty AttributesProperty = DependencyProperty.Register("Attributes", typeof(BranchAttributeCollection), typeof(AssignEntityActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty AttributesProperty = DependencyProperty.Register("Attributes", typeof(BranchAttributeCollection), typeof(AssignEntityActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         /// <summary>
         /// Get/Set the attribute that is to be updated when the activity is completed.
@@ -58,7 +58,7 @@ namespace CMS.Ui.Workflow.Activities
             }
         }
 
-        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(string), typeof(AssignEntityActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(string), typeof(AssignEntityActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         /// <summary>
         /// Get/Set the entity that is to be assigned to the attribute when the activity is completed.
@@ -82,7 +82,7 @@ namespace CMS.Ui.Workflow.Activities
             }
         }
 
-        public static readonly DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(AssignEntityActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(AssignEntityActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         [RefreshProperties(RefreshProperties.Repaint)]
         [Category("Information")]

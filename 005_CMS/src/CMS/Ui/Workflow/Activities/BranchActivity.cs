@@ -316,7 +316,7 @@ namespace CMS.Ui.Workflow.Activities
 
         public static readonly DependencyProperty BranchOnProperty =
             DependencyProperty.Register("BranchOn", typeof(BranchAttribute), typeof(BranchActivity),
-                new PropertyMetadata(VallaVel.Metadata));
+                new PropertyMetadata(DependencyPropertyOptions.Metadata));
     }
 
     /// <summary>

@@ -36,7 +36,7 @@ namespace CMS.Ui.Workflow.Activities
     {
         #region Parameters
 
-        public static readonly DependencyProperty BranchOnProperty = DependencyProperty.Register("BranchOn", typeof(BranchAttribute), typeof(BranchActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty BranchOnProperty = DependencyProperty.Register("BranchOn", typeof(BranchAttribute), typeof(BranchActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
         [Editor(typeof(BranchAttributeTypeEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [Category("Information")]
         [Description("The is the attribute that will be used when evaluating this Branch.")]

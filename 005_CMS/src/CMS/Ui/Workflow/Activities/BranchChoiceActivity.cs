@@ -27,7 +27,7 @@ namespace CMS.Ui.Workflow.Activities
         /// not readonly.
         /// </summary>
         public static DependencyProperty ComparisonProperty = DependencyProperty.Register("Comparison", typeof(BranchComparison), typeof(BranchChoiceActivity));
-        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(string), typeof(BranchChoiceActivity), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(string), typeof(BranchChoiceActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
         #endregion
 
         #region Constructors

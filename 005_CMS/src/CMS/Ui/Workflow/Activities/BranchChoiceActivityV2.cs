@@ -26,7 +26,7 @@ namespace CMS.Ui.Workflow.Activities
     {
         public static DependencyProperty ComparisonProperty = DependencyProperty.Register("Comparison", typeof(BranchComparison), typeof(BranchChoiceActivityV2));
 
-        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(string), typeof(BranchChoiceActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(string), typeof(BranchChoiceActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         #region Public Methods
 

@@ -37,8 +37,8 @@ namespace CMS.Ui.Workflow.Activities
         /// Both properties use Metadata options, so they are set at design time and not bound at
         /// run time.
         /// </summary>
-        public static readonly DependencyProperty AtLeastOneProperty = DependencyProperty.Register("AtLeastOne", typeof(bool), typeof(BranchMultipleChoiceActivity), new PropertyMetadata(VallaVel.Metadata));
-        public static readonly DependencyProperty OptionsProperty = DependencyProperty.Register("Options", typeof(BranchMultipleChoiceOptions), typeof(BranchMultipleChoiceActivity), new PropertyMetadata(VallaVel.Metadata)); 
+        public static readonly DependencyProperty AtLeastOneProperty = DependencyProperty.Register("AtLeastOne", typeof(bool), typeof(BranchMultipleChoiceActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
+        public static readonly DependencyProperty OptionsProperty = DependencyProperty.Register("Options", typeof(BranchMultipleChoiceOptions), typeof(BranchMultipleChoiceActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata)); 
 
         /// <summary>
         /// Indicates whether or not the choice presented to the user upon execution of the activity

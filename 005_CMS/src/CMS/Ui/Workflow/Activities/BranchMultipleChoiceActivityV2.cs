@@ -31,7 +31,7 @@ namespace CMS.Ui.Workflow.Activities
     [Description("Branch (Multiple Choice)")]
     public class BranchMultipleChoiceActivityV2 : ASequenceActivityV2, IActivityEventListener<ActivityExecutionStatusChangedEventArgs>
     {
-        public static readonly DependencyProperty OptionsProperty = DependencyProperty.Register("Options", typeof(BranchMultipleChoiceOptions), typeof(BranchMultipleChoiceActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty OptionsProperty = DependencyProperty.Register("Options", typeof(BranchMultipleChoiceOptions), typeof(BranchMultipleChoiceActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
         [RefreshProperties(RefreshProperties.Repaint), Category("Information"), Browsable(true), Description("When set to true, this indicates that at least one branch choice must be selected, when set to false the user has the option of choosing no branch."), DefaultValue("")]
         public BranchMultipleChoiceOptions Options { get { object o = GetValue(OptionsProperty); return o != null && o is BranchMultipleChoiceOptions ? (BranchMultipleChoiceOptions)o : BranchMultipleChoiceOptions.AtLeastOne; } set { SetValue(OptionsProperty, value); } }
         [Browsable(false)]

@@ -39,8 +39,8 @@ namespace CMS.Ui.Workflow.Activities
         /// <summary>
         /// Category is plain text and goes through text substitution at run time.
         /// </summary>
-        public static readonly DependencyProperty CallLogCategoryProperty = DependencyProperty.Register("CallLogCategory", typeof(string), typeof(CallLogActivity), new PropertyMetadata(VallaVel.Metadata));
-        public static readonly DependencyProperty PromptProperty = DependencyProperty.Register("Prompt", typeof(bool), typeof(CallLogActivity), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty CallLogCategoryProperty = DependencyProperty.Register("CallLogCategory", typeof(string), typeof(CallLogActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
+        public static readonly DependencyProperty PromptProperty = DependencyProperty.Register("Prompt", typeof(bool), typeof(CallLogActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         /// <summary>
         /// This is the Call Log subject for the call that will be created.

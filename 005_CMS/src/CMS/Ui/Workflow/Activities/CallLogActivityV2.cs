@@ -28,8 +28,8 @@ namespace CMS.Ui.Workflow.Activities
     [ActivityValidator(typeof(CallLogActivityValidatorV2))]
     public class CallLogActivityV2 : AActivityV2
     {
-        public static readonly DependencyProperty CallLogCategoryProperty = DependencyProperty.Register("CallLogCategory", typeof(String), typeof(CallLogActivityV2), new PropertyMetadata(VallaVel.Metadata));
-        public static readonly DependencyProperty PromptProperty = DependencyProperty.Register("Prompt", typeof(Boolean), typeof(CallLogActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty CallLogCategoryProperty = DependencyProperty.Register("CallLogCategory", typeof(String), typeof(CallLogActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
+        public static readonly DependencyProperty PromptProperty = DependencyProperty.Register("Prompt", typeof(Boolean), typeof(CallLogActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         [RefreshProperties(RefreshProperties.Repaint), Editor(typeof(TextTypeEditor), typeof(UITypeEditor)), Category("Call"), Browsable(true), Description("This is the subject for the Call that will be created."), DefaultValue("")]
         public String Subject { get { return Title; } set { Title = value; } }

@@ -41,7 +41,7 @@ namespace CMS.Ui.Workflow.Activities
         bool initialized = false;
 
         public static readonly DependencyProperty SubscriptionIDProperty = DependencyProperty.Register("SubscriptionID", typeof(Guid), typeof(CancellableDelayActivityV2));
-        public static readonly DependencyProperty WhenProperty = DependencyProperty.Register("When", typeof(DiaryDueTime), typeof(CancellableDelayActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty WhenProperty = DependencyProperty.Register("When", typeof(DiaryDueTime), typeof(CancellableDelayActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         [Browsable(false)]
         public Guid SubscriptionID

@@ -55,7 +55,7 @@ namespace CMS.Ui.Workflow.Activities
 
 		public static readonly DependencyProperty MandatoryProperty =
 			DependencyProperty.Register(
-			"Mandatory", typeof(bool), typeof(CollectDocumentActivityV2), new PropertyMetadata(VallaVel.Metadata));
+			"Mandatory", typeof(bool), typeof(CollectDocumentActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
 		/// <summary>
 		/// Gets or sets whether at least one document must be collected.

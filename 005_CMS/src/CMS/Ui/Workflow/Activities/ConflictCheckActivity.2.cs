@@ -23,7 +23,7 @@ namespace CMS.Ui.Workflow.Activities
 		#region Dependency Properties
 		public static readonly DependencyProperty ConflictCheckFolderProperty =
 			DependencyProperty.Register(
-			"ConflictCheckFolder", typeof(string), typeof(ConflictCheckActivityV2), new PropertyMetadata(VallaVel.Metadata));
+			"ConflictCheckFolder", typeof(string), typeof(ConflictCheckActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 		#endregion Dependency Property Fields
 
 		#region Dependency Properties

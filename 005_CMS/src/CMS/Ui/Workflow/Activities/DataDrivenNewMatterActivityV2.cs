@@ -58,19 +58,19 @@ namespace CMS.Ui.Workflow.Activities
     /// The Matter Dependency Property
     /// Assignment:  This property must be assigned before using the method activity.
     /// </summary>
-    public static readonly DependencyProperty MatterProperty = DependencyProperty.Register("Matter", typeof(string), typeof(DataDrivenNewMatterActivityV2), new PropertyMetadata(VallaVel.Metadata));
+    public static readonly DependencyProperty MatterProperty = DependencyProperty.Register("Matter", typeof(string), typeof(DataDrivenNewMatterActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
     /// <summary>
     /// The Default Matter Dependency Property
     /// Assignment:  This property must be assigned before using the method activity.
     /// </summary>
-    public static readonly DependencyProperty DefaultProperty = DependencyProperty.Register("Default", typeof(MatterTypeProperty), typeof(DataDrivenNewMatterActivityV2), new PropertyMetadata(VallaVel.Metadata));
+    public static readonly DependencyProperty DefaultProperty = DependencyProperty.Register("Default", typeof(MatterTypeProperty), typeof(DataDrivenNewMatterActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
     /// <summary>
     /// The Prompt Dependency Property
     /// Assignment:  This property must be assigned before using the method activity.
     /// </summary>
-    public static readonly DependencyProperty PromptProperty = DependencyProperty.Register("Prompt", typeof(bool), typeof(DataDrivenNewMatterActivityV2), new PropertyMetadata(VallaVel.Metadata));
+    public static readonly DependencyProperty PromptProperty = DependencyProperty.Register("Prompt", typeof(bool), typeof(DataDrivenNewMatterActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
     #endregion
 

@@ -33,7 +33,7 @@ namespace CMS.Ui.Workflow.Activities
     [Designer(typeof(DataDrivenUpdateActivityDesigner))]
     public partial class DataDrivenUpdateActivity : AActivity
     {
-        public new readonly static DependencyProperty AttributesProperty = DependencyProperty.Register("Attributes", typeof(BranchAttributeCollection), typeof(DataDrivenUpdateActivity), new PropertyMetadata(VallaVel.Metadata));
+        public new readonly static DependencyProperty AttributesProperty = DependencyProperty.Register("Attributes", typeof(BranchAttributeCollection), typeof(DataDrivenUpdateActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         [Editor(typeof(DataDrivenAttributeSelectionTypeEditor), typeof(UITypeEditor))]
@@ -45,7 +45,7 @@ namespace CMS.Ui.Workflow.Activities
             get { return (BranchAttributeCollection)base.GetValue(AttributesProperty); }
             set { base.SetValue(AttributesProperty, value); }
         }
-        public readonly static DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(string), typeof(DataDrivenUpdateActivity), new PropertyMetadata(VallaVel.Metadata));
+        public readonly static DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(string), typeof(DataDrivenUpdateActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         /// <summary>
         /// This is dedicated for single attribute updates only.
@@ -64,7 +64,7 @@ namespace CMS.Ui.Workflow.Activities
             set { SetValue(ValueProperty, value); }
         }
 
-        public readonly static DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(DataDrivenUpdateActivity), new PropertyMetadata(VallaVel.Metadata));
+        public readonly static DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(DataDrivenUpdateActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         /// <summary>
         /// This determines if it is mandatory for the user to make a change to the object.

@@ -35,9 +35,9 @@ namespace CMS.Ui.Workflow.Activities
     {
         #region Designer properties.
 
-        public static readonly DependencyProperty AttributesProperty = DependencyProperty.Register("Attributes", typeof(BranchAttributeCollection), typeof(DataDrivenUpdateActivityV2), new PropertyMetadata(VallaVel.Metadata));
-        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(String), typeof(DataDrivenUpdateActivityV2), new PropertyMetadata(VallaVel.Metadata));
-        public static readonly DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(DataDrivenUpdateActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty AttributesProperty = DependencyProperty.Register("Attributes", typeof(BranchAttributeCollection), typeof(DataDrivenUpdateActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
+        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(String), typeof(DataDrivenUpdateActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
+        public static readonly DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(DataDrivenUpdateActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         [Editor(typeof(DataDrivenAttributeSelectionTypeEditor), typeof(UITypeEditor))]

@@ -82,7 +82,7 @@ namespace CMS.Ui.Workflow.Activities
 
         #region Properties
         
-        public static readonly DependencyProperty WhenProperty = DependencyProperty.Register("When", typeof(DiaryDueTime), typeof(DeadlineActivity), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty WhenProperty = DependencyProperty.Register("When", typeof(DiaryDueTime), typeof(DeadlineActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
         [RefreshProperties(RefreshProperties.Repaint)]
         [Editor(typeof(DiaryDueTimeTypeEditor), typeof(UITypeEditor))]
         [Category("Information")]

@@ -36,7 +36,7 @@ namespace CMS.Ui.Workflow.Activities
 		#region Fields
 		
 		public static readonly DependencyProperty SubscriptionIDProperty = DependencyProperty.Register("SubscriptionID", typeof(Guid), typeof(DeadlineActivityV2));
-		public static readonly DependencyProperty WhenProperty = DependencyProperty.Register("When", typeof(DiaryDueTime), typeof(DeadlineActivityV2), new PropertyMetadata(VallaVel.Metadata));
+		public static readonly DependencyProperty WhenProperty = DependencyProperty.Register("When", typeof(DiaryDueTime), typeof(DeadlineActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 		public static DependencyProperty BehaviourProperty = DependencyProperty.Register("Behaviour", typeof(DeadlineBehaviour), typeof(DeadlineActivityV2));
 		public static DependencyProperty KeyDateProperty = DependencyProperty.Register("KeyDate", typeof(bool), typeof(DeadlineActivityV2));
 

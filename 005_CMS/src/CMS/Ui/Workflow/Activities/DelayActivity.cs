@@ -58,7 +58,7 @@ namespace CMS.Ui.Workflow.Activities
             DependencyProperty.Register("When",
                                         typeof(DiaryDueTime),
                                         typeof(DelayActivity),
-                                        new PropertyMetadata(VallaVel.Metadata));
+                                        new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         [RefreshProperties(RefreshProperties.Repaint)]
         [Editor(typeof(CMS.Ui.Workflow.Editors.DiaryDueTimeTypeEditor), typeof(UITypeEditor))]

@@ -728,7 +728,7 @@ namespace CMS.Ui.Workflow.Activities
 
         #region public static readonly DependencyProperty WhenProperty
 
-        public static readonly DependencyProperty WhenProperty = DependencyProperty.Register("When", typeof(DiaryDueTime), typeof(DelayActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty WhenProperty = DependencyProperty.Register("When", typeof(DiaryDueTime), typeof(DelayActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
         /// <summary>
         /// Interval (diary for CMSApps CalendarService)
         /// </summary>

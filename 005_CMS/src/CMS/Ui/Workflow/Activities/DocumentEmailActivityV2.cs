@@ -48,7 +48,7 @@ namespace CMS.Ui.Workflow.Activities
             "EmailAddress",
             typeof(BranchAttribute),
             typeof(DocumentEmailActivityV2),
-            new PropertyMetadata(VallaVel.Metadata));
+            new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         /// <summary>
         /// The Email Address of the user that will be recepient

@@ -59,7 +59,7 @@ namespace CMS.Ui.Workflow.Activities {
 		/// <summary>
 		/// <para>A <see cref="DependencyProperty"/> that represents the "Clean" property of the <see cref="DocumentImportActivity"/>.</para> 
 		/// </summary>
-		public static readonly DependencyProperty CleanProperty = DependencyProperty.Register("Clean", typeof(bool), typeof(DocumentImportActivity), new PropertyMetadata(VallaVel.Metadata));
+		public static readonly DependencyProperty CleanProperty = DependencyProperty.Register("Clean", typeof(bool), typeof(DocumentImportActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 		[RefreshProperties(RefreshProperties.Repaint)]
 		[Category("Information")]
 		[Browsable(true)]
@@ -77,7 +77,7 @@ namespace CMS.Ui.Workflow.Activities {
 		/// <summary>
 		/// <para>A <see cref="DependencyProperty"/> that represents the "Mandatory" property of the <see cref="DocumentImportActivity"/>.</para> 
 		/// </summary>
-		public static readonly DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(DocumentImportActivity), new PropertyMetadata(VallaVel.Metadata));
+		public static readonly DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(DocumentImportActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 		[RefreshProperties(RefreshProperties.Repaint)]
 		[Category("Information")]
 		[Browsable(true)]

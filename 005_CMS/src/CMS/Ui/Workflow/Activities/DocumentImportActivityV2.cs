@@ -50,7 +50,7 @@ namespace CMS.Ui.Workflow.Activities
             set { SetValue(CollectionProperty, value); }
         }
 
-        public static readonly DependencyProperty CleanProperty = DependencyProperty.Register("Clean", typeof(bool), typeof(DocumentImportActivityV2), new System.Workflow.ComponentModel.PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty CleanProperty = DependencyProperty.Register("Clean", typeof(bool), typeof(DocumentImportActivityV2), new System.Workflow.ComponentModel.PropertyMetadata(DependencyPropertyOptions.Metadata));
         [RefreshProperties(RefreshProperties.Repaint)]
         [Category("Information")]
         [Browsable(true)]
@@ -67,7 +67,7 @@ namespace CMS.Ui.Workflow.Activities
             set { SetValue(CleanProperty, value); }
         }
 
-        public static readonly DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(DocumentImportActivityV2), new System.Workflow.ComponentModel.PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(DocumentImportActivityV2), new System.Workflow.ComponentModel.PropertyMetadata(DependencyPropertyOptions.Metadata));
         [RefreshProperties(RefreshProperties.Repaint)]
         [Category("Information")]
         [Browsable(true)]

@@ -43,7 +43,7 @@ namespace CMS.Ui.Workflow.Activities {
 		/// <summary>
 		/// <para>A <see cref="DependencyProperty"/> that represents the "Mandatory" property of the <see cref="DocumentPrintActivity"/>.</para> 
 		/// </summary>
-		public static readonly DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(DocumentPrintActivity), new PropertyMetadata(VallaVel.Metadata));
+		public static readonly DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(DocumentPrintActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 		[RefreshProperties(RefreshProperties.Repaint)]
 		[Category("Information")]
 		[Browsable(true)]

@@ -404,7 +404,7 @@ namespace CMS.Ui.Workflow.Activities
         /// <summary>
         /// Denotes if the print is mandatory.
         /// </summary>
-        public static readonly DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(DocumentPrintActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(DocumentPrintActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         #endregion
 

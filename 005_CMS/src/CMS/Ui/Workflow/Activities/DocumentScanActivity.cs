@@ -33,7 +33,7 @@ namespace CMS.Ui.Workflow.Activities
 
         public static DependencyProperty CountProperty = DependencyProperty.Register("Count", typeof(int), typeof(DocumentScanActivity));
 
-        public static readonly DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(DocumentScanActivity), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(DocumentScanActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         #endregion
 

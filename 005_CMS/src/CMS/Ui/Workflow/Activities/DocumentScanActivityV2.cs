@@ -27,7 +27,7 @@ namespace CMS.Ui.Workflow.Activities {
         #region dependencies 
         public static DependencyProperty CollectionProperty = System.Workflow.ComponentModel.DependencyProperty.Register("Collection", typeof(string), typeof(DocumentScanActivityV2));
 		public static DependencyProperty CountProperty = System.Workflow.ComponentModel.DependencyProperty.Register("Count", typeof(int), typeof(DocumentScanActivityV2));
-        public static readonly DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(DocumentScanActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(DocumentScanActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
         #endregion dependencies 
         #region properties
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]

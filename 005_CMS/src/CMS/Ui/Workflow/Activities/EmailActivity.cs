@@ -32,7 +32,7 @@ namespace CMS.Ui.Workflow.Activities
     {
         #region DependencyProperty Definitions
 
-        public static readonly DependencyProperty EmailAddressProperty = DependencyProperty.Register("EmailAddress", typeof(BranchAttribute), typeof(EmailActivity), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty EmailAddressProperty = DependencyProperty.Register("EmailAddress", typeof(BranchAttribute), typeof(EmailActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         public static DependencyProperty PromptProperty = DependencyProperty.Register("Prompt", typeof(bool), typeof(EmailActivity));
 

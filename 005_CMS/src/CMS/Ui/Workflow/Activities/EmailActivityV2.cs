@@ -26,7 +26,7 @@ namespace CMS.Ui.Workflow.Activities {
     [ActivityValidator(typeof(EmailActivityValidatorV2))]
     [Designer(typeof(EmailDesigner))]
     public class EmailActivityV2 : AActivityV2 {
-        public static readonly DependencyProperty EmailAddressProperty = DependencyProperty.Register("EmailAddress", typeof(BranchAttribute), typeof(EmailActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty EmailAddressProperty = DependencyProperty.Register("EmailAddress", typeof(BranchAttribute), typeof(EmailActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
         public static DependencyProperty PromptProperty = System.Workflow.ComponentModel.DependencyProperty.Register("Prompt", typeof(bool), typeof(EmailActivityV2));
 
         [Editor(typeof(BranchAttributeTypeEditor), typeof(UITypeEditor))]

@@ -35,7 +35,7 @@ namespace CMS.Ui.Workflow.Activities
         /// Marked as metadata, so the recipient attribute is fixed at design time and cannot be
         /// bound at runtime.
         /// </summary>
-        public static readonly DependencyProperty EmailAddressProperty = DependencyProperty.Register("EmailAddress", typeof(BranchAttribute), typeof(EmailBatchPrecedentActivity), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty EmailAddressProperty = DependencyProperty.Register("EmailAddress", typeof(BranchAttribute), typeof(EmailBatchPrecedentActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         public static DependencyProperty PromptProperty = DependencyProperty.Register("Prompt", typeof(bool), typeof(EmailBatchPrecedentActivity));
 

@@ -40,7 +40,7 @@ namespace CMS.Ui.Workflow.Activities
         /// The Attribute to match
         /// </summary>
         /// 
-        public static DependencyProperty AttributeProperty = DependencyProperty.Register("Attribute", typeof(BranchAttribute), typeof(ForeachActivity), new PropertyMetadata(VallaVel.Metadata));
+        public static DependencyProperty AttributeProperty = DependencyProperty.Register("Attribute", typeof(BranchAttribute), typeof(ForeachActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
         [Editor(typeof(CMS.Ui.Workflow.Editors.BranchAttributeTypeEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [Category("Query")]
         [Description("The is the attribute that will be used in the calculation of the foreach.")]
@@ -70,7 +70,7 @@ namespace CMS.Ui.Workflow.Activities
         /// <summary>
         /// The Value to match
         /// </summary>
-        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(String), typeof(ForeachActivity), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(String), typeof(ForeachActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
         [Editor(typeof(CMS.Ui.Workflow.Editors.TextTypeEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [Category("Query")]
         [Description("This is the value that will be applied to the foreach attribute over the associated comparison operator to determine what documents to gather.")]

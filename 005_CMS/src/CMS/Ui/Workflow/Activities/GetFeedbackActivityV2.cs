@@ -40,7 +40,7 @@ namespace CMS.Ui.Workflow.Activities
     [ActivityValidatorAttribute(typeof(GetFeedbackActivityValidatorV2))]
     public class GetFeedbackActivityV2 : AActivityV2
     {
-        public static readonly DependencyProperty FeedbackTitleProperty = DependencyProperty.Register("FeedbackTitle", typeof(System.String), typeof(GetFeedbackActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty FeedbackTitleProperty = DependencyProperty.Register("FeedbackTitle", typeof(System.String), typeof(GetFeedbackActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
         [RefreshProperties(RefreshProperties.Repaint)]
         [Category("Information")]
         [Browsable(true)]
@@ -59,7 +59,7 @@ namespace CMS.Ui.Workflow.Activities
             }
         }
 
-        public static readonly DependencyProperty UsersProperty = DependencyProperty.Register("Users", typeof(CMS.Ui.Workflow.Activities.FeedbackUserSource), typeof(GetFeedbackActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty UsersProperty = DependencyProperty.Register("Users", typeof(CMS.Ui.Workflow.Activities.FeedbackUserSource), typeof(GetFeedbackActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
         [RefreshProperties(RefreshProperties.Repaint)]
         [Category("Information")]
         [Browsable(true)]

@@ -39,7 +39,7 @@ namespace CMS.Ui.Workflow.Activities
 		public static readonly DependencyProperty QuestionProperty = DependencyProperty.Register("Question",
 																			typeof(System.String),
 																			typeof(LoopActivityV2),
-																			new PropertyMetadata(VallaVel.Metadata));
+																			new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
 		public static DependencyProperty EvaluateFirstProperty = System.Workflow.ComponentModel.DependencyProperty.Register("EvaluateFirst", typeof(System.Boolean), typeof(LoopActivityV2));
 		public static DependencyProperty LoopIfYesAnswerProperty = System.Workflow.ComponentModel.DependencyProperty.Register("LoopIfYesAnswer", typeof(System.Boolean), typeof(LoopActivityV2));

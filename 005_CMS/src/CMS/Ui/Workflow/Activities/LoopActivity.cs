@@ -37,7 +37,7 @@ namespace CMS.Ui.Workflow.Activities
   {
     #region Dependency Properties
     public static readonly DependencyProperty QuestionProperty = DependencyProperty.Register("Question", typeof(string), typeof(LoopActivity),
-                new PropertyMetadata(VallaVel.Metadata));
+                new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
     [RefreshProperties(RefreshProperties.Repaint)]
     [Category("Information")]

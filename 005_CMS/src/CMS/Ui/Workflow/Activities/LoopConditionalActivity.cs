@@ -49,7 +49,7 @@ namespace CMS.Ui.Workflow.Activities
         /// The Metadata option makes Attribute a design-time value that is the same for every
         /// instance.
         /// </summary>
-        public static readonly DependencyProperty AttributeProperty = DependencyProperty.Register("Attribute", typeof(BranchAttribute), typeof(LoopConditionalActivity), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty AttributeProperty = DependencyProperty.Register("Attribute", typeof(BranchAttribute), typeof(LoopConditionalActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         [Editor(typeof(BranchComparisonTypeEditor), typeof(UITypeEditor))]
@@ -89,7 +89,7 @@ namespace CMS.Ui.Workflow.Activities
         /// The value is held as a string and passed as it is to Comparison.Evaluate alongside the
         /// attribute's value.
         /// </summary>
-        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(string), typeof(LoopConditionalActivity), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(string), typeof(LoopConditionalActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         [RefreshProperties(RefreshProperties.Repaint)]
         [Category("Query")]

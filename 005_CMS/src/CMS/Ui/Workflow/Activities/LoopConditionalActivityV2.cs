@@ -35,7 +35,7 @@ namespace CMS.Ui.Workflow.Activities
     {
         #region DependencyProperties
 
-        public static readonly DependencyProperty AttributeProperty = DependencyProperty.Register("Attribute", typeof(BranchAttribute), typeof(LoopConditionalActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty AttributeProperty = DependencyProperty.Register("Attribute", typeof(BranchAttribute), typeof(LoopConditionalActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         [Editor(typeof(Editors.BranchAttributeTypeEditor), typeof(UITypeEditor))]
         [Category("Query")]
@@ -73,7 +73,7 @@ namespace CMS.Ui.Workflow.Activities
             }
         }
 
-        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(string), typeof(LoopConditionalActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(string), typeof(LoopConditionalActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         [RefreshProperties(RefreshProperties.Repaint)]
         [Description("This is the value that will be applied to the loop attribute over the associated comparison operator to determine whether or not to loop.")]

@@ -39,7 +39,7 @@ namespace CMS.Ui.Workflow.Activities
     {
         public static readonly DependencyProperty ConfirmationProperty
             = DependencyProperty.Register("Confirmation", typeof(bool), typeof(StopActivity),
-                new PropertyMetadata(VallaVel.Metadata));
+                new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         /// <summary>
         /// Reads tolerate an unset value by treating null as false.

@@ -30,7 +30,7 @@ namespace CMS.Ui.Workflow.Activities
         /// </summary>
         public static readonly string TERMINATE_ATTRIBUTE = "StopActivity.Terminated";
 		
-		public static readonly DependencyProperty ConfirmationProperty = DependencyProperty.Register("Confirmation", typeof(bool), typeof(StopActivityV2), new PropertyMetadata(VallaVel.Metadata));
+		public static readonly DependencyProperty ConfirmationProperty = DependencyProperty.Register("Confirmation", typeof(bool), typeof(StopActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
         [RefreshProperties(RefreshProperties.Repaint)]
         [Category("Information")]
         [Browsable(true)]

@@ -49,7 +49,7 @@ namespace CMS.Ui.Workflow.Activities
 
         public static readonly DependencyProperty WaitProperty
             = DependencyProperty.Register("Wait", typeof(bool), typeof(SubWorkflowActivity),
-                new PropertyMetadata(VallaVel.Metadata));
+                new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
 
         #endregion

@@ -36,7 +36,7 @@ namespace CMS.Ui.Workflow.Activities
         public static DependencyProperty WorkflowProperty = DependencyProperty.Register("Workflow", typeof(TemplateAttribute), typeof(SubWorkflowActivityV2));
 
         
-		public static readonly DependencyProperty WaitProperty = DependencyProperty.Register("Wait", typeof(bool), typeof(SubWorkflowActivityV2), new PropertyMetadata(VallaVel.Metadata));
+		public static readonly DependencyProperty WaitProperty = DependencyProperty.Register("Wait", typeof(bool), typeof(SubWorkflowActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         [Editor(typeof(WorkflowSelectorTypeEditor), typeof(UITypeEditor))]
         [Category("Information")]

@@ -400,8 +400,8 @@ namespace CMS.Ui.Workflow.Activities
 		/// <summary>
 		/// Stored as dependency properties so the designer can serialize them with the workflow.
 		/// </summary>
-		public static readonly DependencyProperty WhenProperty = DependencyProperty.Register("When", typeof(DiaryDueTime), typeof(TaskActivity), new PropertyMetadata(VallaVel.Metadata));
-		public static readonly DependencyProperty WaitProperty = DependencyProperty.Register("Wait", typeof(bool), typeof(TaskActivity), new PropertyMetadata(VallaVel.Metadata));
+		public static readonly DependencyProperty WhenProperty = DependencyProperty.Register("When", typeof(DiaryDueTime), typeof(TaskActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
+		public static readonly DependencyProperty WaitProperty = DependencyProperty.Register("Wait", typeof(bool), typeof(TaskActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 		#endregion
 	}
 

@@ -443,8 +443,8 @@ namespace CMS.Ui.Workflow.Activities
         /// These are registered with Metadata options, so they are design-time values that do not
         /// change while the workflow runs.
         /// </summary>
-        public static readonly DependencyProperty WhenProperty = DependencyProperty.Register("When", typeof(DiaryDueTime), typeof(TaskActivityV2), new PropertyMetadata(VallaVel.Metadata));
-        public static readonly DependencyProperty WaitProperty = DependencyProperty.Register("Wait", typeof(bool), typeof(TaskActivityV2), new PropertyMetadata(VallaVel.Metadata));
-        public static readonly DependencyProperty PriorityProperty = DependencyProperty.Register("Priority", typeof(int), typeof(TaskActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty WhenProperty = DependencyProperty.Register("When", typeof(DiaryDueTime), typeof(TaskActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
+        public static readonly DependencyProperty WaitProperty = DependencyProperty.Register("Wait", typeof(bool), typeof(TaskActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
+        public static readonly DependencyProperty PriorityProperty = DependencyProperty.Register("Priority", typeof(int), typeof(TaskActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
     }
 }

@@ -33,7 +33,7 @@ namespace CMS.Ui.Workflow.Activities
         #endregion
 
         #region Dependency Properties
-        public static readonly DependencyProperty UserAttributeProperty = DependencyProperty.Register("UserAttribute", typeof(BranchAttribute), typeof(TeamAssignMemberActivity), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty UserAttributeProperty = DependencyProperty.Register("UserAttribute", typeof(BranchAttribute), typeof(TeamAssignMemberActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
         #endregion
 		
 		#region Public Properties

@@ -59,7 +59,7 @@ namespace CMS.Ui.Workflow.Activities
         }
         public static readonly DependencyProperty UserAttributeProperty =
            DependencyProperty.Register("UserAttribute", typeof(BranchAttribute), typeof(TeamReassignMemberActivity),
-           new PropertyMetadata(VallaVel.Metadata));
+           new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         #endregion
 
@@ -86,7 +86,7 @@ namespace CMS.Ui.Workflow.Activities
         /// </summary>
         public static readonly DependencyProperty ScopeProperty =
             DependencyProperty.Register("Scope", typeof(ReassignScope), typeof(TeamReassignMemberActivity),
-            new PropertyMetadata(VallaVel.Metadata));
+            new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         #endregion
 

@@ -87,7 +87,7 @@ namespace CMS.Ui.Workflow.Activities
             set => SetValue(ScopeProperty, value);
         }
 
-        public static readonly DependencyProperty ScopeProperty = DependencyProperty.Register("Scope", typeof(ReassignScope), typeof(TeamReassignMemberActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty ScopeProperty = DependencyProperty.Register("Scope", typeof(ReassignScope), typeof(TeamReassignMemberActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         [Browsable(false)]
         public override bool Broadcast

@@ -36,7 +36,7 @@ namespace CMS.Ui.Workflow.Activities
         /// their values are not written by the workflow markup serializer through these dependency
         /// properties.
         /// </summary>
-        public static readonly DependencyProperty WhenProperty = DependencyProperty.Register("When", typeof (DiaryDueTime), typeof (WatchDateTaskActivity), new PropertyMetadata(VallaVel.NonSerialized));
+        public static readonly DependencyProperty WhenProperty = DependencyProperty.Register("When", typeof (DiaryDueTime), typeof (WatchDateTaskActivity), new PropertyMetadata(DependencyPropertyOptions.NonSerialized));
 
         [RefreshProperties(RefreshProperties.Repaint)]
         [Editor(typeof (DiaryDueTimeTypeEditor), typeof (UITypeEditor))]
@@ -50,7 +50,7 @@ namespace CMS.Ui.Workflow.Activities
             set { SetValue(WhenProperty, value); }
         }
 
-        public static readonly DependencyProperty WaitProperty = DependencyProperty.Register("Wait", typeof (bool), typeof (WatchDateTaskActivity), new PropertyMetadata(VallaVel.NonSerialized));
+        public static readonly DependencyProperty WaitProperty = DependencyProperty.Register("Wait", typeof (bool), typeof (WatchDateTaskActivity), new PropertyMetadata(DependencyPropertyOptions.NonSerialized));
 
         [RefreshProperties(RefreshProperties.Repaint)]
         [Category("Task")]
@@ -64,7 +64,7 @@ namespace CMS.Ui.Workflow.Activities
         }
 
 
-        public static readonly DependencyProperty BasedOnProperty = DependencyProperty.Register("BasedOn", typeof (BranchAttribute), typeof (WatchDateTaskActivity), new PropertyMetadata(VallaVel.NonSerialized));
+        public static readonly DependencyProperty BasedOnProperty = DependencyProperty.Register("BasedOn", typeof (BranchAttribute), typeof (WatchDateTaskActivity), new PropertyMetadata(DependencyPropertyOptions.NonSerialized));
 
         [Editor(typeof (BranchAttributeTypeEditor), typeof (UITypeEditor))]
         [Category("Information")]
@@ -77,7 +77,7 @@ namespace CMS.Ui.Workflow.Activities
             set { SetValue(BasedOnProperty, value); }
         }
 
-        public static readonly DependencyProperty TimelineProperty = DependencyProperty.Register("Timeline", typeof (WatchDateTimeline), typeof (WatchDateTaskActivity), new PropertyMetadata(VallaVel.NonSerialized));
+        public static readonly DependencyProperty TimelineProperty = DependencyProperty.Register("Timeline", typeof (WatchDateTimeline), typeof (WatchDateTaskActivity), new PropertyMetadata(DependencyPropertyOptions.NonSerialized));
 
         [RefreshProperties(RefreshProperties.Repaint)]
         [Category("Task")]
@@ -90,7 +90,7 @@ namespace CMS.Ui.Workflow.Activities
             set { SetValue(TimelineProperty, value); }
         }
 
-        public static readonly DependencyProperty ScopeProperty = DependencyProperty.Register("Scope", typeof (WatchDateScope), typeof (WatchDateTaskActivity), new PropertyMetadata(VallaVel.NonSerialized));
+        public static readonly DependencyProperty ScopeProperty = DependencyProperty.Register("Scope", typeof (WatchDateScope), typeof (WatchDateTaskActivity), new PropertyMetadata(DependencyPropertyOptions.NonSerialized));
 
         [RefreshProperties(RefreshProperties.Repaint)]
         [Category("Task")]

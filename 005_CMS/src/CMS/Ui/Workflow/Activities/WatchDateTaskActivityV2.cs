@@ -555,27 +555,27 @@ namespace CMS.Ui.Workflow.Activities
         public static readonly DependencyProperty WhenProperty = DependencyProperty.Register("When",
                                                                                                 typeof(DiaryDueTime),
                                                                                                 typeof(WatchDateTaskActivityV2),
-                                                                                                new PropertyMetadata(VallaVel.Metadata));
+                                                                                                new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         public static readonly DependencyProperty BasedOnProperty = DependencyProperty.Register("BasedOn",
                                                                                                 typeof(BranchAttribute),
                                                                                                 typeof(WatchDateTaskActivityV2),
-                                                                                                new PropertyMetadata(VallaVel.Metadata));
+                                                                                                new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         public static readonly DependencyProperty TimelineProperty = DependencyProperty.Register("Timeline",
                                                                                                 typeof(WatchDateTimeline),
                                                                                                 typeof(WatchDateTaskActivityV2),
-                                                                                                new PropertyMetadata(VallaVel.Metadata));
+                                                                                                new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         public static readonly DependencyProperty ScopeProperty = DependencyProperty.Register("Scope",
                                                                                                 typeof(WatchDateScope),
                                                                                                 typeof(WatchDateTaskActivityV2),
-                                                                                                new PropertyMetadata(VallaVel.Metadata));
+                                                                                                new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         public static readonly DependencyProperty BehaviourProperty = DependencyProperty.Register("Behaviour",
                                                                                                 typeof(StatusBehaviour),
                                                                                                 typeof(WatchDateTaskActivityV2),
-                                                                                                new PropertyMetadata(VallaVel.Metadata));
+                                                                                                new PropertyMetadata(DependencyPropertyOptions.Metadata));
         #endregion
     }
 }

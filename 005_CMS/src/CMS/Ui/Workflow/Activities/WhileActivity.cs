@@ -31,7 +31,7 @@ namespace CMS.Ui.Workflow.Activities
     {
         //  Query Template Data
 
-        public static DependencyProperty AttributeProperty = DependencyProperty.Register("Attribute", typeof (BranchAttribute), typeof (WhileActivity), new PropertyMetadata(VallaVel.NonSerialized));
+        public static DependencyProperty AttributeProperty = DependencyProperty.Register("Attribute", typeof (BranchAttribute), typeof (WhileActivity), new PropertyMetadata(DependencyPropertyOptions.NonSerialized));
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         [Editor(typeof (BranchAttributeTypeEditor), typeof (UITypeEditor))]
@@ -58,7 +58,7 @@ namespace CMS.Ui.Workflow.Activities
             set { SetValue(ComparisonProperty, value); }
         }
 
-        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof (string), typeof (WhileActivity), new PropertyMetadata(VallaVel.NonSerialized));
+        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof (string), typeof (WhileActivity), new PropertyMetadata(DependencyPropertyOptions.NonSerialized));
 
         [RefreshProperties(RefreshProperties.Repaint)]
         [Description("This is the 'Value' that must match the 'Comparison' in order for the loop to stop executing.")]

@@ -31,7 +31,7 @@ namespace CMS.Ui.Workflow.Activities
     {
         #region Dependency properties
 
-        public static DependencyProperty AttributeProperty = System.Workflow.ComponentModel.DependencyProperty.Register("Attribute", typeof(BranchAttribute), typeof(WhileActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static DependencyProperty AttributeProperty = System.Workflow.ComponentModel.DependencyProperty.Register("Attribute", typeof(BranchAttribute), typeof(WhileActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         /// <summary>
         /// Specifies the 'Attribute' evaluated by the loop.
@@ -76,7 +76,7 @@ namespace CMS.Ui.Workflow.Activities
             }
         }
 
-        public static readonly DependencyProperty ValueProperty = System.Workflow.ComponentModel.DependencyProperty.Register("Value", typeof(string), typeof(WhileActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty ValueProperty = System.Workflow.ComponentModel.DependencyProperty.Register("Value", typeof(string), typeof(WhileActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         /// <summary>
         /// The 'Value' that must match the 'Comparison' to break the loop.

@@ -56,7 +56,7 @@ namespace CMS.Ui.Workflow.Activities
         /// <summary>
         /// The question
         /// </summary>
-        public static readonly DependencyProperty QuestionProperty = DependencyProperty.Register("Question", typeof(String), typeof(YesNoBranchActivity), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty QuestionProperty = DependencyProperty.Register("Question", typeof(String), typeof(YesNoBranchActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         /// <summary>
         /// Gets or sets the question.

@@ -52,7 +52,7 @@ namespace CMS.Ui.Workflow.Activities
             }
         }
 
-        public static readonly DependencyProperty QuestionProperty = System.Workflow.ComponentModel.DependencyProperty.Register("Question", typeof(string), typeof(YesNoBranchActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty QuestionProperty = System.Workflow.ComponentModel.DependencyProperty.Register("Question", typeof(string), typeof(YesNoBranchActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         /// <summary>
         /// The question to apply user-readable to the activity.

@@ -107,7 +107,7 @@ namespace CMS.Ui.Workflow.Activities
         /// <summary>
         /// The email address of the recipients of the email
         /// </summary>
-        public static readonly DependencyProperty EmailAddressProperty = DependencyProperty.Register("EmailAddress", typeof(BranchAttribute), typeof(EmailBatchPrecedentActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty EmailAddressProperty = DependencyProperty.Register("EmailAddress", typeof(BranchAttribute), typeof(EmailBatchPrecedentActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         /// <summary>
         /// true to prompt the user before the email is issued; otherwise false

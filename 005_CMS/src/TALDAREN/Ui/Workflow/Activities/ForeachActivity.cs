@@ -37,7 +37,7 @@ namespace CMS.Ui.Workflow.Activities {
             "Attribute",
             typeof(BranchAttribute),
             typeof(ForeachActivityV2),
-            new PropertyMetadata(VallaVel.Metadata));
+            new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         public static DependencyProperty BehaviourProperty = DependencyProperty.Register(
             "Behaviour",
@@ -48,7 +48,7 @@ namespace CMS.Ui.Workflow.Activities {
             "Wait",
             typeof(bool),
             typeof(ForeachActivityV2),
-            new PropertyMetadata(VallaVel.Metadata));
+            new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         public static DependencyProperty WhereProperty = DependencyProperty.Register(
             "Where",

@@ -49,7 +49,7 @@ namespace CMS.Ui.Workflow.Activities
 		/// Registered as metadata, so the value is fixed when the workflow is designed and cannot
 		/// be bound at run time.
 		/// </summary>
-		public static readonly DependencyProperty FeedbackTitleProperty = DependencyProperty.Register("FeedbackTitle", typeof(string), typeof(GetFeedbackActivity), new PropertyMetadata(VallaVel.Metadata));
+		public static readonly DependencyProperty FeedbackTitleProperty = DependencyProperty.Register("FeedbackTitle", typeof(string), typeof(GetFeedbackActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 		/// <summary>
 		/// Gets and sets the feedback title.
 		/// </summary>
@@ -75,7 +75,7 @@ namespace CMS.Ui.Workflow.Activities
 		/// Defaults to the enum's zero value when it is not set. Only Ask and Team are tested, so
 		/// any other value means that only the associated user is asked.
 		/// </summary>
-		public static readonly DependencyProperty UsersProperty = DependencyProperty.Register("Users", typeof(FeedbackUserSource), typeof(GetFeedbackActivity), new PropertyMetadata(VallaVel.Metadata));
+		public static readonly DependencyProperty UsersProperty = DependencyProperty.Register("Users", typeof(FeedbackUserSource), typeof(GetFeedbackActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 		/// <summary>
 		/// Gets and sets who should provide feedback.
 		/// </summary>
