@@ -112,7 +112,7 @@ namespace CMS.Business.Workflow
         /// <param name="desc">The descriptor for the source object</param>
         /// <param name="attributes">The attributes to load.  If this is null or contains no attributes all attributes are loaded</param>
         /// <param name="reload">Used to indicate if the source object should be reloaded from the database</param>
-        public T Obtain<T>( IDDInfoDescriptor desc, List<string> attributes, bool reload = false )
+        public T Obtain<T>( IDDInfoDescriptor desc, List<string> attributes = null, bool reload = false )
         {
             CMSLogger.Logger.Debug( string.Format( "Obtaining Workflow Source Object:{0}", desc.ID ) );
             // A cache hit is returned whatever attributes were asked for. The cast throws if a

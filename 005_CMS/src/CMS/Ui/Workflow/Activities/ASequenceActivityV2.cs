@@ -1019,7 +1019,7 @@ namespace CMS.Ui.Workflow.Activities
             } // catch
         } // StopChildren(SequenceActivity parent, ActivityExecutionContext context)
 
-        protected bool AllChildrenStopped(SequenceActivity parent)
+        protected bool AllChildrenStopped(System.Workflow.Activities.SequenceActivity parent)
         {
             try
             {

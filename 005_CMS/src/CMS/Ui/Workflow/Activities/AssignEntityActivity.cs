@@ -374,7 +374,7 @@ namespace CMS.Ui.Workflow.Activities
                 {
                     //Get Source Object Attribute.
                     attribute = this.Attributes.Collection[0];
-                    IDataDrivenAttribute sourceObjectAttribute = dataDrivenSourceObject.GetAttribute(BranchAttribute.ResolveAttribute(attribute.Attribute, dataDrivenSourceObject));
+                    IDataDrivenAttribute sourceObjectAttribute = EntityUtil.GetAttribute(BranchAttribute.ResolveAttribute(attribute.Attribute, dataDrivenSourceObject), dataDrivenSourceObject);
 
                     // Value is expected to end in "(id)"; the id is the text between the last "("
                     // and the final character. For example "Acme (42)" gives "42". An empty Value

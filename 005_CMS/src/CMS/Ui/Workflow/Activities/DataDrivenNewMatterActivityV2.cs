@@ -425,7 +425,7 @@ namespace CMS.Ui.Workflow.Activities
       try
       {
         var current = sender as ActivityExecutionContext;
-        var queue = AActivity.GetQueue(current, e.QueueName);
+        var queue = GetQueue(current, e.QueueName);
         if (queue == null)
         {
           CMSLogger.Logger.Error("It was not possible to get the Queue " + e.QueueName);
@@ -437,7 +437,7 @@ namespace CMS.Ui.Workflow.Activities
         // removed so it is not left behind.
         queue.QueueItemAvailable -= this.UpdateSourceObjectConfirmed;
         var request = queue.Dequeue() as IActivityRequestInfo;
-        AActivity.RemoveQueue(current, e.QueueName);
+        RemoveQueue(current, e.QueueName);
         if (request == null)
         {
           current.CloseActivity();

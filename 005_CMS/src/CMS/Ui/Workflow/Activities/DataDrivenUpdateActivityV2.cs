@@ -270,7 +270,7 @@ namespace CMS.Ui.Workflow.Activities
                 IDataDrivenInfo obj = null;
                 if (workflowInstanceData.SourceObject is ICaseInfoDescriptor)
                 {
-                    obj = DDCaseMgmtSession.Session.GetCaseByCaseID(workflowInstanceData.SourceObject.ID);
+                    obj = DDCaseMgmtSession.Session.GetCaseByCaseID(workflowInstanceData.SourceObject.ID, null);
                 }
                 else if (workflowInstanceData.SourceObject is IClientInfoDescriptor)
                 {
@@ -316,7 +316,7 @@ namespace CMS.Ui.Workflow.Activities
             {
                 // Attributes that do not resolve on this object are skipped instead of failing the
                 // whole update.
-                IDataDrivenAttribute attribute = dataDrivenInfo.GetAttribute(BranchAttribute.ResolveAttribute(ba.Attribute, dataDrivenInfo));
+                IDataDrivenAttribute attribute = EntityUtil.GetAttribute(BranchAttribute.ResolveAttribute(ba.Attribute, dataDrivenInfo), dataDrivenInfo);
                 if (attribute == null)
                 {
                     continue;

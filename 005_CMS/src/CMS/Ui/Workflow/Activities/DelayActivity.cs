@@ -5,6 +5,7 @@ namespace CMS.Ui.Workflow.Activities
     using System.ComponentModel;
     using System.ComponentModel.Design;
     using System.Diagnostics;
+    using Activity = System.Workflow.ComponentModel.Activity;
     using System.Drawing;
     using System.Drawing.Design;
     using System.Workflow.ComponentModel;

@@ -663,7 +663,7 @@ namespace CMS.Ui.Workflow.Activities
         /// </summary>
         private void GetDocumentAttributes(int folderId, out int infoId, out int fsId)
         {
-            DocumentFolderMgmtSessionSingleton session = DocumentFolderMgmtSessionSingleton.Instance;
+            IDocumentFolderMgmtSession session = DocumentFolderMgmtSessionSingleton.Instance;
 
             // Both ids start as the folder's info id; when that id names a case, the file store id
             // becomes the case's client id instead.

@@ -659,11 +659,11 @@ namespace CMS.Ui.Workflow.Activities
             }
             else if (DateTimeUtil.IsLocalKind(dateTime))
             {
-                value = string.Format(@"""{0}""", DateTimeUtil.ToString(dateTime.ToUtcDT(), false));
+                value = string.Format(@"""{0}""", DateTimeUtil.ToString(DateTimeUtil.ToUtcDT(dateTime), false));
             }
             else
             {
-                value = string.Format(@"""{0}""", DateTimeUtil.ToString(dateTime.AsUtcDt(), false));
+                value = string.Format(@"""{0}""", DateTimeUtil.ToString(DateTimeUtil.AsUtcDt(dateTime), false));
             }
 
             // A value with no time part gets " 00:00:00" inserted before the closing quote, so the
