@@ -1096,7 +1096,7 @@ namespace CMS.Ui.Workflow.Activities
                 // tracked, but the method still returns true.
                 if (((ICaseMgmtSession)DDCaseMgmtSession.Session).Update(ref ddCase, updateUser))
                 {
-                    ObjectEventArgs e = new ObjectEventArgs(NotificationClass.ICaseObject, NotificationType.UPDATE, new CaseInfoDescriptor(ddCase as CMS.Business.DataDriven.Case.IDataDrivenCaseInfo), updateUser.ID);
+                    ObjectEventArgs e = new ObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, new CaseInfoDescriptor(ddCase as CMS.Business.DataDriven.Case.IDataDrivenCaseInfo), updateUser.ID);
                     WorkflowInstanceDataManager.Instance.EventSession.Fire(e);
 
                     TrackData(new UserActionTrackData(userInfo, Name, Title, string.Format("Updated '{0}:{1}' with User '{2}' for '{3}{4}'.", sourceObject.Name, UserAttribute.Attribute, userInfo.FriendlyName, user, userId)));
@@ -1132,7 +1132,7 @@ namespace CMS.Ui.Workflow.Activities
                 if (ClientMgmtSession.Session.UpdateClient(ref client, updateUser))
                 {
                     Guid clientUniqueId = EntityUtil.ParseClientUniqueId(client);
-                    ObjectEventArgs e = new ObjectEventArgs(NotificationClass.IClient, NotificationType.UPDATE, new ClientInfoDescriptor(client, clientUniqueId), updateUser.ID);
+                    ObjectEventArgs e = new ObjectEventArgs(NotificationClass.CLIENT, NotificationType.UPDATE, new ClientInfoDescriptor(client, clientUniqueId), updateUser.ID);
                     WorkflowInstanceDataManager.Instance.EventSession.Fire(e);
 
                     TrackData(new UserActionTrackData(userInfo, Name, Title, string.Format("Updated '{0}:{1}' with User '{2}' for '{3}{4}'.", sourceObject.Name, UserAttribute.Attribute, userInfo.FriendlyName, user, userId)));
@@ -1220,10 +1220,10 @@ namespace CMS.Ui.Workflow.Activities
         {
             get
             {
-                // Unassigned means this instance has no start-at point at all and runs normally.
+                // NA means this instance has no start-at point at all and runs normally.
                 if (!WorkflowStartAtManager.Instance.Contains(WorkflowInstanceId))
                 {
-                    return StartAtResult.Unassigned;
+                    return StartAtResult.NA;
                 } // if
 
                 StartAtResult result = WorkflowStartAtManager.Instance.StartAt(WorkflowInstanceId, Name);
@@ -1232,7 +1232,7 @@ namespace CMS.Ui.Workflow.Activities
                     return result;
                 } // if
 
-                // When this step is not the start point, Skip means the start point lies inside it
+                // When this step is not the start point, Children means the start point lies inside it
                 // and No means it lies elsewhere, so the step closes.
                 return StartAtChild(EnabledActivities);
             } // get
@@ -1245,17 +1245,17 @@ namespace CMS.Ui.Workflow.Activities
                 StartAtResult result = WorkflowStartAtManager.Instance.StartAt(WorkflowInstanceId, activity.Name);
                 if (result == StartAtResult.Yes)
                 {
-                    // A match anywhere below reports Skip, meaning this child is only passed
+                    // A match anywhere below reports Children, meaning this child is only passed
                     // through to reach the start point.
-                    return StartAtResult.Skip;
+                    return StartAtResult.Children;
                 } // if
 
                 if (activity is CompositeActivity)
                 {
                     result = StartAtChild((activity as CompositeActivity).EnabledActivities);
-                    if (result == StartAtResult.Yes || result == StartAtResult.Skip)
+                    if (result == StartAtResult.Yes || result == StartAtResult.Children)
                     {
-                        return StartAtResult.Skip;
+                        return StartAtResult.Children;
                     } // if
                 } // if
             } // foreach
@@ -1279,7 +1279,7 @@ namespace CMS.Ui.Workflow.Activities
                     else if (branch is CompositeActivity)
                     {
                         result = StartAtChild((branch as CompositeActivity).EnabledActivities);
-                        if (result == StartAtResult.Yes || result == StartAtResult.Skip)
+                        if (result == StartAtResult.Yes || result == StartAtResult.Children)
                         {
                             branches.Add(branch);
                         } // if
@@ -1335,7 +1335,7 @@ namespace CMS.Ui.Workflow.Activities
         } // StartAtBranchActivities(Activity activity)
 
         /// <summary>
-        /// Continues execution, when StartAt is Unassigned
+        /// Continues execution, when StartAt is NA
         /// </summary>
         /// <param name="context"></param>
         /// <returns></returns>
@@ -1411,7 +1411,7 @@ namespace CMS.Ui.Workflow.Activities
 
                 switch (startAt)
                 {
-                    case StartAtResult.Unassigned:
+                    case StartAtResult.NA:
                         return _ExecuteNoStartAt(context);
                     default:
                         return ContinueStartAt(context);
@@ -1427,7 +1427,7 @@ namespace CMS.Ui.Workflow.Activities
         } // _Execute(ActivityExecutionContext context)
 
         /// <summary>
-        /// Continues execution, when StartAt is Yes or Skip
+        /// Continues execution, when StartAt is Yes or Children
         /// </summary>
         /// <param name="context"></param>
         /// <returns></returns>

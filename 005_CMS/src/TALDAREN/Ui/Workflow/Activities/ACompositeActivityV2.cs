@@ -949,10 +949,10 @@ namespace CMS.Ui.Workflow.Activities
                 // The change event is fired only after a successful update; a failed update is
                 // tracked but still returns true, so callers see false only when no field could be
                 // found.
-                if (CaseMgmtSession.Session.Update(ref caseInfo, updateBy))
+                if (((ICaseMgmtSession)DDCaseMgmtSession.Session).Update(ref caseInfo, updateBy))
                 {
-                    IEventSession eventSession = WorkflowInstanceDataManager.Instance.EventSession;
-                    ObjectEventArgs eventArgs = new ObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, new CaseInfoDescriptor(caseInfo as IDDCaseInfo), updateBy.ID);
+                    NotificationMgmtSession eventSession = WorkflowInstanceDataManager.Instance.EventSession;
+                    ObjectEventArgs eventArgs = new ObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, new CaseInfoDescriptor(caseInfo as CMS.Business.DataDriven.Case.IDataDrivenCaseInfo), updateBy.ID);
                     eventSession.Fire(eventArgs);
 
                     this.TrackData(new UserActionTrackData(userInfo, this.Name, this.Title, string.Format("Updated '{0}:{1}' with User '{2}' for '{3}{4}'.", sourceObject.Name, this.UserAttribute.Attribute, userInfo.FriendlyName, user, userId)));
@@ -988,8 +988,8 @@ namespace CMS.Ui.Workflow.Activities
                     // The client descriptor needs the client's unique id parsed from the client
                     // record.
                     Guid clientId = EntityUtil.ParseClientUniqueId(clientInfo);
-                    IEventSession eventSession = WorkflowInstanceDataManager.Instance.EventSession;
-                    ObjectEventArgs eventArgs = new ObjectEventArgs(NotificationClass.ExtClient, NotificationType.UPDATE, new ClientInfoDescriptor(clientInfo, clientId), updateBy.ID);
+                    NotificationMgmtSession eventSession = WorkflowInstanceDataManager.Instance.EventSession;
+                    ObjectEventArgs eventArgs = new ObjectEventArgs(NotificationClass.CLIENT, NotificationType.UPDATE, new ClientInfoDescriptor(clientInfo, clientId), updateBy.ID);
                     eventSession.Fire(eventArgs);
 
                     this.TrackData(new UserActionTrackData(userInfo, this.Name, this.Title, string.Format("Updated '{0}:{1}' with User '{2}' for '{3}{4}'.", sourceObject.Name, this.UserAttribute.Attribute, userInfo.FriendlyName, user, userId)));
@@ -1065,14 +1065,14 @@ namespace CMS.Ui.Workflow.Activities
             {
                 // we don't need to check for StartAt requests after this point.
                 if(!WorkflowStartAtManager.Instance.Contains(this.WorkflowInstanceId))
-                    return StartAtResult.None;
+                    return StartAtResult.NA;
 
                 StartAtResult result = WorkflowStartAtManager.Instance.StartAt(this.WorkflowInstanceId, this.Name);
-                // Current means this activity itself is the chosen restart point.
-                if (result == StartAtResult.Current)
+                // Yes means this activity itself is the chosen restart point.
+                if (result == StartAtResult.Yes)
                     return result;
 
-                // Otherwise the restart point may be somewhere inside this composite; End means it
+                // Otherwise the restart point may be somewhere inside this composite; No means it
                 // is not here at all.
                 return this.StartAtChild(this.EnabledActivities);
             }
@@ -1082,12 +1082,12 @@ namespace CMS.Ui.Workflow.Activities
         {
             foreach (Activity a in activities)
             {
-                // Check if the current activity has the Start From StartAtResult.Current
+                // Check if the current activity has the Start From StartAtResult.Yes
                 StartAtResult result = WorkflowStartAtManager.Instance.StartAt(this.WorkflowInstanceId, a.Name);
-                // A direct child being the restart point is reported to the caller as Child, not
-                // Current, so the caller knows to descend.
-                if (result == StartAtResult.Current)
-                    return StartAtResult.Child;
+                // A direct child being the restart point is reported to the caller as Children, not
+                // Yes, so the caller knows to descend.
+                if (result == StartAtResult.Yes)
+                    return StartAtResult.Children;
 
                 // Check if the current is a composite activity. If it is, call the method recursivelly.
                 if (a is CompositeActivity)
@@ -1095,14 +1095,14 @@ namespace CMS.Ui.Workflow.Activities
                     // The search goes depth first through nested composites; the first match stops
                     // it.
                     result = this.StartAtChild((a as CompositeActivity).EnabledActivities);
-                    if (result == StartAtResult.Current || result == StartAtResult.Child)
+                    if (result == StartAtResult.Yes || result == StartAtResult.Children)
                     {
-                        return StartAtResult.Child;
+                        return StartAtResult.Children;
                     }
                 }
             }
-            // End when no activity in this subtree is the restart point.
-            return StartAtResult.End;
+            // No when no activity in this subtree is the restart point.
+            return StartAtResult.No;
         }
 
         protected virtual List<Activity> StartAtBranches
@@ -1114,9 +1114,9 @@ namespace CMS.Ui.Workflow.Activities
                 // callers can run only those branches.
                 foreach (Activity a in this.EnabledActivities)
                 {
-                    // Check if the current activity has the Start From StartAtResult.Current
+                    // Check if the current activity has the Start From StartAtResult.Yes
                     StartAtResult result = WorkflowStartAtManager.Instance.StartAt(this.WorkflowInstanceId, a.Name);
-                    if (result == StartAtResult.Current)
+                    if (result == StartAtResult.Yes)
                     {
                         retVal.Add(a);
                         continue;
@@ -1126,7 +1126,7 @@ namespace CMS.Ui.Workflow.Activities
                     if (a is CompositeActivity)
                     {
                         result = this.StartAtChild((a as CompositeActivity).EnabledActivities);
-                        if (result == StartAtResult.Current || result == StartAtResult.Child)
+                        if (result == StartAtResult.Yes || result == StartAtResult.Children)
                         {
                             retVal.Add(a);
                             continue;
@@ -1186,16 +1186,16 @@ namespace CMS.Ui.Workflow.Activities
         {
 
             StartAtResult result = this.StartAt;
-            // End means the restart point is outside this activity, so it is skipped by closing at
+            // No means the restart point is outside this activity, so it is skipped by closing at
             // once.
-            if (result == StartAtResult.End)
+            if (result == StartAtResult.No)
             {
                 return ActivityExecutionStatus.Closed;
             }
             
-            // Current or Child restarts through ContinueStartAt; None runs the normal user
+            // Yes or Children restarts through ContinueStartAt; NA runs the normal user
             // resolution path.
-            return result != StartAtResult.None ? this.ContinueStartAt(context) : this._ExecuteNoStartAt(context);
+            return result != StartAtResult.NA ? this.ContinueStartAt(context) : this._ExecuteNoStartAt(context);
 
         }
 
