@@ -147,7 +147,7 @@ namespace CMS.Ui.Workflow.Activities
             StartAtResult startAtResult = this.StartAt;
 
             // Check For Initial Run Flag
-            if (startAtResult == StartAtResult.Initial)
+            if (startAtResult == StartAtResult.Yes)
             {
                 if (WorkflowStartAtManager.Instance.StartedAt(this.WorkflowInstanceId, this.Name))
                 {
@@ -157,7 +157,7 @@ namespace CMS.Ui.Workflow.Activities
 
             // Dynamic start: only the recorded start-at choices run, skipping evaluation; the
             // first choice that closes synchronously closes the whole branch.
-            if (startAtResult == StartAtResult.Dynamic)
+            if (startAtResult == StartAtResult.Children)
             {
                 List<Activity> dynamicActivities = this.StartAtBranches;
 
@@ -187,7 +187,7 @@ namespace CMS.Ui.Workflow.Activities
             }
 
             // Check For Subsequent Run Flag
-            if (startAtResult == StartAtResult.Progression)
+            if (startAtResult == StartAtResult.No)
             {
                 return ActivityExecutionStatus.Closed;
             }

@@ -87,12 +87,12 @@ namespace CMS.Ui.Workflow.Activities
                 object option = GetValue(OptionsProperty);
                 if (option == null)
                 {
-                    return BranchMultipleChoiceOptions.Single;
+                    return BranchMultipleChoiceOptions.OnlyOne;
                 }
 
                 if (!(option is BranchMultipleChoiceOptions))
                 {
-                    return BranchMultipleChoiceOptions.Single;
+                    return BranchMultipleChoiceOptions.OnlyOne;
                 }
 
                 return (BranchMultipleChoiceOptions)option;
@@ -135,7 +135,7 @@ namespace CMS.Ui.Workflow.Activities
         public void InitializeComponent()
         {
             this.Title = this.toolboxName = "Branch (Multiple Choice)";
-            Options = BranchMultipleChoiceOptions.Single;
+            Options = BranchMultipleChoiceOptions.OnlyOne;
         }
         
         /// <summary>

@@ -33,7 +33,7 @@ namespace CMS.Ui.Workflow.Activities
     {
         public static readonly DependencyProperty OptionsProperty = DependencyProperty.Register("Options", typeof(BranchMultipleChoiceOptions), typeof(BranchMultipleChoiceActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
         [RefreshProperties(RefreshProperties.Repaint), Category("Information"), Browsable(true), Description("When set to true, this indicates that at least one branch choice must be selected, when set to false the user has the option of choosing no branch."), DefaultValue("")]
-        public BranchMultipleChoiceOptions Options { get { object o = GetValue(OptionsProperty); return o != null && o is BranchMultipleChoiceOptions ? (BranchMultipleChoiceOptions)o : BranchMultipleChoiceOptions.AtLeastOne; } set { SetValue(OptionsProperty, value); } }
+        public BranchMultipleChoiceOptions Options { get { object o = GetValue(OptionsProperty); return o != null && o is BranchMultipleChoiceOptions ? (BranchMultipleChoiceOptions)o : BranchMultipleChoiceOptions.OneOrMore; } set { SetValue(OptionsProperty, value); } }
         [Browsable(false)]
         public override string Category
         {
@@ -60,7 +60,7 @@ namespace CMS.Ui.Workflow.Activities
         public void InitializeComponent()
         {
             Title = toolboxName = "Branch (Multiple Choice)";
-            Options = BranchMultipleChoiceOptions.AtLeastOne;
+            Options = BranchMultipleChoiceOptions.OneOrMore;
         }
         public override bool IsEnabled { get { return CMSConfigurationSettings.GetConfigBoolean("cms.workflow.branchmultiplechoice.activity", true); } }
         protected override ActivityExecutionStatus Execute(ActivityExecutionContext context)
@@ -153,19 +153,19 @@ namespace CMS.Ui.Workflow.Activities
             try
             {
                 StartAtResult result = this.StartAt;
-                // StartAt This only records the start; execution then carries on through the
+                // StartAt Yes only records the start; execution then carries on through the
                 // normal path below.
-                if (result == StartAtResult.This)
+                if (result == StartAtResult.Yes)
                 {
                     if (WorkflowStartAtManager.Instance.StartedAt(this.WorkflowInstanceId, this.Name))
                     {
                         this.TrackData(new UserActionTrackData(WorkflowInstanceDataManager.Instance.GetInstanceOwner(this.WorkflowInstanceId), this.Name, Title, string.Format("Started At")));
                     }
                 }
-                if (result == StartAtResult.Branch)
+                if (result == StartAtResult.Children)
                 {
                     List<Activity> activityBranch = this.StartAtBranches;
-                    // A Branch start with no target branches leaves nothing to run, so the
+                    // A Children start with no target branches leaves nothing to run, so the
                     // activity closes.
                     if (activityBranch.Count == 0) return ActivityExecutionStatus.Closed;
 

@@ -303,7 +303,7 @@ namespace CMS.Ui.Workflow.Activities
                     string reminderMessage = list[1];
                     // The cancel reminder is due at dueTime and goes to Users[0] only, whatever
                     // Broadcast is set.
-                    ReminderInfo reminder = new ReminderInfo(ReminderInfo.INVALID_REMINDER_ID, String.Format("Cancel {0}", list[0]), dueTime, list[1], instanceData.InstanceOwner, Users[0], ReminderStatus.NotStarted, instanceData.SourceObject);
+                    ReminderInfo reminder = new ReminderInfo(ReminderInfo.INVALID_REMINDER_ID, String.Format("Cancel {0}", list[0]), dueTime, list[1], instanceData.InstanceOwner, Users[0], ReminderStatus.Unhandled, instanceData.SourceObject);
                     IActivityRequestInfo request = new TaskActivityWaitRequestInfo(UidGenerater.Instance.Next, "Cancel", this.WorkflowInstanceId, instanceData.SourceObject, Broadcast, broadcastId, Users[0]);
 
                     // Issue the Activity Request to the Data Server ...

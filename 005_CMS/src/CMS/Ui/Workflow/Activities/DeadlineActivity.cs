@@ -487,8 +487,8 @@ namespace CMS.Ui.Workflow.Activities
                 return;
             }
             WorkflowInstanceData escalationInstance = GetEscalationInstance();
-            // With no linked escalation, or one already terminated, there is nothing left to stop.
-            if (escalationInstance == null || escalationInstance.State == WorkflowInstanceState.Terminated)
+            // With no linked escalation, or one already closed, there is nothing left to stop.
+            if (escalationInstance == null || escalationInstance.State == WorkflowInstanceState.Closed)
             {
                 context.CloseActivity();
                 return;
@@ -525,7 +525,7 @@ namespace CMS.Ui.Workflow.Activities
             {
                 #region Stops Deadline Sequence
                 WorkflowInstanceData thisInstance = WorkflowInstanceDataManager.Instance.GetInstance(WorkflowInstanceId);
-                if (thisInstance != null && thisInstance.State == WorkflowInstanceState.Pending)
+                if (thisInstance != null && thisInstance.State == WorkflowInstanceState.Running)
                     WorkflowInstanceDataManager.Instance.StopInstance(WorkflowInstanceId);
                 #endregion Stops Deadline Sequence
             }

@@ -245,7 +245,7 @@ namespace CMS.Ui.Workflow.Activities
 		{
 			try
 			{
-				if (StartAt == StartAtResult.UserResolveRequestSubmitted)
+				if (StartAt == StartAtResult.Yes)
 				{
 					if (WorkflowStartAtManager.Instance.StartedAt(WorkflowInstanceId, Name))
 					{

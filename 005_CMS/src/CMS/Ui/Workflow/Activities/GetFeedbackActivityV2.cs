@@ -445,7 +445,7 @@ namespace CMS.Ui.Workflow.Activities
                 {
                     // Only children still executing are stopped; those already finished are left
                     // alone.
-                    if (childInstance.State == WorkflowInstanceState.Executing)
+                    if (childInstance.State == WorkflowInstanceState.Running)
                     {
                         WorkflowInstanceDataManager.Instance.StopInstance(childInstance.InstanceId);
                     }

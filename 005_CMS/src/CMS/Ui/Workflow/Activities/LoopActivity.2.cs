@@ -321,18 +321,18 @@ namespace CMS.Ui.Workflow.Activities
 		{
 			try
 			{
-				// With ChildActivities the question is skipped and a pass runs at once. With
-				// TheseActivities, or any other value, execution continues normally after
+				// With Children the question is skipped and a pass runs at once. With
+				// Yes, or any other value, execution continues normally after
 				// tracking.
 				switch (this.StartAt)
 				{
-					case Business.Workflow.StartAtResult.TheseActivities:
+					case Business.Workflow.StartAtResult.Yes:
 						if (Business.Workflow.WorkflowStartAtManager.Instance.StartedAt(this.WorkflowInstanceId, this.Name))
 						{
 							TrackData(new Business.Workflow.UserActionTrackData(Business.Workflow.WorkflowInstanceDataManager.Instance.GetInstanceOwner(this.WorkflowInstanceId), this.Name, this.Title, "Started At"));
 						}
 						break;
-					case Business.Workflow.StartAtResult.ChildActivities:
+					case Business.Workflow.StartAtResult.Children:
 						// This assumes the loop has at least one enabled child.
 						if (Business.Workflow.WorkflowStartAtManager.Instance.StartedAt(this.WorkflowInstanceId, this.EnabledActivities[0].Name))
 						{
@@ -376,9 +376,9 @@ namespace CMS.Ui.Workflow.Activities
 					return;
 				}
 
-				// When the instance is aborted or terminating, the answer is dropped without
+				// When the instance is closed or terminating, the answer is dropped without
 				// closing the activity or removing the queue.
-				if ((Business.Workflow.WorkflowInstanceState.Aborted == workflowInstance.State) ||
+				if ((Business.Workflow.WorkflowInstanceState.Closed == workflowInstance.State) ||
 					(workflowInstance.Attributes.ContainsKey("Terminating") && string.Compare(workflowInstance.Attributes["Terminating"], bool.TrueString, true) == 0))
 				{
 					return;

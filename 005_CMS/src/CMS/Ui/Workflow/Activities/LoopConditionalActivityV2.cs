@@ -373,7 +373,7 @@ namespace CMS.Ui.Workflow.Activities
             {
                 var startAt = StartAt;
 
-                if (startAt == StartAtResult.CONTINUE)
+                if (startAt == StartAtResult.Yes)
                 {
                     if (WorkflowStartAtManager.Instance.StartedAt(WorkflowInstanceId, Name))
                     {
@@ -383,7 +383,7 @@ namespace CMS.Ui.Workflow.Activities
 
                 // Starting at the next activity goes straight into the loop body without testing
                 // the condition.
-                if (startAt == StartAtResult.NEXT_ACTIVITY)
+                if (startAt == StartAtResult.Children)
                 {
                     if (WorkflowStartAtManager.Instance.StartedAt(WorkflowInstanceId, EnabledActivities[0].Name))
                     {

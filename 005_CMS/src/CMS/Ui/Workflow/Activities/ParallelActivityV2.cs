@@ -67,13 +67,13 @@ namespace CMS.Ui.Workflow.Activities
                 StartAtResult start = StartAt;
 
                 // Nothing more to execute
-                if (start == StartAtResult.NoFurtherExecution)
+                if (start == StartAtResult.No)
                 {
                     return ActivityExecutionStatus.Closed;
                 }
 
                 // If starting for the first time then stove the original start location
-                if (start == StartAtResult.Initial)
+                if (start == StartAtResult.Yes)
                 {
                     // The "Started At" entry is tracked only when the start manager reports that
                     // this activity was the recorded start point for the instance.
@@ -108,11 +108,11 @@ namespace CMS.Ui.Workflow.Activities
                 {
                     // On a specific resume, only the branches chosen by StartAtBranches are run.
                     // Entries in that list may be null and are skipped in the loop below.
-                    case StartAtResult.Specific:
+                    case StartAtResult.Children:
                         // Take note of start at
                         activities = StartAtBranches;
                         break;
-                    case StartAtResult.Initial:
+                    case StartAtResult.Yes:
                     default:
                         // Attempt to execute all
                         foreach (Activity activity in EnabledActivities)

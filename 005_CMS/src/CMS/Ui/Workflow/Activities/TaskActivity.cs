@@ -183,7 +183,7 @@ namespace CMS.Ui.Workflow.Activities
 				// The reminder is built fresh on every read, with text substitution run against
 				// the source object and the due time captured when it is read, so dueTime must be
 				// settled before this property is used.
-				ReminderInfo task = new ReminderInfo(ReminderInfo.INVALID_REMINDER_ID, subject, this.dueTime, message, workflowInstance.InstanceOwner, assignee, ReminderStatus.NEW, workflowInstance.SourceObject);
+				ReminderInfo task = new ReminderInfo(ReminderInfo.INVALID_REMINDER_ID, subject, this.dueTime, message, workflowInstance.InstanceOwner, assignee, ReminderStatus.Unhandled, workflowInstance.SourceObject);
 				return task;
 			}
 		}

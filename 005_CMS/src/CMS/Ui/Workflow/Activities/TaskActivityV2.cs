@@ -393,7 +393,7 @@ namespace CMS.Ui.Workflow.Activities
 
                     foreach (CMS.Business.User.IUserInfo user in users)
                     {
-                        ReminderInfo reminder = new ReminderInfo(ReminderInfo.INVALID_REMINDER_ID, subject, dueTime, description, instance.InstanceOwner, user, ReminderStatus.Open, instance.SourceObject);
+                        ReminderInfo reminder = new ReminderInfo(ReminderInfo.INVALID_REMINDER_ID, subject, dueTime, description, instance.InstanceOwner, user, ReminderStatus.Unhandled, instance.SourceObject);
                         IActivityRequestInfo request = new TaskActivityWaitRequestInfo(UidGenerater.Instance.Next, Subject, WorkflowInstanceId, instance.SourceObject, this.Broadcast, broadcastId, user);
                         if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request, reminder))
                         {
@@ -423,7 +423,7 @@ namespace CMS.Ui.Workflow.Activities
                     return ActivityExecutionStatus.Closed;
                 }
 
-                ReminderInfo r = new ReminderInfo(ReminderInfo.INVALID_REMINDER_ID, subject, dueTime, description, instance.InstanceOwner, users[0], ReminderStatus.Open, instance.SourceObject);
+                ReminderInfo r = new ReminderInfo(ReminderInfo.INVALID_REMINDER_ID, subject, dueTime, description, instance.InstanceOwner, users[0], ReminderStatus.Unhandled, instance.SourceObject);
                 r.Priority = Priority;
                 // CreateReminder takes r by reference, so r may hold the stored reminder after
                 // this call.

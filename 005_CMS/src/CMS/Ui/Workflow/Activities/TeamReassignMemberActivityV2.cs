@@ -469,7 +469,7 @@ namespace CMS.Ui.Workflow.Activities
                 {
                     // Only open workflows are changed; workflows in any other state are left as
                     // they are.
-                    if (wid.State == WorkflowInstanceState.Open)
+                    if (wid.State == WorkflowInstanceState.Running)
                     {
                         WorkflowInstanceDataManager.Instance.SetUser(wid.InstanceId, ReassignUser, ReassignUserId, nUserInfo);
                     }

@@ -176,7 +176,7 @@ namespace CMS.Ui.Workflow.Activities
                                                                  materialb,
                                                                  instanceData.InstanceOwner,
                                                                  user,
-                                                                 ReminderStatus.Approved,
+                                                                 ReminderStatus.Unhandled,
                                                                  instanceData.SourceObject);
 
                     return reminderInfo;

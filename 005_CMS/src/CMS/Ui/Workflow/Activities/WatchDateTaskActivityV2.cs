@@ -438,7 +438,7 @@ namespace CMS.Ui.Workflow.Activities
                     {
                         // Only the id, owner, user and source identify the reminder to delete; the
                         // other fields are placeholders.
-                        ReminderInfo staleReminder = new ReminderInfo(id, string.Empty, DateTime.Now, string.Empty, data.InstanceOwner, userInfo, ReminderStatus.Active, data.SourceObject);
+                        ReminderInfo staleReminder = new ReminderInfo(id, string.Empty, DateTime.Now, string.Empty, data.InstanceOwner, userInfo, ReminderStatus.Unhandled, data.SourceObject);
 
                         session.DeleteReminder(staleReminder, false, data.InstanceOwner);
                     }
@@ -469,17 +469,17 @@ namespace CMS.Ui.Workflow.Activities
                 if (reminder != null)
                 {
                     // Nothing to do if the reminder was handled and the required behaviour is to ignore if handled.
-                    if (Behaviour == StatusBehaviour.IgnoreIfHandled && reminder.Status == ReminderStatus.Inactive)
+                    if (Behaviour == StatusBehaviour.IgnoreIfHandled && reminder.Status == ReminderStatus.Handled)
                     {
                         return ActivityExecutionStatus.Closed;
                     }
 
                     // Modify the reminder if it must become unhandled again, if its due time changed or if it belongs to another user.
-                    if ((Behaviour == StatusBehaviour.ChangeToUnhandled && reminder.Status != ReminderStatus.Active) || reminder.When != dueTime || reminder.ToUser.ID != userInfo.ID)
+                    if ((Behaviour == StatusBehaviour.ChangeToUnhandled && reminder.Status != ReminderStatus.Unhandled) || reminder.When != dueTime || reminder.ToUser.ID != userInfo.ID)
                     {
                         // Any update reactivates the reminder, even when only the date or the user
                         // changed.
-                        reminder.Status = ReminderStatus.Active;
+                        reminder.Status = ReminderStatus.Unhandled;
 
                         reminder.When = dueTime;
 
@@ -510,7 +510,7 @@ namespace CMS.Ui.Workflow.Activities
 
                     // Create a reminder if no entry exists.
                     // Notes: setting Id to INVALID_REMINDER_ID to avoid loading an existing reminder with same UID-FID with Scheduled Status.  
-                    reminder = new ReminderInfo(ReminderInfo.INVALID_REMINDER_ID, title, dueTime, message, data.InstanceOwner, userInfo, ReminderStatus.Active, data.SourceObject);
+                    reminder = new ReminderInfo(ReminderInfo.INVALID_REMINDER_ID, title, dueTime, message, data.InstanceOwner, userInfo, ReminderStatus.Unhandled, data.SourceObject);
 
                     // CreateReminder fills in the new reminder through ref, so reminder.ID on the
                     // next line is the stored id.

@@ -262,7 +262,7 @@ namespace CMS.Ui.Workflow.Activities
             try
             {
                 StartAtResult result = this.StartAt;
-                if (result == StartAtResult.Completed)
+                if (result == StartAtResult.Yes)
                 {
                     if (WorkflowStartAtManager.Instance.StartedAt(this.WorkflowInstanceId, this.Name))
                     {
@@ -270,7 +270,7 @@ namespace CMS.Ui.Workflow.Activities
                     }
                 }
 
-                if (result == StartAtResult.Branch)
+                if (result == StartAtResult.Children)
                 {
                     List<Activity> branches = this.StartAtBranches;
 
@@ -295,7 +295,7 @@ namespace CMS.Ui.Workflow.Activities
 
                     result = WorkflowStartAtManager.Instance.StartAt(this.WorkflowInstanceId, branches[0].Name);
 
-                    if (result == StartAtResult.Completed)
+                    if (result == StartAtResult.Yes)
                     {
                         if (WorkflowStartAtManager.Instance.StartedAt(this.WorkflowInstanceId, branches[0].Name))
                         {

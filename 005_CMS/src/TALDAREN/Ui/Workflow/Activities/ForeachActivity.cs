@@ -206,14 +206,14 @@ namespace CMS.Ui.Workflow.Activities {
 
         private ActivityExecutionStatus ContinueAfterUserResolveSafe(ActivityExecutionContext context)
         {
-            // StartAt is checked twice. Terminate and Start are handled before any lookup;
-            // StartSubActivity is handled only once there is something to iterate, and it is
+            // StartAt is checked twice. No and Yes are handled before any lookup;
+            // Children is handled only once there is something to iterate, and it is
             // recorded against the first child's name.
             switch (StartAt)
             {
-                case StartAtResult.Terminate:
+                case StartAtResult.No:
                     return ActivityExecutionStatus.Closed;
-                case StartAtResult.Start:
+                case StartAtResult.Yes:
 
                     if (WorkflowStartAtManager.Instance.StartedAt(WorkflowInstanceId, this.Name))
                     {
@@ -277,7 +277,7 @@ namespace CMS.Ui.Workflow.Activities {
 
             switch (StartAt)
             {
-                case StartAtResult.StartSubActivity:
+                case StartAtResult.Children:
 
                     if (WorkflowStartAtManager.Instance.StartedAt(WorkflowInstanceId, EnabledActivities[0].Name))
                     {
