@@ -427,7 +427,7 @@ namespace CMS.Ui.Workflow.Activities
                 }
                 formula = formula.Substring(1, formula.Length - 1);
                 StringBuilder sb = new StringBuilder();
-                foreach (string c in SpecialTagConstants.QUOTATIONS)
+                foreach (char c in SpecialTagConstants.QUOTATIONS)
                 {
                     sb.Append(c);
                 }

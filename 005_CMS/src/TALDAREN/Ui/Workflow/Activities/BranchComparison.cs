@@ -6,6 +6,7 @@ using CMS.Business.User;
 using log4net;
 using CMS.Business.Util;
 using System.Collections;
+using CMS.Business.Tag.Language.Interpreters;
 using CMS.Business.Doc;
 using CMS.Business.Client;
 using System.Text.RegularExpressions;
