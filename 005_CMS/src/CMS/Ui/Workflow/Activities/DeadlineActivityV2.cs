@@ -403,7 +403,7 @@ namespace CMS.Ui.Workflow.Activities
 				}
 				if (KeyDate)
 				{
-					IDataDrivenModelInfo keyDate = DDMdlCache.Instance.GetModel(wfi.SourceObject.ModelId);
+					IDataDrivenModel keyDate = DDMdlCache.Instance.GetModel(wfi.SourceObject.ModelId);
 					object attribute = EntityUtil.GetAttribute("Key Dates", keyDate, false);
 					if (attribute != null)
 					{
@@ -650,7 +650,7 @@ namespace CMS.Ui.Workflow.Activities
 
 					if (KeyDate)
 					{
-						IDataDrivenModelInfo keyDate = DDMdlCache.Instance.GetModel(data.SourceObject.ModelId);
+						IDataDrivenModel keyDate = DDMdlCache.Instance.GetModel(data.SourceObject.ModelId);
 						object attribute = EntityUtil.GetAttribute("Key Dates", keyDate, false);
 						if (attribute != null)
 						{
@@ -870,7 +870,7 @@ namespace CMS.Ui.Workflow.Activities
 				// Key Dates
 				if (KeyDate)
 				{
-					IDataDrivenModelInfo keyDate = DDMdlCache.Instance.GetModel(data.SourceObject.ModelId);
+					IDataDrivenModel keyDate = DDMdlCache.Instance.GetModel(data.SourceObject.ModelId);
 					object attribute = EntityUtil.GetAttribute("Key Dates", keyDate, false);
 					if (attribute != null)
 					{

@@ -293,14 +293,14 @@ namespace CMS.Ui.Workflow.Activities
                     //  If the scope is account, check if a task has already been applied to this account for this AttributeID !!!
 
                     int taskId = -1;
-                    // Global scope never looks up an existing task, so taskId stays -1 and a new
+                    // None scope never looks up an existing task, so taskId stays -1 and a new
                     // reminder is always created for it.
-                    if (Scope != WatchDateScope.Global)
+                    if (Scope != WatchDateScope.None)
                     {
                         if (Scope == WatchDateScope.Template)
                         {
                             // Template scope keys the lookup on the workflow template (XomlId) as
-                            // well as the source object, user and attribute; other non-Global
+                            // well as the source object, user and attribute; other non-None
                             // scopes omit the template.
                             taskId = WatchDateTaskActivityPersistence.Instance.Find(instanceData.XomlId, instanceData.SourceObject.ID, User, UserId, BasedOn.Attribute);
                         }
