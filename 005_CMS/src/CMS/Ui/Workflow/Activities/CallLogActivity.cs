@@ -287,7 +287,7 @@ namespace CMS.Ui.Workflow.Activities
 
                 // INVALID_CALLLOG_ID marks a new record; the session is expected to assign the
                 // real id.
-                CallLogInfo info = new CallLogInfo(CallLogInfo.INVALID_CALLLOG_ID, subject, DateTimeUtil.CurrentLocalTime, message, data.InstanceOwner, user, data.SourceObject, CallLogStatus.NEW, CallLogType.Undefined, category, 0);
+                CallLogInfo info = new CallLogInfo(CallLogInfo.INVALID_CALLLOG_ID, subject, DateTimeUtil.CurrentLocalTime, message, data.InstanceOwner, user, data.SourceObject, CallLogStatus.NotTaken, CallLogType.Phone, category, 0);
 
                 // CreateCallLog takes the list by reference, so it may replace the list it was
                 // given.

@@ -106,7 +106,7 @@ namespace CMS.Ui.Workflow.Activities
             {
                 // A single-user request is tracked against that user; a broadcast is tracked
                 // against the instance owner.
-                if (broadcastId == WorkflowInstanceDataManager.NoOccurrenceID)
+                if (broadcastId == NO_BROADCAST_ID)
                 {
                     TrackData(new UserActionTrackData(users[0], Name, callLogSubject, String.Format(TrackingMessages.REQUEST_CALL_TO_USER, callLogSubject, users[0].FriendlyName)));
                 }
@@ -144,7 +144,7 @@ namespace CMS.Ui.Workflow.Activities
                     }
                     // INVALID_CALLLOG_ID marks this as a new entry; the session is handed a
                     // one-item list.
-                    var callLogItem = new CallLogInfo(CallLogInfo.INVALID_CALLLOG_ID, callLogSubject, DateTimeUtil.CurrentLocalTime, callLogMessage, instance.InstanceOwner, users[0], instance.SourceObject, CallLogStatus.New, CallLogType.Workflow, callLogCategory, 0);
+                    var callLogItem = new CallLogInfo(CallLogInfo.INVALID_CALLLOG_ID, callLogSubject, DateTimeUtil.CurrentLocalTime, callLogMessage, instance.InstanceOwner, users[0], instance.SourceObject, CallLogStatus.NotTaken, CallLogType.Phone, callLogCategory, 0);
                     var callLogItems = new System.Collections.ArrayList();
                     callLogItems.Add(callLogItem);
                     callLogMgmtSession.CreateCallLog(ref callLogItems, instance.InstanceOwner);
