@@ -1395,7 +1395,7 @@ namespace CMS.Data.Doc
                         IDataDrivenAttributeModel docIdAttribute = EntityUtil.GetAttribute(KnownDocumentAttributeRoles.TARGETDOCUMENTID, shortcutModel, false);
                         if (docIdAttribute == null)
                             continue;
-                        joins.Insert(0, new DDQueryJoin(shortcutModel.SqlName, docIdAttribute.SqlName, string.Empty));
+                        joins.Insert(0, new DDQueryJoin(shortcutModel.SqlName, docIdAttribute.SqlName, string.Empty, null));
                     }
 
                     attributeFilters.Add(new DDQueryParameter(attribute.SqlName, parameter.Value, parameter.BoolOp, parameter.ComparisonOp));
@@ -1760,7 +1760,7 @@ namespace CMS.Data.Doc
 				        IDataDrivenAttributeModel docIdAttribute = EntityUtil.GetAttribute(KnownDocumentAttributeRoles.TARGETDOCUMENTID, shortcutModel, false);
 				        if (docIdAttribute == null)
 					        continue;
-				        joins.Insert(0, new DDQueryJoin(shortcutModel.SqlName, docIdAttribute.SqlName, string.Empty));
+				        joins.Insert(0, new DDQueryJoin(shortcutModel.SqlName, docIdAttribute.SqlName, string.Empty, null));
 			        }
 					
                     attributeFilters.Add(new DDQueryParameter(attribute.SqlName, parameter.Value, parameter.BoolOp, parameter.ComparisonOp));
@@ -1842,7 +1842,7 @@ namespace CMS.Data.Doc
         }
 
         /// <summary>
-        /// With CreatedAndModifiedTime, the two queries run separately and their results are
+        /// With BOTH, the two queries run separately and their results are
         /// appended. A document matching both ranges appears twice.
         /// </summary>
         public List<IDocumentInfo> GetDocuments(DateTime fromDateTime, DateTime toDateTime, DocumentTime docTime)
@@ -1851,7 +1851,7 @@ namespace CMS.Data.Doc
             Dictionary<DocumentTime, List<DDQueryParameter>> map = new Dictionary<DocumentTime, List<DDQueryParameter>>();
 
             IDataDrivenAttributeModel attribute = null;
-            if ((docTime == DocumentTime.CreatedTime) || (docTime == DocumentTime.CreatedAndModifiedTime))
+            if ((docTime == DocumentTime.CREATED) || (docTime == DocumentTime.BOTH))
             {
                 List<DDQueryParameter> createParas = new List<DDQueryParameter>();
 
@@ -1860,10 +1860,10 @@ namespace CMS.Data.Doc
                 createParas.Add(new DDQueryParameter(attribute.SqlName, toDateTime, " AND ", " <= "));
                 attribute = EntityUtil.GetAttribute(KnownDocumentAttributeRoles.DELETED, documentModel, false);
                 createParas.Add(new DDQueryParameter(attribute.SqlName, false, " AND ", " = "));
-                map[DocumentTime.CreatedTime] = createParas;
+                map[DocumentTime.CREATED] = createParas;
             }
 
-            if ((docTime == DocumentTime.ModifiedTime) || (docTime == DocumentTime.CreatedAndModifiedTime))
+            if ((docTime == DocumentTime.MODIFIED) || (docTime == DocumentTime.BOTH))
             {
                 List<DDQueryParameter> modifyParas = new List<DDQueryParameter>();
 
@@ -1872,7 +1872,7 @@ namespace CMS.Data.Doc
                 modifyParas.Add(new DDQueryParameter(attribute.SqlName, toDateTime, " AND ", " <= "));
                 attribute = EntityUtil.GetAttribute(KnownDocumentAttributeRoles.DELETED, documentModel, false);
                 modifyParas.Add(new DDQueryParameter(attribute.SqlName, false, " AND ", " = "));
-                map[DocumentTime.ModifiedTime] = modifyParas;
+                map[DocumentTime.MODIFIED] = modifyParas;
             }
 
             foreach (List<DDQueryParameter> queryList in map.Values)
