@@ -401,7 +401,7 @@ namespace CMS.Business.DataDriven.Archive
                                 var caseDescriptor = (ICaseInfoDescriptor)new CaseInfoDescriptor(caseModel.ID, (int)readTemp[id]["caseid"], (int)readTemp[id]["clientid"], (String)readTemp[id]["casename"], (String)readTemp[id]["casereference"], closed);
                                 // Permission is checked only for a real user. A null user or
                                 // INVALID_ID skips the check.
-                                if (userInfo != null && userInfo.ID != InfoBase.INVALID_ID && !Security.ACLSecurityManager.Instance.HasPermission(userInfo, caseDescriptor))
+                                if (userInfo != null && userInfo.ID != InfoBase.INVALID_ID && !CMS.Security.ACLSecurityManager.Instance.HasPermission(userInfo, caseDescriptor))
                                 {
                                     continue;
                                 }
@@ -511,7 +511,27 @@ namespace CMS.Business.DataDriven.Archive
 
         public RequiresIndexResult RequiredIndexing(IInfo info)
         {
-            return RequiresIndexResult.Required;
+            return RequiresIndexResult.REQUIRED;
+        }
+
+        /// <summary>
+        /// A document info is returned as is; a document descriptor or another info is looked up by its ID.
+        /// </summary>
+        public IInfo ResolveInfo(object eventObject)
+        {
+            if (eventObject is IDocumentInfo)
+            {
+                return eventObject as IDocumentInfo;
+            }
+            if (eventObject is IDDInfoDescriptor && string.Compare((eventObject as IDDInfoDescriptor).ModelId, KnownDataDrivenEntities.DOCUMENT, true) == 0)
+            {
+                return DocumentMgmtSessionSingleton.MasterSession.GetDocument((eventObject as IDDInfoDescriptor).ID);
+            }
+            if (eventObject is IInfo)
+            {
+                return DocumentMgmtSessionSingleton.MasterSession.GetDocument((eventObject as IInfo).ID);
+            }
+            return null;
         }
         #endregion
 
@@ -560,12 +580,11 @@ namespace CMS.Business.DataDriven.Archive
 
         public String NotifyClass
         {
-            get { return CMS.Business.Notification.NotificationClass.System.ToString(); }
+            get { return CMS.Business.Notification.NotificationClass.DOCUMENT.ToString(); }
         }
         public Notification.NotificationType NotifyType
         {
-            //System Type is for system internal message passing     
-            get { return Notification.NotificationType.System; }
+            get { return Notification.NotificationType.ALL; }
         }
         #endregion
 

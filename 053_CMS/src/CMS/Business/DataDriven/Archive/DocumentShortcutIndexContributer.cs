@@ -423,7 +423,7 @@ namespace CMS.Business.DataDriven.Archive
 
         public RequiresIndexResult RequiredIndexing(IInfo info)
         {
-            return RequiresIndexResult.None;
+            return RequiresIndexResult.NOT_REQUIRED_DELETE;
         }
 
         /// <summary>
@@ -644,7 +644,7 @@ namespace CMS.Business.DataDriven.Archive
         {
             get
             {
-                return NotificationType.Document;
+                return NotificationType.ALL;
             }
         }
 

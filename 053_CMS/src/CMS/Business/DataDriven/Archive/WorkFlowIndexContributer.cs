@@ -13,10 +13,6 @@ using CMS.Business.User;
 using CMS.Business.Exceptions;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Impl;
-using CMS.Business.DataDriven.Metadata.Business;
-using CMS.Business.Permission;
-using CMS.Business.Repository;
-using CMS.Business.Metadata.Business;
 using CMS.Business.Plugin;
 using Lucene.Net.Documents;
 using Lucene.Net.Analysis;
@@ -87,11 +83,11 @@ namespace CMS.Business.DataDriven.Archive {
 		}
 
 		public string NotifyClass {
-			get { return NotificationClass.DataDriven.ToString(); }
+			get { return NotificationClass.WORKFLOW.ToString(); }
 		}
 
 		public NotificationType NotifyType {
-			get { return NotificationType.Master; }
+			get { return NotificationType.ALL; }
 		}
 
 		public ConcurrentDictionary<int, ISearchResult> BuildSearchResults(List<int> resultIds, ISearchDetails searchDetails, IUserInfo userInfo) {
@@ -293,7 +289,7 @@ namespace CMS.Business.DataDriven.Archive {
 		/// This always answers No, whatever info is passed.
 		/// </summary>
 		public RequiresIndexResult RequiredIndexing(IInfo info) {
-			return RequiresIndexResult.No;
+			return RequiresIndexResult.NOT_REQUIRED_DELETE;
 		}
 
 		public IInfo ResolveInfo(object eventObject) {
