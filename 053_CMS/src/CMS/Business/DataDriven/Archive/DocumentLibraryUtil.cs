@@ -61,7 +61,7 @@ namespace CMS.Business.DataDriven.Archive
             modelId = DDMdlCache.Instance.GetModel("documentlibrary").ID;
 
             // When an update occurs in the caching server, clear the cache for this item.
-            PullNotificationSessionProxy.Instance.Register(new EventSink(), NotificationClass.DocumentLibrary.ToString(), NotificationType.UPDATE);
+            PullNotificationSessionProxy.Instance.Register(new EventSink(), NotificationClass.LIBRARY.ToString(), NotificationType.UPDATE);
 
             // Reset needs the session resolved above. If the session cannot be resolved it is
             // null, and Reset throws on FindAll.
@@ -497,7 +497,7 @@ namespace CMS.Business.DataDriven.Archive
                 }
                 else
                 {
-                    descriptors = EntityUtil.GetDescriptorAttributes(DataDrivenEntityPersistence.Instance.FindByPrimaryKey(DDMdlCache.Instance.GetModel(infoDes.ModelId), infoDes.ID));
+                    descriptors = EntityUtil.GetDescriptorAttributes(DataDrivenEntityPersistence.Instance.FindByPrimaryKey(DDMdlCache.Instance.GetModel(infoDes.ModelId), infoDes.ID, null));
                 }
             }
             else
