@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -42,6 +43,32 @@ namespace CMS.Business.Tiff
                 }
             }
             return pages;
+        }
+
+        /// <summary>
+        /// The pages as Parse(filename, outputDir) gives them, written to a directory of their own; the
+        /// cookie names it for Clean.
+        /// </summary>
+        public ArrayList Parse(string filename, ref int cookie, string documentName)
+        {
+            cookie = Guid.NewGuid().GetHashCode() & int.MaxValue;
+            return new ArrayList(Parse(filename, PageDirectory(cookie)));
+        }
+
+        /// <summary>
+        /// Deletes the pages of the Parse that gave the cookie.
+        /// </summary>
+        public void Clean(int cookie)
+        {
+            if (Directory.Exists(PageDirectory(cookie)))
+            {
+                Directory.Delete(PageDirectory(cookie), true);
+            }
+        }
+
+        private static string PageDirectory(int cookie)
+        {
+            return Path.Combine(Path.GetTempPath(), "tiffpages" + cookie);
         }
     }
 }
