@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Booklet;
 using CMS.Business.Tag.Language;
-using CMS.Util.Tracing;
 
 namespace CMS.Business.Booklet
 {

@@ -2,14 +2,9 @@ using System;
 
 using CMS.Business.Doc;
 using CMS.Business.Doc.Booklet;
-using CMS.Business.Doc.Document;
-using CMS.Business.Doc.StagedDocument;
 using CMS.Business.User;
 using CMS.Business.Util;
-using CMS.Data.Versioning;
-using CMS.Data.Versioning.UserInfo;
 using CMS.Util;
-using CMS.Util.Tracing;
 
 namespace CMS.Business.Booklet
 {

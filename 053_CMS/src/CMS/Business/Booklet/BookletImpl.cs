@@ -4,16 +4,10 @@ using System.Collections.Generic;
 using CMS.Business.DataDriven;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Booklet;
-using CMS.Business.Doc.Document;
-using CMS.Business.Doc.StagedDocument;
 using CMS.Business.User;
 using CMS.Business.Util;
-using CMS.Business.Versioning;
 using CMS.Config;
-using CMS.Data.Versioning;
-using CMS.Data.Versioning.UserInfo;
 using CMS.Util;
-using CMS.Util.Tracing;
 
 namespace CMS.Business.Booklet
 {

@@ -188,11 +188,11 @@ namespace CMS.Business.Brief
 
                     // replace the tags in the document
                     DocumentType type = DocumentHelper.GetDocumentType(Config.CoverPageTemplate.Name);
-                    if (type == DocumentType.Word)
+                    if (type == DocumentType.WORD)
                     {
                         assemblyHandler = new DocumentAssemblyAsposeWordsFileTypeHandler();
                     }
-                    else if (type == DocumentType.Pdf)
+                    else if (type == DocumentType.PDF)
                     {
                         assemblyHandler = new DocumentAssemblyAsposePdfFileTypeHandler();
                     }
@@ -300,7 +300,7 @@ namespace CMS.Business.Brief
                     // The append runs on a worker so that a slow or hung document can be abandoned
                     // after the configured timeout, 120000 ms by default. The task is never
                     // cancelled, so a timed-out append may still finish in the background.
-                    Task task = Task.Factory.StartNew(() => AppendDocumentPages(contentIdToContentLocation.Value, completeBrief, content.ID, documentBookmarks), ct);
+                    System.Threading.Tasks.Task task = System.Threading.Tasks.Task.Factory.StartNew(() => AppendDocumentPages(contentIdToContentLocation.Value, completeBrief, content.ID, documentBookmarks), ct);
                     bool success = task.Wait(configTimeout, ct);
                     if (success)
                     {
@@ -406,7 +406,7 @@ namespace CMS.Business.Brief
             int configTimeoutForSave = CMSConfigurationSettings.GetConfigInt("cms.brief.save.timeout", 1800000);
             // Bookmarks and saving run under a separate timeout, 1800000 ms by default. If it is
             // exceeded, an exception is thrown, but the save may still complete later.
-            Task t = Task.Factory.StartNew(() => SaveBriefDocument(completeBrief, additionalPages, totalPages, location, documentBookmarks, tocTotalPages), ctoken);
+            System.Threading.Tasks.Task t = System.Threading.Tasks.Task.Factory.StartNew(() => SaveBriefDocument(completeBrief, additionalPages, totalPages, location, documentBookmarks, tocTotalPages), ctoken);
             bool successFromSave = t.Wait(configTimeoutForSave, ctoken);
             if (!successFromSave)
             {
@@ -1084,13 +1084,13 @@ namespace CMS.Business.Brief
 
             switch (docType)
             {
-                case DocumentType.Pdf:
+                case DocumentType.PDF:
                     string temp = GetTempPdfFilename();
                     FileSystemLayer.FileCopy(filename, temp);
                     File.SetAttributes(temp, FileAttributes.Normal);
                     CMSLogger.Logger.Debug(MethodBase.GetCurrentMethod().ReflectedType.Name + "." + MethodBase.GetCurrentMethod().Name + " - Created temp file '" + temp + "'");
                     return temp;
-                case DocumentType.Word:
+                case DocumentType.WORD:
                     string generatedTemp = DocumentConvert.WordToPDF(filename);
 
                     string tempFile = GetTempPdfFilename();
@@ -1098,16 +1098,16 @@ namespace CMS.Business.Brief
                     CMSLogger.Logger.Debug(MethodBase.GetCurrentMethod().ReflectedType.Name + "." + MethodBase.GetCurrentMethod().Name + " - Created temp file '" + tempFile + "'");
                     FileSystemLayer.DeleteIfExists(generatedTemp);
                     return tempFile;
-                case DocumentType.TiffImage:
-                case DocumentType.Image:
+                case DocumentType.TIFF:
+                case DocumentType.IMAGE:
                     return ConvertImage2Pdf(filename, documentName);
 
-                case DocumentType.Text:
+                case DocumentType.TXT:
                     return ConvertText2Pdf(filename);
-                case DocumentType.Email:
+                case DocumentType.EMAIL:
                     // The converted Word file passed here is never deleted.
                     return DocumentConvert.WordToPDF(DocumentConvert.EmailToWord(filename));
-                case DocumentType.Excel:
+                case DocumentType.EXCEL:
                     string tempFile2 = FileSystemLayer.GetTempFileName(Path.GetFileNameWithoutExtension(documentName) , ".pdf");
 
                     bool res = AsposePdfHelper.Instance.GeneratePDFFromFile(filename, tempFile2);
@@ -1117,10 +1117,10 @@ namespace CMS.Business.Brief
                         return ConvertWarning2Pdf(string.Format("The excel file '{0}' is not supported. Contact technical support if it is essential that you include this document.", documentName));
                     }
                     return tempFile2;
-                case DocumentType.WordPerfect:
+                case DocumentType.WPD:
                     return ConvertWordPerfect2Pdf(filename);
                 // Unknown falls through to the warning page below.
-                case DocumentType.Unknown:
+                case DocumentType.UNKNOWN:
                     break;
             }
             CMSLogger.Logger.Warn(string.Format("Compound Document: The document '{0}' is not a supported", filename));
@@ -1412,7 +1412,7 @@ namespace CMS.Business.Brief
             try
             {
                 string pdfToAdd = documentLocation;
-                if (DocumentHelper.GetDocumentType(documentLocation) == DocumentType.Word)
+                if (DocumentHelper.GetDocumentType(documentLocation) == DocumentType.WORD)
                 {
                     Dictionary<string, string> replTags = new Dictionary<string, string>();
                     // Semicolons in the name become line breaks and dollar signs become tabs in

@@ -25,7 +25,6 @@ using CMS.Business.Tiff;
 using CMS.Business.Word;
 using CMS.Business.Tag.Language;
 
-using CMS.Business.Tag.Simple;
 
 using CMS.Config;
 
@@ -128,7 +127,7 @@ namespace CMS.Business.Brief
 
 			DocumentType docType = DocumentHelper.GetDocumentType(FileSystemLayer.GetFileName(location));
 
-			if (docType == DocumentType.Word)
+			if (docType == DocumentType.WORD)
 			{
 				fileTypeHandler = new DocumentAssemblyAsposeWordsFileTypeHandler();
 			}
@@ -250,7 +249,7 @@ namespace CMS.Business.Brief
 		private void AddBriefDocumentPDF(string documentLocation)
 		{
 			int id = -1;
-			List<string> filenames = PDFImageParser.Instance.Parse(documentLocation, ref id);
+			List<string> filenames = PDFImageParser.Instance.Parse(documentLocation, out id);
 			// An id of -1 means the parser produced nothing to clean up, so the method returns
 			// before the finally block that would call Clean.
 			if (id == -1)
@@ -530,7 +529,7 @@ namespace CMS.Business.Brief
 			// The save runs on a worker task so the caller can stop waiting after the configured
 			// time, which defaults to 1,800,000 ms, or 30 minutes. A timeout raises CMSException,
 			// but the task itself keeps running.
-			Task t = Task.Factory.StartNew(() => this.SaveBriefDocument(fileName), token);
+			System.Threading.Tasks.Task t = System.Threading.Tasks.Task.Factory.StartNew(() => this.SaveBriefDocument(fileName), token);
 			if (!t.Wait(defaultMilliSeconds, token))
 			{
 				// This execption will be logged if the handling is at a higher level
@@ -595,7 +594,7 @@ namespace CMS.Business.Brief
 			{
 				// Only Word section pages are supported; for any other type the method returns
 				// here and the finally block still removes the temporary file.
-				if (DocumentHelper.GetDocumentType(documentLocation) != DocumentType.Word)
+				if (DocumentHelper.GetDocumentType(documentLocation) != DocumentType.WORD)
 					return;
 				
 				//add section title text to section page
@@ -775,11 +774,11 @@ namespace CMS.Business.Brief
 			{
 				switch (DocumentHelper.GetDocumentType(documentName))
 				{
-					case DocumentType.Word:
+					case DocumentType.WORD:
 						this.AddBriefDocumentWord(documentLocation);
 						break;
 
-					case DocumentType.Tiff:
+					case DocumentType.TIFF:
 						this.AddBriefDocumentTiff(documentLocation, documentName);
 						break;
 
@@ -787,15 +786,15 @@ namespace CMS.Business.Brief
 						this.AddBriefDocumentPDF(documentLocation);
 						break;
 
-					case DocumentType.Image:
+					case DocumentType.IMAGE:
 						this.AddBriefDocumentImage(documentLocation, true, true);
 						break;
 
-					case DocumentType.Text:
+					case DocumentType.TXT:
 						this.AddBriefTextDocument(documentLocation);
 						break;
 
-					case DocumentType.Email:
+					case DocumentType.EMAIL:
 						tempWordLocation = DocumentConvert.EmailToWord(documentLocation);
 						if (string.IsNullOrEmpty(tempWordLocation))
 						{
@@ -804,7 +803,7 @@ namespace CMS.Business.Brief
 						this.AddBriefDocumentWord(tempWordLocation);
 						break;
 
-					case DocumentType.Excel:
+					case DocumentType.EXCEL:
 						// Instead of trying to add the actual xls to the brief we generate a temporary PDF file from it
 						tempWordLocation = FileSystemLayer.GetTempFileName(Path.GetFileNameWithoutExtension(documentName), ".pdf");
                         bool success = AsposePdfHelper.Instance.GeneratePDFFromFile(documentLocation, tempWordLocation);
@@ -812,13 +811,13 @@ namespace CMS.Business.Brief
 						AddBriefDocumentPDF( tempWordLocation );
 						break;
 
-					case DocumentType.Wordperfect:
+					case DocumentType.WPD:
 						// If WordPerfect conversion is disabled or fails, an empty path is passed
 						// on to the PDF step.
 						this.AddBriefDocumentPDF(this.ConvertWordPerfect2Pdf(documentLocation));
 						break;
 
-					case DocumentType.Unsupported:
+					case DocumentType.UNKNOWN:
 						CMSLogger.Logger.Warn("Brief Creation: The document " + documentLocation + " is not a supported type in the Brief");
 						throw new CMSException(this.AddUnsupportedDocumentWarning(documentName));
 
@@ -864,7 +863,7 @@ namespace CMS.Business.Brief
 					CMSLogger.Logger.DebugFormat("{0} {1} {2} {3}", wordperfectExe, wordperfectScript, filename, tempFile);
 				}
 
-				Process proc = new Process();
+				System.Diagnostics.Process proc = new System.Diagnostics.Process();
 				proc.StartInfo.FileName = wordperfectExe;
 				proc.StartInfo.UseShellExecute = false;
 				proc.StartInfo.CreateNoWindow = true;

@@ -452,11 +452,11 @@ namespace CMS.Business.Booklet
                 var handler = default(IDocumentAssemblyFileTypeHandlerDirect);
                 var documentType = DocumentHelper.GetDocumentType(config.TableOfContentsTemplate.Name);
 
-                if (documentType == DocumentType.Word)
+                if (documentType == DocumentType.WORD)
                 {
                     handler = new DocumentAssemblyAsposeWordsFileTypeHandler();
                 }
-                else if (documentType == DocumentType.Pdf)
+                else if (documentType == DocumentType.PDF)
                 {
                     handler = new DocumentAssemblyAsposePdfFileTypeHandler();
                 }
@@ -866,7 +866,7 @@ namespace CMS.Business.Booklet
                 // display value below.
                 substitutes[$"<{(tag.StartsWith("Document") ? string.Empty : "Document")}{tag}DayOfWeek>"] = Convert.ToString(value.Day);
                 substitutes[$"<{(tag.StartsWith("Document") ? string.Empty : "Document")}{tag}MonthOfYear>"] = Convert.ToString(value.Month);
-                substitutes[$"<{(tag.StartsWith("Document") ? string.Empty : "Document")}{tag}Time>"] = value.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ForcedTimeFormat));
+                substitutes[$"<{(tag.StartsWith("Document") ? string.Empty : "Document")}{tag}Time>"] = value.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortTimePattern));
                 substitutes[$"<{(tag.StartsWith("Document") ? string.Empty : "Document")}{tag}Day>"] = value.ToString("dddd");
                 substitutes[$"<{(tag.StartsWith("Document") ? string.Empty : "Document")}{tag}DayDD>"] = value.ToString("dd");
                 substitutes[$"<{(tag.StartsWith("Document") ? string.Empty : "Document")}{tag}Month>"] = value.ToString("MMMM");

@@ -54,7 +54,7 @@ namespace CMS.Business.DataDriven.Archive
             Tag = tag;
             // The tag must not be null, because its name is read here.
             Label = tag.Name;
-            Type = tag is WhenTag ? DocumentTagLayoutNodeType.IfBlock : DocumentTagLayoutNodeType.Tag;
+            Type = tag is WhenTag ? DocumentTagLayoutNodeType.TagStructure : DocumentTagLayoutNodeType.Tag;
         }
 
         /// <summary>

@@ -1,0 +1,22 @@
+using System.Text;
+
+namespace CMS.Business.Booklet
+{
+    /// <summary>
+    /// The letters of the "Alphabetical" page numbering: 0 gives "A", 25 "Z", 26 "AA", 27 "BB".
+    /// </summary>
+    public class TableOfContentsAlphabeticalFormat
+    {
+        public static string ALPHABET = "abcdefghijklmnopqrstuvwxyz";
+
+        public static string IntToLetters(int index)
+        {
+            StringBuilder letters = new StringBuilder();
+            for (int i = 0; i <= index / ALPHABET.Length; i++)
+            {
+                letters.Append(char.ToUpper(ALPHABET[index % ALPHABET.Length]));
+            }
+            return letters.ToString();
+        }
+    }
+}
