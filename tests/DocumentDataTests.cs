@@ -1,0 +1,112 @@
+using System;
+using System.IO;
+using CMS.Business.DataDriven;
+using CMS.Business.DataDriven.Archive;
+using CMS.Business.DataDriven.Descriptor;
+using CMS.Business.Doc;
+using CMS.Business.Doc.Impl;
+using CMS.Business.Exceptions;
+using CMS.Business.Util;
+using CMS.Config;
+using CMS.Data.Doc;
+using Xunit;
+
+namespace Program.Tests
+{
+    // 045's archive tier as its access manager hands it out, and 053's document-library model as its
+    // descriptor makes and checks it.
+    [Collection("CMS settings")]
+    public class DocumentDataTests
+    {
+        static readonly string Root = Path.Combine(Path.GetTempPath(), "doc045-" + Guid.NewGuid().ToString("N"));
+
+        static DocumentDataTests()
+        {
+            CMSLogger.CreateInstance(log4net.LogManager.GetLogger(typeof(DocumentDataTests)));
+            // As a server started by its master: the sessions it resolves are in its session table.
+            SessionTable.Instance.Table = new System.Collections.Generic.Dictionary<string, string>();
+        }
+
+        // The archive helpers read their roots once; DocumentFilesTests sets them the same way.
+        public DocumentDataTests()
+        {
+            CMSConfigurationSettings.AppSettings[FileSystemLayer.TEMP_DIR_KEY] = Path.Combine(Root, "temp");
+            CMSConfigurationSettings.AppSettings["cms.archive.root"] = Path.Combine(Root, "a");
+            CMSConfigurationSettings.AppSettings["cms.archive.root.secondary"] = Path.Combine(Root, "c");
+        }
+
+        static IDocumentInfo Document(int id, int version, int masterSite)
+        {
+            var model = new DataDrivenModel("oe.doc.archive045");
+            int index = 0;
+            foreach (string role in new[] { KnownDocumentAttributeRoles.FSID, KnownDocumentAttributeRoles.INFOID, KnownDocumentAttributeRoles.VERSION, KnownDocumentAttributeRoles.MASTERSITE })
+            {
+                model.AddAttributeModel(new DataDrivenAttributeModel { Name = role, SqlName = role.Replace(".", ""), Index = index++ });
+                model.AddAttributeRole(role, role);
+            }
+            return new DocumentInfo(model, id, masterSite, 0, "brief.txt", 3, 7, 0, DateTime.UtcNow, DateTime.UtcNow,
+                InfoBase.INVALID_ID, InfoBase.INVALID_ID, InfoBase.INVALID_ID, string.Empty, 0, string.Empty, version, 0, null, false);
+        }
+
+        static string File(string text)
+        {
+            Directory.CreateDirectory(Root);
+            string path = Path.Combine(Root, Guid.NewGuid().ToString("N") + ".txt");
+            System.IO.File.WriteAllText(path, text);
+            return path;
+        }
+
+        [Fact]
+        public void TheArchiveTierKeepsAnUploadedVersionAndFetchesACopyOfIt()
+        {
+            IDocumentArchiveTier tier = DocumentArchiveAccessManager.Instance;
+            Assert.IsType<DocumentArchiveTier>(tier);
+
+            IDocumentInfo document = Document(12, 2, 1);
+            string upload = File("first");
+            string archived = tier.Upload(document, 1, upload);
+
+            Assert.False(System.IO.File.Exists(upload));
+            Assert.True(System.IO.File.Exists(archived));
+            string copy = tier.Fetch(document);
+            Assert.NotEqual(archived, copy);
+            Assert.Equal("first", System.IO.File.ReadAllText(copy));
+        }
+
+        [Fact]
+        public void AnArchivedVersionIsReplacedOnlyWhenAskedAndAnotherSiteMovesNothing()
+        {
+            IDocumentArchiveTier tier = DocumentArchiveAccessManager.Instance;
+            IDocumentInfo document = Document(13, 1, 1);
+            tier.Upload(document, 1, File("one"));
+
+            string second = File("two");
+            Assert.Equal(string.Empty, tier.Upload(document, 1, second));
+            Assert.True(System.IO.File.Exists(second));
+            Assert.NotEqual(string.Empty, tier.Upload(document, 1, second, true));
+            Assert.Equal("two", System.IO.File.ReadAllText(tier.Fetch(document)));
+
+            string elsewhere = File("three");
+            string location = tier.Upload(Document(14, 1, 1), 2, elsewhere);
+            Assert.True(System.IO.File.Exists(elsewhere));
+            Assert.False(System.IO.File.Exists(location));
+        }
+
+        [Fact]
+        public void TheLibraryDescriptorMakesLibraryModelsAndRefusesOthers()
+        {
+            var descriptor = new DataDrivenDocumentLibraryDescriptor();
+            var library = (DataDrivenModel)descriptor.MakeModel(KnownDataDrivenEntities.LIBRARY);
+            Assert.IsAssignableFrom<IDataDrivenDocumentLibraryModel>(library);
+            Assert.Same(descriptor, library.ModelFacade);
+
+            library.AddAttributeModel(new DataDrivenAttributeModel { Name = "ID", SqlName = "id" });
+            Assert.False(descriptor.ValidateModel(library));
+            library.AddAttributeRole(DataDrivenModel.ID_ROLE, "ID");
+            Assert.True(descriptor.ValidateModel(library));
+
+            Assert.Throws<CMSException>(() => descriptor.MakeInstance(new DataDrivenModel("oe.phone045")));
+            Assert.Throws<CMSException>(() => descriptor.MakeInstance(null));
+        }
+    }
+}
