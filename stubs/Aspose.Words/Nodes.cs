@@ -24,7 +24,7 @@ namespace Aspose.Words
     public enum NodeType
     {
         Any, Document, Section, Body, HeaderFooter, Table, Row, Cell, Paragraph, Run, FieldStart,
-        FieldSeparator, FieldEnd, BookmarkStart, BookmarkEnd, Shape, SmartTag, FormField
+        FieldSeparator, FieldEnd, BookmarkStart, BookmarkEnd, Shape, SmartTag, FormField, Comment
     }
 
     public enum VisitorAction { Continue, SkipThisNode, Stop }
@@ -631,6 +631,16 @@ namespace Aspose.Words
     }
 
     /// <summary>Walks a document tree; each Visit method says whether to go on.</summary>
+    /// <summary>A comment anchored in a paragraph; its paragraphs are its children. No file read here holds one.</summary>
+    public class Comment : CompositeNode
+    {
+        public Comment(DocumentBase doc) : base(doc) { }
+
+        public override NodeType NodeType { get { return NodeType.Comment; } }
+
+        public override VisitorAction Accept(DocumentVisitor visitor) { return VisitorAction.Continue; }
+    }
+
     public abstract class DocumentVisitor
     {
         public virtual VisitorAction VisitDocumentStart(Document doc) { return VisitorAction.Continue; }
