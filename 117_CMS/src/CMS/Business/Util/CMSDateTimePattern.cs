@@ -12,5 +12,6 @@ namespace CMS.Business.Util
 		LongTimePattern,
 		ShortDatePattern,
 		ShortDateTimePattern,
+		ddMMMyyyyHHmmsstt,
 	}
 }

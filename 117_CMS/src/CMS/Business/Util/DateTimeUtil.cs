@@ -86,6 +86,8 @@ namespace CMS.Business.Util
 					return DateTimeUtil.DateTimeCulture.DateTimeFormat.ShortTimePattern;
 				case CMSDateTimePattern.ShortDateTimePattern:
 					return DateTimeUtil.DateTimeCulture.DateTimeFormat.ShortDatePattern + " " + DateTimeUtil.DateTimeCulture.DateTimeFormat.ShortTimePattern;
+				case CMSDateTimePattern.ddMMMyyyyHHmmsstt:
+					return "dd MMM yyyy HH:mm:ss tt";
 				default:
 					// Unknown patterns give an empty format string, and DateTime.ToString then
 					// uses its general format.
