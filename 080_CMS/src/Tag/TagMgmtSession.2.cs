@@ -34,5 +34,10 @@ namespace CMS.Tag
 		/// Shared constant so every caller uses the same model id string.
 		/// </summary>
 		public const string INFO_TAGS_MODEL_ID = "oe.infotags";
+
+		/// <summary>
+		/// The context the current user's tags are filed under.
+		/// </summary>
+		public const string CURRENT_TAG_BUCKET_KEY = "Current";
 	}
 }
