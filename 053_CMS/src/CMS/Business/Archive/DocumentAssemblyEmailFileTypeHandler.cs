@@ -21,8 +21,6 @@ using CMS.Business.Domain;
 using CMS.Business.Tag.Language;
 using CMS.Business.Tag.Language.Interpreters;
 using CMS.Business.Tag.Language.Standard;
-using CMS.Business.Templates;
-using CMS.Business.Templates.Handlers.Word;
 using CMS.Business.Util;
 using CMS.Business.Security.Shared;
 using System.Drawing;

@@ -13,7 +13,7 @@ namespace CMS.Business.Doc
 		{
 	        Stopwatch stopWatch = Stopwatch.StartNew();
 
-            Process wpdConverter = new Process();
+            System.Diagnostics.Process wpdConverter = new System.Diagnostics.Process();
             
             wpdConverter.StartInfo.UseShellExecute = false;
             wpdConverter.StartInfo.RedirectStandardOutput = true;

@@ -35,7 +35,7 @@ namespace CMS.Business.Doc
                     FileSystemLayer.FileCopy(filePath, fileQpwCopyPath);
                     CMSLogger.Logger.Debug(MethodBase.GetCurrentMethod().ReflectedType.Name + "." + MethodBase.GetCurrentMethod().Name + " - Created temp file '" + fileQpwCopyPath + "'");
 
-                    Process conversionProcess = new Process();
+                    System.Diagnostics.Process conversionProcess = new System.Diagnostics.Process();
                     conversionProcess.StartInfo.FileName = "CMSWpdToTextApp.cmd";
                     conversionProcess.StartInfo.WorkingDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                     conversionProcess.StartInfo.UseShellExecute = false;

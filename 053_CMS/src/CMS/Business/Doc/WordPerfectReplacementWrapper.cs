@@ -41,7 +41,7 @@ namespace CMS.Business.Doc
             if (CMSConfigurationSettings.GetConfigBoolean("cms.wordperfect.external.cmd", false))
             {
 
-                Process cMSWorddocUpdatProcess = new Process();
+                System.Diagnostics.Process cMSWorddocUpdatProcess = new System.Diagnostics.Process();
 
                 cMSWorddocUpdatProcess.StartInfo.FileName = "CMSWpdReplaceTextApp.cmd";
                 cMSWorddocUpdatProcess.StartInfo.WorkingDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);

@@ -13,6 +13,7 @@ using CMS.Business.Tag.Language;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Data.User;
+using CMS.Tag;
 
 namespace CMS.Business.Tags
 {
@@ -396,7 +397,7 @@ namespace CMS.Business.Tags
                                     // The model is deep-copied so that clearing its default values
                                     // does not change the cached model. When no model is found,
                                     // this attribute is skipped.
-                                    var model = EntityUtil.DeepCopy(DDMdlCache.Instance.GetModel(modelName));
+                                    var model = EntityUtil.DeepCopy<IDataDrivenModel>(DDMdlCache.Instance.GetModel(modelName));
                                     if (model == null)
                                     {
                                         continue;
@@ -794,11 +795,11 @@ namespace CMS.Business.Tags
                     Filters((tag as IfTag).TrueTags, tags, contexts, visited);
                     Filters((tag as IfTag).FalseTags, tags, contexts, visited);
                 }
-                else if (tag.Profile == TagProfile.Property && !tags.Contains(tag.Name))
+                else if (tag.Profile == TagProfile.Simple && !tags.Contains(tag.Name))
                 {
                     tags.Add(tag.Name);
                 }
-                else if (tag.Profile != TagProfile.Property)
+                else if (tag.Profile != TagProfile.Simple)
                 {
                     if (tag is ICollectionTag)
                     {

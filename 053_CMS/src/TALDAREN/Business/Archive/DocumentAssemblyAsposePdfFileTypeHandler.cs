@@ -4,7 +4,6 @@ using System.IO;
 
 using CMS.Business.Doc;
 using CMS.Business.Util;
-using CMS.Business.Xml;
 using CMS.Business.Tag.Language;
 using CMS.Business.Word;
 

@@ -365,7 +365,7 @@ namespace CMS.Business.Tag.Language
 
             tag.DataEx = new ForeachDataEx(
                 TagHelper.DataExToBytes(tag, tagDocument)
-                , new Dictionary<InfoLite, List<TextReplacement.TextReplacement>>()
+                , new Dictionary<InfoLite, List<TextReplacement>>()
                 );
 
         }

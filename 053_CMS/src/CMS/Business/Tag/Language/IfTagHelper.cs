@@ -9,8 +9,6 @@ using CMS.Business.Doc;
 using CMS.Business.Doc.Impl;
 using CMS.Business.Util;
 using CMS.Config;
-using CMS.Business.Meta;
-using CMS.Security.Util;
 using CMS.DataDriven;
 using AsposeWords = Aspose.Words;
 

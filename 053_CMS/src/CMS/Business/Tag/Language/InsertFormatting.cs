@@ -6,6 +6,7 @@ namespace CMS.Business.Tag.Language
    public enum InsertFormatting
    {
       UseSourceFormatting,
-      UseDestinationFormatting
+      UseDestinationFormatting,
+      UseDestinationMultilevel
    }
 }

@@ -79,19 +79,19 @@ namespace CMS.Business.Tag.Language
 
         public static bool IsBarcodeTag(ITag tag)
         {
-            return tag.Profile == Profile.Dynamic && tag.Data.IndexOf(SpecialTagConstants.BARCODE, StringComparison.CurrentCultureIgnoreCase) != -1;
+            return tag.Profile == TagProfile.Simple && tag.Data.IndexOf(SpecialTagConstants.BARCODE, StringComparison.CurrentCultureIgnoreCase) != -1;
         }
 
         public static bool IsImageTag(ITag tag)
         {
-            return tag.Profile == Profile.Dynamic && tag.Data.IndexOf(SpecialTagConstants.IMAGE, StringComparison.CurrentCultureIgnoreCase) != -1;
+            return tag.Profile == TagProfile.Simple && tag.Data.IndexOf(SpecialTagConstants.IMAGE, StringComparison.CurrentCultureIgnoreCase) != -1;
         }
 
         public static bool IsDocumentTag(ITag tag)
         {
             // Letterhead tags count as document tags, so every header and footer variant also
             // passes this test.
-            return tag.Profile == Profile.Dynamic && (tag.Data.IndexOf(SpecialTagConstants.DOCUMENT, StringComparison.CurrentCultureIgnoreCase) != -1 || IsLetterheadTag(tag));
+            return tag.Profile == TagProfile.Simple && (tag.Data.IndexOf(SpecialTagConstants.DOCUMENT, StringComparison.CurrentCultureIgnoreCase) != -1 || IsLetterheadTag(tag));
         }
 
         public static string DocumentTagTitle(ITag tag)
@@ -122,7 +122,7 @@ namespace CMS.Business.Tag.Language
         {
             // Header and footer variants, and legacy tags named after a Word file, are all treated
             // as letterheads. The match is a case-insensitive substring test on the data.
-            return tag.Profile == Profile.Dynamic && (tag.Data.IndexOf(SpecialTagConstants.LETTERHEAD, StringComparison.CurrentCultureIgnoreCase) != -1 || IsHeaderTag(tag) || IsFooterTag(tag) || IsFollowOnHeaderTag(tag) || IsFollowOnFooterTag(tag) || IsOddPageHeaderTag(tag) || IsOddPageFooterTag(tag) || IsEvenPageHeaderTag(tag) || IsEvenPageFooterTag(tag) || !string.IsNullOrEmpty(PrimitiveTagHelper.GetLegacyLetterheadTag(tag)));
+            return tag.Profile == TagProfile.Simple && (tag.Data.IndexOf(SpecialTagConstants.LETTERHEAD, StringComparison.CurrentCultureIgnoreCase) != -1 || IsHeaderTag(tag) || IsFooterTag(tag) || IsFollowOnHeaderTag(tag) || IsFollowOnFooterTag(tag) || IsOddPageHeaderTag(tag) || IsOddPageFooterTag(tag) || IsEvenPageHeaderTag(tag) || IsEvenPageFooterTag(tag) || !string.IsNullOrEmpty(PrimitiveTagHelper.GetLegacyLetterheadTag(tag)));
         }
 
         public static string GetLegacyLetterheadTag(ITag tag)
@@ -132,7 +132,7 @@ namespace CMS.Business.Tag.Language
                 // A legacy letterhead is a dynamic tag whose name is a valid file name with a
                 // .doc, .docx, .dot or .dotx extension. The name comes back lower-cased, and an
                 // empty string means the tag is not one.
-                if (tag.Profile == Profile.Dynamic && FileSystemLayer.IsValidFileName(tag.Name) && (Path.GetExtension(tag.Name).ToLower() == ".dot" || Path.GetExtension(tag.Name).ToLower() == ".doc" || Path.GetExtension(tag.Name).ToLower() == ".docx" || Path.GetExtension(tag.Name).ToLower() == ".dotx")) { return tag.Name.ToLower(); }
+                if (tag.Profile == TagProfile.Simple && FileSystemLayer.IsValidFileName(tag.Name) && (Path.GetExtension(tag.Name).ToLower() == ".dot" || Path.GetExtension(tag.Name).ToLower() == ".doc" || Path.GetExtension(tag.Name).ToLower() == ".docx" || Path.GetExtension(tag.Name).ToLower() == ".dotx")) { return tag.Name.ToLower(); }
             }
             catch (Exception ex)
             {
@@ -143,77 +143,77 @@ namespace CMS.Business.Tag.Language
         
         public static bool IsHeaderTag(ITag tag)
         {
-            return tag.Profile == Profile.Dynamic && tag.Data.IndexOf(SpecialTagConstants.HEADER, StringComparison.CurrentCultureIgnoreCase) != -1;
+            return tag.Profile == TagProfile.Simple && tag.Data.IndexOf(SpecialTagConstants.HEADER, StringComparison.CurrentCultureIgnoreCase) != -1;
         }
 
         public static bool IsFirstPageHeaderTag(ITag tag)
         {
-            return tag.Profile == Profile.Dynamic && tag.Data.IndexOf(SpecialTagConstants.FIRSTPAGEHEADER, StringComparison.CurrentCultureIgnoreCase) != -1;
+            return tag.Profile == TagProfile.Simple && tag.Data.IndexOf(SpecialTagConstants.FIRSTPAGEHEADER, StringComparison.CurrentCultureIgnoreCase) != -1;
         }
 
         public static bool IsFirstPageHeaderFooterTag(ITag tag)
         {
-            return tag.Profile == Profile.Dynamic && tag.Data.IndexOf(SpecialTagConstants.FIRSTPAGEHEADERFOOTER, StringComparison.CurrentCultureIgnoreCase) != -1;
+            return tag.Profile == TagProfile.Simple && tag.Data.IndexOf(SpecialTagConstants.FIRSTPAGEHEADERFOOTER, StringComparison.CurrentCultureIgnoreCase) != -1;
         }
 
         public static bool IsFollowOnHeaderTag(ITag tag)
         {
-            return tag.Profile == Profile.Dynamic && tag.Data.IndexOf(SpecialTagConstants.FOLLOWONHEADER, StringComparison.CurrentCultureIgnoreCase) != -1;
+            return tag.Profile == TagProfile.Simple && tag.Data.IndexOf(SpecialTagConstants.FOLLOWONHEADER, StringComparison.CurrentCultureIgnoreCase) != -1;
         }
 
         public static bool IsFollowOnHeaderFooterTag(ITag tag)
         {
-            return tag.Profile == Profile.Dynamic && tag.Data.IndexOf(SpecialTagConstants.FOLLOWONHEADERFOOTER, StringComparison.CurrentCultureIgnoreCase) != -1;
+            return tag.Profile == TagProfile.Simple && tag.Data.IndexOf(SpecialTagConstants.FOLLOWONHEADERFOOTER, StringComparison.CurrentCultureIgnoreCase) != -1;
         }
 
         public static bool IsOddPageHeaderTag(ITag tag)
         {
-            return tag.Profile == Profile.Dynamic && tag.Data.IndexOf(SpecialTagConstants.ODDHEADER, StringComparison.CurrentCultureIgnoreCase) != -1;
+            return tag.Profile == TagProfile.Simple && tag.Data.IndexOf(SpecialTagConstants.ODDHEADER, StringComparison.CurrentCultureIgnoreCase) != -1;
         }
 
         public static bool IsOddPageHeaderFooterTag(ITag tag)
         {
-            return tag.Profile == Profile.Dynamic && tag.Data.IndexOf(SpecialTagConstants.ODDHEADERFOOTER, StringComparison.CurrentCultureIgnoreCase) != -1;
+            return tag.Profile == TagProfile.Simple && tag.Data.IndexOf(SpecialTagConstants.ODDHEADERFOOTER, StringComparison.CurrentCultureIgnoreCase) != -1;
         }
 
         public static bool IsEvenPageHeaderTag(ITag tag)
         {
-            return tag.Profile == Profile.Dynamic && tag.Data.IndexOf(SpecialTagConstants.EVENHEADER, StringComparison.CurrentCultureIgnoreCase) != -1;
+            return tag.Profile == TagProfile.Simple && tag.Data.IndexOf(SpecialTagConstants.EVENHEADER, StringComparison.CurrentCultureIgnoreCase) != -1;
         }
 
         public static bool IsEvenPageHeaderFooterTag(ITag tag)
         {
-            return tag.Profile == Profile.Dynamic && tag.Data.IndexOf(SpecialTagConstants.EVENHEADERFOOTER, StringComparison.CurrentCultureIgnoreCase) != -1;
+            return tag.Profile == TagProfile.Simple && tag.Data.IndexOf(SpecialTagConstants.EVENHEADERFOOTER, StringComparison.CurrentCultureIgnoreCase) != -1;
         }
 
         public static bool IsFooterTag(ITag tag)
         {
-            return tag.Profile == Profile.Dynamic && tag.Data.IndexOf(SpecialTagConstants.FOOTER, StringComparison.CurrentCultureIgnoreCase) != -1;
+            return tag.Profile == TagProfile.Simple && tag.Data.IndexOf(SpecialTagConstants.FOOTER, StringComparison.CurrentCultureIgnoreCase) != -1;
         }
 
         public static bool IsFirstPageFooterTag(ITag tag)
         {
-            return tag.Profile == Profile.Dynamic && tag.Data.IndexOf(SpecialTagConstants.FIRSTPAGEFOOTER, StringComparison.CurrentCultureIgnoreCase) != -1;
+            return tag.Profile == TagProfile.Simple && tag.Data.IndexOf(SpecialTagConstants.FIRSTPAGEFOOTER, StringComparison.CurrentCultureIgnoreCase) != -1;
         }
 
         public static bool IsFollowOnFooterTag(ITag tag)
         {
-            return tag.Profile == Profile.Dynamic && tag.Data.IndexOf(SpecialTagConstants.FOLLOWONFOOTER, StringComparison.CurrentCultureIgnoreCase) != -1;
+            return tag.Profile == TagProfile.Simple && tag.Data.IndexOf(SpecialTagConstants.FOLLOWONFOOTER, StringComparison.CurrentCultureIgnoreCase) != -1;
         }
 
         public static bool IsOddPageFooterTag(ITag tag)
         {
-            return tag.Profile == Profile.Dynamic && tag.Data.IndexOf(SpecialTagConstants.ODDFOOTER, StringComparison.CurrentCultureIgnoreCase) != -1;
+            return tag.Profile == TagProfile.Simple && tag.Data.IndexOf(SpecialTagConstants.ODDFOOTER, StringComparison.CurrentCultureIgnoreCase) != -1;
         }
 
         public static bool IsEvenPageFooterTag(ITag tag)
         {
-            return tag.Profile == Profile.Dynamic && tag.Data.IndexOf(SpecialTagConstants.EVENFOOTER, StringComparison.CurrentCultureIgnoreCase) != -1;
+            return tag.Profile == TagProfile.Simple && tag.Data.IndexOf(SpecialTagConstants.EVENFOOTER, StringComparison.CurrentCultureIgnoreCase) != -1;
         }
 
         public static bool IsCheckBoxTag(ITag tag)
         {
-            return tag.Profile == Profile.Dynamic && tag.Data.IndexOf(SpecialTagConstants.CHECKBOX, StringComparison.CurrentCultureIgnoreCase) != -1;
+            return tag.Profile == TagProfile.Simple && tag.Data.IndexOf(SpecialTagConstants.CHECKBOX, StringComparison.CurrentCultureIgnoreCase) != -1;
         }
 
         /// <summary>

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using CMS.Business.Tag.Language.Interpreters;
-using CMS.Business.Tag.Language.TextReplacement;
 using AsposeWords = Aspose.Words;
 
 #endregion
@@ -24,7 +23,7 @@ namespace CMS.Business.Tag.Language
         /// <summary>
         /// Any table tags with scoped values
         /// </summary>
-        protected Dictionary<InfoLite, List<TextReplacement.TextReplacement>> collection = null;
+        protected Dictionary<InfoLite, List<TextReplacement>> collection = null;
 
         // This is to keep track of tags that are also present in all of
         // the collection items
@@ -47,7 +46,7 @@ namespace CMS.Business.Tag.Language
         /// Data from the scoped upon items
         /// </summary>
         public Dictionary<InfoLite
-            , List<TextReplacement.TextReplacement
+            , List<TextReplacement
                 >> Collection
         {
             get { return collection; }
@@ -106,7 +105,7 @@ namespace CMS.Business.Tag.Language
         /// </summary>
         /// <param name="data"></param>
         /// <param name="collection"></param>
-        public ForeachDataEx(byte[] data, Dictionary<InfoLite, List<TextReplacement.TextReplacement>> collection)
+        public ForeachDataEx(byte[] data, Dictionary<InfoLite, List<TextReplacement>> collection)
             : this()
         {
             Data = data;

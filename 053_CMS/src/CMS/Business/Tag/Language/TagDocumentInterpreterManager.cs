@@ -4,15 +4,10 @@ using System.Collections.Generic;
 using System.Text;
 using System.Reflection;
 
-using CMS.Base;
-using CMS.CommonLibrary;
 using CMS.Config;
-using CMS.Constants;
 using CMS.Data;
-using CMS.Schema;
 using CMS.Security;
 using CMS.Search;
-using CMS.Business.File;
 using CMS.Business.Word;
 using CMS.Business.Archive;
 using CMS.Business.Tag;

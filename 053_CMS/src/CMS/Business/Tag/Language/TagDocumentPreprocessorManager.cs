@@ -1,9 +1,5 @@
-using CMS.Base;
 using CMS.Config;
-using CMS.Constants;
 using CMS.Data;
-using CMS.Schema;
-using CMS.Business.File;
 using CMS.Business.Word;
 using CMS.Business.Util;
 using CMS.Business.Doc;

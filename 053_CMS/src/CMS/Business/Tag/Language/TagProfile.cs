@@ -12,6 +12,7 @@ namespace CMS.Business.Tag.Language
       When,
       If,
       Table,
-      InlineForeach 
+      InlineForeach,
+      EmailTags
    }
 }

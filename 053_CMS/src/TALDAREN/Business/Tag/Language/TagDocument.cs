@@ -739,7 +739,7 @@ namespace CMS.Business.Tag.Language
             run.Text = value;
         }
 
-        private class RunTextReplacementHandler : Replacing.IReplacingCallback
+        private class RunTextReplacementHandler : Aspose.Words.Replacing.IReplacingCallback
         {
             private string value = string.Empty;
 
@@ -751,7 +751,7 @@ namespace CMS.Business.Tag.Language
             /// <summary>
             /// Every match is replaced with the fixed value.
             /// </summary>
-            public Replacing.ReplaceAction Replacing(Replacing.ReplacingArgs args)
+            public Aspose.Words.Replacing.ReplaceAction Replacing(Aspose.Words.Replacing.ReplacingArgs args)
             {
                 args.Replacement = value;
                 return Aspose.Words.Replacing.ReplaceAction.Replace;

@@ -302,7 +302,7 @@ namespace CMS.Business.Tag.Language.Interpreters
 
                                 // The manager starts with an empty visited map; its Visited value
                                 // is saved to the cache with the tags.
-                                Standard.TagDocumentInterpreterManager manager = new Standard.TagDocumentInterpreterManager(new Dictionary<int, List<ITag>>(), document);
+                                TagDocumentInterpreterManager manager = new TagDocumentInterpreterManager(new Dictionary<int, List<ITag>>(), document);
 
                                 try
                                 {

@@ -8,7 +8,6 @@ using CMS.Config;
 
 using CMS.Business.Archive;
 using CMS.Business.Doc;
-using CMS.Business.Tag.Definitions;
 namespace CMS.Business.Tag.Language.Interpreters
 {
     /// <summary>
@@ -906,7 +905,7 @@ namespace CMS.Business.Tag.Language.Interpreters
                                 break;
                             }
 
-                        if (tag.Profile == TagProfile.Primitive && !adding)
+                        if (tag.Profile == TagProfile.Simple && !adding)
                         {
                             TagHelper.Add(tag, parentTags);
                             if (fsmStack.Count == 0)
@@ -1105,7 +1104,7 @@ namespace CMS.Business.Tag.Language.Interpreters
                                 break;
                             }
 
-                        if (tag.Profile == TagProfile.Primitive && !adding)
+                        if (tag.Profile == TagProfile.Simple && !adding)
                         {
                             TagHelper.Add(tag, parentTags);
                             if (fsmStack.Count == 0)
@@ -1170,7 +1169,7 @@ namespace CMS.Business.Tag.Language.Interpreters
 
                     // The session cache is tried first. Download and interpretation happen only
                     // when it has no entry for this document.
-                    if (!Util.DocumentTagUtil.Instance.Session.Find(d.ID, ref processed))
+                    if (!DocumentTagUtil.Instance.Session.Find(d.ID, ref processed))
                     {
                         string file = string.Empty;
                         try
@@ -1193,7 +1192,7 @@ namespace CMS.Business.Tag.Language.Interpreters
 
                         Business.Util.CMSLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " - Created temp file '" + tmpTddFile + "'");
 
-                        Business.Tag.Language.Standard.TagDocumentInterpreterManager managerNew = new Business.Tag.Language.Standard.TagDocumentInterpreterManager(this.alreadyInterpreted, d);
+                        TagDocumentInterpreterManager managerNew = new TagDocumentInterpreterManager(this.alreadyInterpreted, d);
                         try
                         {
                             try
@@ -1214,7 +1213,7 @@ namespace CMS.Business.Tag.Language.Interpreters
 
                         // The result is saved even when it is empty, so a later lookup does not
                         // download the document again.
-                        Util.DocumentTagUtil.Instance.Session.Save(d.ID, processed, managerNew.Visited);
+                        DocumentTagUtil.Instance.Session.Save(d.ID, processed, managerNew.Visited);
                     }
 
                     // This replaces the empty placeholder so that later references get the real
@@ -1258,7 +1257,7 @@ namespace CMS.Business.Tag.Language.Interpreters
         private bool MatchFillin(string data, List<IDocumentNode> nodes, ITagDocument tagDocument)
         {
             FillInTagProfileAngleBrackets fti = new FillInTagProfileAngleBrackets(documentInfo);
-            List<ITag> tags = fti.Interpret(data, nodes, tagDocument);
+            List<ITag> tags = fti.Interpret(data, nodes, tagDocument, null);
 
             if (tags.Count == 0)
                 return false;
@@ -1281,7 +1280,7 @@ namespace CMS.Business.Tag.Language.Interpreters
         private bool MatchIf(string data, List<IDocumentNode> nodes, ITagDocument tagDocument)
         {
             IfTagProfileAngleBrackets iti = new IfTagProfileAngleBrackets(documentInfo);
-            List<ITag> tags = iti.Interpret(data, nodes, tagDocument);
+            List<ITag> tags = iti.Interpret(data, nodes, tagDocument, null);
             // Errors from the If parser are kept even when no If tag is returned.
             output.AddRange(iti.Errors);
 
@@ -1313,7 +1312,7 @@ namespace CMS.Business.Tag.Language.Interpreters
         private bool MatchInlineForeach(string data, List<IDocumentNode> nodes, ITagDocument tagDocument)
         {
             InlineForeachTagProfileAngleBrackets iti = new InlineForeachTagProfileAngleBrackets(documentInfo);
-            List<ITag> tags = iti.Interpret(data, nodes, tagDocument);
+            List<ITag> tags = iti.Interpret(data, nodes, tagDocument, null);
 
             if (tags.Count == 0)
                 return false;

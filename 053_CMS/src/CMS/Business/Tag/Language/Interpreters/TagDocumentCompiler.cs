@@ -15,8 +15,6 @@ using Aspose.Words;
 using Aspose.Words.Lists;
 using Aspose.Words.Replacing;
 using Aspose.Words.Tables;
-using CMS.Business.Conversion;
-using CMS.Business.FileIndex;
 using CMS.Business.Security;
 using CMS.Business.Tag.Language.Standard;
 using CMS.Config;

@@ -13,8 +13,6 @@ using CMS.Business.Archive;
 using CMS.Business.Case;
 using CMS.Business.Util;
 using CMS.Business.DataDriven.Case;
-using CMS.Business.DataDriven.People;
-using CMS.Business.DataDriven.Insurance;
 using CMS.Business.DataDriven;
 
 namespace CMS.Business.Tag.Language.Interpreters {

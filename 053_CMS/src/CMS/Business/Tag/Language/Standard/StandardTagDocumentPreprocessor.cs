@@ -5,12 +5,8 @@ using System.Text.RegularExpressions;
 using System.Linq;
 
 using CMS.Config;
-using CMS.Constants;
 using CMS.Data;
-using CMS.Schema;
-using CMS.Base;
 using CMS.Business.Util;
-using CMS.Business.File;
 using CMS.Business.Word;
 using CMS.Business.Doc;
 using CMS.Business.Security;
