@@ -67,7 +67,7 @@ namespace CMS.Business.Reports
 			ITimesheetInfo	timesheet			= timesheetMgmtSession.MakeTimesheetInstance();
 			caseRelations[timesheet.Model.ModelName] = timesheet;
 
-			UserMgmtSession	session = SessionResolver.Resolve(typeof(UserMgmtSession), "UserMgmtSession") as UserMgmtSession;
+			IUserMgmtSession	session = SessionResolver.Resolve(typeof(IUserMgmtSession), "UserMgmtSession") as IUserMgmtSession;
 			// The case model is looked up as the "Admin" user. If that user or the model is
 			// missing, no case entry is added.
 			IUserInfo userInfo		= session.GetUserByName("Admin");
