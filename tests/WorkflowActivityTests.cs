@@ -1,12 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using CMS.Business.Workflow;
 using CMS.Business.Workflow.Requests;
 using CMS.Ui.Workflow.Activities;
 using Xunit;
 
 namespace Program.Tests
 {
-    // The workflow activities' requests (005, 054) as the request persistence stores and reloads them.
+    // The workflow activities (005, 028, 054) are Windows Workflow activities, which Mono cannot load:
+    // what runs here is their requests as the request persistence stores and reloads them, and the
+    // user-role export that an activity hands to DataManagement (002) when its workflow is exported.
     public class WorkflowActivityTests
     {
         [Fact]
@@ -24,6 +28,23 @@ namespace Program.Tests
             Assert.Equal(new[] { "Letter A", "Letter B" }, data.Templates);
             Assert.Equal("Correspondence~2024", data.FolderName);
             Assert.Equal(string.Empty, reloaded.DataFactory.Serialize("not request data"));
+        }
+
+        [Fact]
+        public void AnActivitysUserRoleIsExportedAsAnEmptyRoleFileInTheActivitysFolder()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "wfexport-" + Guid.NewGuid().ToString("N"));
+            // The activity's folder as AActivityV2.Export names it: the export path and its name.
+            string activityPath = string.Format("{0}\\{1}", root, "AssignPartner");
+
+            Assert.True(DataManagement.ExportUserRole(activityPath, "Partner"));
+            Assert.True(DataManagement.ExportUserRole(activityPath, "Partner"));
+            Assert.True(DataManagement.ExportUserRole(string.Format("{0}\\{1}", root, "NoRole"), ""));
+
+            Assert.Equal(new[] { "Partner.userrole" }, Array.ConvertAll(Directory.GetFiles(Path.Combine(root, "AssignPartner")), Path.GetFileName));
+            Assert.Equal(0, new FileInfo(Path.Combine(root, "AssignPartner", "Partner.userrole")).Length);
+            Assert.Empty(Directory.GetFiles(Path.Combine(root, "NoRole")));
+            Directory.Delete(root, true);
         }
     }
 }
