@@ -194,7 +194,7 @@ namespace CMS.Ui.Workflow.Activities
                 int id = -1;
                 string name = String.Empty;
 
-                if (!DataManagement.ImportTemplate(template, out id, out name, userInfo))
+                if (!DataManagement.ImportTemplate(template, ref id, ref name, userInfo))
                 {
                     CMSLogger.Logger.ErrorFormat("It was not possible to import template '{0}'", template);
                     return false;

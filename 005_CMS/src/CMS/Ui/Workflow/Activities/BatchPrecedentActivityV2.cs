@@ -23,6 +23,7 @@ using CMS.Business.Workflow.Activities;
 using CMS.Business.Workflow.Requests;
 using CMS.Config;
 using CMS.Data.Workflow.Activities;
+using CMS.Data.Workflow;
 using CMS.Ui.Workflow.Editors;
 
 namespace CMS.Ui.Workflow.Activities

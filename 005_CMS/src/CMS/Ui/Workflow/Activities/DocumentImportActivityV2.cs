@@ -15,6 +15,7 @@ using CMS.Data.Workflow.Activities;
 using CMS.Data.Workflow;
 using System.Collections.Generic;
 using CMS.Business.DataDriven;
+using CMS.Business.DataDriven.Archive;
 
 
 namespace CMS.Ui.Workflow.Activities

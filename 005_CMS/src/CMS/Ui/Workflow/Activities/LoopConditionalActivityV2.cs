@@ -283,19 +283,19 @@ namespace CMS.Ui.Workflow.Activities
 
             var instance = WorkflowInstanceDataManager.Instance.GetInstance(WorkflowInstanceId);
 
-            // The loop never starts another run while the instance is missing, suspended or
+            // The loop never starts another run while the instance is missing, closed or
             // flagged as "Terminating" (compared without regard to case).
-            if (instance == null || instance.State == WorkflowInstanceState.Suspended ||
+            if (instance == null || instance.State == WorkflowInstanceState.Closed ||
                 (instance.Attributes.ContainsKey("Terminating") && string.Compare(instance.Attributes["Terminating"], bool.TrueString, true) == 0))
             {
                 return ActivityExecutionStatus.Closed;
             }
 
-            // If this is a child workflow, test whether our parent is suspended. If so then we shouldn't continue.
+            // If this is a child workflow, test whether our parent is closed. If so then we shouldn't continue.
             if (instance.ParentInstanceId != Guid.Empty)
             {
                 var parent = WorkflowInstanceDataManager.Instance.GetInstance(instance.ParentInstanceId);
-                if (parent == null || parent.State == WorkflowInstanceState.Suspended)
+                if (parent == null || parent.State == WorkflowInstanceState.Closed)
                 {
                     return ActivityExecutionStatus.Closed;
                 }

@@ -115,7 +115,7 @@ namespace CMS.Ui.Workflow.Activities
             {
                 int id = -1;
                 string name = string.Empty;
-                if (!DataManagement.ImportTemplate(fullname, out id, out name, userInfo))
+                if (!DataManagement.ImportTemplate(fullname, ref id, ref name, userInfo))
                 {
                     CMSLogger.Logger.ErrorFormat("It was not possible to import template '{0}'", fullname);
                     return false;

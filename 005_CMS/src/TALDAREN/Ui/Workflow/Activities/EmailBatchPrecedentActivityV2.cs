@@ -458,7 +458,7 @@ namespace CMS.Ui.Workflow.Activities
                 string templateName = String.Empty;
                 // A single failed template stops the whole import, and PrecedentDocuments is left
                 // as it was.
-                if (!DataManagement.ImportTemplate(template, out templateID, out templateName, userInfo))
+                if (!DataManagement.ImportTemplate(template, ref templateID, ref templateName, userInfo))
                 {
                     CMSLogger.Logger.ErrorFormat("It was not possible to import template '{0}'", template);
                     return false;
