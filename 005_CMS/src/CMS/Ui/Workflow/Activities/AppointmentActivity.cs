@@ -271,7 +271,7 @@ namespace CMS.Ui.Workflow.Activities
                 try
                 {
                     // Create the Appointment for the user directly here
-                    IDiaryEntryMgmtSession diaryMgmtSession = (IDiaryEntryMgmtSession)SessionResolver.Resolve(typeof(IDiaryEntryMgmtSession), "DiaryEntryMgmtSession");
+                    DiaryEntryMgmtSession diaryMgmtSession = (DiaryEntryMgmtSession)SessionResolver.Resolve(typeof(DiaryEntryMgmtSession), "DiaryEntryMgmtSession");
                     if (diaryMgmtSession == null)
                     {
                         CMSLogger.Logger.Error("It was not possible to get a reference to the Appointment Session.");
@@ -282,12 +282,12 @@ namespace CMS.Ui.Workflow.Activities
                     // The entry covers the current hour, from its start to its end, in local time.
                     // For example, 14:25 gives 14:00 to the end of 14:00's hour. The message is
                     // not stored; the description is left empty.
-                    IDiaryEntryInfo diaryEntry = new DiaryEntryInfo(DiaryEntryInfo.INVALID_DIARYENTRY_ID,
+                    DiaryEntryInfo diaryEntry = new DiaryEntryInfo(DiaryEntryInfo.INVALID_DIARYENTRY_ID,
                         tmpSubject,
                         string.Empty,
                         DateTimeUtil.AsLocalDt(DateTimeUtil.StartOfHour(DateTime.Now)),
                         DateTimeUtil.AsLocalDt(DateTimeUtil.EndOfHour(DateTime.Now)),
-                        DiaryEntryType.SimpleBooking,
+                        DiaryEntryType.Appointment,
                         controlUser,
                         instanceData.InstanceOwner);
                     System.Collections.ArrayList diaryEntries = new System.Collections.ArrayList();
