@@ -68,6 +68,46 @@ namespace BribeDor
 		private Globalizer Param;
 
 		/// <summary>
+		/// Measures glyphs of pSegment. Each rule that rejects a candidate leaves its own negative
+		/// score, -2 and the rule number as hundredths (mr2e51 gives -2.51), so a result shows which
+		/// rule fired. pCode is not needed here; the helpers built with it decide.
+		/// </summary>
+		public Attributes(ref AutoScaleImage pRegistration, ref Segment pSegment, int pCode)
+		{
+			this.SegCuts = pSegment;
+			this.Bounces = pRegistration;
+			this.chars = new Characteristics();
+			this.Param = new Globalizer();
+			this.Iteration = 2;
+			this.mBaseCharacterProportion = 2;
+			this.mr2e98 = -2.98;
+			this.mr2e50 = -2.5;
+			this.mr2e51 = -2.51;
+			this.mr2e52 = -2.52;
+			this.mr2e53 = -2.53;
+			this.mr2e97 = -2.97;
+			this.mr2e21 = -2.21;
+			this.mr2e2 = -2.02;
+			this.mr2e3 = -2.03;
+			this.mr2e0 = -2.0;
+			this.mr2e96 = -2.96;
+			this.mr2e40 = -2.4;
+			this.mr2e20 = -2.2;
+			this.mr2e9 = -2.09;
+			this.mr2e10 = -2.1;
+			this.mr2e12 = -2.12;
+			this.mr2e11 = -2.11;
+			this.mr2e30 = -2.3;
+			this.mr2e8 = -2.08;
+			this.mr2e93 = -2.93;
+			this.mr2e92a = -2.921;
+			this.mr2e94 = -2.94;
+			this.mr2e95 = -2.95;
+			this.mr2e99 = -2.99;
+			this.mr2e13 = -2.13;
+		}
+
+		/// <summary>
 		/// Entry point for glyphs merged from several parts. An unmerged element returns before
 		/// anything is marked, so Disjoint stays as it was and the diacritic checks later in
 		/// Process_Attributes skip it.
@@ -76,7 +116,7 @@ namespace BribeDor
 		{
 			try
 			{
-				if (pElement.MergeStatus == Page.Element_Merge_Status.None)
+				if (pElement.MergeStatus == Page.Element_Merge_Status.Normal)
 				{
 					return;
 				}
@@ -1406,7 +1446,7 @@ namespace BribeDor
 			{
 				return;
 			}
-			if (pElement.MergeStatus == Page.Element_Merge_Status.None)
+			if (pElement.MergeStatus == Page.Element_Merge_Status.Normal)
 			{
 				if (!pElement.UpperIgnore && pElement.UpperItem.Disjoint)
 				{

@@ -27,7 +27,15 @@ namespace BribeDor
         // Constructors
         public AutoScaleImage()
         {
-            throw new OCR_RegistrationException(TextDecoder.ហ);
+            throw new Errors.OCR_RegistrationException(TextDecoder.ហ);
+        }
+        /// <summary>
+        /// pCode must be the day of the month times the month; only then is the helper unlocked.
+        /// Any other code leaves it locked, so verifying and ciphering fail.
+        /// </summary>
+        public AutoScaleImage(int pCode)
+        {
+            locked = pCode != DateTime.Now.Day * DateTime.Now.Month;
         }
         // Functions
         public bool QuickVerify()
@@ -92,7 +100,7 @@ namespace BribeDor
                 }
                 else
                 {
-                    throw new OCR_RegistrationException(TextDecoder.bd);
+                    throw new Errors.OCR_RegistrationException(TextDecoder.bd);
                 }
                 productSeed = GetProductSeed(productId);
                 referenceHash = ComputeHash(productSeed + normalizedCustomer + normalizedOrder + secretSuffix);

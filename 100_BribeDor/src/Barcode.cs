@@ -759,7 +759,7 @@ namespace BribeDor
 			}
 			try
 			{
-				if (BarcodeType == BarcodeTypes.Undefined)
+				if (BarcodeType == BarcodeTypes.All)
 				{
 					RowStatisticBar RSCode128 = new RowStatisticBar();
 					RowStatisticBar RSCode39 = new RowStatisticBar();

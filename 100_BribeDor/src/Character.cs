@@ -54,6 +54,70 @@ namespace BribeDor
         public static int KERNAL_SEGMENT = 9;
         #endregion
 
+        #region Constructors
+        /// <summary>
+        /// An empty character: 1×1 matrices, a 5×5 kernal grid and the thinning rules. Characters
+        /// up to 12 pixels a side are not thinned, and larger ones are first reduced to 48.
+        /// </summary>
+        public Character(double pBrightness, bool pThinCharacter)
+        {
+            reducedStride = 48;
+            sampleStride = 12;
+            kernalSize = 5;
+            rules = new string[21];
+            asciiValues = "";
+            brightness = pBrightness;
+            thinCharacter = pThinCharacter;
+            ClearBitmaps();
+            InitializeRules();
+        }
+
+        /// <summary>
+        /// A character from its segmented matrix, bound, thinned and sampled at once.
+        /// </summary>
+        public Character(Vector pMatrix, double pBrightness, bool pThinCharacter)
+            : this(pBrightness, pThinCharacter)
+        {
+            originalMatrix = pMatrix;
+            ProcessSample(pMatrix);
+        }
+
+        /// <summary>
+        /// A character from the columns pLeft up to pRight (exclusive) and the rows pTop to pBottom
+        /// of a page matrix.
+        /// </summary>
+        public Character(Vector pMatrix, int pLeft, int pRight, int pTop, int pBottom, double pBrightness)
+            : this(pBrightness, true)
+        {
+            if (pBottom >= pMatrix.Height)
+            {
+                pBottom = pMatrix.Height - 1;
+            }
+            Vector matrix = new Vector(pRight - pLeft, pBottom - pTop + 1);
+            for (int row = pTop; row <= pBottom; row++)
+            {
+                for (int column = pLeft; column < pRight; column++)
+                {
+                    if (pMatrix.GetIndexPixel(column, row))
+                    {
+                        matrix.SetIndexPixel(column - pLeft, row - pTop, true);
+                    }
+                }
+            }
+            originalMatrix = matrix;
+            ProcessSample(matrix);
+        }
+
+        /// <summary>
+        /// A character from a whole bitmap, read black on white at the default brightness.
+        /// </summary>
+        public Character(Bitmap pBitmap)
+            : this(0.7, true)
+        {
+            originalMatrix = new Vector(pBitmap, brightness, 0, Color.Black);
+            ProcessSample(originalMatrix);
+        }
+        #endregion
         #region Clears all vector arrays and resets their sizes to one
         /// <summary>
         /// Clears all vector arrays and resets their sizes to one.

@@ -36,7 +36,7 @@ namespace BribeDor
 		{
 			for (int Index = 0; Index < NN.TotalOutputNodes; Index++)
 			{
-				ND TN = (ND) NN.OutputNodeList[Index];
+				Node TN = (Node) NN.OutputNodeList[Index];
 				TN.TargetDescription = "I";
 			}
 			this.exceptionFlag = false;
@@ -49,7 +49,7 @@ namespace BribeDor
 		{
 			for (int Index = 0; Index < NN.TotalOutputNodes; Index++)
 			{
-				ND TN = (ND) NN.OutputNodeList[Index];
+				Node TN = (Node) NN.OutputNodeList[Index];
 				if (TN.TargetDescription == "E" || TN.TargetDescription == "I")
 				{
 					TN.TargetDescription = "";
@@ -63,7 +63,7 @@ namespace BribeDor
 			this.exceptionFlag = true;
 			// An unmatched code gets the ID of the fresh MapItem from GetMapItem, so the node this
 			// marks depends on that default.
-			ND TN = (ND) NN.OutputNodeList[this.GetMapItem(pCodeValue).ID];
+			Node TN = (Node) NN.OutputNodeList[this.GetMapItem(pCodeValue).ID];
 			TN.TargetDescription = "E";
 		}
 

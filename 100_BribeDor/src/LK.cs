@@ -3,7 +3,7 @@ namespace BribeDor
     /// <summary>
     /// Weighted link carrying a key and a weight.
     /// </summary>
-    public class LK
+    public class Link
     {
         static int kIncrementIdentifier = 0;
 

@@ -5,7 +5,7 @@ namespace BribeDor
     /// <summary>
     /// Holds a node list together with an identifier.
     /// </summary>
-    public class LY
+    public class Layer
     {
         int _hnYIdentifier;
         ArrayList _pnvtNodeList;

@@ -3183,7 +3183,7 @@ namespace BribeDor
     }
 
     /// <summary>
-    /// Needs SetPictureBox first; PictureBox is null until then.
+    /// Loads into the picture's own PictureBox until SetPictureBox gives another.
     /// </summary>
     public void LoadPictureBox(Bitmap pBitmap)
     {

@@ -3312,8 +3312,7 @@ namespace BribeDor
 		public partial class SectionSort : IComparer
 		{
 			/// <summary>
-			/// Never assigned in the code shown, so it stays 0 and Compare sorts by SectionNumber.
-			/// The PrintOrder order is used only when sortOrder is set elsewhere.
+			/// The SortOrder value given to the constructor.
 			/// </summary>
 			int sortOrder;
 
@@ -3583,6 +3582,32 @@ namespace BribeDor
 			public int SampleWidth = 0;
 			public int SampleHeight = 0;
 
+			public Element( )
+			{
+			}
+
+			/// <summary>
+			/// An element as segmentation finds it: its hash key is its ID, and the column starts as the
+			/// left edge until the columns are numbered.
+			/// </summary>
+			public Element( int pID , int pStarting_X , int pStarting_Y , int pX0 , int pY0 , int pX1 , int pY1 ,
+				int pRowNumber , int pColumnNumber , int pBlackCount , int pBlackCountSample )
+			{
+				ID = pID;
+				HashTableIndex = pID;
+				Starting_X = pStarting_X;
+				Starting_Y = pStarting_Y;
+				X0 = pX0;
+				Y0 = pY0;
+				X1 = pX1;
+				Y1 = pY1;
+				RowNumber = pRowNumber;
+				ColumnNumber = pColumnNumber;
+				BlackCount = pBlackCount;
+				BlackCountSample = pBlackCountSample;
+				SetSize( );
+			}
+
 			/// <summary>
 			/// 
 			/// </summary>
@@ -3631,8 +3656,7 @@ namespace BribeDor
 		public partial class SectionRowSort : IComparer
 		{
 			/// <summary>
-			/// Never assigned in the code shown, so it stays 0 and Compare sorts by RowNumber, even
-			/// where a Y0 or PrintOrder sorter is built.
+			/// The SortOrder value given to the constructor.
 			/// </summary>
 			int sortOrder;
 

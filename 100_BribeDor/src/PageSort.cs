@@ -11,7 +11,7 @@ namespace BribeDor
 		public partial class WordSort : IComparer
 		{
 			/// <summary>
-			/// Never assigned in the code shown, so it stays 0 and words are sorted by WordNumber.
+			/// The SortOrder value given to the constructor.
 			/// </summary>
 			int sortOrder;
 
@@ -51,8 +51,7 @@ namespace BribeDor
 		public partial class ElementSort : IComparer
 		{
 			/// <summary>
-			/// Never assigned in the code shown, so it stays 0 and Compare sorts by SectionNumber,
-			/// even where an X0 or ColumnNumber sorter is built.
+			/// The SortOrder value given to the constructor.
 			/// </summary>
 			int sortOrder;
 

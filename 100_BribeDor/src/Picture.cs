@@ -54,6 +54,45 @@ public sealed class Picture
 	private BMP bmp;
 
 	/// <summary>
+	/// Shows images in pPictureBox and follows the mouse on it. pCode must be the day of the month
+	/// times the month; any other value locks the picture.
+	/// </summary>
+	public Picture(int pCode, PictureBox pPictureBox)
+	{
+		isLocked = pCode != DateTime.Now.Day * DateTime.Now.Month;
+		bmp = new BMP(pCode);
+		pictureBox = pPictureBox;
+		pictureBox.MouseDown += MouseDown;
+		pictureBox.MouseMove += MouseMove;
+		pictureBox.MouseUp += MouseUp;
+	}
+
+	/// <summary>
+	/// The width and height of the loaded image, as X and Y.
+	/// </summary>
+	public Point ImageDimensions()
+	{
+		Bitmap image = ImageOriginal;
+		return new Point(image.Width, image.Height);
+	}
+
+	/// <summary>
+	/// The column at pRatio of pWidth; 0.40 of 500 gives 200.
+	/// </summary>
+	public int CoordinatesX(int pWidth, double pRatio)
+	{
+		return (int)Math.Round(pWidth * pRatio);
+	}
+
+	/// <summary>
+	/// The row at pRatio of pHeight.
+	/// </summary>
+	public int CoordinatesY(int pHeight, double pRatio)
+	{
+		return (int)Math.Round(pHeight * pRatio);
+	}
+
+	/// <summary>
 	/// Detaches the mouse handlers and drops the image references without disposing them.
 	/// </summary>
 	public void Close()

@@ -68,6 +68,43 @@ namespace BribeDor
         const int DirectionDown = 2;
         const int DirectionLeft = 3;
 
+        /// <summary>
+        /// Page's own back reference: built without the code, it stays disabled and holds nothing.
+        /// </summary>
+        public Segment() {
+            mDisabled = true;
+        }
+
+        /// <summary>
+        /// pCode must be the day of the month times the month; any other value leaves the segment
+        /// disabled, so every pass returns at once.
+        /// </summary>
+        public Segment(int pCode) {
+            mDisabled = (pCode != (DateTime.Now.Day * DateTime.Now.Month));
+            mCharacteristics = new Characteristics();
+            mGlobalizer = new Globalizer();
+            mBarList = new ArrayList();
+            mCharacterList = new ArrayList();
+            mPendingList = new ArrayList();
+            mVisitedList = new ArrayList();
+            mCoordinateList = new ArrayList();
+            mHashList = new Hashtable();
+            mRowList = new ArrayList();
+            mRowNumberList = new ArrayList();
+            mPageRowNumbers = new ArrayList();
+            // Bar extents and gaps are counted per pixel; the largest bar side is 500 by default.
+            mHistogramSize = 1000;
+            mHistogram = new int[mHistogramSize];
+            mEdgeRows = 2;
+            mMaximumStep = 2;
+            mMaximumDrift = 5;
+            mHolePercent = 5;
+            PG = new Page();
+            PG.SectionList = new ArrayList();
+            PG.ElementList = new ArrayList();
+            CreateDataTableBar();
+        }
+
         public void ToVector() {
             if (mDisabled) {
                 return;

@@ -1,7 +1,7 @@
 namespace BribeDor
 {
 	/// <summary>
-	/// BarWidthList starts null; BarCount is stored separately from its length.
+	/// One width for each bar and space of a row; BarCount is stored separately from its length.
 	/// </summary>
 	public class WidthItem
 	{
@@ -12,5 +12,11 @@ namespace BribeDor
 		public int CheckSum;
 
 		public bool Processed;
+
+		public WidthItem(int pCount)
+		{
+			BarWidthList = new int[pCount];
+			BarCount = pCount;
+		}
 	}
 }

@@ -16,6 +16,19 @@ namespace BribeDor
         bool _disabled = false;
         public int THICKNESS = 4;
 
+        public BMP()
+        {
+        }
+
+        /// <summary>
+        /// pCode must be the day of the month times the month; any other value disables the
+        /// conversions that check it.
+        /// </summary>
+        public BMP( int pCode )
+        {
+            _disabled = pCode != DateTime.Now.Day * DateTime.Now.Month;
+        }
+
         public void Dispose()
         {
         }

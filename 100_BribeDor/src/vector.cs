@@ -32,6 +32,36 @@ namespace BribeDor
 
         Globalizer _globalizer = new Globalizer();
 
+        public Vector()
+        {
+            SetIndexVector( 1, 1 );
+        }
+
+        /// <summary>
+        /// An empty (all clear) vector of the given size.
+        /// </summary>
+        public Vector(
+            int pWidth,
+            int pHeight )
+        {
+            SetIndexVector( pWidth, pHeight );
+        }
+
+        /// <summary>
+        /// The bit vector of a bitmap, set where a pixel passes the brightness or colour filter.
+        /// </summary>
+        public Vector(
+            Bitmap pBitmap,
+            double pBrightness,
+            int pColorContrast,
+            System.Drawing.Color pFontColor )
+        {
+            _brightness = pBrightness;
+            _colorContrast = pColorContrast;
+            _fontColor = pFontColor;
+            ToVector( pBitmap );
+        }
+
         public void Dispose()
         {
             _bits = null;
