@@ -22,7 +22,6 @@ using CMS.Business.Doc.Folder;
 using CMS.Business.DataDriven.Case;
 using CMS.Business.Notification;
 using CMS.Business.Archive.Util;
-using CMS.Business.Archive.Printing;
 using CMS.Business.Configuration;
 using CMS.Business.Exceptions;
 using CMS.Business.Search;
@@ -31,18 +30,14 @@ using CMS.Business.Contact;
 using CMS.Data.Archive;
 using CMS.Data.Case;
 using CMS.Data.User;
-using CMS.Document.Shared;
 using CMS.DataDriven.Shared;
 using CMS.Business.Util;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Persistence;
 using CMS.DD.Case.Report.Server;
 using CMS.DD.Case.Report.Shared;
-using CMS.DD.Shared;
 using CMS.Config;
-using CMS.Business.DataDriven.Security;
 using CMS.Security;
-using CMS.DataDriven.Shared.Utils;
 using CMS.Ui.DataDriven.Hooks;
 using CMS.Data.Client;
 using CMS.Server.Case;
@@ -240,20 +235,20 @@ namespace CMS.Business.DataDriven
 
                     switch (attribute.LinkType)
                     {
-                        case CaseReportAttributeLinkType.Case:
+                        case CaseReportAttributeLinkType.CASE_DATA_DRIVEN:
                             IDataDrivenAttributeModel ddAttribute = caseModel.GetAttributeModel(attribute.AttributeName);
                             columnMaps.Add(new CaseReportDataTableColumnMap(caseModel.SqlName, ddAttribute.SqlName));
                             break;
-                        case CaseReportAttributeLinkType.CaseAttribute:
+                        case CaseReportAttributeLinkType.CASE_GENERIC:
                             columnMaps.Add(new CaseReportDataTableColumnMap("cases", csFieldMap[attribute.AttributeName]));
                             break;
-                        case CaseReportAttributeLinkType.History:
+                        case CaseReportAttributeLinkType.CASE_HISTORY:
                             columnMaps.Add(new CaseReportDataTableColumnMap("case_history", attribute.AttributeName));
                             break;
-                        case CaseReportAttributeLinkType.Client:
+                        case CaseReportAttributeLinkType.CLIENT:
                             if (attribute is CaseReportClientNameAttribute)
                             {
-                                if ((attribute as CaseReportClientNameAttribute).ClientNameType == CaseReportClientNameSplitType.Single)
+                                if ((attribute as CaseReportClientNameAttribute).ClientNameType == CaseReportClientNameSplitType.SINGLE)
                                 {
                                     List<string> clientNameStrings = new List<string>();
                                     clientNameStrings.Add(clientModel.GetAttributeModel(attribute.AttributeName).SqlName);
@@ -272,10 +267,10 @@ namespace CMS.Business.DataDriven
                                 columnMaps.Add(new CaseReportDataTableColumnMap("client", attribute.AttributeName));
                             }
                             break;
-                        case CaseReportAttributeLinkType.Contact:
+                        case CaseReportAttributeLinkType.CONTACT:
                             columnMaps.Add(new CaseReportDataTableColumnMap("contact", attribute.AttributeName));
                             break;
-                        case CaseReportAttributeLinkType.FreeText:
+                        case CaseReportAttributeLinkType.FREE_TEXT:
                             freeTextMap.Add(query.AttributeNames.IndexOf(attribute), (attribute as CaseReportFreeTextAttribute).FreeText);
                             break;
                     }
@@ -299,7 +294,7 @@ namespace CMS.Business.DataDriven
                 string fileTransferFolderName = ServerDocumentHelper.GenerateFtName();
                 string fileTransferFolder = FileSystemLayer.CombinePaths(ServerDocumentHelper.PrimaryArchive, "File Transfer");
                 string filePath = FileSystemLayer.CombinePaths(fileTransferFolder, fileTransferFolderName);
-                ICaseReport mockReport = new CaseReport("Claim Instruction Date Report 1", CaseReportFormat.Excel);
+                ICaseReport mockReport = new CaseReport("Claim Instruction Date Report 1", CaseReportFormat.EXCEL);
                 List<string> displayColumns = new List<string>();
                 Dictionary<string, string> dateFormats = new Dictionary<string, string>();
                 foreach (ICaseReportAttribute attribute in query.AttributeNames)
@@ -310,7 +305,7 @@ namespace CMS.Business.DataDriven
                         dateFormats.Add(attribute.DisplayName, (attribute as CaseReportDateAttribute).DateFormat);
                     }
                 }
-                CaseReportFactory.GenerateReport(reportQueryResult, CaseReportFormat.Excel, filePath, displayColumns, dateFormats);
+                CaseReportFactory.GenerateReport(reportQueryResult, CaseReportFormat.EXCEL, filePath, displayColumns, dateFormats);
                 mockReport.FileTransferLocation = filePath;
                 return mockReport;
             }
@@ -615,7 +610,7 @@ namespace CMS.Business.DataDriven
                 }
 
                 NotificationMgmtSessionSingleton.Session.Fire(
-                    new ObjectEventArgs(NotificationClass.CaseRelationship, NotificationType.CREATE,
+                    new ObjectEventArgs(NotificationClass.RELATION, NotificationType.CREATE,
                     newCaseDescriptor, userInfo.ID));
             }
             catch (NotAuthorizedException)
@@ -651,6 +646,84 @@ namespace CMS.Business.DataDriven
             }
 
             modifiedCaseInfo = caseInfo;
+
+            return true;
+        }
+
+        /// <summary>
+        /// Saves a changed case: refused when another user saved it since it was read; the update
+        /// hooks run around the write, a MODIFIED history entry is kept and the change is committed
+        /// and notified.
+        /// </summary>
+        public bool Update(ref ICaseInfo caseInfo, IUserInfo userInfo)
+        {
+            UserLogonContext userLogonContext = UserLogonContextHelper.LogonContext;
+            RoleController.Instance.Check("Cases", new string[] { "UPDATE" }, userLogonContext.UserId);
+
+            if (!DataDrivenVersionManager.Instance.Newer(caseInfo as IDataDrivenInfo))
+            {
+                DataDrivenVersionData versionData = DataDrivenVersionManager.Instance.GetData(caseInfo as IDataDrivenInfo);
+
+                IUserInfo updatedByUser = (versionData != null && versionData.userId != UserInfo.EmptyUser.ID) ? (UserDataSession.Instance.FindByPrimaryKey(versionData.userId) as IUserInfo) : UserInfo.EmptyUser as IUserInfo;
+
+                string msgDetail = string.Format("'{0}' has been updated by another user, please reopen and attempt to save your changes again.", caseInfo.Name);
+                if (updatedByUser.ID != UserInfo.EmptyUser.ID)
+                {
+                    msgDetail = string.Format("'{0}' has been updated by {1}, please reopen and attempt to save your changes again.", caseInfo.Name, updatedByUser.FriendlyName);
+                }
+                throw new DataDrivenVersionException(msgDetail, versionData);
+            }
+
+            try
+            {
+                if (!DDHooksHelper.RunPreUpdateHooks(caseInfo as IDataDrivenInfo, userInfo, typeof(IDDServerCrudHook)))
+                {
+                    CMSLogger.Logger.Warn(string.Format("DataDrivenMgtSession: Update - pre hooks failed for case {0}", caseInfo.ID));
+                    return false;
+                }
+
+                caseInfo.ModifiedDate = DateTime.UtcNow;
+                DataDrivenCasePersistenceSession.Instance.Update(ref caseInfo);
+
+                var caseHistoryInfo = new CaseHistoryInfo(CaseHistoryInfo.Operations.MODIFIED);
+                caseHistoryInfo.CaseId = caseInfo.ID;
+                caseHistoryInfo.User = userInfo;
+                CaseHistoryDataSession.Instance.Create(caseHistoryInfo);
+
+                CaseInfoDescriptor newInfo = new CaseInfoDescriptor(caseInfo as IDataDrivenCaseInfo);
+                UpdateCaseDesCache(newInfo);
+
+                if (!DDHooksHelper.RunPostUpdateHooks(caseInfo as IDataDrivenInfo, userInfo, typeof(IDDServerCrudHook)))
+                {
+                    CMSLogger.Logger.Warn(string.Format("DataDrivenMgtSession: Update - post hooks failed for case {0}", caseInfo.ID));
+                    return false;
+                }
+
+                DataDrivenVersionManager.Instance.Set(caseInfo as IDataDrivenInfo, newInfo, userInfo.ID, NotificationClass.CASE, NotificationType.UPDATE);
+
+                object[] commitData = new object[] { caseInfo, userInfo, NotificationType.UPDATE };
+                if (!CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT))
+                {
+                    _AsyncCommit(commitData);
+                }
+                else
+                {
+                    queueData[caseInfo.ID] = commitData;
+                }
+
+                NotificationMgmtSessionSingleton.Session.Fire(
+                    new ObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, newInfo, userInfo.ID));
+            }
+            catch (NotAuthorizedException)
+            {
+                throw;
+            }
+            catch (Exception e)
+            {
+                string msg = "Failed to update data driven case";
+                CMSLogger.Logger.Error(msg, e);
+                throw new CMSRemoteException(msg);
+            }
 
             return true;
         }
@@ -2002,7 +2075,7 @@ namespace CMS.Business.DataDriven
                     queueData[childCaseInfo.ID] = commitData;
                 }
 
-                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CaseRelationship, NotificationType.UPDATE, newInfo, userInfo.ID));
+                NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.RELATION, NotificationType.UPDATE, newInfo, userInfo.ID));
             }
             catch (NotAuthorizedException ex)
             {
@@ -2120,7 +2193,7 @@ namespace CMS.Business.DataDriven
                     {
                         using (SqlCommand cmd = new SqlCommand(queryStr, conn))
                         {
-                            cmd.Parameters.Add(new SqlParameter("@modified", now.ToDecimal()));
+                            cmd.Parameters.Add(new SqlParameter("@modified", DateTimeUtil.ToDecimal(now)));
                             if (isMatterRereference)
                             {
                                 cmd.Parameters.Add(new SqlParameter("@reference", nextReference ?? string.Empty));

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Text;
 using CMS.Config;
 using CMS.Business.DataDriven;
-using CMS.Business.Document;
 using CMS.Business.Notification;
 using CMS.Business.User;
 using CMS.Business.Util;
@@ -109,7 +108,7 @@ namespace CMS.Business.Search
 		/// <seealso cref="IIndexContributer.RequiredIndexing"/>
 		public RequiresIndexResult RequiredIndexing(IInfo info)
 		{
-			return RequiresIndexResult.Required;
+			return RequiresIndexResult.REQUIRED;
 		}
 
 		/// <seealso cref="IIndexContributer.ConstructAbstract"/>
@@ -240,11 +239,11 @@ namespace CMS.Business.Search
 			}
 			else if (eventObject is int)
 			{
-				return DataDrivenEntityPersistence.Instance.FindByPrimaryKey(DDMdlCache.Instance.GetModel(this.ModelId), (int)eventObject);
+				return DataDrivenEntityPersistence.Instance.FindByPrimaryKey(DDMdlCache.Instance.GetModel(this.ModelId), (int)eventObject, null);
 			}
 			else if (eventObject is IDDInfoDescriptor)
 			{
-				return DataDrivenEntityPersistence.Instance.FindByPrimaryKey(DDMdlCache.Instance.GetModel(this.ModelId), (eventObject as IDDInfoDescriptor).ID);
+				return DataDrivenEntityPersistence.Instance.FindByPrimaryKey(DDMdlCache.Instance.GetModel(this.ModelId), (eventObject as IDDInfoDescriptor).ID, null);
 			}
 			return null;
 		}

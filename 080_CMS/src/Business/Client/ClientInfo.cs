@@ -7,7 +7,6 @@ using System.Linq;
 using System.Text;
 using System.Xml;
 using CMS.Business.DataDriven;
-using CMS.Business.EntityExtension;
 using CMS.Business.Util;
 
 
@@ -309,7 +308,7 @@ namespace CMS.Business.Client
                 var groupIndex = 0;
 
                 var ddAttribute =
-                    new DataDrivenAttribute(new DummyDataDrivenAttributeModel());
+                    new DataDrivenAttribute(new DummyDataDrivenAttributeModel(), null);
                 ddAttribute.Value = string.Empty;
 
                 while (reader.Read())
@@ -379,7 +378,7 @@ namespace CMS.Business.Client
 
                                     role = null;
                                     ddAttribute =
-                                        new DataDrivenAttribute(new DummyDataDrivenAttributeModel());
+                                        new DataDrivenAttribute(new DummyDataDrivenAttributeModel(), null);
                                     ddAttribute.Value = string.Empty;
                                 }
 

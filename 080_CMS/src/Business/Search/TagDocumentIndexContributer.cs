@@ -6,8 +6,6 @@ using CMS.Business.DataDriven;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Impl;
 using CMS.Business.Notification;
-using CMS.Business.Ocm;
-using CMS.Business.Search.Implementations;
 using CMS.Business.Util;
 using CMS.Config;
 using CMS.Security;
@@ -59,8 +57,8 @@ namespace CMS.Business.Search
 
         public RequiresIndexResult RequiredIndexing(IInfo info)
         {
-            // Always returns NO.
-            return RequiresIndexResult.NO;
+            // Always returns NOT_REQUIRED_DELETE.
+            return RequiresIndexResult.NOT_REQUIRED_DELETE;
         }
 
         public string ModelId
@@ -148,7 +146,7 @@ namespace CMS.Business.Search
 
         public NotificationType NotifyType
         {
-            get { return NotificationType.Content; }
+            get { return NotificationType.UPDATE; }
         }
 
         public IInfo ResolveInfo(object eventObject)

@@ -7,12 +7,9 @@ using System.Text;
 using System.Xml.XPath;
 using CMS.Business.Client;
 using CMS.Business.DataDriven;
-using CMS.Business.Report;
 using CMS.Business.Security.Shared;
 using CMS.Business.User;
 using CMS.Business.Util;
-using CMS.Shared.Common;
-using CMS.Shared.Util;
 using LumenWorks.Framework.IO.Csv;
 
 namespace CMS.Server.Import
@@ -168,9 +165,9 @@ namespace CMS.Server.Import
                                 }
 
                                 string role = string.Empty;
-                                if (attributeModel.Attributes.ContainsKey(ACSVImporter.MappingNames.Role))
+                                if (attributeModel.Attributes.ContainsKey(KnownEntityAttributeProperties.ROLE))
                                 {
-                                    role = attributeModel.Attributes[MappingNames.Role];
+                                    role = attributeModel.Attributes[KnownEntityAttributeProperties.ROLE];
                                 }
 
                                 // Name-role attributes are skipped here because they are set below

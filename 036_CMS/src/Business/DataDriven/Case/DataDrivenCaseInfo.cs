@@ -4,8 +4,6 @@ using System.Linq;
 using System.Data.SqlClient;
 using CMS.Business.Util;
 using CMS.Business.Case;
-using CMS.Data.Util;
-using CMS.Business.DataDriven.AttributeValidator;
 using CMS.Business.Exceptions;
 using System.Collections;
 using CMS.Cache;
@@ -533,7 +531,7 @@ namespace CMS.Business.DataDriven.Case
         /// <summary>
         /// Active is always reported as true; casedate is converted to UTC.
         /// </summary>
-        public override Dictionary<string, object> SimpleProperties
+        public Dictionary<string, object> SimpleProperties
         {
             get
             {

@@ -9,33 +9,21 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using CMS.Business;
-using CMS.Business.Account;
 using CMS.Business.Case;
 using CMS.Business.Client;
 using CMS.Business.Contact;
 using CMS.Business.DataDriven.Case;
 using CMS.Business.Exceptions;
-using CMS.Business.File;
-using CMS.Business.Gift;
-using CMS.Business.Nota;
 using CMS.Business.Precedent;
 using CMS.Business.Relations;
-using CMS.Business.Task;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Cache;
 using CMS.Data;
-using CMS.Data.Action;
-using CMS.Data.Attachment;
-using CMS.Data.InvoiceGroup;
 using CMS.Data.Case;
 using CMS.Data.Client;
-using CMS.Data.DataDictionary;
-using CMS.Data.InvoiceCompany;
-using CMS.Data.Nota;
 using CMS.Data.Precedent;
 using CMS.Data.Relations;
-using CMS.Data.Task;
 using CMS.DataDriven;
 using CMS.DD.Case.Report.Shared;
 using CMS.Util;
@@ -267,6 +255,14 @@ namespace CMS.Business.DataDriven.Persistence
          * @param casInfo - ICaseInfo interface holding CaseInfo details
          * @param sessionInfo - IUserInfo required for Trigger functionalities
          */
+        /// <summary>
+        /// A report reads the generic case tables, so the case data session makes it.
+        /// </summary>
+        public ICaseReportQueryResult CreateCaseReport(ICaseReportDataQuery dataQuery)
+        {
+            return CaseDataSession.Instance.CreateCaseReport(dataQuery);
+        }
+
         public void Update(ref ICaseInfo caseInfo)
         {
             DataDrivenLogUtil.Debug("CaseDataDrivenPersistence Update", caseInfo);
@@ -613,9 +609,9 @@ namespace CMS.Business.DataDriven.Persistence
                             // Single quotes are doubled so the value stays one SQL string literal:
                             // O'Brien becomes 'O''Brien'.
                             sqlBuilder.Append(((string)element.Value).Replace("'", "''"));
-                            // CO adds only a trailing %, so this match is a prefix match ("abc"
+                            // Like adds only a trailing %, so this match is a prefix match ("abc"
                             // becomes 'abc%'); any % or _ in the value still acts as a wildcard.
-                            if (element.Comparison == DataDrivenQueryOperator.CO)
+                            if (element.Comparison == DataDrivenQueryOperator.Like)
                             {
                                 sqlBuilder.Append("%");
                             }
@@ -778,12 +774,12 @@ namespace CMS.Business.DataDriven.Persistence
                 // Any other sort order appends nothing, and SQL Server sorts ascending by default.
                 switch(querySort.SortOrder)
                 {
-                    case DataDrivenQuerySortOrder.ASC:
+                    case DataDrivenQuerySortOrder.ASCENDING:
                     {
                         sql.Append(" ASC ");
                         break;
                     }
-                    case DataDrivenQuerySortOrder.DESC:
+                    case DataDrivenQuerySortOrder.DESCENDING:
                     {
                         sql.Append(" DESC ");
                         break;
@@ -953,7 +949,7 @@ namespace CMS.Business.DataDriven.Persistence
                                     if (factory != null)
                                     {
                                         // use the factory to make type/value pairs
-                                        IDataDrivenAttribute attrib = new DataDrivenAttribute(attributeModel);
+                                        IDataDrivenAttribute attrib = new DataDrivenAttribute(attributeModel, null);
                                         try
                                         {
                                             // The model column is read by its SqlName, which comes
@@ -1077,7 +1073,7 @@ namespace CMS.Business.DataDriven.Persistence
                 DDQueryParameter param = new DDQueryParameter(EntityAttributeRoles.ID, caseId, " AND ", " = " );
                 // Exactly one match is expected; no match or more than one logs a warning and
                 // returns null.
-                List<IDataDrivenInfo> infos = DataDrivenEntityPersistence.Instance.FindAll<IDataDrivenInfo>(model, new List<DDQueryParameter> { param }, null, attributes, null, new ConcurrentDictionary<int, IInfo>(), shallow).Values;
+                List<IDataDrivenInfo> infos = DataDrivenEntityPersistence.Instance.FindAll<IDataDrivenInfo>(model, new List<DDQueryParameter> { param }, null, attributes, null, new ConcurrentDictionary<int, IInfo>(), shallow, true, includeDeleted, true).Values;
 
                 //Check for casted DataDrivenCaseInfo
                 if (infos == null || infos.Count != 1)
@@ -1106,7 +1102,7 @@ namespace CMS.Business.DataDriven.Persistence
                 //Include client
                 if (clientInfo == null && !shallow)
                 {
-                    clientInfo = DataDrivenEntityPersistence.Instance.FindByPrimaryKey(DDMdlCache.Instance.GetModel(KnownDataDrivenEntities.CLIENT), caseInfo.ClientId) as IClientInfo;
+                    clientInfo = DataDrivenEntityPersistence.Instance.FindByPrimaryKey(DDMdlCache.Instance.GetModel(KnownDataDrivenEntities.CLIENT), caseInfo.ClientId, null) as IClientInfo;
                 }
 
                 if (clientInfo != null)
