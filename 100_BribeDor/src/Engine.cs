@@ -28,6 +28,40 @@ namespace BribeDor
 
 		private bool exceptionFlag;
 
+		public Engine()
+		{
+		}
+
+		/// <summary>
+		/// An engine on the network file pNetworkFile with the character map read from pMapFile.
+		/// </summary>
+		public Engine(int pCode, string pNetworkFile, string pMapFile)
+			: this(pCode, pNetworkFile, new MappingSerialize().ReadFromFile(pMapFile))
+		{
+		}
+
+		/// <summary>
+		/// An engine on the network file pNetworkFile whose outputs follow the order of pMapping.
+		/// pCode must be the day of the month times the month; any other value loads nothing.
+		/// </summary>
+		public Engine(int pCode, string pNetworkFile, Mapping pMapping)
+		{
+			this.mapping = pMapping;
+			if (pCode != DateTime.Now.Day * DateTime.Now.Month)
+			{
+				return;
+			}
+			this.network = new BPN(pNetworkFile);
+			this.networkType = this.network.NetworkType;
+			this.outputCount = Math.Min(this.network.TotalOutputNodes, pMapping.MapList.Count);
+			this.outputCodes = new int[this.outputCount];
+			for (int i = 0; i < this.outputCount; i++)
+			{
+				this.outputCodes[i] = ((MapItem) pMapping.MapList[i]).CodeValue;
+			}
+			this.CreateASCIIArray();
+		}
+
 		public void Dispose()
 		{
 		}

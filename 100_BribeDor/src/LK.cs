@@ -11,6 +11,15 @@ namespace BribeDor
         int _hnKey;
         public double LinkWeight;
 
+        /// <summary>
+        /// A link to the node at pKey of the next layer.
+        /// </summary>
+        public Link(int pKey, double pLinkWeight)
+        {
+            _hnKey = pKey;
+            LinkWeight = pLinkWeight;
+        }
+
         #region properties
 
         public int GetKey { get { return _hnKey; } }

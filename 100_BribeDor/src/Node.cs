@@ -34,6 +34,15 @@ namespace BribeDor
         
         public static ArrayList CompleteNodeList = new ArrayList();
         
+        public Node(int pNodeType, int pNodeLayer)
+        {
+            mNodeType = pNodeType;
+            mNodeLayer = pNodeLayer;
+            mNodeKey = NodeId++;
+            mTargetDescription = "";
+            mLinkList = new ArrayList();
+        }
+        
         /// <summary>
         /// Packs link weights in list order, each followed by "/", e.g. weights 0.5 and -1.25 give
         /// "0.5/-1.25/". Uses the current culture when converting each double, so the separator

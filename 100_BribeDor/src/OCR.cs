@@ -24,7 +24,7 @@ namespace BribeDor
 
     private Barcode barcode;
     private Segment segment;
-    private BitmapProcessor bitmapProcessor;
+    private BMP bitmapProcessor;
     private DebugLogger debugLogger;
     private Attributes attributes;
     private ExceptionList exceptionList;
@@ -155,7 +155,7 @@ namespace BribeDor
       try
       {
         segment = new Segment(DateTime.Now.Day * DateTime.Now.Month);
-        bitmapProcessor = new BitmapProcessor(DateTime.Now.Day * DateTime.Now.Month);
+        bitmapProcessor = new BMP(DateTime.Now.Day * DateTime.Now.Month);
         debugLogger = new DebugLogger(ref registration, ref segment, DateTime.Now.Day * DateTime.Now.Month);
         attributes = new Attributes(ref registration, ref segment, DateTime.Now.Day * DateTime.Now.Month);
         barcode = new Barcode(ref registration, ref segment, DateTime.Now.Day * DateTime.Now.Month);
