@@ -258,7 +258,7 @@ namespace DemoOCR
       Point p = OCR1.PictureBox.ImageDimensions(); // get image dimensions   
       int l_X = OCR1.PictureBox.CoordinatesX(p.X, 0.40);
       int l_Y = OCR1.PictureBox.CoordinatesY(p.Y, 0.40);
-      int l_W = OCR1.PictureBox.Width(p.X, 0.20);
+      int l_W = OCR1.PictureBox.CoordinatesX(p.X, 0.20);
       int l_H = p.Y - l_Y;
       // Angles other than 90, 180 and 270 leave the crop unrotated.
       OCR1.SetRegion(l_X, l_Y, l_W, l_H, 0); // rotate = 90, 180, 270
