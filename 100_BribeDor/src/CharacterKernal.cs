@@ -38,6 +38,10 @@ namespace BribeDor
 		/// </summary>
 		public const string OPEN_BOTTOM = "X0XX1XX1XX0X";
 		public const string OPEN_LEFT = "XXXX0110XXXX";
+
+		/// <summary>
+		/// A right end on a stroke two pixels wide that runs on above and below it is kept.
+		/// </summary>
 		public const string OPEN_RIGHT = "011001100110";
 
 		/// <summary>

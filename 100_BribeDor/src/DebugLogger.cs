@@ -56,23 +56,12 @@ namespace BribeDor
 
 		/// <summary>
 		/// One row a zone of pZoneType: sections (also for the page), rows, words, or the
-		/// elements for columns; ignored elements only with pIncludeIgnored.
+		/// characters of the words for columns; ignored characters only with pIncludeIgnored.
 		/// </summary>
 		public void SetListViewDataOCRZones(ListView pListView, ZoneType pZoneType, bool pIncludeIgnored)
 		{
 			if (disabled)
 			{
-				return;
-			}
-			if (pZoneType == ZoneType.Column)
-			{
-				foreach (Page.Element element in segment.PG.ElementList)
-				{
-					if (!element.Ignore || pIncludeIgnored)
-					{
-						AddRow(pListView, pZoneType, element.ID, element.X0, element.Y0, element.X1, element.Y1);
-					}
-				}
 				return;
 			}
 			foreach (Page.Section section in segment.PG.SectionList)
@@ -91,7 +80,18 @@ namespace BribeDor
 					}
 					foreach (Page.Word word in row.WordList)
 					{
-						AddRow(pListView, pZoneType, word.WordNumber, word.X0, word.Y0, word.X1, word.Y1);
+						if (pZoneType == ZoneType.Word)
+						{
+							AddRow(pListView, pZoneType, word.WordNumber, word.X0, word.Y0, word.X1, word.Y1);
+							continue;
+						}
+						foreach (Page.ElementX element in word.ElementList)
+						{
+							if (!element.Ignore || pIncludeIgnored)
+							{
+								AddRow(pListView, pZoneType, element.ColumnNumber, element.X0, element.Y0, element.X1, element.Y1);
+							}
+						}
 					}
 				}
 			}
@@ -109,15 +109,21 @@ namespace BribeDor
 				return;
 			}
 			bool registered = registration.QuickVerify();
-			foreach (Page.Element element in segment.PG.ElementList)
+			foreach (Page.Section section in segment.PG.SectionList)
 			{
-				if (element.Ignore && !pIncludeIgnored)
+				foreach (Page.SectionRow row in section.RowList)
 				{
-					continue;
+					foreach (Page.Word word in row.WordList)
+					{
+						foreach (Page.ElementX element in word.ElementList)
+						{
+							if (!element.Ignore || pIncludeIgnored)
+							{
+								AddRow(pListView, element.ID, element.X0, element.Y0, element.X1, element.Y1, registered ? element.CodeValue.ToString() : "");
+							}
+						}
+					}
 				}
-				Page.ElementX elementX = element as Page.ElementX;
-				string value = registered && elementX != null ? elementX.CodeValue.ToString() : "";
-				AddRow(pListView, element.ID, element.X0, element.Y0, element.X1, element.Y1, value);
 			}
 		}
 

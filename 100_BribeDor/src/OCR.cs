@@ -256,6 +256,7 @@ namespace BribeDor
       bool quickVerified = false;
       bool verified = false;
       int state = -1;
+      bool passed = false;
       registration.Encrypt(" ");
       bool result = false;
       try
@@ -280,6 +281,7 @@ namespace BribeDor
           }
           quickVerified = registration.QuickVerify();
           verified = registration.Verify();
+          passed = true;
         }
         catch (Exception)
         {
@@ -300,7 +302,9 @@ namespace BribeDor
         {
           state = -1;
         }
-        if (state >= 0)
+        // Only a host that passed every check is marked verified; a failed check leaves it as
+        // it was.
+        if (state >= 0 && passed)
         {
           isVerified = true;
         }
@@ -321,6 +325,7 @@ namespace BribeDor
       bool quickVerified = false;
       bool verified = false;
       int state = -1;
+      bool passed = false;
       registration.Encrypt(" ");
       bool result = false;
       try
@@ -345,6 +350,7 @@ namespace BribeDor
           }
           quickVerified = registration.QuickVerify();
           verified = registration.Verify();
+          passed = true;
         }
         catch (Exception)
         {
@@ -365,7 +371,9 @@ namespace BribeDor
         {
           state = -1;
         }
-        if (state >= 0)
+        // Only a host that passed every check is marked verified; a failed check leaves it as
+        // it was.
+        if (state >= 0 && passed)
         {
           isVerifiedExtended = true;
         }

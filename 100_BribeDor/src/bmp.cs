@@ -303,9 +303,11 @@ namespace BribeDor
                     // multiple pages...
                     srcImage.SelectActiveFrame( frameDimension, page );
                     // Saving the selected frame to a stream and reloading it detaches that single
-                    // page from the multi-frame source.
+                    // page from the multi-frame source. PNG keeps the resolution on every runtime;
+                    // a BMP reloaded under Mono reads 0 DPI, which the resolution ratio below
+                    // cannot divide by.
                     srcImage.Save( tempStream, 
-                        System.Drawing.Imaging.ImageFormat.Bmp );
+                        System.Drawing.Imaging.ImageFormat.Png );
                     srcImage1 = Image.FromStream( tempStream );
                     result = (Bitmap)srcImage1;
                 }
