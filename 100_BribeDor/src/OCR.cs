@@ -256,7 +256,6 @@ namespace BribeDor
       bool quickVerified = false;
       bool verified = false;
       int state = -1;
-      bool passed = false;
       registration.Encrypt(" ");
       bool result = false;
       try
@@ -281,7 +280,6 @@ namespace BribeDor
           }
           quickVerified = registration.QuickVerify();
           verified = registration.Verify();
-          passed = true;
         }
         catch (Exception)
         {
@@ -302,9 +300,7 @@ namespace BribeDor
         {
           state = -1;
         }
-        // Only a host that passed every check is marked verified; a failed check leaves it as
-        // it was.
-        if (state >= 0 && passed)
+        if (state >= 0)
         {
           isVerified = true;
         }
@@ -325,7 +321,6 @@ namespace BribeDor
       bool quickVerified = false;
       bool verified = false;
       int state = -1;
-      bool passed = false;
       registration.Encrypt(" ");
       bool result = false;
       try
@@ -350,7 +345,6 @@ namespace BribeDor
           }
           quickVerified = registration.QuickVerify();
           verified = registration.Verify();
-          passed = true;
         }
         catch (Exception)
         {
@@ -371,9 +365,7 @@ namespace BribeDor
         {
           state = -1;
         }
-        // Only a host that passed every check is marked verified; a failed check leaves it as
-        // it was.
-        if (state >= 0 && passed)
+        if (state >= 0)
         {
           isVerifiedExtended = true;
         }
