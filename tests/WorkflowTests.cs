@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using CMS.Business.DataDriven;
 using CMS.Business.User;
@@ -73,7 +74,8 @@ namespace Program.Tests
         {
             var feeEarner = new UserInfo { ID = 7, Name = "fe" };
             var supervisor = new UserInfo { ID = 9, Name = "sv" };
-            var hook = new AutoStartHook();
+            // made as the entity session (119) makes its default auto-start hook, by name
+            var hook = (AAutoStartHook)Activator.CreateInstance(Type.GetType("CMS.Business.Workflow.AutoStart.AutoStartHook,CMSWorkflowInfraLibrary"));
             IDataDrivenInfo info = Record(10, "Open", feeEarner, supervisor);
 
             Assert.Same(feeEarner, hook.GetInstanceOwner(info));
