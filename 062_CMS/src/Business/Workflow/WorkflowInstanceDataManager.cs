@@ -1083,7 +1083,7 @@ namespace CMS.Business.Workflow
 				ReminderInfo taskInfo = taskSession.GetReminder(requestInfo);
 				if (taskInfo != null)
 				{
-					// Here the reminder is marked Completed and kept, whereas StopInstance deletes
+					// Here the reminder is marked Handled and kept, whereas StopInstance deletes
 					// the reminder.
 					taskInfo.Status = ReminderStatus.Handled;
 					taskSession.UpdateReminder(taskInfo, taskInfo.ToUser);

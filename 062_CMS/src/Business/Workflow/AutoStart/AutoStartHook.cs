@@ -63,9 +63,8 @@ namespace CMS.Business.Workflow.AutoStart
                 IDataDrivenInfo ddInfo = paramers[0] as IDataDrivenInfo;
                 IUserInfo userInfo = paramers[1] as IUserInfo;
                 IDDInfoDescriptor descriptor = ConvertUtil.ToDescriptor(ddInfo);
-                // Actions here are looked up by model ID, while the update and archive workers
-                // look them up by model name.
-                Instantiate(ddInfo, descriptor, userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ID, AutoStartAction.AfterCreate));
+                // Rules are stored under the model name, as the count check above finds them.
+                Instantiate(ddInfo, descriptor, userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ModelName, AutoStartAction.AfterCreate));
             }
             catch (Exception exec)
             {
@@ -190,8 +189,7 @@ namespace CMS.Business.Workflow.AutoStart
                 IDataDrivenInfo ddInfo = paramers[0] as IDataDrivenInfo;
                 IUserInfo userInfo = paramers[1] as IUserInfo;
                 IDDInfoDescriptor descriptor = ConvertUtil.ToDescriptor(ddInfo);
-                // Looked up by model ID, like the create worker.
-                Instantiate(ddInfo, descriptor, userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ID, AutoStartAction.AfterReactivate));
+                Instantiate(ddInfo, descriptor, userInfo, AutoStartPersistence.Instance.Find(ddInfo.Model.ModelName, AutoStartAction.AfterReactivate));
             }
             catch (Exception exec)
             {
