@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using CMS.Business.DataDriven;
+using CMS.Business.DataDriven.Case;
+using CMS.Business.DataDriven.Schema;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Business.Workflow;
@@ -84,6 +86,23 @@ namespace Program.Tests
             Assert.Same(feeEarner, hook.GetUserAttribute("Fee Earner", info));
             Assert.Null(hook.GetUserAttribute("Status", info));
             Assert.Null(hook.GetInstanceOwner(Record(10, "Open", null, supervisor)));
+        }
+
+        [Fact]
+        public void TheModelsWhoseHooksStartWorkflowsAreTheOnesRulesCanBeSetFor()
+        {
+            if (ModelLoaderFactory.Instance.Loader == null)
+                ModelLoaderFactory.Instance.Loader = new XMLSchemaManager.ServerSideModelLoader();
+            var hooked = new DataDrivenCaseModel("oe.probate") { ModelName = "Probate", Category = "Private Client", Instance = "Probate" };
+            hooked.HookClasses.Add(new ClassInitialiser { ClassName = "CMS.Business.Workflow.AutoStart.AutoStartCaseHook,CMSWorkflowInfraLibrary" });
+            var plain = new DataDrivenGenericOneToManyModel("oe.plainnote") { ModelName = "Plain Note" };
+            DDMdlCache.Instance.AddOrUpdateModel(hooked);
+            DDMdlCache.Instance.AddOrUpdateModel(plain);
+
+            var session = new AutoStartMgmtSession();
+            Assert.True(session.ComponentStartupPhase2());
+            Assert.Contains(hooked, session.AutoStartModels);
+            Assert.DoesNotContain(plain, session.AutoStartModels);
         }
 
         [Fact]
