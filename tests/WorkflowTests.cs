@@ -106,6 +106,20 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void AnInstancesTeamNamesEachAssignedUserOnce()
+        {
+            var ann = new UserInfo { ID = 3, Name = "ann", FriendlyName = "Ann" };
+            var bob = new UserInfo { ID = 4, Name = "bob", FriendlyName = "Bob" };
+            var team = new List<WorkflowInstanceUser>
+            {
+                new WorkflowInstanceUser(ann, "Fee Earner", "1"), new WorkflowInstanceUser(null, "Secretary", "1"),
+                new WorkflowInstanceUser(new UserInfo(), "Partner", "1"), new WorkflowInstanceUser(bob, "Partner", "2"),
+                new WorkflowInstanceUser(ann, "Supervisor", "1"),
+            };
+            Assert.Equal("Ann, Bob", new WorkflowInstanceData().ToTeamString(team));
+        }
+
+        [Fact]
         public void ARulesActionsAreKeptInLifecycleOrder()
         {
             var actions = new List<AutoStartAction> { AutoStartAction.AfterReactivate, AutoStartAction.AfterCreate, AutoStartAction.AfterArchive };
