@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using CMS.Business.Booklet;
+using CMS.Business.Brief;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.DataDriven.Descriptor;
@@ -9,12 +11,13 @@ using CMS.Business.Exceptions;
 using CMS.Business.Util;
 using CMS.Config;
 using CMS.Data.Doc;
+using CMS.Business.Search;
 using Xunit;
 
 namespace Program.Tests
 {
-    // 045's archive tier as its access manager hands it out, and 053's document-library model as its
-    // descriptor makes and checks it.
+    // 045's archive tier as its access manager hands it out; 053's document-library model as its
+    // descriptor makes and checks it, its document index contributor and its PDF bundles.
     [Collection("CMS settings")]
     public class DocumentDataTests
     {
@@ -39,7 +42,7 @@ namespace Program.Tests
         {
             var model = new DataDrivenModel("oe.doc.archive045");
             int index = 0;
-            foreach (string role in new[] { KnownDocumentAttributeRoles.FSID, KnownDocumentAttributeRoles.INFOID, KnownDocumentAttributeRoles.VERSION, KnownDocumentAttributeRoles.MASTERSITE })
+            foreach (string role in new[] { KnownDocumentAttributeRoles.FSID, KnownDocumentAttributeRoles.INFOID, KnownDocumentAttributeRoles.VERSION, KnownDocumentAttributeRoles.MASTERSITE, KnownDocumentAttributeRoles.STATUS })
             {
                 model.AddAttributeModel(new DataDrivenAttributeModel { Name = role, SqlName = role.Replace(".", ""), Index = index++ });
                 model.AddAttributeRole(role, role);
@@ -107,6 +110,43 @@ namespace Program.Tests
 
             Assert.Throws<CMSException>(() => descriptor.MakeInstance(new DataDrivenModel("oe.phone045")));
             Assert.Throws<CMSException>(() => descriptor.MakeInstance(null));
+        }
+
+        [Fact]
+        public void TheDocumentIndexContributerIndexesADocumentByItsNameWithAndWithoutItsExtension()
+        {
+            var luceneDocument = new DocumentIndexContributer().ConstructLuceneDocument(Document(21, 4, 1), "the lease");
+
+            Assert.Equal(new[] { "brief.txt", "brief" }, luceneDocument.GetValues(DocumentSearchFields.FULL_DOCUMENT_NAME));
+            Assert.Equal("brief", luceneDocument.Get(DocumentSearchFields.DOCUMENT_NAME_WITHOUT_EXT));
+            Assert.Equal(".txt", luceneDocument.Get(DocumentSearchFields.EXTENSION));
+            Assert.Equal("4", luceneDocument.Get(DocumentSearchFields.VERSION));
+            Assert.Equal("the lease", luceneDocument.Get(DocumentSearchFields.CONTENT));
+        }
+
+        static string Pdf(int pages)
+        {
+            var document = new Aspose.Pdf.Document();
+            for (int i = 0; i < pages; i++)
+                document.Pages.Add();
+            Directory.CreateDirectory(Root);
+            string path = Path.Combine(Root, Guid.NewGuid().ToString("N") + ".pdf");
+            document.Save(path);
+            return path;
+        }
+
+        [Fact]
+        public void APdfBundleHoldsThePagesOfItsDocumentsInTurn()
+        {
+            var builder = new PdfBundleBuilder();
+            builder.Config = new BookletConfig { TableOfContents = false, PageNumbers = false, Introduction = false, Appendix = false };
+            builder.AddDocument(Pdf(2), "first.pdf", 1);
+            builder.AddDocument(Pdf(1), "second.pdf", 2);
+            string bundle = Path.Combine(Root, "bundle.pdf");
+            builder.Save(bundle);
+
+            Assert.Empty(builder.Errors);
+            Assert.Equal(3, new Aspose.Pdf.Document(bundle).Pages.Count);
         }
     }
 }
