@@ -9,7 +9,6 @@ using CMS.Business.Doc;
 using CMS.Business.Doc.Impl;
 using CMS.Business.Exceptions;
 using CMS.Business.Util;
-using CMS.Config;
 using CMS.Data.Doc;
 using CMS.Business.Search;
 using Xunit;
@@ -30,12 +29,10 @@ namespace Program.Tests
             SessionTable.Instance.Table = new System.Collections.Generic.Dictionary<string, string>();
         }
 
-        // The archive helpers read their roots once; DocumentFilesTests sets them the same way.
+        // The archive helpers read their roots once, so they are set as DocumentFilesTests sets them.
         public DocumentDataTests()
         {
-            CMSConfigurationSettings.AppSettings[FileSystemLayer.TEMP_DIR_KEY] = Path.Combine(Root, "temp");
-            CMSConfigurationSettings.AppSettings["cms.archive.root"] = Path.Combine(Root, "a");
-            CMSConfigurationSettings.AppSettings["cms.archive.root.secondary"] = Path.Combine(Root, "c");
+            new DocumentFilesTests();
         }
 
         static IDocumentInfo Document(int id, int version, int masterSite)
@@ -47,7 +44,7 @@ namespace Program.Tests
                 model.AddAttributeModel(new DataDrivenAttributeModel { Name = role, SqlName = role.Replace(".", ""), Index = index++ });
                 model.AddAttributeRole(role, role);
             }
-            return new DocumentInfo(model, id, masterSite, 0, "brief.txt", 3, 7, 0, DateTime.UtcNow, DateTime.UtcNow,
+            return new DocumentInfo(model, id, masterSite, 0, "brief.txt", 5, 9, 0, DateTime.UtcNow, DateTime.UtcNow,
                 InfoBase.INVALID_ID, InfoBase.INVALID_ID, InfoBase.INVALID_ID, string.Empty, 0, string.Empty, version, 0, null, false);
         }
 

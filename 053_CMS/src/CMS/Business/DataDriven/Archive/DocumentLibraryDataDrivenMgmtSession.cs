@@ -155,7 +155,7 @@ namespace CMS.Business.DataDriven.Archive
                         if (i == parts.Length - 1)
                         {
                             command.CommandText = parts.Length == 2
-                                ? "SELECT [id] FROM [document] WHERE [info_id_fk]=@parent AND [name]=@name AND [deleted]=0 AND [id] NOT IN (SELECT [document_id_fk] FROM [FOLDER_DOCUMENT])"
+                                ? "SELECT [id] FROM [document] WHERE [info_id_fk]=@parent AND [name]=@name AND [deleted]=0 AND NOT EXISTS (SELECT 1 FROM [FOLDER_DOCUMENT] WHERE [FOLDER_DOCUMENT].[document_id_fk]=[document].[id])"
                                 : "SELECT [document].[id] FROM [document] INNER JOIN [FOLDER_DOCUMENT] ON [document].[id]=[FOLDER_DOCUMENT].[document_id_fk] WHERE [FOLDER_DOCUMENT].[folder_id_fk]=@parent AND [document].[name]=@name AND [document].[deleted]=0";
                         }
                         else
