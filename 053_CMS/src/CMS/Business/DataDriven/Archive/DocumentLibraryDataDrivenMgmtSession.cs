@@ -9,6 +9,7 @@ using CMS.Business.Notification;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Data;
+using CMS.Data.Doc;
 
 namespace CMS.Business.DataDriven.Archive
 {
@@ -173,7 +174,7 @@ namespace CMS.Business.DataDriven.Archive
                     }
                 }
             }
-            return DocumentMgmtSessionSingleton.MasterSession.GetDocument(documentId);
+            return DocumentDataTierManager.Instance.Get(new List<int> { documentId }, false, null).FirstOrDefault();
         }
 
         /// <summary>
