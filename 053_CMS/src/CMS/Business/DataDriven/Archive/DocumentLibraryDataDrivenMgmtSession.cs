@@ -9,6 +9,7 @@ using CMS.Business.Notification;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Data;
+using CMS.Data.Doc;
 
 namespace CMS.Business.DataDriven.Archive
 {
@@ -155,7 +156,7 @@ namespace CMS.Business.DataDriven.Archive
                         if (i == parts.Length - 1)
                         {
                             command.CommandText = parts.Length == 2
-                                ? "SELECT [id] FROM [document] WHERE [info_id_fk]=@parent AND [name]=@name AND [deleted]=0 AND [id] NOT IN (SELECT [document_id_fk] FROM [FOLDER_DOCUMENT])"
+                                ? "SELECT [id] FROM [document] WHERE [info_id_fk]=@parent AND [name]=@name AND [deleted]=0 AND NOT EXISTS (SELECT 1 FROM [FOLDER_DOCUMENT] WHERE [FOLDER_DOCUMENT].[document_id_fk]=[document].[id])"
                                 : "SELECT [document].[id] FROM [document] INNER JOIN [FOLDER_DOCUMENT] ON [document].[id]=[FOLDER_DOCUMENT].[document_id_fk] WHERE [FOLDER_DOCUMENT].[folder_id_fk]=@parent AND [document].[name]=@name AND [document].[deleted]=0";
                         }
                         else
@@ -173,7 +174,7 @@ namespace CMS.Business.DataDriven.Archive
                     }
                 }
             }
-            return DocumentMgmtSessionSingleton.MasterSession.GetDocument(documentId);
+            return DocumentDataTierManager.Instance.Get(new List<int> { documentId }, false, null).FirstOrDefault();
         }
 
         /// <summary>
