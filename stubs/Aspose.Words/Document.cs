@@ -517,10 +517,10 @@ namespace Aspose.Words
                     run.AppendText(lines[l]);
                 }
                 var font = source.Font;
-                run.IsBold = font.Bold;
-                run.IsItalic = font.Italic;
-                run.IsStrikeThrough = font.StrikeThrough;
-                run.IsSmallCaps = font.SmallCaps;
+                if (font.Bold) run.IsBold = true;
+                if (font.Italic) run.IsItalic = true;
+                if (font.StrikeThrough) run.IsStrikeThrough = true;
+                if (font.SmallCaps) run.IsSmallCaps = true;
                 if (font.Underline != Underline.None) run.Underline = UnderlinePatterns.Single;
                 if (font.Size > 0) run.FontSize = font.Size;
                 if (!string.IsNullOrEmpty(font.Name)) run.FontFamily = font.Name;
