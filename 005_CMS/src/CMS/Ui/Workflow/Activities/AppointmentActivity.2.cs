@@ -6,7 +6,6 @@ using System.Workflow.ComponentModel;
 using System.Workflow.ComponentModel.Compiler;
 using System.Workflow.ComponentModel.Design;
 using CMS.Business.Util;
-using CMS.Ui.Workflow.Design;
 using CMS.Ui.Workflow.Editors;
 
 namespace CMS.Ui.Workflow.Activities
@@ -22,7 +21,7 @@ namespace CMS.Ui.Workflow.Activities
         /// </summary>
         public static readonly DependencyProperty PromptProperty =
             DependencyProperty.Register("Prompt", typeof (bool), typeof (AppointmentActivityV2),
-                                        new PropertyMetadata(VallaVel.Metadata));
+                                        new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         [RefreshProperties(RefreshProperties.Repaint)]
         [Editor(typeof (TextTypeEditor), typeof (UITypeEditor))]

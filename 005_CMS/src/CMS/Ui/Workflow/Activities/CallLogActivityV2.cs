@@ -11,7 +11,6 @@ using CMS.Business.DataDriven.Archive;
 using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
-using CMS.Business.Workflow.Design.Editors;
 using CMS.Business.Workflow.Requests;
 using CMS.Business.User;
 using CMS.Config;
@@ -29,8 +28,8 @@ namespace CMS.Ui.Workflow.Activities
     [ActivityValidator(typeof(CallLogActivityValidatorV2))]
     public class CallLogActivityV2 : AActivityV2
     {
-        public static readonly DependencyProperty CallLogCategoryProperty = DependencyProperty.Register("CallLogCategory", typeof(String), typeof(CallLogActivityV2), new PropertyMetadata(VallaVel.Metadata));
-        public static readonly DependencyProperty PromptProperty = DependencyProperty.Register("Prompt", typeof(Boolean), typeof(CallLogActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty CallLogCategoryProperty = DependencyProperty.Register("CallLogCategory", typeof(String), typeof(CallLogActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
+        public static readonly DependencyProperty PromptProperty = DependencyProperty.Register("Prompt", typeof(Boolean), typeof(CallLogActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         [RefreshProperties(RefreshProperties.Repaint), Editor(typeof(TextTypeEditor), typeof(UITypeEditor)), Category("Call"), Browsable(true), Description("This is the subject for the Call that will be created."), DefaultValue("")]
         public String Subject { get { return Title; } set { Title = value; } }
@@ -107,7 +106,7 @@ namespace CMS.Ui.Workflow.Activities
             {
                 // A single-user request is tracked against that user; a broadcast is tracked
                 // against the instance owner.
-                if (broadcastId == WorkflowInstanceDataManager.NoOccurrenceID)
+                if (broadcastId == NO_BROADCAST_ID)
                 {
                     TrackData(new UserActionTrackData(users[0], Name, callLogSubject, String.Format(TrackingMessages.REQUEST_CALL_TO_USER, callLogSubject, users[0].FriendlyName)));
                 }
@@ -145,7 +144,7 @@ namespace CMS.Ui.Workflow.Activities
                     }
                     // INVALID_CALLLOG_ID marks this as a new entry; the session is handed a
                     // one-item list.
-                    var callLogItem = new CallLogInfo(CallLogInfo.INVALID_CALLLOG_ID, callLogSubject, DateTimeUtil.CurrentLocalTime, callLogMessage, instance.InstanceOwner, users[0], instance.SourceObject, CallLogStatus.New, CallLogType.Workflow, callLogCategory, 0);
+                    var callLogItem = new CallLogInfo(CallLogInfo.INVALID_CALLLOG_ID, callLogSubject, DateTimeUtil.CurrentLocalTime, callLogMessage, instance.InstanceOwner, users[0], instance.SourceObject, CallLogStatus.NotTaken, CallLogType.Phone, callLogCategory, 0);
                     var callLogItems = new System.Collections.ArrayList();
                     callLogItems.Add(callLogItem);
                     callLogMgmtSession.CreateCallLog(ref callLogItems, instance.InstanceOwner);

@@ -14,7 +14,6 @@ using CMS.Business.Reminder;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Requests;
 using CMS.Business.Workflow.Activities;
-using CMS.Business.AuditTrail;
 using CMS.Data.Workflow;
 using CMS.Business.Util;
 using CMS.Ui.Workflow.Editors;
@@ -42,7 +41,7 @@ namespace CMS.Ui.Workflow.Activities
         bool initialized = false;
 
         public static readonly DependencyProperty SubscriptionIDProperty = DependencyProperty.Register("SubscriptionID", typeof(Guid), typeof(CancellableDelayActivityV2));
-        public static readonly DependencyProperty WhenProperty = DependencyProperty.Register("When", typeof(DiaryDueTime), typeof(CancellableDelayActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty WhenProperty = DependencyProperty.Register("When", typeof(DiaryDueTime), typeof(CancellableDelayActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         [Browsable(false)]
         public Guid SubscriptionID
@@ -304,7 +303,7 @@ namespace CMS.Ui.Workflow.Activities
                     string reminderMessage = list[1];
                     // The cancel reminder is due at dueTime and goes to Users[0] only, whatever
                     // Broadcast is set.
-                    ReminderInfo reminder = new ReminderInfo(ReminderInfo.INVALID_REMINDER_ID, String.Format("Cancel {0}", list[0]), dueTime, list[1], instanceData.InstanceOwner, Users[0], ReminderStatus.NotStarted, instanceData.SourceObject);
+                    ReminderInfo reminder = new ReminderInfo(ReminderInfo.INVALID_REMINDER_ID, String.Format("Cancel {0}", list[0]), dueTime, list[1], instanceData.InstanceOwner, Users[0], ReminderStatus.Unhandled, instanceData.SourceObject);
                     IActivityRequestInfo request = new TaskActivityWaitRequestInfo(UidGenerater.Instance.Next, "Cancel", this.WorkflowInstanceId, instanceData.SourceObject, Broadcast, broadcastId, Users[0]);
 
                     // Issue the Activity Request to the Data Server ...

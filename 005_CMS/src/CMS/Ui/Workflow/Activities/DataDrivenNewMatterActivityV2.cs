@@ -1,11 +1,9 @@
-using CMS.Business.Activity;
 using CMS.Business.Case;
 using CMS.Business.Client;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.DataDriven.Case;
 using CMS.Business.DataDriven.Prospects;
-using CMS.Business.Document;
 using CMS.Business.Search;
 using CMS.Business.User;
 using CMS.Business.Util;
@@ -60,19 +58,19 @@ namespace CMS.Ui.Workflow.Activities
     /// The Matter Dependency Property
     /// Assignment:  This property must be assigned before using the method activity.
     /// </summary>
-    public static readonly DependencyProperty MatterProperty = DependencyProperty.Register("Matter", typeof(string), typeof(DataDrivenNewMatterActivityV2), new PropertyMetadata(VallaVel.Metadata));
+    public static readonly DependencyProperty MatterProperty = DependencyProperty.Register("Matter", typeof(string), typeof(DataDrivenNewMatterActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
     /// <summary>
     /// The Default Matter Dependency Property
     /// Assignment:  This property must be assigned before using the method activity.
     /// </summary>
-    public static readonly DependencyProperty DefaultProperty = DependencyProperty.Register("Default", typeof(MatterTypeProperty), typeof(DataDrivenNewMatterActivityV2), new PropertyMetadata(VallaVel.Metadata));
+    public static readonly DependencyProperty DefaultProperty = DependencyProperty.Register("Default", typeof(MatterTypeProperty), typeof(DataDrivenNewMatterActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
     /// <summary>
     /// The Prompt Dependency Property
     /// Assignment:  This property must be assigned before using the method activity.
     /// </summary>
-    public static readonly DependencyProperty PromptProperty = DependencyProperty.Register("Prompt", typeof(bool), typeof(DataDrivenNewMatterActivityV2), new PropertyMetadata(VallaVel.Metadata));
+    public static readonly DependencyProperty PromptProperty = DependencyProperty.Register("Prompt", typeof(bool), typeof(DataDrivenNewMatterActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
     #endregion
 
@@ -427,7 +425,7 @@ namespace CMS.Ui.Workflow.Activities
       try
       {
         var current = sender as ActivityExecutionContext;
-        var queue = AActivity.GetQueue(current, e.QueueName);
+        var queue = GetQueue(current, e.QueueName);
         if (queue == null)
         {
           CMSLogger.Logger.Error("It was not possible to get the Queue " + e.QueueName);
@@ -439,7 +437,7 @@ namespace CMS.Ui.Workflow.Activities
         // removed so it is not left behind.
         queue.QueueItemAvailable -= this.UpdateSourceObjectConfirmed;
         var request = queue.Dequeue() as IActivityRequestInfo;
-        AActivity.RemoveQueue(current, e.QueueName);
+        RemoveQueue(current, e.QueueName);
         if (request == null)
         {
           current.CloseActivity();

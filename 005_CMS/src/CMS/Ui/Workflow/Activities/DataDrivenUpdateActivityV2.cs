@@ -35,9 +35,9 @@ namespace CMS.Ui.Workflow.Activities
     {
         #region Designer properties.
 
-        public static readonly DependencyProperty AttributesProperty = DependencyProperty.Register("Attributes", typeof(BranchAttributeCollection), typeof(DataDrivenUpdateActivityV2), new PropertyMetadata(VallaVel.Metadata));
-        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(String), typeof(DataDrivenUpdateActivityV2), new PropertyMetadata(VallaVel.Metadata));
-        public static readonly DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(DataDrivenUpdateActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty AttributesProperty = DependencyProperty.Register("Attributes", typeof(BranchAttributeCollection), typeof(DataDrivenUpdateActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
+        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(String), typeof(DataDrivenUpdateActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
+        public static readonly DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(DataDrivenUpdateActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         [Editor(typeof(DataDrivenAttributeSelectionTypeEditor), typeof(UITypeEditor))]
@@ -270,7 +270,7 @@ namespace CMS.Ui.Workflow.Activities
                 IDataDrivenInfo obj = null;
                 if (workflowInstanceData.SourceObject is ICaseInfoDescriptor)
                 {
-                    obj = DDCaseMgmtSession.Session.GetCaseByCaseID(workflowInstanceData.SourceObject.ID);
+                    obj = DDCaseMgmtSession.Session.GetCaseByCaseID(workflowInstanceData.SourceObject.ID, null);
                 }
                 else if (workflowInstanceData.SourceObject is IClientInfoDescriptor)
                 {
@@ -316,7 +316,7 @@ namespace CMS.Ui.Workflow.Activities
             {
                 // Attributes that do not resolve on this object are skipped instead of failing the
                 // whole update.
-                IDataDrivenAttribute attribute = dataDrivenInfo.GetAttribute(BranchAttribute.ResolveAttribute(ba.Attribute, dataDrivenInfo));
+                IDataDrivenAttribute attribute = EntityUtil.GetAttribute(BranchAttribute.ResolveAttribute(ba.Attribute, dataDrivenInfo), dataDrivenInfo);
                 if (attribute == null)
                 {
                     continue;
@@ -427,7 +427,7 @@ namespace CMS.Ui.Workflow.Activities
                 }
                 formula = formula.Substring(1, formula.Length - 1);
                 StringBuilder sb = new StringBuilder();
-                foreach (string c in SpecialTagConstants.QUOTATIONS)
+                foreach (char c in SpecialTagConstants.QUOTATIONS)
                 {
                     sb.Append(c);
                 }

@@ -17,10 +17,7 @@ using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
 using CMS.Business.Workflow.Requests;
-using CMS.Ui.Core;
-using CMS.Ui.Workflow.Designers;
 using CMS.Ui.Workflow.Editors;
-using CMS.Ui.Workflow.Toolbox;
 using System.Collections.Generic;
 using System.Workflow.ComponentModel;
 using System.Workflow.ComponentModel.Compiler;
@@ -85,7 +82,7 @@ namespace CMS.Ui.Workflow.Activities
 
         #region Properties
         
-        public static readonly DependencyProperty WhenProperty = DependencyProperty.Register("When", typeof(DiaryDueTime), typeof(DeadlineActivity), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty WhenProperty = DependencyProperty.Register("When", typeof(DiaryDueTime), typeof(DeadlineActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
         [RefreshProperties(RefreshProperties.Repaint)]
         [Editor(typeof(DiaryDueTimeTypeEditor), typeof(UITypeEditor))]
         [Category("Information")]
@@ -490,8 +487,8 @@ namespace CMS.Ui.Workflow.Activities
                 return;
             }
             WorkflowInstanceData escalationInstance = GetEscalationInstance();
-            // With no linked escalation, or one already terminated, there is nothing left to stop.
-            if (escalationInstance == null || escalationInstance.State == WorkflowInstanceState.Terminated)
+            // With no linked escalation, or one already closed, there is nothing left to stop.
+            if (escalationInstance == null || escalationInstance.State == WorkflowInstanceState.Closed)
             {
                 context.CloseActivity();
                 return;
@@ -528,7 +525,7 @@ namespace CMS.Ui.Workflow.Activities
             {
                 #region Stops Deadline Sequence
                 WorkflowInstanceData thisInstance = WorkflowInstanceDataManager.Instance.GetInstance(WorkflowInstanceId);
-                if (thisInstance != null && thisInstance.State == WorkflowInstanceState.Pending)
+                if (thisInstance != null && thisInstance.State == WorkflowInstanceState.Running)
                     WorkflowInstanceDataManager.Instance.StopInstance(WorkflowInstanceId);
                 #endregion Stops Deadline Sequence
             }

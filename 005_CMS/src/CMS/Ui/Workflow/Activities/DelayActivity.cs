@@ -5,6 +5,7 @@ namespace CMS.Ui.Workflow.Activities
     using System.ComponentModel;
     using System.ComponentModel.Design;
     using System.Diagnostics;
+    using Activity = System.Workflow.ComponentModel.Activity;
     using System.Drawing;
     using System.Drawing.Design;
     using System.Workflow.ComponentModel;
@@ -19,8 +20,6 @@ namespace CMS.Ui.Workflow.Activities
     using CMS.Business.Workflow.Activities;
     using CMS.Business.Workflow.Requests;
     using CMS.Business.Util;
-    using CMS.Business.JobSchedule;
-    using CMS.Business.Workflow.Exceptions;
     using CMS.Config;
     #endregion Namespaces
 
@@ -60,7 +59,7 @@ namespace CMS.Ui.Workflow.Activities
             DependencyProperty.Register("When",
                                         typeof(DiaryDueTime),
                                         typeof(DelayActivity),
-                                        new PropertyMetadata(VallaVel.Metadata));
+                                        new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         [RefreshProperties(RefreshProperties.Repaint)]
         [Editor(typeof(CMS.Ui.Workflow.Editors.DiaryDueTimeTypeEditor), typeof(UITypeEditor))]

@@ -16,7 +16,6 @@ namespace CMS.Ui.Workflow.Activities
   using System.Xml.Serialization;
   using CMS.Config;
   using CMS.Ui.Workflow.Editors;
-  using CMS.Ui.Workflow.Design;
 
   using CMS.Business.Workflow;
   using CMS.Business.Doc;
@@ -38,7 +37,7 @@ namespace CMS.Ui.Workflow.Activities
   {
     #region Dependency Properties
     public static readonly DependencyProperty QuestionProperty = DependencyProperty.Register("Question", typeof(string), typeof(LoopActivity),
-                new PropertyMetadata(VallaVel.Metadata));
+                new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
     [RefreshProperties(RefreshProperties.Repaint)]
     [Category("Information")]

@@ -22,9 +22,6 @@ using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
 using CMS.Business.Workflow.Requests;
-using CMS.Ui.Html;
-using CMS.Ui.Security.Securable;
-using CMS.Ui.Security.Securable.Users;
 using CMS.Ui.Shared;
 using CMS.Ui.Util;
 
@@ -42,7 +39,7 @@ namespace CMS.Ui.Workflow.Activities
     {
         public static readonly DependencyProperty ConfirmationProperty
             = DependencyProperty.Register("Confirmation", typeof(bool), typeof(StopActivity),
-                new PropertyMetadata(VallaVel.Metadata));
+                new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         /// <summary>
         /// Reads tolerate an unset value by treating null as false.

@@ -13,7 +13,6 @@ using CMS.Business;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.Doc;
-using CMS.Business.Permission;
 using CMS.Business.Reminder;
 using CMS.Business.User;
 using CMS.Business.Util;
@@ -21,11 +20,6 @@ using CMS.Business.Workflow;
 using CMS.Business.Workflow.Requests;
 using CMS.Config;
 using CMS.Data.Workflow.Activities;
-using CMS.Ui.Business.DrawingObjects;
-using CMS.Ui.Business.DrawingObjects.Drawables;
-using CMS.Ui.Editors;
-using CMS.Ui.Menu;
-using CMS.Ui.Workflow.Activities.ActivityData;
 using CMS.Ui.Workflow.Editors;
 
 
@@ -42,7 +36,7 @@ namespace CMS.Ui.Workflow.Activities
         /// their values are not written by the workflow markup serializer through these dependency
         /// properties.
         /// </summary>
-        public static readonly DependencyProperty WhenProperty = DependencyProperty.Register("When", typeof (DiaryDueTime), typeof (WatchDateTaskActivity), new PropertyMetadata(VallaVel.NonSerialized));
+        public static readonly DependencyProperty WhenProperty = DependencyProperty.Register("When", typeof (DiaryDueTime), typeof (WatchDateTaskActivity), new PropertyMetadata(DependencyPropertyOptions.NonSerialized));
 
         [RefreshProperties(RefreshProperties.Repaint)]
         [Editor(typeof (DiaryDueTimeTypeEditor), typeof (UITypeEditor))]
@@ -56,7 +50,7 @@ namespace CMS.Ui.Workflow.Activities
             set { SetValue(WhenProperty, value); }
         }
 
-        public static readonly DependencyProperty WaitProperty = DependencyProperty.Register("Wait", typeof (bool), typeof (WatchDateTaskActivity), new PropertyMetadata(VallaVel.NonSerialized));
+        public static readonly DependencyProperty WaitProperty = DependencyProperty.Register("Wait", typeof (bool), typeof (WatchDateTaskActivity), new PropertyMetadata(DependencyPropertyOptions.NonSerialized));
 
         [RefreshProperties(RefreshProperties.Repaint)]
         [Category("Task")]
@@ -70,7 +64,7 @@ namespace CMS.Ui.Workflow.Activities
         }
 
 
-        public static readonly DependencyProperty BasedOnProperty = DependencyProperty.Register("BasedOn", typeof (BranchAttribute), typeof (WatchDateTaskActivity), new PropertyMetadata(VallaVel.NonSerialized));
+        public static readonly DependencyProperty BasedOnProperty = DependencyProperty.Register("BasedOn", typeof (BranchAttribute), typeof (WatchDateTaskActivity), new PropertyMetadata(DependencyPropertyOptions.NonSerialized));
 
         [Editor(typeof (BranchAttributeTypeEditor), typeof (UITypeEditor))]
         [Category("Information")]
@@ -83,7 +77,7 @@ namespace CMS.Ui.Workflow.Activities
             set { SetValue(BasedOnProperty, value); }
         }
 
-        public static readonly DependencyProperty TimelineProperty = DependencyProperty.Register("Timeline", typeof (WatchDateTimeline), typeof (WatchDateTaskActivity), new PropertyMetadata(VallaVel.NonSerialized));
+        public static readonly DependencyProperty TimelineProperty = DependencyProperty.Register("Timeline", typeof (WatchDateTimeline), typeof (WatchDateTaskActivity), new PropertyMetadata(DependencyPropertyOptions.NonSerialized));
 
         [RefreshProperties(RefreshProperties.Repaint)]
         [Category("Task")]
@@ -96,7 +90,7 @@ namespace CMS.Ui.Workflow.Activities
             set { SetValue(TimelineProperty, value); }
         }
 
-        public static readonly DependencyProperty ScopeProperty = DependencyProperty.Register("Scope", typeof (WatchDateScope), typeof (WatchDateTaskActivity), new PropertyMetadata(VallaVel.NonSerialized));
+        public static readonly DependencyProperty ScopeProperty = DependencyProperty.Register("Scope", typeof (WatchDateScope), typeof (WatchDateTaskActivity), new PropertyMetadata(DependencyPropertyOptions.NonSerialized));
 
         [RefreshProperties(RefreshProperties.Repaint)]
         [Category("Task")]
@@ -182,7 +176,7 @@ namespace CMS.Ui.Workflow.Activities
                                                                  materialb,
                                                                  instanceData.InstanceOwner,
                                                                  user,
-                                                                 ReminderStatus.Approved,
+                                                                 ReminderStatus.Unhandled,
                                                                  instanceData.SourceObject);
 
                     return reminderInfo;
@@ -299,14 +293,14 @@ namespace CMS.Ui.Workflow.Activities
                     //  If the scope is account, check if a task has already been applied to this account for this AttributeID !!!
 
                     int taskId = -1;
-                    // Global scope never looks up an existing task, so taskId stays -1 and a new
+                    // None scope never looks up an existing task, so taskId stays -1 and a new
                     // reminder is always created for it.
-                    if (Scope != WatchDateScope.Global)
+                    if (Scope != WatchDateScope.None)
                     {
                         if (Scope == WatchDateScope.Template)
                         {
                             // Template scope keys the lookup on the workflow template (XomlId) as
-                            // well as the source object, user and attribute; other non-Global
+                            // well as the source object, user and attribute; other non-None
                             // scopes omit the template.
                             taskId = WatchDateTaskActivityPersistence.Instance.Find(instanceData.XomlId, instanceData.SourceObject.ID, User, UserId, BasedOn.Attribute);
                         }

@@ -1,20 +1,11 @@
 namespace CMS.Ui.Workflow.Activities
 {
-    using CMS.Business.Admin.Model;
-    using CMS.Business.Data.Info;
     using CMS.Business.DataDriven;
     using CMS.Business.DataDriven.Archive;
-    using CMS.Business.DataDriven.Impl;
     using CMS.Business.Doc;
     using CMS.Business.Doc.Impl;
-    using CMS.Business.DocumentManagement;
     using CMS.Business.Email;
     using CMS.Business.Job;
-    using CMS.Business.Management.Doc;
-    using CMS.Business.Properties;
-    using CMS.Business.QueueManagement;
-    using CMS.Business.SourceObject;
-    using CMS.Business.Tasks;
     using CMS.Business.User;
     using CMS.Business.Util;
     using CMS.Business.Workflow;
@@ -22,7 +13,6 @@ namespace CMS.Ui.Workflow.Activities
     using CMS.Business.Workflow.Requests;
     using CMS.Config;
     using CMS.Data.Workflow.Activities;
-    using ServerNotifierService;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -117,7 +107,7 @@ namespace CMS.Ui.Workflow.Activities
         /// <summary>
         /// The email address of the recipients of the email
         /// </summary>
-        public static readonly DependencyProperty EmailAddressProperty = DependencyProperty.Register("EmailAddress", typeof(BranchAttribute), typeof(EmailBatchPrecedentActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty EmailAddressProperty = DependencyProperty.Register("EmailAddress", typeof(BranchAttribute), typeof(EmailBatchPrecedentActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         /// <summary>
         /// true to prompt the user before the email is issued; otherwise false
@@ -468,7 +458,7 @@ namespace CMS.Ui.Workflow.Activities
                 string templateName = String.Empty;
                 // A single failed template stops the whole import, and PrecedentDocuments is left
                 // as it was.
-                if (!DataManagement.ImportTemplate(template, out templateID, out templateName, userInfo))
+                if (!DataManagement.ImportTemplate(template, ref templateID, ref templateName, userInfo))
                 {
                     CMSLogger.Logger.ErrorFormat("It was not possible to import template '{0}'", template);
                     return false;
