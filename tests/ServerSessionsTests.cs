@@ -48,6 +48,18 @@ namespace Program.Tests
             return TriggerUtils.ComputeFireTimes(trigger, null, count).Select(t => t.UtcDateTime).ToList();
         }
 
+        // The server finds its sessions as the IComponent plugins of the *Library.dll files beside it.
+        // (054's VelraFensMgmtSession is not asked for: 054 also holds workflow activities, and Mono's
+        // System.Workflow assemblies hold no types, so Mono cannot list 054's types.)
+        [Fact]
+        public void TheServerFindsTheSessionsResolvedByNameAmongItsComponentPlugins()
+        {
+            var names = CMS.Business.Plugin.PluginLoader.Get<CMS.Business.Process.IComponent>(typeof(CMS.Business.Process.IComponent), true)
+                .Select(c => c.GetType().Name).ToList();
+            Assert.Empty(new[] { "UserMgmtSession", "SMSMgmtSession", "DBLoggingMgmtSession", "DiaryCalendarMgmtSession",
+                "TextReplacementMgmtSession", "DocumentLibraryDataDrivenMgmtSession" }.Except(names));
+        }
+
         [Fact]
         public void SmsReminderFiresBeforeTheAppointmentOnceOrOnEachDayOfItsSeries()
         {
