@@ -7,7 +7,6 @@ using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.DataDriven.Case;
 using CMS.Business.DataDriven.Persistence;
-using CMS.Business.DataDriven.Validation.Util;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Impl;
 using CMS.Business.Notification;
@@ -15,7 +14,6 @@ using CMS.Business.Tag;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Config;
-using CMS.Data.DataDriven;
 
 namespace CMS.Business.Workflow
 {
@@ -114,7 +112,7 @@ namespace CMS.Business.Workflow
         /// <param name="desc">The descriptor for the source object</param>
         /// <param name="attributes">The attributes to load.  If this is null or contains no attributes all attributes are loaded</param>
         /// <param name="reload">Used to indicate if the source object should be reloaded from the database</param>
-        public T Obtain<T>( IDDInfoDescriptor desc, List<string> attributes, bool reload = false )
+        public T Obtain<T>( IDDInfoDescriptor desc, List<string> attributes = null, bool reload = false )
         {
             CMSLogger.Logger.Debug( string.Format( "Obtaining Workflow Source Object:{0}", desc.ID ) );
             // A cache hit is returned whatever attributes were asked for. The cast throws if a
@@ -230,7 +228,7 @@ namespace CMS.Business.Workflow
             // without a different context object the info itself is used
             return data == null || data.SourceObject.ID == info.ID ?
                 TextReplacementUtil.GetTextReplacementObject( ConvertUtil.ToDescriptor( info ) ) : 
-                TextReplacementUtil.GetTextReplacementObject( data.SourceObject, new DataDrivenEntityInfoDescriptor( info ) );
+                TextReplacementUtil.GetTextReplacementObject( data.SourceObject, new DataDrivenEntityInfoDescriptor( info ), null );
         }
 
         /// <summary>

@@ -1,24 +1,13 @@
-using CMS.Business.Activity;
-using CMS.Business.Builder;
 using CMS.Business.Case;
-using CMS.Business.Case.Objects.Notification;
 using CMS.Business.Client;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.DataDriven.Case;
-using CMS.Business.Document.Directory;
-using CMS.Business.Document.Directory.Archive;
-using CMS.Business.Document.Search;
 using CMS.Business.Notification;
-using CMS.Business.Policy;
 using CMS.Business.Reminder;
-using CMS.Business.Scheduling;
 using CMS.Business.Security;
-using CMS.Business.Security.Archive;
-using CMS.Business.Task;
 using CMS.Business.User;
 using CMS.Business.Util;
-using CMS.Business.Wizard.Config;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
 using CMS.Ui.Workflow.Editors;
@@ -32,20 +21,10 @@ using System.Workflow.ComponentModel.Compiler;
 using System.Workflow.ComponentModel.Design;
 using System.Workflow.Runtime;
 using CMS.Business.Workflow.Requests;
-using CMS.Business.Task.Archive;
 using System.Workflow.Activities;
 using CMS.Business.Search;
-using CMS.Business.Search.Sources;
-using CMS.Business.Workflow.ActionHelpers;
-using CMS.Business.Reminder.Archive;
-using CMS.Business.DataDriven.Reminder;
-using CMS.Business.Policy.Archive;
-using CMS.Business.User.Collection;
-using CMS.Business.Document.Search.Sources;
 using Aspose.Words.Fields;
-using CMS.Business.Client.Archive;
 using System.Linq;
-using CMS.Business.DataDriven.Work;
 using System.Xml.Linq;
 
 namespace CMS.Ui.Workflow.Activities
@@ -55,7 +34,7 @@ namespace CMS.Ui.Workflow.Activities
     [System.ComponentModel.Designer(typeof(AssignEntityActivityDesigner))]
     public class AssignEntityActivityV2 : AActivityV2
     {
-        public static readonly DependencyProperty AttributesProperty = DependencyProperty.Register("Attributes", typeof(BranchAttributeCollection), typeof(AssignEntityActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty AttributesProperty = DependencyProperty.Register("Attributes", typeof(BranchAttributeCollection), typeof(AssignEntityActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         /// <summary>
         /// Get/Set the attribute that is to be updated when the activity is completed.
@@ -79,7 +58,7 @@ namespace CMS.Ui.Workflow.Activities
             }
         }
 
-        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(string), typeof(AssignEntityActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(string), typeof(AssignEntityActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         /// <summary>
         /// Get/Set the entity that is to be assigned to the attribute when the activity is completed.
@@ -103,7 +82,7 @@ namespace CMS.Ui.Workflow.Activities
             }
         }
 
-        public static readonly DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(AssignEntityActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(AssignEntityActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         [RefreshProperties(RefreshProperties.Repaint)]
         [Category("Information")]
@@ -395,7 +374,7 @@ namespace CMS.Ui.Workflow.Activities
                 {
                     //Get Source Object Attribute.
                     attribute = this.Attributes.Collection[0];
-                    IDataDrivenAttribute sourceObjectAttribute = dataDrivenSourceObject.GetAttribute(BranchAttribute.ResolveAttribute(attribute.Attribute, dataDrivenSourceObject));
+                    IDataDrivenAttribute sourceObjectAttribute = EntityUtil.GetAttribute(BranchAttribute.ResolveAttribute(attribute.Attribute, dataDrivenSourceObject), dataDrivenSourceObject);
 
                     // Value is expected to end in "(id)"; the id is the text between the last "("
                     // and the final character. For example "Acme (42)" gives "42". An empty Value

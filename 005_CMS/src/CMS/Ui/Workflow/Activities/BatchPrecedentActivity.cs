@@ -19,7 +19,6 @@ using CMS.Business.Workflow.Requests;
 using CMS.Business.Workflow.Activities;
 using CMS.Config;
 using CMS.Data.Workflow.Activities;
-using CMS.Ui.Workflow.Design;
 using CMS.Ui.Workflow.Editors;
 
 namespace CMS.Ui.Workflow.Activities
@@ -195,7 +194,7 @@ namespace CMS.Ui.Workflow.Activities
                 int id = -1;
                 string name = String.Empty;
 
-                if (!DataManagement.ImportTemplate(template, out id, out name, userInfo))
+                if (!DataManagement.ImportTemplate(template, ref id, ref name, userInfo))
                 {
                     CMSLogger.Logger.ErrorFormat("It was not possible to import template '{0}'", template);
                     return false;

@@ -10,7 +10,6 @@ using System.Workflow.Runtime;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.DataDriven.Case;
-using CMS.Business.DataDriven.ClientRelated;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Folder;
 using CMS.Business.Doc.Impl;
@@ -24,6 +23,7 @@ using CMS.Business.Workflow.Activities;
 using CMS.Business.Workflow.Requests;
 using CMS.Config;
 using CMS.Data.Workflow.Activities;
+using CMS.Data.Workflow;
 using CMS.Ui.Workflow.Editors;
 
 namespace CMS.Ui.Workflow.Activities

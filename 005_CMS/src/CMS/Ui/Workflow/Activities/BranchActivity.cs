@@ -14,7 +14,6 @@ using CMS.Business.DataDriven;
 using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Config;
-using CMS.Ui.Workflow.Design;
 using CMS.Ui.Workflow.Editors;
 
 namespace CMS.Ui.Workflow.Activities
@@ -317,7 +316,7 @@ namespace CMS.Ui.Workflow.Activities
 
         public static readonly DependencyProperty BranchOnProperty =
             DependencyProperty.Register("BranchOn", typeof(BranchAttribute), typeof(BranchActivity),
-                new PropertyMetadata(VallaVel.Metadata));
+                new PropertyMetadata(DependencyPropertyOptions.Metadata));
     }
 
     /// <summary>

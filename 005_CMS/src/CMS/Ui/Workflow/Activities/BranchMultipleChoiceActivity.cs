@@ -8,11 +8,9 @@ using System.Collections;
 using System.Workflow.Runtime; 
 using System.Workflow.ComponentModel.Design;
 using CMS.Business.CallLog;
-using CMS.Business.Document;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.Util;
 using CMS.Business.Workflow;
-using CMS.Business.Document.Link;
 using CMS.Business.Workflow.Activities;
 using CMS.Business.Workflow.Requests;
 using CMS.Business.User;
@@ -39,8 +37,8 @@ namespace CMS.Ui.Workflow.Activities
         /// Both properties use Metadata options, so they are set at design time and not bound at
         /// run time.
         /// </summary>
-        public static readonly DependencyProperty AtLeastOneProperty = DependencyProperty.Register("AtLeastOne", typeof(bool), typeof(BranchMultipleChoiceActivity), new PropertyMetadata(VallaVel.Metadata));
-        public static readonly DependencyProperty OptionsProperty = DependencyProperty.Register("Options", typeof(BranchMultipleChoiceOptions), typeof(BranchMultipleChoiceActivity), new PropertyMetadata(VallaVel.Metadata)); 
+        public static readonly DependencyProperty AtLeastOneProperty = DependencyProperty.Register("AtLeastOne", typeof(bool), typeof(BranchMultipleChoiceActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
+        public static readonly DependencyProperty OptionsProperty = DependencyProperty.Register("Options", typeof(BranchMultipleChoiceOptions), typeof(BranchMultipleChoiceActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata)); 
 
         /// <summary>
         /// Indicates whether or not the choice presented to the user upon execution of the activity
@@ -89,12 +87,12 @@ namespace CMS.Ui.Workflow.Activities
                 object option = GetValue(OptionsProperty);
                 if (option == null)
                 {
-                    return BranchMultipleChoiceOptions.Single;
+                    return BranchMultipleChoiceOptions.OnlyOne;
                 }
 
                 if (!(option is BranchMultipleChoiceOptions))
                 {
-                    return BranchMultipleChoiceOptions.Single;
+                    return BranchMultipleChoiceOptions.OnlyOne;
                 }
 
                 return (BranchMultipleChoiceOptions)option;
@@ -137,7 +135,7 @@ namespace CMS.Ui.Workflow.Activities
         public void InitializeComponent()
         {
             this.Title = this.toolboxName = "Branch (Multiple Choice)";
-            Options = BranchMultipleChoiceOptions.Single;
+            Options = BranchMultipleChoiceOptions.OnlyOne;
         }
         
         /// <summary>

@@ -8,16 +8,13 @@ using System.Workflow.ComponentModel.Serialization;
 using System.Workflow.ComponentModel.Compiler;
 using System.Workflow.Runtime;
 using CMS.Ui.Workflow.Editors;
-using CMS.Business.Document;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.Util;
 using CMS.Business.Workflow;
-using CMS.Business.Document.Link;
 using CMS.Business.Workflow.Requests;
 using CMS.Business.Workflow.Activities;
 using CMS.Business.CallLog;
 using CMS.Business.Diary;
-using CMS.Business.Calendar;
 using CMS.Business.Config;
 using CMS.Config;
 using CMS.Business.Security;
@@ -42,8 +39,8 @@ namespace CMS.Ui.Workflow.Activities
         /// <summary>
         /// Category is plain text and goes through text substitution at run time.
         /// </summary>
-        public static readonly DependencyProperty CallLogCategoryProperty = DependencyProperty.Register("CallLogCategory", typeof(string), typeof(CallLogActivity), new PropertyMetadata(VallaVel.Metadata));
-        public static readonly DependencyProperty PromptProperty = DependencyProperty.Register("Prompt", typeof(bool), typeof(CallLogActivity), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty CallLogCategoryProperty = DependencyProperty.Register("CallLogCategory", typeof(string), typeof(CallLogActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
+        public static readonly DependencyProperty PromptProperty = DependencyProperty.Register("Prompt", typeof(bool), typeof(CallLogActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         /// <summary>
         /// This is the Call Log subject for the call that will be created.
@@ -290,7 +287,7 @@ namespace CMS.Ui.Workflow.Activities
 
                 // INVALID_CALLLOG_ID marks a new record; the session is expected to assign the
                 // real id.
-                CallLogInfo info = new CallLogInfo(CallLogInfo.INVALID_CALLLOG_ID, subject, DateTimeUtil.CurrentLocalTime, message, data.InstanceOwner, user, data.SourceObject, CallLogStatus.NEW, CallLogType.Undefined, category, 0);
+                CallLogInfo info = new CallLogInfo(CallLogInfo.INVALID_CALLLOG_ID, subject, DateTimeUtil.CurrentLocalTime, message, data.InstanceOwner, user, data.SourceObject, CallLogStatus.NotTaken, CallLogType.Phone, category, 0);
 
                 // CreateCallLog takes the list by reference, so it may replace the list it was
                 // given.

@@ -6,9 +6,7 @@ using System.Workflow.ComponentModel.Compiler;
 using System.Workflow.ComponentModel.Design;
 
 using CMS.Business.Client;
-using CMS.Business.Client.Impl;
 using CMS.Business.DataDriven;
-using CMS.Business.History;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Business.Workflow;
@@ -25,7 +23,7 @@ namespace CMS.Ui.Workflow.Activities
 		#region Dependency Properties
 		public static readonly DependencyProperty ConflictCheckFolderProperty =
 			DependencyProperty.Register(
-			"ConflictCheckFolder", typeof(string), typeof(ConflictCheckActivityV2), new PropertyMetadata(VallaVel.Metadata));
+			"ConflictCheckFolder", typeof(string), typeof(ConflictCheckActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 		#endregion Dependency Property Fields
 
 		#region Dependency Properties

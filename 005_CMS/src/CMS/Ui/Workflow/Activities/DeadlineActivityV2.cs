@@ -16,7 +16,6 @@ using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.Security;
 using CMS.Business.User;
-using CMS.Business.Messaging;
 using CMS.Business.DataDriven.Case;
 using CMS.Config;
 using CMS.Ui.Workflow.Editors;
@@ -37,7 +36,7 @@ namespace CMS.Ui.Workflow.Activities
 		#region Fields
 		
 		public static readonly DependencyProperty SubscriptionIDProperty = DependencyProperty.Register("SubscriptionID", typeof(Guid), typeof(DeadlineActivityV2));
-		public static readonly DependencyProperty WhenProperty = DependencyProperty.Register("When", typeof(DiaryDueTime), typeof(DeadlineActivityV2), new PropertyMetadata(VallaVel.Metadata));
+		public static readonly DependencyProperty WhenProperty = DependencyProperty.Register("When", typeof(DiaryDueTime), typeof(DeadlineActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 		public static DependencyProperty BehaviourProperty = DependencyProperty.Register("Behaviour", typeof(DeadlineBehaviour), typeof(DeadlineActivityV2));
 		public static DependencyProperty KeyDateProperty = DependencyProperty.Register("KeyDate", typeof(bool), typeof(DeadlineActivityV2));
 
@@ -246,7 +245,7 @@ namespace CMS.Ui.Workflow.Activities
 		{
 			try
 			{
-				if (StartAt == StartAtResult.UserResolveRequestSubmitted)
+				if (StartAt == StartAtResult.Yes)
 				{
 					if (WorkflowStartAtManager.Instance.StartedAt(WorkflowInstanceId, Name))
 					{
@@ -404,7 +403,7 @@ namespace CMS.Ui.Workflow.Activities
 				}
 				if (KeyDate)
 				{
-					IDataDrivenModelInfo keyDate = DDMdlCache.Instance.GetModel(wfi.SourceObject.ModelId);
+					IDataDrivenModel keyDate = DDMdlCache.Instance.GetModel(wfi.SourceObject.ModelId);
 					object attribute = EntityUtil.GetAttribute("Key Dates", keyDate, false);
 					if (attribute != null)
 					{
@@ -651,7 +650,7 @@ namespace CMS.Ui.Workflow.Activities
 
 					if (KeyDate)
 					{
-						IDataDrivenModelInfo keyDate = DDMdlCache.Instance.GetModel(data.SourceObject.ModelId);
+						IDataDrivenModel keyDate = DDMdlCache.Instance.GetModel(data.SourceObject.ModelId);
 						object attribute = EntityUtil.GetAttribute("Key Dates", keyDate, false);
 						if (attribute != null)
 						{
@@ -871,7 +870,7 @@ namespace CMS.Ui.Workflow.Activities
 				// Key Dates
 				if (KeyDate)
 				{
-					IDataDrivenModelInfo keyDate = DDMdlCache.Instance.GetModel(data.SourceObject.ModelId);
+					IDataDrivenModel keyDate = DDMdlCache.Instance.GetModel(data.SourceObject.ModelId);
 					object attribute = EntityUtil.GetAttribute("Key Dates", keyDate, false);
 					if (attribute != null)
 					{

@@ -14,13 +14,9 @@ using CMS.Business.Doc;
 using CMS.Business.Doc.Impl;
 using CMS.Business.Reports;
 using CMS.Business.User;
-using CMS.Business.User.Impl;
-using CMS.Business.User.Security;
 using CMS.Business.Util;
-using CMS.Business.Util.Factory;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
-using CMS.Business.Workflow.Logout;
 using CMS.Business.Workflow.Requests;
 using CMS.Config;
 using CMS.Data.Doc;
@@ -63,7 +59,7 @@ namespace CMS.Ui.Workflow.Activities {
 		/// <summary>
 		/// <para>A <see cref="DependencyProperty"/> that represents the "Clean" property of the <see cref="DocumentImportActivity"/>.</para> 
 		/// </summary>
-		public static readonly DependencyProperty CleanProperty = DependencyProperty.Register("Clean", typeof(bool), typeof(DocumentImportActivity), new PropertyMetadata(VallaVel.Metadata));
+		public static readonly DependencyProperty CleanProperty = DependencyProperty.Register("Clean", typeof(bool), typeof(DocumentImportActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 		[RefreshProperties(RefreshProperties.Repaint)]
 		[Category("Information")]
 		[Browsable(true)]
@@ -81,7 +77,7 @@ namespace CMS.Ui.Workflow.Activities {
 		/// <summary>
 		/// <para>A <see cref="DependencyProperty"/> that represents the "Mandatory" property of the <see cref="DocumentImportActivity"/>.</para> 
 		/// </summary>
-		public static readonly DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(DocumentImportActivity), new PropertyMetadata(VallaVel.Metadata));
+		public static readonly DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(DocumentImportActivity), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 		[RefreshProperties(RefreshProperties.Repaint)]
 		[Category("Information")]
 		[Browsable(true)]

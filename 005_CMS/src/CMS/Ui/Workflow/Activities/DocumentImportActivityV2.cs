@@ -6,7 +6,6 @@ using System.Workflow.ComponentModel.Compiler;
 using System.Workflow.ComponentModel.Design;
 using System.Workflow.Runtime;
 using CMS.Business.Doc;
-using CMS.Business.Param;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Business.Workflow;
@@ -16,6 +15,7 @@ using CMS.Data.Workflow.Activities;
 using CMS.Data.Workflow;
 using System.Collections.Generic;
 using CMS.Business.DataDriven;
+using CMS.Business.DataDriven.Archive;
 
 
 namespace CMS.Ui.Workflow.Activities
@@ -51,7 +51,7 @@ namespace CMS.Ui.Workflow.Activities
             set { SetValue(CollectionProperty, value); }
         }
 
-        public static readonly DependencyProperty CleanProperty = DependencyProperty.Register("Clean", typeof(bool), typeof(DocumentImportActivityV2), new System.Workflow.ComponentModel.PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty CleanProperty = DependencyProperty.Register("Clean", typeof(bool), typeof(DocumentImportActivityV2), new System.Workflow.ComponentModel.PropertyMetadata(DependencyPropertyOptions.Metadata));
         [RefreshProperties(RefreshProperties.Repaint)]
         [Category("Information")]
         [Browsable(true)]
@@ -68,7 +68,7 @@ namespace CMS.Ui.Workflow.Activities
             set { SetValue(CleanProperty, value); }
         }
 
-        public static readonly DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(DocumentImportActivityV2), new System.Workflow.ComponentModel.PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty MandatoryProperty = DependencyProperty.Register("Mandatory", typeof(bool), typeof(DocumentImportActivityV2), new System.Workflow.ComponentModel.PropertyMetadata(DependencyPropertyOptions.Metadata));
         [RefreshProperties(RefreshProperties.Repaint)]
         [Category("Information")]
         [Browsable(true)]

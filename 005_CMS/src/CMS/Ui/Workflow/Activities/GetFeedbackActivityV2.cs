@@ -40,7 +40,7 @@ namespace CMS.Ui.Workflow.Activities
     [ActivityValidatorAttribute(typeof(GetFeedbackActivityValidatorV2))]
     public class GetFeedbackActivityV2 : AActivityV2
     {
-        public static readonly DependencyProperty FeedbackTitleProperty = DependencyProperty.Register("FeedbackTitle", typeof(System.String), typeof(GetFeedbackActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty FeedbackTitleProperty = DependencyProperty.Register("FeedbackTitle", typeof(System.String), typeof(GetFeedbackActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
         [RefreshProperties(RefreshProperties.Repaint)]
         [Category("Information")]
         [Browsable(true)]
@@ -59,7 +59,7 @@ namespace CMS.Ui.Workflow.Activities
             }
         }
 
-        public static readonly DependencyProperty UsersProperty = DependencyProperty.Register("Users", typeof(CMS.Ui.Workflow.Activities.FeedbackUserSource), typeof(GetFeedbackActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty UsersProperty = DependencyProperty.Register("Users", typeof(CMS.Ui.Workflow.Activities.FeedbackUserSource), typeof(GetFeedbackActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
         [RefreshProperties(RefreshProperties.Repaint)]
         [Category("Information")]
         [Browsable(true)]
@@ -445,7 +445,7 @@ namespace CMS.Ui.Workflow.Activities
                 {
                     // Only children still executing are stopped; those already finished are left
                     // alone.
-                    if (childInstance.State == WorkflowInstanceState.Executing)
+                    if (childInstance.State == WorkflowInstanceState.Running)
                     {
                         WorkflowInstanceDataManager.Instance.StopInstance(childInstance.InstanceId);
                     }
@@ -663,7 +663,7 @@ namespace CMS.Ui.Workflow.Activities
         /// </summary>
         private void GetDocumentAttributes(int folderId, out int infoId, out int fsId)
         {
-            DocumentFolderMgmtSessionSingleton session = DocumentFolderMgmtSessionSingleton.Instance;
+            IDocumentFolderMgmtSession session = DocumentFolderMgmtSessionSingleton.Instance;
 
             // Both ids start as the folder's info id; when that id names a case, the file store id
             // becomes the case's client id instead.

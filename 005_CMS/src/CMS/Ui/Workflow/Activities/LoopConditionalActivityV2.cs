@@ -16,10 +16,8 @@ using CMS.Business;
 using CMS.Business.DataDriven;
 using CMS.Business.Util;
 using CMS.Config;
-using CMS.Ui.Editors;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
-using CMS.Business.Workflow.WorkflowDef;
 using CMS.Business.User;
 
 namespace CMS.Ui.Workflow.Activities
@@ -37,7 +35,7 @@ namespace CMS.Ui.Workflow.Activities
     {
         #region DependencyProperties
 
-        public static readonly DependencyProperty AttributeProperty = DependencyProperty.Register("Attribute", typeof(BranchAttribute), typeof(LoopConditionalActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty AttributeProperty = DependencyProperty.Register("Attribute", typeof(BranchAttribute), typeof(LoopConditionalActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         [Editor(typeof(Editors.BranchAttributeTypeEditor), typeof(UITypeEditor))]
         [Category("Query")]
@@ -75,7 +73,7 @@ namespace CMS.Ui.Workflow.Activities
             }
         }
 
-        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(string), typeof(LoopConditionalActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(string), typeof(LoopConditionalActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         [RefreshProperties(RefreshProperties.Repaint)]
         [Description("This is the value that will be applied to the loop attribute over the associated comparison operator to determine whether or not to loop.")]
@@ -285,19 +283,19 @@ namespace CMS.Ui.Workflow.Activities
 
             var instance = WorkflowInstanceDataManager.Instance.GetInstance(WorkflowInstanceId);
 
-            // The loop never starts another run while the instance is missing, suspended or
+            // The loop never starts another run while the instance is missing, closed or
             // flagged as "Terminating" (compared without regard to case).
-            if (instance == null || instance.State == WorkflowInstanceState.Suspended ||
+            if (instance == null || instance.State == WorkflowInstanceState.Closed ||
                 (instance.Attributes.ContainsKey("Terminating") && string.Compare(instance.Attributes["Terminating"], bool.TrueString, true) == 0))
             {
                 return ActivityExecutionStatus.Closed;
             }
 
-            // If this is a child workflow, test whether our parent is suspended. If so then we shouldn't continue.
+            // If this is a child workflow, test whether our parent is closed. If so then we shouldn't continue.
             if (instance.ParentInstanceId != Guid.Empty)
             {
                 var parent = WorkflowInstanceDataManager.Instance.GetInstance(instance.ParentInstanceId);
-                if (parent == null || parent.State == WorkflowInstanceState.Suspended)
+                if (parent == null || parent.State == WorkflowInstanceState.Closed)
                 {
                     return ActivityExecutionStatus.Closed;
                 }
@@ -375,7 +373,7 @@ namespace CMS.Ui.Workflow.Activities
             {
                 var startAt = StartAt;
 
-                if (startAt == StartAtResult.CONTINUE)
+                if (startAt == StartAtResult.Yes)
                 {
                     if (WorkflowStartAtManager.Instance.StartedAt(WorkflowInstanceId, Name))
                     {
@@ -385,7 +383,7 @@ namespace CMS.Ui.Workflow.Activities
 
                 // Starting at the next activity goes straight into the loop body without testing
                 // the condition.
-                if (startAt == StartAtResult.NEXT_ACTIVITY)
+                if (startAt == StartAtResult.Children)
                 {
                     if (WorkflowStartAtManager.Instance.StartedAt(WorkflowInstanceId, EnabledActivities[0].Name))
                     {

@@ -393,7 +393,7 @@ namespace CMS.Ui.Workflow.Activities
 
                     foreach (CMS.Business.User.IUserInfo user in users)
                     {
-                        ReminderInfo reminder = new ReminderInfo(ReminderInfo.INVALID_REMINDER_ID, subject, dueTime, description, instance.InstanceOwner, user, ReminderStatus.Open, instance.SourceObject);
+                        ReminderInfo reminder = new ReminderInfo(ReminderInfo.INVALID_REMINDER_ID, subject, dueTime, description, instance.InstanceOwner, user, ReminderStatus.Unhandled, instance.SourceObject);
                         IActivityRequestInfo request = new TaskActivityWaitRequestInfo(UidGenerater.Instance.Next, Subject, WorkflowInstanceId, instance.SourceObject, this.Broadcast, broadcastId, user);
                         if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request, reminder))
                         {
@@ -423,7 +423,7 @@ namespace CMS.Ui.Workflow.Activities
                     return ActivityExecutionStatus.Closed;
                 }
 
-                ReminderInfo r = new ReminderInfo(ReminderInfo.INVALID_REMINDER_ID, subject, dueTime, description, instance.InstanceOwner, users[0], ReminderStatus.Open, instance.SourceObject);
+                ReminderInfo r = new ReminderInfo(ReminderInfo.INVALID_REMINDER_ID, subject, dueTime, description, instance.InstanceOwner, users[0], ReminderStatus.Unhandled, instance.SourceObject);
                 r.Priority = Priority;
                 // CreateReminder takes r by reference, so r may hold the stored reminder after
                 // this call.
@@ -443,8 +443,8 @@ namespace CMS.Ui.Workflow.Activities
         /// These are registered with Metadata options, so they are design-time values that do not
         /// change while the workflow runs.
         /// </summary>
-        public static readonly DependencyProperty WhenProperty = DependencyProperty.Register("When", typeof(DiaryDueTime), typeof(TaskActivityV2), new PropertyMetadata(VallaVel.Metadata));
-        public static readonly DependencyProperty WaitProperty = DependencyProperty.Register("Wait", typeof(bool), typeof(TaskActivityV2), new PropertyMetadata(VallaVel.Metadata));
-        public static readonly DependencyProperty PriorityProperty = DependencyProperty.Register("Priority", typeof(int), typeof(TaskActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty WhenProperty = DependencyProperty.Register("When", typeof(DiaryDueTime), typeof(TaskActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
+        public static readonly DependencyProperty WaitProperty = DependencyProperty.Register("Wait", typeof(bool), typeof(TaskActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
+        public static readonly DependencyProperty PriorityProperty = DependencyProperty.Register("Priority", typeof(int), typeof(TaskActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
     }
 }

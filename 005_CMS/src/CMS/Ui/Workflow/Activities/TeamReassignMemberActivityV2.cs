@@ -14,8 +14,6 @@ namespace CMS.Ui.Workflow.Activities
 
     using System.ComponentModel;
 
-    using CMS.Ui.Workflow.Activities.Designers;
-    using CMS.Ui.Workflow.Activities.Designers.Verbs;
 
     using CMS.Business.Util;
     using CMS.Business.DataDriven;
@@ -25,7 +23,6 @@ namespace CMS.Ui.Workflow.Activities
     using CMS.Ui.Workflow.Editors;
     using CMS.Data.User;
     using CMS.Business.DataDriven.Archive;
-    using CMS.Data.Workflow.Requests;
     using CMS.Config;
 
     /// <summary>
@@ -90,7 +87,7 @@ namespace CMS.Ui.Workflow.Activities
             set => SetValue(ScopeProperty, value);
         }
 
-        public static readonly DependencyProperty ScopeProperty = DependencyProperty.Register("Scope", typeof(ReassignScope), typeof(TeamReassignMemberActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty ScopeProperty = DependencyProperty.Register("Scope", typeof(ReassignScope), typeof(TeamReassignMemberActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         [Browsable(false)]
         public override bool Broadcast
@@ -472,7 +469,7 @@ namespace CMS.Ui.Workflow.Activities
                 {
                     // Only open workflows are changed; workflows in any other state are left as
                     // they are.
-                    if (wid.State == WorkflowInstanceState.Open)
+                    if (wid.State == WorkflowInstanceState.Running)
                     {
                         WorkflowInstanceDataManager.Instance.SetUser(wid.InstanceId, ReassignUser, ReassignUserId, nUserInfo);
                     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.ComponentModel.Design;
 using System.Drawing.Design;
 using System.Reflection;
 using System.Text;
@@ -17,7 +18,6 @@ using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
 using CMS.Config;
-using CMS.Ui.Workflow.Activities.ActivityData;
 using CMS.Ui.Workflow.Editors;
 
 
@@ -31,7 +31,7 @@ namespace CMS.Ui.Workflow.Activities
     {
         //  Query Template Data
 
-        public static DependencyProperty AttributeProperty = DependencyProperty.Register("Attribute", typeof (BranchAttribute), typeof (WhileActivity), new PropertyMetadata(VallaVel.NonSerialized));
+        public static DependencyProperty AttributeProperty = DependencyProperty.Register("Attribute", typeof (BranchAttribute), typeof (WhileActivity), new PropertyMetadata(DependencyPropertyOptions.NonSerialized));
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         [Editor(typeof (BranchAttributeTypeEditor), typeof (UITypeEditor))]
@@ -58,7 +58,7 @@ namespace CMS.Ui.Workflow.Activities
             set { SetValue(ComparisonProperty, value); }
         }
 
-        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof (string), typeof (WhileActivity), new PropertyMetadata(VallaVel.NonSerialized));
+        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof (string), typeof (WhileActivity), new PropertyMetadata(DependencyPropertyOptions.NonSerialized));
 
         [RefreshProperties(RefreshProperties.Repaint)]
         [Description("This is the 'Value' that must match the 'Comparison' in order for the loop to stop executing.")]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.ComponentModel.Design;
 using System.Collections;
 using System.Workflow.ComponentModel.Compiler;
 using System.Workflow.ComponentModel.Serialization;
@@ -15,9 +16,6 @@ using CMS.Config;
 using CMS.Business.Doc;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
-using CMS.Business.Emails;
-using CMS.Business.Notifications;
-using CMS.Business.Report;
 using CMS.Business.Util;
 using CMS.Business.User;
 using CMS.Business.Workflow;
@@ -54,7 +52,7 @@ namespace CMS.Ui.Workflow.Activities
             }
         }
 
-        public static readonly DependencyProperty QuestionProperty = System.Workflow.ComponentModel.DependencyProperty.Register("Question", typeof(string), typeof(YesNoBranchActivityV2), new PropertyMetadata(VallaVel.Metadata));
+        public static readonly DependencyProperty QuestionProperty = System.Workflow.ComponentModel.DependencyProperty.Register("Question", typeof(string), typeof(YesNoBranchActivityV2), new PropertyMetadata(DependencyPropertyOptions.Metadata));
 
         /// <summary>
         /// The question to apply user-readable to the activity.
@@ -264,7 +262,7 @@ namespace CMS.Ui.Workflow.Activities
             try
             {
                 StartAtResult result = this.StartAt;
-                if (result == StartAtResult.Completed)
+                if (result == StartAtResult.Yes)
                 {
                     if (WorkflowStartAtManager.Instance.StartedAt(this.WorkflowInstanceId, this.Name))
                     {
@@ -272,7 +270,7 @@ namespace CMS.Ui.Workflow.Activities
                     }
                 }
 
-                if (result == StartAtResult.Branch)
+                if (result == StartAtResult.Children)
                 {
                     List<Activity> branches = this.StartAtBranches;
 
@@ -297,7 +295,7 @@ namespace CMS.Ui.Workflow.Activities
 
                     result = WorkflowStartAtManager.Instance.StartAt(this.WorkflowInstanceId, branches[0].Name);
 
-                    if (result == StartAtResult.Completed)
+                    if (result == StartAtResult.Yes)
                     {
                         if (WorkflowStartAtManager.Instance.StartedAt(this.WorkflowInstanceId, branches[0].Name))
                         {

@@ -8,20 +8,13 @@ using CMS.Business.Util;
 using System.Collections;
 using CMS.Business.Tag.Language.Interpreters;
 using CMS.Business.Doc;
-using CMS.Schema.Doc;
 using CMS.Business.Client;
 using System.Text.RegularExpressions;
 using CMS.Business.Tag.Language;
 using CMS.Config;
-using CMS.Business.DataDriven.Interface.DBQuery.BooleanQuery;
-using CMS.Business.DataDriven.Impl;
 using CMS.Business.Tag;
 using CMS.Business.Doc.Impl;
-using CMS.Business.DataDriven.Impl.DBQuery.SqlQuery;
-using CMS.Business.Client.Impl;
-using CMS.Business.Case.Impl;
 using CMS.Business.Case;
-using CMS.Business.DataDriven.Interface;
 using CMS.Business;
 
 namespace CMS.Ui.Workflow.Activities
@@ -667,11 +660,11 @@ namespace CMS.Ui.Workflow.Activities
             }
             else if (DateTimeUtil.IsLocalKind(dateTime))
             {
-                value = string.Format(@"""{0}""", DateTimeUtil.ToString(dateTime.ToUtcDT(), false));
+                value = string.Format(@"""{0}""", DateTimeUtil.ToString(DateTimeUtil.ToUtcDT(dateTime), false));
             }
             else
             {
-                value = string.Format(@"""{0}""", DateTimeUtil.ToString(dateTime.AsUtcDt(), false));
+                value = string.Format(@"""{0}""", DateTimeUtil.ToString(DateTimeUtil.AsUtcDt(dateTime), false));
             }
 
             // A value with no time part gets " 00:00:00" inserted before the closing quote, so the
