@@ -491,7 +491,7 @@ namespace CMS.Ui.Workflow.Activities
 			{
 				title = string.Format("{0}{1}", title, ".doc");
 			}
-			Document document = new Document();
+			Aspose.Words.Document document = new Aspose.Words.Document();
 			DocumentBuilder builder = new DocumentBuilder(document);
 			builder.MoveToDocumentStart();
 			// Entries come out in the order Find returns them, each as a bold name and time line,
