@@ -15,7 +15,6 @@ namespace CMS.Ui.DataDriven.Forms
   using CMS.Business.Client;
   using CMS.Business.DataDriven;
   using CMS.Business.Domain;
-  using CMS.Business.Features;
   using CMS.Business.Notification;
   using CMS.Business.Util;
   using CMS.Business.Security.Shared;
@@ -310,6 +309,17 @@ namespace CMS.Ui.DataDriven.Forms
     protected Stack<RendererChangedHandler> updates = new Stack<RendererChangedHandler>();
 
     protected bool warnBeforePossibleVisibilityChange = false;
+
+    protected bool displayOnly = false;
+
+    /// <summary>
+    /// Shows the record without letting it be edited; the panels built afterwards take it on.
+    /// </summary>
+    public bool DisplayOnly
+    {
+      get { return displayOnly; }
+      set { displayOnly = value; }
+    }
 
     protected IRenderer ignoreRendererChangeEvent = null;
     protected List<DataDrivenAttributeGroup> initialisedGroups = new List<DataDrivenAttributeGroup>();
@@ -2275,7 +2285,7 @@ namespace CMS.Ui.DataDriven.Forms
 
     private void InitializeComponent()
     {
-      System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DataDrivenCaseForm));
+      System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DataDrivenControlEx));
       this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
       this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
       this.ClientSize = new System.Drawing.Size(636, 450);

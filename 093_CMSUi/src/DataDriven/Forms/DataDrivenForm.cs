@@ -8,10 +8,8 @@ using System.Windows.Forms;
 
 using CMS.Business;
 using CMS.Business.DataDriven;
-using CMS.Distributed;
 using CMS.Ui.Forms;
 using CMS.Ui.Preference;
-using CMS.Ui.PropertyDialogs;
 using CMS.Business.Domain;
 using System.Linq;
 using DevExpress.XtraTreeList.Nodes;

@@ -11,7 +11,8 @@ namespace CMS.Ui.Forms
         {
             NoRefresh = 0,
             FullRefresh = 1,
-            AttributeRefresh = 2
+            AttributeRefresh = 2,
+            REPORTED_ADDRESS = 3
         }
 
         #region Private Members
