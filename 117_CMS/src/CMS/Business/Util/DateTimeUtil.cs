@@ -11,7 +11,7 @@ namespace CMS.Business.Util
 	/// <summary>
 	/// DateTimeUtil provides helper methods for common Date and Time conversions.
 	/// </summary>
-	public class DateTimeUtil
+	public static class DateTimeUtil
 	{
 		//Add static method to invoke the Windows API
 		[DllImport("kernel32.dll")]
@@ -970,7 +970,7 @@ namespace CMS.Business.Util
 		/// </summary>
 		/// <param name="dateTime"></param>
 		/// <returns></returns>
-		public static DateTime ToLocalDt(DateTime dateTime)
+		public static DateTime ToLocalDt(this DateTime dateTime)
 		{
 			// Unspecified throws; use ForceToLocalDate to relabel such values instead.
 			if (dateTime.Kind == DateTimeKind.Local)
@@ -1045,7 +1045,7 @@ namespace CMS.Business.Util
 		/// Returns the kind of datetime as Local.
 		/// </summary>
 		/// <returns></returns>
-		public static DateTime AsLocalDt(DateTime dateTime)
+		public static DateTime AsLocalDt(this DateTime dateTime)
 		{
 			if (dateTime.Kind == DateTimeKind.Unspecified)
 			{
