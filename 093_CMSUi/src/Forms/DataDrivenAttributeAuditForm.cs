@@ -10,7 +10,6 @@ namespace CMS.Ui.Forms {
     using CMS.Business.Util;
     using CMS.Business.DataDriven;
     using CMS.Business.Domain;
-    using CMS.Business.DataDriven.UiControls;
     using CMS.Config;
     using CMS.Ui.Preference;
 

@@ -6,7 +6,6 @@ using CMS.Ui.Util;
 using CMS.Business.Client;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Case;
-using CMS.Business.Entity;
 using CMS.Business.Util;
 using CMS.Business.Configuration;
 

@@ -23,12 +23,12 @@ namespace CMS.Ui.DataDriven.Forms
 
         public DataDrivenModelEventSink(SynchronizationContext context) : base(context)
         {
-            cookie = NotificationMgmtSessionSingleton.Session.Register(this, NotificationClass.UI_NOTIFICATION_CLASS_DATA_DRIVEN_MODEL_EVENT.ToString(), NotificationType.UI_NOTIFICATION_TYPE_NOT_DEFINED);
+            cookie = CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Register(this, NotificationClass.SCHEMA.ToString(), NotificationType.ALL);
         }
 
         public void Unregister()
         {
-            NotificationMgmtSessionSingleton.Session.Unregister(cookie);
+            CMS.Ui.Notification.NotificationMgmtSessionSingleton.Session.Unregister(cookie);
         }
 
         public override void OnUiEvent(ObjectEventArgs e)
