@@ -14,7 +14,6 @@ using CMS.Business.Util;
 using CMS.Business.Client;
 using CMS.Business.DataDriven;
 using CMS.Business.Doc ;
-using CMS.Business.Doc.FileMgmt;
 using CMS.Business.Case;
 using CMS.Business.Doc.Folder;
 using CMS.Business.Relations;
