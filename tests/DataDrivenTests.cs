@@ -15,6 +15,7 @@ namespace Program.Tests
 {
     // The data-driven engine (036) and the models of 055: models built by their descriptors from
     // definitions, records read through the SQL type factories, and the tables the models need.
+    [Collection("CMS settings")]
     public class DataDrivenTests
     {
         const string Factories = "CMS.Business.DataDriven.Persistence.{0}SqlTypeFactory,CMSDataDrivenServerLibrary";

@@ -21,6 +21,7 @@ namespace Program.Tests
     // 053: the server session that DocumentLibraryUtil resolves by name as
     // "DocumentAssemblyMgmtSession", published as the server publishes it. A tag source plugin is
     // found in a *Library.dll, as PluginLoader finds plugins.
+    [Collection("CMS settings")]
     public class DocumentAssemblyTests
     {
         public class MatterTagSource : ITagSourcePlugin

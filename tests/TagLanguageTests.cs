@@ -26,6 +26,7 @@ namespace Program.Tests
     // Aspose.Words stand-in; text replacements trimmed to a template's tags. The tag profiles are
     // found as plugins in 053's library, the settings that the interpreters read from the server
     // come from 080's configuration session, published here as the server publishes it.
+    [Collection("CMS settings")]
     public class TagLanguageTests
     {
         static readonly IDataDrivenModel DocumentModel;
@@ -43,7 +44,9 @@ namespace Program.Tests
             ChannelServices.RegisterChannel(new TcpChannel(new Hashtable { { "name", "tag053" }, { "port", port } }, null, null), false);
             SessionResolver.RegisterAndPublish(typeof(ConfigurationRemoteMgmtSession), "CMS.ConfigurationMgmtSession", WellKnownObjectMode.Singleton);
             SessionTable.Instance.Table = new Dictionary<string, string> { { "ConfigurationMgmtSession", "tcp://localhost:" + port + "/CMS.ConfigurationMgmtSession" } };
-            // The server's settings session is resolved once, on first use.
+            // The server's settings session is resolved once, on first use; a test of another class
+            // may have resolved it first against its own session table, so it is resolved again here.
+            typeof(CMS.Config.CMSConfigurationSettings).GetField("remoteAppSettings", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
             Assert.NotNull(CMS.Config.CMSConfigurationSettings.RemoteAppSettings);
 
             // As on the server: the models are loaded, the document model among them.

@@ -13,6 +13,7 @@ namespace Program.Tests
 {
     // 062 and 002: the auto-start rules that decide, on a saved record, whether a workflow starts
     // and who owns it (the workflow runtime itself needs WF3 and SQL Server, neither here).
+    [Collection("CMS settings")]
     public class WorkflowTests
     {
         static WorkflowTests()
