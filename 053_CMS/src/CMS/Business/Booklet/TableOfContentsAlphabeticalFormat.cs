@@ -1,5 +1,3 @@
-using System.Text;
-
 namespace CMS.Business.Booklet
 {
     /// <summary>
@@ -11,12 +9,7 @@ namespace CMS.Business.Booklet
 
         public static string IntToLetters(int index)
         {
-            StringBuilder letters = new StringBuilder();
-            for (int i = 0; i <= index / ALPHABET.Length; i++)
-            {
-                letters.Append(char.ToUpper(ALPHABET[index % ALPHABET.Length]));
-            }
-            return letters.ToString();
+            return BriefTOCTemplate.ToLetter(index + 1);
         }
     }
 }
