@@ -10,7 +10,6 @@ using CMS.Ui.Preference;
 using CMS.Business.Util;
 using CMS.Business.Plugin;
 using CMS.Business.Search;
-using CMS.Entity;
 using DevExpress.XtraTab;
 using DevExpress.XtraTab.ViewInfo;
 

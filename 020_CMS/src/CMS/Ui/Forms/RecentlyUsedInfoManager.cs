@@ -1,6 +1,5 @@
 using CMS.Business.Case;
 using CMS.Business.DataDriven;
-using CMS.Business.Document;
 using CMS.Business.Security.Shared;
 using CMS.Business.Util;
 using CMS.Security;

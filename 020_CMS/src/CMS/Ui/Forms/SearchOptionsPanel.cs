@@ -298,7 +298,7 @@ namespace CMS.Ui.Forms
                 }
 
                 SearchTextParser stringParser = new SearchTextParser();
-                stringParser.Add("TYPE", selectedEntity.SearchEntity.SearchType, SearchFieldsAppendType.Or);
+                stringParser.Add("TYPE", selectedEntity.SearchEntity.SearchType, SearchFieldsAppendType.ANY_WORDS);
 
                 //add the explicit additional parts here
                 if (selectedEntity.SearchEntity.AdditionalSearchFields != null)
@@ -306,7 +306,7 @@ namespace CMS.Ui.Forms
                     foreach (SearchableAttributeInfo attrInfo in selectedEntity.SearchEntity.AdditionalSearchFields)
                     {
                         stringParser.PadddedAnd();
-                        stringParser.Add(attrInfo.SearchName, attrInfo.Value, SearchFieldsAppendType.Exactly);
+                        stringParser.Add(attrInfo.SearchName, attrInfo.Value, SearchFieldsAppendType.EXACT_PHRASE);
                     }
                 }
 
@@ -573,9 +573,9 @@ namespace CMS.Ui.Forms
                 ComboBox lstAppendType = new ComboBox();
                 lstAppendType.Enabled = false;
                 lstAppendType.DropDownStyle = ComboBoxStyle.DropDownList;
-                lstAppendType.Items.Add(new AppendTypeComboItem(SearchFieldsAppendType.And));
-                lstAppendType.Items.Add(new AppendTypeComboItem(SearchFieldsAppendType.Or));
-                lstAppendType.Items.Add(new AppendTypeComboItem(SearchFieldsAppendType.Exactly));
+                lstAppendType.Items.Add(new AppendTypeComboItem(SearchFieldsAppendType.ALL_WORDS));
+                lstAppendType.Items.Add(new AppendTypeComboItem(SearchFieldsAppendType.ANY_WORDS));
+                lstAppendType.Items.Add(new AppendTypeComboItem(SearchFieldsAppendType.EXACT_PHRASE));
                 // The match-mode combo is offset by the Term label's height, not its own column
                 // label. The two heights are equal in the designer.
                 lstAppendType.Location = new Point(GetSearchForX(), GetSearchForY() + _lblTerms.Height / 2);
@@ -732,7 +732,7 @@ namespace CMS.Ui.Forms
             {
                 get { return this._appendType; }
             }
-            private SearchFieldsAppendType _appendType = SearchFieldsAppendType.And;
+            private SearchFieldsAppendType _appendType = SearchFieldsAppendType.ALL_WORDS;
 
             public AppendTypeComboItem(SearchFieldsAppendType appendType) 
             {
