@@ -7,7 +7,7 @@ using CMS.Ui.Archive.Beta.MenuCommands;
 using CMS.Config;
 using System.Windows.Forms;
 using CMS.Business.Domain;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Archive
 {

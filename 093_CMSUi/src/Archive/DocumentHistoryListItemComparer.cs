@@ -19,7 +19,6 @@ using CMS.Business.Doc.Audit;
 using CMS.Ui.User;
 using CMS.Ui.Reporting;
 using Aspose.Pdf;
-using CMS.Ui.Forms.Report;
 using CMS.Business.Domain;
 
 namespace CMS.Ui.Archive

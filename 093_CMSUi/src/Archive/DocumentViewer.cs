@@ -28,7 +28,6 @@ using CMS.Ui.Forms.Doc;
 using CMS.Ui.Archive.Beta.MenuCommands;
 using CMS.Ui.Desktop;
 using CMS.Ui.SnapIn;
-using CMS.Ui.Forms.Archive;
 using CMS.Business.Notification;
 
 namespace CMS.Ui.Archive

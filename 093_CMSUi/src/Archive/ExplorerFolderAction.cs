@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using CMS.Business.Doc;
 using CMS.Business.DataDriven;
 using CMS.Business.Doc.Folder;
-using CMS.Business.Search.ISTU;
 using CMS.Business.Util;
 using CMS.Business.Exceptions;
 using CMS.Business.Domain;
@@ -18,11 +17,7 @@ using CMS.Ui.Doc;
 using CMS.Ui.Doc.Folder;
 using CMS.Ui.Util;
 using CMS.Ui.Archive.Util;
-using CMS.Ui.Archive.SpecificToRENVIRA;
-using CMS.Ui.Archive.Model;
-using CMS.Ui.Archive.Action;
 using CMS.Ui.Forms.Doc;
-using CMS.Ui.Forms.Doc.Folder;
 using CMS.Config;
 
 namespace CMS.Ui.Archive

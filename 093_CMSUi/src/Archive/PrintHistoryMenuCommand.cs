@@ -9,10 +9,9 @@ using CMS.Business.Util;
 using CMS.Ui.Util;
 using CMS.Business.Domain;
 using CMS.Ui.Forms.Doc;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Business.User;
 using CMS.Ui.User;
-using CMS.Ui.Extentions;
 
 namespace CMS.Ui.Archive
 {

@@ -5,7 +5,7 @@ using CMS.Ui.Images;
 using System.Windows.Forms;
 using CMS.Business.Domain;
 using CMS.Business.Doc.Audit;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Archive
 {

@@ -11,7 +11,6 @@ using CMS.Ui.Util;
 using CMS.Business.Exceptions;
 using CMS.Business.Doc;
 using CMS.Ui.Archive.Beta.MenuCommands;
-using CMS.Business.Security.Roles;
 using System.Text;
 using CMS.Business.Search;
 using CMS.Business.Security.Shared;

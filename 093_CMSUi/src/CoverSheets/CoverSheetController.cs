@@ -11,7 +11,6 @@ namespace CMS.Ui.CoverSheets
     using CMS.Business.Domain;
     using CMS.Business.Exceptions;
     using CMS.Business.Security;
-	using CMS.Business.Schema;
 	using CMS.Business.Util;
     using CMS.Business.Word;
     using CMS.Business.Tag;

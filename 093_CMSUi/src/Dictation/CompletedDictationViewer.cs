@@ -7,12 +7,9 @@ using System.Windows.Forms;
 
 using CMS.Business.Client;
 using CMS.Business.Dictation;
-using CMS.Business.DictationObjectGroup;
 using CMS.Business.Doc.Transfer;
 using CMS.Business.Domain;
 using CMS.Business.Notification;
-using CMS.Business.Team;
-using CMS.Business.TurnaroundTimes;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Config;
@@ -20,7 +17,6 @@ using CMS.Config;
 using CMS.Ui.Dictation.MenuCommands;
 using CMS.Ui.Dictation.TreeListView;
 using CMS.Ui.Forms.Doc;
-using CMS.Ui.Forms.OldListView;
 using CMS.Ui.Util;
 
 namespace CMS.Ui.Dictation

@@ -18,7 +18,7 @@ using CMS.Business.Util;
 
 using CMS.Ui.Forms;
 using CMS.Ui.Forms.Doc;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.Notification;
 using CMS.Ui.Util;
 using CMS.Ui.Dictation.ListView;

@@ -17,7 +17,6 @@ using CMS.Business.Dictation;
 using CMS.Business.Doc.Transfer;
 using CMS.Business.Domain;
 using CMS.Ui.Dictation.TreeListView;
-using CMS.Ui.Forms.OldListView;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Preference;
 using CMS.Ui.SnapIn;

@@ -3,7 +3,6 @@ using CMS.Business.Domain;
 using CMS.Business.Security;
 using CMS.Business.Util;
 using CMS.Config;
-using CMS.Schema.CMSSchema;
 using CMS.Ui.Dictation.ListView;
 using CMS.Ui.Forms;
 using System;

@@ -10,7 +10,6 @@ using System.Resources;
 using CMS.Business.Dictation;
 using CMS.Business.Notification;
 using CMS.Business.DataDriven.Case;
-using CMS.Business.DataDriven.Client;
 using CMS.Business.Doc;
 
 using CMS.Config;
@@ -19,10 +18,7 @@ using CMS.Config;
 using CMS.Ui.Dictation.TreeListView;
 using CMS.Ui.Dictation.MenuCommands;
 using CMS.Ui.Util;
-using CMS.Ui.Forms.OldListView;
 
-using CMS.Business.Team;
-using CMS.Business.TurnaroundTimes;
 
 
 using CMS.Business.User;
@@ -32,7 +28,6 @@ using CMS.Ui.Forms.Doc;
 using System.IO;
 
 using CMS.Business.Client;
-using CMS.Business.DictationObjectGroup;
 
 using CMS.Ui.Forms.Properties;
 

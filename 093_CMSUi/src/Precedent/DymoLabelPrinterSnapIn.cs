@@ -12,13 +12,11 @@ using CMS.Business.Domain;
 using CMS.Business.Tag.Language;
 using CMS.Business.User;
 using CMS.Business.Util;
-using CMS.Business.VersionHistory;
 using CMS.Config;
 
 using CMS.Ui.Archive.Forms;
 using CMS.Ui.Doc.Controller;
 using CMS.Ui.Doc.Folder;
-using CMS.Ui.Legacy.Menu;
 using CMS.Ui.SnapIn;
 using CMS.Ui.Util;
 

@@ -1,16 +1,11 @@
 using System;
 
 using CMS.Business;
-using CMS.Business.Naming;
 using CMS.Business.Client;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Folder;
 using CMS.Business.Util;
 
-using CMS.Schema;
-using CMS.Schema.DAO;
-using CMS.Schema.Configuration;
-using CMS.Schema.Query;
 
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Util;
@@ -19,7 +14,6 @@ using System.Windows.Forms;
 using CMS.Config;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Case;
-using CMS.Business.DataDriven.Client;
 using CMS.Business.Case;
 
 namespace CMS.Ui.Precedent
@@ -36,7 +30,7 @@ namespace CMS.Ui.Precedent
         {
             this.obj = obj;
             // Same text as the snap-in title, so both menu entries read alike.
-            Text = String.Format("Show {0} Tags...", CMS.Ui.Localisation.Local.Instance.GetText(200033));
+            Text = String.Format("Show {0} Tags...", CMS.Business.Localisation.Local.Instance.GetText(200033));
 
         }
 

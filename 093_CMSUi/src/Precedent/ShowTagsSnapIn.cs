@@ -1,6 +1,6 @@
 using System;
 
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using System.Windows.Forms;
 
 namespace CMS.Ui.Precedent

@@ -1,7 +1,6 @@
 using CMS.Ui.MenuCommands;
 
 using CMS.Business.Doc;
-using CMS.Business.DataDriven.Event;
 
 
 namespace CMS.Ui.Archive.Beta

@@ -1,8 +1,6 @@
 using CMS.Business.User;
 using CMS.Business.Util;
-using CMS.Ui.Common;
 using CMS.Ui.Desktop;
-using CMS.Ui.DesktopMgmt;
 using CMS.Ui.Doc;
 using CMS.Ui.Forms;
 

@@ -8,7 +8,6 @@ using CMS.Business.DataDriven;
 using CMS.Business.Util;
 using CMS.Business.Client;
 using CMS.Ui.Archive.Beta.MenuCommands;
-using CMS.Ui.Common;
 using CMS.Ui.Desktop;
 using CMS.Ui.Doc;
 using CMS.Ui.Doc.Folder;

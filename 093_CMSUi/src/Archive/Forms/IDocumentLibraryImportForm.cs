@@ -1,7 +1,5 @@
 using CMS.Security;
 using CMS.Business.Util;
-using CMS.Business.Document;
-using CMS.Business.Folder;
 using CMS.Business.Case;
 using CMS.Business.Template;
 using CMS.Business.Doc;
@@ -9,7 +7,6 @@ using CMS.Ui.Doc.Folder;
 
 using CMS.Business.DataDriven;
 
-using CMS.UI.Controls;
 
 namespace CMS.Ui.Archive.Forms
 {

@@ -1,5 +1,4 @@
 using CMS.Business.User;
-using CMS.UI;
 using System.Windows.Forms;
 using CMS.Ui.SnapIn;
 using CMS.Config;

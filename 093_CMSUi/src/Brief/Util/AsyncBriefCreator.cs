@@ -11,12 +11,9 @@ using CMS.Business;
 using CMS.Business.Booklet;
 using CMS.Business.DataDriven;
 using CMS.Business.Doc;
-using CMS.Business.Doc.DocumentAdapter;
-using CMS.Business.Doc.DocumentAdapter.Impl;
 using CMS.Business.Doc.Folder;
 using CMS.Business.Doc.Impl;
 using CMS.Business.Domain;
-using CMS.Business.Events;
 using CMS.Business.Exceptions;
 using CMS.Business.Localisation;
 using CMS.Business.Notification;
@@ -25,13 +22,11 @@ using CMS.Business.Util;
 using CMS.Config;
 using CMS.Util;
 
-using CMS.Ui.Brief.Report;
 using CMS.Ui.Doc;
 using CMS.Ui.Doc.Controller;
 using CMS.Ui.Forms.Doc;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.Notification;
-using CMS.Ui.Property;
 using CMS.Ui.Status;
 using CMS.Ui.Util;
 

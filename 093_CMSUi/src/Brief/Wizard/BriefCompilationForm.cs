@@ -20,13 +20,8 @@ namespace CMS.Ui.Brief.Wizard
 	using CMS.Business.Doc;
 	using CMS.Business.Security.Shared;
 	using CMS.Business.Tag;
-	using CMS.Schema.Language.Tag;
 	using CMS.Business.Util;
-	using CMS.Business.DataDriven.Booklet;
-	using CMS.Business.Member;
-	using CMS.Business.Logic.Archive;
 	using CMS.Business.Booklet;
-	using CMS.Business.Globals;
 	using CMS.Security;
 
 	using CMS.Ui.Controls;
@@ -35,12 +30,10 @@ namespace CMS.Ui.Brief.Wizard
 	using CMS.Ui.Preference;
 	using CMS.Ui.DataDriven;
 	using CMS.Ui.Util;
-	using CMS.Ui.Member;
 	using CMS.Ui.Timesheet;
 	using CMS.Ui.Tag;
 	using CMS.Ui.Doc;
 	using CMS.Ui.Brief.Util;
-	using CMS.Ui.Lite.Globals;
 
 	/// <summary>
 	/// Wizard for creating bundles
@@ -273,7 +266,7 @@ namespace CMS.Ui.Brief.Wizard
 			this.briefContainer.Size = new System.Drawing.Size( 513, 304 );
 			this.briefContainer.TabIndex = 0;
 			this.briefContainer.TabStop = false;
-			this.briefContainer.Text = Ui.Localisation.Local.Instance.GetText( 200009, this.documentType );
+			this.briefContainer.Text = Business.Localisation.Local.Instance.GetText( 200009, this.documentType );
 			//
 			// cancelBtn
 			//
@@ -281,7 +274,7 @@ namespace CMS.Ui.Brief.Wizard
 			this.cancelBtn.Name = "cancelBtn";
 			this.cancelBtn.Size = new System.Drawing.Size( 59, 22 );
 			this.cancelBtn.TabIndex = 9;
-			this.cancelBtn.Text = Ui.Localisation.Local.Instance.GetText( 200010 );
+			this.cancelBtn.Text = Business.Localisation.Local.Instance.GetText( 200010 );
 			this.cancelBtn.Click += new EventHandler( this.OnCanelClick );
 			//
 			// okBtn
@@ -290,7 +283,7 @@ namespace CMS.Ui.Brief.Wizard
 			this.okBtn.Name = "okBtn";
 			this.okBtn.Size = new System.Drawing.Size( 45, 22 );
 			this.okBtn.TabIndex = 8;
-			this.okBtn.Text = Ui.Localisation.Local.Instance.GetText( 200011 );
+			this.okBtn.Text = Business.Localisation.Local.Instance.GetText( 200011 );
 			this.okBtn.Click += new EventHandler( this.OnOKClick );
 			//
 			// briefSelectionPage
@@ -316,7 +309,7 @@ namespace CMS.Ui.Brief.Wizard
 			//
 			// nameHeader
 			//
-			this.nameHeader.Text = Ui.Localisation.Local.Instance.GetText( 200002 );
+			this.nameHeader.Text = Business.Localisation.Local.Instance.GetText( 200002 );
 			this.nameHeader.Width = 518;
 			//
 			// briefImageList
@@ -367,7 +360,7 @@ namespace CMS.Ui.Brief.Wizard
 			this.briefNameLabel.Name = "briefNameLabel";
 			this.briefNameLabel.Size = new System.Drawing.Size( 55, 19 );
 			this.briefNameLabel.TabIndex = 14;
-			this.briefNameLabel.Text = Ui.Localisation.Local.Instance.GetText( 200013 );
+			this.briefNameLabel.Text = Business.Localisation.Local.Instance.GetText( 200013 );
 			this.briefNameLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 			//
 			// addAppendixCheck
@@ -376,7 +369,7 @@ namespace CMS.Ui.Brief.Wizard
 			this.addAppendixCheck.Name = "addAppendixCheck";
 			this.addAppendixCheck.Size = new System.Drawing.Size( 302, 18 );
 			this.addAppendixCheck.TabIndex = 11;
-			this.addAppendixCheck.Text = Ui.Localisation.Local.Instance.GetText( 200014 );
+			this.addAppendixCheck.Text = Business.Localisation.Local.Instance.GetText( 200014 );
 			//
 			// addIntroductionCheck
 			//
@@ -384,7 +377,7 @@ namespace CMS.Ui.Brief.Wizard
 			this.addIntroductionCheck.Name = "addIntroductionCheck";
 			this.addIntroductionCheck.Size = new System.Drawing.Size( 302, 18 );
 			this.addIntroductionCheck.TabIndex = 10;
-			this.addIntroductionCheck.Text = Ui.Localisation.Local.Instance.GetText( 200015 );
+			this.addIntroductionCheck.Text = Business.Localisation.Local.Instance.GetText( 200015 );
 			//
 			// saveBriefCheckBox
 			//
@@ -393,7 +386,7 @@ namespace CMS.Ui.Brief.Wizard
 			this.saveBriefCheckBox.Name = "saveBriefCheckBox";
 			this.saveBriefCheckBox.Size = new System.Drawing.Size( 302, 18 );
 			this.saveBriefCheckBox.TabIndex = 12;
-			this.saveBriefCheckBox.Text = Ui.Localisation.Local.Instance.GetText( 200016, this.documentType, CMS.Business.Domain.DomainManager.Instance.CaseSingular );
+			this.saveBriefCheckBox.Text = Business.Localisation.Local.Instance.GetText( 200016, this.documentType, CMS.Business.Domain.DomainManager.Instance.CaseSingular );
 			//
 			// _createTocCheckBox
 			//
@@ -436,7 +429,7 @@ namespace CMS.Ui.Brief.Wizard
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.Name = "BundleWizard";
-			this.Text = Ui.Localisation.Local.Instance.GetText( 200019, CMS.Business.Domain.DomainManager.Instance.Domain, this.documentType );
+			this.Text = Business.Localisation.Local.Instance.GetText( 200019, CMS.Business.Domain.DomainManager.Instance.Domain, this.documentType );
 			this.Controls.SetChildIndex( this.briefContainer, 0 );
 			this.Controls.SetChildIndex( this.okBtn, 0 );
 			this.Controls.SetChildIndex( this.cancelBtn, 0 );
@@ -468,7 +461,7 @@ namespace CMS.Ui.Brief.Wizard
 
 			_createPdfCheckBox.CheckedChanged += new EventHandler( this.OnPdfCheckBoxCheckedChanged );
 
-			this.addIntroductionCheck.Text = Ui.Localisation.Local.Instance.GetText( 200015, DocumentType );
+			this.addIntroductionCheck.Text = Business.Localisation.Local.Instance.GetText( 200015, DocumentType );
 
 			Panel outerPanel = new Panel();
 			outerPanel.Dock = DockStyle.Fill;

@@ -10,11 +10,8 @@ using CMS.Business.DataDriven.Timesheet;
 using CMS.Business.Doc;
 using CMS.Business.Util;
 using CMS.Config;
-using CMS.Shared.DataDriven.Types;
-using CMS.Shared.DataDriven.Interfaces;
 using CMS.Ui.Brief.Util;
-using CMS.Ui.DataDriven.Render.DetailedSearch;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.Timesheet;
 using CMS.Ui.Util;
 using CMS.Ui.Forms.Bundles;
@@ -29,7 +26,6 @@ using DevExpress.XtraEditors.Repository;
 using System.Drawing;
 using CMS.Ui.Preference;
 using CMS.Ui.Forms;
-using CMS.Ui.DataDriven.Render.SpinTypeRenderer;
 using CMS.Business.Domain;
 
 namespace CMS.Ui.Brief.Wizard{
@@ -236,7 +232,7 @@ namespace CMS.Ui.Brief.Wizard{
             this.cancelBtn.Location = new System.Drawing.Point(462, 318);
             this.cancelBtn.Name = "cancelBtn";
             this.cancelBtn.Size = new System.Drawing.Size(59, 22);
-            this.cancelBtn.Text = CMS.Ui.Localisation.Local.Instance.GetText(200010); /* Cancel */
+            this.cancelBtn.Text = CMS.Business.Localisation.Local.Instance.GetText(200010); /* Cancel */
             this.cancelBtn.Click += new System.EventHandler(this.OnCanelClick);
             // 
             // okBtn
@@ -244,7 +240,7 @@ namespace CMS.Ui.Brief.Wizard{
             this.okBtn.Location = new System.Drawing.Point(408, 318);
             this.okBtn.Name = "okBtn";
             this.okBtn.Size = new System.Drawing.Size(45, 22);
-            this.okBtn.Text = CMS.Ui.Localisation.Local.Instance.GetText(200011); /* OK */
+            this.okBtn.Text = CMS.Business.Localisation.Local.Instance.GetText(200011); /* OK */
             this.okBtn.Click += new System.EventHandler(this.OnOKClick);
             // 
             // summaryPage
@@ -304,7 +300,7 @@ namespace CMS.Ui.Brief.Wizard{
 				this.briefNameLabel.Location = new System.Drawing.Point(121, 54);
 				this.briefNameLabel.Name = "briefNameLabel";
 				this.briefNameLabel.Size = new System.Drawing.Size(55, 19);
-				this.briefNameLabel.Text = CMS.Ui.Localisation.Local.Instance.GetText(200013); /* Document name */
+				this.briefNameLabel.Text = CMS.Business.Localisation.Local.Instance.GetText(200013); /* Document name */
 				this.briefNameLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 				// 
 				// documentNameText
@@ -321,14 +317,14 @@ namespace CMS.Ui.Brief.Wizard{
 				this.addAppendixCheck.Location = new System.Drawing.Point(121, 117);
 				this.addAppendixCheck.Name = "addAppendixCheck";
 				this.addAppendixCheck.Size = new System.Drawing.Size(302, 18);
-				this.addAppendixCheck.Text = CMS.Ui.Localisation.Local.Instance.GetText(200014); /* Add appendix */
+				this.addAppendixCheck.Text = CMS.Business.Localisation.Local.Instance.GetText(200014); /* Add appendix */
 				// 
 				// addIntroductionCheck
 				// 
 				this.addIntroductionCheck.Location = new System.Drawing.Point(121, 87);
 				this.addIntroductionCheck.Name = "addIntroductionCheck";
 				this.addIntroductionCheck.Size = new System.Drawing.Size(302, 18);
-				this.addIntroductionCheck.Text = CMS.Ui.Localisation.Local.Instance.GetText(200015);
+				this.addIntroductionCheck.Text = CMS.Business.Localisation.Local.Instance.GetText(200015);
 				// 
 				// saveBriefCheckBox
 				// 
@@ -336,7 +332,7 @@ namespace CMS.Ui.Brief.Wizard{
 				this.saveBriefCheckBox.Location = new System.Drawing.Point(121, 147);
 				this.saveBriefCheckBox.Name = "saveBriefCheckBox";
 				this.saveBriefCheckBox.Size = new System.Drawing.Size(302, 18);
-				this.saveBriefCheckBox.Text = CMS.Ui.Localisation.Local.Instance.GetText(200016, new string[] {this.documentType,CMS.Business.Domain.DomainManager.Instance.CaseSingular} );
+				this.saveBriefCheckBox.Text = CMS.Business.Localisation.Local.Instance.GetText(200016, new string[] {this.documentType,CMS.Business.Domain.DomainManager.Instance.CaseSingular} );
 				// 
 				// createTocComboBox
 				// 
@@ -364,7 +360,7 @@ namespace CMS.Ui.Brief.Wizard{
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "BriefWizard";
-            this.Text = CMS.Ui.Localisation.Local.Instance.GetText(200019, new string[] { CMS.Business.Domain.DomainManager.Instance.Domain ,documentType}); //Document Wizard
+            this.Text = CMS.Business.Localisation.Local.Instance.GetText(200019, new string[] { CMS.Business.Domain.DomainManager.Instance.Domain ,documentType}); //Document Wizard
             this.Controls.SetChildIndex(this.okBtn, 0);
             this.Controls.SetChildIndex(this.cancelBtn, 0);
             this.Controls.SetChildIndex(this.wizardControl, 0);
@@ -577,7 +573,7 @@ namespace CMS.Ui.Brief.Wizard{
 				this.createHyperlinksCheckbox.Text = "Create Hyperlinks in Table of Contents";
 				this.createHyperlinksCheckbox.Checked = false;
 
-				this.addIntroductionCheck.Text = CMS.Ui.Localisation.Local.Instance.GetText(200015, new string[]{this.DocumentType} );
+				this.addIntroductionCheck.Text = CMS.Business.Localisation.Local.Instance.GetText(200015, new string[]{this.DocumentType} );
 
 			this.wizardControl.WizardPages.AddRange(new Crownwood.DotNetMagic.Controls.WizardPage[] {
 																					 this.summaryPage});

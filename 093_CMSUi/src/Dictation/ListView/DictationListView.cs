@@ -13,11 +13,11 @@ namespace CMS.Ui.Dictation.ListView
 			ColumnHeader createdOn		= new ColumnHeader();
 			ColumnHeader modifiedOn		= new ColumnHeader();
 			
-			dictationName.Text	= CMS.Ui.Localisation.Local.Instance.GetText(400007);
-			wavFile.Text		= CMS.Ui.Localisation.Local.Instance.GetText(400008);
-			wavPath.Text		= CMS.Ui.Localisation.Local.Instance.GetText(400009);
-			createdOn.Text		= CMS.Ui.Localisation.Local.Instance.GetText(400010);
-			modifiedOn.Text		= CMS.Ui.Localisation.Local.Instance.GetText(400011);
+			dictationName.Text	= CMS.Business.Localisation.Local.Instance.GetText(400007);
+			wavFile.Text		= CMS.Business.Localisation.Local.Instance.GetText(400008);
+			wavPath.Text		= CMS.Business.Localisation.Local.Instance.GetText(400009);
+			createdOn.Text		= CMS.Business.Localisation.Local.Instance.GetText(400010);
+			modifiedOn.Text		= CMS.Business.Localisation.Local.Instance.GetText(400011);
 
 			dictationName.Width	= 150;
 			// A width of -1 makes the column size itself to its widest item.

@@ -1,6 +1,4 @@
 using System;
-using CMS.Ui.Forms.OldListView;
-using CMS.Ui.TreeListView;
 using CMS.Ui.Images;
 using CMS.Business.Dictation;
 using CMS.Business.Doc;

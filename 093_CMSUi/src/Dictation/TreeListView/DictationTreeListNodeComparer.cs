@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using CMS.Ui.Forms.OldListView;
 using CMS.Business.Util;
 using CMS.Ui.Util;
 using CMS.Config;

@@ -1,8 +1,6 @@
 using CMS.Business.User;
 using CMS.Business.Dictation;
 using CMS.Ui.Images;
-using CMS.Ui.TreeListView;
-using CMS.Ui.Forms.OldListView;
 using System.Windows.Forms;
 
 namespace CMS.Ui.Dictation.TreeListView

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using CMS.Business.User;
 using CMS.Ui.Forms;
-using CMS.Ui.Forms.Controls.ListBoxPanel;
 using CMS.Business.Dictation;
 using CMS.Ui.Images;
 

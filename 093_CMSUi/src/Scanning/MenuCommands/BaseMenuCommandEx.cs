@@ -18,7 +18,6 @@ using CMS.Ui.Images;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Notification;
 using CMS.Ui.Util;
-using CMS.Ui.Util.TreeListCompareOrder;
 using DevExpress.XtraTreeList.Nodes;
 
 namespace CMS.Ui.Scanning.MenuCommands

@@ -11,10 +11,9 @@ using CMS.Config;
 using CMS.Business.Tiff;
 using CMS.Business.Doc;
 using CMS.Ui.Forms.Doc;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Business.Domain;
 using System.Linq;
-using CMS.Business.ApplicationConfiguration;
 
 namespace CMS.Ui.Scanning.Wizard
 {

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Business.Domain;
 
 namespace CMS.Ui.Scanning.Wizard

@@ -1,15 +1,12 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using CMS.Business.BulkImport;
 using CMS.Ui.Util;
-using CMS.Ui.Util.Settings;
 using CMS.Ui.DragAndDrop;
 using CMS.Ui.Forms;
 using CMS.Ui.Forms.Doc;
-using CMS.Business.Error;
 using System.Collections.Generic;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Business.Domain;
 
 namespace CMS.Ui.Scanning.Wizard

@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using CMS.Ui.Util;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.Forms;
 using CMS.Business.User;
 using CMS.Ui.Preference;

@@ -3,12 +3,11 @@ using System.Windows.Forms;
 
 using CMS.Business.Domain;
 
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.Forms;
 using CMS.Ui.Util;
 
 using CMS.Archive;
-using CMS.Scanning;
 using CMS.Ui.DataDriven.Render;
 
 namespace CMS.Ui.Scanning.Wizard

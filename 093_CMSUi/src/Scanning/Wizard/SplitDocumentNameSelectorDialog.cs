@@ -9,12 +9,11 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 
 using CMS.Ui.Forms;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.Util;
 using CMS.Ui.Preference;
 using CMS.Business.Domain;
 
-using CMS.Scanning;
 using CMS.Archive;
 
 using CMS.Ui.DataDriven.Render;

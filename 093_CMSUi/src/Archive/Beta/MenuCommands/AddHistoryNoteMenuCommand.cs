@@ -6,19 +6,16 @@ using CMS.Business.Doc;
 using CMS.Business.Doc.Audit;
 using CMS.Business.Domain;
 using CMS.Business.Notification;
-using CMS.Business.Preference;
 using CMS.Business.Security.Shared;
 using CMS.Business.Util;
 using CMS.Ui.Desktop;
 using CMS.Ui.Doc;
 using CMS.Ui.Forms.Util;
 using CMS.Ui.Images;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.Notification;
 using CMS.Ui.Preference;
 using CMS.Ui.Util;
-using CMS.Ui.Util.CommandManager;
-using CMS.Ui.Util.Shortcut;
 
 namespace CMS.Ui.Archive.Beta.MenuCommands
 {

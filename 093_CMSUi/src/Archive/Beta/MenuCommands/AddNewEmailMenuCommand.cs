@@ -13,10 +13,8 @@ using CMS.Ui.Forms;
 using CMS.Ui.Util;
 
 using CMS.Business.Doc;
-using CMS.Business.Doc.Email;
 using CMS.Business.Doc.Folder;
 using CMS.Business.Util;
-using CMS.Business.Util.Help;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.Security.Shared;
@@ -35,7 +33,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
     {
         public AddNewEmailMenuCommand(InfoFolder folderInfo) : base(folderInfo)
         {
-            this.Text = Localisation.Local.Instance.GetText(200217);
+            this.Text = Business.Localisation.Local.Instance.GetText(200217);
             this.ImageIndex = CMSImageList.Instance.ImportNew;
             this.Visible = CMSConfigurationSettings.GetConfigBoolean("cms.addnewemail.display", true);
             // Case folders need case update access; all other folders are enabled.

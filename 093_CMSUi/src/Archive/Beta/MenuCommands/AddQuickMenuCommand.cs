@@ -10,13 +10,10 @@ using CMS.Ui.Doc.Images;
 using CMS.Ui.Doc.Controller;
 using CMS.Ui.Forms.Doc;
 using CMS.Ui.Util;
-using CMS.Ui.Util.Dialog;
 
 using CMS.Business.Doc;
 using CMS.Business.Doc.Folder;
 using CMS.Business.Util;
-using CMS.Business.Util.DataStructures;
-using CMS.Business.Util.Help;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.Security.Shared;
@@ -24,16 +21,12 @@ using CMS.Business.Tag;
 using CMS.Business.Tag.Language;
 using CMS.Business.Domain;
 using CMS.Config;
-using CMS.Ui.Forms.Archive;
 using CMS.Ui.Controls.Archive.Util;
 using CMS.Business.Notification;
 using CMS.Ui.Notification;
 using CMS.Ui.Archive.Forms;
-using CMS.Ui.Controls.Forms;
 using System.Threading;
 using System.Reflection;
-using CMS.Ui.Util.Command;
-using CMS.Business.Doc.Conversion;
 using CMS.Ui.Desktop;
 
 namespace CMS.Ui.Archive.Beta.MenuCommands
@@ -50,7 +43,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
         /// </summary>
         public AddQuickMenuCommand(InfoFolder folderInfo) : base(folderInfo)
         {
-            this.Text = Localisation.Local.Instance.GetText(200212);
+            this.Text = Business.Localisation.Local.Instance.GetText(200212);
             this.ImageIndex = CMSImageList.Instance.ImportNew;
             // This command relates to document create, filter based on document security
             this.Enabled = RoleController.Instance.HasPermission(

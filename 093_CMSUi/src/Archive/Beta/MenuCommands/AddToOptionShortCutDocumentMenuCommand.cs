@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using CMS.Ui.Doc;
-using Local = CMS.Ui.Localisation.Local;
+using Local = CMS.Business.Localisation.Local;
 using CMS.Business.Security.Shared;
 using CMS.Config;
 using System.Windows.Forms;

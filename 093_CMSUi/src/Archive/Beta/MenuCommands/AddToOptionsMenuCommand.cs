@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using CMS.Ui.Doc;
 using CMS.Ui.Forms.Document.Forms;
-using Local = CMS.Ui.Localisation.Local;
+using Local = CMS.Business.Localisation.Local;
 using CMS.Business.Security.Shared;
 using CMS.Config;
 

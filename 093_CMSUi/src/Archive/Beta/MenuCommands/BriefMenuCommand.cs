@@ -18,7 +18,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using CMS.GenericCases.Shared;
 
 namespace CMS.Ui.Archive.Beta.MenuCommands
 {

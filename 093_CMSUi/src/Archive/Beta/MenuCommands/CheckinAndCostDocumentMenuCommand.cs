@@ -24,7 +24,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
         protected override void OnClick( System.EventArgs e )
         {
-            if ( this.In == null )
+            if ( this.documents == null )
                 return;
 
             // The time-entry prompts run after the base check-in returns, including when the
@@ -33,7 +33,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
             if ( TimeEntryPlugins != null && this.TimeEntryPlugins.Count > 0 )
             {
-                InfoDocument[] casedocs = this.In.Where( doc => doc.InfoDescriptor is ICaseInfoDescriptor ).ToArray();
+                InfoDocument[] casedocs = this.documents.Where( doc => doc.InfoDescriptor is ICaseInfoDescriptor ).ToArray();
                 if ( casedocs.Length > 0 )
                 {
                     // Two documents from case 7 and one from case 9 produce two prompt rounds, one

@@ -7,14 +7,12 @@ using CMS.Business.Security.Shared;
 using CMS.Config;
 using CMS.Ui.Archive.Version;
 using CMS.Business.DataDriven;
-using CMS.Business.Dto;
 using CMS.Business.Util;
 using CMS.Ui.Desktop;
 using CMS.Ui.Doc;
 using CMS.Ui.Images;
 using CMS.Ui.InternalEmail;
 using CMS.Ui.Util;
-using CMS.Ui.Util.Shortcut;
 
 namespace CMS.Ui.Archive.Beta.MenuCommands
 {
@@ -86,7 +84,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
                 if ( this.UniqueInfoId != InfoBase.INVALID_ID )
                 {
-                    progressWindow.TimesheetCase = this.In[ 0 ].InfoDescriptor as ICaseInfoDescriptor;
+                    progressWindow.TimesheetCase = this.documents[ 0 ].InfoDescriptor as ICaseInfoDescriptor;
                 }
 
                 // The version dialog is shown only when "cms.checkin.dialog" is set. Otherwise
@@ -100,9 +98,9 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 {
                     // The dialog is built from the first document only, but the status chosen
                     // there is applied to every selected document.
-                    var versionForm = new DocumentVersionForm( this.In[ 0 ].Document );
-                    versionForm.DocumentStatus = this.In[ 0 ].Document.Status;
-                    versionForm.Version = this.In[ 0 ].Document.VersionTag;
+                    var versionForm = new DocumentVersionForm( this.documents[ 0 ].Document );
+                    versionForm.DocumentStatus = this.documents[ 0 ].Document.Status;
+                    versionForm.Version = this.documents[ 0 ].Document.VersionTag;
                     versionForm.StartPosition = FormStartPosition.CenterScreen;
 
                     DialogResult result = versionForm.ShowDialog();

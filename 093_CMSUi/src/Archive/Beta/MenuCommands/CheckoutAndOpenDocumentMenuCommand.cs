@@ -27,7 +27,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
         public CheckoutAndOpenDocumentMenuCommand(List<InfoDocument> documents)
             : base(documents)
         {
-            mDocuments = documents;
+            this.documents = documents;
 
             Text = "Open";
             ImageIndex = CMSImageList.Instance.Modify;
@@ -136,7 +136,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 // info id.
                 if (uniqueInfoId != InfoBase.INVALID_ID)
                 {
-                    pw.TimesheetCase = this.mDocuments[0].InfoDescriptor as ICaseInfoDescriptor;
+                    pw.TimesheetCase = this.documents[0].InfoDescriptor as ICaseInfoDescriptor;
                 }
                 pw.Text = "Checking Out";
 

@@ -126,7 +126,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
                 if (uniqueInfoId != InfoBase.INVALID_ID)
                 {
-                    pw.TimesheetCase = this.mDocuments[0].InfoDescriptor as ICaseInfoDescriptor;
+                    pw.TimesheetCase = this.documents[0].InfoDescriptor as ICaseInfoDescriptor;
                 }
                 pw.Text = "Checking Out";
 

@@ -5,11 +5,9 @@ using CMS.Business.User;
 using CMS.Business.Doc;
 using CMS.Business.DataDriven;
 using CMS.Ui.SnapIn;
-using CMS.Business.Service;
 using CMS.Ui.Util;
 using CMS.Ui.Doc.Controller;
 using CMS.Ui.Doc;
-using CMS.Ui.Base;
 using CMS.Business.Util;
 
 namespace CMS.Ui.Archive.Beta.MenuCommands

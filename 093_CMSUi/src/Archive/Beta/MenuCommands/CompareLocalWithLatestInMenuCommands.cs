@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using CMS.Business.DataDriven;
 using CMS.Business.Doc;
 using CMS.Business.Domain;
-using CMS.Business.ParameterModel;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Ui.Desktop;

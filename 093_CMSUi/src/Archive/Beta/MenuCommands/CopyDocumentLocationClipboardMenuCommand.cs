@@ -8,7 +8,6 @@ using ICSharpCode.SharpZipLib.Zip;
 using CMS.Config;
 using CMS.Business.DataDriven;
 using CMS.Ui.Util;
-using CMS.Business.Doc.NamingConvention;
 using CMS.Business.Exceptions;
 using System.Windows.Forms;
 using CMS.Ui.Images;

@@ -7,7 +7,6 @@ using CMS.Ui.Doc;
 using CMS.Ui.Archive.Util;
 using CMS.Ui.Images;
 using CMS.Ui.Util;
-using CMS.Ui.Util.Shortcut;
 using CMS.Business.Security.Shared;
 using CMS.Business.Doc;
 using CMS.Ui.Doc.Controller;
@@ -69,7 +68,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
             // If the selection contains any shortcut, no COPIED history entries are written for
             // any of the documents.
-            bool hasShortCut = this.In.Exists( d => d.Document is IDocumentShortcutInfo );
+            bool hasShortCut = this.documents.Exists( d => d.Document is IDocumentShortcutInfo );
             if ( !( hasShortCut ) )
             {
                 foreach ( var doc in this.DocumentInfos )

@@ -14,7 +14,6 @@ using CMS.Ui.Forms;
 using CMS.Ui.Images;
 using CMS.Ui.Status;
 using CMS.Ui.Util;
-using CMS.Ui.Util.Data;
 using SecurityAction = CMS.Business.Security.Shared.SecurityContextManager.SecurityAction;
 
 namespace CMS.Ui.Archive.Beta.MenuCommands
@@ -68,7 +67,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
                 // The descriptor of the first selected item is passed as the source for the whole
                 // selection.
-                AssociatedEntitiesForm f = new AssociatedEntitiesForm(DocumentInfos, this.kg[0].InfoDescriptor);
+                AssociatedEntitiesForm f = new AssociatedEntitiesForm(DocumentInfos, this.documents[0].InfoDescriptor);
                 f.DropAction = "Copy";
                 f.MdiParent = DesktopMdiParent.Instance.MdiParent;
                 f.Show();

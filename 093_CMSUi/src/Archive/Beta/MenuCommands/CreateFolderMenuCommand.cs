@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using CMS.Security.RBAC.Shared;
 using CMS.Security.Shared;
 using CMS.Business.DataDriven;
 using CMS.Ui.Util;
@@ -12,7 +11,6 @@ using CMS.Business.Domain;
 using CMS.Business.Doc.Folder;
 using CMS.Ui.Notification;
 using CMS.Business.Notification;
-using CMS.Security.RBAC;
 using CMS.Ui.Doc.Folder;
 using CMS.Business.Security.Shared;
 

@@ -60,7 +60,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 						{
 							// A shortcut cannot point at another shortcut, so any shortcut in the
 							// selection disables the command.
-							foreach(InfoDocument i in this.kg)
+							foreach(InfoDocument i in this.documents)
 							{
 								if ((i.Document is IDocumentShortcutInfo))
 								{
@@ -94,7 +94,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 			
 				// Each shortcut is saved and announced before the next one. If one fails, the
 				// earlier shortcuts stay created and the rest are skipped.
-				foreach(InfoDocument i in this.kg)
+				foreach(InfoDocument i in this.documents)
 				{
 					IDocumentInfo info = i.Document;
 					IDocumentShortcutInfo sh = DocumentShortcutHelper.CreateNewShortcut(info);

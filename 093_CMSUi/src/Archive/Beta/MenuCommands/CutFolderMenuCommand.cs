@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using CMS.Config;
 using CMS.Security;
-using CMS.Security.Interface;
 using CMS.Business.Domain;
 using CMS.Business;
 using CMS.Business.Util;
@@ -11,9 +10,7 @@ using CMS.Business.Security.Shared;
 using CMS.Business.DataDriven;
 using CMS.Business.User;
 using CMS.Ui.Doc.Folder;
-using CMS.Ui.Doc.Tool;
 using CMS.Ui.Archive.Util;
-using CMS.Ui.Archive.Explorer;
 using CMS.Ui.Images;
 using CMS.Ui.Util;
 

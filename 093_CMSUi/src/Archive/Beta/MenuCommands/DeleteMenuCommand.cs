@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using CMS.Business.Controller;
 using CMS.Business.DataDriven;
 using CMS.Business.Doc;
 using CMS.Business.Exceptions;
@@ -11,7 +10,6 @@ using CMS.Ui.Desktop;
 using CMS.Ui.Doc;
 using CMS.Ui.Images;
 using CMS.Ui.Util;
-using CMS.Ui.Util.Shortcut;
 using CMS.Business.Domain;
 
 namespace CMS.Ui.Archive.Beta.MenuCommands
@@ -81,7 +79,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                         // Despite its name, this is true when any selected item is not a shortcut,
                         // so in the NoOwner state only selections made entirely of shortcuts can
                         // be deleted.
-                        bool hasShortCut = this.In.Exists( x => !( x.Document is Business.Doc.IDocumentShortcutInfo ) );
+                        bool hasShortCut = this.documents.Exists( x => !( x.Document is Business.Doc.IDocumentShortcutInfo ) );
 
                         this.Enabled = this.Enabled && !hasShortCut && this.IsSupported( SecurityContextManager.SecurityAction.DELETE, list );
                         break;
@@ -90,7 +88,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
                         var allowDelete = true;
 
-                        foreach ( var doc in this.In )
+                        foreach ( var doc in this.documents )
                         {
                             // In a mixed selection every item must either be owned by the current
                             // user or be a shortcut.
@@ -116,7 +114,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
         {
             base.OnClick( e );
 
-            if ( this.In.Count == 0 )
+            if ( this.documents.Count == 0 )
             {
                 return;
             }
@@ -131,7 +129,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 // to its case for timesheet purposes.
                 if ( this.UniqueInfoId != InfoBase.INVALID_ID )
                 {
-                    progressWindow.TimesheetCase = this.In[ 0 ].InfoDescriptor as ICaseInfoDescriptor;
+                    progressWindow.TimesheetCase = this.documents[ 0 ].InfoDescriptor as ICaseInfoDescriptor;
                 }
 
                 progressWindow.Text = "Deleting";

@@ -66,8 +66,8 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
             try
             {
-                // An empty selection returns before any prompt or index into mDocuments.
-                if (mDocuments.Count == 0)
+                // An empty selection returns before any prompt or index into documents.
+                if (documents.Count == 0)
                 {
                     return;
                 }
@@ -75,7 +75,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 StringBuilder bld = new StringBuilder();
                 bld.Append("Are you sure you want to Discard the modifications made to ");
 
-                if (mDocuments.Count == 1)
+                if (documents.Count == 1)
                 {
                     bld.Append("this document");
                 }
@@ -101,7 +101,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
                 if (uniqueInfoId != InfoBase.INVALID_ID)
                 {
-                    pw.TimesheetCase = this.mDocuments[0].InfoDescriptor as ICaseInfoDescriptor;
+                    pw.TimesheetCase = this.documents[0].InfoDescriptor as ICaseInfoDescriptor;
                 }
                 pw.Text = "Discard Check Out";
 

@@ -6,12 +6,10 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using CMS.Business.Archive;
-using CMS.Business.ConfigurationManagement;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.Doc;
 using CMS.Business.Domain;
 using CMS.Business.Notification;
-using CMS.Business.ParameterModel;
 using CMS.Business.Relations;
 using CMS.Business.User;
 using CMS.Business.Util;
@@ -23,7 +21,6 @@ using CMS.Ui.Images;
 using CMS.Ui.Notification;
 using CMS.Ui.Status;
 using CMS.Ui.Util;
-using CMS.Ui.Util.Data;
 using CMS.Business.DataDriven;
 using DevExpress.XtraGrid.Views.Base;
 using SecurityAction = CMS.Business.Security.Shared.SecurityContextManager.SecurityAction;
@@ -76,11 +73,11 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
             base.OnClick(e);
             try
             {
-                if (kg.Count == 0)
+                if (documents.Count == 0)
                     return;
 
                 //Check if the document are exceed the DocuSign envelop limit
-                if (kg.Sum(d => d.Document.Size) > docuSignSizeLimit)
+                if (documents.Sum(d => d.Document.Size) > docuSignSizeLimit)
                 {
                     MessageBox.Show("There is a limit of 25 MB per upload to an envelope",
                         DomainManager.Instance.Domain + " - DocuSign ", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -104,7 +101,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 // recs holds the signers and recsDetails, filled through the ref argument, holds
                 // the carbon-copy recipients. The worker reads them back in that order from slots
                 // 3 and 4.
-                List<EmailDetails> recs = EmailController.Instance.GetRecipientsDocuSign(kg, ref recsDetails);
+                List<EmailDetails> recs = EmailController.Instance.GetRecipientsDocuSign(documents, ref recsDetails);
                 // With no signers the command stops quietly, but the wait cursor and status text
                 // set above stay in place until the trailing reset.
                 if (!recs.Any())
@@ -119,7 +116,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
                 pw.SetText(string.Format("Sending email to {0}, asking to sign the document(s) \"{1}\".",
                     string.Join(" , ", recs.Select(r => r.Email).ToList()),
-                    string.Join(" , ", kg.Select(d => d.Document.Name).ToList())));
+                    string.Join(" , ", documents.Select(d => d.Document.Name).ToList())));
 
                 // The slot order in this array must match the indexes that SendToDocuSign reads:
                 // progress window, session, document IDs, signers, carbon copies, user ID.
@@ -127,7 +124,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 {
                     pw,
                     docuSignMgmtSession,
-                    kg.Select(d => d.Document.ID).ToArray(),
+                    documents.Select(d => d.Document.ID).ToArray(),
                     recs,
                     recsDetails,
                     uInfo.ID
@@ -155,7 +152,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
         private void LoadUpdatedTags()
         {
-            foreach (var documentInfo in kg)
+            foreach (var documentInfo in documents)
             {
                 var documentInfoD = documentInfo.Document;
                 List<ICompilerOutput> compilerOutput = new List<ICompilerOutput>();

@@ -11,7 +11,6 @@ using CMS.Ui.MenuCommands;
 using CMS.Ui.Doc;
 using CMS.Ui.Doc.Folder;
 
-using CMS.Security.RBAC;
 using CMS.Business.Util;
 using CMS.Business.Plugin;
 using CMS.Business.DataDriven;
@@ -66,7 +65,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 new AddQuickMenuCommand(folderInfo),
                 new AddFromLibraryMenuCommand(folderInfo),
                 new AddFromLibraryMenuCommand(folderInfo,
-                    Localisation.Local.Instance.GetText(200105), string.Format("Add {0}", Localisation.Local.Instance.GetText(200033))),
+                    Business.Localisation.Local.Instance.GetText(200105), string.Format("Add {0}", Business.Localisation.Local.Instance.GetText(200033))),
                 new AddNewEmailMenuCommand(folderInfo),
                 new ImportExistingMenuCommand(folderInfo),
                 new ImportScanMenuCommand(folderInfo),

@@ -59,7 +59,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
             // The paste goes into the single selected document. The state setter guarantees there
             // is exactly one.
-            DocumentCutAndPasteManager.Instance.Paste(InfoDocuments[0].Document);
+            DocumentCutAndPasteManager.Instance.Paste(documents[0].Document);
         }
         #endregion Protected methods
     }

@@ -6,9 +6,8 @@ using CMS.Ui.Doc;
 using CMS.Business.Doc;
 
 using CMS.Ui.Controller;
-using Local = CMS.Ui.Localisation.Local;
+using Local = CMS.Business.Localisation.Local;
 
-using CMS.Business.Document;
 
 
 namespace CMS.Ui.Archive.Beta.MenuCommands
@@ -29,7 +28,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
         public EmailAsPdfMenuCommand(List<InfoDocument> documents)
             : base(documents)
         {
-            this.Text = CMS.Ui.Localisation.Local.Instance.GetText(200208);
+            this.Text = CMS.Business.Localisation.Local.Instance.GetText(200208);
             this.ImageIndex = CMS.Ui.Images.CMSImageList.Instance.Email;
             this.Visible = CMS.Config.CMSConfigurationSettings.GetConfigBoolean("cms.email.as.pdf.enabled", true);
         }
@@ -49,7 +48,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
             // visibility set by the plain constructor it chains to.
             if (encrypt)
             {
-                this.Text = CMS.Ui.Localisation.Local.Instance.GetText(200209);
+                this.Text = CMS.Business.Localisation.Local.Instance.GetText(200209);
                 this.Visible = CMS.Config.CMSConfigurationSettings.GetConfigBoolean("cms.email.as.secure.pdf.enabled", true);
             }
             // Stored last so OnClick passes the flag to the controller; the plain constructor

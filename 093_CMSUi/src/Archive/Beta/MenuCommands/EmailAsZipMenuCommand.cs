@@ -6,12 +6,11 @@ using CMS.Ui.Doc;
 using CMS.Business.Doc;
 
 using CMS.Ui.Controller;
-using Local = CMS.Ui.Localisation.Local;
+using Local = CMS.Business.Localisation.Local;
 using CMS.Ui.Images;
 
 using ICSharpCode.SharpZipLib.Zip;
 
-using CMS.Business.Document;
 using CMS.Business.Util;
 
 
@@ -31,7 +30,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
         public EmailAsZipMenuCommand(List<InfoDocument> documents)
             : base(documents)
         {
-            this.Text = CMS.Ui.Localisation.Local.Instance.GetText(200210);
+            this.Text = CMS.Business.Localisation.Local.Instance.GetText(200210);
             this.ImageIndex = CMS.Ui.Images.CMSImageList.Instance.Email;
         }
 

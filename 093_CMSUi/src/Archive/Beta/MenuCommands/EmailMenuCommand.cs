@@ -63,7 +63,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
             // The info record is passed only when all documents share one. Otherwise it is null
             // and the subject is formatted without it.
-            IDDInfoDescriptor info = UniqueInfoId != InfoBase.INVALID_ID ? InfoDocuments[0].InfoDescriptor : null;
+            IDDInfoDescriptor info = UniqueInfoId != InfoBase.INVALID_ID ? documents[0].InfoDescriptor : null;
             string extraBody = string.Empty;
             // FormatSubject can also fill extraBody, which this call does not pass on.
             string subject = EmailFormat.FormatSubject(info, ref extraBody);

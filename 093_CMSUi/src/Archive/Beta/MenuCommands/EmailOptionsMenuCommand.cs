@@ -90,7 +90,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
             {
                 base.OnClick(e);
 
-                IDDInfoDescriptor info = UniqueInfoId != InfoBase.INVALID_ID ? InfoDocuments[0].InfoDescriptor : null;
+                IDDInfoDescriptor info = UniqueInfoId != InfoBase.INVALID_ID ? documents[0].InfoDescriptor : null;
                 string extraBody = string.Empty;
                 string subject = EmailFormat.FormatSubject(info, ref extraBody);
 

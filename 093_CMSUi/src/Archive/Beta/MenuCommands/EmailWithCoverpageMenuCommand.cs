@@ -7,12 +7,11 @@ using CMS.Ui.Doc;
 using CMS.Business.Doc;
 
 using CMS.Ui.Controller;
-using Local = CMS.Ui.Localisation.Local;
+using Local = CMS.Business.Localisation.Local;
 using CMS.Ui.Images;
 
 using ICSharpCode.SharpZipLib.Zip;
 
-using CMS.Business.Document;
 using CMS.Business.Util;
 
 
@@ -33,7 +32,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
         public EmailWithCoverpageMenuCommand(List<InfoDocument> documents)
             : base(documents)
         {
-            this.Text = CMS.Ui.Localisation.Local.Instance.GetText(200211);
+            this.Text = CMS.Business.Localisation.Local.Instance.GetText(200211);
             this.ImageIndex = CMS.Ui.Images.CMSImageList.Instance.Email;
         }
 

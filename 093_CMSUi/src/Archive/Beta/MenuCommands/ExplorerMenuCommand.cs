@@ -2,7 +2,6 @@ using CMS.Business.Doc;
 using CMS.Business.Doc.Folder;
 using CMS.Business.User;
 using CMS.Security;
-using CMS.Security.RBAC;
 using CMS.Ui.Doc;
 using CMS.Ui.Doc.Folder;
 using CMS.Ui.MenuCommands;

@@ -75,7 +75,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 			base.OnClick(e);
 			try
 			{
-				if (this.kg.Count == 0)
+				if (this.documents.Count == 0)
 					return;
 
 				Cursor.Current = Cursors.WaitCursor;

@@ -11,18 +11,14 @@ using CMS.Business.Util;
 
 using CMS.Ui.Images;
 using CMS.Ui.Util;
-using CMS.Ui.Local.Forms;
 using CMS.Ui.Archive.Forms;
 using CMS.Ui.Controls;
-using CMS.Ui.Controls.Util;
 using CMS.Ui.Doc;
 using CMS.Ui.Doc.Controller;
 using CMS.Ui.Doc.Folder;
-using CMS.Ui.Doc.Folder.Forms;
 
 using CMS.Ui.Desktop;
 using CMS.Ui.Notification;
-using CMS.Business.Sup;
 using CMS.Ui.Forms.Doc;
 using CMS.Ui.Controls.Archive.Util;
 using CMS.Business.DataDriven;

@@ -6,11 +6,10 @@ using System.Windows.Forms;
 
 using CMS.Ui.Images;
 using CMS.Ui.Doc;
-using Local = CMS.Ui.Localisation.Local;
+using Local = CMS.Business.Localisation.Local;
 using CMS.Ui.Util;
 using CMS.Ui.InternalEmail;
 using CMS.Business.DataDriven;
-using CMS.Business.Document;
 using CMS.Business.Security.Shared;
 
 using DataDriven = CMS.Business.DataDriven;

@@ -49,13 +49,13 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                     case ExplorerContextState.NoOwner:
                         // With no owner, Cut is enabled only when every selected item is a
                         // shortcut.
-                        bool containsNonShortcut = mDocuments.Exists(x => !(x.Document is IDocumentShortcutInfo));
+                        bool containsNonShortcut = documents.Exists(x => !(x.Document is IDocumentShortcutInfo));
                         Enabled = (!containsNonShortcut && IsSupported(SecurityAction.UPDATE, parameters));
                         break;
 
                     case ExplorerContextState.PartialOwner:
                         bool allOwners = true;
-                        foreach (var doc in mDocuments)
+                        foreach (var doc in documents)
                         {
                             // Shortcuts are exempt from the ownership test; every real document
                             // has to be owned by the current user.

@@ -14,7 +14,6 @@ using CMS.Ui.Forms;
 using CMS.Ui.Images;
 using CMS.Ui.Status;
 using CMS.Ui.Util;
-using CMS.Ui.Util.Data;
 using SecurityAction = CMS.Business.Security.Shared.SecurityContextManager.SecurityAction;
 
 namespace CMS.Ui.Archive.Beta.MenuCommands
@@ -49,7 +48,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
                         // For non-owners the move is allowed only when every selected item is a
                         // shortcut. A single real document disables it.
-                        var containsShared = kg.Exists(x => !(x.Document is IDocumentShortcutInfo));
+                        var containsShared = documents.Exists(x => !(x.Document is IDocumentShortcutInfo));
                         Enabled = !containsShared &&
                             IsSupported(SecurityAction.WRITE, parameters);
 
@@ -60,7 +59,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                         var allOwner = true;
                         // A document counts as allowed when the user owns it or when it is a
                         // shortcut. The first other item disables the command.
-                        foreach (var infoDoc in kg)
+                        foreach (var infoDoc in documents)
                         {
                             if (infoDoc.Document.Owner != Authentication.Instance.LoggedOnUser.ID
                                 && !(infoDoc.Document is IDocumentShortcutInfo))
@@ -96,7 +95,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
                 // The descriptor of the first selected item is passed as the source for the whole
                 // selection.
-                AssociatedEntitiesForm f = new AssociatedEntitiesForm(DocumentInfos, this.kg[0].InfoDescriptor);
+                AssociatedEntitiesForm f = new AssociatedEntitiesForm(DocumentInfos, this.documents[0].InfoDescriptor);
                 f.DropAction = "Move";
                 f.MdiParent = DesktopMdiParent.Instance.MdiParent;
                 f.Show();

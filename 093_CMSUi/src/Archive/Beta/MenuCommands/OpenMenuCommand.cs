@@ -12,7 +12,6 @@ using CMS.Business.Security.Shared;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Folder;
 using CMS.Business.Util;
-using CMS.Business.Util.Help;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.Domain;
@@ -61,7 +60,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 int uniqueBatchId = this.UniqueInfoId;
                 if (uniqueBatchId != Business.Util.InfoBase.INVALID_ID)
                 {
-                    progressWindow.TimesheetCase = kg[0].InfoDescriptor as ICaseInfoDescriptor;
+                    progressWindow.TimesheetCase = documents[0].InfoDescriptor as ICaseInfoDescriptor;
                 }
 
                 // Layout expected by ExplorerDocumentAction.OpenDocuments: the progress window

@@ -75,7 +75,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 {
   // Sets the case on the progress window only when every selected document belongs to one info
   // record (UniqueInfoId), so the first document's descriptor stands for all of them.
-  progress.TimesheetCase = InfoDocuments[0].InfoDescriptor as ICaseInfoDescriptor;
+  progress.TimesheetCase = documents[0].InfoDescriptor as ICaseInfoDescriptor;
                 }
 
                 // The third element is passed to OpenDocuments as a flag and has to stay in this

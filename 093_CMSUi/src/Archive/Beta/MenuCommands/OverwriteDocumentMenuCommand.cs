@@ -17,7 +17,6 @@ using CMS.Ui.Doc.Controller;
 using CMS.Ui.Images;
 using CMS.Ui.Notification;
 using CMS.Ui.Util;
-using CMS.Ui.Util.Shortcut;
 using CMS.Business.Util;
 
 namespace CMS.Ui.Archive.Beta.MenuCommands
@@ -55,7 +54,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                         var list = new List<string>( 0 );
                         // Enabled only for exactly one owned document, and only when both CREATE
                         // and UPDATE are supported.
-                        this.Enabled = this.In.Count == 1 && this.IsSupported( SecurityContextManager.SecurityAction.CREATE, list ) 
+                        this.Enabled = this.documents.Count == 1 && this.IsSupported( SecurityContextManager.SecurityAction.CREATE, list ) 
                             && this.IsSupported( SecurityContextManager.SecurityAction.UPDATE, list );
                         break;
                     default:
@@ -72,10 +71,10 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
             base.OnClick(e);
             try
             {
-                if(this.In.Count != 1)
+                if(this.documents.Count != 1)
                     return;
                 
-                IDocumentInfo doc = this.In[0].Document;
+                IDocumentInfo doc = this.documents[0].Document;
 
                 bool forceCheckin = false;
                 string targetLocalPath = DocPathFormatter.MakeCurrentWorkareaLocation(doc, Ui.Util.Authentication.Instance.LoggedOnUser.ID);

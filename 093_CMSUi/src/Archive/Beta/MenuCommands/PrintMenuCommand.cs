@@ -73,7 +73,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 {
   // Set only when all documents share one info record, so using the first document's descriptor is
   // valid for the whole selection.
-  progress.TimesheetCase = InfoDocuments[0].InfoDescriptor as ICaseInfoDescriptor;
+  progress.TimesheetCase = documents[0].InfoDescriptor as ICaseInfoDescriptor;
                 }
 
                 progress.Text = "Printing";

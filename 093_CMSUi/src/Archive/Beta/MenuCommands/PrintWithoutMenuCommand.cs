@@ -41,7 +41,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 : base(documents)
             {
                 Text = text;
-                InfoDocuments = documents;
+                this.documents = documents;
                 this.remove = remove;
             }
 
@@ -57,7 +57,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                     ProgressWindow progress = new ProgressWindow();
                     if (UniqueInfoId != InfoBase.INVALID_ID)
                     {
-                        progress.TimesheetCase = InfoDocuments[0].InfoDescriptor as ICaseInfoDescriptor;
+                        progress.TimesheetCase = documents[0].InfoDescriptor as ICaseInfoDescriptor;
                     }
 
                     progress.Text = "Printing";
@@ -260,7 +260,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 allowedExtensions.Add(".docm");
                 // The extension is compared case-insensitively. One document with another type
                 // (for example, .pdf) hides the whole menu, and the switch below is skipped.
-                foreach (InfoDocument infoDocument in this.InfoDocuments)
+                foreach (InfoDocument infoDocument in this.documents)
                 {
                     string filenameExtension = Path.GetExtension(infoDocument.Document.Name);
                     bool isAllowed = false;

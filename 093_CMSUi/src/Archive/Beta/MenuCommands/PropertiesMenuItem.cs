@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using CMS.Ui.Docs;
 using CMS.Ui.Doc.Controller;
 using CMS.Ui.Forms.Doc;
 using CMS.Business.Doc;
 using CMS.Business.Util;
 using CMS.Business.Security.Shared;
-using CMS.Business.Util.Help;
 using CMS.Ui.Doc;
 using CMS.Ui.Images;
 using CMS.Business.DataDriven;

@@ -9,7 +9,6 @@ using CMS.Business.Domain;
 using CMS.Business;
 using CMS.Business.DataDriven;
 using CMS.Business.Util;
-using CMS.Ui.Doc.Tool;
 using CMS.Ui.Doc.Folder;
 using CMS.Ui.Archive.Version;
 using CMS.Ui.Images;

@@ -10,11 +10,9 @@ using CMS.Business.DataDriven;
 using CMS.Business.Security.Shared;
 using CMS.Business.Util;
 using CMS.Business.Doc;
-using CMS.Ui.Doc.Tool;
 using CMS.Ui.Doc.Folder;
 using CMS.Ui.Doc.Controller;
 using CMS.Ui.Archive.Beta;
-using CMS.Ui.Archive.Explorer;
 using CMS.Ui.Images;
 using CMS.Ui.Util;
 

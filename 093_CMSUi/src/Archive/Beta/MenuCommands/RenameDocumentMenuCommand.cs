@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using CMS.Business.Security.Shared;
 using CMS.Business.Doc;
-using CMS.CommonGui.Util;
 using CMS.Ui.Images;
 using CMS.Ui.Util;
 using CMS.Ui.Archive.Util;
@@ -70,7 +69,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 var pw = new ProgressWindow();
                 if (UniqueInfoId != InfoBase.INVALID_ID)
                 {
-                    pw.TimesheetCase = this.mDocuments[0].InfoDescriptor as ICaseInfoDescriptor;
+                    pw.TimesheetCase = this.documents[0].InfoDescriptor as ICaseInfoDescriptor;
                 }
 
                 pw.Text = "Renaming";

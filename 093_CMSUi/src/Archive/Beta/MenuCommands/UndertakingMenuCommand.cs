@@ -3,7 +3,7 @@ using CMS.Business.Doc.Impl;
 using CMS.Ui.DataDriven.Forms;
 using CMS.Ui.Doc;
 using CMS.Ui.Images;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.Notification;
 using CMS.Ui.Util;
 using System;

@@ -60,8 +60,8 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
             try
             {
-                // Guard so an empty selection never shows a dialog or reads mDocuments[0].
-                if (mDocuments.Count == 0)
+                // Guard so an empty selection never shows a dialog or reads documents[0].
+                if (documents.Count == 0)
                 {
                     return;
                 }
@@ -71,7 +71,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
                 // The wording follows the count: one document reads "this document", two or more
                 // "these documents".
-                if (mDocuments.Count == 1)
+                if (documents.Count == 1)
                 {
                     bld.Append("this document");
                 }
@@ -99,7 +99,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
                 if (uniqueInfoId != InfoBase.INVALID_ID)
                 {
-                    pw.TimesheetCase = this.mDocuments[0].InfoDescriptor as ICaseInfoDescriptor;
+                    pw.TimesheetCase = this.documents[0].InfoDescriptor as ICaseInfoDescriptor;
                 }
                 pw.Text = "Undo Check Out";
 

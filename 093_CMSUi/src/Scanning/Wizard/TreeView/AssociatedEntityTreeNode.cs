@@ -4,7 +4,7 @@ using CMS.Business.DataDriven;
 using CMS.Business.Domain;
 using CMS.Business.Util;
 using CMS.Ui.Images;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Business.Case;
 using CMS.Business.Client;
 

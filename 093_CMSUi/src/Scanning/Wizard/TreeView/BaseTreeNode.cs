@@ -5,7 +5,7 @@ using CMS.Ui.Forms;
 using CMS.Ui.Images;
 using CMS.Ui.Notification;
 using CMS.Ui.Util;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Business.Util;
 using CMS.Business.Domain;
 using CMS.Business.Doc;

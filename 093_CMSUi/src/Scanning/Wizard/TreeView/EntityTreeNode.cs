@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using CMS.Business.DataDriven;
 using CMS.Business.Domain;
 using CMS.Ui.Images;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Scanning.Wizard.TreeView
 {

@@ -8,15 +8,12 @@ using System.IO;
 
 using CMS.Config;
 using CMS.Ui.Util;
-using CMS.Business.Authentication;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Folder;
 using CMS.Business.DataDriven;
-using CMS.Business.DataDriven.Postback;
 using CMS.Business.Domain;
 using CMS.Business.User;
-using CMS.Ui.Doc.Postback;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.Images;
 using CMS.Business.Case;
 using CMS.Business.Client;
@@ -27,16 +24,12 @@ using CMS.Ui.Forms;
 using CMS.Business.Util;
 using CMS.Ui.Notification;
 using CMS.Business.Notification;
-using CMS.Ui.UICache;
-using CMS.Business.Case.Client;
-using CMS.Invalidator;
 using CMS.Ui.Doc.Images;
 using CMS.Ui.DragAndDrop;
 
 using CMSApp = CMS.Business.Domain.DomainManager;
 using CMSUtilApp = CMS.Business.Util.Application;
 using BA = CMS.Ui.Util.BusinessAdapter;
-using CMS.Ui.ServiceLevelAgreements;
 using CMS.Ui.InternalEmail;
 #endregion
 

@@ -13,8 +13,7 @@ using CMS.Ui.DragAndDrop;
 using CMS.Business.Util;
 using CMS.Business.Domain;
 using CMS.Business.Notification;
-using CMS.Ui.Localisation;
-using CMS.Ui.Assistant;
+using CMS.Business.Localisation;
 using CMS.Ui.Util;
 using CMS.Business.DataDriven;
 using CMS.Business.Exceptions;
@@ -27,11 +26,7 @@ using Aspose.Email;
 using CMS.Data.Archive;
 using CMS.Data.Doc;
 using CMS.Business.Security.Shared;
-using CMS.Business.Validation;
 using CMS.Ui.Client.View;
-using CMS.Business.Client.Lookup;
-using CMS.Business.DataDriven.Shared;
-using CMS.Business.DataDriven.EntityCache.Ec;
 
 namespace CMS.Ui.Scanning.Wizard.TreeView
 {
