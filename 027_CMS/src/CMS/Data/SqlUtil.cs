@@ -13,7 +13,7 @@ namespace CMS.Data
     /// </summary>
     public static class SqlUtil
     {
-        public enum INDEX_TYPE { CLUSTERED, NONCLUSTERED, NON_CLUSTERED, UNIQUE }
+        public enum INDEX_TYPE { CLUSTERED, NONCLUSTERED, NON_CLUSTERED, UNIQUE, CLUSTERED_UNIQUE }
 
         private static string Name(string name)
         {
@@ -160,8 +160,8 @@ namespace CMS.Data
 
         public static bool CreateIndex(string tableName, string indexName, string columnName, INDEX_TYPE indexType, bool unique)
         {
-            string kind = indexType == INDEX_TYPE.CLUSTERED ? "CLUSTERED" : "NONCLUSTERED";
-            return Execute("CREATE " + (unique || indexType == INDEX_TYPE.UNIQUE ? "UNIQUE " : "") + kind + " INDEX " + Name(indexName)
+            string kind = indexType == INDEX_TYPE.CLUSTERED || indexType == INDEX_TYPE.CLUSTERED_UNIQUE ? "CLUSTERED" : "NONCLUSTERED";
+            return Execute("CREATE " + (unique || indexType == INDEX_TYPE.UNIQUE || indexType == INDEX_TYPE.CLUSTERED_UNIQUE ? "UNIQUE " : "") + kind + " INDEX " + Name(indexName)
                 + " ON " + Name(tableName) + " (" + Name(columnName) + ")");
         }
 

@@ -7,11 +7,7 @@ using CMS.Business.Util;
 using CMS.Business.User;
 using CMS.Config;
 using CMS.Data.Doc;
-using CMS.Schema;
-using CMS.Schema.Configuration;
-using CMS.Schema.DataDriven;
 using CMS.Shared;
-using CMS.Business.LogMgmt;
 
 namespace CMS.Business.Doc
 {

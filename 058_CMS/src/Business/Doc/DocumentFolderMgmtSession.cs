@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CMS.Business.Client;
-using CMS.Business.Content.Doc;
 using CMS.Business.DataDriven;
 using CMS.Business.Doc.Folder.Impl;
 using CMS.Business.Notification;
@@ -11,11 +10,9 @@ using CMS.Config;
 using CMS.Data.Doc;
 using CMS.Business.Exceptions;
 using CMS.Business.Feature.Shared;
-using CMS.Business.Util.DataStructures.MultiDimDictionary;
-using CMSSecuritySharedLibrary.AccessControl.Persistence;
 using log4net;
 using System.Linq;
-using CMS.Business.Util.CMSLogger;
+using static CMS.Business.Util.CMSLogger;
 
 namespace CMS.Business.Doc
 {
@@ -63,7 +60,7 @@ namespace CMS.Business.Doc
             {
                 string msg = string.Format("Failed to execute GetSubFoldersRecursive fir folder id {0}", parentFolderId);
                 CMSLogger.Logger.Error(msg, e);
-                throw new Exceptions.CMSException(msg, e) ;
+                throw new CMSException(msg, e) ;
             }
         }
 

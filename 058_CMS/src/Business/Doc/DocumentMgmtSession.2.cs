@@ -10,42 +10,25 @@ using System.Web;
 using CMS.Config;
 using CMS.Data;
 using CMS.Data.Doc;
-using CMS.Data.Activity;
-using CMS.Data.Notification;
-using CMS.Data.Security;
-using CMS.Data.Event;
-using CMS.Data.Note;
 using CMS.Data.User;
 
 using CMS.Data.Workflow;
 
 
 using CMS.Shared;
-using CMS.Data.Query;
 
-using CMS.Business.Account;
-using CMS.Business.Activity;
 using CMS.Business.User;
 using CMS.Business.Exceptions;
 using CMS.Business.Util;
 using CMS.Business.Doc;
-using CMS.Business.Doc.Versioning;
 using CMS.Business.Doc.Transfer;
-using CMS.Business.Doc.Search;
-using CMS.Business.Doc.Metadata;
-using CMS.Business.Doc.Rendition;
 using CMS.Business.Doc.Audit;
-using CMS.Business.Note;
-using CMS.Business.Folder;
-using CMS.Business.Event;
 using CMS.Business.Notification;
 using CMS.Business.Security;
 using CMS.Business.Security.Shared;
 using CMS.Business.Workflow;
 using CMS.Business;
 using CMS.Business.DataDriven;
-using CMS.Business.StoredProcIntrospector;
-using CMS.Business.DataDriven.Reposistory;
 using CMS.Ui.DataDriven.Hooks;
 
 using Newtonsoft.Json;

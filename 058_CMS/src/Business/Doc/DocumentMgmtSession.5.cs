@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using CMS.Business.Util;
 using CMS.Business.Search;
-using CMS.Reports;
 using System.Transactions;
 using CMS.Business.Doc.Folder;
 using CMS.Business.Doc.Audit;
@@ -20,7 +19,6 @@ using CMS.Data.Doc;
 using CMS.Data.User;
 using CMS.Config;
 using CMS.Business.Notification;
-using CMS.Business.Doc.FolderMgmtSessionSpace;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Exceptions;
@@ -28,7 +26,6 @@ using CMS.Business.FollowUp;
 using CMS.Business.Exceptions;
 using CMS.Business.Configuration;
 using System.Collections.Concurrent;
-using CMS.Business.Tasks.Workflow;
 
 namespace CMS.Business.Doc
 {

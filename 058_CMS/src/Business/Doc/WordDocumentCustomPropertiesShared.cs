@@ -41,7 +41,7 @@ namespace CMS.Business.Doc
             TextReplacementObject textReplacementObject = new TextReplacementObject();
             // If Convert throws, the owner is not restored, and the document keeps userId as its
             // owner.
-            controller.Convert(new TextReplacementState(documentInfo, null), documentInfo, string.Empty, OneToManyConstants.DEFAULT_ORDINAL_ALIGNMENT, out textReplacementObject);
+            controller.Convert(new TextReplacementState(documentInfo, null), documentInfo, string.Empty, OneToManyConstants.DEFAULT_ORDINAL_ALIGNMENT, ref textReplacementObject);
 
             // Restore owner.
             documentInfo.Owner = oldOwner;

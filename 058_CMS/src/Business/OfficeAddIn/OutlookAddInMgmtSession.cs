@@ -1,15 +1,12 @@
 using CMS.Business.DataDriven;
-using CMS.Business.Document.BlobSnapshot;
 using CMS.Business.Doc;
 using CMS.Business.User;
 using CMS.Config;
 using CMS.Data.OfficeAddIn;
 using CMS.Business.Security.Shared;
 using CMS.Data;
-using CMS.Data.DataDriven;
 using CMS.Data.Doc;
 using CMS.Data.User;
-using CMS.Schema.Configuration;
 using System;
 using System.Collections.Generic;
 using System.IO;

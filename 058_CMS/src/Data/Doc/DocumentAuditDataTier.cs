@@ -8,9 +8,7 @@ using CMS.Config;
 using CMS.Business.Exceptions;
 using CMS.Business.Doc.Audit;
 using CMS.Business.DataDriven;
-using CMS.Business.Doc.ProcessFlow.Instance;
 using CMS.Business.User;
-using CMS.Business.Security.Authentication;
 using Newtonsoft.Json;
 using System.Linq;
 using CMS.Business.Doc;
@@ -19,13 +17,7 @@ using Aspose.Pdf;
 using Aspose;
 using CMS.Util;
 using Aspose.Cells;
-using CMS.Business.Doc.ProcessFlow.Session;
-using CMS.Business.Doc.Template.Outputter;
 using CMS.Business.Search;
-using CMS.Business.FullText;
-using CMS.Data.Helpers;
-using CMS.Data.DataDriven.MetaData;
-using CMS.Business.Workflow.Service;
 
 namespace CMS.Data.Doc
 {

@@ -13,7 +13,7 @@ using System.Data.SqlClient;
 using System.Text;
 using CMS.Business.Security;
 using CMS.Business.Security.Shared;
-using CMS.Data.SqlUtil;
+using static CMS.Data.SqlUtil;
 
 namespace CMS.Data.Doc
 {

@@ -3,19 +3,10 @@ using System.Data.SqlClient;
 using CMS.Business;
 using CMS.Business.Exceptions;
 using CMS.Business.Util;
-using CMS.Business.Schema.Versioning;
 using CMS.Business.DataDriven;
 using CMS.Business.Doc;
-using CMS.Business.DataDriven.MetaData;
-using CMS.Business.Json;
 using Newtonsoft.Json;
 using System.Runtime.Serialization.Json;
-using CMS.Business.Workflow.Service;
-using CMS.Business.Schema.Container;
-using CMS.Data.Helpers;
-using CMS.BlobStore;
-using CMS.Business.Util.NDTM;
-using CMS.Business.Encryption;
 
 namespace CMS.Data.Doc
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using CMS.Business.Doc;
 using CMS.Business.Util;
-using CMS.Data.Util;
 
 namespace CMS.Data.OfficeAddIn
 {

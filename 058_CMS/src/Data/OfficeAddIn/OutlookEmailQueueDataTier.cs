@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using CMS.Business.Util;
-using CMS.Data.Util;
 
 namespace CMS.Data.OfficeAddIn
 {

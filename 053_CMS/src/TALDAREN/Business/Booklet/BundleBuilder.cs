@@ -8,7 +8,8 @@ namespace CMS.Business.Booklet
     public enum LastItemAdded
     {
         DOCUMENT,
-        HEADER
+        HEADER,
+        None
     }
 
     public interface ITableOfContentsFormat

@@ -14,13 +14,11 @@ using CMS.Business.DataDriven;
 using CMS.Business.Doc.Impl;
 using CMS.Business.Doc.Transfer;
 using CMS.Business.Exceptions;
-using CMS.Business.FileManagement;
 using CMS.Business.Security;
 using CMS.Business.Security.Shared;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Business.Word;
-using CMS.Common.Enum;
 using CMS.Config;
 using CMS.Data.Doc;
 using CMS.Data.Doc.Booklet;
@@ -165,7 +163,7 @@ namespace CMS.Business.Doc.Booklet
                     // Create bundle builder
                     IBundleBuilder builder;
                     // Every format other than Word goes through the PDF builder.
-                    if (bookFormat != BookletFormat.Word) builder = new PdfBundleBuilder();
+                    if (bookFormat == BookletFormat.PDF) builder = new PdfBundleBuilder();
                     else builder = new WordBundleBuilder();
                     builder.BookletContents = bookletContents;
                     builder.Config = bookletConfig;
@@ -413,7 +411,7 @@ namespace CMS.Business.Doc.Booklet
                     FileTransferClient fileTransferClient = new FileTransferClient(false);
                 // Copies the template into the temp folder under its own file name. Two downloads
                 // at the same time would write to the same path.
-                fileTransferClient.Download(tempLocation, templateLocation);
+                fileTransferClient.Download(tempLocation, templateLocation, null);
 
                 CMSLogger.Logger.Debug(MethodBase.GetCurrentMethod().ReflectedType.Name + "." + MethodBase.GetCurrentMethod().Name + " - Created temp file '" + tempLocation + "'");
 
@@ -821,7 +819,7 @@ namespace CMS.Business.Doc.Booklet
 
             // The process handle is not kept and the exit code is never read, so failures in the
             // generator are not reported back to this session.
-            var proc = Process.Start(psi);
+            var proc = System.Diagnostics.Process.Start(psi);
         }
 
 

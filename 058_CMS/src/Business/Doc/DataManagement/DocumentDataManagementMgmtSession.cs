@@ -2,7 +2,6 @@ using CMS.Business.Exceptions;
 using CMS.Business.Util;
 using CMS.Business.Doc;
 using CMS.Security;
-using CMS.Business.Admin;
 using CMS.Business.Doc.DataManagement;
 using CMS.Data.Doc.DataManagement;
 

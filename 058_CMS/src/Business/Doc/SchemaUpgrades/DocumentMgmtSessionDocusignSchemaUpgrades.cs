@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 
-using CMS.Shared.Utils;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.SchemaUpdate;
 using CMS.Config;
@@ -110,7 +109,7 @@ namespace CMS.Business.Doc.SchemaUpgrades
         /// </summary>
         public bool IsSupported
         {
-            get { return Config.CMSConfigurationSettings.GetConfigBoolean("cms.docusign.isvisible", false); }
+            get { return CMS.Config.CMSConfigurationSettings.GetConfigBoolean("cms.docusign.isvisible", false); }
         }
     }
 }

@@ -1,4 +1,3 @@
-using CMS.Business.Routing;
 using System;
 
 namespace CMS.Data.Doc.Booklet

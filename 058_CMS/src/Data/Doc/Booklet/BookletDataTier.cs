@@ -8,9 +8,7 @@ using System;
 using CMS.Business.Booklet;
 using CMS.Business.Doc;
 using CMS.Business.Exceptions;
-using CMS.Business.Routing;
 using CMS.Business.Util;
-using CMS.Business.Content;
 using CMS.Data;
 
 using CMS.Util; 
@@ -403,7 +401,7 @@ namespace CMS.Data.Doc.Booklet
                         bContent.Level = (int)reader[LEVEL_COL];
                         bContent.DocId = (int)reader[DOC_ID_COL];
                         bContent.Unsorted = (bool)reader[UNSORTED_ID_COL];
-                        if (bContent.Type == BookletContentType.DOCUMENT)
+                        if (bContent.Type == BookletContentType.Document)
                         {
                             // If the booklet content is a document are the additional fields to the document
                             bContent.DocumentName = (string)reader["docname"];

@@ -6,10 +6,7 @@ namespace CMS.Data.Doc.Booklet
     using CMS.Business.Doc;
     using CMS.Business.Doc.Folder;
     using CMS.Business.DataDriven;
-    using CMS.Business.Session;
     using CMS.Business.Util;
-    using CMS.Shared.DataAccessObject;
-    using CMS.Shared.Message;
     using log4net;
     using System;
     using System.Collections;
@@ -406,7 +403,7 @@ namespace CMS.Data.Doc.Booklet
                     continue;
                 }
                 
-                BookletContentImpl document = new BookletContentImpl(BookletContentType.DOCUMENT);
+                BookletContentImpl document = new BookletContentImpl(BookletContentType.Document);
                 document.Name = GetDocumentNameFromTag(briefDocInfo.Tag, briefDocInfo.Document.Name);
                 
                 //Load by reference, set the doc id accordingly
@@ -438,7 +435,7 @@ namespace CMS.Data.Doc.Booklet
                 {
                     return result;
                 }
-                else if (result.Next.Value.Type == BookletContentType.HEADER)
+                else if (result.Next.Value.Type == BookletContentType.Section)
                 {
                     return result;
                 }
@@ -460,7 +457,7 @@ namespace CMS.Data.Doc.Booklet
                 {
                     return result;
                 }
-                else if (result.Next.Value.Type != BookletContentType.HEADER || result.Next.Value.Level < parent.Value.Level+1)
+                else if (result.Next.Value.Type != BookletContentType.Section || result.Next.Value.Level < parent.Value.Level+1)
                 {
                     return result;
                 }
@@ -505,7 +502,7 @@ namespace CMS.Data.Doc.Booklet
                     continue;
                 }
 
-                BookletContentImpl header = new BookletContentImpl(BookletContentType.HEADER);
+                BookletContentImpl header = new BookletContentImpl(BookletContentType.Section);
                 header.Name = folder;
                 header.Level = level++;
                 folderPathToContentDict[pathBuilder] = header;

@@ -13,5 +13,7 @@ namespace CMS.Business.Util
 		ShortDatePattern,
 		ShortDateTimePattern,
 		ddMMMyyyyHHmmsstt,
+		DateOnly,
+		TimeOnlyShort,
 	}
 }

@@ -81,8 +81,10 @@ namespace CMS.Business.Util
 				case CMSDateTimePattern.LongTimePattern:
 					return DateTimeUtil.DateTimeCulture.DateTimeFormat.LongTimePattern;
 				case CMSDateTimePattern.ShortDatePattern:
+				case CMSDateTimePattern.DateOnly:
 					return DateTimeUtil.DateTimeCulture.DateTimeFormat.ShortDatePattern;
 				case CMSDateTimePattern.ShortTimePattern:
+				case CMSDateTimePattern.TimeOnlyShort:
 					return DateTimeUtil.DateTimeCulture.DateTimeFormat.ShortTimePattern;
 				case CMSDateTimePattern.ShortDateTimePattern:
 					return DateTimeUtil.DateTimeCulture.DateTimeFormat.ShortDatePattern + " " + DateTimeUtil.DateTimeCulture.DateTimeFormat.ShortTimePattern;
@@ -948,7 +950,7 @@ namespace CMS.Business.Util
 		/// <summary>
 		/// Returns a date time as having the specified Kind.
 		/// </summary>
-		public static DateTime AsKind(DateTime dateTime, DateTimeKind kind)
+		public static DateTime AsKind(this DateTime dateTime, DateTimeKind kind)
 		{
 			try
 			{
