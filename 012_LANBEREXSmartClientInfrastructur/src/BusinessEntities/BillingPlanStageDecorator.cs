@@ -9,7 +9,6 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
     using LANBEREX.Infrastructure.Library;
     using LANBEREX.WebService.ServiceContracts;
     using LANBEREX.Infrastructure.Domain;
-    using Library;
 
     /// <summary>
     /// Decorator class adding extra properties to the BillingPlanStage entity

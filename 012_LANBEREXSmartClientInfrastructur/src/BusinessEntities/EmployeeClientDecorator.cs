@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using System.ComponentModel;
 using System.Runtime.Serialization;
-using LANBEREX.WebService.ServiceContracts.EntitySpaceServices;
 using LANBEREX.Infrastructure.Domain;
 
 namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities

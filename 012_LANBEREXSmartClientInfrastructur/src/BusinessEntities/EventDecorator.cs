@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 using LANBEREX.Infrastructure.Domain;
 using System.Xml.Serialization;
-using LANBEREX.Infrastructure.Domain.Report;
 namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 {
     /// <summary>

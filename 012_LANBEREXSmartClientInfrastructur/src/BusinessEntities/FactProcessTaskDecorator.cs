@@ -4,7 +4,6 @@ using LANBEREX.Infrastructure.Domain;
 
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
-using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities.Validation;
 namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 {
 	/// <summary>

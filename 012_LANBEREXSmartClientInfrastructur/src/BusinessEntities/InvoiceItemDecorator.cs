@@ -1,6 +1,4 @@
 using System;
-using LANBEREX.Infrastructure.Library.Comparer;
-using LANBEREX.SmartClient.Infrastructure.Library;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.Serialization;
 using LANBEREX.Infrastructure.Domain;

@@ -4,7 +4,6 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
     using System.ComponentModel;
     using System.Runtime.Serialization;
     using LANBEREX.Infrastructure.Domain;
-    using Infrastructure.Interface.Infrastructure;
     using LANBEREX.WebService.ServiceContracts;
     using System.Diagnostics.CodeAnalysis;
     using System.ServiceModel;

@@ -1,18 +1,11 @@
 using System;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using DevExpress.XtraPrinting;
-using LANBEREX.Infrastructure.Interface.BaseClasses;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using LANBEREX.Infrastructure.Interface.Common;
-using LANBEREX.Infrastructure.Interface.Provider;
 using Common.Logging;
 using DevExpress.Utils;
-using LANBEREX.Infrastructure.Interface.Forms;
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.Infrastructure.Interface.BindingSources;
-using LANBEREX.Infrastructure.Interface.Configure;
-using LANBEREX.SmartClient.Infrastructure.Interface.CustomExceptions;
 using DevExpress.XtraBars.Docking2010;
 using DevExpress.XtraBars.Docking2010.Views.Tabbed;
 using DevExpress.XtraBars.Docking2010.Views;
@@ -34,7 +27,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
     /// Mapping on "JournalAccount" entity in the Infrastructure data service. 
     /// </summary>
 	[DataContract]
-	public class JournalAccountDecorator  : LANBEREX.Infrastructure.Interface.BaseClasses.Decorator< LANBEREX.Infrastructure.Domain.JournalAccount>
+	public class JournalAccountDecorator  : Decorator< LANBEREX.Infrastructure.Domain.JournalAccount>
 	{
 		/// <summary>
 		/// Constructor

@@ -2,7 +2,6 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 {    
     using System;
     using System.ComponentModel;
-    using System.Data.Objects.DataClasses;
     using System.Runtime.Serialization;
     using System.Xml.Serialization;
     using LANBEREX.Infrastructure.Domain;

@@ -78,7 +78,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.Views
 
             // A background loop resolves security GUIDs to entities for the lifetime of this
             // object, until Dispose cancels it.
-            Task.Run(() => {
+            System.Threading.Tasks.Task.Run(() => {
                 RunResolutionQueue();
             });
         }
