@@ -3,9 +3,12 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using CMS.Business.DataDriven;
+using CMS.Business.DataDriven.Schema;
 using CMS.Business.Util;
 using CMS.Ui.Forms;
+using CMS.Ui.Forms.Search;
 using CMS.Ui.Forms.Util;
+using CMS.Ui.Search;
 using Xunit;
 
 namespace Program.Tests
@@ -80,6 +83,60 @@ namespace Program.Tests
                 ok.PerformClick();
                 Assert.Equal(DialogResult.OK, form.DialogResult);
                 Assert.Equal("abc", form.Value);
+            }
+        }
+
+        static DataDrivenAttributeModel Searchable(string name, string searchName, string uiClass)
+        {
+            var attribute = new DataDrivenAttributeModel { Name = name, UiControl = new UIControl(uiClass) };
+            attribute.Attributes["searchName"] = searchName;
+            return attribute;
+        }
+
+        static T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                var found = child as T ?? Find<T>(child);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void TheSearchTermBuilderRowsGiveTheQueryOfTheirFieldAndValueAndAnEmptyRowGivesNone()
+        {
+            if (ModelLoaderFactory.Instance.Loader == null)
+                ModelLoaderFactory.Instance.Loader = new XMLSchemaManager.ServerSideModelLoader();
+            var previous = DDMdlCache.Instance.GetModel(KnownDataDrivenEntities.DOCUMENT);
+            var model = (DataDrivenModel)new DataDrivenDocumentDescriptor().MakeModel(KnownDataDrivenEntities.DOCUMENT);
+            model.ModelName = "Document";
+            model.AddAttributeModel(Searchable("Document Name", "DocNameNoExt", "TextEdit"));
+            model.AddAttributeModel(Searchable("Modified", "modified", "DateEdit"));
+            DDMdlCache.Instance.AddOrUpdateModel(model);
+            try
+            {
+                var criteria = new SearchTermCriteriaControl(new DocumentSearchTermType());
+                var row = criteria.Controls.OfType<SearchTermCriterialItemControl>().Single();
+                Assert.Empty(criteria.Terms);
+
+                row.Field = "Document Name";
+                Find<ComboBoxSearchTermText>(row).SearchValue = "lease draft";
+                var dates = criteria.Add();
+                dates.Field = "Modified";
+                Find<DateSearchTermText>(dates).SearchValue = string.Format("[{0}][{1}]", new DateTime(2024, 2, 1).ToShortDateString(), new DateTime(2024, 2, 28).ToShortDateString());
+                criteria.Add();
+
+                var terms = criteria.Terms;
+                Assert.Equal(2, terms.Count);
+                Assert.Contains("(TYPE:DOCUMENT AND (DocNameNoExt:lease AND DocNameNoExt:draft))", terms);
+                Assert.Contains("(TYPE:DOCUMENT AND (modified:[20240201 TO 20240228]))", terms);
+            }
+            finally
+            {
+                if (previous != null)
+                    DDMdlCache.Instance.AddOrUpdateModel(previous);
             }
         }
     }

@@ -10,7 +10,6 @@ using CMS.Business.Domain;
 using CMS.Business.Util;
 using CMS.Logging.DB;
 using CMS.Ui.Presentation.Patterns.Controllers;
-using CMS.Ui.Commands.DashBoard;
 
 namespace CMS.Ui.Forms
 {

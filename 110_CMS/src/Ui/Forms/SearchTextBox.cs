@@ -228,11 +228,11 @@ namespace CMS.Ui.Forms
                                 {
                                     SortAttribute = sortCriteria switch
                                     {
-                                        SearchConstants.SortCriteria.DateAsc => new SearchAttribute(SearchConstants.SortCriteria.DateAsc.ToString(), "long"),
-                                        SearchConstants.SortCriteria.DateDesc => new SearchAttribute(SearchConstants.SortCriteria.DateDesc.ToString(), "long"),
-                                        SearchConstants.SortCriteria.NameDesc => new SearchAttribute(SearchConstants.SortCriteria.NameDesc.ToString(), "string"),
-                                        SearchConstants.SortCriteria.NameAsc => new SearchAttribute(SearchConstants.SortCriteria.NameAsc.ToString(), "string"),
-                                        _ => new SearchAttribute(SearchConstants.SortCriteria.Ranking.ToString(), "long"),
+                                        SearchConstants.SortCriteria.SortByLastUpdateAscending => new SearchAttribute(SearchConstants.SortCriteria.SortByLastUpdateAscending.ToString(), "long"),
+                                        SearchConstants.SortCriteria.SortByLastUpdateDescending => new SearchAttribute(SearchConstants.SortCriteria.SortByLastUpdateDescending.ToString(), "long"),
+                                        SearchConstants.SortCriteria.SortByNameDescending => new SearchAttribute(SearchConstants.SortCriteria.SortByNameDescending.ToString(), "string"),
+                                        SearchConstants.SortCriteria.SortByNameAscending => new SearchAttribute(SearchConstants.SortCriteria.SortByNameAscending.ToString(), "string"),
+                                        _ => new SearchAttribute(SearchConstants.SortCriteria.SortByRelevancy.ToString(), "long"),
                                     };
                                 }
                             }
@@ -748,7 +748,7 @@ namespace CMS.Ui.Forms
                 searchByRankingItem.Click += new EventHandler(OnSelectSearchByRanking);
                 // SortAttribute was made non-null just above, so reading Name here is safe from
                 // null.
-                searchByRankingItem.Checked = SortAttribute.Name == SearchConstants.SortCriteria.Ranking.ToString();
+                searchByRankingItem.Checked = SortAttribute.Name == SearchConstants.SortCriteria.SortByRelevancy.ToString();
                 // The sort items are enabled only in categorised mode. In classic mode they show
                 // the current order but cannot change it.
                 searchByRankingItem.Enabled = CategorisedSearch;
@@ -756,25 +756,25 @@ namespace CMS.Ui.Forms
 
                 ToolStripMenuItem searchByDateDescItem = new ToolStripMenuItem("Sort By Date Desc");
                 searchByDateDescItem.Click += new EventHandler(OnSelectSearchByDateDesc);
-                searchByDateDescItem.Checked = SortAttribute.Name == SearchConstants.SortCriteria.DateDesc.ToString();
+                searchByDateDescItem.Checked = SortAttribute.Name == SearchConstants.SortCriteria.SortByLastUpdateDescending.ToString();
                 searchByDateDescItem.Enabled = CategorisedSearch;
                 contextMenu.Items.Add(searchByDateDescItem);
 
                 ToolStripMenuItem searchByDateAscItem = new ToolStripMenuItem("Sort By Date Asc");
                 searchByDateAscItem.Click += new EventHandler(OnSelectSearchByDateAsc);
-                searchByDateAscItem.Checked = SortAttribute.Name == SearchConstants.SortCriteria.DateAsc.ToString();
+                searchByDateAscItem.Checked = SortAttribute.Name == SearchConstants.SortCriteria.SortByLastUpdateAscending.ToString();
                 searchByDateAscItem.Enabled = CategorisedSearch;
                 contextMenu.Items.Add(searchByDateAscItem);
 
                 ToolStripMenuItem searchByNameDescItem = new ToolStripMenuItem("Sort By Name Desc");
                 searchByNameDescItem.Click += new EventHandler(OnSelectSearchByNameDesc);
-                searchByNameDescItem.Checked = SortAttribute.Name == SearchConstants.SortCriteria.NameDesc.ToString();
+                searchByNameDescItem.Checked = SortAttribute.Name == SearchConstants.SortCriteria.SortByNameDescending.ToString();
                 searchByNameDescItem.Enabled = CategorisedSearch;
                 contextMenu.Items.Add(searchByNameDescItem);
 
                 ToolStripMenuItem searchByNameAscItem = new ToolStripMenuItem("Sort By Name Asc");
                 searchByNameAscItem.Click += new EventHandler(OnSelectSearchByNameAsc);
-                searchByNameAscItem.Checked = SortAttribute.Name == SearchConstants.SortCriteria.NameAsc.ToString();
+                searchByNameAscItem.Checked = SortAttribute.Name == SearchConstants.SortCriteria.SortByNameAscending.ToString();
                 searchByNameAscItem.Enabled = CategorisedSearch;
                 contextMenu.Items.Add(searchByNameAscItem);
             }
@@ -826,31 +826,31 @@ namespace CMS.Ui.Forms
 
         private void OnSelectSearchByDateDesc(object sender, EventArgs e)
         {
-            SortAttribute = new SearchAttribute(SearchConstants.SortCriteria.DateDesc.ToString(), "long");
+            SortAttribute = new SearchAttribute(SearchConstants.SortCriteria.SortByLastUpdateDescending.ToString(), "long");
             SaveSearchSettings();
         }
 
         private void OnSelectSearchByDateAsc(object sender, EventArgs e)
         {
-            SortAttribute = new SearchAttribute(SearchConstants.SortCriteria.DateAsc.ToString(), "long");
+            SortAttribute = new SearchAttribute(SearchConstants.SortCriteria.SortByLastUpdateAscending.ToString(), "long");
             SaveSearchSettings();
         }
 
         private void OnSelectSearchByNameDesc(object sender, EventArgs e)
         {
-            SortAttribute = new SearchAttribute(SearchConstants.SortCriteria.NameDesc.ToString(), "string");
+            SortAttribute = new SearchAttribute(SearchConstants.SortCriteria.SortByNameDescending.ToString(), "string");
             SaveSearchSettings();
         }
 
         private void OnSelectSearchByNameAsc(object sender, EventArgs e)
         {
-            SortAttribute = new SearchAttribute(SearchConstants.SortCriteria.NameAsc.ToString(), "string");
+            SortAttribute = new SearchAttribute(SearchConstants.SortCriteria.SortByNameAscending.ToString(), "string");
             SaveSearchSettings();
         }
 
         private void SetDefaultSortAttribute()
         {
-            SortAttribute = new SearchAttribute(SearchConstants.SortCriteria.Ranking.ToString(), "long");
+            SortAttribute = new SearchAttribute(SearchConstants.SortCriteria.SortByRelevancy.ToString(), "long");
         }
 
         private void OnSelectDefaultSearchOnItems(object sender, EventArgs e)

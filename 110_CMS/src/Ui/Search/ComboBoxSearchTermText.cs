@@ -243,7 +243,7 @@ namespace CMS.Ui.Search
             // Each word becomes its own negated clause, joined by AND. With type "Doc", field
             // "title" and text "a b", the result is "((TYPE:Doc AND !(title:a)) AND (TYPE:Doc AND
             // !(title:b)))".
-            if (string.Compare(how, EnumUtil.GetDescription(SearchFieldsAppendType.NotContain), true) == 0)
+            if (string.Compare(how, EnumUtil.GetDescription(SearchFieldsAppendType.NO_WORDS), true) == 0)
             {
                 foreach (string element in elements)
                 {
@@ -275,17 +275,17 @@ namespace CMS.Ui.Search
                     searchText.Append(")");
                 }
             }
-            else if (string.Compare(how, EnumUtil.GetDescription(SearchFieldsAppendType.Any), true) == 0 || string.Compare(how, EnumUtil.GetDescription((SearchFieldsAppendType.All)), true) == 0)
+            else if (string.Compare(how, EnumUtil.GetDescription(SearchFieldsAppendType.ANY_WORDS), true) == 0 || string.Compare(how, EnumUtil.GetDescription((SearchFieldsAppendType.ALL_WORDS)), true) == 0)
             {
-                string append = string.Compare(how, EnumUtil.GetDescription((SearchFieldsAppendType.Any)), true) == 0
+                string append = string.Compare(how, EnumUtil.GetDescription((SearchFieldsAppendType.ANY_WORDS)), true) == 0
                     ? "OR "
                     : "AND ";
 
-                if (string.Compare(how, EnumUtil.GetDescription(SearchFieldsAppendType.Any), true) == 0)
+                if (string.Compare(how, EnumUtil.GetDescription(SearchFieldsAppendType.ANY_WORDS), true) == 0)
                 {
                     append = "OR ";
                 }
-                else if (string.Compare(how, EnumUtil.GetDescription((SearchFieldsAppendType.All)), true) == 0)
+                else if (string.Compare(how, EnumUtil.GetDescription((SearchFieldsAppendType.ALL_WORDS)), true) == 0)
                 {
                     append = "AND ";
                 }
@@ -340,7 +340,7 @@ namespace CMS.Ui.Search
                     searchText.AppendFormat(")", type);
                 }
             }
-            else if (string.Compare(how, EnumUtil.GetDescription(SearchFieldsAppendType.ExactPhrase), true) == 0)
+            else if (string.Compare(how, EnumUtil.GetDescription(SearchFieldsAppendType.EXACT_PHRASE), true) == 0)
             {
                 if (!String.IsNullOrEmpty(field))
                 {

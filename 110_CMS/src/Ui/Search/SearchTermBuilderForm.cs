@@ -11,16 +11,15 @@ using CMS.Business.DataDriven;
 using CMS.Business.Doc;
 using CMS.Business.Plugin;
 using DevExpress.XtraEditors;
-using CMS.Organisation.Ui.OrganisationSearch;
 using System.Linq;
 using System.Text;
 using CMS.Business.Util;
+using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;
 using CMS.Ui.Util;
 using CMS.Document.Ui;
 using DevExpress.XtraEditors.Controls;
 using CMS.Ui.Shared;
-using CMS.Document.Enum;
 
 namespace CMS.Ui.Search
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CMS.Business.DataDriven;
+using CMS.Business.Search;
 using CMS.Business.Util;
 
 namespace CMS.Ui.Search
