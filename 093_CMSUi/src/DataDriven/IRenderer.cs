@@ -42,6 +42,15 @@ namespace CMS.Ui.DataDriven
     }
 
     /// <summary>
+    /// A renderer that also gives the text its attribute shows for a record, as the data-driven grid
+    /// lists it.
+    /// </summary>
+    public interface IRendererEx
+    {
+        string ToDisplayValue(IDataDrivenAttribute attribute, IDataDrivenInfo info);
+    }
+
+    /// <summary>
     /// A renderer that also takes the record (data-driven info) its attribute belongs to, after Initialise.
     /// </summary>
     public interface IDataDrivenInfoRenderer

@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using CMS.Ui.Grid;
 
 namespace CMS.Ui.Diary
 {

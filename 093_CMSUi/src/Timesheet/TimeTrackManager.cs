@@ -1,21 +1,16 @@
 using System;
 using System.Threading;
 using System.Windows.Forms;
-using CMS.Business.AssemblyLoader;
 using CMS.Business.Exceptions;
 using CMS.Business.Util;
 using CMS.Config;
-using CMS.Business.Invoice;
 using CMS.Business.Domain;
-using CMS.Exceptions;
 using CMS.Business.DataDriven;
 using CMS.Ui.Util;
-using CMS.Ui.No_UI_Managers;
 using CMS.Ui.Controller;
 using CMS.Ui.Status;
 using CMS.Ui.DataDriven;
 using CMS.Ui.Desktop;
-using CMS.Ui.DataDriven.Controller;
 using CMS.Business.DataDriven.Timesheet;
 using CMS.Ui.DataDriven.Forms;
 

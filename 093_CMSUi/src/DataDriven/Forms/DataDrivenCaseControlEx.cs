@@ -4,15 +4,12 @@ using System.Windows.Forms;
 using System.Text;
 
 using CMS.Business.DataDriven;
-using CMS.Business.DataDriven.Action;
 using CMS.Business.DataDriven.Case;
 using CMS.Business.Security.Shared;
 using CMS.Ui.Util;
 using CMS.Business.Domain;
 using CMS.Business.Case;
 using CMS.Ui.DataDriven.Render;
-using CMS.Ui.Base.Domain;
-using CMS.Ui.DataDriven.Forms.FDNHelpers;
 using System.ComponentModel;
 
 namespace CMS.Ui.DataDriven.Forms

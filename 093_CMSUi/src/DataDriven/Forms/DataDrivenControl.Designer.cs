@@ -1,10 +1,7 @@
 using CMS.Config;
 using CMS.Ui.Desktop;
-using CMS.Ui.DataDriven.Viewers;
 using CMS.Ui.Diary;
 using CMS.Business.Diary;
-using CMS.Schema;
-using CMS.Ui.Security;
 
 namespace CMS.Ui.DataDriven.Forms
 {

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 using CMS.Business;
-using CMS.Distributed;
 using CMS.Ui.Forms;
 using CMS.Business.DataDriven;
 using CMS.Config;
@@ -14,7 +13,6 @@ using DevExpress.Skins;
 using DevExpress.LookAndFeel;
 using DevExpress.XtraTreeList.Columns;
 using CMS.Business.Util;
-using CMS.Business.Calendar;
 
 namespace CMS.Ui.DataDriven.Forms
 {

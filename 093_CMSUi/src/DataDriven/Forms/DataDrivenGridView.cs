@@ -30,42 +30,15 @@ using CMS.Config;
 using CMS.Cache;
 
 using CMS.Business.Util;
-using CMS.Business.Util.Serialization;
 using CMS.Business.DataDriven;
-using CMS.Business.Schedule;
-using CMS.Business.Schedule.States;
-using CMS.Business.Schedule.Recur;
-using CMS.Business.Schedule.Entities.Objects;
-using CMS.Business.Calendar.Entities.Objects;
-using CMS.Business.DocumentLibrary.Entities.Objects;
-using CMS.Business.DocumentLibrary.Render;
-using CMS.Business.DocumentVersion;
-using CMS.Business.DDMdl.Entities.Objects;
-using CMS.Business.RiskMgmt.FMEA;
-using CMS.Business.RiskMgmt.FMEA.Entities.Objects;
-using CMS.Business.RiskMgmt.FTA.Entities.Objects;
-using CMS.Business.RiskMgmt.Hazard.Entities.Objects;
-using CMS.Business.RiskMgmt.RiskAssessment.Entities.Objects;
-using CMS.Business.RiskMgmt.ThreatGroups.Entities.Objects;
-using CMS.Business.Commands;
-using CMS.Business.DataDriven.Entities.Objects;
-using CMS.Business.Security.Render;
-using CMS.Business.DataElement.Services;
 
-using CMS.Ui.DataDriven.Validation;
 
-using CMS.Ui.Filtering;
 
-using CMS.UserInterface.Draw;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.Utils;
-using CMS.Business.Commands.SearchTemplates;
 using DevExpress.XtraEditors.Controls;
-using CMS.Business.GenericCase.Entities.Objects;
-using CMS.Business.DataDriven.Search;
 using DevExpress.XtraEditors.Filtering;
 using static System.Net.Mime.MediaTypeNames;
-using CMS.Business.DDMdl;
 
 namespace CMS.Ui.DataDriven.Forms
 {

@@ -3,16 +3,11 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using CMS.Business.DataDriven;
-using CMS.Business.DataDriven.Action;
 using CMS.Business.DataDriven.Case;
 using CMS.Business.Diary;
 using CMS.Business.Domain;
-using CMS.Ui.Diary.Render;
-using CMS.Ui.Diary.Model;
 using CMS.Ui.Tag.Forms;
-using CMS.Ui.Common;
 using CMS.Ui.Tag;
-using CMS.Ui.DataDriven.Layout;
 
 namespace CMS.Ui.DataDriven.Forms
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using CMS.Business.DataDriven;
 using CMS.Business.Doc;
-using CMS.Ui.DataDriven.ViewModels;
 using CMS.Ui.Doc.Controller;
 using CMS.Ui.Status;
 using CMS.Business.DataDriven.Archive;

@@ -8,7 +8,6 @@ using CMS.Business.Relations;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Config;
-using CMS.Ui.Localisation;
 using CMS.Ui.Notification;
 using CMS.Ui.Status;
 using CMS.Ui.Util;

@@ -7,7 +7,6 @@ using CMS.Business.Util;
 using System.Windows.Forms;
 using CMS.Cache;
 using CMS.Config;
-using CMS.Shared.DataDriven;
 using CMS.Ui.DataDriven.Forms;
 using CMS.Business.Domain;
 

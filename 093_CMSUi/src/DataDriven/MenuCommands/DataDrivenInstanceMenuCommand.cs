@@ -1,7 +1,6 @@
 using CMS.Ui.Case.MenuCommands;
 using CMS.Ui.Plugin;
 using CMS.Business.Domain;
-using CMS.Base;
 using System;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Case;

@@ -581,9 +581,11 @@ namespace CMS.Ui.DataDriven.Render
 		}
 
 		public virtual bool DisplayOnly {
-			get { return this.suspendEvents; }
-			set { this.ddLabel.Visible = value; }
+			get { return this.displayOnly; }
+			set { this.displayOnly = value; this.ddLabel.Visible = value; }
 		}
+
+		protected bool displayOnly = false;
 
 		public virtual bool Mandatory {
 			get { return this.mandatory; }

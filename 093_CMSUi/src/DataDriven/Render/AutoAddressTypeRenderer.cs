@@ -107,9 +107,9 @@ namespace CMS.Ui.DataDriven.Render
 						}
 						// Each linked attribute is looked up by the name given in config; without
 						// that key or an attribute set it stays null.
-						attributeSuburb = (configAttributes.ContainsKey(SUBURB_ATTRIBUTE) && attributes != null) ? attributes[Convert.ToString(configAttributes[SUBURB_ATTRIBUTE])] : null;
-						attributeState = (configAttributes.ContainsKey(STATE_ATTRIBUTE) && attributes != null) ? attributes[Convert.ToString(configAttributes[STATE_ATTRIBUTE])] : null;
-						attributePostcode = (configAttributes.ContainsKey(POSTCODE_ATTRIBUTE) && attributes != null) ? attributes[Convert.ToString(configAttributes[POSTCODE_ATTRIBUTE])] : null;
+						attributeSuburb = (configAttributes.ContainsKey(SUBURB_ATTRIBUTE) && info != null) ? info[Convert.ToString(configAttributes[SUBURB_ATTRIBUTE])] : null;
+						attributeState = (configAttributes.ContainsKey(STATE_ATTRIBUTE) && info != null) ? info[Convert.ToString(configAttributes[STATE_ATTRIBUTE])] : null;
+						attributePostcode = (configAttributes.ContainsKey(POSTCODE_ATTRIBUTE) && info != null) ? info[Convert.ToString(configAttributes[POSTCODE_ATTRIBUTE])] : null;
 					}
 					catch(Exception ex)
 					{
@@ -152,7 +152,7 @@ namespace CMS.Ui.DataDriven.Render
 			}
 			if (lookup != null)
 			{
-				lookup.Lookup(address, attributes, attributeModel.Name, this);
+				lookup.Lookup(address, info, attributeModel.Name, this);
 			}
 			else
 			{

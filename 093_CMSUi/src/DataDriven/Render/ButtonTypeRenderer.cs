@@ -9,7 +9,6 @@ using CMS.Business.Util;
 using CMS.Config;
 using CMS.Ui.DataDriven.Forms;
 using CMS.Ui.Forms;
-using CMS.Ui.Forms.Util;
 
 namespace CMS.Ui.DataDriven.Render
 {

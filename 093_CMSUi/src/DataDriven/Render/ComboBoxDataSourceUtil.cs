@@ -45,7 +45,7 @@ namespace CMS.Ui.DataDriven.Render {
         private Dictionary<string, string> datasources = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
         private ComboBoxDataSourceUtil() {
-            Ui.Util.BusinessAdapter.Instance.Notification.Register(new EventSink(), "DataSourceElements", CMS.Business.Notification.NotificationType.Copy);
+            Ui.Util.BusinessAdapter.Instance.Notification.Register(new EventSink(), "DataSourceElements", CMS.Business.Notification.NotificationType.UPDATE);
         }
 
         /// <summary>

@@ -5,7 +5,6 @@ namespace CMS.Ui.DataDriven.Render
     using System.Windows.Forms;
     using CMS.Business.Contact;
     using CMS.Business.Util;
-    using CMS.Ui.DataDriven.Validation;
     using CMS.Ui.DataDriven.Forms;
     using System.Drawing;
 

@@ -8,7 +8,6 @@ using System.ComponentModel;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Persistence;
 using CMS.Business.Contact;
-using CMS.Business.Diary.Contact;
 using CMS.Business.Hooks;
 using CMS.Business.Util;
 using CMS.Config;
@@ -17,11 +16,7 @@ using CMS.Ui.Forms.Entity;
 using CMS.Ui.Diary.Contact;
 using CMS.Business.Diary;
 using CMS.Business.Domain;
-using CMS.Business.Tasks;
 using CMS.Ui.Util;
-using CMS.Ui.Forms.Entity.Edit;
-using CMS.Ui.DataDriven.Edit;
-using CMS.Ui.Renderer.Edit;
 using CMS.Util;
 
 namespace CMS.Ui.DataDriven.Render

@@ -61,10 +61,10 @@ namespace CMS.Ui.DataDriven.Render
         /// </summary>
         public override bool DisplayOnly
         {
-            get { return _displayOnly; }
+            get { return displayOnly; }
             set
             {
-                _displayOnly = value;
+                displayOnly = value;
                 button.Enabled = !value;
             }
         }
@@ -184,7 +184,7 @@ namespace CMS.Ui.DataDriven.Render
                 }
 
                 // Dataitem with contact information (fullfilment request)
-                foreach (IDataDrivenAttribute dataAttribute in dataItem.Attributes)
+                foreach (IDataDrivenAttribute dataAttribute in info.Attributes)
                 {
                     // Only attributes whose model names a contact attribute take part. An empty
                     // role means the attribute is not autopopulated.

@@ -103,17 +103,17 @@ namespace CMS.Ui.DataDriven.Render
         /// </summary>
         public override bool DisplayOnly
         {
-            get { return _displayOnly; }
+            get { return displayOnly; }
             set
             {
-                _displayOnly = value;
+                displayOnly = value;
                 this.comboBox.Visible = !value;
                 this.textLabel.Visible = value;
                 // The database query runs at most once, guarded by _loaded, and only when the
                 // field is first made editable. A field that stays display-only never queries.
                 if (!value && !_loaded)
                 {
-                    List<string> allValues = DDCaseMgmtSession.Session.GetUniqueValues(dataItem.Model, attributeModel.Name);
+                    List<string> allValues = DDCaseMgmtSession.Session.GetUniqueValues(info.Model, attributeModel.Name);
                     this.comboBox.Items.AddRange(allValues.ToArray());
                     this._loaded = true;
                 }

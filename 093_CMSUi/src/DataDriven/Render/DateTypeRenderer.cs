@@ -98,7 +98,7 @@ namespace CMS.Ui.DataDriven.Render
             else if (configAttributes.ContainsKey(TIME_FORMAT))
             {
                 dateOnly = false; //Time only but still DateTime.
-                dateEdit.Properties.Mask.EditMask = String.Format("{0} {1}", DateTimeUtil.GetCustomFormat(CMSDateTimePattern.EDITABLE_DATESHORT), configAttributes[TIME_FORMAT].ToString());
+                dateEdit.Properties.Mask.EditMask = String.Format("{0} {1}", DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDatePattern), configAttributes[TIME_FORMAT].ToString());
             }
             else if (configAttributes.ContainsKey(DATE_FORMAT))
             {
@@ -117,7 +117,7 @@ namespace CMS.Ui.DataDriven.Render
             else //Default.
             {
                 dateOnly = true; //defaults to date.
-                dateEdit.Properties.Mask.EditMask = CMS.Business.Util.DateTimeUtil.GetCustomFormat(CMSDateTimePattern.EDITABLE_DATESHORT);
+                dateEdit.Properties.Mask.EditMask = CMS.Business.Util.DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDatePattern);
             }
 
 
@@ -214,9 +214,9 @@ namespace CMS.Ui.DataDriven.Render
 
             // A value set here is written into the model only when the model attribute is still
             // null or holds a date no later than MIN_VALUE, so an existing stored date is kept.
-            if (initialised && ( ddModel != null && attributeModel != null) )
+            if (initialised && ( info != null && attributeModel != null) )
             {
-                IDataDrivenAttribute attribute = EntityUtil.GetAttribute(attributeModel.Name, ddModel);
+                IDataDrivenAttribute attribute = EntityUtil.GetAttribute(attributeModel.Name, info);
                 if (attribute != null && ( attribute.Value == null || (attribute.Value is DateTime && !(((DateTime)attribute.Value).Ticks > DateTimeUtil.MIN_VALUE.Ticks)))  ) attribute.Value = Value;
             }
 
@@ -394,7 +394,7 @@ namespace CMS.Ui.DataDriven.Render
             // empty dates give an empty string.
             if (attribute.Value != null && attribute.Value is DateTime && ((DateTime)attribute.Value).Date > CMS.Business.Util.DateTimeUtil.MIN_VALUE.Date)
             {
-                string format = DateTimeUtil.GetCustomFormat(CMSDateTimePattern.EDITABLE_DATESHORT);
+                string format = DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDatePattern);
 
                 bool dtHasTime = false;
                 if (attribute.Model.Attributes.ContainsKey(TIME_FORMAT) && attribute.Model.Attributes.ContainsKey(DATE_FORMAT))
@@ -405,7 +405,7 @@ namespace CMS.Ui.DataDriven.Render
                 else if (attribute.Model.Attributes.ContainsKey(TIME_FORMAT))
                 {
                     dtHasTime = true;
-                    format = string.Format("{0} {1}", DateTimeUtil.GetCustomFormat(CMSDateTimePattern.EDITABLE_DATESHORT), attribute.Model.Attributes[TIME_FORMAT].ToString()).Trim();
+                    format = string.Format("{0} {1}", DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDatePattern), attribute.Model.Attributes[TIME_FORMAT].ToString()).Trim();
                 }
                 else if (attribute.Model.Attributes.ContainsKey(DATE_FORMAT))
                 {
@@ -524,7 +524,7 @@ namespace CMS.Ui.DataDriven.Render
 
                 // Each attribute's value is keyed by its model name and by each name in its
                 // ';'-separated "role" list, so a formula may refer to a field by either.
-                foreach (IDataDrivenAttribute attribute in ddModel.Attributes)
+                foreach (IDataDrivenAttribute attribute in info.Attributes)
                 {
                     string value = DateTimeUtil.MAX_VALUE.ToShortDateString();
                     if (attribute == null || attribute.Value == null)

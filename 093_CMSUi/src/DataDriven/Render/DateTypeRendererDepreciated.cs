@@ -6,7 +6,6 @@ namespace CMS.Ui.DataDriven.Render
     using System.Windows.Forms;
 
     using CMS.Business.Util;
-    using CMS.Ui.Common;
 
     using DevExpress.Data.Mask;
     using DevExpress.XtraEditors;
@@ -77,7 +76,7 @@ namespace CMS.Ui.DataDriven.Render
                 {
                     this.dateOnly = false;
                     this.dateTimePicker.Format = DateTimePickerFormat.Custom;
-                    this.dateTimePicker.CustomFormat = string.Format("{0}  {1}", DateTimeUtil.GetCustomFormat(CMSDateTimePattern.DateFieldFormat), configAttributes[TIME_FORMAT].ToString());
+                    this.dateTimePicker.CustomFormat = string.Format("{0}  {1}", DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDatePattern), configAttributes[TIME_FORMAT].ToString());
                 }
                 else if (configAttributes.ContainsKey(DATE_FORMAT))
                 {
@@ -89,7 +88,7 @@ namespace CMS.Ui.DataDriven.Render
                 {
                     this.dateOnly = true;
                     this.dateTimePicker.Format = DateTimePickerFormat.Custom;
-                    this.dateTimePicker.CustomFormat = string.Format("{0}", DateTimeUtil.GetCustomFormat(CMSDateTimePattern.DateFieldFormat));
+                    this.dateTimePicker.CustomFormat = string.Format("{0}", DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDatePattern));
                 }
 
                 #endregion 
@@ -317,7 +316,7 @@ namespace CMS.Ui.DataDriven.Render
             }
             else
             {
-                this.textLabel.Text = this.dateTimePicker.Value.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.DateFieldFormat));
+                this.textLabel.Text = this.dateTimePicker.Value.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDatePattern));
             }
             return;
         }

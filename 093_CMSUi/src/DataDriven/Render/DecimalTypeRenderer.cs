@@ -74,9 +74,9 @@ namespace CMS.Ui.DataDriven.Render
                 textBox.Properties.Mask.UseMaskAsDisplayFormat = true;
             }
 
-			textBox.Properties.LookAndFeel.SkinName = Forms.LookAndFeel.SkinName;
-			textBox.Properties.LookAndFeel.UseDefaultLookAndFeel = Forms.LookAndFeel.UseDefaultLookAndFeel;
-			textBox.Properties.LookAndFeel.UseWindowsXPTheme = Forms.LookAndFeel.UseWindowsXPTheme;
+			textBox.Properties.LookAndFeel.SkinName = CMS.Ui.Forms.LookAndFeel.SkinName;
+			textBox.Properties.LookAndFeel.UseDefaultLookAndFeel = CMS.Ui.Forms.LookAndFeel.UseDefaultLookAndFeel;
+			textBox.Properties.LookAndFeel.UseWindowsXPTheme = CMS.Ui.Forms.LookAndFeel.UseWindowsXPTheme;
 			// This overrides the right alignment set in the designer, so configured renderers
 			// align left.
 			textBox.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;

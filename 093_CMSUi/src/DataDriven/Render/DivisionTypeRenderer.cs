@@ -124,11 +124,11 @@ namespace CMS.Ui.DataDriven.Render
                 // getter also saves the preference.
                 Value = DIVISION_PREFERENCE;
                 IDataDrivenInfo appliedValue = Value as IDataDrivenInfo;
-                if (appliedValue != null && ddEntity != null && attributeModel != null)
+                if (appliedValue != null && info != null && attributeModel != null)
                 {
                     // Fills the entity's attribute with the remembered division only when it has
                     // no value yet, so stored data is never overwritten.
-                    attrib = EntityUtil.GetAttribute(attributeModel.Name, ddEntity);
+                    attrib = EntityUtil.GetAttribute(attributeModel.Name, info);
                     if (attrib != null && attrib.Value == null)
                     {
                         attrib.Value = appliedValue;
@@ -321,9 +321,9 @@ namespace CMS.Ui.DataDriven.Render
             this.comboBox.EditValue = string.Empty;
             this.comboBox.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.None;
 
-            this.comboBox.Properties.LookAndFeel.SkinName = Forms.LookAndFeel.SkinName;
-            this.comboBox.Properties.LookAndFeel.UseDefaultLookAndFeel = Forms.LookAndFeel.UseDefaultLookAndFeel;
-            this.comboBox.Properties.LookAndFeel.UseWindowsXPTheme = Forms.LookAndFeel.UseWindowsXPTheme;
+            this.comboBox.Properties.LookAndFeel.SkinName = CMS.Ui.Forms.LookAndFeel.SkinName;
+            this.comboBox.Properties.LookAndFeel.UseDefaultLookAndFeel = CMS.Ui.Forms.LookAndFeel.UseDefaultLookAndFeel;
+            this.comboBox.Properties.LookAndFeel.UseWindowsXPTheme = CMS.Ui.Forms.LookAndFeel.UseWindowsXPTheme;
             // 
             // label
             // 

@@ -11,23 +11,17 @@ using System.Windows.Forms;
 using CMS.Business.Util;
 using CMS.Business.Domain;
 using CMS.Business.Doc;
-using CMS.Business.Review;
-using CMS.Business.Providers;
 using CMS.Business.Workflow;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Case;
-using CMS.Business.DataDriven.Document;
 using CMS.Config;
 
-using CMS.Ui.Api;
 using CMS.Ui.Forms;
 using CMS.Ui.Client;
 using CMS.Ui.Archive;
 using CMS.Ui.Document;
 using CMS.Ui.Util;
-using CMS.Ui.Provider;
 using CMS.Ui.Workflow;
-using CMS.Ui.Review;
 using CMS.Ui.DataDriven.Forms;
 using DevExpress.XtraEditors;
 

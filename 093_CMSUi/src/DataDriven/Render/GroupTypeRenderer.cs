@@ -8,14 +8,9 @@ using CMS.Business;
 using CMS.Business.DataDriven;
 using CMS.Business.Util;
 using CMS.Business.User;
-using CMS.Ui.DataDriven.Actions;
 using CMS.Ui.DataDriven.Forms;
-using CMS.Ui.DataDriven.Interfaces;
 using CMS.Business.Case;
 using CMS.Business.DataDriven.Case;
-using CMS.Business.DataDriven.Helpers;
-using CMS.Ui.DataDriven.Helpers;
-using CMS.Shared.Extensions;
 
 namespace CMS.Ui.DataDriven.Render
 {

@@ -67,7 +67,7 @@ namespace CMS.Ui.DataDriven.Render
             {
                 // Disabling the buttons together with the text box stops New and Clear from
                 // changing a display-only value.
-                this.km = value;
+                this.displayOnly = value;
 
                 this.textBox.Enabled = this.newButton.Enabled = this.clearButton.Enabled = !value;
             }

@@ -65,11 +65,11 @@ namespace CMS.Ui.DataDriven.Render
         {
             get
             {
-                return this.km;
+                return this.displayOnly;
             }
             set
             {
-                this.km = value;
+                this.displayOnly = value;
 
                 // In display-only mode the editable box is hidden and a read-only copy is shown in
                 // its place.
@@ -173,7 +173,7 @@ namespace CMS.Ui.DataDriven.Render
 
             this.RunValidation();
 
-            if (this.notifyingChanges && !this.km && (null != this.ValueChanged))
+            if (this.notifyingChanges && !this.displayOnly && (null != this.ValueChanged))
             {
                 this.ValueChanged(this, e);
             }

@@ -9,7 +9,6 @@ using CMS.Business.Util;
 using CMS.Business.DataDriven;
 using CMS.Business.Case;
 using CMS.Business.DataDriven.Archive;
-using CMS.Business.DataDriven.Helpers;
 using CMS.Business.DataDriven.Case;
 using System.Diagnostics;
 
@@ -40,7 +39,7 @@ namespace CMS.Ui.DataDriven.Render
         {
             get
             {
-                return this.km;
+                return this.displayOnly;
             }
             // The setter is empty, so this field never switches display mode.
             set
@@ -65,9 +64,9 @@ namespace CMS.Ui.DataDriven.Render
                 this.url = (String)config[HyperlinkTypeRenderer.URL];
                 // Placeholders in the url are filled from the case only for a data-driven case
                 // that already has an id other than -1.
-                if (null != this.kk && ((this.kk is IDataDrivenCaseInfo)) && this.kk.ID != -1)
+                if (null != this.info && ((this.info is IDataDrivenCaseInfo)) && this.info.ID != -1)
                 {
-                    this.url = DocumentLibraryUtil.Instance.TextSubstitution(new CaseInfoDescriptor(this.kk as IDataDrivenCaseInfo), this.url);
+                    this.url = DocumentLibraryUtil.Instance.TextSubstitution(new CaseInfoDescriptor(this.info as IDataDrivenCaseInfo), this.url);
                 }
             }
 

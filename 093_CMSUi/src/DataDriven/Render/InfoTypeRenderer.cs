@@ -57,10 +57,10 @@ namespace CMS.Ui.DataDriven.Render
         /// </summary>
         public override bool DisplayOnly
         {
-            get { return _displayOnly; }
+            get { return displayOnly; }
             set
             {
-                _displayOnly = value;
+                displayOnly = value;
                 this.selectButton.Enabled = !value;
             }
         }
@@ -174,7 +174,7 @@ namespace CMS.Ui.DataDriven.Render
         {
             // The open action checks _displayOnly itself, because DisplayOnly disables only the
             // select button and leaves the open button enabled.
-            if (_displayOnly)
+            if (displayOnly)
             {
                 return;
             }

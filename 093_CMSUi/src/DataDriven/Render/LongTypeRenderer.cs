@@ -113,11 +113,11 @@ namespace CMS.Ui.DataDriven.Render
 		{
 			get
 			{
-				return km;
+				return displayOnly;
 			}
 			set
 			{
-				km = value;
+				displayOnly = value;
 				textBox.Visible = !value;
 				textLabel.Visible = value;
 			}

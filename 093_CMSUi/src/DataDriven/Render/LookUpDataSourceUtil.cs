@@ -52,7 +52,7 @@ namespace CMS.Ui.DataDriven.Render
             // The sink is registered once, because the private constructor runs only once for the
             // static instance, so each "DataSourceElements" notification updates the shared lists
             // a single time.
-            CMS.Ui.Util.BusinessAdapter.Instance.Notification.Register(new EventSink(), "DataSourceElements", NotificationType.Properties);
+            CMS.Ui.Util.BusinessAdapter.Instance.Notification.Register(new EventSink(), "DataSourceElements", NotificationType.UPDATE);
         }
 
         #endregion

@@ -156,18 +156,18 @@ namespace CMS.Ui.DataDriven.Render
             }
             // Runs only on the first call, because of elementsSet. Items added here are presorted
             // by AddItems, which also turns the control's own sorting back off.
-            SetComboBoxElements(comboBox, this.configAttributes, ref this.elements, ref this.dataSourceKey, ref this.dataSourceElements, kk, this.attributeModel);
-            this.dd = kk;
+            SetComboBoxElements(comboBox, this.configAttributes, ref this.elements, ref this.dataSourceKey, ref this.dataSourceElements, info, this.attributeModel);
+            this.dd = info;
 			// Both branches set the same Tag. Only an editable style also listens to TextChanged,
 			// so every typed character updates currentValue.
 			if (this.comboBox.Properties.TextEditStyle == TextEditStyles.DisableTextEditor)
 			{
-				this.comboBox.Tag = kk;
+				this.comboBox.Tag = info;
 				comboBox.SelectedIndexChanged += new EventHandler(OnSelectedIndexChanged);
 			}
 			else
 			{
-				this.comboBox.Tag = kk;
+				this.comboBox.Tag = info;
 				comboBox.SelectedIndexChanged += new EventHandler(OnSelectedIndexChanged);
 				comboBox.TextChanged += new EventHandler(OnSelectedIndexChanged);
 			}

@@ -143,11 +143,11 @@ namespace CMS.Ui.DataDriven.Render
         {
             get
             {
-                return this.km;
+                return this.displayOnly;
             }
             set
             {
-                this.km = value;
+                this.displayOnly = value;
 
                 // Turning DisplayOnly off never clears a read-only flag that came from
                 // configuration.

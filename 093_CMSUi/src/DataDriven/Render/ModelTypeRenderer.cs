@@ -7,11 +7,7 @@ namespace CMS.Ui.DataDriven.Render
 
     using CMS.Business.DataDriven;
     using CMS.Business.DataDriven.Case;
-    using CMS.Business.DataDriven.Counterparty;
-    using CMS.Business.DataDriven.Org;
-    using CMS.Business.DataDriven.Person;
     using CMS.Business.Util;
-    using CMS.Ui.Common;
     using CMS.Ui.DataDriven.Forms;
 
     using DevExpress.XtraEditors.Repository;

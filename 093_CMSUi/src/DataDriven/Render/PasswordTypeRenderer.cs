@@ -165,7 +165,7 @@ namespace CMS.Ui.DataDriven.Render
 			{
 				// The confirmation field is looked up by name among this form's attributes; if it
 				// is absent, the match check in the rule engine never runs.
-				confirmAttribute         = EntityUtil.GetAttribute(Convert.ToString(configAttributes[CONFIRM_ATTRIBUTE]), this.ddInfo);
+				confirmAttribute         = EntityUtil.GetAttribute(Convert.ToString(configAttributes[CONFIRM_ATTRIBUTE]), this.info);
 			}
 
 		    this.textBox.Properties.LookAndFeel.SkinName                 = CMS.Ui.Forms.LookAndFeel.SkinName;

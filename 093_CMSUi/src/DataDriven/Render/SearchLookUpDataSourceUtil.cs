@@ -40,7 +40,7 @@ namespace CMS.Ui.DataDriven.Render
         /// </summary>
         private SearchLookUpDataSourceUtil()
         {
-            BusinessAdapter.Instance.Notification.Register(new EventSink(), "DataSourceElements", NotificationType.Session);
+            BusinessAdapter.Instance.Notification.Register(new EventSink(), "DataSourceElements", NotificationType.UPDATE);
         }
 
         /// <summary>

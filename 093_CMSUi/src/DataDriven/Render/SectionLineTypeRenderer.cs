@@ -6,7 +6,6 @@ using System.Drawing;
 
 
 using CMS.Config;
-using CMS.Ui.DataDriven.Interface;
 using DevExpress.XtraEditors;
 using System.Drawing.Drawing2D;
 
@@ -37,7 +36,7 @@ namespace CMS.Ui.DataDriven.Render
         {
             get
             {
-                return _displayOnly;
+                return displayOnly;
             }
             set
             {
@@ -71,8 +70,8 @@ namespace CMS.Ui.DataDriven.Render
             {
                 // The control name and the model attribute both track the label; the visible text
                 // prefers the override.
-                this.ddDataDrivenModelAttribute = this.Name = value;
-                this.ddLabel.Text = this.labelOverride == null ? this.ddDataDrivenModelAttribute : this.labelOverride;
+                this.label = this.Name = value;
+                this.ddLabel.Text = this.labelOverride == null ? this.label : this.labelOverride;
             }
         }
 
@@ -105,7 +104,7 @@ namespace CMS.Ui.DataDriven.Render
         {
             // Taken before the base call, which may set the flag; the label is only resized the
             // first time layout runs.
-            bool labelwidth = _set;
+            bool labelwidth = set;
             base.SetLocations(width, uniformLabels);
             if (!labelwidth)
             {

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Windows.Forms;
 
 using CMS.Config;
-using CMS.Ui.DataDriven.Interface;
 
 namespace CMS.Ui.DataDriven.Render
 {
@@ -33,7 +32,7 @@ namespace CMS.Ui.DataDriven.Render
         {
             get
             {
-                return _displayOnly;
+                return displayOnly;
             }
             set
             {
@@ -65,8 +64,8 @@ namespace CMS.Ui.DataDriven.Render
             }
             set 
             {
-                this.ddDataDrivenModelAttribute = this.Name = value;
-                this.ddLabel.Text = this.labelOverride == null ? this.ddDataDrivenModelAttribute : this.labelOverride;
+                this.label = this.Name = value;
+                this.ddLabel.Text = this.labelOverride == null ? this.label : this.labelOverride;
             }
         }
         
@@ -98,7 +97,7 @@ namespace CMS.Ui.DataDriven.Render
         {
             // Read before the base call, so only the first layout switches the label to
             // left-aligned auto-size.
-            bool labelwidth = this._set;
+            bool labelwidth = this.set;
             base.SetLocations(width, uniformLabels);
             if (!labelwidth)
             {

@@ -8,14 +8,9 @@ using CMS.Business.DataDriven;
 using System.Collections;
 
 using CMS.Config;
-using CMS.Security.Info;
 using CMS.Ui.Util;
 using CMS.Ui.DataDriven.Forms;
-using CMS.Ui.DataDriven.Interface;
 using CMS.Business.Notification;
-using CMS.Business.UsabilitySettings;
-using CMS.DataDriven.Module;
-using CMS.DataDriven.Module.FormRenderer;
 using CMS.Ui.DataDriven.Render;
 
 namespace CMS.Ui.DataDriven.Render
@@ -48,7 +43,7 @@ namespace CMS.Ui.DataDriven.Render
         {
             get
             {
-                return _displayOnly;
+                return displayOnly;
             }
             set
             {
@@ -139,7 +134,7 @@ namespace CMS.Ui.DataDriven.Render
                 return;
             }
 
-            foreach (IDataDrivenAttribute attribute in dataModel.Attributes)
+            foreach (IDataDrivenAttribute attribute in info.Attributes)
             {
                 string contactRole = this.GetContactAutopopulateRole(attribute);
                 if (string.IsNullOrEmpty(contactRole) == true)

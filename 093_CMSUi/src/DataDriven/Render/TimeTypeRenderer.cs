@@ -10,21 +10,13 @@ using System.Text;
 using CMS;
 using CMS.Business;
 using CMS.Business.DataDriven;
-using CMS.Business.Drivers;
-using CMS.Business.Driver.Config;
 using CMS.Business.Tag.Language;
 using CMS.Config;
-using CMS.Dao;
-using CMS.Server.Authentication;
 using CMS.Ui.DataDriven.Forms;
-using CMS.Ui.DataDriven.Model;
 using CMS.Ui.Forms;
 
 using DevExpress.XtraEditors;
 using CMS.Business.Util;
-using CMS.Business.AppInfo;
-using CMS.Ui.Common.Enum;
-using CMS.Security.Authentication.Attribute.Trustee;
 
 namespace CMS.Ui.DataDriven.Render
 {
@@ -148,9 +140,9 @@ namespace CMS.Ui.DataDriven.Render
 
             // The default is pushed into the entity only when the entity attribute is empty (null
             // or at or before MIN_VALUE), so stored data is never overwritten.
-            if (isSetDefault && kk != null && attributeModel != null)
+            if (isSetDefault && info != null && attributeModel != null)
             {
-                IDataDrivenAttribute kkAttribute = EntityUtil.GetAttribute(attributeModel.Name, kk);
+                IDataDrivenAttribute kkAttribute = EntityUtil.GetAttribute(attributeModel.Name, info);
 
                 if (kkAttribute != null && (kkAttribute.Value == null || kkAttribute.Value is DateTime dt && dt.Ticks <= DateTimeUtil.MIN_VALUE.Ticks))
                 {
@@ -170,10 +162,10 @@ namespace CMS.Ui.DataDriven.Render
 
         public override bool DisplayOnly
         {
-            get { return base.isDisplayOnly; }
+            get { return base.displayOnly; }
             set
             {
-                base.isDisplayOnly = value;
+                base.displayOnly = value;
                 this.timeEdit.Visible = !value;
                 this.textLabel.Visible = value;
             }
@@ -434,7 +426,7 @@ namespace CMS.Ui.DataDriven.Render
             try
             {
                 Dictionary<string, string> variablesMap = new Dictionary<string, string>();
-                foreach (IDataDrivenAttribute attribute in kk.Attributes)
+                foreach (IDataDrivenAttribute attribute in info.Attributes)
                 {
                     // MAX_VALUE's short date is the fallback for any value that cannot be turned
                     // into a number or a quoted date.
@@ -505,7 +497,7 @@ namespace CMS.Ui.DataDriven.Render
                 }
 
                 StringBuilder multiQuotationPattern = new StringBuilder();
-                foreach (string quote in SpecialTagConstants.QUOTATIONS)
+                foreach (char quote in SpecialTagConstants.QUOTATIONS)
                 {
                     multiQuotationPattern.Append(quote);
                 }

@@ -4,14 +4,13 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using CMS.Business.Driver.Config;
 using CMS.Config;
 using CMS.Ui.DataDriven.Forms;
-using CMS.Ui.DataDriven.Model;
 using CMS.Ui.Forms;
 
 using DevExpress.XtraEditors;
 using CMS.Business.Util;
+using CMS.Business.DataDriven;
 
 namespace CMS.Ui.DataDriven.Render
 {
@@ -58,9 +57,9 @@ namespace CMS.Ui.DataDriven.Render
             if (comboBox.SelectedItem != null && !string.IsNullOrEmpty(comboBox.SelectedItem.ToString()))
             {
                 this.Value = (comboBox.SelectedItem as TimeZoneInfo).ToSerializedString();
-                if (kk != null && attributeModel != null)
+                if (info != null && attributeModel != null)
                 {
-                    IDataDrivenAttribute kkAttribute = EntityUtil.GetAttribute(attributeModel.Name, kk);
+                    IDataDrivenAttribute kkAttribute = EntityUtil.GetAttribute(attributeModel.Name, info);
 
                     // Only an empty entity value (null or "") is filled, so a stored time zone is
                     // preserved.
@@ -76,10 +75,10 @@ namespace CMS.Ui.DataDriven.Render
 
         public override bool DisplayOnly
         {
-            get { return base.isDisplayOnly;}
+            get { return base.displayOnly;}
             set
             {
-                base.isDisplayOnly = value;
+                base.displayOnly = value;
                 this.comboBox.Visible = !value;
                 this.textLabel.Visible = value;
             }

@@ -13,6 +13,7 @@ using CMS.Ui.Forms;
 
 namespace CMS.Ui.DataDriven.Render
 {
+	using User = CMS.Business.User;
 	/// <summary>
 	/// 	Input Renderer for UserRole checkbox lists.
 	/// </summary>

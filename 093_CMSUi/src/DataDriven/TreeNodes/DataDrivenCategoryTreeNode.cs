@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using CMS.Ui.Case.TreeNodes;
 using CMS.Business.DataDriven;
-using CMS.Business.DataDriven.Query;
 using CMS.Business.Util;
 using CMS.Config;
 using CMS.Business.DataDriven.Case;

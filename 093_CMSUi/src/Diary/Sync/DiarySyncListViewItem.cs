@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using CMS.Business.Datasets;
 using CMS.Ui.Images;
 using CMS.Ui.OutlookApi;
 using System.Drawing;

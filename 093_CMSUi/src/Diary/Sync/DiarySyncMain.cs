@@ -1,13 +1,8 @@
 using CMS.Business.Diary;
-using CMS.Calendar.Sync.Local;
 using CMS.Config;
 using System.Windows.Forms;
 
 using Microsoft.Win32;
-using CMS.Calendar.Sync.Common;
-using CMS.Ui.Forms.Dialog;
-using CMS.Ui.Localisation;
-using CMS.Calendar.Sync.Code;
 
 namespace CMS.Ui.Diary.Sync
 {

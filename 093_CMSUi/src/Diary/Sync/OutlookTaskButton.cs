@@ -3,12 +3,8 @@ using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook;
 
-using CMS.Ui.Diary.Client;
 using CMS.Ui.Util;
-using CMS.Ui.Localisation;
 using CMS.Ui.Forms;
-using CMS.Ui.Invokers;
-using CMS.Ui.Security.Shared.MaintRuleAuthForms;
 
 
 //using interfaces and constants from Data_Entities
@@ -18,15 +14,12 @@ using CMS.Business.User;
 using CMS.Business.DataDriven;
 using CMS.Business.Security;
 using CMS.Business.Domain;
-using CMS.Business.Property;
 using CMS.Business.Util;
 using CMS.Business.Reminder;
 
 using CMS.Security.Shared;
 using DevExpress.Utils;
 using CMS.Business.Security.Shared;
-using CMS.Security.Shared.Appintment;
-using CMS.Ui.Util.Validation;
 
 
 namespace CMS.Ui.Diary.Sync

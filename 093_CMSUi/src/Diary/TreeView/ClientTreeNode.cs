@@ -10,7 +10,6 @@ using CMS.Business.Doc;
 using CMS.Business.Doc.Impl;
 using CMS.Business.Doc.Folder;
 using CMS.Business.Domain;
-using CMS.Ui.Localisation;
 
 namespace CMS.Ui.Diary.TreeView
 {

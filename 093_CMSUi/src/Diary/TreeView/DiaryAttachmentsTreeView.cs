@@ -5,20 +5,15 @@ using System.Windows.Forms;
 
 using CMS.Business.Client;
 using CMS.Business.Case;
-using CMS.Business.Data.Doc;
 using CMS.Business.DataDriven;
 using CMS.Business.Diary;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Impl;
 using CMS.Business.Domain;
-using CMS.Business.Externals;
-using CMS.Business.UiAdaptor;
 using CMS.Business.Util;
-using CMS.Business.Webservices.Client.Client;
 using CMS.Business.Security.Shared;
 using CMS.Business;
 
-using CMS.Ui.Localisation;
 using CMS.Ui.Util;
 
 namespace CMS.Ui.Diary.TreeView

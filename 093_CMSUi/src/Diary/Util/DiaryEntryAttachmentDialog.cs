@@ -4,7 +4,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using CMS.Ui.Localisation;
 
 using CMS.Business.Util;
 using CMS.Business.DataDriven;

@@ -5,7 +5,6 @@ using CMS.Business.Reminder;
 using CMS.Ui.Util;
 using CMS.Business.Util;
 using System.Drawing;
-using CMS.Business.Global;
 
 namespace CMS.Ui.Task.Forms
 {

@@ -6,7 +6,6 @@ using CMS.Business.Util;
 using CMS.Ui.Diary.Beta.Forms;
 using CMS.Ui.DataDriven.Forms;
 using CMS.Ui.MenuCommands;
-using CMS.Ui.Timesheet.Forms;
 using CMS.Ui.Timesheet.Scheduler;
 using CMS.Ui.Images;
 using CMS.Ui.Util;

@@ -14,13 +14,11 @@ using CMS.Business.DataDriven;
 using CMS.Business.Domain;
 using CMS.Business.Notification;
 
-using CMS.Ui.Resources;
 using CMS.Ui.Util;
 using CMS.Ui.Notification;
 using CMS.Business.Util;
 using DevExpress.XtraPrinting;
 
-using CMS.Ui.Timesheet.Persistence;
 
 #endregion
 

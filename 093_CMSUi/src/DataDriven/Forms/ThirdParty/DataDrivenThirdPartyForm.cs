@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using CMS.Ui.Forms;
-using CMS.Ui.Localisation;
 using CMS.Ui.DataDriven.Render;
 using CMS.Business.Util;
 using CMS.Business.Domain;

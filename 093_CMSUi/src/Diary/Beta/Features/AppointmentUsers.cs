@@ -1,5 +1,4 @@
 using CMS.Config;
-using CMS.Config.Plugin;
 
 using CMS.Business.Notification;
 using CMS.Business.Util;
@@ -8,26 +7,18 @@ using CMS.Business.Reminder;
 using CMS.Business.CallLog;
 using CMS.Business.User;
 
-using CMS.Ui.MenuItems;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Forms;
 
-using CMS.Ui.Localisation;
 using CMS.Ui.Diary.Beta.Forms;
-using CMS.Ui.Forms.Dialog;
-using CMS.Ui.Exceptions;
 
 using CMS.Ui.Case.TreeNodes;
 
-using CMS.Business.CallLogFilter;
-using CMS.Calendar;
 using CMS.Business.Diary;
 using CMS.Business.Timesheet;
 using CMS.Business.FollowUp;
-using CMS.Business.Folder;
 using CMS.Business.Client;
 using CMS.Business.Case;
-using CMS.Business.Document;
 using CMS.Ui.Diary.Beta.Features.MenuCommands;
 using CMS.Business.DataDriven;
 using CMS.Ui.Client.TreeView.TreeNodes;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using CMS.Business.DataDriven;
 using CMS.Business.Util;
 using CMS.Ui.Forms;
-using CMS.Ui.Forms.Session;
 using CMS.Business.Domain;
 
 namespace CMS.Ui.Diary.Beta.Features {

@@ -1,5 +1,4 @@
 using CMS.Config;
-using CMS.Config.Plugin;
 
 using CMS.Business.Notification;
 using CMS.Business.Util;
@@ -7,15 +6,10 @@ using CMS.Business.Util;
 using CMS.Business.Reminder;
 using CMS.Business.CallLog;
 using CMS.Business.User;
-using CMS.Business.BatchAction;
 
-using CMS.Ui.MenuItems;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Forms;
 
-using CMS.Ui.Localisation;
-using CMS.Ui.Forms.Dialog;
-using CMS.Ui.Exceptions;
 
 
 using CMS.Ui.Diary.Beta.Forms;

@@ -10,7 +10,6 @@ using CMS.Business.Security.Shared;
 using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Requests;
-using CMS.Ui.Localisation;
 using CMS.Ui.Notification;
 using CMS.Ui.Util;
 using CMS.Ui.Workflow.Requests;

@@ -2,20 +2,13 @@ using CMS.Config;
 using CMS.Business.Notification;
 using CMS.Ui.Forms;
 using CMS.Ui.MenuCommands;
-using CMS.Ui.Forms.Dialog;
-using CMS.Ui.Exceptions;
-using CMS.Ui.Localisation;
 using CMS.Business.User;
 using CMS.Ui.Diary.Beta.Features.MenuCommands;
 using CMS.Ui.Diary.Beta.Forms;
 using CMS.Business.Client;
 using CMS.Business.CallLog;
-using CMS.Ui.Diary.Beta.Viewers;
-using CMS.Business.CallLogFilter;
 using CMS.Business.Case;
-using CMS.Business.Document;
 using CMS.Ui.Client.TreeView.TreeNodes;
-using CMS.Business.Folder;
 using CMS.Business.DataDriven;
 
 namespace CMS.Ui.Diary.Beta.Features

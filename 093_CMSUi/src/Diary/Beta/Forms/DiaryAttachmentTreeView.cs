@@ -13,7 +13,6 @@ using CMS.Business.Doc.Impl;
 using CMS.Ui.Doc.Images;
 using CMS.Ui.Images;
 using CMS.Ui.Forms.Entity;
-using CMS.Calendar.Beta;
 
 namespace CMS.Ui.Diary.Beta.Forms
 {

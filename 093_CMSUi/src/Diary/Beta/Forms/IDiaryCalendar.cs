@@ -4,7 +4,6 @@ using CMS.Business.User;
 using CMS.Business.Reminder;
 using CMS.Business.CallLog;
 using CMS.Security;
-using CMS.Calendar;
 using CMS.Ui.User;
 using CMS.Ui.Forms;
 using CMS.Ui.MenuCommands;

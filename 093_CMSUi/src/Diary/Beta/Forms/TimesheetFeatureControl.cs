@@ -11,8 +11,6 @@ using System.Threading;
 
 #region CMS
 using CMS.Business;
-using CMS.Business.Cases;
-using CMS.Business.Document;
 using CMS.Business.DataDriven.Timesheet;
 using CMS.Business.User;
 using CMS.Business.Timesheet;
@@ -22,21 +20,10 @@ using CMS.Ui.DataDriven.Forms;
 using CMS.Ui.Diary.Beta.Features;
 using CMS.Ui.Diary.Forms;
 using CMS.Ui.Document;
-using CMS.Ui.Document.Forms;
-using CMS.Ui.DragDrop;
-using CMS.Ui.Event;
-using CMS.Ui.GenericCase.Forms;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.SnapIn;
-using CMS.Ui.Tabbing;
-using CMS.Ui.Timesheet.Forms;
 using CMS.Ui.Timesheet.MenuCommands;
-using CMS.Ui.Shortcut;
 using CMS.Ui.Util;
-using CMS.Ui.Util.ExtendedControls;
-using CMS.Ui.Document.Filters;
-using CMS.Ui.Wizard;
-using CMS.Ui.History;
 using CMS.Ui.DataDriven;
 #endregion
 

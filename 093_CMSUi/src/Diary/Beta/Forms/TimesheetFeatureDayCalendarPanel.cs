@@ -9,41 +9,21 @@ using System.Windows.Forms;
 
 #region CMS
 using CMS.Business;
-using CMS.Business.Cases;
 using CMS.Business.DataDriven;
-using CMS.Business.Document;
-using CMS.Business.Document.Details;
-using CMS.Business.Document.Exceptions;
-using CMS.Business.Document.Filter;
-using CMS.Business.Document.Search;
 using CMS.Business.DataDriven.Timesheet;
-using CMS.Business.GenericCase;
 using CMS.Business.User;
 using CMS.Business.Timesheet;
-using CMS.Business.Report.Print;
 using CMS.Business.Util;
-using CMS.Business.Notes;
 using CMS.Ui.Controls;
 using CMS.Ui.DataDriven.Forms;
 using CMS.Ui.Diary.Beta.Features;
 using CMS.Ui.Document;
 using CMS.Ui.Diary.Forms;
-using CMS.Ui.Document.Forms;
-using CMS.Ui.DragDrop;
-using CMS.Ui.Event;
-using CMS.Ui.GenericCase.Forms;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.SnapIn;
-using CMS.Ui.Tabbing;
-using CMS.Ui.Timesheet.Forms;
 using CMS.Ui.Timesheet.MenuCommands;
-using CMS.Ui.Shortcut;
 using CMS.Ui.Util;
-using CMS.Business.Print;
-using CMS.Ui.Util.ExtendedControls;
-using CMS.Ui.Document.Filters;
 using CMS.Ui.Timesheet.Scheduler;
-using CMS.Ui.Wizard;
 #endregion
 
 #region ComponentGo

@@ -5,13 +5,10 @@ namespace CMS.Ui.Diary.Beta.Forms
 	using System.Collections;
 	using System.ComponentModel;
 	using System.Windows.Forms;
-	using CMS.Ui.BaseClasses;
-	using CMS.Ui.BaseClasses.Controls;
 	using CMS.Ui.Controls;
 	using CMS.Ui.Forms;
 	using CMS.Ui.Diary.Beta.Features;
 	using CMS.Ui.DataDriven.Forms;
-	using CMS.Ui.DataDriven.Controls;
 	using CMS.Ui.MenuCommands;
 	using CMS.Ui.Notification;
 	using CMS.Ui.Preference;
@@ -26,11 +23,9 @@ namespace CMS.Ui.Diary.Beta.Forms
   using CMS.Business.Util;
   using CMS.Business.Exceptions;
   using CMS.Business.Case;
-  using CMS.Business.Task;
   using CMS.Business.User;
   using CMS.Business.Timesheet;
   using CMS.Business.DataDriven;
-  using CMS.Business.DataDriven.Exceptions;
   using CMS.Business.DataDriven.Timesheet;
   using CMS.Business.Notification;
 

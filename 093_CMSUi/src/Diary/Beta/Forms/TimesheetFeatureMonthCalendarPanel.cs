@@ -5,7 +5,6 @@ using CMS.Ui.Timesheet.Scheduler;
 using ComponentGo.Calendars;
 using System.ComponentModel;
 using CMS.Ui.MenuCommands;
-using CMS.Ui.Core.Helpers;
 using CMS.Business.Timesheet;
 using CMS.Business.Util;
 using CMS.Ui.Timesheet.MenuCommands;

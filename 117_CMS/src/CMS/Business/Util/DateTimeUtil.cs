@@ -929,7 +929,7 @@ namespace CMS.Business.Util
 		/// </summary>
 		/// <param name="dateTime"></param>
 		/// <returns></returns>
-		public static DateTime ToUtcDT(DateTime dateTime)
+		public static DateTime ToUtcDT(this DateTime dateTime)
 		{
 			// Unspecified falls through to the throw below, after a warning is logged.
 			if (IsUtcKind(dateTime))
@@ -1023,7 +1023,7 @@ namespace CMS.Business.Util
 		/// Returns the kind of datetime as UTC.
 		/// </summary>
 		/// <returns></returns>
-		public static DateTime AsUtcDt(DateTime dateTime)
+		public static DateTime AsUtcDt(this DateTime dateTime)
 		{
 			if (dateTime.Kind == DateTimeKind.Unspecified)
 			{
