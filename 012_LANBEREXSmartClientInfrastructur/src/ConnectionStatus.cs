@@ -7,6 +7,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface
     {
         Online,
         Disconnected,
-        WorkingOffline
+        WorkingOffline,
+        Offline = WorkingOffline
     }
 }

@@ -8,6 +8,11 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface
         ProgressMessage,
         InformationMessage,
         FailureMessage,
-        LogonMessage
+        LogonMessage,
+        Information = InformationMessage,
+        Info = InformationMessage,
+        Error = FailureMessage,
+        Warning,
+        Success
     }
 }

@@ -9,7 +9,6 @@ using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.Infrastructure.Interface.Services;
-using LANBEREX.Infrastructure.Library.Caching;
 using LANBEREX.Infrastructure.Library.Configuration;
 using LANBEREX.SmartClient.Infrastructure.Interface.Views;
 using LANBEREX.SmartClient.Infrastructure.Library.Services;
@@ -27,7 +26,6 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
     /// shared by all presenters, message boxes and user settings.
     /// </summary>
     public class SmartClientPresenter<TView> : Presenter<TView>
-        where TView : IView
     {
         #region Fields
 

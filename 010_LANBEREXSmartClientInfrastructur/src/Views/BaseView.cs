@@ -18,7 +18,6 @@ using DevExpress.XtraEditors.ButtonPanel;
 using System.Threading;
 using DevExpress.XtraBars.Ribbon;
 using System.Linq;
-using LANBEREX.Infrastructure.Interface.Services.Message;
 using System.IO;
 using LANBEREX.Infrastructure.Interface.Configuration;
 using System.Runtime.Serialization;

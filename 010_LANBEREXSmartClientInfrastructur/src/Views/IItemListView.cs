@@ -32,5 +32,10 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
 		/// Same mode type that the search bar view exposes.
 		/// </summary>
 		ListViewModes ListViewMode { get; set; }
+
+		int Width { get; }
+		int Height { get; }
+		bool ContainsFocus { get; }
+		event EventHandler Leave;
 	}
 }

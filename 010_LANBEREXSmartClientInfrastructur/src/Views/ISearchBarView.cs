@@ -1,6 +1,5 @@
 using Microsoft.Practices.CompositeUI.SmartParts;
 using System;
-using LANBEREX.Infrastructure.Domain.Search;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.Infrastructure.Interface.Constants;
 

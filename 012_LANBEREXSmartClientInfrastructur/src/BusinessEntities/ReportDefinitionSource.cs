@@ -7,6 +7,11 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
     {
         Original,
         LocalCustomised,
-        Server
+        Server,
+        Prototype = Original,
+        Download = Server,
+        BuiltIn,
+        RuleDefinedLayout,
+        StaticFileLayout
     }
 }

@@ -10,6 +10,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.Constants
 		SelectSingleMode,
 		SelectMultipleMode,
 		SelectMultipleTabMode,
-		SideBarSelectMode
+		SideBarSelectMode,
+		Single = SelectSingleMode
 	}
 }

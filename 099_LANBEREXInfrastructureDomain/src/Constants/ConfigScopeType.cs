@@ -28,5 +28,9 @@ namespace LANBEREX.Infrastructure.Domain.Constants {
 		/// <summary>
 		/// The value was stored for this user, and roams with the user
 		/// </summary>
-		UserRoamingScope 	}
+		UserRoamingScope,
+		Global = GlobalScope,
+		System = ServerScope,
+		App = ClientScope,
+		User = UserScope }
 }

@@ -6,7 +6,6 @@ using DevExpress.XtraBars.Ribbon;
 
 using LANBEREX.Infrastructure.Interface.EventArgs;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
-using LANBEREX.SmartClient.Infrastructure.Library.Common;
 
 namespace LANBEREX.SmartClient.Infrastructure.Library.UI.Workspaces
 {
