@@ -1,7 +1,6 @@
 using System;
 using CMS.Business.Dictation;
 
-using CMS.Business.Reflection;
 using CMS.Business.Util;
 using System.Windows.Forms;
 

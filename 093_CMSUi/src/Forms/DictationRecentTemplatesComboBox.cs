@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using CMS.Business.Archive.Functions;
 using CMS.Business.Configuration;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
@@ -13,7 +12,6 @@ using CMS.Security;
 
 using CMS.Util;
 using CMS.Config;
-using CMS.Ui.Controls.Documents;
 using CMS.Ui.Util;
 
 namespace CMS.Ui.Forms

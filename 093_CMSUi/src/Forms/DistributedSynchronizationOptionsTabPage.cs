@@ -8,7 +8,6 @@ using CMS.Business.Util;
 using CMS.Config;
 using CMS.Ui.Forms.List;
 using CMS.Ui.Options.Tab;
-using CMS.Ui.RichEdit;
 
 namespace CMS.Ui.Forms
 {

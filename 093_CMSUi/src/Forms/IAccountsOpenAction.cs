@@ -1,5 +1,4 @@
 using CMS.Business;
-using CMS.Business.Activity;
 using CMS.Business.Case;
 using CMS.Business.DataDriven;
 

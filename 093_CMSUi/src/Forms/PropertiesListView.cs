@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.Util;
 
 using CMS.Business.Util;

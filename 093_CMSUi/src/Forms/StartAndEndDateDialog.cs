@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using CMS.Ui.Theme;
 using CMS.Util;
 using CMS.Business.Domain;
 using CMS.Business.Util;

@@ -1,5 +1,5 @@
 using CMS.Ui.Client.Util;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Util
 {

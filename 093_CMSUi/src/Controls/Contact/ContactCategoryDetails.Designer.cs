@@ -3,16 +3,9 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Collections;
 using CMS.Util;
-using CMS.Business.Crm;
-using CMS.Business.Security.Crm;
 using CMS.Ui.Util;
-using CMS.Ui.Controls.Toolbar;
-using CMS.Ui.Controls.Generic;
-using CMS.Ui.Controls.Document;
-using CMS.Ui.Shared.EventArgs;
 using CMS.Business.Contact;
 using CMS.Business.Util;
-using CMS.Business.Address.Impl;
 
 namespace CMS.Ui.Controls.Contact
 {

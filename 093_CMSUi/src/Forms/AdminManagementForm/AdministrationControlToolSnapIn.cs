@@ -2,7 +2,6 @@ using System;
 using CMS.Ui.SnapIn;
 using CMS.Business.User;
 using CMS.Ui.Desktop;
-using CMS.Ui.Util.DevX;
 
 namespace CMS.Ui.Forms.AdminManagementForm
 {

@@ -11,7 +11,6 @@ using CMS.Business.Doc.Folder;
 using CMS.Business.Doc;
 using CMS.Business.Client;
 
-using CMS.Exceptions;
 
 using CMS.Ui.SnapIn;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using CMS.Ui.Preference;
 using CMS.Business.DataDriven;
-using CMS.Ui.SmartUi;
 
 namespace CMS.Ui.Forms.Entity
 {

@@ -5,7 +5,6 @@ using CMS.Business.Client;
 using CMS.Business.DataDriven;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Folder;
-using CMS.Business.Doc.Folder.Plugin;
 using CMS.Business.Relations;
 using CMS.Business.Util;
 using CMS.Config;

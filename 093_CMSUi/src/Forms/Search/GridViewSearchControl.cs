@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using CMS.Business.DataDriven;
 using CMS.Ui.Forms.Document;
 using CMS.Ui.Preference;
-using CMS.Serialization;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;

@@ -14,7 +14,6 @@ using CMS.Business.User;
 using DevExpress.Data;
 using DevExpress.XtraGrid.Views.Base;
 using CMS.Business.Domain;
-using CMS.Business.Case.Plugin;
 using CMS.Business;
 
 namespace CMS.Ui.Forms.Search

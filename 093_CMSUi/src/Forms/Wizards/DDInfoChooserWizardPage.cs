@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using CMS.Business.DataDriven;
 using CMS.Ui.Images;
-using Localisation = CMS.Ui.Localisation.Local;
+using Localisation = CMS.Business.Localisation.Local;
 
 namespace CMS.Ui.Forms.Wizards
 {

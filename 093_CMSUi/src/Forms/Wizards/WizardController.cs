@@ -1,5 +1,4 @@
 using Localisation = CMS.Business.Localisation.Local;
-using CMS.Business.Util.CMSLogger;
 
 namespace CMS.Ui.Forms.Wizards
 {

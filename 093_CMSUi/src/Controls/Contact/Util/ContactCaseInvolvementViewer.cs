@@ -7,17 +7,14 @@ using System.Diagnostics;
 using System.Collections.Generic;
 
 using CMS.Ui.Forms;
-using CMS.Ui.Localisation;
 using CMS.Ui.Util;
 using CMS.Ui.Client.View;
-using CMS.Ui.Controls.Notification;
 
 using CMS.Util;
 using CMS.Business.Client;
 using CMS.Business.Contact;
 using CMS.Business.Domain;
 using CMS.Business.Util;
-using CMS.Ui.Popup;
 using CMS.Ui.Status;
 using CMS.Business.Case;
 using CMS.Business.Relations;

@@ -9,7 +9,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms
     /// Dialog for picking or clearing a background colour. The caller reads Value after OK, and
     /// gets Abort when the user clears the colour.
     /// </summary>
-    public class ColorPickerForm : Form
+    public partial class ColorPickerForm : Form
     {
         private Panel bottomPanel;
         private System.Windows.Forms.Button acceptButton;
