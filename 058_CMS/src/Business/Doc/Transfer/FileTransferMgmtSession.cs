@@ -148,7 +148,7 @@ namespace CMS.Business.Doc.Transfer
                 }
 
                 fileStream = new FileStream(archiveLocation, FileMode.Open, FileAccess.Read);
-                IFileDownload downloader = new FileDownload(fileStream, _filePortionSize);
+                IFileDownload downloader = new FileDownload(fileStream, _filePortionSize, -1);
                 return downloader;
             }
             catch (FileNotFoundException fnfe) 
@@ -187,7 +187,7 @@ namespace CMS.Business.Doc.Transfer
             {
                 downloadFileName = Data.Doc.DocumentArchiveAccessManager.Instance.Fetch(fsId, infoId, documentId, version);
                 fileStream = new FileStream(downloadFileName, FileMode.Open, FileAccess.Read);
-                IFileDownload downloader = new FileDownload(fileStream, _filePortionSize);
+                IFileDownload downloader = new FileDownload(fileStream, _filePortionSize, -1);
                 return downloader;
             }
             catch (FileNotFoundException fnfe)
@@ -240,7 +240,7 @@ namespace CMS.Business.Doc.Transfer
             try
             {
                 fileStream = new FileStream(remoteLocation, FileMode.Open, FileAccess.Read);
-                IFileDownload downloader = new FileDownload(fileStream, _filePortionSize);
+                IFileDownload downloader = new FileDownload(fileStream, _filePortionSize, -1);
                 return downloader;
             }
             catch (Exception ex)
