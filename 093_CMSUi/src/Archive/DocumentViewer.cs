@@ -469,7 +469,7 @@ namespace CMS.Ui.Archive
                 }
 
                 this.SubItems[4].Text = DateTimeUtil.ToLocalDt(value.Modified).ToString(
-                    DateTimeUtil.GetCustomFormat(CMSDateTimePattern.DATE_YEAR_MONTH_SHORTDAY_HOUR_MINUTE_SECOND));
+                    DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ddMMMyyyyHHmmsstt));
 
                 //set the status description from the cached statuses as long as it is set
                 string statusDescription = string.Empty;

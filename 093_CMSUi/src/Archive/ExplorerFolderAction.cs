@@ -94,7 +94,7 @@ namespace CMS.Ui.Archive
             // A cabinet is taken to be any folder directly under the root, marked by a parent id
             // of -1.
             return folderInfo.ParentFolderId == -1 
-                ? ExplorerContextState.SpecialCabinet
+                ? ExplorerContextState.SpecialFolder
                 : ExplorerContextState.NormalFolder;
         }
 

@@ -86,7 +86,7 @@ namespace CMS.Ui.Archive
 
                 //header
                 string[][] headerKeyValues = new string[][]{
-                    new string[] { "Report generation date",  DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.Date)) + " : "+  DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.TimeDetail)) },
+                    new string[] { "Report generation date",  DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDatePattern)) + " : "+  DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.LongTimePattern)) },
                     new string[] { "User",  Authentication.Instance.LoggedOnUser.FriendlyName }};
 
                 foreach (string[] keyValue in headerKeyValues)
@@ -150,7 +150,7 @@ namespace CMS.Ui.Archive
                 #endregion
 
                 //display in pdf
-                string tempfile = FileSystemLayer.GetTempDocumentName("History Report - " + DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.Date)), ".pdf");
+                string tempfile = FileSystemLayer.GetTempDocumentName("History Report - " + DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDatePattern)), ".pdf");
                 doc.Save(tempfile);
 
                 CMSLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " - Created temp file '" + tempfile + "'");

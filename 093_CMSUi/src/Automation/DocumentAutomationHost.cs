@@ -272,13 +272,13 @@ namespace CMS.Ui.Automation
                     documents.Add(new InfoDocument(documentInfo.InfoID.ToDescriptor(), documentInfo));
                 }
 
-                if (!ExplorerDocumentMenuCommand.IsSupported(SecurityContextManager.SecurityAction.ALL, Authentication.Instance.LoggedOnUser, null, documents))
+                if (!ExplorerDocumentMenuCommand.IsSupported(SecurityContextManager.SecurityAction.UPDATE, Authentication.Instance.LoggedOnUser, null, documents))
                 {
                     return BridgeUtil.ToString(DocumentResult.NotAuthorized);
                 }
 
                 filename = DocumentController.Checkout(ref documentInfo, Authentication.Instance.LoggedOnUser.ID);
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.DOCUMENT, Business.Notification.NotificationType.CheckedOut, documentInfo));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.DOCUMENT, Business.Notification.NotificationType.UPDATE, documentInfo));
 
                 return BridgeUtil.ToString(DocumentResult.Success);
             }
@@ -320,7 +320,7 @@ namespace CMS.Ui.Automation
                     documents.Add(new InfoDocument(documentInfo.InfoID.ToDescriptor(), documentInfo));
                 }
 
-                if (!ExplorerDocumentMenuCommand.IsSupported(SecurityContextManager.SecurityAction.ALL, Authentication.Instance.LoggedOnUser, null, documents))
+                if (!ExplorerDocumentMenuCommand.IsSupported(SecurityContextManager.SecurityAction.UPDATE, Authentication.Instance.LoggedOnUser, null, documents))
                 {
                     return BridgeUtil.ToString(DocumentResult.NotAuthorized);
                 }
@@ -345,7 +345,7 @@ namespace CMS.Ui.Automation
 
                 DocumentController.Checkin(ref documentInfo, comment, Authentication.Instance.LoggedOnUser.ID);
                 UpdateDocumentProperties(ref documentInfo, DocumentAutomationConstants.ToDictionary(properties));
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.DOCUMENT, Business.Notification.NotificationType.CheckedIn, documentInfo));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.DOCUMENT, Business.Notification.NotificationType.UPDATE, documentInfo));
 
                 return BridgeUtil.ToString(DocumentResult.Success);
             }

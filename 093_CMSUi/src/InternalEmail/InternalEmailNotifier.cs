@@ -56,7 +56,7 @@ namespace CMS.Ui.InternalEmail
             // decides which thread the sink is bound to.
             EventSink sink = new EventSink(SynchronizationContext.Current);
             // The cookie is kept so Shutdown can unregister this same subscription.
-            internalEmailCookie = BusinessAdapter.Instance.Notification.Register(sink, NotificationClass.NotifyNewInternalEmail.ToString(), NotificationType.BasicChange);
+            internalEmailCookie = BusinessAdapter.Instance.Notification.Register(sink, NotificationClass.INTERNALEMAIL.ToString(), NotificationType.CREATE);
         }
 
         /// <summary>
@@ -132,7 +132,7 @@ namespace CMS.Ui.InternalEmail
                         internalEmailInfo.ToId == Authentication.Instance.LoggedOnUser.ID &&
                         DocumentMgmtSessionSingleton.MasterSession.GetDocument(internalEmailInfo.Document.ID, null) != null)
                     {
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.NotifyLastDocAccess, NotificationType.BasicChange, null));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.UPDATE, null));
                     }
 
 

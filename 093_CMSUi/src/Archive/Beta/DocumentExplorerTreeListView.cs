@@ -866,8 +866,8 @@ namespace CMS.Ui.Archive.Beta
 						break;
 					case (int)Keys.X:
 						List<IDocumentInfo> docList4Cut = SelectedDocuments;
-						// Cut is refused unless the context state is NoOverride.
-						if (docList4Cut == null || docList4Cut.Count == 0 || ExplorerDocumentAction.Instance.GetContextState(docList4Cut) != ExplorerContextState.NoOverride)
+						// Cut is refused unless the context state is Owner.
+						if (docList4Cut == null || docList4Cut.Count == 0 || ExplorerDocumentAction.Instance.GetContextState(docList4Cut) != ExplorerContextState.Owner)
 						{
 							return;
 						}
@@ -996,7 +996,7 @@ namespace CMS.Ui.Archive.Beta
 							if (cascadeCheckin == null)
 								return;
 							ExplorerContextState explContextState = ExplorerDocumentAction.Instance.GetContextState(docList4CheckIn);
-							if (cascadeCheckin == false && explContextState != ExplorerContextState.NoOverride)
+							if (cascadeCheckin == false && explContextState != ExplorerContextState.Owner)
 							{
 								return;
 							}
@@ -1064,8 +1064,8 @@ namespace CMS.Ui.Archive.Beta
 						try
 						{
 							List<IDocumentInfo> docs = SelectedDocuments;
-							// Delete is refused unless the context state is NoOverride.
-							if (docs == null || docs.Count == 0 || ExplorerDocumentAction.Instance.GetContextState(docs) != ExplorerContextState.NoOverride)
+							// Delete is refused unless the context state is Owner.
+							if (docs == null || docs.Count == 0 || ExplorerDocumentAction.Instance.GetContextState(docs) != ExplorerContextState.Owner)
 							{
 								return;
 							}
@@ -1141,7 +1141,7 @@ namespace CMS.Ui.Archive.Beta
 						}
 						bool isOkRole = RoleController.Instance.HasPermission(DDMdlCache.Instance.GetModel("oe.doc").ModelName, new string[] { "UPDATE" }, Authentication.Instance.LoggedOnUser.ID);
 						ExplorerContextState ctxState = ExplorerDocumentAction.Instance.GetContextState(docList4Rename);
-						if ((ctxState == ExplorerContextState.NoOverride || ctxState == ExplorerContextState.NoOwner) && isOkRole)
+						if ((ctxState == ExplorerContextState.Owner || ctxState == ExplorerContextState.NoOwner) && isOkRole)
 						{
 							DesktopMdiParent.Instance.ClearOptions();
 							ProgressWindow progress = new ProgressWindow();
@@ -1246,7 +1246,7 @@ namespace CMS.Ui.Archive.Beta
 							Cursor.Current = Cursors.WaitCursor;
 							folder.Name = dlg.FolderName;
 							BusinessAdapter.Instance.DocumentFolder.UpdateFolder(folder);
-							EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.FOLDER, NotificationType.Renamed, folder));
+							EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.FOLDER, NotificationType.UPDATE, folder));
 						}
 						catch (Exception ex)
 						{

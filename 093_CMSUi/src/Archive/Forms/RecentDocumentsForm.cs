@@ -144,7 +144,7 @@ namespace CMS.Ui.Archive.Forms
                     item.SubItems[1].Text = caseName;
                     item.SubItems[2].Text = documentInfo.Name;
                     item.SubItems[3].Text = owner;
-                    item.SubItems[4].Text = DateTimeUtil.ToLocalDt(documentInfo.Modified).ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.DayMonthCommaYear));
+                    item.SubItems[4].Text = DateTimeUtil.ToLocalDt(documentInfo.Modified).ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.LongDatePattern));
                     item.Tag = documentInfo;
                     // Shortcuts get a separate icon, chosen from the name the same way as for
                     // ordinary documents.
@@ -296,7 +296,7 @@ namespace CMS.Ui.Archive.Forms
             item.SubItems.Add(caseName);
             item.SubItems.Add(documentInfo.Name);
             item.SubItems.Add(owner);
-            item.SubItems.Add(DateTimeUtil.ToLocalDt(documentInfo.Modified).ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.DayMonthCommaYear)));
+            item.SubItems.Add(DateTimeUtil.ToLocalDt(documentInfo.Modified).ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.LongDatePattern)));
             item.Tag = documentInfo;
             item.ImageIndex = (documentInfo is IDocumentShortcutInfo) ? DocumentImageUtil.GetShortcutImageIndex(documentInfo.Name) : DocumentImageUtil.GetImageIndex(documentInfo.Name);
         }

@@ -61,7 +61,7 @@ namespace CMS.Ui.Archive.MenuCommands {
 
                 SearchTextParser textParser = new SearchTextParser();
 
-                textParser.Add(DocumentSearchFields.CONTENT, findContentForm.Content, SearchFieldsAppendType.And);
+                textParser.Add(DocumentSearchFields.CONTENT, findContentForm.Content, SearchFieldsAppendType.ALL_WORDS);
 
                 SearchDetails searchDetails = new SearchDetails(textParser.Text, searchTypes, columns);
                 searchDetails.UserId = CMS.Ui.Util.Authentication.Instance.LoggedOnUser.ID;

@@ -251,7 +251,7 @@ namespace CMS.Ui.Archive.MenuCommands
                 List<string> searchFields = new List<string>() { DocumentSearchFields.TAG_FIELD };
 
                 SearchTextParser searchTextParser = new SearchTextParser();
-                searchTextParser.Add(DocumentSearchFields.TAG_FIELD, dialog.DocumentName, SearchFieldsAppendType.AND);
+                searchTextParser.Add(DocumentSearchFields.TAG_FIELD, dialog.DocumentName, SearchFieldsAppendType.ALL_WORDS);
 
                 SearchDetails sd = new SearchDetails(searchTextParser.Text, searchTypes, searchFields);
                 // The search is run with the logged-on user's ID attached.
@@ -582,10 +582,10 @@ namespace CMS.Ui.Archive.MenuCommands
                     // the time kind selects which column is compared.
                     documents =
                       BusinessAdapter.Instance.Document.GetDocuments(
-                        dialog.From, dialog.To, DocumentTime.Created);
+                        dialog.From, dialog.To, DocumentTime.CREATED);
                 }
 			    ShowDocuments( documents,
-			    	"Created between " + dialog.From.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.NumericMonth4DigitYear12HourMin)) + " and " + dialog.To.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.NumericMonth4DigitYear12HourMin)));
+			    	"Created between " + dialog.From.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDateTimePattern)) + " and " + dialog.To.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDateTimePattern)));
 				
 			}
 			catch( NotAuthorizedException )
@@ -664,10 +664,10 @@ namespace CMS.Ui.Archive.MenuCommands
                 {
                     documents =
                       BusinessAdapter.Instance.Document.GetDocuments(
-                        dialog.From, dialog.To, DocumentTime.Modified);
+                        dialog.From, dialog.To, DocumentTime.MODIFIED);
                 }
 			    ShowDocuments( documents,
-			    	"Modified between " + dialog.From.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.NumericMonth4DigitYear12HourMin)) + " and " + dialog.To.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.NumericMonth4DigitYear12HourMin)));
+			    	"Modified between " + dialog.From.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDateTimePattern)) + " and " + dialog.To.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDateTimePattern)));
 				
 			}
 			catch( NotAuthorizedException )

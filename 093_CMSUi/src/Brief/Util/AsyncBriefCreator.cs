@@ -49,7 +49,7 @@ namespace CMS.Ui.Brief.Util
         public string title = string.Empty;
         public bool entireBrief = true;
         public bool saveBrief = true;
-        public BookletFormat BookFormat = BookletFormat.Word;
+        public BookletFormat BookFormat = BookletFormat.Word07;
         public BookletConfig config = null;
         public IBooklet Booklet = null;
         public List<IBookletContent> BookletContent = null;

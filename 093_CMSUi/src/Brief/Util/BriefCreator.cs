@@ -59,14 +59,14 @@ namespace CMS.Ui.Brief.Util
 
             // Create the local book builder
             IBundleBuilder briefBuilder;
-            if (bookFormat == BookletFormat.Word) 
+            if (bookFormat != BookletFormat.PDF) 
                 briefBuilder = new WordBundleBuilder();
             else 
                 briefBuilder = new PdfBundleBuilder();
 
             briefBuilder.BookletContents = bookletContents;
             briefBuilder.Config = bookConfig;
-            if (bookFormat == BookletFormat.Word) 
+            if (bookFormat != BookletFormat.PDF) 
                 briefBuilder.Template = bookConfig.TableOfContentsTemplate != null ? string.Empty : GetInitialBundleTemplate();
             briefBuilder.Replacements = replaceHash;
 
@@ -189,7 +189,7 @@ namespace CMS.Ui.Brief.Util
 
             foreach (IBookletContent bookletContent in nodes)
             {
-                if (bookletContent.Type == BookletContentType.Headers)
+                if (bookletContent.Type == BookletContentType.Section)
                 {
                     string downloaded = null;
                     // DocId -1 means no section document, so the booklet separator sheet is used
@@ -231,7 +231,7 @@ namespace CMS.Ui.Brief.Util
                     }
                     builder.AddSection(bookletContent, downloaded, tempHeaderLevelValue);
                 }
-                else if (bookletContent.Type == BookletContentType.Documents)
+                else if (bookletContent.Type == BookletContentType.Document)
                 {
                     //download the document from server to bring in its source document to report.
                     IDocumentInfo document = DocumentMgmtSessionSingleton.MasterSession.GetDocument(bookletContent.DocId, null);

@@ -25,7 +25,6 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using CMS.Ui.Archive.Util;
 using CMS.Ui.Doc.Images;
-using CMSDocumentCommon;
 
 namespace CMS.Ui.Scanning.TreeListView
 {
@@ -591,7 +590,7 @@ namespace CMS.Ui.Scanning.TreeListView
             extractNode.SetValue("Name", Path.GetFileName(scanExtract.Extract));
             extractNode.SetValue("Size", DocumentHelper.GetFormattedFileSize(FileSystemLayer.GetFileSize(scanExtract.Extract)));
             extractNode.SetValue("Creator", Authentication.Instance.LoggedOnUser.FriendlyName);
-            extractNode.SetValue("Created", File.GetCreationTime(scanExtract.Extract).ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.HourMinute)));
+            extractNode.SetValue("Created", File.GetCreationTime(scanExtract.Extract).ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortTimePattern)));
             extractNode.ImageIndex = extractNode.SelectImageIndex = DocumentImageUtil.GetImageIndex(scanExtract.Extract);
             extractNode.Tag = scanExtract;
         }

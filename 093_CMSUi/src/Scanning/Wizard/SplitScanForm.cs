@@ -259,7 +259,7 @@ namespace CMS.Ui.Scanning.Wizard
                 {
                     EventSinkResponse.Instance.Respond(
                         new LocalObjectEventArgs(
-                            NotificationClass.ScanExtract, NotificationType.CREATE,
+                            NotificationClass.SCAN, NotificationType.CREATE,
                             new ScanExtract(scanInfo, otherFilename)));
                 }
 

@@ -66,7 +66,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                             DocumentLibraryUtil.Instance.ModelId
                         };
                         // Requires full permission on the document library model, not just read.
-                        this.Enabled = this.IsSupported(SecurityContextManager.SecurityAction.FULL_URL, modelTypes);
+                        this.Enabled = this.IsSupported(SecurityContextManager.SecurityAction.RETRIEVE, modelTypes);
                         break;
                 }
             }
@@ -127,9 +127,9 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
                     // Checked before any booklet is written so the user can back out rather than
                     // overwrite an open editor's unsaved work.
-                    if (Forms.Doc.Booklet.BookletEditor.UnsavedChangesFor(this.InfoDescriptors[0].InfoDescriptor.ID))
+                    if (Forms.Doc.Booklet.BookletEditor.UnsavedChangesFor(this.documents[0].InfoDescriptor.ID))
                     {
-                        DialogResult result = MessageBox.Show(null, "A " + DomainManager.Instance.CompoundDocument + " Editor for " + this.InfoDescriptors[0].InfoDescriptor.Name + " is currently open.  If you continue all unsaved changes may be lost. Continue?"
+                        DialogResult result = MessageBox.Show(null, "A " + DomainManager.Instance.CompoundDocument + " Editor for " + this.documents[0].InfoDescriptor.Name + " is currently open.  If you continue all unsaved changes may be lost. Continue?"
                               , DomainManager.Instance.Domain, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                         if (result == DialogResult.Cancel)
                             return;
@@ -142,24 +142,24 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                     //place last uploaded document first into booklet list
                     documents = documents.OrderByDescending(d => d.Created).ThenByDescending(d => d.ParentDocumentId).ToList();
 
-                    // The InfoDescriptors count guard protects the [0] index; with no descriptor
+                    // The documents count guard protects the [0] index; with no descriptor
                     // the full form is used with a null InfoDes.
-                    if (fastSaveEnabled && this.InfoDescriptors.Count > 0)
+                    if (fastSaveEnabled && this.documents.Count > 0)
                     {
 
-                        BriefNameSelectionForm form1 = new BriefNameSelectionForm(this.InfoDescriptors[0].InfoDescriptor);
+                        BriefNameSelectionForm form1 = new BriefNameSelectionForm(this.documents[0].InfoDescriptor);
                         form1.Briefs = briefs;
                         form1.BriefTitle = DomainManager.Instance.CompoundDocument;
                         if (form1.ShowDialog() == DialogResult.Cancel)
                             return;
 
-                        BriefFastSaveDocuments.Instance.AddDocumentsToBrief(form1.Briefs, documents, this.InfoDescriptors[0].InfoDescriptor);
+                        BriefFastSaveDocuments.Instance.AddDocumentsToBrief(form1.Briefs, documents, this.documents[0].InfoDescriptor);
                     }
                     else
                     {
                         AddToBookletForm form = new AddToBookletForm();
                         form.Documents = documents;
-                        form.InfoDes = this.InfoDescriptors.Count > 0 ? this.InfoDescriptors[0].InfoDescriptor : null;
+                        form.InfoDes = this.documents.Count > 0 ? this.documents[0].InfoDescriptor : null;
                         try
                         {
                             // Offers to create a booklet only when none exist, since the form has

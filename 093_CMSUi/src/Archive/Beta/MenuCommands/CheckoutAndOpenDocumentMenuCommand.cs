@@ -49,7 +49,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
                         // Both Modify and Open must be allowed, since the command changes
                         // ownership and then shows the file.
-                        Enabled = IsSupported(SecurityAction.UPDATE, parameters) && IsSupported(SecurityAction.Open, parameters);
+                        Enabled = IsSupported(SecurityAction.UPDATE, parameters) && IsSupported(SecurityAction.RETRIEVE, parameters);
                         break;
 
                     default:

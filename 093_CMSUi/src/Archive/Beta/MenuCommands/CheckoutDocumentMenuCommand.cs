@@ -119,7 +119,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 // The timesheet case is only set when the whole selection belongs to one case.
                 if (this.UniqueInfoId != InfoBase.INVALID_ID)
                 {
-                    window.TimesheetCase = this.InfoDescriptors[0].InfoDescriptor as ICaseInfoDescriptor;
+                    window.TimesheetCase = this.documents[0].InfoDescriptor as ICaseInfoDescriptor;
                 }
                 window.Text = "Checking Out";
 

@@ -40,7 +40,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 			{
 				// Copying is allowed when the user may create documents in this folder's security
 				// context.
-				this.Enabled = (SecurityContextManager.Instance.IsSupported(FolderDes, Uri, Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.CREATE, DDMdlCache.Instance.GetModel("oe.doc").ModelName) == SecurityContext.IS_SUPPORTED);
+				this.Enabled = (SecurityContextManager.Instance.IsSupported(FolderDes, Uri, Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.CREATE, DDMdlCache.Instance.GetModel("oe.doc").ModelName) == SecurityContext.Allow);
 			}
 		}
 

@@ -45,7 +45,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
             {
                 // Uses FolderDes, which needs a non-null folder, so this command should not be
                 // given context state when the folder is null.
-                Enabled = CMS.Business.Security.Shared.SecurityContextManager.Instance.IsSupported(FolderDes, Uri, Authentication.Instance.LoggedOnUser, CMS.Business.Security.Shared.SecurityContextManager.SecurityAction.CREATE, DDMdlCache.Instance.GetModel("oe.doc").ModelName) == CMS.Security.SecurityContext.SUPPORTED;
+                Enabled = CMS.Business.Security.Shared.SecurityContextManager.Instance.IsSupported(FolderDes, Uri, Authentication.Instance.LoggedOnUser, CMS.Business.Security.Shared.SecurityContextManager.SecurityAction.CREATE, DDMdlCache.Instance.GetModel("oe.doc").ModelName) == CMS.Security.SecurityContext.Allow;
             }
         }
         #endregion
@@ -110,7 +110,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
                 // Other views learn of the new folder through this notification; skipping it
                 // leaves the tree stale.
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Business, NotificationType.CREATE, newFolder));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.FOLDER, NotificationType.CREATE, newFolder));
                
                 #endregion
             }

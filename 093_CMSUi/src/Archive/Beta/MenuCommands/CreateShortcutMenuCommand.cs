@@ -100,7 +100,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 					IDocumentShortcutInfo sh = DocumentShortcutHelper.CreateNewShortcut(info);
 					sh = DocumentMgmtSessionSingleton.MasterSession.CreateShortcut(sh, null);
 
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DocumentShortcutType, NotificationType.CREATE, sh));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, sh));
 				}
 			}
 			catch(Exception ex)

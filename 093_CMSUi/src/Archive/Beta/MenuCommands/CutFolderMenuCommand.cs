@@ -43,9 +43,9 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 				string modelName = DDMdlCache.Instance.GetModel("oe.doc").ModelName;
 				// A move both creates and removes content, so Create, Update and Delete must all
 				// be supported.
-				Enabled = (SecurityContextManager.Instance.IsSupported(FolderDes, Uri, user, SecurityContextManager.SecurityAction.CREATE, modelName) == SecurityContext.IS_SUPPORTED) &&
-						(SecurityContextManager.Instance.IsSupported(FolderDes, Uri, user, SecurityContextManager.SecurityAction.UPDATE, modelName) == SecurityContext.IS_SUPPORTED) &&
-						(SecurityContextManager.Instance.IsSupported(FolderDes, Uri, user, SecurityContextManager.SecurityAction.DELETE, modelName) == SecurityContext.IS_SUPPORTED);
+				Enabled = (SecurityContextManager.Instance.IsSupported(FolderDes, Uri, user, SecurityContextManager.SecurityAction.CREATE, modelName) == SecurityContext.Allow) &&
+						(SecurityContextManager.Instance.IsSupported(FolderDes, Uri, user, SecurityContextManager.SecurityAction.UPDATE, modelName) == SecurityContext.Allow) &&
+						(SecurityContextManager.Instance.IsSupported(FolderDes, Uri, user, SecurityContextManager.SecurityAction.DELETE, modelName) == SecurityContext.Allow);
 
 				// Special folders additionally need the Administrator role on top of the three
 				// checks above.

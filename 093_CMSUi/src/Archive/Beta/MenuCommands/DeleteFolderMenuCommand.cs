@@ -70,7 +70,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
 					default:
 						IDataDrivenModel ddModel = DDMdlCache.Instance.GetModel("oe.doc.folder");
-						Enabled = (SecurityContextManager.Instance.IsSupported(FolderDes, Uri, Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.DELETE, ddModel.ModelName) == SecurityContext.IS_SUPPORTED);
+						Enabled = (SecurityContextManager.Instance.IsSupported(FolderDes, Uri, Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.DELETE, ddModel.ModelName) == SecurityContext.Allow);
 						break;
 				}
 			}

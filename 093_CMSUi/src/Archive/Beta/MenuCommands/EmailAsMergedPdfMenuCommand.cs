@@ -42,7 +42,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
             {
                 // Merging needs at least two documents, so a single selection disables the item
                 // before the state or permission checks run.
-                if (this.DescriptorList.Count <= 1)
+                if (this.documents.Count <= 1)
                 {
                     this.Enabled = false;
                     return;
@@ -92,9 +92,9 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 if (form.Save)
                 {
                     IDocumentInfo document = CMS.Ui.Doc.Controller.DocumentController.Import(
-                        DescriptorList[0].Document.FSID,
-                        DescriptorList[0].Document.InfoID,
-                        DescriptorList[0].Document.FolderID,
+                        documents[0].Document.FSID,
+                        documents[0].Document.InfoID,
+                        documents[0].Document.FolderID,
                         CMS.Business.Doc.FileSystemLayer.GetFileName(form.PdfDocument),
                         form.PdfDocument);
                     EventSinkResponse.Instance.Respond(
@@ -104,7 +104,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 }
 
                 // At this point we should only have one document descriptor, so make sure we only use the first one.
-                IDDInfoDescriptor descriptor = (this.UniqueInfoId != CMS.Business.Util.InfoBase.INVALID_ID) ? this.DescriptorList[0].InfoDescriptor : null;
+                IDDInfoDescriptor descriptor = (this.UniqueInfoId != CMS.Business.Util.InfoBase.INVALID_ID) ? this.documents[0].InfoDescriptor : null;
 
                 string subject = string.Empty;
 

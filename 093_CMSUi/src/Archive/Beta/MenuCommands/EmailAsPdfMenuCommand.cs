@@ -88,7 +88,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
             base.OnClick(e);
 
             // At this point we should only have one document descriptor, so make sure we only use the first one.
-            CMS.Business.DataDriven.IDDInfoDescriptor descriptor = (UniqueInfoId != CMS.Business.Util.InfoBase.INVALID_ID) ? this.DescriptorList[0].InfoDescriptor : null;
+            CMS.Business.DataDriven.IDDInfoDescriptor descriptor = (UniqueInfoId != CMS.Business.Util.InfoBase.INVALID_ID) ? this.documents[0].InfoDescriptor : null;
 
             string exchangeId = string.Empty;
             // The exchange id output is required by the signature but not used by this command.

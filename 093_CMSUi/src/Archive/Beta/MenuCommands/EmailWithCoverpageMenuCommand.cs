@@ -68,7 +68,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
             // Cover sheets are built for exactly one document, so both empty and multiple
             // selections are rejected.
-            if (this.DescriptorList.Count != 1)
+            if (this.documents.Count != 1)
             {
                 MessageBox.Show("It is only possible to email one document with coversheet at this time.", CMS.Business.Domain.DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
@@ -85,7 +85,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
             {
                 Cursor.Current = Cursors.WaitCursor;
 
-                IDocumentInfo documentInfo = this.DescriptorList[0].Document;
+                IDocumentInfo documentInfo = this.documents[0].Document;
                 // Only file types that CoverSheetController accepts can be merged behind a cover
                 // sheet.
                 if (!Ui.CoverSheets.CoverSheetController.IsSupportedCoverSheetDoc(documentInfo.Name))
@@ -107,7 +107,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
                 // The selection's own descriptor is preferred, and the document's container
                 // descriptor is the fallback when it has none.
-                CMS.Business.DataDriven.IDDInfoDescriptor caseDescriptor = (this.DescriptorList[0].InfoDescriptor != null) ? this.DescriptorList[0].InfoDescriptor : ArchiveHelper.GetDocumentContainerDescriptor(documentInfo.InfoID);
+                CMS.Business.DataDriven.IDDInfoDescriptor caseDescriptor = (this.documents[0].InfoDescriptor != null) ? this.documents[0].InfoDescriptor : ArchiveHelper.GetDocumentContainerDescriptor(documentInfo.InfoID);
                 CoverSheets.CoverSheetController.CreateCoverSheetDocument(caseDescriptor, out cancel, out doc, out coverDoc);
 
                 if (cancel)

@@ -218,7 +218,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
             {
                 // The check-in test always uses the logged-on user, even when a different userInfo
                 // is passed.
-                if (requestedAction == SecurityContextManager.SecurityAction.CheckIn &&
+                if (requestedAction == SecurityContextManager.SecurityAction.UPDATE &&
                     !DocumentLibraryUtil.Instance.CanCheckInCheckOut(Authentication.Instance.LoggedOnUser, doc.Document.InfoID))
                 {
                     return false;
@@ -254,7 +254,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                     requestedAction,
                     model.ModelName);
 
-                if (securityContext == SecurityContext.UNSUPPORTED)
+                if (securityContext == SecurityContext.Deny)
                 {
                    return false;
                 }

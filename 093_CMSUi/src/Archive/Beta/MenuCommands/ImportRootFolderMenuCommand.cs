@@ -64,7 +64,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 				IDataDrivenModel ddModel = DDMdlCache.Instance.GetModel("oe.doc");
 				// Every context state is treated the same way here: only the security context for
 				// creating documents on this folder decides.
-				Enabled = (SecurityContextManager.Instance.IsSupported(FolderDes, Uri, Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.CREATE, ddModel.ModelName) == SecurityContext.IS_SUPPORTED);
+				Enabled = (SecurityContextManager.Instance.IsSupported(FolderDes, Uri, Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.CREATE, ddModel.ModelName) == SecurityContext.Allow);
 			}
 		}
 

@@ -52,14 +52,14 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
         {
             base.OnClick(e);
 
-            if (this.DescriptorList.Count == 0)
+            if (this.documents.Count == 0)
             {
                 return;
             }
             
             List<Int32> allowedUserIdList = new List<int>();
             List<Int32> notAllowedUserIdList = new List<int>();
-            DataDriven.ICaseInfoDescriptor caseInfoDesc = BusinessAdapter.Instance.Case.GetCaseDescriptorById(DescriptorList[0].Document.InfoID);
+            DataDriven.ICaseInfoDescriptor caseInfoDesc = BusinessAdapter.Instance.Case.GetCaseDescriptorById(documents[0].Document.InfoID);
             ArrayList activeUsers = CMS.Business.Util.IteratorUtil.GetAllAndRelease(CMS.Ui.Util.BusinessAdapter.Instance.User.GetAllActiveUsers());
             
             // For a case document, active users are split by permission on the case so the dialog

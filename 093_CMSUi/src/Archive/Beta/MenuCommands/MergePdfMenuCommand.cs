@@ -35,7 +35,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
             set
             {
                 // Check for Invalid State
-                if (DescriptorList.Count <= 1)
+                if (documents.Count <= 1)
                 {
                     this.Enabled = false;
                     return;
@@ -84,9 +84,9 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 // The merged PDF is stored with the first selected document's file store, item and
                 // folder.
                 Business.Doc.IDocumentInfo info = Doc.Controller.DocumentController.Import(
-                     DescriptorList[0].Document.FSID,
-                     DescriptorList[0].Document.InfoID,
-                     DescriptorList[0].Document.FolderID,
+                     documents[0].Document.FSID,
+                     documents[0].Document.InfoID,
+                     documents[0].Document.FolderID,
                      CMS.Business.Doc.FileSystemLayer.GetFileName(form.PdfDocument),
                      form.PdfDocument);
 

@@ -43,7 +43,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 {
                     case ExplorerContextState.Owner:
                         // The current user owns all documents, so Copy and Open rights are enough.
-                        Enabled = IsSupported(SecurityAction.Copy, parameters) && IsSupported(SecurityAction.Open, parameters);
+                        Enabled = IsSupported(SecurityAction.CREATE, parameters) && IsSupported(SecurityAction.RETRIEVE, parameters);
                         break;
 
                     case ExplorerContextState.NoOwner:

@@ -50,7 +50,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                         // shortcut. A single real document disables it.
                         var containsShared = documents.Exists(x => !(x.Document is IDocumentShortcutInfo));
                         Enabled = !containsShared &&
-                            IsSupported(SecurityAction.WRITE, parameters);
+                            IsSupported(SecurityAction.UPDATE, parameters);
 
                         break;
 
@@ -69,7 +69,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                             }
                         }
                         Enabled = (allOwner &&
-                                    IsSupported(SecurityAction.WRITE, parameters));
+                                    IsSupported(SecurityAction.UPDATE, parameters));
 
                         break;
 

@@ -52,15 +52,14 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 				// Check Permissions
 				switch (value)
 				{
-					case ExplorerContextState.Management:
-					case ExplorerContextState.Tray:
-						// In the Management and Tray contexts only administrators may rename.
+					case ExplorerContextState.SpecialFolder:
+						// In a special folder only administrators may rename.
 						Enabled = Authentication.Instance.LoggedOnUser.HasRole("Administrator");
 						break;
 
 					default:
 						IDataDrivenModel ddModel = DDMdlCache.Instance.GetModel("oe.doc.folder");
-						Enabled = (SecurityContextManager.Instance.IsSupported(FolderDes, Uri, Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.UPDATE, ddModel.ModelName) == SecurityContext.IS_SUPPORTED);
+						Enabled = (SecurityContextManager.Instance.IsSupported(FolderDes, Uri, Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.UPDATE, ddModel.ModelName) == SecurityContext.Allow);
 						break;
 				}
 			}

@@ -96,7 +96,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                     ICaseInfoDescriptor caseInfo = DDCaseMgmtSession.Session.GetCaseDescriptorById((int)infoId.Value);
                     if (caseInfo != null)
                     {
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DD_ENTITY, NotificationType.UPDATE, caseInfo));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, caseInfo));
                     }
                 }
             }
@@ -112,7 +112,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
             try
             {
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-                if (this.InfoDescriptors.Count == 0)
+                if (this.documents.Count == 0)
                     return;
 
                 // Only the first selected document is used; a non-DocumentInfo selection gives
@@ -161,7 +161,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                     ICaseInfoDescriptor caseInfo = DDCaseMgmtSession.Session.GetCaseDescriptorById(fileInfoID);
                     if (caseInfo != null)
                     {
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DD_ENTITY, NotificationType.UPDATE, caseInfo));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, caseInfo));
                     }
                 }
             }

@@ -39,7 +39,7 @@ namespace CMS.Ui.Archive.Document.Combine.Util
         /// <returns>Booklet content for document info</returns>
         public static IBookletContent CreateDocumentBookletContent(IDocumentInfo documentInfo, int order)
         {
-            IBookletContent bookletContent = new BookletContentImpl(BookletContentType.File);
+            IBookletContent bookletContent = new BookletContentImpl(BookletContentType.Document);
             bookletContent.Name = documentInfo.Name;
             // Level 1 places each document directly under the booklet root.
             bookletContent.Level = 1;
