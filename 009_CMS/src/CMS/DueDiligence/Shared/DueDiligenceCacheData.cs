@@ -6,7 +6,7 @@ namespace CMS.DueDiligence.Shared
     /// Class to hold CDD Info for a client.
     /// </summary>
     [Serializable]
-    public class DueDiligenceCacheData
+    public partial class DueDiligenceCacheData
     {
         /// <summary>
         /// Risk Level Code

@@ -1,12 +1,11 @@
 using System;
 
-namespace CMS.DueDiligence.Shared.DataTypes
+namespace CMS.DueDiligence.Shared
 {
     /// <summary>
-    /// Holds the expiry, DueDiligenceCache.
+    /// Holds the expiry, DueDiligenceCache (the rest of the class is in ../DueDiligenceCacheData.cs).
     /// </summary>
-    [Serializable]
-    public class DueDiligenceCacheData
+    public partial class DueDiligenceCacheData
     {
         public DateTime Expires { get; set; }
 

@@ -1,5 +1,3 @@
-using CMS.Shell.Common;
-using CMS.Shell.Common.Diagnostics;
 using System;
 using System.Collections.Generic;
 using System.Linq;
