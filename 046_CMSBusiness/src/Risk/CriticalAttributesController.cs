@@ -76,10 +76,10 @@ namespace CMS.Business.Risk
         /// </summary>
         private void LoadCriticalTypes()
         {
-            // Loads all models dynamically. Only attributes flagged "criticalattribute" are
+            // Reads every model of the cache. Only attributes flagged "criticalattribute" are
             // indexed, by category, by model ID and as category-to-instance pairs for building
             // searches.
-            Dictionary<string, IDataDrivenModel> models = DDMdlCache.Instance.GetModels(dynamicLoad: true);
+            Dictionary<string, IDataDrivenModel> models = DDMdlCache.Instance.GetModels();
             foreach (IDataDrivenModel model in models.Values)
             {
 

@@ -14,7 +14,7 @@ namespace CMS.Business.Risk.Audit
         public static string GenerateReport(IDataDrivenInfo auditObj)
         {
             //Create instance of Pdf document
-            Document pdfDocument = new Document();
+            Aspose.Pdf.Document pdfDocument = new Aspose.Pdf.Document();
 			// The column widths below assume landscape pages: the header table is 165 + 495 = 660
 			// points wide and the audit table 300 + 60 + 60 + 260 = 680.
 			pdfDocument.PageInfo.IsLandscape = true;

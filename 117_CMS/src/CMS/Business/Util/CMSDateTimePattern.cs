@@ -13,5 +13,6 @@ namespace CMS.Business.Util
 		ShortDatePattern,
 		ShortDateTimePattern,
 		ddMMMyyyyHHmmsstt,
+		DateTimePattern_24Hour_12Sec,
 	}
 }

@@ -88,6 +88,8 @@ namespace CMS.Business.Util
 					return DateTimeUtil.DateTimeCulture.DateTimeFormat.ShortDatePattern + " " + DateTimeUtil.DateTimeCulture.DateTimeFormat.ShortTimePattern;
 				case CMSDateTimePattern.ddMMMyyyyHHmmsstt:
 					return "dd MMM yyyy HH:mm:ss tt";
+				case CMSDateTimePattern.DateTimePattern_24Hour_12Sec:
+					return "HH:mm:ss";
 				default:
 					// Unknown patterns give an empty format string, and DateTime.ToString then
 					// uses its general format.
