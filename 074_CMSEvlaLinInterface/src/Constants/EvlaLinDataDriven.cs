@@ -176,7 +176,7 @@ namespace CMS.EvlaLin.Interface.Constants
         public const string All = "All";
 
         public static readonly string ClientChanged = Business.Notification.NotificationClass.CLIENT.ToString();
-        public static readonly string MatterChanged = Business.Notification.NotificationClass.Matter.ToString();
+        public static readonly string MatterChanged = Business.Notification.NotificationClass.CASE.ToString();
         public static readonly string EntityChanged = "ENTITY";
         public static readonly string ProspectChanged = "PROSPECT";
         public static readonly string ConflictCheckChanged = "CONFLICTCHECK";

@@ -1,7 +1,5 @@
 using CMS.Business.DataDriven;
-using CMS.Business.DDLogging;
 using CMS.Business.Util;
-using CMS.Business.Delegates;
 using System.Collections.Generic;
 using System.Collections;
 using System.Linq;

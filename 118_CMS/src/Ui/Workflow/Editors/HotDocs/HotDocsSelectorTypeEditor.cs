@@ -68,7 +68,7 @@ namespace CMS.Ui.Workflow.Editors.HotDocs
 			// invoke
 			object result = null;
 			// A false return means the user cancelled, so the current template is kept.
-			if (!ui.Invoke (new object[] { currentTemplate }, out result)) {
+			if (!ui.Invoke (new object[] { currentTemplate }, ref result)) {
 				// Cancel
 				return currentTemplate;
 			}
