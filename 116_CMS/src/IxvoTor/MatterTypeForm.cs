@@ -1,3 +1,4 @@
+using System.Linq;
 using CMS.Business.Domain;
 using CMS.Ui.Forms;
 namespace IxvoTor

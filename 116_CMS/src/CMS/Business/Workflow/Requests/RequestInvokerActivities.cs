@@ -29,7 +29,7 @@ namespace CMS.Business.Workflow.Requests
       try
       {
         // Start process and wait for it to complete
-        Process process = new Process();
+        System.Diagnostics.Process process = new System.Diagnostics.Process();
         process.StartInfo.FileName = fileName;
         process.StartInfo.Arguments = fileArguments;
         process.Start();

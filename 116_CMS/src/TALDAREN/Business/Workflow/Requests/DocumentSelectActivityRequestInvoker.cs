@@ -7,7 +7,6 @@ using CMS.Business.Doc;
 using CMS.Business.DataDriven;
 using CMS.Business.Reports;
 using CMS.Ui.Reports.Forms;
-using CMS.Ui.Reports.Util;
 using CMS.Ui.Archive;
 using CMS.Ui.Doc.Folder;
 using CMS.Ui.Util;

@@ -5,7 +5,7 @@ using CMS.Business.Domain;
 using CMS.Business.Workflow;
 using CMS.Business.Util;
 using Taldaren = CMS.Ui; // Work around for ambiguosity with the TALDAREN.Business namespace not being imported for this document.
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 
 namespace CMS.Business.Workflow.Requests
 {

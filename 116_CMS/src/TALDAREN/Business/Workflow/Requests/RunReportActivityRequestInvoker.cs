@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using CMS.Business.Domain;
 using CMS.Business.Reports;
 using CMS.Ui.Reports.Forms;
-using CMS.Ui.Reports.Util;
 using CMS.Ui.Util;
 using CMS.Ui.Desktop;
 

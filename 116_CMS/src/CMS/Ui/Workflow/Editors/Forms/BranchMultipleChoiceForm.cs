@@ -25,17 +25,17 @@ namespace CMS.Ui.Workflow.Editors.Forms
         // Text is a format string with {0} and {1}, so this replaces the designer title only once;
         // setting Request a second time formats the already formatted title.
         this.Text = string.Format (this.Text, DomainManager.Instance.Domain, this.requestInfo.SourceObject.Name);
-        // Only ZeroOrMany can accept with nothing checked; the other two stay disabled until
+        // Only ZeroOrMore can accept with nothing checked; the other two stay disabled until
         // OnOptionChecked sees a valid count.
-        acceptButton.Enabled = this.requestInfo.Cardinality == BranchMultipleChoiceOptions.ZeroOrMany;
-        if (this.requestInfo.Cardinality == BranchMultipleChoiceOptions.ZeroOrMany)
+        acceptButton.Enabled = this.requestInfo.Cardinality == BranchMultipleChoiceOptions.ZeroOrMore;
+        if (this.requestInfo.Cardinality == BranchMultipleChoiceOptions.ZeroOrMore)
           acceptButton.Text = "None";
         string rule = string.Empty;
         switch (this.requestInfo.Cardinality)
         {
-          case BranchMultipleChoiceOptions.OneOrMany: rule = "Note that you must select at least one."; break;
-          case BranchMultipleChoiceOptions.ZeroOrMany: rule = "Note that it is possible to select none."; break;
-          case BranchMultipleChoiceOptions.ZeroOrOne: rule = "Note that you may only select one option."; break;
+          case BranchMultipleChoiceOptions.OneOrMore: rule = "Note that you must select at least one."; break;
+          case BranchMultipleChoiceOptions.ZeroOrMore: rule = "Note that it is possible to select none."; break;
+          case BranchMultipleChoiceOptions.OnlyOne: rule = "Note that you may only select one option."; break;
         }
         StringBuilder message = new StringBuilder ();
         message.AppendFormat ("Please select from the following options. {0}", rule);
@@ -94,12 +94,12 @@ namespace CMS.Ui.Workflow.Editors.Forms
       switch (this.requestInfo.Cardinality)
       {
         // it must be checked
-        case BranchMultipleChoiceOptions.OneOrMany:
+        case BranchMultipleChoiceOptions.OneOrMore:
           this.acceptButton.Enabled = this.optionsListView.CheckedItems.Count > 0;
           this.acceptButton.Text = "OK";
           break;
         // it can only be one or none
-        case BranchMultipleChoiceOptions.ZeroOrOne:
+        case BranchMultipleChoiceOptions.OnlyOne:
           // Enabled is worked out before the loop below, so with two checked it goes false; the
           // unchecks each raise this handler again, which brings it back once one item remains.
           this.acceptButton.Enabled = this.optionsListView.CheckedItems.Count == 1;
@@ -117,8 +117,8 @@ namespace CMS.Ui.Workflow.Editors.Forms
             this.acceptButton.Text = "OK";
           break;
         // it can be zero
-        case BranchMultipleChoiceOptions.ZeroOrMany:
-          // The button stays enabled for ZeroOrMany and only its caption switches between None and
+        case BranchMultipleChoiceOptions.ZeroOrMore:
+          // The button stays enabled for ZeroOrMore and only its caption switches between None and
           // OK.
           this.acceptButton.Text = this.optionsListView.CheckedItems.Count == 0 ? "None" : "OK";
           break;

@@ -6,12 +6,10 @@ using System.Windows.Forms;
 
 using CMS.Business.Workflow.Activities;
 using CMS.Business.Workflow.Requests;
-using CMS.Business.Workflow.SourceObjects;
 using CMS.Ui.Forms;
 using CMS.Business.Util;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Workflow.Activities;
-using CMS.Ui.Application;
 using CMS.Business.Domain;
 
 namespace CMS.Ui.Workflow.Editors.Forms

@@ -1,7 +1,6 @@
 using CMS.Business.Doc;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
-using CMS.Ui.DataDriven.Form.Attributes;
 using CMS.Ui.Workflow.Activities;
 
 namespace CMS.Ui.Workflow.Editors.Forms

@@ -1,8 +1,6 @@
 using CMS.Business.DataDriven;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
-using CMS.Ui.DataDriven.Form;
-using CMS.Ui.DataDriven.Form.Attributes;
 using CMS.Ui.Forms.Entity;
 using CMS.Ui.Workflow.Activities;
 

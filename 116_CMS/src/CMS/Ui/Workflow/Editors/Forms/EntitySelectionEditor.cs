@@ -1,6 +1,5 @@
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
-using CMS.Ui.DataDriven.Form.Attributes;
 using CMS.Ui.Workflow.Activities;
 using CMS.Business.DataDriven;
 
