@@ -14,7 +14,7 @@ namespace CMS.Business.Workflow.Requests
         public ScottishCourtsServiceClaimActivityRequestInfo()
         {
             dataFactory = ActivityRequestCourtsFactory.Instance;
-            activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.NewCourtsRequestInvoker, IxmeVex.Workflow.UiLibrary";
+            activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.ScottishCourtsServiceTypeRequestInvoker, IxmeVex.Workflow.UiLibrary";
         }
 
         /// <summary>

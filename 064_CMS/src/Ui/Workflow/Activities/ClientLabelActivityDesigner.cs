@@ -1,5 +1,4 @@
 using CMS.Business.Util;
-using CMS.Business.Workflow.Activities.Design;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Drawing.Drawing2D;

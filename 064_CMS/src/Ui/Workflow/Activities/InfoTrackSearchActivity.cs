@@ -12,22 +12,15 @@ using System.Workflow.ComponentModel;
 using System.Workflow.ComponentModel.Compiler;
 using System.Workflow.ComponentModel.Design;
 using CMS.Business.Workflow.Activities;
-using CMS.Business.Workflow.Activities.Design;
 using CMS.Business.Util;
 using System.Windows.Forms;
 using CMS.Business;
 using CMS.Business.Workflow.Requests;
-using CMS.Business.DocumentLibrary;
-using CMS.Business.DocumentLibrary.Defn;
 using CMS.Ui.Workflow.Editors;
-using CMS.Business.Matter;
-using CMS.EvlaLin.Workflow.ActivityInterface;
-using BD.TimeAndAction.Interface;
 using LANBEREX.Accounting.Interface;
 using LANBEREX.Infrastructure.Interface;
 using CMS.Business.Client;
 using CMS.Business.DataDriven;
-using CMS.Business.Document.Pipeline;
 
 namespace CMS.Ui.Workflow.Activities
 {

@@ -12,7 +12,6 @@ using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Requests;
 using CMS.EvlaLin.Interface;
-using CMS.Ui.Workflow.Designers;
 using CMS.Ui.Workflow.Editors;
 
 namespace CMS.Ui.Workflow.Activities
@@ -159,10 +158,10 @@ namespace CMS.Ui.Workflow.Activities
                     // plugins it reports an empty list.
                     foreach (ILabelControl labelControl in pluginManager.GetPlugins())
                     {
-                        preUpdateLabels = labelControl.GetPreUpdateLabelsForObject((short)LabelObjectType.Case, workflowInstanceData.SourceObject.ID);
+                        preUpdateLabels = labelControl.GetPreUpdateLabelsForObject((short)LANBEREX.Accounting.Interface.Constants.LabelType.Matter, workflowInstanceData.SourceObject.ID);
                         // Function is passed to the plugin as a short, so the numeric values of
                         // LabelAction must match what the plugin expects.
-                        labelControl.Commit(workflowInstanceData.SourceObject.ID, (short)Function, (short)LabelObjectType.Case, labelIDs);
+                        labelControl.Commit(workflowInstanceData.SourceObject.ID, (short)Function, (short)LANBEREX.Accounting.Interface.Constants.LabelType.Matter, labelIDs);
 
                     }
                     trackingMessage = GetTrackingMessage(matterReference, preUpdateLabels);

@@ -4,7 +4,6 @@ using System.Workflow.ComponentModel;
 using System.Workflow.ComponentModel.Design;
 using System.Workflow.ComponentModel.Serialization;
 using System.Workflow.Runtime;
-using Appointment.Business.Conflict;
 using CMS.Business.DataDriven;
 using CMS.Business.Util;
 using CMS.Business.Workflow;

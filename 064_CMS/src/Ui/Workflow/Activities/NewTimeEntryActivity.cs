@@ -1,20 +1,12 @@
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
-using CMS.Business.DataDriven.Association;
 using CMS.Business.DataDriven.Case;
-using CMS.Business.DataDriven.Company;
-using CMS.Business.DataDriven.Person;
-using CMS.Business.FeeType.Requests;
 using CMS.Business.Plugin;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
 using CMS.Business.Workflow.Requests;
-using CMS.Data.DataAccess.Smart;
-using CMS.Data.Util;
-using CMS.Ui.Workflow.Designers;
-using CMS.Util.Smart;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -27,7 +19,6 @@ using System.Workflow.ComponentModel.Design;
 using System.Workflow.ComponentModel.Serialization;
 using System.Workflow.ComponentModel.Compiler;
 using CMS.Ui.Workflow.Editors;
-using CMS.Business.Export;
 
 namespace CMS.Ui.Workflow.Activities
 {

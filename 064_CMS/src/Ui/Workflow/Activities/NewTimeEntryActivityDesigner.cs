@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Design;
 using System.Workflow.ComponentModel;
 using System.Workflow.ComponentModel.Design;
-using CMS.Util.Smart;
 
 namespace CMS.Ui.Workflow.Activities
 {

@@ -1,12 +1,10 @@
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.Plugin;
-using CMS.Business.Search.Index.Accounting;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
-using CMS.Business.Workflow.Attribute;
 using CMS.Business.Workflow.Requests;
 using CMS.Config;
 using CMS.Ui.Workflow.Editors;

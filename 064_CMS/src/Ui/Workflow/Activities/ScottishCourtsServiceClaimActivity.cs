@@ -1,10 +1,8 @@
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
-using CMS.Business.Search.Index.Accounting;
 using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Activities;
-using CMS.Business.Workflow.Attribute;
 using CMS.Business.Workflow.Requests;
 using CMS.Config;
 using System;

@@ -15,6 +15,7 @@ using System.Workflow.ComponentModel;
 using System.Workflow.ComponentModel.Compiler;
 using System.Workflow.ComponentModel.Design;
 using CMS.EvlaLin.Interface;
+using CMS.Business.User;
 
 namespace CMS.Ui.Workflow.Activities
 {

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing.Design;
 using System.Workflow.ComponentModel;
+using System.Workflow.ComponentModel.Compiler;
 using System.Collections.Generic;
 using CMS.Business.Client;
 using CMS.Business.DataDriven;

@@ -62,7 +62,7 @@ namespace CMS.Ui.Workflow.Editors
                 var object2Return = (object)null;
                 // Invoke returns false when the edit is cancelled. The out value is used only on
                 // success.
-                var res = activityEditor.Invoke(new object[] { value }, out object2Return);
+                var res = activityEditor.Invoke(new object[] { value }, ref object2Return);
 
                 if (!res)
                 {

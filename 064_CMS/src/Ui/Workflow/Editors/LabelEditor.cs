@@ -1,4 +1,4 @@
-using LANBEREX.Accounting.Interface;
+using Constants = LANBEREX.Accounting.Interface.Constants;
 using CMS.Business.DataDriven;
 using CMS.Business.Util;
 using CMS.Business.Workflow.Activities;
@@ -38,7 +38,7 @@ namespace CMS.Ui.Workflow.Editors
 
             // Client labels are the default. Any instance whose text names neither activity is
             // edited as a client label.
-            Constants.LabelType labelType = Constants.LabelType.Client_Regardingness;
+            Constants.LabelType labelType = Constants.LabelType.Client;
             // The choice rests on the instance's ToString text. A ToString override that drops the
             // type name would send matter activities down the client path.
             string instance = context.Instance.ToString();
@@ -47,11 +47,11 @@ namespace CMS.Ui.Workflow.Editors
             // selects matter labels.
             if (instance.Contains("MatterLabelActivity"))
             {
-                labelType = Constants.LabelType.Matter_Regardingness;
+                labelType = Constants.LabelType.Matter;
             }
             else if (instance.Contains("ClientLabelActivity"))
             {
-                labelType = Constants.LabelType.Client_Regardingness;
+                labelType = Constants.LabelType.Client;
             }
 
             var editorService = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
@@ -70,7 +70,7 @@ namespace CMS.Ui.Workflow.Editors
                 var object2Return = (object)null;
                 // The label type is passed as the second argument, so the form must accept a
                 // two-element argument array in this order.
-                var res = activityEditor.Invoke(new object[] { value, labelType }, out object2Return);
+                var res = activityEditor.Invoke(new object[] { value, labelType }, ref object2Return);
 
                 if (!res)
                 {

@@ -62,7 +62,7 @@ namespace CMS.Ui.Workflow.Editors
                 var object2Return = (object)null;
                 // Only the current value is passed. Forms used with this base must accept a
                 // one-element argument array.
-                var res = activityEditor.Invoke(new object[] { value }, out object2Return);
+                var res = activityEditor.Invoke(new object[] { value }, ref object2Return);
 
                 if (!res)
                 {

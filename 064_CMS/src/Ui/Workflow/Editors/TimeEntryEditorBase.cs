@@ -57,7 +57,7 @@ namespace CMS.Ui.Workflow.Editors
 
                 var object2Return = (object)null;
                 // This passes a one-element argument array holding the current value.
-                var res = activityEditor.Invoke(new object[] { value }, out object2Return);
+                var res = activityEditor.Invoke(new object[] { value }, ref object2Return);
 
                 if (!res)
                 {
