@@ -14,5 +14,7 @@ namespace CMS.Business.Util
 		ShortDateTimePattern,
 		ddMMMyyyyHHmmsstt,
 		DateTimePattern_24Hour_12Sec,
+		DateOnly,
+		TimeOnlyShort,
 	}
 }
