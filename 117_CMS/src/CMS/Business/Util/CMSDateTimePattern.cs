@@ -13,6 +13,7 @@ namespace CMS.Business.Util
 		ShortDatePattern,
 		ShortDateTimePattern,
 		ddMMMyyyyHHmmsstt,
+		DateTimePattern_24Hour_12Sec,
 		DateOnly,
 		TimeOnlyShort,
 	}

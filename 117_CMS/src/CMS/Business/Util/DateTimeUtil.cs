@@ -90,6 +90,8 @@ namespace CMS.Business.Util
 					return DateTimeUtil.DateTimeCulture.DateTimeFormat.ShortDatePattern + " " + DateTimeUtil.DateTimeCulture.DateTimeFormat.ShortTimePattern;
 				case CMSDateTimePattern.ddMMMyyyyHHmmsstt:
 					return "dd MMM yyyy HH:mm:ss tt";
+				case CMSDateTimePattern.DateTimePattern_24Hour_12Sec:
+					return "HH:mm:ss";
 				default:
 					// Unknown patterns give an empty format string, and DateTime.ToString then
 					// uses its general format.
@@ -931,7 +933,7 @@ namespace CMS.Business.Util
 		/// </summary>
 		/// <param name="dateTime"></param>
 		/// <returns></returns>
-		public static DateTime ToUtcDT(DateTime dateTime)
+		public static DateTime ToUtcDT(this DateTime dateTime)
 		{
 			// Unspecified falls through to the throw below, after a warning is logged.
 			if (IsUtcKind(dateTime))
@@ -1025,7 +1027,7 @@ namespace CMS.Business.Util
 		/// Returns the kind of datetime as UTC.
 		/// </summary>
 		/// <returns></returns>
-		public static DateTime AsUtcDt(DateTime dateTime)
+		public static DateTime AsUtcDt(this DateTime dateTime)
 		{
 			if (dateTime.Kind == DateTimeKind.Unspecified)
 			{
