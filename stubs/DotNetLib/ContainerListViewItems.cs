@@ -34,6 +34,15 @@ namespace DotNetLib.Windows.Forms
         /// <summary>Position of the column among the shown columns.</summary>
         public int DisplayIndex { get; set; }
 
+        /// <summary>Whether the header is drawn as under the mouse.</summary>
+        public bool Hovered { get; set; }
+
+        /// <summary>Whether the header is drawn as pressed.</summary>
+        public bool Pressed { get; set; }
+
+        /// <summary>The image drawn on the header, if any.</summary>
+        public System.Drawing.Image Image { get; set; }
+
         public object Tag { get; set; }
 
         /// <summary>Position of the column in its list's Columns.</summary>

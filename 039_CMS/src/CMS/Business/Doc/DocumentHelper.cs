@@ -136,7 +136,7 @@ namespace CMS.Business.Doc
         /// <summary>
         /// Extract the title from the document name unless it is the filename does not have [title].
         /// </summary>
-        public static string DocumentTitleOrName(IDocumentInfo documentInfo)
+        public static string DocumentTitleOrName(this IDocumentInfo documentInfo)
         {
             if (documentInfo == null)
             {

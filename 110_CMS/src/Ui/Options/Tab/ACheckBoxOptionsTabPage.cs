@@ -14,6 +14,10 @@ namespace CMS.Ui.Options.Tab
     public abstract class ACheckBoxOptionsTabPage : AOptionTab
     {
         public const int DEFAULT_X = 41;
+        /// <summary>
+        /// The indent of the tabs' check boxes (as DEFAULT_X).
+        /// </summary>
+        protected const int IOUnitSpace = DEFAULT_X;
         protected static int VERTICAL_SPACE = 6;
 
         public ACheckBoxOptionsTabPage() : base()

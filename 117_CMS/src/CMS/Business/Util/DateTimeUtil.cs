@@ -995,7 +995,7 @@ namespace CMS.Business.Util
 		/// Converts a date to local even when the Kind is Unspecified. Normal ToLocal will fail when trying to convert that kind of date.
 		/// Use this with caution.
 		/// </summary>
-		public static DateTime ForceToLocalDate(DateTime dateTime)
+		public static DateTime ForceToLocalDate(this DateTime dateTime)
 		{
 			if (dateTime.Kind == DateTimeKind.Utc)
 			{

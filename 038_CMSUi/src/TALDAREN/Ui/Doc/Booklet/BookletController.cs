@@ -4,6 +4,7 @@ using CMS.Business.Doc;
 using CMS.Business.Notification;
 using CMS.Business.Util;
 using CMS.Ui.Notification;
+using NotificationMgmtSessionSingleton = CMS.Ui.Notification.NotificationMgmtSessionSingleton;
 using CMS.Ui.Util;
 using CMS.Business.Exceptions;
 using System.Windows.Forms;
@@ -188,7 +189,7 @@ namespace CMS.Ui.Doc.Booklet
 
                 wrapper.MarkAllContentAsSorted();
 
-                List<IBookletContent> added = wrapper.GetContent(ContentStatus.Added);
+                List<IBookletContent> added = wrapper.GetContent(ContentStatus.New);
                 List<IBookletContent> updated = wrapper.GetContent(ContentStatus.Updated);
                 List<IBookletContent> deleted = wrapper.GetContent(ContentStatus.Deleted);
 
@@ -440,7 +441,7 @@ namespace CMS.Ui.Doc.Booklet
 
             foreach (IDocumentInfo info in docList)
             {
-                BookletContentImpl content = new BookletContentImpl(BookletContentType.Content);
+                BookletContentImpl content = new BookletContentImpl(BookletContentType.Document);
 
                 content.DocId = info.ID;
                 content.BookletId = booklet.ID;
@@ -626,17 +627,17 @@ namespace CMS.Ui.Doc.Booklet
                 return NaturalSortUtil.Compare(x.Name, y.Name);
             }
 
-            if (sortAttribute == BookletSortAttribute.Created)
+            if (sortAttribute == BookletSortAttribute.CreatedDate)
             {
                 return DateTime.Compare(this.GetDocument(x.DocId).Created, this.GetDocument(y.DocId).Created);
             }
             
-            if (sortAttribute == BookletSortAttribute.Modified)
+            if (sortAttribute == BookletSortAttribute.ModifiedDate)
             {
                 return DateTime.Compare(this.GetDocument(x.DocId).Modified, this.GetDocument(y.DocId).Modified);
             }
             
-            if (sortAttribute == BookletSortAttribute.Date)
+            if (sortAttribute == BookletSortAttribute.DocumentDate)
             {
                 return DateTime.Compare(this.GetDocument(x.DocId).DocumentDate, this.GetDocument(y.DocId).DocumentDate);
             }
@@ -742,7 +743,7 @@ namespace CMS.Ui.Doc.Booklet
             {
                 moveNode.Level = newParentContent.Level + 1;
             }
-            else if (newParentContent.Type == BookletContentType.Content && moveNode.Type == BookletContentType.Section && newParentContent.Level > moveNode.Level)
+            else if (newParentContent.Type == BookletContentType.Document && moveNode.Type == BookletContentType.Section && newParentContent.Level > moveNode.Level)
             {
                 ///this is a special case. We dont want to change the level
             }
@@ -978,7 +979,7 @@ namespace CMS.Ui.Doc.Booklet
         /// </summary>
         public void IndentLeft(IBookletContent content)
         {
-            if (content.Level <= LOWER_LEVEL || (content.Type == BookletContentType.Content && content.Level <= LOWER_LEVEL + 1))
+            if (content.Level <= LOWER_LEVEL || (content.Type == BookletContentType.Document && content.Level <= LOWER_LEVEL + 1))
             {
                 return;
             }

@@ -62,7 +62,7 @@ namespace CMS.Ui.Forms.Doc
                 // the columns.
                 item.SubItems.Add(DocumentFolderMgmtSessionSingleton.Instance.GetFolderPath(docInfo.FolderID).ToString());
             }
-            item.ToolTipText = "Created on: " + docInfo.Created.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.FullDate));
+            item.ToolTipText = "Created on: " + docInfo.Created.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.LongDatePattern));
 
             Items.Add(item);
 

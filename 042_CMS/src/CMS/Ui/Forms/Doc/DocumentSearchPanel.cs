@@ -16,7 +16,6 @@ using CMS.Business.Domain;
 
 using CMS.Ui.Forms;
 using CMS.Ui.Archive;
-using CMS.Ui.OE.DD.Contact;
 
 namespace CMS.Ui.Forms.Doc
 {
@@ -831,10 +830,10 @@ namespace CMS.Ui.Forms.Doc
 			get
 			{
 				string selected = _archiveTypeComboBox.SelectedItem as string;
-				// No selection maps to ArchiveType.All; text matching none of the three entries
+				// No selection maps to ArchiveType.None; text matching none of the three entries
 				// does too.
-				if (string.IsNullOrEmpty(selected)) return ArchiveType.All;
-				ArchiveType type = ArchiveType.All;
+				if (string.IsNullOrEmpty(selected)) return ArchiveType.None;
+				ArchiveType type = ArchiveType.None;
 				// These comparisons must use the same texts that CustomInitialiseComponent adds to
 				// the combo, including the localised client text and the domain's case plural, or
 				// the selection will fall through to All.

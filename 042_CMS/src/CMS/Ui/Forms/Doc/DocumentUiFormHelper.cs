@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using CMS.Business.Exceptions;
 using CMS.Business.Util;
 using CMS.Business.Domain;
-using CMS.Business.Component.Doc;
 
 namespace CMS.Ui.Forms.Doc
 {

@@ -3,11 +3,9 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using CMS.CMSUiUtil;
 using CMS.Ui.Controls.Dialog;
 using CMS.Business.Exceptions;
 using CMS.Business.Util;
-using CMS.Business.Component.Doc;
 using DotNetLib.Windows.Forms;
 
 namespace CMS.Ui.Forms.Doc

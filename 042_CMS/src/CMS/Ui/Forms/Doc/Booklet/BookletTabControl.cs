@@ -13,8 +13,7 @@ using CMS.Business.Booklet;
 using CMS.Business.Security;
 using CMS.Business.Notification;
 using CMS.Ui.Notification;
-using CMS.Ui.Forms.Doc.Controllers;
-using CMS.Ui.Forms.Document;
+using NotificationMgmtSessionSingleton = CMS.Ui.Notification.NotificationMgmtSessionSingleton;
 
 namespace CMS.Ui.Forms.Doc.Booklet
 {

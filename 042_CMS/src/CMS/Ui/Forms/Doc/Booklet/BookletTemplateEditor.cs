@@ -203,12 +203,12 @@ namespace CMS.Ui.Forms.Doc.Booklet
 			// those objects.
 			IBookletController bController = new BookletController();
 			_bookletTreeControl.Controller = bController;
-			BookletControlState controlState = BookletControlState.Normal;
+			BookletControlState controlState = BookletControlState.TemplateEditing;
 			if( _readOnly == true )
 			{
 				// In read-only mode the page structure is shown with a fixed page count, so
 				// picking a template cannot change its pages.
-				controlState = BookletControlState.StaticPageCount;
+				controlState = BookletControlState.ReadOnly;
 			}
 			// No data-driven info exists for a template, so a placeholder descriptor is passed. It
 			// only answers ID; its other members throw.

@@ -255,12 +255,12 @@ namespace CMS.Ui.Forms.Doc.Booklet {
         private void OnDragOver(object sender, DragEventArgs e) {
 			DXDragEventArgs de = this.GetDXDragEventArgs(e);
 
-            if (this.GetContent(de.TargetNode).Type == BookletContentType.DOCUMENT)
+            if (this.GetContent(de.TargetNode).Type == BookletContentType.Document)
             {
                 // A document cannot be dropped after another document.
                 if (de.DragInsertPosition == DragInsertPosition.After) { e.Effect = DragDropEffects.None; }
 
-                if (this.GetContent(de.Node).Type == BookletContentType.SECTION)
+                if (this.GetContent(de.Node).Type == BookletContentType.Section)
                 {
                     if (de.DragInsertPosition == DragInsertPosition.Before){ e.Effect = DragDropEffects.None;}
                     else if (de.DragInsertPosition == DragInsertPosition.AsChild)
@@ -272,7 +272,7 @@ namespace CMS.Ui.Forms.Doc.Booklet {
                             foreach (TreeListNode childNode in de.TargetNode.ParentNode.Nodes)
                             {
                                 if (childNode == de.TargetNode) break;
-                                if (this.GetContent(childNode).Type == BookletContentType.DOCUMENT)
+                                if (this.GetContent(childNode).Type == BookletContentType.Document)
                                 {
                                     e.Effect = DragDropEffects.None;
                                     break;
@@ -282,14 +282,14 @@ namespace CMS.Ui.Forms.Doc.Booklet {
                     }
                 }
             }
-            if (this.GetContent(de.Node).Type == BookletContentType.DOCUMENT)
+            if (this.GetContent(de.Node).Type == BookletContentType.Document)
             {
                 // A document cannot be dropped on a root-level node, except after it.
                 if (this.Nodes.Contains(de.TargetNode) && de.DragInsertPosition != DragInsertPosition.After)
                 {
                     e.Effect = DragDropEffects.None;
                 }
-                else if (GetContent(de.TargetNode).Type == BookletContentType.SECTION && de.DragInsertPosition == DragInsertPosition.AsChild)
+                else if (GetContent(de.TargetNode).Type == BookletContentType.Section && de.DragInsertPosition == DragInsertPosition.AsChild)
                     {
                         e.Effect = DragDropEffects.None;
                     }
@@ -385,13 +385,13 @@ namespace CMS.Ui.Forms.Doc.Booklet {
             if (node == null) return;
             // A section's label takes the number from SetHeadingNumber when one is stored; for "3"
             // and "Intro" it reads "3. Intro".
-            if (content.Type == BookletContentType.SECTION && headerNumbering.ContainsKey(content))
+            if (content.Type == BookletContentType.Section && headerNumbering.ContainsKey(content))
                 node.SetValue(TOC, string.Format("{0}. {1}", headerNumbering[content], content.Name));
             else
                 node.SetValue(TOC, content.Name);
 
             // Only documents fill the name and date columns; section rows leave them empty.
-            if (content.Type == BookletContentType.DOCUMENT)
+            if (content.Type == BookletContentType.Document)
             {
                 node.SetValue(DOCUMENT_NAME, content.DocumentName);
                 node.SetValue(DATE_CREATED, content.DocumentCreated.ToLocalDt());
@@ -400,7 +400,7 @@ namespace CMS.Ui.Forms.Doc.Booklet {
             }
 
             node.ImageIndex = node.SelectImageIndex = 
-                content.Type == BookletContentType.DOCUMENT ? 
+                content.Type == BookletContentType.Document ? 
                     DocumentImageUtil.GetImageIndex(content.DocumentName) : CMSImageList.Instance.Folder;
             // Tag is what GetContent, CorrectContent and the Contents lists read back.
             node.Tag = content;

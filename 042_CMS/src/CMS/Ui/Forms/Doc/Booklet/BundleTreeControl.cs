@@ -413,7 +413,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
                             expandedTreeListNodes.Add(node);
                         }
 
-                        if (c.Type == CMS.Business.Booklet.BookletContentType.Heading)
+                        if (c.Type == CMS.Business.Booklet.BookletContentType.Section)
                         {
                             if (headingNumbering && headingLevels.ContainsKey(c))
                             {
@@ -469,7 +469,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
 
                 foreach (CMS.Business.Booklet.IBookletContent c in selectedContents)
                 {
-                    if (c.Type == CMS.Business.Booklet.BookletContentType.Heading)
+                    if (c.Type == CMS.Business.Booklet.BookletContentType.Section)
                     {
                         isSelectedHeadings = true;
                     }
@@ -500,7 +500,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
 
                 // In the Viewing state only Build, Save As and New stay enabled. Every editing
                 // command keeps the disabled state set just above.
-                if (controller.State == CMS.Ui.Doc.Booklet.BookletControlState.Viewing)
+                if (controller.State == CMS.Ui.Doc.Booklet.BookletControlState.ReadOnly)
                 {
                     return;
                 }
@@ -589,7 +589,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
                     sif.Title = "Document Name";
                     sif.Description = "Enter or modfiy the Document name.";
                 }
-                else if (content.Type == CMS.Business.Booklet.BookletContentType.Heading)
+                else if (content.Type == CMS.Business.Booklet.BookletContentType.Section)
                 {
                     sif.Text = "Rename Heading";
                     sif.Title = "Heading Name";
@@ -667,7 +667,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
 
                 // Right-click menus are suppressed while viewing, matching the disabled editing
                 // commands.
-                if (e.Button != MouseButtons.Right || controller.State == CMS.Ui.Doc.Booklet.BookletControlState.Viewing)
+                if (e.Button != MouseButtons.Right || controller.State == CMS.Ui.Doc.Booklet.BookletControlState.ReadOnly)
                 {
                     return;
                 }
@@ -779,7 +779,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
             {
                 // Double-click edits a heading's name or opens a document. Both are blocked while
                 // viewing.
-                if (e.Button != MouseButtons.Left || controller.State == CMS.Ui.Doc.Booklet.BookletControlState.Viewing)
+                if (e.Button != MouseButtons.Left || controller.State == CMS.Ui.Doc.Booklet.BookletControlState.ReadOnly)
                 {
                     return;
                 }
@@ -791,7 +791,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
                     return;
                 }
 
-                if (c.Type == CMS.Business.Booklet.BookletContentType.Heading)
+                if (c.Type == CMS.Business.Booklet.BookletContentType.Section)
                 {
                     Rename(c);
                 }
@@ -1002,19 +1002,19 @@ namespace CMS.Ui.Forms.Doc.Booklet
                 // are chosen by comparing the sender with each item.
                 if (sender == sortByDateCreatedAscendingMenuItem)
                 {
-                    ReorderByBundleAction(CMS.Business.Booklet.BookletSortAttribute.DateCreated, true, false);
+                    ReorderByBundleAction(CMS.Business.Booklet.BookletSortAttribute.CreatedDate, true, false);
                 }
                 else if (sender == sortByDateCreatedDescendingMenuItem)
                 {
-                    ReorderByBundleAction(CMS.Business.Booklet.BookletSortAttribute.DateCreated, false, false);
+                    ReorderByBundleAction(CMS.Business.Booklet.BookletSortAttribute.CreatedDate, false, false);
                 }
                 else if (sender == sortByDateModifiedAscendingMenuItem)
                 {
-                    ReorderByBundleAction(CMS.Business.Booklet.BookletSortAttribute.DateModified, true, false);
+                    ReorderByBundleAction(CMS.Business.Booklet.BookletSortAttribute.ModifiedDate, true, false);
                 }
                 else if (sender == sortByDateModifiedDescendingMenuItem)
                 {
-                    ReorderByBundleAction(CMS.Business.Booklet.BookletSortAttribute.DateModified, false, false);
+                    ReorderByBundleAction(CMS.Business.Booklet.BookletSortAttribute.ModifiedDate, false, false);
                 }
                 else if (sender == sortByNameAscendingMenuItem)
                 {
@@ -1124,7 +1124,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
                         c2.Level = level;
                     }
 
-                    if (c2.Type == CMS.Business.Booklet.BookletContentType.Heading)
+                    if (c2.Type == CMS.Business.Booklet.BookletContentType.Section)
                     {
                         level = c2.Level + 1;
                     }
@@ -1195,8 +1195,8 @@ namespace CMS.Ui.Forms.Doc.Booklet
                 // booklet then takes the new ID, so later saves go to the copy.
                 int id = BookletMgmtSessionSingleton.Instance.CreateBooklet(controller.Booklet, contentWrapper.Contents, Authentication.Instance.LoggedOnUser.ID);
                 controller.Booklet.ID = id;
-                // Other views learn of the new bundle through a CLASS_ADD notification.
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.BOOKLET, NotificationType.CLASS_ADD, controller.Booklet));
+                // Other views learn of the new bundle through a CREATE notification.
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.BOOKLET, NotificationType.CREATE, controller.Booklet));
             }
             catch (Exception ex)
             {
@@ -1271,7 +1271,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
                 // headings produced by ApplyCaseProfile. Otherwise it starts empty.
                 List<CMS.Business.Booklet.IBookletContent> applyBookletProfile = CMSConfigurationSettings.GetConfigBoolean("cms.booklet.headings.profile", true) ? b.ApplyCaseProfile(controller.InfoDes) : new List<CMS.Business.Booklet.IBookletContent>();
                 b.ID = BookletMgmtSessionSingleton.Instance.CreateBooklet(b, applyBookletProfile, Authentication.Instance.LoggedOnUser.ID);
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.BOOKLET, NotificationType.CLASS_ADD, b));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.BOOKLET, NotificationType.CREATE, b));
             }
             catch (Exception ex)
             {
@@ -1320,7 +1320,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
 
                 // Documents are inserted only under a selected heading. With no selection the
                 // access throws, and the error is logged.
-                if (node.Type != CMS.Business.Booklet.BookletContentType.Heading)
+                if (node.Type != CMS.Business.Booklet.BookletContentType.Section)
                 {
                     return;
                 }
@@ -1557,7 +1557,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
         {
             try
             {
-                ReorderByBundleAction(CMS.Business.Booklet.BookletSortAttribute.DateCreated, true, true);
+                ReorderByBundleAction(CMS.Business.Booklet.BookletSortAttribute.CreatedDate, true, true);
             }
             catch (Exception ex)
             {
@@ -1569,7 +1569,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
         {
             try
             {
-                ReorderByBundleAction(CMS.Business.Booklet.BookletSortAttribute.DateModified, true, true);
+                ReorderByBundleAction(CMS.Business.Booklet.BookletSortAttribute.ModifiedDate, true, true);
             }
             catch (Exception ex)
             {
@@ -1605,7 +1605,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
         {
             try
             {
-                ReorderByBundleAction(CMS.Business.Booklet.BookletSortAttribute.DateCreated, false, true);
+                ReorderByBundleAction(CMS.Business.Booklet.BookletSortAttribute.CreatedDate, false, true);
             }
             catch (Exception ex)
             {
@@ -1617,7 +1617,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
         {
             try
             {
-                ReorderByBundleAction(CMS.Business.Booklet.BookletSortAttribute.DateModified, false, true);
+                ReorderByBundleAction(CMS.Business.Booklet.BookletSortAttribute.ModifiedDate, false, true);
             }
             catch (Exception ex)
             {
@@ -1667,7 +1667,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
                 {
                     foreach (CMS.Business.Booklet.IBookletContent c in contentWrapper.InnerContents)
                     {
-                        if (c.Level == 1 && c.Type == CMS.Business.Booklet.BookletContentType.Heading)
+                        if (c.Level == 1 && c.Type == CMS.Business.Booklet.BookletContentType.Section)
                         {
                             selectedContents.Add(c);
                         }

@@ -335,7 +335,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
 						// Headings are copied rather than reused so the template's own content
 						// rows keep their IDs; BookletId comes from newBooklet, which has not been
 						// saved yet at this point.
-						Business.Booklet.IBookletContent headClone = new Business.Booklet.BookletContentImpl(Business.Booklet.BookletContentType.Heading);
+						Business.Booklet.IBookletContent headClone = new Business.Booklet.BookletContentImpl(Business.Booklet.BookletContentType.Section);
 						headClone.Name = head.Name;
 						headClone.Level = head.Level;
 						headClone.Order = head.Order;
@@ -371,7 +371,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
 					int headOrder = 1;
 					foreach(HeadingDetail head in heads)
 					{
-                        Business.Booklet.IBookletContent headContent = new Business.Booklet.BookletContentImpl(Business.Booklet.BookletContentType.Heading);
+                        Business.Booklet.IBookletContent headContent = new Business.Booklet.BookletContentImpl(Business.Booklet.BookletContentType.Section);
 						headContent.Name = head.Name;
 						headContent.Level = head.Level;
 						headContent.Order = headOrder++;
@@ -428,7 +428,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
 						{
 							var next = node.Next;
 							var nodeValue = node.Value;
-							if (nodeValue.Type == Business.Booklet.BookletContentType.Heading)
+							if (nodeValue.Type == Business.Booklet.BookletContentType.Section)
 							{
 								currentWrapper.Remove(nodeValue);
 							}
@@ -466,7 +466,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
 
 						// obtain the current booklet into to create, update and delete lists
 						List<Business.Booklet.IBookletContent> bookletContentsToCreate = currentWrapper.GetContent(Business.Booklet.ContentStatus.New);
-						List<Business.Booklet.IBookletContent> bookletContentsToUpdate = currentWrapper.GetContent(Business.Booklet.ContentStatus.Modified);
+						List<Business.Booklet.IBookletContent> bookletContentsToUpdate = currentWrapper.GetContent(Business.Booklet.ContentStatus.Updated);
 						List<Business.Booklet.IBookletContent> bookletContentsToDelete = currentWrapper.GetContent(Business.Booklet.ContentStatus.Deleted);
 
 						// apply create, update and delete to data source
@@ -524,10 +524,10 @@ namespace CMS.Ui.Forms.Doc.Booklet
 
 			switch (docType)
 			{
-				case DocumentType.MSWord:
+				case DocumentType.WORD:
 					headings = AsposeWordHelper.Instance.ExtractHeadings(this._importFileName);
 					break;
-				case DocumentType.MSExcel:
+				case DocumentType.EXCEL:
 					headings = GetHeadingFromExcel();
 					if (headings == null)
 					{
