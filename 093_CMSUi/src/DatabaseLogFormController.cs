@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Shared = CMS.Ui.Forms.Shared;
 using System.Windows.Forms;
 
 using CMS.Business;
@@ -13,12 +12,8 @@ using CMS.Business.Notification;
 using CMS.Ui.SnapIn;
 using CMS.Ui.Notification;
 using CMS.Ui.Status;
-using CMS.Ui.View;
 using CMS.Ui.Util;
-using CMS.Ui.Print;
 using CMS.Ui.Desktop;
-using CMS.Ui.Cache;
-using CMS.Ui.Util.Folder;
 using CMS.Ui.Forms;
 
 using CMS.Logging.DB;

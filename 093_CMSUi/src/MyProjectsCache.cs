@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using CMS.Business.DataDriven;
 using CMS.Business.Notification;
 using CMS.Business.Relations;
-using CMS.Business.UserCase;
 using CMS.Ui.Notification;
 using CMS.Ui.Util;
 using CMS.Business.Util;
@@ -81,7 +80,7 @@ namespace CMS.Ui
 
         void Register()
         {
-            _cookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.UserCaseRelation.ToString(), NotificationType.ALL);
+            _cookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.MYCASE.ToString(), NotificationType.ALL);
             _caseCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.CASE.ToString(), NotificationType.DELETE);
         }
 
@@ -140,7 +139,7 @@ namespace CMS.Ui
                     return;
                 }
 
-                if (e.EventClass.IsNotEqual(NotificationClass.UserCaseRelation))
+                if (e.EventClass.IsNotEqual(NotificationClass.MYCASE))
                 {
                     return;
                 }

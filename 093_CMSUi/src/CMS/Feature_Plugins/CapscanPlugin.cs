@@ -1,7 +1,6 @@
 using CMS.Business.DataDriven;
 using CMS.Postcode;
 using CMS.Postcode.Integration.Capscan;
-using CMS.Schema;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -47,12 +47,12 @@ namespace CMS.Ui.Case.Digest
             {
                 return new List<FollowUpType>()
                 {
-                    FollowUpType.Event,
-                    FollowUpType.Review,
-                    FollowUpType.Hearing,
-                    FollowUpType.Output,
-                    FollowUpType.Limitation,
-                    FollowUpType.ToDo,
+                    FollowUpType.Red,
+                    FollowUpType.Blue,
+                    FollowUpType.Yellow,
+                    FollowUpType.Green,
+                    FollowUpType.Orange,
+                    FollowUpType.Purple,
                     FollowUpType.Complete
                 };
             }
@@ -85,27 +85,27 @@ namespace CMS.Ui.Case.Digest
         {
             switch (type)
             {
-                case FollowUpType.Event:
+                case FollowUpType.Red:
 
                     return (back) ? Color.Salmon : Color.White;
 
-                case FollowUpType.Review:
+                case FollowUpType.Blue:
 
                     return (back) ? Color.LightBlue : Color.White;
 
-                case FollowUpType.Hearing:
+                case FollowUpType.Yellow:
 
                     return (back) ? Color.Gold : Color.White;
 
-                case FollowUpType.Output:
+                case FollowUpType.Green:
 
                     return (back) ? Color.LightGreen : Color.White;
 
-                case FollowUpType.Limitation:
+                case FollowUpType.Orange:
 
                     return (back) ? Color.Orange : Color.White;
 
-                case FollowUpType.ToDo:
+                case FollowUpType.Purple:
 
                     return (back) ? Color.Violet : Color.White;
 

@@ -2,27 +2,18 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 
-using CMS.Business.Common;
-using CMS.Business.Document;
-using CMS.Business.Folder;
 using CMS.Business.Util;
 using CMS.Config;
 using CMS.Security;
 
-using CMS.Business.Property;
 
 using CMS.Ui.Forms;
-using CMS.Ui.Localisation;
 using CMS.Ui.MenuCommands;
-using CMS.Ui.MenuItems;
-using CMS.Ui.Visitors;
 
 using CMS.Ui.Case.TreeNodes;
 using CMS.Business.Case;
 using CMS.Business.Client;
-using CMS.PropertyAndCourt.Business.Property;
 
-using CMS.Business.Subscriptions;
 using CMS.Business.Notification;
 using CMS.Business.FollowUp;
 using DevExpress.Xpo;

@@ -111,7 +111,7 @@ namespace CMS.Ui.Client.MenuItems
         public WebBrowserClientMenuItem(IClientInfoDescriptor clientInfoDes)
             : base(clientInfoDes)
         {
-            this.Text = string.Format("{0}", CMS.Ui.Localisation.Local.Instance.GetText(200151));
+            this.Text = string.Format("{0}", CMS.Business.Localisation.Local.Instance.GetText(200151));
 
             // Expected format is a run of "[name|address]" entries, e.g. "[Site A|a.example][Site
             // B|b.example]" gives two commands.

@@ -11,9 +11,7 @@ using CMS.Business.Domain;
 using CMS.Business.Notification;
 using CMS.Ui.Calendar;
 using CMS.Ui.Forms;
-using CMS.Ui.Image;
 using CMS.Ui.Images;
-using CMS.Ui.ReminderPad;
 using CMS.Ui.Util;
 using CMS.Business.Util;
 
@@ -153,7 +151,7 @@ namespace CMS.Ui.ClosedCase.Wizards
             // wizard open.
             if (storageText.Text.Trim() == string.Empty)
             {
-                if (MessageBox.Show(CMS.Ui.Localisation.Local.Instance.GetText(200108, new string[] { DomainManager.Instance.CaseSingular }),
+                if (MessageBox.Show(CMS.Business.Localisation.Local.Instance.GetText(200108, new string[] { DomainManager.Instance.CaseSingular }),
                     DomainManager.Instance.Domain, MessageBoxButtons.YesNo) == DialogResult.No)
                 {
                     return;
@@ -191,7 +189,7 @@ namespace CMS.Ui.ClosedCase.Wizards
                         // Resets the cursor before the message box so the box does not show a wait
                         // cursor.
                         Cursor.Current = Cursors.Default;
-                        MessageBox.Show(string.Format(CMS.Ui.Localisation.Local.Instance.GetText(200110, new string[] { DomainManager.Instance.CaseSingular }), _closedCaseInfo.Name), DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(string.Format(CMS.Business.Localisation.Local.Instance.GetText(200110, new string[] { DomainManager.Instance.CaseSingular }), _closedCaseInfo.Name), DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
                 else

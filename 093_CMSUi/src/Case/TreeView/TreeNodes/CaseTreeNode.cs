@@ -13,7 +13,6 @@ using CMS.Ui.Images;
 using CMS.Ui.Util;
 using CMS.Ui.Status;
 using CMS.Ui.DataDriven;
-using CMS.Ui.Localisation;
 
 namespace CMS.Ui.Case.TreeView.TreeNodes
 {

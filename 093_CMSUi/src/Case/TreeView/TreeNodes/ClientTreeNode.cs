@@ -9,7 +9,7 @@ using CMS.Business.Domain;
 using CMS.Business.Util;
 using CMS.Ui.Images;
 using CMS.Ui.Util;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Case.TreeView.TreeNodes
 {

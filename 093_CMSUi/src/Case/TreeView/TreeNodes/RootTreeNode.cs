@@ -6,7 +6,7 @@ using CMS.Business.Client;
 using CMS.Business.DataDriven;
 using CMS.Business.Domain;
 using CMS.Ui.Images;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.Util;
 
 namespace CMS.Ui.Case.TreeView.TreeNodes

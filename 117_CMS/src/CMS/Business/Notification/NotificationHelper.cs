@@ -33,7 +33,7 @@ namespace CMS.Business.Notification
 		/// <param name="notClassStr">The string to match</param>
 		/// <param name="notClass">The NotificationClass enum to match</param>
 		/// <returns>Whether the NotificationClass is equal to the string</returns>
-		public static bool IsEqual( string notClassStr, NotificationClass notClass )
+		public static bool IsEqual( this string notClassStr, NotificationClass notClass )
 		{
 			if ( string.Compare( notClassStr, EnumUtil.GetDescription(notClass), true ) == 0 )
 			{
@@ -60,7 +60,7 @@ namespace CMS.Business.Notification
 		/// <param name="notClassStr">The string to match</param>
 		/// <param name="notClass">The NotificationClass enum to match</param>
 		/// <returns>Whether the NotificationClass is NOT equal to the string</returns>
-		public static bool IsNotEqual( string notClassStr, NotificationClass notClass )
+		public static bool IsNotEqual( this string notClassStr, NotificationClass notClass )
 		{
 			// Forwards to the other overload with the arguments swapped, so both orders give the
 			// same answer.

@@ -115,7 +115,7 @@ namespace CMS.Business.Util
 		/// </summary>
 		/// <param name="timeSpan"></param>
 		/// <returns></returns>
-		public static TimeSpan RoundToMinute(TimeSpan timeSpan)
+		public static TimeSpan RoundToMinute(this TimeSpan timeSpan)
 		{
 			// 30 seconds or more rounds up, and milliseconds are dropped. A result of 60 minutes
 			// is carried into the hours by the TimeSpan constructor, so 01:59:45 gives 02:00:00.
@@ -165,7 +165,7 @@ namespace CMS.Business.Util
 		/// <param name="t"></param>
 		/// <param name="verbose"></param>
 		/// <returns></returns>
-		public static string ToString(TimeSpan t, bool verbose)
+		public static string ToString(this TimeSpan t, bool verbose)
 		{
 			string hours;
 			string minutes;
@@ -292,7 +292,7 @@ namespace CMS.Business.Util
 		/// <param name="startDate"></param>
 		/// <param name="endDate"></param>
 		/// <returns></returns>
-		public static bool IsDateInRange(DateTime date, DateTime startDate, DateTime endDate)
+		public static bool IsDateInRange(this DateTime date, DateTime startDate, DateTime endDate)
 		{
 			// Both ends are inclusive. Ticks ignore Kind, so a Local and a Utc value are compared
 			// by their raw clock readings.
@@ -408,7 +408,7 @@ namespace CMS.Business.Util
 		/// </summary>
 		/// <param name="dateTime"></param>
 		/// <returns></returns>
-		public static DateTime StartOfDay(DateTime dateTime)
+		public static DateTime StartOfDay(this DateTime dateTime)
 		{
 			return dateTime.Date;
 		}
@@ -473,7 +473,7 @@ namespace CMS.Business.Util
 		/// </summary>
 		/// <param name="dateTime"></param>
 		/// <returns></returns>
-		public static DateTime EndOfDay(DateTime dateTime)
+		public static DateTime EndOfDay(this DateTime dateTime)
 		{
 			DateTime endOfDay = dateTime.Date;
 			endOfDay = endOfDay.AddDays(1);
