@@ -341,7 +341,7 @@ namespace DotNetLib.Windows.Forms
             return List.Contains(item);
         }
 
-        internal void Sort(IComparer comparer)
+        public void Sort(IComparer comparer)
         {
             InnerList.Sort(comparer);
         }

@@ -1,3 +1,4 @@
+using CMS.Ui.Forms.OldListView;
 using System;
 using System.Collections;
 using System.Drawing;
@@ -213,7 +214,7 @@ namespace CMS.Ui.Dictation
             treeListView.DoubleClick += new EventHandler(OnDoubleClick);
 
             eventSink = new EventSink(treeListView, SynchronizationContext.Current);
-            dictationEventCookie = BusinessAdapter.Instance.Notification.Register(eventSink, NotificationClass.DictationObjectUpdated.ToString(), NotificationType.Out);
+            dictationEventCookie = BusinessAdapter.Instance.Notification.Register(eventSink, NotificationClass.DICTATION.ToString(), NotificationType.ALL);
         }
 
         /// <summary>
@@ -240,7 +241,7 @@ namespace CMS.Ui.Dictation
                     continue;
                 if (dictationNode.Dictation.Status == DictationStatus.Pending)
                     ++pending;
-                else if (dictationNode.Dictation.Status == DictationStatus.Completed)
+                else if (dictationNode.Dictation.Status == DictationStatus.Complete)
                     ++active;
             }
 

@@ -1,3 +1,4 @@
+using CMS.Ui.Forms.OldListView;
 using System;
 using System.Drawing;
 using System.Collections;
@@ -541,7 +542,7 @@ namespace CMS.Ui.Dictation
                 //  when the currently opened dictation is finished
                 if (treeListView != null && treeListView.Parent != null && treeListView.Parent is CompletedDictationViewer)
                 {
-                    if (dictation.Status!=DictationStatus.Completed)
+                    if (dictation.Status!=DictationStatus.Complete)
                         return;
                 }
 				// Invoke blocks the notification thread until the UI thread has applied the

@@ -1,3 +1,4 @@
+using CMS.Ui.Forms.OldListView;
 using System;
 using CMS.Ui.Images;
 using CMS.Business.Dictation;

@@ -1,3 +1,4 @@
+using CMS.Ui.Forms.OldListView;
 using System;
 using System.Collections;
 using System.Windows.Forms;

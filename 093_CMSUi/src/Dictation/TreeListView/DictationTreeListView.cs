@@ -57,7 +57,7 @@ namespace CMS.Ui.Dictation.TreeListView
 			// All dictation nodes share this one list instance, so a change to it affects every
 			// node.
 			listMenuCommands.Add(new CMS.Ui.Dictation.MenuCommands.ChangeStatusDictationMenuCommand(DictationStatus.InProgress	, this));
-			listMenuCommands.Add(new CMS.Ui.Dictation.MenuCommands.ChangeStatusDictationMenuCommand(DictationStatus.Completed	, this));
+			listMenuCommands.Add(new CMS.Ui.Dictation.MenuCommands.ChangeStatusDictationMenuCommand(DictationStatus.Complete	, this));
 			listMenuCommands.Add(new CMS.Ui.MenuCommands.SeparatorMenuCommand());
 			listMenuCommands.Add(new CMS.Ui.Dictation.MenuCommands.RenameDictationMenuCommand(this));
 			listMenuCommands.Add(new CMS.Ui.Dictation.MenuCommands.ModifyDictationMenuCommand(this));

@@ -1,3 +1,4 @@
+using CMS.Ui.Forms.OldListView;
 using CMS.Business.User;
 using CMS.Business.Dictation;
 using CMS.Ui.Images;
