@@ -1,4 +1,3 @@
-using DorvaVel.OfficeBridge.Outlook;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,0 +1,110 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using CMS.Business.Util;
+using CMS.Config;
+using CMS.Ui.Scanning.Wizard;
+using Xunit;
+
+namespace Program.Tests
+{
+    // 093's archive, scanning, dictation and bundles: the scan split's blank pages and the
+    // merging of a split document's pages into one PDF or TIFF.
+    [Collection("CMS settings")]
+    public class ArchiveScanningTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "scansplit-" + Guid.NewGuid().ToString("N"));
+
+        static ArchiveScanningTests()
+        {
+            CMSLogger.CreateInstance(log4net.LogManager.GetLogger(typeof(ArchiveScanningTests)));
+            // The splitter reads its thresholds once, when first used.
+            CMSConfigurationSettings.AppSettings["white.pixel.threshold"] = "252";
+            CMSConfigurationSettings.AppSettings["cms.pixel.cropfactor"] = "0.05";
+            CMSConfigurationSettings.AppSettings["white.pixel.tolerance"] = "0";
+        }
+
+        public ArchiveScanningTests()
+        {
+            Directory.CreateDirectory(dir);
+        }
+
+        public void Dispose()
+        {
+            CMSConfigurationSettings.AppSettings["cms.tiff2pdf.filename"] = "true";
+            Directory.Delete(dir, true);
+        }
+
+        private string Page(string name, int width, int height, params Point[] marks)
+        {
+            string file = Path.Combine(dir, name);
+            using (var bitmap = new Bitmap(width, height))
+            {
+                using (Graphics g = Graphics.FromImage(bitmap))
+                {
+                    g.Clear(Color.White);
+                }
+                foreach (Point mark in marks)
+                {
+                    for (int x = mark.X; x < mark.X + 2; x++)
+                        for (int y = mark.Y; y < mark.Y + 2; y++)
+                            bitmap.SetPixel(x, y, Color.Black);
+                }
+                bitmap.Save(file, ImageFormat.Png);
+            }
+            return file;
+        }
+
+        [Fact]
+        public void APageIsBlankWhenItsOnlyMarksLieInTheCroppedMargin()
+        {
+            // 200x200 with a crop factor of 0.05: the outer 10 pixels are not looked at.
+            Assert.True(PDFSplitter.Instance.IsWhite(Page("margin.png", 200, 200, new Point(2, 2), new Point(194, 100))));
+            Assert.False(PDFSplitter.Instance.IsWhite(Page("text.png", 200, 200, new Point(100, 100))));
+        }
+
+        [Fact]
+        public void ASplitDocumentsPagesMergeIntoOnePdfBesideTheScan()
+        {
+            var split = new SplitDocumentData
+            {
+                documentName = "Letter",
+                pages = new ArrayList { Page("1.png", 60, 80), Page("2.png", 60, 80), Page("3.png", 60, 80) }
+            };
+
+            string merged = PDFSplitter.Instance.Merge(Path.Combine(dir, "scan.pdf"), split);
+
+            Assert.Equal(Path.Combine(dir, "Letter.pdf"), merged.Replace('\\', Path.DirectorySeparatorChar));
+            using (var pdf = new Aspose.Pdf.Document(merged.Replace('\\', Path.DirectorySeparatorChar)))
+            {
+                Assert.Equal(3, pdf.Pages.Count);
+            }
+            Assert.Null(PDFSplitter.Instance.Merge(Path.Combine(dir, "scan.pdf"), new SplitDocumentData { pages = new ArrayList() }));
+        }
+
+        [Fact]
+        public void WithTiffOutputThePagesJoinInTheirOrderIntoOneMultipageTiff()
+        {
+            CMSConfigurationSettings.AppSettings["cms.tiff2pdf.filename"] = "false";
+            var split = new SplitDocumentData
+            {
+                documentName = "Deed",
+                pages = new ArrayList { Page("a.png", 40, 50), Page("b.png", 70, 30) }
+            };
+
+            string merged = PDFSplitter.Instance.Merge(Path.Combine(dir, "scan.pdf"), split).Replace('\\', Path.DirectorySeparatorChar);
+
+            Assert.Equal(Path.Combine(dir, "Deed.tif"), merged);
+            using (Image tiff = Image.FromFile(merged))
+            {
+                Assert.Equal(2, tiff.GetFrameCount(FrameDimension.Page));
+                tiff.SelectActiveFrame(FrameDimension.Page, 0);
+                Assert.Equal(new Size(40, 50), tiff.Size);
+                tiff.SelectActiveFrame(FrameDimension.Page, 1);
+                Assert.Equal(new Size(70, 30), tiff.Size);
+            }
+        }
+    }
+}
