@@ -1,5 +1,5 @@
 using CMS.Ui.Office.AddIns;
-using ValvaTor.AddInLogger;
+using static ValvaTor.AddInLogger;
 using Microsoft.Office.Interop.Outlook;
 using System;
 using System.Collections.Generic;
