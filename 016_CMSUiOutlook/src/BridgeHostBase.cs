@@ -67,9 +67,9 @@ namespace CMS.Ui.Outlook
                 var recommendation = new Recommendation();
 
                 // An exact case-insensitive match between the search text and the matter reference
-                // ranks the matter High, and every other result ranks Low. For example, "abc/1"
+                // ranks the matter Certain, and every other result ranks Uncertain. For example, "abc/1"
                 // against reference "ABC/1" is High.
-                recommendation.Strength = string.Compare(searchText, caseInfo.Reference, true) == 0 ? RecommendationStrength.High : RecommendationStrength.Low;
+                recommendation.Strength = string.Compare(searchText, caseInfo.Reference, true) == 0 ? RecommendationStrength.Certain : RecommendationStrength.Uncertain;
 
                 recommendation.Id = caseInfo.ID;
  
@@ -238,7 +238,7 @@ namespace CMS.Ui.Outlook
 
                 // This uses the same ranking rule as FindRecommendations: only an exact
                 // case-insensitive reference match is High.
-                recommendation.Strength = string.Compare(searchText, caseInfo.Reference, true) == 0 ? RecommendationStrength.High : RecommendationStrength.Low;
+                recommendation.Strength = string.Compare(searchText, caseInfo.Reference, true) == 0 ? RecommendationStrength.Certain : RecommendationStrength.Uncertain;
 
                 recommendation.Id = caseInfo.ID;
 

@@ -1,6 +1,5 @@
 using CMS.Business;
 using CMS.Business.Case;
-using CMS.Business.Calendar;
 using CMS.Business.Client;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
@@ -11,15 +10,12 @@ using CMS.Business.Domain;
 using CMS.Business.Notification;
 using CMS.Business.OfficeAddIn;
 using CMS.Business.Plugin;
-using CMS.Business.QR;
 using CMS.Business.Security.Shared;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Config;
 using CMS.Data.Archive;
-using CMS.Remoting.Shared.Task;
 using CMS.Remoting.Util;
-using CMS.Server.Doc;
 using CMS.Ui.Archive;
 using CMS.Ui.DataDriven;
 using CMS.Ui.Doc;
@@ -28,12 +24,10 @@ using CMS.Ui.DragAndDrop;
 using CMS.Ui.Forms;
 using CMS.Ui.InternalEmail;
 using CMS.Ui.Notification;
-using CMS.Ui.Notification.Unread;
 using CMS.Ui.Office.AddIns;
 using CMS.Ui.Preference;
 using CMS.Ui.User;
 using CMS.Ui.Util;
-using CMS.UI.Office.AddIns;
 using ValvaTor;
 using System;
 using System.Collections;
@@ -346,7 +340,7 @@ namespace CMS.Ui.Outlook
                                 {
                                     Recommendation recommendation = new Recommendation();
                                     recommendation.Id = caseDesc.ID;
-                                    recommendation.Strength = RecommendationStrength.Definite;
+                                    recommendation.Strength = RecommendationStrength.Certain;
                                     recommendations.Add(recommendation);
                                 }
                             }
@@ -416,7 +410,7 @@ namespace CMS.Ui.Outlook
                                         {
                                             Recommendation recommendation = new Recommendation();
                                             recommendation.Id = caseDesc.ID;
-                                            recommendation.Strength = RecommendationStrength.Definite;
+                                            recommendation.Strength = RecommendationStrength.Certain;
                                             recommendations.Add(recommendation);
                                         }
                                     }
