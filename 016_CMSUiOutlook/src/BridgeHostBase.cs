@@ -237,7 +237,7 @@ namespace CMS.Ui.Outlook
                 var recommendation = new Recommendation();
 
                 // This uses the same ranking rule as FindRecommendations: only an exact
-                // case-insensitive reference match is High.
+                // case-insensitive reference match is Certain.
                 recommendation.Strength = string.Compare(searchText, caseInfo.Reference, true) == 0 ? RecommendationStrength.Certain : RecommendationStrength.Uncertain;
 
                 recommendation.Id = caseInfo.ID;

@@ -252,7 +252,7 @@ namespace DemoOCR
       OCR1.ErrorCorrection = BribeDor.ErrorCorrectionTypes.None;
       OCR1.StartStopCodesRequired = false;
 
-      OCR1.BitmapImageFile = OCR1.DefaultFolder + "Samples\\numbersampleBMP.BMP";  
+      OCR1.BitmapImageFile = System.IO.Path.Combine(OCR1.DefaultFolder, "Samples", "numbersampleBMP.BMP");  
 	  
       // l_H takes everything below l_Y, so the region always reaches the bottom edge of the image.
       Point p = OCR1.PictureBox.ImageDimensions(); // get image dimensions   
