@@ -1,0 +1,61 @@
+using System;
+using System.IO;
+using System.Threading;
+using CMS.Business.Workflow.Requests;
+using CMS.Ui.Workflow.Activities;
+using CMS.Ui.Workflow.Requests;
+using Xunit;
+
+namespace Program.Tests
+{
+    // 064, 116: what of the workflow parts runs here (Mono has no Windows Workflow runtime, so the
+    // activities and their validators do not load): a request's payload as the client reloads it, and
+    // the client's invoker found from the type string its request names.
+    public class WorkflowRequestsTests
+    {
+        static WorkflowRequestsTests()
+        {
+            // The program's start creates the client's logger before any request is invoked.
+            CMS.Business.Util.CMSLogger.CreateInstance(log4net.LogManager.GetLogger(typeof(WorkflowRequestsTests)));
+        }
+
+        [Fact]
+        public void APermissionsRequestsPayloadComesBackFromItsStoredTextAsTheReloadedRequestReadsIt()
+        {
+            var entity = new SecurityEntityWorkflowAggregate { Name = "Conveyancing team", SecurityGuid = Guid.NewGuid() };
+            var issued = new UpdatePermissionsActivityRequest(3, "Grant access", Guid.NewGuid(), null, false, -1, null,
+                entity, TypeOfAction.Remove, new ActivityDetails { ActivityName = "Revoke team" });
+
+            string stored = issued.DataFactory.Serialize(issued.Data);
+            var reloaded = new UpdatePermissionsActivityRequest();
+            var data = (PermissionsRequestData)reloaded.DataFactory.Deserialize(stored);
+
+            Assert.Equal("Conveyancing team", data.SecurityEntity.Name);
+            Assert.Equal(entity.SecurityGuid, data.SecurityEntity.SecurityGuid);
+            Assert.Equal(TypeOfAction.Remove, data.AddOrRemove);
+            Assert.Equal("Revoke team", data.Details.ActivityName);
+            Assert.Equal("CMS.Business.Workflow.Requests.UpdatePermissionsRequestInvoker, IxmeVex.Workflow.UiLibrary", reloaded.ActivityRequestInvokerClassname);
+            // What is no permissions payload is stored as nothing; text that is no payload reads as an empty one.
+            Assert.Equal(string.Empty, issued.DataFactory.Serialize("not a payload"));
+            Assert.Null(((PermissionsRequestData)reloaded.DataFactory.Deserialize("{not json")).SecurityEntity);
+        }
+
+        [Fact]
+        public void TheStartProgramRequestRunsItsProgramThroughTheInvokerItsTypeStringNames()
+        {
+            string marker = Path.Combine(Path.GetTempPath(), "wf-start-" + Guid.NewGuid().ToString("N"));
+            IActivityRequestInfo request = new StartProgramActivityRequestInfo(5, "Start", Guid.NewGuid(), null, false, -1, null,
+                "/bin/sh", "-c \"echo started > " + marker + "\"", false);
+
+            Assert.True(ActivityRequestInvokeManager.Instance.Invoke(ref request));
+            for (int i = 0; i < 100 && !File.Exists(marker); i++)
+                Thread.Sleep(50);
+            Assert.True(File.Exists(marker));
+            File.Delete(marker);
+
+            // A request whose invoker stands nowhere (another version's lodgement step) is refused.
+            IActivityRequestInfo lodgement = new NewLodgementActivityRequestInfo();
+            Assert.False(ActivityRequestInvokeManager.Instance.Invoke(ref lodgement));
+        }
+    }
+}
