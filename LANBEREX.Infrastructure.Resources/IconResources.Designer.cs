@@ -224,5 +224,35 @@ namespace LANBEREX.Infrastructure.Resources {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("document_up_32");
             }
         }
+
+        public static global::System.Drawing.Bitmap Employees_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Employees_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Options_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Options_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Preferences_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Preferences_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap EditItem_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("EditItem_16");
+            }
+        }
+
+        public static global::System.Drawing.Icon ApplicationIcon {
+            get {
+                return (global::System.Drawing.Icon)ResourceManager.GetObject("ApplicationIcon");
+            }
+        }
     }
 }

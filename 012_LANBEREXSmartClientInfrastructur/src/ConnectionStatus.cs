@@ -8,6 +8,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface
         Online,
         Disconnected,
         WorkingOffline,
-        Offline = WorkingOffline
+        Offline = WorkingOffline,
+        OfflineManual = WorkingOffline
     }
 }

@@ -13,7 +13,6 @@ using LANBEREX.SmartClient.Infrastructure.Module.Views;
 using LANBEREX.SmartClient.Infrastructure.Module.UI;
 using System.Linq;
 using LANBEREX.WebService.ServiceContracts.Infrastructure.DataTypes;
-using LANBEREX.WebService.ServiceContracts.Legal.DataTypes;
 using LANBEREX.Infrastructure.Resources;
 using LANBEREX.SmartClient.Infrastructure.Module.Properties;
 using LANBEREX.Infrastructure.Interface.EventArgs;

@@ -64,7 +64,7 @@ namespace LANBEREX.WebService.ServiceContracts {
         [OperationContract]
         [DataContractSerializerBehavior]
         [FaultContract(typeof(AuthenticationFault))]
-        Domain.ConfigurationSetting SaveConfig(Domain.Constants.ConfigScopeType scope, string configName, string context, string configData, long? userId);
+        Domain.ConfigurationSetting SaveConfig(Domain.Constants.ConfigScopeType scope, string configName, string context, string configData, long? userId = null);
 
         /// <summary>
         /// Gets the SQL Database Connection String from the configuration database.

@@ -28,16 +28,4 @@ namespace Microsoft.Practices.CompositeUI.Utility
         {
         }
     }
-
-    /// <summary>Argument checks.</summary>
-    public static class Guard
-    {
-        public static void ArgumentNotNull(object argumentValue, string argumentName)
-        {
-            if (argumentValue == null)
-            {
-                throw new ArgumentNullException(argumentName);
-            }
-        }
-    }
 }

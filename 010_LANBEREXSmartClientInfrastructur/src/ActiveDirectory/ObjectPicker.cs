@@ -52,6 +52,14 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.ActiveDirectory
         /// </summary>
         UserEntered = 0x00000040,
 
+        Domain = JoinedDomain,
+
+        UsersContainer = JoinedDomain,
+
+        EntireDirectory = EnterpriseDomain,
+
+        ExternallyTrustedDomains = ExternalDomain,
+
 
         /// <summary>
         /// All locations are selected.

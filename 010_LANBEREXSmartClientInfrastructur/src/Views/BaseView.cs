@@ -24,6 +24,7 @@ using System.Runtime.Serialization;
 using System.Xml;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Domain.Constants;
+using LANBEREX.Infrastructure.Library;
 
 namespace LANBEREX.SmartClient.Infrastructure.Library.Views
 {

@@ -18,6 +18,8 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.Constants
         [EnumInfo("Succeeded")]
         Succeeded,
         [EnumInfo("Failed")]
-        Failed
+        Failed,
+        Selected = ReadyToDistribute,
+        Busy = Processing
     }
 }

@@ -11,6 +11,15 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.Constants
 		SelectMultipleMode,
 		SelectMultipleTabMode,
 		SideBarSelectMode,
-		Single = SelectSingleMode
+		Single = SelectSingleMode,
+		SingleSelect = SelectSingleMode,
+		ByTreeSelect = SelectSingleMode,
+		Selector = SelectSingleMode,
+		MultiSelect = SelectMultipleMode,
+		ByTreeMultipleSelect = SelectMultipleMode,
+		MultipleSelector = SelectMultipleMode,
+		Browse = ManageMode,
+		ByTree = ManageMode,
+		Manage = ManageMode
 	}
 }

@@ -17,7 +17,6 @@ using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.Exceptions;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
-using LANBEREX.SmartClient.Infrastructure.Library.Exceptions;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.SmartClient.Infrastructure.Module.Views;
 using LANBEREX.WebService.ServiceContracts;
@@ -101,7 +100,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Module.Services
             
             // A single consumer drains the queue until CompleteAdding is called in Dispose. Each
             // instance starts its own consumer over the shared queue.
-            Task.Run(delegate
+            System.Threading.Tasks.Task.Run(delegate
             {
                 foreach (var ri in updateQueue.GetConsumingEnumerable())
                 {

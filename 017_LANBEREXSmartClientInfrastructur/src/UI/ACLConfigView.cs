@@ -37,7 +37,7 @@ using LANBEREX.Infrastructure.Security;
 namespace LANBEREX.SmartClient.Infrastructure.Module.UI
 {
   [SmartPart]
-  public partial class ACLConfigView : BaseView, IACLConfigView
+  public partial class ACLConfigView : Infrastructure.Library.Views.BaseView, IACLConfigView
   {
     private List<Guid> systemGroups = new List<Guid>();
     private UIAccessControlledResource _resource;

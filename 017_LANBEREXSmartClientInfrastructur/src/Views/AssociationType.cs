@@ -1,5 +1,4 @@
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.Infrastructure.Interface.Filter;
 using System.Windows.Forms;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using DevExpress.XtraGrid.Columns;
@@ -7,9 +6,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI;
-using LANBEREX.SmartClient.Infrastructure.Interface.Presenters;
 using LANBEREX.SmartClient.Infrastructure.Library;
-using LANBEREX.Infrastructure.Library.Filter;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using DevExpress.XtraEditors;
 using DevExpress.Utils.Menu;
@@ -20,7 +17,6 @@ using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using LANBEREX.WebService.ServiceContracts.Exceptions;
 using Microsoft.Practices.ObjectBuilder;
-using LANBEREX.Infrastructure.Interface.DataQuery;
 
 namespace LANBEREX.SmartClient.Infrastructure.Module.Views
 {

@@ -7,28 +7,20 @@ using LANBEREX.SmartClient.Infrastructure.Interface.Configurations;
 using LANBEREX.SmartClient.Infrastructure.Interface.Views;
 using LANBEREX.Infrastructure.Library.Configuration;
 
+using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
-using Microsoft.Practices.CompositeUI.Events;
 using Microsoft.Practices.CompositeUI.Services;
 using LANBEREX.Infrastructure.Interface.Services;
-using Microsoft.Practices.CompositeUI.Services.Impl;
-using LANBEREX.Infrastructure.Interface.Utils;
-using LANBEREX.Infrastructure.Library.Utils;
 using LANBEREX.SmartClient.Infrastructure.Module.Services;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using LANBEREX.SmartClient.Infrastructure.Module.Commands.SysMenu;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
-using LANBEREX.Infrastructure.Security.Interface;
 using DevExpress.XtraBars;
 using LANBEREX.SmartClient.Infrastructure.Library;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using DevExpress.XtraGrid.Columns;
-using LANBEREX.SmartClient.Infrastructure.Module.Utils;
 using LANBEREX.Infrastructure.Library;
-using LANBEREX.SmartClient.Infrastructure.Library.Extensions;
-using LANBEREX.SmartClient.Infrastructure.Library.Commands;
 using LANBEREX.WebService.ServiceContracts;
 
 namespace LANBEREX.SmartClient.Infrastructure.Module.Views

@@ -14,7 +14,6 @@ using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.ObjectBuilder;
-using LANBEREX.SmartClient.Infrastructure.Library.Extensions;
 
 namespace LANBEREX.SmartClient.Infrastructure.Module.Views
 {

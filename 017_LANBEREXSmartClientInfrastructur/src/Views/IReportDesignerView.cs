@@ -1,5 +1,4 @@
 using System.IO;
-using LANBEREX.SmartClient.Infrastructure.UI;
 using DevExpress.XtraReports.UI;
 
 namespace LANBEREX.SmartClient.Infrastructure.Module.Views

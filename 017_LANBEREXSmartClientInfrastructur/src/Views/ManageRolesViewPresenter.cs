@@ -2,12 +2,10 @@
 using System;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.Infrastructure.Interface.Constants;
-using LANBEREX.SmartClient.Infrastructure.Interface.Data;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.WebService.ServiceContracts;
 using Microsoft.Practices.CompositeUI;
-using LANBEREX.SmartClient.Infrastructure.Interface.IViews;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface; 
 using System.Linq;

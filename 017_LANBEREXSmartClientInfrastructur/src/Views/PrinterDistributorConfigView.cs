@@ -2,7 +2,7 @@ using System.Drawing.Printing;
 using System.Windows.Forms;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
-using LANBEREX.SmartClient.Infrastructure.Interface.Services.PrinterDistributor;
+using static LANBEREX.SmartClient.Infrastructure.Interface.Services.PrinterDistributor;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using DevExpress.XtraEditors;
@@ -13,7 +13,6 @@ using System.Collections;
 using System.Collections.Generic;
 using DevExpress.XtraEditors.Controls;
 using LANBEREX.SmartClient.Infrastructure.Library;
-using LANBEREX.SmartClient.Infrastructure.Library.Extensions;
 
 namespace LANBEREX.SmartClient.Infrastructure.Module.Views
 {

@@ -1,3 +1,4 @@
+using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;

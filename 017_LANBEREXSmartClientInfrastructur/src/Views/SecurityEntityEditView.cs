@@ -8,10 +8,8 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Library;
-using LANBEREX.Infrastructure.Library.Exceptions;
 using LANBEREX.Infrastructure.Security;
 using LANBEREX.Infrastructure.Security.Constants;
-using LANBEREX.Infrastructure.Security.Exceptions;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Interface.ActionTargets;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
@@ -659,7 +657,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Module.Views
                     // result is taken as the saved edited entity.
                     var securityEntityUpdateAggregateList = createAssociatedEntityUpdateAggregates();
                     securityEntityUpdateAggregateList.Add(securityEntityUpdateAggregate);
-                    var securityEntityAggregate = await Task.Run(() =>
+                    var securityEntityAggregate = await System.Threading.Tasks.Task.Run(() =>
                     {
                         var result = ProfileService.SaveSecurityEntities(securityEntityUpdateAggregateList.ToArray(), null);
                         // An empty result leaves entity null, so GetEntity then reports nothing
@@ -769,7 +767,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Module.Views
         private PanelControl windowsAuthPanel;
         private ButtonEdit userPrincipalNameTextBox;
         private BindingSource userBindingSource;
-        private Label label5;
+        private System.Windows.Forms.Label label5;
         private LabelControl labelControl10;
         private CheckEdit chkWindowsAuth;
         private CheckEdit chkInternalAuth;
@@ -821,7 +819,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Module.Views
         private CheckEdit inactiveCheckEdit;
         private PanelControl panelControl2;
         private ButtonEdit MFAEmailTextBox;
-        private Label label1;
+        private System.Windows.Forms.Label label1;
         private LabelControl MFAEmailLabel;
         private CheckEdit chkMFA;
         private LabelControl labelControl4;
@@ -857,12 +855,12 @@ namespace LANBEREX.SmartClient.Infrastructure.Module.Views
             this.userBindingSource = new BindingSource(this.components);
             this.panelControl2 = new PanelControl();
             this.MFAEmailTextBox = new ButtonEdit();
-            this.label1 = new Label();
+            this.label1 = new System.Windows.Forms.Label();
             this.MFAEmailLabel = new LabelControl();
             this.chkMFA = new CheckEdit();
             this.windowsAuthPanel = new PanelControl();
             this.userPrincipalNameTextBox = new ButtonEdit();
-            this.label5 = new Label();
+            this.label5 = new System.Windows.Forms.Label();
             this.labelControl10 = new LabelControl();
             this.labelControl7 = new LabelControl();
             this.chkWindowsAuth = new CheckEdit();

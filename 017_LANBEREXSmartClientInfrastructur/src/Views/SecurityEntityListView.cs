@@ -29,7 +29,6 @@ using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.Infrastructure.Security;
 using LANBEREX.Infrastructure.Security.Constants;
-using LANBEREX.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.Infrastructure.Library.Configuration;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;

@@ -10,6 +10,8 @@ namespace LANBEREX.Infrastructure.Interface.Constants
 	{
 		Added = 1,
 		Updated = 2,
-		Deleted = 4
+		Deleted = 4,
+		Updates = Added | Updated,
+		Deletes = Deleted
 	}
 }

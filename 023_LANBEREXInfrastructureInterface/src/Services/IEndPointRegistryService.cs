@@ -27,6 +27,6 @@ namespace LANBEREX.Infrastructure.Interface.Services
         /// Lists the endpoints registered under the given instance.
         /// </summary>
         [OperationContract]
-        IList<ServiceEndPointInfo> GetServiceEndPoints(string instanceId);
+        IList<ServiceEndPointInfo> GetServiceEndPoints(string instanceId = null);
     }
 }

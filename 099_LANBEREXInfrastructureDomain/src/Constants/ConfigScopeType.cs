@@ -30,7 +30,11 @@ namespace LANBEREX.Infrastructure.Domain.Constants {
 		/// </summary>
 		UserRoamingScope,
 		Global = GlobalScope,
-		System = ServerScope,
+		OU = ServerScope,
 		App = ClientScope,
-		User = UserScope }
+		User = UserScope,
+		IndividualUser = UserScope,
+		LocalApplication = UserLocalScope,
+		LocalUser = UserRoamingScope,
+		System = LocalApplication }
 }

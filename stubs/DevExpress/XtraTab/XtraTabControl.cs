@@ -69,7 +69,15 @@ namespace DevExpress.XtraTab
         public string TooltipTitle { get; set; }
         public bool ShowCloseButton { get; set; } = true;
         public int TabPageWidth { get; set; }
+        public XtraTabPageImageOptions ImageOptions { get { return new XtraTabPageImageOptions(this); } }
+    }
 
+    /// <summary>The page's image, as the designer sets it.</summary>
+    public class XtraTabPageImageOptions
+    {
+        readonly XtraTabPage page;
+        internal XtraTabPageImageOptions(XtraTabPage page) { this.page = page; }
+        public Image Image { get { return page.Image; } set { page.Image = value; } }
     }
 
     /// <summary>The pages of a tab control, in header order; the first added page is selected.</summary>

@@ -34,6 +34,11 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.Services
             _syncContext = SynchronizationContext.Current;
         }
 
+        public System.Windows.Forms.Control CreateInstructionUI(IDistributableItem item, WorkItem workItem)
+        {
+            throw new System.NotSupportedException();
+        }
+
         public IDistributorConfigUI CreateConfigUI(WorkItem workItem, IDictionary<string, object> args)
         {
             var printerDistributorConfig = workItem.SmartParts.AddNew<PrinterDistributorConfigView>();

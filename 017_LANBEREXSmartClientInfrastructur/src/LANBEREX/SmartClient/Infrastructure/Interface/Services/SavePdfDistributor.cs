@@ -61,6 +61,11 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.Services
         #region IDistributorConfigurable Members
 
 
+        public System.Windows.Forms.Control CreateInstructionUI(IDistributableItem item, WorkItem workItem)
+        {
+            throw new System.NotSupportedException();
+        }
+
         public IDistributorConfigUI CreateConfigUI(WorkItem workItem, IDictionary<string, object> args)
         {
             var control = workItem.SmartParts.AddNew<SavePdfDistributorConfigView>();

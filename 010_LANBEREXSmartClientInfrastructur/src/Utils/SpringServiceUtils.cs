@@ -1,0 +1,47 @@
+using System;
+using System.ServiceModel.Channels;
+using AopAlliance.Aop;
+using LANBEREX.SmartClient.Infrastructure.Library.Aspects;
+using Microsoft.Practices.CompositeUI;
+using Spring.Aop.Framework;
+using Spring.Context;
+using Spring.Context.Support;
+
+namespace LANBEREX.SmartClient.Infrastructure.Library.Utils
+{
+    /// <summary>
+    /// Client proxies of the application server's services: each call passes through the advices that the
+    /// Spring context defines (service activity, re-authentication, connection, cache) and reaches the
+    /// service at the relative address under the server's base address (the library's ServiceEndPoint
+    /// setting, then the endpoints the server's registry publishes).
+    /// </summary>
+    public static class SpringServiceUtils
+    {
+        private static readonly string[] AdviceNames = { "serviceActivityAdvice", "clientSecurityAdvice", "clientConnectionAdvice", "cacheInterceptor" };
+
+        /// <summary>Creates the proxy and adds it to the work item's services.</summary>
+        public static TService RegisterService<TService>(Uri relativeUri, WorkItem workItem, Binding binding = null)
+        {
+            TService service = CreateService<TService>(relativeUri, workItem, binding);
+            workItem.Services.Add<TService>(service);
+            return service;
+        }
+
+        public static TService CreateService<TService>(Uri relativeUri, WorkItem workItem, Binding binding = null)
+        {
+            ProxyFactoryObject factory = new ProxyFactoryObject { Interfaces = new[] { typeof(TService) } };
+            IApplicationContext context = ContextRegistry.GetContext();
+            foreach (string name in AdviceNames)
+            {
+                if (context.ContainsObject(name))
+                {
+                    factory.AddAdvice((IAdvice)context.GetObject(name));
+                }
+            }
+            ChannelServiceAdvice<TService> channel = new ChannelServiceAdvice<TService>(relativeUri, binding);
+            workItem.RootWorkItem.Items.Add(channel);
+            factory.AddAdvice(channel);
+            return (TService)factory.GetObject();
+        }
+    }
+}

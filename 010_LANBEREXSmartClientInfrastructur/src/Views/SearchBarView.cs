@@ -1,0 +1,90 @@
+using System;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using LANBEREX.Infrastructure.Interface;
+using LANBEREX.SmartClient.Infrastructure.Interface;
+using LANBEREX.SmartClient.Infrastructure.Interface.Constants;
+
+namespace LANBEREX.SmartClient.Infrastructure.Library.Views
+{
+    /// <summary>
+    /// The search bar above a list: a keyword box with Search and Clear, and an advanced panel that the derived
+    /// bars fill. A search asks for the first page of the criteria's results.
+    /// </summary>
+    public class SearchBarView : BaseView, ISearchBarView
+    {
+        public const int DefaultPageSize = 200;
+
+        protected PanelControl keywordPanel;
+        protected PanelControl advancedPanel;
+        protected TextEdit keywordTextEdit;
+        protected SimpleButton searchButton;
+        protected SimpleButton clearButton;
+        private readonly SearchCriteria searchCriteria = new SearchCriteria();
+
+        public SearchBarView()
+        {
+            keywordPanel = new PanelControl { Dock = DockStyle.Top, Height = 30 };
+            advancedPanel = new PanelControl { Dock = DockStyle.Fill, Visible = false };
+            keywordTextEdit = new TextEdit { Left = 4, Top = 4, Width = 240 };
+            searchButton = new SimpleButton { Text = "Search", Left = 250, Top = 3 };
+            clearButton = new SimpleButton { Text = "Clear", Left = 330, Top = 3 };
+            searchButton.Click += (s, e) => PerformSearch();
+            clearButton.Click += (s, e) => OnClearSearchClick();
+            keywordTextEdit.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) PerformSearch(); };
+            keywordPanel.Controls.AddRange(new Control[] { keywordTextEdit, searchButton, clearButton });
+            Controls.Add(advancedPanel);
+            Controls.Add(keywordPanel);
+            Height = keywordPanel.Height;
+        }
+
+        public event EventHandler<SearchEventArgs> SearchClick;
+
+        public event EventHandler ClearSearchClick;
+
+        public event EventHandler<AdvancedSearchEventArgs> AdvancedSearchClick;
+
+        /// <summary>The criteria a search sends; derived bars give their own.</summary>
+        public virtual SearchCriteria SearchCriteria
+        {
+            get { return searchCriteria; }
+        }
+
+        public bool HideKeywordPanel
+        {
+            get { return !keywordPanel.Visible; }
+            set { keywordPanel.Visible = !value; }
+        }
+
+        public bool AdvancedOptionsVisible
+        {
+            get { return advancedPanel.Visible; }
+            set { advancedPanel.Visible = value; }
+        }
+
+        public ListViewModes ListViewMode { get; set; }
+
+        public void PerformSearch()
+        {
+            PerformSearch(keywordTextEdit.Text);
+        }
+
+        public void PerformSearch(string keywords)
+        {
+            SearchCriteria criteria = SearchCriteria;
+            criteria.Keyword = keywords;
+            SearchClick?.Invoke(this, new SearchEventArgs(criteria) { PageInfo = new PageInfo(0, DefaultPageSize) });
+        }
+
+        protected virtual void OnClearSearchClick()
+        {
+            keywordTextEdit.Text = string.Empty;
+            ClearSearchClick?.Invoke(this, EventArgs.Empty);
+        }
+
+        protected virtual void OnAdvancedSearchClick()
+        {
+            AdvancedSearchClick?.Invoke(this, new AdvancedSearchEventArgs());
+        }
+    }
+}
