@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using CMS.Business.Doc;
 using CMS.Business.Doc.Transfer;
 using CMS.Business.Exceptions;
 using CMS.Business.Util;
@@ -53,6 +54,19 @@ namespace Program.Tests
 
             Assert.Throws<CMSException>(() => session.Download(Path.Combine(folder, "missing.doc")));
             Directory.Delete(folder, true);
+        }
+
+        // A folder needs its profile (or parent) and a name of at most 200 characters, and a folder path
+        // something to find, before anything is looked up or stored.
+        [Fact]
+        public void AFolderNeedsItsParentAndANameOfAtMost200CharactersAndAPathSomethingToFind()
+        {
+            var session = new DocumentFolderMgmtSession();
+            Assert.Throws<ArgumentNullException>(() => session.CreateRootFolder(-1, "Correspondence"));
+            Assert.Throws<ArgumentNullException>(() => session.CreateSubFolder(12, ""));
+            Assert.Equal("Folder name exceeds max length", Assert.Throws<CMSException>(() => session.CreateRootFolder(7, new string('a', 201))).Message);
+            Assert.Equal("Folder name exceeds max length", Assert.Throws<CMSException>(() => session.CreateSubFolder(12, new string('a', 201))).Message);
+            Assert.Throws<ArgumentNullException>(() => session.GetFolderPath(7, -1, "", false));
         }
     }
 }
