@@ -1,12 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
+using CMS.Business.Archive;
+using CMS.Business.DataDriven;
 using CMS.Business.Doc;
+using CMS.Business.Doc.Impl;
 using CMS.Business.Doc.Transfer;
 using CMS.Business.Exceptions;
+using CMS.Business.Tag.Language;
 using CMS.Business.Util;
 using CMS.Config;
+using NPOI.XWPF.UserModel;
 using Xunit;
 
 namespace Program.Tests
@@ -18,6 +24,22 @@ namespace Program.Tests
         static DocumentSessionsTests()
         {
             CMSLogger.CreateInstance(log4net.LogManager.GetLogger(typeof(DocumentSessionsTests)));
+            // As a server started by its master: the sessions it resolves are in its session table.
+            SessionTable.Instance.Table = new Dictionary<string, string>();
+        }
+
+        // A document of a model with the attributes the archive reads.
+        static IDocumentInfo Document(int id, string name, int version)
+        {
+            var model = new DataDrivenModel("oe.doc.archive058");
+            int index = 0;
+            foreach (string role in new[] { KnownDocumentAttributeRoles.FSID, KnownDocumentAttributeRoles.INFOID, KnownDocumentAttributeRoles.VERSION })
+            {
+                model.AddAttributeModel(new DataDrivenAttributeModel { Name = role, SqlName = role.Replace(".", ""), Index = index++ });
+                model.AddAttributeRole(role, role);
+            }
+            return new DocumentInfo(model, id, 0, 0, name, 4, 77, 0, DateTime.UtcNow, DateTime.UtcNow,
+                InfoBase.INVALID_ID, InfoBase.INVALID_ID, InfoBase.INVALID_ID, string.Empty, 0, string.Empty, version, 0, null, false);
         }
 
         // The archive helpers read their roots once, so they are set as DocumentFilesTests sets them.
@@ -67,6 +89,69 @@ namespace Program.Tests
             Assert.Equal("Folder name exceeds max length", Assert.Throws<CMSException>(() => session.CreateRootFolder(7, new string('a', 201))).Message);
             Assert.Equal("Folder name exceeds max length", Assert.Throws<CMSException>(() => session.CreateSubFolder(12, new string('a', 201))).Message);
             Assert.Throws<ArgumentNullException>(() => session.GetFolderPath(7, -1, "", false));
+        }
+
+        // The closed matters' documents go with every version from the archive to the secondary
+        // archive; a document whose files are not in this archive is passed over.
+        [Fact]
+        public void AClosedMattersDocumentsGoWithEveryVersionToTheSecondaryArchive()
+        {
+            int id = new Random().Next(100000, 900000);
+            foreach (int version in new[] { 1, 2 })
+                File.WriteAllText(ServerDocumentHelper.MakeArchiveLocation(4, 77, id, version), "version " + version);
+
+            var documents = new List<IDocumentInfo> { Document(id + 1, "Gone.docx", 1), Document(id, "Letter.docx", 2) };
+            Assert.True(new DocumentMgmtSession().MoveAllClosedCasesDocsToSecondaryArchive(documents));
+
+            foreach (int version in new[] { 1, 2 })
+            {
+                Assert.False(File.Exists(ServerDocumentHelper.MakeArchiveLocation(4, 77, id, version)));
+                Assert.Equal("version " + version, File.ReadAllText(ServerDocumentHelper.MakeSecondaryArchiveLocation(4, 77, id, version)));
+            }
+        }
+
+        // An import needs its document and transferred file and a valid name before the user's
+        // rights or the database are asked.
+        [Fact]
+        public void AnImportNeedsItsFileAndAValidNameBeforeAnythingIsStored()
+        {
+            var session = new DocumentMgmtSession();
+            IDocumentInfo document = Document(-1, "Letter/draft.docx", 1);
+            var transfer = new FileTransferContext { UniqueName = Path.GetTempFileName() };
+            Assert.Throws<ArgumentNullException>(() => session.Import(ref document, null));
+            Assert.Throws<ValidationException>(() => session.Import(ref document, transfer, "scanned"));
+            document.Name = "";
+            Assert.Equal("The document name cannot be blank", Assert.Throws<ValidationException>(() => session.ImportLinked(ref document, null, transfer, "")).Message);
+            File.Delete(transfer.UniqueName);
+        }
+
+        // At check-in the custom property plugins put the record's values into a Word file as its
+        // custom properties (053's form-field writer, through the Aspose.Words stand-in on NPOI);
+        // the file's other properties and its text stay.
+        [Fact]
+        public void ARecordsValuesBecomeAWordFilesCustomPropertiesAndItsOwnStay()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "cp058-" + Guid.NewGuid().ToString("N") + ".docx");
+            var word = new XWPFDocument();
+            word.CreateParagraph().CreateRun().SetText("Dear Sirs");
+            word.GetProperties().CustomProperties.AddProperty("Matter", "old");
+            word.GetProperties().CustomProperties.AddProperty("Keep", "kept");
+            using (var stream = File.Create(file))
+                word.Write(stream);
+
+            var tags = new List<ITag> { new PrimitiveTag("Matter", "<", ">") { Value = "M-17" }, new PrimitiveTag("Client", "<", ">") { Value = "Brown & Co" } };
+            Assert.True(DocumentAssemblyAsposeWordsFileTypeHandler.SetFormFields(tags, Document(5, "Letter.docx", 1), file));
+
+            using (var stream = File.OpenRead(file))
+            {
+                var saved = new XWPFDocument(stream);
+                var custom = saved.GetProperties().CustomProperties.GetUnderlyingProperties().GetPropertyList().ToDictionary(p => p.name, p => p.Item);
+                Assert.Equal("M-17", custom["Matter"]);
+                Assert.Equal("Brown & Co", custom["Client"]);
+                Assert.Equal("kept", custom["Keep"]);
+                Assert.Equal("Dear Sirs", saved.Paragraphs[0].Text);
+            }
+            File.Delete(file);
         }
     }
 }

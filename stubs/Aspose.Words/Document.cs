@@ -1,6 +1,6 @@
 // Stand-in for Aspose.Words (a paid library, not used here): a document, read from and written to
 // .docx by NPOI (paragraphs, runs with their character formatting, tables, page breaks, headers
-// and footers, pictures), and from plain text and HTML text. Converting to other formats (PDF,
+// and footers, pictures, custom document properties), and from plain text and HTML text. Converting to other formats (PDF,
 // .doc, MHTML, images) and laying out pages are engines that are not rebuilt: .doc is written as
 // .docx content, HTML and MHTML as the text in paragraphs, PDF as blank pages, one a page break.
 using System;
@@ -331,6 +331,10 @@ namespace Aspose.Words
                 AddStory(section, HeaderFooterType.FooterEven, policy.GetEvenPageFooter()?.BodyElements, target);
                 section.PageSetup.DifferentFirstPageHeaderFooter = policy.GetFirstPageHeader() != null || policy.GetFirstPageFooter() != null;
             }
+            var custom = source.GetProperties().CustomProperties.GetUnderlyingProperties();
+            if (custom != null)
+                foreach (var property in custom.GetPropertyList())
+                    target.CustomDocumentProperties.Add(property.name, property.Item);
             var pageSize = source.Document.body.sectPr?.pgSz;
             if (pageSize != null && pageSize.w > 0)
             {
@@ -423,6 +427,13 @@ namespace Aspose.Words
                 if (section.Body != null)
                     foreach (var node in section.Body.Children)
                         WriteNode(node, target.CreateParagraph, () => target.CreateTable());
+            }
+            var custom = target.GetProperties().CustomProperties;
+            foreach (var property in source.CustomDocumentProperties.All)
+            {
+                if (property.Value is bool) custom.AddProperty(property.Key, (bool)property.Value);
+                else if (property.Value is int) custom.AddProperty(property.Key, (int)property.Value);
+                else custom.AddProperty(property.Key, Convert.ToString(property.Value, System.Globalization.CultureInfo.InvariantCulture));
             }
             var first = source.FirstSection;
             if (first != null)

@@ -149,6 +149,7 @@ namespace Aspose.Words
         public void Add(string name, object value) { values[name] = value; }
         public object this[string name] { get { object value; return values.TryGetValue(name, out value) ? value : null; } }
         public int Count { get { return values.Count; } }
+        internal IEnumerable<KeyValuePair<string, object>> All { get { return values; } }
     }
 
     public partial class Document
