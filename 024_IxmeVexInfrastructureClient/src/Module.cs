@@ -7,6 +7,7 @@ using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.Configurations;
+using LANBEREX.SmartClient.Infrastructure.Interface.Constants;
 using LANBEREX.SmartClient.Infrastructure.Library.Utils;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.Commands;
@@ -109,7 +110,7 @@ namespace IxmeVex.Infrastructure.Client
             // Show returns.
             var icon = Icon.FromHandle(Resources.Schedule_16.GetHicon());
 
-            scheduledJobWorkitem.Workspaces[CompositeWorkspaceNames.MainWorkspace].Show(scheduledJobsView, new WindowSmartPartInfo() { Title = "Scheduled Jobs", Modal = true, Width = 300, Height = 500, Icon = icon });
+            scheduledJobWorkitem.Workspaces[WorkspaceNames.MainWorkspace].Show(scheduledJobsView, new WindowSmartPartInfo() { Title = "Scheduled Jobs", Modal = true, Width = 300, Height = 500, Icon = icon });
             icon.Dispose();
 
             // The child work item lives exactly as long as its view. Closing the window disposes
@@ -130,7 +131,7 @@ namespace IxmeVex.Infrastructure.Client
             // instead of opening another window.
             if (!WorkItem.Items.Contains("DashboardWorkItem"))
             {
-                var mainWorkspace = WorkItem.Workspaces[CompositeWorkspaceNames.MainWorkspace];
+                var mainWorkspace = WorkItem.Workspaces[WorkspaceNames.MainWorkspace];
 
                 dashboardWi = WorkItem.WorkItems.AddNew<WorkItem>("DashboardWorkItem");
                 var layoutView = dashboardWi.SmartParts.AddNew<DashboardView>();
@@ -317,7 +318,7 @@ namespace IxmeVex.Infrastructure.Client
                 LayoutKey = "Infrastructure.NotificationListView",
             };
 
-			WorkItem.Workspaces[CompositeWorkspaceNames.ShellDockingWorkspace].Show(notificationView, info);
+			WorkItem.Workspaces[WorkspaceNames.ShellDockingWorkspace].Show(notificationView, info);
 
             // The panel is activated again after a delay. Execution does not wait here, and Run
             // continues straight away.
@@ -333,7 +334,7 @@ namespace IxmeVex.Infrastructure.Client
         {
             await System.Threading.Tasks.Task.Delay(10000);
 
-			WorkItem.Workspaces[CompositeWorkspaceNames.ShellDockingWorkspace].Activate(notificationView);
+			WorkItem.Workspaces[WorkspaceNames.ShellDockingWorkspace].Activate(notificationView);
         }
 
         private void RegisterDashboards()

@@ -498,6 +498,12 @@ namespace Microsoft.Practices.CompositeUI
             return true;
         }
 
+        /// <summary>Builds an object that the WorkItem does not hold: its dependencies are injected, its subscriptions joined.</summary>
+        public object BuildUp(object item)
+        {
+            return BuildItem(item, item.GetType(), null);
+        }
+
         internal object BuildItem(object item, Type typeToBuild, string idToBuild)
         {
             lock (built)

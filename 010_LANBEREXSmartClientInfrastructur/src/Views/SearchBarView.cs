@@ -16,7 +16,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
         public const int DefaultPageSize = 200;
 
         protected PanelControl keywordPanel;
-        protected PanelControl advancedPanel;
+        protected GroupControl advancedPanel;
         protected TextEdit keywordTextEdit;
         protected SimpleButton searchButton;
         protected SimpleButton clearButton;
@@ -25,7 +25,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
         public SearchBarView()
         {
             keywordPanel = new PanelControl { Dock = DockStyle.Top, Height = 30 };
-            advancedPanel = new PanelControl { Dock = DockStyle.Fill, Visible = false };
+            advancedPanel = new GroupControl { Dock = DockStyle.Fill, Visible = false };
             keywordTextEdit = new TextEdit { Left = 4, Top = 4, Width = 240 };
             searchButton = new SimpleButton { Text = "Search", Left = 250, Top = 3 };
             clearButton = new SimpleButton { Text = "Clear", Left = 330, Top = 3 };

@@ -12,7 +12,6 @@ using LANBEREX.Infrastructure.Interface;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.SmartParts;
-using LANBEREX.SmartClient.Infrastructure.Library.UI.Services;
 using System.Runtime;
 using Microsoft.Practices.CompositeUI.Services;
 using System.ServiceModel;

@@ -4,7 +4,6 @@ using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
-using LANBEREX.SmartClient.Infrastructure.CABDevExpress.Controls;
 using Microsoft.Practices.CompositeUI;
 using IxmeVex.Infrastructure.Client.Interface.Services;
 using IxmeVex.Infrastructure.Interface.Services;

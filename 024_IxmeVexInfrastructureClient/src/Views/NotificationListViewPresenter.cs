@@ -9,7 +9,6 @@ using DevExpress.Data.Filtering.Helpers;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
 
-using LANBEREX.WebService.Core.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts;
 
 using LANBEREX.Infrastructure.Interface;
@@ -18,11 +17,9 @@ using LANBEREX.Infrastructure.Interface.EventArgs;
 using LANBEREX.Infrastructure.Security;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.Exceptions;
-using LANBEREX.SmartClient.Infrastructure.Interface.Windows;
 
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.Infrastructure.Library;
-using LANBEREX.Infrastructure.Library.ObjectModel;
 
 using IxmeVex.Infrastructure.Client.Interface;
 using IxmeVex.Infrastructure.Interface;

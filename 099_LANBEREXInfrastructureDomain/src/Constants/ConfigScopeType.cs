@@ -31,6 +31,7 @@ namespace LANBEREX.Infrastructure.Domain.Constants {
 		UserRoamingScope,
 		Global = GlobalScope,
 		OU = ServerScope,
+		Organization = ServerScope,
 		App = ClientScope,
 		User = UserScope,
 		IndividualUser = UserScope,

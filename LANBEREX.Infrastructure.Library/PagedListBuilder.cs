@@ -1,0 +1,59 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using LANBEREX.Infrastructure.Interface;
+
+namespace LANBEREX.Infrastructure.Library
+{
+    /// <summary>A page of results converted item by item, keeping its paging.</summary>
+    public static class PagedListBuilder
+    {
+        public static PagedList<TTarget> Build<TSource, TTarget>(IPagedList<TSource> source, Func<TSource, TTarget> convert)
+        {
+            return new PagedList<TTarget>(source.Select(convert).ToList(), source.TotalCount, source.PageIndex, source.PageSize);
+        }
+    }
+
+    /// <summary>All the results of a paged search, asked for page by page while they are read.</summary>
+    public class PagedEnumerable<T> : IEnumerable<T>
+    {
+        public const int DefaultPageSize = 100;
+
+        private readonly Func<PageInfo, IPagedList<T>> findPage;
+        private readonly int pageSize;
+
+        public PagedEnumerable(Func<PageInfo, IPagedList<T>> findPage) : this(findPage, DefaultPageSize) { }
+
+        public PagedEnumerable(Func<PageInfo, IPagedList<T>> findPage, int pageSize)
+        {
+            this.findPage = findPage;
+            this.pageSize = pageSize;
+        }
+
+        public IEnumerator<T> GetEnumerator()
+        {
+            int read = 0;
+            for (int pageIndex = 0; ; pageIndex++)
+            {
+                IPagedList<T> page = findPage(new PageInfo(pageIndex, pageSize));
+                int count = 0;
+                foreach (T item in page)
+                {
+                    count++;
+                    yield return item;
+                }
+                read += count;
+                if (count == 0 || read >= page.TotalCount)
+                {
+                    yield break;
+                }
+            }
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
+    }
+}
