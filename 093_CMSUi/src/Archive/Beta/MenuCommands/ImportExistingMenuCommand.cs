@@ -20,7 +20,6 @@ using CMS.Ui.Doc.Folder;
 using CMS.Ui.Controls.Archive.Util;
 using CMS.Ui.Notification;
 
-using CaseInfo = CMS.Business.Cas.SecuredCaseInfo;
 using CMS.Business.Localisation;
 using System.Threading;
 using CMS.Business.DataDriven;

@@ -79,7 +79,7 @@ namespace CMS.Ui.Scanning.Wizard.TreeView
                     return null;
                 }
 
-                IDocumentInfo docInfo = DocumentController.Import(infoDescriptor.GetFsId(), infoDescriptor.ID, folderInfo.ID, docName, filename, status, progress);
+                IDocumentInfo docInfo = DocumentController.Import(ClientDocumentHelper.GetFsId(infoDescriptor), infoDescriptor.ID, folderInfo.ID, docName, filename, status, progress);
 
                 // Import failed or user cancelled import
                 if (docInfo == null)
@@ -87,7 +87,7 @@ namespace CMS.Ui.Scanning.Wizard.TreeView
                     return null;
                 }
 
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.ClsDoc, NotificationType.CREATE,
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE,
                                                                 docInfo));
 
                 string extension = CMS.Business.Doc.FileSystemLayer.GetExtension(docInfo.Name);
@@ -136,7 +136,7 @@ namespace CMS.Ui.Scanning.Wizard.TreeView
                         imported.Add(linkedPath, importedLinked);
                     }
 
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.ClsDoc, NotificationType.CREATE,
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE,
                                                                     importedLinked));
 
                     // ImportLinked's result is used without a null check, so a failed linked
@@ -169,7 +169,7 @@ namespace CMS.Ui.Scanning.Wizard.TreeView
             }
             catch (ValidationException ex)
             {
-                DocumentUiFormHelper.HandleValidationException(ex);
+                DocumentUiFormHelper.HandleValidationException(ex, null);
                 return null;
             }
             catch (System.Exception ex)

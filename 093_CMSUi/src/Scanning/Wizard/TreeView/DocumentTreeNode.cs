@@ -7,7 +7,6 @@ using CMS.Ui.Util;
 using CMS.Business.Util;
 using CMS.Business.FreeImageAPI;
 using CMS.Business.DataDriven;
-using CMA = CMS.Business.Doc.Config.Application;
 using CMS.Business.Domain;
 using CMS.Business.Exceptions;
 using System.Windows.Forms;

@@ -28,7 +28,6 @@ using CMS.Ui.Doc.Images;
 using CMS.Ui.DragAndDrop;
 
 using CMSApp = CMS.Business.Domain.DomainManager;
-using CMSUtilApp = CMS.Business.Util.Application;
 using BA = CMS.Ui.Util.BusinessAdapter;
 using CMS.Ui.InternalEmail;
 #endregion

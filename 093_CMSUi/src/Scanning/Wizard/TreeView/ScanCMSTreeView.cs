@@ -309,7 +309,7 @@ namespace CMS.Ui.Scanning.Wizard.TreeView
 
                     // The new-folder notification is raised before the tree node is added, so
                     // other listeners learn of the folder even if adding the node fails.
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.ClsFolder, NotificationType.CREATE, subFolder));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.FOLDER, NotificationType.CREATE, subFolder));
                     // The new node reuses the parent's descriptor so that imports into it resolve
                     // to the same client or case.
                     node.Nodes.Add(new FolderTreeNode(node.InfoDes, subFolder));
