@@ -167,7 +167,7 @@ namespace CMS.Ui.About
 			this.infoLinkLabel.Size = new System.Drawing.Size(112, 13);
 			this.infoLinkLabel.TabIndex = 6;
 			this.infoLinkLabel.TabStop = true;
-			this.infoLinkLabel.Text = Localisation.Local.Instance.GetText(200198);
+			this.infoLinkLabel.Text = CMS.Business.Localisation.Local.Instance.GetText(200198);
 			// 
 			// licensedto
 			// 
@@ -265,16 +265,16 @@ namespace CMS.Ui.About
 
 		private void InitializeText()
 		{
-			okButton.Text = CMS.Ui.Localisation.Local.Instance.GetText(200011);
-			this.Text = CMS.Business.Domain.DomainManager.Instance.Domain + CMS.Ui.Localisation.Local.Instance.GetText(200060);
-			LegalEvolve.Text = CMS.Ui.Localisation.Local.Instance.GetText(200061);
-			patchLevel.Text = CMS.Ui.Localisation.Local.Instance.GetText(200062);
-			licence.Text = CMS.Ui.Localisation.Local.Instance.GetText(200064);
-			Contact.Text = CMS.Ui.Localisation.Local.Instance.GetText(200065);
-			legalLabel.Text = Localisation.Local.Instance.GetText(200066) + "\n" +
-							  Localisation.Local.Instance.GetText(200067) + "\n" +
-							  Localisation.Local.Instance.GetText(200068) + "\n" +
-							  Localisation.Local.Instance.GetText(200069);
+			okButton.Text = CMS.Business.Localisation.Local.Instance.GetText(200011);
+			this.Text = CMS.Business.Domain.DomainManager.Instance.Domain + CMS.Business.Localisation.Local.Instance.GetText(200060);
+			LegalEvolve.Text = CMS.Business.Localisation.Local.Instance.GetText(200061);
+			patchLevel.Text = CMS.Business.Localisation.Local.Instance.GetText(200062);
+			licence.Text = CMS.Business.Localisation.Local.Instance.GetText(200064);
+			Contact.Text = CMS.Business.Localisation.Local.Instance.GetText(200065);
+			legalLabel.Text = CMS.Business.Localisation.Local.Instance.GetText(200066) + "\n" +
+							  CMS.Business.Localisation.Local.Instance.GetText(200067) + "\n" +
+							  CMS.Business.Localisation.Local.Instance.GetText(200068) + "\n" +
+							  CMS.Business.Localisation.Local.Instance.GetText(200069);
 		}
 
 		/// <summary>

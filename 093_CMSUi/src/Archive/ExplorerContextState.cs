@@ -11,6 +11,8 @@ namespace CMS.Ui.Archive
 		PartialOwner,
 		Invalid,
 		SpecialFolder,
-		NormalFolder
+		NormalFolder,
+		Multiple,
+		Nothing
 	}
 }

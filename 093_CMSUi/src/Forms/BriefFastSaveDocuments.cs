@@ -1,3 +1,4 @@
+using CMS.Ui.Util;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -10,7 +11,6 @@ using CMS.Business.Domain;
 using CMS.Business.Util;
 using CMS.Ui.Notification;
 using CMS.Business.Notification;
-using CMS.Business.Doc.AppScript;
 using System.Linq;
 
 namespace CMS.Ui.Forms
@@ -310,9 +310,9 @@ namespace CMS.Ui.Forms
             // saved too.
             this._wrapper.CorrectOrdering();
 
-            List<IBookletContent> newAdded = this._wrapper.GetContent(ContentStatus.NEW);
-            List<IBookletContent> updated = this._wrapper.GetContent(ContentStatus.UPDATED);
-            List<IBookletContent> deleted = this._wrapper.GetContent(ContentStatus.DELETED);
+            List<IBookletContent> newAdded = this._wrapper.GetContent(ContentStatus.New);
+            List<IBookletContent> updated = this._wrapper.GetContent(ContentStatus.Updated);
+            List<IBookletContent> deleted = this._wrapper.GetContent(ContentStatus.Deleted);
 
             if (newAdded != null && newAdded.Count > 0)
             {

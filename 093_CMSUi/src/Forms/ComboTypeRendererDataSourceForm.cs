@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using CMS.Ui.DataDriven.Render;
 using CMS.Ui.Preference;
 using System.Linq;
-using CMS.Ui.AutoCompleteExtenders;
 using CMS.Business.Domain;
 using System.ComponentModel;
 

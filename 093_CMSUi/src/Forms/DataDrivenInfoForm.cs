@@ -11,11 +11,8 @@ using CMS.Business.Client;
 using CMS.Business.DataDriven;
 using CMS.Business.Doc;
 using CMS.Business.Domain;
-using CMS.Business.File;
-using CMS.Business.Library;
 using CMS.Business.Notification;
 using CMS.Business.Reminder;
-using CMS.Business.RiskManagement;
 using CMS.Business.User;
 using CMS.Business.Util;
 

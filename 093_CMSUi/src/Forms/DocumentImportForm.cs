@@ -10,7 +10,6 @@ using CMS.Ui;
 using CMS.Ui.Util;
 
 using CMS.Business.Doc;
-using CMS.Ui.Dialog.Progress;
 using CMS.Business.Util;
 using CMS.Ui.Scanning.Wizard.TreeView;
 using CMS.Ui.Archive;
@@ -20,7 +19,6 @@ using CMS.Ui.Doc.Folder;
 using CMS.Business.DataDriven;
 using CMS.Ui.Doc.Controller;
 using CMS.Business.Domain;
-using CMS.Business.Instance;
 
 namespace CMS.Ui.Forms
 {
@@ -383,7 +381,7 @@ namespace CMS.Ui.Forms
             this.cancelButton = new System.Windows.Forms.Button();
             this.leftPanel = new System.Windows.Forms.Panel();
             this.leftFillPanel = new System.Windows.Forms.Panel();
-            this.documentsListView = new CMS.Ui.Util.BaseListView();
+            this.documentsListView = new CMS.Ui.Forms.BaseListView();
             this.nameHeader = new System.Windows.Forms.ColumnHeader();
             this.addButton = new System.Windows.Forms.Button();
             this.importButton = new System.Windows.Forms.Button();

@@ -248,7 +248,7 @@ namespace CMS.Ui.Forms {
                     document = session.GetDocument(document.ID, null);
 
                     node.Remove();
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Documents, NotificationType.UPDATE, document));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.UPDATE, document));
                 }
 
                 // The list is rebuilt with every remaining document node, not just checked ones,
@@ -339,7 +339,7 @@ namespace CMS.Ui.Forms {
             this.permanentlyDeleteButton = new System.Windows.Forms.Button();
             this.acceptButton = new System.Windows.Forms.Button();
             this.groupBox = new CMS.Ui.Preference.PreferenceGroupControl();
-            this.treeView = new CMS.Ui.BaseTreeView();
+            this.treeView = new CMS.Ui.Forms.BaseTreeView();
             this.bottomPanel.SuspendLayout();
             this.groupBox.SuspendLayout();
             this.SuspendLayout();

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using CMS.Ui.Archive.Beta.ClientServices.Support;
 using DevExpress.Data;
 using DevExpress.XtraEditors;
 

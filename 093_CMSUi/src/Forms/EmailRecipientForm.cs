@@ -18,11 +18,7 @@ using CMS.Ui.Preference;
 using CMS.Business.Relations;
 using CMS.Business.Util;
 using CMS.Ui.Workflow.Editors.Forms;
-using CMS.Business.Relations.WorkflowBuilder;
-using CMS.Business.Organisation;
-using CMS.Business.Relations.Mail;
 using CMS.Business.User;
-using CMS.Client;
 using CMS.Business.Domain;
 
 namespace CMS.Ui.Forms
@@ -289,8 +285,8 @@ namespace CMS.Ui.Forms
                 {
                     var email = emailEditor.Email;
                     var name = emailEditor.EmailName;
-                    // A hand-entered address is added with no relationship and as a Cc recipient.
-                    EmailDetails newEmailrow = new EmailDetails(name, email, null, EmailRecipientType.Cc);
+                    // A hand-entered address is added with no relationship and as an Other recipient.
+                    EmailDetails newEmailrow = new EmailDetails(name, email, null, EmailRecipientType.Other);
                     emailOrderList.Add(newEmailrow);
                     // Rebinding to a new list causes the grid to show the new row.
                     Emails = new List<EmailDetails>(emailOrderList).ToArray();

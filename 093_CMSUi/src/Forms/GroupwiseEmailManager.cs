@@ -11,17 +11,12 @@ using CMS.Business.Configuration;
 using CMS.Business.DataDriven;
 using CMS.Business.Doc;
 using CMS.Business.Domain;
-using CMS.Business.IFC;
 using CMS.Business.Util;
-using CMS.Business.Setting;
 
 using CMS.Ui.Doc.Controller;
-using CMS.Ui.Executor;
 using CMS.Ui.Desktop;
-using CMS.Ui.Dialog.Progress;
 using CMS.Ui.Util;
 
-using CMS.Utility.Util;
 using CMS.Utility.Aspose;
 
 namespace CMS.Ui.Forms
@@ -120,7 +115,7 @@ namespace CMS.Ui.Forms
                         StringBuilder newFileName = new StringBuilder();
                         // Converts to PDF only when the document type supports conversion. The
                         // temp PDF is deleted in finally.
-                        if (convertToPdf && DocumentTypeManager.Instance.IsActionSupported(DocumentAction.Convert, fileName))
+                        if (convertToPdf && DocumentTypeManager.Instance.IsActionSupported(DocumentAction.ConvertToPdf, fileName))
                         {
                             convertedToPdf = true;
                             

@@ -9,7 +9,6 @@ using CMS.Ui.Preference;
 using CMS.Business;
 using CMS.Business.Util;
 using CMS.Business.Notification;
-using CMS.Business.Calendar.Shared;
 using CMS.Business.User;
 using CMS.Business.DataDriven;
 

@@ -185,7 +185,7 @@ namespace CMS.Ui.Forms
                         var clientUniqueIdentifier = EntityUtil.ParseClientUniqueId(updatedClient);
                         EventSinkResponse.Instance.Respond(
                             new LocalObjectEventArgs(
-                                NotificationClass.CASE_MGMT_CLIENT_MODIFIED,
+                                NotificationClass.CLIENT,
                                 NotificationType.REFRESH,
                                 new ClientInfoDescriptor(updatedClient, clientUniqueIdentifier)));
                     }
@@ -214,7 +214,7 @@ namespace CMS.Ui.Forms
                                 var clientUniqueIdentifier = EntityUtil.ParseClientUniqueId(client);
                                 EventSinkResponse.Instance.Respond(
                                     new LocalObjectEventArgs(
-                                        NotificationClass.CASE_MGMT_CLIENT_MODIFIED,
+                                        NotificationClass.CLIENT,
                                         NotificationType.REFRESH,
                                         new ClientInfoDescriptor(client, clientUniqueIdentifier)));
                                 downloadedClientIds.Add(clientInvolvement.Id);
@@ -227,7 +227,7 @@ namespace CMS.Ui.Forms
                                 var contact = EntityUtil.Instance.Session.FindByPrimaryKey(KnownDataDrivenEntities.CONTACT, contactInvolvement.Id);
                                 EventSinkResponse.Instance.Respond(
                                     new LocalObjectEventArgs(
-                                        NotificationClass.CASE_MGMT_CONTACT_MODIFIED,
+                                        NotificationClass.CONTACT,
                                         NotificationType.REFRESH,
                                         new DataDrivenEntityInfoDescriptor(info)));
                                 downloadedClientIds.Add(contactInvolvement.Id);
@@ -246,7 +246,7 @@ namespace CMS.Ui.Forms
                         });
                         EventSinkResponse.Instance.Respond(
                             new LocalObjectEventArgs(
-                                NotificationClass.CASE_UPDATED,
+                                NotificationClass.CASE,
                                 NotificationType.REFRESH,
                                 new CaseInfoDescriptor(updatedObj as IDataDrivenCaseInfo)));
                     }

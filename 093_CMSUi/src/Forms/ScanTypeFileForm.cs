@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using CMS.Business.Case;
 using CMS.Business.DataDriven;
 using CMS.Business.Doc;
-using CMS.Business.Doc.CoreUI;
 using CMS.Business.Doc.Folder;
 using CMS.Business.Doc.Impl;
 using CMS.Business.Doc.Transfer;
@@ -167,7 +166,7 @@ namespace CMS.Ui.Forms
                             FileTransferClient ftc = new FileTransferClient();
                             // The extract file is uploaded first and the transfer context is
                             // handed to the import.
-                            IFileTransferContext ftcontext = ftc.Upload(scanExtract.Extract);
+                            IFileTransferContext ftcontext = ftc.Upload(scanExtract.Extract, null);
 
 							DocumentMgmtSessionSingleton.MasterSession.Import(ref document, ftcontext, "Imported as Scan extract", true);
 

@@ -3,14 +3,12 @@ using System.Windows.Forms;
 using System.Drawing;
 using CMS.Ui.SnapIn;
 using DevExpress.XtraEditors;
-using CMS.DataDriven.Search;
 using CMS.Business.Search;
 using CMS.Ui.Util;
 using CMS.Ui.Controls.Dialog;
 using CMS.Business.Doc;
 using CMS.Business.User;
 using CMS.Business.Util;
-using CMS.Ui.Theme;
 
 namespace CMS.Ui.Forms
 {

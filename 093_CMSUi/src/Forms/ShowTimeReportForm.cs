@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CMS.Business.User;
-using CMS.Ui.Theme;
-using CMS.Ui.calendars;
 using CMS.Business.Util;
 
 namespace CMS.Ui.Forms

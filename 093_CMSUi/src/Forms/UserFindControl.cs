@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using CMS.Business.User;
 using CMS.Business.Util;
-using CMS.Business.Admin;
 using CMS.Ui.Images;
 using CMS.Ui.User;
 using CMS.Ui.Preference;

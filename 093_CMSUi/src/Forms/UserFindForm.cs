@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using CMS.Business.Domain;
-using CMS.Business.UserGroup;
 using CMS.Business.User;
 using CMS.Business.Exceptions;
 using System.Drawing;

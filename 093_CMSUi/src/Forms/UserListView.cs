@@ -6,16 +6,10 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Security.Permissions;
 
-using CMS.Business.Constants;
 using CMS.Business.Domain;
 using CMS.Business.Exceptions;
-using CMS.Business.Preference;
 using CMS.Business.User;
 using CMS.Business.Util;
-using CMS.Ui.Resources;
-using CMS.Ui.ControlFrameworks;
-using CMS.Ui.ListViewers.Implementation;
-using CMS.Ui.ListViewers.Interface;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Preference;
 

@@ -6,7 +6,6 @@ using DevExpress.XtraTab;
 
 using CMS.Ui.Images;
 using CMS.Ui.Util;
-using CMS.Ui.EventHandlers;
 using CMS.Ui.Forms;
 using CMS.Business.DataDriven;
 

@@ -6,9 +6,7 @@ using CMS.Ui.Plugin;
 using System.Windows.Forms;
 using CMS.Business.Util;
 using CMS.Ui.Util;
-using CMS.Business.Service;
 using CMS.Ui.Case.MenuCommands;
-using CMS.Ui.Case.TreeNodes.UserObjects;
 using CMS.Business.Case;
 
 namespace CMS.Ui.Project

@@ -1,14 +1,12 @@
 using System;
 using System.Threading;
 using System.Windows.Forms;
-using CMS.Business.Client.Info;
 using CMS.Ui.Util;
 using CMS.Ui.Case.TreeNodes;
 using CMS.Ui.Notification;
 using CMS.Ui.Plugin;
 using CMS.Business.Notification;
 using CMS.Business.Case;
-using CMS.Ui.CaseCustomComponents;
 using CMS.Business.DataDriven;
 using CMS.Business.Client;
 

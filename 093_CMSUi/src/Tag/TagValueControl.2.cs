@@ -67,7 +67,7 @@ namespace CMS.Ui.Tag {
                     // data source for this tag on the next line.
                     List<TextReplacement> options = ds.Options.Values;
                     ds = tag.Profile == TagProfile.For || 
-                        tag.Profile == TagProfile.ForEach || 
+                        tag.Profile == TagProfile.Foreach || 
                         tag.Profile == TagProfile.Table ? new CollectionTagDataSource(tag) : 
                         new TagDataSource(tag);
                         
@@ -77,7 +77,7 @@ namespace CMS.Ui.Tag {
                     ds.Value = tag.Value;
                 } else {
                     ds = tag.Profile == TagProfile.For || 
-                        tag.Profile == TagProfile.ForEach || 
+                        tag.Profile == TagProfile.Foreach || 
                         tag.Profile == TagProfile.Table ? new CollectionTagDataSource(tag) : 
                         new TagDataSource(tag);
                     // give the tag the value the application wants
@@ -234,7 +234,7 @@ namespace CMS.Ui.Tag {
                 treeNodes.Add(treeNode);
 
                 if (tag.Profile == TagProfile.For || 
-                    tag.Profile == TagProfile.ForEach || 
+                    tag.Profile == TagProfile.Foreach || 
                     tag.Profile == TagProfile.Table) {
                     // With tag name "a;b" this gives "For Each a and b" followed by the where
                     // formula, and surplus spaces at the ends are trimmed.
@@ -383,7 +383,7 @@ namespace CMS.Ui.Tag {
                 ChoiceTag choice = dataSource.Tag as ChoiceTag;
                 if (choice == null) return;
                 foreach (var variable in choice.Variables.Keys) {
-                    dataSource = this.GetFirstTagDataSourceByName(choice.Variables[variable], TagProfile.Primitive, this.treeList.Nodes);
+                    dataSource = this.GetFirstTagDataSourceByName(choice.Variables[variable], TagProfile.Simple, this.treeList.Nodes);
                     if (dataSource == null) continue;
                     IFormattedTag tag = dataSource.Tag is DataDrivenTag ? (dataSource.Tag as DataDrivenTag).Aggregate as IFormattedTag : dataSource.Tag as IFormattedTag;
                     if (tag != null && !string.IsNullOrEmpty(tag.Formatting)) {
@@ -429,13 +429,13 @@ namespace CMS.Ui.Tag {
 
             TagDataSource dataSource = e.Node.Tag as TagDataSource;
             if (dataSource == null || dataSource.Tag.Profile == TagProfile.If
-                || (dataSource.Tag.Profile == TagProfile.Primitive && PrimitiveTagHelper.IsDocumentTag(dataSource.Tag))
+                || (dataSource.Tag.Profile == TagProfile.Simple && PrimitiveTagHelper.IsDocumentTag(dataSource.Tag))
                 ) {
                 // If tags, document tags and nodes with no data source get a read only editor.
                 e.RepositoryItem = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit { ReadOnly = true };
             } else {
                 switch (dataSource.Tag.Profile) {
-                    case TagProfile.Primitive:
+                    case TagProfile.Simple:
                         // A primitive tag that is compared with in a When condition gets an editor
                         // listing those compared values; any other primitive tag gets the memo
                         // editor.
@@ -449,7 +449,7 @@ namespace CMS.Ui.Tag {
                             // For a question, the answer is edited through the matching primitive
                             // tag on the same level, so the answer and that variable show one
                             // value.
-                            TagDataSource parent = this.GetFirstTagDataSourceByName(variable, TagProfile.Primitive, (e.Node.ParentNode == null ? this.treeList.Nodes : e.Node.ParentNode.Nodes));
+                            TagDataSource parent = this.GetFirstTagDataSourceByName(variable, TagProfile.Simple, (e.Node.ParentNode == null ? this.treeList.Nodes : e.Node.ParentNode.Nodes));
                             if (parent != null) {
                                 e.RepositoryItem = this.CreateRedirectedRepositoryItem(parent, whenValues);
                                 break;
@@ -468,7 +468,7 @@ namespace CMS.Ui.Tag {
                         this.repositoryItemValueChoiceEdit.DataSource = dataSourceList;
                         break;
                     case TagProfile.For:
-                    case TagProfile.ForEach:
+                    case TagProfile.Foreach:
                     case TagProfile.Table:
                         CollectionTagDataSource dataSource1 = dataSource as CollectionTagDataSource;
                         if (dataSource1 != null) {
@@ -575,7 +575,7 @@ namespace CMS.Ui.Tag {
                             // Two primitive tags of different types are ordered by type name;
                             // otherwise names are compared in natural order, so "tag2" comes
                             // before "tag10".
-                            e.Result = node1.Tag.Profile == TagProfile.Primitive && node1.Tag.Profile == node2.Tag.Profile && node1.Tag.GetType() != node2.Tag.GetType() ? node1.Tag.GetType().ToString().CompareTo(node2.Tag.GetType().ToString()) :
+                            e.Result = node1.Tag.Profile == TagProfile.Simple && node1.Tag.Profile == node2.Tag.Profile && node1.Tag.GetType() != node2.Tag.GetType() ? node1.Tag.GetType().ToString().CompareTo(node2.Tag.GetType().ToString()) :
                         CMS.Business.Util.NaturalSortUtil.Compare(node1.Tag.Name, node2.Tag.Name);
                         }
                     } 

@@ -1,28 +1,11 @@
-using CMS.Business.Ability;
-using CMS.Business.CMSGroup;
-using CMS.Business.CaseManagement;
 using CMS.Business.DataDriven;
-using CMS.Business.DataDriven.Utils;
 using CMS.Business.Doc;
-using CMS.Business.Form;
-using CMS.Business.Group;
-using CMS.Business.People;
-using CMS.Business.Pick;
 using CMS.Business.Tag;
 using CMS.Business.Tag.Language;
 using CMS.Business.Util;
-using CMS.Business.Util.CMSLogger;
-using CMS.Business.WCF.Client;
 using CMS.Config;
 using CMS.Shared;
-using CMS.SharedClientServer.CaseManagement;
-using CMS.SharedClientServer.DataDriven;
-using CMS.SharedClientServer.Forms;
-using CMS.SharedClientServer.Networking.WCF.Client;
-using CMS.Ui.Base.Form;
-using CMS.Ui.CMSGroup;
 using CMS.Ui.DataDriven;
-using CMS.Ui.Security;
 using CMS.Ui.Util;
 using DevExpress.XtraDataLayout;
 using DevExpress.XtraEditors;
@@ -75,7 +58,7 @@ namespace CMS.Ui.Tag
             if (ChoiceTagHelper.IsQuestion(ds.Tag as ChoiceTag))
             {
                 string answer = (ds.Tag as ChoiceTag).Variables["answer"];
-                TagDataSource answerDS = GetFirstTagDataSourceByName(answer, TagProfile.Primitive, e.Node.ParentNode == null ? treeList.Nodes : e.Node.ParentNode.Nodes);
+                TagDataSource answerDS = GetFirstTagDataSourceByName(answer, TagProfile.Simple, e.Node.ParentNode == null ? treeList.Nodes : e.Node.ParentNode.Nodes);
                 if (answerDS != null)
                 {
                     ds = answerDS;
@@ -97,7 +80,7 @@ namespace CMS.Ui.Tag
 
                 switch (ds.Tag.Profile)
                 {
-                    case TagProfile.Primitive:
+                    case TagProfile.Simple:
                         // When the name is already a key, every option of the tag is re-added with
                         // the new text so all replacements keyed to it share one value; otherwise
                         // the value is recorded as an answer.
@@ -387,7 +370,7 @@ namespace CMS.Ui.Tag
                 }
 
                 List<string> prefixes = ForeachTagHelper.GetCollections(ds.Tag);
-                var attrNodes = GetTreeListNodesByProfile(TagProfile.Primitive);
+                var attrNodes = GetTreeListNodesByProfile(TagProfile.Simple);
                 foreach (string prefix in prefixes)
                 {
                     // For example, a collection prefix "Items" with three checked records sets the
@@ -516,7 +499,7 @@ namespace CMS.Ui.Tag
         private void CompileChoice()
         {
             List<TreeListNode> nodes = GetTreeListNodesByProfile(TagProfile.Choice, NULL_NODE);
-            List<TagDataSource> tds = GetTagDataSourcesByProfile(TagProfile.Primitive);
+            List<TagDataSource> tds = GetTagDataSourcesByProfile(TagProfile.Simple);
             for (int i = 0; i < nodes.Count; i++)
             {
                 TreeListNode cn = nodes[i];
@@ -636,7 +619,7 @@ namespace CMS.Ui.Tag
                 ds.Value = string.Empty;
                 string formula = tag.Equation;
 
-                foreach (TagDataSource tv in GetTagDataSourcesByProfile(TagProfile.Primitive, cn.ParentNode == null ? treeList.Nodes : cn.ParentNode.Nodes))
+                foreach (TagDataSource tv in GetTagDataSourcesByProfile(TagProfile.Simple, cn.ParentNode == null ? treeList.Nodes : cn.ParentNode.Nodes))
                 {
                     if (!tv.Replace || string.IsNullOrEmpty(tv.Tag.Value)) { continue; }
 
@@ -673,7 +656,7 @@ namespace CMS.Ui.Tag
                     {
                         // In number format only digits, '.', '+' and '-' are kept. For example
                         // "$1,234.50" becomes "1234.50".
-                        if (tag.Format == SumTagFormat.Number)
+                        if (tag.Format == SumTagFormat.Sum)
                         {
                             StringBuilder sb = new StringBuilder();
                             string value = tv.Tag.Value;
@@ -700,7 +683,7 @@ namespace CMS.Ui.Tag
                     // A field name enclosed in quote characters is replaced in the formula. In
                     // text-literal format the value is wrapped in double quotes so it is treated
                     // as a string.
-                    if (tag.Format != SumTagFormat.TextLiteral)
+                    if (tag.Format != SumTagFormat.Text)
                     {
                         formula = new Regex(string.Format("[{0}]{1}[{0}]", SpecialTagConstants.QUOTESTRING, tvTag), RegexOptions.IgnoreCase | RegexOptions.Singleline, CMSConfigurationSettings.RegexTimeout).Replace(formula, repl);
                     }
@@ -714,17 +697,17 @@ namespace CMS.Ui.Tag
                 {
                     switch (tag.Format)
                     {
-                        case SumTagFormat.TextDate:
+                        case SumTagFormat.Date:
                             text = DateTimeUtil.ToString(CalculationEngine.Instance.CalculateDate(formula));
                             break;
-                        case SumTagFormat.Evaluation:
+                        case SumTagFormat.Bool:
                             bool text2 = CalculationEngine.Instance.CalculateBoolean(formula);
                             text = text2.ToString();
                             break;
-                        case SumTagFormat.TextLiteral:
+                        case SumTagFormat.Text:
                             text = CalculationEngine.Instance.CalculateText(formula);
                             break;
-                        case SumTagFormat.Number:
+                        case SumTagFormat.Sum:
                         default:
                             text = CalculationEngine.Instance.Calculate(formula).ToString();
                             break;
@@ -772,7 +755,7 @@ namespace CMS.Ui.Tag
         /// </summary>
         private void EvaluateMandatory()
         {
-            List<TreeListNode> nodes = GetTreeListNodesByProfile(TagProfile.Primitive);
+            List<TreeListNode> nodes = GetTreeListNodesByProfile(TagProfile.Simple);
             foreach (TreeListNode cn in nodes)
             {
                 TagDataSource ds = cn.Tag as TagDataSource;
@@ -796,7 +779,7 @@ namespace CMS.Ui.Tag
             List<TreeListNode> nodes = GetTreeListNodesByProfile(TagProfile.If, parentNode);
             if (nodes.Count == 0) { return; }
 
-            List<TagDataSource> tds = GetTagDataSourcesByProfile(TagProfile.Primitive);
+            List<TagDataSource> tds = GetTagDataSourcesByProfile(TagProfile.Simple);
             for (int i = 0; i < nodes.Count; i++)
             {
                 TagDataSource ds = nodes[i].Tag as TagDataSource;

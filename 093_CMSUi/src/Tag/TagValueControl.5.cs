@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using CMS.Ui.Tag;
 using CMS.Business.Tag.Language;
-using CMS.Business.Util.User;
 using System.Linq;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList;
@@ -14,26 +13,14 @@ using DevExpress.XtraTreeList.Nodes;
 using System.Collections;
 using System.Text.RegularExpressions;
 using RegularExpressions = System.Text.RegularExpressions;
-using CMS.Business.Util.CustomDefinition;
 using DevExpress.XtraTreeList.Nodes.Operations;
-using CMS.Business.Data.Structure;
-using CMS.Business.Config.AppConfig;
 using CMS.Business.Util;
 using CMS.Config;
 using CMS.Business.DataDriven;
 using System.Reflection.Emit;
-using CMS.Business.DataDriven.Core.Query;
-using CMS.Business.SharedUtils;
-using CMS.Business.DataDriven.Util;
-using CMS.Business.Entity;
 using CMS.Business.Tag;
-using CMS.Business.Query.Type;
-using CMS.Ui.Constraints;
 using System.Security.Cryptography;
-using CMS.Business.Data;
-using CMS.Business.Query;
 using DevExpress.XtraTreeList.Data;
-using static CMS.Business.Tag.Language.TagCloneHelper;
 using System.Xml;
 
 namespace CMS.Ui.Tag
@@ -157,7 +144,7 @@ namespace CMS.Ui.Tag
                 TagDataSource ds = parent.Tag as TagDataSource;
                 if (ds != null)
                 {
-                    if (ds.Tag.Profile == TagProfile.ForeachTag || ds.Tag.Profile == TagProfile.TableTag)
+                    if (ds.Tag.Profile == TagProfile.Foreach || ds.Tag.Profile == TagProfile.Table)
                     {
                         List<string> collections = TableTagHelper.GetCollections(source.Tag);
                         bool valueNotFoundInCollection = false;
@@ -279,7 +266,7 @@ namespace CMS.Ui.Tag
                     continue;
                 }
 
-                if ((node.Tag as TagDataSource) != null && ((node.Tag as TagDataSource).Tag).Profile == TagProfile.Primitive)
+                if ((node.Tag as TagDataSource) != null && ((node.Tag as TagDataSource).Tag).Profile == TagProfile.Simple)
                 {
                     ITag tag = (node.Tag as TagDataSource).Tag;
                     if (tag.Name == name)
@@ -674,7 +661,7 @@ namespace CMS.Ui.Tag
                 tags[loop.Info] = collection[loop.Info].Simple.ToList;
 
                 // The child row's Tag holds the InfoLite, not a TagDataSource.
-                object[] arr = new object[] { loop.Info.name, string.Empty, string.Empty, true, TagProfile.Primitive };
+                object[] arr = new object[] { loop.Info.name, string.Empty, string.Empty, true, TagProfile.Simple };
                 TreeListNode childNode = treeList.AppendNode(arr, node);
                 childNode.Tag = loop.Info;
 
@@ -697,7 +684,7 @@ namespace CMS.Ui.Tag
                     // Scoped primitive or data-driven fields missing from the item get an empty
                     // placeholder, both as a tag and as a replacement. Everything else is
                     // deep-copied, so rows never share tag instances.
-                    if ((copy.Profile == TagProfile.Primitive || copy.Profile == TagProfile.DataDriven) && belongsToCollection != false && !loop.Values.ContainsKey(copy.Name))
+                    if ((copy.Profile == TagProfile.Simple || copy.Profile == TagProfile.DataDriven) && belongsToCollection != false && !loop.Values.ContainsKey(copy.Name))
                     {
                         PrimitiveTag tnp = new PrimitiveTag(copy.Name, copy.Data
                                 ,tag is InlineForeachTag ? SpecialTagConstants.INLINE_OPENING : SpecialTagConstants.OPENING
@@ -782,11 +769,11 @@ namespace CMS.Ui.Tag
                 foreach (TreeListNode tNode in treeList.Nodes)
                 {
                     TagDataSource ds2 = tNode.Tag as TagDataSource;
-                    if (ds2 == null || (ds2.Tag.Profile != TagProfile.Primitive && ds2.Tag.Profile != TagProfile.Lookup && ds2.Tag.Profile != TagProfile.DataDriven)) continue;
+                    if (ds2 == null || (ds2.Tag.Profile != TagProfile.Simple && ds2.Tag.Profile != TagProfile.Lookup && ds2.Tag.Profile != TagProfile.DataDriven)) continue;
                     {
                         foreach (ITag uTag in tag.Tags)
                         {
-                            if (uTag.Profile != TagProfile.Primitive && uTag.Profile != TagProfile.Lookup && uTag.Profile != TagProfile.DataDriven) continue;
+                            if (uTag.Profile != TagProfile.Simple && uTag.Profile != TagProfile.Lookup && uTag.Profile != TagProfile.DataDriven) continue;
                               {
                                 if (val.Tags.ContainsKey(loop.Info.infoId) && string.Compare(uTag.Name, ds2.Tag.Name, true) == 0)
                                 {

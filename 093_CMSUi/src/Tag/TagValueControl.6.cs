@@ -3,12 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using CMS.Business.DataDriven.Dependencies;
-using CMS.Business.DataDriven.Parsers.RVM;
-using CMS.Business.DataDriven.WorkerPool;
-using CMS.Business.DataDriven.WorkerPool.QueryWorkers;
-using CMS.Business.DataDriven.WorkItems;
-using CMS.Business.RMUI.Tag;
 using CMS.Business.Tag;
 using CMS.Business.Tag.Language;
 using CMS.Business.Util;
@@ -567,7 +561,7 @@ namespace CMS.Ui.Tag
             for (; currentNode.ParentNode != null; currentNode = currentNode.ParentNode)
             {
                 TagDataSource parent = currentNode.ParentNode.Tag as TagDataSource;
-                if ((parent != null) && (currentNode.Tag is InfoLite) && (parent.Tag is ITagEx) && ((parent.Tag as ITagEx).DataEx is TableDataEx ) && ((parent.Tag.Profile == TagProfile.FOREACH || parent.Tag.Profile == TagProfile.TABLE)))
+                if ((parent != null) && (currentNode.Tag is InfoLite) && (parent.Tag is ITagEx) && ((parent.Tag as ITagEx).DataEx is TableDataEx ) && ((parent.Tag.Profile == TagProfile.Foreach || parent.Tag.Profile == TagProfile.Table)))
                 {
                     InfoLite infoLite = currentNode.Tag as InfoLite;
                     TableDataEx tableTag = ((parent.Tag as ITagEx).DataEx as TableDataEx);

@@ -19,7 +19,6 @@ using CMS.Business;
 using CMS.Business.Tag.Language;
 using CMS.Ui.Forms;
 using CMS.Business.Tag;
-using CMS.Ui.Dialog;
 using System.Diagnostics.Contracts;
 using CMS.Utility;
 using DevExpress.XtraEditors.Registrator;
@@ -28,8 +27,6 @@ using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.ButtonPanel;
 using DevExpress.XtraPrinting;
-using CMS.Business.Tag.Loaders;
-using CMS.Ui.Utility;
 
 #endregion
 
@@ -520,22 +517,6 @@ namespace CMS.Ui.Tag
         }
 
         /// <summary>
-        /// Designer-created controls and editors; InitializeComponent assigns every one of them.
-        /// </summary>
-        private TreeList treeList;
-        private TreeListColumn tagColumn;
-        private TreeListColumn optionsColumn;
-        private TreeListColumn valueColumn;
-        private TreeListColumn replaceColumn;
-        private TreeListColumn typeColumn;
-        private TreeListColumn sourceColumn;
-        private RepositoryItemMemoExEdit repositoryItemValueMemoEdit;
-        private RepositoryItemLookUpEdit repositoryItemValueChoiceEdit;
-        private RepositoryItemCheckEdit repositoryItemReplaceCheckEdit;
-        private RepositoryItemCheckedComboBoxEdit repositoryItemValueCheckedComboBoxEdit;
-        private RepositoryItemDataDrivenEdit repositoryItemValueDataDrivenEdit;
-
-        /// <summary>
         /// A popup-container editor for tags tied to external data, registered under its own editor
         /// name.
         /// </summary>
@@ -820,14 +801,6 @@ namespace CMS.Ui.Tag
             /// </summary>
             protected override bool AcceptsReturn { get { return true; } }
             protected override bool AcceptsTab { get { return true; } }
-        }
-
-        public partial class DataDrivenButtonEditViewInfo : PopupContainerEditViewInfo, 
-                                                    IHeightAdaptable
-        {
-            static TextOptions defaultMemoTextOptions;
-
-            Rectangle memoBounds;
         }
     }
 }

@@ -302,7 +302,7 @@ namespace CMS.Ui.Tag
 
                     // Answer and Calculation tags that are not being replaced contribute only
                     // their children, never their own value.
-                    if (!ds.Replace && (ds.Tag.Profile == TagProfile.Answer || ds.Tag.Profile == TagProfile.Calculation))
+                    if (!ds.Replace && (ds.Tag.Profile == TagProfile.Simple || ds.Tag.Profile == TagProfile.Calculation))
                     {
                         continue;
                     }
@@ -469,7 +469,7 @@ namespace CMS.Ui.Tag
             List<string> hideAnswerNames = new List<string>();
             // Answer tags named by a question's "answer" variable are shown through that question,
             // so they are excluded from the required check and hidden.
-            foreach (ChoiceTag choiceTag in GetTagsByProfile(TagProfile.Decision))
+            foreach (ChoiceTag choiceTag in GetTagsByProfile(TagProfile.Choice))
             {
                 if (ChoiceTagHelper.IsQuestion(choiceTag) && choiceTag.Variables.ContainsKey("answer")) { hideAnswerNames.Add(choiceTag.Variables["answer"]); }
             }
@@ -508,7 +508,7 @@ namespace CMS.Ui.Tag
                     continue;
                 }
 
-                bool needs = (ds.Tag.Profile == TagProfile.Answer || ds.Tag.Profile == TagProfile.ToDo)
+                bool needs = (ds.Tag.Profile == TagProfile.Simple || ds.Tag.Profile == TagProfile.ToDo)
                     && !hideAnswerNames.Contains(ds.Tag.Name)
                 && ((ds.Options.Values.Count <= 1 && String.IsNullOrEmpty(ds.Value)) || ds.Options.Values.Count > 1)
                     && String.Compare("#", ds.Tag.Name) != 0
@@ -516,7 +516,7 @@ namespace CMS.Ui.Tag
                     && !PrimitiveTagHelper.IsDocumentTag(ds.Tag)
                     && !PrimitiveTagHelper.IsImageTag(ds.Tag);
                 // Hide TextX, CheckX.
-                if (needs && ds.Tag.Profile == TagProfile.Answer)
+                if (needs && ds.Tag.Profile == TagProfile.Simple)
                 {
                     // Answer tags whose names match Text or Check followed by digits are hidden
                     // even when they are unanswered, and do not count toward needsInput.
@@ -539,7 +539,7 @@ namespace CMS.Ui.Tag
                         //single explict question
                         TagDataSource sourceQuestionDs = GetFirstTagDataSourceByName(
                             choiceTag.Variables["answer"],
-                            TagProfile.Answer,
+                            TagProfile.Simple,
                             node.ParentNode == null ? treeList.Nodes : node.ParentNode.Nodes);
                         //source question is found
                         if (sourceQuestionDs != null)
@@ -602,7 +602,7 @@ namespace CMS.Ui.Tag
         {
             // Find the names of the stated questions.
             List<string> hideAnswerNames = new List<string>();
-            foreach (ChoiceTag choiceTag in GetTagsByProfile(TagProfile.Decision))
+            foreach (ChoiceTag choiceTag in GetTagsByProfile(TagProfile.Choice))
             {
                 if (ChoiceTagHelper.IsQuestion(choiceTag) && choiceTag.Variables.ContainsKey("answer")) { hideAnswerNames.Add(choiceTag.Variables["answer"]); }
             }
@@ -631,7 +631,7 @@ namespace CMS.Ui.Tag
 
                 // These rules mirror the needs test in SetDetailsStatus; the two must be changed
                 // together or visibility and completeness will disagree.
-                bool required = (ds.Tag.Profile == TagProfile.Answer || ds.Tag.Profile == TagProfile.ToDo)
+                bool required = (ds.Tag.Profile == TagProfile.Simple || ds.Tag.Profile == TagProfile.ToDo)
                     && !hideAnswerNames.Contains(ds.Tag.Name)
                     && ((ds.Options.Values.Count <= 1 && String.IsNullOrEmpty(ds.Value)) || ds.Options.Values.Count > 1)
                     && String.Compare("#", ds.Tag.Name) != 0
@@ -639,7 +639,7 @@ namespace CMS.Ui.Tag
                     && !PrimitiveTagHelper.IsDocumentTag(ds.Tag)
                     && !PrimitiveTagHelper.IsImageTag(ds.Tag);
                 // Skip TextX, CheckX.
-                if (required && ds.Tag.Profile == TagProfile.Answer)
+                if (required && ds.Tag.Profile == TagProfile.Simple)
                 {
                     // Names matching Text or Check followed by digits are never treated as
                     // required.
@@ -661,7 +661,7 @@ namespace CMS.Ui.Tag
                         //single explict question
                         TagDataSource sourceQuestionDs = GetFirstTagDataSourceByName(
                             choiceTag.Variables["answer"],
-                            TagProfile.Answer,
+                            TagProfile.Simple,
                             node.ParentNode == null ? treeList.Nodes : node.ParentNode.Nodes);
                         //source question is found
                         if (sourceQuestionDs != null)

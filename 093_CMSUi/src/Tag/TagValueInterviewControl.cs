@@ -110,7 +110,7 @@ namespace CMS.Ui.Tag
         {
             get
             {
-                return applyChangesCheckBox.Checked ? ApplyChanges.YES : ApplyChanges.NO;
+                return applyChangesCheckBox.Checked ? ApplyChanges.ApplyToAll : ApplyChanges.DoNothing;
             }
         }
 

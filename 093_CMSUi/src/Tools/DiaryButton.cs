@@ -4,7 +4,7 @@ namespace CMS.Ui.Tools
 	using CMS.Business.Security.Shared;
 	using CMS.Config;
 	using CMS.Ui.Diary.Beta;
-	using CMS.Ui.Localisation;
+	using CMS.Business.Localisation;
 	using CMS.Ui.SnapIn;
 	using CMS.Ui.Util;
 	using CMS.Util;

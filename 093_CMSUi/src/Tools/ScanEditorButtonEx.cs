@@ -3,7 +3,6 @@ namespace CMS.Ui.Tools
 	using System.Windows.Forms;
 	using CMS.Business.Security.Shared;
 	using CMS.Config;
-	using CMS.Ui.Localisation;
 	using CMS.Ui.Scanning;
 	using CMS.Ui.SnapIn;
 	using CMS.Ui.Util;

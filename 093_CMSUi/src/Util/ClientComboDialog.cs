@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using CMS.Business;
-using CMS.Business.Document;
 using CMS.Business.User;
 using CMS.Ui.Preference;
 using CMS.Ui.Forms;

@@ -46,5 +46,20 @@ namespace CMS.Ui
         /// time.
         /// </summary>
         public static string CHECKIN_DOCS_MANDATORY_COMMENT_DIALOG_SHOW = "cms.checkin.dialog.comment.mandatory";
+        /// <summary>
+        /// The general options' keys, each the one its setting is read under.
+        /// </summary>
+        public static readonly string CMS_USESCANNER_KEY = "cms.use.scanner";
+        public static readonly string CMS_MY_VIEW_KEY = "cms.use.myview";
+        public static readonly string CASE_REPORT_TIME_RANGE_KEY = "cms.case.report.timerange";
+        public static readonly string CMS_CMS_MEMBER_PAGE_SIZE_KEY = "cms.entity.page.size";
+        public static readonly string CMS_CMS_ENTITY_USE_ENTITY_SUBSET = "cms.enable.directory.decorators";
+        public static readonly string CMS_CMS_ENTITY_ENTITY_SUBSET_INTERNAL = "cms.entity.decorator.include.parties";
+        public static readonly string CMS_CLIENT_PAGING_ACTIVE = "cms.paged.active.clients";
+        public static readonly string CMS_CLIENT_PAGING_CLOSED = "cms.paged.closed.clients";
+        public static readonly string CMS_CLIENT_PAGING_CLOSED_LOADALL = "cms.archived.clients.loadall";
+        public static readonly string CMS_LIBRARY_TABS_LOCATION_KEY = "cms.document.library.tab.location";
+        public static readonly string CASE_ENABLE_CHARTS_KEY = "cms.reports.enable.graphs";
+        public static readonly string MULTI_REPORTS_VISIBLE_KEY = "cms.reports.enabel.multi";
     }
 }

@@ -13,9 +13,9 @@ using DevExpress.XtraPrinting;
 
 namespace DevExpress.XtraCharts
 {
-    public enum ViewType { Bar, Pie3D }
+    public enum ViewType { Bar, Pie3D, Pie, Funnel }
     public enum PointView { Undefined, ArgumentAndValues }
-    public enum NumericFormat { General, FixedPoint }
+    public enum NumericFormat { General, FixedPoint, Currency }
     public enum ResolveOverlappingMode { None, Default }
     public enum FillMode { Empty, Solid }
     public enum MarkerKind { Square, Diamond }
@@ -216,6 +216,7 @@ namespace DevExpress.XtraCharts
             switch (viewType)
             {
                 case ViewType.Pie3D: return new Pie3DSeriesView();
+                case ViewType.Pie: return new PieSeriesView();
                 default: return new SideBySideBarSeriesView();
             }
         }

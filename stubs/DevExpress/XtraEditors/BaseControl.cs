@@ -10,6 +10,12 @@ using DevExpress.Utils.Menu;
 
 namespace DevExpress.XtraEditors
 {
+    /// <summary>The property-grid category names that editor properties are filed under.</summary>
+    public static class CategoryName
+    {
+        public const string Behavior = "Behavior";
+    }
+
     /// <summary>Implemented by components (style controller, layout control) that give editors their look.</summary>
     public interface IStyleController
     {

@@ -40,6 +40,8 @@ namespace DevExpress.XtraEditors.Repository
         public ScrollBars ScrollBars { get; set; } = ScrollBars.Vertical;
         public bool WordWrap { get; set; } = true;
         public bool ShowIcon { get; set; } = true;
+        public bool AcceptsReturn { get; set; } = true;
+        public bool AcceptsTab { get; set; }
         /// <summary>The size the popup opens with when PopupFormSize is not set.</summary>
         public Size PopupStartSize { get; set; }
     }

@@ -1354,7 +1354,7 @@ namespace CMS.Ui.Controls.InternalEmail {
                     BusinessAdapter.Instance.InternalEmail.MarkAsRead(emailBodyCache.ID);
                     EventSinkResponse.Instance.Respond(
                     new LocalObjectEventArgs(
-                    EnumUtil.GetDescription(NotificationClass.InternalEmailRefresh), NotificationType.DELETE, null));
+                    EnumUtil.GetDescription(NotificationClass.INTERNALEMAIL), NotificationType.DELETE, null));
                 }
                 // The desktop options menu is rebuilt for the current selection after each change
                 // of the highlighted message.

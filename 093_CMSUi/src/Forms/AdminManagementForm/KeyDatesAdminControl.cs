@@ -9,7 +9,6 @@ using CMS.Business.Util;
 using CMS.Util;
 using CMS.Security;
 using CMS.Business.Domain;
-using CMS.Security.Components;
 using CMS.Ui.Util;
 
 namespace CMS.Ui.Forms.AdminManagementForm

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using CMS.Security.Components;
 using CMS.Security;
 using CMS.Business.Domain;
 using CMS.Ui.Util;
@@ -149,7 +148,7 @@ namespace CMS.Ui.Forms.AdminManagementForm
                 ChangeButtonStatusTo(false);
                 // The purge runs on a thread-pool thread so the page stays responsive. Cancel
                 // stays shown until it returns.
-                await Task.Run(() => PurgeAction());
+                await System.Threading.Tasks.Task.Run(() => PurgeAction());
             }
             else if (result == DialogResult.No)
             {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Text;
 
-using CMS.Security.Components;
 using CMS.Security;
 using CMS.Business.Domain;
 using CMS.Business.DataDriven;
@@ -11,7 +10,6 @@ using CMS.Business.Util;
 using CMS.Util;
 using CMS.Ui.Util;
 using CMS.Business.User;
-using CMS.Business.Biz;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
@@ -60,7 +58,7 @@ namespace CMS.Ui.Forms.AdminManagementForm
             // Captured on the UI thread so UpdateUI is posted back to it. The background loop
             // itself touches no controls.
             var context = SynchronizationContext.Current;
-            Task.Run(() =>
+            System.Threading.Tasks.Task.Run(() =>
             {
                 // The loop ends once UpdateUI finds nothing in progress, or on dispose. Starting a
                 // new refresh restarts it.

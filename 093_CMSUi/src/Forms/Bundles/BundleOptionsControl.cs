@@ -5,17 +5,14 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using CMS.Business.Booklet;
-using CMS.Business.Const;
 using CMS.Business.DataDriven;
 using CMS.Business.Doc;
 using CMS.Business.Plugin;
 using CMS.Config;
 using DevExpress.XtraEditors;
 using ICSharpCode.SharpZipLib.Zip;
-using CMS.Ui.Form;
 using CMS.Ui.Preference;
 using CMS.Ui.Util;
-using CMS.Ui.DataDriven.Render.SpinTypeRenderer;
 
 namespace CMS.Ui.Forms.Bundles
 {

@@ -23,7 +23,6 @@ using CMS.Ui.MenuCommands;
 using CMS.Ui.Controls.Contact.MenuItems;
 using CMS.Ui.Notification;
 using CMS.Ui.Util;
-using CMS.Business.ClientServer.Result;
 
 namespace CMS.Ui.Forms.Contacts
 {

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using CMS.Business.Util;
 using CMS.Ui.Preference;
-using CMS.Ui.Doc.Preview;
 using CMS.Business.DataDriven;
 
 namespace CMS.Ui.Forms.DataDriven

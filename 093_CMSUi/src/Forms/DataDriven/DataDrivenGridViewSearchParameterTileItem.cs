@@ -4,10 +4,7 @@ using CMS.Ui.DataDriven;
 using System.Collections;
 using CMS.Business.DataDriven;
 using CMS.Cache;
-using CMS.Business.DataDriven.Render;
 using CMS.Business.Util;
-using CMS.Framework.ComponentModel;
-using CMS.Business.Ui.Constants;
 using CMS.Business.DataDriven.Persistence;
 using CMS.Business.Domain;
 

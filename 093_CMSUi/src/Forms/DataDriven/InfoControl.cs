@@ -5,7 +5,6 @@ using CMS.Business.Exceptions;
 using CMS.Business.Search;
 using CMS.Business.Util;
 using CMS.Ui.DataDriven.Forms;
-using CMS.Ui.Forms.Dialogs;
 using CMS.Ui.Forms.Entity;
 using CMS.Ui.Forms.Search;
 using CMS.Ui.MenuCommands;
@@ -363,7 +362,7 @@ namespace CMS.Ui.Forms.DataDriven
                 {
                     // The advanced search runs on a worker thread. Quick search runs on the UI
                     // thread.
-                    result = await Task.Run(() => GetAdvancedSearchResults(searchText, parameters));
+                    result = await System.Threading.Tasks.Task.Run(() => GetAdvancedSearchResults(searchText, parameters));
                 }
                 else
                 {
@@ -446,7 +445,7 @@ namespace CMS.Ui.Forms.DataDriven
         /// This method runs on a pool thread through Task.Run. It builds a single conflict-check
         /// search type that is sorted by Date for the logged-on user.
         /// </summary>
-        private async Task<ISearchPagedResult> GetAdvancedSearchResults(string searchText, List<DDQueryParameter> parameters)
+        private async System.Threading.Tasks.Task<ISearchPagedResult> GetAdvancedSearchResults(string searchText, List<DDQueryParameter> parameters)
         {
             SearchType searchType = new SearchType(DefaultInfoTypes.Instance.ConflictCheckType);
             searchType.Archived = false;
@@ -457,7 +456,7 @@ namespace CMS.Ui.Forms.DataDriven
             searchDetails.SortAttribute = new SearchAttribute("Date", "Date");
             Cursor.Current = Cursors.WaitCursor;
             searchControl.searchButton.Enabled = false;
-            var results = await Task.Run(() => PerformSearchAsync(searchDetails));
+            var results = await System.Threading.Tasks.Task.Run(() => PerformSearchAsync(searchDetails));
             searchControl.searchButton.Enabled = true;
             Cursor.Current = Cursors.Default;
             return results;
@@ -468,13 +467,13 @@ namespace CMS.Ui.Forms.DataDriven
         /// and cause a null return, which makes the caller's loop over result.Results throw and
         /// fall into its general catch.
         /// </summary>
-        private async Task<ISearchPagedResult> PerformSearchAsync(ISearchDetails searchDetails)
+        private async System.Threading.Tasks.Task<ISearchPagedResult> PerformSearchAsync(ISearchDetails searchDetails)
         {
                 try
                 {
                     view.Clear();
                     searchDetails.MaxResults = CMS.Config.CMSConfigurationSettings.GetConfigInt("cms.search.list.max", 1000);
-                    var results = await Task.Run(() => SearchMgmtSessionSingleton.Session.Search(searchDetails, false));
+                    var results = await System.Threading.Tasks.Task.Run(() => SearchMgmtSessionSingleton.Session.Search(searchDetails, false));
                     return results;
                 }
                 catch (SearchTextException ste)

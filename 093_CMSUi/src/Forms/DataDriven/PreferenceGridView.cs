@@ -2,7 +2,10 @@
 
 
 
-using CMS.Business.Util.CMSLogger;
+using CMS.Business.Util;
+
+
+
 using CMS.Ui.Preference;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;

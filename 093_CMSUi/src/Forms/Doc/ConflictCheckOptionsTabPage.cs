@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using CMS.Exceptions;
 using CMS.Business.DataDriven;
 using CMS.Business.Util;
 using CMS.Business.Security;
-using CMS.Business.Audit;
 using CMS.Business.Domain;
 using CMS.Business.Configuration;
 using CMS.Business.User;
@@ -14,7 +12,6 @@ using CMS.Business.User;
 using CMS.Ui.Notification;
 using CMS.Ui.User;
 using CMS.Ui.Util;
-using CMS.Ui.Security;
 using CMS.Ui.Doc;
 using CMS.Ui.Archive;
 using CMS.Ui.Archive.Util;
@@ -24,28 +21,13 @@ using CMS.Ui.Options;
 using DevExpress.XtraLayout;
 using CMS.Ui.Forms;
 using CMS.Ui.DataDriven;
-using CMS.Ui.DataDriven.Templates;
-using CMS.Ui.DataDriven.Item;
 using DevExpress.XtraLayout.Utils;
-using CMS.Ui.DataDriven.Util;
 using CMS.Ui.Client;
 using CMS.Ui.Case;
-using CMS.Ui.Container;
 using DevExpress.XtraLayout.Customization;
 using CMS.Business.Notification;
-using CMS.Business.Region;
-using CMS.Ui.Region;
 using CMS.Business.Template;
-using CMS.Business.ObjectBuilder;
-using CMS.Business.Line;
-using CMS.Ui.Taxonomy;
-using CMS.Ui.Line;
 using CMS.Ui.Diary;
-using CMS.Ui.Diary.Provider;
-using CMS.Ui.Diary.Dispatcher;
-using CMS.Ui.Calendar.Repeating;
-using CMS.Ui.Forms.Repeating;
-using CMS.Business.Reporting;
 
 namespace CMS.Ui.Forms.Doc
 {

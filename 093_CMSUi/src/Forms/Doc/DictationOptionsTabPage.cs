@@ -8,32 +8,21 @@ using CMS.Business.Dictation;
 using CMS.Business.Util;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Folder;
-using CMS.Business.Doc.Version;
 using CMS.Business.Notification;
-using CMS.Business.Audit;
 using CMS.Business.Domain;
 using CMS.Business.DataDriven;
 
-using CMS.Exceptions;
 
 using CMS.Ui.User;
 using CMS.Ui.Notification;
 using CMS.Ui.Archive;
 using CMS.Ui.Archive.Util;
 using CMS.Ui.Archive.Version;
-using CMS.Ui.Doc.Search;
-using CMS.Ui.Doc.Copies;
-using CMS.Ui.Security;
-using CMS.Ui.Audit;
-using CMS.Ui.Util.Search;
 using CMS.Ui.Util;
-using CMS.Ui.Util.Copies;
 using CMS.Ui.Doc;
 using CMS.Ui.Forms.Doc;
 using CMS.Ui.Options.Tab;
 using CMS.Ui.Options;
-using CMS.Ui.Widget;
-using CMS.Ui.Doc.Adviser;
 using CMS.Ui.Forms;
 using DevExpress.XtraBars;
 using CMS.Ui.Dictation;
@@ -172,7 +161,7 @@ namespace CMS.Ui.Forms.Doc
 
 					// Every deletion is published so that open views can drop the dictation.
 					EventSinkResponse.Instance.Respond(
-						new LocalObjectEventArgs(NotificationClass.DictationMgmt, NotificationType.DELETE, info));
+						new LocalObjectEventArgs(NotificationClass.DICTATION, NotificationType.DELETE, info));
 
 					progress.Increment(1);
 				}

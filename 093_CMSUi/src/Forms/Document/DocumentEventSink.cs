@@ -8,6 +8,7 @@ namespace CMS.Ui.Forms.Document
     using CMS.Business.Notification;
     using CMS.Business.Doc;
     using CMS.Ui.Notification;
+    using NotificationMgmtSessionSingleton = CMS.Ui.Notification.NotificationMgmtSessionSingleton;
     using CMS.Business.Util;
     using CMS.Business.Security.Shared;
     using CMS.Business.Security;
@@ -83,7 +84,7 @@ namespace CMS.Ui.Forms.Document
             this.cookies.Add(NotificationMgmtSessionSingleton.Session.Register(this, NotificationClass.DOCUMENT.ToString(), NotificationType.ALL));
 
             // Register this instance with the notification manager, for folders.
-            this.cookies.Add(NotificationMgmtSessionSingleton.Session.Register(this, NotificationClass.DocumentFolder.ToString(), NotificationType.ALL));
+            this.cookies.Add(NotificationMgmtSessionSingleton.Session.Register(this, NotificationClass.FOLDER.ToString(), NotificationType.ALL));
 
             // Register for changes in the model of the required info.
             IDataDrivenModel templateModel = DDMdlCache.Instance.GetModel(KnownDataDrivenEntities.DOCUMENT);

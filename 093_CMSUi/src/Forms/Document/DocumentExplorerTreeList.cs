@@ -37,9 +37,7 @@ using CMS.Ui.Notification;
 using System.Threading;
 using Aspose.Email.Windows.Forms;
 using CMS.Business.Doc.Impl;
-using CMS.Ui.DataDriven.Forms.DataDrivenGridView;
 using CMS.Ui.Desktop;
-using CMS.Business.Util.Impl;
 using CMS.Ui.SnapIn;
 
 namespace CMS.Ui.Forms.Document
@@ -1626,7 +1624,7 @@ namespace CMS.Ui.Forms.Document
         {
             ShowLoadingPanel();
 
-            List<IFolderInfo> folders = await Task.Run(() => DocumentFolderMgmtSessionSingleton.Instance.GetSubFolders(folderInfo.ID));
+            List<IFolderInfo> folders = await System.Threading.Tasks.Task.Run(() => DocumentFolderMgmtSessionSingleton.Instance.GetSubFolders(folderInfo.ID));
             AddNewFolders(folders, node);
 
             DataDrivenPageDetail pageDetail = this.PagingEnabled ? new DataDrivenPageDetail(0, this.PageSize, -1, this.orderAttribute, this.orderAscending) : null;

@@ -4,12 +4,10 @@ using CMS.Business.Doc.Audit;
 using CMS.Business.Doc.Folder;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.Domain;
-using CMS.Business.DMS.Session;
 using CMS.Business.InternalEmail;
 using CMS.Business.Notification;
 using CMS.Business.Security.Shared;
 using CMS.Business.Util;
-using CMS.ClientServerAPI.CallBackService;
 using CMS.Config;
 using CMS.Ui.Archive;
 using CMS.Ui.Archive.Beta.MenuCommands;
@@ -225,7 +223,7 @@ namespace CMS.Ui.Forms.Document
                                     // listeners one at a time. If a later document fails, the
                                     // earlier shortcuts remain, and the copy below never happens.
                                     shortcutToDoc = DocumentMgmtSessionSingleton.MasterSession.CreateShortcut(shortcutToDoc, null);
-                                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DataDriven, NotificationType.CREATE, shortcutToDoc));
+                                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, shortcutToDoc));
                                     shortcuts.Add(shortcutToDoc);
                                 }
 
@@ -338,7 +336,7 @@ namespace CMS.Ui.Forms.Document
                         case 79: // Ctrl + O
                             try
                             {
-                                bool ctrlCO = LoggedInUserHasPermissionTo(documents, infoDes, SecurityContextManager.SecurityAction.Write);
+                                bool ctrlCO = LoggedInUserHasPermissionTo(documents, infoDes, SecurityContextManager.SecurityAction.UPDATE);
                                 if (!ctrlCO)
                                 {
                                     MessageBox.Show("You do not have permission to carry out the requested action.", DomainManager.Instance.Domain + " - Check Out", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -399,7 +397,7 @@ namespace CMS.Ui.Forms.Document
                         case 73:// Ctrl + I
                             try
                             {
-                                bool ctrlCI = LoggedInUserHasPermissionTo(documents, infoDes, SecurityContextManager.SecurityAction.Write);
+                                bool ctrlCI = LoggedInUserHasPermissionTo(documents, infoDes, SecurityContextManager.SecurityAction.UPDATE);
                                 if (!ctrlCI)
                                 {
                                     MessageBox.Show("You do not have permission to carry out the requested action.", DomainManager.Instance.Domain + " - Check In", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -503,7 +501,7 @@ namespace CMS.Ui.Forms.Document
                                 // Deleting needs Write on the documents. For a case record, it
                                 // also needs case update access that matches the case's open or
                                 // closed state.
-                                bool ctrlD = LoggedInUserHasPermissionTo(documents, infoDes, SecurityContextManager.SecurityAction.Write) && (!(infoDes is ICaseInfoDescriptor) || this.CheckCaseUpdateAccess(infoDes as ICaseInfoDescriptor));
+                                bool ctrlD = LoggedInUserHasPermissionTo(documents, infoDes, SecurityContextManager.SecurityAction.UPDATE) && (!(infoDes is ICaseInfoDescriptor) || this.CheckCaseUpdateAccess(infoDes as ICaseInfoDescriptor));
                                 if (!ctrlD)
                                 {
                                     MessageBox.Show("You do not have permission to carry out the requested action.", DomainManager.Instance.Domain + " - Delete", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -564,7 +562,7 @@ namespace CMS.Ui.Forms.Document
                         case (int)Keys.F2:  // Rename
                             try
                             {
-                                bool f2 = LoggedInUserHasPermissionTo(documents, infoDes, SecurityContextManager.SecurityAction.Write);
+                                bool f2 = LoggedInUserHasPermissionTo(documents, infoDes, SecurityContextManager.SecurityAction.UPDATE);
                                 if (!f2)
                                 {
                                     MessageBox.Show("You do not have permission to carry out the requested action.", DomainManager.Instance.Domain + " - Rename", MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -5,7 +5,6 @@ using CMS.Ui.Archive.Beta.MenuCommands;
 using CMS.Ui.Doc.Folder;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Doc;
-using CMS.Ui.Util.StatusBarMenu;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using CMS.Business.Util;

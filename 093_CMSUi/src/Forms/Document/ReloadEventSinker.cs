@@ -3,17 +3,15 @@ using System.Collections.Generic;
 using System.Threading;
 
 using CMS.Business.DataDriven;
-using CMS.Business.Document.State;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Folder;
-using CMS.Business.Identity;
 using CMS.Business.Notification;
 using CMS.Business.Tag.Language;
 using CMS.Business.Util;
 using CMS.Ui.Notification;
+using NotificationMgmtSessionSingleton = CMS.Ui.Notification.NotificationMgmtSessionSingleton;
 using CMS.Business.User;
 using CMS.Business.Tag;
-using CMS.Ui.Doc.Preview;
 
 namespace CMS.Ui.Forms.Document
 {

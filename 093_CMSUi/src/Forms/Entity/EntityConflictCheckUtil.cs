@@ -219,7 +219,7 @@ namespace CMS.Ui.Forms.Entity
                 ReminderInfo ri = new ReminderInfo
                 {
                     ID = InfoBase.INVALID_ID,
-                    Status = ReminderStatus.ToDo,
+                    Status = ReminderStatus.Unhandled,
                     FromUser = CMS.Ui.Util.Authentication.Instance.LoggedOnUser,
                     ToUser = user,
                     When = CMS.Business.Util.DateTimeUtil.CurrentUtcTime,

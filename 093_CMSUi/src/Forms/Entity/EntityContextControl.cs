@@ -26,23 +26,13 @@ using CMS.Business.DataDriven.Case;
 using CMS.Business.Domain;
 
 using CMS.Business.Doc;
-using CMS.Business.Message;
-using CMS.Business.Notifications;
-using CMS.Business.Notifications.Association;
 using CMS.Business.Reports;
 using CMS.Business.Util;
 
-using CMS.Ui.DocumentUi;
-using CMS.Ui.LookAndFeel;
 using CMS.Ui.MenuCommands;
-using CMS.Ui.MenuCommands.Case;
-using CMS.Ui.MenuCommands.Client;
-using CMS.Ui.Message;
 using CMS.Ui.Preference;
-using CMS.Ui.Queue;
 using CMS.Ui.SnapIn;
 using CMS.Ui.Util;
-using CMS.Ui.PropertyGridUi;
 using CMS.Ui.User;
 
 using DevExpress.XtraTab;

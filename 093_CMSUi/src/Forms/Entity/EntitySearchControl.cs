@@ -5,8 +5,6 @@ using CMS.Business.Configuration;
 using CMS.Business.DataDriven;
 using CMS.Business.Domain;
 using CMS.Business.Exceptions;
-using CMS.Business.Iri;
-using CMS.Business.Note;
 using CMS.Business.Search;
 using CMS.Business.User;
 using CMS.Business.Util;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using CMS.Framework.Ui.EntitySearch;
 
 namespace CMS.Ui.Forms.Entity
 {

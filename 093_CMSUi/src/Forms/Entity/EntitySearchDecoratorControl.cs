@@ -49,14 +49,14 @@ namespace CMS.Ui.Forms.Entity
             {
                 decoratorListBoxEdit.Items.Clear();
 
-                DecoratorSource source = DecoratorSource.Entity;
-                // A missing or unreadable setting leaves the source at Entity rather than failing
+                DecoratorSource source = DecoratorSource.Contact;
+                // A missing or unreadable setting leaves the source at Contact rather than failing
                 // the load.
                 try
                 {
                     if (CMSConfigurationSettings.GetConfigBoolean("cms.entity.decorator.include.parties", false))
                     {
-                        source = DecoratorSource.EntityParty;
+                        source = DecoratorSource.ContactAndParty;
                     }
                 }
                 catch (Exception) { }

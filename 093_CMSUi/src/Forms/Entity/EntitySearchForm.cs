@@ -5,7 +5,6 @@ using CMS.Business.Domain;
 using CMS.Business.Util;
 using CMS.Ui.Forms.DataDriven;
 using CMS.Ui.Forms.DataDriven.BDM;
-using CMS.Ui.Forms.Reports.Providers;
 using CMS.Ui.Forms.Util;
 using CMS.Ui.Util;
 using System;

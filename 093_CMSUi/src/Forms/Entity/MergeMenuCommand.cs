@@ -8,7 +8,6 @@ using CMS.Business.Util;
 using CMS.Business.Domain;
 using System.Collections.Generic;
 using CMS.Ui.Reporting;
-using CMS.Business.Save;
 using CMS.Business.Security.Shared;
 
 namespace CMS.Ui.Forms.Entity

@@ -8,7 +8,6 @@ using CMS.Business.Domain;
 using CMS.Business.Archive.Util;
 using System.Collections.Generic;
 using CMS.Ui.Reporting;
-using CMS.Business.Save;
 using CMS.Business.Doc;
 using CMS.Ui.Forms.Doc;
 using CMS.Business.Security.Shared;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using CMS.Ui.Forms.Document;
-using CMS.Business.Appointment;
 using CMS.Business.DataDriven;
 using DevExpress.Data;
 using DevExpress.XtraEditors;

@@ -70,9 +70,9 @@ namespace CMS.Ui.Forms.Security
                     TextEdit textBox = new TextEdit();
                     textBox.Properties.ReadOnly = true;
                     textBox.BackColor = System.Drawing.Color.White;
-                    textBox.Properties.LookAndFeel.SkinName = this.LookAndFeel.SkinName;
-                    textBox.Properties.LookAndFeel.UseDefaultLookAndFeel = this.LookAndFeel.UseDefaultLookAndFeel;
-                    textBox.Properties.LookAndFeel.UseWindowsXPTheme = this.LookAndFeel.UseWindowsXPTheme;
+                    textBox.Properties.LookAndFeel.SkinName = CMS.Ui.Forms.LookAndFeel.SkinName;
+                    textBox.Properties.LookAndFeel.UseDefaultLookAndFeel = CMS.Ui.Forms.LookAndFeel.UseDefaultLookAndFeel;
+                    textBox.Properties.LookAndFeel.UseWindowsXPTheme = CMS.Ui.Forms.LookAndFeel.UseWindowsXPTheme;
                     textBox.Size = this.userComboBox.Size;
                     textBox.Location = this.userComboBox.Location;
                     textBox.Dock = this.userComboBox.Dock;

@@ -65,7 +65,7 @@ namespace CMS.Ui.Forms.UserList {
             uc.TabIndex = 0;
 
             //Add Control
-            tab.AddControl(uc);
+            tab.Controls.Add(uc);
 
             tab.Text = plugin.TabName;
 

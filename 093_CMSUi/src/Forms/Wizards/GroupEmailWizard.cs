@@ -1,10 +1,9 @@
+using CMS.Business.Util;
 using CMS.Business.Client;
 using CMS.Business.DataDriven;
-using CMS.DataDriven.ServiceFramework;
 using CMS.Ui.Forms.DataDriven;
 using System.ComponentModel;
 using CMS.Ui.OutlookAPI;
-using CMS.Business.Util.CMSLogger;
 using CMS.Ui.Util;
 
 namespace CMS.Ui.Forms.Wizards
@@ -50,14 +49,14 @@ namespace CMS.Ui.Forms.Wizards
         if (_ddInfoChooserWizardPage.SelectedDDInfoDescriptors == null || _ddInfoChooserWizardPage.SelectedDDInfoDescriptors.Count == 0)
         {
           e.Page = this.CompletionPage;
-          CompletionPage.Text = string.Format(Localisation.Local.Instance.GetText(200160)); // Send Email - No Recipients Selected;
-          CompletionPage.FinishText = string.Format(Localisation.Local.Instance.GetText(200161)); // "You have not selected any recipients, therefore an email cannot be created.\r\n\r\nClick Finish to exit this wizard.";
+          CompletionPage.Text = string.Format(CMS.Business.Localisation.Local.Instance.GetText(200160)); // Send Email - No Recipients Selected;
+          CompletionPage.FinishText = string.Format(CMS.Business.Localisation.Local.Instance.GetText(200161)); // "You have not selected any recipients, therefore an email cannot be created.\r\n\r\nClick Finish to exit this wizard.";
         }
         else
         {
           e.Page = _simpleEmailOptionWizardPage;
-          CompletionPage.Text = string.Format(Localisation.Local.Instance.GetText(200162)); // "Completing the Send Email Wizard";
-          CompletionPage.FinishText = string.Format(Localisation.Local.Instance.GetText(200163)); // "Your email will now be created.\r\n\r\nClick Finish to create your email.";
+          CompletionPage.Text = string.Format(CMS.Business.Localisation.Local.Instance.GetText(200162)); // "Completing the Send Email Wizard";
+          CompletionPage.FinishText = string.Format(CMS.Business.Localisation.Local.Instance.GetText(200163)); // "Your email will now be created.\r\n\r\nClick Finish to create your email.";
         }
       }
       else if (e.Page == _simpleEmailOptionWizardPage && e.Direction == DevExpress.XtraWizard.Direction.Backward)

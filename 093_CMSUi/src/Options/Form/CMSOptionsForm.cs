@@ -1,3 +1,4 @@
+using CMS.Business.Domain;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -9,14 +10,8 @@ using CMS.Ui.Forms;
 
 
 using CMS.Business;
-using CMS.Business.DocumentLibrary;
-using CMS.Business.Otus;
 using CMS.Business.Util;
 using CMS.Ui.Util;
-using CMS.Ui.Controls.Calendar;
-using CMS.Ui.Controls.Menu;
-using CMS.Enums;
-using CMS.Ui.Forms.About;
 
 namespace CMS.Ui.Options.Form
 {

@@ -49,7 +49,7 @@ namespace CMS.Ui.Options.Tab
 			this.RegisterForDirtyNotifications(this.RegisterTextBox ( CMSSharedUtilsConfigKeys.QUICK_FILE_TASK_DEFAULT_FOLDER, "Default Task quick file location", "Correspondence", 41));
 			
 			this.RegisterForDirtyNotifications(this.RegisterButton(TaskbarNotifyController.NOTIFY_WAIT_KEY, "Taskbar notification display time (secs)", new System.EventHandler( OnNotifyTimeButtonClicked ), 41));
-			this.RegisterForDirtyNotifications(this.RegisterButton( CMSSharedUtilsConfigKeys.CMS_REPORTS_DATETIMEFORMAT, String.Format( Local.Instance.GetText( LocalisationConstants.REPORTING_DATETIME_FORMAT_TEXT ) ), new System.EventHandler( OnDateTimeFormattingButtonClicked ), 41));
+			this.RegisterForDirtyNotifications(this.RegisterButton( CMSSharedUtilsConfigKeys.CMS_DATETIME_FORMAT, String.Format( Local.Instance.GetText( LocalisationConstants.REPORTING_DATETIME_FORMAT_TEXT ) ), new System.EventHandler( OnDateTimeFormattingButtonClicked ), 41));
 			this.RegisterLabel("Directory", true);
 			this.RegisterForDirtyNotifications(this.RegisterComboBox(UiConstants.CMS_CMS_MEMBER_PAGE_SIZE_KEY, "Directory results per page", new List<string>(new String[] { "50", "100", "200", "500", "1000" }), "200"));
 			this.RegisterForDirtyNotifications(this.RegisterCheckBox( UiConstants.CMS_CMS_ENTITY_USE_ENTITY_SUBSET, "Enable Directory Filters", true, 41 ) );

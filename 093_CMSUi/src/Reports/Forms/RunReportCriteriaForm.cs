@@ -168,7 +168,7 @@ namespace CMS.Ui.Reports.Forms
                     // Only equality criteria get a "+" button, because extra values are joined
                     // with OR. The labelPanel is stored so that GetParameters can later find the
                     // extra rows added under it.
-                    if (this.criteriaCache[controls[i] as IRenderer].Comparison == AttributeComparison.Equals)
+                    if (this.criteriaCache[controls[i] as IRenderer].Comparison == AttributeComparison.EqualTo)
                     {
                         this.criteriaPanel[controls[i] as IRenderer] = labelPanel;
                         Panel optionPanel = new Panel();
@@ -378,7 +378,7 @@ namespace CMS.Ui.Reports.Forms
                     GroupBox fillPanel = new GroupBox();
                     fillPanel.Size = new Size(this.Width, 25);
                     fillPanel.Dock = DockStyle.Top;
-                    fillPanel.Text = Ui.Localisation.Local.Instance.GetText(1100007);
+                    fillPanel.Text = CMS.Business.Localisation.Local.Instance.GetText(1100007);
                     fillPanel.Tag = mergedMonikers;
                     for (int i = renderers.Count - 1; i >= 0; --i)
                     {
@@ -544,7 +544,7 @@ namespace CMS.Ui.Reports.Forms
                 // When more than one value is checked, they are joined with OR. Equals becomes
                 // Contains, so each checked value matches as a substring.
                 AttributeOperator attrOp = values.Count > 1 ? AttributeOperator.Or : criteria.Operator;
-                AttributeComparison comparison = criteria.Comparison == AttributeComparison.Equals ? AttributeComparison.Contains : criteria.Comparison;
+                AttributeComparison comparison = criteria.Comparison == AttributeComparison.EqualTo ? AttributeComparison.Like : criteria.Comparison;
                 DDQueryParameter parameter = new DDQueryParameter(mergeAttrName, value, ReportsUtil.Instance.ToString(attrOp), ReportsUtil.Instance.ToString(comparison));
                 if (parameter.Value is DateTime)
                 {
@@ -810,7 +810,7 @@ namespace CMS.Ui.Reports.Forms
             foreach (IDataDrivenInfo ddInfo in ddInfos)
             {
                 string mergeAttrName = criteria.Attribute.StartsWith(ReportsUtil.Instance.GenericMatterModelPrefix, StringComparison.CurrentCultureIgnoreCase) ? String.Format("Case{0}{1}", ReportsUtil.AttributeSeparator, criteria.Attribute.Substring(ReportsUtil.Instance.GenericMatterModelPrefix.Length, criteria.Attribute.Length - ReportsUtil.Instance.GenericMatterModelPrefix.Length)) : criteria.Attribute;
-                if (ReportsUtil.Instance.GetAttribute(mergeAttrName, ddInfo, out attribute, out model, Authentication.Instance.LoggedOnUser))
+                if (ReportsUtil.Instance.GetAttribute(mergeAttrName, ddInfo, ref attribute, ref model, Authentication.Instance.LoggedOnUser))
                 {
                     break;
                 }
@@ -897,7 +897,7 @@ namespace CMS.Ui.Reports.Forms
                 foreach (IDataDrivenInfo ddInfo in ddInfos)
                 {
                     string mergeAttrName = criteria.Attribute.StartsWith(ReportsUtil.Instance.GenericMatterModelPrefix, StringComparison.CurrentCultureIgnoreCase) ? String.Format("Case{0}{1}", ReportsUtil.AttributeSeparator, criteria.Attribute.Substring(ReportsUtil.Instance.GenericMatterModelPrefix.Length, criteria.Attribute.Length - ReportsUtil.Instance.GenericMatterModelPrefix.Length)) : criteria.Attribute;
-                    if (ReportsUtil.Instance.GetAttribute(mergeAttrName, ddInfo, out attr, out mdl, Authentication.Instance.LoggedOnUser))
+                    if (ReportsUtil.Instance.GetAttribute(mergeAttrName, ddInfo, ref attr, ref mdl, Authentication.Instance.LoggedOnUser))
                     {
                         List<string> distinctElements = ComboBoxDataSourceUtil.Instance.GetDistinctElements(ht, ddInfo, attribute.Model, mdl);
                         renderElements.AddRange(distinctElements);

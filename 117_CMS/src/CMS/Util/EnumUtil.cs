@@ -8,14 +8,14 @@ namespace CMS.Util
 	/// <summary>
 	/// Util class taht allows for extension of the enum having a description with the value.
 	/// </summary>
-	public class EnumUtil 
+	public static class EnumUtil 
 	{
 		/// <summary>
 		/// Gets thedescription attached to the enum.
 		/// </summary>
 		/// <param name="value">the enum to lookup description for.</param>
 		/// <returns>the description of the enum.</returns>
-		public static string GetDescription(Enum value)
+		public static string GetDescription(this Enum value)
 		{
 			System.Reflection.FieldInfo fi = value.GetType().GetField(value.ToString());
 			// Combined flag values such as "A, B" have no matching field, so the plain ToString

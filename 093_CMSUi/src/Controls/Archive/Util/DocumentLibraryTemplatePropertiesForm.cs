@@ -9,7 +9,6 @@ using CMS.Business.Domain;
 using CMS.Business.Util;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.PDF;
-using CMS.Ui.Controls.Util;
 using CMS.Ui.Doc.Controller;
 using CMS.Ui.Forms;
 using CMS.Ui.Preference;
@@ -403,7 +402,7 @@ namespace CMS.Ui.Controls.Archive.Util
                 config.PageNumbers = false;
 
                 builder.Config = config;
-                builder.AddDocument(new BookletContentImpl(BookletContentType.IMAGE), templateInfo, filename);
+                builder.AddDocument(new BookletContentImpl(BookletContentType.Document), templateInfo, filename);
 
                 // The source file is deleted as soon as it has been added to the builder; filename
                 // is then reused for the PDF so Dispose cleans up only the newest file.

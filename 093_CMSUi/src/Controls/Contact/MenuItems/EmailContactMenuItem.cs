@@ -5,8 +5,6 @@ using System.Windows.Forms;
 
 using CMS.Util;
 using CMS.Config;
-using CMS.Business.ComplianceTask;
-using CMS.Business.Form;
 using CMS.Business.DataDriven;
 using CMS.Business.Util;
 using CMS.Business.Client;
@@ -15,35 +13,17 @@ using CMS.Business.Case;
 using CMS.Business.Relations;
 using CMS.Business.Contact;
 using CMS.Business.Diary;
-using CMS.Business.Compliance;
-using CMS.Business.ActionLog;
-using CMS.Security.Buffer;
-using CMS.Ui.Viewers;
 using CMS.Ui.Forms;
-using CMS.Ui.Popup;
-using CMS.Ui.Forms.Client;
-using CMS.Ui.Router;
 using CMS.Ui.Status;
-using CMS.Ui.Forms.Calendar;
-using CMS.Ui.Main.Popup;
-using CMS.Ui.Client.Popup;
 using CMS.Ui.Images;
 using CMS.Ui.Controls.Archive;
 using CMS.Ui.OutlookAPI;
-using CMS.Ui.Diary.Popup;
 using CMS.Ui.Notification;
 using CMS.Ui.Util;
-using CMS.Ui.Controls.Diary;
-using CMS.Ui.Localisation;
-using CMS.Ui.Controls.CaseFiles;
 using CMS.Ui.Plugin;
-using CMS.Ui.Complnce.Popup;
 
-using CMS.Ui.Controls.Contact.Popup;
 using CMS.Ui.Controls.Contact.TreeNodes;
 using CMS.Ui.Controls.Contact.Viewers;
-using CMS.Ui.Controls.Client.Viewer.TreeNodes;
-using CMS.Ui.Controls.Complnce;
 
 namespace CMS.Ui.Controls.Contact.MenuItems
 {

@@ -11,24 +11,13 @@ using CMS.Business.Domain;
 using CMS.Business.Contact;
 using CMS.Business.Notification;
 
-using CMS.Ui.Viewers;
 using CMS.Ui.Forms;
-using CMS.Ui.Popup;
-using CMS.Ui.Forms.Client;
-using CMS.Ui.Router;
 using CMS.Ui.Status;
-using CMS.Ui.Forms.Calendar;
-using CMS.Ui.Main.Popup;
-using CMS.Ui.Client.Popup;
 using CMS.Ui.Images;
 using CMS.Ui.Controls.Archive;
 using CMS.Ui.OutlookAPI;
-using CMS.Ui.Diary.Popup;
 using CMS.Ui.Notification;
 using CMS.Ui.Util;
-using CMS.Ui.Controls.Diary;
-using CMS.Ui.Localisation;
-using CMS.Ui.Controls.CaseFiles;
 
 using CMS.Ui.Controls.Contact.TreeNodes;
 using CMS.Ui.Controls.Contact.Util;

@@ -1,14 +1,9 @@
 using System;
 using System.Windows.Forms;
 
-using CMS.Ui.Viewers;
 using CMS.Ui.Forms;
-using CMS.Ui.Popup;
-using CMS.Ui.Forms.Client;
-using CMS.Ui.Router;
 using CMS.Ui.Status;
 using CMS.Ui.Notification;
-using CMS.Ui.Main.Popup;
 using CMS.Business.DataDriven;
 using CMS.Ui.Images;
 

@@ -8,18 +8,10 @@ using CMS.Business.Util;
 using CMS.Business.Client;
 using CMS.Business.Domain;
 
-using CMS.Ui.Viewers;
 using CMS.Ui.Forms;
-using CMS.Ui.Popup;
-using CMS.Ui.Forms.Client;
-using CMS.Ui.Router;
 using CMS.Ui.Status;
 using CMS.Ui.Notification;
-using CMS.Ui.Forms.Calendar;
-using CMS.Ui.Main.Popup;
-using CMS.Ui.Client.Popup;
 using CMS.Ui.Images;
-using CMS.Ui.Controls.Notification;
 using CMS.Ui.Controls.Contact.TreeNodes;
 using CMS.Ui.Controls.Contact.Util;
 

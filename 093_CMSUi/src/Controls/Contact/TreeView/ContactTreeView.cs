@@ -4,11 +4,8 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Collections;
 
-using CMS.Ui.Localisation;
 using CMS.Ui.Forms;
-using CMS.Ui.Viewers;
 using CMS.Ui.Util;
-using CMS.Ui.Popup;
 using CMS.Ui.Images;
 using CMS.Ui.Controls.Contact.TreeNodes;
 using CMS.Ui.Controls.Contact.Viewers;

@@ -8,10 +8,9 @@ using System.Collections.Generic;
 using System.Text;
 
 using CMS.Ui.Forms;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.Util;
 using CMS.Ui.Client.View;
-using CMS.Ui.Controls.Notification;
 using CMS.Ui.Plugin;
 using CMS.Ui.Desktop;
 
@@ -20,7 +19,6 @@ using CMS.Business.Client;
 using CMS.Business.Contact;
 using CMS.Business.Domain;
 using CMS.Business.Util;
-using CMS.Ui.Popup;
 using CMS.Ui.Status;
 
 namespace CMS.Ui.Controls.Contact.Util

@@ -107,7 +107,7 @@ namespace CMS.Ui.Controls.Contact.Viewers
 				}
 				if (_folderEventCookie != -1)
 				{
-					DataChangeNotification notification = BusinessAdapter.Instance.Notification;
+					INotificationSource notification = BusinessAdapter.Instance.Notification;
 					notification.Unregister(_folderEventCookie);
 				}
 			}

@@ -13,9 +13,7 @@ using CMS.Ui.MenuCommands;
 
 using CMS.Business.Notification;
 using CMS.Business.Contact;
-using CMS.Business.History;
 using CMS.Business.Util;
-using CMS.Business.Property;
 using CMS.Business.Security;
 using CMS.Business.Domain;
 using CMS.Ui.Desktop;

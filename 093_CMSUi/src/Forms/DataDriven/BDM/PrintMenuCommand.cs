@@ -2,16 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using CMS.Business.Actions;
-using CMS.Business.ActiveX;
-using CMS.Business.BDM;
 using CMS.Business.Domain;
 using CMS.Business.Reports;
 using CMS.Business.Util;
-using CMS.Business.WorkFlow;
 using CMS.Ui.DataDriven.Forms;
-using CMS.Ui.Library.DataDriven;
-using CMS.UiBusiness.Library.DataDriven.BDM;
 
 namespace CMS.Ui.Forms.DataDriven.BDM
 {

@@ -28,7 +28,6 @@ using DevExpress.XtraCharts;
 using CMS.Ui.Forms.Search;
 using CMS.Ui.Notification;
 using CMS.Business.Util;
-using CMS.Ui.DataDriven.Reporting;
 using CMS.Ui.Forms.DataDriven;
 using CMS.Business.Security.Shared;
 using CMS.Ui.Forms.Entity;

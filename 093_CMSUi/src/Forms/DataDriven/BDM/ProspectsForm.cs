@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using CMS.Business.Domain;
 using CMS.Business.Security;
 using CMS.Business.Util;
-using CMS.Business.WorkFlow;
 using CMS.Ui.DataDriven.Forms;
 
 namespace CMS.Ui.Forms.DataDriven.BDM

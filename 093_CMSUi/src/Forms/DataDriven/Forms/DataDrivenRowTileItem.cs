@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
 using CMS.Business.DataDriven;
-using CMS.Business.DataDriven.Base;
 using CMS.Business.DataDriven.Case;
 using CMS.Util;
 

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
-using CMS.Business.Core;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Case;
 using CMS.Business.Plugin;

@@ -70,7 +70,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms
             Text = "User Role Picker";
 
             // Get all roles and add them to the list control
-            CMS.Business.Iterator iterator = CMS.Ui.User.UserSessionProxy.Instance.GetAllUserRoles();
+            CMS.Business.Util.IIterator iterator = CMS.Ui.User.UserSessionProxy.Instance.GetAllUserRoles();
             // All roles are loaded into memory before the list is filled, so role order follows
             // the iterator's order.
             var userRoleInfo = new List<UserRoleInfo>((UserRoleInfo[])IteratorUtil.GetAllAndRelease(iterator).ToArray(typeof(UserRoleInfo)));                                                 

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using CMS.Ui.Images;
 using CMS.Ui.MenuCommands;
-using CMSDataDrivenServerLibrary;
 
 namespace CMS.Ui.Forms.DataDriven.Forms
 {

@@ -11,12 +11,8 @@ using CMS.Business;
 using CMS.Business.Doc;
 using CMS.Business.Client;
 using CMS.Business.Util;
-using CMS.Business.Work;
-using CMS.Business.Help;
 using CMS.Business.Booklet;
-using CMS.Business.Compound;
 using CMS.Business.DataDriven;
-using CMS.Business.DataDriven.Meta;
 using CMS.Ui.Timesheet;
 using CMS.Ui.Doc.Booklet;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using CMS.Business.Rcp;
 using CMS.Business.Util;
 using CMS.Ui.Util;
 using CMS.Ui.Preference;

@@ -44,12 +44,13 @@ namespace CMS.Ui.Options.Tab
 
         /// <summary>
         /// Actions run only from SaveOptions and only when the page is dirty; each receives the
-        /// object it was registered with. Registering the same object twice throws
-        /// ArgumentException.
+        /// object it was registered with, which is handed back. Registering the same object twice
+        /// throws ArgumentException.
         /// </summary>
-        protected void RegisterSaveAction(Object obj, Action<Object> action)
+        protected T RegisterSaveAction<T>(T obj, Action<Object> action)
         {
             _saveActions.Add(obj, action);
+            return obj;
         }
 
         /// <summary>
@@ -94,7 +95,7 @@ namespace CMS.Ui.Options.Tab
             return controls;
         }
 
-        protected CheckBox RegisterCheckBox(string key, string checkBoxText, bool defaultValue, int x = DEFAULT_X)
+        protected CheckBox RegisterCheckBox(string key, string checkBoxText, bool defaultValue = false, int x = DEFAULT_X)
         {
             var checkBox = new CheckBox();
             checkBox.Checked = CMSConfigurationSettings.GetConfigBoolean(key, defaultValue);
@@ -163,13 +164,13 @@ namespace CMS.Ui.Options.Tab
             return comboboxControl.ComboBox;
         }
 
-        protected Button RegisterButton(string key, string buttonText, EventHandler onClickHandler)
+        protected Button RegisterButton(string key, string buttonText, EventHandler onClickHandler, int x = DEFAULT_X)
         {
             var button = new Button();
             button.Tag = key;
             button.Text = buttonText;
             button.AutoSize = true;
-            button.Location = new System.Drawing.Point(DEFAULT_X, _yLoc);
+            button.Location = new System.Drawing.Point(x, _yLoc);
             button.RightToLeft = RightToLeft.No;
             button.TabIndex = _tabIndex++;
             button.UseVisualStyleBackColor = true;
@@ -186,14 +187,14 @@ namespace CMS.Ui.Options.Tab
             return button;
         }
 
-        protected TextBox RegisterTextBox(string key, string text, string defaultValue)
+        protected TextBox RegisterTextBox(string key, string text, string defaultValue, int x = DEFAULT_X)
         {
             var textControl = new Forms.OptionsTextControl();
             textControl.Label.Text = text;
             textControl.TextBox.Text = CMSConfigurationSettings.GetConfigString(key, defaultValue);
             textControl.TextBox.Tag = key;
             textControl.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left)) | AnchorStyles.Right));
-            textControl.Location = new System.Drawing.Point(DEFAULT_X, _yLoc);
+            textControl.Location = new System.Drawing.Point(x, _yLoc);
             _yLoc += textControl.Height + VERTICAL_SPACE;
             scrollPanel.Controls.Add(textControl);
             if (!string.IsNullOrWhiteSpace(key))

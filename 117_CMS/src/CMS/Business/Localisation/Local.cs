@@ -86,6 +86,13 @@ namespace CMS.Business.Localisation {
             return mappings[id];
         }
 
+        /// <summary>
+        /// The text of a matter word by its id, as GetText gives it (its texts were not shipped).
+        /// </summary>
+        public string GetMatterText(int id, bool plural) {
+            return GetText(id);
+        }
+
         public string GetText(int id, params string[] list) {
             // The list fills the {0}, {1}... placeholders in the stored text.
             return string.Format(GetText(id), list);

@@ -16,5 +16,12 @@ namespace CMS.Business.Util
 		DateTimePattern_24Hour_12Sec,
 		DateOnly,
 		TimeOnlyShort,
+		ddMMMyyyy,
+		ddddddMMMMyyyy,
+		hhmm,
+		DateFormatUK,
+		HoursFormat,
+		NONE_DATE_TIME_12H,
+		MonthDayYear,
 	}
 }

@@ -92,6 +92,20 @@ namespace CMS.Business.Util
 					return "dd MMM yyyy HH:mm:ss tt";
 				case CMSDateTimePattern.DateTimePattern_24Hour_12Sec:
 					return "HH:mm:ss";
+				case CMSDateTimePattern.ddMMMyyyy:
+					return "dd MMM yyyy";
+				case CMSDateTimePattern.ddddddMMMMyyyy:
+					return "dddd dd MMMM yyyy";
+				case CMSDateTimePattern.hhmm:
+					return "hh:mm";
+				case CMSDateTimePattern.DateFormatUK:
+					return "dd/MM/yyyy";
+				case CMSDateTimePattern.HoursFormat:
+					return "HH:mm";
+				case CMSDateTimePattern.NONE_DATE_TIME_12H:
+					return DateTimeUtil.DateTimeCulture.DateTimeFormat.ShortDatePattern + " hh:mm tt";
+				case CMSDateTimePattern.MonthDayYear:
+					return "MMMM d yyyy";
 				default:
 					// Unknown patterns give an empty format string, and DateTime.ToString then
 					// uses its general format.
@@ -241,7 +255,7 @@ namespace CMS.Business.Util
 		/// <param name="dateTime"></param>
 		/// <param name="verbose"></param>
 		/// <returns></returns>
-		public static string ToString(DateTime dateTime, bool verbose)
+		public static string ToString(DateTime dateTime, bool verbose = false)
 		{
 			StringBuilder dtStr = new StringBuilder();
 

@@ -4,14 +4,14 @@ using System.Collections.Generic;
 
 namespace CMS.Business.Util
 {
-    public class IteratorUtil
+    public static class IteratorUtil
     {
         /// <summary>
         /// Drains the iterator in batches of 100, keeping items of type T and dropping the rest.
         /// The iterator is always released, even when a batch fails, and the items gathered so far
         /// are returned after the error is logged.
         /// </summary>
-        public static List<T> GetAllAndRelease<T>(IIterator iterator)
+        public static List<T> GetAllAndRelease<T>(this IIterator iterator)
         {
             List<T> retList = new List<T>();
             try
@@ -49,7 +49,7 @@ namespace CMS.Business.Util
         /// <summary>
         /// Works like the generic form but keeps every item.
         /// </summary>
-        public static ArrayList GetAllAndRelease(IIterator iterator)
+        public static ArrayList GetAllAndRelease(this IIterator iterator)
         {
             ArrayList retList = new ArrayList();
             try

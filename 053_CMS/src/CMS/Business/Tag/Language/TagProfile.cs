@@ -13,6 +13,19 @@ namespace CMS.Business.Tag.Language
       If,
       Table,
       InlineForeach,
-      EmailTags
+      EmailTags,
+      // the kinds the client's tag editor also asks about (no tag of this language has them)
+      For,
+      ForeachIndex,
+      ForeachGlobalIndex,
+      Ddi,
+      DataDriven,
+      Lookup,
+      Repeat,
+      Multiple,
+      Calculation,
+      ToDo,
+      QuickCase,
+      Task
    }
 }

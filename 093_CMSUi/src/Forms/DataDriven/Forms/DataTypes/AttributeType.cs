@@ -15,7 +15,6 @@ using CMS.Business;
 using CMS.Business.DataDriven;
 using CMS.Business.Util;
 using CMS.Ui;
-using CMS.Ui.API;
 using CMS.Ui.DataDriven.Render;
 using CMS.Ui.Util;
 
@@ -661,6 +660,48 @@ namespace CMS.Ui.Forms.DataDriven.Forms.DataTypes
             attribute.UiControl.Attributes[ElementName] = String.Compare(value, bool.TrueString, StringComparison.OrdinalIgnoreCase) == 0 ? 
                 ComboTypeRenderer.DROPDOWN_STYLE_DROPDOWN : ComboTypeRenderer.DROPDOWN_STYLE_DROPDOWNLIST;
             return true;
+        }
+    }
+
+    /// <summary>
+    /// A blank row that sets the type's own properties apart from the shared ones; it holds no value.
+    /// </summary>
+    class SeparatorPropertyItem : APropertyListItem
+    {
+        public SeparatorPropertyItem() : base( string.Empty , string.Empty , string.Empty , ClassType.Body )
+        {
+        }
+    }
+
+    /// <summary>
+    /// Specific property item for the Autopopulate property: the renderer starts the field at now.
+    /// </summary>
+    class AutoPopulateDateProperty : APropertyListItem
+    {
+        public AutoPopulateDateProperty() : base( "Autopopulate" , "checked" , bool.FalseString , ClassType.UiControl )
+        {
+        }
+    }
+
+    /// <summary>
+    /// Specific property item for the 24 Hour property, kept as the time field's format: "HH:mm" for a
+    /// 24-hour clock, else the short time pattern "t" that the renderer uses by default.
+    /// </summary>
+    class TwentyFourHourProperty : APropertyListItem
+    {
+        public TwentyFourHourProperty() : base( "24 Hour" , "timeformat" , bool.FalseString , ClassType.UiControl )
+        {
+        }
+
+        public override string GetValue( IDataDrivenAttributeModel attribute )
+        {
+            string format = base.GetValue( attribute );
+            return format == bool.FalseString ? format : ( format == "HH:mm" ).ToString();
+        }
+
+        public override bool SetValue( IDataDrivenAttributeModel attribute , string value )
+        {
+            return base.SetValue( attribute , String.Compare( value , bool.TrueString , StringComparison.OrdinalIgnoreCase ) == 0 ? "HH:mm" : "t" );
         }
     }
 
