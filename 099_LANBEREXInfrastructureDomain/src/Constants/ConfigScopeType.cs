@@ -30,7 +30,12 @@ namespace LANBEREX.Infrastructure.Domain.Constants {
 		/// </summary>
 		UserRoamingScope,
 		Global = GlobalScope,
-		System = ServerScope,
+		OU = ServerScope,
+		Organization = ServerScope,
 		App = ClientScope,
-		User = UserScope }
+		User = UserScope,
+		IndividualUser = UserScope,
+		LocalApplication = UserLocalScope,
+		LocalUser = UserRoamingScope,
+		System = LocalApplication }
 }

@@ -129,7 +129,7 @@ namespace CMS.Business.Util
 		/// </summary>
 		/// <param name="timeSpan"></param>
 		/// <returns></returns>
-		public static TimeSpan RoundToMinute(TimeSpan timeSpan)
+		public static TimeSpan RoundToMinute(this TimeSpan timeSpan)
 		{
 			// 30 seconds or more rounds up, and milliseconds are dropped. A result of 60 minutes
 			// is carried into the hours by the TimeSpan constructor, so 01:59:45 gives 02:00:00.
@@ -179,7 +179,7 @@ namespace CMS.Business.Util
 		/// <param name="t"></param>
 		/// <param name="verbose"></param>
 		/// <returns></returns>
-		public static string ToString(TimeSpan t, bool verbose)
+		public static string ToString(this TimeSpan t, bool verbose)
 		{
 			string hours;
 			string minutes;
@@ -306,7 +306,7 @@ namespace CMS.Business.Util
 		/// <param name="startDate"></param>
 		/// <param name="endDate"></param>
 		/// <returns></returns>
-		public static bool IsDateInRange(DateTime date, DateTime startDate, DateTime endDate)
+		public static bool IsDateInRange(this DateTime date, DateTime startDate, DateTime endDate)
 		{
 			// Both ends are inclusive. Ticks ignore Kind, so a Local and a Utc value are compared
 			// by their raw clock readings.
@@ -422,7 +422,7 @@ namespace CMS.Business.Util
 		/// </summary>
 		/// <param name="dateTime"></param>
 		/// <returns></returns>
-		public static DateTime StartOfDay(DateTime dateTime)
+		public static DateTime StartOfDay(this DateTime dateTime)
 		{
 			return dateTime.Date;
 		}
@@ -487,7 +487,7 @@ namespace CMS.Business.Util
 		/// </summary>
 		/// <param name="dateTime"></param>
 		/// <returns></returns>
-		public static DateTime EndOfDay(DateTime dateTime)
+		public static DateTime EndOfDay(this DateTime dateTime)
 		{
 			DateTime endOfDay = dateTime.Date;
 			endOfDay = endOfDay.AddDays(1);
@@ -947,7 +947,7 @@ namespace CMS.Business.Util
 		/// </summary>
 		/// <param name="dateTime"></param>
 		/// <returns></returns>
-		public static DateTime ToUtcDT(DateTime dateTime)
+		public static DateTime ToUtcDT(this DateTime dateTime)
 		{
 			// Unspecified falls through to the throw below, after a warning is logged.
 			if (IsUtcKind(dateTime))
@@ -1009,7 +1009,7 @@ namespace CMS.Business.Util
 		/// Converts a date to local even when the Kind is Unspecified. Normal ToLocal will fail when trying to convert that kind of date.
 		/// Use this with caution.
 		/// </summary>
-		public static DateTime ForceToLocalDate(DateTime dateTime)
+		public static DateTime ForceToLocalDate(this DateTime dateTime)
 		{
 			if (dateTime.Kind == DateTimeKind.Utc)
 			{
@@ -1041,7 +1041,7 @@ namespace CMS.Business.Util
 		/// Returns the kind of datetime as UTC.
 		/// </summary>
 		/// <returns></returns>
-		public static DateTime AsUtcDt(DateTime dateTime)
+		public static DateTime AsUtcDt(this DateTime dateTime)
 		{
 			if (dateTime.Kind == DateTimeKind.Unspecified)
 			{
