@@ -29,6 +29,8 @@ namespace CMS.Diary.Ui
         /// <summary>
         /// Used only to flag a type that does not exist.
         /// </summary>
-        None
+        None,
+        // The names the diary's appointment control gives the same views
+        DayView = Day, WeekView = FullWeek, WholeWeek = FullWeek, MonthView = Month, UserDef = None
     }
 }

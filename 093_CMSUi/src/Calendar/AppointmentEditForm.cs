@@ -10,12 +10,8 @@ using CMS.Business.Util;
 using CMS.Diary.Calendar.Ui;
 using CMS.Ui.Util;
 using CMS.Business.Domain;
-using CMS.Business.Calendar;
-using CMS.Exceptions;
 using CMS.Business.FollowUp;
-using CMS.Business.CaseMgmt;
 using CMS.Util;
-using Evolve.Email.Ui.Forms;
 using CMS.Config;
 using System.Windows.Forms;
 using CMS.Business.Job;
@@ -24,7 +20,6 @@ using CMS.Ui.Diary.Util;
 using CMS.SMS.Shared;
 using System.ComponentModel;
 using System.Drawing;
-using CMS.Ui.Font;
 
 namespace CMS.Ui.Calendar
 {
@@ -607,9 +602,9 @@ namespace CMS.Ui.Calendar
                 {
                     // NoFollowUp and UnitOfWork both count as having no follow-up of its own here,
                     // so the box stays unticked and no details are loaded.
-                    _chkFollowUp.Checked = appointment.FollowUp != FollowUpType.None && appointment.FollowUp != FollowUpType.UnitOfWork;
+                    _chkFollowUp.Checked = appointment.FollowUp != FollowUpType.None && appointment.FollowUp != FollowUpType.Complete;
                 }
-                if (appointment.FollowUp != FollowUpType.None && appointment.FollowUp != FollowUpType.UnitOfWork)
+                if (appointment.FollowUp != FollowUpType.None && appointment.FollowUp != FollowUpType.Complete)
                 {
                     _followUpControl.FollowUpDetails = appointment;
                 }

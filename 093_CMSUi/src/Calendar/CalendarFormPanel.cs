@@ -1138,8 +1138,8 @@ namespace CMS.Ui.Calendar
 					e.ViewInfo.Appearance.ForeColor = Color.White;
 
 					// The bell is shown for every follow-up type except these two.
-					if (ida.FollowUp != FollowUpType.EmailMessage
-						&& ida.FollowUp != FollowUpType.OutboundCallToArrangeHearing)
+					if (ida.FollowUp != FollowUpType.Complete
+						&& ida.FollowUp != FollowUpType.None)
 					{
 						e.ViewInfo.ShowBell = true;
 					}

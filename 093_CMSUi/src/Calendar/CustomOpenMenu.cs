@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using CMS.Business.Util;
 using CMS.Diary.Calendar.Shared;
+using CMS.Ui.Forms.Calendar;
 using CMS.Ui.Images;
 
 namespace CMS.Ui.Calendar

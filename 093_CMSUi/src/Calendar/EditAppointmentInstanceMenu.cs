@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using CMS.Diary.Calendar.Shared;
+using CMS.Ui.Forms.Calendar;
 using CMS.Ui.Images;
 
 namespace CMS.Ui.Calendar

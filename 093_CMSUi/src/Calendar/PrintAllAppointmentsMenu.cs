@@ -73,7 +73,7 @@ namespace CMS.Ui.Calendar
         {
             IDiaryCalendarMgmtSession session = SessionResolver.Resolve<IDiaryCalendarMgmtSession>("DiaryCalendarMgmtSession");
 
-            Document pdfDocument = new Document();
+            Aspose.Pdf.Document pdfDocument = new Aspose.Pdf.Document();
             pdfDocument.PageInfo.IsLandscape = true;
 
             Page page = pdfDocument.Pages.Add();

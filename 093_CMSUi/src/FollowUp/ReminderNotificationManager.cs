@@ -15,7 +15,6 @@ using CMS.Diary.Calendar.Ui;
 using CMS.Diary.Calendar.Shared;
 using System;
 using CMS.Ui.Plugin;
-using CMS.Diary.Shared;
 using CMS.Business.Case;
 using System.Linq;
 using System.Collections.Generic;
@@ -293,7 +292,7 @@ namespace CMS.Ui.FollowUp{
 				//we don't care about it if it doesn't belong to the currently logged on user
 				if(
 					!(followUpInfo != null &&
-					followUpInfo.FollowUp != FollowUpType.Signed && 
+					followUpInfo.FollowUp != FollowUpType.Complete && 
 					followUpInfo.FollowUpReminder != FollowUpInfoBase.NO_REMINDER &&
 					followUpInfo.FollowUpUserID == Authentication.Instance.LoggedOnUser.ID)
 				)
@@ -328,7 +327,7 @@ namespace CMS.Ui.FollowUp{
 			//we don't care about it if it doesn't belong to the currently logged on user
 			if (
 				!(followUpInfo != null &&
-				followUpInfo.FollowUp != FollowUpType.Signed &&
+				followUpInfo.FollowUp != FollowUpType.Complete &&
 				followUpInfo.FollowUpReminder != FollowUpInfoBase.NO_REMINDER &&
 				followUpInfo.FollowUpUserID == Authentication.Instance.LoggedOnUser.ID)
 			)
@@ -352,7 +351,7 @@ namespace CMS.Ui.FollowUp{
 			//we don't care about the follow up if it has no reminders, or if it is signed"off"
 			//we don't care about it if it doesn't belong to the currently logged on user
 			if (
-				!(followUpInfo.FollowUp != FollowUpType.Signed &&
+				!(followUpInfo.FollowUp != FollowUpType.Complete &&
 				followUpInfo.FollowUpReminder != FollowUpInfoBase.NO_REMINDER &&
 				followUpInfo.FollowUpUserID == Authentication.Instance.LoggedOnUser.ID)
 			)
@@ -389,7 +388,7 @@ namespace CMS.Ui.FollowUp{
 				//we don't care about the follow up if it has no reminders, or if it is signed"off"
 				//we don't care about it if it doesn't belong to the currently logged on user
 				if (
-					!(followUpInfo.FollowUp != FollowUpType.Signed && 
+					!(followUpInfo.FollowUp != FollowUpType.Complete && 
 					followUpInfo.FollowUpReminder != FollowUpInfoBase.NO_REMINDER &&
 					followUpInfo.FollowUpUserID == Authentication.Instance.LoggedOnUser.ID)
 				)

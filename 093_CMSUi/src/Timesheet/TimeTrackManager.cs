@@ -81,7 +81,7 @@ namespace CMS.Ui.Timesheet
             try
             {
                 // Obtain writer lock
-                this.rwLock.AcquireWriterLock(ReaderWriterLock.Infinite);
+                this.rwLock.AcquireWriterLock(Timeout.Infinite);
 
                 // A repeat call for the same case reuses the running entry instead of starting a
                 // new one.
@@ -139,7 +139,7 @@ namespace CMS.Ui.Timesheet
             try
             {
                 // Obtain writer lock
-                this.rwLock.AcquireWriterLock(ReaderWriterLock.Infinite);
+                this.rwLock.AcquireWriterLock(Timeout.Infinite);
 
                 // Null current info object were passed.
                 if (timesheetInfo == null || timesheetInfo != this.currentTimesheetInfo)
@@ -172,7 +172,7 @@ namespace CMS.Ui.Timesheet
             try
             {
                 // Obtain writer lock
-                this.rwLock.AcquireWriterLock(ReaderWriterLock.Infinite);
+                this.rwLock.AcquireWriterLock(Timeout.Infinite);
 
                 this.currentTimesheetInfo.EndDate = CMS.Business.Util.DateTimeUtil.CurrentUtcTime;
 

@@ -15,7 +15,9 @@ namespace CMS.Business.Reminder
 			Existing,
 			FirstTime,
 			Modified,
-			New
+			New,
+			// The names the priority editor gives the same states
+			Add = New, Update = Modified, Delete = Deleted, Unchanged = Existing, False = FirstTime
 		}
 
 		public int Id { get; set; }

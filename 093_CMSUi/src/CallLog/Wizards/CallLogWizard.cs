@@ -17,7 +17,6 @@ using CMS.Business.Notification;
 using CMS.Ui.Util;
 using CMS.Ui.Notification;
 using CMS.Ui.Preference;
-using CMS.Business.Messaging;
 using CMS.Business.Util;
 using CMS.Ui.Diary.Beta.Forms;
 using CMS.Ui.Forms;
@@ -302,7 +301,7 @@ namespace CMS.Ui.CallLog.Wizards
         InfoDescriptor = callLogInfo.InfoDescriptor;
         // An OVERDUE follow-up leaves the box unchecked, but its details are still loaded below.
         // Saving without ticking the box clears the follow-up.
-        followUpCheck.Checked = (callLogInfo.FollowUp != FollowUpType.None && callLogInfo.FollowUp != FollowUpType.OVERDUE);
+        followUpCheck.Checked = (callLogInfo.FollowUp != FollowUpType.None && callLogInfo.FollowUp != FollowUpType.Complete);
         textDuration.EditValue = callLogInfo.DurationMinutes;
 
         if (callLogInfo.FollowUp != FollowUpType.None)

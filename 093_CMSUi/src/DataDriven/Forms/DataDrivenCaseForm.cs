@@ -624,7 +624,7 @@ namespace CMS.Ui.DataDriven.Forms
                     Cursor.Current = Cursors.WaitCursor;
 
                     //this task doesn't have a task request, so it is marked as handled
-                    taskInfo.Status = ReminderStatus.HANDLED;
+                    taskInfo.Status = ReminderStatus.Handled;
                     CMSLogger.Logger.Debug("Updating the Task " + taskInfo.ID.ToString() + ":" + taskInfo.Subject + " to handled");
                     BusinessAdapter.Instance.Reminder.UpdateReminder(taskInfo, Authentication.Instance.LoggedOnUser);
                     EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.REMINDER, NotificationType.UPDATE, taskInfo));

@@ -155,9 +155,9 @@ namespace CMS.Ui.DataDriven.Forms
 						// handler.
 						TreeListNode node = tree.AppendNode(new string[] { EntityUtil.GetNameOrTitle(attribute) }, null);
 
-						foreach (object value in alternative.Values[attributeName])
+						foreach (object alternativeValue in alternative.Values[attributeName])
 						{
-							TreeListNode child = tree.AppendNode(new object[] { value }, node);
+							TreeListNode child = tree.AppendNode(new object[] { alternativeValue }, node);
 							child.Tag = attribute;
 						}
 					}
@@ -513,7 +513,7 @@ namespace CMS.Ui.DataDriven.Forms
         // The surviving client now owns the merged cases, so each of its cases is announced as
         // changed.
         foreach (ICaseInfoDescriptor caseInfo in DDCaseMgmtSession.Session.GetCaseDescriptorsByClientID(primaryInfo.ID))
-          EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.ntUpdateChild, caseInfo));
+          EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, caseInfo));
 
         return true;
       }

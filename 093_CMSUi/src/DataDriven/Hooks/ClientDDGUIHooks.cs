@@ -11,6 +11,7 @@ using CMS.Config;
 using CMS.Ui.Notification;
 using CMS.Ui.Status;
 using CMS.Ui.Util;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.DataDriven.Hooks
 {

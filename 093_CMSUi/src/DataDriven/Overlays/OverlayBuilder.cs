@@ -184,7 +184,7 @@ namespace CMS.Ui.DataDriven.Overlays {
 
 			// Update the schema manager to always point to the latest version.
 			XMLSchemaManager.Instance.SchemaDefinitions[newModel.ModelName] = newModel;
-			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.ddm, NotificationType.A, model));
+			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.SCHEMA, NotificationType.UPDATE, model));
 			
 			AttributeMap.ForEach(c => c.IsPublished = true);
 			IsDirty = false;
@@ -563,7 +563,7 @@ namespace CMS.Ui.DataDriven.Overlays {
 
 		private XElement BuildModelHooks() {
 			var props = new XElement("hooks");
-			foreach (var cc in model.HookClasses) {
+			foreach (IClassInitialiser cc in model.HookClasses) {
 				props.Add(new XElement("hook", new XAttribute("class", cc.ClassName)));
 			}
 			return props;

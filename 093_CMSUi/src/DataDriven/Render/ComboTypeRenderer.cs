@@ -145,7 +145,7 @@ namespace CMS.Ui.DataDriven.Render {
 
             // Items must be loaded before the change handlers are attached, so filling the list
             // does not raise ValueChanged.
-            SetComboBoxElements(comboBox, this.configAttributes, ref elements, ref dataSourceKey, ref dataSourceElements, kk, attributeModel);
+            SetComboBoxElements(comboBox, this.configAttributes, ref elements, ref dataSourceKey, ref dataSourceElements, info, attributeModel);
 
             // DislayStyle has to be set before this event handler to avoid triggering it when the editor is initialised.
             if (comboBox.Properties.TextEditStyle == TextEditStyles.DisableTextEditor) {

@@ -45,8 +45,8 @@ namespace CMS.Ui.DataDriven.Render
 		{
 			if (!base.Initialise(configAttributes)) { return false; }
 			// Tags can only load for a saved record; a new record shows an empty editor.
-			if (this._ddInfo != null && this._ddInfo.ID != InfoBase.INVALID_ID)
-			{ this.tagPanel.Load(this._ddInfo, new Dictionary<string, string>()); }
+			if (this.info != null && this.info.ID != InfoBase.INVALID_ID)
+			{ this.tagPanel.Load(this.info, new Dictionary<string, string>()); }
 			return true;
 		}
 

@@ -84,7 +84,7 @@ namespace CMS.Ui.DataDriven.Render
 			if (this.configAttributes.ContainsKey(COMBO_ITEMS))
 				elements = (string)this.configAttributes[COMBO_ITEMS];
 
-			SetElements(this.configAttributes, ref elements, ref dataSourceKey, ref dataSourceElements, kk, attributeModel);
+			SetElements(this.configAttributes, ref elements, ref dataSourceKey, ref dataSourceElements, info, attributeModel);
 
 			return true;
 		}
@@ -322,7 +322,7 @@ namespace CMS.Ui.DataDriven.Render
 				fillPanel.Controls.Clear();
 
 				elementsSet = false;
-				SetElements(configAttributes, ref elements, ref dataSourceKey, ref dataSourceElements, kk, attributeModel);
+				SetElements(configAttributes, ref elements, ref dataSourceKey, ref dataSourceElements, info, attributeModel);
 				SetValue(tempValue, false);
 			}
 		}

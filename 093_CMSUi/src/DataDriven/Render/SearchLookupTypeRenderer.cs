@@ -119,20 +119,20 @@ namespace CMS.Ui.DataDriven.Render
 				elements = (string)this.configAttributes[COMBO_ITEMS];
 			}
 
-			SetElements(searchLookUpEdit, this.configAttributes, ref elements,ref dataSourceKey,ref dataSourceElements, kk, attributeModel);
+			SetElements(searchLookUpEdit, this.configAttributes, ref elements,ref dataSourceKey,ref dataSourceElements, info, attributeModel);
 
-			dd = kk;
+			dd = info;
 
 			// Text changes are also tracked whenever typing is allowed, so typed text updates the
 			// value before a list item is chosen.
 			if (searchLookUpEdit.Properties.TextEditStyle == TextEditStyles.DisableTextEditor)
 			{
-				searchLookUpEdit.Tag = kk;
+				searchLookUpEdit.Tag = info;
 				searchLookUpEdit.EditValueChanged += new EventHandler(OnEditValueChanged);
 			}
 			else
 			{
-				searchLookUpEdit.Tag = kk;
+				searchLookUpEdit.Tag = info;
 				searchLookUpEdit.EditValueChanged += new EventHandler(OnEditValueChanged);
 				searchLookUpEdit.TextChanged += new EventHandler(OnEditValueChanged);
 			}

@@ -30,7 +30,7 @@ namespace CMS.Ui.DataDriven.Render {
     /// <summary>
     /// a read-only text box for showing the value in display only mode.
     /// </summary>
-    private Forms.ReadOnlyTextBox textLabel = null;
+    private CMS.Ui.DataDriven.Forms.ReadOnlyTextBox textLabel = null;
 
     /// <summary>
     /// had the text been changed.
@@ -288,7 +288,7 @@ namespace CMS.Ui.DataDriven.Render {
     /// </summary>
     private void CustomInitializeComponent() {
 
-      this.textLabel = new Forms.ReadOnlyTextBox();
+      this.textLabel = new CMS.Ui.DataDriven.Forms.ReadOnlyTextBox();
       this.textLabel.Anchor = this.spinBox.Anchor;
       this.textLabel.Location = this.spinBox.Location;
       this.textLabel.Name = "textLabel";

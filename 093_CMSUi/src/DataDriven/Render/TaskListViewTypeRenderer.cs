@@ -42,7 +42,7 @@ namespace CMS.Ui.DataDriven.Render
         /// setting turns this off.
         /// </summary>
         private bool showAll = true;	// Show all tasks. Can also set Task.Status
-        private Business.Reminder.ReminderStatus status = Business.Reminder.ReminderStatus.TODO;
+        private Business.Reminder.ReminderStatus status = Business.Reminder.ReminderStatus.Unhandled;
 
         /// <summary> 
         /// Required designer variable.
@@ -108,7 +108,7 @@ namespace CMS.Ui.DataDriven.Render
                 try
                 {
                     status = (Business.Reminder.ReminderStatus)System.Enum.Parse(typeof(Business.Reminder.ReminderStatus), configAttributes[VIEW].ToString(), true);
-                    listView.CheckBoxes = status == Business.Reminder.ReminderStatus.TODO;
+                    listView.CheckBoxes = status == Business.Reminder.ReminderStatus.Unhandled;
 
                     showAll = false;
                 }
@@ -221,7 +221,7 @@ namespace CMS.Ui.DataDriven.Render
             TaskEventSink TaskEventSink = new TaskEventSink(this, System.Threading.SynchronizationContext.Current);
             // Listens to every task notification type; the sink below drops the ones for other
             // records.
-            taskCookie = BusinessAdapter.Instance.Notification.Register(TaskEventSink, NotificationClass.Task.ToString(), NotificationType.ALL);
+            taskCookie = BusinessAdapter.Instance.Notification.Register(TaskEventSink, NotificationClass.REMINDER.ToString(), NotificationType.ALL);
         }
 
         private void OnTaskKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
@@ -286,7 +286,7 @@ namespace CMS.Ui.DataDriven.Render
 
             public override void OnUiEvent(ObjectEventArgs e)
             {
-                if (!NotificationHelper.IsEqual(e.EventClass, NotificationClass.Task))
+                if (!NotificationHelper.IsEqual(e.EventClass, NotificationClass.REMINDER))
                 {
                     // ignore other notifications
                     return;

@@ -8,12 +8,11 @@ using CMS.Business.Security.Shared;
 using CMS.Ui.Diary.Beta.Features;
 using CMS.Ui.Diary.Forms;
 using CMS.Ui.Forms.Calendar;
-using CMS.Ui.Localisation;
 using CMS.Ui.Util;
 using CMS.Ui.Desktop;
-using CMS.Ui.Settings;
 using CMS.Config;
 using CMS.Ui.Forms;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Diary.Beta
 {

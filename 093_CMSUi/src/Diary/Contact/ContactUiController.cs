@@ -9,7 +9,6 @@ using CMS.Ui.DataDriven.Forms;
 using CMS.Business;
 using CMS.Business.Contact;
 using CMS.Business.DataDriven;
-using CMS.Business.Contact.Impl;
 using CMS.Ui.Notification;
 using CMS.Business.Util;
 using CMS.Config;
@@ -19,7 +18,6 @@ using CMS.Business.Domain;
 using CMS.Business.Search;
 using CMS.Util;
 using CMS.Business.Notification;
-using CMS.Ui.Localisation;
 
 namespace CMS.Ui.Diary.Contact
 {

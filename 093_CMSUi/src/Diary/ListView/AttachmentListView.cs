@@ -7,7 +7,6 @@ using CMS.Business.Case;
 using CMS.Business.Diary;
 using CMS.Business.Doc;
 using CMS.Business.Domain;
-using CMS.Business.Externals;
 using CMS.Business.Util;
 using CMS.Business.Contact;
 using CMS.Ui.Diary.Contact;
@@ -16,7 +15,6 @@ using CMS.Ui.Images;
 using CMS.Ui.Controls.Archive;
 using CMS.Business.DataDriven;
 using CMS.Business.Doc.Impl;
-using CMS.Business.Webservices.Client.Client;
 
 namespace CMS.Ui.Diary.ListView
 {

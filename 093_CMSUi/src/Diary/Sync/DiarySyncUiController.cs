@@ -11,7 +11,6 @@ using System.Threading;
 using CMS.Business.Reminder;
 using Microsoft.Office.Interop.Outlook;
 using CMS.Business.DataDriven;
-using CMS.Business.Users;
 using CMS.Business.Notification;
 using CMS.Business.Exceptions;
 using CMS.Business.Contact;

@@ -10,6 +10,7 @@ using CMS.Business.Doc;
 using CMS.Business.Doc.Impl;
 using CMS.Business.Doc.Folder;
 using CMS.Business.Domain;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Diary.TreeView
 {

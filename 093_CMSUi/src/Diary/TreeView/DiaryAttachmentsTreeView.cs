@@ -15,6 +15,7 @@ using CMS.Business.Security.Shared;
 using CMS.Business;
 
 using CMS.Ui.Util;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Diary.TreeView
 {
@@ -307,8 +308,8 @@ namespace CMS.Ui.Diary.TreeView
         public RootTreeNode():base()
         {
             this.Text = Local.Instance.GetText(500000); 
-            this.ImageIndex = CMSImageList.Instance.Folder;
-            this.SelectedImageIndex = CMSImageList.Instance.Folder;
+            this.ImageIndex = CMS.Ui.Images.CMSImageList.Instance.Folder;
+            this.SelectedImageIndex = CMS.Ui.Images.CMSImageList.Instance.Folder;
         }
 
 

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using CMS.Business.Util;
 using CMS.Business.DataDriven;
 using System.Diagnostics;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Diary.Util
 {

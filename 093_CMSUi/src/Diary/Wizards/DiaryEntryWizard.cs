@@ -312,7 +312,7 @@ namespace CMS.Ui.Diary.Wizards
 			this.Attachments = appointmentInfo.Attachments;
 			// The follow-up box starts ticked only while the follow-up is neither completed nor
 			// deleted. Its details are loaded unless it is completed.
-			this.followUpCheck.Checked = appointmentInfo.FollowUp != FollowUpType.Complete && appointmentInfo.FollowUp != FollowUpType.Deleted;
+			this.followUpCheck.Checked = appointmentInfo.FollowUp != FollowUpType.Complete && appointmentInfo.FollowUp != FollowUpType.None;
 			if (appointmentInfo.FollowUp != FollowUpType.Complete)
 			{
 				this.followUpMiniControl.FollowUpDetails = appointmentInfo;
@@ -342,7 +342,7 @@ namespace CMS.Ui.Diary.Wizards
 			this.Subject    = dinfo.Subject;
 			this.MessageBody    = dinfo.Text;
 			this.Attachments = dinfo.Attachments;
-			this.followUpCheck.Checked = dinfo.FollowUp != FollowUpType.Complete && dinfo.FollowUp != FollowUpType.Deleted;
+			this.followUpCheck.Checked = dinfo.FollowUp != FollowUpType.Complete && dinfo.FollowUp != FollowUpType.None;
 			if (dinfo.FollowUp != FollowUpType.Complete)
 			{
 				this.followUpMiniControl.FollowUpDetails = dinfo;

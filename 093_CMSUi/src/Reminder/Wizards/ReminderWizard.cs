@@ -8,27 +8,20 @@ using System.Windows.Forms;
 using CMS.Business;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Case;
-using CMS.Business.DataDriven.Client;
-using CMS.Business.DataDriven.Jurisdiction;
-using CMS.Business.DataDriven.Matter;
-using CMS.Business.DataDriven.Party;
 using CMS.Business.FollowUp;
 using CMS.Business.Notification;
 using CMS.Business.Reminder;
-using CMS.Business.Scheduler;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Config;
 using CMS.Ui.DataDriven;
 using CMS.Ui.Notification;
-using CMS.Ui.Report;
 using CMS.Ui.User;
 using CMS.Ui.Util;
 using CMS.Ui.Workflow.Requests;
 using CMS.Ui.Diary.Beta.Features.MenuCommands;
 using CMS.Business.Domain;
 using CMS.Ui.Timesheet;
-using CMS.Business.Billing.TimeOrTask;
 using CMS.Business.Hooks;
 using Aspose.Email;
 using CMS.Ui.Forms;
@@ -781,7 +774,7 @@ namespace CMS.Ui.Reminder.Wizards
             keyDateCheck.Enabled = false;
 
             // displays
-            statusCombo.SelectedItem = ReminderStatus.Active;
+            statusCombo.SelectedItem = ReminderStatus.Unhandled;
             whenPicker.Value = DateTime.Now;
             subjectText.Focus();
 
@@ -962,7 +955,7 @@ namespace CMS.Ui.Reminder.Wizards
                 EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.REMINDER, NotificationType.UPDATE, reminderInfo));
 
                 // complete the reply request for Workflows
-                if (info.Status == ReminderStatus.Complete && info.RequestId != -1)
+                if (info.Status == ReminderStatus.Handled && info.RequestId != -1)
                 {
                     // If the workflow session cannot be reached, the method returns quietly. The
                     // task stays updated and the request is not completed.

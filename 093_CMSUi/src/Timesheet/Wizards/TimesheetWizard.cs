@@ -16,9 +16,7 @@ using CMS.Business.Notification;
 using CMS.Business.Domain;
 using CMS.Ui.Notification;
 using CMS.Business.Case;
-using CMS.Ui.CaseUi.Util;
 
-using CMS.Ui.Timesheet.Util;
 
 using CMS.Business.Timesheet;
 

@@ -116,7 +116,7 @@ namespace CMS.Ui.Diary.Beta.Features
         {
             foreach (CallLogInfo callLog in callLogs)
             {
-                if (CallLogInfo.CallLogStatus.Unhandled != callLog.Status)
+                if (CallLogStatus.NotTaken != callLog.Status)
                 {
                     return false;
                 }

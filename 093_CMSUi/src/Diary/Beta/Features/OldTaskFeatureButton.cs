@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using CMS.Business.Notification;
-using CMS.Ui.Call.Features;
-using CMS.Ui.Email.Features;
 using CMS.Ui.Forms;
 using CMS.Ui.Images;
 using CMS.Ui.Util;
@@ -13,7 +11,7 @@ namespace CMS.Ui.Diary.Beta.Features
         public OldTaskFeatureButton()
         {
             this.Text = "Tasks";
-            this.NotifyClass = NotificationClass.ToDo;
+            this.NotifyClass = NotificationClass.REMINDER;
             this.NotifyType = NotificationType.Info;
         }
 

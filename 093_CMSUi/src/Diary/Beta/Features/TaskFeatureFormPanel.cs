@@ -455,7 +455,7 @@ namespace CMS.Ui.Diary.Beta.Features
                     switch (CurrentStatus)
                     {
                         case TaskStatus.AllActive:
-                            iter = rms.GetAllReminders(attachment, ReminderStatus.Current);
+                            iter = rms.GetAllReminders(attachment, ReminderStatus.Unhandled);
                             break;
                         case TaskStatus.AllTasks:
                         default:
@@ -470,7 +470,7 @@ namespace CMS.Ui.Diary.Beta.Features
                     switch (CurrentStatus)
                     {
                         case TaskStatus.AllActive:
-                            iter = rms.GetAllReminders(attachment, ReminderStatus.Current);
+                            iter = rms.GetAllReminders(attachment, ReminderStatus.Unhandled);
                             break;
                         case TaskStatus.AllTasks:
                         default:
@@ -787,7 +787,7 @@ namespace CMS.Ui.Diary.Beta.Features
                 else
                 {
                     Cursor.Current = Cursors.WaitCursor;
-                    taskInfo.Status = ReminderStatus.Complete;
+                    taskInfo.Status = ReminderStatus.Handled;
                     CMSLogger.Logger.Debug("Updating the Task "
                         + taskInfo.ID.ToString()
                         + ":" + taskInfo.Subject +
@@ -921,7 +921,7 @@ namespace CMS.Ui.Diary.Beta.Features
             // selected start, for all shown users.
             if (CurrentStatus == TaskStatus.AllOverdue)
             {
-                iter = rms.GetAllReminders(OutlookBarPanel.Users, DateTimeUtil.MIN_VALUE, OutlookBarPanel.Calendar.SelectionStart, ReminderStatus.Current);
+                iter = rms.GetAllReminders(OutlookBarPanel.Users, DateTimeUtil.MIN_VALUE, OutlookBarPanel.Calendar.SelectionStart, ReminderStatus.Unhandled);
             }
             else
             {
@@ -933,7 +933,7 @@ namespace CMS.Ui.Diary.Beta.Features
                         switch (CurrentStatus)
                         {
                             case TaskStatus.AllActive:
-                                iter = rms.GetAllReminders(OutlookBarPanel.Users, DateTimeUtil.MIN_VALUE, DateTimeUtil.MAX_VALUE, ReminderStatus.Current);
+                                iter = rms.GetAllReminders(OutlookBarPanel.Users, DateTimeUtil.MIN_VALUE, DateTimeUtil.MAX_VALUE, ReminderStatus.Unhandled);
                                 break;
                         }
                         break;
@@ -942,7 +942,7 @@ namespace CMS.Ui.Diary.Beta.Features
                         switch (CurrentStatus)
                         {
                             case TaskStatus.AllActive:
-                                iter = rms.GetAllReminders(OutlookBarPanel.Users, startOfDay, endOfDay, ReminderStatus.Current);
+                                iter = rms.GetAllReminders(OutlookBarPanel.Users, startOfDay, endOfDay, ReminderStatus.Unhandled);
                                 break;
                             case TaskStatus.Assigned:
                                 iter = BusinessAdapter.Instance.Reminder.GetAssignedReminders(startOfMonth, endOfMonth, OutlookBarPanel.Users.Select(u => u.ID).ToArray());
@@ -957,7 +957,7 @@ namespace CMS.Ui.Diary.Beta.Features
                         switch (CurrentStatus)
                         {
                             case TaskStatus.AllActive:
-                                iter = rms.GetAllReminders(OutlookBarPanel.Users, startOfWeek, endOfWeek, ReminderStatus.Current);
+                                iter = rms.GetAllReminders(OutlookBarPanel.Users, startOfWeek, endOfWeek, ReminderStatus.Unhandled);
                                 break;
                             case TaskStatus.Assigned:
                                 iter = BusinessAdapter.Instance.Reminder.GetAssignedReminders(startOfMonth, endOfMonth, OutlookBarPanel.Users.Select(u => u.ID).ToArray());
@@ -972,7 +972,7 @@ namespace CMS.Ui.Diary.Beta.Features
                         switch (CurrentStatus)
                         {
                             case TaskStatus.AllActive:
-                                iter = rms.GetAllReminders(OutlookBarPanel.Users, startOfMonth, endOfMonth, ReminderStatus.Current);
+                                iter = rms.GetAllReminders(OutlookBarPanel.Users, startOfMonth, endOfMonth, ReminderStatus.Unhandled);
                                 break;
                             case TaskStatus.Assigned:
                                 iter = BusinessAdapter.Instance.Reminder.GetAssignedReminders(startOfMonth, endOfMonth, OutlookBarPanel.Users.Select(u => u.ID).ToArray());
@@ -991,7 +991,7 @@ namespace CMS.Ui.Diary.Beta.Features
                             case TaskStatus.AllActive:
                                 if (attachment != null)
                                 {
-                                    iter = rms.GetAllReminders(attachment, ReminderStatus.Current);
+                                    iter = rms.GetAllReminders(attachment, ReminderStatus.Unhandled);
                                 }
                                 break;
                             case TaskStatus.AllTasks:
@@ -1010,7 +1010,7 @@ namespace CMS.Ui.Diary.Beta.Features
                             case TaskStatus.AllActive:
                                 if (attachment != null)
                                 {
-                                    iter = rms.GetAllReminders(attachment, ReminderStatus.Current);
+                                    iter = rms.GetAllReminders(attachment, ReminderStatus.Unhandled);
                                 }
                                 break;
                             case TaskStatus.AllTasks:
@@ -1051,7 +1051,7 @@ namespace CMS.Ui.Diary.Beta.Features
             // other than AllActive, which searches the raw selection for current tasks.
             start = outlookBarPanel.Calendar.SelectionStart;
             end = outlookBarPanel.Calendar.SelectionEnd;
-            status = new List<ReminderStatus>() { ReminderStatus.Current };
+            status = new List<ReminderStatus>() { ReminderStatus.Unhandled };
 
             // Overdue searches current tasks from the earliest date up to the selected start,
             // whatever the view.
@@ -1059,7 +1059,7 @@ namespace CMS.Ui.Diary.Beta.Features
             {
                 start = DateTimeUtil.MIN_VALUE;
                 end = outlookBarPanel.Calendar.SelectionStart;
-                status = new List<ReminderStatus>() { ReminderStatus.Current };
+                status = new List<ReminderStatus>() { ReminderStatus.Unhandled };
                 return;
             }
 
@@ -1072,7 +1072,7 @@ namespace CMS.Ui.Diary.Beta.Features
                             {
                                 start = DateTimeUtil.MIN_VALUE;
                                 end = DateTimeUtil.MAX_VALUE;
-                                status = new List<ReminderStatus>() { ReminderStatus.Current };
+                                status = new List<ReminderStatus>() { ReminderStatus.Unhandled };
                             }
                             break;
                     }
@@ -1084,7 +1084,7 @@ namespace CMS.Ui.Diary.Beta.Features
                             {
                                 start = DateTimeUtil.StartOfUtcDay(OutlookBarPanel.Calendar.SelectionStart);
                                 end = DateTimeUtil.EndOfUtcDay(OutlookBarPanel.Calendar.SelectionEnd);
-                                status = new List<ReminderStatus>() { ReminderStatus.Current };
+                                status = new List<ReminderStatus>() { ReminderStatus.Unhandled };
                             }
                             break;
                         case TaskStatus.AllTasks:
@@ -1092,7 +1092,7 @@ namespace CMS.Ui.Diary.Beta.Features
                             {
                                 start = DateTimeUtil.StartOfUtcDay(OutlookBarPanel.Calendar.SelectionStart);
                                 end = DateTimeUtil.EndOfUtcDay(OutlookBarPanel.Calendar.SelectionEnd);
-                                status = new List<ReminderStatus>() { ReminderStatus.Current, ReminderStatus.Complete };
+                                status = new List<ReminderStatus>() { ReminderStatus.Unhandled, ReminderStatus.Handled };
                             }
                             break;
                     }
@@ -1104,7 +1104,7 @@ namespace CMS.Ui.Diary.Beta.Features
                             {
                                 start = DateTimeUtil.StartOfUtcWeek(OutlookBarPanel.Calendar.SelectionStart);
                                 end = DateTimeUtil.EndOfUtcWeek(OutlookBarPanel.Calendar.SelectionStart);
-                                status = new List<ReminderStatus>() { ReminderStatus.Current };
+                                status = new List<ReminderStatus>() { ReminderStatus.Unhandled };
                             }
                             break;
                         case TaskStatus.AllTasks:
@@ -1112,7 +1112,7 @@ namespace CMS.Ui.Diary.Beta.Features
                             {
                                 start = DateTimeUtil.StartOfUtcWeek(OutlookBarPanel.Calendar.SelectionStart);
                                 end = DateTimeUtil.EndOfUtcWeek(OutlookBarPanel.Calendar.SelectionStart);
-                                status = new List<ReminderStatus>() { ReminderStatus.Current, ReminderStatus.Complete };
+                                status = new List<ReminderStatus>() { ReminderStatus.Unhandled, ReminderStatus.Handled };
                             }
                             break;
                     }
@@ -1124,7 +1124,7 @@ namespace CMS.Ui.Diary.Beta.Features
                             {
                                 start = DateTimeUtil.StartOfUtcMonth(OutlookBarPanel.Calendar.SelectionStart);
                                 end = DateTimeUtil.EndOfUtcMonth(OutlookBarPanel.Calendar.SelectionStart);
-                                status = new List<ReminderStatus>() { ReminderStatus.Current };
+                                status = new List<ReminderStatus>() { ReminderStatus.Unhandled };
                             }
                             break;
                         case TaskStatus.AllTasks:
@@ -1132,7 +1132,7 @@ namespace CMS.Ui.Diary.Beta.Features
                             {
                                 start = DateTimeUtil.StartOfUtcMonth(OutlookBarPanel.Calendar.SelectionStart);
                                 end = DateTimeUtil.EndOfUtcMonth(OutlookBarPanel.Calendar.SelectionStart);
-                                status = new List<ReminderStatus>() { ReminderStatus.Current, ReminderStatus.Complete };
+                                status = new List<ReminderStatus>() { ReminderStatus.Unhandled, ReminderStatus.Handled };
                             }
                             break;
                     }

@@ -19,13 +19,10 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using CMS.Business;
 using CMS.Business.Case;
 using CMS.Business.Client;
-using CMS.Business.Document;
 using CMS.Business.FollowUp;
 using CMS.Business.Reminder;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Case;
-using CMS.Business.DataDriven.Client;
-using CMS.Business.DataDriven.Document;
 using CMS.Business.Doc;
 using CMS.Business.Domain;
 using CMS.Business.Notification;
@@ -34,9 +31,6 @@ using CMS.Business.Security.Shared;
 using CMS.Business.Search;
 using CMS.Business.User;
 using CMS.Business.Util;
-using CMS.Ui.Base;
-using CMS.Ui.Documents;
-using CMS.Ui.Base.Forms;
 using CMS.Ui.Case.Digest;
 using CMS.Ui.FollowUp;
 using CMS.Ui.Notification;
@@ -316,7 +310,7 @@ namespace CMS.Ui.Diary.Beta.Features
 					}
 
 					List<IFollowUpInfo> items = new List<IFollowUpInfo>(list.ToArray());
-					FollowUpMenuCommand menuCommand = new FollowUpMenuCommand(items, EnumUtil.GetDescription(NotificationClass.Task), CurrentUsers.FirstOrDefault() ?? UserInfo.EmptyUser, this.CurrentStartDate);
+					FollowUpMenuCommand menuCommand = new FollowUpMenuCommand(items, EnumUtil.GetDescription(NotificationClass.REMINDER), CurrentUsers.FirstOrDefault() ?? UserInfo.EmptyUser, this.CurrentStartDate);
 
 					commands.Add(new SeparatorMenuCommand());
 					commands.Add(menuCommand);
@@ -334,7 +328,7 @@ namespace CMS.Ui.Diary.Beta.Features
 					}
 				}
 
-				if (Forms.OutlookDiarySync.SynchroniseTasks)
+				if (CMS.Ui.Diary.Sync.OutlookDiarySync.SynchroniseTasks)
 				{
 					commands.Add(new SeparatorMenuCommand());
 					commands.Add(new SynchroniseMenuCommand(true, false, false));
@@ -405,7 +399,7 @@ namespace CMS.Ui.Diary.Beta.Features
 				}
 				else if (this.cookie == InfoBase.INVALID_ID && value == true)
 				{
-					this.cookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.Task.ToString(), NotificationType.ALL);
+					this.cookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.REMINDER.ToString(), NotificationType.ALL);
 				}
 			}
 		}
@@ -810,7 +804,7 @@ namespace CMS.Ui.Diary.Beta.Features
 						// Other listeners are told of the creation, including this control's own
 						// OnEvent. The placeholder row is then dropped below so the created task
 						// is not shown twice.
-						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Task, NotificationType.CREATE, taskInfo));
+						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.REMINDER, NotificationType.CREATE, taskInfo));
 					}
 					else
 					{
@@ -818,7 +812,7 @@ namespace CMS.Ui.Diary.Beta.Features
 						// removes who handled it.
 						taskInfo.HandledBy = taskInfo.Status == ReminderStatus.Handled ? Authentication.Instance.LoggedOnUser.ID : UserInfo.EmptyUser.ID;
 						BusinessAdapter.Instance.Reminder.UpdateReminder(taskInfo, Authentication.Instance.LoggedOnUser);
-						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Task, NotificationType.UPDATE, taskInfo));
+						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.REMINDER, NotificationType.UPDATE, taskInfo));
 
 						ReminderInfo selected = this.SelectedTask;
 						if ((selected != null) && (selected.ID == taskInfo.ID))
@@ -1664,7 +1658,7 @@ namespace CMS.Ui.Diary.Beta.Features
 						newReminder.When = DateTimeUtil.CurrentUtcTime;
 						newReminder.RequestId = InfoBase.INVALID_ID;
 						BusinessAdapter.Instance.Reminder.CreateReminder(ref newReminder, Authentication.Instance.LoggedOnUser);
-						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Task, NotificationType.CREATE, newReminder));
+						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.REMINDER, NotificationType.CREATE, newReminder));
 						this.Add(newReminder);
 					}
 				}
@@ -2251,7 +2245,7 @@ namespace CMS.Ui.Diary.Beta.Features
 						else if (value != taskInfo.FollowUpDueDate)
 						{
 							taskInfo.FollowUpDueDate = value;
-							taskInfo.FollowUp = FollowUpType.UpNext;
+							taskInfo.FollowUp = FollowUpType.Red;
 							// Setting a date without an alert picks an instant alert, and the
 							// logged-on user if no follow-up user is set.
 							if (taskInfo.FollowUpReminder == FollowUpInfoBase.NO_REMINDER)

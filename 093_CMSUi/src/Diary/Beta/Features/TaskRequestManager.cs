@@ -13,6 +13,7 @@ using CMS.Business.Workflow.Requests;
 using CMS.Ui.Notification;
 using CMS.Ui.Util;
 using CMS.Ui.Workflow.Requests;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Diary.Beta.Features
 {
@@ -90,7 +91,7 @@ namespace CMS.Ui.Diary.Beta.Features
                 return false;
             }
 
-            return workflowInstanceInfo.State == WorkflowInstanceState.Pending;
+            return workflowInstanceInfo.State == WorkflowInstanceState.Running;
         }
 
         /// <summary>
@@ -207,13 +208,13 @@ namespace CMS.Ui.Diary.Beta.Features
                     return false;
                 }
 
-                taskInfo.Status = ReminderStatus.Completed;
+                taskInfo.Status = ReminderStatus.Handled;
                 // -1 marks the task as having no pending request, so IsValid and HandleTask will
                 // both reject it from now on.
                 taskInfo.RequestId = -1;
 
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Tasks, NotificationType.UPDATE, taskInfo));
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.WorkflowInstance, NotificationType.UPDATE, workflowInstanceInfo));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.REMINDER, NotificationType.UPDATE, taskInfo));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.WORKFLOW, NotificationType.UPDATE, workflowInstanceInfo));
 
                 return true;
             }

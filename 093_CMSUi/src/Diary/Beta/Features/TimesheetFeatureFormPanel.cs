@@ -13,6 +13,7 @@ using CMS.Business.Util;
 using CMS.Ui.Diary.Beta.Forms;
 using CMS.Ui.Forms;
 using CMS.Ui.Util;
+using CMS.Business.Domain;
 
 namespace CMS.Ui.Diary.Beta.Features
 {

@@ -11,7 +11,7 @@ namespace CMS.Ui.Diary.Beta.Features
             : base()
         {
             Text = "Follow Up";
-            NotifyClass = NotificationClass.ToDo;
+            NotifyClass = NotificationClass.REMINDER;
             NotifyType = NotificationType.ALL;
         }
 

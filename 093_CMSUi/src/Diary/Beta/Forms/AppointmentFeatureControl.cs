@@ -300,7 +300,7 @@ namespace CMS.Ui.Diary.Beta.Forms
 					comands.Add(new CMS.Ui.FollowUp.FollowUpMenuCommand(selectedAppointment, CMS.Util.EnumUtil.GetDescription(CMS.Business.Notification.NotificationClass.DIARYAPPOINTMENT), this.User, this.CurrentStartDate)); 
 				}
 
-				if (CMS.Ui.Forms.OutlookDiarySync.SynchroniseAppointments)
+				if (CMS.Ui.Diary.Sync.OutlookDiarySync.SynchroniseAppointments)
 				{
 					comands.Add(new SeparatorMenuCommand()); 
 					comands.Add(new CMS.Ui.Diary.Sync.SynchroniseMenuCommand(false, true, false)); 

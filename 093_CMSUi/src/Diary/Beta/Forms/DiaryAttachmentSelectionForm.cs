@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using CMS.Security;
-using CMS.Business.CaseType;
-using CMS.Business.PhoneType;
 using CMS.Business.DataDriven;
 using CMS.Business.Client;
 using CMS.Ui.Util;
@@ -14,7 +12,6 @@ using CMS.Ui.Forms.Entity;
 using CMS.Ui.Forms;
 using CMS.Ui.Forms.Properties;
 using CMS.Business.Domain;
-using CMS.CalendarBusinessLibrary.Admin.CalendarType;
 
 namespace CMS.Ui.Diary.Beta.Forms
 {

@@ -14,7 +14,8 @@ namespace CMS.Business.Diary
 		{
 		REMINDER,
 		APPOINTMENT,
-		CONTACT
+		CONTACT,
+		TASK = REMINDER // the name the diary sync's task changes give reminders
 		}
 
 	public interface IDiarySyncMgmtSession

@@ -16,5 +16,10 @@ namespace CMS.Business.Util
 		DateTimePattern_24Hour_12Sec,
 		DateOnly,
 		TimeOnlyShort,
+		// The names other versions of the client call the same formats by
+		AU_DATE_FORMAT = ShortDatePattern, DDMMYYYY = ShortDatePattern, DEFAULT = ShortDatePattern, FullDate = ShortDatePattern,
+		General = ShortDatePattern, REPORT_DATE = ShortDatePattern, TIME_CARRIER = ShortDatePattern, yyyyMMdd = ShortDatePattern,
+		FullTime = ShortTimePattern, MILITARYTIME = ShortTimePattern, REPORT_TIME = ShortTimePattern, USER_TIME = ShortTimePattern, ddHHmm = ShortTimePattern,
+		FullTime24 = ShortDatePattern_HH_mm, ShortDateLongTime = ShortDateTimePattern,
 	}
 }

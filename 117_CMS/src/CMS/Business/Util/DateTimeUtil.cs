@@ -408,7 +408,7 @@ namespace CMS.Business.Util
 		/// </summary>
 		/// <param name="dateTime"></param>
 		/// <returns></returns>
-		public static DateTime StartOfDay(DateTime dateTime)
+		public static DateTime StartOfDay(this DateTime dateTime)
 		{
 			return dateTime.Date;
 		}
@@ -473,7 +473,7 @@ namespace CMS.Business.Util
 		/// </summary>
 		/// <param name="dateTime"></param>
 		/// <returns></returns>
-		public static DateTime EndOfDay(DateTime dateTime)
+		public static DateTime EndOfDay(this DateTime dateTime)
 		{
 			DateTime endOfDay = dateTime.Date;
 			endOfDay = endOfDay.AddDays(1);
@@ -488,7 +488,7 @@ namespace CMS.Business.Util
 		/// </summary>
 		/// <param name="dateTime"></param>
 		/// <returns></returns>
-		public static DateTime StartOfWeek(DateTime dateTime)
+		public static DateTime StartOfWeek(this DateTime dateTime)
 		{
 			// Monday is the first day of the week. DayOfWeek gives Sunday as 0, so Sunday maps to
 			// 6 and steps back to the Monday before it.
@@ -532,7 +532,7 @@ namespace CMS.Business.Util
 		/// </summary>
 		/// <param name="dateTime"></param>
 		/// <returns></returns>
-		public static DateTime EndOfWeek(DateTime dateTime)
+		public static DateTime EndOfWeek(this DateTime dateTime)
 		{
 			// Sunday is treated as day 7, so a Sunday input adds 0 days and ends on the same
 			// Sunday at 23:59:59.999.
@@ -592,7 +592,7 @@ namespace CMS.Business.Util
 		/// </summary>
 		/// <param name="dateTime"></param>
 		/// <returns></returns>
-		public static DateTime StartOfWorkWeek(DateTime dateTime)
+		public static DateTime StartOfWorkWeek(this DateTime dateTime)
 		{
 			// get start of week (default = Monday)
 			return StartOfWeek(dateTime);
@@ -604,7 +604,7 @@ namespace CMS.Business.Util
 		/// </summary>
 		/// <param name="dateTime"></param>
 		/// <returns></returns>
-		public static DateTime EndOfWorkWeek(DateTime dateTime)
+		public static DateTime EndOfWorkWeek(this DateTime dateTime)
 		{
 			// get end of week (default = Sunday)
 			return EndOfWeek(dateTime).Subtract(new TimeSpan(2, 0, 0, 0));
@@ -626,7 +626,7 @@ namespace CMS.Business.Util
 		/// </summary>
 		/// <param name="dateTime"></param>
 		/// <returns></returns>
-		public static DateTime StartOfMonth(DateTime dateTime)
+		public static DateTime StartOfMonth(this DateTime dateTime)
 		{
 			// This steps back Day - 1 whole days from midnight. For example, 15 March steps back
 			// 14 days to 1 March 00:00.
@@ -638,7 +638,7 @@ namespace CMS.Business.Util
 		/// </summary>
 		/// <param name="dateTime"></param>
 		/// <returns></returns>
-		public static DateTime EndOfMonth(DateTime dateTime)
+		public static DateTime EndOfMonth(this DateTime dateTime)
 		{
 			var endDate = StartOfMonth(dateTime);
 			// The next month's first day minus 1 ms gives the last day inclusive. For February
@@ -1188,7 +1188,7 @@ namespace CMS.Business.Util
 		/// <summary>
 		/// Returns the date values as the start of the month in UTC time. Assumes the DateTime is valid for local time.
 		/// </summary>		
-		public static DateTime StartOfUtcMonth(DateTime dateTime)
+		public static DateTime StartOfUtcMonth(this DateTime dateTime)
 		{
 			return AsLocalToUtc(StartOfMonth(dateTime));
 		}
@@ -1196,7 +1196,7 @@ namespace CMS.Business.Util
 		/// <summary>
 		/// Returns the date values as the end of the month in UTC time. Assumes the DateTime is valid for local time.
 		/// </summary>		
-		public static DateTime EndOfUtcMonth(DateTime dateTime)
+		public static DateTime EndOfUtcMonth(this DateTime dateTime)
 		{
 			return AsLocalToUtc(EndOfMonth(dateTime));
 		}

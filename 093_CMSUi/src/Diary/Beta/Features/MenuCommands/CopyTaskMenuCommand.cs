@@ -67,7 +67,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
                     // An invalid ID makes CreateReminder store a new record rather than overwrite
                     // the original.
                     newTask.ID = InfoBase.INVALID_ID;
-                    newTask.Status = ReminderStatus.Unread;
+                    newTask.Status = ReminderStatus.Unhandled;
                     newTask.FromUser = CMS.Ui.Util.Authentication.Instance.LoggedOnUser;
                     newTask.When = DateTimeUtil.CurrentUtcTime;
                     // The copy must not share the original's workflow request.
@@ -75,7 +75,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
                     BusinessAdapter.Instance.Reminder.CreateReminder(ref newTask, CMS.Ui.Util.Authentication.Instance.LoggedOnUser);
 
                     EventSinkResponse.Instance.Respond(
-                        new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.Task
+                        new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.REMINDER
                         , CMS.Business.Notification.NotificationType.CREATE, newTask));
 
                     // The list gets the copy after CreateReminder has filled it in through ref.

@@ -65,7 +65,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
 
 				// Init task to create.
 				ReminderInfo newReminder = new ReminderInfo( InfoBase.INVALID_ID, string.Empty, DateTimeUtil.AsLocalDt( currentDate ), 
-          string.Empty, Authentication.Instance.LoggedOnUser, this.userInfo, ReminderStatus.NotStarted, this.attachment );
+          string.Empty, Authentication.Instance.LoggedOnUser, this.userInfo, ReminderStatus.Unhandled, this.attachment );
 
 				// Open wizard.
 				ReminderWizard wizard = new ReminderWizard( ReminderWizard.ReminderWizardType.New );

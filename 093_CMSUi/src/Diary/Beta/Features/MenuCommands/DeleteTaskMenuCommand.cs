@@ -111,7 +111,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
                 BusinessAdapter.Instance.Reminder.DeleteReminder(info, hasOthers, CMS.Ui.Util.Authentication.Instance.LoggedOnUser);
 
                 EventSinkResponse.Instance.Respond(
-                    new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.Task
+                    new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.REMINDER
                     , CMS.Business.Notification.NotificationType.DELETE, info));
 
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;

@@ -58,7 +58,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
             // Each change is saved first and only then broadcast, so listeners see the saved
             // state. An exception in the loop stops it, leaving the earlier call logs already
             // updated.
-            callLogInfo.Status   = CallLogStatus.READ_AND_HANDLED;
+            callLogInfo.Status   = CallLogStatus.Returned;
             
             // 1. Update BE
             BusinessAdapter.Instance.CallLog.UpdateCallLog(callLogInfo, Authentication.Instance.LoggedOnUser);

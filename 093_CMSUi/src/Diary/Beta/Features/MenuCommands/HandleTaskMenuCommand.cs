@@ -79,14 +79,14 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
                     }
                 }
 
-                task.Status = ReminderStatus.Read; 
+                task.Status = ReminderStatus.Handled; 
                 // Clears the workflow link so the task is not handled through the request again.
                 task.RequestId = -1; //Legacy
 
                 BusinessAdapter.Instance.Reminder.UpdateReminder(task, CMS.Ui.Util.Authentication.Instance.LoggedOnUser);
 
                 EventSinkResponse.Instance.Respond(
-                    new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.Task
+                    new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.REMINDER
                     , CMS.Business.Notification.NotificationType.UPDATE, task));
             }
         }

@@ -99,7 +99,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
                         BusinessAdapter.Instance.Reminder.CreateReminder(ref newReminder, CMS.Ui.Util.Authentication.Instance.LoggedOnUser);
 
                         EventSinkResponse.Instance.Respond(
-                        new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.Task
+                        new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.REMINDER
                         , CMS.Business.Notification.NotificationType.UPDATE, reminder));
 
                         //Remove the previous Reminder
@@ -111,7 +111,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
                         BusinessAdapter.Instance.Reminder.UpdateReminder(reminder, CMS.Ui.Util.Authentication.Instance.LoggedOnUser);
 
                         EventSinkResponse.Instance.Respond(
-                        new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.Task
+                        new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.REMINDER
                         , CMS.Business.Notification.NotificationType.UPDATE, reminder));
 
                         taskControl.Update(reminder);

@@ -11,7 +11,6 @@ using CMS.Ui.Diary.Beta.Forms;
 using CMS.Ui.Forms.Doc;
 using CMS.Ui.Images;
 using CMS.Ui.MenuCommands;
-using CMS.Ui.Properties;
 using CMS.Ui.Reporting;
 using CMS.Ui.Util;
 
@@ -60,7 +59,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
 
             
             // open the pdf document for rendering
-            Document polDocument = new Document();
+            Aspose.Pdf.Document polDocument = new Aspose.Pdf.Document();
 
             // Set page orientation to landscape
             polDocument.PageInfo.IsLandscape = true;

@@ -52,7 +52,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
       // showing.
       System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
-      Document pdfDoc = new Document();
+      Aspose.Pdf.Document pdfDoc = new Aspose.Pdf.Document();
 			// Setting Landscape orientation.
 			pdfDoc.PageInfo.IsLandscape = true;
 			//Setting Left / Right Constraits for Landscape orientation.

@@ -16,7 +16,6 @@ using CMS.Business.DataDriven;
 using CMS.Business.Domain;
 using CMS.Business.Util;
 using CMS.Ui.Doc;
-using CMS.Business.DataDriven.Finance;
 
 namespace CMS.Ui.Diary.Beta.Features.MenuCommands
 {
@@ -72,7 +71,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
             {
                 Cursor.Current = Cursors.WaitCursor;
 
-                Document doc = new Document();
+                Aspose.Pdf.Document doc = new Aspose.Pdf.Document();
                 doc.PageInfo.IsLandscape = true;
 
                 // Page 1

@@ -33,7 +33,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
             else
             {
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-                Document document = new Document();
+                Aspose.Pdf.Document document = new Aspose.Pdf.Document();
                 // Landscape is set on the document here, whereas the task report swaps the A4
                 // dimensions.
                 document.PageInfo.IsLandscape = true;
@@ -113,7 +113,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
                         // The Comment column shows the follow-up note, which replaces the
                         // description from GetDetails.
                         followUpDesc = follow.FollowUpNote;
-                        if (follow.FollowUp != FollowUpType.FollowUp)
+                        if (follow.FollowUp != FollowUpType.None)
                         {
                             followUpTxt = follow.FollowUp.ToString();
                         }

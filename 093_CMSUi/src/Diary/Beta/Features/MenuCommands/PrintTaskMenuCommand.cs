@@ -86,7 +86,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
         /// </summary>
         protected void PrintTasks(List<ReminderInfo> tasks, IUserInfo userInfo)
         {
-            Document document = new Document();
+            Aspose.Pdf.Document document = new Aspose.Pdf.Document();
             Page page1 = document.Pages.Add();
             // Swapping A4 height and width makes the page landscape.
             page1.PageInfo = new PageInfo()
@@ -166,7 +166,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
                     followUpDesc = follow.FollowUpNote;
                     // A plain FollowUp type leaves the cell blank; any other type prints its enum
                     // name.
-                    if (follow.FollowUp != FollowUpType.FollowUp)
+                    if (follow.FollowUp != FollowUpType.None)
                     {
                         followUpTxt = follow.FollowUp.ToString();
                     }

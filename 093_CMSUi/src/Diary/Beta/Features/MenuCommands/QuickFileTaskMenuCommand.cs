@@ -110,7 +110,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
                         FontStyle = FontStyles.Bold
                     };
 
-                    Document document = new Document();
+                    Aspose.Pdf.Document document = new Aspose.Pdf.Document();
 
                     //Add page
                     Page page = document.Pages.Add();
