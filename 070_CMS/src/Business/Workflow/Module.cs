@@ -2,7 +2,6 @@ using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Library;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.WinForms;
-using Microsoft.Practices.CompositeUI.WinForms.Commands;
 using Microsoft.Practices.ObjectBuilder;
 
 namespace CMS.Business.Workflow

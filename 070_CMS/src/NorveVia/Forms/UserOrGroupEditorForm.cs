@@ -5,8 +5,8 @@ using System.Windows.Forms;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.Infrastructure.DataTypes;
 using CMS.Business.Workflow.Requests;
+using CMS.Business.Workflow;
 using CMS.Ui.Forms;
-using CMS.Util.DataAccess;
 using Microsoft.Practices.CompositeUI;
 
 namespace NorveVia.Forms

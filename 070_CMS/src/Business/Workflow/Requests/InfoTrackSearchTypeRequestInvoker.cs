@@ -1,14 +1,8 @@
 using System;
 using LANBEREX.WebService.ServiceContracts;
-using CMS.Business.Services;
-using CMS.Contact.Business.Entity;
-using CMS.Infrastucture.Domain.Common;
-using CMS.Matter.Domain.Entities;
 using Common.Logging;
 using IxmeVex.Jalravel.Interface;
 using IxmeVex.Jalravel.Interface.Services;
-using IxmeVex.Integration.Search.Interface.DataTypes;
-using IxmeVex.Integration.Search.Interface.Services;
 using Microsoft.Practices.CompositeUI;
 using CommonDomain = CMS.Infrastucture.Domain.Common;
 

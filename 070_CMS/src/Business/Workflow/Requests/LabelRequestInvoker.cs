@@ -4,12 +4,10 @@ using System.Linq;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using CMS.Business.Workflow.Activities;
-using CMS.Infrastructure.Domain.Evolve;
 using Microsoft.Practices.CompositeUI;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.Infrastructure.Domain;
 using IxmeVex.Jalravel.Interface.Services;
-using CMS.Util.DataAccess;
 
 namespace CMS.Business.Workflow.Requests
 {
@@ -25,7 +23,7 @@ namespace CMS.Business.Workflow.Requests
             // Data is assumed to be LabelRequestData; any other type gives null and the next line
             // throws.
             LabelRequestData lbl = requestInfo.Data as LabelRequestData;
-            if (lbl.Type == LabelType.ClientLabel)
+            if (lbl.Type == (short)LANBEREX.Accounting.Interface.Constants.LabelType.Client)
             {
                 // Maps the workflow source object to the client's ID in the other system; a null
                 // result throws on .Value.
@@ -51,7 +49,7 @@ namespace CMS.Business.Workflow.Requests
                     clientData.ACLGuid = client.ACLGuid;
 
                     // Add skips IDs already present, so repeating a label does not duplicate it.
-                    if (lbl.Action == LabelRequest.Add)
+                    if (lbl.Action == (short)CMS.Ui.Workflow.Activities.LabelAction.Add)
                     {
                         foreach (long lb in lbl.Labels)
                         {
@@ -62,7 +60,7 @@ namespace CMS.Business.Workflow.Requests
                         }
                         clientData.LabelIDs = labels.ToArray();
                     }
-                    else if (lbl.Action == LabelRequest.Remove)
+                    else if (lbl.Action == (short)CMS.Ui.Workflow.Activities.LabelAction.RemoveSelected)
                     {
                         // Remove ignores IDs the client does not have.
                         foreach (long lb in lbl.Labels)

@@ -1,13 +1,8 @@
 using System;
-using CMS.Business.Services;
-using CMS.Util.DataAccess;
-using CMS.Util.DataAccess.Filters;
 using Microsoft.Practices.CompositeUI;
 using CMS.Ui.Util;
-using CMS.Ui.Guides;
 using IxmeVex.Jalravel.Interface.Services;
 using CMS.Business.Workflow.Activities;
-using CMS.Business.Services.Contracts;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 

@@ -1,6 +1,5 @@
 using System;
 using LANBEREX.SmartClient.Accounting.Interface.Services;
-using LANBEREX.SmartClient.Accounting.Viewpoints.Activities;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using CMS.Business.Workflow.Activities;
@@ -9,7 +8,6 @@ using IxmeVex.Jalravel.Interface.Services;
 using Microsoft.Practices.CompositeUI;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.Infrastructure.Interface.Services;
-using CMS.Contact.Business.Entity;
 using LANBEREX.WebService.ServiceContracts.Infrastructure.DataTypes;
 
 namespace CMS.Business.Workflow.Requests

@@ -1,5 +1,4 @@
 using System;
-using CMS.Business.Matter;
 
 namespace CMS.Business.Workflow.Requests
 {

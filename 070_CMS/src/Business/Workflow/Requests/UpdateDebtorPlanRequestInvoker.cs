@@ -1,10 +1,8 @@
 using System;
 using System.Linq;
 using LANBEREX.WebService.ServiceContracts;
-using CMS.Util.DataAccess;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using Microsoft.Practices.CompositeUI;
-using CMS.Business.Services.Contracts;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface.Services;
 using IxmeVex.Jalravel.Interface.Services;

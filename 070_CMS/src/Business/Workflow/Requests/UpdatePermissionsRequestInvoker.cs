@@ -52,16 +52,16 @@ namespace CMS.Business.Workflow.Requests
             }
             else
             {
-                Client client = null;
+                LANBEREX.Infrastructure.Domain.Client client = null;
                 var clientID = IntegrationService.GetEvlaLinID("Client", requestInfo.SourceObject.ID);
                 var clientAggregate = BusinessCoreService.GetClient(clientID.Value);
-                client = (Client)EntityTranslatorService.Translate<Client>(clientAggregate);
+                client = (LANBEREX.Infrastructure.Domain.Client)EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Client>(clientAggregate);
                 UpdateClientPermission(client, message.SecurityEntity.SecurityGuid.Value, message.AddOrRemove);
             }
             return true;
         }
 
-        private bool UpdateClientPermission(Client client, Guid securityEntity, TypeOfAction action)
+        private bool UpdateClientPermission(LANBEREX.Infrastructure.Domain.Client client, Guid securityEntity, TypeOfAction action)
         {
             // A null ACLGuid means no ACL exists yet, so one is built from scratch instead of
             // loaded.
@@ -81,7 +81,7 @@ namespace CMS.Business.Workflow.Requests
             return UpdateMatterAcl(matter, securityEntity, action);
         }
 
-        private bool CreateClientACl(Client client, Guid securityEntity, TypeOfAction action)
+        private bool CreateClientACl(LANBEREX.Infrastructure.Domain.Client client, Guid securityEntity, TypeOfAction action)
         {
             // Guid.Empty marks a new ACL; the saved copy returned by the service carries the real
             // guid.
@@ -150,7 +150,7 @@ namespace CMS.Business.Workflow.Requests
         /// <summary>
         /// Loads the existing ACL, then adds or overwrites this entity's entry.
         /// </summary>
-        private bool UpdateClientAcl(Client client, Guid securityEntity, TypeOfAction action)
+        private bool UpdateClientAcl(LANBEREX.Infrastructure.Domain.Client client, Guid securityEntity, TypeOfAction action)
         {
             var aclEntity = (IAccessControlledResource)client;
             ResourceACL acl = EntityTranslatorService.Translate<ResourceACL>(ProfileService.GetResourceACL(aclEntity.ACLGuid.Value));
