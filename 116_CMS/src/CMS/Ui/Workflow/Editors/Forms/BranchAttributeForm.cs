@@ -41,7 +41,7 @@ namespace CMS.Ui.Workflow.Editors.Forms
       {
         // Attribute must have the depedency as well as the text value needs to be set
         BranchAttribute attribute = attributeText.Tag as BranchAttribute;
-        if ((allowTagValue) && (attribute.Dependency == BranchAttribute.DependencyType.TagValue) && (!string.IsNullOrEmpty(attributeText.Text.Trim())))
+        if ((allowTagValue) && (attribute.Dependency == BranchAttribute.DependencyType.Tag) && (!string.IsNullOrEmpty(attributeText.Text.Trim())))
           attribute.Attribute = attributeText.Text.Trim();
         return attribute;
       }
@@ -52,8 +52,8 @@ namespace CMS.Ui.Workflow.Editors.Forms
         attributeText.Text = value.Attribute;
         attributeText.Tag = value; // this object becomes the property object
         clearButton.Enabled = !string.IsNullOrEmpty(attributeText.Text);
-        attributeText.ReadOnly = !((value.Dependency == BranchAttribute.DependencyType.TagValue) && (allowTagValue));
-        attributeText.BackColor = ((value.Dependency == BranchAttribute.DependencyType.TagValue) && (allowTagValue)) ? SystemColors.Window : SystemColors.Control;
+        attributeText.ReadOnly = !((value.Dependency == BranchAttribute.DependencyType.Tag) && (allowTagValue));
+        attributeText.BackColor = ((value.Dependency == BranchAttribute.DependencyType.Tag) && (allowTagValue)) ? SystemColors.Window : SystemColors.Control;
       }
     }
     #endregion
@@ -120,7 +120,7 @@ namespace CMS.Ui.Workflow.Editors.Forms
         return;
 
       // User already set a tag value, don't change if they happen to click on another attribute afterwards
-      if ((value.Dependency == BranchAttribute.DependencyType.TagValue) && (Attribute != null) && (Attribute.Dependency == BranchAttribute.DependencyType.TagValue))
+      if ((value.Dependency == BranchAttribute.DependencyType.Tag) && (Attribute != null) && (Attribute.Dependency == BranchAttribute.DependencyType.Tag))
         return;
 
       this.Attribute = e.Node.Tag as BranchAttribute;
@@ -131,7 +131,7 @@ namespace CMS.Ui.Workflow.Editors.Forms
     }
     private void OnAcceptClick(object sender, EventArgs e)
     {
-      if ((allowTagValue) && (Attribute.Dependency == BranchAttribute.DependencyType.TagValue) && (string.IsNullOrEmpty(attributeText.Text.Trim())))
+      if ((allowTagValue) && (Attribute.Dependency == BranchAttribute.DependencyType.Tag) && (string.IsNullOrEmpty(attributeText.Text.Trim())))
       {
         MessageBox.Show("Please provide a Tag value before attempting to continue.", DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Information);
         attributeText.Focus();
