@@ -6,7 +6,9 @@ using System.Windows.Forms;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Requests;
 using CMS.Ui.Forms;
+using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Interface.DataTypes;
+using LANBEREX.Infrastructure.Interface;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
 
@@ -194,6 +196,35 @@ namespace NorveVia.Forms
                 for (int i = 0; i < labels.Items.Count; i++)
                     labels.SetItemChecked(i, value != null && value.Collection.Any(l => l.LabelID == ((LabelAggregate)labels.Items[i]).LabelID));
             }
+        }
+    }
+
+    /// <summary>
+    /// A time entry's type, by the display names of the accounting work item types.
+    /// </summary>
+    public class EntryTypeEditorForm : PickEditorForm<string>
+    {
+        public EntryTypeEditorForm() : base("Entry Type", EnumUtils.GetDisplayNames(typeof(WorkItemType)))
+        {
+        }
+    }
+
+    public class RequisitionTypeEditorForm : PickEditorForm<PaymentRequestTypeAggregate>
+    {
+        public RequisitionTypeEditorForm() : base("Requisition Type", Enum.GetValues(typeof(ChequeRequisitionType)).Cast<ChequeRequisitionType>()
+            .Select(t => new PaymentRequestTypeAggregate { PaymentRequestTypeID = (short)t, PaymentRequestTypeName = EnumUtils.GetDisplayName(typeof(ChequeRequisitionType), t) }))
+        {
+        }
+    }
+
+    /// <summary>
+    /// Who approves a requisition, by the accounting approver kinds.
+    /// </summary>
+    public class ApproverEditorForm : PickEditorForm<ApproverAggregate>
+    {
+        public ApproverEditorForm() : base("Approver", Enum.GetValues(typeof(ChequeRequisitionApprover)).Cast<ChequeRequisitionApprover>()
+            .Select(a => new ApproverAggregate { ApproverTypeID = (long)a, ApproverTypeName = EnumUtils.GetDisplayName(typeof(ChequeRequisitionApprover), a) }))
+        {
         }
     }
 }
