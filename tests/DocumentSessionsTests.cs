@@ -12,6 +12,8 @@ using CMS.Business.Exceptions;
 using CMS.Business.Tag.Language;
 using CMS.Business.Util;
 using CMS.Config;
+using NPOI.HPSF;
+using NPOI.POIFS.FileSystem;
 using NPOI.XWPF.UserModel;
 using Xunit;
 
@@ -125,33 +127,68 @@ namespace Program.Tests
             File.Delete(transfer.UniqueName);
         }
 
+        // A Word file with the text "Dear Sirs" and its own custom properties: a .docx, or a binary
+        // .doc (an OLE2 file whose WordDocument stream holds the text).
+        static string WordFile(string extension)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "cp058-" + Guid.NewGuid().ToString("N") + extension);
+            using (var stream = File.Create(file))
+            {
+                if (extension == ".docx")
+                {
+                    var word = new XWPFDocument();
+                    word.CreateParagraph().CreateRun().SetText("Dear Sirs");
+                    word.GetProperties().CustomProperties.AddProperty("Matter", "old");
+                    word.GetProperties().CustomProperties.AddProperty("Keep", "kept");
+                    word.Write(stream);
+                    return file;
+                }
+                var binary = new POIFSFileSystem();
+                binary.Root.CreateDocument("WordDocument", new MemoryStream(Encoding.ASCII.GetBytes("Dear Sirs")));
+                var summary = PropertySetFactory.CreateDocumentSummaryInformation();
+                var custom = new CustomProperties();
+                custom.Put("Matter", "old");
+                custom.Put("Keep", "kept");
+                summary.CustomProperties = custom;
+                summary.Write(binary.Root, DocumentSummaryInformation.DEFAULT_STREAM_NAME);
+                binary.WriteFileSystem(stream);
+            }
+            return file;
+        }
+
         // At check-in the custom property plugins put the record's values into a Word file as its
         // custom properties (053's form-field writer, through the Aspose.Words stand-in on NPOI);
-        // the file's other properties and its text stay.
+        // the file's other properties and its text stay, in a .docx as in a binary .doc.
         [Fact]
         public void ARecordsValuesBecomeAWordFilesCustomPropertiesAndItsOwnStay()
         {
-            string file = Path.Combine(Path.GetTempPath(), "cp058-" + Guid.NewGuid().ToString("N") + ".docx");
-            var word = new XWPFDocument();
-            word.CreateParagraph().CreateRun().SetText("Dear Sirs");
-            word.GetProperties().CustomProperties.AddProperty("Matter", "old");
-            word.GetProperties().CustomProperties.AddProperty("Keep", "kept");
-            using (var stream = File.Create(file))
-                word.Write(stream);
-
             var tags = new List<ITag> { new PrimitiveTag("Matter", "<", ">") { Value = "M-17" }, new PrimitiveTag("Client", "<", ">") { Value = "Brown & Co" } };
-            Assert.True(DocumentAssemblyAsposeWordsFileTypeHandler.SetFormFields(tags, Document(5, "Letter.docx", 1), file));
+            string docx = WordFile(".docx"), doc = WordFile(".doc");
+            Assert.True(DocumentAssemblyAsposeWordsFileTypeHandler.SetFormFields(tags, Document(5, "Letter.docx", 1), docx));
+            Assert.True(DocumentAssemblyAsposeWordsFileTypeHandler.SetFormFields(tags, Document(6, "Letter.doc", 1), doc));
 
-            using (var stream = File.OpenRead(file))
+            Dictionary<string, object> docxProperties, docProperties;
+            using (var stream = File.OpenRead(docx))
             {
                 var saved = new XWPFDocument(stream);
-                var custom = saved.GetProperties().CustomProperties.GetUnderlyingProperties().GetPropertyList().ToDictionary(p => p.name, p => p.Item);
-                Assert.Equal("M-17", custom["Matter"]);
-                Assert.Equal("Brown & Co", custom["Client"]);
-                Assert.Equal("kept", custom["Keep"]);
+                docxProperties = saved.GetProperties().CustomProperties.GetUnderlyingProperties().GetPropertyList().ToDictionary(p => p.name, p => p.Item);
                 Assert.Equal("Dear Sirs", saved.Paragraphs[0].Text);
             }
-            File.Delete(file);
+            using (var stream = File.OpenRead(doc))
+            {
+                var saved = new POIFSFileSystem(stream);
+                var custom = new HPSFPropertiesOnlyDocument(saved).DocumentSummaryInformation.CustomProperties;
+                docProperties = custom.NameSet().Cast<string>().ToDictionary(n => n, n => custom[n]);
+                Assert.Equal("Dear Sirs", new StreamReader(saved.CreateDocumentInputStream("WordDocument")).ReadToEnd());
+            }
+            foreach (var properties in new[] { docxProperties, docProperties })
+            {
+                Assert.Equal("M-17", properties["Matter"]);
+                Assert.Equal("Brown & Co", properties["Client"]);
+                Assert.Equal("kept", properties["Keep"]);
+            }
+            File.Delete(docx);
+            File.Delete(doc);
         }
     }
 }

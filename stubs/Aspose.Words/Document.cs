@@ -1,8 +1,11 @@
 // Stand-in for Aspose.Words (a paid library, not used here): a document, read from and written to
 // .docx by NPOI (paragraphs, runs with their character formatting, tables, page breaks, headers
-// and footers, pictures, custom document properties), and from plain text and HTML text. Converting to other formats (PDF,
-// .doc, MHTML, images) and laying out pages are engines that are not rebuilt: .doc is written as
-// .docx content, HTML and MHTML as the text in paragraphs, PDF as blank pages, one a page break.
+// and footers, pictures, custom document properties), and from plain text and HTML text.
+// Converting to other formats (PDF, .doc, MHTML, images) and laying out pages are engines that are
+// not rebuilt: .doc is written as .docx content, HTML and MHTML as the text in paragraphs, PDF as
+// blank pages, one a page break. Reading a binary Word file's body is one too: a .doc is read with
+// an empty body, and its custom properties (its OLE2 property set) are read and written back into
+// the file through NPOI.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,6 +17,8 @@ using Aspose.Words.Drawing;
 using Aspose.Words.Lists;
 using Aspose.Words.Saving;
 using Aspose.Words.Tables;
+using NPOI.HPSF;
+using NPOI.POIFS.FileSystem;
 using NPOI.XWPF.UserModel;
 using XAlignment = NPOI.XWPF.UserModel.ParagraphAlignment;
 using XBreak = NPOI.XWPF.UserModel.BreakType;
@@ -192,10 +197,44 @@ namespace Aspose.Words
                         section.Body.AppendParagraph(line);
                     section.EnsureMinimum();
                     break;
+                case LoadFormat.Doc:
+                    // Reading the binary Word body is an engine that is not rebuilt: the file is kept as it
+                    // is and only its custom properties, the OLE2 property set that NPOI reads, are read.
+                    var binary = new MemoryStream();
+                    stream.CopyTo(binary);
+                    binaryWord = binary.ToArray();
+                    var custom = new HPSFPropertiesOnlyDocument(new POIFSFileSystem(new MemoryStream(binaryWord))).DocumentSummaryInformation?.CustomProperties;
+                    if (custom != null)
+                        foreach (string name in custom.NameSet())
+                            CustomDocumentProperties.Add(name, custom[name]);
+                    var empty = new Section(this);
+                    AppendChild(empty);
+                    empty.EnsureMinimum();
+                    break;
                 default:
-                    // Reading the binary Word and RTF formats is an engine that is not rebuilt.
+                    // Reading the RTF format is an engine that is not rebuilt.
                     throw new UnsupportedFileFormatException("Unsupported file format: " + format);
             }
+        }
+
+        /// <summary>The binary Word file as it was read: saved again as .doc or .dot with its custom properties.</summary>
+        private byte[] binaryWord;
+
+        private void SaveBinaryWord(Stream stream)
+        {
+            var file = new HPSFPropertiesOnlyDocument(new POIFSFileSystem(new MemoryStream(binaryWord)));
+            var summary = file.DocumentSummaryInformation ?? PropertySetFactory.CreateDocumentSummaryInformation();
+            var custom = new NPOI.HPSF.CustomProperties();
+            foreach (var property in CustomDocumentProperties.All)
+            {
+                if (property.Value is bool) custom.Put(property.Key, (bool)property.Value);
+                else if (property.Value is int) custom.Put(property.Key, (int)property.Value);
+                else if (property.Value is DateTime) custom.Put(property.Key, (DateTime)property.Value);
+                else custom.Put(property.Key, Convert.ToString(property.Value, System.Globalization.CultureInfo.InvariantCulture));
+            }
+            summary.CustomProperties = custom;
+            file.DocumentSummaryInformation = summary;
+            file.Write(stream);
         }
 
         public void Save(string fileName) { Save(fileName, SaveFormatOf(fileName)); }
@@ -243,6 +282,11 @@ namespace Aspose.Words
                         graphics.Clear(System.Drawing.Color.White);
                         bitmap.Save(stream, saveOptions.SaveFormat == SaveFormat.Jpeg ? System.Drawing.Imaging.ImageFormat.Jpeg : System.Drawing.Imaging.ImageFormat.Png);
                     }
+                    break;
+                case SaveFormat.Doc:
+                case SaveFormat.Dot:
+                    if (binaryWord != null) SaveBinaryWord(stream);
+                    else DocxWriter.Write(this).Write(stream);
                     break;
                 default:
                     DocxWriter.Write(this).Write(stream);
