@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Packaging;
+using System.Linq;
+using CMS.Aus.Library.DataTypes;
+using CMS.Business.Risk;
 using CMS.Business.DataDriven;
 using CMS.Business.Util;
 using CMS.DueDiligence.Shared.DataTypes;
@@ -10,8 +13,9 @@ using Xunit;
 
 namespace Program.Tests
 {
-    // 009 and 074: the due-diligence record of a matter as its model makes it, and the integration
-    // dashboard's template package unpacked for its documents.
+    // 009, 046, 074, 112: the due-diligence record of a matter as its model makes it, the critical
+    // attributes the risk views search by, the integration dashboard's template package unpacked for
+    // its documents, and an entity's address list over its record's collection.
     [Collection("CMS settings")]
     public class SharedContractsTests
     {
@@ -64,6 +68,48 @@ namespace Program.Tests
             Assert.Equal("<matter/>", File.ReadAllText(Path.Combine(folder.FullName, "word", "document.xml")));
             Assert.StartsWith(Path.GetTempPath().TrimEnd(Path.DirectorySeparatorChar), folder.FullName);
             folder.Delete(true);
+        }
+
+        [Fact]
+        public void OnlyTheAttributesFlaggedCriticalAreIndexedByCategoryModelAndInstance()
+        {
+            var deed = new DataDrivenGenericOneToManyModel("wf.critical.deed") { ModelName = "Critical Deed", Category = "Register", Instance = "Deed" };
+            var expiry = new DataDrivenAttributeModel { Name = "Expiry", SqlName = "expiry" };
+            expiry.Attributes["criticalattribute"] = "True";
+            deed.AddAttributeModel(expiry);
+            deed.AddAttributeModel(new DataDrivenAttributeModel { Name = "Notes", SqlName = "notes" });
+            var uncategorised = new DataDrivenGenericOneToManyModel("wf.critical.loose") { ModelName = "Critical Loose" };
+            var loose = new DataDrivenAttributeModel { Name = "Due", SqlName = "due" };
+            loose.Attributes["criticalattribute"] = "True";
+            uncategorised.AddAttributeModel(loose);
+            if (ModelLoaderFactory.Instance.Loader == null)
+                ModelLoaderFactory.Instance.Loader = new CMS.Business.DataDriven.Schema.XMLSchemaManager.ServerSideModelLoader();
+            DDMdlCache.Instance.AddOrUpdateModel(deed);
+            DDMdlCache.Instance.AddOrUpdateModel(uncategorised);
+
+            var critical = CriticalAttributesController.Instance;
+
+            Assert.Equal(new[] { "Expiry" }, critical.CriticalAttributesByModelId("wf.critical.deed").Select(a => a.Name));
+            Assert.Contains(expiry, critical.CriticalAttributesByCategory("Register"));
+            Assert.Equal(new[] { "Deed" }, critical.CriticalTypes["Register"]);
+            Assert.Empty(critical.CriticalAttributesByModelId("wf.critical.loose"));
+        }
+
+        [Fact]
+        public void AnEntitysAddressListWritesItsAddedAndRemovedAddressesThroughToTheRecordsCollection()
+        {
+            var model = new DataDrivenGenericOneToManyModel("wf.address") { ModelName = "WF Address" };
+            model.AddAttributeModel(new DataDrivenAttributeModel { Name = "Street", SqlName = "street" });
+            var first = (IDataDrivenOneToManyInfo)model.MakeInstance(false);
+            var second = (IDataDrivenOneToManyInfo)model.MakeInstance(false);
+            var stored = new OneToManyCollection(7) { first };
+
+            var addresses = new EntityAddressList(stored);
+            addresses.Add(new EntityAddress(second));
+            addresses.RemoveAt(0);
+
+            Assert.Equal(new[] { second }, stored);
+            Assert.Same(second, addresses[0].Target);
         }
     }
 }
