@@ -1,11 +1,22 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
+using CMS.Business.Booklet;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Schema;
+using CMS.Business.Doc;
+using CMS.Business.Doc.Impl;
 using CMS.Business.Util;
+using CMS.Config;
+using CMS.Ui.Archive.Cleanup;
+using CMS.Ui.Doc.Booklet;
 using CMS.Ui.Forms;
+using CMS.Ui.Forms.Doc.Booklet;
 using CMS.Ui.Forms.Search;
 using CMS.Ui.Forms.Util;
 using CMS.Ui.Search;
@@ -21,6 +32,37 @@ namespace Program.Tests
         static DesktopCoreUiTests()
         {
             CMSLogger.CreateInstance(log4net.LogManager.GetLogger(typeof(DesktopCoreUiTests)));
+            // No master process: sessions resolve from the settings (the client's notification
+            // hub is made but not polled).
+            SessionTable.Instance.Table = new Dictionary<string, string>();
+        }
+
+        // A server session that answers each call through the given function (the booklet and
+        // document servers are not here).
+        class Answering<T> : RealProxy
+        {
+            readonly Func<string, object[], object> answer;
+
+            Answering(Func<string, object[], object> answer) : base(typeof(T))
+            {
+                this.answer = answer;
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                return new ReturnMessage(answer(call.MethodName, call.InArgs), null, 0, call.LogicalCallContext, call);
+            }
+
+            // Puts the answering session (or, with no answer, the given one) in the singleton's
+            // field; returns the one that was there.
+            public static object Install(Type singleton, string field, Func<string, object[], object> answer, object session = null)
+            {
+                FieldInfo holder = singleton.GetField(field, BindingFlags.Static | BindingFlags.NonPublic);
+                object previous = holder.GetValue(null);
+                holder.SetValue(null, answer == null ? session : new Answering<T>(answer).GetTransparentProxy());
+                return previous;
+            }
         }
 
         static ICaseInfoDescriptor Case(int id)
@@ -137,6 +179,99 @@ namespace Program.Tests
             {
                 if (previous != null)
                     DDMdlCache.Instance.AddOrUpdateModel(previous);
+            }
+        }
+
+        static BookletContentImpl Content(BookletContentType type, int id, string name, int level, int docId)
+        {
+            return new BookletContentImpl(type) { ID = id, Name = name, Level = level, DocId = docId, Order = id };
+        }
+
+        [Fact]
+        public void ABundleTreeMovesADocumentWithinItsSectionAndASectionWithItsDocuments()
+        {
+            var pleadings = Content(BookletContentType.Section, 1, "Pleadings", 1, -1);
+            var claim = Content(BookletContentType.Document, 2, "Claim", 2, 11);
+            var defence = Content(BookletContentType.Document, 3, "Defence", 2, 12);
+            var evidence = Content(BookletContentType.Section, 4, "Evidence", 1, -1);
+            var affidavit = Content(BookletContentType.Document, 5, "Affidavit", 2, 13);
+            var contents = new List<IBookletContent> { pleadings, claim, defence, evidence, affidavit };
+            object booklets = Answering<IBookletMgmtSession>.Install(typeof(BookletMgmtSessionSingleton), "_instance",
+                (method, args) => method == "GetBookletContent" ? contents : null);
+            object documents = Answering<IDocumentMgmtSession>.Install(typeof(DocumentMgmtSessionSingleton), "_masterInstance",
+                (method, args) => new DocumentInfo(new DataDrivenDocumentDescriptor().MakeModel(KnownDataDrivenEntities.DOCUMENT), null) { ID = (int)args[0], Name = args[0] + ".docx" });
+
+            // As the booklet editor shows a matter's bundles: the tab page builds its tree and
+            // controller when it is first painted.
+            var tabs = new BookletTabControl { Dock = DockStyle.Fill };
+            try
+            {
+                tabs.Initialise(Case(3), new List<IBooklet> { new BookletImpl { ID = 7, Name = "Trial Bundle", InfoId = 3 } });
+                using (var form = new Form())
+                {
+                    form.Controls.Add(tabs);
+                    form.Show();
+                    Application.DoEvents();
+                    var bundle = Find<BundleTreeControl>(form);
+                    var tree = Find<BundleTreeList>(bundle);
+                    IBookletController controller = bundle.Controller;
+                    Assert.Equal(contents, tree.Contents);
+                    Assert.False(controller.Dirty);
+
+                    controller.MoveDown(claim);
+                    Assert.Equal(new[] { pleadings, defence, claim, evidence, affidavit }, tree.Contents);
+                    controller.MoveUp(evidence);
+                    Assert.Equal(new[] { evidence, affidavit, pleadings, defence, claim }, tree.Contents);
+                    Assert.True(controller.Dirty);
+
+                    // A section goes one level in only under an earlier section of its level.
+                    controller.IndentRight(evidence);
+                    Assert.Equal(1, evidence.Level);
+                    controller.IndentRight(pleadings);
+                    Assert.Equal(2, pleadings.Level);
+                    controller.IndentLeft(affidavit);
+                    Assert.Equal(2, affidavit.Level);
+                }
+            }
+            finally
+            {
+                Answering<IBookletMgmtSession>.Install(typeof(BookletMgmtSessionSingleton), "_instance", null, booklets);
+                Answering<IDocumentMgmtSession>.Install(typeof(DocumentMgmtSessionSingleton), "_masterInstance", null, documents);
+            }
+        }
+
+        [Fact]
+        public void AWorkareaPurgeDeletesOldReadOnlyCopiesAndTheFoldersItEmpties()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "workarea-" + Guid.NewGuid().ToString("N"));
+            string user = Path.Combine(root, "jo-1");
+            Directory.CreateDirectory(Path.Combine(user, "Smith", "Letters"));
+            Directory.CreateDirectory(Path.Combine(root, "scans"));
+            string old = Path.Combine(user, "Smith", "Letters", "old.docx");
+            string recent = Path.Combine(user, "recent.docx");
+            string edited = Path.Combine(user, "edited.docx");
+            foreach (string file in new[] { old, recent, edited })
+            {
+                File.WriteAllText(file, "x");
+            }
+            File.SetLastWriteTime(old, DateTime.Now.AddDays(-40));
+            File.SetLastWriteTime(edited, DateTime.Now.AddDays(-40));
+            File.SetAttributes(old, FileAttributes.ReadOnly);
+            File.SetAttributes(recent, FileAttributes.ReadOnly);
+            CMSConfigurationSettings.AppSettings["cms.workarea.root"] = root;
+            try
+            {
+                WorkareaPurgeManager.Instance.DoWorkareaPurge();
+
+                Assert.False(File.Exists(old));
+                Assert.False(Directory.Exists(Path.Combine(user, "Smith")));
+                Assert.True(File.Exists(recent));
+                // A copy that is not read-only is still checked out: it stays, however old.
+                Assert.True(File.Exists(edited));
+            }
+            finally
+            {
+                CMSConfigurationSettings.AppSettings["cms.workarea.root"] = null;
             }
         }
     }

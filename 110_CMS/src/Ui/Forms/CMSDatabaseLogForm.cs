@@ -5,11 +5,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using CMS.Ui.Controls;
 using CMS.Ui.Controls.Dialog;
-using CMS.Ui.Presentation.Patterns.Views;
 using CMS.Business.Domain;
 using CMS.Business.Util;
 using CMS.Logging.DB;
-using CMS.Ui.Presentation.Patterns.Controllers;
 
 namespace CMS.Ui.Forms
 {

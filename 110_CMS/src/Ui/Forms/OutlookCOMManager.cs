@@ -96,11 +96,11 @@ namespace CMS.Ui.Forms
                         // collapse in an HTML body. Rich text is written through HTMLBody too.
                         if ( message != null )
                             message = message.Replace( "\r", "<br />" );
-                        mailItem.HTMLBody = MailItemUtil.SetConversation( mailItem.HTMLBody, MailItemUtil.OutlookBodyFormat.Html, message, MailItemUtil.EVOLVE_PLATFORM, conversationId );
+                        mailItem.HTMLBody = MailItemUtil.SetConversation( mailItem.HTMLBody, MailItemUtil.OutlookBodyFormat.HTML, message, MailItemUtil.EVOLVE_PLATFORM, conversationId );
                     }
                     else
                     {
-                        mailItem.Body = MailItemUtil.SetConversation( mailItem.Body, MailItemUtil.OutlookBodyFormat.Text, message, MailItemUtil.EVOLVE_PLATFORM, conversationId );
+                        mailItem.Body = MailItemUtil.SetConversation( mailItem.Body, MailItemUtil.OutlookBodyFormat.Plain, message, MailItemUtil.EVOLVE_PLATFORM, conversationId );
                     }
                 }
 
@@ -184,11 +184,11 @@ namespace CMS.Ui.Forms
                 {
                     if ( mailItem.BodyFormat == Microsoft.Office.Interop.Outlook.OlBodyFormat.olFormatHTML || mailItem.BodyFormat == Microsoft.Office.Interop.Outlook.OlBodyFormat.olFormatRichText )
                     {
-                        mailItem.HTMLBody = MailItemUtil.SetConversation( mailItem.HTMLBody, MailItemUtil.OutlookBodyFormat.Html, string.Empty, DomainManager.Instance.Domain, conversationId );
+                        mailItem.HTMLBody = MailItemUtil.SetConversation( mailItem.HTMLBody, MailItemUtil.OutlookBodyFormat.HTML, string.Empty, DomainManager.Instance.Domain, conversationId );
                     }
                     else
                     {
-                        mailItem.Body = MailItemUtil.SetConversation( mailItem.Body, MailItemUtil.OutlookBodyFormat.Text, string.Empty, DomainManager.Instance.Domain, conversationId );
+                        mailItem.Body = MailItemUtil.SetConversation( mailItem.Body, MailItemUtil.OutlookBodyFormat.Plain, string.Empty, DomainManager.Instance.Domain, conversationId );
                     }
                 }
             }

@@ -50,6 +50,10 @@ namespace CMS.Ui.Images
 		/// <param name="isShortcut">Is the file a shortcut</param>
 		public Icon Extract (string filename, bool isShortcut)
 		{ 
+			// Where there is no Windows shell (Mono on other systems) every file and folder gets the
+			// generic application icon.
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT) return SystemIcons.Application;
+
 			SHFILEINFO shinfo = new SHFILEINFO ();
 
 			// Small icon by default; the folder branch below replaces these flags entirely, so the
