@@ -259,6 +259,12 @@ namespace Program.Tests
             File.SetAttributes(old, FileAttributes.ReadOnly);
             File.SetAttributes(recent, FileAttributes.ReadOnly);
             CMSConfigurationSettings.AppSettings["cms.workarea.root"] = root;
+            // The purge ends with the preprocessed files, whose factory reads a server setting when
+            // first used; no server is here, so the settings cache answers it (as it holds the
+            // server's answers), and the factory is not left broken for the tests that use it.
+            var serverSettings = (Dictionary<string, string>)typeof(CMSRemoteConfigurationProperties)
+                .GetField("properties", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(CMSConfigurationSettings.RemoteAppSettings);
+            serverSettings["cms.document.max.recusion"] = "100";
             try
             {
                 WorkareaPurgeManager.Instance.DoWorkareaPurge();
