@@ -16,6 +16,13 @@ namespace CMS.Business.Util
 		DateTimePattern_24Hour_12Sec,
 		DateOnly,
 		TimeOnlyShort,
+		ddMMMyyyy,
+		ddddddMMMMyyyy,
+		hhmm,
+		DateFormatUK,
+		HoursFormat,
+		NONE_DATE_TIME_12H,
+		MonthDayYear,
 		// The names other versions of the client call the same formats by
 		AU_DATE_FORMAT = ShortDatePattern, DDMMYYYY = ShortDatePattern, DEFAULT = ShortDatePattern, FullDate = ShortDatePattern,
 		General = ShortDatePattern, REPORT_DATE = ShortDatePattern, TIME_CARRIER = ShortDatePattern, yyyyMMdd = ShortDatePattern,
