@@ -17,7 +17,7 @@ namespace CMS.Business.Workflow.Requests
             : base()
         {
             this.DataFactory = ActivityRequestNewFolderFactory.Instance;
-            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.CreatePrecedentAndPrintActivityRequestInvoker, IxvoTor";
+            this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.NewFolderActivityRequestInvoker, IxvoTor";
         }
 
         public NewFolderActivityRequestInfo(int requestId, string name, Guid instanceId, IDDInfoDescriptor sourceObject, bool broadcast, int broadcastId, IUserInfo userInfo, string folder, string parent)
