@@ -57,7 +57,9 @@ namespace Program.Tests
             var names = CMS.Business.Plugin.PluginLoader.Get<CMS.Business.Process.IComponent>(typeof(CMS.Business.Process.IComponent), true)
                 .Select(c => c.GetType().Name).ToList();
             Assert.Empty(new[] { "UserMgmtSession", "SMSMgmtSession", "DBLoggingMgmtSession", "DiaryCalendarMgmtSession",
-                "TextReplacementMgmtSession", "DocumentLibraryDataDrivenMgmtSession", CMS.Business.Doc.DocumentMgmtSessionName.NAME }.Except(names));
+                "TextReplacementMgmtSession", "DocumentLibraryDataDrivenMgmtSession", CMS.Business.Doc.DocumentMgmtSessionName.NAME,
+                "DocumentFolderMgmtSession", "DocumentAuditMgmtSession", "BookletMgmtSession", "FileTransferMgmtSession",
+                "DocumentDataManagementMgmtSession", "FileSystemListenerMgmtSession", "OutlookAddInMgmtSession" }.Except(names));
         }
 
         [Fact]
