@@ -1,18 +1,110 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Security;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Threading;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraNavBar;
+using IxmeVex.Infrastructure.Client.Dashboard;
+using IxmeVex.Infrastructure.Client.Interface.Dashboard;
+using IxmeVex.Infrastructure.Service.Services;
 using LANBEREX.Infrastructure.Domain;
+using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.Constants;
+using LANBEREX.Infrastructure.Interface.Services;
+using LANBEREX.Infrastructure.Security;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
+using LANBEREX.SmartClient.Infrastructure.Interface.Services;
+using LANBEREX.SmartClient.Infrastructure.Library;
+using LANBEREX.SmartClient.Infrastructure.Library.BuilderStrategies;
+using LANBEREX.SmartClient.Infrastructure.Library.UI;
+using LANBEREX.SmartClient.Infrastructure.Module;
+using LANBEREX.SmartClient.Infrastructure.Module.Services;
+using LANBEREX.SmartClient.Infrastructure.Module.Views;
+using LANBEREX.WebService.ServiceContracts;
+using Microsoft.Practices.CompositeUI;
+using Microsoft.Practices.CompositeUI.SmartParts;
+using Microsoft.Practices.CompositeUI.WinForms;
+using Microsoft.Practices.ObjectBuilder;
 using Xunit;
+using Label = LANBEREX.Infrastructure.Domain.Label;
 
 namespace Program.Tests
 {
-    // 010/012/017/024/052: the smart client's infrastructure (decorators, security entities, the
-    // action catalog, the module's views and services) as the client's modules join them.
+    // 010/012/017/024/052: the smart client's infrastructure (decorators, the shell's services, the module's views
+    // and services, the dashboard) as the client's shell and modules join them.
     public class SmartClientInfrastructureTests
     {
+        /// <summary>The shell as 014 makes it (actions joined by the action strategy, a modal window workspace), running a test in place of its message loop.</summary>
+        private class Shell : SmartClientApplication<WorkItem, Form>
+        {
+            public Action<WorkItem> Job;
+
+            protected override void AddBuilderStrategies(Builder builder)
+            {
+                base.AddBuilderStrategies(builder);
+                builder.Strategies.AddNew<ActionStrategy>(BuilderStage.Initialization);
+            }
+
+            protected override void AfterShellCreated()
+            {
+                base.AfterShellCreated();
+                RootWorkItem.Workspaces.Add(new RibbonWindowWorkspace(Shell), "ModalWindows");
+            }
+
+            protected override void Start()
+            {
+                Job(RootWorkItem);
+            }
+        }
+
+        /// <summary>A service of the application server as a test answers it; unanswered calls give empty results.</summary>
+        private class Fake<T> : RealProxy
+        {
+            private readonly Func<MethodInfo, object[], object> answer;
+
+            private Fake(Func<MethodInfo, object[], object> answer) : base(typeof(T))
+            {
+                this.answer = answer;
+            }
+
+            public static T Of(Func<MethodInfo, object[], object> answer = null)
+            {
+                return (T)new Fake<T>(answer ?? ((m, a) => null)).GetTransparentProxy();
+            }
+
+            public override IMessage Invoke(IMessage message)
+            {
+                IMethodCallMessage call = (IMethodCallMessage)message;
+                MethodInfo method = (MethodInfo)call.MethodBase;
+                Type type = method.ReturnType;
+                object result = answer(method, call.Args)
+                    ?? (type.IsArray ? Array.CreateInstance(type.GetElementType(), 0) : type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null);
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        private class TaskWidget : EmptyWidget
+        {
+        }
+
+        private static void SignIn(params IPermission[] entitlements)
+        {
+            User user = new User { UserID = 7, UserName = "jo", SecurityGuid = Guid.NewGuid() };
+            Thread.CurrentPrincipal = new BDPrincipal(new BDIdentity(user, new Group[0], new PermissionStore()),
+                new BDSecurityToken(Guid.NewGuid()), new Role[0], entitlements.ToList());
+        }
+
+        private static IEnumerable<Control> AllControls(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
+        }
+
         [Fact]
         public void DecoratedListTracksEditsAndMirrorsAddsAndRemovesOntoTheEntities()
         {
@@ -30,6 +122,130 @@ namespace Program.Tests
             Assert.Same(list[0], list.GetChanges(EntityChangeType.Updated).Single());
             Assert.Same(added, list.GetChanges(EntityChangeType.Added).Single());
             Assert.Same(removed, list.GetChanges(EntityChangeType.Deleted).Single());
+        }
+
+        [Fact]
+        public void TheOptionsWindowListsTheSettingsPagesTheModulesContribute()
+        {
+            SignIn();
+            string[] pages = null;
+            var shell = new Shell
+            {
+                Job = root =>
+                {
+                    root.Services.Add<IConfigurationService>(Fake<IConfigurationService>.Of());
+                    root.Services.Add<IMessageBoxService>(new DetailedMessageBoxService());
+                    root.Services.Add<ISmartClientService>(Fake<ISmartClientService>.Of());
+                    var module = root.WorkItems.AddNew<ControlledWorkItem<LANBEREX.SmartClient.Infrastructure.Module.ModuleController>>();
+                    module.Items.AddNew<ModuleActions>();
+                    EventHandler idle = null;
+                    idle = (s, e) =>
+                    {
+                        Form options = Application.OpenForms.Cast<Form>().FirstOrDefault(f => AllControls(f).OfType<SettingsView>().Any());
+                        if (options == null) return;
+                        Application.Idle -= idle;
+                        NavBarControl navBar = AllControls(options).OfType<NavBarControl>().Single();
+                        pages = navBar.Groups.Cast<NavBarGroup>().SelectMany(g => new[] { g.Caption }.Concat(g.ItemLinks.Select(l => l.Item.Caption))).ToArray();
+                        options.Close();
+                    };
+                    Application.Idle += idle;
+                    root.Services.Get<IActionCatalogService>().Execute("OpenOptionsView", root, this, null);
+                }
+            };
+
+            shell.Run();
+
+            Assert.Equal(new[] { "General", "Language Settings", "My Preferences" }, pages);
+        }
+
+        [Fact]
+        public void TheSecurityEntityEditorRefusesAUserWithoutNameOrWithPasswordsThatDiffer()
+        {
+            SignIn();
+            var workItem = new WorkItem();
+            workItem.Services.Add<IProfileService>(Fake<IProfileService>.Of());
+            workItem.Services.Add<IBusinessCoreService>(Fake<IBusinessCoreService>.Of());
+            workItem.Services.Add<IEntityTranslatorService>(Fake<IEntityTranslatorService>.Of());
+            workItem.Services.Add<IActionCatalogService>(Fake<IActionCatalogService>.Of());
+            var editor = workItem.SmartParts.AddNew<SecurityEntityEditView>();
+            Func<string, TextEdit> field = name => (TextEdit)typeof(SecurityEntityEditView).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(editor);
+            editor.CreateUser();
+
+            field("userNameTextBox").Text = "";
+            field("passwordTextBox").Text = "secret";
+            field("confirmPasswordTextBox").Text = "secrets";
+            field("emailIDTextEdit").Text = "not an address";
+
+            Assert.False(editor.ValidateChildren());
+            var errors = (DevExpress.XtraEditors.DXErrorProvider.DXErrorProvider)typeof(LANBEREX.SmartClient.Infrastructure.Library.Views.BaseView)
+                .GetField("ErrorProvider", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(editor);
+            Assert.Equal("User name cannot be empty", errors.GetError(field("userNameTextBox")));
+            Assert.Equal("Confirm password must be the same as password", errors.GetError(field("confirmPasswordTextBox")));
+            Assert.Equal("Email ID should be email format or empty", errors.GetError(field("emailIDTextEdit")));
+
+            field("userNameTextBox").Text = "jo";
+            field("confirmPasswordTextBox").Text = "secret";
+            field("emailIDTextEdit").Text = "jo@firm.example";
+            Assert.True(editor.ValidateChildren());
+        }
+
+        [Fact]
+        public void TheProgressViewShowsProgressAndClosesWhenTheWorkIsDone()
+        {
+            var workItem = new WorkItem();
+            workItem.Services.AddNew<LANBEREX.SmartClient.Infrastructure.Library.Services.WorkspaceLocatorService, IWorkspaceLocatorService>();
+            var workspace = new LANBEREX.SmartClient.Infrastructure.CABDevExpress.Workspaces.XtraTabWorkspace();
+            workItem.Workspaces.Add(workspace, "Progress");
+            var form = new Form();
+            form.Controls.Add(workspace);
+            form.Show();
+            var view = workItem.SmartParts.AddNew<ProgressInfoView>();
+            workspace.Show(view);
+            IProgressCallback progress = view;
+
+            progress.ProgressUpdated(new ProgressCallbackArgs { Percentage = 40, Message = "Posting" });
+            Assert.Equal(40, view.Percentage);
+            Assert.Contains(view, workspace.SmartParts);
+
+            progress.ProgressUpdated(new ProgressCallbackArgs { Percentage = 100, Completed = true });
+            Assert.DoesNotContain(view, workspace.SmartParts);
+            Assert.True(view.IsDisposed);
+            form.Dispose();
+        }
+
+        [Fact]
+        public void TheLicenceRegistryGrantsNothingWhenTheServerDoesNotAnswer()
+        {
+            var workItem = new WorkItem();
+            var registry = new LicenseRegistryService(workItem);
+            workItem.EventTopics["event://LANBEREX.SmartClient.Infrastructure/ServiceEndPointUpdated"].Fire(this,
+                new ServiceEndPointEventArgs(new[] { new ServiceEndPointInfo { ServiceInfo = new ServiceDescriptor { ServiceName = "SelbeRa" },
+                    ServiceUri = new Uri(LANBEREX.SmartClient.Infrastructure.Library.Properties.Settings.Default.ServiceEndPoint) } }),
+                null, Microsoft.Practices.CompositeUI.EventBroker.PublicationScope.Global);
+
+            // Nothing listens at the server's address here: the call fails (on Mono at the socket) and no licence is given.
+            Assert.ThrowsAny<Exception>(() => registry.GetLicenses());
+        }
+
+        [Fact]
+        public void TheDashboardShowsAnEmptyWidgetInPlaceOfOneTheUserMayNotSee()
+        {
+            var workItem = new WorkItem();
+            var registry = new DashboardRegistry();
+            workItem.Services.Add<IDashboardService>(Fake<IDashboardService>.Of());
+            workItem.Services.Add<IProfileService>(Fake<IProfileService>.Of());
+            workItem.Services.Add<IEntityTranslatorService>(Fake<IEntityTranslatorService>.Of());
+            workItem.Services.Add<IDashboardRegistry>(registry);
+            registry.RegisterWidget<TaskWidget>("tasks", "My Tasks").UsingDataProvider(() => Fake<IDashboardDataProvider>.Of());
+
+            SignIn(new IxmeVex.Infrastructure.Interface.Security.DashboardPermission("tasks"));
+            IDashboardWidget allowed = registry.CreateWidget("tasks");
+            SignIn();
+            IDashboardWidget hidden = registry.CreateWidget("tasks");
+
+            Assert.IsType<TaskWidget>(allowed);
+            Assert.IsType<EmptyWidget>(hidden);
+            Assert.Equal("My Tasks", hidden.Caption);
         }
     }
 }

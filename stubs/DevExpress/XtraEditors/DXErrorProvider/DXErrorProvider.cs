@@ -36,6 +36,8 @@ namespace DevExpress.XtraEditors.DXErrorProvider
             provider.SetError(control, errorText ?? string.Empty);
         }
 
+        public string GetError(Control control) { string text; return control != null && errors.TryGetValue(control, out text) ? text : string.Empty; }
+
         public void ClearErrors()
         {
             foreach (var control in new List<Control>(errors.Keys)) provider.SetError(control, string.Empty);
