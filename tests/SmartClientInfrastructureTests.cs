@@ -33,6 +33,7 @@ using Microsoft.Practices.CompositeUI.WinForms;
 using Microsoft.Practices.ObjectBuilder;
 using Xunit;
 using Label = LANBEREX.Infrastructure.Domain.Label;
+using WindowSmartPartInfo = Microsoft.Practices.CompositeUI.WinForms.WindowSmartPartInfo;
 
 namespace Program.Tests
 {
@@ -40,7 +41,7 @@ namespace Program.Tests
     // and services, the dashboard) as the client's shell and modules join them.
     public class SmartClientInfrastructureTests
     {
-        /// <summary>The shell as 014 makes it (actions joined by the action strategy, a modal window workspace), running a test in place of its message loop.</summary>
+        /// <summary>The shell as 014 makes it (actions joined by the action strategy, a window workspace), running a test in place of its message loop.</summary>
         private class Shell : SmartClientApplication<WorkItem, Form>
         {
             public Action<WorkItem> Job;
@@ -54,13 +55,33 @@ namespace Program.Tests
             protected override void AfterShellCreated()
             {
                 base.AfterShellCreated();
-                RootWorkItem.Workspaces.Add(new RibbonWindowWorkspace(Shell), "ModalWindows");
+                RootWorkItem.Workspaces.Add(new Windows(), "ModalWindows");
             }
 
             protected override void Start()
             {
                 Job(RootWorkItem);
             }
+        }
+
+        /// <summary>A window workspace that creates its SmartParts (so they load) without opening windows, and keeps what it showed.</summary>
+        private class Windows : Workspace<Control, WindowSmartPartInfo>
+        {
+            public readonly List<Control> Shown = new List<Control>();
+
+            protected override void OnShow(Control smartPart, WindowSmartPartInfo smartPartInfo)
+            {
+                Shown.Add(smartPart);
+                smartPart.CreateControl();
+            }
+
+            protected override void OnActivate(Control smartPart) { }
+
+            protected override void OnApplySmartPartInfo(Control smartPart, WindowSmartPartInfo smartPartInfo) { }
+
+            protected override void OnHide(Control smartPart) { }
+
+            protected override void OnClose(Control smartPart) { }
         }
 
         /// <summary>A service of the application server as a test answers it; unanswered calls give empty results.</summary>
@@ -100,11 +121,6 @@ namespace Program.Tests
                 new BDSecurityToken(Guid.NewGuid()), new Role[0], entitlements.ToList());
         }
 
-        private static IEnumerable<Control> AllControls(Control control)
-        {
-            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
-        }
-
         [Fact]
         public void DecoratedListTracksEditsAndMirrorsAddsAndRemovesOntoTheEntities()
         {
@@ -138,18 +154,11 @@ namespace Program.Tests
                     root.Services.Add<ISmartClientService>(Fake<ISmartClientService>.Of());
                     var module = root.WorkItems.AddNew<ControlledWorkItem<LANBEREX.SmartClient.Infrastructure.Module.ModuleController>>();
                     module.Items.AddNew<ModuleActions>();
-                    EventHandler idle = null;
-                    idle = (s, e) =>
-                    {
-                        Form options = Application.OpenForms.Cast<Form>().FirstOrDefault(f => AllControls(f).OfType<SettingsView>().Any());
-                        if (options == null) return;
-                        Application.Idle -= idle;
-                        NavBarControl navBar = AllControls(options).OfType<NavBarControl>().Single();
-                        pages = navBar.Groups.Cast<NavBarGroup>().SelectMany(g => new[] { g.Caption }.Concat(g.ItemLinks.Select(l => l.Item.Caption))).ToArray();
-                        options.Close();
-                    };
-                    Application.Idle += idle;
                     root.Services.Get<IActionCatalogService>().Execute("OpenOptionsView", root, this, null);
+                    // The window is modal in the shell: the view is gone once the action returns, its page list is kept.
+                    SettingsView options = ((Windows)root.Workspaces["ModalWindows"]).Shown.OfType<SettingsView>().Single();
+                    NavBarControl navBar = (NavBarControl)typeof(SettingsView).GetField("navBarControl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(options);
+                    pages = navBar.Groups.Cast<NavBarGroup>().SelectMany(g => new[] { g.Caption }.Concat(g.ItemLinks.Select(l => l.Item.Caption))).ToArray();
                 }
             };
 
@@ -194,11 +203,8 @@ namespace Program.Tests
         {
             var workItem = new WorkItem();
             workItem.Services.AddNew<LANBEREX.SmartClient.Infrastructure.Library.Services.WorkspaceLocatorService, IWorkspaceLocatorService>();
-            var workspace = new LANBEREX.SmartClient.Infrastructure.CABDevExpress.Workspaces.XtraTabWorkspace();
+            var workspace = new Windows();
             workItem.Workspaces.Add(workspace, "Progress");
-            var form = new Form();
-            form.Controls.Add(workspace);
-            form.Show();
             var view = workItem.SmartParts.AddNew<ProgressInfoView>();
             workspace.Show(view);
             IProgressCallback progress = view;
@@ -210,7 +216,6 @@ namespace Program.Tests
             progress.ProgressUpdated(new ProgressCallbackArgs { Percentage = 100, Completed = true });
             Assert.DoesNotContain(view, workspace.SmartParts);
             Assert.True(view.IsDisposed);
-            form.Dispose();
         }
 
         [Fact]
