@@ -11,8 +11,11 @@ using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Schema;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Impl;
+using CMS.Business.Security.Shared;
+using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Config;
+using CMS.Security.Ui.Forms;
 using CMS.Ui.Archive.Cleanup;
 using CMS.Ui.Doc.Booklet;
 using CMS.Ui.Forms;
@@ -278,6 +281,35 @@ namespace Program.Tests
             finally
             {
                 CMSConfigurationSettings.AppSettings["cms.workarea.root"] = null;
+            }
+        }
+
+        [Fact]
+        public void ThePermissionsDialogSavesTheTickedPermissionsOfTheChosenRole()
+        {
+            using (var form = new SecurityEditForm())
+            {
+                AccessControlList saved = null;
+                form.Save += acl => saved = acl;
+                form.Show();
+                form.LoadRoles(new System.Collections.ArrayList { new UserRoleInfo(2, "Staff", "", 0), new UserRoleInfo(1, "Administrator", "", 0) });
+                form.LoadAccessControlList(new AccessControlList(new List<AccessControlEntry> {
+                    new AccessControlEntry(1, new List<string> { CrudTypes.READ }),
+                    new AccessControlEntry(2, new List<string> { CrudTypes.READ }) }));
+                Button save = form.ButtonControl.GetButton2();
+                Assert.False(save.Enabled);
+
+                // The roles are listed by name, so Administrator is chosen; its CREATE box (the
+                // grid's first row under the header) is ticked.
+                var grid = Find<SourceGrid.Grid>(form);
+                typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, grid.Width - 5, 25, 0) });
+                Assert.True(save.Enabled);
+                save.PerformClick();
+
+                Assert.True(saved.Entries.Single(e => e.UserRoleId == 1).HasPermission(new[] { CrudTypes.CREATE, CrudTypes.READ }));
+                Assert.False(saved.Entries.Single(e => e.UserRoleId == 2).HasPermission(new[] { CrudTypes.CREATE }));
+                Assert.False(save.Enabled);
             }
         }
     }

@@ -28,9 +28,9 @@ namespace CMS.Security.Ui.Forms {
 
       try {
         IDocumentInfo wrappedObj = DocumentMgmtSessionProxy.Instance.UpdateAccessControlList(oid, accessControlList);
-        // Documents are announced with NotificationClass.NA rather than a model id, unlike
-        // data-driven objects.
-        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.NA, Business.Notification.NotificationType.UPDATE, wrappedObj));
+        // Documents are announced under the DOCUMENT class the document views listen on, rather
+        // than a model id, unlike data-driven objects.
+        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.DOCUMENT, Business.Notification.NotificationType.UPDATE, wrappedObj));
       } catch (Exception ex) {
         CMSLogger.Logger.Error(ex);
         MessageBox.Show("An unexpected error occurred.", DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Error);

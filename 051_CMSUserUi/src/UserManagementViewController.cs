@@ -10,6 +10,7 @@ using CMS.Business.Security.Shared;
 using CMS.Ui.Util;
 using log4net;
 using CMS.Ui.Notification;
+using NotificationMgmtSessionSingleton = CMS.Ui.Notification.NotificationMgmtSessionSingleton;
 using CMS.Ui.User;
 
 namespace CMS.User.Ui
@@ -38,7 +39,7 @@ namespace CMS.User.Ui
             _view.RoleToFeatureView.RoleToFeatureUpdated += OnRoleToFeatureUpdated;
             // The returned cookie is the handle for Unregister; -1 means not registered, and both
             // Shutdown and the finalizer test for it.
-            _roleCookie = NotificationMgmtSessionSingleton.Session.Register(this, NotificationClass.Role.ToString(), NotificationType.ALL);
+            _roleCookie = NotificationMgmtSessionSingleton.Session.Register(this, CMS.Util.EnumUtil.GetDescription(NotificationClass.USER_ROLE), NotificationType.ALL);
         }
 
         /// <summary>

@@ -62,6 +62,12 @@ namespace DotNetLib.Windows.Forms
 
         public bool HideSelection { get; set; }
 
+        /// <summary>Whether a line is drawn under each row.</summary>
+        public bool GridLines { get; set; }
+
+        /// <summary>Rows are always selected across all their columns.</summary>
+        public bool FullRowSelect { get; set; }
+
         public Color ItemSelectedColor { get; set; }
 
         public Color ItemTrackingColor { get; set; }
@@ -274,6 +280,8 @@ namespace DotNetLib.Windows.Forms
 
         private void Select(ContainerListViewItem item, bool add)
         {
+            // An item that may not join a multiple selection is selected alone.
+            add = add && item.IsMultiSelectable;
             if (!add)
             {
                 foreach (ContainerListViewItem selected in new ArrayList(_selectedItems))
@@ -297,6 +305,11 @@ namespace DotNetLib.Windows.Forms
                 {
                     g.FillRectangle(brush, 0, y, ClientSize.Width, RowHeight);
                 }
+            }
+
+            if (GridLines)
+            {
+                g.DrawLine(SystemPens.ControlLight, 0, y + RowHeight - 1, ClientSize.Width, y + RowHeight - 1);
             }
 
             Color textColor = selected ? SystemColors.HighlightText : ForeColor;

@@ -200,6 +200,9 @@ namespace DotNetLib.Windows.Forms
 
         public int SelectedImageIndex { get; set; }
 
+        /// <summary>Whether the item may be part of a multiple selection (else selecting it selects it alone).</summary>
+        public bool IsMultiSelectable { get; set; } = true;
+
         public ContainerListViewSubItemCollection SubItems { get; private set; }
 
         public ContainerListViewItemCollection Items { get; private set; }

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using CMS.Business.Archive;
-using CMS.Business.Action;
 using CMS.Business.Case;
 using CMS.Business.Client;
 using CMS.Business.Security;

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 
-using CMS.Business.Action;
 using CMS.Business.Doc;
 using CMS.Business.Case;
 using CMS.Business.Util;

@@ -6,7 +6,6 @@ using CMS.Business.Archive;
 using CMS.Business.Case;
 using CMS.Business.Doc;
 using CMS.Business.Util;
-using CMS.Ui.MDI;
 
 using CMS.Ui.Client.Util;
 using CMS.Ui.Client.TreeView.TreeNodes;

@@ -1,5 +1,4 @@
 using System;
-using CMS.Business.Common.Offline.Reader;
 using CMS.Ui.Archive;
 using CMS.Ui.Doc.Images;
 using CMS.Business.Util;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 
-using CMS.Business.Common.Offline.Reader;
 using CMS.Business.Domain;
 using CMS.Business.Util;
 

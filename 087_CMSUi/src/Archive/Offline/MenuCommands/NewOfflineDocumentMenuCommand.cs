@@ -96,7 +96,7 @@ namespace CMS.Ui.Archive.Offline.MenuCommands
 
 					// Passed by ref, so filename may come back changed, and the later existence
 					// check and open use the returned value.
-					ArchiveDocumentFactory.Instance.CreateWordDocument(ref filename, ref relativeLocation, null);
+					ArchiveDocumentFactory.Instance.CreateWordDocument(ref filename, out relativeLocation, null);
 
 					// The record is written and the node added before the file is checked, so a
 					// missing file still leaves an entry in the offline data.

@@ -368,8 +368,8 @@ namespace CMS.Ui.Archive.Offline.TreeListNodes
             this.Tag = documentInfo;
 
             // Must manually to local time because .Added returns the utc time.
-            this.SubItems[0].Text = documentInfo.Created.ToLocalTime().ToString(CMS.Business.Util.DateTimeUtil.GetCustomFormat(CMS.Business.Util.CMSDateTimePattern.HTMLDefaultDateTimeFormat));
-            this.SubItems[1].Text = documentInfo.Modified.ToLocalTime().ToString(CMS.Business.Util.DateTimeUtil.GetCustomFormat(CMS.Business.Util.CMSDateTimePattern.HTMLDefaultDateTimeFormat));
+            this.SubItems[0].Text = documentInfo.Created.ToLocalTime().ToString(CMS.Business.Util.DateTimeUtil.GetCustomFormat(CMS.Business.Util.CMSDateTimePattern.ShortDateTimePattern));
+            this.SubItems[1].Text = documentInfo.Modified.ToLocalTime().ToString(CMS.Business.Util.DateTimeUtil.GetCustomFormat(CMS.Business.Util.CMSDateTimePattern.ShortDateTimePattern));
 
             // GetAttributes throws if the workarea file is missing. The viewer checks that the
             // file exists before it creates this node.
