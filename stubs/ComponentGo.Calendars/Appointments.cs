@@ -74,9 +74,18 @@ namespace ComponentGo.Calendars
 
         public bool AllDay { get; set; }
 
+        /// <summary>The diary's name for AllDay.</summary>
+        public bool AllDayEvent
+        {
+            get { return AllDay; }
+            set { AllDay = value; }
+        }
+
         public string Text { get; set; }
 
         public Color BackColor { get; set; }
+
+        public Color ForeColor { get; set; }
 
         public object Tag { get; set; }
 

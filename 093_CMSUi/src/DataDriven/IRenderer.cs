@@ -57,4 +57,13 @@ namespace CMS.Ui.DataDriven
     {
         void Initialise(IDataDrivenInfo info);
     }
+
+    /// <summary>
+    /// A renderer of a one-to-many attribute (the parties of a matter ...) whose entries can be given
+    /// as read-only values, shown but not edited.
+    /// </summary>
+    public interface IDataDrivenOneToManyRenderer
+    {
+        OneToManyCollection ReadOnlyValues { get; set; }
+    }
 }

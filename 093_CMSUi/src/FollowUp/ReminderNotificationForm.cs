@@ -279,7 +279,7 @@ namespace CMS.Ui.FollowUp
         private void UpdateForDismissal(IFollowUpInfo followUpInfo)
         {
             ActivityManager.Instance.GetSource(followUpInfo).SetFollowUp(followUpInfo, Authentication.Instance.LoggedOnUser);
-            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(ActivityManager.Instance.GetSource(followUpInfo).NotifyClass, NotificationType.General, followUpInfo));
+            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(ActivityManager.Instance.GetSource(followUpInfo).NotifyClass, NotificationType.UPDATE, followUpInfo));
         }
 
         private void dismissButton_Click(object sender, EventArgs e)

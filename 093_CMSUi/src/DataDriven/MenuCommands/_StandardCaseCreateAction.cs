@@ -131,7 +131,7 @@ namespace CMS.Ui.DataDriven.MenuCommands
                     // The parent link is cached locally as soon as the child exists, so other
                     // views see it without reloading.
                     RelationCache.Instance.AddParentRelationship((this.parentCaseDescriptor as IDDInfoDescriptor).ID, (newCaseInfoDesc as IDDInfoDescriptor).ID);
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.DataDrivenChildCase, Business.Notification.NotificationType.CREATE, newCaseInfoDesc));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.CASE, Business.Notification.NotificationType.CREATE, newCaseInfoDesc));
                     caseInfo = ci as IDataDrivenCaseInfo;
                 }
                 else
@@ -191,7 +191,7 @@ namespace CMS.Ui.DataDriven.MenuCommands
                 {
                     // Prospect documents are added to the new matter as shortcuts, and one
                     // Document notification is raised for each.
-                    IDocumentInfo[] newDocuments = ProspectUtil.CopyProspectDocumentsToMatterAsShortcuts(caseInfo, form.ProspectInfo,true);
+                    var newDocuments = ProspectUtil.CopyProspectDocumentsToMatterAsShortcuts(caseInfo, form.ProspectInfo,true);
                     foreach (IDocumentInfo newDocument in newDocuments)
                     {
                         EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.DOCUMENT, Business.Notification.NotificationType.CREATE, newDocument));

@@ -6,6 +6,7 @@ using CMS.Business.Util;
 using CMS.Ui.Diary.Beta.Forms;
 using CMS.Ui.DataDriven.Forms;
 using CMS.Ui.MenuCommands;
+using CMS.Ui.Timesheet.Forms;
 using CMS.Ui.Timesheet.Scheduler;
 using CMS.Ui.Images;
 using CMS.Ui.Util;
@@ -503,6 +504,41 @@ namespace CMS.Ui.Timesheet.MenuCommands
                     TimesheetResolutionUtil.Instance.CurrentHoursResolution = scheduler.HoursResolution;                            
                     return;
                 }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Custom zoom menu command: one entry for each resolution the timesheets offer.
+    /// </summary>
+    public class ZoomCustomMenuCommand : TimesheetMenuCommand
+    {
+        public ZoomCustomMenuCommand(TimesheetScheduler scheduler) : base(scheduler)
+        {
+            this.Text = @"Custom";
+
+            foreach (TimesheetResolution resolution in TimesheetResolutionUtil.Instance.Resolutions)
+            {
+                this.MenuCommands.Add(new ZoomToMenuCommand(scheduler, resolution));
+            }
+        }
+
+        private class ZoomToMenuCommand : TimesheetMenuCommand
+        {
+            private TimesheetResolution resolution;
+
+            public ZoomToMenuCommand(TimesheetScheduler scheduler, TimesheetResolution resolution) : base(scheduler)
+            {
+                this.resolution = resolution;
+                this.Text = TimesheetResolutionUtil.Instance.ToString(resolution);
+            }
+
+            protected override void OnClick(EventArgs e)
+            {
+                base.OnClick(e);
+
+                scheduler.HoursResolution = TimesheetResolutionUtil.Instance.ToHoursResolution(resolution);
+                TimesheetResolutionUtil.Instance.CurrentHoursResolution = scheduler.HoursResolution;
             }
         }
     }

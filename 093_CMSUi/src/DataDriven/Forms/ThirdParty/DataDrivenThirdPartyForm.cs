@@ -226,7 +226,7 @@ namespace CMS.Ui.DataDriven.Forms.ThirdParty
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DataDrivenThirdPartyForm));
-			this.dataDrivenBarPanel = new CMS.Ui.DataDriven.Forms.ThirdParty.DataDrivenBarPanel();
+			this.dataDrivenBarPanel = new CMS.Ui.DataDriven.Forms.DataDrivenBarPanel();
 			this.SuspendLayout();
 			// 
 			// dataDrivenBarPanel

@@ -307,7 +307,7 @@ namespace CMS.Ui.Diary.Beta.Features
                     BusinessAdapter.Instance.Reminder.UpdateReminder(reminder, Authentication.Instance.LoggedOnUser);
 
                     // need to send an event just like any other update
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(KnownNotificationClasses.TASK, Notify.UPDATE, reminder));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.REMINDER, NotificationType.UPDATE, reminder));
                     Cursor.Current = Cursors.Default;
                 }
             }
@@ -797,7 +797,7 @@ namespace CMS.Ui.Diary.Beta.Features
 
 
                     // need to send an event just like any other update
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(KnownNotificationClasses.TASK, Notify.UPDATE, taskInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.REMINDER, NotificationType.UPDATE, taskInfo));
                     CMSLogger.Logger.Debug("    Reminder updated and local event fired");
                 }
             }

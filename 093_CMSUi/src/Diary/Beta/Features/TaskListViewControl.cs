@@ -1386,7 +1386,7 @@ namespace CMS.Ui.Diary.Beta.Features
 				// Client specific filter for searches
 				if (taskInfo.Info is IClientInfoDescriptor && search)
 				{
-					parser.Add("ClientID", taskInfo.Info.ID.ToString(), SearchFieldsAppendType.Or);
+					parser.Add("ClientID", taskInfo.Info.ID.ToString(), SearchFieldsAppendType.ANY_WORDS);
 					parser.PadddedAnd();
 					parser.OpenBracket();
 				}

@@ -22,6 +22,7 @@ using CMS.Ui.Diary.Forms;
 using CMS.Ui.Document;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.SnapIn;
+using CMS.Ui.Timesheet.Forms;
 using CMS.Ui.Timesheet.MenuCommands;
 using CMS.Ui.Util;
 using CMS.Ui.DataDriven;

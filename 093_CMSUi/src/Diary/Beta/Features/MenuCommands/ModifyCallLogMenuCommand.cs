@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using CMS.Business.CallLog;
 using CMS.Business.Util;
+using CMS.Ui.CallLog.Forms;
 using CMS.Ui.CallLog.Wizards;
 using CMS.Ui.Images;
 using CMS.Ui.MenuCommands;

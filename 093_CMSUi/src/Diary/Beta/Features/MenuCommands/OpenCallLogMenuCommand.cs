@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using CMS.Business.CallLog;
 using CMS.Business.Domain;
 using CMS.Business.Util;
+using CMS.Ui.CallLog.Forms;
 using CMS.Ui.CallLog.Wizards;
 using CMS.Ui.Images;
 using CMS.Ui.MenuCommands;

@@ -10,6 +10,7 @@ using Aspose.Pdf;
 
 using CMS.Ui.Reporting;
 using CMS.Ui.Forms.Doc;
+using CMS.Business.Doc;
 
 namespace CMS.Ui.Diary.Beta.Features.MenuCommands
 {
@@ -136,7 +137,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
         IFollowUpInfo followUpInfo = callLog as IFollowUpInfo;
         if (followUpInfo != null)
         {
-          CMS.Ui.Case.Digest.FollowUpDisplayManager.Instance.GetDetails(followUpInfo, out followUpDescription, out followUpBackColor, out followUpForeColor);
+          CMS.Ui.Case.Digest.FollowUpDisplayManager.Instance.GetDetails(followUpInfo, ref followUpDescription, ref followUpBackColor, ref followUpForeColor);
           // Only the colours from GetDetails are used; the description it returns is replaced by
           // the note and not printed.
           followUpDescription = followUpInfo.FollowUpNote;

@@ -109,7 +109,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
                     IFollowUpInfo follow = a.Info as IFollowUpInfo;
                     if (follow != null)
                     {
-                        FollowUpDisplayManager.Instance.GetDetails(follow, out followUpDesc, out back, out fore);
+                        FollowUpDisplayManager.Instance.GetDetails(follow, ref followUpDesc, ref back, ref fore);
                         // The Comment column shows the follow-up note, which replaces the
                         // description from GetDetails.
                         followUpDesc = follow.FollowUpNote;

@@ -10,6 +10,7 @@ using Aspose.Pdf;
 
 using CMS.Ui.Reporting;
 using CMS.Ui.Forms.Doc;
+using CMS.Business.Doc;
 
 namespace CMS.Ui.Diary.Beta.Features.MenuCommands
 {
@@ -138,7 +139,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
         IFollowUpInfo followUpInfo = callLog as IFollowUpInfo;
         if (followUpInfo != null)
         {
-          CMS.Ui.Case.Digest.FollowUpDisplayManager.Instance.GetDetails(followUpInfo, out followUpDescription, out followUpBackColor, out followUpForeColor);
+          CMS.Ui.Case.Digest.FollowUpDisplayManager.Instance.GetDetails(followUpInfo, ref followUpDescription, ref followUpBackColor, ref followUpForeColor);
           // The description returned by GetDetails is overwritten with the note and never printed;
           // only the colours from GetDetails reach the report.
           followUpDescription = followUpInfo.FollowUpNote;

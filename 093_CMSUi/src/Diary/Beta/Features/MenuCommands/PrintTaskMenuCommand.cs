@@ -162,7 +162,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
                 {
                     // Only the colours from GetDetails are kept here; its description output is
                     // replaced by the follow-up note on the next line.
-                    FollowUpDisplayManager.Instance.GetDetails(follow, out followUpDesc, out back, out fore);
+                    FollowUpDisplayManager.Instance.GetDetails(follow, ref followUpDesc, ref back, ref fore);
                     followUpDesc = follow.FollowUpNote;
                     // A plain FollowUp type leaves the cell blank; any other type prints its enum
                     // name.
