@@ -260,11 +260,11 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
 			{
 				// Value is wrapped here and again below; creating then assigning keeps a single
 				// path for new and existing properties.
-				prop = new ClientPropertyValue { PropertyID = propertyId, PropertyValue = value.Wrap() };
+				prop = new ClientPropertyValue { PropertyID = propertyId, PropertyValue = SqlVariant.Wrap(value) };
 				ClientPropertyValues.Add(prop);
 			}
 
-			prop.PropertyValue = value.Wrap();
+			prop.PropertyValue = SqlVariant.Wrap(value);
 		}
 
 		#endregion Client Properties

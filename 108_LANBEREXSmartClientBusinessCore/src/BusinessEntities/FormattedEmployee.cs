@@ -8,8 +8,8 @@ using System.Security.Principal;
 using System.Threading.Tasks;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface.Services;
-using LANBEREX.Infrastructure.Interface.Validation;
 using LANBEREX.Infrastructure.Library;
+using LANBEREX.SmartClient.Infrastructure.Library.ActiveDirectory;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.Interface.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.Interface.Services;
@@ -193,7 +193,7 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
             { 
                 // Fire-and-forget task. Lookup failures are swallowed, so UPN keeps returning the
                 // SID, but UPN change is still raised in the finally block.
-                Task.Factory.StartNew(() =>
+                System.Threading.Tasks.Task.Factory.StartNew(() =>
                     {
                         try
                         {

@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 using Microsoft.Practices.CompositeUI;
 
 using LANBEREX.Infrastructure.Domain;
-using LANBEREX.Infrastructure.Interface.Validation;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.Infrastructure.Library;
 

@@ -7,13 +7,11 @@ using System.Xml;
 using Microsoft.Practices.CompositeUI;
 
 using LANBEREX.Infrastructure.Domain;
-using LANBEREX.Infrastructure.Interface.DataTransferObjects;
 using LANBEREX.Infrastructure.Interface.Services;
-using LANBEREX.Infrastructure.Interface.Validation;
 using LANBEREX.Infrastructure.Library;
+using LANBEREX.BusinessCore.Interface.Constants;
 
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Interface.DataTransferObjects;
 
 namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
 {
@@ -137,7 +135,7 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
 		private string CalculatePreferredName()
 		{
 			string preferredName;
-			if (EntityTypeID == (long)eEntityType.Person)
+			if (EntityTypeID == (long)EntityType.Individual)
 			{
 				// For a person with no first name this gives " Smith", which Trim turns into
 				// "Smith". The middle name is not used.
@@ -166,7 +164,7 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
 			{
 				// For a person, gives "Last, First", or just the last name when there is no first
 				// name.
-				if (EntityTypeID == (int)eEntityType.Person)
+				if (EntityTypeID == (int)EntityType.Individual)
 					return string.Format("{0}{1}", LastName, String.IsNullOrEmpty(FirstName) ? "" : ", " + FirstName);
 
 				return OrganisationName;
@@ -215,7 +213,7 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
 		{
 			get
 			{
-				if (EntityTypeID == (int)eEntityType.Person)
+				if (EntityTypeID == (int)EntityType.Individual)
 				{
 					var employers = EntityAssociations
 						.Where(ea => ea.EntityID == EntityID
@@ -321,7 +319,7 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
 				if (PrimaryAssociate != null)
 				{
 					// Only organisations and groups show their associate's name.
-					if (EntityTypeID == (int) eEntityType.Organisation || EntityTypeID == (int) eEntityType.Group)
+					if (EntityTypeID == (int) EntityType.Organisation || EntityTypeID == (int) EntityType.JointEntity)
 					{
 						return PrimaryAssociate.DisplayName;
 					}
@@ -383,7 +381,7 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
 		{
 			get
 			{
-				if (EntityTypeID == (int)eEntityType.Group || EntityTypeID == (int)eEntityType.Organisation)
+				if (EntityTypeID == (int)EntityType.JointEntity || EntityTypeID == (int)EntityType.Organisation)
 				{
 					if (PrimaryAssociate != null)
 					{
@@ -431,7 +429,7 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
 		{
 			var isValid = base.OnValidate();
 
-			if (EntityTypeID == (int) eEntityType.Person)
+			if (EntityTypeID == (int) EntityType.Individual)
 			{
 				// Clears the fields that do not apply to this entity type. Clearing the names also
 				// reruns SetPreferredName.

@@ -137,11 +137,11 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
             get { 
                 return TaskStatus == (short) TaskStatusType.Completed;
             }
-            // Unchecking always sets NotStarted, so a task's earlier in-progress status is lost.
+            // Unchecking always sets InProgress (the enum has no NotStarted), so Awaiting or On Hold is lost.
             // Notifications are raised only when the status actually changes.
             set
             {
-                short statusToSet = (short) (value ? TaskStatusType.Completed : TaskStatusType.NotStarted);
+                short statusToSet = (short) (value ? TaskStatusType.Completed : TaskStatusType.InProgress);
                 if (TaskStatus != statusToSet)
                 {
                     NotifyPropertyChanging("Completed");

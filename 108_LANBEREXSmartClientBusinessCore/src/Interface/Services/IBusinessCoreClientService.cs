@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.ServiceModel;
 using LANBEREX.BusinessCore.Interface.Configuration;
 using LANBEREX.BusinessCore.Interface.DataTypes;
-using LANBEREX.BusinessCore.Interface.Services.Aggregates;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;

@@ -1,0 +1,46 @@
+using System.ComponentModel;
+using LANBEREX.Infrastructure.Domain;
+
+namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
+{
+    /// <summary>
+    /// A property as the screens show it: the decorated property with its values, each one a
+    /// UIPropertyValue, in the order of the inner set (the look-up lists of the edit screens and
+    /// report parameters).
+    /// </summary>
+    public class UIProperty : PropertyDecorator
+    {
+        private BindingList<UIPropertyValue> propertyValues;
+
+        public UIProperty(Property inner)
+            : base(inner)
+        {
+        }
+
+        public BindingList<UIPropertyValue> PropertyValues
+        {
+            get
+            {
+                if (propertyValues == null)
+                    propertyValues = new DecoratedItemTrackingList<PropertyValue, UIPropertyValue>(Inner.PropertyValues, pv => new UIPropertyValue(this, pv));
+                return propertyValues;
+            }
+        }
+    }
+
+    /// <summary>
+    /// A value of a UIProperty: its name and its unwrapped value.
+    /// </summary>
+    public class UIPropertyValue : PropertyValueDecorator
+    {
+        public UIPropertyValue(UIProperty property, PropertyValue inner)
+            : base(inner)
+        {
+        }
+
+        public new virtual object Value
+        {
+            get { return Inner.Value == null ? null : Inner.Value.Value; }
+        }
+    }
+}
