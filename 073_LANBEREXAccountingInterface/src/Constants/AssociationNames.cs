@@ -7,5 +7,6 @@ namespace LANBEREX.Accounting.Interface.Constants
 		/// </summary>
 		public const string TrustStatementRecipient = "Trust Statement Recipient";
 		public const string CMAStatementRecipient = "CMA Statement Recipient";
+		public const string AccountingStatementRecipient = "Accounting Statement Recipient";
 	}
 }

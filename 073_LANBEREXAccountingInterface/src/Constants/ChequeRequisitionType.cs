@@ -32,6 +32,16 @@ namespace LANBEREX.Accounting.Interface.Constants
 		[EnumInfo("Existing AD Office Payment", "Record a payment against an existing AD", DisplayNameKey = "SelbeRa.Accounting.Resources::UIResources.ChequeRequisitionExistingADOfficePayment")]
 		ExistingADOfficePayment = 6,
 		[EnumInfo("Existing AD Trust Payment", "Record a payment against an existing AD from trust", DisplayNameKey = "SelbeRa.Accounting.Resources::UIResources.ChequeRequisitionExistingADTrustPayment")]
-		ExistingADTrustPayment = 7
+		ExistingADTrustPayment = 7,
+		[EnumInfo("Refund Payment")]
+		RefundPayment = 8,
+		[EnumInfo("Credit Card Charge")]
+		CreditCardCharge = 9,
+		[EnumInfo("Assurance")]
+		Assurance = 10,
+		[EnumInfo("Matter Receipt Reversal")]
+		MatterReceiptReversal = 11,
+		[EnumInfo("Write-off")]
+		Writeoff = 12
 	}
 }

@@ -29,6 +29,11 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// A work item that represented a leave taken.
         /// </summary>
         [EnumInfo("Leave")]
-        Leave
+        Leave,
+        /// <summary>
+        /// Time recorded against another entry's work, carrying no total of its own.
+        /// </summary>
+        [EnumInfo("Slaved Time Entry")]
+        SlavedTimeEntry
     }
 }

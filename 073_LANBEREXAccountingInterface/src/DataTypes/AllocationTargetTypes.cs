@@ -75,7 +75,33 @@ namespace LANBEREX.Accounting.Interface.DataTypes
         /// To be used when allocating from assets to Liabilities for Supplier.
         /// </summary>
         [EnumInfo("Supplier Credit")]
-        Supplier
+        Supplier,
+
+        /// <summary>
+        /// The targets of the accounting screens' allocations (matter trust side, disbursements
+        /// by billing state, unbilled work, miscellaneous items, disbursement sets), numbered
+        /// after the ones above.
+        /// </summary>
+        [EnumInfo("Matter Trust")]
+        MatterTrust = 100,
+        [EnumInfo("Matter Invoiced Disbursement")]
+        MatterInvoiced,
+        [EnumInfo("Office Disbursement")]
+        OfficeDisbursement,
+        [EnumInfo("Work In Progress")]
+        WorkInProgress,
+        [EnumInfo("Matter Job")]
+        MatterJob,
+        [EnumInfo("Unbilled Fees")]
+        UnbilledFees,
+        [EnumInfo("Miscellaneous")]
+        Miscellaneous,
+        [EnumInfo("Disbursement Set")]
+        DisbursementSet,
+        [EnumInfo("Unbilled Disbursement")]
+        UnbilledDisbursement,
+        [EnumInfo("Unbilled Disbursement Set")]
+        UnbilledDisbursementSet
 
     }
 }

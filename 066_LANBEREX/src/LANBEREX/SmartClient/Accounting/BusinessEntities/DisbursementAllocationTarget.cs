@@ -1,10 +1,7 @@
 using System;
-using DisbursementSetIF = LANBEREX.Accounting.Interface.DataTypes.DisbursementSet;
 using System.Runtime.Serialization;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
-using LANBEREX.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.Infrastructure.Domain.DataTypes;
-using Inner = LANBEREX.Accounting.Interface.DataTypes.DisbursementSet;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Accounting.Interface;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
@@ -40,7 +37,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         public DisbursementAllocationTarget( FormattedDisbursementSet inner )
 			: base( new LANBEREX.Accounting.Interface.DataTypes.AllocationTarget() )
 		{
-			this.AllocationTargetType = LANBEREX.Accounting.Interface.DataTypes.AllocationTargetTypes.Disbursement;
+			this.AllocationTargetType = LANBEREX.Accounting.Interface.DataTypes.AllocationTargetTypes.ExistingDisbursement;
 			
             if( inner != null )
 			{
@@ -77,7 +74,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                         this.Inner.InvoiceID = null;
                         // Example: DisbursementSetID 42 gives the description "Disbursement 42".
                         this.Inner.Description = string.Format("Disbursement {0}", value.DisbursementSetID);
-                        this.Inner.AllocationTargetType = LANBEREX.Accounting.Interface.DataTypes.AllocationTargetTypes.Disbursement;
+                        this.Inner.AllocationTargetType = LANBEREX.Accounting.Interface.DataTypes.AllocationTargetTypes.ExistingDisbursement;
                     }
                     
                     // Setting null leaves the previous IDs on Inner; only the field and base

@@ -1,8 +1,6 @@
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
-using LANBEREX.WebService.ServiceContracts.DataTypes.Criteria;
-using LANBEREX.Infrastructure.Interface.QueryableProperties;
 using LANBEREX.SmartClient.BusinessCore;
 using System.Runtime.Serialization;
 using LANBEREX.Infrastructure.Interface;

@@ -5,11 +5,9 @@ using System.ComponentModel;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.BusinessCore;
-using LANBEREX.SmartClient.Infrastructure.Service;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
-using LANBEREX.Infrastructure.Interface.Enums;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using System.Runtime.Serialization;
 

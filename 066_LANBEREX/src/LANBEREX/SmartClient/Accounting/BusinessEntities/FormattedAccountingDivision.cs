@@ -1,18 +1,10 @@
 using System;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
-using nClients = LANBEREX.WebService.ServiceContracts.ClientService;
-using nMatters = LANBEREX.WebService.ServiceContracts.MatterService;
-using nJournalEntry = LANBEREX.WebService.ServiceContracts.JournalEntryService;
-using nClientAccount = LANBEREX.WebService.ServiceContracts.ClientAccountService;
-using nInvoiceServiceContracts = LANBEREX.WebService.ServiceContracts.InvoiceService;
-using nMatterAccount = LANBEREX.WebService.ServiceContracts.MatterAccountService;
-using LANBEREX.WebService.ServiceContracts.DataTypes.Criteria;
 using DevExpress.XtraTreeList.Data;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.Accounting.Interface.Constants;
-using LANBEREX.WebService.ServiceContracts.DataTypes.Interfaces;
 using LANBEREX.SmartClient.Infrastructure.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 

@@ -1,11 +1,8 @@
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
-using nClients = LANBEREX.WebService.ServiceContracts.ClientService;
-using LANBEREX.WebService.ServiceContracts.DataTypes.Criteria;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.Accounting.Interface.Constants;
-using LANBEREX.WebService.ServiceContracts.DataTypes.Interfaces;
 using LANBEREX.SmartClient.Infrastructure.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 

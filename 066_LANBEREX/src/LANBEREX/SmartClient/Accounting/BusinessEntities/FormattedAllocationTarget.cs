@@ -154,7 +154,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                             EditAmount = TaxExclusive ? net : gross; 
                             Tax = tax;
                         }
-                        else if (AllocationTargetType == AllocationTargetTypes.Disbursement)
+                        else if (AllocationTargetType == AllocationTargetTypes.ExistingDisbursement)
                         {
                             var disbursementTarget = (FormattedDisbursement) value;
                             disbursementTarget.TaxExpression = disbursementTarget.TaxExpression ?? this.TaxExpression;
@@ -354,7 +354,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 
                 // This dereferences Matter, so a disbursement or invoice target is expected to
                 // carry its matter.
-                if (AllocationTargetType == AllocationTargetTypes.Disbursement ||
+                if (AllocationTargetType == AllocationTargetTypes.ExistingDisbursement ||
                     AllocationTargetType == AllocationTargetTypes.UnbilledDisbursement)
                     return ((FormattedDisbursement) this.target).Matter.DivisionID;
 
@@ -379,12 +379,12 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 
                 if (AllocationTargetType == AllocationTargetTypes.DisbursementSet)
                     return ((FormattedDisbursementSet)this.target).Balance;
-                if (AllocationTargetType == AllocationTargetTypes.Disbursement)
+                if (AllocationTargetType == AllocationTargetTypes.ExistingDisbursement)
                 {
                     // An original charge keeps the sign of its balance. Any other disbursement
                     // type has its balance negated, and a null balance stays null.
                     var sign = ((FormattedDisbursement) this.target).DisbursementType ==
-                               DisbursementType.OriginalCharge
+                               (short)DisbursementType.Disbursement
                         ? 1
                         : -1;
                     var balance = ((FormattedDisbursement) this.target).Balance;
@@ -415,10 +415,10 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 
                 else if (AllocationTargetType == AllocationTargetTypes.DisbursementSet)
                     return ((FormattedDisbursementSet)this.target).Balance;
-                else if (AllocationTargetType == AllocationTargetTypes.Disbursement)
+                else if (AllocationTargetType == AllocationTargetTypes.ExistingDisbursement)
                 {
                     var sign = ((FormattedDisbursement) this.target).DisbursementType ==
-                               DisbursementType.OriginalCharge
+                               (short)DisbursementType.Disbursement
                         ? 1
                         : -1;
                     var balance = ((FormattedDisbursement) this.target).Balance;
@@ -461,7 +461,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 
                 else if (AllocationTargetType == AllocationTargetTypes.DisbursementSet)
                     return ((FormattedDisbursementSet)this.target).TotalAmount;
-                else if (AllocationTargetType == AllocationTargetTypes.Disbursement)
+                else if (AllocationTargetType == AllocationTargetTypes.ExistingDisbursement)
                     return ((FormattedDisbursement) this.target).TotalAmountIncTax;
 
                 return null;

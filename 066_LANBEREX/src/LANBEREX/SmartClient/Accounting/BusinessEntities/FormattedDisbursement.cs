@@ -11,8 +11,6 @@ using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.Accounting.Interface.Constants;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
-using Person = LANBEREX.Infrastructure.Domain.Person;
-using Utilities = LANBEREX.Infrastructure.Library.Utilities;
 
 namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 {
@@ -171,9 +169,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                         // Invoice unless the type is MatterInvoiced and a non-None status already
                         // exists, in which case that status is kept.
                         BillingStatus = this.Matter.Inner.IsBillable()
-                                            ? (BillingStatus == (short) LANBEREX.Accounting.Interface.Constants.BillingStatusType.BillingStatusNone || allocationTargetType != AllocationTargetTypes.MatterInvoiced ? (short) LANBEREX.Accounting.Interface.Constants.BillingStatusType.BillingStatusInvoice : BillingStatus)
+                                            ? (BillingStatus == (short) LANBEREX.Accounting.Interface.Constants.BillingStatusType.NonBillable || allocationTargetType != AllocationTargetTypes.MatterInvoiced ? (short) LANBEREX.Accounting.Interface.Constants.BillingStatusType.Billable : BillingStatus)
                                             : (short) LANBEREX.Accounting.Interface.Constants.BillingStatusType.
-                                                          BillingStatusNone;
+                                                          NonBillable;
                     }
 
                     NotifyPropertyChanged("Target");
@@ -212,7 +210,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                         // Explicitly set 
                         targetTypeSet = true;
                         Matter = null;
-                        BillingStatus = (short) LANBEREX.Accounting.Interface.Constants.BillingStatusType.BillingStatusNone;
+                        BillingStatus = (short) LANBEREX.Accounting.Interface.Constants.BillingStatusType.NonBillable;
                     }
 
                     NotifyPropertyChanged("Target");
@@ -283,11 +281,11 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                     // both map to the office type, so WIP also clears the billing status.
                     this.DisbursementType =
                         value == AllocationTargetTypes.MatterDisbursement || value == AllocationTargetTypes.MatterInvoiced
-                        ? (short)LANBEREX.Accounting.Interface.Constants.DisbursementType.DisbursementTypeClient
-                        : (short)LANBEREX.Accounting.Interface.Constants.DisbursementType.DisbursementTypeOffice;
+                        ? (short)LANBEREX.Accounting.Interface.Constants.DisbursementType.Disbursement
+                        : (short)LANBEREX.Accounting.Interface.Constants.DisbursementType.OfficeExpense;
 
-                    if (DisbursementType == (short)LANBEREX.Accounting.Interface.Constants.DisbursementType.DisbursementTypeOffice)
-                        BillingStatus = (short)LANBEREX.Accounting.Interface.Constants.BillingStatusType.BillingStatusNone;
+                    if (DisbursementType == (short)LANBEREX.Accounting.Interface.Constants.DisbursementType.OfficeExpense)
+                        BillingStatus = (short)LANBEREX.Accounting.Interface.Constants.BillingStatusType.NonBillable;
 
                     NotifyPropertyChanged("AllocationTargetType");
                 }
@@ -352,7 +350,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                     this.AllocationTargetType = AllocationTargetTypes.OfficeDisbursement;
                     Account = (FormattedAccount) value;
                     // An account with tax code 0 falls back to non-taxable.
-                    this.TaxCode = (Account.TaxCode != 0 ? Account.TaxCode : SalesTax.NonTaxable);
+                    this.TaxCode = (Account.TaxCode != 0 ? Account.TaxCode : (long)LANBEREX.Accounting.Interface.Constants.TaxCode.NotReportable);
                 }
                 else if (value is FormattedDisbursement)
                 {
@@ -367,7 +365,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                     this.TaxCode = other.TaxCode;
                     // Client-type sources become MatterInvoiced and all others become
                     // MatterDisbursement, even if the source was an office disbursement.
-                    AllocationTargetType = other.DisbursementType == (int)LANBEREX.Accounting.Interface.DataTypes.DisbursementType.DisbursementTypeClient ? AllocationTargetTypes.MatterInvoiced : AllocationTargetTypes.MatterDisbursement;
+                    AllocationTargetType = other.DisbursementType == (int)LANBEREX.Accounting.Interface.Constants.DisbursementType.Disbursement ? AllocationTargetTypes.MatterInvoiced : AllocationTargetTypes.MatterDisbursement;
                     this.Matter = other.Matter;
                 }
             }
@@ -606,12 +604,12 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                 if (DisbursementSet == null)
                 {
                     // With no set, only an invoiced disbursement with a zero balance reports a
-                    // status, which is Closed; otherwise the result is null.
-                    if (BillingStatus == (int) LANBEREX.SmartClient.Infrastructure.Interface.Constants.BillingStatus.Invoice &&
+                    // status, which is Paid; otherwise the result is null.
+                    if (BillingStatus == (int) LANBEREX.Accounting.Interface.Constants.BillingStatusType.Billed &&
                         Balance == 0m)
                         return EnumUtils.GetDisplayName(
                             (LANBEREX.Accounting.Interface.Constants.PaymentStatusType)
-                            LANBEREX.SmartClient.Infrastructure.Interface.Constants.PaymentStatusType.Closed);
+                            LANBEREX.Accounting.Interface.Constants.PaymentStatusType.Paid);
                 }
                 else
                 {
@@ -662,7 +660,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
             {
                 // No tax on WIP tax code
                 if (this.AllocationTargetType == AllocationTargetTypes.WorkInProgress)
-                    value = SalesTax.NonTaxable;
+                    value = (long)LANBEREX.Accounting.Interface.Constants.TaxCode.NotReportable;
 
                 if (base.TaxCode != value)
                 {
@@ -710,14 +708,14 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         /// </summary>
         private void ApplyEditAmount()
         {
-            if (this.TaxCode == SalesTax.NonTaxable)
+            if (this.TaxCode == (long)LANBEREX.Accounting.Interface.Constants.TaxCode.NotReportable)
                 base.Tax = null;
 
             if (!IsTaxInclusive)
             {
                 base.Amount = editAmount;
 
-                if (TaxCode == SalesTax.NonTaxable)
+                if (TaxCode == (long)LANBEREX.Accounting.Interface.Constants.TaxCode.NotReportable)
                 {
                     base.Tax = null;
                 }
@@ -728,7 +726,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
             }
             else
             {
-                if (this.TaxCode == SalesTax.NonTaxable)
+                if (this.TaxCode == (long)LANBEREX.Accounting.Interface.Constants.TaxCode.NotReportable)
                 {
                     base.Tax = null;
                 }

@@ -6,7 +6,6 @@ using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Interface.Formatting;
 using System.Runtime.Serialization;
 using DevExpress.XtraTreeList.Data;
 using DevExpress.Data;
@@ -60,7 +59,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
             // recalculated.
             editLineTotal = LineTotal;
 
-            if (ItemType == (long)InvoiceItemType.ProfessionalFees && FeeEarner != null)
+            if (ItemType == (long)InvoiceItemType.Fee && FeeEarner != null)
             {
                 _feeEarner = new FormattedEmployee(FeeEarner);
             }
@@ -97,12 +96,12 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
             get { 
                 switch ((InvoiceItemType)ItemType)
                 {
-                    case InvoiceItemType.ProfessionalFees : return "Professional Fees";
-                    case InvoiceItemType.DisbursementInvoice :
+                    case InvoiceItemType.Fee : return "Professional Fees";
+                    case InvoiceItemType.Disbursement :
                     case InvoiceItemType.Other :
-                    case InvoiceItemType.DisbursementProvision : 
+                    case InvoiceItemType.AnticipatedDisbursement : 
                         return "Disbursements";
-                    case InvoiceItemType.ThirdPartyCost :
+                    case InvoiceItemType.CostRecovery :
                         return "Other Charges";
                     default : return "Adjustments";
                 }
@@ -123,8 +122,8 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
             {
                 switch ((InvoiceItemType)ItemType)
                 {
-                    case InvoiceItemType.ProfessionalFees: return "Professional Fees";
-                    case InvoiceItemType.DisbursementInvoice:
+                    case InvoiceItemType.Fee: return "Professional Fees";
+                    case InvoiceItemType.Disbursement:
                         {
                             // Office surcharge lines are disbursement invoices picked out by their
                             // Summary text. This view puts them in their own group.
@@ -134,9 +133,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                                 return "Disbursements";
                         }
                     case InvoiceItemType.Other:
-                    case InvoiceItemType.DisbursementProvision:
+                    case InvoiceItemType.AnticipatedDisbursement:
                         return "Disbursements";
-                    case InvoiceItemType.ThirdPartyCost:
+                    case InvoiceItemType.CostRecovery:
                         return "Other Charges";
                     default:
                         return "Adjustments";
@@ -150,8 +149,8 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
             {
                 switch ((InvoiceItemType)ItemType)
                 {
-                    case InvoiceItemType.ProfessionalFees : return "Professional Fees";
-                    case InvoiceItemType.DisbursementInvoice:
+                    case InvoiceItemType.Fee : return "Professional Fees";
+                    case InvoiceItemType.Disbursement:
                         {
                             // This view shows office surcharge lines under professional fees
                             // instead.
@@ -161,9 +160,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                                 return "Disbursements";
                         }
                     case InvoiceItemType.Other :
-                    case InvoiceItemType.DisbursementProvision : 
+                    case InvoiceItemType.AnticipatedDisbursement : 
                         return "Disbursements";
-                    case InvoiceItemType.ThirdPartyCost :
+                    case InvoiceItemType.CostRecovery :
                         return "Other Charges";
                     default : return "Adjustments";
                 }
@@ -187,12 +186,12 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
             {
                 switch ((InvoiceItemType)ItemType)
                 {
-                    case InvoiceItemType.ProfessionalFees : return 0;
-                    case InvoiceItemType.DisbursementInvoice :
+                    case InvoiceItemType.Fee : return 0;
+                    case InvoiceItemType.Disbursement :
                     case InvoiceItemType.Other:
-                    case InvoiceItemType.DisbursementProvision : 
+                    case InvoiceItemType.AnticipatedDisbursement : 
                         return 1;
-                    case InvoiceItemType.ThirdPartyCost :
+                    case InvoiceItemType.CostRecovery :
                         return 2;
                     default : return 3;
                 }
@@ -205,8 +204,8 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
             {
                 switch ((InvoiceItemType)ItemType)
                 {
-                    case InvoiceItemType.ProfessionalFees: return 0;
-                    case InvoiceItemType.DisbursementInvoice:
+                    case InvoiceItemType.Fee: return 0;
+                    case InvoiceItemType.Disbursement:
                         {
                             // Office surcharges get group 2 here, so other charges and adjustments
                             // each move down one place.
@@ -216,9 +215,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                                 return 1;
                         }
                     case InvoiceItemType.Other:
-                    case InvoiceItemType.DisbursementProvision:
+                    case InvoiceItemType.AnticipatedDisbursement:
                         return 1;
-                    case InvoiceItemType.ThirdPartyCost:
+                    case InvoiceItemType.CostRecovery:
                         return 3;
                     default: return 4;
                 }
@@ -231,9 +230,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
             {
                 switch ((InvoiceItemType)ItemType)
                 {
-                    case InvoiceItemType.ProfessionalFees:
+                    case InvoiceItemType.Fee:
                         return 0;
-                    case InvoiceItemType.DisbursementInvoice:
+                    case InvoiceItemType.Disbursement:
                         {
                             if (Summary == "OfficeSurcharge")
                                 return 0;
@@ -241,9 +240,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                                 return 1;
                         }
                     case InvoiceItemType.Other:
-                    case InvoiceItemType.DisbursementProvision:
+                    case InvoiceItemType.AnticipatedDisbursement:
                         return 1;
-                    case InvoiceItemType.ThirdPartyCost:
+                    case InvoiceItemType.CostRecovery:
                         return 2;
                     default: return 3;
                 }

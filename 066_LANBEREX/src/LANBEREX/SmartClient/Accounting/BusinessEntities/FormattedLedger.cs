@@ -1,7 +1,6 @@
 using System.Runtime.Serialization;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Domain;
-using LANBEREX.Infrastructure.Domain.UserFields;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 

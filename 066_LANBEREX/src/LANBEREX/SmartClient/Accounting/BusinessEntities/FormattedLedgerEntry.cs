@@ -7,6 +7,7 @@ using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.Constants;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
+using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 

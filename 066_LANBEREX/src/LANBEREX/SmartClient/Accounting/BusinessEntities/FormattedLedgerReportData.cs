@@ -7,6 +7,7 @@ using NGenerics.Sorting;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
+using LANBEREX.Accounting.Interface.Constants;
 
 namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 {
@@ -124,9 +125,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                     return null;
                 }
 
-                // Matter and Trust ledgers show the matter number, client name and details; other
+                // Office (matter) and Trust ledgers show the matter number, client name and details; other
                 // kinds apart from Supplier have no owner name.
-                if (Ledger.LedgerType == BaseLedger.LedgerTypeEnum.Matter || Ledger.LedgerType == BaseLedger.LedgerTypeEnum.Trust)
+                if (Ledger.LedgerType == (short)LedgerType.Office || Ledger.LedgerType == (short)LedgerType.Trust)
                 {
                     if (Ledger.Matter == null)
                     {
@@ -136,7 +137,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                     return string.Format("{0} ({1}) {2}", Ledger.Matter.MatterNumber, Ledger.Matter.ClientName, 
                         Ledger.Matter.Details);
                 }
-                else if (Ledger.LedgerType == BaseLedger.LedgerTypeEnum.Supplier)
+                else if (Ledger.LedgerType == (short)LedgerType.Supplier)
                 {
                     if (Ledger.Supplier == null)
                     {
@@ -154,7 +155,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         
         /// <summary>
         /// Recomputes each entry's RunningBalance in list order, starting from the summary's
-        /// opening balance or zero when there is no summary. For Trust, SplitTrust and Supplier
+        /// opening balance or zero when there is no summary. For Trust, ControlledMoney and Supplier
         /// ledgers balances are subtracted, otherwise the opening balance is negated and balances
         /// added. Example: opening 100 and entries 30, -10 on a Trust ledger give 70 then 80.
         /// Ledger must be set before entries or summary, or this throws.
@@ -169,9 +170,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
             decimal runningBalance =  (LedgerSummary == null ? decimal.Zero : 
                 LedgerSummary.OpeningBalance);
 
-            if (!(Ledger.LedgerType == BaseLedger.LedgerTypeEnum.Trust 
-                || Ledger.LedgerType == BaseLedger.LedgerTypeEnum.SplitTrust
-                || Ledger.LedgerType == BaseLedger.LedgerTypeEnum.Supplier))
+            if (!(Ledger.LedgerType == (short)LedgerType.Trust 
+                || Ledger.LedgerType == (short)LedgerType.ControlledMoney
+                || Ledger.LedgerType == (short)LedgerType.Supplier))
             {
                 // Flips the opening balance so it carries the same sign convention as the added
                 // entry balances below.
@@ -180,9 +181,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 
             foreach (FormattedLedgerEntry entry in _ledgerEntries)
             {
-                if (Ledger.LedgerType == BaseLedger.LedgerTypeEnum.Trust 
-                    || Ledger.LedgerType == BaseLedger.LedgerTypeEnum.SplitTrust
-                    || Ledger.LedgerType == BaseLedger.LedgerTypeEnum.Supplier)
+                if (Ledger.LedgerType == (short)LedgerType.Trust 
+                    || Ledger.LedgerType == (short)LedgerType.ControlledMoney
+                    || Ledger.LedgerType == (short)LedgerType.Supplier)
                 {
                     // A missing entry balance counts as zero, so that entry repeats the previous
                     // running balance.

@@ -43,8 +43,8 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 					return;
 				// A clearance date only applies to EFT and cheque payments, so switching to any
 				// other method drops it.
-				if (PaymentMethod.PaymentMethodType != Constants.PaymentMethodType.EFT &&
-					PaymentMethod.PaymentMethodType != Constants.PaymentMethodType.Cheque)
+				if (PaymentMethod.PaymentMethodType != (short)PaymentMethodType.EFTPayment &&
+					PaymentMethod.PaymentMethodType != (short)PaymentMethodType.ChequePayment)
 					ClearanceDate = null;
 			}
 		}
@@ -65,7 +65,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 			{
 				if (PaymentMethod == null)
 					return null;
-				return EnumUtils.GetDisplayName(this.PaymentTypeToConstantsType());
+				return EnumUtils.GetDisplayName((PaymentMethodType)PaymentMethod.PaymentMethodType);
 			}
 		}
 
@@ -94,13 +94,13 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 				// not listed falls back to the memo. With no method the reference is null.
 				if (PaymentMethod != null)
 				{
-					if (PaymentMethod.PaymentMethodType == Constants.PaymentMethodType.Cheque)
+					if (PaymentMethod.PaymentMethodType == (short)PaymentMethodType.ChequePayment)
 						reference = ChequeNumber;
-					else if (PaymentMethod.PaymentMethodType == Constants.PaymentMethodType.EFT)
+					else if (PaymentMethod.PaymentMethodType == (short)PaymentMethodType.EFTPayment)
 						reference = EFTNumber;
-					else if (PaymentMethod.PaymentMethodType == Constants.PaymentMethodType.CreditCard)
+					else if (PaymentMethod.PaymentMethodType == (short)PaymentMethodType.CreditCard)
 						reference = CreditCardNumber;
-					else if (PaymentMethod.PaymentMethodType == Constants.PaymentMethodType.InterFundTransfer)
+					else if (PaymentMethod.PaymentMethodType == (short)PaymentMethodType.IFTPayment)
 						reference = IFTReference;
 					else
 						reference = Memo;

@@ -53,8 +53,8 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 
 			var taxCodeDefinitions = workItem.Services.Get<IAccountingClientService>().FindTaxCodeDefinitions();
 			itemExTaxTotalExpr = WorkItemEntryExpressions.ExTaxTotal(config.MinutesPerUnit);
-			itemTaxFunc = taxCodeDefinitions.Tax(config.CalculateTaxOnTotal);
-			itemTaxComponentFunc = taxCodeDefinitions.TaxComponent(config.CalculateTaxOnTotal);
+			itemTaxFunc = AccountingExpressions.Tax(taxCodeDefinitions, config.CalculateTaxOnTotal);
+			itemTaxComponentFunc = AccountingExpressions.TaxComponent(taxCodeDefinitions, config.CalculateTaxOnTotal);
 		}
 
 		#endregion
@@ -73,7 +73,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 
 			if (IsTaxInclusive)
 			{
-				if (inner.WorkItemTypeID == (short)WorkItemType.TimeEntry)
+				if (inner.WorkItemTypeID == (short)WorkItemType.TimedFee)
 				{
 					// Time entries turn the tax-inclusive per-unit amount into an hourly rate.
 					// With Total 100, Tax 10, Units 4 and MinutesPerUnit 6, that is 110 / 4 = 27.5
@@ -111,7 +111,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 
 			// Only plain time entries may be billed unitemised. Every other type is forced to
 			// itemised.
-			if (WorkItemTypeID != (short)WorkItemType.TimeEntry)
+			if (WorkItemTypeID != (short)WorkItemType.TimedFee)
 				BillAsItemised = true;
 		}
 
@@ -156,7 +156,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 
 						var dontBillMatterProperty = formattedMatter.GetMatterProperty(2001);
 						if (dontBillMatterProperty?.PropertyValue.BooleanValue == true)
-							base.BillingStatus = (short)BillingStatusType.None;
+							base.BillingStatus = (short)BillingStatusType.NonBillable;
 					}
 
 					NotifyPropertyChanged(nameof(Matter));
@@ -175,14 +175,14 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 				if (value != base.BillingStatus)
 				{
 					// Once an entry is Published or Invoiced, its billing status is locked.
-					if (base.BillingStatus == (short)BillingStatusType.Published || base.BillingStatus == (short)BillingStatusType.Invoiced)
+					if (base.BillingStatus == (short)BillingStatusType.Drafted || base.BillingStatus == (short)BillingStatusType.Billed)
 					{
 						SetPropertyError(nameof(WorkItemStatus), "Cannot change the entry when it is already drafted or billed in an invoice.");
 						return;
 					}
 
 					// Published and Invoiced can't be set through this property.
-					if (value == (short)BillingStatusType.Published || value == (short)BillingStatusType.Invoiced)
+					if (value == (short)BillingStatusType.Drafted || value == (short)BillingStatusType.Billed)
 					{
 						SetPropertyError(nameof(BillingStatus), "Cannot change the entry to this billing status.");
 						return;
@@ -214,7 +214,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                 {
                     // The work status is locked by the same Published/Invoiced rule as
                     // BillingStatus.
-                    if (BillingStatus == (short)BillingStatusType.Published || BillingStatus == (short)BillingStatusType.Invoiced)
+                    if (BillingStatus == (short)BillingStatusType.Drafted || BillingStatus == (short)BillingStatusType.Billed)
                     {
                         SetPropertyError(nameof(WorkItemStatus), "Cannot change the entry when it is already drafted or billed in an invoice.");
                         return;
@@ -296,7 +296,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 		/// </summary>
 		public TimeSpan? Duration
 		{
-			get => WorkItemTypeID == (short)WorkItemType.TimeEntry || WorkItemTypeID == (short)WorkItemType.SlavedTimeEntry ?
+			get => WorkItemTypeID == (short)WorkItemType.TimedFee || WorkItemTypeID == (short)WorkItemType.SlavedTimeEntry ?
 				   DurationTicks.HasValue ? new TimeSpan(DurationTicks.Value) : (TimeSpan?)null : null;
 			set
 			{
@@ -320,13 +320,13 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 				if (WorkItemTypeID != value)
 				{
 					base.WorkItemTypeID = value;
-					if (WorkItemTypeID == (short)WorkItemType.TimeEntry || WorkItemTypeID == (short)WorkItemType.SlavedTimeEntry)
+					if (WorkItemTypeID == (short)WorkItemType.TimedFee || WorkItemTypeID == (short)WorkItemType.SlavedTimeEntry)
 					{
 						// Time entries are never tax inclusive.
 						IsTaxInclusive = false;
 						CalculateTime();
 					}
-					else if (WorkItemTypeID == (short)WorkItemType.InvoiceComponent)
+					else if (WorkItemTypeID == (short)WorkItemType.ItemisedFee)
 					{
 						CalculateTaxAndTotal();
 					}
@@ -335,11 +335,11 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 						CalculateTaxAndTotal();
 					}
 
-					if (WorkItemTypeID != (short)WorkItemType.TimeEntry)
+					if (WorkItemTypeID != (short)WorkItemType.TimedFee)
 						BillAsItemised = true;
 
 					// Only invoice components and time entries keep a billing stage.
-					if (WorkItemTypeID != (short)WorkItemType.InvoiceComponent && WorkItemTypeID != (short)WorkItemType.TimeEntry)
+					if (WorkItemTypeID != (short)WorkItemType.ItemisedFee && WorkItemTypeID != (short)WorkItemType.TimedFee)
 						BillingStage = null;
 				}
 			}
@@ -548,7 +548,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 		{
 			// Units are converted back to duration only for time-based types.
 			if (Units.HasValue)
-				if ((WorkItemType)WorkItemTypeID == WorkItemType.TimeEntry || (WorkItemType)WorkItemTypeID == WorkItemType.SlavedTimeEntry)
+				if ((WorkItemType)WorkItemTypeID == WorkItemType.TimedFee || (WorkItemType)WorkItemTypeID == WorkItemType.SlavedTimeEntry)
 					DurationTicks = new TimeSpan(0, config.MinutesPerUnit * Units.Value, 0).Ticks;
 
 			// Slaved time entries carry no total, so pricing is skipped for them.
@@ -586,7 +586,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 					decimal displayRate = editRate.Value - itemTaxComponentFunc(TaxCode.Value, editRate.Value),
 							displayTotal;
 
-					if (WorkItemTypeID == (int)WorkItemType.TimeEntry)
+					if (WorkItemTypeID == (int)WorkItemType.TimedFee)
 						displayTotal = editRate.Value * (base.Units ?? 0) / 60.0M / config.MinutesPerUnit;
 					else
 						displayTotal = editRate.Value * (base.Units ?? 1);    //< Units are applied with Rate even though they are tax inclusive.

@@ -1,9 +1,7 @@
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Domain.DataTypes;
-using LANBEREX.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using System.Runtime.Serialization;
-using InvoiceIF = LANBEREX.Accounting.Interface.DataTypes.Invoice;
 
 namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 {
@@ -32,7 +30,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         public InvoiceAllocationTarget(FormattedInvoice inner)
             : base(new LANBEREX.Accounting.Interface.DataTypes.AllocationTarget())
         {
-            this.AllocationTargetType = LANBEREX.Accounting.Interface.DataTypes.AllocationTargetTypes.InvoiceRegular;
+            this.AllocationTargetType = LANBEREX.Accounting.Interface.DataTypes.AllocationTargetTypes.Invoice;
 
 
             if (inner != null)
@@ -75,7 +73,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                         this.Inner.DisbursementSetID = null;
                         this.Inner.InvoiceID = value.InvoiceID;
                         this.Inner.MatterID = value.MatterID;
-                        this.Inner.AllocationTargetType = LANBEREX.Accounting.Interface.DataTypes.AllocationTargetTypes.InvoiceRegular;
+                        this.Inner.AllocationTargetType = LANBEREX.Accounting.Interface.DataTypes.AllocationTargetTypes.Invoice;
 
                         // The invoice balance is a default only; an amount already entered by the
                         // user is kept when the invoice changes.

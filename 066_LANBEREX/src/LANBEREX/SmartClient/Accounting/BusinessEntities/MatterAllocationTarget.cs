@@ -1,4 +1,3 @@
-using LANBEREX.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using System.Runtime.Serialization;
 using MatterDecorator = LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities.MatterDecorator;
@@ -28,7 +27,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         /// <summary>
         /// Defaults to the office side of the matter.
         /// </summary>
-        public MatterAllocationTarget(FormattedMatter target) : this(target, LANBEREX.Accounting.Interface.DataTypes.AllocationTargetTypes.MatterOffice)
+        public MatterAllocationTarget(FormattedMatter target) : this(target, LANBEREX.Accounting.Interface.DataTypes.AllocationTargetTypes.MatterCredits)
         {
         }
 
@@ -62,8 +61,8 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 
                     // Only MatterTrust and MatterOffice are valid for a matter; any other type is
                     // reset to MatterOffice, and an existing trust or office choice is kept.
-                    if (value != null && Inner.AllocationTargetType != LANBEREX.Accounting.Interface.DataTypes.AllocationTargetTypes.MatterTrust && Inner.AllocationTargetType != LANBEREX.Accounting.Interface.DataTypes.AllocationTargetTypes.MatterOffice)
-					    Inner.AllocationTargetType = LANBEREX.Accounting.Interface.DataTypes.AllocationTargetTypes.MatterOffice;
+                    if (value != null && Inner.AllocationTargetType != LANBEREX.Accounting.Interface.DataTypes.AllocationTargetTypes.MatterTrust && Inner.AllocationTargetType != LANBEREX.Accounting.Interface.DataTypes.AllocationTargetTypes.MatterCredits)
+					    Inner.AllocationTargetType = LANBEREX.Accounting.Interface.DataTypes.AllocationTargetTypes.MatterCredits;
 
                     base.Target = value;
 					this.NotifyPropertyChanged("Matter");

@@ -50,7 +50,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                 // The list is empty when the matter has no notifications. The display names are
                 // joined with commas.
                 return string.Join(", ", MatterNotifications
-                    .Select(mn => EnumUtils.GetDisplayName((NotificationNames)mn.NotificationName))
+                    .Select(mn => EnumUtils.GetDisplayName<NotificationNames>(mn.NotificationName))
                     .ToArray());
             }
         }

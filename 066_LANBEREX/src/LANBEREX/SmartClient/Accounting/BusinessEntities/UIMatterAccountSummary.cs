@@ -127,7 +127,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                 // matter or contact contributes an empty string, which is filtered out below.
                 var emailAddresses = new[] { this.formattedMatter?.BillingContact?.PrimaryEmail ?? string.Empty }
                     .Union(this.formattedMatter?.MatterAssociates
-                        .Where(ma => ma.AssociationName == StandardAssociations.AccountingStatementRecipient)
+                        .Where(ma => ma.AssociationName == LANBEREX.Accounting.Interface.Constants.AssociationNames.AccountingStatementRecipient)
                         .Select(ma => ma.Entity.PrimaryEmail) ?? Enumerable.Empty<string>());
                 // Blank addresses are removed before joining, so the result never has empty slots
                 // between commas. For example, "a@x,b@y" is produced rather than ",b@y". With no
@@ -302,10 +302,10 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
             get
             {
                 // Missing summary entries return null so a grid can show blank instead of zero.
-                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.BalanceHeldInTrust))
+                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.TrustBalance))
                     return null;
 
-                return Inner.SummaryAmounts[SummaryAmountType.BalanceHeldInTrust].Total; 
+                return Inner.SummaryAmounts[SummaryAmountType.TrustBalance].Total; 
             }
         }
 
@@ -327,14 +327,14 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         {
             get
             {
-                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.BalanceHeldInTrust))
+                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.TrustBalance))
                     return null;
 
                 // The BalanceHeldInTrust amount and the ProtectedTrustAmount amount are combined
                 // with Amount's own addition before Total is taken. Amount.Zero replaces a null
                 // protected entry, so the result then equals the held-in-trust total. Only the
                 // BalanceHeldInTrust key is checked before indexing.
-                return (Inner.SummaryAmounts[SummaryAmountType.BalanceHeldInTrust] + (Inner.SummaryAmounts[SummaryAmountType.ProtectedTrustAmount] ?? Amount.Zero)).Total;
+                return (Inner.SummaryAmounts[SummaryAmountType.TrustBalance] + (Inner.SummaryAmounts[SummaryAmountType.ProtectedTrustAmount] ?? Amount.Zero)).Total;
             }
         }
 
@@ -358,9 +358,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         {
             get
             {
-                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.ClearedOfficeMoney))
+                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.ClearedOfficeBalance))
                     return null;
-                return Inner.SummaryAmounts[SummaryAmountType.ClearedOfficeMoney].Total;
+                return Inner.SummaryAmounts[SummaryAmountType.ClearedOfficeBalance].Total;
             }
         }
 
@@ -371,9 +371,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         {
             get
             {
-                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.ControlMoney))
+                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.ControlledMoniesBalance))
                     return null;
-                return Inner.SummaryAmounts[SummaryAmountType.ControlMoney].Total;
+                return Inner.SummaryAmounts[SummaryAmountType.ControlledMoniesBalance].Total;
             }
         }
 
@@ -385,9 +385,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         {
             get
             {
-                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.OfficeNotesHeld))
+                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.OfficeBalance))
                     return null;
-                return Inner.SummaryAmounts[SummaryAmountType.OfficeNotesHeld].Total;
+                return Inner.SummaryAmounts[SummaryAmountType.OfficeBalance].Total;
             }
         }
 
@@ -639,9 +639,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         {
             get
             {
-                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.BilledCostRecoveriesAmount))
+                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.BilledCostRecovery))
                     return 0m;
-                return Inner.SummaryAmounts[SummaryAmountType.BilledCostRecoveriesAmount].Value;
+                return Inner.SummaryAmounts[SummaryAmountType.BilledCostRecovery].Value;
             }
         }
 
@@ -652,9 +652,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         {
             get
             {
-                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.BilledCostRecoveriesAmount))
+                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.BilledCostRecovery))
                     return 0m;
-                return Inner.SummaryAmounts[SummaryAmountType.BilledCostRecoveriesAmount].Tax;
+                return Inner.SummaryAmounts[SummaryAmountType.BilledCostRecovery].Tax;
             }
         }
 
@@ -665,9 +665,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         {
             get
             {
-                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.UnbilledCostRecoveriesAmount))
+                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.UnbilledCostRecovery))
                     return 0m;
-                return Inner.SummaryAmounts[SummaryAmountType.UnbilledCostRecoveriesAmount].Value;
+                return Inner.SummaryAmounts[SummaryAmountType.UnbilledCostRecovery].Value;
             }
         }
 
@@ -678,9 +678,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         {
             get
             {
-                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.UnbilledCostRecoveriesAmount))
+                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.UnbilledCostRecovery))
                     return 0m;
-                return Inner.SummaryAmounts[SummaryAmountType.UnbilledCostRecoveriesAmount].Tax;
+                return Inner.SummaryAmounts[SummaryAmountType.UnbilledCostRecovery].Tax;
             }
         }
 
@@ -693,9 +693,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
             {
                 // A missing key yields null rather than 0, which is what lets the expense totals
                 // come out as null.
-                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.BilledDisbursementAmount))
+                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.BilledDisbursement))
                     return null;
-                return Inner.SummaryAmounts[SummaryAmountType.BilledDisbursementAmount].Value;
+                return Inner.SummaryAmounts[SummaryAmountType.BilledDisbursement].Value;
             }
         }
 
@@ -706,9 +706,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         {
             get
             {
-                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.BilledDisbursementAmount))
+                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.BilledDisbursement))
                     return null;
-                return Inner.SummaryAmounts[SummaryAmountType.BilledDisbursementAmount].Tax;
+                return Inner.SummaryAmounts[SummaryAmountType.BilledDisbursement].Tax;
             }
         }
 
@@ -719,9 +719,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         {
             get
             {
-                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.UnbilledDisbursementAmount))
+                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.UnbilledDisbursementTotal))
                     return null;
-                return Inner.SummaryAmounts[SummaryAmountType.UnbilledDisbursementAmount].Value;
+                return Inner.SummaryAmounts[SummaryAmountType.UnbilledDisbursementTotal].Value;
             }
         }
 
@@ -745,9 +745,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         {
             get
             {
-                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.UnbilledDisbursementAmount))
+                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.UnbilledDisbursementTotal))
                     return null;
-                return Inner.SummaryAmounts[SummaryAmountType.UnbilledDisbursementAmount].Tax;
+                return Inner.SummaryAmounts[SummaryAmountType.UnbilledDisbursementTotal].Tax;
             }
         }
 
@@ -755,9 +755,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         {
             get
             {
-                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.BilledAnticipatedDisbursementAmount))
+                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.BilledAnticipatedDisbursement))
                     return null;
-                return Inner.SummaryAmounts[SummaryAmountType.BilledAnticipatedDisbursementAmount].Value;
+                return Inner.SummaryAmounts[SummaryAmountType.BilledAnticipatedDisbursement].Value;
             }
         }
 
@@ -765,9 +765,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         {
             get
             {
-                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.BilledAnticipatedDisbursementAmount))
+                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.BilledAnticipatedDisbursement))
                     return null;
-                return Inner.SummaryAmounts[SummaryAmountType.BilledAnticipatedDisbursementAmount].Tax;
+                return Inner.SummaryAmounts[SummaryAmountType.BilledAnticipatedDisbursement].Tax;
             }
         }
 
@@ -775,9 +775,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         {
             get
             {
-                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.UnbilledAnticipatedDisbursementAmount))
+                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.UnbilledAnticipatedDisbursement))
                     return null;
-                return Inner.SummaryAmounts[SummaryAmountType.UnbilledAnticipatedDisbursementAmount].Value;
+                return Inner.SummaryAmounts[SummaryAmountType.UnbilledAnticipatedDisbursement].Value;
             }
         }
 
@@ -785,9 +785,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         {
             get
             {
-                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.UnbilledAnticipatedDisbursementAmount))
+                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.UnbilledAnticipatedDisbursement))
                     return null;
-                return Inner.SummaryAmounts[SummaryAmountType.UnbilledAnticipatedDisbursementAmount].Tax;
+                return Inner.SummaryAmounts[SummaryAmountType.UnbilledAnticipatedDisbursement].Tax;
             }
         }
 
@@ -958,10 +958,10 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         {
             get
             {
-                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.ClientDebtorBalance))
+                if (!Inner.SummaryAmounts.ContainsKey(SummaryAmountType.DebtorBalance))
                     return null;
                 // Value is used here, unlike TotalBilled, which reads Total.
-                return Inner.SummaryAmounts[SummaryAmountType.ClientDebtorBalance].Value;
+                return Inner.SummaryAmounts[SummaryAmountType.DebtorBalance].Value;
             }
         }
 
@@ -992,12 +992,12 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                 // five amounts are present. For example, debtor 100, unbilled disbursements 20,
                 // cost recoveries 5, anticipated 10 and fees 65 give 200. If the UnbilledFees
                 // entry is missing, the result is null rather than 135.
-                var assoc1 = this.Inner.SummaryAmounts.ContainsKey(SummaryAmountType.ClientDebtorBalance) ? this.Inner.SummaryAmounts[SummaryAmountType.ClientDebtorBalance].Value : (decimal?)null;
-                var assoc2 = this.Inner.SummaryAmounts.ContainsKey(SummaryAmountType.UnbilledDisbursementAmount) ? this.Inner.SummaryAmounts[SummaryAmountType.UnbilledDisbursementAmount].Value : (decimal?)null;
+                var assoc1 = this.Inner.SummaryAmounts.ContainsKey(SummaryAmountType.DebtorBalance) ? this.Inner.SummaryAmounts[SummaryAmountType.DebtorBalance].Value : (decimal?)null;
+                var assoc2 = this.Inner.SummaryAmounts.ContainsKey(SummaryAmountType.UnbilledDisbursementTotal) ? this.Inner.SummaryAmounts[SummaryAmountType.UnbilledDisbursementTotal].Value : (decimal?)null;
                 var assoc3 = (assoc1 != null && assoc2 != null) ? assoc1 + assoc2 : (decimal?)null;
-                var assoc4 = this.Inner.SummaryAmounts.ContainsKey(SummaryAmountType.UnbilledCostRecoveriesAmount) ? this.Inner.SummaryAmounts[SummaryAmountType.UnbilledCostRecoveriesAmount].Value : (decimal?)null;
+                var assoc4 = this.Inner.SummaryAmounts.ContainsKey(SummaryAmountType.UnbilledCostRecovery) ? this.Inner.SummaryAmounts[SummaryAmountType.UnbilledCostRecovery].Value : (decimal?)null;
                 var assoc5 = (assoc3 != null && assoc4 != null) ? assoc3 + assoc4 : (decimal?)null;
-                var assoc6 = this.Inner.SummaryAmounts.ContainsKey(SummaryAmountType.UnbilledAnticipatedDisbursementAmount) ? this.Inner.SummaryAmounts[SummaryAmountType.UnbilledAnticipatedDisbursementAmount].Value : (decimal?)null;
+                var assoc6 = this.Inner.SummaryAmounts.ContainsKey(SummaryAmountType.UnbilledAnticipatedDisbursement) ? this.Inner.SummaryAmounts[SummaryAmountType.UnbilledAnticipatedDisbursement].Value : (decimal?)null;
                 var assoc7 = (assoc5 != null && assoc6 != null) ? assoc5 + assoc6 : (decimal?)null;
                 var assoc9 = this.Inner.SummaryAmounts.ContainsKey(SummaryAmountType.UnbilledFees) ? this.Inner.SummaryAmounts[SummaryAmountType.UnbilledFees].Value : (decimal?)null;
                 var assoc10 = (assoc7 != null && assoc9 != null) ? assoc7 + assoc9 : (decimal?)null;

@@ -30,6 +30,10 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// Added after Other, so it takes 5 rather than sitting next to Disbursement.
         /// </summary>
         [EnumInfo("Anticipated Disbursements")]
-        AnticipatedDisbursement = 5
+        AnticipatedDisbursement = 5,
+        [EnumInfo("Additional Adjusted Credit Note")]
+        AdditionalAdjustedCreditNote = 6,
+        [EnumInfo("Fixed")]
+        Fixed = 7
     }
 }

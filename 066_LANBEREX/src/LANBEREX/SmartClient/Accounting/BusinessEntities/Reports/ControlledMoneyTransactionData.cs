@@ -1,5 +1,4 @@
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities.Reports;
 using LANBEREX.WebService.ServiceContracts.DataTypes.Accounting.Reports;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 

@@ -138,7 +138,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities.Reports
         {
             get
             {
-                return TransactionType == TransactionType.Journal ? (decimal?)null : base.Inner.Amount;
+                return TransactionType == TransactionType.General ? (decimal?)null : base.Inner.Amount;
             }
         }
         
@@ -292,9 +292,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities.Reports
 
                 // Cheque numbers are only added for Trust and Receipt transactions. Trust shows
                 // the payee and Receipt shows the drawer. Any other type gets just the type name.
-                if (PaymentType.Value == PaymentMethodType.Cheque)
+                if (PaymentType.Value == PaymentMethodType.ChequePayment)
                 {
-                    if (TransactionType == TransactionType.Trust)
+                    if (TransactionType == TransactionType.Payment)
                     {
                         details += " " + ChequeNumber;
                         details += "\r\n" + ChequePayee;
@@ -304,7 +304,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities.Reports
                         details += "\r\n" + ChequeDrawer;
                     }
                 }
-                else if (PaymentType.Value == PaymentMethodType.EFT)
+                else if (PaymentType.Value == PaymentMethodType.EFTPayment)
                 {
                     // Blank EFT parts are left out along with their labels. For example, BSB
                     // 062000 and account 1234 with nothing else give "(062000) 1234" on the second
@@ -316,7 +316,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities.Reports
                                                                string.IsNullOrWhiteSpace(EFTReference) ? "" : "\r\nRef: " + EFTReference,
                                                                string.IsNullOrWhiteSpace(EFTBankReference) ? "" : "\r\nBank Ref: " + EFTBankReference);
                 }
-                else if (PaymentType.Value == PaymentMethodType.InternationalFundsTransfer)
+                else if (PaymentType.Value == PaymentMethodType.IFTPayment)
                 {
                     // The IFT layout follows the EFT one: SWIFT code in brackets, then the
                     // account, then the foreign bank on its own line.

@@ -23,7 +23,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
 			// transaction is also present, and otherwise the fields keep their defaults.
 			if (inner.UnallocatedEntry != null)
 			{
-				AdjustmentType = ReconciliationAdjustmentType.UnallocatedEntry;
+				AdjustmentType = ReconciliationAdjustmentType.Unallocated;
 				IsDebit = inner.UnallocatedEntry.IsDebit;
 				Amount = inner.UnallocatedEntry.Amount;
 				OriginalDate = inner.UnallocatedEntry.OriginalDate;
@@ -33,7 +33,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
 			{
 				if (inner.JournalEntry != null && inner.Transaction != null)
 				{
-					AdjustmentType = ReconciliationAdjustmentType.JournalEntry;
+					AdjustmentType = ReconciliationAdjustmentType.GeneralLedger;
 					IsDebit = inner.JournalEntry.IsDebit;
 					Amount = inner.JournalEntry.Amount;
 					Memo = inner.JournalEntry.Memo;

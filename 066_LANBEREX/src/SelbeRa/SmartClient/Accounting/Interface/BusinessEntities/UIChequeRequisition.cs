@@ -130,26 +130,26 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
                 {
                     // Switching type clears the targets that do not apply to the new type. This
                     // runs before the base value changes.
-                    if ((short)ChequeRequisitionType.Payment == value ||
+                    if ((short)ChequeRequisitionType.TrustLedger == value ||
                         (short)ChequeRequisitionType.RefundPayment == value)
                     {
                         TargetDivision = null;
                         TargetDisbursement = null;
                     }
-                    else if ((short)ChequeRequisitionType.GeneralLedger == value ||
+                    else if ((short)ChequeRequisitionType.OfficeExpense == value ||
                             (short)ChequeRequisitionType.CreditCardCharge == value)
                     {
                         AccountingMatter = null;
                         TargetDisbursement = null;
                     }
-                    else if ((short)ChequeRequisitionType.Office == value ||
+                    else if ((short)ChequeRequisitionType.OfficeLedger == value ||
                              (short)ChequeRequisitionType.Assurance == value)
                     {
                         TargetDivision = null;
                         TargetDisbursement = null;
                         // Office and assurance requisitions carry no tax. The code is forced to
                         // non-GST and tax to zero.
-                        TaxCode = (long)TaxCodeDefinitionIDs.NonGst;
+                        TaxCode = (long)LANBEREX.Accounting.Interface.Constants.TaxCode.NotReportable;
                         Tax = decimal.Zero;
                     }
                     else if ((short)ChequeRequisitionType.MatterReceiptReversal == value ||
@@ -158,7 +158,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
                         TargetDivision = null;
                         if ((short)ChequeRequisitionType.Writeoff == value)
                         {
-                            TaxCode = (long)TaxCodeDefinitionIDs.NonGst;
+                            TaxCode = (long)LANBEREX.Accounting.Interface.Constants.TaxCode.NotReportable;
                             Tax = decimal.Zero;
                         }
                     }
@@ -319,7 +319,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
         /// </summary>
         private void ApplyEditAmount()
         {
-            if (TaxCode == (long)TaxCodeDefinitionIDs.NonGst)
+            if (TaxCode == (long)LANBEREX.Accounting.Interface.Constants.TaxCode.NotReportable)
             {
                 Inner.Tax = decimal.Zero;
             }
@@ -329,7 +329,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
                 // Exclusive mode: the entered value is the net amount, and tax is added on top.
                 Inner.Amount = editAmount;
 
-                if (TaxCode == (long)TaxCodeDefinitionIDs.NonGst)
+                if (TaxCode == (long)LANBEREX.Accounting.Interface.Constants.TaxCode.NotReportable)
                 {
                     Inner.Tax = decimal.Zero;
                 }
@@ -342,7 +342,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
             }
             else
             {
-                if (TaxCode == (long)TaxCodeDefinitionIDs.NonGst)
+                if (TaxCode == (long)LANBEREX.Accounting.Interface.Constants.TaxCode.NotReportable)
                 {
                     Inner.Tax = decimal.Zero;
                 }

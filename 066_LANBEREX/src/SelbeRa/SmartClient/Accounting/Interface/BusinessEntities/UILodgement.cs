@@ -44,7 +44,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
 
 
 		public UILodgement(WorkItem workItem)
-			: this(new Lodgement() { State = (Int16)LodgementState.Draft, Type = (Int16)LodgementType.ReceiptGeneralAllUnallocated, ReceivedOn = DateTime.Today }, workItem)
+			: this(new Lodgement() { State = (Int16)LodgementState.Received, Type = (Int16)LodgementType.General, ReceivedOn = DateTime.Today }, workItem)
 		{
 
 		}
@@ -191,7 +191,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
 		{
 			// Lodging needs an invoice or matter to allocate to. A trust receipt must also carry a
 			// MatterID of its own; for other types an invoice alone is enough.
-			return this.AllocationTargetName != null && (this.Type == (Int16)LodgementType.ReceiptTrust ? this.MatterID != null : true);
+			return this.AllocationTargetName != null && (this.Type == (Int16)LodgementType.ControlledMoney ? this.MatterID != null : true);
 		}
 
 		public bool CanPost()
@@ -278,7 +278,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
 					// accounts sets Account to null. Clearing the journal leaves Account as it
 					// was.
 					if (value != null)
-						this.Account = value.GetAccounts(AccountType.General).Select(a => new FormattedAccount(a)).OrderByDescending(ac => ac.IsDefault).FirstOrDefault();
+						this.Account = value.GetAccounts(AccountType.Cash).Select(a => new FormattedAccount(a)).OrderByDescending(ac => ac.IsDefault).FirstOrDefault();
 				}
 			}
 		}
@@ -380,7 +380,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
 		/// </summary>
 		public IAccountingEvent GetEvent()
 		{
-			if (this.Type == (Int16)LodgementType.ReceiptTrust)
+			if (this.Type == (Int16)LodgementType.ControlledMoney)
 			{
 				var e = new ControlledMoneyTransactionEvent
 				{
@@ -394,7 +394,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
 						ControlledMoneyLedgerID = _accountingSvc.GetControlledMoneyLedgerByAccount(this.AccountID.Value).ControlledMoneyLedger.ControlledMoneyLedgerID,
 						OtherEntity = this.OtherEntityName,
 						OtherEntityAddress = this.OtherEntityAddress,
-						TransactionType = ControlledMoneyTransactionType.Receipt,
+						TransactionType = ControlledMoneyTransactionType.Deposit,
 						PaymentInfo = this._translatorSvc.Translate<PaymentData>(this.Payment.Inner),
 						StorageID = this.StorageID
 					}
@@ -402,7 +402,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
 				return e;
 			}
 			else
-				if (this.Type == (Int16)LodgementType.ReceiptGeneral)
+				if (this.Type == (Int16)LodgementType.CreditFunds)
 			{
 				var e = new OfficeReceiptEvent
 				{
@@ -417,7 +417,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
 							new AllocationTarget{
 								// A general receipt is allocated entirely to one matter. When no
 								// matter is set, the MatterID on that allocation is null.
-								AllocationTargetType = AllocationTargetTypes.Matter,
+								AllocationTargetType = AllocationTargetTypes.MatterCredits,
 								MatterID = this.Matter?.MatterID,
 								AmountApplied = this.Amount,
 								Description = this.Reason
@@ -434,7 +434,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
 				return e;
 			}
 			else
-				if (this.Type == (Int16)LodgementType.ReceiptGeneralAllUnallocated)
+				if (this.Type == (Int16)LodgementType.General)
 			{
 				// An unallocated receipt carries an empty allocation list, so the full Amount
 				// stays unapplied.
@@ -461,7 +461,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
 				return e;
 			}
 			else
-				if (this.Type == (Int16)LodgementType.InvoiceReceipt)
+				if (this.Type == (Int16)LodgementType.Invoice)
 			{
 				// The fallback journal is the trust journal of the matter's division. It is used
 				// only when JournalID is null; when no division matches, FirstOrDefault gives null
@@ -503,7 +503,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
 				return e;
 			}
 			else
-					if (this.Type == (Int16)LodgementType.ReceiptTrustIntoOffice)
+					if (this.Type == (Int16)LodgementType.Trust)
 			{
 				// A trust-into-office receipt takes its journal only from the division's trust
 				// journal and ignores JournalID. Without a matter or a matching division the
@@ -532,7 +532,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
 								// Matter.MatterID, so when an invoice is linked it can differ from
 								// the matter of that invoice. The IsProtected flag is passed only
 								// in this branch.
-								AllocationTargetType = AllocationTargetTypes.Matter,
+								AllocationTargetType = AllocationTargetTypes.MatterCredits,
 								MatterID=  this.MatterID,
 								AmountApplied = this.Amount,
 								Description = this.Reason,
