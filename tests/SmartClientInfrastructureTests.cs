@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.IO;
 using System.Reflection;
+using System.Security.Principal;
 using System.Security;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using System.Windows.Forms;
+using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraNavBar;
 using IxmeVex.Infrastructure.Client.Dashboard;
@@ -23,6 +26,7 @@ using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Library;
 using LANBEREX.SmartClient.Infrastructure.Library.BuilderStrategies;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
+using LANBEREX.SmartClient.Infrastructure.CABDevExpress.UIElements;
 using LANBEREX.SmartClient.Infrastructure.Module;
 using LANBEREX.SmartClient.Infrastructure.Module.Services;
 using LANBEREX.SmartClient.Infrastructure.Module.Views;
@@ -45,6 +49,14 @@ namespace Program.Tests
         private class Shell : SmartClientApplication<WorkItem, Form>
         {
             public Action<WorkItem> Job;
+            public Action<WorkItem> BeforeModules = root => { };
+            public string Catalog;
+
+            protected override void AddServices()
+            {
+                base.AddServices();
+                ((Microsoft.Practices.CompositeUI.Services.FileCatalogModuleEnumerator)RootWorkItem.Services.Get<Microsoft.Practices.CompositeUI.Services.IModuleEnumerator>()).CatalogFilePath = Catalog ?? "none.xml";
+            }
 
             protected override void AddBuilderStrategies(Builder builder)
             {
@@ -56,6 +68,7 @@ namespace Program.Tests
             {
                 base.AfterShellCreated();
                 RootWorkItem.Workspaces.Add(new Windows(), "ModalWindows");
+                BeforeModules(RootWorkItem);
             }
 
             protected override void Start()
@@ -107,6 +120,36 @@ namespace Program.Tests
                 object result = answer(method, call.Args)
                     ?? (type.IsArray ? Array.CreateInstance(type.GetElementType(), 0) : type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null);
                 return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        /// <summary>The sign-in as a test gives it: the user is signed in at once; re-authentications are counted.</summary>
+        private class SignedIn : ISmartClientAuthenticationService
+        {
+            public int ReAuthentications;
+
+            public IPrincipal Principal { get; private set; }
+
+            public void Authenticate()
+            {
+                SignIn();
+                Principal = Thread.CurrentPrincipal;
+            }
+
+            public void Authenticate(string userName, string password, bool useSspi)
+            {
+                Authenticate();
+            }
+
+            public bool ReAuthenticate()
+            {
+                ReAuthentications++;
+                Authenticate();
+                return true;
+            }
+
+            public void Logout()
+            {
             }
         }
 
@@ -251,6 +294,104 @@ namespace Program.Tests
             Assert.IsType<TaskWidget>(allowed);
             Assert.IsType<EmptyWidget>(hidden);
             Assert.Equal("My Tasks", hidden.Caption);
+        }
+
+        [Fact]
+        public void TheShellLoadsTheInfrastructureModuleOfItsCatalogIntoItsMenus()
+        {
+            string catalog = Path.GetTempFileName();
+            File.WriteAllText(catalog, "<SolutionProfile><Modules><ModuleInfo AssemblyFile=\"017_LANBEREXSmartClientInfrastructur.dll\" /></Modules></SolutionProfile>");
+            var applicationMenu = new PopupMenu();
+            var headerToolbar = new BarItemLinkCollection();
+            var connectionMenu = new PopupMenu();
+            string[][] menus = null;
+            var shell = new Shell
+            {
+                Catalog = catalog,
+                BeforeModules = root =>
+                {
+                    root.Services.Add<ISmartClientAuthenticationService>(new SignedIn());
+                    root.UIExtensionSites.RegisterSite("ApplicationMenu", new BarLinksCollectionUIAdapter(applicationMenu.ItemLinks, null));
+                    root.UIExtensionSites.RegisterSite("HeaderToolbar", new BarLinksCollectionUIAdapter(headerToolbar, null));
+                    root.UIExtensionSites.RegisterSite("ConnectionStatusMenu", new BarLinksCollectionUIAdapter(connectionMenu.ItemLinks, null));
+                },
+                // The shell's menus as they stand once the modules have loaded (closing the shell withdraws them).
+                Job = root => menus = new[] { applicationMenu.ItemLinks, headerToolbar, connectionMenu.ItemLinks }
+                    .Select(links => links.Select(l => l.Item.Caption).ToArray()).ToArray()
+            };
+
+            shell.Run();
+            File.Delete(catalog);
+
+            Assert.Equal(new[] { "Accounts Options", "Help" }, menus[0]);
+            Assert.Equal(new[] { "Help" }, menus[1]);
+            Assert.Equal(new[] { "Edit My Account..." }, menus[2]);
+        }
+
+        public interface IRates
+        {
+            decimal GetRate(string code);
+        }
+
+        [Fact]
+        public void AServiceCallRefusedForAnExpiredSignInIsSignedInAgainAndRetriedOnceWhileTheStatusBarShowsWork()
+        {
+            var workItem = new WorkItem();
+            var signIn = new SignedIn();
+            workItem.Services.Add<ISmartClientAuthenticationService>(signIn);
+            var statuses = new List<string>();
+            var security = new LANBEREX.SmartClient.Infrastructure.Library.Aspects.ClientSecurityInterceptor();
+            var activity = new LANBEREX.SmartClient.Infrastructure.Library.Aspects.ServiceActivityInterceptor();
+            workItem.Items.Add(security);
+            workItem.Items.Add(activity);
+            workItem.EventTopics["StatusUpdate"].AddSubscription(new StatusLog(statuses), "Log", workItem, Microsoft.Practices.CompositeUI.EventBroker.ThreadOption.Publisher);
+            int calls = 0;
+            var proxy = new Spring.Aop.Framework.ProxyFactoryObject { Interfaces = new[] { typeof(IRates) } };
+            proxy.AddAdvice(activity);
+            proxy.AddAdvice(security);
+            proxy.AddAdvice(new AnswerAfterExpiry(() => ++calls));
+            var rates = (IRates)proxy.GetObject();
+
+            Assert.Equal(2m, rates.GetRate("AUD"));
+            Assert.Equal(2, calls);
+            Assert.Equal(1, signIn.ReAuthentications);
+            Assert.Same(signIn.Principal, Thread.CurrentPrincipal);
+            Assert.Equal(new[] { "Working... shown", "Working... cancelled" }, statuses);
+        }
+
+        /// <summary>The server side of the call: the first call finds the sign-in expired, the next one answers.</summary>
+        private class AnswerAfterExpiry : AopAlliance.Intercept.IMethodInterceptor
+        {
+            private readonly Func<int> count;
+
+            public AnswerAfterExpiry(Func<int> count)
+            {
+                this.count = count;
+            }
+
+            public object Invoke(AopAlliance.Intercept.IMethodInvocation invocation)
+            {
+                if (count() == 1)
+                {
+                    throw FaultUtils.CreateFaultException(new AuthenticationFault());
+                }
+                return 2m;
+            }
+        }
+
+        public class StatusLog
+        {
+            private readonly List<string> statuses;
+
+            public StatusLog(List<string> statuses)
+            {
+                this.statuses = statuses;
+            }
+
+            public void Log(object sender, StatusEventArgs e)
+            {
+                statuses.Add(e.Message + (e.CancelMessage ? " cancelled" : " shown"));
+            }
         }
     }
 }

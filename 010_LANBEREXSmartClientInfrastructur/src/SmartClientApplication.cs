@@ -10,12 +10,14 @@ using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Library.Services;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
+using Microsoft.Practices.CompositeUI.Services;
 using Microsoft.Practices.CompositeUI.WinForms;
 
 namespace LANBEREX.SmartClient.Infrastructure.Library
 {
     /// <summary>
-    /// The smart client's shell application: its root work item offers the services every module stands on
+    /// The smart client's shell application: it loads the catalog's modules but the add-in hosts' ones; its root
+    /// work item offers the services every module stands on
     /// (action catalog, workspace locator, permission registry, entity translation); the client's description
     /// is kept in the application domain for the server; "ApplicationClosing" (cancellable) and
     /// "ApplicationClosed" are announced around the shell's closing.
@@ -27,6 +29,8 @@ namespace LANBEREX.SmartClient.Infrastructure.Library
         protected override void AddServices()
         {
             base.AddServices();
+            RootWorkItem.Services.Remove<IModuleLoaderService>();
+            RootWorkItem.Services.AddNew<ShellModuleLoaderService, IModuleLoaderService>();
             AppDomain.CurrentDomain.SetData(AppDomainDataNames.LocalEndPointInfo, GetClientInfo());
             RootWorkItem.Services.AddNew<ActionCatalogService, IActionCatalogService>();
             RootWorkItem.Services.AddNew<WorkspaceLocatorService, IWorkspaceLocatorService>();
