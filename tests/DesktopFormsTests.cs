@@ -1,0 +1,107 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Tcp;
+using CMS.Business.DataDriven;
+using CMS.Business.Id.Generation;
+using CMS.Business.Util;
+using CMS.Ui.Id.Generation;
+using CMS.Ui.Options;
+using CMS.Ui.SnapIn;
+using CMS.Ui.Util;
+using Xunit;
+
+namespace Program.Tests
+{
+    // 093's forms, controls, tags and plug-ins: the desktop finds them where it looks, and their
+    // jobs that run here (an id from its generator's pattern, the field checks) do their work.
+    [Collection("CMS settings")]
+    public class DesktopFormsTests
+    {
+        static DesktopFormsTests()
+        {
+            CMSLogger.CreateInstance(log4net.LogManager.GetLogger(typeof(DesktopFormsTests)));
+        }
+
+        [Fact]
+        public void TheDesktopFindsThisPartsOptionTabsAndSnapInsBesideIt()
+        {
+            var tabs = OptionsController.LoadAllOptionTabs().Cast<object>().Select(t => t.GetType().FullName).ToList();
+            Assert.Contains("CMS.Ui.Forms.Doc.ConflictCheckOptionsTabPage", tabs);
+            Assert.Contains("CMS.Ui.Forms.Doc.DictationOptionsTabPage", tabs);
+            Assert.Contains("CMS.Ui.Forms.Doc.ScanOptionsTabPage", tabs);
+            Assert.Contains("CMS.Ui.Forms.UserList.TagTemplateOptionsTab", tabs);
+
+            var snapIns = SnapInManager.Instance.SnapIns.Cast<object>().Select(s => s.GetType().FullName).ToList();
+            Assert.Contains("CMS.Ui.Tag.TagSnapInMenuCommands", snapIns);
+            Assert.Contains("CMS.Ui.Forms.Doc.RefreshSearchIndexSnapIn", snapIns);
+        }
+
+        // The server's side of id generation as the controller reaches it: one generator whose
+        // pattern names two tags the user fills in.
+        public class PatternSession : MarshalByRefObject, IIdGenerationMgmtSession
+        {
+            public Dictionary<string, string> GeneratorList { get { return new Dictionary<string, string> { { "matter", "Matter number" } }; } }
+            public int PeekNextId(string genId, string tag) { return 7; }
+            public int GetNextId(string genId, string tag) { return 7; }
+            public bool Supports(string genId, IDDInfoDescriptor associatedDes, Type namedType) { return true; }
+            public string Format(string genId, IDDInfoDescriptor ddDes, Dictionary<string, string> tagToValueDict) { return "M<Year>/<Ref>-7"; }
+            public string CommitFormat(string genId, IDDInfoDescriptor ddDes, Dictionary<string, string> tagToValueDict) { return "M<Year>/<Ref>-8"; }
+            public void PostCommit(string genId, IDDInfoDescriptor namedInfoDes) { }
+            public List<string> GetUserDefinedTags(string genId) { return new List<string> { "Year", "Ref" }; }
+        }
+
+        [Fact]
+        public void AnIdIsBuiltFromItsGeneratorsPatternWithTheTagsTheUserGave()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            ChannelServices.RegisterChannel(new TcpChannel(new Hashtable { { "name", "idgen093" }, { "port", port } }, null, null), false);
+            RemotingServices.Marshal(new PatternSession(), "CMS.IDGenerationMgmtSession");
+            var field = typeof(SessionTable).GetField("_sessionTable", BindingFlags.Instance | BindingFlags.NonPublic);
+            var table = (Dictionary<string, string>)field.GetValue(SessionTable.Instance) ?? new Dictionary<string, string>();
+            table["IDGenerationMgmtSession"] = "tcp://localhost:" + port + "/CMS.IDGenerationMgmtSession";
+            SessionTable.Instance.Table = table;
+
+            var controller = new IDGenerationController();
+            Assert.True(controller.HasGenerators());
+            var view = (IdGeneratorControl)controller.GetView();
+            // A value the user already gave elsewhere fills its tag; the other stays empty.
+            view.Initialise(new Dictionary<string, string> { { "Ref", "SMITH" } });
+            controller.HandleIdGeneratorSelection("matter");
+
+            Assert.Equal("M/SMITH-7", controller.ConstructGeneratedName());
+            Assert.Equal("M/SMITH-8", controller.CommitGeneratedName());
+        }
+
+        [Fact]
+        public void TheFindByDateDialogEndsItsRangeAtTheLastSecondOfTheChosenDay()
+        {
+            using (var dialog = new FindDocumentByDateDialog())
+            {
+                dialog.From = new DateTime(2024, 3, 5, 14, 30, 0);
+                dialog.To = new DateTime(2024, 3, 9, 8, 0, 0);
+                Assert.Equal(new DateTime(2024, 3, 5), dialog.From);
+                Assert.Equal(new DateTime(2024, 3, 9, 23, 59, 59), dialog.To);
+            }
+        }
+
+        [Fact]
+        public void ALettersAndSpacesBoxDropsEveryOtherCharacterAsItIsTyped()
+        {
+            using (var box = new AlphaSpaceTextBox())
+            {
+                box.Text = "Ab1 c-2d";
+                Assert.Equal("Ab cd", box.Text);
+            }
+        }
+    }
+}
