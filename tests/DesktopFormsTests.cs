@@ -10,10 +10,13 @@ using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
 using CMS.Business.DataDriven;
 using CMS.Business.Id.Generation;
+using CMS.Business.Tag;
+using CMS.Business.Tag.Language;
 using CMS.Business.Util;
 using CMS.Ui.Id.Generation;
 using CMS.Ui.Options;
 using CMS.Ui.SnapIn;
+using CMS.Ui.Tag;
 using CMS.Ui.Util;
 using Xunit;
 
@@ -80,6 +83,39 @@ namespace Program.Tests
 
             Assert.Equal("M/SMITH-7", controller.ConstructGeneratedName());
             Assert.Equal("M/SMITH-8", controller.CommitGeneratedName());
+        }
+
+        static TextReplacementObject Answers(params string[] nameValues)
+        {
+            var replacements = new List<TextReplacement>();
+            for (int i = 0; i < nameValues.Length; i += 2)
+                replacements.Add(new TextReplacement(InfoLite.Instance(5, "oe.case", "M-42"), string.Empty, nameValues[i], nameValues[i + 1]));
+            return new TextReplacementObject(replacements);
+        }
+
+        static List<ITag> Letter()
+        {
+            return new List<ITag>
+            {
+                new PrimitiveTag("Client.Name", SpecialTagConstants.OPENING, SpecialTagConstants.CLOSING),
+                new PrimitiveTag("Fee", SpecialTagConstants.OPENING, SpecialTagConstants.CLOSING),
+                new PrimitiveTag("Text1", SpecialTagConstants.OPENING, SpecialTagConstants.CLOSING),
+            };
+        }
+
+        [Fact]
+        public void ATagsValuesAreCompleteOnceEveryAnswerTagHasAValueButTheFreeTextOnes()
+        {
+            using (var control = new TagValueControl())
+            {
+                control.TextReplacementObject = Answers("Client.Name", "Smith");
+                control.Tags = Letter();
+                Assert.False(control.AllValuesPopulated());
+
+                control.TextReplacementObject = Answers("Client.Name", "Smith", "Fee", "250");
+                control.Tags = Letter();
+                Assert.True(control.AllValuesPopulated());
+            }
         }
 
         [Fact]

@@ -21,6 +21,7 @@ namespace CMS.Business.Reports
 		Percentage		= 11,
 		Years			= 12,
         Months          = 13,
-        MonthCount      = 14
+        MonthCount      = 14,
+        MultilineStringHorizontal = 15
 	}
 }

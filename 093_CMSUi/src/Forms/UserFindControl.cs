@@ -288,8 +288,8 @@ namespace CMS.Ui.Forms
 
 			// store a copy of the users on the application client
 			// so they can be reused on the find find control
-			allUsers = IteratorUtil.GetAllAndRelease(UserSessionProxy.Instance.GetAllActiveUsers());
-			inactiveUsers = IteratorUtil.GetAllAndRelease(UserSessionProxy.Instance.GetAllInactiveUsers());
+			allUsers = IteratorUtil.GetAllAndRelease<IUserInfo>(UserSessionProxy.Instance.GetAllActiveUsers());
+			inactiveUsers = IteratorUtil.GetAllAndRelease<IUserInfo>(UserSessionProxy.Instance.GetAllInactiveUsers());
 			// filter the user list by roles specified
 			List<IUserInfo> removeUsers = new List<IUserInfo>();
 
@@ -327,7 +327,7 @@ namespace CMS.Ui.Forms
 			allGroups = UserSessionProxy.Instance.GetAllUserGroups();
 
 			// load all available roles
-			List<IUserRoleInfo> roles = IteratorUtil.GetAllAndRelease(UserSessionProxy.Instance.GetAllUserRoles());
+			List<IUserRoleInfo> roles = IteratorUtil.GetAllAndRelease<IUserRoleInfo>(UserSessionProxy.Instance.GetAllUserRoles());
 			bool isAllRoles = (userRoles.Count == 0);
 
 			// Once this runs, userRoles is never empty, so a second call to InitializeData filters

@@ -86,7 +86,7 @@ namespace CMS.Ui.Controls.Contact
 		/// Created in CustomInitializeComponent rather than InitializeComponent, so the designer
 		/// code never builds or lays it out.
 		/// </summary>
-		private Util.AlphaTextBox prefixText;
+		private CMS.Ui.Util.AlphaTextBox prefixText;
 
 		/// <summary>
 		/// The Contact Category if the Wizard was Successful

@@ -172,7 +172,7 @@ namespace CMS.Ui.Forms.Bundles
 				DocumentLibraryInfoDescriptor descriptor = new DocumentLibraryInfoDescriptor(libraryInfo);
 
 				// if this plugin doesnt support this Doc Library skip
-				if(SecurityContextManager.Instance.IsSupported(descriptor, new DocumentLibraryUri(descriptor), Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.SELECT, "Library") != SecurityContext.SUPPORTED)
+				if(SecurityContextManager.Instance.IsSupported(descriptor, new DocumentLibraryUri(descriptor), Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.RETRIEVE, "Library") != SecurityContext.Allow)
 					continue;
 
 				this.documentLibraryComboBox.Items.Add(libraryInfo);

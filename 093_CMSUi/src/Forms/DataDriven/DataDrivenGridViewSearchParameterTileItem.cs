@@ -365,7 +365,7 @@ namespace CMS.Ui.Forms.DataDriven
 		}
 	}
 
-	public class DataDrivenModelProfileEditor : CMS.Ui.Framework.CMSForm
+	public class DataDrivenModelProfileEditor : CMS.Ui.Forms.CMSForm
 	{
 		private System.Windows.Forms.Panel bottomPanel;
 		private System.Windows.Forms.Button acceptButton;

@@ -101,6 +101,7 @@ namespace CMS.Ui.Forms.Entity
         public IDataDrivenEntityInfoDescriptor SelectedMasterEntity
         {
             get { return control.SelectedMasterEntity; }
+            set { control.SelectedEntity = value; }
         }
 
         public virtual IDataDrivenInfo SelectedEntityInfo
@@ -443,7 +444,7 @@ namespace CMS.Ui.Forms.Entity
                 var dictionary = new Dictionary<IDataDrivenEntityInfoDescriptor, List<string>>();
                 if (results.Results.Count > 0)
                 {
-                    entitiesWithInvolvements.ForEach(
+                    entitiesWithInvolvements.ToList().ForEach(
                         e => dictionary.Add(e.Key, e.Value));
                 }
 
@@ -783,7 +784,7 @@ namespace CMS.Ui.Forms.Entity
             var dictionary = new Dictionary<IDataDrivenEntityInfoDescriptor, List<string>>();
             if (results.Results.Count > 0)
             {
-                entitiesWithInvolvements.ForEach(
+                entitiesWithInvolvements.ToList().ForEach(
                     e => dictionary.Add(e.Key, e.Value));
             }
 
@@ -1166,7 +1167,7 @@ namespace CMS.Ui.Forms.Entity
                 Dictionary<IDataDrivenEntityInfoDescriptor, List<string>> dictionary = new Dictionary<IDataDrivenEntityInfoDescriptor, List<string>>();
                 if (results.Results.Count > 0)
                 {
-                    entitiesWithInvolvements.ForEach(
+                    entitiesWithInvolvements.ToList().ForEach(
                         e => dictionary.Add(
                             e.Key, e.Value));
                 }

@@ -14,7 +14,7 @@ namespace CMS.Ui.Forms.Entity
     /// Search panel that gathers search text, searched fields and selected page letters, and passes
     /// them on to listeners through SearchClicked.
     /// </summary>
-    public class EntitySearchParameterControl : UserControl
+    public class EntitySearchParameterControl : DevExpress.XtraEditors.XtraUserControl
     {
         private PreferenceGroupControl optionsPanel;
         private Panel pagePanel;

@@ -196,7 +196,7 @@ namespace CMS.Ui.Forms.Doc.Booklet {
         protected override void OnLoad(EventArgs e) {
             base.OnLoad(e);
             briefsGroupBox.Text = this.Text = "Add to " + DomainManager.Instance.CompoundDocument;
-            this._tabControl.BookletState = BookletControlState.AddToBooklet;
+            this._tabControl.BookletState = BookletControlState.AddDocumentToBooklet;
             this._tabControl.Initialise(_infoDes, _booklets);
             this._tabControl.SelectedBooklet = this._selectBooklet;
             this._tabControl.DirtyEvent += new Events.DirtyEventHandler(View_DirtyEvent);

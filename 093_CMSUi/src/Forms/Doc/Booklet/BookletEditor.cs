@@ -254,7 +254,7 @@ namespace CMS.Ui.Forms.Doc.Booklet {
                 }
             }
 
-            this._bookletTabControl.BookletState = BookletControlState.BookletEditor;
+            this._bookletTabControl.BookletState = BookletControlState.BookletEditing;
 
             // The create target is passed only when CreateInInfo was given, and CreateInFolder
             // defaults to -1.
