@@ -78,13 +78,13 @@ namespace CMS.Ui.Forms
         /// </summary>
         private List<IDDInfoDescriptor> ChooseAttachment(List<IDDInfoDescriptor> attachments)
         {
-            AttachmentChoiceForm form = new AttachmentChoiceForm();
+            CMS.Ui.Diary.Util.AttachmentChoiceOidForm form = new CMS.Ui.Diary.Util.AttachmentChoiceOidForm();
             form.StartPosition = FormStartPosition.CenterParent;
-            form.Choices = attachments;
+            form.Attachments = attachments;
             if (form.ShowDialog() == DialogResult.Cancel)
                 return new List<IDDInfoDescriptor>(0);
             else
-                return form.Chosen;
+                return form.Attachments;
         }
 
         /// <summary>

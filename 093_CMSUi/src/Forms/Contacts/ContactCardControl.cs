@@ -192,7 +192,7 @@ namespace CMS.Ui.Forms.Contacts
                     // attributes come just before the parent's own column.
                     foreach (IDataDrivenAttributeModel attributeModel in model.AttributeModels)
                     {
-                        if (!attributeModel.IsSummaryDisplay())
+                        if (!EntityUtil.IsSummaryDisplay(attributeModel))
                         {
                             continue;
                         }
@@ -210,7 +210,7 @@ namespace CMS.Ui.Forms.Contacts
                             {
                                 // Passthrough attributes get a column even when they aren't
                                 // summary display. AddColumn decides whether it is visible.
-                                if (subModel.IsSummaryDisplay() || subModel.Attributes.GetBoolean(OneToManyConstants.SUMMARY_DISPLAY_PASSTHROUGH, false))
+                                if (EntityUtil.IsSummaryDisplay(subModel) || subModel.Attributes.GetBoolean(OneToManyConstants.SUMMARY_DISPLAY_PASSTHROUGH, false))
                                 {
                                     this.AddColumn(layoutView, subModel);
                                 }
@@ -218,7 +218,7 @@ namespace CMS.Ui.Forms.Contacts
                         }
                         
                         // then the parent attribute (so if its needed to be ordered first, add it via the model
-                        if (attributeModel.IsSummaryDisplay() || attributeModel.Attributes.GetBoolean(OneToManyConstants.SUMMARY_DISPLAY_PASSTHROUGH, false))
+                        if (EntityUtil.IsSummaryDisplay(attributeModel) || attributeModel.Attributes.GetBoolean(OneToManyConstants.SUMMARY_DISPLAY_PASSTHROUGH, false))
                         {
                             this.AddColumn(layoutView, attributeModel);
                         }

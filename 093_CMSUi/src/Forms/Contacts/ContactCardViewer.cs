@@ -8,6 +8,7 @@ using CMS.Business.Contact;
 
 namespace CMS.Ui.Forms.Contacts
 {
+    using DataDriven = CMS.Business.DataDriven;
 	/// <summary>
 	/// Child window that shows contacts as cards or a list, filtered by the category and folder
 	/// tree docked on the left.

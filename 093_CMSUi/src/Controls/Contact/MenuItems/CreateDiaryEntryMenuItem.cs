@@ -46,7 +46,7 @@ namespace CMS.Ui.Controls.Contact.MenuItems
             // The contact is passed as the appointment's only attachment.
             List<IDDInfoDescriptor> attachments = new List<IDDInfoDescriptor>() { entityDes };
 
-            IDiaryCalendarMgmtSession session = SessionResolver.Resolve<IDiaryCalendarMgmtSession>(KnownSessionKeys.DiaryCalendarMgmtSession);
+            IDiaryCalendarMgmtSession session = SessionResolver.Resolve<IDiaryCalendarMgmtSession>(DiaryCalendarMgmtSessionName.Name);
             List<IDiaryUserCalendar> calendars = session.GetCalendarsForUser(Authentication.Instance.LoggedOnUser.ID);
 
             IDiaryAppointment appointment = new DiaryAppointment();
@@ -55,7 +55,7 @@ namespace CMS.Ui.Controls.Contact.MenuItems
             appointment.Attachments = attachments;
 
             //Get default user associated with logged on user
-            int defaultUserId = CMSConfigurationSettings.GetConfigInt(KnownConfigurationSettings.CMS_APP_DEFAULT_USER, Authentication.Instance.LoggedOnUser.ID);
+            int defaultUserId = CMSConfigurationSettings.GetConfigInt(CMSUiLibraryConfigKeys.APPOINTMENT_DEFAULT_USER_KEY, Authentication.Instance.LoggedOnUser.ID);
             // -1 means no default user is configured, and the calendar is then left for the user
             // to choose in the form.
             if (defaultUserId != -1)

@@ -76,7 +76,7 @@ namespace CMS.Ui.Controls.Contact.MenuItems
         public override void Execute(object sender, EventArgs e)
         {
             IDataDrivenInfo infoObject = EntityUtil.Instance.Session.FindByPrimaryKey(
-                (int)entityDes.ModelId, 
+                entityDes.ModelId, 
                 entityDes.ID);
             
             // The record may have been removed since the tree was loaded.

@@ -73,7 +73,7 @@ namespace CMS.Ui.Controls.Contact.MenuItems
                 {
                     // A contact that can no longer be found stops the whole loop; contacts after
                     // it in the list are left where they were.
-                    IDataDrivenInfo contactInfo = EntityUtil.Instance.Session.FindByPrimaryKey((int)desc.ModelId, desc.ID);
+                    IDataDrivenInfo contactInfo = EntityUtil.Instance.Session.FindByPrimaryKey(desc.ModelId, desc.ID);
                     if (contactInfo == null)
                         return;
 

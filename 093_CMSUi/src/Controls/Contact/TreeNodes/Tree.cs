@@ -223,7 +223,7 @@ namespace CMS.Ui.Controls.Contact.TreeNodes
                 Nodes.Clear();
 
                 // Load folders
-                ArrayList folderInfos = IteratorUtil.GetAllAndRelease((IIterator)Util.BusinessAdapter.Instance.ContactFolder.GetAllFolders(ContactCategory));
+                ArrayList folderInfos = IteratorUtil.GetAllAndRelease((IIterator)CMS.Ui.Util.BusinessAdapter.Instance.ContactFolder.GetAllFolders(ContactCategory));
 
                 // FolderInfos will be distinct
                 List<int> folderIds = new List<int>();
