@@ -13,6 +13,14 @@ namespace LANBEREX.Infrastructure.Library
         {
             return new PagedList<TTarget>(source.Select(convert).ToList(), source.TotalCount, source.PageIndex, source.PageSize);
         }
+
+        /// <summary>The page of a whole list that the page info names, counted against the whole list.</summary>
+        public static PagedList<T> Build<T>(IEnumerable<T> items, PageInfo page)
+        {
+            var all = items.ToList();
+            var rows = page.PageSize == PageInfo.AllRecords ? all : all.Skip(page.PageIndex * page.PageSize).Take(page.PageSize).ToList();
+            return new PagedList<T>(rows, all.Count, page.PageIndex, page.PageSize);
+        }
     }
 
     /// <summary>All the results of a paged search, asked for page by page while they are read.</summary>

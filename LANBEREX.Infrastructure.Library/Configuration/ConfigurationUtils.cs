@@ -11,12 +11,12 @@ namespace LANBEREX.Infrastructure.Library.Configuration
             return SerializationUtils.GetString(config);
         }
 
-        public static string Pack<T>(T config)
+        public static string Pack<T>(this T config)
         {
             return SerializationUtils.GetString(config);
         }
 
-        public static T Unpack<T>(string configData)
+        public static T Unpack<T>(this string configData)
         {
             return SerializationUtils.GetObject<T>(configData);
         }

@@ -21,6 +21,12 @@ namespace LANBEREX.Infrastructure.Library.Properties {
             }
         }
 
+        public static byte[] Aspose_Cells {
+            get {
+                return ((byte[])(ResourceManager.GetObject("Aspose_Cells")));
+            }
+        }
+
         public static byte[] Aspose_Pdf {
             get {
                 return ((byte[])(ResourceManager.GetObject("Aspose_Pdf")));

@@ -3,9 +3,14 @@ using Microsoft.Practices.CompositeUI.WinForms;
 
 namespace LANBEREX.SmartClient.Infrastructure.CABDevExpress.SmartPartInfos
 {
-    /// <summary>How an XtraTabWorkspace shows a SmartPart: a tab page with the title.</summary>
+    /// <summary>How an XtraTabWorkspace shows a SmartPart: a tab page with the title and image, at the end or the
+    /// beginning, shown or hidden, brought to the front when shown or not.</summary>
     public class XtraTabSmartPartInfo : SmartPartInfo
     {
+        public System.Drawing.Image Image { get; set; }
+        public bool ActivateTab { get; set; } = true;
+        public bool PageVisible { get; set; } = true;
+        public TabPosition Position { get; set; } = TabPosition.End;
     }
 
     /// <summary>How an XtraNavBarWorkspace shows a SmartPart: a group with the title.</summary>

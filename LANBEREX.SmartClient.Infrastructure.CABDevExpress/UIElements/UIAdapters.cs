@@ -65,6 +65,7 @@ namespace LANBEREX.SmartClient.Infrastructure.CABDevExpress.UIElements
     {
         private readonly BarItemLinkCollection links;
         private readonly Collection<BarItem> items;
+        private readonly System.Collections.Generic.List<BarItem> added = new System.Collections.Generic.List<BarItem>();
 
         public BarLinksCollectionUIAdapter(BarItemLinkCollection links, Collection<BarItem> items)
         {
@@ -79,7 +80,18 @@ namespace LANBEREX.SmartClient.Infrastructure.CABDevExpress.UIElements
                 items.Add(uiElement);
             }
             links.Add(uiElement);
+            added.Add(uiElement);
             return uiElement;
+        }
+
+        /// <summary>Takes away every item added through this site.</summary>
+        public void RemoveAll()
+        {
+            foreach (BarItem item in added.ToArray())
+            {
+                Remove(item);
+            }
+            added.Clear();
         }
 
         protected override void Remove(BarItem uiElement)

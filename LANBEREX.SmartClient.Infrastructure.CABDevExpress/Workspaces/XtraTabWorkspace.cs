@@ -86,9 +86,13 @@ namespace LANBEREX.SmartClient.Infrastructure.CABDevExpress.Workspaces
             smartPart.Dock = DockStyle.Fill;
             page.Controls.Add(smartPart);
             smartPart.Disposed += SmartPartDisposed;
+            if (smartPartInfo.Position == Microsoft.Practices.CompositeUI.WinForms.TabPosition.Beginning)
+                TabPages.Insert(0, page);
+            else
+                TabPages.Add(page);
             OnApplySmartPartInfo(smartPart, smartPartInfo);
-            TabPages.Add(page);
-            Activate(smartPart);
+            if (smartPartInfo.ActivateTab && smartPartInfo.PageVisible)
+                Activate(smartPart);
         }
 
         protected virtual void OnApplySmartPartInfo(Control smartPart, XtraTabSmartPartInfo smartPartInfo)
@@ -96,6 +100,8 @@ namespace LANBEREX.SmartClient.Infrastructure.CABDevExpress.Workspaces
             XtraTabPage page = pages[smartPart];
             page.Text = smartPartInfo.Title ?? string.Empty;
             page.Tooltip = smartPartInfo.Description;
+            page.Image = smartPartInfo.Image;
+            page.PageVisible = smartPartInfo.PageVisible;
         }
 
         protected virtual void OnActivate(Control smartPart)

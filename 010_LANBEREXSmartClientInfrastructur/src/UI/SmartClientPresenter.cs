@@ -323,7 +323,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
         /// <param name="loadAction">The action that peforms the main processing</param>
         /// <param name="completeAction">Action to be completed after the load action has completed</param>
         /// <param name="loadArgs">The ExecutionState that caries the async op</param>
-        public void ExecuteAsync(string taskId, Action<ExecutionState> loadAction, Action<ExecutionState> completeAction, ExecutionState loadArgs)
+        public void ExecuteAsync(string taskId, Action<ExecutionState> loadAction, Action<ExecutionState> completeAction, ExecutionState loadArgs = null)
         {
             // Runs on the shared queue; completeAction runs after loadAction, and the task's start
             // and end show the shared status message.

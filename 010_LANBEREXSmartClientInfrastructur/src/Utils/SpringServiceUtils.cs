@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.ServiceModel.Channels;
 using AopAlliance.Aop;
 using LANBEREX.SmartClient.Infrastructure.Library.Aspects;
@@ -27,11 +28,20 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Utils
             return service;
         }
 
-        public static TService CreateService<TService>(Uri relativeUri, WorkItem workItem, Binding binding = null)
+        /// <summary>Creates the proxy with the advices of the Spring context and the one the context defines under the
+        /// template's name, and adds it to the work item's services.</summary>
+        public static TService RegisterService<TService>(Uri relativeUri, WorkItem workItem, Binding binding, string templateName)
+        {
+            TService service = CreateService<TService>(relativeUri, workItem, binding, templateName);
+            workItem.Services.Add<TService>(service);
+            return service;
+        }
+
+        public static TService CreateService<TService>(Uri relativeUri, WorkItem workItem, Binding binding = null, string templateName = null)
         {
             ProxyFactoryObject factory = new ProxyFactoryObject { Interfaces = new[] { typeof(TService) } };
             IApplicationContext context = ContextRegistry.GetContext();
-            foreach (string name in AdviceNames)
+            foreach (string name in templateName == null ? AdviceNames : AdviceNames.Concat(new[] { templateName }))
             {
                 if (context.ContainsObject(name))
                 {

@@ -23,6 +23,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
 		/// </summary>
 		void PerformSearch(string keywords);
 
+		bool Visible { get; set; }
 		bool HideKeywordPanel { get; set; }
 		bool AdvancedOptionsVisible { get; set; }
 		/// <summary>

@@ -38,6 +38,10 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
         private ListViewModes listViewMode;
         private bool showBottomButtons;
         private bool contextualMainMenuShown;
+        private bool allowCreate = true;
+        private long resultCount;
+        private string filterDescription;
+        private bool allowDelete = true;
 
         public ItemListView()
         {
@@ -132,6 +136,9 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
             }
         }
 
+        /// <summary>The last search asked for, which a reload repeats.</summary>
+        protected SearchEventArgs SearchEventArgs { get; set; }
+
         public ListViewModes ListViewMode
         {
             get { return listViewMode; }
@@ -144,6 +151,35 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
                 }
                 selectedTabPage.PageVisible = value == ListViewModes.SelectMultipleMode;
                 buttonPanel.Visible = showBottomButtons || IsSelecting;
+                OnViewModeChanged(value);
+            }
+        }
+
+        /// <summary>The list's name, under which others add their columns to it.</summary>
+        public virtual string ItemListViewName
+        {
+            get { return GetType().Name; }
+        }
+
+        /// <summary>Whether the list offers to create items; the derived lists show or hide their create commands.</summary>
+        public bool AllowCreate
+        {
+            get { return allowCreate; }
+            set
+            {
+                allowCreate = value;
+                OnAllowCreateChanged(value);
+            }
+        }
+
+        /// <summary>Whether the list offers to delete items.</summary>
+        public bool AllowDelete
+        {
+            get { return allowDelete; }
+            set
+            {
+                allowDelete = value;
+                OnAllowDeleteChanged(value);
             }
         }
 
@@ -179,9 +215,17 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
         }
 
         /// <summary>Shows how many items the search found.</summary>
-        public void SetResultCount(int count)
+        public void SetResultCount(long count)
         {
-            searchTabPage.Text = string.Format("Search Result ({0})", count);
+            resultCount = count;
+            searchTabPage.Text = string.Format("Search Result ({0})", count) + (string.IsNullOrEmpty(filterDescription) ? string.Empty : " - " + filterDescription);
+        }
+
+        /// <summary>Shows what the list is filtered by beside the count.</summary>
+        protected void SetFilterDescription(string description)
+        {
+            filterDescription = description;
+            SetResultCount(resultCount);
         }
 
         /// <summary>Shows the page found: its rows of all the items the search found.</summary>
@@ -192,6 +236,23 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
 
         protected virtual void OnPerformSearch(SearchEventArgs e)
         {
+        }
+
+        protected virtual void OnViewModeChanged(ListViewModes currentMode)
+        {
+        }
+
+        protected virtual void OnAllowCreateChanged(bool allow)
+        {
+        }
+
+        protected virtual void OnAllowDeleteChanged(bool allow)
+        {
+        }
+
+        protected virtual void OnItemSelect(SelectEventArgs e)
+        {
+            ItemSelect?.Invoke(this, e);
         }
 
         protected virtual void OnShowContextualMainMenu()
@@ -302,6 +363,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
 
         private void SearchBarSearchClick(object sender, SearchEventArgs e)
         {
+            SearchEventArgs = e;
             OnPerformSearch(e);
         }
 
@@ -312,7 +374,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
 
         private void ItemGridFocusedRowChanged(object sender, DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs e)
         {
-            ItemSelect?.Invoke(this, new SelectEventArgs(GetSelectedEntity()));
+            OnItemSelect(new SelectEventArgs(GetSelectedEntity()));
         }
     }
 }

@@ -29,6 +29,9 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
 
         public XtraReport Report { get; private set; }
 
+        /// <summary>The preview's page of the shell's ribbon, which the hosting view shows while it previews.</summary>
+        public DevExpress.XtraBars.Ribbon.RibbonPage RibbonPage { get; } = new DevExpress.XtraBars.Ribbon.RibbonPage { Text = "Print Preview" };
+
         public bool AllowClose { get; set; }
 
         public PrintPreviewDisplayState DisplayState { get; set; }

@@ -73,7 +73,13 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
         {
             SearchCriteria criteria = SearchCriteria;
             criteria.Keyword = keywords;
-            SearchClick?.Invoke(this, new SearchEventArgs(criteria) { PageInfo = new PageInfo(0, DefaultPageSize) });
+            OnSearchClick(new SearchEventArgs(criteria) { PageInfo = new PageInfo(0, DefaultPageSize) });
+        }
+
+        /// <summary>Raises the search; derived bars fill their criteria first.</summary>
+        protected virtual void OnSearchClick(SearchEventArgs e)
+        {
+            SearchClick?.Invoke(this, e);
         }
 
         protected virtual void OnClearSearchClick()

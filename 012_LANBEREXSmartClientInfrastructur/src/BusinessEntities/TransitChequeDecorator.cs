@@ -859,5 +859,30 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 			: base(inner)
 		{}
 
+		/// <summary>
+		/// What the transit money register shows of the cheque: its client's and matter's names,
+		/// whether it has been sent out and whether it is checked out.
+		/// </summary>
+		virtual public string ClientName
+		{
+			get { return Inner.Client == null || Inner.Client.Entity == null ? null : Inner.Client.Entity.FullName; }
+		}
+
+		virtual public string MatterDetails
+		{
+			get { return Inner.Matter == null ? null : Inner.Matter.Details; }
+		}
+
+		virtual public bool IsDispatched
+		{
+			get { return SentOutOn.HasValue; }
+			set { if (!value) SentOutOn = null; }
+		}
+
+		virtual public bool IsCheckedOut
+		{
+			get { return CheckOutOn.HasValue; }
+		}
+
 	}
 }

@@ -44,3 +44,25 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
         }
     }
 }
+
+namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
+{
+    using LANBEREX.Infrastructure.Domain;
+
+    /// <summary>
+    /// A property value whose value is of a known type (the address and contact types the entity
+    /// editor offers as text).
+    /// </summary>
+    public class TypedPropertyValue<T> : PropertyValueDecorator
+    {
+        public TypedPropertyValue(PropertyValue inner)
+            : base(inner)
+        {
+        }
+
+        public new T Value
+        {
+            get { return Inner.Value == null || Inner.Value.Value == null ? default(T) : (T)Inner.Value.Value; }
+        }
+    }
+}

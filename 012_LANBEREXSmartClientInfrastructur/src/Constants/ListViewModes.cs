@@ -20,6 +20,16 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.Constants
 		MultipleSelector = SelectMultipleMode,
 		Browse = ManageMode,
 		ByTree = ManageMode,
-		Manage = ManageMode
+		Manage = ManageMode,
+		Default = ManageMode,
+		Details = ManageMode,
+		ListView = ManageMode,
+		Edit = ManageMode,
+		ClientsMatters = HostedManageMode,
+		ContextMode = HostedManageMode,
+		Select = SelectSingleMode,
+		Add = SelectSingleMode,
+		EntitySelectorView = SelectSingleMode,
+		ForeignSelector = SelectSingleMode
 	}
 }

@@ -5,13 +5,13 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.EventArgs;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.Interface;
 using LANBEREX.SmartClient.BusinessCore.Interface.BusinessEntities;
-using LANBEREX.SmartClient.BusinessCore.Interface.EventArgs;
 using LANBEREX.SmartClient.BusinessCore.Reports;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
@@ -199,7 +199,7 @@ namespace LANBEREX.SmartClient.BusinessCore
                 Criteria = null
             };
             report.SetData(data);
-            this.PrintingService.ShowPrintPreview("Matter List", report, null);
+            this.PrintingService.ShowPrintPreview("Matter List", report);
         }
 
         [EventSubscription("BusinessCore.ClientEditClientChanged")]

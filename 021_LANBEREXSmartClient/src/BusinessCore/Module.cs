@@ -12,10 +12,8 @@ using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.BusinessCore.Interface.Constants;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
-using LANBEREX.SmartClient.Infrastructure.Interface.UI.Views.Security;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.SmartClient.BusinessCore.Views.Security;
-using LANBEREX.BusinessCore.Interface.Core;
 using LANBEREX.BusinessCore.Interface.Security;
 using SelbeRa.Client.BusinessCore.Views;
 

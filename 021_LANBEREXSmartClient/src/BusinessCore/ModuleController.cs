@@ -21,8 +21,6 @@ using LANBEREX.SmartClient.BusinessCore.Interface.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.Views;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Interface.Forms;
-using LANBEREX.SmartClient.Infrastructure.Interface.FormsEngine;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 
@@ -33,7 +31,6 @@ using LANBEREX.BusinessCore.Library.EntityTranslators;
 using LANBEREX.Infrastructure.Library.Security;
 using SelbeRa.Client.BusinessCore.Reports;
 
-using LANBEREX.SmartClient.BusinessCore.Interface.Commands;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.Commands;
 using Microsoft.Practices.CompositeUI.Services;
@@ -50,22 +47,14 @@ using LANBEREX.Infrastructure.Domain;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.Infrastructure.Library.Configuration;
-using LANBEREX.Infrastructure.Library.Resources;
 using LANBEREX.SmartClient.BusinessCore.Controllers;
 using LANBEREX.SmartClient.BusinessCore.Formatters;
 using LANBEREX.SmartClient.BusinessCore.Reports;
 using LANBEREX.SmartClient.Infrastructure.Library;
-using LANBEREX.SmartClient.Infrastructure.Library.Audit;
-using LANBEREX.SmartClient.Infrastructure.Library.FormsEngine;
-using LANBEREX.SmartClient.Infrastructure.Library.Resources;
 using SelbeRa.BusinessCore.Resources;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraScheduler.Commands;
-using LANBEREX.SmartClient.Infrastructure.CABDevExpress.BaseForms;
-using LANBEREX.SmartClient.Infrastructure.CABDevExpress.BaseForms.Layouts;
-using LANBEREX.SmartClient.Infrastructure.CABDevExpress.Controls;
-using LANBEREX.SmartClient.Infrastructure.CABDevExpress.Services;
 
 namespace LANBEREX.SmartClient.BusinessCore {
     /// <summary>

@@ -192,6 +192,7 @@ namespace DevExpress.XtraTab
         public DefaultBoolean ShowTabHeader { get { return showTabHeader; } set { showTabHeader = value; LayoutPages(); } }
         public DefaultBoolean MultiLine { get; set; }
         public DefaultBoolean HeaderAutoFill { get; set; }
+        public int FirstVisiblePageIndex { get; set; }
         public ClosePageButtonShowMode ClosePageButtonShowMode { get; set; }
         public PinPageButtonShowMode PinPageButtonShowMode { get; set; }
         public TabButtons HeaderButtons { get; set; } = TabButtons.Default;

@@ -32,8 +32,8 @@ namespace DevExpress.XtraTreeList.Nodes
         public virtual TreeList TreeList { get { return Owner?.TreeList; } }
         public TreeListNode ParentNode { get { return Owner?.ParentNode; } }
         public object Tag { get; set; }
-        public int ImageIndex { get; set; } = -1;
-        public int SelectImageIndex { get; set; } = -1;
+        public virtual int ImageIndex { get; set; } = -1;
+        public virtual int SelectImageIndex { get; set; } = -1;
         public int StateImageIndex { get; set; } = -1;
 
         /// <summary>The child nodes (loaded from a virtual data source when first asked for).</summary>
@@ -53,7 +53,7 @@ namespace DevExpress.XtraTreeList.Nodes
         public TreeListNode RootNode { get { var node = this; while (node.ParentNode != null) node = node.ParentNode; return node; } }
 
         /// <summary>Whether the node has (or, set by code, shows that it has) children.</summary>
-        public bool HasChildren
+        public virtual bool HasChildren
         {
             get
             {

@@ -188,7 +188,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Services
 
                 string function = distributable.DistributionArgs.ContainsKey(DistributionItemArgKey.Function)
                     ? distributable.DistributionArgs[DistributionItemArgKey.Function].ToString()
-                    : Enum.GetName(typeof (SMTPConfig.Functions), SMTPConfig.Functions.GeneralEmail);
+                    : Enum.GetName(typeof (SMTPConfig.Functions), SMTPConfig.Functions.General);
 
                 var attachment = new Attachment(pdfPath, new ContentType("application/pdf"));
 
@@ -313,7 +313,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Services
                 return;
             }
 
-            string function = Enum.GetName(typeof (SMTPConfig.Functions), SMTPConfig.Functions.GeneralEmail);
+            string function = Enum.GetName(typeof (SMTPConfig.Functions), SMTPConfig.Functions.General);
             foreach (var collation in _collation)
             {
                 SendMessage(collation.Key, null, null, null, null, null, null, function, collation.Value.ToArray());

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using LANBEREX.BusinessCore.Interface.Configuration;
 using LANBEREX.Infrastructure.Domain;
-using LANBEREX.SmartClient.BusinessCore.ServiceAgents;
 using LANBEREX.SmartClient.BusinessCore.WorkItems;
 
 #endregion

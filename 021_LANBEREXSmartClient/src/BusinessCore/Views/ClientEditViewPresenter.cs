@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
-using LANBEREX.SmartClient.BusinessCore.BusinessEntities.Search;
-using LANBEREX.SmartClient.BusinessCore.HelperClasses;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using LANBEREX.Infrastructure.Interface.EventArgs;
 using Microsoft.Practices.ObjectBuilder;
-using LANBEREX.SmartClient.BusinessCore.Interface.Views;
 
 namespace LANBEREX.SmartClient.BusinessCore.Views
 {

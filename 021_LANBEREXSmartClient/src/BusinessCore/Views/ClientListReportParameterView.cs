@@ -1,6 +1,5 @@
 using System;
 using LANBEREX.Infrastructure.Interface.Services;
-using LANBEREX.SmartClient.BusinessCore.Command;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.DataTypes.Reports;
 using Microsoft.Practices.CompositeUI;

@@ -3,8 +3,6 @@ using System.Linq;
 using LANBEREX.Infrastructure.Interface.Collections;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities.Report;
-using LANBEREX.SmartClient.BusinessCore.HelperClasses.Reports;
-using LANBEREX.SmartClient.BusinessCore.Interface.Views;
 using Microsoft.Practices.CompositeUI;
 using LANBEREX.WebService.ServiceContracts.DataTypes.Reports;
 

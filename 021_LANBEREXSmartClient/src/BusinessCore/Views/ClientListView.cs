@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface.Configuration;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
-using LANBEREX.SmartClient.BusinessCore.Presenters;
 using LANBEREX.SmartClient.BusinessCore.Properties;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
@@ -45,7 +44,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
             this.InitializeComponent();
             this.LoadDefaultData = true;
             this.ItemXtraGridView = this.clientGridView;
-            this.ListViewMode = Constants.ListViewModes.Manage;
+            this.ListViewMode = Infrastructure.Interface.Constants.ListViewModes.Manage;
         }
 
         [CreateNew]

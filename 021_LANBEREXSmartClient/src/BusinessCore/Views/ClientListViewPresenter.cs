@@ -7,7 +7,6 @@ using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.EventArgs;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.Infrastructure.Library.Threading;
-using LANBEREX.Infrastructure.Security.Interface;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.Properties;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;

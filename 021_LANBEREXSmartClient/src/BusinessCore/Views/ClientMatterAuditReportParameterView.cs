@@ -1,21 +1,15 @@
 using LANBEREX.SmartClient.BusinessCore.Controllers;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.WebService.ServiceContracts;
-using LANBEREX.WebService.ServiceContracts.ClientService;
 using LANBEREX.WebService.ServiceContracts.Infrastructure.DataTypes;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using System;
 using System.Windows.Forms;
 using LANBEREX.SmartClient.Infrastructure.Library.Collections;
-using LANBEREX.SmartClient.Infrastructure.Library.Controllers;
-using LANBEREX.SmartClient.Infrastructure.Library.Extenders;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
-using LANBEREX.SmartClient.Infrastructure.Library.VisibilityManagement;
-using LANBEREX.SmartClient.Infrastructure.Module.ServiceConsumer;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using LANBEREX.SmartClient.Infrastructure.Library.Binding;
 
 namespace LANBEREX.SmartClient.BusinessCore.Views {
 	[SmartPartAttribute] 
@@ -48,7 +42,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views {
             var criteria = new AuditEntryCriteria() {
                 MinDateTime = periodCheckEdit.Checked ? minDateEdit.DateTime : (DateTime?)null,
                 MaxDateTime = periodCheckEdit.Checked ? maxDateEdit.DateTime : (DateTime?)null,
-                UserID = employeeCheckEdit.Checked && this.employeeButtonEdit.EditValue != null && this.employeeButtonEdit.EditValue is FormattedEmployee ? (((FormattedEmployee)this.employeeButtonEdit.EditValue).Entity as LANBEREX.Infrastructure.Domain.Employee).UserID : (long?)null,
+                UserID = employeeCheckEdit.Checked && this.employeeButtonEdit.EditValue != null && this.employeeButtonEdit.EditValue is FormattedEmployee ? ((FormattedEmployee)this.employeeButtonEdit.EditValue).Entity.UserID : (long?)null,
                 EventName = new string[]{"BusinessCore.ClientChanged","BusinessCore.MatterChanged" },
             };
 

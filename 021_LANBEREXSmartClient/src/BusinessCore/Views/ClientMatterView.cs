@@ -1,15 +1,12 @@
 using System;
 using System.Windows.Forms;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
-using LANBEREX.SmartClient.BusinessCore.Interface.Views;
 using LANBEREX.SmartClient.Infrastructure.Interface.Constants;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using LANBEREX.Infrastructure.Interface.EventArgs;
 using EventArgs=System.EventArgs;
-using LANBEREX.SmartClient.BusinessCore.Command;
-using LANBEREX.SmartClient.BusinessCore.HelperClasses;
 
 namespace LANBEREX.SmartClient.BusinessCore.Views
 {

@@ -4,6 +4,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
     using System.Collections.Generic;
     using System.Linq;
     using System.Threading.Tasks;
+    using Task = System.Threading.Tasks.Task;
     using System.Windows.Forms;
     using LANBEREX.BusinessCore.Interface.Configuration;
     using LANBEREX.Infrastructure.Domain;

@@ -12,9 +12,7 @@ using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.Constants;
 using LANBEREX.SmartClient.Infrastructure.Interface.Views;
-using LANBEREX.SmartClient.Infrastructure.Library.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
-using LANBEREX.SmartClient.Infrastructure.Resources;
 using LANBEREX.WebService.ServiceContracts;
 using SelbeRa.BusinessCore.Resources;
 using DevExpress.XtraBars;
@@ -167,7 +165,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
 		#region ItemList event handling methods
 		protected override void OnItemPrint()
 		{
-			_presenter.PrintingService.ShowPrintPreview("Employee List", employeeGridControl, null);
+			_presenter.PrintingService.ShowPrintPreview("Employee List", employeeGridControl);
 		}
 
 		/// <summary>

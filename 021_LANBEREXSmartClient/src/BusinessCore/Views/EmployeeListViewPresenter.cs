@@ -1,11 +1,11 @@
 using System;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.EventArgs;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.Infrastructure.Library.Services;
-using LANBEREX.Infrastructure.Security.Interface;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.WebService.ServiceContracts;

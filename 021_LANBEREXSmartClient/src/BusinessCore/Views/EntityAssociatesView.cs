@@ -20,13 +20,11 @@ using LANBEREX.SmartClient.Infrastructure.Interface;
 using DevExpress.Skins;
 using DevExpress.XtraBars;
 using Microsoft.Practices.CompositeUI.SmartParts;
-using LANBEREX.SmartClient.BusinessCore.Actions;
 using DevExpress.XtraGrid.Columns;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.BusinessCore.Services;
 using LANBEREX.Infrastructure.Library;
 using DevExpress.XtraEditors.Controls;
-using IxmeVex.Infrastructure.Interface.Security.Authorization;
 
 #endregion
 

@@ -58,7 +58,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                 {
                     // New address rows default to the current Windows region's display name as the
                     // country and to the physical address type.
-                    ae.NewObject = new BusinessEntities.FormattedAddress()
+                    ae.NewObject = new LANBEREX.SmartClient.BusinessCore.BusinessEntities.FormattedAddress()
                     {
                         Country = System.Globalization.RegionInfo.CurrentRegion.DisplayName,
                         AddressType = "Physical"

@@ -9,16 +9,10 @@ using Microsoft.Practices.CompositeUI.WinForms;
 using Microsoft.Practices.CompositeUI;
 using System.Drawing;
 using System.ServiceModel.Channels;
-using LANBEREX.SmartClient.Infrastructure.Library.Service;
-using LANBEREX.SmartClient.Infrastructure.Library.Utilities;
-using LANBEREX.SmartClient.Infrastructure.Library.UI.Utilities;
-using LANBEREX.SmartClient.Infrastructure.Interface.UI.Docking;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Library.UI.Workspaces;
-using LANBEREX.SmartClient.Infrastructure.Library.UI.Workspaces.SmartPartInfos;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
-using LANBEREX.SmartClient.Infrastructure.Library.Workspaces;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using LANBEREX.SmartClient.Infrastructure.Interface.Constants;
@@ -30,15 +24,12 @@ using LANBEREX.Infrastructure.Interface.EventArgs;
 using LANBEREX.Infrastructure.Interface.Exceptions;
 using LANBEREX.Infrastructure.Interface.Services;
 using SelbeRa.Accounting.Resources;
-using LANBEREX.SmartClient.CommonViews;
 using System.Threading;
 using LANBEREX.SmartClient.Infrastructure.CABDevExpress.SmartPartInfos;
 using DevExpress.XtraTabbedMdi;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
-using LANBEREX.SmartClient.BusinessCore.BusinessDocuments;
-using LANBEREX.Infrastructure.Library.Registry;
 using DevExpress.XtraBars;
 using LANBEREX.SmartClient.Infrastructure.CABDevExpress.Workspaces;
 using DevExpress.Utils;
@@ -390,7 +381,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
 				// After a save the entity is reloaded by ID, which rebinds the data and updates
 				// tab visibility, because a new entity now has a non-zero ID.
 				LoadEntity(entity.EntityID);
-                _presenter.ShowStatusMessage(string.Format("Entity '{0}' successfully saved.", entity.FullName), StatusMessageType.Data);
+                _presenter.ShowStatusMessage(string.Format("Entity '{0}' successfully saved.", entity.FullName), StatusMessageType.InformationMessage);
 				// HasChanges is cleared last, after the reload, so the save prompt on close does
 				// not appear again for data that has just been saved.
 				HasChanges = false;

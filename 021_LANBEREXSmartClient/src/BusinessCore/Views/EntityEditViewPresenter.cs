@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LANBEREX.SmartClient.Infrastructure.Interface.ViewInterfaces;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.BusinessCore.Interface.Constants;
 using LANBEREX.Infrastructure.Domain;
@@ -91,7 +90,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
         {
             if (this.entity == null)
             {
-                this.entity = new FormattedEntity(new Entity { EntityTypeID = (Int16)EntityType.Client });
+                this.entity = new FormattedEntity(new Entity { EntityTypeID = (Int16)EntityType.Individual });
                 NotifyEntitySelected();
             }
             else

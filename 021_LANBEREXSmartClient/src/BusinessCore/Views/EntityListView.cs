@@ -229,7 +229,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                 if (entity == null) return;
 
                 // Every type other than Individual gets the organisation button.
-                if (entity.EntityTypeID == EntityTypes.Individual)
+                if (entity.EntityTypeID == Constants.EntityTypes.Individual)
                     e.RepositoryItem = individualButtonEdit;
                 else
                     e.RepositoryItem = organisationButtonEdit;

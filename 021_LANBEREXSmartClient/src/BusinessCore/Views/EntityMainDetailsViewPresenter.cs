@@ -4,7 +4,6 @@ using LANBEREX.BusinessCore.Interface.Constants;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.EventArgs;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Interface.ViewInterfaces;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using Microsoft.Practices.CompositeUI.EventBroker;
 
@@ -24,7 +23,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
             // values of the entity property block.
             base.View.UpdateLookUpData(
             EnumUtils.ToBindingList<EntityType, EntityTypeInfo>(),
-            BusinessCoreService.FindPropertyValues((int)PropertyBlockType.Entity).Select(pv=>pv.Value.StringValue).ToList());
+            BusinessCoreService.FindPropertyValues(PropertyID.Salutations).Select(pv=>pv.Value.StringValue).ToList());
             
         }
 

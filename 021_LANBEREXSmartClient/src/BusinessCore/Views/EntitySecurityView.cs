@@ -15,13 +15,10 @@ using Microsoft.Practices.ObjectBuilder;
 
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
-using LANBEREX.SmartClient.Infrastructure.Library.ViewElements;
 using LANBEREX.SmartClient.Infrastructure.Interface.ActionTargets;
-using LANBEREX.SmartClient.Infrastructure.Interface.Forms;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
-using LANBEREX.SmartClient.Infrastructure.Interface.Views.BusinessEntities.Views;
 
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Security.Constants;

@@ -5,7 +5,6 @@ using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
 
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Interface.Views.BusinessEntities.Views;
 using LANBEREX.SmartClient.Infrastructure.BusinessEntities;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;

@@ -29,7 +29,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
         public void PopulateCalendarInfo(DateTime minDateTime, DateTime maxDateTime, long? employeeId)
         {
             var taskCalendarInfo = new TaskCalendarInfo(BusinessCoreService.GetTaskCalendarSummary(new TaskSearchCriteria {
-                                                                                                        TaskType = TaskTypes.All,
+                                                                                                        TaskType = null,
                                                                                                         MinDateTime = minDateTime,
                                                                                                         MaxDateTime = maxDateTime,
                                                                                                         EmployeeIDs = employeeId == null ? null : new[] { employeeId.Value }

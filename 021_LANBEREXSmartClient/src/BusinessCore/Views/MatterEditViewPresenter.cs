@@ -11,16 +11,12 @@ using SmartParts = Microsoft.Practices.CompositeUI.SmartParts;
 using DevExpress.XtraEditors;
 using DevExpress.XtraBars;
 
-using LANBEREX.Infrastructure.Library.Logging;
-using LANBEREX.Infrastructure.Library.Util;
 using LANBEREX.Infrastructure.Library.Threading;
 using LANBEREX.SmartClient.Infrastructure.Module;
 
-using LANBEREX.Infrastructure.Security.Interface;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.EventArgs;
 using LANBEREX.Infrastructure.Domain;
-using LANBEREX.Infrastructure.Interface.Observers;
 using LANBEREX.SmartClient.Infrastructure.Interface.Constants;
 using LANBEREX.SmartClient.Infrastructure.Interface.Views;
 using LANBEREX.Infrastructure.Resources;
@@ -28,26 +24,22 @@ using LANBEREX.Infrastructure.Resources;
 using LANBEREX.BusinessCore.Interface;
 using LANBEREX.BusinessCore.Interface.Configuration;
 using LANBEREX.BusinessCore.Interface.Constants;
-using LANBEREX.BusinessCore.Interface.DataTransferObjects.Contracts;
-using LANBEREX.BusinessCore.Interface.DataTransferObjects.Aggregates;
 using LANBEREX.BusinessCore.Interface.Security;
-using LANBEREX.BusinessCore.Resources;
 
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.Constants;
 using LANBEREX.SmartClient.BusinessCore.Services;
-using LANBEREX.SmartClient.BusinessCore.Presenters;
 using LANBEREX.SmartClient.BusinessCore.Views;
 using LANBEREX.SmartClient.BusinessCore.Interface.BusinessEntities;
 
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using LANBEREX.WebService.ServiceContracts.BusinessCore.Events;
+using MatterCommittingEventArgs = LANBEREX.SmartClient.BusinessCore.BusinessEntities.MatterCommittingEventArgs;
 using System.Threading;
 
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.Reports;
-using LANBEREX.SmartClient.InfrastructureModule.Reporting.Service;
 
 
 namespace LANBEREX.SmartClient.BusinessCore.Views
@@ -93,7 +85,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
             ExecuteAsync(
                 es =>
                 {
-                    this.divisions = BusinessCoreService.FindDivisions()
+                    this.divisions = BusinessCoreService.FindDivisions(null)
                         .Select(dv => new UIDivision(dv))
                         .ToList();
 

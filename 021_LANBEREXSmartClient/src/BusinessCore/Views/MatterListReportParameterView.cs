@@ -17,7 +17,6 @@ using Microsoft.Practices.CompositeUI.Utility;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.Infrastructure.Interface.Services;
 using SelbeRa.Accounting.Resources;
-using LANBEREX.Infrastructure.Utilities;
 using LANBEREX.Infrastructure.Library.DataTypes;
 using LANBEREX.Infrastructure.Library;
 using Range = LANBEREX.Infrastructure.Library.DataTypes.Range<System.Nullable<System.DateTime>>;
@@ -71,7 +70,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
             groupingComboBoxEdit.Properties.Items.AddRange(groupings.ToArray());
             // Division is the preselected grouping; GetCriteria falls back to the same value when
             // no item is selected.
-            groupingComboBoxEdit.EditValue = groupings.FirstOrDefault(ei => (MatterListReportGrouping)ei.InternalValue == MatterListReportGrouping.Division);
+            groupingComboBoxEdit.EditValue = groupings.FirstOrDefault(ei => (MatterListReportGrouping)ei.InternalValue == MatterListReportGrouping.DivisionThenByClient);
             employeeCheckEdit.Properties.Caption = UIResources.ActingPerson + ":";
             responsiblePersonCheckEdit.Properties.Caption = UIResources.ResponsiblePerson + ":";
         }
@@ -108,7 +107,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
             WorkItem.Items.Add(responsiblePerson);
 
             // Only labels of type 1 are offered to the label filter.
-            var labels = this.AccountingService.FindLabels(new Accounting.Interface.DataTypes.LabelCriteria { Type = 1 }).ToList();
+            var labels = this.AccountingService.FindLabels(new LANBEREX.Accounting.Interface.DataTypes.LabelCriteria { Type = 1 }).ToList();
             matterLabelFilterUserControl1.BindMatterLabels(labels);
         }
         #endregion
@@ -164,7 +163,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                 ActingEmployeeID = employeeCheckEdit.Checked && employeeButtonEdit.EditValue != null ? ((FormattedEmployee)employeeButtonEdit.EditValue).EmployeeID : (long?)null,
                 ResponsibleEmployeeID = responsiblePersonCheckEdit.Checked && responsiblePersonButtonEdit.EditValue != null ? ((FormattedEmployee)responsiblePersonButtonEdit.EditValue).EmployeeID : (long?)null,
                 AssistingEmployeeID = assistingCheckEdit.Checked && assistingButtonEdit.EditValue != null ? ((FormattedEmployee)assistingButtonEdit.EditValue).EmployeeID : (long?)null,
-                Grouping = group == null ? MatterListReportGrouping.Division : (MatterListReportGrouping)group.InternalValue, // defaults to division
+                Grouping = group == null ? MatterListReportGrouping.DivisionThenByClient : (MatterListReportGrouping)group.InternalValue, // defaults to division
                 IncludedMatterLabelIds = matterLabelFilterUserControl1.GetMatterLabels(),
                 IncludedMatterLabelsOperator = matterLabelFilterUserControl1.GetMatterLabelsOperator(),
                 ExcludedMatterLabelIds = matterLabelFilterUserControl1.GetMatterLabels(true),

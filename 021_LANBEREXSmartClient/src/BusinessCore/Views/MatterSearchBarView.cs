@@ -98,7 +98,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                 // Enabled binding and is ignored on search until the status box is ticked.
                 statusesCheckedComboBox.Properties.Items
                     .Cast<CheckedListBoxItem>()
-                    .Where(li => ((MatterStatusType)li.Value) == MatterStatusType.Open)
+                    .Where(li => ((MatterStatusType)li.Value) == MatterStatusType.InProgress)
                     .ForEach(li => li.CheckState = CheckState.Checked);
 
                 // Employees:
@@ -108,7 +108,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
 
                 // Matter Categories are now System Type Property Values:
                 matterCategoryBindingSource.DataSource =
-                    BusinessCoreService.FindPropertyValues((long)BDPropertyType.MatterCategory)
+                    BusinessCoreService.FindPropertyValues(9L)
                         .Select(pva => EntityTranslatorService.Translate<PropertyValue>(pva))
                         .OrderBy(pva => pva.Name)
                         .ToList();

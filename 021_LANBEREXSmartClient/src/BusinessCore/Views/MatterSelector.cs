@@ -163,7 +163,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
 
                 MatterSearchCriteria matterSearchCriteria = new MatterSearchCriteria();
                 matterSearchCriteria.Keywords = keyword;
-                matterSearchCriteria.MatterStatuses = new MatterStatusType[] { MatterStatusType.Opened };
+                matterSearchCriteria.MatterStatuses = new MatterStatusType[] { MatterStatusType.InProgress };
 
                 matters = from a in this.BusinessCoreService.FindMattersByCriteriaSet(matterSearchCriteria, new PageInfo(pageIndex, pageSize))
                           .Results
@@ -236,7 +236,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                 return this.BusinessCoreService.FindMattersByCriteriaSet(new MatterSearchCriteria()
                 {
                     Keywords = keyword,
-                    MatterStatuses = new MatterStatusType[] { MatterStatusType.Opened }
+                    MatterStatuses = new MatterStatusType[] { MatterStatusType.InProgress }
                 }, new PageInfo(1, 1)).Results.TotalCount;
             else
                 return SmartClientService == null ? 0 : SmartClientService.FindRecentlyUsed<MatterSimpleAggregate>().Count;
@@ -342,7 +342,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
 
                 MatterSearchCriteria criteria = new MatterSearchCriteria()
                 {
-                    MatterStatuses = new MatterStatusType[] { MatterStatusType.Opened },
+                    MatterStatuses = new MatterStatusType[] { MatterStatusType.InProgress },
                     Keywords = e.Value as string
                 };
 

@@ -20,7 +20,6 @@ using LANBEREX.WebService.ServiceContracts.DataTypes.Reports;
 
 using Microsoft.Practices.CompositeUI.SmartParts;
 using LANBEREX.BusinessCore.Interface.Constants;
-using LANBEREX.SmartClient.BusinessCore.Library;
 using Microsoft.Practices.CompositeUI;
 
 namespace LANBEREX.SmartClient.BusinessCore.Views
@@ -68,9 +67,9 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
             var items = EnumUtils.ToBindingList<MattersOpenedReportGroupBy, MattersOpenedReportGroupByEnumInfo>();
             this.groupingComboBoxEdit.Properties.Items.Clear();
             this.groupingComboBoxEdit.Properties.Items.AddRange(items.ToArray());
-            this.groupingComboBoxEdit.EditValue = items.FirstOrDefault(ei => (MattersOpenedReportGroupBy)ei.InternalValue == MattersOpenedReportGroupBy.Category); //set the default grouping
+            this.groupingComboBoxEdit.EditValue = items.FirstOrDefault(ei => (MattersOpenedReportGroupBy)ei.InternalValue == MattersOpenedReportGroupBy.MatterCategory); //set the default grouping
 
-            var labels = AccountingService.FindLabels(new LabelCriteria() { Type = (short)LabelTypes.MatterLabel }).ToList();
+            var labels = AccountingService.FindLabels(new LabelCriteria() { Type = (short)LANBEREX.Accounting.Interface.Constants.LabelType.Matter }).ToList();
             this.matterLabelFilterUserControl1.BindMatterLabels(labels);
 
             base.OnLoad(e);
@@ -85,7 +84,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
         public MattersOpenedReportCriteria GetCriteria()
         {
             var reportGroupBy = (MattersOpenedReportGroupByEnumInfo)this.groupingComboBoxEdit.SelectedItem;
-            var groupBy = reportGroupBy == null ? MattersOpenedReportGroupBy.Category : (MattersOpenedReportGroupBy)reportGroupBy.InternalValue;
+            var groupBy = reportGroupBy == null ? MattersOpenedReportGroupBy.MatterCategory : (MattersOpenedReportGroupBy)reportGroupBy.InternalValue;
 
             var criteria = new MattersOpenedReportCriteria()
             {

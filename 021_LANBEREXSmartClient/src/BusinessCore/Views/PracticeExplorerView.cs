@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.EventArgs;
-using LANBEREX.SmartClient.BusinessCore.InfrastructureInterface;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
@@ -25,10 +24,8 @@ using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.Properties;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Library;
-using LANBEREX.SmartClient.Infrastructure.Library.Controls;
-using LANBEREX.SmartClient.Infrastructure.Library.Controls.Columns;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
-using IView = LANBEREX.SmartClient.BusinessCore.InfrastructureInterface.IView;
+using BaseView = LANBEREX.SmartClient.Infrastructure.Library.Views.BaseView;
 using Microsoft.Practices.CompositeUI;
 using DevExpress.XtraLayout.Utils;
 using DevExpress.XtraEditors.Repository;
@@ -769,7 +766,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                 {
                     if (!matterNodes.ContainsKey(matterChange.Entity.MatterID)) return;
                     // A matter that is no longer Active is removed from the tree.
-                    if (matterChange.Entity.Status != Status.Active)
+                    if (matterChange.Entity.Status != (short)LANBEREX.BusinessCore.Interface.Constants.MatterStatusType.InProgress)
                     {
                         DeleteNode(matterNodes[matterChange.Entity.MatterID]);
                     }

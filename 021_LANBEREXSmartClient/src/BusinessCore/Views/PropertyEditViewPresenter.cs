@@ -21,13 +21,10 @@ using Microsoft.Practices.CompositeUI.EventBroker;
 #region LANBEREX
 
 using LANBEREX.Infrastructure.Domain;
-using LANBEREX.Infrastructure.Exceptions;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.BusinessCore.Interface;
 using LANBEREX.SmartClient.Infrastructure.Library;
 using LANBEREX.Infrastructure.Resources;
-using LANBEREX.Infrastructure.Security.Interface;
-using LANBEREX.WebService.ServiceContracts.DataTypes.Filters;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.Infrastructure.Interface.EventArgs;
@@ -76,7 +73,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
             _properties = new ItemTrackingList<UIPropertyTreeData>(BusinessCoreService.FindProperties(propertyType.HasValue ? (long?)propertyType.Value : null).Select(pa => new UIPropertyTreeData(EntityTranslatorService.Translate<Property>(pa))).ToList());
             // New rows get an entity matching the loaded kind, so a field added here is created as
             // that kind; a null kind falls back to a plain Property.
-            _properties.AddingNew += (s, e) => { if (propertyType == PropertyType.Matter) e.NewObject = new UIPropertyTreeData(new MatterProperty()); else if (propertyType == PropertyType.Client) e.NewObject = new UIPropertyTreeData(new ClientProperty()); else if (propertyType == PropertyType.Supplier) e.NewObject = new UIPropertyTreeData(new SupplierProperty()); else e.NewObject = new UIPropertyTreeData(new Property()); };
+            _properties.AddingNew += (s, e) => { if (propertyType == PropertyType.MatterProperty) e.NewObject = new UIPropertyTreeData(new MatterProperty()); else if (propertyType == PropertyType.ClientProperty) e.NewObject = new UIPropertyTreeData(new ClientProperty()); else if (propertyType == PropertyType.SupplierProperty) e.NewObject = new UIPropertyTreeData(new SupplierProperty()); else e.NewObject = new UIPropertyTreeData(new Property()); };
 
             View.UpdateProperties(_properties);
         }
@@ -86,7 +83,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
 
             // Changes are read before _properties is replaced below, since the replacement list no
             // longer holds the pending additions and deletions.
-            var props = _properties.GetChanges(EntityChangeType.New);
+            var props = _properties.GetChanges(EntityChangeType.Added);
             var removeIds = _properties.GetChanges(EntityChangeType.Deleted);
             _properties =
                 new DecoratedItemTrackingList<Property, UIPropertyTreeData>(

@@ -19,7 +19,6 @@ using Microsoft.Practices.ObjectBuilder;
 
 using LANBEREX.SmartClient.Infrastructure.Library;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
-using LANBEREX.SmartClient.Infrastructure.Module.SmartParts;
 using LANBEREX.SmartClient.Infrastructure.Module.Views;
 using LANBEREX.SmartClient.Infrastructure.Module.Services;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;

@@ -1,9 +1,7 @@
 namespace LANBEREX.SmartClient.BusinessCore.Views
 {
     using System;
-    using LANBEREX.Infrastructure.Security.Interface;
     using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
-    using LANBEREX.SmartClient.Infrastructure.Library.Decorators;
     using LANBEREX.WebService.ServiceContracts;
     using LANBEREX.WebService.ServiceContracts.DataTypes.BusinessCore;
     using LANBEREX.Infrastructure.Interface;

@@ -30,7 +30,6 @@ using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.Reports;
-using LANBEREX.SmartClient.BusinessCore.Infrastructure.Interface.Events;
 
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.SmartClient.BusinessCore.Properties;
@@ -478,7 +477,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
             // shows.
             rpt.SetData(tasks);
             rpt.CreateDocument();
-            _presenter.PrintingService.ShowPrintPreview("Task List", rpt, null);
+            _presenter.PrintingService.ShowPrintPreview("Task List", rpt);
         }
 
         private void completeCheckEdit_CheckedChanged(object sender, EventArgs e)

@@ -100,7 +100,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
 		{
 			// Built fresh on every load, so a null criteria clears the employee, matter and date
 			// filters and keeps only the normal task type.
-			serviceCriteria = new TaskSearchCriteria { TaskType = TaskTypes.Normal };
+			serviceCriteria = new TaskSearchCriteria { TaskType = TaskTypes.Task };
 			if (criteria != null)
 			{
 				serviceCriteria.MinDateTime = criteria.MinDateTime;
@@ -111,7 +111,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
 				{
 					// Leaving the status list unset when completed tasks are shown lets the
 					// service return every status.
-					serviceCriteria.TaskStatusTypes = new[] { TaskStatusType.NotStarted, TaskStatusType.InProgress, TaskStatusType.Waiting };
+					serviceCriteria.TaskStatusTypes = new[] { TaskStatusType.InProgress, TaskStatusType.InProgress, TaskStatusType.Awaiting };
 				}
 				if (criteria.IncludeOverdue)
                 {
@@ -173,7 +173,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
 		{
 			if (tasks != null)
 			{
-				IList<FormattedTask> newTasks = tasks.GetChanges(EntityChangeType.Inserted);
+				IList<FormattedTask> newTasks = tasks.GetChanges(EntityChangeType.Added);
 				IList<FormattedTask> updatedTasks = tasks.GetChanges(EntityChangeType.Updated);
 				// Tasks that fail validation are dropped from the insert set and stay unaccepted
 				// in the tracking list.
@@ -242,7 +242,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
 		{
 			// The status is set before any check, so a cancelled or unsaved completion still shows
 			// in the UI.
-			task.TaskStatus = complete ? (Int16)TaskStatusType.Completed : (Int16)TaskStatusType.NotStarted;			
+			task.TaskStatus = complete ? (Int16)TaskStatusType.Completed : (Int16)TaskStatusType.InProgress;			
             // A task with ID 0 has not been saved yet; it will go out with the next Commit.
             if(task.TaskID == 0)
             { //Just complete the task in the UI.

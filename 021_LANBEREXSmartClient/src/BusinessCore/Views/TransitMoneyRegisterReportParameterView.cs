@@ -22,8 +22,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.SmartParts;
-using LANBEREX.SmartClient.BusinessCore.Report;
-using LANBEREX.SmartClient.BusinessCore.Commands;
 using LANBEREX.SmartClient.BusinessCore.Interface.BusinessEntities;
 
 namespace LANBEREX.SmartClient.BusinessCore.Views

@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
-using DevExpress.XtraTreeList.TreeList;
+using static DevExpress.XtraTreeList.TreeList;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using DevExpress.XtraTreeList;
 

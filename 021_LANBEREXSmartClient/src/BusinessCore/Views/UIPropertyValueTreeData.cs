@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Linq;
 using DevExpress.XtraTreeList;
-using DevExpress.XtraTreeList.TreeList;
+using static DevExpress.XtraTreeList.TreeList;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.SmartClient.Infrastructure.Interface;

@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using System.Drawing;
 using Microsoft.Practices.CompositeUI;
+using LANBEREX.SmartClient.BusinessCore.Constants;
 using LANBEREX.SmartClient.BusinessCore.Views;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using LANBEREX.Infrastructure.Interface.EventArgs;
@@ -56,7 +57,7 @@ namespace LANBEREX.SmartClient.BusinessCore.WorkItems
             return editViewSpInfo;
         }
 
-        [EventSubscription(EventTopicNames.EmployeeEditEmployeeChanged)]
+        [EventSubscription(EventTopicNames.EmployeeEditEmployeeSelected)]
         public void OnEmployeeChanged(object sender, EventArgs<FormattedEmployee> e)
         {
             formattedEmployee = e.Data;
@@ -74,7 +75,7 @@ namespace LANBEREX.SmartClient.BusinessCore.WorkItems
 
             // Re-fires the current employee only to descendants so a newly added part catches up
             // with the current record.
-            EventTopics[EventTopicNames.EmployeeEditEmployeeChanged].Fire(this, new EventArgs<FormattedEmployee>(formattedEmployee), this, PublicationScope.Descendants);
+            EventTopics[EventTopicNames.EmployeeEditEmployeeSelected].Fire(this, new EventArgs<FormattedEmployee>(formattedEmployee), this, PublicationScope.Descendants);
         }
 
         #region IEmployeeEditView Members
@@ -91,7 +92,7 @@ namespace LANBEREX.SmartClient.BusinessCore.WorkItems
 
         #endregion
 
-        [EventSubscription(EventTopicNames.EmployeeEditEmployeeChanged, ThreadOption=ThreadOption.UserInterface)]
+        [EventSubscription(EventTopicNames.EmployeeEditEmployeeSelected, ThreadOption=ThreadOption.UserInterface)]
         public void OnEmployeeEditEmployeeSelected(object sender, EventArgs<FormattedEmployee> e)
         {
             formattedEmployee = e.Data;

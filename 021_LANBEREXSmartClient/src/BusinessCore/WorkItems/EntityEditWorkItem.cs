@@ -1,5 +1,6 @@
 using System;
 using Microsoft.Practices.CompositeUI;
+using LANBEREX.SmartClient.BusinessCore.Constants;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using LANBEREX.Infrastructure.Resources;

@@ -1,6 +1,7 @@
 using System;
 
 using Microsoft.Practices.CompositeUI;
+using LANBEREX.SmartClient.BusinessCore.Constants;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.ObjectBuilder;

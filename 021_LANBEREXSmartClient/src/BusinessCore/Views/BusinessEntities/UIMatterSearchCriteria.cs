@@ -20,7 +20,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views.BusinessEntities
         public UIMatterSearchCriteria()
         {
             // A fresh search defaults to open matters only.
-            this.MatterStatuses = new MatterStatusType[1] { MatterStatusType.Open };
+            this.MatterStatuses = new MatterStatusType[1] { MatterStatusType.InProgress };
         }
 
         /// <summary>

@@ -32,6 +32,8 @@ namespace LANBEREX.SmartClient.BusinessCore.Views.MatterLabelUserControls
             this.matterLabelExcludesFilterComponent.LabelSelectionChangedHandler = this.LabelSelectionChangedHandler;            
         }
 
+        public LabelSelectionChangedDelegate LabelSelectionChangedHandler { get; set; }
+
         /// <summary>
         /// False reads the include component, true the exclude one; a disabled component yields an
         /// empty array.

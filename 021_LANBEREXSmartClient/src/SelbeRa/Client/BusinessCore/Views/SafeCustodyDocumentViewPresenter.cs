@@ -2,7 +2,6 @@ using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.BusinessCore;
 using LANBEREX.SmartClient.Infrastructure;
 using LANBEREX.SmartClient.Infrastructure.Library;
-using SelbeRa.Client.BusinessCore.Services;
 using Microsoft.Practices.ObjectBuilder;
 using System.Windows.Forms;
 

@@ -13,7 +13,6 @@ using LANBEREX.Infrastructure.Interface.EventArgs;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.Infrastructure.Security;
 using LANBEREX.SmartClient.Infrastructure.Interface;
-using LANBEREX.Infrastructure.Interface.Extensions;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.SmartClient.BusinessCore;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;

@@ -5,6 +5,7 @@ using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using System.Linq;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using LANBEREX.WebService.ServiceContracts.DataTypes.BusinessCore;
 
 namespace SelbeRa.Client.BusinessCore.Views

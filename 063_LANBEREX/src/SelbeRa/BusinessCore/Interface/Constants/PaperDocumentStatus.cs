@@ -19,5 +19,7 @@ namespace SelbeRa.BusinessCore.Interface.Constants
 		Dispatched = 2,
 		[EnumInfo("New")]
 		New = 3,
+		[EnumInfo("Archived")]
+		Archived = 4,
 	}
 }

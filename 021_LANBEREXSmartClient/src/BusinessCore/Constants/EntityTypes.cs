@@ -1,0 +1,12 @@
+using LANBEREX.BusinessCore.Interface.Constants;
+
+namespace LANBEREX.SmartClient.BusinessCore.Constants
+{
+    /// <summary>
+    /// The entity types (Entity.EntityTypeID) as the lists compare them.
+    /// </summary>
+    public static class EntityTypes
+    {
+        public const short Individual = (short)EntityType.Individual;
+    }
+}
