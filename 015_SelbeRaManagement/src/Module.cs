@@ -41,7 +41,7 @@ namespace SelbeRa.Management {
             base.Load();
             // The controller lives in its own child work item under the root, so its commands and
             // items are scoped to that child.
-            ModuleController controller = this._rootWorkItem.WorkItems.AddNew<ControlledWorkItem<ModuleController>>().Controller;
+            Client.ModuleController controller = this._rootWorkItem.WorkItems.AddNew<ControlledWorkItem<Client.ModuleController>>().Controller;
             controller.Run();
         }
         ///<Summary>

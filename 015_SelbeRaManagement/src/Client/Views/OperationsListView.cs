@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
-using LANBEREX.SmartClient.Infrastructure.Library.Cache;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.ObjectBuilder;
 using DevExpress.XtraBars.Ribbon;

@@ -1,5 +1,4 @@
 using LANBEREX.Infrastructure.Interface.Services;
-using LANBEREX.SmartClient.Infrastructure.Library.Cache;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;

@@ -17,7 +17,7 @@ namespace CMS.Ui.DataDriven.Render
         {
             // A null URL means no chat room exists for the matter. The button then shows a warning
             // instead of starting a process.
-            var url = this.PerfectPortalMgmtSession.GetChatRoom(ddInfo.ID);
+            var url = this.PerfectPortalMgmtSession.GetChatRoom(info.ID);
             if (url != null)
             {
                 Process.Start(new ProcessStartInfo { FileName = url, UseShellExecute = true });

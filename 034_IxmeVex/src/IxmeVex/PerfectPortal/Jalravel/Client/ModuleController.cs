@@ -3,7 +3,6 @@ using Microsoft.Practices.CompositeUI;
 using LANBEREX.SmartClient.Infrastructure.Library;
 using CMS.Business.Util;
 using CMS.PerfectPortal.Jalravel.Interface;
-using CMS.Jalravel.Interface;
 
 namespace IxmeVex.PerfectPortal.Jalravel.Client
 {
