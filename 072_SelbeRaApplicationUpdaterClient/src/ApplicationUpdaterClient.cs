@@ -287,7 +287,7 @@ namespace SelbeRa.ApplicationUpdater.Client
             try
             {
                 this.WorkItem.EventTopics["StatusUpdate"].Fire(
-                    this, new StatusEventArgs(infoMessage, null, StatusMessageType.Hint),
+                    this, new StatusEventArgs(infoMessage, null, StatusMessageType.Information),
                     null, PublicationScope.Global);
             }
             catch { }

@@ -9,6 +9,7 @@ using Microsoft.Practices.ObjectBuilder;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Library;
 using LANBEREX.SmartClient.Infrastructure.Library.Utils;
+using LANBEREX.Infrastructure.Library.WCF;
 using SelbeRa.ApplicationUpdater.Interface;
 using SelbeRa.ApplicationUpdater.Client.Views;
 using System.Threading;
