@@ -21,7 +21,7 @@ namespace CMS.Ui.DataDriven.Render
     /// <para/>
     /// Changed to support New kind of Date object (IE. its a simple widget that displays date)
     /// </summary>
-    public class DateTypeRenderer : ADefaultRenderer
+    public class DateTypeRenderer : ADefaultRenderer, IRendererEx
     {
         #region Constant Members
 

@@ -18,7 +18,7 @@ using DevExpress.XtraEditors.Mask;
 
 namespace CMS.Ui.DataDriven.Render
 {
-	public class RadioTypeRenderer : ADefaultRenderer
+	public class RadioTypeRenderer : ADefaultRenderer, IRendererEx
 	{
 		public static readonly string COMBO_ITEMS = "elements";
 		public static string DROPDOWN_STYLE_HIDE = "hidetexteditor";

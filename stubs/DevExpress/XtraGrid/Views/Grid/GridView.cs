@@ -142,6 +142,12 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event MasterRowGetRelationNameEventHandler MasterRowGetRelationDisplayCaption { add { Events.AddHandler(masterRowGetRelationDisplayCaption, value); } remove { Events.RemoveHandler(masterRowGetRelationDisplayCaption, value); } }
         public event CustomMasterRowEventHandler MasterRowExpanded { add { Events.AddHandler(masterRowExpanded, value); } remove { Events.RemoveHandler(masterRowExpanded, value); } }
         public event CustomMasterRowEventHandler MasterRowCollapsed { add { Events.AddHandler(masterRowCollapsed, value); } remove { Events.RemoveHandler(masterRowCollapsed, value); } }
+        /// <summary>Raised before the rows are grouped by the grouped columns.</summary>
+        public event EventHandler StartGrouping;
+
+        /// <summary>The images the view's cells and group rows can show (an ImageList).</summary>
+        public object Images { get; set; }
+
         public event EventHandler TopRowChanged { add { Events.AddHandler(topRowChanged, value); } remove { Events.RemoveHandler(topRowChanged, value); } }
 
         protected override object CustomColumnGroupKey { get { return customColumnGroup; } }
@@ -165,6 +171,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             groups.Clear();
             var rows = DataRows;
             var grouped = GroupedColumns.ToList();
+            if (grouped.Count > 0 && StartGrouping != null) StartGrouping(this, EventArgs.Empty);
             if (grouped.Count > 0 && rows.Count > 0) BuildGroups(rows, grouped, 0, rows.Count, 0, null, string.Empty);
             BuildVisibleRows();
             PruneDetails();

@@ -9,6 +9,7 @@ using CMS.Ui.Reporting;
 using CMS.Ui.Util;
 using System;
 using BusinessAdapter = CMS.Ui.Util.BusinessAdapter;
+using CMS.Business.Doc;
 
 namespace CMS.Ui.Diary.Beta.Features.MenuCommands
 {
@@ -132,7 +133,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
                     cell.BackgroundColor = Aspose.Pdf.Color.FromRgb(back);
                     string s = string.Empty;
                     // The owner is looked up by id; an unknown owner leaves the User cell blank.
-                    var tmpUser = Util.BusinessAdapter.Instance.User.GetUserByID(a.OwnerId);
+                    var tmpUser = CMS.Ui.Util.BusinessAdapter.Instance.User.GetUserByID(a.OwnerId);
                     if (tmpUser != null)
                     {
                         s = tmpUser.FriendlyName;

@@ -1,0 +1,101 @@
+using System;
+using System.Linq;
+using Aspose.Pdf;
+using Aspose.Pdf.Text;
+using CMS.Business.DataDriven;
+using CMS.Business.DataDriven.Timesheet;
+using CMS.Business.Timesheet;
+using CMS.Business.Util;
+using CMS.Ui.DataDriven.Forms;
+using CMS.Ui.Timesheet.MenuCommands;
+using Xunit;
+
+namespace Program.Tests
+{
+    // 093's data-driven views and diary: a record's values shown through the renderers its model
+    // names, and the timesheet report.
+    [Collection("CMS settings")]
+    public class DiaryDataDrivenUiTests
+    {
+        static DiaryDataDrivenUiTests()
+        {
+            CMSLogger.CreateInstance(log4net.LogManager.GetLogger(typeof(DiaryDataDrivenUiTests)));
+            // As a client whose sessions are all local: the session table is set, so nothing asks
+            // the master process for it.
+            SessionTable.Instance.Table = new System.Collections.Generic.Dictionary<string, string>();
+        }
+
+        static int index;
+
+        static DataDrivenAttributeModel Attribute(DataDrivenModel model, string name, string uiClass = null)
+        {
+            var attribute = new DataDrivenAttributeModel { Name = name, SqlName = name.ToLower(), Index = index++ };
+            if (uiClass != null)
+                attribute.UiControl = new UIControl(uiClass);
+            model.AddAttributeModel(attribute);
+            return attribute;
+        }
+
+        [Fact]
+        public void AGridRowShowsARecordsValueAsTheRendererItsModelNamesFormatsIt()
+        {
+            var model = new DataDrivenGenericOneToManyModel("oe.hearing093") { ModelName = "Hearing", SqlName = "dd_hearing" };
+            Attribute(model, "Listed", "CMS.Ui.DataDriven.Render.DateTypeRenderer").Attributes["dateformat"] = "yyyy-MM-dd";
+            Attribute(model, "Listed At", "CMS.Ui.DataDriven.Render.DateTypeRenderer").Attributes["dateformat"] = "yyyy-MM-dd HH:mm";
+            Attribute(model, "Court");
+            IDataDrivenInfo record = model.MakeInstance(false);
+            var listedAt = new DateTime(2024, 3, 1, 9, 30, 0, DateTimeKind.Utc);
+            record["Listed"].Value = new DateTime(2024, 3, 1, 0, 0, 0, DateTimeKind.Utc);
+            record["Listed At"].Value = listedAt;
+            record["Court"].Value = "Central";
+
+            var row = new DataDrivenGridView.DataDrivenInfoGridRow(record);
+
+            Assert.Equal("2024-03-01", row.GetFieldValue("Listed"));
+            // A date with a time is shown in local time; one without is shown as stored.
+            Assert.Equal(listedAt.ToLocalTime().ToString("yyyy-MM-dd HH:mm"), row.GetFieldValue("Listed At"));
+            // An attribute whose model names no renderer shows its own value.
+            Assert.Equal("Central", row.GetFieldValue("Court"));
+        }
+
+        static TimesheetInfo Entry(DataDrivenTimesheetModel model, string subject, DateTime start, int minutes)
+        {
+            var entry = (TimesheetInfo)model.MakeInstance(false);
+            entry.Subject = subject;
+            entry.StartDate = start;
+            entry.EndDate = start.AddMinutes(minutes);
+            return entry;
+        }
+
+        static string Text(Cell cell)
+        {
+            return ((TextFragment)cell.Paragraphs[1]).Text;
+        }
+
+        [Fact]
+        public void TheTimesheetReportListsTheEntriesInStartOrderAndTheirTotalTime()
+        {
+            var model = new DataDrivenTimesheetModel("oe.timesheet093") { ModelName = "Timesheet", SqlName = "dd_timesheet" };
+            foreach (string role in new[] { TimesheetAttributeRoles.SUBJECT, TimesheetAttributeRoles.START_DATE, TimesheetAttributeRoles.END_DATE })
+            {
+                Attribute(model, role);
+                model.AddAttributeRole(role, role);
+            }
+            var day = new DateTime(2024, 3, 4, 9, 0, 0, DateTimeKind.Local);
+
+            Document report = new PrintTimesheetMenuCommand(null).CreateReport(new[]
+            {
+                Entry(model, "Drafting", day.AddHours(2), 90),
+                Entry(model, "Call with client", day, 60),
+            });
+
+            var table = (Table)report.Pages[1].Paragraphs[1];
+            Assert.Equal(4, table.Rows.Count);
+            Assert.Equal("Call with client", Text(table.Rows[1].Cells[5]));
+            Assert.Equal("Drafting", Text(table.Rows[2].Cells[5]));
+            Assert.Equal("01 hr 30 min", Text(table.Rows[2].Cells[4]));
+            Assert.Equal("Total", Text(table.Rows[3].Cells[0]));
+            Assert.Equal("02 hr 30 min", Text(table.Rows[3].Cells[4]));
+        }
+    }
+}
