@@ -483,7 +483,7 @@ namespace CMS.Ui.Archive
 							try
 							{
 								DocumentController.Checkout(ref documentInfo, Authentication.Instance.LoggedOnUser.ID, progress);
-								EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification, NotificationType.UPDATE, documentInfo));
+								EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.UPDATE, documentInfo));
 							}
 							catch (NotAuthorizedException)
 							{
@@ -515,7 +515,7 @@ namespace CMS.Ui.Archive
 						}
 					}
 
-					DocumentOpenHelper.OpenDocument(documentInfo, progress, viewOnly);
+					DocumentOpenHelper.OpenDocument(documentInfo, progress, viewOnly.Value);
 					if (progress.IsAborting)
 					{
 						progress.End();
@@ -731,7 +731,7 @@ namespace CMS.Ui.Archive
 						{
 							continue;
 						}
-						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification,
+						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT,
 							NotificationType.CREATE, documentInfo));
 						bool showprogress = CMSConfigurationSettings.GetConfigBoolean("cms.document.create.properties.show", false);
 						if (showprogress)
@@ -883,7 +883,7 @@ namespace CMS.Ui.Archive
 				DocumentController.CheckinAndRename(ref documentInfo, newDocumentName, comment, Authentication.Instance.LoggedOnUser.ID, progress, documentInfo.VersionTag, documentInfo.Status);
 			}
 			
-			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification,
+			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT,
 				NotificationType.UPDATE, documentInfo));
 
 			// Mail forwarding depends on the same setting that filled the mail list in
@@ -1012,7 +1012,7 @@ namespace CMS.Ui.Archive
 				IDocumentInfo resetDoc = DocumentMgmtSessionSingleton.MasterSession.GetDocument(documentToCheckout.ID, null);
 				if (resetDoc != null)
 				{
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification,
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT,
 						NotificationType.UPDATE, resetDoc));
 				}
 
@@ -1064,7 +1064,7 @@ namespace CMS.Ui.Archive
 				}
 			}
 
-			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification,
+			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT,
 				NotificationType.UPDATE, documentToCheckout));
 			// Only documents that were actually checked out are collected. Shortcuts, documents
 			// already owned and refusals are left out.
@@ -1770,7 +1770,7 @@ namespace CMS.Ui.Archive
 						// matches the document name.
 						fileInfo.MoveTo(newDocumentLocation);
 					}
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification,
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT,
 								NotificationType.UPDATE, documentInfo));
 				}
 				catch (ValidationException vx)
@@ -1903,7 +1903,7 @@ namespace CMS.Ui.Archive
 									FileSystemLayer.MoveFile(uploadpath, downloadlocation);
 								}
 							}
-							EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification,
+							EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT,
 								NotificationType.UPDATE, resultantdoc));
 							documentsToShow.Add(resultantdoc);
 						}
@@ -2006,7 +2006,7 @@ namespace CMS.Ui.Archive
 						shortcut.FSID = destinationInfoId;
 						shortcut.InfoID = destinationFSID;
 						shortcut = BusinessAdapter.Instance.Document.CreateShortcut(shortcut, destinationDocument);
-						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification,
+						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT,
 							NotificationType.CREATE, shortcut));
 					}
 					else
@@ -2065,7 +2065,7 @@ namespace CMS.Ui.Archive
 							// Each new copy is checked out to the current user at once. Copy-paste
 							// therefore leaves the user owning every pasted document.
 							DocumentController.Checkout(ref currentDoc, Authentication.Instance.LoggedOnUser.ID, progress);
-							EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification,
+							EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT,
 									NotificationType.CREATE, currentDoc));
 							documentsToShow.Add(currentDoc);
 						}
@@ -2523,7 +2523,7 @@ namespace CMS.Ui.Archive
 				FileSystemLayer.DeleteIfExists(deleteLocation);
 			}
 			RecentlyUsedManager.Instance.Remove(documentInfo);
-			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification,
+			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT,
 				NotificationType.DELETE, documentInfo));
 
 			foreach (IDocumentInfo document in deletedChildDocList)
@@ -2539,13 +2539,13 @@ namespace CMS.Ui.Archive
 					FileSystemLayer.DeleteIfExists(DocPathFormatter.MakeCurrentWorkareaLocation(document, Authentication.Instance.LoggedOnUser.ID));
 				}
 				RecentlyUsedManager.Instance.Remove(document);
-				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification,
+				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT,
 					NotificationType.DELETE, document));
 			}
 
 			foreach (IDocumentShortcutInfo shortcut in shortcuts)
 			{
-				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification,
+				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT,
 					NotificationType.DELETE, shortcut));
 			}
 
@@ -2824,7 +2824,7 @@ namespace CMS.Ui.Archive
 					// that local copy is removed so a stale edit is not reused.
 					string workareaFile = DocPathFormatter.MakeCurrentWorkareaLocation(document, Authentication.Instance.LoggedOnUser.ID);
 					FileSystemLayer.DeleteIfExists(workareaFile);
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UiNotification,
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT,
 						NotificationType.UPDATE, document));
 				}
 				catch (Exception ex)

@@ -45,7 +45,7 @@ namespace CMS.Ui.Archive
             try
             {
                 //create new pdf for report
-                Document doc = new Document();
+                Aspose.Pdf.Document doc = new Aspose.Pdf.Document();
                 doc.PageInfo.IsLandscape = true;
 
                 //create new page in pdf

@@ -104,13 +104,13 @@ namespace CMS.Ui.Archive
             try
             {
                 //create the 'original' document for comparision and accept all its revisions.
-                Document docA = new Document(filenameA);
+                Aspose.Words.Document docA = new Aspose.Words.Document(filenameA);
                 // Revisions already tracked in either file are accepted first so the comparison
                 // marks only the differences between the two versions.
                 docA.AcceptAllRevisions();
 
                 //create the 'modified' document for comparision and accept all its revisions.
-                Document docB = new Document(filenameB);
+                Aspose.Words.Document docB = new Aspose.Words.Document(filenameB);
                 docB.AcceptAllRevisions();
 
                 //compare the two documents

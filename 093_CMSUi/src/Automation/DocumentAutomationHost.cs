@@ -269,7 +269,7 @@ namespace CMS.Ui.Automation
                 }
                 else
                 {
-                    documents.Add(new InfoDocument(documentInfo.InfoID.ToDescriptor(), documentInfo));
+                    documents.Add(new InfoDocument(ConvertUtil.ToDescriptor(documentInfo.InfoID), documentInfo));
                 }
 
                 if (!ExplorerDocumentMenuCommand.IsSupported(SecurityContextManager.SecurityAction.UPDATE, Authentication.Instance.LoggedOnUser, null, documents))
@@ -277,7 +277,7 @@ namespace CMS.Ui.Automation
                     return BridgeUtil.ToString(DocumentResult.NotAuthorized);
                 }
 
-                filename = DocumentController.Checkout(ref documentInfo, Authentication.Instance.LoggedOnUser.ID);
+                filename = DocumentController.Checkout(ref documentInfo, Authentication.Instance.LoggedOnUser.ID, null);
                 EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.DOCUMENT, Business.Notification.NotificationType.UPDATE, documentInfo));
 
                 return BridgeUtil.ToString(DocumentResult.Success);
@@ -317,7 +317,7 @@ namespace CMS.Ui.Automation
                 }
                 else
                 {
-                    documents.Add(new InfoDocument(documentInfo.InfoID.ToDescriptor(), documentInfo));
+                    documents.Add(new InfoDocument(ConvertUtil.ToDescriptor(documentInfo.InfoID), documentInfo));
                 }
 
                 if (!ExplorerDocumentMenuCommand.IsSupported(SecurityContextManager.SecurityAction.UPDATE, Authentication.Instance.LoggedOnUser, null, documents))
@@ -331,7 +331,7 @@ namespace CMS.Ui.Automation
                 if (Business.DataDriven.Archive.DocumentLibraryUtil.Instance.LibraryCache.ContainsKey(documentInfo.InfoID) && Business.DataDriven.Archive.DocumentLibraryUtil.Instance.LibraryCache[documentInfo.InfoID].HasTags)
                 {
                     FileTransferClient client = new FileTransferClient();
-                    IFileTransferContext upContext = client.Upload(documentInfo.FSID, documentInfo.InfoID, current);
+                    IFileTransferContext upContext = client.Upload(documentInfo.FSID, documentInfo.InfoID, current, null);
 
                     var compilerOutput = new List<ICompilerOutput>();
                     if (!Business.DataDriven.Archive.DocumentLibraryUtil.Instance.Assembly.Compile(documentInfo, upContext, ref compilerOutput, true))
@@ -343,7 +343,7 @@ namespace CMS.Ui.Automation
 
                 filename = FileSystemLayer.GetFileName(current);
 
-                DocumentController.Checkin(ref documentInfo, comment, Authentication.Instance.LoggedOnUser.ID);
+                DocumentController.Checkin(ref documentInfo, comment, Authentication.Instance.LoggedOnUser.ID, null);
                 UpdateDocumentProperties(ref documentInfo, DocumentAutomationConstants.ToDictionary(properties));
                 EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.DOCUMENT, Business.Notification.NotificationType.UPDATE, documentInfo));
 

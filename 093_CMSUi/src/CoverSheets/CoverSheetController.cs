@@ -37,12 +37,8 @@ namespace CMS.Ui.CoverSheets
             DocumentType docType = DocumentHelper.GetDocumentType(docLocation);
             switch (docType)
             {
-                case DocumentType.Word:
-                case DocumentType.WordTemplate:
-                case DocumentType.WordX:
-                case DocumentType.WordTemplateX:
-                case DocumentType.Excel:
-                case DocumentType.ExcelTemplate:
+                case DocumentType.WORD:
+                case DocumentType.EXCEL:
                     // Only Word and Excel formats are accepted, matching the types
                     // ReplaceCoverSheetTags can process.
                     return true;

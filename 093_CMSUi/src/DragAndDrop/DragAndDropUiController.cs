@@ -113,7 +113,7 @@ namespace CMS.Ui.DragAndDrop
                     if (parentDoc.Owner == InfoBase.INVALID_ID)
                     {
                         DocumentController.Checkout(ref parentDoc, Authentication.Instance.LoggedOnUser.ID, null);
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.changed, NotificationType.UPDATE, parentDoc));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.UPDATE, parentDoc));
                     }
 
                     string cmsFileExt = Path.GetExtension(parentDoc.Name);
@@ -238,7 +238,7 @@ namespace CMS.Ui.DragAndDrop
                         FileSystemLayer.DeleteIfExists(newLocation);
                         FileSystemLayer.FileMove(sourceFilePath, newLocation);
                         DocumentController.Checkin(ref parentDoc, comment, Authentication.Instance.LoggedOnUser.ID, null);
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.changed, NotificationType.UPDATE, parentDoc));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.UPDATE, parentDoc));
                     }
 
                     // With the same extension the new name equals the old one, so the file already
@@ -249,7 +249,7 @@ namespace CMS.Ui.DragAndDrop
                         parentDoc.Name = fileName;
                         string newLocation = DocPathFormatter.MakeCurrentWorkareaLocation(parentDoc, Authentication.Instance.LoggedOnUser.ID);
                         DocumentController.Checkin(ref parentDoc, comment, Authentication.Instance.LoggedOnUser.ID, null);
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.changed, NotificationType.UPDATE, parentDoc));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.UPDATE, parentDoc));
                     }
                 }
                 catch (Exception ex)
@@ -712,7 +712,7 @@ namespace CMS.Ui.DragAndDrop
                     FileSystemLayer.SetFileLastWriteTime(attachmentTempLocation, parentEmailDate != null ? parentEmailDate.Value : LocaliseSentDate(emailObject.Date));
 
                     Business.Doc.IDocumentInfo attDocInfo = DocumentController.ImportLinked(emailDocumentInfo, FileSystemLayer.GetFileName(attachment.Name), attachmentTempLocation, null);
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.changed, NotificationType.CREATE, attDocInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, attDocInfo));
                 }
             }
             catch (Exception ex)
@@ -914,7 +914,7 @@ namespace CMS.Ui.DragAndDrop
                                 }
                             }
 
-                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.changed, NotificationType.CREATE, docInfo));
+                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, docInfo));
 
                             bool showProperties = CMSConfigurationSettings.GetConfigBoolean("cms.document.create.properties.show", false);
                             if (showProperties)
@@ -935,7 +935,7 @@ namespace CMS.Ui.DragAndDrop
                                             continue;
                                         }
 
-                                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.changed, NotificationType.CREATE, attDocInfo));
+                                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, attDocInfo));
 
                                         // A nested .msg attachment has its own attachments
                                         // extracted as well, dated with the parent attachment's

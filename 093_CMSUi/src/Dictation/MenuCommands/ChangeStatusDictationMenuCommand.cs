@@ -114,7 +114,7 @@ namespace CMS.Ui.Dictation.MenuCommands
                     NotificationType.UPDATE);
 
 				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-                    NotificationClass.BASE_OPERATIONS_NOTIFICATION_TREE_LIST_VIEW,
+                    NotificationClass.DICTATION,
                     notificationType,
 					node.Dictation));
             }

@@ -83,7 +83,7 @@ namespace CMS.Ui.Dictation.MenuCommands
 				}
 
 				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-                    NotificationClass.BASE_OPERATIONS_NOTIFICATION_TREE_LIST_VIEW,
+                    NotificationClass.DICTATION,
 					NotificationType.DELETE,
 					node.Dictation));
 			}

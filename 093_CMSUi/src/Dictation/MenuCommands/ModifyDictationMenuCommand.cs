@@ -79,12 +79,12 @@ namespace CMS.Ui.Dictation.MenuCommands
                 BusinessAdapter.Instance.Dictation.ReassignDictation(ref workingDictation, Authentication.Instance.LoggedOnUser);
 				
 				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-					NotificationClass.BASE_OPERATIONS_NOTIFICATION_TREE_LIST_VIEW,
+					NotificationClass.DICTATION,
 					NotificationType.DELETE,
 					oldDictation));
 
 				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-					NotificationClass.BASE_OPERATIONS_NOTIFICATION_TREE_LIST_VIEW,
+					NotificationClass.DICTATION,
 					NotificationType.CREATE,
 					workingDictation));
             }

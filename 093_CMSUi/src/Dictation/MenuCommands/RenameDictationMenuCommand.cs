@@ -67,7 +67,7 @@ namespace CMS.Ui.Dictation.MenuCommands
 				node.Dictation = dictation;
 
 				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-					NotificationClass.BASE_OPERATIONS_NOTIFICATION_TREE_LIST_VIEW,
+					NotificationClass.DICTATION,
 					NotificationType.UPDATE,
 					dictation));
 			}

@@ -11,6 +11,9 @@ namespace CMS.Ui.Automation
         public static readonly string PIPEENV = "OEDocAutPipe";
         public static readonly string URIENV = "OEDocAutUri";
 
+        /// <summary>A document search asks for this many times the results wanted, as the navigator's does.</summary>
+        public const int DOCSEARCHMULTIPLIER = 5;
+
         public static string PIPENAME
         {
             get

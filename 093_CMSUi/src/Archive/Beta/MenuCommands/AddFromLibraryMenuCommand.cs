@@ -128,7 +128,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 // Shows raw message and stack trace before the general error box.
                 MessageBox.Show(ex.Message + ":" + ex.StackTrace);
                 CMSLogger.Logger.Error(ex);
-                MessageBox.Show("An unexpected error occurred.", Domain.DomainManager.Instance.Domain,
+                MessageBox.Show("An unexpected error occurred.", DomainManager.Instance.Domain,
                     MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             finally

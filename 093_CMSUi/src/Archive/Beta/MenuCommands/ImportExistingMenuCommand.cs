@@ -99,7 +99,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 			{
 				CMSLogger.Logger.Error(ex);
 				Cursor.Current = System.Windows.Forms.Cursors.Default;
-				MessageBox.Show("Failed to Import the document(s).", Domain.DomainManager.Instance.Domain + " - Import Document",
+				MessageBox.Show("Failed to Import the document(s).", DomainManager.Instance.Domain + " - Import Document",
 					MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 			finally
@@ -221,7 +221,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
             // Re-checked on click because the selection may differ from when the state was set.
             if (infoDocuments.Count != 1)
             {
-                MessageBox.Show("It is only possible to add a link to one document.", Domain.DomainManager.Instance.Domain,
+                MessageBox.Show("It is only possible to add a link to one document.", DomainManager.Instance.Domain,
                     MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
                 return;
@@ -275,7 +275,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
             {
                 CMSLogger.Logger.Error(ex);
                 Cursor.Current = System.Windows.Forms.Cursors.Default;
-                MessageBox.Show("Failed to Import the document(s).", Domain.DomainManager.Instance.Domain + " - Import Document",
+                MessageBox.Show("Failed to Import the document(s).", DomainManager.Instance.Domain + " - Import Document",
                     MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             finally

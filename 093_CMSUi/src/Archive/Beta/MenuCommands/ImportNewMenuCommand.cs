@@ -107,7 +107,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 				if (doc == null)
 				{
 					MessageBox.Show("Failed to create the new document in the Document Explorer.",
-						Domain.DomainManager.Instance.Domain + " - Import New Document - Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+						DomainManager.Instance.Domain + " - Import New Document - Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 					CMSLogger.Logger.Error("Failed to create template document");
 					return;
 				}
@@ -175,7 +175,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 				CMSLogger.Logger.Error(ex);
 				Cursor.Current = System.Windows.Forms.Cursors.Default;
 				MessageBox.Show("Failed to create the document correctly. Try again and if the problem persists contact technical support.",
-					Domain.DomainManager.Instance.Domain + " - Create New Document", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+					DomainManager.Instance.Domain + " - Create New Document", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			}
 
 			finally

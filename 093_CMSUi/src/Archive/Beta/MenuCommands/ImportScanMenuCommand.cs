@@ -71,7 +71,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 			{
 				MessageBox.Show("The scanner facility has not been installed. If a scanner is available to this " +
 					"computer contact Technical Support for this feature to be enabled.",
-					Domain.DomainManager.Instance.Domain + " - Import Scan", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+					DomainManager.Instance.Domain + " - Import Scan", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
 				return;
 			}
@@ -115,7 +115,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 			{
 				CMSLogger.Logger.Error(ex);
 				Cursor.Current = System.Windows.Forms.Cursors.Default;
-				MessageBox.Show("Failed to Import the Scan(s).", Domain.DomainManager.Instance.Domain + " - Import Scan",
+				MessageBox.Show("Failed to Import the Scan(s).", DomainManager.Instance.Domain + " - Import Scan",
 					MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 			finally

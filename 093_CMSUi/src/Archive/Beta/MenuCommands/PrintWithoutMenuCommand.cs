@@ -134,7 +134,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                         FileSystemLayer.FileCopy(filename, tempFileName);
                         CMSLogger.Logger.Debug(MethodBase.GetCurrentMethod().ReflectedType.Name + "." + MethodBase.GetCurrentMethod().Name + " - Created temp file '" + tempFileName + "'");
                         File.SetAttributes(tempFileName, FileAttributes.Normal);
-                        Document aw = new Document(tempFileName);
+                        Aspose.Words.Document aw = new Aspose.Words.Document(tempFileName);
                         foreach (Section section in aw.Sections)
                         {
                             // A fresh list is built for each section so that primary types added
