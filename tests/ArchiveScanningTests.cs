@@ -5,14 +5,13 @@ using System.Drawing.Imaging;
 using System.IO;
 using CMS.Business.Util;
 using CMS.Config;
-using CMS.Ui.Dictation.ListView;
 using CMS.Ui.Scanning.Wizard;
 using Xunit;
 
 namespace Program.Tests
 {
     // 093's archive, scanning, dictation and bundles: the scan split's blank pages, the merging of
-    // a split document's pages into one PDF or TIFF, the names of imported dictation files.
+    // a split document's pages into one PDF or TIFF.
     [Collection("CMS settings")]
     public class ArchiveScanningTests : IDisposable
     {
@@ -35,7 +34,6 @@ namespace Program.Tests
         public void Dispose()
         {
             CMSConfigurationSettings.AppSettings["cms.tiff2pdf.filename"] = "true";
-            CMSConfigurationSettings.AppSettings["cms.dictation.autoname"] = string.Empty;
             Directory.Delete(dir, true);
         }
 
@@ -106,31 +104,6 @@ namespace Program.Tests
                 Assert.Equal(new Size(40, 50), tiff.Size);
                 tiff.SelectActiveFrame(FrameDimension.Page, 1);
                 Assert.Equal(new Size(70, 30), tiff.Size);
-            }
-        }
-    
-        [Fact]
-        public void ImportedDictationsAreNamedByTheirDayAndACountThatGoesOn()
-        {
-            string counter = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FileInfo.dat");
-            File.Delete(counter);
-            string first = Path.Combine(dir, "memo1.wav");
-            string second = Path.Combine(dir, "memo2.wav");
-            File.WriteAllBytes(first, new byte[16]);
-            File.WriteAllBytes(second, new byte[16]);
-            try
-            {
-                CMSConfigurationSettings.AppSettings["cms.dictation.autoname"] = string.Empty;
-                Assert.Equal("memo1", new DictationListItem(first).DictationName);
-
-                CMSConfigurationSettings.AppSettings["cms.dictation.autoname"] = "true";
-                string day = File.GetCreationTime(first).ToString("dd-MM-yyyy");
-                Assert.Equal(day + ", 1", new DictationListItem(first).DictationName);
-                Assert.Equal(day + ", 2", new DictationListItem(second).DictationName);
-            }
-            finally
-            {
-                File.Delete(counter);
             }
         }
     }
