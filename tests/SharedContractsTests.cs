@@ -13,7 +13,8 @@ using Xunit;
 
 namespace Program.Tests
 {
-    // 009, 046, 074, 112: the due-diligence record of a matter as its model makes it, the critical
+    // 009, 044, 046, 074, 112: the due-diligence record of a matter as its model makes it, the Office
+    // bridge's recommendations as they cross the pipe, the critical
     // attributes the risk views search by, the integration dashboard's template package unpacked for
     // its documents, and an entity's address list over its record's collection.
     [Collection("CMS settings")]
@@ -110,6 +111,24 @@ namespace Program.Tests
 
             Assert.Equal(new[] { second }, stored);
             Assert.Same(second, addresses[0].Target);
+        }
+
+        [Fact]
+        public void RecommendationsCrossTheOfficeBridgeAsTextAndComeBackWhole()
+        {
+            var folder = new CMS.Ui.Office.AddIns.Folder { Id = 12, Name = "Correspondence" };
+            folder.Children.Add(new CMS.Ui.Office.AddIns.Folder { Id = 13, Name = "Emails" });
+            var sent = new List<CMS.Ui.Office.AddIns.Recommendation> { new CMS.Ui.Office.AddIns.Recommendation { Id = 4, Strength = CMS.Ui.Office.AddIns.RecommendationStrength.Certain, Folder = folder } };
+            sent[0].Information["Reference"] = "ABC/1";
+
+            var received = CMS.Ui.Office.AddIns.BridgeUtil.FromString<List<CMS.Ui.Office.AddIns.Recommendation>>(CMS.Ui.Office.AddIns.BridgeUtil.ToString(sent));
+
+            Assert.Equal(4, received[0].Id);
+            Assert.Equal(CMS.Ui.Office.AddIns.RecommendationStrength.Certain, received[0].Strength);
+            Assert.Equal("Emails", received[0].Folder.Children[0].Name);
+            Assert.Equal("ABC/1", received[0].Information["Reference"]);
+            // A reply that carries a document type declaration is refused, not processed.
+            Assert.Throws<System.Runtime.Serialization.SerializationException>(() => CMS.Ui.Office.AddIns.BridgeUtil.FromString<bool>("<!DOCTYPE x []><boolean xmlns=\"http://schemas.microsoft.com/2003/10/Serialization/\">true</boolean>"));
         }
     }
 }

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Program.Tests
 {
-    // 064, 116: what of the workflow parts runs here (Mono has no Windows Workflow runtime, so the
+    // 064, 116, 118: what of the workflow parts runs here (Mono has no Windows Workflow runtime, so the
     // activities and their validators do not load): a request's payload as the client reloads it, and
     // the client's invoker found from the type string its request names.
     public class WorkflowRequestsTests
@@ -56,6 +56,22 @@ namespace Program.Tests
             // A request whose invoker stands nowhere (another version's lodgement step) is refused.
             IActivityRequestInfo lodgement = new NewLodgementActivityRequestInfo();
             Assert.False(ActivityRequestInvokeManager.Instance.Invoke(ref lodgement));
+        }
+
+        [Fact]
+        public void AHotDocsRequestsTemplateAndFolderComeBackFromItsStoredText()
+        {
+            var issued = new CMS.Business.Workflow.Requests.HotDocs.CreateHotDocsPrecedentActivityRequestInfo(9, "Lease", Guid.NewGuid(), null, false, -1, null,
+                @"Leases\Retail.hdpkg", "Correspondence");
+
+            string stored = issued.DataFactory.Serialize(issued.Data);
+            var reloaded = new CMS.Business.Workflow.Requests.HotDocs.CreateHotDocsPrecedentActivityRequestInfo();
+            var data = (HotDocsPrecedentActivityRequestData)reloaded.DataFactory.Deserialize(stored);
+
+            Assert.Equal("Leases\\Retail.hdpkg\u00bfCorrespondence", stored);
+            Assert.Equal(@"Leases\Retail.hdpkg", data.Template);
+            Assert.Equal("Correspondence", data.Folder);
+            Assert.Equal("CMS.Business.Workflow.Requests.HotDocs.CreateHotDocsPrecedentActivityRequestInvoker, HotDocsUiLibrary", reloaded.ActivityRequestInvokerClassname);
         }
     }
 }
