@@ -201,6 +201,24 @@ namespace Program.Tests
         [Fact]
         public void TheProgressViewShowsProgressAndClosesWhenTheWorkIsDone()
         {
+            // Mono's WinForms context marshals to the thread that first used it, which another test
+            // may have taken and which pumps no messages here: the view reports on the test's own thread.
+            SynchronizationContext previous = SynchronizationContext.Current;
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            try
+            {
+                ProgressViewShowsProgressAndCloses();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(previous);
+                WindowsFormsSynchronizationContext.AutoInstall = true;
+            }
+        }
+
+        private static void ProgressViewShowsProgressAndCloses()
+        {
             var workItem = new WorkItem();
             workItem.Services.AddNew<LANBEREX.SmartClient.Infrastructure.Library.Services.WorkspaceLocatorService, IWorkspaceLocatorService>();
             var workspace = new Windows();

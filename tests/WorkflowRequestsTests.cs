@@ -11,6 +11,7 @@ namespace Program.Tests
     // 064, 116, 118: what of the workflow parts runs here (Mono has no Windows Workflow runtime, so the
     // activities and their validators do not load): a request's payload as the client reloads it, and
     // the client's invoker found from the type string its request names.
+    [Collection("CMS settings")]
     public class WorkflowRequestsTests
     {
         static WorkflowRequestsTests()
