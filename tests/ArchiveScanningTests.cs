@@ -10,8 +10,8 @@ using Xunit;
 
 namespace Program.Tests
 {
-    // 093's archive, scanning, dictation and bundles: the scan split's blank pages and the
-    // merging of a split document's pages into one PDF or TIFF.
+    // 093's archive, scanning, dictation and bundles: the scan split's blank pages, the merging of
+    // a split document's pages into one PDF or TIFF.
     [Collection("CMS settings")]
     public class ArchiveScanningTests : IDisposable
     {
