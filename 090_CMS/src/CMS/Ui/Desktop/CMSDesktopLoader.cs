@@ -9,7 +9,6 @@ using CMS.Business.Exceptions;
 using CMS.Business.Util;
 using CMS.Config;
 using CMS.Remoting.Shared;
-using CMS.Security.BusinessRules;
 using CMS.Ui.Util;
 using log4net;
 using log4net.Config;

@@ -7,14 +7,12 @@ using System.ComponentModel;
 using Crownwood.DotNetMagic.Menus;
 using Crownwood.DotNetMagic.Common;
 
-using CMS.Security.BusinessRules;
 using CMS.Business.Util;
 using CMS.Business.Domain;
-using CMS.Ui.Localisation;
+using Localisation = CMS.Business.Localisation;
 using CMS.Ui.InternalEmail.Offline;
 using CMS.Business.User;
 using CMS.Ui.Util;
-using CMS.Ui.Framework;
 using CMS.Ui.Tools;
 using CMS.Ui.Search;
 using CMS.Ui.Navigator;

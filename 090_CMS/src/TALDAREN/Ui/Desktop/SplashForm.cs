@@ -4,13 +4,12 @@ using System.Reflection;
 using System.Windows.Forms;
 using CMS.Business;
 using CMS.Business.Util;
-using CMS.Business.Doc.Objects;
 using CMS.Business.Domain;
 using CMS.Business.Exceptions;
 using CMS.Business.User;
 using CMS.Config;
 using CMS.Ui.Forms;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.User;
 using CMS.Ui.Util;
 
