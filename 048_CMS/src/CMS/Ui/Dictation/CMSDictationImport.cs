@@ -22,16 +22,14 @@ using CMS.Business.Dictation;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Impl;
 using CMS.Business.Doc.Transfer;
-using CMS.Business.Security.App;
 using CMS.Business.Security.Shared;
 using CMS.Config;
 using CMS.Ui.Dictation.ListView;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.User;
 using CMS.Ui.Util;
 using CMS.Ui.Forms;
 using CMSLogger = CMS.Business.Util.CMSLogger;
-using PRM = CMS.Config.PathRegistry.Module;
 
 namespace CMS.Ui.Dictation
 {
