@@ -7,13 +7,13 @@ namespace CMS.Ui.Case
 
     using CMS.Business.DataDriven;
     using CMS.Business.Notification;
-    using CMS.Business.Service;
     using CMS.Business.Util;
 
     using CMS.Util;
     using Business.Util;
     using Config;
     using Notification;
+    using Preference;
     using Shared;
     using SnapIn;
     using Ui.Util;
@@ -118,9 +118,9 @@ namespace CMS.Ui.Case
                     this._lastAccessed.Insert(0, caseDes.ID);
                 }
 
-                // AccessUpdated tells viewers to move an existing node to the top; AccessStarted
+                // UPDATE tells viewers to move an existing node to the top; CREATE
                 // tells them to add a new one.
-                CMS.Business.Notification.NotificationType notificationType = (needToRemove) ? NotificationType.AccessUpdated : NotificationType.AccessStarted;
+                CMS.Business.Notification.NotificationType notificationType = (needToRemove) ? NotificationType.UPDATE : NotificationType.CREATE;
                 EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE_LAST_ACCESSED, notificationType, caseDes));              
 
                 // if we have more than 'total' cases tracked, let's expire the older case in request
@@ -133,7 +133,7 @@ namespace CMS.Ui.Case
                     this._lastAccessed.Remove(numToRemove);
 
                     ICaseInfoDescriptor expiredCaseDes = BusinessAdapter.Instance.Case.GetCaseDescriptorById(numToRemove);
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE_LAST_ACCESSED, CMS.Business.Notification.NotificationType.AccessExpired, expiredCaseDes));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE_LAST_ACCESSED, CMS.Business.Notification.NotificationType.DELETE, expiredCaseDes));
                 }
 
                 // refresh last 50 cases
@@ -167,7 +167,7 @@ namespace CMS.Ui.Case
 
             // Listens for AccessCase notifications, which feed OnUiEvent.
             this._openCaseCookie = BusinessAdapter.Instance.Notification.Register(sink
-                , NotificationClass.AccessCase.GetDescription()
+                , NotificationClass.OPEN_CASE.GetDescription()
                 , default(NotificationType));
 
             Dictionary<string, object> data = PreferenceController.Instance.ReadPreferences(PREFERENCE_LEY);
@@ -205,7 +205,7 @@ namespace CMS.Ui.Case
             {
                 // Compared with ToString(), while registration used GetDescription(); the event
                 // class must equal the enum name for cases to be recorded.
-                if (e.EventClass != NotificationClass.AccessCase.ToString())
+                if (e.EventClass != NotificationClass.OPEN_CASE.ToString())
                 {
                     return;
                 }

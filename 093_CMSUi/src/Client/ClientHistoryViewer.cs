@@ -6,8 +6,6 @@ using log4net;
 using CMS.Business.Util;
 using CMS.Business.Client;
 using CMS.Business.User;
-using CMS.Business.Activity;
-using CMS.Business.Util.Log;
 using CMS.Ui.Forms;
 using CMS.Ui.Images;
 using CMS.Ui.User;
@@ -100,7 +98,7 @@ namespace CMS.Ui.Client
 			clientHistoryListView.GridLines = true;
 			
 			this.historyListViewGroupBox.Controls.Add(clientHistoryListView);
-			clientHistoryListView.View = View.Details;
+			clientHistoryListView.View = System.Windows.Forms.View.Details;
 
 			clientHistoryListView.SortingEnabled = false;
 			ColumnHeader clientHistoryColumnHeader = new ColumnHeader();

@@ -4,9 +4,6 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 
-using CMS.Exceptions;
-using CMS.Business.AssemblyLoader;
-using CMS.Business.Invoice;
 using CMS.Business.Util;
 using CMS.Business.Doc;
 using CMS.Ui.Forms.Doc;

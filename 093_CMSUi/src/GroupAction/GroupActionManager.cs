@@ -321,7 +321,7 @@ namespace CMS.Ui.GroupAction
             {
                 // The plugin may replace invokeObject through ref. The new value is kept for later
                 // clicks on this command.
-                success = groupAction.Invoke(ref invokeObject, Authentication.Instance.LoggedOnUser, ref returnMsg);
+                success = groupAction.Invoke(ref invokeObject, Authentication.Instance.LoggedOnUser, out returnMsg);
             }
             catch (Exception ex)
             {

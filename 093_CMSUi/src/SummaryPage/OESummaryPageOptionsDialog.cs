@@ -1,5 +1,4 @@
 using CMS.Business.Domain;
-using CMS.Business.Preference;
 using CMS.Business.Util;
 using CMS.Ui.Controls.Dialog;
 using CMS.Ui.Forms.Properties;

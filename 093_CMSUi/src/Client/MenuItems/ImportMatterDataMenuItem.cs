@@ -120,7 +120,7 @@ namespace CMS.Ui.Client.MenuItems
 						matter = this.UpdateProperties(matter, properties);
 						// Each found matter is saved as its row is read, so a failure midway
 						// leaves earlier rows already updated.
-						DDCaseMgmtSession.Session.Update(matter, ref matter);
+						DDCaseMgmtSession.Session.Update(matter, out matter);
 						this.updatedMatters.Add(reference);
 						// Cleared after each row so no values leak into the next matter.
 						properties.Clear();

@@ -236,7 +236,7 @@ namespace CMS.Ui.Case.Digest.MenuCommands
 					{
 					new string[] {"Client", clientName},
 					new string[] {caseCaption, caseName},
-					new string[] {"Date", DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.CustomDate)) + " : " + DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.CustomTime))},
+					new string[] {"Date", DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDatePattern)) + " : " + DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.LongTimePattern))},
 					new string[] {"User", Authentication.Instance.LoggedOnUser.FriendlyName}
 			};
 
@@ -287,8 +287,8 @@ namespace CMS.Ui.Case.Digest.MenuCommands
 						IFollowUpInfo followUp = info.Info as IFollowUpInfo;
 						FollowUpDisplayManager.Instance.GetDetails(followUp, ref strCategory, ref cellForegroundColor, ref cellTextColor);
 						strCategory = followUp.FollowUpNote;
-						// FollowUpType.Other leaves the Follow Up column blank.
-						if (followUp.FollowUp != FollowUpType.Other)
+						// FollowUpType.None leaves the Follow Up column blank.
+						if (followUp.FollowUp != FollowUpType.None)
 						{
 							strFollowupDes = followUp.FollowUp.ToString();
 						}
@@ -334,7 +334,7 @@ namespace CMS.Ui.Case.Digest.MenuCommands
 
 			// The name is built from the domain and today's date, so two reports on the same day
 			// share a base name.
-			string filename = FileSystemLayer.GetTempDocumentName(DomainManager.Instance.Domain + " - Activity Report - " + System.DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.CustomDate)), ".pdf");
+			string filename = FileSystemLayer.GetTempDocumentName(DomainManager.Instance.Domain + " - Activity Report - " + System.DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDatePattern)), ".pdf");
 			doc.Save(filename);
 
 			CMSLogger.Logger.Debug(MethodBase.GetCurrentMethod().ReflectedType.Name + "." + MethodBase.GetCurrentMethod().Name + " - Created temp file '" + filename + "'");
@@ -385,7 +385,7 @@ namespace CMS.Ui.Case.Digest.MenuCommands
 					{
 					new string[] {"Client", clientName},
 					new string[] {caseCaption, caseName},
-					new string[] {"Date", DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.CustomDate)) + " : " + DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.CustomTime))},
+					new string[] {"Date", DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDatePattern)) + " : " + DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.LongTimePattern))},
 					new string[] {"User", Authentication.Instance.LoggedOnUser.FriendlyName}
 			};
 			// Row 0 holds the title, so the field rows start at 1.
@@ -435,7 +435,7 @@ namespace CMS.Ui.Case.Digest.MenuCommands
 						IFollowUpInfo followUp = info.Info as IFollowUpInfo;
 						FollowUpDisplayManager.Instance.GetDetails(followUp, ref strCategory, ref cellForegroundColor, ref cellTextColor);
 						strCategory = followUp.FollowUpNote;
-						if (followUp.FollowUp != FollowUpType.Other)
+						if (followUp.FollowUp != FollowUpType.None)
 						{
 							strFollowupDes = followUp.FollowUp.ToString();
 						}
@@ -488,7 +488,7 @@ namespace CMS.Ui.Case.Digest.MenuCommands
 			}
 
 			// The .xls extension decides the format Aspose.Cells saves in.
-			string filename = FileSystemLayer.GetTempDocumentName(DomainManager.Instance.Domain + " - Activity Report - " + System.DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.CustomDate)), ".xls");
+			string filename = FileSystemLayer.GetTempDocumentName(DomainManager.Instance.Domain + " - Activity Report - " + System.DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDatePattern)), ".xls");
 			workbook.Save(filename);
 
 			CMSLogger.Logger.Debug(MethodBase.GetCurrentMethod().ReflectedType.Name + "." + MethodBase.GetCurrentMethod().Name + " - Created temp file '" + filename + "'");

@@ -118,8 +118,8 @@ namespace CMS.Ui.SummaryPage
                     _activeComponentDict.Add(availComp, true);
 
                     //sort the components to their right place.
-                    if (availComp.Priority == SummaryPageComponentPriority.High || 
-                        availComp.Priority == SummaryPageComponentPriority.Normal)
+                    if (availComp.Priority == SummaryPageComponentPriority.HIGH || 
+                        availComp.Priority == SummaryPageComponentPriority.MEDIUM)
                     {
                         narrowComponents.Add(availComp);
                     }
@@ -162,9 +162,9 @@ namespace CMS.Ui.SummaryPage
                 // All three priorities are passed on first build so both columns get filled; later
                 // rebuilds pass only the priorities of one column.
                 List<SummaryPageComponentPriority> priorities = new List<SummaryPageComponentPriority>();
-                priorities.Add(SummaryPageComponentPriority.High);
-                priorities.Add(SummaryPageComponentPriority.Normal);
-                priorities.Add(SummaryPageComponentPriority.Low);
+                priorities.Add(SummaryPageComponentPriority.HIGH);
+                priorities.Add(SummaryPageComponentPriority.MEDIUM);
+                priorities.Add(SummaryPageComponentPriority.LOW);
                 
                 AddAllActiveComponents(priorities);
             }
@@ -204,8 +204,8 @@ namespace CMS.Ui.SummaryPage
                 foreach (ISummaryPageComponent comp in _activeComponentDict.Keys)
                 {
                     //sort the components to their right place.
-                    if (comp.Priority == SummaryPageComponentPriority.High ||
-                        comp.Priority == SummaryPageComponentPriority.Normal)
+                    if (comp.Priority == SummaryPageComponentPriority.HIGH ||
+                        comp.Priority == SummaryPageComponentPriority.MEDIUM)
                     {
                         narrowComponents.Add(comp);
                     }
@@ -385,16 +385,16 @@ namespace CMS.Ui.SummaryPage
                     {
                         if (_activeComponentDict[comp])
                         {
-                            if (comp.Priority == SummaryPageComponentPriority.Low)
+                            if (comp.Priority == SummaryPageComponentPriority.LOW)
                             {
                                 panel = _widePanel;
-                                priotities.Add(SummaryPageComponentPriority.Low);
+                                priotities.Add(SummaryPageComponentPriority.LOW);
                             }
                             else
                             {
                                 panel = _narrowPanel;
-                                priotities.Add(SummaryPageComponentPriority.High);
-                                priotities.Add(SummaryPageComponentPriority.Normal);
+                                priotities.Add(SummaryPageComponentPriority.HIGH);
+                                priotities.Add(SummaryPageComponentPriority.MEDIUM);
                                 
                             }
                             _activeComponentDict[comp] = false;
@@ -459,15 +459,15 @@ namespace CMS.Ui.SummaryPage
                         // reactivated, and a duplicate add does nothing.
                         if (!_activeComponentDict[comp])
                         {
-                            if (comp.Priority == SummaryPageComponentPriority.Low)
+                            if (comp.Priority == SummaryPageComponentPriority.LOW)
                             {
-                                priotities.Add(SummaryPageComponentPriority.Low);
+                                priotities.Add(SummaryPageComponentPriority.LOW);
                                 panel = _widePanel;
                             }
                             else
                             {
-                                priotities.Add(SummaryPageComponentPriority.High);
-                                priotities.Add(SummaryPageComponentPriority.Normal);
+                                priotities.Add(SummaryPageComponentPriority.HIGH);
+                                priotities.Add(SummaryPageComponentPriority.MEDIUM);
                                 panel = _narrowPanel;
                             }
                             _activeComponentDict[comp] = true;
@@ -543,7 +543,7 @@ namespace CMS.Ui.SummaryPage
                 TableLayoutPanel panel = _narrowPanel;
                 // Column is chosen by priority with the same Low-versus-other split used for
                 // layout.
-                if (comp.Priority == SummaryPageComponentPriority.Low)
+                if (comp.Priority == SummaryPageComponentPriority.LOW)
                 {
                     panel = _widePanel;
                 }
