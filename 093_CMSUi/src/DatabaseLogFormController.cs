@@ -15,8 +15,6 @@ using CMS.Ui.Status;
 using CMS.Ui.Util;
 using CMS.Ui.Desktop;
 using CMS.Ui.Forms;
-using CMS.Ui.Presentation.Patterns.Controllers;
-using CMS.Ui.Presentation.Patterns.Views;
 
 using CMS.Logging.DB;
 
