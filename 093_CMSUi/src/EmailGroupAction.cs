@@ -4,11 +4,9 @@ using System.Drawing;
 using CMS.Business;
 using CMS.Config;
 using CMS.Business.DataDriven;
-using CMS.Business.Group;
 using CMS.Business.Localisation;
 using CMS.Business.Search;
 using CMS.Business.User;
-using CMS.Business.UserCase;
 using CMS.Business.Util;
 using CMS.Ui.Forms.Wizards;
 using CMS.Ui.GroupAction;
@@ -28,7 +26,7 @@ namespace CMS.Ui
         public int Group => 1;
         public int Importance => 1;
 
-        public string IconName => nameof(ResourceImages.Email);
+        public string IconName => "Email";
 
         /// <summary>
         /// Offered only when the email group action is enabled in configuration (it defaults to on)

@@ -5,7 +5,6 @@ using CMS.Business.DataDriven;
 using CMS.Business.Domain;
 using CMS.Business.Localisation;
 using CMS.Business.Notification;
-using CMS.Business.UserCase;
 using CMS.Business.Util;
 using CMS.Ui.Notification;
 using CMS.Ui.SnapIn;
@@ -95,7 +94,7 @@ namespace CMS.Ui
                     BusinessAdapter.Instance.UserCase.Delete(relInfo, Authentication.Instance.LoggedOnUser);
                     // Raises the removal locally so that listeners such as MyProjectsCache update
                     // without waiting for a server notification.
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UserCaseRelation, NotificationType.DELETE, relInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.MYCASE, NotificationType.DELETE, relInfo));
                 }
             }
             catch (Exception ex)

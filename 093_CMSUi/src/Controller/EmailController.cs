@@ -207,7 +207,7 @@ namespace CMS.Ui.Controller
                             progressCallback.SetText(string.Format("Emailing '{0}'", displayName));
 
                             string file2Email = file;
-                            if (convertToPdf && DocumentTypeManager.Instance.IsActionSupported(DocumentAction.ViewAsPdf, file2Email))
+                            if (convertToPdf && DocumentTypeManager.Instance.IsActionSupported(DocumentAction.ConvertToPdf, file2Email))
                             {
                                 //check supported file type
                                 progressCallback.SetText(string.Format("Converting '{0}'", displayName));
@@ -845,7 +845,7 @@ namespace CMS.Ui.Controller
 
                 if (encrypt && infoDes is ICaseInfoDescriptor)
                 {
-                    CMS.Business.DataDriven.IDataDrivenInfo def = CMS.Business.Case.DDCaseMgmtSession.Session.GetCaseByCaseID(infoDes.ID);
+                    CMS.Business.DataDriven.IDataDrivenInfo def = CMS.Business.Case.DDCaseMgmtSession.Session.GetCaseByCaseID(infoDes.ID) as CMS.Business.DataDriven.IDataDrivenInfo;
                     CMS.Business.DataDriven.IDataDrivenAttribute att = EntityUtil.GetAttribute("Secure Password", def);
                     if (att != null && att.Value != null && att.Value.ToString() != "")
                         securePassword = att.Value.ToString();
@@ -874,7 +874,7 @@ namespace CMS.Ui.Controller
                 List<string> docsUnableToConvert = new List<string>();
                 foreach (IDocumentInfo document in documents)
                 {
-                    if (!DocumentTypeManager.Instance.IsActionSupported(DocumentAction.ViewAsPdf, document.Name))
+                    if (!DocumentTypeManager.Instance.IsActionSupported(DocumentAction.ConvertToPdf, document.Name))
                     {
                         docsUnableToConvert.Add(document.Name);
                         continue;
@@ -989,9 +989,9 @@ namespace CMS.Ui.Controller
                 {
                     foreach (IDocumentInfo document in documents)
                     {
-                        string filename = DocumentController.DownloadDocument(document);
+                        string filename = DocumentController.DownloadDocument(document, null);
 
-                        if (convertToPdf && DocumentTypeManager.Instance.IsActionSupported(DocumentAction.ViewAsPdf, filename))
+                        if (convertToPdf && DocumentTypeManager.Instance.IsActionSupported(DocumentAction.ConvertToPdf, filename))
                         {
                             //check supported file type
                             string tempPdfFile = AsposePdfHelper.Instance.GetTempFilename(filename);
@@ -1010,7 +1010,7 @@ namespace CMS.Ui.Controller
                         if (string.Compare(FileSystemLayer.GetExtension(filename), ".pdf", true) == 0 && encryptPdfs)
                         {
                             //if a pdf and Encrypt PDF option is true encrypt the file before send the email
-                            filename = AsposePdfHelper.Instance.EncryptPdf(filename);
+                            filename = AsposePdfHelper.Instance.EncryptPdf(filename, null);
                             CMS.Business.Util.CMSLogger.Logger.Debug(
                                 MethodBase.GetCurrentMethod().ReflectedType.Name + "." +
                                         MethodBase.GetCurrentMethod().Name +
@@ -1108,9 +1108,9 @@ namespace CMS.Ui.Controller
                 {
                     foreach (IDocumentInfo document in documents)
                     {
-                        string filename = DocumentController.DownloadDocument(document);
+                        string filename = DocumentController.DownloadDocument(document, null);
 
-                        if (convertToPdf && DocumentTypeManager.Instance.IsActionSupported(DocumentAction.ViewAsPdf, filename))
+                        if (convertToPdf && DocumentTypeManager.Instance.IsActionSupported(DocumentAction.ConvertToPdf, filename))
                         {
                             //check supported file type
                             string tempPdfFile = AsposePdfHelper.Instance.GetTempFilename(filename);

@@ -8,10 +8,11 @@ namespace CMS.Business.Relations
 	public enum EmailRecipientType
 	{
 		/// <summary>
-		/// Implicit values: Client 0, Contact 1, Other 2.
+		/// Implicit values: Client 0, Contact 1, Other 2, SIGNER 3 (one asked to sign a document).
 		/// </summary>
 		Client,
 		Contact,
-		Other
+		Other,
+		SIGNER
 	}
 }

@@ -13,7 +13,7 @@ namespace CMS.Business.Util
     /// Converts between ids, descriptors and infos; a bare id is probed against matter, client and
     /// document lookups.
     /// </summary>
-    public class ConvertUtil
+    public static class ConvertUtil
     {
         /// <summary>
         /// Remember which kind an id resolved to, so later lookups go to one session. They persist
@@ -44,7 +44,7 @@ namespace CMS.Business.Util
         }
 
         //convert objects to DD info descriptor
-        public static IDDInfoDescriptor ToDescriptor(object obj)
+        public static IDDInfoDescriptor ToDescriptor(this object obj)
         {
             // Check order matters because one object can implement several of these interfaces:
             // descriptors first, then the specific info types before IDataDrivenInfo.

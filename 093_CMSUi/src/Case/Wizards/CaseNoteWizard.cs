@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
+using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Case;
 using CMS.Business.Domain;
 using CMS.Business.Notification;
@@ -11,7 +12,6 @@ using CMS.Business.Util;
 using CMS.Ui.Forms;
 using CMS.Ui.Notification;
 using CMS.Ui.Util;
-using CMS.Ui.Localisation;
 
 
 namespace CMS.Ui.Case.Wizards
@@ -173,7 +173,7 @@ namespace CMS.Ui.Case.Wizards
 				if (modify)
 				{
 					BusinessAdapter.Instance.CaseHistory.UpdateCaseHistory(info);
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CaseHistory, NotificationType.UPDATE, info));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, info));
 				}
 				else
 				{
@@ -181,7 +181,7 @@ namespace CMS.Ui.Case.Wizards
 					// listeners are told, so they can identify the new record.
 					int key = BusinessAdapter.Instance.CaseHistory.AddCaseHistory(info);
 					info.ID = key;
-					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CaseHistory, NotificationType.CREATE, info));
+					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.CREATE, info));
 				}
 				DialogResult = DialogResult.OK;
 				Close();

@@ -52,7 +52,7 @@ namespace CMS.Ui.Client.MenuItems
                 string dummy = string.Empty;
                 string subject = EmailFormat.FormatSubject(clientInfoDes, ref dummy);
 
-                IDDInfoDescriptor okInfoDes = EmailController.Instance.EmailWithoutDocuments(clientInfoDes, leafFolder, subject);
+                bool okInfoDes = EmailController.Instance.EmailWithoutDocuments(clientInfoDes, leafFolder, subject);
             }
             finally
             {

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 //Application
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Status;
 using CMS.Ui.Images;
@@ -103,7 +103,7 @@ namespace CMS.Ui.Client.MenuItems
             {
                 // A notification is raised only after a successful delete, so other views never
                 // see a removal that did not happen.
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UserClient, NotificationType.DELETE, userClientToRemove));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.MYCLIENT, NotificationType.DELETE, userClientToRemove));
             }
         }
     }

@@ -7,7 +7,6 @@ using CMS.Business.Client;
 using CMS.Business.Util;
 using CMS.Business.Localisation;
 using CMS.Business.User;
-using CMS.Business.Criteria;
 using CMS.Ui.Controls;
 using CMS.Ui.Forms;
 using CMS.Ui.MenuCommands;
