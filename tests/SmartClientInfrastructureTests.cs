@@ -14,6 +14,8 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraNavBar;
 using IxmeVex.Infrastructure.Client.Dashboard;
 using IxmeVex.Infrastructure.Client.Interface.Dashboard;
+using IxmeVex.Infrastructure.Interface;
+using IxmeVex.Infrastructure.Client.Services;
 using IxmeVex.Infrastructure.Service.Services;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
@@ -22,6 +24,7 @@ using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.Infrastructure.Security;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
+using LANBEREX.SmartClient.Infrastructure.Interface.Constants;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Library;
 using LANBEREX.SmartClient.Infrastructure.Library.BuilderStrategies;
@@ -326,6 +329,88 @@ namespace Program.Tests
             Assert.Equal(new[] { "Accounts Options", "Help" }, menus[0]);
             Assert.Equal(new[] { "Help" }, menus[1]);
             Assert.Equal(new[] { "Edit My Account..." }, menus[2]);
+        }
+
+        [Fact]
+        public void SavingReportsAsPdfCollatesThemIntoOneFileInTheFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            var pdf = new SavePdfDistributor();
+            IDistributorConfig config = pdf.CreateConfig(null);
+            config.GetType().GetProperty("LocalFolderPath").SetValue(config, folder);
+            config.GetType().GetProperty("CollateToSinglePdf").SetValue(config, true);
+            config.GetType().GetProperty("CollationKey").SetValue(config, "Statements");
+            var items = new[] { "Statement A", "Statement B" }.Select(title =>
+            {
+                var item = new GenericDistributableItem { Distributable = new DevExpress.XtraReports.UI.XtraReport(), DistributionProcessStatus = DistributionProcessStatus.Selected };
+                item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableTitle"] = title;
+                return item;
+            }).ToList();
+
+            var failures = new List<string>();
+            new WorkItem().Services.AddNew<DistributionService, IDistributionService>().DistributeItems(items, new Dictionary<IDistributor, IDistributorConfig> { { pdf, config } },
+                new DistributionCallbacks { OnProcessed = (item, result) => failures.AddRange(result.Channels.Values.Where(c => !c.Success).Select(c => c.Message)) }).Wait();
+            Assert.Empty(failures);
+
+            // The merged file holds the pages of both reports; the single files are removed.
+            var single = new MemoryStream();
+            new DevExpress.XtraReports.UI.XtraReport().ExportToPdf(single);
+            single.Position = 0;
+            Assert.Equal(new[] { Path.Combine(folder, "Statements.pdf") }, Directory.GetFiles(folder));
+            Assert.Equal(2 * new Aspose.Pdf.Document(single).Pages.Count, new Aspose.Pdf.Document(Path.Combine(folder, "Statements.pdf")).Pages.Count);
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void TheClientKeepsThisMachinesSettingsItselfAndCachesTheServersForAMinute()
+        {
+            int serverCalls = 0;
+            var server = Fake<IConfigurationService>.Of((method, args) =>
+            {
+                if (method.Name != "GetConfig") return null;
+                serverCalls++;
+                return new ConfigurationSetting { ConfigData = "server's" };
+            });
+            var configuration = new ClientConfigurationService(server);
+
+            configuration.SaveConfig(LANBEREX.Infrastructure.Domain.Constants.ConfigScopeType.System, "config://sign-in", "Global", "last user", null);
+
+            Assert.Equal("last user", configuration.GetConfig(LANBEREX.Infrastructure.Domain.Constants.ConfigScopeType.System, "config://sign-in", "Global", null).ConfigData);
+            Assert.Equal("server's", configuration.GetConfig(LANBEREX.Infrastructure.Domain.Constants.ConfigScopeType.User, "config://view", "Global", 7).ConfigData);
+            Assert.Equal("server's", configuration.GetConfig(LANBEREX.Infrastructure.Domain.Constants.ConfigScopeType.User, "config://view", "Global", 7).ConfigData);
+            Assert.Equal(1, serverCalls);
+        }
+
+        [Fact]
+        public void TheToDoBarListsTheUsersNotificationsAndDismissesOne()
+        {
+            var dismissed = new List<Guid>();
+            var notes = new[] { new NotificationData { NotificationID = Guid.NewGuid(), NotificationType = "Note" }, new NotificationData { NotificationID = Guid.NewGuid(), NotificationType = "Note" } };
+            var server = Fake<INotificationService>.Of((method, args) =>
+            {
+                if (method.Name == "Find") return new PagedList<NotificationData>(notes, notes.Length, 0, 100);
+                if (method.Name == "Dismiss") dismissed.Add((Guid)args[0]);
+                return null;
+            });
+            var workItem = new WorkItem();
+            workItem.Services.Add<INotificationService>(server);
+            workItem.Services.Add<IMessageBoxService>(new DetailedMessageBoxService());
+            workItem.Services.Add<IConfigurationService>(Fake<IConfigurationService>.Of());
+            workItem.Services.Add<IEntityTranslatorService>(Fake<IEntityTranslatorService>.Of());
+            workItem.Services.Add<ISmartClientService>(Fake<ISmartClientService>.Of());
+            workItem.Services.AddNew<NotificationClientService, IxmeVex.Infrastructure.Client.Interface.INotificationClientService>();
+            var workspace = new Windows();
+            workItem.Workspaces.Add(workspace, "Dock");
+            var toDoBar = workItem.SmartParts.AddNew<IxmeVex.Infrastructure.Client.Views.NotificationListView>();
+
+            workspace.Show(toDoBar);
+
+            var shown = (System.Collections.IList)((BindingSource)typeof(IxmeVex.Infrastructure.Client.Views.NotificationListView)
+                .GetField("notificationsBindingSource", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(toDoBar)).List;
+            Assert.Equal(notes.Select(n => n.NotificationID), shown.Cast<IxmeVex.Infrastructure.Client.Interface.UINotification>().Select(n => n.NotificationID));
+            ((SimpleButton)typeof(IxmeVex.Infrastructure.Client.Views.NotificationListView)
+                .GetField("dismissButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(toDoBar)).PerformClick();
+            Assert.Equal(new[] { notes[0].NotificationID }, dismissed);
         }
 
         public interface IRates
