@@ -6,7 +6,9 @@ using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
+using CMS.Business.Archive;
 using CMS.Business.Booklet;
+using CMS.Business.Case;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Schema;
 using CMS.Business.Doc;
@@ -17,6 +19,7 @@ using CMS.Business.Util;
 using CMS.Config;
 using CMS.Security.Ui.Forms;
 using CMS.Ui.Archive.Cleanup;
+using CMS.Ui.Archive.Offline;
 using CMS.Ui.Doc.Booklet;
 using CMS.Ui.Forms;
 using CMS.Ui.Forms.Doc.Booklet;
@@ -310,6 +313,30 @@ namespace Program.Tests
                 Assert.True(saved.Entries.Single(e => e.UserRoleId == 1).HasPermission(new[] { CrudTypes.CREATE, CrudTypes.READ }));
                 Assert.False(saved.Entries.Single(e => e.UserRoleId == 2).HasPermission(new[] { CrudTypes.CREATE }));
                 Assert.False(save.Enabled);
+            }
+        }
+
+        [Fact]
+        public void AnOfflineMattersArchiveListsItsDocumentsByCategoryLeavingOutThoseWithNoLocalCopy()
+        {
+            CaseInfo matter = new GenericCaseInfo { ID = Math.Abs(Guid.NewGuid().GetHashCode() % 100000) + 1000, Name = "Smith v Jones", ClientId = 41 };
+            Func<int, string, IDocumentInfo> document = (id, name) => new DocumentInfo(new DataDrivenDocumentDescriptor().MakeModel(KnownDataDrivenEntities.DOCUMENT), null)
+                { ID = id, Name = name, InfoID = matter.ID, FSID = matter.ClientId };
+            IDocumentInfo letter = document(21, "letter.doc");
+            IDocumentInfo note = document(22, "note.doc");
+            string copy = OfflineArchiveHelper.Instance.MakeCurrentWorkareaLocation(letter);
+            Directory.CreateDirectory(Path.GetDirectoryName(copy));
+            File.WriteAllText(copy, "x");
+
+            var dialog = OfflineCaseArchiveExplorerDialog.GetInstance(matter,
+                new Dictionary<string, List<IDocumentInfo>> { { "Correspondence", new List<IDocumentInfo> { letter, note } } });
+            using (dialog)
+            {
+                dialog.Show();
+                dialog.LoadArchive();
+                var category = Find<OfflineCaseArchiveTreeListView>(dialog).Nodes.Cast<DotNetLib.Windows.Forms.ContainerListViewItem>().Single();
+                Assert.Equal("Correspondence", category.Text);
+                Assert.Equal(new[] { "letter.doc" }, category.Items.Cast<DotNetLib.Windows.Forms.ContainerListViewItem>().Select(item => item.Text));
             }
         }
     }
