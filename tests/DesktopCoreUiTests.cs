@@ -28,6 +28,10 @@ using CMS.Ui.Forms.Util;
 using CMS.Ui.Search;
 using Xunit;
 
+// Mono's WinForms keeps one X connection for the process: windows opened on two threads at once
+// (test collections run in parallel) can deadlock it, so the collections run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Program.Tests
 {
     // The desktop's core UI (020, 110, 038, 042 ...): its dialogs open under Mono and do their
@@ -338,6 +342,52 @@ namespace Program.Tests
                 Assert.Equal("Correspondence", category.Text);
                 Assert.Equal(new[] { "letter.doc" }, category.Items.Cast<DotNetLib.Windows.Forms.ContainerListViewItem>().Select(item => item.Text));
             }
+        }
+
+        [Fact]
+        public void TheAdvancedSearchTabBuildsTheQueryOfTheChosenRecordKindAndItsFieldTerms()
+        {
+            if (ModelLoaderFactory.Instance.Loader == null)
+                ModelLoaderFactory.Instance.Loader = new XMLSchemaManager.ServerSideModelLoader();
+            var matters = new DataDrivenGenericOneToManyModel("oe.test.matterlist") { ModelName = "Conveyance" };
+            matters.Attributes["searchable"] = "true";
+            matters.AddAttributeModel(Searchable("Reference", "matterRef", "TextEdit"));
+            DDMdlCache.Instance.AddOrUpdateModel(matters);
+
+            // As the search box opens its options: the advanced search finds its tabs among the
+            // plug-ins, the record kinds among the searchable models.
+            var box = new SearchTextBox();
+            var advanced = new AdvancedSearchControl { Dock = DockStyle.Fill };
+            advanced.Initialise(box);
+            using (var form = new Form())
+            {
+                form.Controls.Add(advanced);
+                form.Show();
+                Application.DoEvents();
+                var panel = Find<SearchOptionsPanel>(form);
+                var combos = All<ComboBox>(panel);
+                var kinds = combos.Single(c => c.Items.Cast<object>().Any(i => i.ToString() == "Conveyance"));
+                kinds.SelectedIndex = kinds.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "Conveyance");
+                var field = combos.Single(c => c.Items.Cast<object>().Any(i => i.ToString() == "Reference"));
+                field.SelectedIndex = 0;
+                var term = combos.Single(c => c.Enabled && c.DropDownStyle == ComboBoxStyle.DropDown);
+                term.Text = "M123";
+                typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(term, new object[] { new KeyEventArgs(Keys.Return) });
+
+                Assert.Equal("TYPE:\"Conveyance\" AND ((matterRef:\"M123\"))", box.Text);
+            }
+        }
+
+        static List<T> All<T>(Control parent) where T : Control
+        {
+            var found = new List<T>();
+            foreach (Control child in parent.Controls)
+            {
+                if (child is T)
+                    found.Add((T)child);
+                found.AddRange(All<T>(child));
+            }
+            return found;
         }
     }
 }
