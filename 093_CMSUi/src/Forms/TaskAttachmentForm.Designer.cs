@@ -103,7 +103,7 @@ namespace CMS.Ui.Forms
         #endregion
 
         private Panel buttonPanel;
-        private Search.ListSearchPanel listSearchPanel;
+        private CMS.Ui.Search.ListSearchPanel listSearchPanel;
         private Button cancelButton;
         private Button confirmButton;
         private Splitter splitter;

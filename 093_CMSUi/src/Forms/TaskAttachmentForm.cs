@@ -41,7 +41,7 @@ namespace CMS.Ui.Forms
 
             // Search Result List
             searchView = new SearchViewController();
-            listSearchPanel = new Search.ListSearchPanel(
+            listSearchPanel = new CMS.Ui.Search.ListSearchPanel(
                 searchView, true);
             listSearchPanel.ActionType = SearchResultOpenActionType.LOCATION;
             listSearchPanel.CheckBoxes = true;

@@ -55,6 +55,15 @@ namespace DevExpress.XtraScheduler
         }
 
         public DatesCollection Selection { get { return selection; } }
+
+        /// <summary>Raised when the selected days change.</summary>
+        public event EventHandler SelectionChanged;
+
+        protected override void OnDateChanged(DateRangeEventArgs drevent)
+        {
+            base.OnDateChanged(drevent);
+            SelectionChanged?.Invoke(this, EventArgs.Empty);
+        }
         public UserLookAndFeel LookAndFeel { get; }
         /// <summary>Whether days with appointments are shown bold (kept; bold days come from CustomDrawDayNumberCell).</summary>
         public bool BoldAppointmentDates { get; set; }

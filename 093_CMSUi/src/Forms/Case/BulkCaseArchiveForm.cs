@@ -634,7 +634,7 @@ namespace CMS.Ui.Forms.Case
 						((ICaseInfo)updated).Closed = true;
 						DDCaseMgmtSession.Session.CloseCase(updated, out updated, Authentication.Instance.LoggedOnUser);
 						results[dataDrivenCase.ID] = "Success";
-						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CaseAciton, NotificationType.UPDATE, refreshedCase));
+						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.OPEN_CASE, NotificationType.UPDATE, refreshedCase));
 					}
 					catch (Exception ex)
 					{

@@ -371,11 +371,11 @@ namespace CMS.Ui.Forms.DataDriven
 
                 foreach (SearchResult searchRes in result.Results.ToList())
                 {
-                    IDataDrivenInfo infoDes = (IDataDrivenInfo)searchRes.InfoDes.ToInfo();
-                    IDDInfoDescriptor desc = infoDes.ToDescriptor();
+                    IDataDrivenInfo infoDes = (IDataDrivenInfo)ConvertUtil.ToInfo(searchRes.InfoDes);
+                    IDDInfoDescriptor desc = ConvertUtil.ToDescriptor(infoDes);
                     // Records the logged-on user lacks permission for are dropped. This makes
                     // conflictChecks.Count smaller than or equal to result.Results.Count.
-                    if (Util.BusinessAdapter.Instance.Security.HasPermission(Util.Authentication.Instance.LoggedOnUser.ID, desc))
+                    if (CMS.Ui.Util.BusinessAdapter.Instance.Security.HasPermission(CMS.Ui.Util.Authentication.Instance.LoggedOnUser.ID, desc))
                     {
                         conflictChecks.Add(infoDes);
                     }

@@ -3608,11 +3608,10 @@ namespace CMS.Ui.Forms.Document
             }
 
             /// <summary>
-            /// The setter ignores assigned states, so the state always comes from the base command.
+            /// The setter ignores assigned states.
             /// </summary>
             public override ExplorerContextState ContextMenuCommandState
             {
-                get { return base.ContextMenuCommandState; }
                 set { }
             }
 

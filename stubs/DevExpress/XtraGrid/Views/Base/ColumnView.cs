@@ -1189,6 +1189,9 @@ namespace DevExpress.XtraGrid.Views.Base
             RaiseSelectionChanged(new SelectionChangedEventArgs(CollectionChangeAction.Remove, rowHandle));
         }
 
+        /// <summary>Selects the rows from the first handle to the second (as SelectRange).</summary>
+        public void SelectRows(int startRowHandle, int endRowHandle) { SelectRange(startRowHandle, endRowHandle); }
+
         public void SelectRange(int startRowHandle, int endRowHandle)
         {
             int from = GetVisibleIndex(startRowHandle), to = GetVisibleIndex(endRowHandle);

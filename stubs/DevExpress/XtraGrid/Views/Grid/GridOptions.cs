@@ -27,6 +27,7 @@ namespace DevExpress.XtraGrid.Menu
 
 namespace DevExpress.XtraGrid.Views.Grid
 {
+    public enum RowVisibleState { Hidden, Visible, Partially }
     public enum NewItemRowPosition { None, Top, Bottom }
     public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
     public enum GridEditingMode { Default, Inplace, EditForm, EditFormInplace, EditFormInplaceHideCurrentRow }

@@ -839,6 +839,16 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
         }
 
+        /// <summary>Whether the row is within the rows now shown (from the top row, a page of rows).</summary>
+        public RowVisibleState IsRowVisible(int rowHandle)
+        {
+            int index = GetVisibleIndex(rowHandle);
+            if (index < topRowIndex) return RowVisibleState.Hidden;
+            if (!viewInfo.IsReady) return index == topRowIndex ? RowVisibleState.Visible : RowVisibleState.Hidden;
+            int page = Math.Max(1, viewInfo.RowsBounds.Height / Math.Max(1, RowHeightValue + rowSeparatorHeight));
+            return index < topRowIndex + page ? RowVisibleState.Visible : RowVisibleState.Hidden;
+        }
+
         /// <summary>Scrolls so that the row is shown.</summary>
         public override void MakeRowVisible(int rowHandle)
         {
