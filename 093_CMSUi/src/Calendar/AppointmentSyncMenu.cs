@@ -6,6 +6,7 @@ using CMS.Ui.Images;
 using CMS.Ui.Forms;
 using CMS.Ui.Desktop;
 using CMS.Ui.Forms.Calendar;
+using CMS.Ui.Diary.Sync;
 
 
 namespace CMS.Ui.Calendar

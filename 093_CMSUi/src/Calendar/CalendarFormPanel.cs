@@ -1,3 +1,4 @@
+using CMS.Ui.Diary.Sync;
 namespace CMS.Ui.Calendar
 {
 	using System;
@@ -570,7 +571,7 @@ namespace CMS.Ui.Calendar
 
 				// The control is not changed here. The saved change is expected to return through
 				// the modified notification.
-				appointmentUiController.UpdateAppointment(ida);
+				appointmentUiController.UpdateAppointment(ida, null);
 
 			}
 			catch (Exception x)
@@ -623,7 +624,7 @@ namespace CMS.Ui.Calendar
 
 				}
 
-				appointmentUiController.UpdateAppointment(ida);
+				appointmentUiController.UpdateAppointment(ida, null);
 
 			}
 			catch (Exception x)

@@ -11,12 +11,9 @@ using CMS.Business.DataDriven.Case;
 using CMS.Business.User;
 using CMS.Business.Util;
 
-using CMS.Api.Common;
-using CMS.Ui.Common;
 using CMS.Business.Domain;
 using CMS.Ui.Forms;
 using CMS.Ui.Util;
-using CMS.Business.Calendar;
 using CMS.Diary.Calendar.Shared;
 
 #endregion // Using Directives

@@ -150,7 +150,7 @@ namespace CMS.Diary.Calendar.Ui
             //Combo Items
             _cboPermissions.Items.Add(new PermissionsComboItem(PermissionsType.View));
             _cboPermissions.Items.Add(new PermissionsComboItem(PermissionsType.Edit));
-            _cboPermissions.Items.Add(new PermissionsComboItem(PermissionsType.Shared));
+            _cboPermissions.Items.Add(new PermissionsComboItem(PermissionsType.Share));
 
             _cboPermissions.DropDownStyle = ComboBoxStyle.DropDownList;
             _cboPermissions.SelectedIndex = 0;

@@ -6,7 +6,6 @@ using CMS.Diary.Calendar.Shared;
 using CMS.Diary.Calendar.Ui;
 using CMS.Ui.Util;
 using CMS.Business.Domain;
-using CMS.Business.Session;
 using CMS.Ui.Calendar;
 using CMS.Business.Util;
 

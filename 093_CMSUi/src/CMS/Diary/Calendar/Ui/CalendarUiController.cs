@@ -1,12 +1,8 @@
 using System;
 using System.Text;
 using CMS.Diary.Calendar.Shared;
-using CMS.Business.Json.Criteria;
 using CMS.Business.DataDriven;
-using CMS.Business.Users.Membership;
-using CMS.Business.Session;
 using CMS.Ui.Calendar;
-using CMS.Ui.Calendar.Interface;
 using CMS.Diary.Calendar.Ui;
 using System.Windows.Forms;
 using CMS.Ui.Util;

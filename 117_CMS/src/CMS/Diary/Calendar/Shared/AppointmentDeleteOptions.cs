@@ -19,6 +19,12 @@ namespace CMS.Diary.Calendar.Shared
         /// <summary>
         /// Does not perform any actions on the recurrence pattern and exceptions
         /// </summary>
-        DoNotDelete
+        DoNotDelete,
+
+        // The names the appointment controller and its delete options dialog give the same choices: a
+        // series deleted whole, exceptions made standalone, the deletion given up.
+        Full = DeleteExceptions,
+        CreateStandalone = CreateStandaloneExceptions,
+        Exit = DoNotDelete
     }
 }
