@@ -1036,5 +1036,25 @@ namespace IxmeVex.BusinessCore.Client {
                     return ((System.Drawing.Bitmap)(obj));
                }
           }
+          
+          /// <summary>
+          ///   Looks up a localized resource of type System.Drawing.Bitmap.
+          /// </summary>
+          public static System.Drawing.Bitmap EmployeeEdit_16 {
+               get {
+                    object obj = ResourceManager.GetObject("EmployeeEdit_16", resourceCulture);
+                    return ((System.Drawing.Bitmap)(obj));
+               }
+          }
+          
+          /// <summary>
+          ///   Looks up a localized resource of type System.Drawing.Bitmap.
+          /// </summary>
+          public static System.Drawing.Bitmap SafeCustody_16 {
+               get {
+                    object obj = ResourceManager.GetObject("SafeCustody_16", resourceCulture);
+                    return ((System.Drawing.Bitmap)(obj));
+               }
+          }
      }
 }

@@ -11,6 +11,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface
         LogonMessage,
         Information = InformationMessage,
         Info = InformationMessage,
+        Normal = InformationMessage,
         DisplayText = InformationMessage,
         Error = FailureMessage,
         Warning,

@@ -11,6 +11,8 @@ namespace LANBEREX.SmartClient.Infrastructure.CABDevExpress.SmartPartInfos
         public bool ActivateTab { get; set; } = true;
         public bool PageVisible { get; set; } = true;
         public TabPosition Position { get; set; } = TabPosition.End;
+        /// <summary>The page's place among the pages shown before it; none: by Position.</summary>
+        public int? TabIndex { get; set; }
     }
 
     /// <summary>How an XtraNavBarWorkspace shows a SmartPart: a group with the title.</summary>

@@ -86,7 +86,9 @@ namespace LANBEREX.SmartClient.Infrastructure.CABDevExpress.Workspaces
             smartPart.Dock = DockStyle.Fill;
             page.Controls.Add(smartPart);
             smartPart.Disposed += SmartPartDisposed;
-            if (smartPartInfo.Position == Microsoft.Practices.CompositeUI.WinForms.TabPosition.Beginning)
+            if (smartPartInfo.TabIndex.HasValue)
+                TabPages.Insert(Math.Min(smartPartInfo.TabIndex.Value, TabPages.Count), page);
+            else if (smartPartInfo.Position == Microsoft.Practices.CompositeUI.WinForms.TabPosition.Beginning)
                 TabPages.Insert(0, page);
             else
                 TabPages.Add(page);

@@ -6,15 +6,12 @@ using Microsoft.Practices.CompositeUI.EventBroker;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.EventArgs;
-using LANBEREX.Infrastructure.Resources.Extensions;
 using LANBEREX.SmartClient.Infrastructure.Interface.Commands;
-using LANBEREX.SmartClient.Infrastructure.Interface.EventArgs;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
-using IxmeVex.BusinessCore.Client.Interface.BusinessEntities;
 using IxmeVex.Jalravel.Interface.Services;
 
 

@@ -22,6 +22,8 @@ using Microsoft.Practices.CompositeUI.EventBroker;
 using IxmeVex.BusinessCore.Client.Interface.DataTypes;
 using IxmeVex.BusinessCore.Client.Properties;
 using IxmeVex.Jalravel.Interface.Services;
+using Task = System.Threading.Tasks.Task;
+using MatterCommittingEventArgs = LANBEREX.SmartClient.BusinessCore.BusinessEntities.MatterCommittingEventArgs;
 
 namespace IxmeVex.BusinessCore.Client.Views
 {

@@ -11,7 +11,6 @@ using CMS.Ui.Forms.Doc;
 using CMS.Ui.Util;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using IxmeVex.BusinessCore.Client.Views;
-using IxmeVex.BusinessCore.Client.WorkItems.Base;
 using IxmeVex.Jalravel.Interface.Services;
 using System;
 using System.ComponentModel;

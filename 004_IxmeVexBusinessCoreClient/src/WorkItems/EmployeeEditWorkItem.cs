@@ -10,7 +10,6 @@ using LANBEREX.SmartClient.BusinessCore.Views;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.Infrastructure.Interface.EventArgs;
 using Microsoft.Practices.CompositeUI.SmartParts;
-using LANBEREX.SmartClient.Infrastructure.Interface.Menus;
 using System.Drawing;
 using LANBEREX.Infrastructure.Resources;
 using IxmeVex.BusinessCore.Client.Views;

@@ -3,18 +3,11 @@ using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.CompositeUI.Utility;
 
-using LANBEREX.SmartClient.Infrastructure.Library.UI.DocumentWindows;
-using LANBEREX.SmartClient.Infrastructure.Library.UI.SmartParts.EventArgs;
 using LANBEREX.Infrastructure.Interface.EventArgs;
-using LANBEREX.SmartClient.Infrastructure.Library.UI.Menus;
 using LANBEREX.SmartClient.Infrastructure.Interface;
-using LANBEREX.SmartClient.Infrastructure.Interface.Controls;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Interface.Data;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.SmartClient.Infrastructure.Library.UI.Workspaces;
-using LANBEREX.WebService.ServiceContracts.Adapter;
-using LANBEREX.SmartClient.Infrastructure.Interface.Navigation;
 using LANBEREX.SmartClient.BusinessCore.Interface.Services;
 using LANBEREX.Infrastructure.Resources;
 

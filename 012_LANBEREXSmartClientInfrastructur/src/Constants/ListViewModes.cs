@@ -27,6 +27,8 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.Constants
 		Edit = ManageMode,
 		ClientsMatters = HostedManageMode,
 		ContextMode = HostedManageMode,
+		GroupByModeCase = HostedManageMode,
+		SemiDynamic = HostedManageMode,
 		Select = SelectSingleMode,
 		Add = SelectSingleMode,
 		EntitySelectorView = SelectSingleMode,

@@ -8,5 +8,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Constants
     public static class EntityTypes
     {
         public const short Individual = (short)EntityType.Individual;
+        /// <summary>An employee's entity is a person.</summary>
+        public const short Employee = Individual;
     }
 }
