@@ -65,6 +65,13 @@ namespace iManage.Jalravel.Interface.DataTypes
         /// A Jalravel Document or an Email
         /// </summary>
         [DescriptionAttribute("Document Or Email")]
-        DocOrEmail = 100
+        DocOrEmail = 100,
+
+        DOCUMENT = Document,
+        CLIENT = Client,
+        MATTER = Matter,
+        PROSPECT = Prospect,
+        CONFLICTCHECK = ConflictCheck,
+        ENTITY = Entity
     }
 }

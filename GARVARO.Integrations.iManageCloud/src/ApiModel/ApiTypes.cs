@@ -57,6 +57,8 @@ namespace GARVARO.Integrations.iManageCloud.ApiModel.ApiTypes
     [Serializable]
     public class ApiUser
     {
+        public string Id { get; set; }
+        public string FullName { get; set; }
     }
 
     [Serializable]

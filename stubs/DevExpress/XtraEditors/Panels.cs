@@ -139,6 +139,16 @@ namespace DevExpress.XtraEditors
         public XtraForm() { lookAndFeel = new UserLookAndFeel(this); appearance.Changed += (s, e) => { if (appearance.Options.UseBackColor) BackColor = appearance.BackColor; }; }
         public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
         public AppearanceObject Appearance { get { return appearance; } }
+        FormIconOptions iconOptions;
+        public FormIconOptions IconOptions { get { return iconOptions ?? (iconOptions = new FormIconOptions(this)); } }
+    }
+
+    /// <summary>The form's icon as the designer sets it.</summary>
+    public class FormIconOptions
+    {
+        readonly Form form;
+        internal FormIconOptions(Form form) { this.form = form; }
+        public System.Drawing.Icon Icon { get { return form.Icon; } set { form.Icon = value; } }
     }
 
     public class XtraUserControl : UserControl

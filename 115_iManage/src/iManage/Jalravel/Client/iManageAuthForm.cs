@@ -9,7 +9,6 @@ using LANBEREX.WebService.ServiceContracts;
 using iManage.Jalravel.Client.DataTypes;
 using iManage.Jalravel.Interface;
 using LANBEREX.Infrastructure.Library.Configuration;
-using LANBEREX.Infrastructure.Library.Extensions;
 
 namespace iManage.Jalravel.Client
 {

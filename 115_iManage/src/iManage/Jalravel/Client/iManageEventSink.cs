@@ -2,6 +2,7 @@ using System;
 using CMS.Business.Notification;
 using CMS.Business.Util;
 using CMS.Ui.Notification;
+using NotificationMgmtSessionSingleton = CMS.Ui.Notification.NotificationMgmtSessionSingleton;
 using iManage.Jalravel.Interface;
 using iManage.Jalravel.Interface.Plugin;
 

@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using CMS.Ui.Forms;
-using CMS.Ui.Library.Exceptions;
-using CMS.Ui.Report.Views;
 using iManage.Jalravel.Interface;
 
 namespace iManage.Jalravel.Client.Views

@@ -1,6 +1,5 @@
 using System;
 
-using CMS.Configuration.Profile.User;
 
 namespace iManage.Jalravel.Client.Views
 {

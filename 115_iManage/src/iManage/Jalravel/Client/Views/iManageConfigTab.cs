@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using CMS.Business.DataDriven;
-using CMS.Business.XmlLocaliser;
 using CMS.Ui;
 using CMS.Ui.Util;
-using CMS.Ui.XmlLocaliser;
 using DevExpress.XtraEditors;
 using CMS.Ui.Options;
 using DevExpress.XtraEditors.Controls;
@@ -285,7 +283,7 @@ namespace iManage.Jalravel.Client.Views
             // model Category and Instance are replaced by the fixed Matter Category, Matter
             // Instance and Matter Type items.
             _matterProperties.AddRange(GetObjectTypeProperties(KnownDataDrivenEntities.CASE).Where(p => p.Value != "Name"));
-            _matterProperties.Remove(_matterProperties => _matterProperties.Value == "Category" || _matterProperties.Value == "Instance");
+            _matterProperties.RemoveAll(_matterProperties => _matterProperties.Value == "Category" || _matterProperties.Value == "Instance");
             _matterProperties.Add(matterCategoryDDAttr);
             _matterProperties.Add(matterInstanceDDAttr);
             _matterProperties.Add(matterType);
