@@ -13,13 +13,32 @@ using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using SelbeRa.ApplicationUpdater.Client;
 using SelbeRa.ApplicationUpdater.Interface;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DevExpress.XtraBars.Docking;
+using DevExpress.XtraBars.Ribbon;
+using LANBEREX.Infrastructure.Security;
+using LANBEREX.SmartClient.Infrastructure.CABDevExpress.UIElements;
+using LANBEREX.SmartClient.Infrastructure.Interface.Services;
+using LANBEREX.SmartClient.Infrastructure.Library;
+using LANBEREX.SmartClient.Infrastructure.Library.UI;
+using LANBEREX.SmartClient.Infrastructure.Module.Services;
+using LANBEREX.WebService.ServiceContracts;
+using Microsoft.Practices.CompositeUI;
+using Microsoft.Practices.CompositeUI.SmartParts;
+using LANBEREX.BusinessCore.Library.EntityTranslators;
+using LANBEREX.SmartClient.Infrastructure.Interface;
+using DevExpress.XtraBars;
 using Xunit;
 using Task = LANBEREX.Infrastructure.Domain.Task;
 
 namespace Program.Tests
 {
-    // 108/066/021 (the smart client's business core and accounting entities) and 072 (the application
-    // updater client), as the modules use them.
+    // 108/066/021 (the smart client's business core and accounting entities), the modules the shell's
+    // catalog joins (021, 015, 072, 034) and 072's application updater, as the shell and the modules use them.
     public class SmartClientBusinessCoreTests
     {
         private class Licences : ILicenseRegistryService
@@ -44,6 +63,146 @@ namespace Program.Tests
             {
                 throw new NotSupportedException();
             }
+        }
+
+        /// <summary>A service of the application server as a test answers it; unanswered calls give empty results.</summary>
+        private class Fake<T> : RealProxy
+        {
+            private readonly Func<MethodInfo, object> answer;
+
+            private Fake(Func<MethodInfo, object> answer) : base(typeof(T))
+            {
+                this.answer = answer;
+            }
+
+            public static T Of(Func<MethodInfo, object> answer = null)
+            {
+                return (T)new Fake<T>(answer ?? (m => null)).GetTransparentProxy();
+            }
+
+            public override IMessage Invoke(IMessage message)
+            {
+                IMethodCallMessage call = (IMethodCallMessage)message;
+                Type type = ((MethodInfo)call.MethodBase).ReturnType;
+                object result = answer((MethodInfo)call.MethodBase)
+                    ?? (type.IsArray ? Array.CreateInstance(type.GetElementType(), 0)
+                        : type.IsInterface && type.IsGenericType ? Array.CreateInstance(type.GetGenericArguments()[0], 0)
+                        : type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null);
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        /// <summary>The shell as 014 makes it, with the catalog given, running a test in place of its message loop.</summary>
+        private class Shell : SmartClientApplication<WorkItem, Form>
+        {
+            public string Catalog;
+            public Action<WorkItem> BeforeModules;
+            public Action<WorkItem> Job;
+
+            protected override void AddServices()
+            {
+                base.AddServices();
+                ((Microsoft.Practices.CompositeUI.Services.FileCatalogModuleEnumerator)RootWorkItem.Services.Get<Microsoft.Practices.CompositeUI.Services.IModuleEnumerator>()).CatalogFilePath = Catalog;
+            }
+
+            protected override void AddBuilderStrategies(Microsoft.Practices.ObjectBuilder.Builder builder)
+            {
+                base.AddBuilderStrategies(builder);
+                builder.Strategies.AddNew<LANBEREX.SmartClient.Infrastructure.Library.BuilderStrategies.ActionStrategy>(Microsoft.Practices.ObjectBuilder.BuilderStage.Initialization);
+            }
+
+            protected override void AfterShellCreated()
+            {
+                base.AfterShellCreated();
+                BeforeModules(RootWorkItem);
+            }
+
+            protected override void Start()
+            {
+                Job(RootWorkItem);
+            }
+        }
+
+        /// <summary>The shell's main workspace, creating what it shows (so it loads) without opening windows.</summary>
+        private class MainWorkspace : Workspace<Control, SmartPartInfo>
+        {
+            public readonly List<Control> Shown = new List<Control>();
+
+            protected override void OnShow(Control smartPart, SmartPartInfo smartPartInfo)
+            {
+                Shown.Add(smartPart);
+                smartPart.CreateControl();
+            }
+
+            protected override void OnActivate(Control smartPart) { }
+
+            protected override void OnApplySmartPartInfo(Control smartPart, SmartPartInfo smartPartInfo) { }
+
+            protected override void OnHide(Control smartPart) { }
+
+            protected override void OnClose(Control smartPart) { }
+        }
+
+        [Fact]
+        public void TheShellLoadsTheBusinessCoreAndAdministrationModulesOfItsCatalogAndTheirRibbonsOpenTheirLists()
+        {
+            string catalog = Path.GetTempFileName();
+            File.WriteAllText(catalog, "<SolutionProfile><Modules><ModuleInfo AssemblyFile=\"021_LANBEREXSmartClient.dll\" /><ModuleInfo AssemblyFile=\"015_SelbeRaManagement.dll\" /><ModuleInfo AssemblyFile=\"072_SelbeRaApplicationUpdaterClient.dll\" /><ModuleInfo AssemblyFile=\"034_IxmeVexLibrary.dll\" /></Modules></SolutionProfile>");
+            CMS.Business.Util.CMSLogger.CreateInstance(log4net.LogManager.GetLogger(typeof(SmartClientBusinessCoreTests)));
+            var user = new User { UserID = 7, UserName = "admin", SecurityGuid = Guid.NewGuid() };
+            Thread.CurrentPrincipal = new BDPrincipal(new BDIdentity(user, new Group[0], new LANBEREX.Infrastructure.Interface.PermissionStore()),
+                new BDSecurityToken(Guid.NewGuid()), new Role[0], new List<System.Security.IPermission>());
+            var ribbon = new RibbonControl();
+            var dockManager = new DockManager();
+            string[] pages = null;
+            string[] docked = null;
+            string[] menu = null;
+            var main = new MainWorkspace();
+            var applicationMenu = new PopupMenu();
+            var shell = new Shell
+            {
+                Catalog = catalog,
+                BeforeModules = root =>
+                {
+                    root.UIExtensionSites.RegisterSite("MainMenu", new RibbonPageCollectionUIAdapter(ribbon.Pages));
+                    root.Workspaces.Add(new DockingWorkspace(dockManager), "ShellDockingWorkspace");
+                    root.Workspaces.Add(main, "MainWorkspace");
+                    root.UIExtensionSites.RegisterSite("ApplicationMenu", new BarLinksCollectionUIAdapter(applicationMenu.ItemLinks, null));
+                    root.Services.Add<IBusinessCoreService>(Fake<IBusinessCoreService>.Of(m => m.Name == "GetEmployeeByUserID" ? new EmployeeAggregate { Employee = new Employee(), Entity = new EntityAggregate { Entity = new Entity { FirstName = "Jo", LastName = "Bloggs", UserID = 7 } } } : null));
+                    root.Services.Add<IConfigurationService>(Fake<IConfigurationService>.Of());
+                    // What 017's module, loaded before it, gives the business core.
+                    root.Services.Get<IEntityTranslatorService>().RegisterEntityTranslator(new EntityTranslator());
+                    root.Services.Get<IEntityTranslatorService>().RegisterEntityTranslator(new EmployeeTranslator());
+                    root.Services.Add<ISmartClientService>(Fake<ISmartClientService>.Of());
+                    root.Services.Add<IStorageService>(Fake<IStorageService>.Of());
+                    root.Services.Add<IReportService>(Fake<IReportService>.Of());
+                    root.Services.Add<IProfileService>(Fake<IProfileService>.Of());
+                    root.Services.Add<IPrintingService>(Fake<IPrintingService>.Of());
+                    root.Services.Add<IMessageBoxService>(Fake<IMessageBoxService>.Of());
+                    root.Services.Add<ILicenseRegistryService>(Fake<ILicenseRegistryService>.Of());
+                    root.Services.AddNew<FormatProviderRegistry, IFormatProviderRegistry>();
+                    root.Services.AddNew<XtraReportRegistryService, IReportRegistryService>();
+                    root.Services.AddNew<DistributionService, IDistributionService>();
+                },
+                Job = root =>
+                {
+                    pages = ribbon.Pages.Cast<RibbonPage>().Select(p => p.Text).ToArray();
+                    docked = dockManager.Panels.Cast<DockPanel>().Select(p => p.Text).ToArray();
+                    menu = applicationMenu.ItemLinks.Cast<BarItemLink>().Select(l => l.Item.Caption).ToArray();
+                    var items = ribbon.Pages.Cast<RibbonPage>().SelectMany(p => p.Groups.Cast<RibbonPageGroup>()).SelectMany(g => g.ItemLinks.Cast<BarItemLink>()).Select(l => l.Item).ToList();
+                    items.First(i => i.Caption == "Manage Clients").PerformClick();
+                    items.First(i => i.Caption == "View Current Users").PerformClick();
+                }
+            };
+
+            shell.Run();
+            File.Delete(catalog);
+
+            Assert.Contains("Home", pages);
+            Assert.Contains("System Administration", pages);
+            Assert.Equal(new[] { "Check For Update" }, menu);
+            Assert.Equal(new[] { "Practice Explorer" }, docked);
+            Assert.Equal(new[] { typeof(LANBEREX.SmartClient.BusinessCore.Views.ClientListView), typeof(SelbeRa.Management.Client.Views.UserListView) }, main.Shown.Select(v => v.GetType()));
         }
 
         private static PackageManifest Package(string code, string version, string file)
