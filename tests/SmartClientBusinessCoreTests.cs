@@ -149,6 +149,7 @@ namespace Program.Tests
             string catalog = Path.GetTempFileName();
             File.WriteAllText(catalog, "<SolutionProfile><Modules><ModuleInfo AssemblyFile=\"021_LANBEREXSmartClient.dll\" /><ModuleInfo AssemblyFile=\"015_SelbeRaManagement.dll\" /><ModuleInfo AssemblyFile=\"072_SelbeRaApplicationUpdaterClient.dll\" /><ModuleInfo AssemblyFile=\"034_IxmeVexLibrary.dll\" /></Modules></SolutionProfile>");
             CMS.Business.Util.CMSLogger.CreateInstance(log4net.LogManager.GetLogger(typeof(SmartClientBusinessCoreTests)));
+            var signedIn = Thread.CurrentPrincipal;
             var user = new User { UserID = 7, UserName = "admin", SecurityGuid = Guid.NewGuid() };
             Thread.CurrentPrincipal = new BDPrincipal(new BDIdentity(user, new Group[0], new LANBEREX.Infrastructure.Interface.PermissionStore()),
                 new BDSecurityToken(Guid.NewGuid()), new Role[0], new List<System.Security.IPermission>());
@@ -195,8 +196,15 @@ namespace Program.Tests
                 }
             };
 
-            shell.Run();
-            File.Delete(catalog);
+            try
+            {
+                shell.Run();
+            }
+            finally
+            {
+                Thread.CurrentPrincipal = signedIn;
+                File.Delete(catalog);
+            }
 
             Assert.Contains("Home", pages);
             Assert.Contains("System Administration", pages);
