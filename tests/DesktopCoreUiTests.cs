@@ -6,7 +6,9 @@ using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
+using CMS.Business.Archive;
 using CMS.Business.Booklet;
+using CMS.Business.Case;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Schema;
 using CMS.Business.Doc;
@@ -17,6 +19,7 @@ using CMS.Business.Util;
 using CMS.Config;
 using CMS.Security.Ui.Forms;
 using CMS.Ui.Archive.Cleanup;
+using CMS.Ui.Archive.Offline;
 using CMS.Ui.Doc.Booklet;
 using CMS.Ui.Forms;
 using CMS.Ui.Forms.Doc.Booklet;
@@ -24,6 +27,10 @@ using CMS.Ui.Forms.Search;
 using CMS.Ui.Forms.Util;
 using CMS.Ui.Search;
 using Xunit;
+
+// Mono's WinForms keeps one X connection for the process: windows opened on two threads at once
+// (test collections run in parallel) can deadlock it, so the collections run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Program.Tests
 {
@@ -311,6 +318,76 @@ namespace Program.Tests
                 Assert.False(saved.Entries.Single(e => e.UserRoleId == 2).HasPermission(new[] { CrudTypes.CREATE }));
                 Assert.False(save.Enabled);
             }
+        }
+
+        [Fact]
+        public void AnOfflineMattersArchiveListsItsDocumentsByCategoryLeavingOutThoseWithNoLocalCopy()
+        {
+            CaseInfo matter = new GenericCaseInfo { ID = Math.Abs(Guid.NewGuid().GetHashCode() % 100000) + 1000, Name = "Smith v Jones", ClientId = 41 };
+            Func<int, string, IDocumentInfo> document = (id, name) => new DocumentInfo(new DataDrivenDocumentDescriptor().MakeModel(KnownDataDrivenEntities.DOCUMENT), null)
+                { ID = id, Name = name, InfoID = matter.ID, FSID = matter.ClientId };
+            IDocumentInfo letter = document(21, "letter.doc");
+            IDocumentInfo note = document(22, "note.doc");
+            string copy = OfflineArchiveHelper.Instance.MakeCurrentWorkareaLocation(letter);
+            Directory.CreateDirectory(Path.GetDirectoryName(copy));
+            File.WriteAllText(copy, "x");
+
+            var dialog = OfflineCaseArchiveExplorerDialog.GetInstance(matter,
+                new Dictionary<string, List<IDocumentInfo>> { { "Correspondence", new List<IDocumentInfo> { letter, note } } });
+            using (dialog)
+            {
+                dialog.Show();
+                dialog.LoadArchive();
+                var category = Find<OfflineCaseArchiveTreeListView>(dialog).Nodes.Cast<DotNetLib.Windows.Forms.ContainerListViewItem>().Single();
+                Assert.Equal("Correspondence", category.Text);
+                Assert.Equal(new[] { "letter.doc" }, category.Items.Cast<DotNetLib.Windows.Forms.ContainerListViewItem>().Select(item => item.Text));
+            }
+        }
+
+        [Fact]
+        public void TheAdvancedSearchTabBuildsTheQueryOfTheChosenRecordKindAndItsFieldTerms()
+        {
+            if (ModelLoaderFactory.Instance.Loader == null)
+                ModelLoaderFactory.Instance.Loader = new XMLSchemaManager.ServerSideModelLoader();
+            var matters = new DataDrivenGenericOneToManyModel("oe.test.matterlist") { ModelName = "Conveyance" };
+            matters.Attributes["searchable"] = "true";
+            matters.AddAttributeModel(Searchable("Reference", "matterRef", "TextEdit"));
+            DDMdlCache.Instance.AddOrUpdateModel(matters);
+
+            // As the search box opens its options: the advanced search finds its tabs among the
+            // plug-ins, the record kinds among the searchable models.
+            var box = new SearchTextBox();
+            var advanced = new AdvancedSearchControl { Dock = DockStyle.Fill };
+            advanced.Initialise(box);
+            using (var form = new Form())
+            {
+                form.Controls.Add(advanced);
+                form.Show();
+                Application.DoEvents();
+                var panel = Find<SearchOptionsPanel>(form);
+                var combos = All<ComboBox>(panel);
+                var kinds = combos.Single(c => c.Items.Cast<object>().Any(i => i.ToString() == "Conveyance"));
+                kinds.SelectedIndex = kinds.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "Conveyance");
+                var field = combos.Single(c => c.Items.Cast<object>().Any(i => i.ToString() == "Reference"));
+                field.SelectedIndex = 0;
+                var term = combos.Single(c => c.Enabled && c.DropDownStyle == ComboBoxStyle.DropDown);
+                term.Text = "M123";
+                typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(term, new object[] { new KeyEventArgs(Keys.Return) });
+
+                Assert.Equal("TYPE:\"Conveyance\" AND ((matterRef:\"M123\"))", box.Text);
+            }
+        }
+
+        static List<T> All<T>(Control parent) where T : Control
+        {
+            var found = new List<T>();
+            foreach (Control child in parent.Controls)
+            {
+                if (child is T)
+                    found.Add((T)child);
+                found.AddRange(All<T>(child));
+            }
+            return found;
         }
     }
 }
