@@ -32,12 +32,11 @@ namespace CMS.Ui.Desktop
 		/// </summary>
 		private static bool IsRemotingConfigUpgradeRequired()
 		{
+			// The file is read as XML: Mono's configuration API neither returns nor saves the raw XML of the remoting
+			// section.
 			var configuration = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.None);
-			var section = configuration.GetSection("system.runtime.remoting");
-
-			var xml = section.SectionInformation.GetRawXml();
 			var doc = new XmlDocument();
-			doc.LoadXml(xml);
+			doc.Load(configuration.FilePath);
 
 			var channels = doc.SelectNodes("//channels");
 			if (channels.Count == 0)
@@ -62,12 +61,11 @@ namespace CMS.Ui.Desktop
 		/// </summary>
 		private static void UpdateRemotingConfiguration()
 		{
+			// The file is read as XML: Mono's configuration API neither returns nor saves the raw XML of the remoting
+			// section.
 			var configuration = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.None);
-			var section = configuration.GetSection("system.runtime.remoting");
-
-			var xml = section.SectionInformation.GetRawXml();
 			var doc = new XmlDocument();
-			doc.LoadXml(xml);
+			doc.Load(configuration.FilePath);
 
 			var channels = doc.SelectNodes("//channels");
 			if (channels.Count == 0)
@@ -114,8 +112,7 @@ namespace CMS.Ui.Desktop
             // clientProviders added
    
 
-			section.SectionInformation.SetRawXml(doc.OuterXml);
-			configuration.Save();
+			doc.Save(configuration.FilePath);
 			// Makes later ConfigurationManager reads in this process see the saved section and not
 			// the cached one.
 			ConfigurationManager.RefreshSection("system.runtime.remoting");
