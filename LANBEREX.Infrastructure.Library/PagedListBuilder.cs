@@ -9,7 +9,7 @@ namespace LANBEREX.Infrastructure.Library
     /// <summary>A page of results converted item by item, keeping its paging.</summary>
     public static class PagedListBuilder
     {
-        public static PagedList<TTarget> Build<TSource, TTarget>(IPagedList<TSource> source, Func<TSource, TTarget> convert)
+        public static PagedList<TTarget> Build<TSource, TTarget>(this IPagedList<TSource> source, Func<TSource, TTarget> convert)
         {
             return new PagedList<TTarget>(source.Select(convert).ToList(), source.TotalCount, source.PageIndex, source.PageSize);
         }

@@ -373,7 +373,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface {
         /// Snapshots the serialized state only once, so nested BeginEdit calls keep the first
         /// snapshot.
         /// </summary>
-        void IEditableObject.BeginEdit() {
+        public void BeginEdit() {
             if (!Editable) {
                 return;
             }
@@ -387,7 +387,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface {
         }
 
 
-        void IEditableObject.CancelEdit() {
+        public void CancelEdit() {
             if (!Editable) {
                 return;
             }
@@ -401,7 +401,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface {
         }
 
 
-        void IEditableObject.EndEdit() {
+        public void EndEdit() {
             if (!Editable) {
                 return;
             }

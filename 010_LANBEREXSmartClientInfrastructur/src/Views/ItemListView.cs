@@ -34,6 +34,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
 
         private GridView itemXtraGridView;
         private GridView selectionXtraGridView;
+        private DevExpress.XtraTreeList.TreeList entityXtraTreeList;
         private ISearchBarView searchBar;
         private ListViewModes listViewMode;
         private bool showBottomButtons;
@@ -102,11 +103,40 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
             }
         }
 
-        /// <summary>The grid view of the chosen items, when choosing several.</summary>
+        /// <summary>The tree of the found items, for lists shown as a tree; opening a node opens or selects its item.</summary>
+        public DevExpress.XtraTreeList.TreeList EntityXtraTreeList
+        {
+            get { return entityXtraTreeList; }
+            set
+            {
+                if (entityXtraTreeList != null)
+                {
+                    entityXtraTreeList.DoubleClick -= TreeDoubleClick;
+                }
+                entityXtraTreeList = value;
+                if (value != null)
+                {
+                    value.DoubleClick += TreeDoubleClick;
+                }
+            }
+        }
+
+        /// <summary>The grid view of the chosen items, when choosing several; opening a row there gives it back.</summary>
         public GridView SelectionXtraGridView
         {
             get { return selectionXtraGridView; }
-            set { selectionXtraGridView = value; }
+            set
+            {
+                if (selectionXtraGridView != null)
+                {
+                    selectionXtraGridView.DoubleClick -= SelectionGridDoubleClick;
+                }
+                selectionXtraGridView = value;
+                if (value != null)
+                {
+                    value.DoubleClick += SelectionGridDoubleClick;
+                }
+            }
         }
 
         /// <summary>The bar whose searches this list runs; it is shown above the list.</summary>
@@ -195,6 +225,12 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
 
         public bool ResultSummaryVisible { get; set; }
 
+        /// <summary>The views that move chosen items into a list of their own beside the found ones.</summary>
+        private bool KeepsOwnSelection
+        {
+            get { return listViewMode == ListViewModes.SearchAndSelect || listViewMode == ListViewModes.ItemWithMulitpleSelection || listViewMode == ListViewModes.BulkPayment; }
+        }
+
         protected bool IsSelecting
         {
             get { return listViewMode == ListViewModes.SelectSingleMode || listViewMode == ListViewModes.SelectMultipleMode; }
@@ -205,7 +241,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
             return itemXtraGridView == null ? null : itemXtraGridView.GetFocusedRow();
         }
 
-        public object[] GetSelectedEntities()
+        public virtual object[] GetSelectedEntities()
         {
             if (itemXtraGridView == null)
             {
@@ -234,6 +270,12 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
             SetResultCount(totalCount);
         }
 
+        /// <summary>Shows the page found: its rows of all the items the search found.</summary>
+        public void SetPageInfo<T>(IPagedList<T> page)
+        {
+            SetResultCount(page.TotalCount);
+        }
+
         protected virtual void OnPerformSearch(SearchEventArgs e)
         {
         }
@@ -253,6 +295,11 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
         protected virtual void OnItemSelect(SelectEventArgs e)
         {
             ItemSelect?.Invoke(this, e);
+        }
+
+        /// <summary>Chosen items were given back (opened in the grid of the chosen ones).</summary>
+        protected virtual void OnItemDeselect(SelectEventArgs e)
+        {
         }
 
         protected virtual void OnShowContextualMainMenu()
@@ -295,7 +342,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
             {
                 AddToSelection(e.SelectedItem);
             }
-            else if (listViewMode == ListViewModes.SelectSingleMode)
+            else if (listViewMode == ListViewModes.SelectSingleMode || KeepsOwnSelection)
             {
                 OnItemSelectionCommit(e);
             }
@@ -370,6 +417,20 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
         private void ItemGridDoubleClick(object sender, EventArgs e)
         {
             OnItemDoubleClicked(new SelectEventArgs(GetSelectedEntity()));
+        }
+
+        private void TreeDoubleClick(object sender, EventArgs e)
+        {
+            OnItemDoubleClicked(new SelectEventArgs(GetSelectedEntities().FirstOrDefault()));
+        }
+
+        private void SelectionGridDoubleClick(object sender, EventArgs e)
+        {
+            object[] chosen = selectionXtraGridView.GetSelectedRows().Select(h => selectionXtraGridView.GetRow(h)).Where(r => r != null).ToArray();
+            if (chosen.Length > 0)
+            {
+                OnItemDeselect(new SelectEventArgs(chosen));
+            }
         }
 
         private void ItemGridFocusedRowChanged(object sender, DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs e)

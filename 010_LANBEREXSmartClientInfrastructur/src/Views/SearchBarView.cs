@@ -20,6 +20,8 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
         protected TextEdit keywordTextEdit;
         protected SimpleButton searchButton;
         protected SimpleButton clearButton;
+        protected SimpleButton saveButton;
+        protected SimpleButton resetButton;
         private readonly SearchCriteria searchCriteria = new SearchCriteria();
 
         public SearchBarView()
@@ -31,8 +33,12 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
             clearButton = new SimpleButton { Text = "Clear", Left = 330, Top = 3 };
             searchButton.Click += (s, e) => PerformSearch();
             clearButton.Click += (s, e) => OnClearSearchClick();
+            saveButton = new SimpleButton { Text = "Save", Left = 410, Top = 3, Visible = false };
+            resetButton = new SimpleButton { Text = "Reset", Left = 490, Top = 3, Visible = false };
+            saveButton.Click += (s, e) => SaveClick?.Invoke(this, EventArgs.Empty);
+            resetButton.Click += (s, e) => ResetClick?.Invoke(this, EventArgs.Empty);
             keywordTextEdit.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) PerformSearch(); };
-            keywordPanel.Controls.AddRange(new Control[] { keywordTextEdit, searchButton, clearButton });
+            keywordPanel.Controls.AddRange(new Control[] { keywordTextEdit, searchButton, clearButton, saveButton, resetButton });
             Controls.Add(advancedPanel);
             Controls.Add(keywordPanel);
             Height = keywordPanel.Height;
@@ -43,6 +49,19 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
         public event EventHandler ClearSearchClick;
 
         public event EventHandler<AdvancedSearchEventArgs> AdvancedSearchClick;
+
+        /// <summary>Save: the bar's criteria are to be kept as the user's default.</summary>
+        public event EventHandler SaveClick;
+
+        /// <summary>Reset: the kept criteria are to be dropped for the defaults.</summary>
+        public event EventHandler ResetClick;
+
+        /// <summary>Shows or hides the Save and Reset buttons.</summary>
+        protected void SetSaveAndResetEnabled(bool enabled)
+        {
+            saveButton.Visible = enabled;
+            resetButton.Visible = enabled;
+        }
 
         /// <summary>The criteria a search sends; derived bars give their own.</summary>
         public virtual SearchCriteria SearchCriteria

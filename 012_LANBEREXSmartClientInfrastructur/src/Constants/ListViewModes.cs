@@ -32,6 +32,11 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.Constants
 		Select = SelectSingleMode,
 		Add = SelectSingleMode,
 		EntitySelectorView = SelectSingleMode,
-		ForeignSelector = SelectSingleMode
+		ForeignSelector = SelectSingleMode,
+		// the views of another version that keep their own list of chosen items beside the found ones
+		SearchAndSelect = 6,
+		ItemWithMulitpleSelection = 7,
+		BulkPayment = 8,
+		QuickListSelectable = 9
 	}
 }

@@ -28,7 +28,9 @@ namespace LANBEREX.Infrastructure.Interface.Configuration
             [EnumInfo("Purchases")]
             PurchaseLedger,
             [EnumInfo("Web Portal/API")]
-            WebPortal
+            WebPortal,
+            LegalMatter,
+            ControlledMoney
         }
 
         /// <summary>

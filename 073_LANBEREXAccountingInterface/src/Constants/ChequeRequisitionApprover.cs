@@ -14,6 +14,10 @@ namespace LANBEREX.Accounting.Interface.Constants
 		[EnumInfo("Custom")]
 		Custom,
 		[EnumInfo("--All Approvers--")]
-		Clear
+		Clear,
+		// approvers of another version, which its screens test for
+		Matter,
+		SeniorMatterPartner,
+		MatterSupervisor
 	}
 }

@@ -36,6 +36,15 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// Released - cheque no drawn
         /// </summary>
 		[EnumInfo("Released")]
-		Released = 5
+		Released = 5,
+		// statuses of another version, which its screens test for
+		Undefined = 6,
+		Processing = 7,
+		OnHold = 8,
+		CommitAndIssue = 9,
+		ClosedAll = 10,
+		Deleted = 11,
+		WaitingForCancle = 12,
+		WaitingForIssue = 13
     }
 }

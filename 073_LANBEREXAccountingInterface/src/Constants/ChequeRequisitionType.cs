@@ -42,6 +42,26 @@ namespace LANBEREX.Accounting.Interface.Constants
 		[EnumInfo("Matter Receipt Reversal")]
 		MatterReceiptReversal = 11,
 		[EnumInfo("Write-off")]
-		Writeoff = 12
+		Writeoff = 12,
+		// requisition types of another version, which its screens test for
+		General = 13,
+		PurchaseRequisition = 14,
+		PurchaseInvoice = 15,
+		PurchaseCashPayment = 16,
+		ADPayment = 17,
+		ADInvoice = 18,
+		OfficeInvoice = 19,
+		SettlementDA = 20,
+		JournalEntry = 21,
+		Cheque = 22,
+		DirectionToPay = 23,
+		TrustInvestmentOrRedemption = 24,
+		TrustDeposit = 25,
+		TrustTaskCompleted = 26,
+		PaymentAuthority = 27,
+		PaymentCheque = 28,
+		OfficeDeposit = 29,
+		TrustDisbursement = 30,
+		OfficeDisbursement = 31
 	}
 }

@@ -31,6 +31,7 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// Fees are not to be allocated.        
         /// </summary>
         [EnumInfo("Don't Allocate Fees")]
-        DontAllocateFees
+        DontAllocateFees,
+        MatterResponsibleAndActing
     }
 }

@@ -18,6 +18,7 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// Trust Interest.
         /// </summary>
         [EnumInfo("Trust", DisplayNameKey = "SelbeRa.Accounting.Resources::UIResources.TrustAccount")]
-        Trust
+        Trust,
+        Compound
     }
 }

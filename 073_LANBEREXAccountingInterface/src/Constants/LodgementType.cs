@@ -37,6 +37,10 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// Lodgement related to receipting controlled money deposits.
         /// </summary>
         [EnumInfo("Investment Money")]
-        ControlledMoney
+        ControlledMoney,
+        Deposit,
+        ElectronicPayment,
+        Cheque,
+        Cash
     }
 }

@@ -43,6 +43,7 @@ namespace LANBEREX.Accounting.Interface.DataTypes
         /// Grouped by responsible person.
         /// </summary>
         [EnumInfo("Responsible Person")]
-        ResponsiblePerson
+        ResponsiblePerson,
+        Plan
     }
 }

@@ -52,6 +52,7 @@ namespace LANBEREX.WebService.ServiceContracts.DataTypes
         /// existing values stable.
         /// </summary>
         TotalBilled,
-        CombinedBalance
+        CombinedBalance,
+        ConstructiveTrust
     }
 }

@@ -34,6 +34,8 @@ namespace LANBEREX.Accounting.Interface.Constants
         [EnumInfo("Additional Adjusted Credit Note")]
         AdditionalAdjustedCreditNote = 6,
         [EnumInfo("Fixed")]
-        Fixed = 7
+        Fixed = 7,
+        CapHourlyFeeItem = 8,
+        ServiceProviderItem = 9
     }
 }

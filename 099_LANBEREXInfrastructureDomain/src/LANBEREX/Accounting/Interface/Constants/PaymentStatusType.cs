@@ -31,6 +31,8 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// Paid.
         /// </summary>
         [EnumInfo("Cancelled")]
-        Irrelevant = 4
+        Irrelevant = 4,
+        All = 5,
+        ApprovedForPayment = 6
     }
 }
