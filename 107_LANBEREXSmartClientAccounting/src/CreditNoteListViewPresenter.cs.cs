@@ -12,8 +12,6 @@ using LANBEREX.Accounting.Interface.Services;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.EventArgs;
-using LANBEREX.Infrastructure.Interface.DataTransferObjects;
-using LANBEREX.Infrastructure.Library.Views;
 
 namespace LANBEREX.SmartClient.Accounting
 {

@@ -37,6 +37,7 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using InvoiceSearchCriteria = LANBEREX.SmartClient.Accounting.Views.InvoiceSearchCriteria;
+using Task = System.Threading.Tasks.Task;
 
 namespace LANBEREX.SmartClient.Accounting
 {

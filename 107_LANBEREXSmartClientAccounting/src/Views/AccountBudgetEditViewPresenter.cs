@@ -1,15 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SelbeRa.SmartClient.Accounting.Interface.Views;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.SmartClient.Infrastructure.Library.Helpers;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Domain;
 using System.Threading.Tasks;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
 using LANBEREX.Accounting.Interface.Configuration;
+using Task = System.Threading.Tasks.Task;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {
@@ -170,11 +169,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
         public void LoadLookUp(long journalID, DateTime selectedPeriod)
         {
             _journalID = journalID;
-            List<Journal> journals = AccountingService.FindJournals()
+            List<Journal> journals = AccountingService.FindJournals(null)
                     .Select(jn => EntityTranslatorService.Translate<Journal>(jn)).ToList();
             // The leading null entry gives the division lookup a blank choice for rows with no
             // division.
-            List<Division> divisions = new Division[1].Concat(BusinessCoreService.FindDivisions()).ToList();
+            List<Division> divisions = new Division[1].Concat(BusinessCoreService.FindDivisions(null)).ToList();
             // Same blank first entry for cost centres, matching the nullable CostCentreID.
             List<CostCentre> costCentres = new CostCentre[1].Concat(
                 AccountingService.FindCostCentres(new LANBEREX.Accounting.Interface.DataTypes.CostCentreCriteria())).ToList();

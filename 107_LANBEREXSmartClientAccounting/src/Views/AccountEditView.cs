@@ -38,7 +38,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         public List<short> JournalTypes = new List<short>
                                               {
-                                                  (short) JournalType.GeneralJournal,
+                                                  (short) JournalType.Office,
                                               };
 
         [InjectionConstructor]
@@ -130,7 +130,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 {
 
                     bankFeedTabPage.PageVisible = false;
-                    if (ja.AccountType == AccountType.Cash)
+                    if (ja.AccountType == (short)AccountType.Cash)
                     {
 
 
@@ -179,7 +179,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                 // The type is checked again here because the user may have changed it away from
                 // Cash after loading. A sequence loaded for a Cash account is then left unsaved.
-                if (_eftPaymentSequence != null && _account.AccountType == AccountType.Cash)
+                if (_eftPaymentSequence != null && _account.AccountType == (short)AccountType.Cash)
                 {
                     BusinessCoreService.SaveNumberSequence(_eftPaymentSequence.Inner);
                 }
@@ -310,7 +310,6 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             switch (accountType)
             {
-                case AccountType.Bank:
                 case AccountType.Cash:                
                     bankPanelControl.Visible = true;
                     break;
@@ -319,8 +318,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     // JournalTypes is replaced with General and Trust journals before the search
                     // that fills the associated-journal list.
                     JournalTypes = new List<short>();
-                    JournalTypes.Add((short)JournalType.GeneralJournal);
-                    JournalTypes.Add((short)JournalType.TrustJournal);
+                    JournalTypes.Add((short)JournalType.Office);
+                    JournalTypes.Add((short)JournalType.Trust);
 
                     // The journal list is fetched once and cached for the life of the view. It
                     // leaves out the account's own journal, so the account cannot point at itself.

@@ -3,10 +3,8 @@ using System.Linq;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.Infrastructure.Interface.Entity;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface;
-using LANBEREX.SmartClient.Infrastructure.Library.Interface;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
 
 namespace LANBEREX.SmartClient.Accounting.Views
@@ -86,7 +84,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             else
             {
                 // Load Journal List
-                journals.AddRange(AccountingService.FindJournals(JournalType.GeneralLedger).Select(ja => new FormattedJournal(EntityTranslatorService.Translate<Journal>(ja))).ToList());
+                journals.AddRange(AccountingService.FindJournals(JournalType.Office).Select(ja => new FormattedJournal(EntityTranslatorService.Translate<Journal>(ja))).ToList());
             }
 
             View.OnUpdateLookUp(journals);

@@ -6,26 +6,20 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraReports.UserDesigner;
 using DevExpress.XtraSpellChecker;
 using LANBEREX.SmartClient.Infrastructure;
-using SelbeRa.SmartClient.Accounting.Interface.Views;
 using LANBEREX.Accounting.Interface.Configuration;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Accounting.Library;
 using LANBEREX.Accounting.Library.Configuration;
 using LANBEREX.Accounting.Interface;
-using LANBEREX.Accounting.Library.Validators;
-using LANBEREX.SmartClient.Infrastructure.Library.Helpers;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using Humanizer;
 using LANBEREX.Infrastructure.Domain;
-using LANBEREX.SmartClient.Infrastructure.Library.Controls;
-using LANBEREX.SmartClient.Infrastructure.Library.Controls.GridControl;
-using LANBEREX.SmartClient.Infrastructure.Library.Rules;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
-using LANBEREX.WebService.ServiceContracts.Enum;
 using DevExpress.XtraGrid.Scrolling;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
+using BaseView = LANBEREX.SmartClient.Infrastructure.Library.Views.BaseView;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {

@@ -7,7 +7,6 @@ using LANBEREX.SmartClient.Infrastructure.CABDevExpress;
 using LANBEREX.SmartClient.Accounting.Properties;
 using AccountingResource = SelbeRa.Accounting.Resources;
 using LANBEREX.Infrastructure.Security;
-using LANBEREX.Infrastructure.Security.Interface;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.BusinessCore.Library;
@@ -16,7 +15,6 @@ using LANBEREX.Accounting.Library;
 using LANBEREX.Accounting.Interface;
 using LANBEREX.Accounting.Interface.Configuration;
 using LANBEREX.SmartClient.Infrastructure.Module;
-using LANBEREX.SmartClient.Accounting.Views.AccountingConfigView;
 using LANBEREX.SmartClient.Infrastructure.Library;
 
 namespace LANBEREX.SmartClient.Accounting.Views

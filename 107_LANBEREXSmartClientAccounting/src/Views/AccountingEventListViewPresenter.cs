@@ -2,10 +2,7 @@ using System.Linq;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.Infrastructure.Interface.Entity;
-using LANBEREX.SmartClient.Accounting.Commands;
 using LANBEREX.SmartClient.Infrastructure.Interface;
-using LANBEREX.SmartClient.Infrastructure.Library.Interface;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 

@@ -9,8 +9,6 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using SelbeRa.Accounting.Resources;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
-using LANBEREX.SmartClient.Accounting.Interface.ViewInterfaces;
-using LANBEREX.SmartClient.Accounting.Presenters;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.SmartClient.BusinessCore;
 using LANBEREX.SmartClient.BusinessCore.Interface.BusinessEntities;

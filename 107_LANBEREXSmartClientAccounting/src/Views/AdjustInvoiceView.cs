@@ -1,4 +1,3 @@
-using LANBEREX.SmartClient.Infrastructure.CAB.UI;
 using LANBEREX.SmartClient.Accounting.Properties;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using DevExpress.XtraGrid;
@@ -11,7 +10,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
-using LANBEREX.SmartClient.Accounting.Library.Interface;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Domain;
@@ -42,7 +40,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // The biller can only be picked for fee lines that were typed in directly: lines
                 // without a work item entry and without child items. Every other line gets a
                 // read-only default editor.
-                if ((item.ItemType == InvoiceItemType.FeeItem ||
+                if ((item.ItemType == InvoiceItemType.Fee ||
                     item.ItemType == InvoiceItemType.CapHourlyFeeItem) &&
                     !item.WorkItemEntryID.HasValue && item.InvoiceItems.Count == 0)
                 {
@@ -57,7 +55,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 // Units and unit price follow the same rule as the biller, and office surcharge
                 // lines are also excluded because their amounts are derived.
-                if ((item.ItemType == InvoiceItemType.FeeItem ||
+                if ((item.ItemType == InvoiceItemType.Fee ||
                     item.ItemType == InvoiceItemType.CapHourlyFeeItem) &&
                     !item.WorkItemEntryID.HasValue && item.InvoiceItems.Count == 0 &&
                     item.Summary != "OfficeSurcharge")
@@ -73,7 +71,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 // Tax can be edited on any fee line without child items, including lines that come
                 // from work items.
-                if ((item.ItemType == InvoiceItemType.FeeItem ||
+                if ((item.ItemType == InvoiceItemType.Fee ||
                     item.ItemType == InvoiceItemType.CapHourlyFeeItem) &&
                     item.InvoiceItems.Count == 0)
                 {
@@ -242,7 +240,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // fees of 100 and 250 by employee 7 and 80 by another give 350 for employee 7 and 430
             // for -1.
             var total = invoiceItems
-                .Where(item => item.ItemType == InvoiceItemType.FeeItem && (employeeId == -1 || item.Biller != null && item.Biller.EmployeeID == employeeId))
+                .Where(item => item.ItemType == InvoiceItemType.Fee && (employeeId == -1 || item.Biller != null && item.Biller.EmployeeID == employeeId))
                 .Sum(ii => ii.LineTotal);
             adjustToAmountTextEdit.EditValue = total;
         }
@@ -407,7 +405,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // The original fee total is recalculated from the remaining root fee items, so
                 // later adjustments start from what is still on the bill.
                 _originalTotal = selectedInvoice.RootInvoiceItems
-                .Where(item => item.ItemType == InvoiceItemType.FeeItem).Sum(item => item.OriginalLineTotal);
+                .Where(item => item.ItemType == InvoiceItemType.Fee).Sum(item => item.OriginalLineTotal);
             }
             finally
             {

@@ -453,7 +453,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 var invoice = aggregate.PrototypeInvoice;
                 invoice.BeginUpdate();
-                MergeItems(prototypeInvoice.RootInvoiceItems.Where(item => item.ItemType == InvoiceItemType.WorkItem).ToList(), invoice.RootInvoiceItems, invoice);
+                MergeItems(prototypeInvoice.RootInvoiceItems.Where(item => item.ItemType == InvoiceItemType.Fee).ToList(), invoice.RootInvoiceItems, invoice);
                 invoice.EndUpdate();
 
                 CheckGroupDiscount(aggregate);
@@ -571,7 +571,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     // AdjustedOriginalTotal is the fee total from that child invoice, for example
                     // fees of 120 and 80 give 200. EditLineTotal starts at 0 for the user to
                     // enter.
-                    civIitem.AdjustedOriginalTotal = formattedInvoice.InvoiceItems.Where(ii => ii.ItemType == InvoiceItemType.WorkItem && ii.SourceInvoiceID == civ.InvoiceID).Sum(ii => ii.LineTotal);
+                    civIitem.AdjustedOriginalTotal = formattedInvoice.InvoiceItems.Where(ii => ii.ItemType == InvoiceItemType.Fee && ii.SourceInvoiceID == civ.InvoiceID).Sum(ii => ii.LineTotal);
                     civIitem.EditLineTotal = 0;
                     civIitem.SourceMatterID = civ.MatterID;
                     civIitem.SourceMatter = civ.Matter;
@@ -603,7 +603,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         }
                     )
                     { IncludesTax = formattedInvoice.IncludesTax };
-                    matterItem.AdjustedOriginalTotal = gp.Where(ii => ii.ItemType == InvoiceItemType.WorkItem).Sum(ii => ii.LineTotal);
+                    matterItem.AdjustedOriginalTotal = gp.Where(ii => ii.ItemType == InvoiceItemType.Fee).Sum(ii => ii.LineTotal);
                     matterItem.EditLineTotal = 0;
                     matterItem.SourceMatterID = gp.Key.MatterID;
                     matterItem.SourceMatter = gp.Key;
@@ -620,7 +620,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             var item = new FormattedInvoiceItem(formattedInvoice, new InvoiceItem())
             {
-                ItemType = InvoiceItemType.AdditionalCharge,
+                ItemType = InvoiceItemType.Other,
                 Title = "Additional Charge",
                 IncludesTax = formattedInvoice.IncludesTax,
                 TaxCode = AccountingConfig.DefaultTaxableCodeID.GetValueOrDefault(),
@@ -637,7 +637,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             var item = new FormattedInvoiceItem(formattedInvoice, new InvoiceItem())
             {
-                ItemType = InvoiceItemType.WorkItem,
+                ItemType = InvoiceItemType.Fee,
                 Title = string.Empty,
                 IncludesTax = formattedInvoice.IncludesTax,
                 TaxCode = AccountingConfig.DefaultTaxableCodeID.GetValueOrDefault(),
@@ -657,7 +657,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             var item = new FormattedInvoiceItem(formattedInvoice, new InvoiceItem())
             {
-                ItemType = InvoiceItemType.RecoveryFee,
+                ItemType = InvoiceItemType.CostRecovery,
                 Title = string.Empty,
                 IncludesTax = formattedInvoice.IncludesTax,
                 TaxCode = AccountingConfig.DefaultTaxableCodeID.GetValueOrDefault(),
@@ -680,7 +680,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             decimal grossFees = 0;
             foreach (var invoiceItem in formattedInvoice.InvoiceItems)
             {
-                if (invoiceItem.ItemType == InvoiceItemType.WorkItem && invoiceItem.Summary != "OfficeSurcharge" && !invoiceItem.IsGroupHeader)
+                if (invoiceItem.ItemType == InvoiceItemType.Fee && invoiceItem.Summary != "OfficeSurcharge" && !invoiceItem.IsGroupHeader)
                 {
                     grossFees += invoiceItem.LineTotal;
                 }
@@ -697,7 +697,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             FormattedInvoiceItem item = null;
 
-            if (!formattedInvoice.RootInvoiceItems.Any(i => i.ItemType == InvoiceItemType.WorkItem))
+            if (!formattedInvoice.RootInvoiceItems.Any(i => i.ItemType == InvoiceItemType.Fee))
             {
                 errorCode = 1;
                 return item;
@@ -713,7 +713,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             item = new FormattedInvoiceItem(formattedInvoice, new InvoiceItem())
             {
-                ItemType = InvoiceItemType.RecoveryFee,
+                ItemType = InvoiceItemType.CostRecovery,
                 Title = OfficeSurchargeConfig.OfficeSurchargeNarration ?? "Charge for telephone calls (local, STD and mobile), facsimile, printing, postage and photocopying (4 percent of gross fees)",
                 IncludesTax = formattedInvoice.IncludesTax,
                 TaxCode = OfficeSurchargeConfig.OfficeSurchargeTaxCode.GetValueOrDefault(),
@@ -788,7 +788,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                             ReferenceNumber = disbursement.ReferenceNumber,
                             Units = 1,
                             UnitPrice = disbursement.Amount,
-                            ItemType = (disbursement.DisbursementType == InvoiceExpenseType.OfficeCost) ? InvoiceItemType.OfficeCost : InvoiceItemType.Disbursement,
+                            ItemType = (disbursement.DisbursementType == InvoiceExpenseType.OfficeCost) ? InvoiceItemType.CostRecovery : InvoiceItemType.Disbursement,
                             TaxCode = taxCode ?? (disbursement.BillingTaxCode == 1L
                                                                 ? disbursement.TaxCode
                                                                 : disbursement.BillingTaxCode),
@@ -869,7 +869,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             if (entry.WorkItemTypeID == 0)
             {
-                item.ItemType = InvoiceItemType.WorkItem;
+                item.ItemType = InvoiceItemType.Fee;
                 // For type 0 the unit price is backed out of the total, for example 500 over 4
                 // units gives 125. Zero units leave the price unset.
                 if (item.Units != 0)
@@ -880,13 +880,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
             }
             else if (entry.WorkItemTypeID == 2)
             {
-                item.ItemType = InvoiceItemType.WorkItem;
+                item.ItemType = InvoiceItemType.Fee;
                 item.UnitPrice = entry.Rate.Value;
                 item.Tax = entry.Tax.GetValueOrDefault();
             }
             else if (entry.WorkItemTypeID == 1)
             {
-                    item.ItemType = InvoiceItemType.RecoveryFee;
+                    item.ItemType = InvoiceItemType.CostRecovery;
                     item.UnitPrice = entry.Rate.Value;
                     item.Tax = entry.Tax.GetValueOrDefault();
             }
@@ -919,7 +919,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             var discountAmount = CalculateInvoiceGroupDiscount(matterInvoice.InvoiceGroupDiscountID,
                                 matterInvoice.PrototypeInvoice.RootInvoiceItems
-                                    .Where(a => a.ItemType == InvoiceItemType.WorkItem && a.IsGroupHeader == false)
+                                    .Where(a => a.ItemType == InvoiceItemType.Fee && a.IsGroupHeader == false)
                                     .ToList());
             if (discountAmount == decimal.Zero)
             {
@@ -1088,7 +1088,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 var empId = instruction.EmployeeID;
                 var items = invoice.RootInvoiceItems;
                 var professionalFees =
-                    items.Where(item => item.ItemType == InvoiceItemType.WorkItem
+                    items.Where(item => item.ItemType == InvoiceItemType.Fee
                                         &&
                                         ((empId.HasValue == false)
                                          ||
@@ -1141,7 +1141,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     // employee's.
                     if (instruction.AdjustToTaxCode.HasValue)
                     {
-                        foreach (var ii in items.Where(ii => ii.ItemType == InvoiceItemType.WorkItem))
+                        foreach (var ii in items.Where(ii => ii.ItemType == InvoiceItemType.Fee))
                         {
                             ii.TaxCode = instruction.AdjustToTaxCode.Value;
                         }

@@ -10,7 +10,6 @@ using LANBEREX.Accounting.Library.Expressions;
 using LANBEREX.BusinessCore.Interface.DataTypes;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Accounting.Interface.Services;
 using LANBEREX.SmartClient.Accounting.Properties;
@@ -393,7 +392,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                             continue;
                         }
                         break;
-                    case AllocationTargetTypes.Disbursement:
+                    case AllocationTargetTypes.MatterDisbursement:
                         if (!importSettings.ImportTrustToOffice)
                         {
                             if (!unsupportedAllocationTypes.Contains(entryItem.AllocationTargetType))
@@ -518,8 +517,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     TaxComponentExpression = AccountingExpressions.Tax(taxCodeDefinitions)
                 };
 
-                if (allocationType == AllocationTargetTypes.Disbursement ||
-                    allocationType == AllocationTargetTypes.WIPTransfer)
+                if (allocationType == AllocationTargetTypes.MatterDisbursement ||
+                    allocationType == AllocationTargetTypes.WorkInProgress)
                 {
                     // Only the first page of one result is fetched, so the first matter matching
                     // the number is used. If none matches, Target stays null.
@@ -531,7 +530,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 }
                 else if (allocationType == AllocationTargetTypes.Invoice)
                 {
-                    var invoice = AccountingService.FindInvoicesByCriteria(new InvoiceSearchCriteria() { InvoiceNumber = identifier }, new PageInfo(0, 1)).FirstOrDefault();
+                    var invoice = AccountingService.FindInvoicesByCriteria(new WebService.ServiceContracts.DataTypes.InvoiceSearchCriteria() { InvoiceNumber = identifier }, new PageInfo(0, 1)).FirstOrDefault();
                     if (invoice != null)
                     {
                         var formattedInvoice = TranslatorService.Translate<FormattedInvoice>(invoice);

@@ -8,8 +8,6 @@ using System.Drawing;
 using System.Linq.Expressions;
 using System.Windows.Forms;
 using LANBEREX.SmartClient.Infrastructure.Interface;
-using LANBEREX.SmartClient.Infrastructure.Interface.ObservableDomainObjects;
-using LANBEREX.SmartClient.Infrastructure.Interface.WorkEntities;
 using LANBEREX.SmartClient.Infrastructure.Library;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using LANBEREX.SmartClient.Accounting;
@@ -17,7 +15,6 @@ using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 using Microsoft.Practices.ObjectBuilder;
-using LANBEREX.Accounting.Library.Enumerations;
 using DevExpress.XtraEditors.DXErrorProvider;
 #endregion
 

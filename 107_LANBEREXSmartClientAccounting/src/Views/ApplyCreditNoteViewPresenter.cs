@@ -2,33 +2,22 @@ using System;
 using System.Linq;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
-using LANBEREX.Infrastructure.Library.Identity;
-using LANBEREX.Infrastructure.Library.Logging;
-using LANBEREX.Infrastructure.OQL;
-using LANBEREX.SmartClient.Infrastructure.Interface.SmartParts;
 using System.Threading.Tasks;
-using LANBEREX.Infrastructure.Interface.Service;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using LANBEREX.Infrastructure.Interface.Exceptions;
-using LANBEREX.Infrastructure.Library.Exceptions;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.Accounting.Library.Expressions;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using LANBEREX.Infrastructure.Domain;
-using LANBEREX.ClaimSupport.OQL.Criteria;
-using LANBEREX.Accounting.Library.OQL.Criteria;
 using System.Collections.Generic;
-using LANBEREX.BusinessCore.OQL.Criteria;
-using LANBEREX.ClaimSupport.OQL.Aggregations;
-using LANBEREX.Accounting.Interface.OQL.Criteria;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
-using LANBEREX.Accounting.Interface.Factory.Criteria;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.SmartClient.Infrastructure.Library.Services;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
+using Task = System.Threading.Tasks.Task;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {
@@ -75,7 +64,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 					AccountingService.FindPurchasesByCriteria(new DisbursementSearchCriteria
 					{
 						DisbursementSetIDs = disbursementSetIds,
-						PaymentStatus = new[] {PaymentStatusType.PendingPayment},
+						PaymentStatus = new[] {PaymentStatusType.Unpaid},
 					}, page))))
 				.Select((p => EntityTranslatorService.Translate<FormattedDisbursementSet>(p)))
 				.ToList();

@@ -5,21 +5,15 @@ using Microsoft.Practices.CompositeUI.Commands;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.ObjectBuilder;
-using LANBEREX.Infrastructure.Library.Identity;
 using LANBEREX.Infrastructure.Security;
-using LANBEREX.SmartClient.Infrastructure.Library.Helpers;
 using LANBEREX.SmartClient.Infrastructure.Library.Services;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
-using LANBEREX.SmartClient.Infrastructure.Library.ErrorHandling;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using LANBEREX.WebService.ServiceContracts;
-using LANBEREX.Infrastructure.Library.Exceptions;
 using LANBEREX.Infrastructure.Library.Configuration;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.SmartClient.Infrastructure.Library.Commands;
 using LANBEREX.Infrastructure.Domain;
-using LANBEREX.SmartClient.Infrastructure.Library.Tools;
 using LANBEREX.Accounting.Interface.Constants;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 
@@ -30,6 +24,7 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors;
+using PageInfo = LANBEREX.Infrastructure.Interface.PageInfo;
 
 
 namespace LANBEREX.SmartClient.Accounting.Views

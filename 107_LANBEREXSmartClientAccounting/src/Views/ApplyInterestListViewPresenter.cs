@@ -3,9 +3,6 @@ using LANBEREX.Accounting.Interface;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Interface.AccountingEvents;
 using LANBEREX.Accounting.Interface.EventArgs;
-using LANBEREX.Infrastructure.Library.Identity;
-using LANBEREX.Infrastructure.Library.Logging;
-using LANBEREX.Infrastructure.OQL;
 using LANBEREX.Infrastructure.Library.Security;
 using LANBEREX.Infrastructure.Security;
 
@@ -14,31 +11,22 @@ using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.WinForms;
 using Microsoft.Practices.CompositeUI.Commands;
 
-using LANBEREX.SmartClient.Infrastructure.Interface.SmartParts;
 using LANBEREX.SmartClient.Infrastructure.Library.Services;
 
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
-using LANBEREX.SmartClient.Infrastructure.Library.ErrorHandling;
 using LANBEREX.Infrastructure.Library;
-using LANBEREX.Infrastructure.Library.Exceptions;
 using LANBEREX.Infrastructure.Domain.Constants;
 using LANBEREX.Infrastructure.Library.Threading;
-using LANBEREX.Infrastructure.Installer;
-using LANBEREX.Infrastructure.Library.Helpers;
 using LANBEREX.Infrastructure.Library.Configuration;
-using LANBEREX.Infrastructure.Interface.Service;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.Constants;
-using LANBEREX.SmartClient.Infrastructure.Installer.Constants;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using System.Windows.Forms;
 
 using LANBEREX.Infrastructure.Interface.Exceptions;
 
-using LANBEREX.Infrastructure.OQL.Criteria.Constants;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
-using LANBEREX.Accounting.Interface.Factory.Criteria;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 using Microsoft.Practices.CompositeUI.BuilderStrategies;

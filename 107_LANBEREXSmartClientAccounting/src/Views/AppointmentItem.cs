@@ -1,7 +1,5 @@
 using System;
 using LANBEREX.Accounting.Interface.Constants;
-using LANBEREX.SmartClient.Accounting.Helpers;
-using IxmeVex.Infrastructure.Client.Resources;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.Accounting.Interface.Services;
 

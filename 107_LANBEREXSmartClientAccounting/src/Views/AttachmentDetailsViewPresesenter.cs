@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using LANBEREX.Infrastructure.Interface.Services;
-using LANBEREX.SmartClient.UI;
 using Microsoft.Practices.CompositeUI;
 
 namespace LANBEREX.SmartClient.Accounting.Views

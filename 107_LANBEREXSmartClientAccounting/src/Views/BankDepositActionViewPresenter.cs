@@ -4,13 +4,11 @@ using System.Threading.Tasks;
 using System.ComponentModel;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
-using LANBEREX.Accounting.Library.JournalEntrySearch;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.Reports;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Presenter;
 using LANBEREX.WebService.ServiceContracts;
-using LANBEREX.WebService.ServiceContracts.EntityTranslation;
+using Task = System.Threading.Tasks.Task;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {

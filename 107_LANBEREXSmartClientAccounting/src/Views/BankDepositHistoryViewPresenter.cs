@@ -7,7 +7,7 @@ using LANBEREX.Accounting.Library.Constants;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
-using LANBEREX.Accounting.Interface.Service.DataContracts;
+using Task = System.Threading.Tasks.Task;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {

@@ -8,10 +8,8 @@ using LANBEREX.Accounting.Interface.EventArgs;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.Infrastructure.Resources;
-using LANBEREX.SmartClient.Accounting.Assemblers;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.Constants;
-using LANBEREX.SmartClient.Accounting.NavLinks;
 using LANBEREX.SmartClient.Accounting.Reports;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface;
@@ -216,7 +214,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             catch (Exception e)
             {
                 invoiceMatter.Exceptions.Add(e);
-                invoiceMatter.InvoiceProcessStatus = InvoiceProcessStatusTypes.IssuingFailed;
+                invoiceMatter.InvoiceProcessStatus = InvoiceProcessStatusTypes.CreateFailed;
             }
         }
 
@@ -331,7 +329,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 ReferenceNumber = invoiceMatter.FinalizedInvoice.InvoiceNumber
             };
 
-            invoiceMatter.InvoiceProcessStatus = InvoiceProcessStatusTypes.IssuingCompleted;
+            invoiceMatter.InvoiceProcessStatus = InvoiceProcessStatusTypes.Created;
             // Must set status before updating ledger entries
 
             if (ledgerEntries != null)

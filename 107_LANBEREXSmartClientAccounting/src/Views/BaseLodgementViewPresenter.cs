@@ -12,6 +12,7 @@ using LANBEREX.WebService.ServiceContracts;
 using Microsoft.Practices.CompositeUI.UIElements;
 using Microsoft.Practices.CompositeUI.Utility;
 using UILodgement = SelbeRa.SmartClient.Accounting.Interface.BusinessEntities.UILodgement;
+using Task = System.Threading.Tasks.Task;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {
@@ -28,7 +29,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             var update = new LodgementUpdate
             {
-                Action = lodgement.LodgementID == 0 ? LodgementUpdateType.Add : LodgementUpdateType.Modify,
+                Action = lodgement.LodgementID == 0 ? LodgementUpdateType.Create : LodgementUpdateType.Update,
                 LodgementID = lodgement.LodgementID,
                 Lodgement = lodgement.Inner,
                 Payment = lodgement.Payment.Inner
@@ -45,16 +46,16 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // The state is read before saving because the reload replaces the lodgement; the form
             // prints only on the move from PreLodgement, not when an already lodged one is lodged
             // again.
-            var requiresForm = lodgement.State == LodgementState.PreLodgement;
+            var requiresForm = lodgement.State == LodgementState.Received;
             var id =
                 await
                     Task.Run(
                         () =>
                             AccountingService.SaveLodgement(new LodgementUpdate
                             {
-                                Action = LodgementUpdateType.UpdateState,
+                                Action = LodgementUpdateType.Progress,
                                 LodgementID = lodgement.LodgementID,
-                                NewState = LodgementState.Lodgement,
+                                NewState = LodgementState.Lodged,
                                 Lodgement = lodgement.Inner,
                                 Payment = lodgement.Payment.Inner
                             }));
@@ -109,9 +110,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         () =>
                             AccountingService.SaveLodgement(new LodgementUpdate
                             {
-                                Action = LodgementUpdateType.UpdateState,
+                                Action = LodgementUpdateType.Progress,
                                 LodgementID = lodgement.LodgementID,
-                                NewState = LodgementState.PreLodgement,
+                                NewState = LodgementState.Received,
                                 Lodgement = lodgement.Inner,
                                 Payment = lodgement.Payment.Inner
                             }));
@@ -127,9 +128,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         () =>
                             AccountingService.SaveLodgement(new LodgementUpdate
                             {
-                                Action = LodgementUpdateType.UpdateState,
+                                Action = LodgementUpdateType.Progress,
                                 LodgementID = lodgement.LodgementID,
-                                NewState = LodgementState.Complete,
+                                NewState = LodgementState.Processed,
                                 Lodgement = lodgement.Inner,
                                 AccountingEvent = aEvent ?? lodgement.GetEvent().GetState(),
                                 Payment = lodgement.Payment.Inner
@@ -142,9 +143,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             // Completion is only allowed from the Lodgement state; any other state raises an
             // accounting fault before a screen opens.
-            if (lodgement.State != LodgementState.Lodgement)
+            if (lodgement.State != LodgementState.Lodged)
             {
-                throw FaultUtils.CreateFaultException(new AccountingFault(AccountingErrorCode.InvalidDataOperation, "Cannot process lodgements that hasn't been Lodged"));
+                throw FaultUtils.CreateFaultException(new AccountingFault(AccountingErrorCode.InvalidLodgementOperation, "Cannot process lodgements that hasn't been Lodged"));
             }
             var aEvent = lodgement.GetEvent().GetState();
             // SetsDates is turned on so the entry screen fills in the event dates.
@@ -200,7 +201,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                             });
                     }
                     break;
-                case LodgementType.TrustReceipt:
+                case LodgementType.Trust:
                     {
                         ActionCatalog.Execute("O:Accounting.RecordTrustReceipt", WorkItem, this,
                             new RecordReceiptActionTarget

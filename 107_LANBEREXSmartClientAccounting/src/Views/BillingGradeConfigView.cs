@@ -17,6 +17,7 @@ using LANBEREX.WebService.ServiceContracts.DataTypes;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.SmartParts;
+using Task = System.Threading.Tasks.Task;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {
@@ -93,7 +94,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         
             // Only changed rows are checked for a blank name; rows that were loaded and never
             // edited are not.
-            if(_grades.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Modified).Any(dc => string.IsNullOrWhiteSpace(dc.Inner.BillingGradeName)))
+            if(_grades.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Updates).Any(dc => string.IsNullOrWhiteSpace(dc.Inner.BillingGradeName)))
             {
                 MessageBoxService.Show("Billing grade name must be specified for all entries.");
                 valid = false;
@@ -118,7 +119,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             try
             {
                 // Edited rows are sent whole, while deleted rows are sent only by ID.
-                AccountingService.SaveBillingGrades(_grades.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Modified).Select(cc => cc.Inner).ToArray(),
+                AccountingService.SaveBillingGrades(_grades.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Updates).Select(cc => cc.Inner).ToArray(),
                     _grades.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Deleted).Select(defn => defn.BillingGradeID).ToList());
                 // Other views listening on this global topic reload their grade lists; it fires
                 // only after the save succeeds.

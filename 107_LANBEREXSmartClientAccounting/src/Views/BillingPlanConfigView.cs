@@ -251,11 +251,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     // Only modified plans are translated and sent, along with the IDs of removed
                     // plans, in one call.
                     this.AccountingService.SaveBillingPlans(this._plans
-                                                            .GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Modify)
+                                                            .GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Updates)
                                                             .Select(cc => this.EntityTranslatorService.Translate<BillingPlanData>(cc.Inner))
                                                             .ToArray(),
                         this._plans
-                            .GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Remove)
+                            .GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Deleted)
                             .Select(defn => defn.BillingPlanID)
                             .ToList());                    
                 }

@@ -23,7 +23,6 @@ namespace LANBEREX.SmartClient.Accounting.Views {
     using LANBEREX.Infrastructure.Interface;
     using LANBEREX.SmartClient.Infrastructure.Library.Views;
     using LANBEREX.WebService.ServiceContracts;
-    using LANBEREX.Infrastructure.Security.Interface;
     
     
     /// <summary>

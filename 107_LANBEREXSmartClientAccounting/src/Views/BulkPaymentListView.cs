@@ -10,15 +10,11 @@ using LANBEREX.SmartClient.Infrastructure.Interface.Constants;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using Common.Logging;
 using LANBEREX.Accounting.Interface.Constants;
-using LANBEREX.Accounting.Interface.DataTransferObjects;
 using SelbeRa.SmartClient.Accounting.Interface.Constants;
-using LANBEREX.SmartClient.Accounting.Presenters;
-using LANBEREX.WebService.ServiceContracts.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.Constants;
-using LANBEREX.Infrastructure.Library.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using DevExpress.XtraSpellChecker.Parser;
 

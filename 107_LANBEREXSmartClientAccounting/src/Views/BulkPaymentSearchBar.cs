@@ -3,16 +3,13 @@ using System.Linq;
 using System.Windows.Forms;
 
 using LANBEREX.Accounting.Interface.Constants;
-using LANBEREX.BusinessCore.Interface.Models;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.SmartClient.BusinessCore.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Interface.Filters;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using LANBEREX.SmartClient.Infrastructure.Module.Services;
-using LANBEREX.SmartClient.Infrastructure.Module.Services.Events;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 
 using DevExpress.XtraEditors;

@@ -13,12 +13,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
     using LANBEREX.Infrastructure.Interface;
     using LANBEREX.Infrastructure.Interface.EventArgs;
     using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
-    using LANBEREX.Infrastructure.Library.Adapters;
     using LANBEREX.SmartClient.Accounting.BusinessEntities;
     using LANBEREX.WebService.ServiceContracts.DataTypes;
     using LANBEREX.Accounting.Interface.DataTypes;
     using LANBEREX.Infrastructure.Domain;
-    using SelbeRa.SmartClient.Accounting.Library.Services;
     using FormattedDisbursementSet = SelbeRa.SmartClient.Accounting.Interface.BusinessEntities.FormattedDisbursementSet;
 
     public class BulkPaymentViewPresenter : BaseAccountingPresenter<BulkPaymentView>
@@ -62,7 +60,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             criteria = new DisbursementSearchCriteria();
             // By default the search shows only pending disbursements.
-            criteria.PaymentStatusType = new[] { PaymentStatusType.Pending };
+            criteria.PaymentStatusType = new[] { PaymentStatusType.Unpaid };
         }
         #endregion
 
@@ -106,7 +104,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 DisbursementAllocationTarget newAllocation = new DisbursementAllocationTarget();
 
-                newAllocation.AllocationTargetType = AllocationTargetTypes.DisbursementSetApplied;
+                newAllocation.AllocationTargetType = AllocationTargetTypes.DisbursementSet;
                 newAllocation.Target = settlement;
                 newAllocation.Description = string.Format("Payment of {0}: {1}", settlement.SupplierRef, settlement.Comment);
                 // Each purchase is paid for its whole outstanding balance; for example, balances

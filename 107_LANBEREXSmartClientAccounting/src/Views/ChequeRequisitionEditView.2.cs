@@ -3,11 +3,8 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using LANBEREX.Accounting.Interface.Constants;
-using LANBEREX.Accounting.Interface.Enums;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface.Constants;
-using LANBEREX.Infrastructure.Interface.Enums;
-using LANBEREX.Infrastructure.Security.Interface;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface;
@@ -18,7 +15,6 @@ using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Spring.Util;
-using LANBEREX.SmartClient.Infrastructure.Library.Extensions;
 using SelbeRa.Accounting.Resources;
 using Humanizer;
 
@@ -62,7 +58,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // Only non-control bank accounts of the journal can be chosen as the paying account.
             accountBindingSource.DataSource = (from ja in journal.JournalAccounts
-                                               where ja.AccountType == AccountType.BankAccount && !ja.IsControl
+                                               where ja.AccountType == AccountType.Cash && !ja.IsControl
                                                select ja.Account).ToArray();
 
             // Picks the default bank account if one is flagged, otherwise the first listed;
@@ -149,8 +145,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 {
                     switch (_chequeRequisition.Status)
                     {
-                        case (short)ChequeRequisitionStatus.Authorised:
-                        case (short)ChequeRequisitionStatus.Created:
+                        case (short)ChequeRequisitionStatus.Approved:
+                        case (short)ChequeRequisitionStatus.Pending:
                         case (short)ChequeRequisitionStatus.Rejected:
                             break;
                         default:

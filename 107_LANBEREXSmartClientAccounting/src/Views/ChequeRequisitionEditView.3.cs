@@ -17,7 +17,6 @@ using Microsoft.Practices.CompositeUI.SmartParts;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {
-    [SmartPart]
     public partial class ChequeRequisitionEditView : BaseView, IChequeRequisitionEditView
     {
         /// <summary>
@@ -63,7 +62,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         /// </summary>
         private bool IsIFTEmptyPayment()
         {
-            if (_paymentInfoView.Payment.PaymentMethod.PaymentMethodType == (int)PaymentMethodType.IFTBankAccount)
+            if (_paymentInfoView.Payment.PaymentMethod.PaymentMethodType == (int)PaymentMethodType.IFTPayment)
             {
                 if (string.IsNullOrEmpty(_paymentInfoView.Payment.ForeignBank)
                     && string.IsNullOrEmpty(_paymentInfoView.Payment.ForeignCurrency)
@@ -86,7 +85,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         /// </summary>
         private bool IsEFTEmptyPayment()
         {
-            if (_paymentInfoView.Payment.PaymentMethod.PaymentMethodType == (int) PaymentMethodType.BankAccount)
+            if (_paymentInfoView.Payment.PaymentMethod.PaymentMethodType == (int) PaymentMethodType.DirectDeposit)
             {
                 if (string.IsNullOrEmpty(_paymentInfoView.Payment.BSBCode)
                     && string.IsNullOrEmpty(_paymentInfoView.Payment.AccountNumber)
@@ -217,7 +216,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // commit runs against a requisition that no longer carries the funds warning.
             _presenter.AccountingService.SaveChequeRequisition(new ChequeRequisitionUpdateAggregate
             {
-                Action = ChequeRequisitionAction.Update,
+                Action = ChequeRequisitionAction.CreateOrUpdate,
                 ChequeRequisition = _chequeRequisition.Inner,
                 Payment = _chequeRequisition.Payment.Inner,
             });

@@ -10,32 +10,21 @@ using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Domain.Constants;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.Services;
-using LANBEREX.Infrastructure.Library.Collections.Generic;
 using LANBEREX.Infrastructure.Resources;
 using LANBEREX.Infrastructure.Security;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.Configurations;
 using LANBEREX.SmartClient.Accounting.Constants;
-using LANBEREX.SmartClient.Accounting.Factories;
-using LANBEREX.SmartClient.Accounting.Interface.Views;
-using LANBEREX.SmartClient.Accounting.Library;
-using LANBEREX.SmartClient.Accounting.Resources;
 using LANBEREX.SmartClient.Accounting.Services;
-using LANBEREX.SmartClient.Accounting.Views.eBillingInvoiceEditViewSupport;
 using LANBEREX.SmartClient.Infrastructure.Interface.ActionTargets;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities.Docs;
-using LANBEREX.SmartClient.Infrastructure.Library.ActionTypes;
-using LANBEREX.SmartClient.Infrastructure.Library.Decorators;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.Infrastructure.DataTypes;
 using SelbeRa.Accounting.Resources;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
-using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities.Matters;
 using SelbeRa.SmartClient.Accounting.Interface.Data;
 using SelbeRa.SmartClient.Accounting.Interface.Services;
-using SelbeRa.SmartClient.Accounting.Interface.Views.Presenter;
 using LANBEREX.SmartClient.BusinessCore.Interface.BusinessEntities;
 using Common.Logging;
 using DevExpress.Utils;
@@ -143,7 +132,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             
             // A user name is shown only for the "specified user" approver. Other approver types
             // have no single named user.
-            if (target.ApproverType == ChequeRequisitionApprover.Specified)
+            if (target.ApproverType == ChequeRequisitionApprover.Custom)
                 labelControl24.Text = target.ApproverUserName;
 
             // Commit and cancel are hidden, so in prompt mode this view is not confirmed through
@@ -192,7 +181,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // defaults to the "specified user" approver value 
                 approverComboBoxEdit.EditValue =
                     approverComboBoxEdit.Properties.Items.Cast<ChequeRequisitionApproverInfo>().FirstOrDefault(
-                        ei => ei.InternalValue == ChequeRequisitionApprover.Specified);
+                        ei => ei.InternalValue == ChequeRequisitionApprover.Custom);
                 // NotifySID and NotifyEntity are set together so the stored SID and the shown
                 // entity stay in step.
                 _chequeRequisition.NotifySID = selectedEntity?.SecurityGuid;
@@ -227,7 +216,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // A user lookup is done only for the "specified user" approver with a SID. Other
             // approver types carry no user.
-            if (approverSID != null && ((ChequeRequisitionApproverInfo)approverComboBoxEdit.EditValue).InternalValue == ChequeRequisitionApprover.Specified)
+            if (approverSID != null && ((ChequeRequisitionApproverInfo)approverComboBoxEdit.EditValue).InternalValue == ChequeRequisitionApprover.Custom)
             {
                 // get the user name by approver SID
                 LoadSecurityEntityByID(approverSID);

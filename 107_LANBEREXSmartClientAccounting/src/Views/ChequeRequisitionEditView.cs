@@ -10,25 +10,19 @@ using DevExpress.XtraTreeList.Columns;
 using Microsoft.Practices.CompositeUI.Collections;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using LANBEREX.Accounting.Interface.Constants;
-using LANBEREX.Accounting.Interface.Constants.Addressing;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.Views;
 using LANBEREX.SmartClient.Infrastructure.Interface;
-using LANBEREX.SmartClient.Infrastructure.Library.Helpers;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using System.Linq;
 using LANBEREX.SmartClient.BusinessCore;
-using LANBEREX.SmartClient.BusinessCore.Presenters;
-using LANBEREX.SmartClient.BusinessCore.UIServices;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.Infrastructure.Domain;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
-using IxmeVex.Infrastructure.Client.Interface.Presenters;
 using IxmeVex.Infrastructure.Client.Interface.Views;
 using SelbeRa.SmartClient.Accounting.Interface.Data;
-using SelbeRa.SmartClient.Accounting.Resources;
 using LANBEREX.SmartClient.BusinessCore.Interface.BusinessEntities;
 using System.Collections.Generic;
 using LANBEREX.SmartClient.Accounting.Configurations;
@@ -38,7 +32,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.Registrator;
 using DevExpress.XtraPrinting;
-using LANBEREX.Accounting.Interface.Constants.AccountSummary;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {
@@ -95,7 +88,6 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         #region controls
 
-        private IContainer components;
         private TextEdit amountTextEdit;
         private LabelControl amountLabel;
         private LabelControl requisitionTypeLabel;
@@ -250,7 +242,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             _disbursementSelector = new DisbursementSelector(disbursementButtonEdit);
             // The disbursement picker is limited to supplier invoice disbursements and allows a
             // single selection only, matching the single TargetDisbursement on the requisition.
-            _disbursementSelector.SetContextType(DisbursementType.SupplierInvoice);
+            _disbursementSelector.SetContextType(DisbursementType.Disbursement);
             _disbursementSelector.SetMultiSelectOption(false);
             _disbursementSelector.ItemSelectionCommitted += disbursementSelector_ItemSelectionCommitted;
             _presenter.WorkItem.Items.Add(_disbursementSelector);
@@ -260,7 +252,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             _fullApproverList = EnumUtils.ToBindingList<ChequeRequisitionApprover, ChequeRequisitionApproverInfo>();
             approverComboBoxEdit.Properties.Items.Clear();
             approverComboBoxEdit.Properties.Items.AddRange(_fullApproverList.ToArray());
-            approverComboBoxEdit.EditValue = _fullApproverList.FirstOrDefault((ei) => ei.InternalValue == ChequeRequisitionApprover.CustomUser);
+            approverComboBoxEdit.EditValue = _fullApproverList.FirstOrDefault((ei) => ei.InternalValue == ChequeRequisitionApprover.Custom);
         }
 
 
@@ -447,7 +439,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         public void AdjustFundsWarningIfTrustAccount(Action<UIMatterAccountSummary, UIChequeRequisition> adjustWarning)
         {
             // return early if not relevant
-            if (_chequeRequisition.RequisitionType != (short)ChequeRequisitionType.Trust 
+            if (_chequeRequisition.RequisitionType != (short)ChequeRequisitionType.TrustLedger 
                 && _chequeRequisition.RequisitionType != (short)ChequeRequisitionType.TrustInvestmentOrRedemption)
                 return;
 

@@ -159,7 +159,7 @@ namespace LANBEREX.SmartClient.Accounting.Views {
                 }
 
                 var aggregate = AccountingService.SaveChequeRequisition(new ChequeRequisitionUpdateAggregate {
-                    Action = ChequeRequisitionAction.Approve,
+                    Action = ChequeRequisitionAction.StatusChange,
                     ChequeRequisition = chequeRequisition.Inner,
                     Payment = specialChequeRequisition ? null : chequeRequisition.Payment.Inner
                 });
@@ -253,7 +253,7 @@ namespace LANBEREX.SmartClient.Accounting.Views {
                 // requisition body is not sent again, so edits made in the view are not saved by
                 // this call.
                 var aggregate = AccountingService.SaveChequeRequisition(new ChequeRequisitionUpdateAggregate {
-                    Action = ChequeRequisitionAction.Issue,
+                    Action = ChequeRequisitionAction.StatusChange,
                     ChequeRequisitionID = chequeRequisition.ChequeRequisitionID,
                     Status = status,
                     StatusReason = statusReason,
@@ -324,7 +324,7 @@ namespace LANBEREX.SmartClient.Accounting.Views {
         }
 
         public UIMatterBillingStage FindBillingStages(long? matterId, long? currentStageId) {
-            return AccountingClientServices.FindBillingStages(matterId, currentStageId, BillingPlanActivityType.Payment);
+            return AccountingClientServices.FindBillingStages(matterId, currentStageId, BillingPlanActivityType.Disbursements);
         }
 
         public bool BillingPlanIsMandatory(UIChequeRequisition requisition) {

@@ -275,7 +275,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         protected override void OnViewModeChanged(ListViewModes currentMode)
         {
             // The search bar is compact only while the list is in Activated mode.
-            _searchBar.Compact = currentMode == ListViewModes.Activated;
+            _searchBar.Compact = currentMode == ListViewModes.HostedManageMode;
             base.OnViewModeChanged(currentMode);
         }
         #endregion
@@ -398,9 +398,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 //LP-1438
                 //Disbursement requisitions can only be processed one at a time.
-                if (requisitions.All(s => s.RequisitionType == (int)ChequeRequisitionType.Disbursement))
+                if (requisitions.All(s => s.RequisitionType == (int)ChequeRequisitionType.MatterDisbursement))
                 {
-                    _presenter.MessageBoxService.Show(@"Requisitions of type " + EnumUtils.GetDisplayName(ChequeRequisitionType.Disbursement) + @" can only be processed one at a time.",
+                    _presenter.MessageBoxService.Show(@"Requisitions of type " + EnumUtils.GetDisplayName(ChequeRequisitionType.MatterDisbursement) + @" can only be processed one at a time.",
                         "Issue Cheque", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
@@ -558,7 +558,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                                       selection.All(s => s.RequisitionType == (int)ChequeRequisitionType.OfficeDeposit) || //LP-1543
                                       selection.All(s => s.RequisitionType == (int)ChequeRequisitionType.TrustDisbursement) || //LP-1543
                                       selection.All(s => s.RequisitionType == (int)ChequeRequisitionType.OfficeDisbursement) || //LP-1543
-                                      selection.All(s => s.RequisitionType == (int)ChequeRequisitionType.Disbursement);
+                                      selection.All(s => s.RequisitionType == (int)ChequeRequisitionType.MatterDisbursement);
 
             //LP-1063 - Mark as paid.
             var enableMarkAsIssued = selection.Length > 0 && selection.All(s => (!s.PreApproval && s.Status == ChequeRequisitionStatus.Processing) ||

@@ -30,6 +30,8 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Task = System.Threading.Tasks.Task;
+using DistributionItemArgKey = LANBEREX.SmartClient.Infrastructure.Interface.Constants.DistributionItemArgKey;
 
 #endregion
 
@@ -85,7 +87,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             base.OnViewReady();
             // contextMatter is set only by the matter-changed event, so the list is in matter mode
             // only if that event came before the view was ready.
-            View.ListViewMode = contextMatter != null ? ListViewModes.Matter : ListViewModes.Global;
+            View.ListViewMode = contextMatter != null ? ListViewModes.HostedManageMode : ListViewModes.ManageMode;
         }
 
         public void CreateRequisition()
@@ -128,7 +130,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 {
                     return AccountingService.SaveChequeRequisition(new ChequeRequisitionUpdateAggregate
                     {
-                        Action = ChequeRequisitionAction.UpdateStatus,
+                        Action = ChequeRequisitionAction.StatusChange,
                         ChequeRequisitionID = requisition.ChequeRequisitionID,
                         Status = ChequeRequisitionStatus.WaitingForCancle,
                     });
@@ -169,7 +171,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                      {
                          return AccountingService.SaveChequeRequisition(new ChequeRequisitionUpdateAggregate
                          {
-                             Action = ChequeRequisitionAction.UpdateStatus,
+                             Action = ChequeRequisitionAction.StatusChange,
                              ChequeRequisitionID = requisition.ChequeRequisitionID,
                              Status = ChequeRequisitionStatus.WaitingForIssue,
                          });
@@ -220,9 +222,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
                      {
                          return AccountingService.SaveChequeRequisition(new ChequeRequisitionUpdateAggregate
                          {
-                             Action = ChequeRequisitionAction.UpdateStatus,
+                             Action = ChequeRequisitionAction.StatusChange,
                              ChequeRequisitionID = requisition.ChequeRequisitionID,
-                             Status = ChequeRequisitionStatus.WaitingForApproval,
+                             Status = ChequeRequisitionStatus.Pending,
                          });
 
                      });
@@ -373,7 +375,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                      {
                          return AccountingService.SaveChequeRequisition(new ChequeRequisitionUpdateAggregate
                          {
-                             Action = ChequeRequisitionAction.UpdateStatus,
+                             Action = ChequeRequisitionAction.StatusChange,
                              ChequeRequisitionID = requisition.ChequeRequisitionID,
                              Status = ChequeRequisitionStatus.Issued,
                          });

@@ -36,6 +36,7 @@ using Range = LANBEREX.Infrastructure.Library.DataTypes.Range;
 #endregion
 
 using Matter = LANBEREX.Infrastructure.Domain.Matter;
+using Task = System.Threading.Tasks.Task;
 
 //ViewPresenter for AccountingView
 public class ClientAccountingViewPresenter : BaseAccountingPresenter<IClientAccountingView>
@@ -113,7 +114,7 @@ public class ClientAccountingViewPresenter : BaseAccountingPresenter<IClientAcco
                 invoiceSummaries = AccountingService.FindInvoicesByCriteria(new InvoiceSearchCriteria
                 {
                     ClientID = _contextClient.ClientID,
-                    InvoiceStatus = new[] { InvoiceStatusType.Unfinalised },
+                    InvoiceStatus = new[] { InvoiceStatusType.Draft },
                 }, new PageInfo());
             }),
 

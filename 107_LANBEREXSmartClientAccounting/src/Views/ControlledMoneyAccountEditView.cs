@@ -138,8 +138,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         return;
                     }
                     accountSelector.LoadAccounts(
-                        _contextJournalId.Value, AccountType.NA_Balance,
-                        AccountCategoryIDs.Control_Money);
+                        _contextJournalId.Value, AccountType.ControlledMoniesControl,
+                        AccountCategoryIDs.ControlledMonies);
                     };
                 accountSelector.ItemSelectionCommitted += 
                     accountSelector_ItemSelectionCommitted;

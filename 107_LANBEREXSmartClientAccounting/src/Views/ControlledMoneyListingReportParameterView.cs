@@ -75,7 +75,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // The report defaults to balances as at today.
             periodEndingDateEdit.DateTime = DateTime.Today;
 
-            var journals = AccountingService.FindJournals(JournalType.TrustTransaction)
+            var journals = AccountingService.FindJournals(JournalType.Trust)
                 .Select(jn=>new FormattedJournal(EntityTranslatorService.Translate<Journal>(jn))).ToList();
             
             journalBindingSource.DataSource = journals;
@@ -102,8 +102,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                                                            this.accountSelector.LoadAccounts(
                                                                journal.JournalID,
-                                                               new[] {AccountType.Client},
-                                                               new[] {AccountCategoryIDs.ClientTrust});
+                                                               new[] {AccountType.ClientFunds},
+                                                               new[] {AccountCategoryIDs.ControlledMonies});
                                                        };
 
             // Only enabled transaction labels are offered as tokens, sorted by name; each token's

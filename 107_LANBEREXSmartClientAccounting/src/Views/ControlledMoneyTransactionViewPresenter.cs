@@ -69,7 +69,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             formattedTransaction = new FormattedTransaction(new Transaction
             {
                 TransactionDate = tran.EntryDate,
-                TransactionType = (Int16)(tran.TransactionType == ControlledMoneyTransactionType.Receipt ? 1 : 2),
+                TransactionType = (Int16)(tran.TransactionType == ControlledMoneyTransactionType.Deposit ? 1 : 2),
                 Amount = tran.Amount,
                 Payment = EntityTranslatorService.Translate<Payment>(tran.PaymentInfo),
                 Description = aEvent.Description,

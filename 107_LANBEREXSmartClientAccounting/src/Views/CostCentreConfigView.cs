@@ -46,7 +46,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             bool validated = base.ValidateChildren();
 
-            foreach (UICostCentre defn in definitions.GetChanges(EntityChangeType.Added | EntityChangeType.Modified))
+            foreach (UICostCentre defn in definitions.GetChanges(EntityChangeType.Added | EntityChangeType.Updates))
             {
             }
 
@@ -76,7 +76,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             useFeeEarnerCostCentreCeckEdit.Checked = config.CostCentre.UseFeeEarnerCostCentres;
             // Any allocation method other than None turns on sub-account allocation; each radio
             // then reflects one specific method.
-            splitAccountCheckEdit.Checked = (config.BillingAllocationMethod != BillingAllocationMethod.None);
+            splitAccountCheckEdit.Checked = (config.BillingAllocationMethod != BillingAllocationMethod.Single);
             splitToRespPersonCheckEdit.Checked = config.BillingAllocationMethod == BillingAllocationMethod.ResponsiblePerson;
             splitToActingPersonCheckEdit.Checked = config.BillingAllocationMethod == BillingAllocationMethod.ActingPerson;
             splitToFeeEarnerCheckEdit.Checked = config.BillingAllocationMethod == BillingAllocationMethod.FeeEarner;
@@ -96,7 +96,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 // Deleted rows are sent only by ID, while added and modified rows are sent as full
                 // entities.
-                var changedCostCenters = definitions.GetChanges(EntityChangeType.Added | EntityChangeType.Modified)
+                var changedCostCenters = definitions.GetChanges(EntityChangeType.Added | EntityChangeType.Updates)
                     .Select(cc => cc.Inner)
                     .ToArray();
 
@@ -128,7 +128,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // selected; with it checked and no radio selected, the stored method is left as
                 // read.
                 if (!splitAccountCheckEdit.Checked)
-                    config.BillingAllocationMethod = BillingAllocationMethod.None;
+                    config.BillingAllocationMethod = BillingAllocationMethod.Single;
                 else if (splitToFeeEarnerCheckEdit.Checked)
                     config.BillingAllocationMethod = BillingAllocationMethod.FeeEarner;
                 else if (splitToActingPersonCheckEdit.Checked)

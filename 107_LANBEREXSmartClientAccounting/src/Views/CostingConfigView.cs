@@ -56,7 +56,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             result = base.ValidateChildren();
             // A row whose job title is null, empty or only whitespace blocks the save, even when
             // base validation passed.
-            if (_costings.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Edit).Any(co => String.IsNullOrWhiteSpace(co.Inner.JobTitle)))
+            if (_costings.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Updates).Any(co => String.IsNullOrWhiteSpace(co.Inner.JobTitle)))
             {
                 MessageBoxService.Show("The job title field must be specified for all entries.");
                 result = false;
@@ -73,8 +73,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 // Edited rows go as whole domain objects, and removed rows go only by their
                 // CostingID.
-                AccountingService.SaveCostings(_costings.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Edit).Select(cc => cc.Inner).ToArray(),
-                    _costings.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Remove).Select(defn => defn.CostingID).ToList());
+                AccountingService.SaveCostings(_costings.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Updates).Select(cc => cc.Inner).ToArray(),
+                    _costings.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Deleted).Select(defn => defn.CostingID).ToList());
             }
             catch (Exception ex)
             {

@@ -226,21 +226,21 @@ namespace LANBEREX.SmartClient.Accounting.Views
             switch ((CreditControllersConfig.AssignmentTypes)creditorTypeComboBoxEdit.SelectedIndex)
             {
                 // Firm-wide assignment needs no groups, so the grid and its label are hidden.
-                case CreditControllersConfig.AssignmentTypes.Firm:
+                case CreditControllersConfig.AssignmentTypes.DefaultControllerOnly:
                     assignmentsLabelControl.Visible = false;
                     assignmentsGridControl.Visible = false;
                     break;
-                case CreditControllersConfig.AssignmentTypes.Role:
+                case CreditControllersConfig.AssignmentTypes.ClientPartner:
                     assignmentsGridView.OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.Top;
                     colAssignmentType.OptionsColumn.AllowEdit = true;
                     colAssignmentType.ColumnEdit = employeeRepositoryItemButtonEdit;
                     break;
-                case CreditControllersConfig.AssignmentTypes.Department:
+                case CreditControllersConfig.AssignmentTypes.ResponsiblePerson:
                     assignmentsGridView.OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.Top;
                     colAssignmentType.OptionsColumn.AllowEdit = true;
                     colAssignmentType.ColumnEdit = employeeRepositoryItemButtonEdit;
                     break;
-                case CreditControllersConfig.AssignmentTypes.EmployeeLocation:
+                case CreditControllersConfig.AssignmentTypes.ResponsiblePersonsDepartment:
                     assignmentsGridView.OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.None;
                     colAssignmentType.OptionsColumn.AllowEdit = false;
                     if (!settingsLoading)
@@ -251,7 +251,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         UpdateAssignmentsBinding(locations.Select(c => new CreditControllerAssignment { AssignmentType = c.Name, ControllerId = -1 }).ToList());
                     }
                     break;
-                case CreditControllersConfig.AssignmentTypes.Division:
+                case CreditControllersConfig.AssignmentTypes.DivisionofMatter:
                     assignmentsGridView.OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.None;
                     colAssignmentType.OptionsColumn.AllowEdit = false;
                     if (!settingsLoading)
@@ -262,7 +262,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         UpdateAssignmentsBinding(divisions.Select(d => new CreditControllerAssignment { AssignmentType = d.DivisionName, ControllerId = -1 }).ToList());
                     }
                     break;
-                case CreditControllersConfig.AssignmentTypes.LawFirmTier:
+                case CreditControllersConfig.AssignmentTypes.MatterCategory:
                     assignmentsGridView.OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.None;
                     colAssignmentType.OptionsColumn.AllowEdit = false;
                     if (!settingsLoading)

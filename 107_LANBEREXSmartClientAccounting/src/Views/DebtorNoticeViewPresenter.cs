@@ -20,7 +20,6 @@ namespace LANBEREX.SmartClient.Accounting.Views
     using LANBEREX.WebService.ServiceContracts.DataTypes;
     using global::Common.Logging;
     using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
-    using SelbeRa.SmartClient.Accounting.Interface.Views;
     using LANBEREX.SmartClient.Accounting.Constants;
     using LANBEREX.SmartClient.Infrastructure.Interface.Constants;
     using DevExpress.XtraReports.UI;
@@ -98,7 +97,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             // Grouping is reset to None first, so the caller's grouping only takes effect through
             // configuration: it is replaced when grouping is enabled and dropped when it is not.
-            criteria.Grouping = DebtorNoticeGrouping.None;
+            criteria.Grouping = DebtorNoticeGrouping.Invoice;
 
             if (AccountingConfig.DebtorNotice.EnableNoticeGrouping)
             {
@@ -263,7 +262,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 // Ungrouped and plan-grouped notices take matter and client from the first
                 // invoice; with no invoices both are null.
-                case DebtorNoticeGrouping.None:
+                case DebtorNoticeGrouping.Invoice:
                 case DebtorNoticeGrouping.Plan:
                     item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.MatterID"]
                             = notice.Invoices.Select(iv => iv.MatterID).FirstOrDefault();
@@ -274,7 +273,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.ClientID"]
                             = notice.Client?.ClientID;
                     break;
-                case DebtorNoticeGrouping.Contact:
+                case DebtorNoticeGrouping.BillingContact:
                     item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.EntityID"]
                              = notice.BillingContact?.Inner.EntityID;
                     break;
@@ -288,10 +287,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // Marked successful once the report and arguments are set; a failure earlier in
             // Process throws before this line.
-            item.DistributionProcessStatus = DistributionProcessStatus.Success;
+            item.DistributionProcessStatus = DistributionProcessStatus.Succeeded;
             item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableItemType"] = "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.InvoiceStatement";
             item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableItemTypeName"] = "DebtorNotice";
-            item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.Function"] = LANBEREX.Infrastructure.Interface.Configuration.SMTPConfig.Functions.DebtorNotice;
+            item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.Function"] = LANBEREX.Infrastructure.Interface.Configuration.SMTPConfig.Functions.DebtorPlan;
         }
 
         #endregion

@@ -32,6 +32,7 @@ using LANBEREX.Infrastructure.Interface.DataTypes;
 using LANBEREX.Infrastructure.Interface.Services;
 using SelbeRa.Accounting.Resources;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {
@@ -118,7 +119,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 catch { }
             }
 
-            employeeButtonEdit.Visible = (_accountingConfig.DebtorNotice.SummaryRecipient == DebtorSummaryRecipient.Specified);
+            employeeButtonEdit.Visible = (_accountingConfig.DebtorNotice.SummaryRecipient == DebtorSummaryRecipient.SpecifiedPerson);
 
             _plans = new DecoratedItemTrackingList<DebtorPlan, UIDebtorPlan>(AccountingService.FindDebtorPlans().Select(dp => TranslatorService.Translate<DebtorPlan>(dp)).ToList(), dp => new UIDebtorPlan(dp));
             // Only one plan should carry IsDefault; the stored DefaultDebtorPlanID picks it. If no
@@ -147,7 +148,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // The recipient ID is kept only for the "Specified" choice with an employee
                 // picked; any other combination clears it to null, so a stale employee is not
                 // saved.
-                _accountingConfig.DebtorNotice.SummaryRecipientID = _accountingConfig.DebtorNotice.SummaryRecipient == DebtorSummaryRecipient.Specified && recipient != null ? recipient.EmployeeID : (long?)null;
+                _accountingConfig.DebtorNotice.SummaryRecipientID = _accountingConfig.DebtorNotice.SummaryRecipient == DebtorSummaryRecipient.SpecifiedPerson && recipient != null ? recipient.EmployeeID : (long?)null;
 
                 // The config is saved before the plans. If the plan save then throws, the config
                 // change has already been stored and the method still returns false.
@@ -156,8 +157,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // Only plans changed or removed since the last load are sent. New plans must show
                 // up among the Modified changes to be created, because Added changes are not sent.
                 AccountingService.SaveDebtorPlans(
-                    _plans.GetChanges(EntityChangeType.Modified).Select(cc => TranslatorService.Translate<DebtorPlanData>(cc.Inner)).ToArray(),
-                    _plans.GetChanges(EntityChangeType.Removed).Select(defn => defn.DebtorPlanID).ToList());
+                    _plans.GetChanges(EntityChangeType.Updates).Select(cc => TranslatorService.Translate<DebtorPlanData>(cc.Inner)).ToArray(),
+                    _plans.GetChanges(EntityChangeType.Deleted).Select(defn => defn.DebtorPlanID).ToList());
             }
             catch (Exception ex)
             {
@@ -238,7 +239,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     index = ((ComboBoxEdit)sender).SelectedIndex;
                     if (index == 0) e.Value = DebtorSummaryRecipient.ActingPerson;
                     else if (index == 1) e.Value = DebtorSummaryRecipient.ResponsiblePerson;
-                    else if (index == 2) e.Value = DebtorSummaryRecipient.Specified;
+                    else if (index == 2) e.Value = DebtorSummaryRecipient.SpecifiedPerson;
 
                     e.Handled = true;
                 }

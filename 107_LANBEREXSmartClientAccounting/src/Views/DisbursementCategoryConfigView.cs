@@ -7,9 +7,6 @@ using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
-using LANBEREX.SmartClient.Accounting.Helpers;
-using LANBEREX.SmartClient.Accounting.Presenters;
-using LANBEREX.SmartClient.Accounting.Presenters.DataSource;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
@@ -17,14 +14,11 @@ using LANBEREX.Infrastructure.Domain.Constants;
 using LANBEREX.Infrastructure.Domain.Constants.Accounting;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.SmartClient.Infrastructure.Interface;
-using LANBEREX.SmartClient.Infrastructure.Interface.Printing;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.Infrastructure.Interface.Services;
 using IxmeVex.Infrastructure.Interface.Services;
-using LANBEREX.SmartClient.Infrastructure.Module.Helpers;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
-using LANBEREX.WebService.ServiceContracts.InputParameters;
 
 
 namespace LANBEREX.SmartClient.Accounting.Views
@@ -89,7 +83,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             valid = base.ValidateChildren();
             // Only rows added this session that have no name, code and description are dropped, so
             // a half-filled new row still reaches the name and code checks below.
-            var removables = _categories.GetChanges(Infrastructure.Interface.Constants.EntityChangeType.Added)
+            var removables = _categories.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Added)
                 .Where(dc => String.IsNullOrWhiteSpace(dc.Inner.DisbursementCategoryName)
                     && String.IsNullOrWhiteSpace(dc.Inner.DisbursementCategoryCode)
                     && String.IsNullOrWhiteSpace(dc.Inner.Description));
@@ -103,12 +97,12 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // The name check comes before the code check, and only the first failing rule is
             // shown. Modified changes are assumed to include rows added this session.
-            if (_categories.GetChanges(Infrastructure.Interface.Constants.EntityChangeType.Modified).Any(dc => String.IsNullOrWhiteSpace(dc.Inner.DisbursementCategoryName)))
+            if (_categories.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Updates).Any(dc => String.IsNullOrWhiteSpace(dc.Inner.DisbursementCategoryName)))
             {
                 MessageBoxService.Show("Category name must be specified for all entries.");
                 valid = false;
             }
-            else if (_categories.GetChanges(Infrastructure.Interface.Constants.EntityChangeType.Modified).Any(dc => String.IsNullOrWhiteSpace(dc.Inner.DisbursementCategoryCode)))
+            else if (_categories.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Updates).Any(dc => String.IsNullOrWhiteSpace(dc.Inner.DisbursementCategoryCode)))
             {
                 MessageBoxService.Show("Category code must be specified for all entries.");
                 valid = false;
@@ -143,7 +137,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // Modified rows are sent whole, while removed rows are sent by ID only. Both come
                 // from the same tracking list, so a row removed after being added is expected not
                 // to reach the server.
-                AccountingService.SaveDisbursementCategories(_categories.GetChanges(Infrastructure.Interface.Constants.EntityChangeType.Modified).Select(cc => cc.Inner).ToArray(), _categories.GetChanges(Infrastructure.Interface.Constants.EntityChangeType.Removed).Select(defn => defn.DisbursementCategoryID).ToList());
+                AccountingService.SaveDisbursementCategories(_categories.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Updates).Select(cc => cc.Inner).ToArray(), _categories.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Deleted).Select(defn => defn.DisbursementCategoryID).ToList());
 
                 // The event is raised only after the save returns, so listeners never see
                 // categories that failed to save.

@@ -12,7 +12,6 @@ using Microsoft.Practices.CompositeUI.EventBroker;
 using LANBEREX.Accounting.Library.Expressions;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface.EventArgs;
-using LANBEREX.Infrastructure.Security.Shared;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.Interface.Constants;
@@ -20,7 +19,6 @@ using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.Infrastructure.Library.Utility.Extensions;
 using LANBEREX.SmartClient.Infrastructure.CABDevExpress;
 using Microsoft.Practices.ObjectBuilder;
 #endregion
@@ -68,7 +66,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 Matter = matter,
                 EntryDate = DateTime.Now,
-                DisbursementType = (short) DisbursementType.AdHocDisbursement,
+                DisbursementType = (short) DisbursementType.AnticipatedDisbursement,
                 TaxExpression = AccountingExpressions.Tax(taxCodeDefinitions),
                 TaxComponentExpression = AccountingExpressions.TaxComponent(taxCodeDefinitions)
             };
@@ -100,7 +98,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // which rewrites every field including amount, tax, supplier and date. A set member,
             // cheque or invoice-payment entry takes the aggregate update below instead, which
             // sends only description, matter, billing tax code, category, stage and storage.
-            if (_disbursement.DisbursementType == (short)DisbursementType.AdHocDisbursement &&
+            if (_disbursement.DisbursementType == (short)DisbursementType.AnticipatedDisbursement &&
                 (!_disbursement.DisbursementSetID.HasValue))
             {
                 // A zero ID marks an entry built by CreateDisbursement; this decides whether
@@ -114,7 +112,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     new Disbursement
                     {
                         DisbursementID = _disbursement.DisbursementID,
-                        DisbursementType = (short)DisbursementType.AdHocDisbursement,
+                        DisbursementType = (short)DisbursementType.AnticipatedDisbursement,
                         ReferenceNumber = _disbursement.ReferenceNumber,
                         EntryDate = _disbursement.EntryDate,
                         SupplierID = _disbursement.SupplierID.Value,
@@ -131,9 +129,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     }).DisbursementID;
             }
 
-            else if (_disbursement.DisbursementType == (short)DisbursementType.ChequeDisbursement
-                     || _disbursement.DisbursementType == (short)DisbursementType.InvoicePaymentDisbursement
-                     || (_disbursement.DisbursementType == (short)DisbursementType.AdHocDisbursement &&
+            else if (_disbursement.DisbursementType == (short)DisbursementType.Disbursement
+                     || _disbursement.DisbursementType == (short)DisbursementType.Disbursement
+                     || (_disbursement.DisbursementType == (short)DisbursementType.AnticipatedDisbursement &&
                          _disbursement.DisbursementSetID.HasValue))
             {
                 disbursementId = AccountingService.UpdateDisbursementUsingAggregate(
@@ -175,7 +173,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         public UIMatterBillingStage FindBillingStages(long? matterId, long? currentStageId)
         {
-            return AccountingClientServices.FindBillingStages(matterId, currentStageId, BillingPlanActivityType.Billing);
+            return AccountingClientServices.FindBillingStages(matterId, currentStageId, BillingPlanActivityType.Disbursements);
         } 
 
 		#endregion

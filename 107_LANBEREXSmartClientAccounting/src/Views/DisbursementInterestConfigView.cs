@@ -110,7 +110,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             // Only added and deleted bands are sent; deletions go by InterestRateBandID. Edits to
             // an existing band's cells are never included in either list.
-            _accountingService.SaveInterestRateBands(_rates.GetChanges(EntityChangeType.New).Select(frd => frd.Inner).ToArray(), _rates.GetChanges(EntityChangeType.Delete).Select(frd => frd.InterestRateBandID).ToArray());
+            _accountingService.SaveInterestRateBands(_rates.GetChanges(EntityChangeType.Updates).Select(frd => frd.Inner).ToArray(), _rates.GetChanges(EntityChangeType.Deleted).Select(frd => frd.InterestRateBandID).ToArray());
             // The combo box is hidden and not text-editable, so this saves whatever LoadSettings
             // or the designer left in it.
             _accountingConfig.CompoundInterestFrequency = (string)compoundFrequencyComboBoxEdit.EditValue;

@@ -14,7 +14,6 @@ using Microsoft.Practices.CompositeUI.Commands;
 using DevExpress.XtraEditors;
 
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
-using LANBEREX.SmartClient.Infrastructure.Library.Presenters;
 using LANBEREX.SmartClient.BusinessCore.Views;
 
 
@@ -34,7 +33,6 @@ using LANBEREX.SmartClient.Accounting.BusinessEntities;
 
 using LANBEREX.Accounting.Interface.Constants;
 
-using LANBEREX.Infrastructure.Library.Class;
 
 using LANBEREX.Infrastructure.Interface.Constants;
 
@@ -142,7 +140,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 if (_contextMode != DisbursementListContextMode.Matter)
                 {
                     paymentCriteriaCheckBox.Checked = true;
-                    this.paymentStatusComboBox.Properties.Items.Cast<DevExpress.XtraEditors.Controls.CheckedListBoxItem>().Where(i => ((PaymentStatusType)(i.Value)) == PaymentStatusType.NotPaid).ForEach(i => i.CheckState = CheckState.Checked);
+                    this.paymentStatusComboBox.Properties.Items.Cast<DevExpress.XtraEditors.Controls.CheckedListBoxItem>().Where(i => ((PaymentStatusType)(i.Value)) == PaymentStatusType.Unpaid).ForEach(i => i.CheckState = CheckState.Checked);
                    
                 }
             }

@@ -61,7 +61,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			result = base.ValidateChildren();
 
 			//remove any new entries that had no data entered.
-			var blankRows = _discounts.GetChanges(Constants.EntityChangeType.AddDelta).Where(dc => String.IsNullOrWhiteSpace(dc.Inner.DiscountCode) && String.IsNullOrWhiteSpace(dc.Inner.DiscountDescription));
+			var blankRows = _discounts.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Added).Where(dc => String.IsNullOrWhiteSpace(dc.Inner.DiscountCode) && String.IsNullOrWhiteSpace(dc.Inner.DiscountDescription));
 
 			// Blank new rows are dropped before the required-field checks, so a row added and left
 			// empty is discarded silently rather than blocking the save.
@@ -74,29 +74,29 @@ namespace LANBEREX.SmartClient.Accounting.Views
 				
 			} 
 			//check all required fields are present
-			if (_discounts.GetChanges(Constants.EntityChangeType.All).Any(dc => String.IsNullOrWhiteSpace(dc.Inner.DiscountCode)))
+			if (_discounts.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Updates).Any(dc => String.IsNullOrWhiteSpace(dc.Inner.DiscountCode)))
 			{
 				MessageBoxService.Show("Discount codes must be specified for all entries.");
 				result = false;
 			}
-			else if (_discounts.GetChanges(Constants.EntityChangeType.All).Any(dc => String.IsNullOrWhiteSpace(dc.Inner.DiscountDescription)))
+			else if (_discounts.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Updates).Any(dc => String.IsNullOrWhiteSpace(dc.Inner.DiscountDescription)))
 			{
 				MessageBoxService.Show("Discount description must be specified for all entries.");
 				result = false;
 			}
 
 			//check percent
-			else if (_discounts.GetChanges(Constants.EntityChangeType.All).Any(dc => dc.Inner.DiscountPercent  < 0))
+			else if (_discounts.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Updates).Any(dc => dc.Inner.DiscountPercent  < 0))
 			{
 				MessageBoxService.Show("Discount percent cannot be negative.");
 				result = false;
 			}
-			else if (_discounts.GetChanges(Constants.EntityChangeType.All).Any(dc => dc.Inner.DiscountPercent > 100))
+			else if (_discounts.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Updates).Any(dc => dc.Inner.DiscountPercent > 100))
 			{
 				MessageBoxService.Show("Discount percent cannot exceed 100%.");
 				result = false;
 			}
-			else if (_discounts.GetChanges(Constants.EntityChangeType.All).Any(dc => !CountDecimalPlaces(dc.Inner.DiscountPercent)))
+			else if (_discounts.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Updates).Any(dc => !CountDecimalPlaces(dc.Inner.DiscountPercent)))
 			{
 				MessageBoxService.Show("Discount percent can only have 1 decimal place.");
 				result = false;
@@ -123,8 +123,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			try
 			{
 				AccountingService.SaveDiscounts(
-						_discounts.GetChanges(Constants.EntityChangeType.All).Select(cc => cc.Inner).ToArray(),
-						_discounts.GetChanges(Constants.EntityChangeType.DeleteDelta).Select(defn => defn.DiscountID).ToList());
+						_discounts.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Updates).Select(cc => cc.Inner).ToArray(),
+						_discounts.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Deleted).Select(defn => defn.DiscountID).ToList());
 
 			}
 			catch (Exception e)

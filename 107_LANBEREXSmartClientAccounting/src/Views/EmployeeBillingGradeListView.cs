@@ -17,6 +17,7 @@ using LANBEREX.SmartClient.Accounting;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+using Task = System.Threading.Tasks.Task;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {

@@ -13,7 +13,6 @@ using Microsoft.Practices.ObjectBuilder;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
-using LANBEREX.SmartClient.Accounting.Interface.Views;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;

@@ -324,7 +324,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			base.OnLoad(e);
 
 			// Set journal combobox
-			var journals = AccountingService.FindJournals(JournalType.Journal)
+			var journals = AccountingService.FindJournals(JournalType.Office)
 					.Select(ja => TranslatorService.Translate<Journal>(ja))
 					.ToList();
 			this.journalBindingSource.DataSource = journals;

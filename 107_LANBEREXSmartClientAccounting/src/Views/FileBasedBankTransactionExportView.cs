@@ -6,8 +6,6 @@ using System.Linq;
 using LANBEREX.Accounting.Interface.Services;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Library.Events;
-using LANBEREX.SmartClient.Infrastructure.Library.Validation;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using System;
 using System.Threading.Tasks;

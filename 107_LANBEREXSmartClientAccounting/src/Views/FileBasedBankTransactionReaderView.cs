@@ -2,15 +2,12 @@ using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Accounting.Interface.Services;
 using LANBEREX.Infrastructure.Library;
-using LANBEREX.Infrastructure.Resources.Properties;
 using LANBEREX.Infrastructure.Security;
-using LANBEREX.Infrastructure.Security.Attributes;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
-using BDInfrastructureInterfaces.Services.BusinessCore;
 using Common.Logging;
 using DevExpress.Data.Mask;
 using DevExpress.Utils;
@@ -411,7 +408,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         private List<FormattedAccount> GetAccountDataSourceBasedOnJournal(FormattedJournal formattedJournal)
         {
             // Only trust accounts are offered, with the default account first.
-            return formattedJournal.GetAccounts(AccountType.Trust)
+            return formattedJournal.GetAccounts(AccountType.Cash)
                 .Select(a => new FormattedAccount(a))
                 .OrderByDescending(ac=>ac.IsDefault)
                 .ToList();

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using LANBEREX.Accounting.Interface.Domain;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface;
-using IxmeVex.Infrastructure.Client.Interface.Contracts;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {

@@ -9,11 +9,9 @@ using DevExpress.XtraTab;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.SmartParts;
-using LANBEREX.Infrastructure.Domain.SmartParts;
 using LANBEREX.Infrastructure.Interface.EventArgs;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
-using LANBEREX.SmartClient.Accounting.Interface.Presentation.AccountingSettings;
 using IEventArgs = System.EventArgs;
 using LANBEREX.SmartClient.Infrastructure.Module;
 

@@ -1,6 +1,5 @@
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.SmartClient.Accounting.Constants;
-using LANBEREX.SmartClient.Accounting.Presenters;
 using LANBEREX.SmartClient.Accounting.WorkItems;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.Constants;
@@ -129,8 +128,8 @@ namespace LANBEREX.SmartClient.Accounting.Views {
                         #region determine if the invoice should be committed
                         // Only Error or Pending invoices are committed, so re-running a batch
                         // skips invoices already committed.
-                        if (invoiceMatter.InvoiceProcessStatus == InvoiceProcessStatusTypes.Error ||
-                            invoiceMatter.InvoiceProcessStatus == InvoiceProcessStatusTypes.Pending)
+                        if (invoiceMatter.InvoiceProcessStatus == InvoiceProcessStatusTypes.CreateFailed ||
+                            invoiceMatter.InvoiceProcessStatus == InvoiceProcessStatusTypes.PendingCreation)
                         {
                             CommitInvoice(invoiceMatter);
                         }
@@ -153,7 +152,7 @@ namespace LANBEREX.SmartClient.Accounting.Views {
                         // A failure on one invoice is recorded on that invoice and does not stop
                         // the rest of the batch.
                         invoiceMatter.Exceptions.Add(e);
-                        invoiceMatter.InvoiceProcessStatus = InvoiceProcessStatusTypes.Error;
+                        invoiceMatter.InvoiceProcessStatus = InvoiceProcessStatusTypes.CreateFailed;
                     }
                 };
                 if (sequential)
@@ -180,10 +179,10 @@ namespace LANBEREX.SmartClient.Accounting.Views {
                     // A missing result counts as a failed distribution, leaving StatusMessage
                     // unchanged.
                     if (result == null){
-                        item.DistributionProcessStatus = DistributionProcessStatus.Error;
+                        item.DistributionProcessStatus = DistributionProcessStatus.Failed;
                     }
                     else{
-                        item.DistributionProcessStatus = result.Success ? DistributionProcessStatus.Completed : DistributionProcessStatus.Error;
+                        item.DistributionProcessStatus = result.Success ? DistributionProcessStatus.Succeeded : DistributionProcessStatus.Failed;
                         invoice.StatusMessage = result.Message;
                     }
                     #endregion
@@ -213,19 +212,19 @@ namespace LANBEREX.SmartClient.Accounting.Views {
         {
             // Only ReadyToPrint invoices get a rebuilt report; others are still added to the
             // collection as they are.
-            if (invoiceMatter.InvoiceProcessStatus == InvoiceProcessStatusTypes.ReadyToPrint)
+            if (invoiceMatter.InvoiceProcessStatus == InvoiceProcessStatusTypes.Created)
             {
                 // Status changes go through Send so bound UI sees them on its own thread; this
                 // blocks until the UI thread runs it.
                 base.SynchronizationContext.Send(
-                    s => invoiceMatter.DistributionProcessStatus = DistributionProcessStatus.InProcess
+                    s => invoiceMatter.DistributionProcessStatus = DistributionProcessStatus.Processing
                     , null);
                 //re-generate the report, just in case anything was updated
                 ApplyTemplate(invoiceMatter, invoiceMatter.FinalizedInvoice, true);
                 invoiceMatter.Report.SetData(invoiceMatter.FinalizedInvoice);
                 ((XtraReport)invoiceMatter.Report).CreateDocument();
                 base.SynchronizationContext.Send(
-                    s => invoiceMatter.DistributionProcessStatus = DistributionProcessStatus.Pending
+                    s => invoiceMatter.DistributionProcessStatus = DistributionProcessStatus.PendingDistribution
                     , null);
             }
         }

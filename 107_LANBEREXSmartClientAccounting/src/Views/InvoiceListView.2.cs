@@ -14,7 +14,6 @@ using LANBEREX.Infrastructure.Interface;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 using SelbeRa.Accounting.Resources;
 using LANBEREX.Infrastructure.Security;
-using SelbeRa.SmartClient.Accounting.Interface.Extensions.Permission.Constants;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Infrastructure.Library;
@@ -103,7 +102,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     .FirstOrDefault();
 
                 // If current task step is defined by a role
-                if (step != null && currentTask.ApprovalStep.AssigneeType == ApprovalAssigneeType.Role)
+                if (step != null && currentTask.ApprovalStep.AssigneeType == ApprovalAssigneeType.UserOrGroup)
                 {
                     // A role step with a SID is settled here: the continue at the end skips the
                     // assignee lookup below, whether or not a match was found.
@@ -396,12 +395,12 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // A pending payment invoice whose balance differs from its total has had money
                 // applied; one whose balance equals the total only gets a notice that its time
                 // returns to billable.
-                if (invoice.Status == InvoiceStatusType.PendingPayment && invoice.Balance != invoice.TotalAmount)
+                if (invoice.Status == InvoiceStatusType.Issued && invoice.Balance != invoice.TotalAmount)
                 {
                     returnToBillable = false;
                     warnings[string.Format(UIResources.CancelInvoiceHasPaymentWarning, invoice.InvoiceNumber)] = true;
                 }
-                else if (invoice.Status == InvoiceStatusType.PendingPayment)
+                else if (invoice.Status == InvoiceStatusType.Issued)
                 {
                     warnings[string.Format(UIResources.CancelInvoiceReturnToBillableNotice, invoice.InvoiceNumber)] = true;
                 }

@@ -25,16 +25,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
     using LANBEREX.Infrastructure.Domain;
     using LANBEREX.Infrastructure.Library;
-    using LANBEREX.Infrastructure.Library.UI;
     using LANBEREX.Infrastructure.Resources;
     using LANBEREX.Infrastructure.Security;
-    using LANBEREX.Infrastructure.Domain.Security;
     using LANBEREX.WebService.ServiceContracts;
     using LANBEREX.SmartClient.Infrastructure.Interface;
     using LANBEREX.SmartClient.Infrastructure.Library;
     using LANBEREX.SmartClient.Infrastructure.Library.Views;
     using LANBEREX.SmartClient.Infrastructure.CABDevExpress;
-    using LANBEREX.SmartClient.Infrastructure.CABDevExpress.Extensions;
     using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
     using LANBEREX.SmartClient.Accounting.BusinessEntities;
     using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;

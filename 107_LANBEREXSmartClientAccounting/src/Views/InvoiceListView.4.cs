@@ -27,8 +27,8 @@ using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.Accounting.Interface.ReportParameters;
 using DevExpress.XtraCharts.Native;
+using Task = System.Threading.Tasks.Task;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {

@@ -14,7 +14,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System;
-using SelbeRa.SmartClient.Accounting.Resources;
 using LANBEREX.Accounting.Library;
 using DevExpress.XtraEditors.ButtonPanel;
 using DevExpress.XtraEditors.Controls;
@@ -168,19 +167,6 @@ namespace LANBEREX.SmartClient.Accounting.Views
 				UpdateSelectedDate(sender, _presenter.UpdateLastNoticeDate);
 			}
 		}
-
-        /// <summary>
-        /// Clean up any resources being used.
-        /// </summary>
-        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
 
 	}
 }

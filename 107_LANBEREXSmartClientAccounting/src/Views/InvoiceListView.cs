@@ -12,26 +12,21 @@ using LANBEREX.Accounting.Interface.BusinessEntities;
 using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Accounting.Interface.Security;
 using LANBEREX.Accounting.Library;
-using LANBEREX.AccountingModule.Interface.BusinessEntities;
 using LANBEREX.BusinessCore.Interface;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.Infrastructure.Library.Extensions;
 using LANBEREX.Infrastructure.Security;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
-using LANBEREX.SmartClient.Accounting.Resources;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.Views;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
-using LANBEREX.SmartClient.Infrastructure.Utility;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using Humanizer;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.ObjectBuilder;
-using SmartPart = LANBEREX.SmartClient.Infrastructure.Library.Views.SmartPart;
 
 #endregion
 
@@ -86,7 +81,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         catch { }
                     }
                 }
-                else if (((ListViewMode != Infrastructure.Interface.Constants.ListViewModes.Embeded) && (!(clientId.HasValue || matterId.HasValue))))
+                else if (((ListViewMode != Infrastructure.Interface.Constants.ListViewModes.HostedManageMode) && (!(clientId.HasValue || matterId.HasValue))))
                 {
                     Context = "Default";
 

@@ -70,7 +70,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // source before OnLoad runs. SetDefaults replaces it with saved or fresh criteria.
             searchCriteria = new InvoiceSearchCriteria
             {
-                InvoiceStatuses = new InvoiceStatusType[]{InvoiceStatusType.Unknown, InvoiceStatusType.Approved, InvoiceStatusType.Pending}
+                InvoiceStatuses = new InvoiceStatusType[]{InvoiceStatusType.Draft, InvoiceStatusType.Issued, InvoiceStatusType.PendingApproval}
             };
             criteriaBindingSource.DataSource = searchCriteria;
 
@@ -546,12 +546,12 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 searchCriteria = new InvoiceSearchCriteria
                 {
-                    InvoiceStatuses = new InvoiceStatusType[]{InvoiceStatusType.Unknown, InvoiceStatusType.Approved, InvoiceStatusType.Pending}
+                    InvoiceStatuses = new InvoiceStatusType[]{InvoiceStatusType.Draft, InvoiceStatusType.Issued, InvoiceStatusType.PendingApproval}
                 };
             }
 
             if (defaultInvoiceStatus == null)
-                defaultInvoiceStatus = new InvoiceStatusType[] { InvoiceStatusType.Unknown, InvoiceStatusType.Approved, InvoiceStatusType.Pending };
+                defaultInvoiceStatus = new InvoiceStatusType[] { InvoiceStatusType.Draft, InvoiceStatusType.Issued, InvoiceStatusType.PendingApproval };
 
             // Saved criteria win over defaultInvoiceStatus. If a saved set has null statuses,
             // every status item is unticked.

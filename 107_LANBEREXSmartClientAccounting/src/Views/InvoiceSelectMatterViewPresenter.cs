@@ -73,7 +73,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                                                                                ActingEmployeeID = criteria.ActingPersonID,
                                                                                ClientLabelIDs = criteria.ClientLabelIds,
                                                                                IncludedMatterLabelIds = criteria.MatterLabelIds,
-                                                                               IncludedMatterLabelsOperator = LANBEREX.BusinessCore.Interface.Constants.SelectionCombinationOperator.And
+                                                                               IncludedMatterLabelsOperator = LANBEREX.BusinessCore.Interface.Constants.SelectionCombinationOperator.All
                                                                            }
                                                               ,
                                                               new InvoiceItemSearchCriteria

@@ -89,7 +89,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         private void Initialise()
         {
             DefaultSearchCriteria = new InvoiceSearchCriteria();
-            DefaultSearchCriteria.InvoiceStatuses = new InvoiceStatusType[] { InvoiceStatusType.New };
+            DefaultSearchCriteria.InvoiceStatuses = new InvoiceStatusType[] { InvoiceStatusType.Issued };
         }
 
         #endregion
@@ -161,7 +161,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 }
 
                 //Try to find an exact match based on the user entered text, if we can't find just do a partial search
-                InvoiceSearchCriteria searchCriteria = DefaultSearchCriteria ?? new InvoiceSearchCriteria { InvoiceStatuses = new InvoiceStatusType[] { InvoiceStatusType.New } };
+                InvoiceSearchCriteria searchCriteria = DefaultSearchCriteria ?? new InvoiceSearchCriteria { InvoiceStatuses = new InvoiceStatusType[] { InvoiceStatusType.Issued } };
                 // This sets Keyword on the shared DefaultSearchCriteria object itself, so the
                 // typed text stays on it after this call.
                 searchCriteria.Keyword = (string)e.Value;
@@ -241,7 +241,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             WebService.ServiceContracts.DataTypes.InvoiceSearchCriteria searchCriteria = new WebService.ServiceContracts.DataTypes.InvoiceSearchCriteria()
             {
                 QuickSearchText = keyword,
-                InvoiceStatus = new InvoiceStatusType[] { InvoiceStatusType.New },
+                InvoiceStatus = new InvoiceStatusType[] { InvoiceStatusType.Issued },
             };
 
             var res = service.FindInvoicesByCriteria(
@@ -274,7 +274,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         protected override int GetTotalCount(string keyword)
         {
             IAccountingService service = this.AccountingService;
-            var result = service.FindInvoicesByCriteria(new WebService.ServiceContracts.DataTypes.InvoiceSearchCriteria() { QuickSearchText = keyword, InvoiceStatus = new InvoiceStatusType[] { InvoiceStatusType.New } }
+            var result = service.FindInvoicesByCriteria(new WebService.ServiceContracts.DataTypes.InvoiceSearchCriteria() { QuickSearchText = keyword, InvoiceStatus = new InvoiceStatusType[] { InvoiceStatusType.Issued } }
                 , new PageInfo(1, 1));
             return result.TotalCount;
         }

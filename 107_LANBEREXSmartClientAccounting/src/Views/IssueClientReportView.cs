@@ -20,6 +20,7 @@ using IxmeVex.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Accounting.ScheduledJobs;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface.DataTypes;
+using Task = System.Threading.Tasks.Task;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {
@@ -156,7 +157,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // The callback writes to UI controls, so it assumes the distribution service invokes
             // it on the UI thread.
             cb.OnProcessed = (item, result) => {
-                item.DistributionProcessStatus = result.Success ? DistributionProcessStatus.Processed : DistributionProcessStatus.Error;
+                item.DistributionProcessStatus = result.Success ? DistributionProcessStatus.Succeeded : DistributionProcessStatus.Failed;
                 item.StatusMessage = result.Message;
             
                 (item.Distributable as System.IDisposable)?.Dispose();

@@ -73,7 +73,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             this.targetSupplier = new FormattedSupplier(this.EntityTranslatorService.Translate<Supplier>(this.AccountingService.GetSupplier(supplierId)));
 
-            var journals = AccountingService.FindJournals(JournalType.Purchase);
+            var journals = AccountingService.FindJournals(JournalType.Office);
             var divisions = AccountingService.FindAccountingDivisions().Select<AccountingDivisionAggregate, FormattedAccountingDivision>(dv => new FormattedAccountingDivision(this.EntityTranslatorService.Translate<AccountingDivision>(dv))).ToList();
             View.OnUpdateLookUps(journals.Select(jn => new FormattedJournal(this.EntityTranslatorService.Translate<Journal>(jn))).ToList(), divisions);
             View.OnUpdateData(targetSupplier);
@@ -82,7 +82,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         public void LoadDisbursementSet(long disbursementSetId)
         {
             this.targetDisbursementSet = new SelbeRa.SmartClient.Accounting.Interface.BusinessEntities.FormattedDisbursementSet(this.EntityTranslatorService.Translate<DisbursementSet>(this.AccountingService.GetPurchaseByID(disbursementSetId)));
-            var journals = AccountingService.FindJournals(JournalType.Purchase);
+            var journals = AccountingService.FindJournals(JournalType.Office);
             var transaction = targetDisbursementSet.LedgerEntries.Select(le => le.JournalEntry.Transaction).FirstOrDefault(tx => tx != null);
             var divisions = AccountingService.FindAccountingDivisions().Select<AccountingDivisionAggregate, FormattedAccountingDivision>(dv => new FormattedAccountingDivision(this.EntityTranslatorService.Translate<AccountingDivision>(dv))).ToList();
             // The journal list is narrowed to the journal of the purchase's first posted
@@ -113,13 +113,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // The summary is fetched even when matterId is zero. The lookup below must find the
             // matter's own ID in the returned list.
-            var summaries = this.AccountingService.FindMatterAccountSummaries(new MatterSearchCriteria() { MatterIDs = new long[] { matterId } }, new SummaryAmountType[] { SummaryAmountType.Office }, new PageInfo(0, int.MaxValue), false);
+            var summaries = this.AccountingService.FindMatterAccountSummaries(new MatterSearchCriteria() { MatterIDs = new long[] { matterId } }, new SummaryAmountType[] { SummaryAmountType.OfficeBalance }, new PageInfo(0, int.MaxValue), false);
             // Warns only when a matter is the target, PreventOfficeCreditBalances is set, and the
             // negated office total plus the rounded gross credit exceeds zero. Each side is
             // rounded to two places first, so sub-penny residue cannot trigger the prompt on its
             // own. For example, an office total of 100.00 gives -100.00, and a gross of 120.00
             // gives 20.00, which prompts.
-            if (matterId > 0 && Math.Round(-summaries.ToDictionary(ms => ms.MatterID, ms => ms.SummaryAmounts[SummaryAmountType.Office].Total)[matterId], 2) + Math.Round(taxable, 2) > 0 && AccountingConfig.PreventOfficeCreditBalances)
+            if (matterId > 0 && Math.Round(-summaries.ToDictionary(ms => ms.MatterID, ms => ms.SummaryAmounts[SummaryAmountType.OfficeBalance].Total)[matterId], 2) + Math.Round(taxable, 2) > 0 && AccountingConfig.PreventOfficeCreditBalances)
             {
                 // The default button is No, so pressing Enter abandons the commit. Answering No
                 // returns before anything is posted.

@@ -54,7 +54,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             var searchInvoices = AccountingService.FindInvoicesByCriteria(new InvoiceSearchCriteria
             {
                 MatterID = matter.MatterID,
-                InvoiceStatus = new[] { InvoiceStatusType.Creating, InvoiceStatusType.Draft }
+                InvoiceStatus = new[] { InvoiceStatusType.Draft, InvoiceStatusType.Draft }
             }, new PageInfo());
             var draftInvoicesOnMatter = searchInvoices.Select(ivs => EntityTranslatorService.Translate<FormattedInvoice>(ivs)).ToArray();
             // A new target is made when the matter has no creating or draft invoice, or when
@@ -111,8 +111,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     InPlaceEdit = inPlaceEdit,
                     BillingPeriodStart = targetInvoice.BillingPeriodStart,
                     BillingPeriodEnd = targetInvoice.BillingPeriodEnd,
-                    InvoiceProcessStatus = action == InvoiceAction.Distribute ? InvoiceProcessStatusTypes.NormalMode : InvoiceProcessStatusTypes.PrepareMode,
-                    DistributionProcessStatus = action == InvoiceAction.Distribute ? DistributionProcessStatus.DistributionInitiated : DistributionProcessStatus.NotStarted
+                    InvoiceProcessStatus = action == InvoiceAction.Distribute ? InvoiceProcessStatusTypes.Created : InvoiceProcessStatusTypes.PendingCreation,
+                    DistributionProcessStatus = action == InvoiceAction.Distribute ? DistributionProcessStatus.ReadyToDistribute : DistributionProcessStatus.PendingDistribution
                 });
             }
         }

@@ -9,7 +9,6 @@ using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Accounting.Interface.EventArgs;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.Infrastructure.Interface.Configuration;
 using LANBEREX.Infrastructure.Interface.EventArgs;
 using LANBEREX.Infrastructure.Interface.Services;
@@ -344,28 +343,6 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 System.Diagnostics.Process.Start(filePath);
         }
 
-    }
-
-    public class DisbursementSplitInfo
-    {
-        public DisbursementSplitInfo()
-        {
-            Parts = new List<UIDisbursementSplit>();
-        }
-        public IList<UIDisbursementSplit> Parts { get; set; }
-        public Decimal TotalAmount { get; set; }
-        /// <summary>
-        /// OutOfBalance holds the difference between TotalAmount and the sum of the parts. Nothing
-        /// in this file computes it.
-        /// </summary>
-        public Decimal OutOfBalance { get; set; }
-    }
-
-    public class UIDisbursementSplit
-    {
-        public bool ReadOnly { get; set; }
-        public decimal Amount { get; set; }
-        public String Description { get; set; }
     }
 
     /// <summary>

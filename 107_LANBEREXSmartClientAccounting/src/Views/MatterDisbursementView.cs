@@ -26,7 +26,6 @@ using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Security;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
-using LANBEREX.SmartClient.Accounting.Interface.Parameters;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.SmartClient.Infrastructure.Interface.Constants;
@@ -52,7 +51,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         #region Fields
         PageInfo currentPage;
         private MatterDisbursementViewConfig config = null;
-        private ListViewModes _viewMode = Constants.ListViewModes.Default;
+        private ListViewModes _viewMode = LANBEREX.SmartClient.Infrastructure.Interface.Constants.ListViewModes.Default;
         private bool hasBeenActivated = false;
 
         /// <summary>
@@ -199,7 +198,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // In quick-select mode the view is embedded as a picker, so it does not add its ribbon
             // page to the main menu.
-            if (_viewMode != Constants.ListViewModes.QuickListSelectable)
+            if (_viewMode != LANBEREX.SmartClient.Infrastructure.Interface.Constants.ListViewModes.QuickListSelectable)
             {
                 this._presenter.WorkItem.UIExtensionSites["ContextualMainMenu"].Add(disbursementRibbonPage);
             }
@@ -217,7 +216,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 {
                     // Each grid view keeps its own saved layout, so restore the one matching the
                     // active mode.
-                    if(this._viewMode == Constants.ListViewModes.QuickListSelectable)
+                    if(this._viewMode == LANBEREX.SmartClient.Infrastructure.Interface.Constants.ListViewModes.QuickListSelectable)
                         this.disbursementsGridControl.MainView.RestoreLayoutFromStream(new System.IO.MemoryStream(this.config.DisbursementSelectorViewLayout));
                     else
                         this.disbursementsGridControl.MainView.RestoreLayoutFromStream(new System.IO.MemoryStream(this.config.DisbursementViewLayout));
@@ -337,7 +336,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         public void OnPageActivate()
         {
             // Pickers do not auto-search or take over the ribbon.
-            if (_viewMode == Constants.ListViewModes.QuickListSelectable)
+            if (_viewMode == LANBEREX.SmartClient.Infrastructure.Interface.Constants.ListViewModes.QuickListSelectable)
                 return;
 
             // The first activation runs a search with empty criteria. Later activations only
@@ -397,7 +396,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         protected override void OnShowContextualMainMenu()
         {
-            if (_viewMode == Constants.ListViewModes.QuickListSelectable)
+            if (_viewMode == LANBEREX.SmartClient.Infrastructure.Interface.Constants.ListViewModes.QuickListSelectable)
                 return;
 
             var site = _presenter.WorkItem.UIExtensionSites["ContextualMainMenu"];
@@ -421,7 +420,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             this._viewMode = currentMode;
 
-            if (currentMode == Constants.ListViewModes.QuickListSelectable)
+            if (currentMode == LANBEREX.SmartClient.Infrastructure.Interface.Constants.ListViewModes.QuickListSelectable)
             {
                 disbursementsGridControl.MainView = this.selectorGridView;
                 base.ItemXtraGridView = selectorGridView;

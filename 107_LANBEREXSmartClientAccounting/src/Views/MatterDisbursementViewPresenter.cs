@@ -18,9 +18,8 @@ using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.Services;
 using Microsoft.Practices.CompositeUI.SmartParts;
-using LANBEREX.WebService.ServiceContracts.ServiceExceptions;
-using LANBEREX.Infrastructure.Library.UIEvents;
 using LANBEREX.Infrastructure.Domain;
+using Task = System.Threading.Tasks.Task;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {

@@ -13,6 +13,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Threading;
+using DistributionItemArgKey = LANBEREX.SmartClient.Infrastructure.Interface.Constants.DistributionItemArgKey;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {
@@ -133,7 +134,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         // either branch, or this throws.
                         DistributionArgs[DistributionItemArgKey.MatterID] = AccountingMatter.MatterID;
                         DistributionArgs[DistributionItemArgKey.ClientID] = _finalizedInvoice?.Client?.ClientID;
-                        DistributionArgs[DistributionItemArgKey.Function] = SMTPConfig.Functions.Billing;
+                        DistributionArgs[DistributionItemArgKey.Function] = SMTPConfig.Functions.DistributeInvoice;
                         DistributionArgs.Remove(DistributionItemArgKey.EmailAddress);
                     }
                     else
@@ -147,7 +148,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         DistributionArgs[DistributionItemArgKey.ClientID] = _finalizedInvoice.Client.ClientID;
                         DistributionArgs[DistributionItemArgKey.EmailAddress] = _finalizedInvoice.BillingEmail;
                         DistributionArgs[DistributionItemArgKey.DistributableItemSummary] = $"[Matter {AccountingMatter.MatterNumber}] {(value.InvoiceNumber == null ? "Draft Invoice" : "Invoice " + value.InvoiceNumber)} ({MatterDetails})";
-                        DistributionArgs[DistributionItemArgKey.Function] = SMTPConfig.Functions.Billing;
+                        DistributionArgs[DistributionItemArgKey.Function] = SMTPConfig.Functions.DistributeInvoice;
                     }                    
                     NotifyPropertyChanged(nameof(FinalizedInvoice));
                     // BillingEmail is derived from FinalizedInvoice, so its binding is told to
@@ -197,7 +198,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             get
             {
                 // Distribution status overrides invoice status once it has left None.
-                if (DistributionProcessStatus == Infrastructure.Interface.Constants.DistributionProcessStatus.None)
+                if (DistributionProcessStatus == Infrastructure.Interface.Constants.DistributionProcessStatus.PendingDistribution)
                 {
                     return EnumUtils.GetDisplayName(InvoiceProcessStatus);
                 }
@@ -274,7 +275,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         /// </summary>
         private void OnProcessingStatusChanged()
         {
-            if (InvoiceProcessStatus == InvoiceProcessStatusTypes.Error || DistributionProcessStatus == Infrastructure.Interface.Constants.DistributionProcessStatus.Error)
+            if (InvoiceProcessStatus == InvoiceProcessStatusTypes.CreateFailed || DistributionProcessStatus == Infrastructure.Interface.Constants.DistributionProcessStatus.Failed)
             {
                 SetPropertyError(nameof(ProcessingStatus), ProcessingStatusDetails);
             }

@@ -119,7 +119,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			// returns a method for its ID.
 			var mType = ((PaymentMethodType)_presenter.GetMethod(_payment.PaymentMethodID).PaymentMethodType);
 
-			if (mType == PaymentMethodType.Cheque && TransactionTypes != null && TransactionTypes.Contains(TransactionType.Receipt))
+			if (mType == PaymentMethodType.ChequePayment && TransactionTypes != null && TransactionTypes.Contains(TransactionType.Receipt))
 			{
 				if (string.IsNullOrEmpty(chequeBankTextBox.Text))
 				{
@@ -137,7 +137,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 					valid = false;
 				}
 			}
-			else if (mType == PaymentMethodType.Cheque && TransactionTypes != null && TransactionTypes.Contains(TransactionType.Payment))
+			else if (mType == PaymentMethodType.ChequePayment && TransactionTypes != null && TransactionTypes.Contains(TransactionType.Payment))
 			{
 				// An automatically assigned cheque number needs no entry, so an empty number fails
 				// only when auto-assign is off.
@@ -147,7 +147,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 					valid = false;
 				}
 			}
-			else if (TransactionTypes != null && TransactionTypes.Contains(TransactionType.Payment) && mType == PaymentMethodType.EFT)
+			else if (TransactionTypes != null && TransactionTypes.Contains(TransactionType.Payment) && mType == PaymentMethodType.EFTPayment)
 			{
 				if (string.IsNullOrEmpty(eFTBSBCodeTextBox.Text))
 				{
@@ -165,7 +165,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 					valid = false;
 				}
 			}
-			else if (TransactionTypes != null && mType == PaymentMethodType.IFT)
+			else if (TransactionTypes != null && mType == PaymentMethodType.IFTPayment)
 			{
 				if (string.IsNullOrEmpty(countryLookUpEdit.Text))
 				{
@@ -342,12 +342,12 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			{
 				SetAllPanelsNotVisible();
 
-				if (method.PaymentMethodType == (byte)PaymentMethodType.Cheque)
+				if (method.PaymentMethodType == (byte)PaymentMethodType.ChequePayment)
 				{
 					chequeReceiptDetailsPanel.Visible = (_transactionTypes == null || _transactionTypes.Contains(TransactionType.Receipt));
 					return;
 				}
-				if (method.PaymentMethodType == (byte)PaymentMethodType.EFT)
+				if (method.PaymentMethodType == (byte)PaymentMethodType.EFTPayment)
 				{
 					eftReceiptPanel.Visible = (_transactionTypes == null || _transactionTypes.Contains(TransactionType.Receipt));
 					return;
@@ -357,24 +357,24 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			// A null TransactionTypes matches both receipt and payment, so cheque or EFT can then
 			// show both of their panels at once.
 			creditCardDetailsPanel.Visible = (method.PaymentMethodType == (byte)PaymentMethodType.CreditCard);
-			chequeReceiptDetailsPanel.Visible = (method.PaymentMethodType == (byte)PaymentMethodType.Cheque
+			chequeReceiptDetailsPanel.Visible = (method.PaymentMethodType == (byte)PaymentMethodType.ChequePayment
 				&& (_transactionTypes == null || _transactionTypes.Contains(TransactionType.Receipt)));
-			chequePaymentDetailsPanel.Visible = (method.PaymentMethodType == (byte)PaymentMethodType.Cheque
+			chequePaymentDetailsPanel.Visible = (method.PaymentMethodType == (byte)PaymentMethodType.ChequePayment
 				&& (_transactionTypes == null || _transactionTypes.Contains(TransactionType.Payment)));
-			eftReceiptPanel.Visible = (method.PaymentMethodType == (byte)PaymentMethodType.EFT
+			eftReceiptPanel.Visible = (method.PaymentMethodType == (byte)PaymentMethodType.EFTPayment
 				&& (_transactionTypes == null || _transactionTypes.Contains(TransactionType.Receipt)));
-			eftPaymentPanel.Visible = (method.PaymentMethodType == (byte)PaymentMethodType.EFT
+			eftPaymentPanel.Visible = (method.PaymentMethodType == (byte)PaymentMethodType.EFTPayment
 				&& (_transactionTypes == null || _transactionTypes.Contains(TransactionType.Payment)));
-			ddReceiptDetailsPanelControl.Visible = (method.PaymentMethodType == (byte)PaymentMethodType.DirectDepositReceipt
+			ddReceiptDetailsPanelControl.Visible = (method.PaymentMethodType == (byte)PaymentMethodType.DirectDeposit
 				&& (_transactionTypes == null || _transactionTypes.Contains(TransactionType.Receipt)));
-			cashPanelControl.Visible = (method.PaymentMethodType == (byte)PaymentMethodType.Cash
+			cashPanelControl.Visible = (method.PaymentMethodType == (byte)PaymentMethodType.CashPayment
 				&& (_transactionTypes == null || _transactionTypes.Contains(TransactionType.Receipt)));
 			// Direct deposit on the payment side has no panel of its own and reuses the free-text
 			// "other" panel.
-			otherPaymentDetailPanelControl.Visible = ((method.PaymentMethodType == (byte)PaymentMethodType.DirectDepositReceipt
+			otherPaymentDetailPanelControl.Visible = ((method.PaymentMethodType == (byte)PaymentMethodType.DirectDeposit
 				&& (_transactionTypes == null || _transactionTypes.Contains(TransactionType.Payment)))
-				|| method.PaymentMethodType == (byte)PaymentMethodType.Other);
-			iftPanel.Visible = method.PaymentMethodType == (byte)PaymentMethodType.IFT;
+				|| method.PaymentMethodType == (byte)PaymentMethodType.OtherPayment);
+			iftPanel.Visible = method.PaymentMethodType == (byte)PaymentMethodType.IFTPayment;
 		}
 
 		private void SetAllPanelsNotVisible()

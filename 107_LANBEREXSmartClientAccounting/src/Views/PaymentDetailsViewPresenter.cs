@@ -46,8 +46,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
             if (payment.PaymentMethodID == 0)
             {
                 var pMethod = allMethods.FirstOrDefault(pm => pm.PaymentMethodID == AccountingConfig.DefaultPaymentMethodID)
-                    ?? allMethods.FirstOrDefault(pm => pm.PaymentMethodType == (int)PaymentMethodType.Others)
-                    ?? allMethods.FirstOrDefault(pm => pm.PaymentMethodType == (int)PaymentMethodType.Others);
+                    ?? allMethods.FirstOrDefault(pm => pm.PaymentMethodType == (int)PaymentMethodType.OtherPayment)
+                    ?? allMethods.FirstOrDefault(pm => pm.PaymentMethodType == (int)PaymentMethodType.OtherPayment);
 
                 if (pMethod != null)
                     SetMethod(pMethod.PaymentMethodID);
@@ -99,7 +99,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 var clearanceDate = method.ClearanceDays != null ? issueDate.AddWeekday(method.ClearanceDays.GetValueOrDefault()) : (DateTime?)null;
                 switch ((PaymentMethodType)method.PaymentMethodType)
                 {
-                    case PaymentMethodType.Cheque:
+                    case PaymentMethodType.ChequePayment:
                         payment.ChequeStatus = (short?)ChequeStatus.NotSent;
                         // For receipts a cheque without a configured clearance period uses the
                         // bank or personal cheque period in calendar days, chosen by the payment's
@@ -111,7 +111,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         payment.IssueDate = issueDate;
 
                         break;
-                    case PaymentMethodType.Direct:
+                    case PaymentMethodType.DirectDeposit:
                         if (_transactionTypes != null && _transactionTypes.Contains(TransactionType.Receipt))
                             payment.IssueDate = null;
                         break;

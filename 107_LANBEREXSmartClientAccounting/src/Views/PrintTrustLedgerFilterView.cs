@@ -1,3 +1,4 @@
+using Task = System.Threading.Tasks.Task;
 namespace LANBEREX.SmartClient.Accounting.Views
 {
     using LANBEREX.SmartClient.Infrastructure.Library.Views;

@@ -1,7 +1,6 @@
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.EventArgs;
 using LANBEREX.Infrastructure.Library;
-using LANBEREX.Infrastructure.Library.Reporting;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.Reports;
 using LANBEREX.SmartClient.Infrastructure.Interface;

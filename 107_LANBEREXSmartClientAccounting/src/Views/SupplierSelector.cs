@@ -1,7 +1,6 @@
 using System;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Library;
-using LANBEREX.Infrastructure.Library.UI;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;

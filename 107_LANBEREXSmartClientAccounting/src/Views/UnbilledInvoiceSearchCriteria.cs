@@ -1,8 +1,6 @@
 using System;
 
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.Infrastructure.Interface.Attributes;
-using LANBEREX.Infrastructure.Interface.Presentation.Common;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 
 namespace LANBEREX.SmartClient.Accounting.Views

@@ -10,11 +10,9 @@ using LANBEREX.Accounting.Interface.Exceptions;
 using LANBEREX.Accounting.Interface.Security;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.Infrastructure.Library.DataTypes;
-using LANBEREX.Infrastructure.Library.Extensions.StringExtensions;
 using LANBEREX.Infrastructure.Library.Threading;
 using LANBEREX.Infrastructure.Security;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Constants;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using Microsoft.Practices.CompositeUI.EventBroker;
@@ -226,9 +224,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 var beforeMonthBusinessDays = BusinessDaysInMonth(startDate.Year, (startDate.AddMonths(-1)).Month, config);
                 var afterMonthBusinessDays = BusinessDaysInMonth((endDate.AddDays(1)).Year, (endDate.AddDays(1)).Month, config);
 
-                var thisMonthBudgets = this.AccountingService.FindFeeEarnerBudgets(employeeId, new Range<DateTime>(startDate, endDate), FeeEarnerBudgetType.Fee, config.AdjustBudgetsByPresetLeave);
-                var beforeMonthBudgets = this.AccountingService.FindFeeEarnerBudgets(employeeId, new Range<DateTime>(startDate.AddMonths(-1), startDate.AddDays(-1)), FeeEarnerBudgetType.Fee, config.AdjustBudgetsByPresetLeave);
-                var afterMonthBudgets = this.AccountingService.FindFeeEarnerBudgets(employeeId, new Range<DateTime>(endDate.AddDays(1), endDate.AddDays(1).AddMonths(1).AddDays(-1)), FeeEarnerBudgetType.Fee, config.AdjustBudgetsByPresetLeave);
+                var thisMonthBudgets = this.AccountingService.FindFeeEarnerBudgets(employeeId, new Range<DateTime>(startDate, endDate), FeeEarnerBudgetType.ChargeableTarget, config.AdjustBudgetsByPresetLeave);
+                var beforeMonthBudgets = this.AccountingService.FindFeeEarnerBudgets(employeeId, new Range<DateTime>(startDate.AddMonths(-1), startDate.AddDays(-1)), FeeEarnerBudgetType.ChargeableTarget, config.AdjustBudgetsByPresetLeave);
+                var afterMonthBudgets = this.AccountingService.FindFeeEarnerBudgets(employeeId, new Range<DateTime>(endDate.AddDays(1), endDate.AddDays(1).AddMonths(1).AddDays(-1)), FeeEarnerBudgetType.ChargeableTarget, config.AdjustBudgetsByPresetLeave);
                 
                 // Each month's budget total is divided by its business days to give a per-day
                 // amount. For example, a 22000 budget over 22 business days gives 1000 a day. A

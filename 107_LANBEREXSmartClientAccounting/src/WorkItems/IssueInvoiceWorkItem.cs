@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.Commands;
 using Microsoft.Practices.CompositeUI.EventBroker;
-using Microsoft.Practices.CompositeUI.Managers;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.CompositeUI.UIElements;
 using LANBEREX.Accounting.Interface.Security;

@@ -285,6 +285,16 @@ public partial class ApprovalFilterView : BaseView
         selected.RawCondition = _rawConditionResult;
     }
 
+    private void conditionFilterControl_PopupMenuShowing(object sender, PopupMenuShowingEventArgs e)
+    {
+        // A condition can name only the approvable type's condition columns.
+        foreach (var item in e.Menu.Items.Cast<DevExpress.Utils.Menu.DXMenuItem>()
+                     .Where(i => !conditionFilterControl.FilterColumns.Any(c => c.ColumnCaption == i.Caption || c.FieldName == i.Caption)).ToList())
+        {
+            e.Menu.Items.Remove(item);
+        }
+    }
+
     private void conditionFilterControl_FilterChanged(object sender, FilterChangedEventArgs e)
     {
         // The comparison captions must match the attribute display names exactly. If the text

@@ -2,9 +2,6 @@ namespace LANBEREX.SmartClient.Accounting.Views.ApprovalSetupView;
 using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Library;
-using LANBEREX.SmartClient.Accounting.Library.Events;
-using LANBEREX.SmartClient.Accounting.Resources;
-using LANBEREX.SmartClient.Business.Business;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library;
@@ -17,6 +14,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Task = System.Threading.Tasks.Task;
 
 public class ApprovalSetupPresenter : BaseAccountingPresenter<IApprovalSetupView>
 {

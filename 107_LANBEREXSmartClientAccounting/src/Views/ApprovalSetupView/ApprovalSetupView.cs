@@ -9,9 +9,7 @@ using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.Infrastructure.Domain.Constants.Accounting;
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.SmartClient.Accounting.AccountingService;
 using LANBEREX.SmartClient.Accounting.Interface;
-using LANBEREX.SmartClient.Accounting.Library.Views;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.Utils;
@@ -23,18 +21,15 @@ using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.CompositeUI.WinForms;
 using Microsoft.Practices.ObjectBuilder;
 using DevExpress.XtraBars;
-using LANBEREX.SmartClient.Infrastructure.Interface.Library;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using DevExpress.XtraBars.Ribbon;
-using LANBEREX.SmartClient.BusinessCore.Library;
-using SelbeRa.SmartClient.Accounting.Resources;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Extensions;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using LANBEREX.SmartClient.Infrastructure.Module.Interface.BusinessEntities;
 using DevExpress.Utils.DragDrop;
+using Task = System.Threading.Tasks.Task;
 
 
 namespace LANBEREX.SmartClient.Accounting.Views.ApprovalSetupView
@@ -541,14 +536,14 @@ namespace LANBEREX.SmartClient.Accounting.Views.ApprovalSetupView
                 if (string.IsNullOrWhiteSpace(step.Name))
                 {
                     var message = $"A step under the \"{stream.Name}\" stream is missing a name";
-                    step.SetPropertyError(nameof(step.Assignee), message);
+                    step.SetPropertyError(nameof(step.AssigneeSecurityEntity), message);
                     errors.Add(message);
                 }
 
                 if (step.AssigneeType == 2) {
                     if (!step.AssigneeSID.HasValue) {
                         var message = $"A step under the \"{stream.Name}\" stream is missing a required Assignee";
-                        step.SetPropertyError(nameof(step.Assignee), message);
+                        step.SetPropertyError(nameof(step.AssigneeSecurityEntity), message);
                         errors.Add(message);
                     }
                 }

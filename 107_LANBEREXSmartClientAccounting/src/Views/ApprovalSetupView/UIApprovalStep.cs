@@ -1,6 +1,8 @@
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.Infrastructure.Domain;
+using Domain = LANBEREX.Infrastructure.Domain;
+using LANBEREX.Accounting.Interface.Constants;
 
 namespace LANBEREX.SmartClient.Accounting.Views.ApprovalSetupView
 {
@@ -35,8 +37,8 @@ namespace LANBEREX.SmartClient.Accounting.Views.ApprovalSetupView
             {
                 // Leaving the security-group type drops the chosen group, which also clears
                 // AssigneeSID.
-                if (base.AssigneeType == (short)AssigneeTypeEnum.SecurityGroup
-                    && value != ((short)AssigneeTypeEnum.SecurityGroup))
+                if (base.AssigneeType == (short)ApprovalAssigneeType.UserOrGroup
+                    && value != ((short)ApprovalAssigneeType.UserOrGroup))
                 {
                     AssigneeSecurityEntity = null;
                 }
@@ -44,7 +46,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.ApprovalSetupView
                 base.AssigneeType = value;
                 // Originator and current handler only make sense relative to a matter, so the step
                 // is forced to apply to matter-related items.
-                if (value == ((short)AssigneeTypeEnum.Originator) || value == ((short)AssigneeTypeEnum.CurrentHandler))
+                if (value == ((short)ApprovalAssigneeType.ResponsiblePerson) || value == ((short)ApprovalAssigneeType.ActingPerson))
                 {
                     AppliesToMatterRelated = true;
                 }

@@ -3,6 +3,7 @@ using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Domain;
+using Domain = LANBEREX.Infrastructure.Domain;
 using System.ComponentModel;
 
 

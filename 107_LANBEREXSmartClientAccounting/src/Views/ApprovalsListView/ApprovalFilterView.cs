@@ -12,7 +12,6 @@ using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.Infrastructure.Library.Configuration;
 using LANBEREX.Infrastructure.Library.DataTypes;
-using LANBEREX.Infrastructure.Library.Extensions;
 using LANBEREX.Infrastructure.Resources;
 using LANBEREX.Infrastructure.Security;
 using LANBEREX.SmartClient.Accounting.Configurations;
@@ -160,7 +159,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.ApprovalsListView
             IList<LANBEREX.WebService.ServiceContracts.Infrastructure.DataTypes.SecurityEntityAggregate> securityGroups =
                 ProfileService.FindSecurityEntities(new LANBEREX.WebService.ServiceContracts.Infrastructure.DataTypes.SecurityEntityCriteria
                 {
-                    EntityType = LANBEREX.Infrastructure.Security.Constants.SecurityEntityType.Role
+                    EntityType = LANBEREX.Infrastructure.Security.Constants.SecurityEntityType.Group
                 });
             approvalGroupBindingSource.DataSource = securityGroups.Select(se => new UISecurityEntity(TranslatorService.Translate<ISecurityEntity>(se))).ToList();
             statusBindingSource.DataSource = EnumUtils.ToBindingList<ApprovalStatus, ApprovalStatusInfo>();

@@ -19,6 +19,7 @@ using Constants = LANBEREX.Accounting.Interface.Constants;
 using Microsoft.Practices.CompositeUI;
 using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Accounting.Interface.Constants;
+using Task = System.Threading.Tasks.Task;
 
 namespace LANBEREX.SmartClient.Accounting.Views.ApprovalsListView
 {

@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.SmartClient.Accounting;
-using LANBEREX.SmartClient.Accounting.Config;
-using LANBEREX.SmartClient.Infrastructure.Library.Config.Entities;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using DevExpress.Data;
@@ -205,9 +203,9 @@ namespace LANBEREX.SmartClient.Accounting.Views.ApprovalsListView
             // Approve and Reject need at least one selected task, and every selected task must be
             // Pending; one non-pending task disables both.
             approveBarButtonItem.Enabled = selected.Length != 0
-                                           && selected.All(t => t.Status == ApprovalStatus.Pending);
+                                           && selected.All(t => t.Status == (short)ApprovalStatus.Pending);
             rejectBarButtonItem.Enabled = selected.Length != 0
-                                          && selected.All(t => t.Status == ApprovalStatus.Pending);
+                                          && selected.All(t => t.Status == (short)ApprovalStatus.Pending);
             viewBarButtonItem.Enabled = selected.Length == 1;
             historyBarButtonItem.Enabled = selected.Length == 1;
         }

@@ -13,6 +13,7 @@ using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Domain;
 using Employee = LANBEREX.Infrastructure.Domain.Employee;
 using LANBEREX.Accounting.Interface.Constants;
+using Task = System.Threading.Tasks.Task;
 
 namespace LANBEREX.SmartClient.Accounting.Views.ApprovalsListView
 {
@@ -32,18 +33,17 @@ namespace LANBEREX.SmartClient.Accounting.Views.ApprovalsListView
             ApprovalTaskCriteria serviceCriteria = criteria.GetServiceCriteria();
 
             // With no paging given, the first 200 tasks are loaded.
-            if (pageInfo == null) pageInfo = new PageInfo(start: 0, count: 200);
+            if (pageInfo == null) pageInfo = new PageInfo(0, 200);
 
             PagedList<UIApprovalTask> result = await Task.Run(() =>
             {
                 PagedList<UIApprovalTask> uiresult = PagedListBuilder.Build(
                 AccountingService.FindApprovalTasks(serviceCriteria, pageInfo),
-                           pageInfo,
                            task => new UIApprovalTask(EntityTranslatorService.Translate<ApprovalTask>(task)));
 
                 // Every security entity is fetched once per page and keyed by SecurityGuid, so
                 // each task is a dictionary lookup rather than a service call.
-                var allSecurityEntities = ProfileService.FindSecurityEntities(data: new SecurityEntityCriteria())
+                var allSecurityEntities = ProfileService.FindSecurityEntities(new SecurityEntityCriteria())
                                                 .Select(se => new UISecurityEntity(EntityTranslatorService.Translate<ISecurityEntity>(se)))
                                                 .ToDictionary(se => se.SecurityGuid);
 
@@ -53,7 +53,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.ApprovalsListView
                     // from the task's own approver are kept.
                     if (task.Approver == null || string.IsNullOrEmpty(task.ApproverName))
                     {
-                        if (task.Inner.ApprovalStep.AssigneeType == ApprovalTaskAssigneeType.SecurityEntity)
+                        if (task.Inner.ApprovalStep.AssigneeType == (short)ApprovalAssigneeType.UserOrGroup)
                         {
                             if (task.Inner.ApprovalStep.AssigneeSID != null)
                             {
@@ -65,7 +65,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.ApprovalsListView
                                     // entity type would throw here.
                                     if (securityEntity.Inner is User)
                                     {
-                                        LANBEREX.Infrastructure.Domain.Employee e = ModuleServices.GetEmployeeByUserID(((User)securityEntity.Inner).UserID);
+                                        var e = ModuleServices.GetEmployeeByUserID(((User)securityEntity.Inner).UserID);
                                         task.ApproverName = e?.SortName;
                                     }
                                     else
@@ -135,7 +135,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.ApprovalsListView
                 {
                     AccountingService.UpdateApprovalJob(new ApprovalJobUpdateAggregate()
                     {
-                        Action = ApprovalUpdateType.ApproverApprove,
+                        Action = ApprovalUpdateType.Approve,
                         ApprovalTaskID = task.ApprovalTaskID,
                         RequestedBy = task.RequestedBy
                     });
