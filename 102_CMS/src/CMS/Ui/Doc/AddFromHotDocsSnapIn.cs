@@ -9,7 +9,6 @@ using CMS.Ui.SnapIn;
 using CMS.Ui.Util;
 using CMS.Config;
 using CMS.Ui.Doc.Folder;
-using CMS.Util.Resource;
 
 using CMS.Ui.HotDocs;
 

@@ -338,7 +338,7 @@ namespace CMS.Ui.HotDocs
 
         private static async void RunProgressBar(HotDocsArguments args)
         {
-            await Task.Run(() =>
+            await System.Threading.Tasks.Task.Run(() =>
             {
                 args.progress.Begin(args.progBeginning, args.progEnd);
 
@@ -369,7 +369,7 @@ namespace CMS.Ui.HotDocs
                 args.syncContext.Post(_ => { args.progress.Close(); }, null);
             }
         }
-        private static async Task<HotDocsArguments> IngestFile(HotDocsArguments args)
+        private static async System.Threading.Tasks.Task<HotDocsArguments> IngestFile(HotDocsArguments args)
         {
             int wait = CMSConfigurationSettings.GetConfigInt("cms.hotdocs.macrowait", 3000);
             args.syncContext.Post(_ =>
@@ -378,7 +378,7 @@ namespace CMS.Ui.HotDocs
                 args.progress.Refresh();
             },
             null);
-            HotDocsArguments result = await Task.Run(() =>
+            HotDocsArguments result = await System.Threading.Tasks.Task.Run(() =>
             {
                 // Spins with no delay until the output file exists; there is no timeout if the
                 // process never writes it.
@@ -409,7 +409,7 @@ namespace CMS.Ui.HotDocs
                         args.caseDes.ID, args.folderInfo.ID,
                         FileSystemLayer.GetFileName(args.templateName) + args.docType, args.outputFilename, null);
                     var checkoutUserId = DocumentController.Checkout(ref _returnDocument, Authentication.Instance.LoggedOnUser.ID, null);
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Cabinet, NotificationType.CREATE, _returnDocument));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, _returnDocument));
                     if (CMSConfigurationSettings.GetConfigBoolean("cms.document.action.open", false))
                     {
                         DocumentOpenHelper.OpenDocument(_returnDocument);
