@@ -53,7 +53,7 @@ namespace CMS.SMS.Ui
         private void OnViewPageSelected(SMSManagementViewPages viewPage)
         {
             switch (viewPage) {
-                case (SMSManagementViewPages.SentItems):
+                case (SMSManagementViewPages.SentMessages):
                     // Selecting the sent items page always returns to the first page; other pages
                     // are ignored.
                     _view.SentItemsView.LoadFirstPage();

@@ -11,6 +11,7 @@ using CMS.Business.Workflow;
 using CMS.Business.Workflow.Requests;
 using CMS.VelraFens.Models;
 using CMS.VelraFens.Shared;
+using CMS.Ui.Doc;
 using CMS.Ui.Doc.Controller;
 using CMS.Ui.Forms.Doc;
 using CMS.Ui.Notification;
@@ -119,7 +120,7 @@ namespace CMS.Ui.VelraFens
         /// and checks it out into the matter folder, stamps the document id into the footer, then
         /// closes the application.
         /// </summary>
-        private void DoVelraFensTagReplacementImport(Document lfDocument, bool openDocument, IVelraFensMgmtSession velraFensMgmtSession, IDataDrivenModel model, QUABEMEXApplication application, TextReplacementObject textReplacements, ICaseInfoDescriptor caseDes, int folderId, VelraFensPrecedent velraFensPrecedent)
+        private void DoVelraFensTagReplacementImport(Velrafen.Integrate.Document lfDocument, bool openDocument, IVelraFensMgmtSession velraFensMgmtSession, IDataDrivenModel model, QUABEMEXApplication application, TextReplacementObject textReplacements, ICaseInfoDescriptor caseDes, int folderId, VelraFensPrecedent velraFensPrecedent)
         {
             // Mappings for the matter's own category and instance take priority; "All Matters"
             // mappings are added only for VelraFens tags the matter type does not map itself.

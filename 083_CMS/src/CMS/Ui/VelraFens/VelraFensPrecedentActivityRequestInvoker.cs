@@ -1,7 +1,6 @@
 using System;
 using System.Resources;
 using System.Xml.Serialization;
-using CMS.Business.Miscellaneous;
 using CMS.Business.Workflow;
 using CMS.Business.Util;
 using CMS.Ui.Util;
