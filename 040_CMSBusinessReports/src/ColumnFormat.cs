@@ -22,6 +22,12 @@ namespace CMS.Business.Reports
 		Years			= 12,
         Months          = 13,
         MonthCount      = 14,
-        MultilineStringHorizontal = 15
+        MultilineStringHorizontal = 15,
+        ShortPeriod     = 16,
+        MinutesToHours  = 17,
+        HoursToMinutes  = 18,
+        MonthlyCost     = 19,
+        YearlyCost      = 20,
+        Mixed           = 21
 	}
 }

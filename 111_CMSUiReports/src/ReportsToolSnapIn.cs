@@ -5,7 +5,7 @@ using CMS.Business.Util;
 using CMS.Config;
 using CMS.Ui.Desktop;
 using CMS.Ui.Forms;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.Reports.Forms;
 using CMS.Ui.SnapIn;
 using CMS.Ui.Util;

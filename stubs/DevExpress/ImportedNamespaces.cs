@@ -4,7 +4,6 @@ namespace DevExpress.Utils.Extensions { internal static class NamespaceMarker { 
 namespace DevExpress.Utils.Internal { internal static class NamespaceMarker { } }
 namespace DevExpress.Utils.ViewInfo { internal static class NamespaceMarker { } }
 namespace DevExpress.Utils.ToolTip { internal static class NamespaceMarker { } }
-namespace DevExpress.Utils.WXPaint { internal static class NamespaceMarker { } }
 namespace DevExpress.Data.Async { internal static class NamespaceMarker { } }
 namespace DevExpress.Data.Details { internal static class NamespaceMarker { } }
 namespace DevExpress.XtraEditors.SpellChecker { internal static class NamespaceMarker { } }

@@ -968,17 +968,17 @@ namespace CMS.Ui.Reports.Forms
 
             // An explicit format decides the alignment; numbers, dates and costs go right, yes/no
             // flags centre. Formats not listed keep MiddleLeft.
-            if (cell.Format != ColumnFormat.None)
+            if (cell.Format != ColumnFormat.Auto)
             {
                 switch (cell.Format)
                 {
-                    case ColumnFormat.ShortDateTime:
+                    case ColumnFormat.DateTime:
                     case ColumnFormat.Currency:
-                    case ColumnFormat.ShortDate:
+                    case ColumnFormat.Date:
                     case ColumnFormat.ShortPeriod:
                     case ColumnFormat.HoursToMinutes:
                     case ColumnFormat.MinutesToHours:
-                    case ColumnFormat.Decimal:
+                    case ColumnFormat.Number:
                     case ColumnFormat.Percentage:
                     case ColumnFormat.YearlyCost:
                     case ColumnFormat.Mixed:
@@ -1032,7 +1032,7 @@ namespace CMS.Ui.Reports.Forms
 
             switch (cell.Format)
             {
-                case ColumnFormat.None:
+                case ColumnFormat.Auto:
                     if (cell.Value is DateTime)
                     {
                         DateTime dt = (DateTime)cell.Value;
@@ -1070,7 +1070,7 @@ namespace CMS.Ui.Reports.Forms
                 case ColumnFormat.Currency:
                     value = string.Format("{0:c2}", cell.Value);
                     break;
-                case ColumnFormat.ShortDate:
+                case ColumnFormat.Date:
                     if (cell.Value is DateTime)
                     {
                         value = ((DateTime)cell.Value).Equals(DateTimeUtil.MIN_VALUE) ? string.Empty : DateTimeUtil.ToString(((DateTime)cell.Value).Date, false);
@@ -1108,7 +1108,7 @@ namespace CMS.Ui.Reports.Forms
                         value = Math.Round(Convert.ToDecimal(cell.Value) * MINUTES, 2).ToString();
                     }
                     break;
-                case ColumnFormat.Decimal:
+                case ColumnFormat.Number:
                     if (cell.Value is decimal || cell.Value is double)
                     {
                         value = Math.Round(Convert.ToDecimal(cell.Value), 2).ToString();

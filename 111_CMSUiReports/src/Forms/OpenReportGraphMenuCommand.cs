@@ -7,7 +7,7 @@ using CMS.Ui.Forms;
 using CMS.Ui.Notification;
 using CMS.Security.Ui.Forms;
 using CMS.Ui.Util;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Business.Util;
 using CMS.Business.Exceptions;
 using CMS.Ui.Reports;
@@ -15,7 +15,6 @@ using CMS.Business.Reports;
 using CMS.Business.DataDriven;
 using CMS.Business.Notification;
 using CMS.Config;
-using CMS.Business.Reports.Graphs;
 using CMS.Business.Security;
 
 namespace CMS.Ui.Reports.Forms

@@ -212,7 +212,7 @@ namespace CMS.Ui.Reports.Forms
             IDataDrivenModel model = this.models != null && this.models.Count > 0 ? DDMdlCache.Instance.GetModel(this.models[0]) : null;
             IDataDrivenInfo info = model != null ? model.MakeInstance(false) : null;
             IDataDrivenAttribute attribute = null;
-            ReportsUtil.Instance.GetAttribute(attributeItem.Key, info, out attribute, out model, Authentication.Instance.LoggedOnUser);
+            ReportsUtil.Instance.GetAttribute(attributeItem.Key, info, ref attribute, ref model, Authentication.Instance.LoggedOnUser);
             Hashtable attributes = new Hashtable();
             // The control's own attributes go in first, then the common overrides replace any keys
             // they share. The model, info object and nullable flag are set last and always win.
@@ -534,7 +534,7 @@ namespace CMS.Ui.Reports.Forms
                 set { this.comparison = value; }
             }
 
-            private AttributeComparison comparison = AttributeComparison.NotEqual;
+            private AttributeComparison comparison = AttributeComparison.NotEqualTo;
 
             public ComparisonItem(AttributeComparison comparison)
             { this.Comparison = comparison; }

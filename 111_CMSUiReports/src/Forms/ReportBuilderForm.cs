@@ -5,7 +5,7 @@ using CMS.Business.Reports;
 using CMS.Business.Security;
 using CMS.Business.Tag.Language;
 using CMS.Business.Util;
-using CMS.Business.Util.CalculationChain;
+using static CMS.Business.Util.CalculationChain;
 using CMS.Config;
 using CMS.Ui.Forms;
 using CMS.Ui.Util;
@@ -307,7 +307,7 @@ namespace CMS.Ui.Reports.Forms
                     if (string.IsNullOrWhiteSpace(criteria.Attribute))
                         continue;
 
-                    criteria.Operator = AttributeOperator.AND;
+                    criteria.Operator = AttributeOperator.And;
                     all.Add(criteria);
                 }
 
@@ -315,7 +315,7 @@ namespace CMS.Ui.Reports.Forms
                 all = new List<IReportCriteria>();
                 foreach (IReportCriteria criteria in optionalCriteriaControl.ItemValues<IReportCriteria>())
                 {
-                    criteria.Operator = AttributeOperator.OR;
+                    criteria.Operator = AttributeOperator.Or;
                     all.Add(criteria);
                 }
                 reportInfo.Criteria.AddRange(all);
@@ -356,7 +356,7 @@ namespace CMS.Ui.Reports.Forms
 
                 foreach (IReportCriteria itemValue in reportInfo.Criteria)
                 {
-                    if (itemValue.Operator == AttributeOperator.AND)
+                    if (itemValue.Operator == AttributeOperator.And)
                     {
                         mandatoryCriteriaControl.Add(new ReportCriteriaTileItem(), itemValue);
                     }

@@ -132,7 +132,7 @@ namespace CMS.Ui.Reports.Forms
                 // Equals.
                 if (string.Compare(selectedItem, "=", true) == 0)
                 {
-                    return AttributeComparison.Equals;
+                    return AttributeComparison.EqualTo;
                 }
                 else if (string.Compare(selectedItem, ">", true) == 0)
                 {
@@ -140,7 +140,7 @@ namespace CMS.Ui.Reports.Forms
                 }
                 else if (string.Compare(selectedItem, ">=", true) == 0)
                 {
-                    return AttributeComparison.GreaterThanOrEquals;
+                    return AttributeComparison.GreaterThanOrEqualTo;
                 }
                 else if (string.Compare(selectedItem, "<", true) == 0)
                 {
@@ -148,7 +148,7 @@ namespace CMS.Ui.Reports.Forms
                 }
                 else if (string.Compare(selectedItem, "<=", true) == 0)
                 {
-                    return AttributeComparison.LessThanOrEquals;
+                    return AttributeComparison.LessThanOrEqualTo;
                 }
                 else if (string.Compare(selectedItem, "Like", true) == 0)
                 {
@@ -160,11 +160,11 @@ namespace CMS.Ui.Reports.Forms
                 }
                 else if (string.Compare(selectedItem, "!=", true) == 0)
                 {
-                    return AttributeComparison.NotEquals;
+                    return AttributeComparison.NotEqualTo;
                 }
                 else
                 {
-                    return AttributeComparison.Equals;
+                    return AttributeComparison.EqualTo;
                 }
             }
             set
@@ -604,7 +604,7 @@ namespace CMS.Ui.Reports.Forms
             control.Dock = DockStyle.Fill;
             ControlPanel.Controls.Add(control);
             // A new row starts with Equals so the comparison combo is never blank.
-            control.Comparison = AttributeComparison.Equals;
+            control.Comparison = AttributeComparison.EqualTo;
         }
 
         public ReportCriteriaTileItem(IReportCriteria criteria):this()

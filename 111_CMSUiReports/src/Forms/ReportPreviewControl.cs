@@ -6,9 +6,8 @@ using DevExpress.XtraPrinting.Control;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraPrinting;
 
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Business.Domain;
-using CMS.Business.Data;
 using CMS.Business.Util;
 using CMS.Business.DataDriven;
 using CMS.Ui.Forms;

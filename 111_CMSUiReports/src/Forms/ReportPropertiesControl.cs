@@ -15,7 +15,6 @@ using CMS.Business.Reports;
 using CMS.Business.Security;
 using CMS.Business.User;
 using CMS.Business.Util;
-using CMS.Ui.Reports.Model;
 using CMS.Ui.User;
 using CMS.Ui.Util;
 
@@ -214,7 +213,7 @@ namespace CMS.Ui.Reports.Forms
                     // case model, or is an aggregate of the entity model, and only if the
                     // logged-on user passes its security evaluation.
                     if ((model.Attributes.GetBoolean(ReportConstants.REPORTABLE, false) ||
-                         model is IDataDrivenCaseModel || model is Business.Client.IDataDrivenClientModel || model is IGenericCaseDataDrivenModel || aggregateModels.Contains(model))
+                         model is IDataDrivenCaseModel || model is Business.DataDriven.IDataDrivenClientModel || model is IGenericCaseDataDrivenModel || aggregateModels.Contains(model))
                          && SecurityListManager.Instance.Evaluate(model, Authentication.Instance.LoggedOnUser))
                     {
                         MODELS.Add(new ModelItem(model));

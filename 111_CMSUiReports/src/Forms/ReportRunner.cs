@@ -7,7 +7,6 @@ using DevExpress.XtraReports.UI;
 
 using CMS.Business.Domain;
 using CMS.Business.Util;
-using CMS.Business.Data;
 using CMS.Business.DataDriven;
 using CMS.Business.Reports;
 using CMS.Business.Exceptions;
@@ -15,7 +14,6 @@ using CMS.Security.Ui.Forms;
 using CMS.Business.Security;
 using CMS.Ui.Util;
 using System.Diagnostics;
-using CMS.Business.Reports.Graphs;
 
 namespace CMS.Ui.Reports.Forms
 {

@@ -12,6 +12,7 @@ using CMS.Business;
 using CMS.Business.Reports;
 using CMS.Business.Security.Shared;
 using CMS.Ui.MenuCommands;
+using CMS.Ui.Reports.MenuCommands;
 using CMS.Ui.SnapIn;
 using CMS.Business.Plugin;
 using CMS.Ui.Images;

@@ -7,7 +7,7 @@ using CMS.Ui.MenuCommands;
 using CMS.Ui.Forms;
 using CMS.Security.Ui.Forms;
 using CMS.Ui.Util;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Business.Exceptions;
 using CMS.Ui.Reports;
 using CMS.Business.Reports;

@@ -7,7 +7,7 @@ using CMS.Business.Util;
 using CMS.Config;
 using CMS.Security.Ui.Forms;
 using CMS.Ui.Forms;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Notification;
 using CMS.Ui.Reports.Forms;

@@ -1,6 +1,6 @@
 using CMS.Business.DataDriven;
 using CMS.Business.Reports;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.MenuCommands;
 using System;
 namespace CMS.Ui.Reports.MenuCommands

@@ -5,7 +5,7 @@ using CMS.Business.Reports;
 using CMS.Business.Util;
 using CMS.Security.Ui.Forms;
 using CMS.Ui.Forms;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Notification;
 using CMS.Ui.Reports.Forms;

@@ -72,7 +72,8 @@ namespace DevExpress.XtraBars
         public BarItemPaintStyle PaintStyle { get; set; }
         public RibbonItemStyles RibbonStyle { get; set; }
         /// <summary>The manager whose Images the ImageIndex picks from.</summary>
-        internal BarManager Manager { get; set; }
+        public BarManager Manager { get; set; }
+        protected bool fIsPrivateItem;
 
         public string Caption { get { return caption; } set { caption = value ?? string.Empty; UpdateViews(); } }
         public bool Enabled { get { return enabled; } set { enabled = value; UpdateViews(); } }

@@ -9,7 +9,7 @@ using CMS.Business.Util;
 using CMS.Config;
 using CMS.Ui.Forms;
 using CMS.Ui.Forms.Doc;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.Reports;
 using CMS.Ui.Reports.Forms;
 using CMS.Ui.SnapIn;

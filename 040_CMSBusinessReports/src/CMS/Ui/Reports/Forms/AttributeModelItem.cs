@@ -21,7 +21,7 @@ namespace CMS.Ui.Reports.Forms
 		public AttributeModelItem()
 		{
 		}
-		public AttributeModelItem(string attributeUri, IDataDrivenAttributeModel attribute, AttributeModelItem[] parentAttribute)
+		public AttributeModelItem(string attributeUri, IDataDrivenAttributeModel attribute, AttributeModelItem[] parentAttribute = null)
 		{
 			this.attributeUri					= attributeUri;
 			this.attribute						= attribute;
