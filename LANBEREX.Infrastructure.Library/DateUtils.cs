@@ -29,6 +29,15 @@ namespace LANBEREX.Infrastructure.Library
             return ToClientTime(date).Date == ToClientTime(other).Date;
         }
 
+        /// <summary>
+        /// A date taken from a date editor (no time of day) at the time of day it is now, so that
+        /// entries of one day keep the order they were made in.
+        /// </summary>
+        public static DateTime UpdateTimeComponent(this DateTime date)
+        {
+            return date.Date + DateTime.Now.TimeOfDay;
+        }
+
         private static DateTime ToClientTime(DateTime date)
         {
             return date.Kind == DateTimeKind.Utc ? date.ToLocalTime() : date;

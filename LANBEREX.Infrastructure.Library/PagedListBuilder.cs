@@ -14,6 +14,12 @@ namespace LANBEREX.Infrastructure.Library
             return new PagedList<TTarget>(source.Select(convert).ToList(), source.TotalCount, source.PageIndex, source.PageSize);
         }
 
+        /// <summary>A page that a search found for the page info asked, converted item by item.</summary>
+        public static PagedList<TTarget> Build<TSource, TTarget>(IPagedList<TSource> source, PageInfo page, Func<TSource, TTarget> convert)
+        {
+            return new PagedList<TTarget>(source.Select(convert).ToList(), source.TotalCount, page.PageIndex, page.PageSize);
+        }
+
         /// <summary>The page of a whole list that the page info names, counted against the whole list.</summary>
         public static PagedList<T> Build<T>(IEnumerable<T> items, PageInfo page)
         {

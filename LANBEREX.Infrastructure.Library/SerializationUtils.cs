@@ -66,7 +66,7 @@ namespace LANBEREX.Infrastructure.Library
             return GetObject(value, null);
         }
 
-        public static T GetObject<T>(string value)
+        public static T GetObject<T>(this string value)
         {
             return (T)GetObject(value, typeof(T));
         }

@@ -6,7 +6,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Utils
     /// <summary>Icon images at the size a window or a button shows them.</summary>
     public static class IconUtils
     {
-        public static Bitmap ResizeBitmap(Image image, int width, int height)
+        public static Bitmap ResizeBitmap(this Image image, int width, int height)
         {
             Bitmap result = new Bitmap(width, height);
             using (Graphics graphics = Graphics.FromImage(result))

@@ -12,7 +12,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
             SearchCriteria = searchCriteria;
         }
 
-        public SearchCriteria SearchCriteria { get; private set; }
+        public SearchCriteria SearchCriteria { get; set; }
 
         public string SearchText
         {

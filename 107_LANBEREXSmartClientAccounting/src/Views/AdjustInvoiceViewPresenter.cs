@@ -453,7 +453,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 var invoice = aggregate.PrototypeInvoice;
                 invoice.BeginUpdate();
-                MergeItems(prototypeInvoice.RootInvoiceItems.Where(item => item.ItemType == InvoiceItemType.Fee).ToList(), invoice.RootInvoiceItems, invoice);
+                MergeItems(prototypeInvoice.RootInvoiceItems.Where(item => item.ItemType == (short)InvoiceItemType.Fee).ToList(), invoice.RootInvoiceItems, invoice);
                 invoice.EndUpdate();
 
                 CheckGroupDiscount(aggregate);
@@ -571,7 +571,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     // AdjustedOriginalTotal is the fee total from that child invoice, for example
                     // fees of 120 and 80 give 200. EditLineTotal starts at 0 for the user to
                     // enter.
-                    civIitem.AdjustedOriginalTotal = formattedInvoice.InvoiceItems.Where(ii => ii.ItemType == InvoiceItemType.Fee && ii.SourceInvoiceID == civ.InvoiceID).Sum(ii => ii.LineTotal);
+                    civIitem.AdjustedOriginalTotal = formattedInvoice.InvoiceItems.Where(ii => ii.ItemType == (short)InvoiceItemType.Fee && ii.SourceInvoiceID == civ.InvoiceID).Sum(ii => ii.LineTotal);
                     civIitem.EditLineTotal = 0;
                     civIitem.SourceMatterID = civ.MatterID;
                     civIitem.SourceMatter = civ.Matter;
@@ -603,7 +603,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         }
                     )
                     { IncludesTax = formattedInvoice.IncludesTax };
-                    matterItem.AdjustedOriginalTotal = gp.Where(ii => ii.ItemType == InvoiceItemType.Fee).Sum(ii => ii.LineTotal);
+                    matterItem.AdjustedOriginalTotal = gp.Where(ii => ii.ItemType == (short)InvoiceItemType.Fee).Sum(ii => ii.LineTotal);
                     matterItem.EditLineTotal = 0;
                     matterItem.SourceMatterID = gp.Key.MatterID;
                     matterItem.SourceMatter = gp.Key;
@@ -680,7 +680,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             decimal grossFees = 0;
             foreach (var invoiceItem in formattedInvoice.InvoiceItems)
             {
-                if (invoiceItem.ItemType == InvoiceItemType.Fee && invoiceItem.Summary != "OfficeSurcharge" && !invoiceItem.IsGroupHeader)
+                if (invoiceItem.ItemType == (short)InvoiceItemType.Fee && invoiceItem.Summary != "OfficeSurcharge" && !invoiceItem.IsGroupHeader)
                 {
                     grossFees += invoiceItem.LineTotal;
                 }
@@ -697,7 +697,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             FormattedInvoiceItem item = null;
 
-            if (!formattedInvoice.RootInvoiceItems.Any(i => i.ItemType == InvoiceItemType.Fee))
+            if (!formattedInvoice.RootInvoiceItems.Any(i => i.ItemType == (short)InvoiceItemType.Fee))
             {
                 errorCode = 1;
                 return item;
@@ -919,13 +919,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             var discountAmount = CalculateInvoiceGroupDiscount(matterInvoice.InvoiceGroupDiscountID,
                                 matterInvoice.PrototypeInvoice.RootInvoiceItems
-                                    .Where(a => a.ItemType == InvoiceItemType.Fee && a.IsGroupHeader == false)
+                                    .Where(a => a.ItemType == (short)InvoiceItemType.Fee && a.IsGroupHeader == false)
                                     .ToList());
             if (discountAmount == decimal.Zero)
             {
                 RemoveGroupDiscountItem(matterInvoice.PrototypeInvoice.RootInvoiceItems);
             }
-            else if (matterInvoice.PrototypeInvoice.RootInvoiceItems.Where(a => a.ItemType == InvoiceItemType.Discount && a.IsSystem).Any())
+            else if (matterInvoice.PrototypeInvoice.RootInvoiceItems.Where(a => a.ItemType == (short)InvoiceItemType.Discount && a.IsSystem).Any())
             {
                 UpdateGroupDiscountItem(matterInvoice.PrototypeInvoice, discountAmount);
             }
@@ -969,7 +969,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             foreach (FormattedInvoiceItem item in formattedInvoice.RootInvoiceItems)
             {
-                if (item.ItemType == InvoiceItemType.Discount && item.IsSystem)
+                if (item.ItemType == (short)InvoiceItemType.Discount && item.IsSystem)
                 {
                     item.AdjustedTotal = discountAmount;
                     break;
@@ -986,7 +986,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             foreach (FormattedInvoiceItem item in formattedInvoiceItems)
             {
-                if (item.ItemType == InvoiceItemType.Discount && item.IsSystem)
+                if (item.ItemType == (short)InvoiceItemType.Discount && item.IsSystem)
                 {
                     existingItem = item;
                     break;
@@ -1044,7 +1044,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         /// </summary>
         public void CheckForGroupDiscountItem(List<FormattedInvoiceItem> selectedItems)
         {
-            if (selectedItems.Where(a => a.ItemType == InvoiceItemType.Discount && a.IsSystem).Any())
+            if (selectedItems.Where(a => a.ItemType == (short)InvoiceItemType.Discount && a.IsSystem).Any())
             {
                 ShowMessageDialog($"This matter is attached to a defined discount rate and the discount line would be recreated automatically. To manually remove or adjust the discount, first remove the discount rate from this matter.", "Adjust Items", MessageBoxIcon.Exclamation, MessageBoxButtons.OK);
             }
@@ -1088,7 +1088,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 var empId = instruction.EmployeeID;
                 var items = invoice.RootInvoiceItems;
                 var professionalFees =
-                    items.Where(item => item.ItemType == InvoiceItemType.Fee
+                    items.Where(item => item.ItemType == (short)InvoiceItemType.Fee
                                         &&
                                         ((empId.HasValue == false)
                                          ||
@@ -1141,7 +1141,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     // employee's.
                     if (instruction.AdjustToTaxCode.HasValue)
                     {
-                        foreach (var ii in items.Where(ii => ii.ItemType == InvoiceItemType.Fee))
+                        foreach (var ii in items.Where(ii => ii.ItemType == (short)InvoiceItemType.Fee))
                         {
                             ii.TaxCode = instruction.AdjustToTaxCode.Value;
                         }

@@ -61,7 +61,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			// thread never runs the paged service calls. Only purchases still pending payment are
 			// listed, so a set already paid drops out even if its ID was passed.
 			var disbursementSets = (await Task.Run(() => new PagedEnumerable<DisbursementSetSummary>(page => 
-					AccountingService.FindPurchasesByCriteria(new DisbursementSearchCriteria
+					AccountingService.FindPurchasesByCriteria(new LANBEREX.WebService.ServiceContracts.DataTypes.DisbursementSearchCriteria
 					{
 						DisbursementSetIDs = disbursementSetIds,
 						PaymentStatus = new[] {PaymentStatusType.Unpaid},

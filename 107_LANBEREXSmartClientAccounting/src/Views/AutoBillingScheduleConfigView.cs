@@ -22,6 +22,8 @@ using System.Drawing;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using DevExpress.XtraEditors.Controls;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
+using LANBEREX.SmartClient.Infrastructure.Library.Constants;
+using LANBEREX.Infrastructure.Interface.Constants;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {
@@ -48,7 +50,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             autoBillingSchedulesBindingSource.DataSource = autoBillingSchedules;
 
             // Get Matter Type List
-            var matterTypeCategory = BusinessCoreService.FindPropertyValues((long)PropertyCategories.MatterType).Select(pv => EntityTranslatorService.Translate<PropertyValue>(pv)).OrderBy(pva => pva.Name).ToList();
+            var matterTypeCategory = BusinessCoreService.FindPropertyValues(LANBEREX.BusinessCore.Interface.Constants.MatterPropertyID.MatterType).Select(pv => EntityTranslatorService.Translate<PropertyValue>(pv)).OrderBy(pva => pva.Name).ToList();
 
             this.matterTypeCheckBoxComboEdit.Items.Clear();
             // The matter type editor offers the property values' StringValue, ordered by Name, so
@@ -152,7 +154,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 {
                     DisplayName = "Auto Billing Schedule Job"
                 };
-                job.JobCategory = (short)ScheduledJobCategory.OperationalAnalyzer;
+                job.JobCategory = (short)ScheduledJobCategory.AutoBillingSchedule;
                 job.JobName = "AutoBillingSchedule";
                 job.ExecutesOnUI = false;
                 job.NonInteractive = true;

@@ -46,7 +46,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // The state is read before saving because the reload replaces the lodgement; the form
             // prints only on the move from PreLodgement, not when an already lodged one is lodged
             // again.
-            var requiresForm = lodgement.State == LodgementState.Received;
+            var requiresForm = lodgement.State == (short)LodgementState.Received;
             var id =
                 await
                     Task.Run(
@@ -143,14 +143,14 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             // Completion is only allowed from the Lodgement state; any other state raises an
             // accounting fault before a screen opens.
-            if (lodgement.State != LodgementState.Lodged)
+            if (lodgement.State != (short)LodgementState.Lodged)
             {
                 throw FaultUtils.CreateFaultException(new AccountingFault(AccountingErrorCode.InvalidLodgementOperation, "Cannot process lodgements that hasn't been Lodged"));
             }
             var aEvent = lodgement.GetEvent().GetState();
             // SetsDates is turned on so the entry screen fills in the event dates.
             aEvent.SetsDates = true;
-            switch (lodgement.Type)
+            switch ((LodgementType)lodgement.Type)
             {
                 case LodgementType.Deposit:
                     {

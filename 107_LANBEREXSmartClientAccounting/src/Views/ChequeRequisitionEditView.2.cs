@@ -58,7 +58,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // Only non-control bank accounts of the journal can be chosen as the paying account.
             accountBindingSource.DataSource = (from ja in journal.JournalAccounts
-                                               where ja.AccountType == AccountType.Cash && !ja.IsControl
+                                               where ja.AccountType == (short)AccountType.Cash && !ja.IsControl
                                                select ja.Account).ToArray();
 
             // Picks the default bank account if one is flagged, otherwise the first listed;
@@ -238,7 +238,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             if (_chequeRequisition.NotifySID == null && approver == ChequeRequisitionApprover.SeniorMatterPartner)
             {
                 approverComboBoxEdit.EditValue = approverComboBoxEdit.Properties.Items.Cast<ChequeRequisitionApproverInfo>()
-                    .FirstOrDefault(ei => (ChequeRequisitionApprover)ei.InternalValue == ChequeRequisitionApprover.MatterSupervisor);
+                    .FirstOrDefault(ei => (ChequeRequisitionApprover)(ChequeRequisitionApprover)ei.InternalValue == ChequeRequisitionApprover.MatterSupervisor);
             }
 
             LoadMatterStages();

@@ -312,12 +312,12 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // approvers are removed from the list. The default approver chosen below must
                 // therefore stay outside those two.
                 approverComboBoxEdit.Properties.Items.AddRange(approvers.Where(al =>
-                    al.InternalValue != ChequeRequisitionApprover.Matter &&
-                    al.InternalValue != ChequeRequisitionApprover.ActingPerson).ToArray());
+                    (ChequeRequisitionApprover)al.InternalValue != ChequeRequisitionApprover.Matter &&
+                    (ChequeRequisitionApprover)al.InternalValue != ChequeRequisitionApprover.ActingPerson).ToArray());
 
                 approverComboBoxEdit.EditValue = approvers.FirstOrDefault(ei =>
                 {
-                    ChequeRequisitionApprover chequeRequisitionApprover = ei.InternalValue;
+                    ChequeRequisitionApprover chequeRequisitionApprover = (ChequeRequisitionApprover)ei.InternalValue;
                     UIChequeRequisition chequeRequisition = _chequeRequisition;
                     bool? flag = ((chequeRequisition != null) ? new bool?(chequeRequisition.NotifySID.HasValue) : null);
 
@@ -362,7 +362,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             approverComboBoxEdit.Properties.Items.AddRange(approvers.ToArray());
             approverComboBoxEdit.EditValue = approvers.FirstOrDefault(ei =>
             {
-                ChequeRequisitionApprover chequeRequisitionApprover = ei.InternalValue;
+                ChequeRequisitionApprover chequeRequisitionApprover = (ChequeRequisitionApprover)ei.InternalValue;
                 UIChequeRequisition chequeRequisition = _chequeRequisition;
                 bool? flag = ((chequeRequisition != null) ? new bool?(chequeRequisition.NotifySID.HasValue) : null);
                 return (int)chequeRequisitionApprover == ((flag.GetValueOrDefault()) ? 2 : 3);
@@ -379,7 +379,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             if (_chequeRequisition == null) return;
             // The cast assumes the combo always holds an approver, and throws if its value is
             // null.
-            ChequeRequisitionApprover chequeRequisitionApprover = ((ChequeRequisitionApproverInfo)approverComboBoxEdit.EditValue).InternalValue;
+            ChequeRequisitionApprover chequeRequisitionApprover = (ChequeRequisitionApprover)((ChequeRequisitionApproverInfo)approverComboBoxEdit.EditValue).InternalValue;
             if (chequeRequisitionApprover == ChequeRequisitionApprover.Matter)
             {
                 // When the matter or its responsible person has no user security id, the notify

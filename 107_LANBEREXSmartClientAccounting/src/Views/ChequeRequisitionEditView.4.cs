@@ -181,7 +181,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // defaults to the "specified user" approver value 
                 approverComboBoxEdit.EditValue =
                     approverComboBoxEdit.Properties.Items.Cast<ChequeRequisitionApproverInfo>().FirstOrDefault(
-                        ei => ei.InternalValue == ChequeRequisitionApprover.Custom);
+                        ei => (ChequeRequisitionApprover)ei.InternalValue == ChequeRequisitionApprover.Custom);
                 // NotifySID and NotifyEntity are set together so the stored SID and the shown
                 // entity stay in step.
                 _chequeRequisition.NotifySID = selectedEntity?.SecurityGuid;
@@ -216,7 +216,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // A user lookup is done only for the "specified user" approver with a SID. Other
             // approver types carry no user.
-            if (approverSID != null && ((ChequeRequisitionApproverInfo)approverComboBoxEdit.EditValue).InternalValue == ChequeRequisitionApprover.Custom)
+            if (approverSID != null && (ChequeRequisitionApprover)((ChequeRequisitionApproverInfo)approverComboBoxEdit.EditValue).InternalValue == ChequeRequisitionApprover.Custom)
             {
                 // get the user name by approver SID
                 LoadSecurityEntityByID(approverSID);
@@ -315,7 +315,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             // Billing stages are recorded only for Direction To Pay and Cheque requisitions. Other
             // types ignore stage changes.
-            if(_chequeRequisition.RequisitionType != ChequeRequisitionType.DirectionToPay && _chequeRequisition.RequisitionType != ChequeRequisitionType.Cheque)
+            if(_chequeRequisition.RequisitionType != (short)ChequeRequisitionType.DirectionToPay && _chequeRequisition.RequisitionType != (short)ChequeRequisitionType.Cheque)
                 return;
 
             //get the selected Billing Stage
@@ -336,8 +336,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // Direction To Pay or Cheque requisition has a mandatory billing plan. The && binds
             // before the ||.
             if (_chequeRequisition == null ||
-                (_chequeRequisition.RequisitionType == ChequeRequisitionType.DirectionToPay ||
-                 _chequeRequisition.RequisitionType == ChequeRequisitionType.Cheque) && _presenter.BillingPlanIsMandatory(_chequeRequisition))
+                (_chequeRequisition.RequisitionType == (short)ChequeRequisitionType.DirectionToPay ||
+                 _chequeRequisition.RequisitionType == (short)ChequeRequisitionType.Cheque) && _presenter.BillingPlanIsMandatory(_chequeRequisition))
                 return;
 
             // BillingStageName is not reset here, so it keeps the last stage name.
@@ -349,7 +349,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             // Disbursement categories are recorded only for Direction To Pay and Cheque
             // requisitions.
-            if (_chequeRequisition.RequisitionType != ChequeRequisitionType.DirectionToPay && _chequeRequisition.RequisitionType != ChequeRequisitionType.Cheque)
+            if (_chequeRequisition.RequisitionType != (short)ChequeRequisitionType.DirectionToPay && _chequeRequisition.RequisitionType != (short)ChequeRequisitionType.Cheque)
                 return;
 
             var control = (LookUpEdit)sender;

@@ -252,7 +252,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             _fullApproverList = EnumUtils.ToBindingList<ChequeRequisitionApprover, ChequeRequisitionApproverInfo>();
             approverComboBoxEdit.Properties.Items.Clear();
             approverComboBoxEdit.Properties.Items.AddRange(_fullApproverList.ToArray());
-            approverComboBoxEdit.EditValue = _fullApproverList.FirstOrDefault((ei) => ei.InternalValue == ChequeRequisitionApprover.Custom);
+            approverComboBoxEdit.EditValue = _fullApproverList.FirstOrDefault((ei) => (ChequeRequisitionApprover)ei.InternalValue == ChequeRequisitionApprover.Custom);
         }
 
 

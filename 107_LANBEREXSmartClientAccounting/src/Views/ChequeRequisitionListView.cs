@@ -527,26 +527,26 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // Modify needs exactly one row that is neither Released nor Cancelled, owned by the
             // current employee unless the user can modify all.
             editRequisitionBarButton.Enabled = (selection.Length == 1
-                                                && selection[0].Status != ChequeRequisitionStatus.Released
-                                                && selection[0].Status != ChequeRequisitionStatus.Cancelled
+                                                && selection[0].Status != (short)ChequeRequisitionStatus.Released
+                                                && selection[0].Status != (short)ChequeRequisitionStatus.Cancelled
                                                 && (selection[0].RequesterID == currentEmployeeId || _canModifyAll));
             printRequisitionBarButton.Enabled = (selection.Length > 0);
 
             // Approval needs every row Pending or Undefined, and the selection must be all other
             // people's requests (with CanApprove) or all the user's own (with
             // CanApproveSelfRequests); a mix of own and others' keeps it disabled.
-            approveRequestBarButton.Enabled = selection.Length > 0 && selection.All(cr => cr.Status == ChequeRequisitionStatus.Pending || cr.Status == ChequeRequisitionStatus.Undefined)
+            approveRequestBarButton.Enabled = selection.Length > 0 && selection.All(cr => cr.Status == (short)ChequeRequisitionStatus.Pending || cr.Status == (short)ChequeRequisitionStatus.Undefined)
                                               && ((_canApprove && selection.All(ar => ar.RequesterID != currentEmployeeId))
                                                  || (_canApproveSelfRequests && selection.All(ar => ar.RequesterID == currentEmployeeId)));
 
             //LP-1543
             releaseBarButton.Enabled = (selection.Length > 0
-                 && selection.All(cr => cr.PreApproval && cr.Status== ChequeRequisitionStatus.Processing &&(_canReleaseAll  || selection.All(ar => ar.RequesterID == currentEmployeeId))));
+                 && selection.All(cr => cr.PreApproval && cr.Status== (short)ChequeRequisitionStatus.Processing &&(_canReleaseAll  || selection.All(ar => ar.RequesterID == currentEmployeeId))));
 
             // Reject works on exactly one row that is Pending, Processing or OnHold, with the same
             // own-or-others rule as approve.
             rejectRequestBarButton.Enabled = (selection.Length == 1)
-                                              && (selection[0].Status == ChequeRequisitionStatus.Pending || selection[0].Status == ChequeRequisitionStatus.Processing || selection[0].Status == ChequeRequisitionStatus.OnHold)
+                                              && (selection[0].Status == (short)ChequeRequisitionStatus.Pending || selection[0].Status == (short)ChequeRequisitionStatus.Processing || selection[0].Status == (short)ChequeRequisitionStatus.OnHold)
                                               && ((_canApprove && selection.All(ar => ar.RequesterID != currentEmployeeId))
                                                   || (_canApproveSelfRequests && selection.All(ar => ar.RequesterID == currentEmployeeId)));
 
@@ -561,8 +561,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                                       selection.All(s => s.RequisitionType == (int)ChequeRequisitionType.MatterDisbursement);
 
             //LP-1063 - Mark as paid.
-            var enableMarkAsIssued = selection.Length > 0 && selection.All(s => (!s.PreApproval && s.Status == ChequeRequisitionStatus.Processing) ||
-                                                                               (s.PreApproval && s.Status == ChequeRequisitionStatus.OnHold)) &&
+            var enableMarkAsIssued = selection.Length > 0 && selection.All(s => (!s.PreApproval && s.Status == (short)ChequeRequisitionStatus.Processing) ||
+                                                                               (s.PreApproval && s.Status == (short)ChequeRequisitionStatus.OnHold)) &&
                                      (_canIssue ||
                                       (_canIssueSelfRequests && selection.All(sr =>sr.RequesterID == currentEmployeeId)));
             markAsIssuedBarButton.Enabled = enableMarkAsIssued && recordPaymentEnable; //LP-1270 //LP-1543//LP-1621
@@ -571,10 +571,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // Cancel covers the open statuses Processing, Undefined, OnHold and Pending, for the
             // user's own rows or any row with CanModifyAll.
             cancelRequestBarButton.Enabled = (selection.Length > 0)
-                                             && selection.All(cr => (cr.Status == ChequeRequisitionStatus.Processing
-                                                                     || cr.Status == ChequeRequisitionStatus.Undefined
-                                                                     || cr.Status == ChequeRequisitionStatus.OnHold
-                                                                     || cr.Status == ChequeRequisitionStatus.Pending)
+                                             && selection.All(cr => (cr.Status == (short)ChequeRequisitionStatus.Processing
+                                                                     || cr.Status == (short)ChequeRequisitionStatus.Undefined
+                                                                     || cr.Status == (short)ChequeRequisitionStatus.OnHold
+                                                                     || cr.Status == (short)ChequeRequisitionStatus.Pending)
                                                                      && (cr.RequesterID == currentEmployeeId || _canModifyAll));
         }
 

@@ -108,7 +108,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // Only enabled transaction labels are offered as tokens, sorted by name; each token's
             // value is the label ID that GetCriteria parses back.
-            var labels = AccountingService.FindLabels(new LabelCriteria { Type = LabelTypes.Transaction, ShowEnabledOnly = true}).ToList();
+            var labels = AccountingService.FindLabels(new LabelCriteria { Type = (short)LabelType.Transaction, ShowEnabledOnly = true}).ToList();
 
             //Alphabetise Label Tokens
             foreach (var uiLabel in new DecoratedItemTrackingList<LANBEREX.Infrastructure.Domain.Label, UILabel>(labels, entity=>new UILabel(entity)).OrderBy(lb=>lb.Name))

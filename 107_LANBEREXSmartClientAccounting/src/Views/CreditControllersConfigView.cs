@@ -126,7 +126,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             try
             {
                 var config = ConfigurationService.GetConfig(
-                    Constants.ConfigScopeType.System,
+                    LANBEREX.Infrastructure.Domain.Constants.ConfigScopeType.System,
                     "config://SelbeRa/Accounting/CreditControllersConfig",
                     "Global",
                     null);
@@ -190,7 +190,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             controllersConfig.ControllerAssignments = assignments.ToList();
 
             ConfigurationService.SaveConfig(
-                Constants.ConfigScopeType.System,
+                LANBEREX.Infrastructure.Domain.Constants.ConfigScopeType.System,
                 "config://SelbeRa/Accounting/CreditControllersConfig",
                 "Global",
                 ConfigurationUtils.Pack<CreditControllersConfig>(controllersConfig),

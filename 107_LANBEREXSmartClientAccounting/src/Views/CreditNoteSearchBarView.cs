@@ -355,6 +355,32 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         #endregion
 
+        /// <summary>
+        /// Restores the criteria this bar saved in the user's config (under its type's name), else
+        /// starts new ones with the default statuses, binds them and ticks their statuses and labels.
+        /// </summary>
+        private void SetDefaults()
+        {
+            if (_userConfig == null)
+            {
+                var config = ConfigurationService.GetConfig(ConfigScopeType.User, "config://SelbeRa/Accounting/UserConfig", "Global", BDIdentity.GetCurrent().UserID);
+                _userConfig = config != null && config.ConfigData != null ? config.ConfigData.Unpack<AccountingUserConfig>() : new AccountingUserConfig();
+            }
+
+            Infrastructure.Interface.SearchCriteria saved = null;
+            if (_userConfig.SearchCriteria != null)
+                _userConfig.SearchCriteria.TryGetValue(GetType().Name, out saved);
+            searchCriteria = saved as CreditNoteSearchCriteria ?? new CreditNoteSearchCriteria { InvoiceStatuses = defaultinvoiceStatus };
+            criteriaBindingSource.DataSource = searchCriteria;
+
+            foreach (CheckedListBoxItem item in statusCheckedComboBoxEdit.Properties.GetItems())
+                item.CheckState = searchCriteria.InvoiceStatuses != null && searchCriteria.InvoiceStatuses.Contains((InvoiceStatusType)item.Value)
+                    ? System.Windows.Forms.CheckState.Checked : System.Windows.Forms.CheckState.Unchecked;
+            foreach (CheckedListBoxItem item in invoiceLabelsCheckedComboBoxEdit.Properties.GetItems())
+                item.CheckState = searchCriteria.InvoiceLabelIds != null && Array.IndexOf(searchCriteria.InvoiceLabelIds, item.Value) > -1
+                    ? System.Windows.Forms.CheckState.Checked : System.Windows.Forms.CheckState.Unchecked;
+        }
+
         private void invoiceLabelCheckEdit_CheckedChanged(object sender, EventArgs e)
         {
             invoiceLabelsCheckedComboBoxEdit.Properties.ReadOnly = !invoiceLabelCheckEdit.Checked;

@@ -138,7 +138,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             var controllerNames = controllers.Select(c => c.EntityAggregate.Entity.PreferredName).ToList();
             this.creditControllerComboBoxEdit.Properties.Items.AddRange(controllerNames);
 
-            invoiceLabels = AccountingService.FindLabels(new LabelCriteria { Type = (short)LabelType.InvoiceLabel }).ToList();
+            invoiceLabels = AccountingService.FindLabels(new LabelCriteria { Type = (short)LANBEREX.Accounting.Interface.Constants.LabelType.Invoice }).ToList();
             labelsBindingSource.DataSource = invoiceLabels;
         }
 

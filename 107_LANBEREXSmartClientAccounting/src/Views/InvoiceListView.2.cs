@@ -49,7 +49,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 invoice.CanApprove = "No";
 
                 // Can't be approved if status isn't "Pending Approval"
-                if (invoice.Status != InvoiceStatusType.PendingApproval)
+                if (invoice.Status != (short)InvoiceStatusType.PendingApproval)
                 {
                     invoice.CanApprove = "";
                     continue;
@@ -102,7 +102,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     .FirstOrDefault();
 
                 // If current task step is defined by a role
-                if (step != null && currentTask.ApprovalStep.AssigneeType == ApprovalAssigneeType.UserOrGroup)
+                if (step != null && currentTask.ApprovalStep.AssigneeType == (short)ApprovalAssigneeType.UserOrGroup)
                 {
                     // A role step with a SID is settled here: the continue at the end skips the
                     // assignee lookup below, whether or not a match was found.
@@ -395,16 +395,16 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // A pending payment invoice whose balance differs from its total has had money
                 // applied; one whose balance equals the total only gets a notice that its time
                 // returns to billable.
-                if (invoice.Status == InvoiceStatusType.Issued && invoice.Balance != invoice.TotalAmount)
+                if (invoice.Status == (short)InvoiceStatusType.Issued && invoice.Balance != invoice.TotalAmount)
                 {
                     returnToBillable = false;
                     warnings[string.Format(UIResources.CancelInvoiceHasPaymentWarning, invoice.InvoiceNumber)] = true;
                 }
-                else if (invoice.Status == InvoiceStatusType.Issued)
+                else if (invoice.Status == (short)InvoiceStatusType.Issued)
                 {
                     warnings[string.Format(UIResources.CancelInvoiceReturnToBillableNotice, invoice.InvoiceNumber)] = true;
                 }
-                else if (invoice.Status == InvoiceStatusType.Cancelled)
+                else if (invoice.Status == (short)InvoiceStatusType.Cancelled)
                 {
                     returnToBillable = false;
                     warnings[string.Format(UIResources.CancelInvoiceCannotCancelCancelledWarning, invoice.InvoiceNumber)] = true;
@@ -429,7 +429,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // warnings; the count fills the first placeholder.
                 message = String.Format(UIResources.CancelInvoiceWarningPrompt, SelectedInvoices.Length, warnings.Count > 0 ? Environment.NewLine + String.Join(Environment.NewLine, warnings.Keys.ToArray()) : "");
             }
-            else if (this.SelectedInvoices[0].Status == InvoiceStatusType.Draft || this.SelectedInvoices[0].Status == InvoiceStatusType.PendingApproval)
+            else if (this.SelectedInvoices[0].Status == (short)InvoiceStatusType.Draft || this.SelectedInvoices[0].Status == (short)InvoiceStatusType.PendingApproval)
             {
                 message = String.Format(UIResources.CancelDraftInvoiceWarningPrompt, SelectedInvoices.Length, warnings.Count > 0 ? Environment.NewLine + String.Join(Environment.NewLine, warnings.Keys.ToArray()) : "");
             }

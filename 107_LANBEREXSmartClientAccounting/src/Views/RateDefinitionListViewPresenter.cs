@@ -19,6 +19,7 @@ using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using LANBEREX.BusinessCore.Interface.DataTypes;
+using Task = System.Threading.Tasks.Task;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {
@@ -324,7 +325,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
       {
         // Added and modified rows are sent whole. Deleted rows are sent only by RateTypeID.
         AccountingService.SaveRateDefinitions(
-           (from frd in _rateDefinitions.GetChanges(EntityChangeType.Added | EntityChangeType.Modified) select frd.Inner).ToArray(),
+           (from frd in _rateDefinitions.GetChanges(EntityChangeType.Added | EntityChangeType.Updated) select frd.Inner).ToArray(),
            (from frd in _rateDefinitions.GetChanges(EntityChangeType.Deleted) select frd.RateTypeID).ToArray());
 
         // The event is raised globally before the reload so that other views can refresh too.

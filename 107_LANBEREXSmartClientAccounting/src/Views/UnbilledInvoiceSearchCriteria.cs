@@ -1,6 +1,7 @@
 using System;
 
 using LANBEREX.Infrastructure.Interface;
+using LANBEREX.Infrastructure.Interface.Attributes;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 
 namespace LANBEREX.SmartClient.Accounting.Views

@@ -1,3 +1,4 @@
+using LANBEREX.Accounting.Interface.Constants;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -120,7 +121,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             base.OnLoad(e);
 
             divisionsBindingSource.DataSource =
-                new List<Division>(this.BusinessCoreService.FindDivisions());
+                new List<Division>(this.BusinessCoreService.FindDivisions(null));
 
             EmployeeSelector responsiblePersonSelector =
                 new EmployeeSelector(responsiblePersonButtonEdit);

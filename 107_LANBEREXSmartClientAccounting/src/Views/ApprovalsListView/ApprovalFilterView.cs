@@ -10,6 +10,7 @@ using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Domain.Constants;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.Services;
+using LANBEREX.Infrastructure.Library;
 using LANBEREX.Infrastructure.Library.Configuration;
 using LANBEREX.Infrastructure.Library.DataTypes;
 using LANBEREX.Infrastructure.Resources;

@@ -157,8 +157,10 @@ namespace DevExpress.XtraEditors.Controls
         public override string ToString() { return string.IsNullOrEmpty(Description) ? base.ToString() : Description; }
     }
 
-    public class CheckedListBoxItemCollection : ListItemCollection
+    public class CheckedListBoxItemCollection : ListItemCollection, IEnumerable<CheckedListBoxItem>
     {
+        IEnumerator<CheckedListBoxItem> IEnumerable<CheckedListBoxItem>.GetEnumerator() { return InnerList.Cast<CheckedListBoxItem>().GetEnumerator(); }
+
         public new CheckedListBoxItem this[int index] { get { return (CheckedListBoxItem)List[index]; } set { List[index] = value; } }
 
         /// <summary>The item holding this value, or null.</summary>
