@@ -452,7 +452,7 @@ namespace LANBEREX.SmartClient.Accounting
                     [DistributionItemArgKey.DistributableTitle] = invoice.MatterDisplayName + "-" + invoice.DisplayName,
                     [DistributionItemArgKey.MatterID] = invoice.MatterID,
                     [DistributionItemArgKey.ClientID] = invoice.Client.ClientID,
-                    [DistributionItemArgKey.DistributableItemType] = DistributionItemTypes.Invoice,
+                    [DistributionItemArgKey.DistributableItemType] = DistributionItemType.Invoice,
                     [DistributionItemArgKey.DistributableItemTypeName] = "Invoice"
                 }
             };

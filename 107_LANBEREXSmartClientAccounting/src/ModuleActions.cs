@@ -289,7 +289,7 @@ namespace LANBEREX.SmartClient.Accounting
             // The matter is cast to MatterDecorator to read ClientID, so GetMatterByID must return
             // that type.
             distributionItem.DistributionArgs[DistributionItemArgKey.ClientID] = ((MatterDecorator)matter).ClientID;
-            distributionItem.DistributionArgs[DistributionItemArgKey.DistributableItemType] = DistributionItemTypes.CreditNote;
+            distributionItem.DistributionArgs[DistributionItemArgKey.DistributableItemType] = DistributionItemType.CreditNote;
             distributionItem.DistributionArgs[DistributionItemArgKey.DistributableItemTypeName] =
                 "Credit Note Report";
 
@@ -1632,7 +1632,7 @@ namespace LANBEREX.SmartClient.Accounting
 				                                                                               + transaction.ReferenceNumber;
 				distributionItem.DistributionArgs[DistributionItemArgKey.MatterID] = reportData.Matter.MatterID;
 				distributionItem.DistributionArgs[DistributionItemArgKey.ClientID] = reportData.Matter.ClientID;
-				distributionItem.DistributionArgs[DistributionItemArgKey.DistributableItemType] = DistributionItemTypes.ControlledMoney;
+				distributionItem.DistributionArgs[DistributionItemArgKey.DistributableItemType] = DistributionItemType.ControlledMoney;
 				distributionItem.DistributionArgs[DistributionItemArgKey.DistributableItemTypeName] = "Controlled Money Payment";
 
 				PrintingService.ShowPrintPreview(string.Format("Controlled Money Payment ({0})", transaction.ReferenceNumber), distributionItem);
@@ -1657,7 +1657,7 @@ namespace LANBEREX.SmartClient.Accounting
 																							   + transaction.ReferenceNumber;
 				distributionItem.DistributionArgs[DistributionItemArgKey.MatterID] = reportData.Matter.MatterID;
 				distributionItem.DistributionArgs[DistributionItemArgKey.ClientID] = reportData.Matter.ClientID;
-				distributionItem.DistributionArgs[DistributionItemArgKey.DistributableItemType] = DistributionItemTypes.ControlledMoney;
+				distributionItem.DistributionArgs[DistributionItemArgKey.DistributableItemType] = DistributionItemType.ControlledMoney;
 				distributionItem.DistributionArgs[DistributionItemArgKey.DistributableItemTypeName] = "Controlled Money Receipt";
 
 				PrintingService.ShowPrintPreview(string.Format("Controlled Money Receipt ({0})", transaction.ReferenceNumber), distributionItem);
@@ -1955,7 +1955,7 @@ namespace LANBEREX.SmartClient.Accounting
 
 
 			this.PrintMatterSummaryCore(eventTarget,
-"report://Accounting/MatterAccountingReport", DistributionItemTypes.MatterDetailsReport);
+"report://Accounting/MatterAccountingReport", DistributionItemType.MatterDetailsReport);
 		}
 
 		[Action("O:Accounting.PrintMatterPreBillReport")]
@@ -1963,7 +1963,7 @@ namespace LANBEREX.SmartClient.Accounting
 		{
 			var eventTarget = (PrintMatterSummaryTarget)targetObj;
 			this.PrintMatterSummaryCore(eventTarget,
-"report://Accounting/MatterPreBillReport", DistributionItemTypes.PreBillReport);
+"report://Accounting/MatterPreBillReport", DistributionItemType.PreBillReport);
 		}
         
         private void PrintMatterSummaryCore(PrintMatterSummaryTarget target, string reportName, string itemType)
@@ -2133,7 +2133,7 @@ namespace LANBEREX.SmartClient.Accounting
             distributionItem.DistributionArgs[DistributionItemArgKey.MatterID] = matter.MatterID;
             distributionItem.DistributionArgs[DistributionItemArgKey.ClientID] = matter.ClientID;
             distributionItem.DistributionArgs[DistributionItemArgKey.ShowNotification] = true;
-            distributionItem.DistributionArgs[DistributionItemArgKey.DistributableItemType] = DistributionItemTypes.CombinedLedgerReport;
+            distributionItem.DistributionArgs[DistributionItemArgKey.DistributableItemType] = DistributionItemType.CombinedLedgerReport;
             distributionItem.DistributionArgs[DistributionItemArgKey.DistributableItemTypeName] = "Report";
             #endregion
             PrintingService.ShowPrintPreview("Combined Ledger Report" + matter.MatterNumber, distributionItem);

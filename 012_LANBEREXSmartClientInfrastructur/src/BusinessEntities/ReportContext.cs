@@ -35,6 +35,11 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
         #region properties
         public string Variation { get; set; }
 
+        /// <summary>The State keys the reports read: the division (its letterhead), the invoice and the payment slip's data.</summary>
+        public const string DivisionID = "DivisionID";
+        public const string InvoiceID = "InvoiceID";
+        public const string PaymentSignatureReportData = "PaymentSignatureReportData";
+
         /// <summary>
         /// No setter: callers add to and remove from the existing dictionary instead of replacing
         /// it. Values must be serializable for the whole context to serialize.

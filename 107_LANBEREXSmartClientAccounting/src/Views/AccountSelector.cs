@@ -89,7 +89,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             set { this.contextJournalId = value; }
         }
 
-        public void LoadAccounts(long journalId, AccountType[] types, AccountCategoryIDs[] categories)
+        public void LoadAccounts(long journalId, AccountType[] types = null, AccountCategoryIDs[] categories = null)
         {
             // Until CreateItemListView has run there is no list to fill, and the call returns
             // without recording the journal.

@@ -88,7 +88,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             reportContext.State["DivisionID"] = divisionId;
             var report = ReportRegistryService.CreateReport<DepositSlipReport>("report://LANBEREX.SmartClient.Accounting/DepositSlip", reportContext);
             report.SetData(depositSlip);
-            PrintingService.ShowPrintPreview("Deposit Slip", report, null);
+            PrintingService.ShowPrintPreview("Deposit Slip", report);
         }
 
     }

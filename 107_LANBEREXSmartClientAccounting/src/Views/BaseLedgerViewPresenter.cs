@@ -1,5 +1,6 @@
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
+using LANBEREX.SmartClient.Accounting.Constants;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using Microsoft.Practices.CompositeUI;
@@ -96,7 +97,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             WorkItem childWorkItem = WorkItem.RootWorkItem.SmartParts.AddNew<WorkItem>();
             IIssueCreditNoteView creditNoteView = childWorkItem.SmartParts.AddNew<IssueCreditNoteView>();
             creditNoteView.IssueForMatter(matter.MatterID);
-            childWorkItem.Workspaces[CABConstant.MainWorkspace].Show(creditNoteView, new SmartPartInfo("Discount Invoice", null));
+            childWorkItem.Workspaces[LANBEREX.SmartClient.Infrastructure.Interface.Constants.WorkspaceNames.MainWorkspace].Show(creditNoteView, new SmartPartInfo("Discount Invoice", null));
         }
 
         protected virtual void RecordCreditNote(FormattedSupplier supplier)

@@ -273,7 +273,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 item.DistributionArgs[DistributionItemArgKey.MatterID] = requisition.Matter.MatterID;
                 item.DistributionArgs[DistributionItemArgKey.ClientID] = requisition.Matter.ClientID;
                 item.DistributionArgs[DistributionItemArgKey.DistributableItemType] =
-                    DistributionItemTypes.ChequeRequisition;
+                    DistributionItemType.ChequeRequisition;
                 item.DistributionArgs[DistributionItemArgKey.DistributableItemTypeName] =
                     FormName;
                 this.PrintingService.ShowPrintPreview(FormName, item);

@@ -98,7 +98,7 @@ public class ClientAccountingViewPresenter : BaseAccountingPresenter<IClientAcco
                     new MatterSearchCriteria
                     {
                         ClientID = _contextClient.ClientID,
-                    }, pagingOption: new PageInfo(0, int.MaxValue));
+                    }, null, new PageInfo(0, int.MaxValue));
 
                 matterSummaries = matterSummaryCollection
                     .Select(ms => new UIMatterAccountSummary(ms,
@@ -111,7 +111,7 @@ public class ClientAccountingViewPresenter : BaseAccountingPresenter<IClientAcco
             {
                 // Only unfinalised invoices are loaded. They feed Total Owing, the aged debtor
                 // ranges and Total Debtors.
-                invoiceSummaries = AccountingService.FindInvoicesByCriteria(new InvoiceSearchCriteria
+                invoiceSummaries = AccountingService.FindInvoicesByCriteria(new LANBEREX.WebService.ServiceContracts.DataTypes.InvoiceSearchCriteria
                 {
                     ClientID = _contextClient.ClientID,
                     InvoiceStatus = new[] { InvoiceStatusType.Draft },

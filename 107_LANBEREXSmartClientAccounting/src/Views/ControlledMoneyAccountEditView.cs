@@ -138,8 +138,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         return;
                     }
                     accountSelector.LoadAccounts(
-                        _contextJournalId.Value, AccountType.ControlledMoniesControl,
-                        AccountCategoryIDs.ControlledMonies);
+                        _contextJournalId.Value, new[] { AccountType.ControlledMoniesControl },
+                        new[] { AccountCategoryIDs.ControlledMonies });
                     };
                 accountSelector.ItemSelectionCommitted += 
                     accountSelector_ItemSelectionCommitted;

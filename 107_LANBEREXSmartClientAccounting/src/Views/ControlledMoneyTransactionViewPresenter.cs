@@ -30,7 +30,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             IList<UILabel> Labels = null;
             // Only enabled labels of the debtors trust account ledger card type are offered.
-            var results = AccountingService.FindLabels(new LabelCriteria() { Type = (Int16)(LANBEREX.Infrastructure.Interface.LabelType.DebtorsTrustAccountLedgerCard), ShowEnabledOnly = true }).ToList();
+            var results = AccountingService.FindLabels(new LabelCriteria() { Type = (Int16)(LANBEREX.Accounting.Interface.Constants.LabelType.Transaction), ShowEnabledOnly = true }).ToList();
             Labels = new DecoratedItemTrackingList<Label, UILabel>(results, (entity) => new UILabel(entity));
 
             View.UpdateLookUp(EnumUtils.ToBindingList<ControlledMoneyTransactionType, ControlledMoneyTransactionTypeInfo>(),

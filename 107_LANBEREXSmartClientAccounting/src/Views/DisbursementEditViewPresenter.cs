@@ -122,7 +122,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         Tax = _disbursement.Tax.GetValueOrDefault(),
                         TaxCode = _disbursement.TaxCode,
                         BillingTaxCode = _disbursement.BillingTaxCode,
-                        BillingStatus = (short)BillingStatus.NotBilled,
+                        BillingStatus = (short)BillingStatusType.Billable,
                         BillingStageID = _disbursement.BillingStageID,
                         DisbursementCategoryID = _disbursement.DisbursementCategoryID,
                         StorageID = _disbursement.StorageID

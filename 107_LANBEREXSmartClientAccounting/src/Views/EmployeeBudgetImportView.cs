@@ -416,7 +416,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
 				TransactionBuilder manager = new TransactionBuilder(null, journal);
 				var feeAccounts = journal.JournalAccounts
-						.Where(ja => ja.AccountType == (int)TransactionFilterType.FeesRevenue)
+						.Where(ja => ja.AccountType == (int)AccountType.FeesRevenue)
 						.Select(ja => ja.Account)
 						.ToArray();
 
@@ -445,7 +445,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 											EmployeeBudget = new EmployeeBudget
 											{
 												EmployeeID = employee.Key,
-												BudgetType = (short)BudgetRow.BudgetType.FeesIncome
+												BudgetType = (short)FeeEarnerBudgetType.BillingTarget
 											},
 											AccountBudget = new AccountBudget
 											{
@@ -460,7 +460,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 																	EmployeeBudget = new EmployeeBudget
 																	{
 																		EmployeeID = employee.Key,
-																		BudgetType = (short)BudgetRow.BudgetType.Chargeable
+																		BudgetType = (short)FeeEarnerBudgetType.ChargeableTarget
 																	},
 																	AccountBudget = new AccountBudget
 																	{
@@ -475,7 +475,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 																	EmployeeBudget = new EmployeeBudget
 																	{
 																		EmployeeID = employee.Key,
-																		BudgetType = (short)BudgetRow.BudgetType.ChargeableHours
+																		BudgetType = (short)FeeEarnerBudgetType.ChargeableTargetHours
 																	},
 																	AccountBudget = new AccountBudget
 																	{
@@ -490,7 +490,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 																	EmployeeBudget = new EmployeeBudget
 																	{
 																		EmployeeID = employee.Key,
-																		BudgetType = (short)BudgetRow.BudgetType.AnnualLeave,
+																		BudgetType = (short)FeeEarnerBudgetType.LeaveDays,
 																	},
 																	AccountBudget = new AccountBudget
 																	{

@@ -6,6 +6,7 @@ using LANBEREX.Infrastructure.Library;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using LANBEREX.BusinessCore.Interface.DataTypes;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
+using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.Infrastructure.Library.Threading;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.Accounting.WorkItems;

@@ -51,7 +51,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         public bool SetContextMode(FormattedMatter matter, InvoiceAction action)
         {
             var isContinue = false;
-            var searchInvoices = AccountingService.FindInvoicesByCriteria(new InvoiceSearchCriteria
+            var searchInvoices = AccountingService.FindInvoicesByCriteria(new LANBEREX.WebService.ServiceContracts.DataTypes.InvoiceSearchCriteria
             {
                 MatterID = matter.MatterID,
                 InvoiceStatus = new[] { InvoiceStatusType.Draft, InvoiceStatusType.Draft }

@@ -129,7 +129,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     if (value == null)
                     {
                         DistributionArgs[DistributionItemArgKey.DistributableTitle] = Guid.NewGuid().ToString();
-                        DistributionArgs[DistributionItemArgKey.DistributableItemType] = DistributionItemTypes.Invoice;
+                        DistributionArgs[DistributionItemArgKey.DistributableItemType] = DistributionItemType.Invoice;
                         // AccountingMatter must be set before FinalizedInvoice is assigned, on
                         // either branch, or this throws.
                         DistributionArgs[DistributionItemArgKey.MatterID] = AccountingMatter.MatterID;
@@ -142,7 +142,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         // A final invoice without a number still gets "Draft" in its title and
                         // summary.
                         DistributionArgs[DistributionItemArgKey.DistributableTitle] = $"{MatterDisplayName}-Invoice[{(value.InvoiceNumber ?? "Draft")}]";
-                        DistributionArgs[DistributionItemArgKey.DistributableItemType] = DistributionItemTypes.Invoice;
+                        DistributionArgs[DistributionItemArgKey.DistributableItemType] = DistributionItemType.Invoice;
                         DistributionArgs[DistributionItemArgKey.MatterID] = AccountingMatter.MatterID;
                         // Assumes a non-null Client on any assigned invoice.
                         DistributionArgs[DistributionItemArgKey.ClientID] = _finalizedInvoice.Client.ClientID;

@@ -221,7 +221,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // The item is marked as processed only after the report has been built and attached;
             // if Process throws, the status is not set.
             item.DistributionProcessStatus = DistributionProcessStatus.SuccessfullyProcessed;
-            item.DistributionArgs[DistributionItemArgKey.DistributableItemType] = DistributionItemTypes.ControlledMoneyStatement;
+            item.DistributionArgs[DistributionItemArgKey.DistributableItemType] = DistributionItemType.ControlledMoneyStatement;
             item.DistributionArgs[DistributionItemArgKey.DistributableItemTypeName] = "Controlled Money Ledger";
             item.DistributionArgs[DistributionItemArgKey.Function] = SMTPConfig.Functions.ControlledMoneyStatement;
         }

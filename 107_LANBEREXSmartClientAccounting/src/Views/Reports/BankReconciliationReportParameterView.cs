@@ -70,7 +70,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.Reports
 
             // Only accounts of the BankAccount type are offered. When the journal is cleared, the
             // account list is emptied, so no account from the previous journal stays selectable.
-            cashAccountBindingSource.DataSource = journal == null ? null : journal.GetAccounts(AccountType.BankAccount);
+            cashAccountBindingSource.DataSource = journal == null ? null : journal.GetAccounts(AccountType.Cash);
         }
 
         /// <summary>
