@@ -148,6 +148,9 @@ namespace Aspose.Words
 
         public void AcceptAllRevisions() { }
 
+        /// <summary>Marking another document's differences as revisions is an engine that is not rebuilt: this document keeps its content, with no revisions.</summary>
+        public void Compare(Document document, string author, DateTime dateTime) { }
+
         public new Document Clone() { return (Document)Clone(true); }
 
         internal override void CloneParts(Node source, bool isCloneChildren)

@@ -21,6 +21,8 @@ namespace DotNetLib.Windows.Forms
         private readonly List<ContainerListViewColumnHeader> _sortColumns = new List<ContainerListViewColumnHeader>();
         private int _updateCount;
         private ContainerListViewItem _focusedItem;
+        private ContainerListViewItem _mouseDownItem;
+        private Point _mouseDownPoint;
 
         public ContainerListView()
         {
@@ -37,6 +39,9 @@ namespace DotNetLib.Windows.Forms
         }
 
         public event EventHandler SelectedItemsChanged;
+
+        /// <summary>Raised when the mouse drags a row with its left button down.</summary>
+        public event ItemDragEventHandler ItemDrag;
 
         /// <summary>Raised after a click on a column header has sorted the list by that column.</summary>
         public event ContainerListViewEventHandler ColumnClick;
@@ -69,6 +74,19 @@ namespace DotNetLib.Windows.Forms
         public bool FullRowSelect { get; set; }
 
         public Color ItemSelectedColor { get; set; }
+
+        /// <summary>Colour of the lines drawn under the rows when GridLines is set.</summary>
+        public Color GridLineColor { get; set; }
+
+        public bool AllowColumnReorder { get; set; }
+
+        public bool CaptureFocusClick { get; set; }
+
+        public bool ColumnTracking { get; set; }
+
+        public bool HoverSelection { get; set; }
+
+        public ColumnHeaderStyle HeaderStyle { get; set; }
 
         public Color ItemTrackingColor { get; set; }
 
@@ -121,6 +139,34 @@ namespace DotNetLib.Windows.Forms
             return y >= 0 && index < rows.Count ? rows[index] : null;
         }
 
+        /// <summary>Expands the item's parents and scrolls the rows so that the item is shown.</summary>
+        public void EnsureVisible(ContainerListViewItem item)
+        {
+            for (ContainerListViewItem parent = item.ParentItem; parent != null; parent = parent.ParentItem)
+            {
+                parent.Expand();
+            }
+
+            UpdateScrollBar();
+            int top = VisibleRows().IndexOf(item) * RowHeight;
+            int view = Math.Max(1, ClientSize.Height - HeaderHeight);
+            if (top < 0 || !_verScrollBar.Visible)
+            {
+                return;
+            }
+
+            if (top < _verScrollBar.Value)
+            {
+                _verScrollBar.Value = top;
+            }
+            else if (top + RowHeight > _verScrollBar.Value + view)
+            {
+                _verScrollBar.Value = Math.Min(Math.Max(0, _verScrollBar.Maximum - _verScrollBar.LargeChange + 1), top + RowHeight - view);
+            }
+
+            base.Invalidate();
+        }
+
         /// <summary>Sorts the rows by a column's text, the children of each row too when recursive.</summary>
         public void Sort(int column, SortOrder order, bool recursive)
         {
@@ -162,6 +208,15 @@ namespace DotNetLib.Windows.Forms
             if (handler != null)
             {
                 handler(this, EventArgs.Empty);
+            }
+        }
+
+        protected virtual void OnItemDrag(ItemDragEventArgs e)
+        {
+            ItemDragEventHandler handler = ItemDrag;
+            if (handler != null)
+            {
+                handler(this, e);
             }
         }
 
@@ -230,6 +285,8 @@ namespace DotNetLib.Windows.Forms
             }
 
             ContainerListViewItem item = GetItemAt(e.Y - HeaderHeight + _verScrollBar.Value);
+            _mouseDownItem = e.Button == MouseButtons.Left ? item : null;
+            _mouseDownPoint = e.Location;
             if (e.Button == MouseButtons.Right)
             {
                 ContainerListViewEventArgs args = new ContainerListViewEventArgs(item, ColumnAt(e.X), e.Location);
@@ -270,6 +327,25 @@ namespace DotNetLib.Windows.Forms
             FocusedItem = item;
         }
 
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            Size drag = SystemInformation.DragSize;
+            if (_mouseDownItem != null && e.Button == MouseButtons.Left
+                && (Math.Abs(e.X - _mouseDownPoint.X) > drag.Width / 2 || Math.Abs(e.Y - _mouseDownPoint.Y) > drag.Height / 2))
+            {
+                ContainerListViewItem item = _mouseDownItem;
+                _mouseDownItem = null;
+                OnItemDrag(new ItemDragEventArgs(MouseButtons.Left, item));
+            }
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            _mouseDownItem = null;
+            base.OnMouseUp(e);
+        }
+
         protected override void OnMouseWheel(MouseEventArgs e)
         {
             int value = _verScrollBar.Value - Math.Sign(e.Delta) * RowHeight * 3;
@@ -306,10 +382,20 @@ namespace DotNetLib.Windows.Forms
                     g.FillRectangle(brush, 0, y, ClientSize.Width, RowHeight);
                 }
             }
+            else if (!item.BackColor.IsEmpty)
+            {
+                using (Brush brush = new SolidBrush(item.BackColor))
+                {
+                    g.FillRectangle(brush, 0, y, ClientSize.Width, RowHeight);
+                }
+            }
 
             if (GridLines)
             {
-                g.DrawLine(SystemPens.ControlLight, 0, y + RowHeight - 1, ClientSize.Width, y + RowHeight - 1);
+                using (Pen pen = new Pen(GridLineColor.IsEmpty ? SystemColors.ControlLight : GridLineColor))
+                {
+                    g.DrawLine(pen, 0, y + RowHeight - 1, ClientSize.Width, y + RowHeight - 1);
+                }
             }
 
             Color textColor = selected ? SystemColors.HighlightText : ForeColor;

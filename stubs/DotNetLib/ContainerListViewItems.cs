@@ -57,6 +57,9 @@ namespace DotNetLib.Windows.Forms
         /// </summary>
         public IComparer CustomSortComparer { get; set; }
 
+        /// <summary>How the column's values compare; Custom compares through CustomSortComparer.</summary>
+        public SortDataType SortDataType { get; set; }
+
         /// <summary>The order the column sorts in when first clicked.</summary>
         public SortOrder DefaultSortOrder { get; set; }
 
@@ -72,6 +75,12 @@ namespace DotNetLib.Windows.Forms
                 ListView.Invalidate();
             }
         }
+    }
+
+    public enum SortDataType
+    {
+        String,
+        Custom
     }
 
     public class ContainerListViewColumnHeaderCollection : CollectionBase
@@ -177,6 +186,7 @@ namespace DotNetLib.Windows.Forms
     {
         private bool _selected;
         private bool _expanded;
+        private Color _backColor;
 
         public ContainerListViewItem()
         {
@@ -199,6 +209,13 @@ namespace DotNetLib.Windows.Forms
         public int ImageIndex { get; set; }
 
         public int SelectedImageIndex { get; set; }
+
+        /// <summary>The row's background when it is not selected; Empty leaves the list's.</summary>
+        public Color BackColor
+        {
+            get { return _backColor; }
+            set { _backColor = value; Invalidate(); }
+        }
 
         /// <summary>Whether the item may be part of a multiple selection (else selecting it selects it alone).</summary>
         public bool IsMultiSelectable { get; set; } = true;

@@ -220,7 +220,7 @@ namespace CMS.Ui.Archive
 
             this.innerListView.KeyDown += new KeyEventHandler(OnKeyDown);
 
-            NotificationClass eventClass = NotificationClass.UI;
+            NotificationClass eventClass = NotificationClass.DOCUMENT;
             NotificationType eventType = NotificationType.ALL;
             INotificationSink sink = new EventSink( this.innerListView, SynchronizationContext.Current );
             this.eventCookie = BusinessAdapter.Instance.Notification.Register( sink, eventClass.ToString(), eventType );

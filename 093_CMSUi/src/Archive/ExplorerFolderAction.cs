@@ -181,7 +181,7 @@ namespace CMS.Ui.Archive
                     EventSinkResponse.Instance.Respond(
                         new LocalObjectEventArgs(
                             NotificationClass.DOCUMENT,
-                            NotificationType.DocumentImport,
+                            NotificationType.CREATE,
                             documentInfo));
                     // The setting is read again for every file and defaults to false, so the
                     // properties dialog is shown per imported file only when it is configured.

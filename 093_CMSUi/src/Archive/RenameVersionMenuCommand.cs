@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using CMS.Business.Domain;
 using CMS.Business.Doc.Audit;
 using CMS.Business.Localisation;
+using CMS.Ui.Util;
 
 namespace CMS.Ui.Archive
 {

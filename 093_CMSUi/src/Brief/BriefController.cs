@@ -22,7 +22,7 @@ namespace CMS.Ui.Brief
             
                 // Counts only entries with a positive DocId whose type resolves to Unknown; a
                 // missing descriptor falls back to an empty name.
-                int numUnconvertable = bookletContent.Count(bc => bc.DocId > 0 && DocumentHelper.GetDocumentType(DocumentMgmtSessionSingleton.SiteSession.GetDocumentDescriptor(bc.DocId)?.Name ?? string.Empty) == DocumentType.Unknown);
+                int numUnconvertable = bookletContent.Count(bc => bc.DocId > 0 && DocumentHelper.GetDocumentType(DocumentMgmtSessionSingleton.SiteSession.GetDocumentDescriptor(bc.DocId)?.Name ?? string.Empty) == DocumentType.UNKNOWN);
 
                 // The warning appears only when at least one file cannot be converted; Cancel
                 // stops before the wizard is built.

@@ -415,7 +415,7 @@ namespace CMS.Ui.Dictation
 				DictationTreeListNode item = node as DictationTreeListNode;
 				if (item == null) { continue; }
 
-				if (item.Dictation.Status == DictationStatus.New)
+				if (item.Dictation.Status == DictationStatus.Pending)
 					NumberNew++;
 				else if (item.Dictation.Status == DictationStatus.InProgress)
 					NumberInProgress++;

@@ -24,6 +24,7 @@ using CMS.Ui.Util;
 
 using CMS.Business.User;
 using CMS.Business.Util;
+using CMS.Business.Domain;
 using CMS.Ui.Forms.Doc;
 
 using System.IO;

@@ -226,7 +226,7 @@ namespace CMS.Ui.DragAndDrop
             PopupMenu pm = new PopupMenu();
 
             //Email
-            if ((firstSelectedItem.Tag as DragAndDropDocument).DocumentType == DocumentType.Email)
+            if ((firstSelectedItem.Tag as DragAndDropDocument).DocumentType == DocumentType.EMAIL)
             {
                 ImportEmailMenuCommand ieCommand = new ImportEmailMenuCommand(firstSelectedItem);
                 pm.MenuCommands.Add(ieCommand);

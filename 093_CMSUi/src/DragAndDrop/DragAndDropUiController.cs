@@ -142,7 +142,7 @@ namespace CMS.Ui.DragAndDrop
                             sif.Description = string.Empty;
                             sif.LoadComboBox((from at in (droppedDoc as DragAndDropEmailDocument).Attachments
                                               select at.DocumentName)
-                                              .Cast<object>().ToList());
+                                              .Cast<object>().ToList(), 0);
                             if (sif.ShowDialog() != DialogResult.OK)
                             {
                                 return;
@@ -317,7 +317,7 @@ namespace CMS.Ui.DragAndDrop
             DragAndDropDocument ddd = null;
 
             //this will get all the outlook as msg regardless of if it's just our from outlook or from cms save
-            if (DocumentHelper.GetDocumentType(documentName) == DocumentType.Email)
+            if (DocumentHelper.GetDocumentType(documentName) == DocumentType.EMAIL)
             {
                 try
                 {
@@ -416,7 +416,7 @@ namespace CMS.Ui.DragAndDrop
                 }
 
             }
-            else if (DocumentHelper.GetDocumentType(documentName) == DocumentType.DominoLotusDocument && _lotusDragDropManager != null)
+            else if (DocumentHelper.GetDocumentType(documentName) == DocumentType.URL && _lotusDragDropManager != null)
             {
                 string documentUnid = string.Empty;
                 try
@@ -780,7 +780,7 @@ namespace CMS.Ui.DragAndDrop
                 IDataDrivenModel docModel = DDMdlCache.Instance.GetModel("oe.doc");
                 CMS.Security.SecurityContext securityResult = SecurityContextManager.Instance.IsSupported(folderInfoDes, targetUri,
                     Authentication.Instance.LoggedOnUser,
-                    SecurityContextManager.SecurityAction.dragdrop, docModel.ModelName);
+                    SecurityContextManager.SecurityAction.CREATE, docModel.ModelName);
                 if (securityResult != CMS.Security.SecurityContext.Allow || InfoSecurityLockdown.Instance.IsLockedDown(parentElement.ModelId, parentElement.ID))
                 {
                     MessageBox.Show("You do not have permission to add a document here.",

@@ -818,8 +818,8 @@ namespace CMS.Ui.Archive.Beta
 						break;
 					case (int)Keys.S:
 						List<IDocumentInfo> selectedDocs = SelectedDocuments;
-						bool isOk = LoggedInUserHasPermissionTo(selectedDocs, SecurityContextManager.SecurityAction.UPDATE);
-						if (!isOk)
+						bool isAllowedShortcut = LoggedInUserHasPermissionTo(selectedDocs, SecurityContextManager.SecurityAction.UPDATE);
+						if (!isAllowedShortcut)
 						{
 							MessageBox.Show("You do not have permission to carry out the requested action.", DomainManager.Instance.Domain + " - Shortcut", MessageBoxButtons.OK, MessageBoxIcon.Error);
 							return;

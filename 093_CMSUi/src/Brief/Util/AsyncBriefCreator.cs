@@ -120,7 +120,7 @@ namespace CMS.Ui.Brief.Util
                     }
                     // The server fills _tempServerBriefLocation, which DownloadAndOpenBrief reads
                     // when the bundle is not archived. This call must therefore come first.
-                    briefDocumentInfo = BookletMgmtSessionSingleton.Instance.CreateBookletDocument(this.BookletDocName, this.Booklet, this.BookletContent, this.infoDes, template, this.replacements, brieffolderdId, config, this.BookFormat, Authentication.Instance.LoggedOnUser, ref _tempServerBriefLocation, ref errorList);
+                    briefDocumentInfo = BookletMgmtSessionSingleton.Instance.CreateBookletDocument(this.BookletDocName, this.Booklet, this.BookletContent, this.infoDes, template, this.replacements, brieffolderdId, config, this.BookFormat, Authentication.Instance.LoggedOnUser, ref _tempServerBriefLocation, out errorList);
                     DownloadAndOpenBrief(briefDocumentInfo, timeFix, this.saveBrief);
                 }
                 else
@@ -231,7 +231,7 @@ namespace CMS.Ui.Brief.Util
                     EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, briefDocumentInfo));
                 }
                 
-                DocumentOpenHelper.NotifyOpenDocument(filePath, "Bundle Ready");
+                DocumentOpenHelper.NotifyOpenDocument(filePath, "Bundle Ready", CMSConfigurationSettings.GetConfigInt("cms.template.action.taskbar.stay", 10000));
 
                 if (CMSLogger.Logger.IsDebugEnabled)
                 {
@@ -313,7 +313,7 @@ namespace CMS.Ui.Brief.Util
                 }
 
                 // Open and signal doc has been opened.
-                DocumentOpenHelper.NotifyOpenDocument((saveBrief) ? DocPathFormatter.MakeWorkareaLocation(briefDocumentInfo) : tempSaveLocation, "Bundle Ready");
+                DocumentOpenHelper.NotifyOpenDocument((saveBrief) ? DocPathFormatter.MakeWorkareaLocation(briefDocumentInfo) : tempSaveLocation, "Bundle Ready", CMSConfigurationSettings.GetConfigInt("cms.template.action.taskbar.stay", 10000));
 
                 if (CMSLogger.Logger.IsDebugEnabled)
                 {

@@ -352,7 +352,7 @@ namespace CMS.Ui.Brief.Wizard
 			creator.config.ShowDocumentsInBookMark = CMS.Config.CMSConfigurationSettings.GetConfigBoolean("cms.booklet.toc.docs", true);
 			creator.config.UseSectionNumbering = CMS.Config.CMSConfigurationSettings.GetConfigBoolean("cms.booklet.heading.numbering", true);
 
-			creator.BookFormat = boControl.SaveAsPDF ? BookletFormat.Pdf : BookletFormat.Word;
+			creator.BookFormat = boControl.SaveAsPDF ? BookletFormat.PDF : BookletFormat.Word07;
 			// Page numbers are on unless the page-number style equals the None title, compared
 			// without regard to case.
 			creator.config.PageNumbers = string.Compare(boControl.PageNumberStyle, TableOfContentsNoneFormat.TITLE, true) != 0;

@@ -522,7 +522,7 @@ namespace CMS.Ui.Brief.Wizard
 				else
 				{
 					DocumentLibraryInfoDescriptor dlibInfoDes = new DocumentLibraryInfoDescriptor( dlibInfo );
-					if( SecurityContextManager.Instance.IsSupported( dlibInfoDes, new DocumentLibraryUri( dlibInfoDes ), Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.RETRIEVE, "Library" ) != SecurityContext.Context.NoAccess )
+					if( SecurityContextManager.Instance.IsSupported( dlibInfoDes, new DocumentLibraryUri( dlibInfoDes ), Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.RETRIEVE, "Library" ) != SecurityContext.Deny )
 					{
 						this.documentLibraryComboBox.Items.Add( dlibInfo );
 					}
@@ -928,7 +928,7 @@ namespace CMS.Ui.Brief.Wizard
 			ac.config.TableOfContents = this._createTocCheckBox.Checked;
 			ac.config.ShowDocumentsInBookMark = CMS.Config.CMSConfigurationSettings.GetConfigBoolean( "cms.booklet.toc.docs", true );
 			ac.config.UseSectionNumbering = CMS.Config.CMSConfigurationSettings.GetConfigBoolean( "cms.booklet.heading.numbering", true );
-			ac.BookFormat = this._createPdfCheckBox.Checked ? BookletFormat.Pdf : BookletFormat.Doc;
+			ac.BookFormat = this._createPdfCheckBox.Checked ? BookletFormat.PDF : BookletFormat.Word03;
 			ac.config.PageNumbers = this._usePageNumbersCheckbox.Checked;
 			ac.config.RetainDocumentBookmarks = this._retainDocBookmarksCheckbox.Checked;
 

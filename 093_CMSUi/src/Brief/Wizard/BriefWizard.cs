@@ -20,6 +20,7 @@ using CMS.Business.Brief;
 using CMS.Business.Tag.Language;
 
 using CMS.Business.Doc.Booklet;
+using CMS.Business.Booklet;
 using System.Collections.Generic;
 using DevExpress.XtraEditors.Mask;
 using DevExpress.XtraEditors.Repository;
@@ -423,7 +424,7 @@ namespace CMS.Ui.Brief.Wizard{
 				this.summaryPage.Controls.Add (tocTemplatePanel);
 				this.bundleControl = new BundleTocSelectionControl ();
 				this.bundleControl.Dock = DockStyle.Fill;
-				this.bundleControl.TocChanged += new EventHandler (OnSelectTocStyleChanged);
+				this.bundleControl.TemplateChanged += new EventHandler (OnSelectTocStyleChanged);
 				this.bundleControl.InfoDes = this.infoDes;
 				this.tocTemplatePanel.Controls.Add (bundleControl);
 
@@ -432,7 +433,7 @@ namespace CMS.Ui.Brief.Wizard{
 				pm.PluginType = typeof (ITableOfContentsFormat);
 				this.createTocComboBox.Items.Clear ();
 				foreach (ITableOfContentsFormat tocFormat in pm.GetPlugins ()) {
-					if (tocFormat.SupportsFormat (this.createPdfCheckBox.Checked ? BookletFormat.Pdf : BookletFormat.Doc)) {
+					if (tocFormat.SupportsFormat (this.createPdfCheckBox.Checked ? BookletFormat.PDF : BookletFormat.Word03)) {
 						int addedIndex = this.createTocComboBox.Items.Add (tocFormat);
 						if (string.Compare ("None", tocFormat.Style, true) == 0) {
 							this.createTocComboBox.SelectedIndex = addedIndex;
@@ -956,7 +957,7 @@ namespace CMS.Ui.Brief.Wizard{
 			createBrief.config.TableOfContents = string.Compare(this.createTocComboBox.Text, "None", true) != 0;
 			createBrief.config.ShowDocumentsInBookMark = CMSConfigurationSettings.GetConfigBoolean ("cms.booklet.toc.docs", true);
 			createBrief.config.UseSectionNumbering = CMSConfigurationSettings.GetConfigBoolean ("cms.booklet.heading.numbering", true);
-			createBrief.BookFormat = this.createPdfCheckBox.Checked ? BookletFormat.Pdf : BookletFormat.Doc;
+			createBrief.BookFormat = this.createPdfCheckBox.Checked ? BookletFormat.PDF : BookletFormat.Word03;
 			createBrief.config.PageNumbers = string.Compare(this.pageNumbersComboBox.Text, "None", true) != 0;
 			// Throws if no font size is selected; the list holds 6 to 14 as doubles, so the text
 			// parses directly, e.g. "6" gives 6.0.
@@ -1018,7 +1019,7 @@ namespace CMS.Ui.Brief.Wizard{
 					// saved and reloaded for the new style.
 					this.createTocComboBox.Items.Clear ();
 					foreach (ITableOfContentsFormat tocFormat in pm.GetPlugins ()) {
-					if (tocFormat.SupportsFormat (this.createPdfCheckBox.Checked ? BookletFormat.Pdf : BookletFormat.Doc)) {
+					if (tocFormat.SupportsFormat (this.createPdfCheckBox.Checked ? BookletFormat.PDF : BookletFormat.Word03)) {
 						// For Word output the "Template" style is left out even when the plugin
 						// reports support for it.
 						if(this.createPdfCheckBox.Checked || (!this.createPdfCheckBox.Checked && tocFormat.Style != "Template")){

@@ -18,7 +18,7 @@ namespace CMS.Ui.Dictation.MenuCommands
 	/// </summary>
 	public class ChangeStatusDictationMenuCommand : BaseMenuCommand
 	{
-        private DictationStatus status = DictationStatus.Unopened;
+        private DictationStatus status = DictationStatus.Pending;
 
         /// <summary>
 		/// constructor

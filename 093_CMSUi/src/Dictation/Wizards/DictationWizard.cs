@@ -522,7 +522,7 @@ namespace CMS.Ui.Dictation.Wizards
 
 			DictationInfo info			= Dictation;
 			info.Created				= Business.Util.DateTimeUtil.CurrentUtcTime;
-			info.Status					= DictationStatus.New;
+			info.Status					= DictationStatus.Pending;
 
 			// Try to get length for dictation sound file
 			try
@@ -553,7 +553,7 @@ namespace CMS.Ui.Dictation.Wizards
 
                 // Passed by ref, so info may come back replaced by the server's version; that is
                 // the version announced below.
-                Util.BusinessAdapter.Instance.Dictation.CreateDictation(
+                Ui.Util.BusinessAdapter.Instance.Dictation.CreateDictation(
                     ref info, Path.GetFileName(filename), file, Ui.Util.Authentication.Instance.LoggedOnUser);
 			}
 			catch (DictationException ex)
@@ -588,7 +588,7 @@ namespace CMS.Ui.Dictation.Wizards
 
 			try
 			{
-				Util.BusinessAdapter.Instance.Dictation.UpdateDictation(ref info, Ui.Util.Authentication.Instance.LoggedOnUser);
+				Ui.Util.BusinessAdapter.Instance.Dictation.UpdateDictation(ref info, Ui.Util.Authentication.Instance.LoggedOnUser);
 			}
 			catch (DictationException ex)
 			{

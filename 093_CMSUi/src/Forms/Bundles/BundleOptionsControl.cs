@@ -13,6 +13,7 @@ using DevExpress.XtraEditors;
 using ICSharpCode.SharpZipLib.Zip;
 using CMS.Ui.Preference;
 using CMS.Ui.Util;
+using static CMS.Ui.DataDriven.Render.SpinTypeRenderer;
 
 namespace CMS.Ui.Forms.Bundles
 {
@@ -852,11 +853,11 @@ namespace CMS.Ui.Forms.Bundles
             tocStyles["word"] = new List<ITableOfContentsFormat>();
             foreach (ITableOfContentsFormat format in pluginManager.GetPlugins())
 			{
-                if (format.SupportsFormat(BookletFormat.Pdf))
+                if (format.SupportsFormat(BookletFormat.PDF))
                 {
                     tocStyles["pdf"].Add(format);
                 }
-				if (format.SupportsFormat(BookletFormat.Word) || format.SupportsFormat(BookletFormat.DocM))
+				if (format.SupportsFormat(BookletFormat.Word03) || format.SupportsFormat(BookletFormat.Word07))
                 {
                     tocStyles["word"].Add(format);
                 }

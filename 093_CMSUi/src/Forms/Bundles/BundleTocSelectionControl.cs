@@ -81,6 +81,15 @@ namespace CMS.Ui.Forms.Bundles
 			}
 		}
 
+		/// <summary>Whether the chosen template's tags are read (Tags).</summary>
+		public bool HasTags { get; set; }
+
+		/// <summary>The chosen template's tags (CMS.Business.Tag.Language), when HasTags is set and a template is chosen; else null.</summary>
+		public List<CMS.Business.Tag.Language.ITag> Tags
+		{
+			get { return HasTags && templateInfo != null ? CMS.Business.DataDriven.Archive.DocumentLibraryUtil.GetTags(new List<IDocumentInfo> { templateInfo }) : null; }
+		}
+
 		public BundleTocSelectionControl()
 		{
 			InitializeComponent();

@@ -286,7 +286,7 @@ namespace CMS.Ui.Scanning.TreeListView
             {
                 foreach (ScanInfo scanInfo in scans)
                 {
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(CMSDocNotificationClass.Scan, NotificationType.CREATE, scanInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.SCAN, NotificationType.CREATE, scanInfo));
                 }
             }
             catch (Exception ex)

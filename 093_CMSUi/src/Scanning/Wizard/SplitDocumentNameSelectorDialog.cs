@@ -387,7 +387,7 @@ namespace CMS.Ui.Scanning.Wizard
 			this.editButton.Size = new Size(40, 20);
 			this.editButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			this.editButton.Location = new Point(this.documentNameTxt.Location.X + this.documentNameTxt.Width + 5, 8);
-			this.editButton.Visible = Util.Authentication.Instance.LoggedOnUser.HasRole("Administrator"); 
+			this.editButton.Visible = Ui.Util.Authentication.Instance.LoggedOnUser.HasRole("Administrator"); 
 			this.editButton.Click += new EventHandler(OnDocumentNameEditClick);
 
 			this.topPanel.Controls.Add(this.editButton);

@@ -74,6 +74,8 @@ namespace CMS.Business.Doc
         Int32 ParentDocumentId { get; set; }
         Int32 PageCount { get; set; }
         Boolean Deleted { get; set; }
+        /// <summary>Marks on the client that the document's file was taken into the work area as checked out.</summary>
+        Boolean IsCheckedOut { get; set; }
     }
 
     /// <summary>

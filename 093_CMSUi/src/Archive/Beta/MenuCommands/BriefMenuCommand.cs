@@ -127,7 +127,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
                     // Checked before any booklet is written so the user can back out rather than
                     // overwrite an open editor's unsaved work.
-                    if (Forms.Doc.Booklet.BookletEditor.UnsavedChangesFor(this.documents[0].InfoDescriptor.ID))
+                    if (Ui.Forms.Doc.Booklet.BookletEditor.UnsavedChangesFor(this.documents[0].InfoDescriptor.ID))
                     {
                         DialogResult result = MessageBox.Show(null, "A " + DomainManager.Instance.CompoundDocument + " Editor for " + this.documents[0].InfoDescriptor.Name + " is currently open.  If you continue all unsaved changes may be lost. Continue?"
                               , DomainManager.Instance.Domain, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);

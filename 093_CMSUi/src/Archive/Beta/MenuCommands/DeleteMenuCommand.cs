@@ -30,7 +30,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
             foreach ( IDocumentInfo doc in documents )
             {
-                IDataDrivenAttrInfo accInfo = doc.GetAttributeForRole( "accountingattachment" );
+                IDataDrivenAttribute accInfo = doc.GetAttributeForRole( "accountingattachment" );
 
                 if ( !( bool )( accInfo?.Value ?? false ) )
                 {

@@ -96,7 +96,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                         documents[0].Document.InfoID,
                         documents[0].Document.FolderID,
                         CMS.Business.Doc.FileSystemLayer.GetFileName(form.PdfDocument),
-                        form.PdfDocument);
+                        form.PdfDocument, null);
                     EventSinkResponse.Instance.Respond(
                         new LocalObjectEventArgs(
                         NotificationClass.DOCUMENT,
@@ -139,7 +139,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 			        ccList,
 			        bccList,
 			        false,
-			        CMS.Ui.Doc.Email.EmailFormat.FormatSubject(descriptor, out subject),
+			        CMS.Ui.Doc.Email.EmailFormat.FormatSubject(descriptor, ref subject),
 			        false,
 		        };
                 EmailController.EmailSession session = new EmailController.EmailSession();

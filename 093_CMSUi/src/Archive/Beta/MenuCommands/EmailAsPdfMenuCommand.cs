@@ -92,7 +92,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
             string exchangeId = string.Empty;
             // The exchange id output is required by the signature but not used by this command.
-            string subject = CMS.Ui.Doc.Email.EmailFormat.FormatSubject(descriptor, out exchangeId);
+            string subject = CMS.Ui.Doc.Email.EmailFormat.FormatSubject(descriptor, ref exchangeId);
 
             CMS.Ui.Controller.EmailController.Instance.EmailDocumentsAsPdf(descriptor, this.DocumentInfos, this.encrypt, subject);
         }

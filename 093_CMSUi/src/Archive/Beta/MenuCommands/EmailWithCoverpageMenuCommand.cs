@@ -94,7 +94,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                     return;
                 }
 
-                CMS.Business.Doc.Folder.IFolderInfo folder = Util.BusinessAdapter.Instance.DocumentFolder.GetFolder(documentInfo.FolderID);
+                CMS.Business.Doc.Folder.IFolderInfo folder = Ui.Util.BusinessAdapter.Instance.DocumentFolder.GetFolder(documentInfo.FolderID);
                 if (folder == null)
                 {
                     CMS.Business.Util.CMSLogger.Logger.Error("Failed lookup folder for new document");
@@ -143,7 +143,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
                 CoverSheets.CoverSheetController.ReplaceCoverSheetTags(doc, documentInfo, description);
 
-                string filePath = Doc.Controller.DocumentController.DownloadDocument(documentInfo);
+                string filePath = Doc.Controller.DocumentController.DownloadDocument(documentInfo, null);
                 if (string.IsNullOrEmpty(filePath) || !FileSystemLayer.FileExists(filePath))
                 {
                     CMS.Business.Util.CMSLogger.Logger.Error("Failed to download latest version of document");
@@ -180,7 +180,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
                 // The PDF is stored as a linked document before emailing, so the email sends the
                 // saved copy and the local temp PDF can be deleted afterwards.
-                IDocumentInfo coverSheetDoc = Doc.Controller.DocumentController.ImportLinked(documentInfo, fileName, pdfPath);
+                IDocumentInfo coverSheetDoc = Doc.Controller.DocumentController.ImportLinked(documentInfo, fileName, pdfPath, null);
                 if (coverSheetDoc == null)
                 {
                     CMS.Business.Util.CMSLogger.Logger.Error("Failed to save new document to server");

@@ -191,7 +191,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
             {
                 // An invalid id or any selection other than exactly one document disables the
                 // command whatever the state.
-                if (this.UniqueInfoId == CMS.Business.Util.InfoBase.INVALID_ID || infoDocuments.Count != 1)
+                if (this.UniqueInfoId == CMS.Business.Util.InfoBase.INVALID_ID || documents.Count != 1)
                 {
                     this.Enabled = false;
                 }
@@ -219,7 +219,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
             base.OnClick(e);
 
             // Re-checked on click because the selection may differ from when the state was set.
-            if (infoDocuments.Count != 1)
+            if (documents.Count != 1)
             {
                 MessageBox.Show("It is only possible to add a link to one document.", DomainManager.Instance.Domain,
                     MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -227,7 +227,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 return;
             }
 
-            IDocumentInfo link = infoDocuments[0].Document;
+            IDocumentInfo link = documents[0].Document;
 
             OpenFileDialog dialog = new OpenFileDialog();
 
@@ -257,11 +257,11 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
                 // Files are placed in the linked document's own folder, not the explorer's current
                 // one.
-                IFolderInfo folder = BusinessAdapter.Instance.DocumentFolder.GetFolder(link.FolderID);
+                CMS.Business.Doc.Folder.IFolderInfo folder = BusinessAdapter.Instance.DocumentFolder.GetFolder(link.FolderID);
 
                 ProgressWindow condition = new ProgressWindow();
                 condition.Text = "Importing";
-                condition.TimesheetCase = infoDocuments[0].InfoDescriptor as ICaseInfoDescriptor;
+                condition.TimesheetCase = documents[0].InfoDescriptor as ICaseInfoDescriptor;
 
                 // Positional order condition, file names, link, folder must match what
                 // ImportLinkedDocuments reads.

@@ -91,7 +91,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 					CMSLogger.Logger.Debug("About to import the new document " + name + " for Info "
 						+ this.folderInfo.InfoDescriptor.ID);
 				}
-				IUserInfo createUser = Authentication.Instance.LoggedOnUser;
+				CMS.Business.User.IUserInfo createUser = Authentication.Instance.LoggedOnUser;
 
 				IDocumentInfo doc = new DocumentInfo(null);
 				doc.Name = DocumentHelper.GetValidDocumentName(name);
@@ -114,7 +114,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
 				EventSinkResponse.Instance.Respond(
 					new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.DOCUMENT,
-						CMS.Business.Notification.NotificationType.LocalDocumentAdd, doc));
+						CMS.Business.Notification.NotificationType.CREATE, doc));
 
 				string destPath;
 				bool showProperties;
@@ -138,7 +138,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
 				EventSinkResponse.Instance.Respond(
 					new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.DOCUMENT,
-						CMS.Business.Notification.NotificationType.LocalDocumentCheckout, doc));
+						CMS.Business.Notification.NotificationType.UPDATE, doc));
 
 				if (CMSConfigurationSettings.GetConfigBoolean("cms.document.action.open", false))
 				{
@@ -163,12 +163,12 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 					DocumentPropertiesDialog.ShowDialog(doc);
 				}
 			}
-			catch (UserCancelledException)
+			catch (CMS.Business.Exceptions.UserCancelledException)
 			{
 			}
 			catch (CMS.Business.Exceptions.ValidationException ex)
 			{
-				DocumentUiFormHelper.HandleValidationException(ex);
+				DocumentUiFormHelper.HandleValidationException(ex, null);
 			}
 			catch (Exception ex)
 			{

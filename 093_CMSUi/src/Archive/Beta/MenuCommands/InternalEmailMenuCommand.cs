@@ -59,7 +59,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
             
             List<Int32> allowedUserIdList = new List<int>();
             List<Int32> notAllowedUserIdList = new List<int>();
-            DataDriven.ICaseInfoDescriptor caseInfoDesc = BusinessAdapter.Instance.Case.GetCaseDescriptorById(documents[0].Document.InfoID);
+            Business.DataDriven.ICaseInfoDescriptor caseInfoDesc = BusinessAdapter.Instance.Case.GetCaseDescriptorById(documents[0].Document.InfoID);
             ArrayList activeUsers = CMS.Business.Util.IteratorUtil.GetAllAndRelease(CMS.Ui.Util.BusinessAdapter.Instance.User.GetAllActiveUsers());
             
             // For a case document, active users are split by permission on the case so the dialog
@@ -69,7 +69,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 // some users are going to be allowed on the document  others will not 
                 foreach (CMS.Business.User.IUserInfo userInfo in activeUsers)
                 {
-                    if (BusinessAdapter.Instance.Security.HasPermission(userInfo.ID, (DataDriven.IDDInfoDescriptor)caseInfoDesc))
+                    if (BusinessAdapter.Instance.Security.HasPermission(userInfo.ID, (Business.DataDriven.IDDInfoDescriptor)caseInfoDesc))
                     {
                         allowedUserIdList.Add(userInfo.ID);
                     }

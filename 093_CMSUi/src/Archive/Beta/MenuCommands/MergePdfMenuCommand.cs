@@ -88,7 +88,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                      documents[0].Document.InfoID,
                      documents[0].Document.FolderID,
                      CMS.Business.Doc.FileSystemLayer.GetFileName(form.PdfDocument),
-                     form.PdfDocument);
+                     form.PdfDocument, null);
 
                 Notification.EventSinkResponse.Instance.Respond(
                     new Ui.Notification.LocalObjectEventArgs(
@@ -100,7 +100,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 // Config switch, off by default, that opens the new document right after import.
                 if (CMSConfigurationSettings.GetConfigBoolean("cms.document.action.open", false) == true)
                 {
-                    Forms.Doc.DocumentOpenHelper.OpenDocument(info);
+                    Ui.Forms.Doc.DocumentOpenHelper.OpenDocument(info);
                 }
             }
         }

@@ -51,7 +51,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                     default:
                         var modelTypes = new List<string>(0)
                         {
-                            DocumentLibraryUtil.Instance.ModelId
+                            CMS.Business.DataDriven.Archive.DocumentLibraryUtil.Instance.ModelId
                         };
                         // Needs only read permission, since editing rights are enforced by the
                         // data-driven form itself.

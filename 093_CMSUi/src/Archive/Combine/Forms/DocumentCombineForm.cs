@@ -360,7 +360,7 @@ namespace CMS.Ui.Archive.Combine.Forms
                 foreach (IDocumentInfo document in StackedDocuments)
                 {
                     // Download the file back from central storage and data storage
-                    string strSourceFile = DocumentController.DownloadDocument(document);
+                    string strSourceFile = DocumentController.DownloadDocument(document, null);
                     // A failed download is only logged; the loop still passes the empty path to
                     // the bundle builder, and whatever that does with it decides whether the merge
                     // continues.
@@ -399,7 +399,7 @@ namespace CMS.Ui.Archive.Combine.Forms
                     IFolderInfo folder = this.StackFolder;
 
                     // save the document into the library
-                    IDocumentInfo documentInfo = DocumentController.Import(caseId, this.info.ID, folder.ID, strDocumentName, strDestinationFile, 0, string.Empty);
+                    IDocumentInfo documentInfo = DocumentController.Import(caseId, this.info.ID, folder.ID, strDocumentName, strDestinationFile, 0, string.Empty, null);
 
                     if (documentInfo == null)
                     {
@@ -412,7 +412,7 @@ namespace CMS.Ui.Archive.Combine.Forms
                     stackedDocumentInfo = documentInfo;
 
                     // now send the event
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DocumentNotificationClass, NotificationType.CREATE, this.stackedDocumentInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, this.stackedDocumentInfo));
                 }
                 else
                 {
@@ -442,10 +442,10 @@ namespace CMS.Ui.Archive.Combine.Forms
                     File.Move(strDestinationFile, strDestinationLocation);
 
                     // Update the document
-                    DocumentController.Checkin(ref stackedDocumentInfo, "Submitted", Authentication.Instance.LoggedOnUser.ID);
+                    DocumentController.Checkin(ref stackedDocumentInfo, "Submitted", Authentication.Instance.LoggedOnUser.ID, null);
 
                     // now send the event
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DocumentNotificationClass, NotificationType.UPDATE, this.stackedDocumentInfo));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.UPDATE, this.stackedDocumentInfo));
                 }
 
                 this.DialogResult = DialogResult.OK;

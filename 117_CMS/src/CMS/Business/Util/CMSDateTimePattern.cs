@@ -27,6 +27,7 @@ namespace CMS.Business.Util
 		AU_DATE_FORMAT = ShortDatePattern, DDMMYYYY = ShortDatePattern, DEFAULT = ShortDatePattern, FullDate = ShortDatePattern,
 		General = ShortDatePattern, REPORT_DATE = ShortDatePattern, TIME_CARRIER = ShortDatePattern, yyyyMMdd = ShortDatePattern,
 		FullTime = ShortTimePattern, MILITARYTIME = ShortTimePattern, REPORT_TIME = ShortTimePattern, USER_TIME = ShortTimePattern, ddHHmm = ShortTimePattern,
-		FullTime24 = ShortDatePattern_HH_mm, ShortDateLongTime = ShortDateTimePattern,
+		FullTime24 = ShortDatePattern_HH_mm, ShortDateLongTime = ShortDateTimePattern, DateTimeCustom3 = ShortDateTimePattern,
+		DateOnlyNumeric = ShortDatePattern,
 	}
 }

@@ -45,6 +45,13 @@ namespace CMS.Ui.Dialog.Progress
             set { cancelButton.Visible = value; }
         }
 
+        /// <summary>The bar's style: Marquee for work whose length is not known.</summary>
+        public ProgressBarStyle Style
+        {
+            get { return bar.Style; }
+            set { bar.Style = value; }
+        }
+
         public bool IsAborting
         {
             get { return aborting; }

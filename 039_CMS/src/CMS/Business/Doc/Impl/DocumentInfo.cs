@@ -185,6 +185,8 @@ namespace CMS.Business.Doc.Impl
 			set { EntityUtil.SetAttributeValue(KnownDocumentAttributeRoles.MODIFIEDBY, this, value); }
 		}
 
+		public bool IsCheckedOut { get; set; }
+
 		public string OwnerMachine
 		{
 			get { return EntityUtil.GetAttributeValue<string>(KnownDocumentAttributeRoles.OWNERMACHINE, this, string.Empty); }
