@@ -2,7 +2,12 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CMS.Business.Doc;
+using CMS.Ui.DragAndDrop;
 using CMS.Business.Util;
 using CMS.Config;
 using CMS.Ui.Scanning.Wizard;
@@ -11,7 +16,7 @@ using Xunit;
 namespace Program.Tests
 {
     // 093's archive, scanning, dictation and bundles: the scan split's blank pages, the merging of
-    // a split document's pages into one PDF or TIFF.
+    // a split document's pages into one PDF or TIFF, a drop's list of files.
     [Collection("CMS settings")]
     public class ArchiveScanningTests : IDisposable
     {
@@ -105,6 +110,23 @@ namespace Program.Tests
                 tiff.SelectActiveFrame(FrameDimension.Page, 1);
                 Assert.Equal(new Size(70, 30), tiff.Size);
             }
+        }
+
+        [Fact]
+        public void ADropOfFilesListsEachFileUnderItsNameWithTheTypeItsExtensionGives()
+        {
+            string[] files = { Path.Combine(dir, "Report.docx"), Path.Combine(dir, "Scan 1.pdf"), Path.Combine(dir, "data.bin") };
+            foreach (string file in files)
+            {
+                File.WriteAllText(file, "x");
+            }
+            var drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, files), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+
+            List<DragAndDropDocument> documents = DragAndDropUiController.Instance.GetDragDropDocuments(drop, true);
+
+            Assert.Equal(new[] { "Report.docx", "Scan 1.pdf", "data.bin" }, documents.Select(d => d.DocumentName).ToArray());
+            Assert.Equal(new[] { DocumentType.WORD, DocumentType.PDF, DocumentType.UNKNOWN }, documents.Select(d => d.DocumentType).ToArray());
+            Assert.Equal(files, documents.Select(d => d.FilePath).ToArray());
         }
     }
 }
