@@ -140,7 +140,7 @@ namespace CMS.Ui.Outlook
                     Cursor.Current = Cursors.WaitCursor;
                     // Pending files are synced in the background. The finally block resets the
                     // cursor straight away, without waiting for that sync to finish.
-                    Task.Run(() => SyncExistingConversations(existingConversations));
+                    System.Threading.Tasks.Task.Run(() => SyncExistingConversations(existingConversations));
                 }
 
                 return true;
@@ -189,9 +189,12 @@ namespace CMS.Ui.Outlook
                 // Set Environment Variable for Outlook Process
                 string addinPipeName = string.Format("{0}", Guid.NewGuid());
                 Environment.SetEnvironmentVariable(OutlookBridgeConstants.PIPEENV, addinPipeName, EnvironmentVariableTarget.User);
+                // Mono keeps no user-level variables: the process's own carry the pipe there.
+                Environment.SetEnvironmentVariable(OutlookBridgeConstants.PIPEENV, addinPipeName);
 
                 string uri = string.Format("net.pipe://localhost/{0}", Guid.NewGuid());
                 Environment.SetEnvironmentVariable(OutlookBridgeConstants.URIENV, uri, EnvironmentVariableTarget.User);
+                Environment.SetEnvironmentVariable(OutlookBridgeConstants.URIENV, uri);
 
                 this.host = new ServiceHost(this, new Uri(OutlookBridgeConstants.URI));
                 ServiceDebugBehavior debug = host.Description.Behaviors.Find<ServiceDebugBehavior>();
@@ -210,6 +213,10 @@ namespace CMS.Ui.Outlook
                 }
 
                 NetNamedPipeBinding pipeBinding = new System.ServiceModel.NetNamedPipeBinding();
+
+                // Mono's named-pipe transport carries only streamed messages; the add-ins' proxies use the same mode.
+
+                pipeBinding.TransferMode = TransferMode.Streamed;
                 // All reader quotas and message sizes are raised to the maximum, because request
                 // strings carry serialized mail data and lists of file paths.
                 pipeBinding.ReaderQuotas.MaxStringContentLength = Int32.MaxValue;
@@ -467,7 +474,7 @@ namespace CMS.Ui.Outlook
                 CMS.Business.DataDriven.ICaseInfoDescriptor caseDesc = DDCaseMgmtSession.Session.GetCaseDescriptorById(recommendation.Id);
                 if (caseDesc == null)
                 {
-                    return BridgeUtil.ToString(RecommendationFilingResult.Failure);
+                    return BridgeUtil.ToString(RecommendationFilingResult.FileFailed);
                 }
 
                 // An unknown folder id is turned into a new root folder that uses the recommended
@@ -538,7 +545,7 @@ namespace CMS.Ui.Outlook
                         {
                             DocumentEmailMetaDataHelper.PopulateDocumentWithEmailData(ref doc, mailItem.ToEmail, mailItem.FromEmail, mailItem.Sent, mailItem.Subject, mailItem.CC, mailItem.BCC);
                             EntityUtil.Instance.Session.Update(ref doc);
-                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(doc.Model.ModelName, NotificationType.Saved, doc));
+                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(doc.Model.ModelName, NotificationType.UPDATE, doc));
                         }
                     }
 
@@ -583,12 +590,12 @@ namespace CMS.Ui.Outlook
 
                 // A failure anywhere in this method is returned as Failure rather than thrown.
                 // Documents imported before the error stay filed.
-                return BridgeUtil.ToString(RecommendationFilingResult.Success);
+                return BridgeUtil.ToString(RecommendationFilingResult.Filed);
             }
             catch (Exception ex)
             {
                 CMSLogger.Logger.Error(ex);
-                return BridgeUtil.ToString(RecommendationFilingResult.Failure);
+                return BridgeUtil.ToString(RecommendationFilingResult.FileFailed);
             }
         }
 
@@ -607,7 +614,7 @@ namespace CMS.Ui.Outlook
 
             // A null list means the filing failed. An empty input list also gives null and is
             // reported as Failure.
-            return BridgeUtil.ToString(_documents == null ? RecommendationFilingResult.Failure : RecommendationFilingResult.Success);
+            return BridgeUtil.ToString(_documents == null ? RecommendationFilingResult.FileFailed : RecommendationFilingResult.Filed);
         }
 
         private List<IDocumentInfo> AcceptRecommendation2(List<string> filenames, Recommendation recommendation)
@@ -643,7 +650,7 @@ namespace CMS.Ui.Outlook
                     // A case is filed under its client. Any other owner is used as both the filing
                     // root and the owner.
                     IDocumentInfo info = DocumentController.Import((infoDescriptor is ICaseInfoDescriptor) ? (infoDescriptor as ICaseInfoDescriptor).ClientId : infoDescriptor.ID, infoDescriptor.ID, folder.ID, FileSystemLayer.GetFileName(filename), filename, null);
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.Saved, info));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, info));
                     if (documents == null)
                     {
                         documents = new List<IDocumentInfo>();
@@ -678,14 +685,14 @@ namespace CMS.Ui.Outlook
                                            Application.ProductName);
             System.Threading.Thread.CurrentPrincipal = principal;
 
-            RecommendationFilingResult result = RecommendationFilingResult.Failure;
+            RecommendationFilingResult result = RecommendationFilingResult.FileFailed;
 
             try
             {
                 MailData mailItem = BridgeUtil.FromString<MailData>(maildata);
 
                 // Here no attachment ids or alert users are passed, and printing is off.
-                result = (AutoFile(mailItem, mailItem.Subject, System.Convert.ToInt32(infoId), infoType, string.Empty, string.Empty, false) != null ? RecommendationFilingResult.Success : RecommendationFilingResult.Failure);
+                result = (AutoFile(mailItem, mailItem.Subject, System.Convert.ToInt32(infoId), infoType, string.Empty, string.Empty, false) != null ? RecommendationFilingResult.Filed : RecommendationFilingResult.FileFailed);
             }
             catch (Exception ex)
             {
@@ -782,7 +789,7 @@ namespace CMS.Ui.Outlook
                     if (conversationProperties.ContainsKey("DoNotFileSequence") && string.Compare(conversationProperties["DoNotFileSequence"], true.ToString(), true) == 0)
                     {
                         CMSLogger.Logger.InfoFormat("OutlookBridgeHost.AutoFileConversation User chose not to file sequence for conversation {0}", conversationFilename);
-                        return BridgeUtil.ToString(RecommendationFilingResult.Success);
+                        return BridgeUtil.ToString(RecommendationFilingResult.Filed);
                     }
 
                     int folderId = -1;
@@ -850,12 +857,12 @@ namespace CMS.Ui.Outlook
                     }
                 }
 
-                return BridgeUtil.ToString(RecommendationFilingResult.Success);
+                return BridgeUtil.ToString(RecommendationFilingResult.Filed);
             }
             catch (Exception ex)
             {
                 CMSLogger.Logger.Error(ex);
-                return BridgeUtil.ToString(RecommendationFilingResult.Failure);
+                return BridgeUtil.ToString(RecommendationFilingResult.FileFailed);
             }
         }
 
@@ -933,12 +940,12 @@ namespace CMS.Ui.Outlook
                     }
                 }
 
-                return BridgeUtil.ToString(RecommendationFilingResult.Success);
+                return BridgeUtil.ToString(RecommendationFilingResult.Filed);
             }
             catch (Exception ex)
             {
                 CMSLogger.Logger.Error(ex);
-                return BridgeUtil.ToString(RecommendationFilingResult.Failure);
+                return BridgeUtil.ToString(RecommendationFilingResult.FileFailed);
             }
         }
 
@@ -978,7 +985,7 @@ namespace CMS.Ui.Outlook
             catch (Exception ex)
             {
                 CMSLogger.Logger.Error(ex);
-                return BridgeUtil.ToString(RecommendationFilingResult.Failure);
+                return BridgeUtil.ToString(RecommendationFilingResult.FileFailed);
             }
 
             WordBridgeHost wordBridgeHost = new WordBridgeHost();
@@ -997,10 +1004,10 @@ namespace CMS.Ui.Outlook
 
             if (_conversationDoc != null)
             {
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.Saved, _conversationDoc));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, _conversationDoc));
             }
 
-            return BridgeUtil.ToString(RecommendationFilingResult.Success);
+            return BridgeUtil.ToString(RecommendationFilingResult.Filed);
         }
 
         public string IsAlreadyFiled(string conversationIdsStr, string timestampStr)
@@ -1827,7 +1834,7 @@ namespace CMS.Ui.Outlook
                     RecommendationFilingResult result = BridgeUtil.FromString<RecommendationFilingResult>(AutoFileConversation(BridgeUtil.ToString(conversationId), filename, BridgeUtil.ToString(timestamp)));
                     // A Filed result also counts as done, so a sequence that is already filed is
                     // cleaned up instead of being retried forever.
-                    if ((result == RecommendationFilingResult.Filed || result == RecommendationFilingResult.Success))
+                    if ((result == RecommendationFilingResult.Filed || result == RecommendationFilingResult.Filed))
                     {
                         Directory.Delete(Path.GetDirectoryName(filename), true);
                     }

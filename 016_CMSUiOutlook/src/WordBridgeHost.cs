@@ -82,9 +82,12 @@ namespace CMS.Ui.Outlook
                 // user's environment after the process ends.
                 String envpipe = String.Format("{0}", Guid.NewGuid());
                 System.Environment.SetEnvironmentVariable(WordBridgeConstants.PIPEENV, envpipe, EnvironmentVariableTarget.User);
+                // Mono keeps no user-level variables: the process's own carry the pipe there.
+                Environment.SetEnvironmentVariable(WordBridgeConstants.PIPEENV, envpipe);
 
                 String envuri = String.Format("net.pipe://localhost/{0}", Guid.NewGuid());
                 System.Environment.SetEnvironmentVariable(WordBridgeConstants.URIENV, envuri, EnvironmentVariableTarget.User);
+                Environment.SetEnvironmentVariable(WordBridgeConstants.URIENV, envuri);
 
                 // The base address comes from WordBridgeConstants.URI, not from envuri above. The
                 // endpoint below is relative to it.
@@ -108,6 +111,8 @@ namespace CMS.Ui.Outlook
                 // and recommendation lists travel as single serialized strings. The binding's
                 // default limits would reject larger messages.
                 NetNamedPipeBinding binding = new NetNamedPipeBinding();
+                // Mono's named-pipe transport carries only streamed messages; the add-ins' proxies use the same mode.
+                binding.TransferMode = TransferMode.Streamed;
                 binding.ReaderQuotas.MaxStringContentLength = Int32.MaxValue;
                 binding.ReaderQuotas.MaxArrayLength = Int32.MaxValue;
                 binding.MaxReceivedMessageSize = Int32.MaxValue;
@@ -273,27 +278,27 @@ namespace CMS.Ui.Outlook
                 document = DocumentMgmtSessionSingleton.MasterSession.GetDocument(infoID, null);
                 author = DocPathFormatter.MakeCurrentWorkareaLocation(document, Authentication.Instance.LoggedOnUser.ID);
 
-                CheckinCheckoutResult result = CheckinCheckoutResult.Fail;
+                CheckinCheckoutResult result = CheckinCheckoutResult.Failure;
 
                 // A -1 result is below any non-negative document version. A writable, moved or
-                // unrecognised active file is therefore reported as Stale rather than checked out.
+                // unrecognised active file is therefore reported as OutdatedVersion rather than checked out.
                 Int32 latest = GetCheckedInDocumentVersion(activeFilename);
                 if (latest < document.Version)
                 {
-                    return BridgeUtil.ToString(CheckinCheckoutResult.Stale);
+                    return BridgeUtil.ToString(CheckinCheckoutResult.OutdatedVersion);
                 }
 
                 ExplorerContextState state = ExplorerDocumentAction.Instance.GetContextState(new List<IDocumentInfo> { document });
             
                 // A document the user already holds counts as a successful checkout. Any other
                 // non-checked-in state means someone else holds it.
-                if (state == ExplorerContextState.CheckedOutSelf)
+                if (state == ExplorerContextState.Owner)
                 {
                     result = CheckinCheckoutResult.Success;
                 }
-                else if (state != ExplorerContextState.CheckedIn)
+                else if (state != ExplorerContextState.NoOwner)
                 {
-                    result = CheckinCheckoutResult.CheckedOutOther;
+                    result = CheckinCheckoutResult.AlreadyCheckedOut;
                 }
                 else 
                 {
@@ -311,9 +316,9 @@ namespace CMS.Ui.Outlook
 
                     // The permission check needs the library descriptor when the document is a
                     // cached library document, and a plain info descriptor otherwise.
-                    if (ExplorerDocumentMenuCommand.IsSupported(SecurityContextManager.SecurityAction.CheckoutDocumentFromArchive, Authentication.Instance.LoggedOnUser, null, infodocuments) == false)
+                    if (ExplorerDocumentMenuCommand.IsSupported(SecurityContextManager.SecurityAction.UPDATE, Authentication.Instance.LoggedOnUser, null, infodocuments) == false)
                     {
-                        result = CheckinCheckoutResult.Fail;
+                        result = CheckinCheckoutResult.Failure;
                     }
                     else
                     {
@@ -336,7 +341,7 @@ namespace CMS.Ui.Outlook
                         {
                             CMSLogger.Logger.Error(ex);
 
-                            result = CheckinCheckoutResult.Fail;
+                            result = CheckinCheckoutResult.Failure;
                         }
                     }
                 }
@@ -347,13 +352,13 @@ namespace CMS.Ui.Outlook
             {
                 CMSLogger.Logger.Error(nae);
 
-                return BridgeUtil.ToString(CheckinCheckoutResult.AccessDenied);
+                return BridgeUtil.ToString(CheckinCheckoutResult.NotAuthorised);
             }
             catch (Exception ex)
             {
                 CMSLogger.Logger.Error(ex);
 
-                return BridgeUtil.ToString(CheckinCheckoutResult.Fail);
+                return BridgeUtil.ToString(CheckinCheckoutResult.Failure);
             }
         }
 
@@ -364,7 +369,7 @@ namespace CMS.Ui.Outlook
 
             try
             {
-                CheckinCheckoutResult result = CheckinCheckoutResult.Fail;
+                CheckinCheckoutResult result = CheckinCheckoutResult.Failure;
 
                 Int32 infoID = BridgeUtil.FromString<Int32>(documentdata);
 
@@ -373,7 +378,7 @@ namespace CMS.Ui.Outlook
 
                 // A document that is still checked in is checked out first, so the add-in can
                 // check in a file without a separate checkout call.
-                if (state == ExplorerContextState.CheckedIn)
+                if (state == ExplorerContextState.NoOwner)
                 {
                     DocumentController.Checkout(ref document, Authentication.Instance.LoggedOnUser.ID, null);
                 }
@@ -382,9 +387,9 @@ namespace CMS.Ui.Outlook
                 state = ExplorerDocumentAction.Instance.GetContextState(new List<IDocumentInfo> { document });
                 // A document held by anyone but this user is reported as CheckedOutOther, whatever
                 // the cause.
-                if (state != ExplorerContextState.CheckedOutSelf)
+                if (state != ExplorerContextState.Owner)
                 {
-                    result = CheckinCheckoutResult.CheckedOutOther;
+                    result = CheckinCheckoutResult.AlreadyCheckedOut;
                 }
                 else
                 {
@@ -400,9 +405,9 @@ namespace CMS.Ui.Outlook
                         infodocuments.Add(new InfoDocument(ConvertUtil.ToDescriptor(document.InfoID), document));
                     }
 
-                    if (ExplorerDocumentMenuCommand.IsSupported(SecurityContextManager.SecurityAction.CheckoutDocumentFromArchive, Authentication.Instance.LoggedOnUser, null, infodocuments) == false)
+                    if (ExplorerDocumentMenuCommand.IsSupported(SecurityContextManager.SecurityAction.UPDATE, Authentication.Instance.LoggedOnUser, null, infodocuments) == false)
                     {
-                        result = CheckinCheckoutResult.Fail;
+                        result = CheckinCheckoutResult.Failure;
 
                         return BridgeUtil.ToString(result);
                     }
@@ -447,7 +452,7 @@ namespace CMS.Ui.Outlook
             {
                 CMSLogger.Logger.Error(ex);
 
-                return BridgeUtil.ToString(CheckinCheckoutResult.Fail);
+                return BridgeUtil.ToString(CheckinCheckoutResult.Failure);
             }
         }
 
@@ -655,7 +660,7 @@ namespace CMS.Ui.Outlook
         
             CMS.Ui.Office.AddIns.Recommendation recommendation = BridgeUtil.FromString<Recommendation>(recommendationdata);
 
-            RecommendationFilingResult result = RecommendationFilingResult.Failure;
+            RecommendationFilingResult result = RecommendationFilingResult.FileFailed;
 
             try
             {
@@ -676,7 +681,7 @@ namespace CMS.Ui.Outlook
                 {
                     CMSLogger.Logger.ErrorFormat("The folder {0} does not exist for {1} and it was not possible to create it", recommendation.Folder.Name, descriptor.ID);
 
-                    return BridgeUtil.ToString(RecommendationFilingResult.Failure);
+                    return BridgeUtil.ToString(RecommendationFilingResult.FileFailed);
                 }
 
                 // The file is imported and then checked out, so the ref filename ends up pointing
@@ -687,7 +692,7 @@ namespace CMS.Ui.Outlook
 
                 EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.UPDATE, imported));
 
-                result = RecommendationFilingResult.Success;
+                result = RecommendationFilingResult.Filed;
             }
             catch (Exception ex)
             {

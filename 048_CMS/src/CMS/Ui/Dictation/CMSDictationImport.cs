@@ -93,12 +93,10 @@ namespace CMS.Ui.Dictation
             config = ConfigurationManager.OpenExeConfiguration(
               ConfigurationUserLevel.None);
 
-            section =
-              config.GetSection("system.runtime.remoting");
-            xmlData = section.SectionInformation.GetRawXml();
-
+            // The file is read as XML: Mono's configuration API neither returns nor saves the raw
+            // XML of the remoting section.
             xmlDoc = new XmlDocument();
-            xmlDoc.LoadXml(xmlData);
+            xmlDoc.Load(config.FilePath);
 
             // Build the path
             channelNodes = xmlDoc.SelectNodes("//channels");
@@ -160,11 +158,9 @@ namespace CMS.Ui.Dictation
             node.AppendChild(providerNode);
 
             // Save the file
-            section.SectionInformation.SetRawXml(xmlDoc.OuterXml);
-
             // Saving alone is not enough, because ConfigurationManager keeps the old section
             // cached. RefreshSection makes the next read pick up the new XML.
-            config.Save();
+            xmlDoc.Save(config.FilePath);
             ConfigurationManager.RefreshSection("system.runtime.remoting");
         }
 

@@ -85,8 +85,17 @@ namespace CMS.Business.Util
                           (typeof(IMasterProcessMgmtSession), buffer.ToString());
 
                     // A null reply becomes an empty table, so every resolve falls back to
-                    // addresses built from config.
-                    _sessionTable = masterProcessManager.GetRegisteredServices();
+                    // addresses built from config. While the master does not answer, the addresses
+                    // come from config too, and the table is asked for again on the next read.
+                    try
+                    {
+                        _sessionTable = masterProcessManager.GetRegisteredServices();
+                    }
+                    catch (Exception ex)
+                    {
+                        CMSLogger.Logger.Warn("The master process does not answer: " + ex.Message);
+                        return new Dictionary<string, string>();
+                    }
                     if (_sessionTable == null)
                     {
                         _sessionTable = new Dictionary<string, string>();

@@ -370,6 +370,8 @@ namespace CMS.Ui.Office.AddIns
             get
             {
                 var binding = new System.ServiceModel.NetNamedPipeBinding();
+                // Mono's named-pipe transport carries only streamed messages; the host uses the same mode.
+                binding.TransferMode = System.ServiceModel.TransferMode.Streamed;
                 binding.MaxBufferPoolSize = int.MaxValue;
                 binding.MaxReceivedMessageSize = int.MaxValue;
                 binding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
@@ -704,6 +706,8 @@ namespace CMS.Ui.Office.AddIns
             get
             {
                 var binding = new System.ServiceModel.NetNamedPipeBinding();
+                // Mono's named-pipe transport carries only streamed messages; the host uses the same mode.
+                binding.TransferMode = System.ServiceModel.TransferMode.Streamed;
                 binding.MaxBufferPoolSize = int.MaxValue;
                 binding.MaxReceivedMessageSize = int.MaxValue;
                 binding.ReaderQuotas.MaxStringContentLength = int.MaxValue;

@@ -16,7 +16,8 @@ namespace CMS.Ui.Office.AddIns
         Filed,
         AlreadyFiled,
         FileFailed,
-        FileCancelled
+        FileCancelled,
+        DocumentDeleted
     }
 
     /// <summary>

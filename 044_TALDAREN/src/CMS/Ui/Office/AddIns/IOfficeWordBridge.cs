@@ -17,6 +17,8 @@ namespace CMS.Ui.Office.AddIns
         Cancel,
         NotAuthorised,
         OutdatedVersion,
+        CompileFail,
+        DocumentDeleted,
     }
 
     public interface IOfficeWordBridge:IOfficeBridgeBase

@@ -8,6 +8,7 @@ namespace CMS.Ui.Office.AddIns
   /// </summary>
   public class LibraryBridgeConstants
   {
+    // The user's variables, else (under Mono, which keeps no user-level variables) the process's own.
     public static readonly string PIPEENV = "OELibraryPipe";
     public static readonly string URIENV = "OELibraryUri";
 
@@ -15,7 +16,7 @@ namespace CMS.Ui.Office.AddIns
     {
       get
       {
-        return Environment.GetEnvironmentVariable(PIPEENV, EnvironmentVariableTarget.User);
+        return Environment.GetEnvironmentVariable(PIPEENV, EnvironmentVariableTarget.User) ?? Environment.GetEnvironmentVariable(PIPEENV);
       }
     }
 
@@ -23,7 +24,7 @@ namespace CMS.Ui.Office.AddIns
     {
       get
       {
-        return Environment.GetEnvironmentVariable(URIENV, EnvironmentVariableTarget.User);
+        return Environment.GetEnvironmentVariable(URIENV, EnvironmentVariableTarget.User) ?? Environment.GetEnvironmentVariable(URIENV);
       }
     }
   }

@@ -55,6 +55,8 @@ namespace CMS.Ui.Office.AddIns
       get
       {
         NetNamedPipeBinding netNamedPipeBinding = new NetNamedPipeBinding();
+        // Mono's named-pipe transport carries only streamed messages; the host uses the same mode.
+        netNamedPipeBinding.TransferMode = System.ServiceModel.TransferMode.Streamed;
         netNamedPipeBinding.MaxBufferPoolSize = int.MaxValue;
         netNamedPipeBinding.MaxReceivedMessageSize = int.MaxValue;
         netNamedPipeBinding.ReaderQuotas.MaxStringContentLength = int.MaxValue;

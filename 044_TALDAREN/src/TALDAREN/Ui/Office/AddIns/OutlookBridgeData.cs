@@ -406,6 +406,7 @@ namespace CMS.Ui.Office.AddIns
 
   public class OutlookBridgeConstants
   {
+    // The user's variables, else (under Mono, which keeps no user-level variables) the process's own.
     public static readonly string PIPEENV = "OEOutlookPipe";
     public static readonly string URIENV = "OEOutlookUri";
 
@@ -418,7 +419,7 @@ namespace CMS.Ui.Office.AddIns
     {
       get
       {
-        return Environment.GetEnvironmentVariable(PIPEENV, EnvironmentVariableTarget.User);
+        return Environment.GetEnvironmentVariable(PIPEENV, EnvironmentVariableTarget.User) ?? Environment.GetEnvironmentVariable(PIPEENV);
       }
     }
 
@@ -426,7 +427,7 @@ namespace CMS.Ui.Office.AddIns
     {
       get
       {
-        return Environment.GetEnvironmentVariable(URIENV, EnvironmentVariableTarget.User);
+        return Environment.GetEnvironmentVariable(URIENV, EnvironmentVariableTarget.User) ?? Environment.GetEnvironmentVariable(URIENV);
       }
     }
   }

@@ -4,6 +4,7 @@ namespace CMS.Ui.Office.AddIns
 {
     public class WordBridgeConstants
     {
+        // The user's variables, else (under Mono, which keeps no user-level variables) the process's own.
         /// <summary>
         /// Name of the user environment variable holding the pipe name.
         /// </summary>
@@ -14,7 +15,7 @@ namespace CMS.Ui.Office.AddIns
             {
                 // Read each time from the user scope, so a change takes effect without restart;
                 // null when unset.
-                return Environment.GetEnvironmentVariable(PIPEENV, EnvironmentVariableTarget.User);
+                return Environment.GetEnvironmentVariable(PIPEENV, EnvironmentVariableTarget.User) ?? Environment.GetEnvironmentVariable(PIPEENV);
             }
         }
 
@@ -23,7 +24,7 @@ namespace CMS.Ui.Office.AddIns
         {
             get
             {
-                return Environment.GetEnvironmentVariable(URIENV, EnvironmentVariableTarget.User);
+                return Environment.GetEnvironmentVariable(URIENV, EnvironmentVariableTarget.User) ?? Environment.GetEnvironmentVariable(URIENV);
             }
         }
     }
