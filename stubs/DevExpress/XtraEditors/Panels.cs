@@ -132,6 +132,12 @@ namespace DevExpress.XtraEditors
         }
     }
 
+    /// <summary>Settings of all the forms of the application; the stand-in draws no form glass.</summary>
+    public static class WindowsFormsSettings
+    {
+        public static DevExpress.Utils.DefaultBoolean AllowRibbonFormGlass { get; set; }
+    }
+
     public class XtraForm : Form
     {
         readonly UserLookAndFeel lookAndFeel;
