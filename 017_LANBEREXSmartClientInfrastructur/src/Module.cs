@@ -68,6 +68,8 @@ namespace LANBEREX.SmartClient.Infrastructure.Module
 
             // added for CR25082
             rootWorkItem.Services.AddNew<LicenseRegistryService, ILicenseRegistryService>();
+            // The servers the sign-in form offers.
+            rootWorkItem.Services.AddNew<ServiceRegistryService, IServiceRegistryService>();
 
             // An authentication service registered earlier, for example by a host, is kept rather
             // than replaced.

@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Concurrent;
 using System.Linq;
 using System.ServiceModel.Channels;
 using AopAlliance.Aop;
+using LANBEREX.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Library.Aspects;
+using LANBEREX.SmartClient.Infrastructure.Library.Properties;
 using Microsoft.Practices.CompositeUI;
 using Spring.Aop.Framework;
 using Spring.Context;
@@ -47,6 +50,12 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Utils
                 {
                     factory.AddAdvice((IAdvice)context.GetObject(name));
                 }
+            }
+            // Until the server's registry publishes its endpoints, the calls go to the ServiceEndPoint setting.
+            if (ServiceEndpoint.ServiceUriMapping == null)
+            {
+                ServiceEndpoint.ServiceUriMapping = new ConcurrentDictionary<string, ServiceEndPointInfo>();
+                ServiceEndpoint.ServiceUriMapping["SelbeRa"] = new ServiceEndPointInfo { ServiceInfo = new ServiceDescriptor { ServiceName = "SelbeRa" }, ServiceUri = new Uri(Settings.Default.ServiceEndPoint) };
             }
             ChannelServiceAdvice<TService> channel = new ChannelServiceAdvice<TService>(relativeUri, binding);
             workItem.RootWorkItem.Items.Add(channel);

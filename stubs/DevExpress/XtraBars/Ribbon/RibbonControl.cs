@@ -286,7 +286,8 @@ namespace DevExpress.XtraBars.Ribbon
 
         protected override void InsertItem(int index, RibbonPageGroup group)
         {
-            if (group.Page != null && group.Page != page) group.Page.Groups.Remove(group);
+            // As in the library, a group merged into another page stays listed on its own page too (a module's
+            // page is merged group by group while its groups are enumerated).
             base.InsertItem(Math.Min(index, Count), group);
             group.Page = page;
             page.Changed();

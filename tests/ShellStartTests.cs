@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using CMS.EvlaLin.UI;
+using CMS.Ui.Desktop;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraEditors;
+using Xunit;
+
+namespace Program.Tests
+{
+    // 014: the CAB shell's start, from its module catalog through the sign-in at the application server to the ribbon.
+    [Collection("CMS settings")]
+    public class ShellStartTests
+    {
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        /// <summary>The shell with the catalog given in place of the one beside the program.</summary>
+        private class Shell : ShellApplication
+        {
+            public string Catalog;
+
+            protected override void AddServices()
+            {
+                base.AddServices();
+                ((Microsoft.Practices.CompositeUI.Services.FileCatalogModuleEnumerator)RootWorkItem.Services.Get<Microsoft.Practices.CompositeUI.Services.IModuleEnumerator>()).CatalogFilePath = Catalog;
+            }
+        }
+
+        [Fact]
+        public void TheShellLoadsItsCatalogsModulesSignsInAtTheApplicationServerAndShowsItsRibbon()
+        {
+            // The shell's catalog but the To-Do Bar (024): its list of notifications is a paged list that this Mono's
+            // WCF cannot send (it reads no [ServiceKnownType]).
+            string catalog = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(catalog, System.IO.File.ReadAllText("ProfileCatalog.xml").Replace("<ModuleInfo AssemblyFile=\"024_IxmeVexInfrastructureClient.dll\" />", ""));
+            var signedIn = Thread.CurrentPrincipal;
+            string signInTitle = null;
+            string user = null;
+            string[] pages = null;
+            string[] menu = null;
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                Form signIn = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "AuthenticationForm" && f.Visible);
+                if (signIn != null && signInTitle == null)
+                {
+                    signInTitle = signIn.Text;
+                    Field<TextEdit>(signIn, "txtUserName").Text = "admin";
+                    Field<TextEdit>(signIn, "txtPassword").Text = "admin";
+                    Field<ComboBoxEdit>(signIn, "serverComboBoxEdit").Text = "localhost:8001";
+                    Field<SimpleButton>(signIn, "loginButton").PerformClick();
+                }
+                RibbonCMSDesktop shell = Application.OpenForms.OfType<RibbonCMSDesktop>().FirstOrDefault(f => f.Visible);
+                if (shell != null)
+                {
+                    timer.Stop();
+                    user = Thread.CurrentPrincipal.Identity.Name;
+                    pages = shell.Ribbon.Pages.Cast<RibbonPage>().Select(p => p.Text).ToArray();
+                    menu = shell.Ribbon.Items.OfType<BarButtonItem>().Select(i => i.Caption).ToArray();
+                    shell.Close();
+                }
+            };
+
+            using (ApplicationServer.ApplicationServerHost.Open(new Uri("net.tcp://localhost:8001/"), new Dictionary<string, string> { { "admin", "admin" } }))
+            {
+                try
+                {
+                    timer.Start();
+                    new Shell { Catalog = catalog }.Run();
+                }
+                finally
+                {
+                    timer.Dispose();
+                    System.IO.File.Delete(catalog);
+                    Thread.CurrentPrincipal = signedIn;
+                    // The shell's error handlers are the program's: a later test's errors are not shown in its dialog.
+                    MethodInfo threadException = typeof(ShellApplication).GetMethod("ApplicationThreadException", BindingFlags.Static | BindingFlags.NonPublic);
+                    MethodInfo unhandled = typeof(ShellApplication).GetMethod("AppDomainUnhandledException", BindingFlags.Static | BindingFlags.NonPublic);
+                    for (int i = 0; i < 2; i++)
+                    {
+                        Application.ThreadException -= (ThreadExceptionEventHandler)Delegate.CreateDelegate(typeof(ThreadExceptionEventHandler), threadException);
+                        AppDomain.CurrentDomain.UnhandledException -= (UnhandledExceptionEventHandler)Delegate.CreateDelegate(typeof(UnhandledExceptionEventHandler), unhandled);
+                    }
+                }
+            }
+
+            Assert.NotNull(signInTitle);
+            Assert.Equal("admin", user);
+            Assert.Contains("Home", pages);
+            Assert.Contains("System Administration", pages);
+            Assert.Contains("Check For Update", menu);
+        }
+    }
+}
