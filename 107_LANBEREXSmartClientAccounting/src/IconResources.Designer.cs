@@ -445,5 +445,11 @@ namespace LANBEREX.SmartClient.Accounting {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Warning_16");
             }
         }
+    
+        public static global::System.Drawing.Bitmap Statement_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Statement_32");
+            }
+        }
     }
 }

@@ -56,8 +56,12 @@ namespace LANBEREX.SmartClient.Accounting.Views
             CloseView();
         }
 
+        /// <summary>The payment being entered (date, reference, description, memo), as the view edits it.</summary>
+        public FormattedTransaction Transaction { get; private set; }
+
         public void LoadDefaultData()
         {
+            Transaction = new FormattedTransaction(TransactionUtils.MakePrototypePayment(null, DateTime.Today, 0, null, "Payment of Purchase").Transaction);
             criteria = new DisbursementSearchCriteria();
             // By default the search shows only pending disbursements.
             criteria.PaymentStatusType = new[] { PaymentStatusType.Unpaid };

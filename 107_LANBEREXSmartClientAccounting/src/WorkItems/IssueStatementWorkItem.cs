@@ -6,6 +6,7 @@ using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.Utility;
 using Microsoft.Practices.CompositeUI.UIElements;
 using Microsoft.Practices.CompositeUI.Commands;
+using Microsoft.Practices.CompositeUI.SmartParts;
 using LANBEREX.Infrastructure.Security;
 using LANBEREX.SmartClient.Infrastructure;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
