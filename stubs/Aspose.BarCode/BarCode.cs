@@ -1,9 +1,11 @@
 // Stand-in for Aspose.BarCode and Aspose.BarCodeRecognition (paid libraries, not used here).
-// Drawing and reading barcodes are engines that are not rebuilt: the builder keeps what the code
-// sets and saves a plain image with the code text written on it; the reader finds no barcode.
+// Drawing and reading the bars hand on to the served package ZXing.Net; the builder writes its
+// captions above and below the bars.
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
+using ZXing;
 
 namespace Aspose.BarCode
 {
@@ -28,18 +30,36 @@ namespace Aspose.BarCode
         public Caption CaptionAbove { get; } = new Caption();
         public Caption CaptionBelow { get; } = new Caption();
 
-        /// <summary>Saves a plain image holding the captions and the code text, not the bars.</summary>
+        /// <summary>Saves the code's bars (ZXing.Net) between the captions.</summary>
         public void Save(string filename, ImageFormat format)
         {
-            using (var bitmap = new Bitmap(300, 90))
+            BarcodeWriter writer = new BarcodeWriter { Format = ToFormat(SymbologyType) };
+            writer.Options.Width = 300;
+            writer.Options.Height = 90;
+            using (Bitmap bars = writer.Write(CodeText ?? string.Empty))
+            using (var bitmap = new Bitmap(bars.Width, bars.Height + 40))
             using (var graphics = Graphics.FromImage(bitmap))
             using (var font = new Font(FontFamily.GenericSansSerif, 10))
             {
                 graphics.Clear(Color.White);
-                graphics.DrawString(CaptionAbove.Text ?? string.Empty, font, Brushes.Black, 4, 4);
-                graphics.DrawString(CodeText ?? string.Empty, font, Brushes.Black, 4, 34);
-                graphics.DrawString(CaptionBelow.Text ?? string.Empty, font, Brushes.Black, 4, 64);
+                graphics.DrawString(CaptionAbove.Text ?? string.Empty, font, Brushes.Black, 4, 2);
+                graphics.DrawImage(bars, 0, 20, bars.Width, bars.Height);
+                graphics.DrawString(CaptionBelow.Text ?? string.Empty, font, Brushes.Black, 4, bars.Height + 22);
                 bitmap.Save(filename, format);
+            }
+        }
+
+        private static BarcodeFormat ToFormat(Symbology symbology)
+        {
+            switch (symbology)
+            {
+                case Symbology.Code39Standard:
+                case Symbology.Code39Extended: return BarcodeFormat.CODE_39;
+                case Symbology.EAN13: return BarcodeFormat.EAN_13;
+                case Symbology.QR: return BarcodeFormat.QR_CODE;
+                case Symbology.DataMatrix: return BarcodeFormat.DATA_MATRIX;
+                case Symbology.Pdf417: return BarcodeFormat.PDF_417;
+                default: return BarcodeFormat.CODE_128;
             }
         }
     }
@@ -70,9 +90,12 @@ namespace Aspose.BarCodeRecognition
         AllSupportedTypes = 1023
     }
 
-    /// <summary>Barcode reading is an engine that is not rebuilt: no barcode is ever found.</summary>
+    /// <summary>Finds the barcodes of the read types on an image file (ZXing.Net); each Read moves to the next.</summary>
     public class BarCodeReader
     {
+        private Result[] found;
+        private int index = -1;
+
         public BarCodeReader(string filename) : this(filename, BarCodeReadType.AllSupportedTypes) { }
 
         public BarCodeReader(string filename, BarCodeReadType readType)
@@ -84,10 +107,36 @@ namespace Aspose.BarCodeRecognition
         public string Filename { get; }
         public BarCodeReadType ReadType { get; }
 
-        public bool Read() { return false; }
+        public bool Read()
+        {
+            if (found == null)
+            {
+                BarcodeReader reader = new BarcodeReader();
+                reader.Options.TryHarder = true;
+                reader.Options.PossibleFormats = Formats(ReadType);
+                using (Bitmap image = new Bitmap(Filename))
+                {
+                    found = reader.DecodeMultiple(image) ?? new Result[0];
+                }
+            }
+            index++;
+            return index < found.Length;
+        }
 
-        public string GetCodeText() { return null; }
+        public string GetCodeText() { return index >= 0 && index < found.Length ? found[index].Text : null; }
 
         public void Close() { }
+
+        private static List<BarcodeFormat> Formats(BarCodeReadType readType)
+        {
+            List<BarcodeFormat> formats = new List<BarcodeFormat>();
+            if ((readType & (BarCodeReadType.Code128 | BarCodeReadType.Code128_A | BarCodeReadType.Code128_B | BarCodeReadType.Code128_C)) != 0) formats.Add(BarcodeFormat.CODE_128);
+            if ((readType & (BarCodeReadType.Code39Standard | BarCodeReadType.Code39Extended)) != 0) formats.Add(BarcodeFormat.CODE_39);
+            if ((readType & BarCodeReadType.EAN13) != 0) formats.Add(BarcodeFormat.EAN_13);
+            if ((readType & BarCodeReadType.QR) != 0) formats.Add(BarcodeFormat.QR_CODE);
+            if ((readType & BarCodeReadType.DataMatrix) != 0) formats.Add(BarcodeFormat.DATA_MATRIX);
+            if ((readType & BarCodeReadType.Pdf417) != 0) formats.Add(BarcodeFormat.PDF_417);
+            return formats;
+        }
     }
 }
