@@ -8,6 +8,10 @@ namespace CMS.Aus.Library
         String,
         Decimal,
         Integer,
-        DateTime
+        DateTime,
+        // the names the typed text box's schema attribute gives
+        MONEY = Decimal,
+        INT = Integer,
+        DATETIME = DateTime
     }
 }
