@@ -37,6 +37,7 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using InvoiceSearchCriteria = LANBEREX.SmartClient.Accounting.Views.InvoiceSearchCriteria;
+using Task = System.Threading.Tasks.Task;
 
 namespace LANBEREX.SmartClient.Accounting
 {
@@ -451,7 +452,7 @@ namespace LANBEREX.SmartClient.Accounting
                     [DistributionItemArgKey.DistributableTitle] = invoice.MatterDisplayName + "-" + invoice.DisplayName,
                     [DistributionItemArgKey.MatterID] = invoice.MatterID,
                     [DistributionItemArgKey.ClientID] = invoice.Client.ClientID,
-                    [DistributionItemArgKey.DistributableItemType] = DistributionItemTypes.Invoice,
+                    [DistributionItemArgKey.DistributableItemType] = DistributionItemType.Invoice,
                     [DistributionItemArgKey.DistributableItemTypeName] = "Invoice"
                 }
             };

@@ -6,12 +6,10 @@ using SelbeRa.Accounting;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Interface.BaseTypes;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
-using LANBEREX.SmartClient.Infrastructure.Library.BaseTypes;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
@@ -91,7 +89,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             set { this.contextJournalId = value; }
         }
 
-        public void LoadAccounts(long journalId, AccountType[] types, AccountCategoryIDs[] categories)
+        public void LoadAccounts(long journalId, AccountType[] types = null, AccountCategoryIDs[] categories = null)
         {
             // Until CreateItemListView has run there is no list to fill, and the call returns
             // without recording the journal.

@@ -1,8 +1,8 @@
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
+using LANBEREX.SmartClient.Accounting.Constants;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
-using Infrastructure.Module;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.CompositeUI.UIElements;
@@ -97,7 +97,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             WorkItem childWorkItem = WorkItem.RootWorkItem.SmartParts.AddNew<WorkItem>();
             IIssueCreditNoteView creditNoteView = childWorkItem.SmartParts.AddNew<IssueCreditNoteView>();
             creditNoteView.IssueForMatter(matter.MatterID);
-            childWorkItem.Workspaces[CABConstant.MainWorkspace].Show(creditNoteView, new SmartPartInfo("Discount Invoice", null));
+            childWorkItem.Workspaces[LANBEREX.SmartClient.Infrastructure.Interface.Constants.WorkspaceNames.MainWorkspace].Show(creditNoteView, new SmartPartInfo("Discount Invoice", null));
         }
 
         protected virtual void RecordCreditNote(FormattedSupplier supplier)

@@ -17,7 +17,6 @@ using Microsoft.Practices.CompositeUI.SmartParts;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {
-    [SmartPart]
     public partial class ChequeRequisitionEditView : BaseView, IChequeRequisitionEditView
     {
         /// <summary>
@@ -63,7 +62,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         /// </summary>
         private bool IsIFTEmptyPayment()
         {
-            if (_paymentInfoView.Payment.PaymentMethod.PaymentMethodType == (int)PaymentMethodType.IFTBankAccount)
+            if (_paymentInfoView.Payment.PaymentMethod.PaymentMethodType == (int)PaymentMethodType.IFTPayment)
             {
                 if (string.IsNullOrEmpty(_paymentInfoView.Payment.ForeignBank)
                     && string.IsNullOrEmpty(_paymentInfoView.Payment.ForeignCurrency)
@@ -86,7 +85,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         /// </summary>
         private bool IsEFTEmptyPayment()
         {
-            if (_paymentInfoView.Payment.PaymentMethod.PaymentMethodType == (int) PaymentMethodType.BankAccount)
+            if (_paymentInfoView.Payment.PaymentMethod.PaymentMethodType == (int) PaymentMethodType.DirectDeposit)
             {
                 if (string.IsNullOrEmpty(_paymentInfoView.Payment.BSBCode)
                     && string.IsNullOrEmpty(_paymentInfoView.Payment.AccountNumber)
@@ -217,7 +216,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // commit runs against a requisition that no longer carries the funds warning.
             _presenter.AccountingService.SaveChequeRequisition(new ChequeRequisitionUpdateAggregate
             {
-                Action = ChequeRequisitionAction.Update,
+                Action = ChequeRequisitionAction.CreateOrUpdate,
                 ChequeRequisition = _chequeRequisition.Inner,
                 Payment = _chequeRequisition.Payment.Inner,
             });
@@ -313,12 +312,12 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // approvers are removed from the list. The default approver chosen below must
                 // therefore stay outside those two.
                 approverComboBoxEdit.Properties.Items.AddRange(approvers.Where(al =>
-                    al.InternalValue != ChequeRequisitionApprover.Matter &&
-                    al.InternalValue != ChequeRequisitionApprover.ActingPerson).ToArray());
+                    (ChequeRequisitionApprover)al.InternalValue != ChequeRequisitionApprover.Matter &&
+                    (ChequeRequisitionApprover)al.InternalValue != ChequeRequisitionApprover.ActingPerson).ToArray());
 
                 approverComboBoxEdit.EditValue = approvers.FirstOrDefault(ei =>
                 {
-                    ChequeRequisitionApprover chequeRequisitionApprover = ei.InternalValue;
+                    ChequeRequisitionApprover chequeRequisitionApprover = (ChequeRequisitionApprover)ei.InternalValue;
                     UIChequeRequisition chequeRequisition = _chequeRequisition;
                     bool? flag = ((chequeRequisition != null) ? new bool?(chequeRequisition.NotifySID.HasValue) : null);
 
@@ -363,7 +362,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             approverComboBoxEdit.Properties.Items.AddRange(approvers.ToArray());
             approverComboBoxEdit.EditValue = approvers.FirstOrDefault(ei =>
             {
-                ChequeRequisitionApprover chequeRequisitionApprover = ei.InternalValue;
+                ChequeRequisitionApprover chequeRequisitionApprover = (ChequeRequisitionApprover)ei.InternalValue;
                 UIChequeRequisition chequeRequisition = _chequeRequisition;
                 bool? flag = ((chequeRequisition != null) ? new bool?(chequeRequisition.NotifySID.HasValue) : null);
                 return (int)chequeRequisitionApprover == ((flag.GetValueOrDefault()) ? 2 : 3);
@@ -380,7 +379,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             if (_chequeRequisition == null) return;
             // The cast assumes the combo always holds an approver, and throws if its value is
             // null.
-            ChequeRequisitionApprover chequeRequisitionApprover = ((ChequeRequisitionApproverInfo)approverComboBoxEdit.EditValue).InternalValue;
+            ChequeRequisitionApprover chequeRequisitionApprover = (ChequeRequisitionApprover)((ChequeRequisitionApproverInfo)approverComboBoxEdit.EditValue).InternalValue;
             if (chequeRequisitionApprover == ChequeRequisitionApprover.Matter)
             {
                 // When the matter or its responsible person has no user security id, the notify

@@ -36,6 +36,7 @@ using Range = LANBEREX.Infrastructure.Library.DataTypes.Range;
 #endregion
 
 using Matter = LANBEREX.Infrastructure.Domain.Matter;
+using Task = System.Threading.Tasks.Task;
 
 //ViewPresenter for AccountingView
 public class ClientAccountingViewPresenter : BaseAccountingPresenter<IClientAccountingView>
@@ -97,7 +98,7 @@ public class ClientAccountingViewPresenter : BaseAccountingPresenter<IClientAcco
                     new MatterSearchCriteria
                     {
                         ClientID = _contextClient.ClientID,
-                    }, pagingOption: new PageInfo(0, int.MaxValue));
+                    }, null, new PageInfo(0, int.MaxValue));
 
                 matterSummaries = matterSummaryCollection
                     .Select(ms => new UIMatterAccountSummary(ms,
@@ -110,10 +111,10 @@ public class ClientAccountingViewPresenter : BaseAccountingPresenter<IClientAcco
             {
                 // Only unfinalised invoices are loaded. They feed Total Owing, the aged debtor
                 // ranges and Total Debtors.
-                invoiceSummaries = AccountingService.FindInvoicesByCriteria(new InvoiceSearchCriteria
+                invoiceSummaries = AccountingService.FindInvoicesByCriteria(new LANBEREX.WebService.ServiceContracts.DataTypes.InvoiceSearchCriteria
                 {
                     ClientID = _contextClient.ClientID,
-                    InvoiceStatus = new[] { InvoiceStatusType.Unfinalised },
+                    InvoiceStatus = new[] { InvoiceStatusType.Draft },
                 }, new PageInfo());
             }),
 

@@ -30,7 +30,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             IList<UILabel> Labels = null;
             // Only enabled labels of the debtors trust account ledger card type are offered.
-            var results = AccountingService.FindLabels(new LabelCriteria() { Type = (Int16)(LANBEREX.Infrastructure.Interface.LabelType.DebtorsTrustAccountLedgerCard), ShowEnabledOnly = true }).ToList();
+            var results = AccountingService.FindLabels(new LabelCriteria() { Type = (Int16)(LANBEREX.Accounting.Interface.Constants.LabelType.Transaction), ShowEnabledOnly = true }).ToList();
             Labels = new DecoratedItemTrackingList<Label, UILabel>(results, (entity) => new UILabel(entity));
 
             View.UpdateLookUp(EnumUtils.ToBindingList<ControlledMoneyTransactionType, ControlledMoneyTransactionTypeInfo>(),
@@ -69,7 +69,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             formattedTransaction = new FormattedTransaction(new Transaction
             {
                 TransactionDate = tran.EntryDate,
-                TransactionType = (Int16)(tran.TransactionType == ControlledMoneyTransactionType.Receipt ? 1 : 2),
+                TransactionType = (Int16)(tran.TransactionType == ControlledMoneyTransactionType.Deposit ? 1 : 2),
                 Amount = tran.Amount,
                 Payment = EntityTranslatorService.Translate<Payment>(tran.PaymentInfo),
                 Description = aEvent.Description,

@@ -6,6 +6,7 @@ using LANBEREX.Infrastructure.Library;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using LANBEREX.BusinessCore.Interface.DataTypes;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
+using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.Infrastructure.Library.Threading;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.Accounting.WorkItems;
@@ -73,7 +74,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                                                                                ActingEmployeeID = criteria.ActingPersonID,
                                                                                ClientLabelIDs = criteria.ClientLabelIds,
                                                                                IncludedMatterLabelIds = criteria.MatterLabelIds,
-                                                                               IncludedMatterLabelsOperator = LANBEREX.BusinessCore.Interface.Constants.SelectionCombinationOperator.And
+                                                                               IncludedMatterLabelsOperator = LANBEREX.BusinessCore.Interface.Constants.SelectionCombinationOperator.All
                                                                            }
                                                               ,
                                                               new InvoiceItemSearchCriteria

@@ -13,6 +13,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Threading;
+using DistributionItemArgKey = LANBEREX.SmartClient.Infrastructure.Interface.Constants.DistributionItemArgKey;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {
@@ -128,12 +129,12 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     if (value == null)
                     {
                         DistributionArgs[DistributionItemArgKey.DistributableTitle] = Guid.NewGuid().ToString();
-                        DistributionArgs[DistributionItemArgKey.DistributableItemType] = DistributionItemTypes.Invoice;
+                        DistributionArgs[DistributionItemArgKey.DistributableItemType] = DistributionItemType.Invoice;
                         // AccountingMatter must be set before FinalizedInvoice is assigned, on
                         // either branch, or this throws.
                         DistributionArgs[DistributionItemArgKey.MatterID] = AccountingMatter.MatterID;
                         DistributionArgs[DistributionItemArgKey.ClientID] = _finalizedInvoice?.Client?.ClientID;
-                        DistributionArgs[DistributionItemArgKey.Function] = SMTPConfig.Functions.Billing;
+                        DistributionArgs[DistributionItemArgKey.Function] = SMTPConfig.Functions.DistributeInvoice;
                         DistributionArgs.Remove(DistributionItemArgKey.EmailAddress);
                     }
                     else
@@ -141,13 +142,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         // A final invoice without a number still gets "Draft" in its title and
                         // summary.
                         DistributionArgs[DistributionItemArgKey.DistributableTitle] = $"{MatterDisplayName}-Invoice[{(value.InvoiceNumber ?? "Draft")}]";
-                        DistributionArgs[DistributionItemArgKey.DistributableItemType] = DistributionItemTypes.Invoice;
+                        DistributionArgs[DistributionItemArgKey.DistributableItemType] = DistributionItemType.Invoice;
                         DistributionArgs[DistributionItemArgKey.MatterID] = AccountingMatter.MatterID;
                         // Assumes a non-null Client on any assigned invoice.
                         DistributionArgs[DistributionItemArgKey.ClientID] = _finalizedInvoice.Client.ClientID;
                         DistributionArgs[DistributionItemArgKey.EmailAddress] = _finalizedInvoice.BillingEmail;
                         DistributionArgs[DistributionItemArgKey.DistributableItemSummary] = $"[Matter {AccountingMatter.MatterNumber}] {(value.InvoiceNumber == null ? "Draft Invoice" : "Invoice " + value.InvoiceNumber)} ({MatterDetails})";
-                        DistributionArgs[DistributionItemArgKey.Function] = SMTPConfig.Functions.Billing;
+                        DistributionArgs[DistributionItemArgKey.Function] = SMTPConfig.Functions.DistributeInvoice;
                     }                    
                     NotifyPropertyChanged(nameof(FinalizedInvoice));
                     // BillingEmail is derived from FinalizedInvoice, so its binding is told to
@@ -197,7 +198,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             get
             {
                 // Distribution status overrides invoice status once it has left None.
-                if (DistributionProcessStatus == Infrastructure.Interface.Constants.DistributionProcessStatus.None)
+                if (DistributionProcessStatus == Infrastructure.Interface.Constants.DistributionProcessStatus.PendingDistribution)
                 {
                     return EnumUtils.GetDisplayName(InvoiceProcessStatus);
                 }
@@ -274,7 +275,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         /// </summary>
         private void OnProcessingStatusChanged()
         {
-            if (InvoiceProcessStatus == InvoiceProcessStatusTypes.Error || DistributionProcessStatus == Infrastructure.Interface.Constants.DistributionProcessStatus.Error)
+            if (InvoiceProcessStatus == InvoiceProcessStatusTypes.CreateFailed || DistributionProcessStatus == Infrastructure.Interface.Constants.DistributionProcessStatus.Failed)
             {
                 SetPropertyError(nameof(ProcessingStatus), ProcessingStatusDetails);
             }
