@@ -12,6 +12,8 @@ namespace CMS.Business.Diary
 
 		Reminder,
 
-        Contact
+        Contact,
+
+        Diary = Appointment
     }
 }

@@ -149,7 +149,7 @@ namespace CMS.Ui.DataDriven.Forms
         public static bool OpenAction(ref IDataDrivenInfo entityInfo, string acceptText = "Save")
         {
             var ddForm = new CMS.Ui.Forms.DataDrivenInfoForm();
-            ddForm.DataDrivenInfo = entityInfo.DeepCopy<IDataDrivenInfo>();
+            ddForm.DataDrivenInfo = EntityUtil.DeepCopy<IDataDrivenInfo>(entityInfo);
             ddForm.AcceptText = acceptText;
             ddForm.StartPosition = FormStartPosition.CenterScreen;
             ddForm.WarnOnClose = CMSConfigurationSettings.GetConfigBoolean("cms.ddform.warnonclose", false);

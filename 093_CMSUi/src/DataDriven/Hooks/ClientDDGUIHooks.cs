@@ -70,7 +70,7 @@ namespace CMS.Ui.DataDriven.Hooks
                 UserClientRelationInfo userClientRelation = new UserClientRelationInfo(userInfoClient.ID, ddInfo.ID);
 
                 // Avoid relations already in DB - shouldn't happen but just to be safe
-                if (Adapters.Instance.BAdapter.UserClient.Contains(userClientRelation))
+                if (BusinessAdapter.Instance.UserClient.Contains(userClientRelation))
                 {
                     // A relation already stored is skipped silently, with no error and no
                     // notification.
@@ -78,7 +78,7 @@ namespace CMS.Ui.DataDriven.Hooks
                 }
 
                 // trigger DB insert
-                if (!Adapters.Instance.BAdapter.UserClient.Create(ref userClientRelation, 
+                if (!BusinessAdapter.Instance.UserClient.Create(ref userClientRelation, 
                     Authentication.Instance.LoggedOnUser))
                 {
                     // Notify user
@@ -87,7 +87,7 @@ namespace CMS.Ui.DataDriven.Hooks
                 else
                 {
                     // notify every other app that this has happened
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.UserClientRelation, NotificationType.CREATE, userClientRelation));   
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.MYCLIENT, NotificationType.CREATE, userClientRelation));   
                 }
             }
             // Always true: relation failures are reported to the user but never fail the create.

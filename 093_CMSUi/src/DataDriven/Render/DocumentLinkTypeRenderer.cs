@@ -64,6 +64,8 @@ namespace CMS.Ui.DataDriven.Render
 		/// Only the select/clear button follows this flag; the open button stays enabled and
 		/// OnOpenClicked checks the flag itself.
 		/// </summary>
+		private bool _displayOnly;
+
 		public override bool DisplayOnly
 		{
 			get { return _displayOnly; }

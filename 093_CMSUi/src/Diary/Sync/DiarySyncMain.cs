@@ -19,7 +19,8 @@ namespace CMS.Ui.Diary.Sync
 	{
 		Create = 0,
 		Delete = 1,
-		Modify = 2
+		Modify = 2,
+		Add = Create
 	}
 
     /// <summary>

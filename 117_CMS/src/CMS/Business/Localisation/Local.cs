@@ -16,6 +16,9 @@ namespace CMS.Business.Localisation {
             { @"\t", "\t" },
         };
 
+        /// <summary>Text ids the client hooks name; their texts were not shipped (GetText gives an empty string).</summary>
+        public const int CLIENT_189_LOC = 200953, INSTRUCTION_085_LOC = 200954;
+
         private static Local instance = new Local();
         public static Local Instance { get => instance; }
 

@@ -72,5 +72,6 @@ namespace CMS.Business.Notification
 		[Description("CONFLICTCHECK")]		CONFLICTCHECK,			// Notification class for conflict check
 		[Description("DOCUMENT")]			DOCUMENT,				// Notification class for Document objects
 		[Description("BLOG_EVENT")]			BLOG_EVENT,				// Notification class for blog entries
+		[Description("POST_CLIENT")]		POST_CLIENT,			// Notification class for a client just created on this desktop
 		}
 	}

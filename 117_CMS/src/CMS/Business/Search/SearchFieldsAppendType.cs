@@ -11,7 +11,8 @@ namespace CMS.Business.Search
 		[Description("This exact phrase")]
 		EXACT_PHRASE,
 		[Description("None of these words")]
-		NO_WORDS
+		NO_WORDS,
+		DoNotAppend
 		}
 
 	}
