@@ -611,13 +611,13 @@ namespace CMS.Ui.DataDriven.Render
         /// </summary>
         protected void AutoPopulateContactAttributes()
         {
-            if (extendingEntity == null)
+            if (info == null)
             {
                 return;
             }
 
             //get each of the extended attributes
-            foreach (IDataDrivenAttribute attribute in extendingEntity.Attributes)
+            foreach (IDataDrivenAttribute attribute in info.Attributes)
             {
                 //check if the extended attribute is of the correct role, then we are good to go
                 string role = GetContactAutopopulateRole(attribute);
@@ -710,9 +710,9 @@ namespace CMS.Ui.DataDriven.Render
             this.textBox.EditValue = string.Empty;
             this.textBox.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.None;
             this.textBox.Properties.ReadOnly = true;
-            this.textBox.Properties.LookAndFeel.SkinName = Forms.LookAndFeel.SkinName;
-            this.textBox.Properties.LookAndFeel.UseDefaultLookAndFeel = Forms.LookAndFeel.UseDefaultLookAndFeel;
-            this.textBox.Properties.LookAndFeel.UseWindowsXPTheme = Forms.LookAndFeel.UseWindowsXPTheme;
+            this.textBox.Properties.LookAndFeel.SkinName = CMS.Ui.Forms.LookAndFeel.SkinName;
+            this.textBox.Properties.LookAndFeel.UseDefaultLookAndFeel = CMS.Ui.Forms.LookAndFeel.UseDefaultLookAndFeel;
+            this.textBox.Properties.LookAndFeel.UseWindowsXPTheme = CMS.Ui.Forms.LookAndFeel.UseWindowsXPTheme;
             // 
             // findButton
             // 

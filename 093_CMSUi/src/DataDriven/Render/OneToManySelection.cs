@@ -98,7 +98,7 @@ namespace CMS.Ui.DataDriven.Render
                         // Without "nocollection", each item's last target attribute holds a
                         // collection, and the entries of that collection are listed instead of the
                         // item itself.
-                        var collection = (OneToManyCollection)item.GetAttribute(this.targetAttributes.Last()).Value;
+                        var collection = (OneToManyCollection)EntityUtil.GetAttribute(this.targetAttributes.Last(), item).Value;
                         foreach (var inner in collection)
                         {
                             this.oneToManyItems.Add(new OneToManyItem { Id = inner.ID, Value = FormatValue(inner) });
@@ -108,6 +108,31 @@ namespace CMS.Ui.DataDriven.Render
 
                 comboBox.Properties.Items.AddRange(oneToManyItems.Select(a => a.Value).ToList());
             }
+        }
+
+        /// <summary>The record this field belongs to; its target attributes lead to the listed items.</summary>
+        private IDataDrivenInfo entity
+        {
+            get { return this.info; }
+        }
+
+        /// <summary>
+        /// The records that the target attribute path ("a.b") reaches from the record: each attribute
+        /// leads to the one-to-many records under it. Without "nocollection" the path stops before
+        /// its last attribute, whose collection CustomInitialise lists itself.
+        /// </summary>
+        private IEnumerable<IDataDrivenOneToManyInfo> GetCollection()
+        {
+            this.targetAttributes = configAttributes[TARGET_ATTRIBUTE].ToString().Split('.');
+            int depth = configAttributes.ContainsKey(NOCOLLECTION) ? targetAttributes.Length : targetAttributes.Length - 1;
+            IEnumerable<IDataDrivenInfo> level = new[] { this.entity };
+            for (int i = 0; i < depth; i++)
+            {
+                string name = targetAttributes[i];
+                level = level.SelectMany(info => (EntityUtil.GetAttribute(name, info) == null ? null : EntityUtil.GetAttribute(name, info).Value as OneToManyCollection)
+                    ?? Enumerable.Empty<IDataDrivenOneToManyInfo>()).ToList();
+            }
+            return level.OfType<IDataDrivenOneToManyInfo>();
         }
 
         private void comboxBox_BeforePopup(object sender, EventArgs e)
@@ -193,7 +218,7 @@ namespace CMS.Ui.DataDriven.Render
 
             if (!string.IsNullOrEmpty(this.preferredAttribute))
             {
-                if (item.GetAttributeValue<bool>(this.preferredAttribute, false))
+                if (EntityUtil.GetAttributeValue<bool>(this.preferredAttribute, item, false))
                     result += PREFERRED_LITERAL;
             }
 
