@@ -116,13 +116,13 @@ namespace CMS.Ui.OutlookApi
 		{
 			// The folder entry id is stored in application settings under the sync form's key; an
 			// unset key goes straight to ResolveEntryIdToFolder.
-			string taskfolderEntryId = CMS.Config.CMSConfigurationSettings.AppSettings[CMS.Ui.Forms.OutlookDiarySync.DIARY_SYNC_TASKS_FOLDER];
+			string taskfolderEntryId = CMS.Config.CMSConfigurationSettings.AppSettings[CMS.Ui.Diary.Sync.OutlookDiarySync.DIARY_SYNC_TASKS_FOLDER];
 			return ResolveEntryIdToFolder(taskfolderEntryId);
 		}
 
 		public Microsoft.Office.Interop.Outlook.MAPIFolder GetAppointmentFolder()
 		{
-			string appointmentFolderEntryId = CMS.Config.CMSConfigurationSettings.AppSettings[CMS.Ui.Forms.OutlookDiarySync.DIARY_SYNC_APPOINTMENTS_FOLDER];
+			string appointmentFolderEntryId = CMS.Config.CMSConfigurationSettings.AppSettings[CMS.Ui.Diary.Sync.OutlookDiarySync.DIARY_SYNC_APPOINTMENTS_FOLDER];
 			return ResolveEntryIdToFolder(appointmentFolderEntryId);
 		}
 
@@ -591,16 +591,16 @@ namespace CMS.Ui.OutlookApi
 		{
 			try
 			{
-				// Outlook's reminder flag is the inverse of the BeepForEverOnly follow-up type;
+				// Outlook's reminder flag is the inverse of the None follow-up type (no flag);
 				// BuildReminder maps it back the same way.
-				task.ReminderSet = !(reminder.FollowUp == CMS.Business.FollowUp.FollowUpType.BeepForEverOnly);
+				task.ReminderSet = !(reminder.FollowUp == CMS.Business.FollowUp.FollowUpType.None);
 				task.StartDate = reminder.When.ToLocalDt();
 				// The reminder fires FollowUpReminder minutes before the follow-up due date; for
 				// example a due time of 10:00 with FollowUpReminder 15 gives a reminder time of
 				// 09:45.
 				task.ReminderTime = reminder.FollowUpDueDate.ToLocalDt().Subtract(new TimeSpan(0, reminder.FollowUpReminder, 0));
 
-				if (reminder.Status == ReminderStatus.Completed)
+				if (reminder.Status == ReminderStatus.Handled)
 				{
 					task.Status = OlTaskStatus.olTaskComplete;
 				}
@@ -631,7 +631,7 @@ namespace CMS.Ui.OutlookApi
 			// Tasks without a start date report an out-of-range value, so only a start strictly
 			// between the minimum and maximum DateTime is used; otherwise the reminder is placed
 			// at the current local time.
-			if(task.StartDate.IsGreaterThanMinValue() && task.StartDate.IsLessThanMaxValue())
+			if(DateTimeUtil.IsGreaterThanMinValue(task.StartDate) && DateTimeUtil.IsLessThanMaxValue(task.StartDate))
 			{
 				reminderInfo.When = task.StartDate.AsLocalDt();
 			}
@@ -647,23 +647,23 @@ namespace CMS.Ui.OutlookApi
 			CMSLogger.Logger.Info("1. Outlook task status is 2 + " + task.Status.ToString());
 			if (task.Status == OlTaskStatus.olTaskComplete)
 			{
-				reminderInfo.Status = ReminderStatus.Completed;
+				reminderInfo.Status = ReminderStatus.Handled;
 			}
 			else
 			{
-				reminderInfo.Status = ReminderStatus.Pending;
+				reminderInfo.Status = ReminderStatus.Unhandled;
 			}
 			
 			// A new ReminderInfo's default follow-up type decides this branch: a set reminder
-			// upgrades BeepForEverOnly to FollowUpBeepOnly, and an unset one forces
-			// BeepForEverOnly.
-			if (task.ReminderSet == true && reminderInfo.FollowUp == CMS.Business.FollowUp.FollowUpType.BeepForEverOnly)
+			// upgrades None to the Red flag, and an unset one forces
+			// None.
+			if (task.ReminderSet == true && reminderInfo.FollowUp == CMS.Business.FollowUp.FollowUpType.None)
 			{
-				reminderInfo.FollowUp = CMS.Business.FollowUp.FollowUpType.FollowUpBeepOnly;
+				reminderInfo.FollowUp = CMS.Business.FollowUp.FollowUpType.Red;
 			}
 			else if (task.ReminderSet == false)
 			{
-				reminderInfo.FollowUp = CMS.Business.FollowUp.FollowUpType.BeepForEverOnly;
+				reminderInfo.FollowUp = CMS.Business.FollowUp.FollowUpType.None;
 			}
 			reminderInfo.MessageBody = GetValidString(task.Body, 2500);
 
@@ -936,9 +936,9 @@ namespace CMS.Ui.OutlookApi
 				appItem.Body = diaryEntryInfo.Message;
 
 				// As for tasks, the Outlook reminder is off exactly when the follow-up type is
-				// BeepForEverOnly; a FollowUpReminder of -1 leaves Outlook's own minutes
+				// None; a FollowUpReminder of -1 leaves Outlook's own minutes
 				// unchanged.
-				appItem.ReminderSet = !(diaryEntryInfo.FollowUp == CMS.Business.FollowUp.FollowUpType.BeepForEverOnly);
+				appItem.ReminderSet = !(diaryEntryInfo.FollowUp == CMS.Business.FollowUp.FollowUpType.None);
 
 				if (appItem.ReminderSet == true && diaryEntryInfo.FollowUpReminder != -1)
 				{
@@ -1178,15 +1178,15 @@ namespace CMS.Ui.OutlookApi
             // calendar.
             diaryEntryInfo.CalendarId = diaryCalendarMgmtSession.GetDefaultCalendarIdForUser(CMS.Ui.Util.Authentication.Instance.LoggedOnUser.ID);
 
-			if (olexception.AppointmentItem.ReminderSet == true && diaryEntryInfo.FollowUp == CMS.Business.FollowUp.FollowUpType.BeepForEverOnly)
+			if (olexception.AppointmentItem.ReminderSet == true && diaryEntryInfo.FollowUp == CMS.Business.FollowUp.FollowUpType.None)
 			{
-				diaryEntryInfo.FollowUp = CMS.Business.FollowUp.FollowUpType.FollowUpBeepOnly;
+				diaryEntryInfo.FollowUp = CMS.Business.FollowUp.FollowUpType.Red;
 
 				diaryEntryInfo.FollowUpReminder = olexception.AppointmentItem.ReminderMinutesBeforeStart;
 			}
 			else if (olexception.AppointmentItem.ReminderSet == false)
 			{
-				diaryEntryInfo.FollowUp = CMS.Business.FollowUp.FollowUpType.BeepForEverOnly;
+				diaryEntryInfo.FollowUp = CMS.Business.FollowUp.FollowUpType.None;
 			}
 
 			return diaryEntryInfo;
@@ -1288,15 +1288,15 @@ namespace CMS.Ui.OutlookApi
 
 			diaryEntryInfo.CalendarId = diaryCalendarMgmtSession.GetDefaultCalendarIdForUser(CMS.Ui.Util.Authentication.Instance.LoggedOnUser.ID);
 
-			if (olAppointment.ReminderSet == true && diaryEntryInfo.FollowUp == CMS.Business.FollowUp.FollowUpType.BeepForEverOnly)
+			if (olAppointment.ReminderSet == true && diaryEntryInfo.FollowUp == CMS.Business.FollowUp.FollowUpType.None)
 			{
-				diaryEntryInfo.FollowUp = CMS.Business.FollowUp.FollowUpType.FollowUpBeepOnly;
+				diaryEntryInfo.FollowUp = CMS.Business.FollowUp.FollowUpType.Red;
 
 				diaryEntryInfo.FollowUpReminder = olAppointment.ReminderMinutesBeforeStart;
 			}
 			else if (olAppointment.ReminderSet == false)
 			{
-				diaryEntryInfo.FollowUp = CMS.Business.FollowUp.FollowUpType.BeepForEverOnly;
+				diaryEntryInfo.FollowUp = CMS.Business.FollowUp.FollowUpType.None;
 			}
 
 			// The exception list is always returned empty.
