@@ -1,4 +1,3 @@
-using CMS.Ui.Navigator;
 using CMS.Ui.Status;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraBars.Ribbon;
