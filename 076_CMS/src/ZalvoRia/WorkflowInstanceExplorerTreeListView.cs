@@ -12,7 +12,6 @@ using CMS.Business.DataDriven;
 using CMS.Business.Workflow;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraEditors.Repository;
-using CMS.Ui.Workflow.Activities.ReminderControls;
 using CMS.Business.Workflow.Requests;
 using CMS.Business.Util;
 

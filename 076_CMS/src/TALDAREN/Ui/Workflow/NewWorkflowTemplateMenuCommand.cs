@@ -19,7 +19,6 @@ using CMS.Ui.Archive.Beta.MenuCommands;
 using CMS.Ui.FileSystem.Util;
 using CMS.Ui.Forms.Document;
 using CMS.Ui.Images;
-using CMS.Ui.Localisation;
 using CMS.Ui.Notification;
 using CMS.Ui.Util;
 using CMS.Ui.Workflow.Activities;

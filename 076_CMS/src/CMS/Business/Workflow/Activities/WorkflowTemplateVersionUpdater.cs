@@ -14,7 +14,6 @@ namespace CMS.Business.Workflow.Activities
     using CMS.Ui.Doc.Controller;
     using CMS.Business.Doc;
     using CMS.Business.DataDriven;
-    using CMS.Business.Status;
     using CMS.Business.Util;
 
     public class WorkflowTemplateVersionUpdater

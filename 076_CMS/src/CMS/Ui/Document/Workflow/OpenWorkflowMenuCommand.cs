@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using CMS.Business.Doc;
 using CMS.Business.Security.Shared;
 using CMS.Ui.Archive;
-using CMS.Ui.ArchiveView;
 using CMS.Ui.Doc;
 using CMS.Ui.Forms.Document;
 using CMS.Ui.Images;

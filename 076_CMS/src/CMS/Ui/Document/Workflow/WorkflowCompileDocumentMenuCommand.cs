@@ -15,7 +15,6 @@ using CMS.Ui.Forms.Document;
 using CMS.Ui.Images;
 using CMS.Ui.Util;
 using CMS.Ui.Workflow.Activities;
-using CMS.Ui.Workflow.Controllers.Document;
 using CMS.Ui.Workflow.Explorer;
 using CMS.Business.Workflow.Activities;
 using System.Workflow.ComponentModel;

@@ -10,7 +10,6 @@ using CMS.Ui.Workflow.Explorer;
 using CMS.Ui.Workflow.Forms;
 using CMS.Ui.Workflow;
 using CMS.Business.Security.Shared;
-using CMS.Ui.Workflow.Controllers.Document;
 using CMS.Ui.Archive.Beta.MenuCommands;
 using CMS.Business.Doc.Transfer;
 using CMS.Business.Doc;

@@ -14,11 +14,8 @@ using CMS.Ui.Forms.Document;
 using CMS.Ui.Images;
 using CMS.Ui.Util;
 using CMS.Ui.Workflow.Activities;
-using CMS.Ui.Workflow.Controllers.Document;
 using CMS.Ui.Workflow.Explorer;
-using CMS.Business.Workflow.Controller;
 using CMS.Ui.Doc.Controller;
-using CMS.Business.Workflow.Utils;
 using CMS.Business.Workflow.Activities;
 using System.Workflow.ComponentModel;
 

@@ -5,9 +5,7 @@ using System.Windows.Forms;
 
 using CMS.Business.Doc;
 using CMS.Business.Security.Shared;
-using CMS.Business.Util.Implementation;
 using CMS.Ui.Archive;
-using CMS.Ui.Archive.Beta.Forms;
 using CMS.Ui.Doc;
 using CMS.Ui.Doc.Controller;
 using CMS.Ui.Forms.Document;

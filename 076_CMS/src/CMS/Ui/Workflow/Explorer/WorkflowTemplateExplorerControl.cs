@@ -4,7 +4,6 @@ using CMS.Business.Doc.Audit;
 using CMS.Business.Doc.Exceptions;
 using CMS.Business.Doc.Impl;
 using CMS.Business.Exceptions;
-using CMS.Business.Management;
 using CMS.Business.Security.Shared;
 using CMS.Business.Util;
 using CMS.Document;
@@ -25,14 +24,9 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using CMS.Business.DataDriven;
-using CMS.Ui.Archive.Beta.Explorer;
 using CMS.Ui.Archive.Beta.MenuCommands;
-using CMS.Ui.Archive.Explorer;
-using CMS.Ui.Folders;
 using CMS.Ui.Archive.Util;
-using CMS.Ui.MenuCommands.Common;
 using CMS.Business.DocFormat;
-using CMS.Business.DocFormat.Impl;
 using CMS.Business.Doc.Folder;
 
 namespace CMS.Ui.Workflow.Explorer

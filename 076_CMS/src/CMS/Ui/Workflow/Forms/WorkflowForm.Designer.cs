@@ -11,7 +11,6 @@ using CMS.Ui.Doc;
 using CMS.Ui.Forms;
 using CMS.Ui.Forms.Doc;
 using CMS.Ui.Forms.Document;
-using CMS.Ui.Localisation;
 using CMS.Ui.Notification;
 using CMS.Ui.Preference;
 using CMS.Ui.Util;

@@ -22,7 +22,6 @@ using CMS.Ui.Util;
 using CMS.Ui.Images;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Reporting;
-using CMS.Ui.Localisation;
 using CMS.Ui.Doc.Controller;
 
 namespace CMS.Ui.Workflow.Forms

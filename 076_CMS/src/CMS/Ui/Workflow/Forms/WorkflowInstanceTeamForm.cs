@@ -6,16 +6,11 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 
-using CMS.Ui.Localisation;
 using CMS.Business.Workflow;
 using CMS.Business.Domain;    // DomainManager
 using CMS.Ui.Forms.Wizards ;
-using CMS.Business.Form;
 
-using CMS.Business.File;
-using CMS.Ui.File;
 
-using CMS.Business.Document;
 using CMS.Ui.Document;
 using CMS.Business.Content;
 

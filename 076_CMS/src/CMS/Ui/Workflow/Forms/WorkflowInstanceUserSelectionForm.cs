@@ -1,6 +1,5 @@
 #region using...
 
-using CMS.Business.Form.FormItems ;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Ui.Preference;
@@ -9,8 +8,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 
-using CMS.Ui.Localisation;
-using CMS.Business.Form;
 using CMS.Business.Workflow;
 using CMS.Business.Domain;    // DomainManager
 using CMS.Ui.Forms.Wizards ;

@@ -18,7 +18,6 @@ using CMS.Ui.Diary.Beta.Features;
 using CMS.Ui.Doc.Images;
 using CMS.Ui.Forms;
 using CMS.Ui.Images;
-using CMS.Ui.Localisation;
 using CMS.Ui.Notification;
 using CMS.Ui.Preference;
 using CMS.Ui.Util;

@@ -20,7 +20,6 @@ using CMS.Ui.Util;
 using CMS.Business.Search;
 using CMS.Ui.Workflow.Designer;
 using CMS.Ui.Search;
-using CMS.Ui.Localisation;
 using DevExpress.Utils.Extensions;
 using CMS.Ui.Notification;
 using CMS.Business.Notification;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using CMS.Business;
 using CMS.Business.Reminder;
-using CMS.Ui.Localisation;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Util;
 using CMS.Ui.Notification;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Util;
-using CMS.Ui.Localisation;
 using CMS.Ui.Workflow.Forms;
 using CMS.Ui.Images;
 using CMS.Business.Workflow;

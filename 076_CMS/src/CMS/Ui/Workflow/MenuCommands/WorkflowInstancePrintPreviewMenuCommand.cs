@@ -14,8 +14,6 @@ using CMS.Business.Workflow;
 using System.Diagnostics;
 using System.Reflection;
 using CMS.Ui.Images;
-using CMS.Ui.Belt;
-using CMS.Ui.Localisation;
 using CMS.Ui.Notification;
 using CMS.Business.Notification;
 using CMS.Business.Reminder;

@@ -1,5 +1,4 @@
 using CMS.Ui.MenuCommands;
-using CMS.Ui.Localisation;
 using CMS.Ui.Images;
 using CMS.Ui.Util;
 using CMS.Ui.Notification;

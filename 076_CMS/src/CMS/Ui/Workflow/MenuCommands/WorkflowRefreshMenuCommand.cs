@@ -1,5 +1,4 @@
 using CMS.Ui.MenuCommands;
-using CMS.Ui.Localisation;
 using CMS.Ui.Images;
 
 namespace CMS.Ui.Workflow.MenuCommands

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using CMS.Business.User;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Requests;
-using CMS.Ui.Localisation;
 using CMS.Ui.Util;
 using CMS.Ui.Workflow.Requests;
 using CMS.Ui.SnapIn;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using CMS.Ui.Localisation;
 using CMS.Ui.Util;
 using CMS.Ui.Desktop;
 using CMS.Ui.Workflow.Forms;

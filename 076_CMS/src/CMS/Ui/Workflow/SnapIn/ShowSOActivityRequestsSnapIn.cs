@@ -7,7 +7,6 @@ using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Requests;
 using CMS.Ui.Desktop;
-using CMS.Ui.Localisation;
 using CMS.Ui.Util;
 using CMS.Ui.Workflow.Forms;
 using CMS.Business.Reminder;

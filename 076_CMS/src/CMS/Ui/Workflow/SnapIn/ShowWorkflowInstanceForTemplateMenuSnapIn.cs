@@ -9,12 +9,10 @@ using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Data.Workflow;
 using CMS.Ui.Desktop;
-using CMS.Ui.Localisation;
 using CMS.Ui.Util;
 using CMS.Ui.Workflow.Forms;
 
 using CMS.Business.Notification;
-using CMS.Business.Doc.Events;
 using CMS.Business.Domain;
 using CMS.Ui.SnapIn;
 

@@ -8,7 +8,6 @@ using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Data.Workflow;
 using CMS.Ui.Desktop;
-using CMS.Ui.Localisation;
 using CMS.Ui.Util;
 using CMS.Ui.Workflow.Forms;
 using CMS.Ui.SnapIn;

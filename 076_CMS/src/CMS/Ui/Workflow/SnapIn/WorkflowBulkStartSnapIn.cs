@@ -10,16 +10,13 @@ using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Data.Workflow;
 using CMS.Ui.Desktop;
-using CMS.Ui.Localisation;
 using CMS.Ui.Util;
 using CMS.Ui.Workflow.Forms;
 using CMS.Ui.Workflow.Util;
 using CMS.Business.Reports;
 using CMS.Ui.Reports;
-using CMS.Business.Reports.ReportShortcuts;
 using CMS.Business.DataDriven.Case;
 using CMS.Ui.SnapIn;
-using CMS.Ui.Workflow.Forms.UserControls;
 using ZalvoRia;
 
 namespace CMS.Ui.Workflow.SnapIn

@@ -10,10 +10,8 @@ using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Data.Workflow;
 using CMS.Ui.Desktop;
-using CMS.Ui.Localisation;
 using CMS.Ui.Util;
 using CMS.Ui.Workflow.Forms;
-using CMS.Business.Doc.Events;
 using CMS.Ui.SnapIn;
 using CMS.Business.DataDriven.Case;
 

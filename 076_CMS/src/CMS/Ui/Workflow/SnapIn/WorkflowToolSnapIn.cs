@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Ui.Desktop;
-using CMS.Ui.Localisation;
 using CMS.Ui.Util;
 using CMS.Ui.Workflow.Forms;
 using CMS.Ui.SnapIn;

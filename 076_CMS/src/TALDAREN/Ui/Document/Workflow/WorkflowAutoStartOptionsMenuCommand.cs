@@ -9,7 +9,6 @@ using CMS.Ui.Notification;
 using CMS.Ui.Workflow.Forms;
 using System.Windows.Forms;
 using CMS.Business.Domain;
-using CMS.Ui.Document.MenuCommands;
 using CMS.Business.Doc;
 using CMS.Ui.Util;
 using CMS.Business.Security.Shared;

@@ -12,8 +12,6 @@ using System.Workflow.ComponentModel.Compiler;
 using System.Workflow.ComponentModel.Serialization;
 using System.Workflow.ComponentModel;
 using CMS.Ui.Util;
-using CMS.Ui.Document.Beta.Factory;
-using CMS.Ui.Document.MenuCommands;
 using CMS.Ui.Doc.Controller;
 using CMS.Ui.Workflow.Explorer;
 using CMS.Business.Workflow;
