@@ -9,11 +9,9 @@ using CMS.Ui.Util;
 using CMS.Ui.Status;
 using CMS.Business.Notification;
 using CMS.Ui.Notification;
-using CMS.Ui.Task.Details;
 using CMS.Business.Localisation;
 using CMS.Business.Domain;
 using CMS.Config;
-using CMS.Ui.Cache;
 
 namespace CMS.Ui
 {
@@ -111,7 +109,7 @@ namespace CMS.Ui
                     // lists are not shown in this client.
                     if (user.ID == Authentication.Instance.LoggedOnUser.ID)
                     {
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.MyProjects
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.MYCASE
                             , NotificationType.UPDATE, userCaseRelations));
                     }
                 }

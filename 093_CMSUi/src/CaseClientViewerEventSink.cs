@@ -11,14 +11,10 @@ using CMS.Ui.Plugin;
 using CMS.Ui.Notification;
 using CMS.Ui.Util;
 using CMS.Ui.Case.TreeView;
-using CMS.Business.DataDriven.Client;
 using CMS.Ui.Case.TreeNodes;
 using System.Collections.Generic;
 using CMS.Business.Relations;
-using CMS.Enumerators.UI;
 using CMS.Business.Util;
-using CMS.CommandManagers.Util;
-using CMS.Business.DataDriven.Relations;
 
 namespace CMS.Ui
 {
@@ -80,7 +76,7 @@ namespace CMS.Ui
                 if (myClientEventSink)
                 {
                     myClientCookie = BusinessAdapter.Instance.Notification.Register(this,
-                        NotificationClass.UserClientRelation.ToString(), NotificationType.None);
+                        NotificationClass.MYCLIENT.ToString(), NotificationType.None);
                 }
             }
 

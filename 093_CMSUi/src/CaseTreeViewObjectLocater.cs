@@ -5,18 +5,14 @@ using CMS.Business.DataDriven;
 using CMS.Business.Client;
 
 using CMS.Business.Doc;
-using CMS.Ui.Form;
 using CMS.Ui.Diary;
 using CMS.Ui.Document;
-using CMS.Ui.Navigator.Admin;
 using CMS.Ui.Navigator;
 using CMS.Business.Search;
-using CMS.OfflineUi.Search;
 using CMS.Business.Localisation;
+using CMS.Business.Util;
 using CMS.Config;
 
-using CMS.Ui.Common;
-using CMS.Business.Infrastructure;
 using CMS.Ui.DataDriven;
 using CMS.Ui.Navigator.Client;
 

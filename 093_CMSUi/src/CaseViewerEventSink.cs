@@ -15,9 +15,6 @@ using System.Collections.Generic;
 using CMS.Business.Util;
 using CMS.Ui.Client.TreeView.TreeNodes;
 using CMS.Business.Relations;
-using CMS.Enumerators.UI;
-using CMS.CommandManagers.Util;
-using CMS.Business.DataDriven.Relations;
 
 namespace CMS.Ui
 {

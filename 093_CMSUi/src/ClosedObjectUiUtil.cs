@@ -6,7 +6,6 @@ using CMS.Business.DataDriven;
 using CMS.Business.Search;
 using CMS.Business;
 using CMS.Ui.ClosedCase.Details;
-using CMS.Business.Constants;
 using CMS.Business.Localisation;
 
 namespace CMS.Ui

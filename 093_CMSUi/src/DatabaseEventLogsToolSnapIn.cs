@@ -6,10 +6,8 @@ using CMS.Business.User;
 using CMS.Business;
 using CMS.Business.Util;
 using CMS.Business.Relations;
-using CMS.Business.Cal;
 using CMS.Ui.Util;
 using CMS.Business.Localisation;
-using CMS.Ui.Task.Details;
 
 using CMS.Ui.Forms;
 

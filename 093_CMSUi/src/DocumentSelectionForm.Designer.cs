@@ -13,18 +13,15 @@ using CMS.Business.Client;
 using CMS.Business.Configuration;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
-using CMS.Business.DataDriven.Generic;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Folder;
 using CMS.Business.Domain;
 using CMS.Business.Search;
 using CMS.Business.Security.Shared;
 using CMS.Business.Util;
-using CMS.DataDriven.Generic;
 using CMS.Security;
 using CMS.Ui.Archive.Beta.MenuCommands;
 using CMS.Ui.Controls.Dialog;
-using CMS.Ui.Controls.Search;
 using CMS.Ui.Doc.Folder;
 using CMS.Ui.Forms;
 using CMS.Ui.Forms.Doc;
@@ -358,7 +355,7 @@ namespace CMS.Ui
                             descriptor,
                             new DocumentLibraryUri(descriptor),
                             Authentication.Instance.LoggedOnUser,
-                            SecurityContextManager.SecurityAction.Select,
+                            SecurityContextManager.SecurityAction.RETRIEVE,
                             "Library") != SecurityContext.Allow)
                         {
                             continue;

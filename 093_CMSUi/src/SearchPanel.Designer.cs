@@ -6,9 +6,7 @@ namespace CMS.Ui
     using CMS.Ui.Navigator;
     using CMS.Ui.Forms;
     using CMS.Config;
-    using CMS.Business.Iterator;
     using CMS.Business.Client;
-    using CMS.Business.UserCase;
     using CMS.Ui.Util;
 
     /// <summary>

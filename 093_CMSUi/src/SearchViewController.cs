@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using CMS.ClientService;
 using CMS.Config;
 using CMS.Business;
 using CMS.Business.Domain;
 using CMS.Business.Exceptions;
-using CMS.Security.Business;
 using CMS.Business.Doc;
-using CMS.Business.Infrastructure;
 using CMS.Business.Search;
 using CMS.Business.Util;
 using CMS.Ui.Navigator;
@@ -283,7 +280,7 @@ namespace CMS.Ui
                 searchDetails.MaxResults = CMSConfigurationSettings.GetConfigInt("cms.search.list.max", 1000);
 
                 // Task.Run keeps the blocking search call off the UI thread.
-                ISearchPagedResult pagedResults = await Task.Run(() => SearchMgmtSessionSingleton.Session.Search(searchDetails, false));
+                ISearchPagedResult pagedResults = await System.Threading.Tasks.Task.Run(() => SearchMgmtSessionSingleton.Session.Search(searchDetails, false));
                 return pagedResults;
             }
             catch (SearchTextException ste)
@@ -334,7 +331,7 @@ namespace CMS.Ui
                 // in results.
                 results = null;
                 // run the search
-                results = await Task.Run(() => SearchMgmtSessionSingleton.Session.Search(searchDetails, false));
+                results = await System.Threading.Tasks.Task.Run(() => SearchMgmtSessionSingleton.Session.Search(searchDetails, false));
 
                 resultPages = new Dictionary<int, List<ISearchResult>>();
                 resultPageResults = new Dictionary<int, List<int>>();
@@ -468,7 +465,7 @@ namespace CMS.Ui
         /// Runs one search per selected category in parallel, then asks the session to merge the
         /// separate result sets into one paged result.
         /// </summary>
-        public async Task PerformCategorisedSearches(ISearchDetails searchDetails)
+        public async System.Threading.Tasks.Task PerformCategorisedSearches(ISearchDetails searchDetails)
         {
             // Clear any old results for these searches
             ClearResultsForCategorisedSearch();
@@ -490,7 +487,7 @@ namespace CMS.Ui
                 );
                 // Each category gets its own copy of the field list and only the options of its
                 // own type, so the parallel searches share no list.
-                tasks.Add(DefaultInfoTypes.Instance.DocumentType, Task.Run(() => PerformCategorisedSearchAsync(docSearchDetails)));
+                tasks.Add(DefaultInfoTypes.Instance.DocumentType, System.Threading.Tasks.Task.Run(() => PerformCategorisedSearchAsync(docSearchDetails)));
             }
 
             if (searchDetails.SearchOptions.Any(s => s.Type == DefaultInfoTypes.Instance.CaseType))
@@ -503,7 +500,7 @@ namespace CMS.Ui
                     searchDetails.SortAttribute,
                     searchDetails.UserId
                 );
-                tasks.Add(DefaultInfoTypes.Instance.CaseType, Task.Run(() => PerformCategorisedSearchAsync(caseSearchDetails)));
+                tasks.Add(DefaultInfoTypes.Instance.CaseType, System.Threading.Tasks.Task.Run(() => PerformCategorisedSearchAsync(caseSearchDetails)));
             }
 
             if (searchDetails.SearchOptions.Any(s => s.Type == DefaultInfoTypes.Instance.ClientType))
@@ -516,11 +513,11 @@ namespace CMS.Ui
                     searchDetails.SortAttribute,
                     searchDetails.UserId
                 );
-                tasks.Add(DefaultInfoTypes.Instance.ClientType, Task.Run(() => PerformCategorisedSearchAsync(clientSearchDetails)));
+                tasks.Add(DefaultInfoTypes.Instance.ClientType, System.Threading.Tasks.Task.Run(() => PerformCategorisedSearchAsync(clientSearchDetails)));
             }
 
             // Wait for all parallel searches to finish
-            await Task.WhenAll(tasks.Select(t => t.Value).ToArray());
+            await System.Threading.Tasks.Task.WhenAll(tasks.Select(t => t.Value).ToArray());
             // A category search that failed returns null, so Result.TotalResults here and
             // Result.Id below throw, and nothing is combined.
             CMSLogger.Logger.Info($"Categorised {tasks.Sum(x => x.Value.Result.TotalResults)} search results returned");

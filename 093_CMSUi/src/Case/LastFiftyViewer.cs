@@ -7,7 +7,6 @@ namespace CMS.Ui.Case
     using System.Drawing.Drawing2D;
     using System.Windows.Forms;
     using Business.DataDriven;
-    using Business.UiAdapters;
     using Business.Util;
     using Ui.Scanning.Wizard;
     using Ui.Util;
@@ -17,6 +16,7 @@ namespace CMS.Ui.Case
     using Ui.Forms;
     using Ui.Images;
     using MenuCommands;
+    using CMS.Ui.MenuCommands;
     using Notification;
     using Preference;
     using Business.Case;

@@ -3,9 +3,10 @@ namespace CMS.Ui.Case
     using System;
     using System.Collections.Generic;
     using System.Threading;
-    using Business.Code;
     using Business.DataDriven;
     using Business.Notification;
+    using Business.Util;
+    using CMS.Util;
     using Ui.Client.Util;
     using Ui.Case.TreeView;
     using Ui.Forms;
@@ -96,14 +97,14 @@ namespace CMS.Ui.Case
 
             switch (e.EventType)
             {
-                case NotificationType.AccessStarted:
+                case NotificationType.CREATE:
                     {
                         this._innerTreeView.AddCaseInstanceTreeNodeFirst(caseDescriptor);
                         break;
                     }
                 // The node is removed and added again so the case moves to the top without being
                 // duplicated.
-                case NotificationType.AccessUpdated:
+                case NotificationType.UPDATE:
                     {
                         this._innerTreeView.RemoveCaseInstanceTreeNode(caseDescriptor);
                         this._innerTreeView.AddCaseInstanceTreeNodeFirst(caseDescriptor);
@@ -111,7 +112,7 @@ namespace CMS.Ui.Case
                     }
                 // The manager looks up the expired descriptor by ID; if that returns null, the
                 // type check above drops the event.
-                case NotificationType.AccessExpired:
+                case NotificationType.DELETE:
                     {
                         this._innerTreeView.RemoveCaseInstanceTreeNode(caseDescriptor);
                         break;

@@ -10,7 +10,6 @@ using CMS.Ui.Notification;
 using CMS.Business.Util;
 using CMS.Business.Domain;
 using CMS.Business.Exceptions;
-using CMS.Ui.Notification.NotificationAction;
 using CMS.Business.Doc.Exceptions;
 using CMS.Business.Security.Shared;
 using CMS.Ui.MoveCase;
@@ -141,14 +140,14 @@ namespace CMS.Ui.Case
                         MessageBox.Show(String.Format("Successfully moved matter", DomainManager.Instance.CaseSingular, MessageBoxButtons.OK, MessageBoxIcon.Asterisk));
 
                         // top UI notification
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CaseUpdated, NotificationType.DELETE, caseDes));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.DELETE, caseDes));
 
                         // The case is read again after the move, so the descriptor sent in the
                         // Added notification carries the new client and reference.
                         ICaseInfo caseInfo = (DDCaseMgmtSession.Session as ICaseMgmtSession).GetCaseByCaseID(caseDes.ID);
                         ICaseInfoDescriptor parentDescriptor = new CaseInfoDescriptor((caseInfo as IDataDrivenCaseInfo));
 
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CaseUpdated, NotificationType.CREATE, parentDescriptor));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.CREATE, parentDescriptor));
                     }
                     catch (DataDrivenVersionException ddve)
                     {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Case;
-using CMS.Business.DataDriven.Risk;
 using CMS.Business.Notification;
 using CMS.Business.Relations;
 using CMS.Ui.Notification;
@@ -65,7 +64,7 @@ namespace CMS.Ui.Case
 			// are linked to a case. Each returns its own cookie, and Shutdown unregisters each one
 			// separately.
 			caseCookie = BusinessAdapter.Instance.Notification.Register(sink,EnumUtil.GetDescription(NotificationClass.CASE), all);
-			myCaseCookie = BusinessAdapter.Instance.Notification.Register(sink,EnumUtil.GetDescription(NotificationClass.MyCaseUsers), NotificationType.ALL);
+			myCaseCookie = BusinessAdapter.Instance.Notification.Register(sink,EnumUtil.GetDescription(NotificationClass.MYCASE), NotificationType.ALL);
 		}
 
 		/// <summary>

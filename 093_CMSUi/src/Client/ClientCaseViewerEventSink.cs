@@ -6,7 +6,6 @@ using System.Threading;
 using log4net;
 
 using CMS.Business.Util;
-using CMS.Business.Util.Log;
 using CMS.Business.User;
 using CMS.Business.DataDriven;
 using CMS.Business.Client;
@@ -19,7 +18,6 @@ using CMS.Ui.Notification;
 using CMS.Ui.Forms;
 using CMS.Ui.Archive.Beta;
 using CMS.Ui.Images;
-using CMS.Ui.Process;
 using CMS.Ui.Util;
 using CMS.Ui.Plugin;
 using CMS.Ui.Client.TreeView;
@@ -126,12 +124,12 @@ namespace CMS.Ui.Client
 			#endregion
 
 			#region ClientEvents
-			cookies.Add(BusinessAdapter.Instance.Notification.Register(this, NotificationClass.DD_CLIENT.ToString(), NotificationType.ALL));
+			cookies.Add(BusinessAdapter.Instance.Notification.Register(this, NotificationClass.CLIENT.ToString(), NotificationType.ALL));
 			#endregion
 			#region CaseEvents
 			#region Plugin Code
 			//case instances are plugged in to the client hierarchy
-			cookies.Add(BusinessAdapter.Instance.Notification.Register(this, NotificationClass.DD_CASE.ToString(), NotificationType.ALL));
+			cookies.Add(BusinessAdapter.Instance.Notification.Register(this, NotificationClass.CASE.ToString(), NotificationType.ALL));
 
 			//register every plugin that participates in inference
 			foreach (IRegistryPlugin plugin in innerTreeView.RegistryPlugins)
@@ -163,7 +161,7 @@ namespace CMS.Ui.Client
 			// Only a "my clients" sink listens for user-client relation events.
 			if(myClientEventSink)
 			{
-				cookies.Add(BusinessAdapter.Instance.Notification.Register(this, NotificationClass.USER_CLIENT_RELATION.ToString(), NotificationType.ALL));
+				cookies.Add(BusinessAdapter.Instance.Notification.Register(this, NotificationClass.MYCLIENT.ToString(), NotificationType.ALL));
 			}
 			#endregion
 			return true;
@@ -402,7 +400,7 @@ namespace CMS.Ui.Client
 				{
 					// A reopened client is added with a synthetic ADD event that carries the
 					// original user ID.
-					ThreadSafeAddClient(new object[]{new ObjectEventArgs(NotificationClass.DD_CLIENT, NotificationType.CREATE, clientDes, userId)});
+					ThreadSafeAddClient(new object[]{new ObjectEventArgs(NotificationClass.CLIENT, NotificationType.CREATE, clientDes, userId)});
 				}
 				//treat all other update events normally...updating the information held for the client
 				else

@@ -9,6 +9,7 @@ namespace CMS.Ui.Client
   using System.Windows.Forms;
 
   using CMS.Business.Case;
+  using CMS.Business.Client;
   using CMS.Business.DataDriven;
   using CMS.Business.Doc;
   using CMS.Business.Search;
@@ -31,6 +32,7 @@ namespace CMS.Ui.Client
   using CMS.Ui.GroupAction;
 
   using DocumentTreeNode = CMS.Ui.Client.TreeView.TreeNodes.DocumentTreeNode;
+  using ClientTreeNode = CMS.Ui.Client.TreeView.TreeNodes.ClientTreeNode;
 
   public class SearchResultsPanel : System.Windows.Forms.UserControl
   {

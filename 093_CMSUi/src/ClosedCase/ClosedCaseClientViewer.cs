@@ -11,7 +11,6 @@ using CMS.Business.DataDriven.Case;
 using CMS.Ui.Forms;
 using CMS.Ui.Images;
 using CMS.Ui.MenuCommands;
-using CMS.Ui.DataDrivenUi;
 using CMS.Ui.Client;
 using CMS.Ui.Client.TreeView;
 using CMS.Ui.Client.TreeView.TreeNodes;
@@ -19,10 +18,7 @@ using CMS.Ui.Client.Util;
 using CMS.Ui.Desktop;
 using CMS.Ui.Case.TreeNodes;
 using CMS.Ui.ClosedCase.TreeView;
-using CMS.Ui.DataDriven.Documents.TreeView.TreeNodes;
-using CMS.Ui.JobBook;
 using CMS.Ui.Notification;
-using CMS.Ui.ReminderPad;
 using CMS.Ui.ClosedCase.TreeNodes;
 using CMS.Ui.Util;
 
@@ -33,7 +29,6 @@ using CMS.Business.Util;
 using CMS.Config;
 using CMS.Util;
 using System.Threading;
-using CMS.Ui.Notification.Handler;
 
 namespace CMS.Ui.ClosedCase
 {

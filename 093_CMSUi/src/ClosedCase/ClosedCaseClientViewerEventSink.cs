@@ -4,9 +4,7 @@ using CMS.Business.Case;
 using CMS.Business.Client;
 using CMS.Ui.Desktop;
 using CMS.Ui.Notification;
-using CMS.Ui.ReminderPad;
 
-using CMS.Business.Client.RefTypes;
 using log4net;
 using CMS.Ui.Util;
 using System.Threading;

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using CMS.Ui;
 using CMS.Ui.Forms;
 using CMS.Ui.Images;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Navigator;
 using CMS.Ui.OutlookAPI;
@@ -490,7 +490,7 @@ namespace CMS.Ui.Desktop
                 searchDetails.Total = CMSConfigurationSettings.GetConfigInt("cms.search.list.total", 100);
                 searchDetails.MaxResults = CMSConfigurationSettings.GetConfigInt("cms.search.list.max", 1000);
                 // Without a chosen sort attribute, results sort by creation date.
-                searchDetails.SortAttribute = sortAttribute ?? new SearchAttribute(SearchConstants.SortCriteria.DATE_CREATED.ToString(), "long");
+                searchDetails.SortAttribute = sortAttribute ?? new SearchAttribute(SearchConstants.SortCriteria.SortByLastUpdateDescending.ToString(), "long");
 
                 //Search mode.
                 bool simpleSearch = !SearchTextBox.CategorisedSearch;

@@ -29,7 +29,7 @@ namespace CMS.Ui.MenuCommands{
             {
                 CaseRecentlyUsedSingleton.Instance.Manager.Add(infoDes as ICaseInfoDescriptor);
             }
-			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.ADMIN, NotificationType.CREATE, infoDes));
+			EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.OPEN_CASE, NotificationType.CREATE, infoDes));
 			Cursor.Current = Cursors.Default;
 		}
 	}

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using CMS.Ui.Forms;
 using CMS.Ui.Images;
 using CMS.Business.Util;
-using CMS.Config.Model.Component;
 using CMS.Business.Localisation;
 using CMS.Ui.Util;
 using CMS.Ui.Case.MenuCommands;
@@ -11,10 +10,7 @@ using CMS.Ui.Notification;
 using CMS.Business.Notification;
 using CMS.Ui.Case.Digest;
 using CMS.Business.Case;
-using CMS.Ui.Case.Ui;
 using CMS.Business.Security;
-using CMS.Communication.Client;
-using CMS.Ui.Archive.Explorer;
 using CMS.Ui.Archive.MenuCommands;
 using CMS.Ui.FileSystem;
 

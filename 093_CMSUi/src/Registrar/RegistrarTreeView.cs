@@ -3,11 +3,8 @@ using System.Windows.Forms;
 using CMS.Business.DataDriven;
 using CMS.Ui.Forms;
 using CMS.Ui.MenuCommands;
-using CMS.Ui.Registrar.MenuCommands;
-using CMS.Ui.Registrar.Properties;
 using CMS.Ui.Registrar.TreeNodes;
 using CMS.Ui.Registrar.Viewers;
-using CMS.Ui.StatusBarPane;
 using CMS.Ui.Util;
 
 namespace CMS.Ui.Registrar

@@ -16,11 +16,9 @@ using CMS.Ui.Case.TreeNodes;
 using CMS.Ui.Scanning.Wizard.TreeView;
 using CMS.Ui.DataDriven.TreeNodes;
 using CMS.Business.Case;
-using CMS.Business.Profile;
 using CMS.Ui.ClosedCase.TreeNodes;
 using CMS.Ui.Preference;
 using CMS.Config;
-using CMS.Infra.Session;
 using CMS.Business.Doc;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.Data;
@@ -1104,7 +1102,7 @@ namespace CMS.Ui.Search
             int rowIndex = gridView.View.TopRowIndex;
             // This path fetches IDs through GetDocuments in one call. Unlike DisplayResultsGrid,
             // it does not split shortcuts or batch by MAX_PARAMETERS.
-            var docs = await Task.Run(() => new List<IDataDrivenInfo>(DocumentMgmtSessionSingleton.MasterSession.GetDocuments(nextPage.Results.Select(r => r.InfoDes.ID).ToList())));
+            var docs = await System.Threading.Tasks.Task.Run(() => new List<IDataDrivenInfo>(DocumentMgmtSessionSingleton.MasterSession.GetDocuments(nextPage.Results.Select(r => r.InfoDes.ID).ToList())));
 
             gridView.View.BeginUpdate();
             gridView.AddDataDrivenInfos(docs);

@@ -19,7 +19,6 @@ using CMS.Ui.Doc;
 using CMS.Ui.Forms;
 using CMS.Ui.Diary.Contact;
 using CMS.Ui.Images;
-using CMS.Ui.WorkFlow;
 using CMS.Ui.SnapIn;
 using CMS.Ui.Navigator;
 using CMS.Ui.GroupAction;

@@ -11,8 +11,6 @@ using CMS.Ui.Util;
 using CMS.Diary.Calendar.Shared;
 using CMS.Diary.Calendar.Ui;
 using CMS.Business.User;
-using CMS.Business.Comment;
-using CMS.Ui.CommentUiForms;
 using CMS.Ui.Preference;
 
 namespace CMS.Ui.SummaryPage
@@ -31,7 +29,7 @@ namespace CMS.Ui.SummaryPage
         /// <summary>
         /// The component comes from observations priority unless the summary page sets Priority.
         /// </summary>
-        SummaryPageComponentPriority _priority = SummaryPageComponentPriority.OBSERVATIONS_PRIORITY;
+        SummaryPageComponentPriority _priority = SummaryPageComponentPriority.MEDIUM;
         bool _isInitialised = false;
         Dictionary<string, object> _preferences = null;
         /// <summary>

@@ -62,7 +62,7 @@ namespace CMS.Ui.SummaryPage
         void RegisterForEvents()
         {
             // Register for diary event changes
-            _appointmentCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.DIARYAPPOINTMENT.ToString(), NotificationType.CURRENT);
+            _appointmentCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.DIARYAPPOINTMENT.ToString(), NotificationType.ALL);
         }
 
         /// <summary>

@@ -8,7 +8,6 @@ using CMS.Business.CallLog;
 using CMS.Business.Util;
 using CMS.Diary.Ui;
 using CMS.Ui.Diary.Beta;
-using CMS.Ui.LinkPanel;
 using CMS.Ui.Preference;
 using CMS.Ui.Util;
 

@@ -9,7 +9,6 @@ using CMS.Business.DataDriven;
 using CMS.Business.Doc;
 using CMS.Business.Util;
 using CMS.Config;
-using CMS.Today.Ui;
 using CMS.Ui.Diary.Beta;
 using CMS.Ui.Diary.Beta.Features;
 using CMS.Ui.Notification;
@@ -21,7 +20,6 @@ using CMS.Business.Domain;
 using CMS.Ui;
 using CMS.Diary.Ui;
 using CMS.Business.Reminder;
-using CMS.Configuration;
 
 namespace CMS.Ui.SummaryPage
 {

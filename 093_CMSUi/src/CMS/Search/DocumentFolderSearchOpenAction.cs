@@ -6,7 +6,6 @@ using CMS.Ui.Search;
 using System.Windows.Forms;
 using CMS.Ui.Archive.Beta;
 using CMS.Business.Case;
-using CMS.Ui.ClosedState;
 using CMS.Business.Client;
 
 namespace CMS.Search

@@ -1,5 +1,4 @@
 using CMS.Ui;
-using CMS.Ui.ClosedState;
 using CMS.Business.Doc;
 using CMS.Ui.Util;
 using CMS.Business.Case;

@@ -18,7 +18,7 @@ namespace CMS.Search
     /// <summary>
     /// Marks an enum field with the name stored in configuration for that action type.
     /// </summary>
-    public class SearchResultOpenActionTypeAttribute : Attribute
+    public class SearchResultOpenActionTypeAttribute : System.Attribute
     {
         public SearchResultOpenActionTypeAttribute( string name )
         {

@@ -12,36 +12,16 @@ namespace CMS.Ui.Case.Digest
     using CMS.Ui.Util;
     using CMS.Business.Plugin;
     using CMS.Ui.Timesheet;
-    using CMS.Ui.Docs;
-    using CMS.RiskMgmt;
-    using CMS.Sched;
-    using CMS.Business.Entity;
-    using CMS.Business.Util.Cloning;
-    using CMS.Business.DataDriven.Beta;
     using CMS.Ui.Archive;
-    using CMS.Ui.WindowsFileSystem;
     using CMS.Ui.Doc.Controller;
-    using CMS.Ui.Realtime;
     using CMS.Ui.Controller;
     using CMS.Ui.Doc;
-    using CMS.Ui.Timesheet.Beta;
     using CMS.Ui.MenuCommands;
     using CMS.Ui.Archive.Beta.MenuCommands;
-    using CMS.Ui.Doc.FormsAndControls;
-    using CMS.Ui.DataDriven.ModelBinding;
     using CMS.Ui.DataDriven;
-    using CMS.Ui.Doc.FormsAndControls.Beta;
     using System.Collections.Generic;
-    using CMS.Ui.MailArchive;
-    using CMS.Ui.Diary.Export.Calendar;
-    using CMS.Sched.Export;
     using CMS.Ui.Diary.Beta;
-    using CMS.Ui.Public.Beta;
-    using static CMS.Ui.Diary.Beta.Features;
-    using CMS.Ui.Diary.OutlookAddIn.Export;
-    using CMS.Business.User.HQ.Beta;
-    using CMS.Business.DataDriven.HQ;
-    using CMS.Ui.Diary.Outlook;
+    using CMS.Ui.Diary.Beta.Features;
 
 	public class ActivityEventSink : UiEventSink
     {

@@ -7,22 +7,16 @@ namespace CMS.Ui.Case.Digest
     using CMS.Business.DataDriven;
     using CMS.Business.Client;
     using CMS.Ui.Desktop;
-    using CMS.Ui.Events;
     using CMS.Ui.Archive;
     using CMS.Ui.Notification;
     using CMS.Business.FollowUp;
     using CMS.Ui.MenuCommands;
-    using CMS.Ui.WindowsFileSystem;
     using CMS.Ui.Util;
     using CMS.Ui.Doc;
     using CMS.Business.Notification;
     using CMS.Business.Doc;
     using CMS.Business.Case;
-    using CMS.Business.Note;
     using CMS.Ui.Timesheet;
-    using CMS.Ui.Notes;
-    using CMS.Ui.Docs;
-    using CMS.Ui.Timesheet.Beta;
 
 	public class ActivityForm : AutoTimesheetForm, ITimeTrackSource
     {

@@ -15,13 +15,10 @@ namespace CMS.Ui.Case.Digest
     using CMS.Business.Doc;
     using CMS.Business.Client;
     using CMS.Business.Case;
-    using CMS.StringHandling;
-    using CMS.Business.Note;
     using CMS.Business.FollowUp;
     using CMS.Business.User;
     using CMS.Business.Plugin;
     using CMS.Business.Notification;
-    using CMS.Business.Entity;
     using CMS.Ui.Archive.Beta.MenuCommands;
     using CMS.Ui.Archive;
     using CMS.Ui.Notification;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using CMS.Business.CallLog;
 using CMS.Business.DataDriven;
-using CMS.Business.DataDriven.Doc;
 using CMS.Business.Doc;
 using CMS.Business.FollowUp;
 using CMS.Business.InternalEmail;
@@ -14,8 +13,6 @@ using CMS.Business.Plugin;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Ui.Archive.Beta.MenuCommands;
-using CMS.Ui.Archive.Beta.Util;
-using CMS.Ui.Calendar.Data.Web;
 using CMS.Ui.CallLog.Forms;
 using CMS.Ui.CallLog.Wizards;
 using CMS.Ui.Diary.Beta.Features.MenuCommands;
@@ -24,10 +21,8 @@ using CMS.Ui.Doc.Images;
 using CMS.Ui.Desktop;
 using CMS.Ui.FollowUp;
 using CMS.Ui.Images;
-using CMS.Ui.InternalEmail.Forms;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Notification;
-using CMS.Ui.Schedule.ScheduleEvent;
 using CMS.Ui.Util;
 using CMS.Util;
 using ComponentGo.Calendars;
@@ -166,7 +161,7 @@ namespace CMS.Ui.Case.Digest
             // GetAllAndRelease drains the follow-up iterator into a list before any activity is
             // built.
             ArrayList followUps =
-                IteratorUtil.GetAllAndRelease<CallLogInfo>(
+                IteratorUtil.GetAllAndRelease(
                     BusinessAdapter.Instance.CallLog.GetFollowUps( userInfo, start, end ) );
 
             ArrayList items = new ArrayList( followUps.Count );

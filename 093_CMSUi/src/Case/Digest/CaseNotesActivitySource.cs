@@ -18,7 +18,6 @@ using CMS.Ui.Case.Forms;
 using CMS.Ui.Case.Wizards;
 using CMS.Util;
 using CMS.Business.Notification;
-using CMS.Ui.Security;
 using CMS.Business.Domain;
 using CMS.Business.Plugin;
 
@@ -137,13 +136,13 @@ namespace CMS.Ui.Case.Digest
             if (historyInfo == null)
                 return null;
             return new ActivityInfo(
-                sourceInfo: historyInfo,
-                subject: historyInfo.Action,
-                occurred: historyInfo.Timestamp,
+                info: historyInfo,
+                description: historyInfo.Action,
+                dateTime: historyInfo.Timestamp,
                 source: this,
-                image: CMSImageList.Instance.ShowHistory,
-                userId: historyInfo.User.ID,
-                type: null);
+                icon: CMSImageList.Instance.ShowHistory,
+                ownerInfoId: historyInfo.User.ID,
+                sourceInfo: null);
         }
 
         public override Dictionary<string, string> GetDisplayProperties(IInfo info)

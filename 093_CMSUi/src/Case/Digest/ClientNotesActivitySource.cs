@@ -151,13 +151,13 @@ namespace CMS.Ui.Case.Digest
                 if (historyInfo == null)
                     return null;
                 return new ActivityInfo(
-                    sourceInfo: historyInfo,
-                    subject: historyInfo.Action,
-                    occurred: historyInfo.Timestamp,
+                    info: historyInfo,
+                    description: historyInfo.Action,
+                    dateTime: historyInfo.Timestamp,
                     source: this,
-                    image: CMSImageList.Instance.ShowHistory,
-                    userId: historyInfo.UserId,
-                    type: infoDescriptor);
+                    icon: CMSImageList.Instance.ShowHistory,
+                    ownerInfoId: historyInfo.UserId,
+                    sourceInfo: infoDescriptor);
             }
             else if (infoDescriptor != null && infoDescriptor is ICaseInfoDescriptor)
             {
@@ -165,13 +165,13 @@ namespace CMS.Ui.Case.Digest
                 if (historyInfo == null)
                     return null;
                 return new ActivityInfo(
-                    sourceInfo: historyInfo,
-                    subject: historyInfo.Action,
-                    occurred: historyInfo.Timestamp,
+                    info: historyInfo,
+                    description: historyInfo.Action,
+                    dateTime: historyInfo.Timestamp,
                     source: this,
-                    image: CMSImageList.Instance.ShowHistory,
-                    userId: historyInfo.User.ID,
-                    type: infoDescriptor);
+                    icon: CMSImageList.Instance.ShowHistory,
+                    ownerInfoId: historyInfo.User.ID,
+                    sourceInfo: infoDescriptor);
             }
             else
             {
@@ -181,13 +181,13 @@ namespace CMS.Ui.Case.Digest
                 if (historyInfo == null)
                     return null;
                 return new ActivityInfo(
-                    sourceInfo: historyInfo,
-                    subject: historyInfo.Action,
-                    occurred: historyInfo.Timestamp,
+                    info: historyInfo,
+                    description: historyInfo.Action,
+                    dateTime: historyInfo.Timestamp,
                     source: this,
-                    image: CMSImageList.Instance.ShowHistory,
-                    userId: historyInfo.UserId,
-                    type: infoDescriptor);
+                    icon: CMSImageList.Instance.ShowHistory,
+                    ownerInfoId: historyInfo.UserId,
+                    sourceInfo: infoDescriptor);
             }
         
         }

@@ -1,7 +1,6 @@
 using System;
 using CMS.Business.Client;
 using CMS.Business.DataDriven;
-using CMS.Business.DataDriven.Client;
 using CMS.Business.FollowUp;
 using CMS.Business.Notification;
 using CMS.Business.Plugin;

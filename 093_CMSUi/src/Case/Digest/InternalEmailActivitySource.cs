@@ -1,6 +1,5 @@
 using CMS.Business.Case;
 using CMS.Business.DataDriven;
-using CMS.Business.DataDriven.Doc;
 using CMS.Business.Doc;
 using CMS.Business.FollowUp;
 using CMS.Business.InternalEmail;
@@ -11,12 +10,10 @@ using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Ui.Archive;
 using CMS.Ui.Archive.Beta.MenuCommands;
-using CMS.Ui.Archive.Beta.Util;
 using CMS.Ui.Doc;
 using CMS.Ui.Doc.Images;
 using CMS.Ui.FollowUp;
 using CMS.Ui.Images;
-using CMS.Ui.InternalEmail.Forms;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Notification;
 using CMS.Ui.Util;
@@ -25,7 +22,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using CMS.Business.DataDriven.Task;
 
 namespace CMS.Ui.Case.Digest
 {
@@ -157,7 +153,7 @@ namespace CMS.Ui.Case.Digest
 		public override ArrayList GetFollowUps( IUserInfo userInfo, DateTime start, DateTime end )
 		{
 			ArrayList followUps =
-				IteratorUtil.GetAllAndRelease<InternalEmailInfo>(
+				IteratorUtil.GetAllAndRelease(
 					BusinessAdapter.Instance.InternalEmail.GetFollowUps( userInfo, start, end ) );
 
 			ArrayList items = new ArrayList( followUps.Count );

@@ -8,7 +8,6 @@ using CMS.Business.Case;
 using CMS.Business.DataDriven;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Impl;
-using CMS.Business.ErrorLog;
 using CMS.Business.FollowUp;
 using CMS.Business.Notification;
 using CMS.Business.Reminder;
@@ -39,7 +38,7 @@ namespace CMS.Ui.Case.Digest
 
         public override string NotifyClass
         {
-            get { return CMS.Business.Notification.NotificationClass.Tasks.GetDescription(); }
+            get { return CMS.Business.Notification.NotificationClass.REMINDER.GetDescription(); }
         }
 
         /// <summary>

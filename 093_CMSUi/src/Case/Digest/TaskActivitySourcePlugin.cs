@@ -1,13 +1,10 @@
 using System;
 
 using CMS.Business.Case;
-using CMS.Business.Checklist;
 using CMS.Business.Diary;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Case;
-using CMS.Business.DD;
 using CMS.Business.FollowUp;
-using CMS.Business.Schedule;
 using CMS.Business.User;
 using CMS.Ui.Case.Forms;
 using CMS.Ui.Images;
@@ -15,11 +12,9 @@ using CMS.Ui.MenuCommands;
 using CMS.Ui.Notification;
 using CMS.Ui.Util;
 using CMS.Util;
-using CMS.Util.DataAccess;
 using CMS.Business.Notification;
 using CMS.Business.Plugin;
 using CMS.Ui.Diary.Forms;
-using CMS.Business.DataDriven.Diary;
 
 namespace CMS.Ui.Case.Digest
 {

@@ -63,7 +63,7 @@ namespace CMS.Ui.Case.Digest
 		/// <summary>
 		/// Notifications carry the description of the case history class.
 		/// </summary>
-		public override string NotifyClass { get { return EnumUtil.GetDescription( NotificationClass.CaseHistory ); } }
+		public override string NotifyClass { get { return EnumUtil.GetDescription( NotificationClass.CASE ); } }
 
 		#endregion
 
@@ -129,7 +129,7 @@ namespace CMS.Ui.Case.Digest
 		public override ArrayList GetFollowUps( IUserInfo userInfo, DateTime start, DateTime end )
 		{
 			ArrayList followUps =
-				IteratorUtil.GetAllAndRelease<CaseHistoryInfo>(
+				IteratorUtil.GetAllAndRelease(
 					BusinessAdapter.Instance.CaseHistory.GetFollowUps( userInfo, start, end ) );
 
 			ArrayList items = new ArrayList( followUps.Count );

@@ -12,7 +12,6 @@ using Aspose.Pdf;
 using CMS.Business.Case;
 using CMS.Business.Client;
 using CMS.Business.DataDriven;
-using CMS.Business.DataDriven.Model;
 using CMS.Business.Doc;
 using CMS.Business.Domain;
 using CMS.Business.Util;
@@ -426,7 +425,7 @@ namespace CMS.Ui.Case.Forms
             {
                 Cursor.Current = Cursors.WaitCursor;
 
-                Document doc = new Document();
+                Aspose.Pdf.Document doc = new Aspose.Pdf.Document();
                 doc.PageInfo.IsLandscape = true;
                 Page page = doc.Pages.Add();
 

@@ -1,6 +1,6 @@
 using System;
 
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Business.DataDriven;
 using CMS.Ui.Forms;
 using CMS.Business.DataDriven.Case;

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using CMS.Business.DataDriven.Case;
 using CMS.Business.DataDriven;
 using CMS.Ui.Images;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Notification;
 using CMS.Ui.Util;
@@ -141,7 +141,7 @@ namespace CMS.Ui.Case.MenuCommands
 				// Listeners are told only after the remove call returns. If the remove throws, no
 				// Deleted notice is sent.
 				BusinessAdapter.Instance.CaseHistory.RemoveCaseHistory(noteInfo);
-				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CaseHistory, NotificationType.DELETE, noteInfo));
+				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.DELETE, noteInfo));
 			}
 		}
 	}

@@ -5,7 +5,7 @@ using CMS.Ui.Util;
 using CMS.Ui.Images;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Client.MenuItems;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Business.DataDriven;
 using CMS.Business.Workflow;
 using CMS.Business.Doc;

@@ -6,7 +6,6 @@ using CMS.Ui.MenuCommands;
 using CMS.Ui.Plugin;
 using CMS.Security;
 using CMS.Ui.Util;
-using CMS.Ui.Security;
 using CMS.Business.DataDriven;
 using CMS.Business.Util;
 using CMS.Business.Security.Shared;

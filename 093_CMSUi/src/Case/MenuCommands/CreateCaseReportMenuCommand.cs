@@ -13,7 +13,7 @@ using CMS.Config;
 using CMS.Ui.Case.MenuCommands;
 using CMS.Ui.Forms.Doc;
 using CMS.Ui.Images;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.Reporting;
 using CMS.Ui.Util;
 using System;

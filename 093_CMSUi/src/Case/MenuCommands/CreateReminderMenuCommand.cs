@@ -44,7 +44,7 @@ namespace CMS.Ui.Case.MenuCommands
                 // user.
                 ReminderInfo ri = new ReminderInfo(InfoBase.INVALID_ID, CaseDescriptor.Name,
                     DateTimeUtil.AsLocalDt(DateTimeUtil.StartOfDay(DateTime.Now)), string.Empty,
-                    Authentication.Instance.LoggedOnUser, null, ReminderStatus.IsActive, CaseDescriptor);
+                    Authentication.Instance.LoggedOnUser, null, ReminderStatus.Unhandled, CaseDescriptor);
 
                 ReminderWizard rw = new ReminderWizard(ReminderWizard.ReminderWizardType.New);
                 rw.StartPosition = FormStartPosition.CenterParent;

@@ -10,7 +10,6 @@ using CMS.Business.Util;
 using CMS.Business.Notification;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Timesheet;
-using CMS.Ui.DataDriven.Shared.Events.DDISharedEvents;
 using CMS.Business.Domain;
 
 
@@ -88,7 +87,7 @@ namespace CMS.Ui.Case.MenuCommands
                 BusinessAdapter.Instance.Timesheet.Create(ref timesheet, Authentication.Instance.LoggedOnUser);
                 
                 //fire creation event to be processed by listeners
-                CreateEventArgs evtArgs = new CreateEventArgs(NotificationClass.TIMESHEET,
+                LocalObjectEventArgs evtArgs = new LocalObjectEventArgs(NotificationClass.TIMESHEET,
                                                               NotificationType.CREATE, timesheet);
 
                 // The notification is sent only after the create call returns. If the create

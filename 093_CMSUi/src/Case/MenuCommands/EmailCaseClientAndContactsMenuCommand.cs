@@ -46,7 +46,7 @@ namespace CMS.Ui.Case.MenuCommands
 
                 string suggestedNewPath = string.Empty;
                 // The suggested path output is not used here. Only the subject is kept.
-                string emailSubject = EmailFormat.FormatSubject(caseDescriptor, out suggestedNewPath);
+                string emailSubject = EmailFormat.FormatSubject(caseDescriptor, ref suggestedNewPath);
 
                 EmailController.Instance.EmailWithoutDocuments(caseDescriptor, folder, emailSubject);
             }

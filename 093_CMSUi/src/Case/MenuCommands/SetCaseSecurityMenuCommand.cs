@@ -5,7 +5,7 @@ using CMS.Ui.Images;
 using CMS.Ui.Forms.Security;
 using CMS.Security;
 using CMS.Ui.Util;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Business.DataDriven;
 using CMS.Business.Util;
 

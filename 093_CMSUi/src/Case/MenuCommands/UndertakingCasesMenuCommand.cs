@@ -10,7 +10,7 @@ using CMS.Business.DataDriven;
 using CMS.Shared;
 using CMS.Undertaking.Ui;
 using CMS.Ui.Status;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.Desktop;
 using CMS.Business.Util;
 using CMS.Business.Domain;

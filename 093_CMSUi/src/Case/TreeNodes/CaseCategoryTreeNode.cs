@@ -12,7 +12,7 @@ using CMS.Business.Relations;
 using CMS.Business.Util;
 using CMS.Ui.Case.MenuCommands;
 using CMS.Ui.Forms;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using System.Collections.Generic;
 using CMS.Ui.Images;
 using CMS.Ui.Util;

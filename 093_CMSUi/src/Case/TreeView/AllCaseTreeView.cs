@@ -2,7 +2,6 @@ namespace CMS.Ui.Case.TreeView
 {
     using CMS.Business.Case;
     using CMS.Business.Client;
-    using CMS.Business.Users;
     using CMS.Ui.Client.TreeView;
     using CMS.Ui.Util;
 

@@ -11,7 +11,6 @@ using CMS.Business.Doc.Folder;
 using CMS.Business.Domain;
 using CMS.Business.Exceptions;
 using CMS.Business.Notification;
-using CMS.Business.Util.CMSLogger;
 using CMS.Config;
 using CMS.Data.Archive;
 using CMS.Ui.Archive;
@@ -20,16 +19,14 @@ using CMS.Ui.Doc;
 using CMS.Ui.DragAndDrop;
 using CMS.Ui.Forms;
 using CMS.Ui.Forms.Doc;
-using CMS.Ui.Forms.TreeView;
 using CMS.Ui.Images;
 using CMS.Ui.InternalEmail;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
+using CMS.Business.Util;
 using CMS.Ui.Notification;
 using CMS.Ui.Plugin;
-using CMS.Ui.Properties;
 using CMS.Ui.Scanning.Wizard;
 using CMS.Ui.Util;
-using CMS.Ui.Wizard;
 
 namespace CMS.Ui.Case.TreeView
 {

@@ -7,7 +7,7 @@ namespace CMS.Ui.Client.MenuItems
 	using CMS.Business.Relations;
 	using CMS.Ui.Client.TreeView.TreeNodes;
 	using CMS.Ui.Images;
-	using CMS.Ui.Localisation;
+	using CMS.Business.Localisation;
 	using CMS.Ui.Status;
 	using CMS.Ui.Util;
 
@@ -75,7 +75,7 @@ namespace CMS.Ui.Client.MenuItems
 					else
 					{
 						// Tell the world that something has changed
-						NotificationClass nc = NotificationClass.ClientContact;
+						NotificationClass nc = NotificationClass.MYCLIENT;
 						NotificationType nrs = NotificationType.CREATE;
 						Object args = ucrInfo;
 						// The notification is raised only after a successful create, so listeners
@@ -191,7 +191,7 @@ namespace CMS.Ui.Client.MenuItems
 						else
 						{
 							// Tell the world that something has changed
-							CMS.Business.Notification.NotificationClass nc = CMS.Business.Notification.NotificationClass.ClientContact;
+							CMS.Business.Notification.NotificationClass nc = CMS.Business.Notification.NotificationClass.MYCLIENT;
 							CMS.Business.Notification.NotificationType nrs = CMS.Business.Notification.NotificationType.CREATE;
 							Object args = ucrInfo;
 							Notification.EventSinkResponse.Instance.Respond(new Notification.LocalObjectEventArgs(nc, nrs, args));
@@ -312,7 +312,7 @@ namespace CMS.Ui.Client.MenuItems
 						else
 						{
 							// Tell the world that something has changed
-							CMS.Business.Notification.NotificationClass nc = CMS.Business.Notification.NotificationClass.ClientContact;
+							CMS.Business.Notification.NotificationClass nc = CMS.Business.Notification.NotificationClass.MYCLIENT;
 							// OnDelete tells listeners the relation was removed, mirroring
 							// OnCreate in the add commands.
 							CMS.Business.Notification.NotificationType nrs = CMS.Business.Notification.NotificationType.DELETE;

@@ -3,7 +3,6 @@ using CMS.Business.DataDriven;
 using CMS.Business.Domain;
 using CMS.Business.Notification;
 using CMS.Business.Reminder;
-using CMS.Business.Role;
 using CMS.Business.Security.Shared;
 using CMS.Business.Util;
 using CMS.Diary.Calendar.Shared;
@@ -14,14 +13,11 @@ using CMS.Ui.Desktop;
 using CMS.Ui.Diary.Beta;
 using CMS.Ui.Diary.Beta.Features.MenuCommands;
 using CMS.Ui.Forms.Calendar;
-using CMS.Ui.Forms.Diary;
-using CMS.Ui.Forms.Standard;
 using CMS.Ui.Images;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Reminder.Wizards;
 using CMS.Ui.Status;
-using CMS.Ui.User.Dialogs;
 using CMS.Ui.Util;
 using WaitCursor=  CMS.Ui.Util.WaitCursor;
 
@@ -176,7 +172,7 @@ namespace CMS.Ui.Client.MenuItems
                                             string.Empty,
                                             Authentication.Instance.LoggedOnUser,
                                             null,
-                                            Business.Reminder.ReminderStatus.Pending,
+                                            Business.Reminder.ReminderStatus.Unhandled,
                                             this.clientInfoDes);
 
                 var dlg = new ReminderWizard(ReminderWizard.ReminderWizardType.New);

@@ -1,10 +1,7 @@
 using System;
 using CMS.Business.DataDriven;
-using CMS.Ui.Client.Dialogs;
 using CMS.Ui.DataDriven;
-using CMS.Ui.Forms.Client;
-using CMS.Ui.Forms.Standard;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.MenuCommands;
 using DevExpress.XtraTab;
 

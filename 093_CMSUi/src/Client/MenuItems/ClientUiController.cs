@@ -14,10 +14,8 @@ using CMS.Business.DataDriven;
 
 using CMS.Ui.Util;
 using CMS.Ui.Forms;
-using CMS.Ui.Docs;
 using CMS.Ui.Client.TreeView.TreeNodes;
-using CMS.Ui.Client.Forms;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.Images;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.DataDriven;
@@ -406,7 +404,7 @@ namespace CMS.Ui.Client.MenuItems
                     {
                         SearchTextParser parser = new SearchTextParser();
 
-                        parser.Add(attributeField, clientInfo.Reference, SearchFieldsAppendType.AndWhole);
+                        parser.Add(attributeField, clientInfo.Reference, SearchFieldsAppendType.EXACT_PHRASE);
 
                         List<SearchType> searchForTypes = new List<SearchType>();
 
@@ -454,7 +452,7 @@ namespace CMS.Ui.Client.MenuItems
                     {
                         // Matching on the whole value means only an exact name is flagged as a
                         // duplicate, not a name that merely contains the text.
-                        parser.Add(clientNameAttr, clientInfo.Name, SearchFieldsAppendType.AndWhole);
+                        parser.Add(clientNameAttr, clientInfo.Name, SearchFieldsAppendType.EXACT_PHRASE);
 
                         List<SearchType> searchForTypes = new List<SearchType>();
 
@@ -601,7 +599,7 @@ namespace CMS.Ui.Client.MenuItems
             (
                 new LocalObjectEventArgs
                 (
-                    CMS.Business.Notification.NotificationClass.NCLI,
+                    CMS.Business.Notification.NotificationClass.CLIENT,
                     CMS.Business.Notification.NotificationType.CREATE,
                     new ClientInfoDescriptor(clientInfo, uniqueId)
                 )
@@ -790,7 +788,7 @@ namespace CMS.Ui.Client.MenuItems
             (
                 new LocalObjectEventArgs
                 (
-                    CMS.Business.Notification.NotificationClass.NCLI,
+                    CMS.Business.Notification.NotificationClass.CLIENT,
                     CMS.Business.Notification.NotificationType.UPDATE,
                     new ClientInfoDescriptor(clientInfo, uniqueId)
                 )

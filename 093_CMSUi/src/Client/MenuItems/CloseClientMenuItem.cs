@@ -5,9 +5,8 @@ using CMS.Business.DataDriven;
 using CMS.Business.Domain;
 using CMS.Business.Notification;
 using CMS.Business.Util;
-using CMS.Ui.Forms.Client;
 using CMS.Ui.Images;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.Notification;
 using CMS.Ui.Status;
 using CMS.Ui.Util;
@@ -175,7 +174,7 @@ namespace CMS.Ui.Client.MenuItems
         {
             // Runs after a successful reactivation; cancelling the dialog leaves the client active
             // but on nobody's list.
-            var dlg = new Util.ClientComboDialog();
+            var dlg = new CMS.Ui.Util.ClientComboDialog();
             dlg.AcceptText = "&Finish";
             dlg.Title = $" - Add to My {Local.Instance.GetText(LocalTextID.Clients)}";
 
@@ -202,7 +201,7 @@ namespace CMS.Ui.Client.MenuItems
                 }
                 else
                 {
-                    this.OnNotification(NotificationClass.UserClientRelationship, NotificationType.CREATE, info);
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.MYCLIENT, NotificationType.CREATE, info));
                 }
             }
         }

@@ -42,7 +42,7 @@ namespace CMS.Ui.Client.MenuItems
         /// </summary>
         public CreateClientMenuItem()
         {
-            Text = string.Format("Create {0}...", CMS.Ui.Localisation.Local.Instance.GetText(200074));
+            Text = string.Format("Create {0}...", CMS.Business.Localisation.Local.Instance.GetText(200074));
 
             IRemoteConfiguration remoteConfig = SessionResolver.Resolve(typeof(IRemoteConfiguration), ConfigurationMgmtSessionName.NAME) as IRemoteConfiguration;
             bool canCreate = remoteConfig.GetConfigBoolean("cms.allow.client.create", true);

@@ -24,7 +24,7 @@ namespace CMS.Ui.Client.MenuItems
         /// <param name="clientInfoDes"></param>
         public ShowClientUsersMenuItem(IClientInfoDescriptor clientInfoDes) : base(clientInfoDes)
         {
-            this.Text = CMS.Ui.Localisation.Local.Instance.GetText(200083);
+            this.Text = CMS.Business.Localisation.Local.Instance.GetText(200083);
             this.ImageIndex = CMSImageList.Instance.User;
         }
 

@@ -7,6 +7,7 @@ using System.Drawing;
 using CMS.Business.Plugin;
 
 using CMS.Ui.Client.TreeView.TreeNodes;
+using ClientTreeNode = CMS.Ui.Client.TreeView.TreeNodes.ClientTreeNode;
 using CMS.Ui.Case;
 using CMS.Ui.Forms;
 using CMS.Ui.Plugin;
@@ -15,7 +16,6 @@ using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Case;
 using CMS.Ui.Util;
 using CMS.Ui.Case.TreeNodes;
-using CMS.Ui.Archive.Explorer.TreeNodes;
 using CMS.Config;
 using CMS.Business.Doc;
 using CMS.Business.Util;
@@ -27,7 +27,6 @@ using CMS.Ui.Archive.Beta.MenuCommands;
 using CMS.Ui.Notification;
 using CMS.Ui.Scanning.Wizard.TreeView;
 using CMS.Ui.ClosedCase.TreeNodes;
-using CMS.Ui.Plugin.Registry.Extensions;
 
 namespace CMS.Ui.Client.TreeView
 {

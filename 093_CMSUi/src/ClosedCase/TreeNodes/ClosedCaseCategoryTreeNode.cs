@@ -1,5 +1,5 @@
 using CMS.Ui.Case.TreeNodes;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Business.Domain;
 
 namespace CMS.Ui.ClosedCase.TreeNodes

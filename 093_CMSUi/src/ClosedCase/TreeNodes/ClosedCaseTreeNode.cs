@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using CMS.Business.Case;
 using CMS.Business.DataDriven;
-using CMS.Business.Relationship;
 using CMS.Business.Util;
 using CMS.Config;
 using CMS.Ui.Case.TreeNodes;
@@ -14,7 +13,7 @@ using CMS.Ui.ClosedCase.MenuCommands;
 using CMS.Ui.DataDriven.MenuCommands;
 using CMS.Ui.DataDriven.TreeNodes;
 using CMS.Ui.Images;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.Scanning.Wizard.TreeView;
 using CMS.Ui.Util;
 using CMS.Ui.Forms;

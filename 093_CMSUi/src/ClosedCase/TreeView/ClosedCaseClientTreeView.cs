@@ -9,7 +9,7 @@ using CMS.Ui.Util;
 using CMS.Ui.Forms;
 using CMS.Business.DataDriven;
 using CMS.Ui.Status;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.Client.TreeView.TreeNodes;
 
 namespace CMS.Ui.ClosedCase.TreeView

@@ -231,7 +231,7 @@ namespace CMS.Ui.Diary.Contact
                     string searchColumn = nameAttribute.Model.Attributes["searchName"];
 
                     SearchTextParser searchTextParser = new SearchTextParser();
-                    searchTextParser.Add(searchColumn, entityInfo.Name, SearchFieldsAppendType.DoNotAppend);
+                    searchTextParser.Add(searchColumn, entityInfo.Name, SearchFieldsAppendType.EXACT_PHRASE);
 
                     List<SearchType> searchTypes = new List<SearchType>() { new SearchType(DefaultInfoTypes.Instance.ContactType) };
                     List<string> searchFields = new List<string>() { searchColumn };
@@ -267,7 +267,7 @@ namespace CMS.Ui.Diary.Contact
                     // OK, this attribute is indexed. See if there are any matches for the current text.
                     SearchTextParser searchTextParser = new SearchTextParser();
                     string searchColumn = companyAttribute.Model.Attributes["searchName"];
-                    searchTextParser.Add(searchColumn, companyAttribute.Value.ToString(), SearchFieldsAppendType.DoNotAppend);
+                    searchTextParser.Add(searchColumn, companyAttribute.Value.ToString(), SearchFieldsAppendType.EXACT_PHRASE);
 
                     List<SearchType> searchTypes = new List<SearchType>() { new SearchType(DefaultInfoTypes.Instance.ContactType) };
                     List<string> searchFields = new List<string>() { searchColumn };

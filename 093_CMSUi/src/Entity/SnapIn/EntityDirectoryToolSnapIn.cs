@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using CMS.Ui.Desktop;
 using CMS.Ui.Forms.Entity;
 using CMS.Ui.SnapIn;
-using CMS.Ui.Style;
 
 using CMS.Business.DataDriven;
 using CMS.Business.User;

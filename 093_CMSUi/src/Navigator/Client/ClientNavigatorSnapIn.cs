@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using CMS.Ui.SnapIn;
 using CMS.Security;
 using CMS.Config;
-using CMS.Ui.Result;
 using CMS.Ui.Navigator;
 using CMS.Ui.Navigator.Client;
 using CMS.Business.User;

@@ -6,7 +6,7 @@ using CMS.Config;
 using CMS.Ui.Preference;
 using CMS.Ui.ClosedCase;
 using CMS.Ui.SnapIn;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Business.Domain;
 
 namespace CMS.Ui.Navigator.ClosedCase

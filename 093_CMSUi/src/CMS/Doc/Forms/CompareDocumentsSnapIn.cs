@@ -7,10 +7,8 @@ using CMS.Business.Domain;
 using CMS.Business.Exceptions;
 using CMS.Business.User;
 using CMS.Ui.Archive;
-using CMS.Ui.Document.Classes;
 using CMS.Ui.Doc.Controller;
 using CMS.Business.Util;
-using CMS.Schema;
 using CMS.Ui.Util;
 using CMS.Ui.SnapIn;
 

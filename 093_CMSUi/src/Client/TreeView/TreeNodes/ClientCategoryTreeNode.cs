@@ -8,24 +8,20 @@ using CMS.Ui.MenuCommands;
 using CMS.Ui.Client.MenuItems;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.Forms;
 using CMS.Business.Client;
 using CMS.Config;
 using CMS.Business.DataDriven;
-using CMS.Business.DataDriven.Client;
 using CMS.Business.DataDriven.Case;
 using CMS.Ui.DataDriven.Menu;
-using CMS.Business.DataDriven.Doc;
 using CMS.Ui.DataDriven;
-using CMS.Ui.Case.FormBuilder;
 using CMS.Ui.Status;
 using CMS.Business.Case;
 using CMS.Ui.ClosedCase.TreeNodes;
 using CMS.Business.Exceptions;
 using CMS.Ui.Scanning.Wizard.TreeView;
 using CMS.Ui.Case.TreeNodes;
-using CMS.Business.DataDriven.Search;
 
 namespace CMS.Ui.Client.TreeView.TreeNodes
 {

@@ -10,25 +10,12 @@ using CMS.Ui.Forms;
 using CMS.Ui.DataDriven.Menu;
 using CMS.Business.DataDriven.Case;
 using CMS.Business.DataDriven;
-using CMS.Business.Extenders.Client;
 using CMS.Ui.Status;
 using CMS.Config;
 using CMS.Ui.Images;
 using CMS.Ui.Case.TreeNodes;
 using CMS.Ui.DataDriven;
-using CMS.Ui.Registrar.MenuCommands;
-using CMS.Ui.FilterSort;
-using CMS.Ui.Conduct.MenuCommands;
-using CMS.Ui.Calendar.MenuCommands;
-using CMS.Ui.GroupAction.MenuCommands;
-using CMS.Ui.Statistics.MenuCommands;
-using CMS.Ui.CaseExporter.MenuCommands;
-using CMS.Ui.RiskAssessment.MenuCommands;
 using CMS.Ui.Plugin;
-using CMS.Ui.Scanning.Wizard.MenuCommands;
-using CMS.Business.Access;
-using CMS.Ui.Messaging.MenuCommands;
-using CMS.Ui.Reports.MenuCommands;
 
 namespace CMS.Ui.Client.TreeView.TreeNodes
 {
@@ -99,7 +86,7 @@ namespace CMS.Ui.Client.TreeView.TreeNodes
             // or folders are shown.
             if (DDMdlCache.Instance.GetModels<IDataDrivenCaseModel>(true).Count > 0 || DisplayFolders)
             {
-                Nodes.Add(new TreeNode("Blank Node"));
+                Nodes.Add(new System.Windows.Forms.TreeNode("Blank Node"));
             }
         }
 

@@ -19,7 +19,7 @@ namespace CMS.Ui.Client.TreeView.TreeNodes
 	/// </summary>
 	public class ClosedClientCategoryTreeNode : CMS.Ui.Case.TreeNodes.InfoTreeNode
 	{
-        public static string TITLE = string.Format("All Archived {0}", CMS.Ui.Localisation.Local.Instance.GetText(200215));
+        public static string TITLE = string.Format("All Archived {0}", CMS.Business.Localisation.Local.Instance.GetText(200215));
 		protected ArrayList clientMenuCommands = null;
 		protected IClientLoader loader = null;
 		

@@ -1,6 +1,5 @@
 using CMS.Ui.Forms;
 using CMS.Ui.Status;
-using CMS.Business.Doc.SearchIndex;
 
 namespace CMS.Ui.Client.TreeView.TreeNodes
 {

@@ -1,5 +1,6 @@
 using System;
 using CMS.Ui.Forms;
+using CMS.Ui.Plugin;
 using System.Windows.Forms;
 using CMS.Business.Client;
 using CMS.Ui.Status;
@@ -10,10 +11,8 @@ using CMS.Business.Doc.Folder;
 using CMS.Business.Doc;
 using CMS.Ui.Images;
 using CMS.Business.Case;
-using CMS.Ui.Case.FormBuilder;
 using CMS.Ui.ClosedCase.TreeNodes;
 using CMS.Business.DataDriven;
-using CMS.Business.Case.Tasks;
 using CMS.Business.Util;
 using CMS.Config;
 using CMS.Business.Domain;
@@ -71,7 +70,7 @@ namespace CMS.Ui.Client.TreeView.TreeNodes
                     {
                         extender.Load(treeView, clientNode);
                     }
-                    foreach (var plugin in clientView.RegistryPlugins)
+                    foreach (IRegistryPlugin plugin in clientView.RegistryPlugins)
                     {
                         plugin.Load(clientNode, (object)clientNode.InfoDescriptor as IClientInfoDescriptor);
                     }

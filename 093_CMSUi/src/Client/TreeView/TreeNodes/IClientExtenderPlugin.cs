@@ -2,7 +2,6 @@ using System.Windows.Forms;
 
 using CMS.Business.Notification;
 using CMS.Config;
-using CMS.Ui.Exceptions;
 using CMS.Ui.Case.TreeNodes;
 using CMS.Ui.Forms;
 

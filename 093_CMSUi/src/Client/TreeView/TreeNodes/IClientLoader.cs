@@ -1,5 +1,4 @@
 using CMS.Ui.Forms;
-using CMS.Ui.Exceptions;
 using CMS.Business.Client;
 using CMS.Config;
 

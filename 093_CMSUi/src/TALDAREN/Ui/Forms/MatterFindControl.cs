@@ -24,7 +24,7 @@ using CMS.Ui.DragAndDrop;
 using CMS.Ui.Forms.Navigator;
 using CMS.Ui.Images;
 using CMS.Ui.InternalEmail;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Navigator;
 using CMS.Ui.Notification;
@@ -582,7 +582,7 @@ namespace CMS.Ui.Forms
                         DocumentExplorerForm.ShowInstance(infodes.ID);
                         
                         {
-                            EventSinkResponse.Instance.Respond(new global::CMS.Ui.Notification.LocalObjectEventArgs(NotificationClass.UsageCaseDoc, NotificationType.CREATE, infodes));
+                            EventSinkResponse.Instance.Respond(new global::CMS.Ui.Notification.LocalObjectEventArgs(NotificationClass.OPEN_CASE, NotificationType.CREATE, infodes));
                         }
 
                         Cursor.Current = Cursors.Default;

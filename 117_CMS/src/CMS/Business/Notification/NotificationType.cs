@@ -5,5 +5,5 @@ namespace CMS.Business.Notification
 	/// registers. None (no type filter) and SENT_TO_UI (every event sent to the client) are the
 	/// names the client's listeners give ALL.
 	/// </summary>
-	public enum NotificationType { ALL = 0, CREATE = 1, DELETE = 2, UPDATE = 3, None = ALL, SENT_TO_UI = ALL, Assign = 4, Regular = ALL, BOTH_ADD_AND_REMOVE_EVENTS = ALL, REFRESH = UPDATE, Unknown = ALL, Undefined = ALL, Info = ALL, NOTYPE = ALL }
+	public enum NotificationType { ALL = 0, CREATE = 1, DELETE = 2, UPDATE = 3, None = ALL, SENT_TO_UI = ALL, Assign = 4, Regular = ALL, BOTH_ADD_AND_REMOVE_EVENTS = ALL, REFRESH = UPDATE, Unknown = ALL, Undefined = ALL, Info = ALL, NOTYPE = ALL, AttentionChange = UPDATE }
 	}

@@ -28,6 +28,7 @@ namespace CMS.Business.Util
 		General = ShortDatePattern, REPORT_DATE = ShortDatePattern, TIME_CARRIER = ShortDatePattern, yyyyMMdd = ShortDatePattern,
 		FullTime = ShortTimePattern, MILITARYTIME = ShortTimePattern, REPORT_TIME = ShortTimePattern, USER_TIME = ShortTimePattern, ddHHmm = ShortTimePattern,
 		FullTime24 = ShortDatePattern_HH_mm, ShortDateLongTime = ShortDateTimePattern, DATE_PATTERN = ShortDatePattern, DateTimeCustom3 = ShortDateTimePattern,
-		DateOnlyNumeric = ShortDatePattern,
+		DateOnlyNumeric = ShortDatePattern, PrettyDate = ddddddMMMMyyyy, FullDateTime = ShortDateTimePattern, DATE = ShortDatePattern,
+		DATE_TIME = ShortDateTimePattern, HRS_24 = HoursFormat, CMS_DATE_CUSTOM2 = ddMMMyyyy,
 	}
 }

@@ -307,7 +307,7 @@ namespace CMS.Ui.Case.Digest
             messageText.AcceptsReturn = true;
 
             eventSink = new ActivityEventSink(this, System.Threading.SynchronizationContext.Current);
-            List<string> notifySources = ActivityManager.Instance.NotifySources;
+            IList<string> notifySources = ActivityManager.Instance.NotifySources;
             _cookies = new int[notifySources.Count];
             int index = 0;
 
