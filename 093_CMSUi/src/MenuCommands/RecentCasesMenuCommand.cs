@@ -3,6 +3,8 @@ using System.Windows.Forms;
 using CMS.Ui.Forms;
 using CMS.Ui.Images;
 using CMS.Business.Util;
+using CMS.Config;
+using CMS.Ui.Desktop;
 using CMS.Business.Localisation;
 using CMS.Ui.Util;
 using CMS.Ui.Case.MenuCommands;
@@ -36,7 +38,7 @@ namespace CMS.Ui.MenuCommands{
 			try{
 				Cursor.Current = Cursors.WaitCursor;
 				CMS.Ui.Status.CMSStatus.Instance.Text = string.Format("Loading the {0} for {1}...", title, infoDes.Name);
-				CMS.Business.Booklet.IBookletMgmt bookletMgmt = CMS.Business.Booklet.BookletMgmtSessionSingleton.Instance;
+				CMS.Business.Booklet.IBookletMgmtSession bookletMgmt = CMS.Business.Booklet.BookletMgmtSessionSingleton.Instance;
                 System.Collections.Generic.List<CMS.Business.Booklet.IBooklet> booklets = bookletMgmt.GetBooklets(infoDes.ID);
 				// With no booklets yet, the user is offered to create one. Declining the prompt or
 				// cancelling the dialog ends the click with no editor shown.

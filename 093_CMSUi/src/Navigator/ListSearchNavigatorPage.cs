@@ -7,6 +7,7 @@ using CMS.Ui.Shared;
 using CMS.Business.Util;
 using CMS.Ui.Search;
 using CMS.Ui.Tools;
+using CMS.Ui.Desktop;
 
 namespace CMS.Ui.Navigator
 {

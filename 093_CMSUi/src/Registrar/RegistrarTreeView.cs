@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using CMS.Business.DataDriven;
 using CMS.Ui.Forms;
 using CMS.Ui.MenuCommands;
+using CMS.Ui.Registrar.MenuCommands;
 using CMS.Ui.Registrar.TreeNodes;
 using CMS.Ui.Registrar.Viewers;
 using CMS.Ui.Util;

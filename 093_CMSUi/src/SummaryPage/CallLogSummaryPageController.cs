@@ -59,7 +59,7 @@ namespace CMS.Ui.SummaryPage
         void RegisterForEvents()
         {
             // Register for call log event changes
-            _callLogCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.CALLLOG.ToString(), NotificationType.CURRENT);            
+            _callLogCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.CALLLOG.ToString(), NotificationType.ALL);            
         }
 
         /// <summary>
@@ -116,7 +116,7 @@ namespace CMS.Ui.SummaryPage
                         (sender as CheckBox).Checked = false;
                         return;
                     }
-                    callLogInfo.Status = CallLogStatus.RETURNED;
+                    callLogInfo.Status = CallLogStatus.Returned;
                     BusinessAdapter.Instance.CallLog.UpdateCallLog(callLogInfo, Authentication.Instance.LoggedOnUser);
                     // Announced locally after the save. An exception from UpdateCallLog skips this
                     // notification and is only logged.

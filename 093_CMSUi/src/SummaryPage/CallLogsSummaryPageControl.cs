@@ -133,7 +133,7 @@ namespace CMS.Ui.SummaryPage
         _maxCallLogsToDisplay = PreferenceController.GetIntegerValue( preferences, OESummaryPageCallLogOptions.P_MAX_CALLLOGS, DefaultCallLogs );
 
         // The initial load asks only for outstanding logs of the signed-in user.
-        ArrayList uicallLogs = IteratorUtil.GetAllAndRelease( BusinessAdapter.Instance.CallLog.GetAllCallLogs( Authentication.Instance.LoggedOnUser, CallLogStatus.OUTSTANDING ) );
+        ArrayList uicallLogs = IteratorUtil.GetAllAndRelease( BusinessAdapter.Instance.CallLog.GetAllCallLogs( Authentication.Instance.LoggedOnUser, CallLogStatus.NotTaken ) );
 
         foreach ( CallLogInfo callLogInfo in uicallLogs )
         {
@@ -322,7 +322,7 @@ namespace CMS.Ui.SummaryPage
       try
       {
         //only add up to the max number of call logs 
-        if ( callLogInfo == null || _callLogs.Count == _maxCallLogsToDisplay || callLogInfo.Status != CallLogStatus.OUTSTANDING )
+        if ( callLogInfo == null || _callLogs.Count == _maxCallLogsToDisplay || callLogInfo.Status != CallLogStatus.NotTaken )
         {
           // if we're already at the maximum number then we done need to add anymore
           return;
@@ -371,14 +371,14 @@ namespace CMS.Ui.SummaryPage
         // A listed log that is no longer outstanding is removed. An unlisted log that has become
         // outstanding is added. Otherwise only the text and tag of the existing entry change, and
         // its position is kept.
-        if ( ContainsCallLog( callLogInfo.ID ) && callLogInfo.Status != CallLogStatus.OUTSTANDING )
+        if ( ContainsCallLog( callLogInfo.ID ) && callLogInfo.Status != CallLogStatus.NotTaken )
         {
           //we need to take it off
           RemoveCallLog( callLogInfo.ID );
 
           return;
         }
-        else if ( !ContainsCallLog( callLogInfo.ID ) && callLogInfo.Status == CallLogStatus.OUTSTANDING )
+        else if ( !ContainsCallLog( callLogInfo.ID ) && callLogInfo.Status == CallLogStatus.NotTaken )
         {
           //we need to add it to the list
           ThreadSafeAddCallLog( callLogInfo );

@@ -156,7 +156,7 @@ namespace CMS.Ui.SummaryPage
                 
                 ArrayList allTasks = IteratorUtil.GetAllAndRelease(BusinessAdapter.Instance.Reminder.GetAllReminders(
                                                                         Authentication.Instance.LoggedOnUser,
-                                                                        ReminderStatus.ACTIVE));
+                                                                        ReminderStatus.Unhandled));
                 allTasks.Sort(new ReminderComparer());
                 for(int i = 0; i < allTasks.Count; i++)
                 {
@@ -323,7 +323,7 @@ namespace CMS.Ui.SummaryPage
             {
                 // Uses equality, not greater-than, so a count already above the limit does not
                 // block adds; UpdateComponent trims such a list by clearing it.
-                if (taskInfo == null || _tasks.Count == _maxTasksToDisplay || taskInfo.Status == ReminderStatus.INACTIVE)
+                if (taskInfo == null || _tasks.Count == _maxTasksToDisplay || taskInfo.Status == ReminderStatus.Handled)
                 {
                     return;
                 }
@@ -366,12 +366,12 @@ namespace CMS.Ui.SummaryPage
             try
             {
                 // ContainsTask reads the Tag of every row without a null check.
-                if(ContainsTask(taskInfo.ID) && taskInfo.Status == ReminderStatus.INACTIVE)
+                if(ContainsTask(taskInfo.ID) && taskInfo.Status == ReminderStatus.Handled)
                 {
                     RemoveTask(taskInfo.ID);
                     return;
                 }
-                if(taskInfo.Status == ReminderStatus.ACTIVE && !ContainsTask(taskInfo.ID))
+                if(taskInfo.Status == ReminderStatus.Unhandled && !ContainsTask(taskInfo.ID))
                 {
                     //This will get to be an extremely rare event.
                     AddTask(taskInfo);
@@ -445,7 +445,7 @@ namespace CMS.Ui.SummaryPage
         {
             ArrayList allTasks = IteratorUtil.GetAllAndRelease(BusinessAdapter.Instance.Reminder.GetAllReminders(
                                                         Authentication.Instance.LoggedOnUser,
-                                                        ReminderStatus.ACTIVE));
+                                                        ReminderStatus.Unhandled));
             allTasks.Sort(new ReminderComparer());
             for(int i = 0; i < allTasks.Count; i++)
             {

@@ -72,7 +72,7 @@ namespace CMS.Ui.SummaryPage
 
         private void RegisterForEvents()
         {
-            _taskCookie = BusinessAdapter.Instance.Notification.Register(this, EnumUtil.GetDescription(NotificationClass.REMINDER), NotificationType.ACTIVE);
+            _taskCookie = BusinessAdapter.Instance.Notification.Register(this, EnumUtil.GetDescription(NotificationClass.REMINDER), NotificationType.ALL);
         }
 
         /// <summary>
@@ -152,13 +152,13 @@ namespace CMS.Ui.SummaryPage
                     {
                         if (MessageBox.Show("Are you sure this Task has been handled?", DomainManager.Instance.Domain, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                         {
-                            reminder.Status = ReminderStatus.ACTIVE;
+                            reminder.Status = ReminderStatus.Unhandled;
                             (sender as CheckBox).Checked = false;
                             return;
                         }
                         else
                         {
-                            reminder.Status = ReminderStatus.INACTIVE;
+                            reminder.Status = ReminderStatus.Handled;
                             BusinessAdapter.Instance.Reminder.UpdateReminder(reminder, Authentication.Instance.LoggedOnUser);
                             EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.REMINDER, NotificationType.UPDATE, reminder));
                         }

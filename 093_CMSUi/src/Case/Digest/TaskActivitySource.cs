@@ -232,8 +232,8 @@ namespace CMS.Ui.Case.Digest
                 return;
 
             CMS.Ui.Reminder.Wizards.ReminderWizard wizard = new CMS.Ui.Reminder.Wizards.ReminderWizard(
-                                                                readOnly ? CMS.Ui.Reminder.Wizards.ReminderWizard.ReminderWizardType.ViewReminder
-                                                                        : CMS.Ui.Reminder.Wizards.ReminderWizard.ReminderWizardType.EditReminder
+                                                                readOnly ? CMS.Ui.Reminder.Wizards.ReminderWizard.ReminderWizardType.View
+                                                                        : CMS.Ui.Reminder.Wizards.ReminderWizard.ReminderWizardType.Modify
                                                                         );
             wizard.Reminder = reminder;
             wizard.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;

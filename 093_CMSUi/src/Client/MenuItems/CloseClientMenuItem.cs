@@ -182,7 +182,7 @@ namespace CMS.Ui.Client.MenuItems
             {
                 return;
             }
-            foreach (var userInfo in dlg.SelectedUsers)
+            foreach (CMS.Business.User.IUserInfo userInfo in dlg.SelectedUsers)
             {
                 CMSStatus.Instance.Text = "Adding " + clientInfo.Name + $" to My {Local.Instance.GetText(LocalTextID.Client)}s for " + userInfo.FriendlyName + "...";
 

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using CMS.Business.Util;
 
 using CMS.Business.Case;
 using CMS.Business.Domain;

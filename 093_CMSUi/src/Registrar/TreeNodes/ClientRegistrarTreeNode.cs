@@ -3,6 +3,7 @@ using CMS.Business;
 using CMS.Business.DataDriven;
 using CMS.Ui.Images;
 using CMS.Ui.MenuCommands;
+using CMS.Ui.Registrar.MenuCommands;
 using CMS.Ui.Util;
 
 namespace CMS.Ui.Registrar.TreeNodes

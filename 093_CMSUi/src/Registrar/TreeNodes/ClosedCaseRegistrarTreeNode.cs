@@ -4,6 +4,7 @@ using CMS.Business.DataDriven;
 using CMS.Business.Util;
 using CMS.Ui.Images;
 using CMS.Ui.MenuCommands;
+using CMS.Ui.Registrar.MenuCommands;
 using CMS.Ui.Util;
 
 namespace CMS.Ui.Registrar.TreeNodes

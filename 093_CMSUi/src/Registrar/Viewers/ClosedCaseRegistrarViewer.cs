@@ -162,7 +162,7 @@ namespace CMS.Ui.Registrar.Viewers
 
         private void CustomInitializeComponent()
         {
-            this.Text = Ui.Localisation.Local.Instance.GetText(200129, new string[] { DomainManager.Instance.CaseSingular });
+            this.Text = CMS.Business.Localisation.Local.Instance.GetText(200129, new string[] { DomainManager.Instance.CaseSingular });
 			
             this.innerTreeView.ImageList = CMSImageList.Instance.Icons;
             this.innerTreeView.MouseUp += new System.Windows.Forms.MouseEventHandler(this.OnPopup);
@@ -186,9 +186,9 @@ namespace CMS.Ui.Registrar.Viewers
             eventSink = new EventSink(this.innerTreeView, SynchronizationContext.Current);
             INotificationSink sink = eventSink;
             closedCaseEventCookie = BusinessAdapter.Instance.Notification.Register(sink,
-                NotificationClass.CaseClosed_DD.ToString(), NotificationType.UPDATE);
+                NotificationClass.CASE.ToString(), NotificationType.UPDATE);
             clientEventCookie = BusinessAdapter.Instance.Notification.Register(sink,
-                NotificationClass.Client_INF.ToString(), NotificationType.UPDATE);
+                NotificationClass.CLIENT.ToString(), NotificationType.UPDATE);
 
             System.Collections.Generic.List<ICaseInfoDescriptor> closedCases = BusinessAdapter.Instance.Case.GetClosedCases(CMS.Ui.Util.Authentication.Instance.LoggedOnUser);
             foreach (ICaseInfoDescriptor aCase in closedCases)
@@ -534,7 +534,7 @@ namespace CMS.Ui.Registrar.MenuCommands
 
                 // notify about the case
                 EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-                    NotificationClass.CaseClosed_DD, NotificationType.UPDATE, closedCase));
+                    NotificationClass.CASE, NotificationType.UPDATE, closedCase));
 
                 // notify about the parent case if there is one
                 int parentId = BusinessAdapter.Instance.Relationship.GetParentId(closedCase.ID);
@@ -548,7 +548,7 @@ namespace CMS.Ui.Registrar.MenuCommands
                         ICaseInfoDescriptor parentCase = BusinessAdapter.Instance.Case.GetCaseDescriptorById(parentId);
                         
                         EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-                            NotificationClass.CaseClosed_DD, NotificationType.UPDATE, parentCase));
+                            NotificationClass.CASE, NotificationType.UPDATE, parentCase));
                     }
                     catch (Exception ex)
                     {
@@ -562,7 +562,7 @@ namespace CMS.Ui.Registrar.MenuCommands
                 else
                 {
                     EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-                        NotificationClass.CaseClosed_DD, NotificationType.CREATE, closedCase));
+                        NotificationClass.CASE, NotificationType.CREATE, closedCase));
                 }
             }
             catch (Exception ex)

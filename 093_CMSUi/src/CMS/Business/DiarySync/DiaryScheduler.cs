@@ -3,6 +3,7 @@ using CMS.Business.Util;
 using Schedule;
 using CMS.Config;
 using CMS.Ui.Forms;
+using CMS.Ui.Diary.Sync;
 using CMS.Business.Exceptions;
 using CMS.Task;
 

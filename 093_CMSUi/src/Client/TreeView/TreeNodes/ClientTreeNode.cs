@@ -16,6 +16,7 @@ using CMS.Ui.Images;
 using CMS.Ui.Case.TreeNodes;
 using CMS.Ui.DataDriven;
 using CMS.Ui.Plugin;
+using CMS.Ui.Registrar.MenuCommands;
 
 namespace CMS.Ui.Client.TreeView.TreeNodes
 {
