@@ -297,7 +297,7 @@ namespace CMS.Ui.Forms
                     Cursor.Current = Cursors.WaitCursor;
                     // The status is set before the update so the stored reminder and the local
                     // notification both carry Handled.
-                    taskInfo.Status = ReminderStatus.Hanlded;
+                    taskInfo.Status = ReminderStatus.Handled;
                     CMSLogger.Logger.Debug("Updating the Task " + taskInfo.ID.ToString() + ":" + taskInfo.Subject + " to handled");
                     BusinessAdapter.Instance.Reminder.UpdateReminder(taskInfo, Authentication.Instance.LoggedOnUser);
                     // Raises a local Updated notification so other views of this reminder refresh

@@ -291,7 +291,7 @@ namespace CMS.Ui.Forms
                     Cursor.Current = Cursors.WaitCursor;
                     // The status is set before saving so the stored reminder and the local
                     // notification agree.
-                    taskInfo.Status = ReminderStatus.Hanlded;
+                    taskInfo.Status = ReminderStatus.Handled;
                     CMSLogger.Logger.Debug("Updating the Task " + taskInfo.ID.ToString() + ":" + taskInfo.Subject + " to handled");
                     BusinessAdapter.Instance.Reminder.UpdateReminder(taskInfo, Authentication.Instance.LoggedOnUser);
                     // The local Updated event lets other open views refresh this reminder.

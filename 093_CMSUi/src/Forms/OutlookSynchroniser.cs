@@ -99,20 +99,20 @@ namespace CMS.Ui.Forms
 
         /// <summary>
         /// Copies a diary follow-up onto an Outlook task and returns the same task object. A
-        /// follow-up of Inbox or Outbox means no Outlook reminder. The reminder time is the
+        /// follow-up of None means no Outlook reminder. The reminder time is the
         /// follow-up due date less FollowUpReminder minutes. For example, due 10:00 with 15 minutes
         /// gives a reminder at 09:45.
         /// </summary>
         private TaskItem ToOutlookTask(TaskItem task, ReminderInfo oeTask)
         {
-            task.ReminderSet = (oeTask.FollowUp == FollowUpType.Inbox || oeTask.FollowUp == FollowUpType.Outbox) ? false : true;
+            task.ReminderSet = oeTask.FollowUp != FollowUpType.None;
             task.DueDate = DateTimeUtil.ToLocalDt(oeTask.When);
             if (task.ReminderSet)
             {
                 task.ReminderTime = DateTimeUtil.ToLocalDt(oeTask.FollowUpDueDate).Subtract(new TimeSpan(0, oeTask.FollowUpReminder, 0));
             }
 
-            if (oeTask.Status == ReminderStatus.Completed)
+            if (oeTask.Status == ReminderStatus.Handled)
             {
                 task.Status = OlTaskStatus.olTaskComplete;
             }
@@ -141,8 +141,8 @@ namespace CMS.Ui.Forms
         /// </summary>
         private List<DiarySyncLogMessage> SyncEvolveTasksToOutlook()
         {
-            if (!CMSConfigurationSettings.GetConfigBoolean(CMS.Ui.Forms.OutlookDiarySync.DIARY_SYNC_OE_TO_OUTLOOK, false) ||
-                !CMSConfigurationSettings.GetConfigBoolean(CMS.Ui.Forms.OutlookDiarySync.DIARY_SYNC_TASKS, false))
+            if (!CMSConfigurationSettings.GetConfigBoolean(OutlookDiarySync.DIARY_SYNC_OE_TO_OUTLOOK, false) ||
+                !CMSConfigurationSettings.GetConfigBoolean(OutlookDiarySync.DIARY_SYNC_TASKS, false))
             {
                 return new List<DiarySyncLogMessage>();
             }
@@ -166,7 +166,7 @@ namespace CMS.Ui.Forms
                         outlookTask.Save();
 
                         DiarySyncInfo newSyncInfo = new DiarySyncInfo();
-                        newSyncInfo.DiaryEntity = DiaryEntity.Task;
+                        newSyncInfo.DiaryEntity = DiaryEntity.TASK;
                         newSyncInfo.DiaryEntityId = task.ID;
                         newSyncInfo.ExternalReference = outlookTask.EntryID;
                         newSyncInfo.ExternalSyncDate = outlookTask.LastModificationTime;
@@ -174,7 +174,7 @@ namespace CMS.Ui.Forms
                         newSyncInfo.UserId = Authentication.Instance.LoggedOnUser.ID;
                         BusinessAdapter.Instance.DiarySync.CreateDiarySync(new List<DiarySyncInfo>() { newSyncInfo });
 
-                        logMessages.Add(new DiarySyncLogMessage(task.Name, string.Format("Created {0} in Outlook", task.Name, task.ID), DiaryEntity.Task, DiarySyncDirection.TalneViaToOutlook));
+                        logMessages.Add(new DiarySyncLogMessage(task.Name, string.Format("Created {0} in Outlook", task.Name, task.ID), DiaryEntity.TASK, DiarySyncDirection.TalneViaToOutlook));
                     }
                     else
                     {
@@ -193,8 +193,8 @@ namespace CMS.Ui.Forms
                             continue;
                         }
 
-                        bool isFollowUpComplete = task.Status == ReminderStatus.Completed && outlookTask.Status == OlTaskStatus.olTaskComplete;
-                        isFollowUpComplete |= task.Status == ReminderStatus.Incomplete && outlookTask.Status == OlTaskStatus.olTaskInProgress;
+                        bool isFollowUpComplete = task.Status == ReminderStatus.Handled && outlookTask.Status == OlTaskStatus.olTaskComplete;
+                        isFollowUpComplete |= task.Status == ReminderStatus.Unhandled && outlookTask.Status == OlTaskStatus.olTaskInProgress;
 
                         // Only a diary change made after the last recorded local sync time is
                         // pushed. Unchanged follow-ups are left alone in Outlook, even if the
@@ -224,7 +224,7 @@ namespace CMS.Ui.Forms
                         thisSyncInfo.LocalSyncDate = DateTimeUtil.ToLocalDt(serverTask.LastModifiedDate);
                         BusinessAdapter.Instance.DiarySync.UpdateDiarySyncInfo(thisSyncInfo);
 
-                        logMessages.Add(new DiarySyncLogMessage(serverTask.Name, string.Format("Updated {0} in Outlook", serverTask.Name, serverTask.ID), DiaryEntity.Task, DiarySyncDirection.TalneViaToOutlook));
+                        logMessages.Add(new DiarySyncLogMessage(serverTask.Name, string.Format("Updated {0} in Outlook", serverTask.Name, serverTask.ID), DiaryEntity.TASK, DiarySyncDirection.TalneViaToOutlook));
                     }
                 }
                 catch (System.Exception ex)
@@ -235,7 +235,7 @@ namespace CMS.Ui.Forms
 
             //Now find out what we have deleted on the server
             List<DiarySyncInfo> deletedTasks = BusinessAdapter.Instance.DiarySync.FindDiarySyncForDeletion(Authentication.Instance.LoggedOnUser.ID,
-                DiaryEntity.Task, DateTimeUtil.StartOfDay(DateTime.Now));
+                DiaryEntity.TASK, DateTimeUtil.StartOfDay(DateTime.Now));
             foreach (DiarySyncInfo deletedTask in deletedTasks)
             {
                 TaskItem outlookTask = TryGetOutlookTask(deletedTask.ExternalReference, folder.StoreID);
@@ -248,7 +248,7 @@ namespace CMS.Ui.Forms
                 // The log entry is written before Delete because it reads the subject from the
                 // Outlook item.
                 logMessages.Add(new DiarySyncLogMessage(outlookTask.Subject, string.Format("Deleted {0} in Outlook", outlookTask.Subject, deletedTask.DiaryEntityId),
-                    DiaryEntity.Task, DiarySyncDirection.TalneViaToOutlook));
+                    DiaryEntity.TASK, DiarySyncDirection.TalneViaToOutlook));
                     
                 outlookTask.Delete();
                 // The sync record is removed only after the Outlook task is deleted. If the task
@@ -291,23 +291,22 @@ namespace CMS.Ui.Forms
             reminderInfo.ToUser = reminderInfo.FromUser = Authentication.Instance.LoggedOnUser;
             if (task.Status == OlTaskStatus.olTaskComplete)
             {
-                reminderInfo.Status = ReminderStatus.Completed;
+                reminderInfo.Status = ReminderStatus.Handled;
             }
             else
             {
-                reminderInfo.Status = ReminderStatus.Incomplete;
+                reminderInfo.Status = ReminderStatus.Unhandled;
             }
 
-            // This is the reverse of the reminder rule in ToOutlookTask. An Outlook reminder turns
-            // an Inbox follow-up into None. No reminder makes the follow-up Inbox. A reminder on
-            // any other follow-up type keeps that type.
-            if (task.ReminderSet && reminderInfo.FollowUp == FollowUpType.Inbox)
+            // This is the reverse of the reminder rule in ToOutlookTask. No Outlook reminder makes
+            // the follow-up None. A reminder keeps the follow-up's type.
+            if (task.ReminderSet && reminderInfo.FollowUp == FollowUpType.None)
             {
                 reminderInfo.FollowUp = FollowUpType.None;
             }
             else if (!task.ReminderSet)
             {
-                reminderInfo.FollowUp = FollowUpType.Inbox;
+                reminderInfo.FollowUp = FollowUpType.None;
             }
 
             // The body is limited to 2500 characters.
@@ -339,8 +338,8 @@ namespace CMS.Ui.Forms
         /// </summary>
         private List<DiarySyncLogMessage> SyncOutlookTasksToEvolve()
         {
-            if (!CMSConfigurationSettings.GetConfigBoolean(CMS.Ui.Forms.OutlookDiarySync.DIARY_SYNC_OUTLOOK_TO_OE, false) ||
-                !CMSConfigurationSettings.GetConfigBoolean(CMS.Ui.Forms.OutlookDiarySync.DIARY_SYNC_TASKS, false))
+            if (!CMSConfigurationSettings.GetConfigBoolean(OutlookDiarySync.DIARY_SYNC_OUTLOOK_TO_OE, false) ||
+                !CMSConfigurationSettings.GetConfigBoolean(OutlookDiarySync.DIARY_SYNC_TASKS, false))
             {
                 return new List<DiarySyncLogMessage>();
             }
@@ -374,11 +373,11 @@ namespace CMS.Ui.Forms
                     {
                         if (task.Status == OlTaskStatus.olTaskComplete)
                         {
-                            isCompleted = syncedReminders[task.EntryID] != ReminderStatus.Completed;
+                            isCompleted = syncedReminders[task.EntryID] != ReminderStatus.Handled;
                         }
                         else
                         {
-                            isCompleted = syncedReminders[task.EntryID] == ReminderStatus.Completed;
+                            isCompleted = syncedReminders[task.EntryID] == ReminderStatus.Handled;
                         }
                     }
 
@@ -403,13 +402,13 @@ namespace CMS.Ui.Forms
                             syncInfoToDelete.ExternalReference = task.EntryID;
                             syncInfoToDelete.ExternalSyncDate = task.LastModificationTime;
                             syncInfoToDelete.DiaryEntityId = evolveTask.ID;
-                            syncInfoToDelete.DiaryEntity = DiaryEntity.Task;
+                            syncInfoToDelete.DiaryEntity = DiaryEntity.TASK;
                             syncInfoToDelete.UserId = Authentication.Instance.LoggedOnUser.ID;
                             syncInfoToDelete.LocalSyncDate = DateTimeUtil.ToLocalDt(evolveTask.LastModifiedDate);
                             BusinessAdapter.Instance.DiarySync.DeleteDiarySync(new List<DiarySyncInfo>() { syncInfoToDelete });
 
                             task.Delete();
-                            logMessages.Add(new DiarySyncLogMessage(evolveTask.Name, string.Format("Deleted reassinged task {0} in Outlook", evolveTask.Name, evolveTask.ID), DiaryEntity.Task, DiarySyncDirection.OutlookToTalneVia));
+                            logMessages.Add(new DiarySyncLogMessage(evolveTask.Name, string.Format("Deleted reassinged task {0} in Outlook", evolveTask.Name, evolveTask.ID), DiaryEntity.TASK, DiarySyncDirection.OutlookToTalneVia));
                             continue;
                         }
 
@@ -433,13 +432,13 @@ namespace CMS.Ui.Forms
                             newSyncInfo.ExternalReference = task.EntryID;
                             newSyncInfo.ExternalSyncDate = task.LastModificationTime;
                             newSyncInfo.DiaryEntityId = reminder.ID;
-                            newSyncInfo.DiaryEntity = DiaryEntity.Task;
+                            newSyncInfo.DiaryEntity = DiaryEntity.TASK;
                             newSyncInfo.UserId = Authentication.Instance.LoggedOnUser.ID;
                             newSyncInfo.LocalSyncDate = DateTimeUtil.ToLocalDt(reminder.LastModifiedDate);
 
                             BusinessAdapter.Instance.DiarySync.UpdateDiarySyncInfo(newSyncInfo);
 
-                            logMessages.Add(new DiarySyncLogMessage(reminder.Name, string.Format("Updated {0} in Evolve", reminder.Name, reminder.ID), DiaryEntity.Task, DiarySyncDirection.OutlookToTalneVia));
+                            logMessages.Add(new DiarySyncLogMessage(reminder.Name, string.Format("Updated {0} in Evolve", reminder.Name, reminder.ID), DiaryEntity.TASK, DiarySyncDirection.OutlookToTalneVia));
                         }
                     }
                     else
@@ -462,11 +461,11 @@ namespace CMS.Ui.Forms
                         newSyncInfo.ExternalReference = task.EntryID;
                         newSyncInfo.ExternalSyncDate = task.LastModificationTime;
                         newSyncInfo.DiaryEntityId = evolveTask.ID;
-                        newSyncInfo.DiaryEntity = DiaryEntity.Task;
+                        newSyncInfo.DiaryEntity = DiaryEntity.TASK;
                         newSyncInfo.UserId = Authentication.Instance.LoggedOnUser.ID;
                         newSyncInfo.LocalSyncDate = DateTimeUtil.ToLocalDt(evolveTask.LastModifiedDate);
 
-                        logMessages.Add(new DiarySyncLogMessage(evolveTask.Name, string.Format("Created {0} in Evolve", evolveTask.Name, evolveTask.ID), DiaryEntity.Task, DiarySyncDirection.OutlookToTalneVia));
+                        logMessages.Add(new DiarySyncLogMessage(evolveTask.Name, string.Format("Created {0} in Evolve", evolveTask.Name, evolveTask.ID), DiaryEntity.TASK, DiarySyncDirection.OutlookToTalneVia));
 
                         // The sync record is written after creation. If creation throws, the catch
                         // below skips the record, and the same task is tried again next run.
@@ -715,15 +714,15 @@ namespace CMS.Ui.Forms
             // there.
             evolveApt.CalendarId = _calendarSession.GetDefaultCalendarIdForUser(Authentication.Instance.LoggedOnUser.ID);
             // The same reminder mapping as in ToEvolveTask. The Outlook minutes are copied only
-            // when the follow-up changes from Inbox to None.
-            if (olAppointment.ReminderSet && evolveApt.FollowUp == FollowUpType.Inbox)
+            // for a follow-up of None.
+            if (olAppointment.ReminderSet && evolveApt.FollowUp == FollowUpType.None)
             {
                 evolveApt.FollowUp = FollowUpType.None;
                 evolveApt.FollowUpReminder = olAppointment.ReminderMinutesBeforeStart;
             }
             else if (!olAppointment.ReminderSet)
             {
-                evolveApt.FollowUp = FollowUpType.Inbox;
+                evolveApt.FollowUp = FollowUpType.None;
             }
 
             return new AppointmentToExceptionCollection(evolveApt, new List<IDiaryAppointment>());
@@ -739,7 +738,7 @@ namespace CMS.Ui.Forms
         {
             DateTime fromDate = DateTimeUtil.StartOfDay(DateTime.Now);
 
-            string diaryAppointmentFromSetting = CMSConfigurationSettings.GetConfigString(CMS.Ui.Forms.OutlookDiarySync.DIARY_SYNC_APPOINTMENTS_FROM,
+            string diaryAppointmentFromSetting = CMSConfigurationSettings.GetConfigString(OutlookDiarySync.DIARY_SYNC_APPOINTMENTS_FROM,
                 ((int)DiarySyncFrom.Last5Days).ToString("D"));
             int daysOffset = 0;
             try
@@ -765,8 +764,8 @@ namespace CMS.Ui.Forms
         /// </summary>
         private List<DiarySyncLogMessage> SyncOutlookAppointmentsToEvolve()
         {
-            if (!CMSConfigurationSettings.GetConfigBoolean(CMS.Ui.Forms.OutlookDiarySync.DIARY_SYNC_OUTLOOK_TO_OE, false) ||
-                !CMSConfigurationSettings.GetConfigBoolean(CMS.Ui.Forms.OutlookDiarySync.DIARY_SYNC_APPOINTMENTS, false))
+            if (!CMSConfigurationSettings.GetConfigBoolean(OutlookDiarySync.DIARY_SYNC_OUTLOOK_TO_OE, false) ||
+                !CMSConfigurationSettings.GetConfigBoolean(OutlookDiarySync.DIARY_SYNC_APPOINTMENTS, false))
             {
                 return new List<DiarySyncLogMessage>();
             }
@@ -875,8 +874,8 @@ namespace CMS.Ui.Forms
         /// </summary>
         private List<DiarySyncLogMessage> SyncEvolveAppointmentsToOutlook()
         {
-            if (!CMSConfigurationSettings.GetConfigBoolean(CMS.Ui.Forms.OutlookDiarySync.DIARY_SYNC_OE_TO_OUTLOOK, false) ||
-                !CMSConfigurationSettings.GetConfigBoolean(CMS.Ui.Forms.OutlookDiarySync.DIARY_SYNC_APPOINTMENTS, false))
+            if (!CMSConfigurationSettings.GetConfigBoolean(OutlookDiarySync.DIARY_SYNC_OE_TO_OUTLOOK, false) ||
+                !CMSConfigurationSettings.GetConfigBoolean(OutlookDiarySync.DIARY_SYNC_APPOINTMENTS, false))
             {
                 return new List<DiarySyncLogMessage>();
             }
@@ -1085,9 +1084,9 @@ namespace CMS.Ui.Forms
                 }
 
                 appItem.Body = diaryEntryInfo.Message;
-                // An Inbox follow-up means no reminder. FollowUpReminder of -1 keeps Outlook's own
+                // A follow-up of None means no reminder. FollowUpReminder of -1 keeps Outlook's own
                 // lead time.
-                appItem.ReminderSet = diaryEntryInfo.FollowUp == FollowUpType.Inbox ? false : true;
+                appItem.ReminderSet = diaryEntryInfo.FollowUp == FollowUpType.None ? false : true;
                 if (appItem.ReminderSet && diaryEntryInfo.FollowUpReminder != -1)
                 {
                     appItem.ReminderMinutesBeforeStart = diaryEntryInfo.FollowUpReminder;

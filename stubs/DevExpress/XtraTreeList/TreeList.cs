@@ -547,6 +547,8 @@ namespace DevExpress.XtraTreeList
             Handler<EventHandler>(endSorting)?.Invoke(this, EventArgs.Empty);
         }
 
+        /// <summary>The columns the nodes are sorted by, first key first.</summary>
+        public List<TreeListColumn> SortedColumns { get { return new List<TreeListColumn>(sortColumns); } }
         public void BeginSort() { sortLock++; }
         public void EndSort() { if (sortLock > 0 && --sortLock == 0) { sortDirty = true; visibleDirty = true; LayoutChanged(); } }
 
@@ -618,6 +620,11 @@ namespace DevExpress.XtraTreeList
         public TreeListNode GetNodeByVisibleIndex(int index) { EnsureVisible(); return index >= 0 && index < visibleNodes.Count ? visibleNodes[index] : null; }
         public int GetVisibleIndexByNode(TreeListNode node) { EnsureVisible(); return visibleNodes.IndexOf(node); }
         public int VisibleNodesCount { get { EnsureVisible(); return visibleNodes.Count; } }
+        /// <summary>The visible index of the node row shown at the top.</summary>
+        public int TopVisibleNodeIndex { get { return topIndex; } set { topIndex = Math.Max(0, value); Invalidate(); } }
+        /// <summary>The loading panel: the tree list shows the wait cursor while it loads.</summary>
+        public void ShowLoadingPanel() { UseWaitCursor = true; }
+        public void HideLoadingPanel() { UseWaitCursor = false; }
 
         internal TreeListNode GetVisibleNeighbour(TreeListNode node, int delta) { return GetNodeByVisibleIndex(GetVisibleIndexByNode(node) + delta); }
 

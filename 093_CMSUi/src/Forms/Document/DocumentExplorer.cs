@@ -26,7 +26,7 @@ namespace CMS.Ui.Forms.Document
         /// <value>The form.</value>
         public ContainerControl Form
         {
-            get { return this.dockManager.Form; }
+            get { return (ContainerControl)this.dockManager.Form; }
             set { this.dockManager.Form = value; }
         }
         #endregion

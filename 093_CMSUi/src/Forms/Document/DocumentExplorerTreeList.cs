@@ -1125,7 +1125,7 @@ namespace CMS.Ui.Forms.Document
             CMS.Security.SecurityContext securityContext = Business.Security.Shared.SecurityContextManager.Instance.IsSupported(folder, uri, Authentication.Instance.LoggedOnUser, Business.Security.Shared.SecurityContextManager.SecurityAction.CREATE, DDMdlCache.Instance.GetModel("oe.doc").ModelName);
             // Dropping needs create permission for the folder, and the archive must not be locked
             // down.
-            if (securityContext != CMS.Security.SecurityContext.LegacyAccess || InfoSecurityLockdown.Instance.IsLockedDown(this.infoDes.ModelId, this.infoDes.ID))
+            if (securityContext != CMS.Security.SecurityContext.Allow || InfoSecurityLockdown.Instance.IsLockedDown(this.infoDes.ModelId, this.infoDes.ID))
             {
                 MessageBox.Show("You do not have permission to add a document here.", Business.Domain.DomainManager.Instance.Domain + " - Drop Document", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
@@ -2239,7 +2239,7 @@ namespace CMS.Ui.Forms.Document
                     foreach (IFolderInfo folderInfo in selectedFolders)
                     {
 
-                        ExplorerContextState folderState = ExplorerFolderAction.Instance.GetContextState(new Doc.Folder.InfoFolder(this.infoDes, folderInfo));
+                        ExplorerContextState folderState = ExplorerFolderAction.Instance.GetContextState(new InfoFolder(this.infoDes, folderInfo));
 
                         // Special folders are skipped silently for non-administrators, so a
                         // multi-select rename only touches ordinary folders.
@@ -2259,7 +2259,7 @@ namespace CMS.Ui.Forms.Document
                                 return;
                             }
 
-                            Util.FolderNameSelectorDialog selectorDialog = new Util.FolderNameSelectorDialog();
+                            CMS.Ui.Util.FolderNameSelectorDialog selectorDialog = new CMS.Ui.Util.FolderNameSelectorDialog();
                             selectorDialog.Caption = String.Format("Rename Folder '{0}'", folderInfo.Name);
                             selectorDialog.FolderName = folderInfo.Name;
                             selectorDialog.StartPosition = FormStartPosition.CenterParent;
@@ -2288,7 +2288,7 @@ namespace CMS.Ui.Forms.Document
 
                             // Raises the local update notification, so open explorers refresh the
                             // name.
-                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.DocumentFolder, Business.Notification.NotificationType.UPDATE, folderInfo));
+                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(Business.Notification.NotificationClass.FOLDER, Business.Notification.NotificationType.UPDATE, folderInfo));
                         }
                         catch (Exception exception)
                         {
@@ -2815,7 +2815,7 @@ namespace CMS.Ui.Forms.Document
             resources.Add(KnownDataDrivenEntities.FOLDER, folderInfo.ID);
 
             CMS.Security.IDDUri uri = new CMS.Security.IDDUri(resources);
-            return Business.Security.Shared.SecurityContextManager.Instance.IsSupported(desc, uri, Authentication.Instance.LoggedOnUser, action, Business.DataDriven.DDMdlCache.Instance.GetModel("oe.doc").ModelName) == CMS.Security.SecurityContext.LegacyAccess;
+            return Business.Security.Shared.SecurityContextManager.Instance.IsSupported(desc, uri, Authentication.Instance.LoggedOnUser, action, Business.DataDriven.DDMdlCache.Instance.GetModel("oe.doc").ModelName) == CMS.Security.SecurityContext.Allow;
         }
 
         /// <summary>
@@ -2823,7 +2823,7 @@ namespace CMS.Ui.Forms.Document
         /// the info type T must match. The first match wins, so with duplicate IDs only the
         /// earliest node is found.
         /// </summary>
-        public TreeListNode GetNode<T>(int id, TreeListNode parent)
+        public TreeListNode GetNode<T>(int id, TreeListNode parent = null)
         {
             if (parent != null && parent.Tag is IInfo && (parent.Tag as IInfo).ID == id && (parent.Tag as IInfo) is T)
             {
@@ -3040,7 +3040,7 @@ namespace CMS.Ui.Forms.Document
                 }
                 else
                 {
-                    object value = DataDrivenInfoGridRow.GetValue(attribute.Model.Name, documentInfo, ref nonDataDrivenFieldValues);
+                    object value = CMS.Ui.DataDriven.Forms.DataDrivenGridView.DataDrivenInfoGridRow.GetValue(attribute.Model.Name, documentInfo, ref nonDataDrivenFieldValues);
                     result = (value == null) ? string.Empty : value.ToString();
                 }
             }
@@ -3227,7 +3227,7 @@ namespace CMS.Ui.Forms.Document
 
                 bool hasPermission = Business.Security.Shared.RoleController.Instance.HasPermission(Business.DataDriven.DDMdlCache.Instance.GetModel("oe.doc").ModelName, new string[] { "READ" }, Authentication.Instance.LoggedOnUser.ID) && Business.Security.Shared.AccessControlListController.HasPermission(Authentication.Instance.LoggedOnUser, documentInfo.ModelId, documentInfo.AccessControlList, new string[] { "READ" });
 
-                if (!Business.Doc.OeSite.IsAccessibleSite(documentInfo))
+                if (!OeSite.IsAccessibleSite(documentInfo))
                 {
                     return false;
                 }

@@ -9,6 +9,7 @@ using CMS.Business.Search;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Config;
+using CMS.Ui.DataDriven.Forms;
 using CMS.Ui.DataDriven.Render;
 using CMS.Ui.Document;
 using CMS.Ui.Preference;

@@ -8,6 +8,7 @@ using CMS.Business.DataDriven.Case;
 using CMS.Business.Domain;
 using CMS.Ui.DataDriven;
 using CMS.Ui.Util;
+using CMS.Ui.DataDriven.Forms;
 using CMS.Ui.DataDriven.Render;
 
 namespace CMS.Ui.Forms.Entity

@@ -1,5 +1,6 @@
 using System;
 using CMS.Ui.Tools;
+using CMS.Ui.Desktop;
 
 namespace CMS.Ui.Forms.Navigator {
     /// <summary>Panel hosting the navigator control beneath a search box.</summary>

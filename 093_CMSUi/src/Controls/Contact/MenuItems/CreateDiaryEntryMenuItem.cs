@@ -20,6 +20,7 @@ using CMS.Ui.OutlookAPI;
 using CMS.Ui.Notification;
 using CMS.Ui.Util;
 using CMS.Ui.Calendar;
+using CMS.Ui.Forms.Calendar;
 using CMS.Diary.Calendar.Shared;
 
 using CMS.Ui.Controls.Contact.TreeNodes;

@@ -1,4 +1,5 @@
 using System;
+using DropLocation = CMS.Ui.Forms.DataDriven.Forms.Location;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -38,7 +39,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms
         private bool moved = false;
         private bool gradChanging = false;
         private Color gradColor = Color.SteelBlue;
-        private Location mouseOverLoc = Location.None;
+        private Location mouseOverLoc = DropLocation.None;
         private int widthPercentage = -1;
 
         public bool EnableAdd = false;
@@ -415,7 +416,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms
             {
                 if (attrItem == this)
                 {
-                    MouseOverLoc = Location.None;
+                    MouseOverLoc = DropLocation.None;
                     return;
                 }
 
@@ -463,7 +464,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms
                 // dont let this tile drag over this tile
                 if (model == Attribute)
                 {
-                    MouseOverLoc = Location.None;
+                    MouseOverLoc = DropLocation.None;
                     return;
                 }
 
@@ -500,7 +501,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms
             // This runs for every drop that reaches here, including a cancelled copy prompt. It
             // relies on ParentControl being set.
             RowTile.ParentControl.SetDirty(true, true);
-            MouseOverLoc = Location.None;
+            MouseOverLoc = DropLocation.None;
         }
 
         protected override void OnDragEnter(DragEventArgs e)
@@ -530,7 +531,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms
 
             // Only vertical drop zones scroll the designer, so a drag can reach rows that are off
             // screen.
-            if (MouseOverLoc == Location.Above || MouseOverLoc == Location.Below)
+            if (MouseOverLoc == DropLocation.Above || MouseOverLoc == DropLocation.Below)
             {
                 RowTile.ParentTileControl.TryScroll(RowTile.ParentTileControl.PointToClient(new Point(e.X, e.Y)));
             }
@@ -555,7 +556,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms
                 // with several cells, it is also refused on the left or right edge, because those
                 // drops would not change anything. Above and below are allowed, because they move
                 // the cell to its own row.
-                if (attrItem == this && attrItem.RowTile.Attributes.Count == 1 || (attrItem == this && attrItem.RowTile.Attributes.Count > 1 && (MouseOverLoc == Location.Left || MouseOverLoc == Location.Right)))
+                if (attrItem == this && attrItem.RowTile.Attributes.Count == 1 || (attrItem == this && attrItem.RowTile.Attributes.Count > 1 && (MouseOverLoc == DropLocation.Left || MouseOverLoc == DropLocation.Right)))
                 {
                     e.Effect = DragDropEffects.None;
                 }
@@ -580,26 +581,26 @@ namespace CMS.Ui.Forms.DataDriven.Forms
 
             if (posInUC.X > 3 * width)
             {
-                MouseOverLoc = Location.Right;
+                MouseOverLoc = DropLocation.Right;
             }
             else if (posInUC.X < width)
             {
-                MouseOverLoc = Location.Left;
+                MouseOverLoc = DropLocation.Left;
             }
             else if (posInUC.Y < height)
             {
-                MouseOverLoc = Location.Above;
+                MouseOverLoc = DropLocation.Above;
             }
             else if (posInUC.Y > height)
             {
-                MouseOverLoc = Location.Below;
+                MouseOverLoc = DropLocation.Below;
             }
         }
 
         protected override void OnDragLeave(EventArgs e)
         {
             base.OnDragLeave(e);
-            MouseOverLoc = Location.None;
+            MouseOverLoc = DropLocation.None;
         }
 
         /// <summary>
@@ -616,18 +617,18 @@ namespace CMS.Ui.Forms.DataDriven.Forms
 
             switch (MouseOverLoc)
             {
-                case Location.None:
+                case DropLocation.None:
                     break;
-                case Location.Left:
+                case DropLocation.Left:
                     rec = new Rectangle(new Point(0, 0), new Size(5, this.Height));
                     break;
-                case Location.Right:
+                case DropLocation.Right:
                     rec = new Rectangle(new Point(this.Width - 5, 0), new Size(5, this.Height));
                     break;
-                case Location.Above:
+                case DropLocation.Above:
                     rec = new Rectangle(new Point(0, 0), new Size(this.Width, 5));
                     break;
-                case Location.Below:
+                case DropLocation.Below:
                     rec = new Rectangle(new Point(0, this.Height - 5), new Size(this.Width, 5));
                     break;
             }
@@ -716,28 +717,28 @@ namespace CMS.Ui.Forms.DataDriven.Forms
                 switch (flag)
                 {
                     case "system":
-                        DrawIcon(e, Resources.Lock, ref xLoc);
+                        DrawIcon(e, Properties.Resources.Lock, ref xLoc);
                         break;
                     case "visibility":
-                        DrawIcon(e, Resources.Eye, ref xLoc);
+                        DrawIcon(e, Properties.Resources.Eye, ref xLoc);
                         break;
                     case "notvisible":
-                        DrawIcon(e, Resources.No_eye, ref xLoc);
+                        DrawIcon(e, Properties.Resources.No_eye, ref xLoc);
                         break;
                     case "calculated":
-                        DrawIcon(e, Resources.Calc, ref xLoc);
+                        DrawIcon(e, Properties.Resources.Calc, ref xLoc);
                         break;
                     case "migrationkey":
-                        DrawIcon(e, Resources.Link, ref xLoc);
+                        DrawIcon(e, Properties.Resources.Link, ref xLoc);
                         break;
                     case "mobile.api.level":
-                        DrawIcon(e, Resources.Globe, ref xLoc);
+                        DrawIcon(e, Properties.Resources.Globe, ref xLoc);
                         break;
                     case "createoreditrole":
-                        DrawIcon(e, Resources.User, ref xLoc);
+                        DrawIcon(e, Properties.Resources.User, ref xLoc);
                         break;
                     case "mandatory":
-                        DrawIcon(e, Resources.Exclaim, ref xLoc);
+                        DrawIcon(e, Properties.Resources.Exclaim, ref xLoc);
                         break;
                 }
             }

@@ -1,4 +1,5 @@
 using System;
+using DropLocation = CMS.Ui.Forms.DataDriven.Forms.Location;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
@@ -201,7 +202,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms {
             // By default the source row loses the dragged cell only when the drop lands in a
             // different row.
             bool removeDropTile = (dropTileParent != null && dropTileParent != targetTile.RowTile);
-            if (location == Location.Left || location == Location.Right) {
+            if (location == DropLocation.Left || location == DropLocation.Right) {
                 // For side drops the cell is removed from its source row only if that row holds
                 // other cells; a single-cell row is moved as a whole instead of being wrapped in a
                 // new row.
@@ -219,7 +220,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms {
                 }
                 // The second argument is true when the cell comes from outside any row or from
                 // another tab page.
-                ParentTileControl.DoTileDrop(this, (dropTile.RowTile == null || dropTile.TabPageIndex != targetTile.TabPageIndex), (location == Location.Left));
+                ParentTileControl.DoTileDrop(this, (dropTile.RowTile == null || dropTile.TabPageIndex != targetTile.TabPageIndex), (location == DropLocation.Left));
             } else {
                 // Top and bottom drops rebuild this row's cells in X order, placing the dragged
                 // attribute before or after the target.
@@ -239,11 +240,11 @@ namespace CMS.Ui.Forms.DataDriven.Forms {
                 foreach (int x in keys) {
                     if (unsorted[x] == targetTile.Attribute) {
                         switch (location) {
-                            case Location.Top:
+                            case DropLocation.Top:
                                 sorted.Add(dropTile.Attribute);
                                 sorted.Add(unsorted[x]);
                                 break;
-                            case Location.Bottom:
+                            case DropLocation.Bottom:
                                 sorted.Add(unsorted[x]);
                                 sorted.Add(dropTile.Attribute);
                                 break;

@@ -60,6 +60,14 @@ namespace CMS.Business.Search
         }
 
         /// <summary>
+        /// A field that must hold the value, as field:"value"
+        /// </summary>
+        public void Add(string field, string value)
+        {
+            Add(field, value, SearchFieldsAppendType.EXACT_PHRASE);
+        }
+
+        /// <summary>
         /// Simple method to add a (potentially) multi word value as an AND or OR fragment
         /// </summary>
         /// <param name="value">The value to add</param>
