@@ -226,7 +226,7 @@ namespace CMS.Ui.Forms.DataDriven.BDM
         {
             get
             {
-                return PluginType.TreeView;
+                return PluginType.SecondaryCoreProduct;
             }
         }
         /// <summary>

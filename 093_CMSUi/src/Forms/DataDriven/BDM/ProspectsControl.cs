@@ -158,7 +158,7 @@ namespace CMS.Ui.Forms.DataDriven.BDM
 				}
 
 				// if its a local event with a client machine name then just refresh
-				if(e is LocalObjectEventArgs && e.EventObject is IDataDrivenInfo && e.EventType == NotificationType.Save)
+				if(e is LocalObjectEventArgs && e.EventObject is IDataDrivenInfo && e.EventType == NotificationType.UPDATE)
 				{
 					view.AddDataDrivenInfos(new List<IDataDrivenInfo>() { e.EventObject as IDataDrivenInfo });
 					parent.RefreshGraphData(view.DataDrivenInfos);
@@ -405,7 +405,7 @@ namespace CMS.Ui.Forms.DataDriven.BDM
 
 			// events
 			eventSink = new EventSink(this, view, System.Threading.SynchronizationContext.Current);
-			cookie = BusinessAdapter.Instance.Notification.Register(eventSink, "Prospect", NotificationType.SaveAny);
+			cookie = BusinessAdapter.Instance.Notification.Register(eventSink, "Prospect", NotificationType.ALL);
 
 			// form
 			this.Text = string.Format(this.Text, DomainManager.Instance.Domain);
