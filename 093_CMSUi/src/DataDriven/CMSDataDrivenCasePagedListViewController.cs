@@ -117,14 +117,14 @@ namespace CMS.Ui.DataDriven
             {
                 // Ascending is the default when the view reports an order other than Ascending or
                 // Descending.
-                DataDrivenQuerySortOrder ddSortOrder = DataDrivenQuerySortOrder.Ascending;
+                DataDrivenQuerySortOrder ddSortOrder = DataDrivenQuerySortOrder.ASCENDING;
                 switch (viewSortOrder)
                 {
-                    case PagedListViewSortOrder.Ascending:
-                        ddSortOrder = DataDrivenQuerySortOrder.Ascending;
+                    case PagedListViewSortOrder.ASCENDING:
+                        ddSortOrder = DataDrivenQuerySortOrder.ASCENDING;
                         break;
-                    case PagedListViewSortOrder.Descending:
-                        ddSortOrder = DataDrivenQuerySortOrder.Descending;
+                    case PagedListViewSortOrder.DESCENDING:
+                        ddSortOrder = DataDrivenQuerySortOrder.DESCENDING;
                         break;
                 }
                 sortOrder = new DataDrivenQuerySort(columnName, ddSortOrder);

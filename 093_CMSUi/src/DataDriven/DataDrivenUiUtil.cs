@@ -177,7 +177,7 @@ namespace CMS.Ui.DataDriven
                 // The case goes into the recently used list and a local Add notification is raised
                 // only after the form has opened. In dialog mode that is after the dialog closes.
                 CaseRecentlyUsedSingleton.Instance.Manager.Add(caseDes);
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DataDrivenCase, NotificationType.CREATE, caseDes));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.CREATE, caseDes));
             }           
             catch (Exception ex)
             {

@@ -202,9 +202,9 @@ namespace CMS.Ui.DataDriven.MenuCommands
 					return;
 				}
 
-				// Both case and case-note listeners are told of the delete.
+				// Case and case-note listeners (both hear CASE) are told of the delete.
 				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.DELETE, caseDescriptor));
-				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CaseNote, NotificationType.DELETE, caseDescriptor));
+				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.DELETE, caseDescriptor));
 			}
 			catch (DataDrivenVersionException ex)
 			{

@@ -69,7 +69,7 @@ namespace CMS.Ui.DataDriven.MenuCommands
                     return;
                 }
                 // This is reached only when the upgrade returned true with a non-null descriptor.
-                Notification.EventSinkResponse.Instance.Respond(new Notification.LocalObjectEventArgs(Business.Notification.NotificationClass.Upgraded, Business.Notification.NotificationType.Upgraded, newDDCaseDescriptor));
+                Notification.EventSinkResponse.Instance.Respond(new Notification.LocalObjectEventArgs(Business.Notification.NotificationClass.CASE, Business.Notification.NotificationType.UPDATE, newDDCaseDescriptor));
             }
             catch (global::CMS.Business.Exceptions.AlreadyConvertedException cAEx)
             {
