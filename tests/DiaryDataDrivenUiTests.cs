@@ -6,7 +6,10 @@ using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Timesheet;
 using CMS.Business.Timesheet;
 using CMS.Business.Util;
+using CMS.Business.Reminder;
 using CMS.Ui.DataDriven.Forms;
+using CMS.Ui.Diary.Sync;
+using CMS.Ui.Options;
 using CMS.Ui.Timesheet.MenuCommands;
 using Xunit;
 
@@ -96,6 +99,18 @@ namespace Program.Tests
             Assert.Equal("01 hr 30 min", Text(table.Rows[2].Cells[4]));
             Assert.Equal("Total", Text(table.Rows[3].Cells[0]));
             Assert.Equal("02 hr 30 min", Text(table.Rows[3].Cells[4]));
+        }
+
+        [Fact]
+        public void TheDiarySyncTabIsAmongTheOptionsAndAChangeNamesItsItemFromTheSideItFlowsFrom()
+        {
+            var tabs = OptionsController.LoadAllOptionTabs().Cast<object>().Select(t => t.GetType().FullName).ToList();
+            Assert.Contains("CMS.Ui.Diary.Sync.DiarySyncOptionsTab", tabs);
+
+            var reminder = new ReminderInfo { Subject = "Call the client back" };
+            // A task added toward Outlook is named by the diary's reminder; one with neither item by nothing.
+            Assert.Equal("Call the client back", new TaskChange(DiarySyncDirection.TalneViaToOutlook, DiarySyncChangeType.Add) { Reminder = reminder }.GetDescription());
+            Assert.Equal(string.Empty, new TaskChange(DiarySyncDirection.OutlookToTalneVia, DiarySyncChangeType.Delete).GetDescription());
         }
     }
 }

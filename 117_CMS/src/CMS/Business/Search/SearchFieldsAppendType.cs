@@ -11,8 +11,7 @@ namespace CMS.Business.Search
 		[Description("This exact phrase")]
 		EXACT_PHRASE,
 		[Description("None of these words")]
-		NO_WORDS,
-		DoNotAppend
+		NO_WORDS
 		}
 
 	}
