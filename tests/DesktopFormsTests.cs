@@ -44,6 +44,7 @@ namespace Program.Tests
             var snapIns = SnapInManager.Instance.SnapIns.Cast<object>().Select(s => s.GetType().FullName).ToList();
             Assert.Contains("CMS.Ui.Tag.TagSnapInMenuCommands", snapIns);
             Assert.Contains("CMS.Ui.Forms.Doc.RefreshSearchIndexSnapIn", snapIns);
+            Assert.Contains("CMS.Ui.Forms.Doc.DocumentRecycleBinSnapIn", snapIns);
         }
 
         // The server's side of id generation as the controller reaches it: one generator whose

@@ -20,7 +20,6 @@ using CMS.Ui.Controls.Archive;
 using CMS.Ui.OutlookAPI;
 using CMS.Ui.Notification;
 using CMS.Ui.Util;
-using CMS.Ui.Plugin;
 
 using CMS.Ui.Controls.Contact.TreeNodes;
 using CMS.Ui.Controls.Contact.Viewers;
