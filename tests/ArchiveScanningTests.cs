@@ -16,7 +16,7 @@ using Xunit;
 namespace Program.Tests
 {
     // 093's archive, scanning, dictation and bundles: the scan split's blank pages, the merging of
-    // a split document's pages into one PDF or TIFF, a drop's list of files.
+    // a split document's pages into one PDF or TIFF, a drop's list of files and a dropped e-mail's attachments split off.
     [Collection("CMS settings")]
     public class ArchiveScanningTests : IDisposable
     {
@@ -127,6 +127,23 @@ namespace Program.Tests
             Assert.Equal(new[] { "Report.docx", "Scan 1.pdf", "data.bin" }, documents.Select(d => d.DocumentName).ToArray());
             Assert.Equal(new[] { DocumentType.WORD, DocumentType.PDF, DocumentType.UNKNOWN }, documents.Select(d => d.DocumentType).ToArray());
             Assert.Equal(files, documents.Select(d => d.FilePath).ToArray());
+        }
+
+        [Fact]
+        public void SplittingADroppedEmailListsItsAttachmentsBesideItAndMarksItSplit()
+        {
+            var email = new DragAndDropEmailDocument { DocumentName = "Re offer.msg", FilePath = Path.Combine(dir, "mail.msg") };
+            email.Attachments.Add(new DragAndDropAttachmentDocument { DocumentName = "offer.pdf", FilePath = Path.Combine(dir, "offer.pdf") });
+            email.Attachments.Add(new DragAndDropAttachmentDocument { DocumentName = "plan.docx", FilePath = Path.Combine(dir, "plan.docx") });
+            var list = new ScanDocumentListView();
+            list.CreateControl();
+            list.AddDocument(email);
+            list.Items[0].Selected = true;
+
+            new SplitAttachmentMenuCommand(list).PerformClick();
+
+            Assert.Equal(new[] { "offer.pdf", "plan.docx", "Re offer.msg" }, list.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t, StringComparer.OrdinalIgnoreCase).ToArray());
+            Assert.True(email.AttachmentsSplit);
         }
     }
 }
