@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using CMS.Business.Booklet;
 using CMS.Business.Doc;
 using CMS.Ui.DragAndDrop;
 using CMS.Business.Util;
@@ -16,7 +17,8 @@ using Xunit;
 namespace Program.Tests
 {
     // 093's archive, scanning, dictation and bundles: the scan split's blank pages, the merging of
-    // a split document's pages into one PDF or TIFF, a drop's list of files and a dropped e-mail's attachments split off.
+    // a split document's pages into one PDF or TIFF, a drop's list of files, a dropped e-mail's attachments split
+    // off, a bundle's section numbers.
     [Collection("CMS settings")]
     public class ArchiveScanningTests : IDisposable
     {
@@ -144,6 +146,24 @@ namespace Program.Tests
 
             Assert.Equal(new[] { "offer.pdf", "plan.docx", "Re offer.msg" }, list.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t, StringComparer.OrdinalIgnoreCase).ToArray());
             Assert.True(email.AttachmentsSplit);
+        }
+
+        [Fact]
+        public void ABundlesSectionsAreNumberedByLevelAfterTheCoverAndIntroduction()
+        {
+            var pleadings = new BookletContentImpl(BookletContentType.Section) { ID = 1, Level = 1 };
+            var claim = new BookletContentImpl(BookletContentType.Section) { ID = 2, Level = 2 };
+            var letter = new BookletContentImpl(BookletContentType.Document) { ID = 3, Level = 3 };
+            var defence = new BookletContentImpl(BookletContentType.Section) { ID = 4, Level = 2 };
+            var evidence = new BookletContentImpl(BookletContentType.Section) { ID = 5, Level = 1 };
+            var statements = new BookletContentImpl(BookletContentType.Section) { ID = 6, Level = 2 };
+
+            // As the bundle creator numbers them with a cover page and an introduction in front.
+            Dictionary<IBookletContent, string> numbers = BookletContentWrapper.GenerateHeaderNumbering(
+                new List<IBookletContent> { pleadings, claim, letter, defence, evidence, statements }, 2);
+
+            Assert.Equal(new[] { "2", "2.1", "2.2", "3", "3.1" }, new[] { pleadings, claim, defence, evidence, statements }.Select(s => numbers[s]).ToArray());
+            Assert.False(numbers.ContainsKey(letter));
         }
     }
 }
