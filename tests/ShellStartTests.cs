@@ -98,5 +98,36 @@ namespace Program.Tests
             Assert.Contains("System Administration", pages);
             Assert.Contains("Check For Update", menu);
         }
+        [Fact]
+        public void TheUrlUpdateSourceReadsTheChannelsReleaseIndexAndOffersNoReleaseAboveItsMaximumVersion()
+        {
+            CMS.Business.Util.CMSLogger.CreateInstance(log4net.LogManager.GetLogger(typeof(ShellStartTests)));
+            string requested = null;
+            var listener = new System.Net.HttpListener();
+            listener.Prefixes.Add("http://localhost:18081/feed/");
+            listener.Start();
+            var serve = System.Threading.Tasks.Task.Run(() =>
+            {
+                System.Net.HttpListenerContext context = listener.GetContext();
+                requested = context.Request.Url.AbsolutePath;
+                byte[] body = System.Text.Encoding.UTF8.GetBytes("{\"Assets\":[" + string.Join(",", new[] { "2.0.5", "2.1.0", "2.2.0" }.Select(v =>
+                    "{\"PackageId\":\"IxmeVex\",\"Version\":\"" + v + "\",\"Type\":\"Full\",\"FileName\":\"IxmeVex-" + v + "-full.nupkg\",\"SHA1\":\"00\",\"Size\":1}")) + "]}");
+                context.Response.OutputStream.Write(body, 0, body.Length);
+                context.Response.Close();
+            });
+            try
+            {
+                var source = new CMS.EvlaLin.UI.Velopack.UrlUpdateSource("http://localhost:18081/packages/", "http://localhost:18081/feed/", new Version(2, 1, 0));
+                Velopack.VelopackAssetFeed feed = source.GetReleaseFeed(null, "IxmeVex", "stable").Result;
+
+                Assert.Equal("/feed/releases.stable.json", requested);
+                Assert.Equal(new[] { "2.0.5", "2.1.0" }, feed.Assets.Select(a => a.Version.ToString()));
+            }
+            finally
+            {
+                serve.Wait(5000);
+                listener.Close();
+            }
+        }
     }
 }

@@ -46,7 +46,7 @@ namespace CMS.EvlaLin.UI.Velopack
             ftClient = new FileTransferClient();
         }
 
-        public override Task DownloadReleaseEntry(
+        public override System.Threading.Tasks.Task DownloadReleaseEntry(
             IVelopackLogger logger,
             V.VelopackAsset releaseEntry,
             string localFile,
@@ -73,7 +73,7 @@ namespace CMS.EvlaLin.UI.Velopack
             }
             File.Copy(fileinPath, localFile, true);
             progress?.Invoke(100);
-            return Task.CompletedTask;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public override Task<V.VelopackAssetFeed> GetReleaseFeed(
@@ -99,7 +99,7 @@ namespace CMS.EvlaLin.UI.Velopack
             if (!releaseIndexDirInfo.Exists)
             {
                 CMSLogger.Logger.ErrorFormat("The local update directory {0} does not exist.", releaseIndexDirInfo.FullName);
-                return Task.FromResult(new V.VelopackAssetFeed());
+                return System.Threading.Tasks.Task.FromResult(new V.VelopackAssetFeed());
             } 
 
             // Located via VelopackUtil while the download used CoreUtil's name; both must give the
@@ -113,13 +113,13 @@ namespace CMS.EvlaLin.UI.Velopack
                 feed.Assets = feed.Assets.Where(a => 
                             a.Version != null 
                             && new System.Version(a.Version.ToString()) <= MaxVersion).ToArray();
-                return Task.FromResult(feed);
+                return System.Threading.Tasks.Task.FromResult(feed);
             }
 
             // The fallback scan reads ReleaseIndexDirectory as configured, not the local app-data
             // copy, and applies no MaxVersion cap.
             CMSLogger.Logger.WarnFormat("No local feed found at {0}, will search for *.nupkg in directory {1}.", feedFile, ReleaseIndexDirectory.FullName);
-            return Task.Run(() =>
+            return System.Threading.Tasks.Task.Run(() =>
             {
                 var assets = new List<V.VelopackAsset>();
                 foreach (var file in Directory.EnumerateFiles(ReleaseIndexDirectory.FullName, "*.nupkg"))

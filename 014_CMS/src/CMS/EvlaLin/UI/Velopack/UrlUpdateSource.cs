@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using CMS.Business.Util;
-using CMS.SharedLibrary.BusinessObject;
 using Velopack.Logging;
 using NuGet.Versioning;
 using Velopack;
