@@ -8,7 +8,6 @@ using CMS.Business.Case;
 using CMS.Business.DataDriven;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Impl;
-using CMS.Business.ErrorLog;
 using CMS.Business.FollowUp;
 using CMS.Business.Notification;
 using CMS.Business.Reminder;
@@ -39,7 +38,7 @@ namespace CMS.Ui.Case.Digest
 
         public override string NotifyClass
         {
-            get { return CMS.Business.Notification.NotificationClass.Tasks.GetDescription(); }
+            get { return CMS.Business.Notification.NotificationClass.REMINDER.GetDescription(); }
         }
 
         /// <summary>
@@ -233,8 +232,8 @@ namespace CMS.Ui.Case.Digest
                 return;
 
             CMS.Ui.Reminder.Wizards.ReminderWizard wizard = new CMS.Ui.Reminder.Wizards.ReminderWizard(
-                                                                readOnly ? CMS.Ui.Reminder.Wizards.ReminderWizard.ReminderWizardType.ViewReminder
-                                                                        : CMS.Ui.Reminder.Wizards.ReminderWizard.ReminderWizardType.EditReminder
+                                                                readOnly ? CMS.Ui.Reminder.Wizards.ReminderWizard.ReminderWizardType.View
+                                                                        : CMS.Ui.Reminder.Wizards.ReminderWizard.ReminderWizardType.Modify
                                                                         );
             wizard.Reminder = reminder;
             wizard.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
