@@ -22,16 +22,14 @@ using CMS.Business.Dictation;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Impl;
 using CMS.Business.Doc.Transfer;
-using CMS.Business.Security.App;
 using CMS.Business.Security.Shared;
 using CMS.Config;
 using CMS.Ui.Dictation.ListView;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.User;
 using CMS.Ui.Util;
 using CMS.Ui.Forms;
 using CMSLogger = CMS.Business.Util.CMSLogger;
-using PRM = CMS.Config.PathRegistry.Module;
 
 namespace CMS.Ui.Dictation
 {
@@ -95,12 +93,10 @@ namespace CMS.Ui.Dictation
             config = ConfigurationManager.OpenExeConfiguration(
               ConfigurationUserLevel.None);
 
-            section =
-              config.GetSection("system.runtime.remoting");
-            xmlData = section.SectionInformation.GetRawXml();
-
+            // The file is read as XML: Mono's configuration API neither returns nor saves the raw
+            // XML of the remoting section.
             xmlDoc = new XmlDocument();
-            xmlDoc.LoadXml(xmlData);
+            xmlDoc.Load(config.FilePath);
 
             // Build the path
             channelNodes = xmlDoc.SelectNodes("//channels");
@@ -162,11 +158,9 @@ namespace CMS.Ui.Dictation
             node.AppendChild(providerNode);
 
             // Save the file
-            section.SectionInformation.SetRawXml(xmlDoc.OuterXml);
-
             // Saving alone is not enough, because ConfigurationManager keeps the old section
             // cached. RefreshSection makes the next read pick up the new XML.
-            config.Save();
+            xmlDoc.Save(config.FilePath);
             ConfigurationManager.RefreshSection("system.runtime.remoting");
         }
 
