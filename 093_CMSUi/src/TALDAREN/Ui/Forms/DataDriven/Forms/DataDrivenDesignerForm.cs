@@ -194,7 +194,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms
             base.OnLoad(e);
             if (this.Model != null)
             {
-                string modelName = !this.Model.Overlayed() ? model.ModelName : string.Format("{0}*", model.ModelName);
+                string modelName = !EntityUtil.Overlayed(this.Model) ? model.ModelName : string.Format("{0}*", model.ModelName);
                 this.Text = DomainManager.Instance.Domain + " - Form Designer [" + modelName + "]";
                 this.LoadModel();
             }
@@ -347,7 +347,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms
             set
             {
                 // value must not be null, because the lines below read its properties.
-                this.model = EntityUtil.DeepCopy(value);
+                this.model = EntityUtil.DeepCopy<IDataDrivenModel>(value);
                 if(value is IDataDrivenCaseModel)
                      this.Text = "Form Designer - " + value.Category + " | " + value.Instance;
                 else this.Text = "Form Designer - " + value.ModelName;
@@ -356,7 +356,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms
                 models = new List<IDataDrivenModel> { model };
 
                 // History/revert is offered only for models that already carry an overlay.
-                this.revertButton.Visible = model.Overlayed();
+                this.revertButton.Visible = EntityUtil.Overlayed(model);
 
                 this.acceptButton.Visible = this.saveDraftButton.Visible = this.cancelButton.Visible = this.previewButton.Visible = true;
                 this.acceptButton.Enabled = this.saveDraftButton.Enabled = this.cancelButton.Enabled = false;
@@ -441,7 +441,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms
                         string keyValue = model is IDataDrivenCaseModel? 
                                                 (model as IDataDrivenCaseModel).Category + " | " + (model as IDataDrivenCaseModel).Instance
                                                 : model.ModelName;
-                        node.SetValue(0, keyValue + (model.Overlayed() ? " *" : ""));
+                        node.SetValue(0, keyValue + (EntityUtil.Overlayed(model) ? " *" : ""));
                         node.Tag = model;
                         break;
                     }
@@ -668,7 +668,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms
             TreeList tree = sender as TreeList;
             TreeListHitInfo hit = tree.CalcHitInfo(tree.PointToClient(MousePosition));
             PopupMenu menu = new PopupMenu();
-            if (hit != null && hit.Node != null && hit.Node.Tag is IDataDrivenModel && (hit.Node.Tag as IDataDrivenModel).Overlayed())
+            if (hit != null && hit.Node != null && hit.Node.Tag is IDataDrivenModel && EntityUtil.Overlayed(hit.Node.Tag as IDataDrivenModel))
             {
                 menu.MenuCommands.Add(new RevertChangesMenuCommand(tree, hit.Node.Tag as IDataDrivenModel, this));
             }
@@ -1172,7 +1172,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms
             }
 
             var modelNode = this.formsTreeList.AppendNode(
-                        new object[] { formName + (model.Overlayed() ? " *" : "") }, rootNode);
+                        new object[] { formName + (EntityUtil.Overlayed(model) ? " *" : "") }, rootNode);
             modelNode.Tag = model;
         }
 
@@ -1203,7 +1203,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms
         {
             
             if (e.Node.Tag != null &&
-                e.Node.Tag is IDataDrivenModel && (e.Node.Tag as IDataDrivenModel).Overlayed())
+                e.Node.Tag is IDataDrivenModel && EntityUtil.Overlayed(e.Node.Tag as IDataDrivenModel))
             {
                 var brush = e.Cache.GetSolidBrush(Color.DarkBlue);
                 e.Cache.FillRectangle(e.Appearance.GetBackBrush(e.Cache), e.Bounds);
@@ -1318,7 +1318,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms
                 // The server call runs off the UI thread. UI work is posted back through the
                 // captured context, while ShowDialog below blocks until the posted End closes the
                 // progress window.
-                Task.Run(() =>
+                System.Threading.Tasks.Task.Run(() =>
                 {
                     context.Post(_ =>
                     {
@@ -2176,7 +2176,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms
                 using (Label lbl = new Label())
                 {
                     lbl.AutoSize = true;
-                    lbl.Text = attribute.GetNameOrTitle();
+                    lbl.Text = EntityUtil.GetNameOrTitle(attribute);
                     lbl.MaximumSize = new System.Drawing.Size(200, 1000);
                     lbl.MinimumSize = new Size(lsLength, 17);
                     if (lbl.Width > lsLength)
@@ -2302,7 +2302,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms
             {
                 XMLSchemaManager.Instance.SchemaDefinitions[revertedModel.ModelName] = revertedModel;
                 EventSinkResponse.Instance.Respond(
-                    new LocalObjectEventArgs(NotificationClass.Domain, NotificationType.UPDATE, model)
+                    new LocalObjectEventArgs(NotificationClass.SCHEMA, NotificationType.UPDATE, model)
                 );
                 this.formsTreeList.BeginUpdate();
                 foreach (TreeListNode rootNode in this.formsTreeList.Nodes.Where(n => n.HasChildren))
