@@ -7,7 +7,6 @@ using CMS.Business.Domain;
 using CMS.Business.Util;
 using CMS.Ui.Desktop;
 using CMS.Ui.User;
-using CMS.Ui.User.RoleManagement;
 using CMS.Ui.Util;
 using CMS.User.Ui;
 
@@ -123,7 +122,7 @@ namespace AlteMex
                 progressCb.ShowDialog();
                 // Shown only after the dialog closes, whether or not the save threw on the worker
                 // thread.
-                MessageBox.Show(String.Format(CMS.Ui.Localisation.Local.Instance.GetText(200213), string.Join(";", names.ToArray())),
+                MessageBox.Show(String.Format(CMS.Business.Localisation.Local.Instance.GetText(200213), string.Join(";", names.ToArray())),
                     DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
@@ -183,7 +182,7 @@ namespace AlteMex
                         object[] arg = new object[] { progressCb };
                         ThreadPool.QueueUserWorkItem(AsynchSave, arg);
                         progressCb.ShowDialog();
-                        MessageBox.Show(String.Format(CMS.Ui.Localisation.Local.Instance.GetText(200213), string.Join(";", names.ToArray())),
+                        MessageBox.Show(String.Format(CMS.Business.Localisation.Local.Instance.GetText(200213), string.Join(";", names.ToArray())),
                             DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                 }

@@ -54,7 +54,7 @@ namespace CMS.Ui.User
                   _activeUsersListView.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize);
                   _activeUsersListView.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);
 
-                  BusinessAdapter.Instance.Notification.Register(this, NotificationClass.LOGGED_ON_USER.ToString());
+                  BusinessAdapter.Instance.Notification.Register(this, NotificationClass.ACTIVEUSER.ToString(), NotificationType.ALL);
             }
 
             #region Event handlers
@@ -122,7 +122,7 @@ namespace CMS.Ui.User
                         // returns. If it throws, no rows are touched.
                         foreach (ListViewItem listItem in _activeUsersListView.SelectedItems)
                         {
-                              EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.LOGGED_ON_USER, NotificationType.USER_LOGOFF, listItem.Tag as UserLogonSession));
+                              EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.ACTIVEUSER, NotificationType.USER_LOGOFF, listItem.Tag as UserLogonSession));
                         }
                   }
                   catch (Exception ex)
@@ -202,7 +202,7 @@ namespace CMS.Ui.User
                   }
                   try
                   {
-                        if (NotificationHelper.IsNotEqual(NotificationClass.LOGGED_ON_USER, newEvent.EventClass))
+                        if (NotificationHelper.IsNotEqual(NotificationClass.ACTIVEUSER, newEvent.EventClass))
                         {
                               return;
                         }

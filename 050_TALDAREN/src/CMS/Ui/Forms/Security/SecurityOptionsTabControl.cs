@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using CMS.Business.User;
-using CMS.Core.Sessions;
-using CMS.DAO.Enum;
 using CMS.Ui.Desktop;
 using CMS.Ui.Controls.Dialog;
 using CMS.Ui.Images;

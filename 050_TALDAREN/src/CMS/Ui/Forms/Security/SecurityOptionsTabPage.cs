@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using CMS.Business.Security.Shared;
 using CMS.Business.User;
 using CMS.Config;
-using CMS.Core.Sessions;
-using CMS.DAO.Enum;
 using CMS.Security;
 using CMS.Ui.Options;
 using CMS.Ui.Util;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 //--------------------------------
 using CMS.Security;
 using CMS.Ui.Util;
-using CMS.Ui.Auth;
 using CMS.Ui.Forms;
 
 using CMS.Business.User;

@@ -7,7 +7,6 @@ namespace CMS.Ui.User.MenuCommands
     using CMS.Business.User;
     using CMS.Business.Util;
     using CMS.Ui.Images;
-    using CMS.Ui.Shared.Common.MenuCommands;
     using CMS.Ui.User.TreeView;
     using CMS.User.Ui;
     using CMS.Ui.User.Wizards;

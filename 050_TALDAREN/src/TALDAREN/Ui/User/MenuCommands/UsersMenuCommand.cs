@@ -10,7 +10,6 @@ namespace CMS.Ui.User.MenuCommands
     using CMS.Business.Util;
     using CMS.Business.User;
     using CMS.Business.Domain;
-    using CMS.Business.AuditTrail;
 
 
     /// <summary>
