@@ -365,6 +365,7 @@ namespace CMS.Business.User
             session.SessionId = Guid.NewGuid().ToString();
             session.IsConcurrent = true;
             UserSessions.ActiveSessions[session.SessionId] = session;
+            Notify(NotificationClass.ACTIVEUSER, NotificationType.USER_LOGON, session, user.ID);
             AuthenticationHookHelper.RunPostLogonHook(user);
             return new LogonContext(user, session.SessionId);
         }
@@ -379,6 +380,7 @@ namespace CMS.Business.User
             IUserInfo user = GetUserByID(session.UserId);
             AuthenticationHookHelper.RunPreLogoffHook(user);
             UserSessions.ActiveSessions.TryRemove(sessionId, out session);
+            Notify(NotificationClass.ACTIVEUSER, NotificationType.USER_LOGOFF, session, session.UserId);
             AuthenticationHookHelper.RunPostLogoffHook(user);
         }
 
