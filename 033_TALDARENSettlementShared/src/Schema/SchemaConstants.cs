@@ -17,6 +17,10 @@ namespace CMS.Settlement.Shared.Schema
         /// saved under the old name.
         /// </summary>
         public static readonly string CONVEYANCING_ADJUSTMENT_ITEM = "ConveyancingAdjustmentItem";
+        /// <summary>
+        /// The purchase's property that holds its adjustment items.
+        /// </summary>
+        public static readonly string CONVEYANCING_ADJUSTMENT_ITEM_P = "Adjustment Items";
         public static readonly string SETTLEMENT_CHEQUE = "ConveyancingSettlementCheque";
         public static readonly string SETTLEMENT_WATER_AUTHORITY = "SettlementWaterAuthority";
         public static readonly string SETTLEMENT_WATER_RATE_SETS = "SettlementWaterRateSet";

@@ -5,10 +5,8 @@ namespace CMS.Settlement.Client.DataTypes {
   using CMS.Business.Case;
   using CMS.Business.DataDriven;
   using CMS.Business.DataDriven.Case;
-  using CMS.Business.DataDriven.DomainMgmt;
   using CMS.Business.Util;
 
-  using CMS.Settlement.Client.DataTypings;
 
   /// Represents the conveyancing for a purchase.
   public class ConveyancingPurchase {
@@ -143,9 +141,9 @@ namespace CMS.Settlement.Client.DataTypes {
     /// This removes the first cheque of the given system cheque type. Only the cheque total and
     /// shortfall are recalculated here, not the full Commit.
     /// </summary>
-    public void DeleteCheque(int systemCheque) {
+    public void DeleteCheque(int systemValue) {
       var chq = this.SettlementCheques.FirstOrDefault((sc) => {
-        return sc.SystemCheque == systemCheque;
+        return sc.SystemCheque == systemValue;
       });
 
       if (chq != null) {
@@ -161,7 +159,7 @@ namespace CMS.Settlement.Client.DataTypes {
     /// Unlike the item overload, this does not call Commit, so the totals stay stale until a later
     /// Commit or recalculation.
     /// </summary>
-    public void CreateCheque(decimal debtorBalance, string desc, bool exclude, int type, string payableFrom, string payableTo) {
+    public void CreateCheque(decimal debtorBalance, string desc, bool exclude, int systemValue, string payableFrom, string payableTo) {
       var sc = this.SettlementCheques.AddNew();
       var i = this.SettlementCheques.IndexOf(sc);
       sc.PayableFrom = payableFrom;
@@ -170,7 +168,7 @@ namespace CMS.Settlement.Client.DataTypes {
       sc.ExcludeFromTotal = exclude;
       sc.PayableTo = payableTo;
       sc.ChequeID = Guid.NewGuid();
-      sc.SystemCheque = type;
+      sc.SystemCheque = systemValue;
       this.SettlementCheques.EndNew(i);
       SetChequesAsDirty();
     }

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using CMS.Business.DataDriven;
-using CMS.Settlement.Client.Commands;
 using CMS.Settlement.Client.DataTypes;
 using CMS.Settlement.Client.Properties;
 using CMS.Ui.Doc;
@@ -18,17 +17,13 @@ using DevExpress.Utils.Menu;
 using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using CMS.Settlement.Client.Delegates;
-using CMS.Settlement.Client.UserSettings;
 using CMS.Ui.Archive.Forms;
 using CMS.Business.Doc.Folder;
 using CMS.Business.Util;
 using CMS.Business.Domain;
 using DevExpress.XtraEditors;
-using CMS.Ui.Document.Forms;
 using CMS.Config;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using CMS.Settlement.Shared.Utilities;
 
 namespace CMS.Settlement.Client.Render
 {
@@ -436,10 +431,10 @@ namespace CMS.Settlement.Client.Render
 
                 DocumentLibraryImportForm form = new DocumentLibraryImportForm();
                 form.StartPosition = FormStartPosition.CenterParent;
-                IDataDrivenCaseInfo desc = DDCaseMgmtSession.Session.GetCaseDescriptorById(_caseInfo.ID);
+                var desc = DDCaseMgmtSession.Session.GetCaseDescriptorById(_caseInfo.ID);
                 form.Folder = new CMS.Ui.Doc.Folder.InfoFolder(desc, info);
 
-                form.Documents = DocumentMgmtSessionSingleton.MasterSession.GetDocuments(info.ID).Values;
+                form.Documents = DocumentMgmtSessionSingleton.MasterSession.GetDocuments(info.ID);
 
                 form.AllowSelectionChange = true;
                 form.Mandatory = false;

@@ -1,7 +1,7 @@
 #pragma warning disable 1591
 
 using CMS.Settlement.Client.Render;
-using CMS.Settlement.Shared;
+using Constants = CMS.Settlement.Shared.Constants;
 
 namespace CMS.Settlement.Client.Views
 {
