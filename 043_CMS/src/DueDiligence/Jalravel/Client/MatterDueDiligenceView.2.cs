@@ -6,7 +6,6 @@ using LANBEREX.SmartClient.BusinessCore.Views;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
-using LANBEREX.SmartClient.Infrastructure.Library.Wrappers;
 using LANBEREX.WebService.ServiceContracts;
 using CMS.Business.Doc;
 using CMS.Business.Util;

@@ -15,7 +15,6 @@ using CMS.DueDiligence.Shared;
 using CMS.DueDiligence.Shared.DataTypes;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Util;
-using CMS.Ui.Dialog.List;
 using CMS.Business.Notification;
 using CMS.Business.Doc;
 using CMS.Ui.DataDriven.Forms;

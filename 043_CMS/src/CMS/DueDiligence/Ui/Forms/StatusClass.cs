@@ -1,20 +1,11 @@
-using CMS.CMSUiShared.Forms;
-using CMS.CMSUiShared.Helper;
-using CMS.DueDiligence.Ui.Helper;
-using CMS.DueDiligenceShared.Interface;
-using CMS.DueDiligenceShared.Shared;
-using CMS.DueDiligenceShared.Shared.Custom;
 
 using SelbeRa.Accounting.Resources;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using System.Windows.Forms;
-using CMS.CMSSharedClientServer.Shared;
-using LANBEREX.WebService.Contracts.DomainProxies;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using LANBEREX.SmartClient.Infrastructure.Library;
-using LANBEREX.WebService.Contracts.Domain;
 using CMS.DueDiligence.Ui.Properties;
 
 namespace CMS.DueDiligence.Ui.Forms
