@@ -75,7 +75,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // The report defaults to balances as at today.
             periodEndingDateEdit.DateTime = DateTime.Today;
 
-            var journals = AccountingService.FindJournals(JournalType.TrustTransaction)
+            var journals = AccountingService.FindJournals(JournalType.Trust)
                 .Select(jn=>new FormattedJournal(EntityTranslatorService.Translate<Journal>(jn))).ToList();
             
             journalBindingSource.DataSource = journals;
@@ -102,13 +102,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                                                            this.accountSelector.LoadAccounts(
                                                                journal.JournalID,
-                                                               new[] {AccountType.Client},
-                                                               new[] {AccountCategoryIDs.ClientTrust});
+                                                               new[] {AccountType.ClientFunds},
+                                                               new[] {AccountCategoryIDs.ControlledMonies});
                                                        };
 
             // Only enabled transaction labels are offered as tokens, sorted by name; each token's
             // value is the label ID that GetCriteria parses back.
-            var labels = AccountingService.FindLabels(new LabelCriteria { Type = LabelTypes.Transaction, ShowEnabledOnly = true}).ToList();
+            var labels = AccountingService.FindLabels(new LabelCriteria { Type = (short)LabelType.Transaction, ShowEnabledOnly = true}).ToList();
 
             //Alphabetise Label Tokens
             foreach (var uiLabel in new DecoratedItemTrackingList<LANBEREX.Infrastructure.Domain.Label, UILabel>(labels, entity=>new UILabel(entity)).OrderBy(lb=>lb.Name))

@@ -6,17 +6,14 @@ using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.Interface.Services;
 using LANBEREX.SmartClient.BusinessCore.Views;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
-using LANBEREX.SmartClient.Infrastructure.CABDevExpress.Library.Views;
 using DevExpress.XtraEditors.Controls;
+using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using LANBEREX.SmartClient.BusinessCore.Interface.Search;
-using LANBEREX.SmartClient.BusinessCore.Interface.ViewModels;
-using LANBEREX.SmartClient.BusinessCore.ViewModels;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using SelbeRa.Accounting.Resources;
 using DivisionDecorator = LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities.DivisionDecorator;
@@ -141,7 +138,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             var controllerNames = controllers.Select(c => c.EntityAggregate.Entity.PreferredName).ToList();
             this.creditControllerComboBoxEdit.Properties.Items.AddRange(controllerNames);
 
-            invoiceLabels = AccountingService.FindLabels(new LabelCriteria { Type = (short)LabelType.InvoiceLabel }).ToList();
+            invoiceLabels = AccountingService.FindLabels(new LabelCriteria { Type = (short)LANBEREX.Accounting.Interface.Constants.LabelType.Invoice }).ToList();
             labelsBindingSource.DataSource = invoiceLabels;
         }
 

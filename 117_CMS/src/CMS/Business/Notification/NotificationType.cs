@@ -6,5 +6,5 @@ namespace CMS.Business.Notification
 	/// names the client's listeners give ALL (STANDARD too). A logged-on user's session comes as
 	/// USER_LOGON (CREATE) and goes as USER_LOGOFF (DELETE).
 	/// </summary>
-	public enum NotificationType { ALL = 0, CREATE = 1, DELETE = 2, UPDATE = 3, None = ALL, SENT_TO_UI = ALL, Assign = 4, Regular = ALL, BOTH_ADD_AND_REMOVE_EVENTS = ALL, REFRESH = UPDATE, NOTYPE = ALL, STANDARD = ALL, USER_LOGON = CREATE, USER_LOGOFF = DELETE }
+	public enum NotificationType { ALL = 0, CREATE = 1, DELETE = 2, UPDATE = 3, None = ALL, SENT_TO_UI = ALL, Assign = 4, Regular = ALL, BOTH_ADD_AND_REMOVE_EVENTS = ALL, REFRESH = UPDATE, Unknown = ALL, Undefined = ALL, Info = ALL, NOTYPE = ALL, STANDARD = ALL, USER_LOGON = CREATE, USER_LOGOFF = DELETE }
 	}
