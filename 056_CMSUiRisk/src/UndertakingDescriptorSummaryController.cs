@@ -4,7 +4,6 @@ using CMS.Business.Notification;
 using CMS.Business.Undertaking.Shared;
 using CMS.Business.Util;
 using CMS.Ui.DataDriven;
-using CMS.Ui.Model;
 using CMS.Ui.Notification;
 using CMS.Ui.Util;
 using System;

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using CMS.Business.Client;
 using CMS.Business.DataDriven;
 using CMS.Business.Notification;
-using CMS.Ui.Globalisation;
-using CMS.Ui.Layout;
 using CMS.Ui.Notification;
 using CMS.Business.Util;
 using CMS.Business.User;

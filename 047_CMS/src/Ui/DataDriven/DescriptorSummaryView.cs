@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 
-using CMS.Ui.UiGlobalisation;
-using CMS.Ui.Layout;
 using CMS.Business.DataDriven;
 using CMS.Business.Util;
 
 using System.Windows.Forms;
 using CMS.Business.Undertaking.Shared;
-using CMS.Sanctions.Business.Shared;
 
 namespace CMS.Ui.DataDriven
 {

@@ -28,5 +28,6 @@ namespace CMS.Business.Util
 		General = ShortDatePattern, REPORT_DATE = ShortDatePattern, TIME_CARRIER = ShortDatePattern, yyyyMMdd = ShortDatePattern,
 		FullTime = ShortTimePattern, MILITARYTIME = ShortTimePattern, REPORT_TIME = ShortTimePattern, USER_TIME = ShortTimePattern, ddHHmm = ShortTimePattern,
 		FullTime24 = ShortDatePattern_HH_mm, ShortDateLongTime = ShortDateTimePattern, DATE_PATTERN = ShortDatePattern,
+		DateWithWords_Sortable = LongDatePattern, Time_Local = ShortTimePattern,
 	}
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using CMS.Ui.Layout;
 using CMS.Business.DataDriven;
 namespace CMS.Ui.OE.DD.Contact
 {

@@ -1,6 +1,4 @@
 using System;
-using CMS.Ui.Globalisation;
-using CMS.Config.Common;
 
 namespace CMS.Ui.OE.DD.Object
 {
