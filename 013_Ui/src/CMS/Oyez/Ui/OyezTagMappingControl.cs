@@ -1,10 +1,6 @@
-using CMS.Base;
-using CMS.Base.Datasets;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Case;
-using CMS.Business.EntityFramework.Admin;
 using CMS.Business.Util;
-using CMS.Engine;
 using CMS.Oyez.Shared;
 using CMS.Shared;
 using DevExpress.Data;
