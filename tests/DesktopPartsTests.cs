@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CMS.Business.Plugin;
+using CMS.Business.User;
+using CMS.Business.Util;
+using CMS.SMS.Shared;
+using CMS.SMS.Ui;
+using CMS.SMS.Ui.Neon;
+using CMS.Ui.SnapIn;
+using Xunit;
+
+namespace Program.Tests
+{
+    // The desktop parts of issue 31 (users, SMS, VelraFens, HotDocs, settlement): the desktop finds their
+    // snap-ins where it looks, and the SMS send dialog's controller checks and sends what the user chose.
+    [Collection("CMS settings")]
+    public class DesktopPartsTests
+    {
+        static DesktopPartsTests()
+        {
+            CMSLogger.CreateInstance(log4net.LogManager.GetLogger(typeof(DesktopPartsTests)));
+        }
+
+        [Fact]
+        public void TheDesktopFindsThesePartsSnapInsBesideIt()
+        {
+            var snapIns = SnapInManager.Instance.SnapIns.Cast<object>().Select(s => s.GetType().FullName).ToList();
+            Assert.Contains("CMS.Ui.VelraFens.AddFromVelraFensSnapIn", snapIns);
+            Assert.Contains("CMS.Settlement.Client.SnapIn.SettlementSheetSnapIn", snapIns);
+            var tools = new PluginManager { PluginType = typeof(IToolSnapIn), InterfacePlugin = true }.GetPlugins().Cast<object>().Select(s => s.GetType().FullName).ToList();
+            Assert.Contains("CMS.User.Ui.Forms.UserMgmtToolsSnapIn", tools);
+            Assert.Contains("CMS.SMS.Ui.SMSManagementToolSnapIn", tools);
+        }
+
+        // The send dialog as the controller drives it: the user's choice of recipients and text.
+        private class SendView : ISendSMSView
+        {
+            public event Action Send;
+            public List<SMSRecipient> Offered = new List<SMSRecipient>();
+            public List<string> Information = new List<string>();
+            public List<string> Errors = new List<string>();
+            public bool Closed;
+            public string Message { get; set; }
+            public List<SMSRecipient> SelectedRecipients { get; set; }
+            public void AddRecipients(List<SMSRecipient> recipients) { Offered.AddRange(recipients); }
+            public void DisplayRemainingCredits(string message) { }
+            public void DisplayInformationMessage(string message) { Information.Add(message); }
+            public void DisplayErrorMessage(string errorMessage) { Errors.Add(errorMessage); }
+            public void SetCursorToWait() { }
+            public void SetCursorToNormal() { }
+            public void CloseView() { Closed = true; }
+            public void ClickSend() { Send(); }
+        }
+
+        // The gateway's side: what was sent, and its answer (here: not sent).
+        private class Gateway : ISMSSender
+        {
+            public List<SMSRecipient> SentTo;
+            public string SentText;
+            public List<SMSSendingResult> SendSMS(List<SMSRecipient> recipients, string message, IUserInfo userInfo)
+            {
+                SentTo = recipients;
+                SentText = message;
+                return new List<SMSSendingResult> { new SMSSendingResult(false, "ERR") };
+            }
+            public double GetRemainingCredits() { return 10; }
+            public string GetReceiptStatus(string internalSMSId) { return string.Empty; }
+            public bool IsConfigured { get { return true; } }
+        }
+
+        [Fact]
+        public void AnSmsGoesToTheChosenRecipientsWithItsTextAndAFailedSendIsReported()
+        {
+            var view = new SendView();
+            var gateway = new Gateway();
+            var recipients = new List<SMSRecipient> { new SMSRecipient("087 111 2222", null, null), new SMSRecipient("086 333 4444", null, null) };
+            new NeonSendSMSController(view, null, gateway, recipients, CMSLogger.Logger, null);
+            Assert.Equal(2, view.Offered.Count);
+
+            view.SelectedRecipients = new List<SMSRecipient> { recipients[1] };
+            view.Message = "Your documents are ready";
+            view.ClickSend();
+
+            Assert.Same(recipients[1], gateway.SentTo.Single());
+            Assert.Equal("Your documents are ready", gateway.SentText);
+            Assert.Single(view.Errors);
+            Assert.True(view.Closed);
+        }
+
+        [Fact]
+        public void AnSmsWithNoRecipientOrNoTextIsNotSent()
+        {
+            var view = new SendView();
+            var gateway = new Gateway();
+            new NeonSendSMSController(view, null, gateway, new List<SMSRecipient> { new SMSRecipient("087 111 2222", null, null) }, CMSLogger.Logger, null);
+
+            view.SelectedRecipients = new List<SMSRecipient>();
+            view.Message = "Hello";
+            view.ClickSend();
+            view.SelectedRecipients = new List<SMSRecipient>(view.Offered);
+            view.Message = string.Empty;
+            view.ClickSend();
+
+            Assert.Equal(new[] { "Please select a recipient", "Please enter a message" }, view.Information);
+            Assert.Null(gateway.SentTo);
+            Assert.False(view.Closed);
+        }
+    }
+}
