@@ -5,21 +5,15 @@ using System.Windows.Forms;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Images;
 using CMS.Ui.Plugin;
-using CMS.Ui.Plugin.Registry;
 using CMS.Ui.Registrar.TreeNodes;
 using CMS.Ui.Util;
 using CMS.Business.Util;
 using CMS.Business.Notification;
 using CMS.Business.DataDriven;
 using CMS.Ui.Notification;
-using CMS.Business.DDICUtils;
-using CMS.Business.Audit;
-using CMS.Business.Security.Instance;
 using CMS.Ui.Client.View;
 using CMS.Business.Domain;
 using CMS.Ui.ClosedCase.Wizards;
-using CMS.Ui.Comment;
-using CMS.Ui.Document.Util;
 using CMS.Ui.ClosedCase.Details;
 using System.Threading;
 using CMS.Ui.Forms;
@@ -168,7 +162,7 @@ namespace CMS.Ui.Registrar.Viewers
 
         private void CustomInitializeComponent()
         {
-            this.Text = Ui.Localisation.Local.Instance.GetText(200129, new string[] { DomainManager.Instance.CaseSingular });
+            this.Text = CMS.Business.Localisation.Local.Instance.GetText(200129, new string[] { DomainManager.Instance.CaseSingular });
 			
             this.innerTreeView.ImageList = CMSImageList.Instance.Icons;
             this.innerTreeView.MouseUp += new System.Windows.Forms.MouseEventHandler(this.OnPopup);
@@ -192,9 +186,9 @@ namespace CMS.Ui.Registrar.Viewers
             eventSink = new EventSink(this.innerTreeView, SynchronizationContext.Current);
             INotificationSink sink = eventSink;
             closedCaseEventCookie = BusinessAdapter.Instance.Notification.Register(sink,
-                NotificationClass.CaseClosed_DD.ToString(), NotificationType.UPDATE);
+                NotificationClass.CASE.ToString(), NotificationType.UPDATE);
             clientEventCookie = BusinessAdapter.Instance.Notification.Register(sink,
-                NotificationClass.Client_INF.ToString(), NotificationType.UPDATE);
+                NotificationClass.CLIENT.ToString(), NotificationType.UPDATE);
 
             System.Collections.Generic.List<ICaseInfoDescriptor> closedCases = BusinessAdapter.Instance.Case.GetClosedCases(CMS.Ui.Util.Authentication.Instance.LoggedOnUser);
             foreach (ICaseInfoDescriptor aCase in closedCases)
@@ -540,7 +534,7 @@ namespace CMS.Ui.Registrar.MenuCommands
 
                 // notify about the case
                 EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-                    NotificationClass.CaseClosed_DD, NotificationType.UPDATE, closedCase));
+                    NotificationClass.CASE, NotificationType.UPDATE, closedCase));
 
                 // notify about the parent case if there is one
                 int parentId = BusinessAdapter.Instance.Relationship.GetParentId(closedCase.ID);
@@ -554,7 +548,7 @@ namespace CMS.Ui.Registrar.MenuCommands
                         ICaseInfoDescriptor parentCase = BusinessAdapter.Instance.Case.GetCaseDescriptorById(parentId);
                         
                         EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-                            NotificationClass.CaseClosed_DD, NotificationType.UPDATE, parentCase));
+                            NotificationClass.CASE, NotificationType.UPDATE, parentCase));
                     }
                     catch (Exception ex)
                     {
@@ -568,7 +562,7 @@ namespace CMS.Ui.Registrar.MenuCommands
                 else
                 {
                     EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-                        NotificationClass.CaseClosed_DD, NotificationType.CREATE, closedCase));
+                        NotificationClass.CASE, NotificationType.CREATE, closedCase));
                 }
             }
             catch (Exception ex)
