@@ -16,8 +16,8 @@ namespace CMSDashboardUiLibrary
             Name = callLogInfo.Subject;
             Date = callLogInfo.When;
             From = callLogInfo.From.FriendlyName;
-            // True only for RETURNED; every other status reads as not returned.
-            Returned = (callLogInfo.Status == CallLogStatus.RETURNED) ? true : false;
+            // True only for Returned; every other status reads as not returned.
+            Returned = (callLogInfo.Status == CallLogStatus.Returned) ? true : false;
         }
 
         public string Name { get; set; }

@@ -6,7 +6,6 @@ using CMS.Business.CallLog;
 using CMS.Business.Domain;
 using CMS.Business.Notification;
 using CMS.Business.Plugin;
-using CMS.Business.Preference;
 using CMS.Business.Reminder;
 using CMS.Business.Reports;
 using CMS.Business.Util;
@@ -20,7 +19,6 @@ using CMS.Ui.Reports.Forms;
 using System.Linq;
 using CMS.Ui.Preference;
 using System.Collections.Generic;
-using CMS.Ui.Calendar.Task;
 
 namespace CMSDashboardUiLibrary
 {

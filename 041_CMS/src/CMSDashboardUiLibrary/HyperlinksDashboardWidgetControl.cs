@@ -6,7 +6,6 @@ using System.Threading;
 using System.Windows.Forms;
 using CMS.Business.Domain;
 using CMS.Business.Notification;
-using CMS.Business.Preference;
 using CMS.Business.Reminder;
 using CMS.Business.Util;
 using CMS.Dashboard.Ui;
@@ -144,7 +143,7 @@ namespace CMSDashboardUiLibrary
             public override void OnUiEvent(ObjectEventArgs e)
             {
                 ReminderInfo info = e.EventObject as ReminderInfo;
-                if (info != null && info.Status != ReminderStatus.Shown && info.ToUser.ID == Authentication.Instance.LoggedOnUser.ID)
+                if (info != null && info.Status != ReminderStatus.Handled && info.ToUser.ID == Authentication.Instance.LoggedOnUser.ID)
                 {
 
                 }

@@ -334,7 +334,7 @@ namespace CMS.Dashboard.Ui
                     widget.CaptionTextChanged += OnWidgetCaptionChanged;
                     Control control = widget.GetControl();
                     control.Name = widget.Name;
-                    var doc = view.AddDocument(control, null) as Document;
+                    var doc = view.AddDocument(control, null) as DevExpress.XtraBars.Docking2010.Views.Widget.Document;
                     doc.ControlName = widget.Name;
                     // OnWidgetCaptionChanged matches documents by this tag.
                     doc.Tag = widget.Name;
@@ -368,7 +368,7 @@ namespace CMS.Dashboard.Ui
         { 
             foreach(KeyValuePair<string, WidgetView> pair in views)
             {
-                foreach(Document doc in pair.Value.Documents)
+                foreach(DevExpress.XtraBars.Docking2010.Views.Widget.Document doc in pair.Value.Documents)
                 {
                     if (string.Compare(doc.Tag as string, widgetName, true) == 0)
                     {

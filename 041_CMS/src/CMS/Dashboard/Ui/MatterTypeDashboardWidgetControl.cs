@@ -21,7 +21,7 @@ namespace CMS.Dashboard.Ui
             var chart = new ChartControl();
             IMatterDashbaordMgmtSession session = SessionResolver.Resolve<IMatterDashbaordMgmtSession>("MatterDashboardMgmtSession");
             Series series = new Series("Chamber", ViewType.Pie3D);
-            foreach (var pair in session.GetMatterTypesByPercent())
+            foreach (var pair in session.GetMatterTypeCount(false))
             {
                 series.Points.Add(new SeriesPoint(pair.Key, new double[] { pair.Value }));
             }

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using CMS.Business; 
 using CMS.Business.User; 
-using CMS.Server.Application; 
 using CMSDashboardUiLibrary; 
 
 
