@@ -16,7 +16,7 @@ namespace CMS.Ui.Forms
         private OnMenuClick _delegateMethod = null;
         private object[] _args;
 
-        public DelegateMenuItem(string menuText, OnMenuClick delegateMethod, object[] args)
+        public DelegateMenuItem(string menuText, OnMenuClick delegateMethod, params object[] args)
         {
             _delegateMethod = delegateMethod;
             _args = args;

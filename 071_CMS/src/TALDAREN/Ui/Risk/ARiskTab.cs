@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using CMS.Ui.Options;
 
 namespace CMS.Ui.Risk
 {

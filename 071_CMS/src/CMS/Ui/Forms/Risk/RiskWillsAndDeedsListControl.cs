@@ -6,15 +6,9 @@ using CMS.Ui.DataDriven;
 using CMS.Ui.Util;
 using CMS.Ui.MenuCommands;
 using CMS.Util;
-using CMS.Ui.States;
 using CMS.Ui.Forms.DataDriven;
-using CMS.Ui.DataDriven.Controllers;
 using CMS.Business.Security;
 using CMS.Business.Doc;
-using CMS.Business.Doc.SearchHit.Extended;
-using CMS.Ui.Renderers;
-using CMS.Ui.Renderers.DataObject.Condition;
-using CMS.Business.Doc.SearchHit;
 using CMS.Ui.Forms.Risk.Audit;
 using CMS.Business.Risk;
 

@@ -6,10 +6,9 @@ using CMS.Ui.MenuCommands;
 using CMS.Business.DataDriven;
 using CMS.Ui.Util;
 using System.Windows.Forms;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Util;
 using CMS.Business.Security;
-using CMS.Business.Shared;
 using CMS.Config;
 using CMS.Ui.Forms.Util;
 

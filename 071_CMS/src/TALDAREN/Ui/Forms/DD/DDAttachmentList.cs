@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using CMS.Ui.Util;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.Forms.Doc;
 using CMS.Ui.MenuCommands;
 using CMS.Business.Doc;
@@ -13,9 +13,6 @@ using CMS.Ui.Forms.Doc.Library;
 using CMS.Business.DataDriven;
 using CMS.Business.Domain;
 using CMS.Business.Util;
-using CMS.Ui.Forms.Tech;
-using CMS.Business.Model;
-using Types = CMS.Business.Model.Types;
 
 namespace CMS.Ui.Forms.DD
 {

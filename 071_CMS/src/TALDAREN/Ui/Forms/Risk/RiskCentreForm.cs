@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using CMS.Ui.Controls.Dialog;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Business.Domain;
 using CMS.Ui.Risk;
 

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using CMS.Business.User;
 using CMS.Ui.SnapIn;
 using CMS.Ui.Desktop;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 
 
 namespace CMS.Ui.Forms.Risk

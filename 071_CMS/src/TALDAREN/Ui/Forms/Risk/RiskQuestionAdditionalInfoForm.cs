@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using CMS.Ui;
 using CMS.Ui.Controls.Dialog;
 using CMS.Ui.DataDriven;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Ui.Forms;
 using CMS.Ui.Desktop;
 using CMS.Ui.Util;
@@ -18,9 +18,7 @@ using System.ComponentModel;
 using CMS.Ui.Forms.Doc.Library;
 using CMS.Business.Doc;
 using CMS.Ui.Forms.Doc;
-using CMS.Business.Model;
 using CMS.Business.Util;
-using Types = CMS.Business.Model.Types;
 
 namespace CMS.Ui.Forms.Risk
 {

@@ -5,15 +5,10 @@ using CMS.Business.Domain;
 using CMS.DataDriven.Ui.Forms;
 using CMS.Config;
 using CMS.Ui.DataDriven;
-using CMS.Ui.DataDriven.EventArgs;
 using CMS.Business.DataDriven;
 using CMS.Business.Util;
-using CMS.Ui.Forms.Asset;
 using CMS.Business.Security.Shared;
 using CMS.Ui.Util;
-using CMS.Ui.Mandatory;
-using CMS.Business.Mandatory;
-using CMS.Ui.Converter;
 using CMS.Ui.Forms.Util;
 
 namespace CMS.Ui.Forms.Risk.Audit
@@ -198,7 +193,7 @@ namespace CMS.Ui.Forms.Risk.Audit
     private void InitializeComponent()
     {
       this._centerPanel = new System.Windows.Forms.Panel();
-      CMS.Ui.DataDriven.CustomItemSorter customItemSorter1 = new CMS.Ui.DataDriven.CustomItemSorter();
+      CMS.Ui.Forms.CustomItemSorter customItemSorter1 = new CMS.Ui.Forms.CustomItemSorter();
       this._custComplaintListView = new CMS.DataDriven.Ui.Forms.DescriptorSummaryListView();
       this._centerPanel.SuspendLayout();
       this.SuspendLayout();

@@ -11,23 +11,20 @@ using System.Threading;
 using CMS.Business.Case;
 using CMS.Business.DataDriven;
 using CMS.Business.Doc;
-using CMS.Business.Info;
 using CMS.Business.Localisation;
 using CMS.Business.Risk;
 using CMS.Business.Util;
 using CMS.Config;
-using CMS.Sdk.Session;
 using CMS.Ui.Case;
 using CMS.Ui.DataDriven;
-using CMS.Ui.DataDriven.Controls;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Images;
 using CMS.Ui.Util;
-using CMS.Ui.Base.Listners;
 using CMS.Ui.Forms.Doc;
 using CMS.Ui.Reporting;
 using Aspose.Pdf;
 using Aspose.Cells;
+using SortOrder = System.Windows.Forms.SortOrder;
 
 namespace CMS.Ui.Forms.Risk.Audit
 {

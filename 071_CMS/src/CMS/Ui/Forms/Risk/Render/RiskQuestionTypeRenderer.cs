@@ -5,30 +5,21 @@ using System.Windows.Forms;
 
 using CMS.Business.Risk;
 using CMS.Ui.DataDriven.Render;
-using CMS.Ui.DataDriven.Controllers.Render;
-using CMS.Ui.Controllers.Render;
 using CMS.Business;
 using CMS.Business.DataDriven;
 using CMS.Business.Util;
 using CMS.Util;
 using CMS.Ui.Util;
-using CMS.Ui.Controls.Util;
 using CMS.Ui.DataDriven.Forms;
 using CMS.Ui.Search;
 using CMS.Business.Search;
 using CMS.Ui.Forms.DataDriven;
-using CMS.Ui.Service;
 using CMS.Business.Doc;
-using CMS.Ui.Localisation;
-using CMS.Ui.DataDriven.Render.Attribute;
-using CMS.Business.Doc.SearchHit.Extended;
+using CMS.Business.Localisation;
 using CMS.Ui.Forms.Doc;
-using CMS.Ui.Forms.Doc.Advanced.Addin;
-using CMS.Business.Doc.SearchHit;
 using CMS.Ui.MenuCommands;
 using CMS.Business.Security;
 using CMS.Ui.Forms.Doc.Library;
-using CMS.Ui.States;
 using CMS.Business.Domain;
 
 namespace CMS.Ui.Forms.Risk.Render
@@ -162,7 +153,7 @@ namespace CMS.Ui.Forms.Risk.Render
                     }
                     else
                     {
-                        List<IDocumentInfo> docs = documentLinksForm.Documents;
+                        System.Collections.Generic.List<IDocumentInfo> docs = documentLinksForm.Documents;
                         foreach (IDocumentInfo d in docs)
                         {
                             // Each linked document is stored as an "oe.doc=" moniker followed by
