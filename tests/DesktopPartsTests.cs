@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Program.Tests
 {
-    // The desktop parts of issue 31 (users, SMS, VelraFens, HotDocs, settlement): the desktop finds their
+    // The desktop parts of issue 31 (users, SMS, VelraFens, settlement, dashboard, risk): the desktop finds their
     // snap-ins where it looks, and the SMS send dialog's controller checks and sends what the user chose.
     [Collection("CMS settings")]
     public class DesktopPartsTests
@@ -31,6 +31,23 @@ namespace Program.Tests
             var tools = new PluginManager { PluginType = typeof(IToolSnapIn), InterfacePlugin = true }.GetPlugins().Cast<object>().Select(s => s.GetType().FullName).ToList();
             Assert.Contains("CMS.User.Ui.Forms.UserMgmtToolsSnapIn", tools);
             Assert.Contains("CMS.SMS.Ui.SMSManagementToolSnapIn", tools);
+        }
+
+        [Fact]
+        public void TheDashboardFindsItsWidgetsAndTheRiskCentreItsPagesInOrder()
+        {
+            var widgets = new PluginManager { PluginType = typeof(CMS.Dashboard.Ui.IDashboardWidget), InterfacePlugin = true }.GetPlugins().Cast<object>().Select(w => w.GetType().FullName).ToList();
+            Assert.Contains("CMS.Dashboard.Ui.HyperlinksDashboardWidget", widgets);
+            Assert.Contains("CMS.Dashboard.Ui.MatterTypeDashboardWidget", widgets);
+
+            // The Risk Centre's pages, in the order it shows them: by kind, then by name.
+            var pages = CMS.Ui.Risk.RiskTabController.LoadAllRiskTabs();
+            pages.Sort(new CMS.Ui.Risk.RiskTabComparer());
+            var names = pages.Cast<CMS.Ui.Risk.IRiskTab>().Select(t => t.GetTabName()).ToList();
+            Assert.True(names.IndexOf("Claims Register") >= 0 && names.IndexOf("Claims Register") < names.IndexOf("Complaints Register"));
+
+            var tools = new PluginManager { PluginType = typeof(IToolSnapIn), InterfacePlugin = true }.GetPlugins().Cast<object>().Select(s => s.GetType().FullName).ToList();
+            Assert.Contains("CMS.Ui.Forms.Risk.RiskMgmtToolSnapIn", tools);
         }
 
         // The send dialog as the controller drives it: the user's choice of recipients and text.
