@@ -16,8 +16,6 @@ using CMS.Business.Doc;
 using CMS.Config;
 
 
-using CMS.Ui.Dictation.TreeListView;
-using CMS.Ui.Dictation.MenuCommands;
 using CMS.Ui.Util;
 
 
