@@ -22,7 +22,22 @@ namespace DotNetLib.Windows.Forms
         public int Width
         {
             get { return _width; }
-            set { _width = Math.Max(0, value); Invalidate(); }
+            set { _width = Math.Max(MinimumWidth, value); Invalidate(); }
+        }
+
+        /// <summary>The narrowest the column may be made.</summary>
+        public int MinimumWidth { get; set; }
+
+        /// <summary>Widens or narrows the column to its widest cell among the list's rows, and its header's text when asked.</summary>
+        public void AutoSizeWidth(bool includeHeader)
+        {
+            if (ListView == null)
+                return;
+            int width = includeHeader ? TextRenderer.MeasureText(Text ?? string.Empty, ListView.Font).Width : 0;
+            foreach (ContainerListViewItem item in ListView.Items)
+                if (Index < item.SubItems.Count)
+                    width = Math.Max(width, TextRenderer.MeasureText(item.SubItems[Index].Text ?? string.Empty, ListView.Font).Width);
+            Width = width + 8;
         }
 
         public bool Visible
@@ -223,6 +238,19 @@ namespace DotNetLib.Windows.Forms
         public ContainerListViewSubItemCollection SubItems { get; private set; }
 
         public ContainerListViewItemCollection Items { get; private set; }
+
+        /// <summary>Holds the drawing of the item's list while its rows change, until EndUpdate.</summary>
+        public void BeginUpdate()
+        {
+            if (ListView != null)
+                ListView.BeginUpdate();
+        }
+
+        public void EndUpdate()
+        {
+            if (ListView != null)
+                ListView.EndUpdate();
+        }
 
         public ContainerListViewItem ParentItem { get; internal set; }
 

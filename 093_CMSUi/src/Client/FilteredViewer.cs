@@ -107,3 +107,50 @@ namespace CMS.Ui.Client
         }
     }
 }
+
+namespace CMS.Ui.Client
+{
+    using System.Collections.Generic;
+    using System.Windows.Forms;
+    using CMS.Business.Client;
+    using CMS.Business.DataDriven;
+    using CMS.Ui.Client.TreeView.TreeNodes;
+    /// <summary>
+    /// The root of a filtered clients page: the active clients whose filter attribute holds the page's value, as the
+    /// page's FilteredTreeView matches them.
+    /// </summary>
+    public class FilteredCategoryTreeNode : ClientCategoryTreeNode
+    {
+        private readonly string filter;
+
+        public FilteredCategoryTreeNode(Dictionary<IDataDrivenModel, IDataDrivenAttributeModel> models, string filter)
+            : base(DisplayType.Filtered)
+        {
+            this.filter = filter;
+        }
+
+        public override void Initialize()
+        {
+            base.Initialize();
+            Text = filter;
+        }
+
+        public override void Load()
+        {
+            if (loaded)
+                return;
+            FilteredTreeView view = TreeView as FilteredTreeView;
+            List<IClientInfoDescriptor> clients = new List<IClientInfoDescriptor>();
+            foreach (IClientInfoDescriptor client in ClientMgmtSessionSingleton.Session.GetActiveClientDescriptors())
+            {
+                if (view.MatchFilter(client))
+                    clients.Add(client);
+            }
+            TreeView.BeginUpdate();
+            Nodes.Clear();
+            AddClients(clients, loader);
+            TreeView.EndUpdate();
+            loaded = true;
+        }
+    }
+}

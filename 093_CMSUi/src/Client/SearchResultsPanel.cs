@@ -1052,3 +1052,20 @@ namespace CMS.Ui.Client
     #endregion
   }
 }
+
+namespace CMS.Ui.Client
+{
+    using System.Threading;
+    using CMS.Ui.Client.TreeView;
+    /// <summary>
+    /// The search results' event sink: their client and case tree follows the changes the client trees hear, as a
+    /// search display.
+    /// </summary>
+    public class SearchEventSink : ClientCaseViewerEventSink
+    {
+        public SearchEventSink(ClientCaseTreeView innerTreeView, SearchResultsPanel panel, SynchronizationContext context)
+            : base(innerTreeView, DisplayType.Search, context)
+        {
+        }
+    }
+}

@@ -47,3 +47,22 @@ namespace CMS.Ui.MenuCommands{
 		}
 	}
 }
+
+namespace CMS.Ui
+{
+    using CMS.Business.DataDriven;
+    using CMS.Ui.Case.Digest;
+    /// <summary>
+    /// Opens the activity explorer (the digest) of a client or case in the desktop: one window a descriptor, brought
+    /// forward when it is already open.
+    /// </summary>
+    public class ActivityExplorerActionController
+    {
+        public static readonly ActivityExplorerActionController Instance = new ActivityExplorerActionController();
+
+        public void Run(IDDInfoDescriptor infoDes)
+        {
+            ActivityForm.ShowInstance(infoDes);
+        }
+    }
+}

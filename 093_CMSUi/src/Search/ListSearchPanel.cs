@@ -1396,3 +1396,51 @@ namespace CMS.Ui.Search
         #endregion
     }
 }
+
+namespace CMS.Ui.Forms
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Windows.Forms;
+    using CMS.Business.DataDriven;
+    using CMS.Business.Search;
+    using CMS.Ui.Client;
+    /// <summary>
+    /// The list search's frame: the results in the main panel and, above a splitter, a panel that shows a chosen
+    /// result within its clients and cases until its hide button is pressed.
+    /// </summary>
+    public class ListSearchPanelContainer : UserControl
+    {
+        private readonly SearchResultsPanel hierarchyPanel = new SearchResultsPanel();
+
+        public ListSearchPanelContainer()
+        {
+            MainPanel = new Panel { Dock = DockStyle.Fill };
+            Splitter = new Splitter { Dock = DockStyle.Top };
+            TopPanel = new Panel { Dock = DockStyle.Top };
+            HideButton = new Button { Text = "Hide", Dock = DockStyle.Top };
+            hierarchyPanel.Dock = DockStyle.Fill;
+            TopPanel.Controls.Add(hierarchyPanel);
+            TopPanel.Controls.Add(HideButton);
+            Controls.Add(MainPanel);
+            Controls.Add(Splitter);
+            Controls.Add(TopPanel);
+        }
+
+        public Panel TopPanel { get; private set; }
+
+        public Panel MainPanel { get; private set; }
+
+        public Splitter Splitter { get; private set; }
+
+        public Button HideButton { get; private set; }
+
+        /// <summary>
+        /// Shows the result in the top panel's tree, under its client and case.
+        /// </summary>
+        public void AddSearchResult(IDDInfoDescriptor oid)
+        {
+            hierarchyPanel.SearchObjects = new List<ISearchResult> { new SearchResult { InfoDes = oid } };
+        }
+    }
+}

@@ -765,7 +765,7 @@ namespace CMS.Ui.Archive.Beta
         {
             // Hook event in
             documentEventCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.DOCUMENT.ToString(), NotificationType.ALL);
-            folderEventCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.DocumentFolder.ToString(), NotificationType.ALL);
+            folderEventCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.FOLDER.ToString(), NotificationType.ALL);
             datadrivenDocumentEventCookie = BusinessAdapter.Instance.Notification.Register(this, DDMdlCache.Instance.GetModel("oe.doc").ModelName, NotificationType.ALL);
         }
 

@@ -98,3 +98,36 @@ namespace CMS.Ui.Navigator.Client
 
 	}
 }
+
+namespace CMS.Ui.Client
+{
+    using CMS.Config;
+    using CMS.Ui.Client.TreeView.TreeNodes;
+    /// <summary>
+    /// The client viewer of the my-clients page: the clients related to the user (MyClientCategoryTreeNode), kept
+    /// current by an event sink that also hears the user-client relations.
+    /// </summary>
+    public class MyClientCaseViewer : ClientCaseViewer
+    {
+        /// <summary>Initializes the data when called from the constructor.
+        /// </summary>
+        protected override void InitializeData()
+        {
+            this.innerTreeView.Viewer = this;
+            ClientCaseViewerEventSink sink = new ClientCaseViewerEventSink(innerTreeView, Display, System.Threading.SynchronizationContext.Current);
+            sink.MyClientEventSink = true;
+            this.eventSink = sink;
+            eventSink.Initialize();
+
+            MyClientCategoryTreeNode root = MyClientCategoryTreeNode.Instance;
+            root.EventSink = sink;
+            this.innerTreeView.Nodes.Add(root);
+            root.Initialize();
+            if (CMSConfigurationSettings.GetConfigBoolean(MyClientCategoryTreeNode.CMS_MYCLIENT_TREE_EXPAND, MyClientCategoryTreeNode.CMS_MYCLIENT_TREE_EXPAND_DEFAULT))
+            {
+                root.Expand();
+            }
+            this.pagedPanel.Visible = false;
+        }
+    }
+}
