@@ -12,12 +12,8 @@ using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.ObjectBuilder;
 using SelbeRa.SmartClient.Accounting.Interface.Services;
 using System.Reflection;
-using LANBEREX.SmartClient.Accounting.Presenters.InvestmentMaintenancePresenter;
-using LANBEREX.SmartClient.Accounting.Factories;
-using LANBEREX.SmartClient.Accounting.Views.Maintenance;
 using System.Windows.Forms;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
-using LANBEREX.SmartClient.Accounting.Views.Utilities;
 
 namespace LANBEREX.SmartClient.Accounting
 {

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using Microsoft.Practices.CompositeUI;
-using LANBEREX.SmartClient.Infrastructure.Library.SessionManagement;
-using LANBEREX.SmartClient.Infrastructure.Library.Config;
-using IxmeVex.Infrastructure.Interface.CommonConfigServiceReference;
-using LANBEREX.SmartClient.Infrastructure.Interface.Formatters;
 
 namespace LANBEREX.SmartClient.Accounting.Reports
 {

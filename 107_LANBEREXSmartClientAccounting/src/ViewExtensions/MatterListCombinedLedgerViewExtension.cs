@@ -6,20 +6,16 @@ using System.Linq;
 using System.ServiceModel;
 using Microsoft.Practices.CompositeUI;
 
-using LANBEREX.Infrastructure.Exceptions;
 using LANBEREX.Infrastructure.Interface;
-using IxmeVex.Infrastructure.Client.Interface.Security;
 
 //LANBEREX.SmartClient.Infrastructure
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.UI;
-using LANBEREX.SmartClient.Infrastructure.Interface.UI.Controls;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 
 //LANBEREX.SmartClient.BusinessCore
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 //LANBEREX.BusinessCore.Interface
-using LANBEREX.BusinessCore.Interface.Utils;
 using LANBEREX.BusinessCore.Interface.DataTypes;
 //LANBEREX.SmartClient.BusinessCore.Interface
 using LANBEREX.SmartClient.BusinessCore.Interface;

@@ -6,20 +6,16 @@ using System.Linq;
 using System.ServiceModel;
 using Microsoft.Practices.CompositeUI;
 
-using LANBEREX.Infrastructure.Exceptions;
 using LANBEREX.Infrastructure.Interface;
-using IxmeVex.Infrastructure.Client.Interface.Security;
 
 //LANBEREX.SmartClient.Infrastructure
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.UI;
-using LANBEREX.SmartClient.Infrastructure.Interface.UI.Controls;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 
 //LANBEREX.SmartClient.BusinessCore
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 //LANBEREX.BusinessCore.Interface
-using LANBEREX.BusinessCore.Interface.Utils;
 using LANBEREX.BusinessCore.Interface.DataTypes;
 //LANBEREX.SmartClient.BusinessCore.Interface
 using LANBEREX.SmartClient.BusinessCore.Interface;
@@ -59,7 +55,7 @@ namespace LANBEREX.SmartClient.Accounting.ViewExtensions
                     DataType = typeof(decimal),
                     DisplayFormat = FormatResources.CurrencyDebitPositive,
                     Name = "colOfficeBalance",
-                    Tag = SummaryAmountType.OfficeLedger
+                    Tag = SummaryAmountType.OfficeBalance
                 };
             officeBalanceColId = officeBalCol.FieldID;
 
@@ -69,7 +65,7 @@ namespace LANBEREX.SmartClient.Accounting.ViewExtensions
                     DataType = typeof(decimal),
                     DisplayFormat = FormatResources.CurrencyCreditPositive,
                     Name = "colTrustBalance",
-                    Tag = SummaryAmountType.TrustLedger
+                    Tag = SummaryAmountType.TrustBalance
                 };
             trustBalanceColId = trustBalCol.FieldID;
 
@@ -123,9 +119,9 @@ namespace LANBEREX.SmartClient.Accounting.ViewExtensions
                     // these amount types must be in SummaryAmounts; one left out of the columns,
                     // and so not requested, can make the lookup throw.
                     extendedValueDict[matterId][officeBalanceColId] =
-                        matterSummaryIdLookup[matterId].SummaryAmounts[SummaryAmountType.OfficeLedger].Total;
+                        matterSummaryIdLookup[matterId].SummaryAmounts[SummaryAmountType.OfficeBalance].Total;
                     extendedValueDict[matterId][trustBalanceColId] =
-                        matterSummaryIdLookup[matterId].SummaryAmounts[SummaryAmountType.TrustLedger].Total;
+                        matterSummaryIdLookup[matterId].SummaryAmounts[SummaryAmountType.TrustBalance].Total;
                     extendedValueDict[matterId][controlledMoneyBalanceColId] =
                         matterSummaryIdLookup[matterId].SummaryAmounts[SummaryAmountType.ControlledMoniesBalance].Total;
                     extendedValueDict[matterId][debtorBalanceColId] =

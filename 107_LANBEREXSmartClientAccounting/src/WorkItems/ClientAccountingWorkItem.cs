@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
-using Microsoft.Practices.CompositeUI.Managers;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.CompositeUI.UIElements;
 using Microsoft.Practices.CompositeUI.Utility;
@@ -12,9 +11,7 @@ using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.CABDevExpress.SmartPartInfos;
 using LANBEREX.SmartClient.Infrastructure.Library.UI.Workspaces;
 using LANBEREX.WebService.ServiceContracts;
-using LANBEREX.WebService.ServiceContracts.Interface;
 using LANBEREX.SmartClient.Accounting.Views;
-using LANBEREX.Utils.DevExpress;
 using LANBEREX.Accounting.Interface.Security;
 using LANBEREX.Infrastructure.Security;
 

@@ -4,7 +4,6 @@ using Microsoft.Practices.CompositeUI.SmartParts;
 using LANBEREX.SmartClient.Infrastructure.CABDevExpress.SmartPartInfos;
 using LANBEREX.SmartClient.Accounting.Views;
 using Microsoft.Practices.CompositeUI.Utility;
-using LANBEREX.Utils.DevExpress;
 using LANBEREX.Infrastructure.Interface.EventArgs;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 
