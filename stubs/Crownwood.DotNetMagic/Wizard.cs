@@ -4,6 +4,7 @@
 // between pages raises the page leave and enter notifications that the dialogs override.
 using System;
 using System.Collections;
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -192,8 +193,8 @@ namespace Crownwood.DotNetMagic.Controls
             Controls.Add(_headerPanel);
             Controls.Add(_trailerPanel);
 
-            _backButton.Click += delegate { SelectedIndex = _selectedIndex - 1; };
-            _nextButton.Click += delegate { SelectedIndex = _selectedIndex + 1; };
+            _backButton.Click += delegate { if (!Cancelled(BackClick)) SelectedIndex = _selectedIndex - 1; };
+            _nextButton.Click += delegate { if (!Cancelled(NextClick)) SelectedIndex = _selectedIndex + 1; };
             _finishButton.Click += delegate { Raise(FinishClick); };
             _cancelButton.Click += delegate { Raise(CancelClick); };
         }
@@ -205,6 +206,22 @@ namespace Crownwood.DotNetMagic.Controls
         public event EventHandler FinishClick;
 
         public event EventHandler CancelClick;
+
+        /// <summary>Raised before Next moves on; a handler that sets Cancel keeps the page.</summary>
+        public event CancelEventHandler NextClick;
+
+        /// <summary>Raised before Back moves back; a handler that sets Cancel keeps the page.</summary>
+        public event CancelEventHandler BackClick;
+
+        private bool Cancelled(CancelEventHandler handler)
+        {
+            CancelEventArgs e = new CancelEventArgs();
+            if (handler != null)
+            {
+                handler(this, e);
+            }
+            return e.Cancel;
+        }
 
         public Panel HeaderPanel
         {
@@ -429,6 +446,8 @@ namespace Crownwood.DotNetMagic.Forms
             wizardControl.WizardPageLeave += OnWizardPageLeave;
             wizardControl.FinishClick += OnFinishClick;
             wizardControl.CancelClick += OnCancelClick;
+            wizardControl.NextClick += OnNextClick;
+            wizardControl.BackClick += OnBackClick;
             Controls.Add(wizardControl);
         }
 
@@ -450,6 +469,14 @@ namespace Crownwood.DotNetMagic.Forms
         {
             DialogResult = DialogResult.Cancel;
             Close();
+        }
+
+        protected virtual void OnNextClick(object sender, CancelEventArgs e)
+        {
+        }
+
+        protected virtual void OnBackClick(object sender, CancelEventArgs e)
+        {
         }
     }
 }

@@ -519,7 +519,7 @@ namespace CMS.Ui.Archive.Forms
             {
                 parser.OpenBracket();
 
-                parser.Add("INFOID", libInfo.ID.ToString(), SearchFieldsAppendType.OR);
+                parser.Add("INFOID", libInfo.ID.ToString(), SearchFieldsAppendType.ANY_WORDS);
                 parser.PadddedAnd();
                 parser.OpenBracket();
                 parser.Add(searchTextBox.Text);
@@ -1607,7 +1607,7 @@ namespace CMS.Ui.Archive.Forms
                         if (document != null)
                         {
                             // Make sure that all views have an event as well which is responded to on ALL views: Bug 9744
-                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Update, NotificationType.Document, document));
+                            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.UPDATE, document));
                             assembledDocuments.Add(document);
 
                             bool createProperties = CMSConfigurationSettings.GetConfigBoolean("cms.document.create.properties.show", false);
@@ -1797,7 +1797,7 @@ namespace CMS.Ui.Archive.Forms
                     if (document != null)
                     {
                         // Make sure that all views have an event as well which is responded to on ALL views: Bug 9744
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Update, NotificationType.Document, document));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.UPDATE, document));
                     }
 
                     assembledDocuments.Add(document);

@@ -13,6 +13,7 @@ using CMS.Business.Util;
 using CMS.Config;
 using CMS.Ui.Forms;
 using CMS.Ui.Forms.Entity;
+using EntitySearchForm = CMS.Ui.Forms.Entity.EntitySearchForm;
 using CMS.Ui.Diary.Contact;
 using CMS.Business.Diary;
 using CMS.Business.Domain;
