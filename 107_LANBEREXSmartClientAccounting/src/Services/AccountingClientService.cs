@@ -123,7 +123,7 @@ namespace LANBEREX.SmartClient.Accounting.Services
                 // shortcuts instead of failing.
                 try
                 {
-                    ConfigurationSetting cs = ConfigurationService.GetConfig(ConfigScopeType.system, "config://SelbeRa/Accounting/TaskTypeConfig", "Global", Identity.UserID);
+                    ConfigurationSetting cs = ConfigurationService.GetConfig(ConfigScopeType.System, "config://SelbeRa/Accounting/TaskTypeConfig", "Global", Identity.UserID);
                     if (cs != null)
                     {
                         config = cs.ConfigData.Unpack<TaskTypeConfig>();
@@ -425,7 +425,7 @@ delegate (UIMatterBillingStage stage)
             {
                 // When no stored setting exists, a default configuration is cached, so callers
                 // never get null.
-                ConfigurationSetting config = ConfigurationService.GetConfig(ConfigScopeType.agencyWide, "config://SelbeRa/Accounting/OfficeSurchargeConfig", "Global", null);
+                ConfigurationSetting config = ConfigurationService.GetConfig(ConfigScopeType.Global, "config://SelbeRa/Accounting/OfficeSurchargeConfig", "Global", null);
                 if (config != null)
                 {
                     officeSurchargeConfig = config.ConfigData.Unpack<OfficeSurchargeConfig>();
@@ -463,7 +463,7 @@ delegate (UIMatterBillingStage stage)
             {
                 // Unlike GetOfficeSurchargeConfig, there is no null check. A missing setting
                 // throws here instead of falling back to a default.
-                accountingConfig = ConfigurationService.GetConfig(ConfigScopeType.agencyWide, "config://SelbeRa/Accounting/General", "Global", null).ConfigData.Unpack<AccountingConfig>();
+                accountingConfig = ConfigurationService.GetConfig(ConfigScopeType.Global, "config://SelbeRa/Accounting/General", "Global", null).ConfigData.Unpack<AccountingConfig>();
                 generalLookUpCache.Add(AccountingConfigCacheKey, accountingConfig
                     , CacheItemPriority.Normal, null, new AbsoluteTime(new TimeSpan(0, 1, 0)));
             }
@@ -612,14 +612,14 @@ delegate (UIMatterBillingStage stage)
                 // Looking up the client's matters is a service call, so it runs in the background
                 // instead of on the event thread. Entries removed in the background can briefly
                 // still serve a stale permission.
-                Task.Run(() =>
+                System.Threading.Tasks.Task.Run(() =>
                 {
                     // Only open and closed matters are covered. Permission entries for matters in
                     // other statuses stay until they expire.
                     BusinessCoreService.FindMatterIdsForClient(new MatterIdSearchCriteria()
                     {
                         ClientID = e.Entity.ClientID,
-                        MatterStatuses = new[] { MatterStatusType.Open, MatterStatusType.Closed }
+                        MatterStatuses = new[] { MatterStatusType.InProgress, MatterStatusType.Completed }
                     }).ForEach(id =>
                     {
                         timeEntryRestrictionCache.Remove(id.ToString());
