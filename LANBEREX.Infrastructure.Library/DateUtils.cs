@@ -38,6 +38,14 @@ namespace LANBEREX.Infrastructure.Library
             return date.Date + DateTime.Now.TimeOfDay;
         }
 
+        /// <summary>
+        /// The first day of the financial year, starting in the given month, that holds the date.
+        /// </summary>
+        public static DateTime FinancialYearStart(int startMonth, DateTime date)
+        {
+            return new DateTime(date.Month >= startMonth ? date.Year : date.Year - 1, startMonth, 1);
+        }
+
         private static DateTime ToClientTime(DateTime date)
         {
             return date.Kind == DateTimeKind.Utc ? date.ToLocalTime() : date;
