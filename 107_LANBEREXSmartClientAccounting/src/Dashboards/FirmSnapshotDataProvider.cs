@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using LANBEREX.Accounting.Interface.DataTypes.Dashboard;
 using LANBEREX.WebService.ServiceContracts;
 using DevExpress.XtraEditors;
-using IxmeVex.Infrastructure.Client.Interface.Constants;
 using IxmeVex.Infrastructure.Client.Interface.Views;
 
 namespace LANBEREX.SmartClient.Accounting.Dashboards

@@ -4,9 +4,7 @@ using System.Threading.Tasks;
 using LANBEREX.Accounting.Interface.DataTypes.Dashboard;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Library.DataTypes;
-using LANBEREX.Infrastructure.Library.Extensions;
 using LANBEREX.WebService.ServiceContracts;
-using LANBEREX.WebService.ServiceContracts.GenericSelectors;
 using Microsoft.Practices.CompositeUI;
 using IxmeVex.Infrastructure.Client.Interface.Dashboard;
 

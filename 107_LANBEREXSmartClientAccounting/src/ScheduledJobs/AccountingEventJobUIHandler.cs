@@ -11,6 +11,7 @@ namespace LANBEREX.SmartClient.Accounting.ScheduledJobs
 	using LANBEREX.Infrastructure.Interface;
 	using LANBEREX.Infrastructure.Library;
 	using IxmeVex.Infrastructure.Interface.Services;
+	using IxmeVex.Infrastructure.Client.Interface.Services;
 	using LANBEREX.Infrastructure.Interface.DataTypes;
 
 	#endregion

@@ -11,6 +11,7 @@ using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.Services;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using IxmeVex.Infrastructure.Interface.Services;
+using IxmeVex.Infrastructure.Client.Interface.Services;
 
 namespace LANBEREX.SmartClient.Accounting.ScheduledJobs
 {

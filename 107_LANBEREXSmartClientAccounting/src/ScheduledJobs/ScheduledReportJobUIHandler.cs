@@ -7,6 +7,7 @@ using Common.Logging;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using IxmeVex.Infrastructure.Interface.Services;
+using IxmeVex.Infrastructure.Client.Interface.Services;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
