@@ -55,7 +55,7 @@ namespace LANBEREX.SmartClient.Accounting.Dashboards
             var rnd = new Random();
 
             // Any segmentation other than byMatterCategory falls back to staff-style names.
-            if (_segmentBy == SegmentationMethod.byMatterCategory)
+            if (_segmentBy == SegmentationMethod.MatterCategory)
                 categories = new[] { "Conveyancing", "Litigation", "Commercial", "Family", "IP/Trademark" };
             else
                 categories = new[] { "Alex Morgan", "Sam Taylor", "Chris Ward", "Jordan Price", "Pat Kelly" };
