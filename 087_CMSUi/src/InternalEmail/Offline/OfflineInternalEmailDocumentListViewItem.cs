@@ -37,7 +37,7 @@ namespace CMS.Ui.InternalEmail.Offline
 				// The icon is taken from Document, so Document has to be set before InternalEmail.
 				this.ImageIndex = DocumentImageUtil.GetImageIndex(this.Document);
 				// Assigning null throws here, because value.Day is read.
-				this.SubItems[3].Text = value.Day.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.CustomDateTime));
+				this.SubItems[3].Text = value.Day.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortDateTimePattern));
                 this.SubItems[4].Text = string.Empty;
                 this.SubItems[5].Text = string.Empty;
                 this.SubItems[6].Text = string.Empty;

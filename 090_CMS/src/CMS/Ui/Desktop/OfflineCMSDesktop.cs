@@ -110,7 +110,7 @@ namespace CMS.Ui.Desktop
 
 		private void InitializeOfflineMenus()
 		{
-			Tools.OptionsUserControl optionsUserControl = OptionsUserControl.Instance;
+			OptionsUserControl optionsUserControl = OptionsUserControl.Instance;
 			optionsUserControl.Dock = DockStyle.Top;
 
 			Controls.Add(optionsUserControl);

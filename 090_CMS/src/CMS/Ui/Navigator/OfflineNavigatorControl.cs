@@ -2,6 +2,7 @@ using Crownwood.DotNetMagic.Common;
 using Crownwood.DotNetMagic.Controls;
 using DevExpress.XtraBars.Docking;
 using CMS.Ui.Desktop;
+using Localisation = CMS.Business.Localisation;
 
 namespace CMS.Ui.Navigator
 {
@@ -43,7 +44,7 @@ namespace CMS.Ui.Navigator
 
             this.TabPages.Add(ccn);
 
-            Tools.OptionsUserControl.Instance.UseServerSearch = false;
+            OptionsUserControl.Instance.UseServerSearch = false;
 
 			this.ResumeLayout(false);
 		}

@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using Localisation = CMS.Business.Localisation;
 
 namespace CMS.Ui.Tools
 {
