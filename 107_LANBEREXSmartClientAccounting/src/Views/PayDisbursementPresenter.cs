@@ -24,7 +24,6 @@ using LANBEREX.WebService.ServiceContracts.DataTypes;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
 using LANBEREX.Accounting.Interface;
-using LANBEREX.WebService.ServiceContracts.External.WINSHARE.DataTypes;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 using LANBEREX.Infrastructure.Interface.EventArgs;
 

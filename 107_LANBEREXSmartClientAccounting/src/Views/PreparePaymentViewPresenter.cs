@@ -7,8 +7,6 @@ using LANBEREX.WebService.ServiceContracts.DataTypes;
 using SelbeRa.SmartClient.Accounting.Interface.Constants;
 using JournalType = LANBEREX.Accounting.Interface.Constants.JournalType;
 using System.Linq;
-using LANBEREX.SmartClient.Accounting.WebServices;
-using LANBEREX.WebService.ServiceContracts.DataContracts.v1;
 using SelbeRa.Accounting.Resources;
 using LANBEREX.Infrastructure.Domain;
 

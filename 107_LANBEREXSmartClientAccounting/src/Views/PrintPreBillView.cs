@@ -14,7 +14,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
-using LANBEREX.SmartClient.Accounting.Presenters;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.SmartClient.Infrastructure.Interface.Constants;

@@ -16,7 +16,6 @@ namespace LANBEREX.SmartClient.Accounting.Views
     using LANBEREX.SmartClient.Infrastructure.Interface.Constants;
     using LANBEREX.SmartClient.Infrastructure.Interface.Services;
     using LANBEREX.SmartClient.Infrastructure.Library.Constants;
-    using LANBEREX.SmartClient.Infrastructure.Library.Domain;
     using LANBEREX.SmartClient.Infrastructure.Library.UI;
     using LANBEREX.SmartClient.Infrastructure.Library.Views;
     using LANBEREX.WebService.ServiceContracts;

@@ -15,14 +15,11 @@ using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Interface.DataTypes;
 
 using SelbeRa.SmartClient.Accounting.Interface;
-using SelbeRa.SmartClient.Accounting.Interface.ViewPresenter;
 
-using IxmeVex.Infrastructure.Client.Toolkit.Win;
 
 using LANBEREX.Accounting.Library.Expressions;
 
 using LANBEREX.Infrastructure.Domain;
-using LANBEREX.Infrastructure.Library.Caching;
 using LANBEREX.Infrastructure.Library.Threading;
 
 using LANBEREX.Infrastructure.Interface;
@@ -30,11 +27,9 @@ using LANBEREX.SmartClient.Infrastructure.Interface;
 
 using LANBEREX.Infrastructure.Resources;
 
-using LANBEREX.SmartClient.Infrastructure.Library.ViewPresenter.Interface;
 
 using LANBEREX.SmartClient.BusinessCore;
 using LANBEREX.SmartClient.BusinessCore.Interface;
-using LANBEREX.SmartClient.BusinessCore.Library;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 
 using LANBEREX.SmartClient.Accounting.BusinessEntities;

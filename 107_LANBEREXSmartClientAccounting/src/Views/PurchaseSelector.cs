@@ -1,4 +1,3 @@
-using LANBEREX.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using DevExpress.XtraGrid.Columns;

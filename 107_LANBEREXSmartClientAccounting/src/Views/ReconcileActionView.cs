@@ -13,7 +13,6 @@ using System.Windows.Forms;
 using LANBEREX.Accounting.Interface;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Interface.DataTypes;
-using IxmeVex.Infrastructure.Client.Interface.UI;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface.DataTypes;
 using LANBEREX.Infrastructure.Interface.Services;
@@ -34,8 +33,6 @@ using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.ObjectBuilder;
 using IxmeVex.Infrastructure.Interface.DataTypes;
-using IxmeVex.Infrastructure.Interface.DataTypes.MessageParameters;
-using IxmeVex.Infrastructure.Utility;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using LANBEREX.Infrastructure.Interface.Configuration;
-using LANBEREX.Accounting.Interface.Helper;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {

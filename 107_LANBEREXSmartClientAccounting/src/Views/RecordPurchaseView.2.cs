@@ -9,33 +9,22 @@ using System.Data;
 using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Library.Expressions;
-using LANBEREX.Accounting.Library.Validations;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface.EventArgs;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using Spring.Collections.Generic;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
-using LANBEREX.SmartClient.Accounting.Presenters;
 using LANBEREX.SmartClient.Accounting.Properties;
-using LANBEREX.SmartClient.Accounting.Library.FindConfigFactory;
-using LANBEREX.SmartClient.Accounting.Library.ResultConfigFactory;
 using LANBEREX.SmartClient.Infrastructure.Interface;
-using LANBEREX.SmartClient.Infrastructure.Library.Controls;
-using LANBEREX.SmartClient.Infrastructure.Library.Controls.Select;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
-using LANBEREX.SmartClient.Infrastructure.Library.Views.Actions;
 using Microsoft.Practices.CompositeUI.SmartParts;
-using LANBEREX.SmartClient.Infrastructure.Library.Views.Posting;
 using DevExpress.XtraBars;
-using LANBEREX.SmartClient.Infrastructure.Interface.Composite;
 using DevExpress.XtraGrid.Views.Grid;
-using LANBEREX.SmartClient.BusinessCore.Controls;
 using LANBEREX.SmartClient.BusinessCore.Constants;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraSpellChecker;
 using SelbeRa.SmartClient.Accounting.Interface;
-using LANBEREX.Infrastructure.Security.Interface;
 
 namespace LANBEREX.SmartClient.Accounting.Views {
     public partial class RecordPurchaseView : BaseView, IRecordPurchaseView  {

@@ -13,10 +13,7 @@ using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.Infrastructure.Interface.Presenters;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
-using LANBEREX.SmartClient.Accounting.Presenters;
-using LANBEREX.SmartClient.Accounting.Resources;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.Utils;
 using Microsoft.Practices.CompositeUI;
@@ -36,7 +33,6 @@ using DevExpress.XtraTreeList;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
-using LANBEREX.SmartClient.Infrastructure.Interface.EventArgs;
 using LANBEREX.Infrastructure.Interface.EventArgs;
 using LANBEREX.SmartClient.Accounting.Views;
 

@@ -20,7 +20,6 @@ using Spring.Objects;
 using Microsoft.Practices.CompositeUI.Utility;
 using Microsoft.Practices.CompositeUI.Commands;
 using LANBEREX.SmartClient.Infrastructure.Module;
-using LANBEREX.Infrastructure.Resources.Accounting;
 using LANBEREX.SmartClient.Accounting.Views;
 
 namespace LANBEREX.SmartClient.Accounting.Views

@@ -1,8 +1,6 @@
 using System.Linq;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
-using LANBEREX.SmartClient.Accounting.ConstantsAndEnums;
 using SelbeRa.Accounting.Resources;
-using SelbeRa.SmartClient.Accounting.Interface.Views;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.UIElements;
 

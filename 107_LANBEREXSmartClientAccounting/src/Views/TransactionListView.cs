@@ -25,7 +25,6 @@ using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.ObjectBuilder;
 using SelbeRa.SmartClient.Accounting.Interface;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Libary;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors.Repository;

@@ -15,7 +15,6 @@ using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.Constants;
 using LANBEREX.Infrastructure.Interface.DataTypes;
 using LANBEREX.Infrastructure.Interface.Services;
-using LANBEREX.Infrastructure.Interface.Utils;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.Accounting.Interface.Constants;
@@ -26,10 +25,8 @@ using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
 using LANBEREX.Accounting.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
-using LANBEREX.SmartClient.Accounting.Common;
 using LANBEREX.SmartClient.Accounting.Reports;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
-using LANBEREX.SmartClient.Accounting.Report.Views;
 using LANBEREX.SmartClient.Accounting.Properties;
 
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;

@@ -10,14 +10,10 @@ using LANBEREX.Infrastructure.Interface;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.Controllers;
 using LANBEREX.SmartClient.Accounting.Reports;
-using LANBEREX.SmartClient.Accounting.ViewItems;
-using LANBEREX.SmartClient.BusinessCore.Views.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Library;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using Common.Logging;
-using LANBEREX.Infrastructure.Domain.ValueType;
-using LANBEREX.Infrastructure.Library.ValueType;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {

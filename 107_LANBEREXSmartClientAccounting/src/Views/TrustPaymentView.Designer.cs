@@ -2,7 +2,6 @@ using LANBEREX.Accounting.Interface.AccountingEvents;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.Infrastructure.Library.Exceptions;
 using LANBEREX.Infrastructure.Resources;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface;

@@ -15,7 +15,6 @@ using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.WebService.ServiceContracts;
 using SelbeRa.Accounting.Resources;
-using SelbeRa.SmartClient.Accounting.Interface.AccountingEvents;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.EventArgs;

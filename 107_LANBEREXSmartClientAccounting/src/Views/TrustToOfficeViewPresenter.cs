@@ -6,8 +6,6 @@ using LANBEREX.Accounting.Interface.Services;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.Infrastructure.Library;
-using LANBEREX.Infrastructure.Library.Translator;
-using LANBEREX.SmartClient.Accounting.Actions;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.Interface.Services;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;

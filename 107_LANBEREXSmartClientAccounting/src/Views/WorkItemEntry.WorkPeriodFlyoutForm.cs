@@ -10,15 +10,11 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.Drawing;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
-using LANBEREX.SmartClient.Infrastructure.Library.Components;
-using LANBEREX.SmartClient.Infrastructure.Library.Presenters;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using LANBEREX.SmartClient.Accounting;
-using LANBEREX.SmartClient.BusinessCore.Interface.Models;
 using LANBEREX.BusinessCore.Interface;
 using LANBEREX.SmartClient.Infrastructure.Library;
 using LANBEREX.SmartClient.BusinessCore.Interface;
-using LANBEREX.SmartClient.Infrastructure.Library.Tasks;
 using LANBEREX.Infrastructure.Domain;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using DevExpress.XtraGrid.Views.Base;

@@ -20,7 +20,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraEditors.Controls;
-using LANBEREX.SmartClient.Accounting.Presenters;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using LANBEREX.Infrastructure.Security;

@@ -19,7 +19,6 @@ namespace LANBEREX.SmartClient.Accounting.Views
     using Constants = LANBEREX.Accounting.Interface.Constants;
     using LANBEREX.SmartClient.Infrastructure.Library.Views;
     using LANBEREX.SmartClient.Infrastructure.Library;
-    using LANBEREX.SmartClient.Infrastructure.Library.DataAdaptors;
     using DevExpress.XtraLayout.Utils;
     using System.Linq;
     using DevExpress.XtraGrid.Columns;
@@ -27,17 +26,14 @@ namespace LANBEREX.SmartClient.Accounting.Views
     using DevExpress.XtraGrid.Views.Grid.ViewInfo;
     using SmartClient.Accounting.BusinessEntities;
     using DevExpress.XtraEditors.Repository;
-    using LANBEREX.SmartClient.Accounting.Library;
     using DevExpress.XtraGrid.Views.Grid;
     using LANBEREX.SmartClient.BusinessCore;
-    using LANBEREX.IxmeVex.Resources;
     using DevExpress.Utils.Paint;
     using DevExpress.XtraSpellChecker.Parser;
     using DevExpress.Utils;
     using Infrastructure.Interface.BusinessEntities;
     using WorkItemEntryReminder = LANBEREX.Infrastructure.Domain.WorkItemEntryReminder;
     using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
-    using LANBEREX.SmartClient.Infrastructure.Library.Events;
     public partial class WorkItemEntryListView : BaseView, IWorkItemEntryListView, IItemListView, LANBEREX.SmartClient.Infrastructure.Library.UI.IRibbonTabPageView, LANBEREX.Accounting.Interface.Services.IAvailableTimeEntryView
     {
         #region View Events

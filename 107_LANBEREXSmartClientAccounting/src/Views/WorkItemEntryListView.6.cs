@@ -1,20 +1,13 @@
 using LANBEREX.Accounting.Interface.Services;
 using LANBEREX.Infrastructure.Domain;
-using LANBEREX.Infrastructure.ExceptionHandling;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
-using LANBEREX.SmartClient.Accounting.Interface.Presenters;
-using LANBEREX.SmartClient.Accounting.Library.RuleProcessing;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Library;
-using LANBEREX.SmartClient.Infrastructure.Library.Extensions;
 using LANBEREX.SmartClient.Infrastructure.Module;
-using LANBEREX.SmartClient.Infrastructure.Library.Services.Interface;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
-using LANBEREX.SmartClient.Infrastructure.Library.Views.Controls;
-using LANBEREX.SmartClient.BusinessServices.Exceptions;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraPrinting;
@@ -32,7 +25,6 @@ using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Base;
 using LANBEREX.SmartClient.Infrastructure.Library.Services;
-using LANBEREX.BusinessCore.Exceptions;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {

@@ -10,10 +10,8 @@ using LANBEREX.Accounting.Interface;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Interface.Services;
 using LANBEREX.Infrastructure.Domain;
-using LANBEREX.SmartClient.Accounting.Actions;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.Services;
-using LANBEREX.SmartClient.BusinessCore.Actions;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface;
@@ -36,7 +34,6 @@ using DevExpress.XtraLayout;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.CompositeUI.Utility;
-using LANBEREX.SmartClient.Infrastructure.Interface.Services.Constants;
 
 
 namespace LANBEREX.SmartClient.Accounting.Views

@@ -5,32 +5,20 @@ using System.Linq;
 using System.Windows.Forms;
 
 using LANBEREX.Infrastructure.Resources;
-using LANBEREX.Infrastructure.Security.Interface;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.Properties;
 using LANBEREX.SmartClient.Infrastructure.Interface;
-using LANBEREX.SmartClient.Infrastructure.Library.DataBinding;
-using LANBEREX.SmartClient.Infrastructure.Library.Presenters;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
-using LANBEREX.SmartClient.Infrastructure.Module.Data;
-using LANBEREX.SmartClient.Infrastructure.Module.EntityModel;
 using LANBEREX.BusinessCore.Interface;
-using LANBEREX.BusinessCore.Interface.Data;
-using LANBEREX.BusinessCore.Interface.Rules;
 using LANBEREX.WebService.ServiceContracts;
 
-using LANBEREX.Accounting.Interface.WebServices;
 using SelbeRa.Accounting.Resources;
-using SelbeRa.BusinessCore.Interface.Data;
-using SelbeRa.BusinessCore.Interface.Data.Collections;
-using LANBEREX.Infrastructure.Interface.Data;
 
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Columns.Serializing;
 
-using LANBEREX.SmartClient.Accounting.Interface.Views;
 using LANBEREX.SmartClient.Infrastructure.Library;
 using System.Linq;
 using LANBEREX.Accounting.Interface.Services;

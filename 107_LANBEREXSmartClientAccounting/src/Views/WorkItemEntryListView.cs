@@ -9,7 +9,6 @@ using LANBEREX.Accounting.Interface.Services;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.Configurations;
-using LANBEREX.SmartClient.Accounting.Enums;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.Views;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;

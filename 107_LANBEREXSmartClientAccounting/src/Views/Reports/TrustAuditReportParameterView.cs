@@ -14,7 +14,6 @@ using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using LANBEREX.Infrastructure.Interface.Services;
 using Microsoft.Practices.CompositeUI;
-using LANBEREX.SmartClient.Infrastructure.Library.DataTypes;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.Infrastructure.Library.DataTypes;
