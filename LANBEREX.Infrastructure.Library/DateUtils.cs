@@ -46,6 +46,21 @@ namespace LANBEREX.Infrastructure.Library
             return new DateTime(date.Month >= startMonth ? date.Year : date.Year - 1, startMonth, 1);
         }
 
+        /// <summary>
+        /// The date the given number of weekdays (Monday to Friday) after the date; Saturdays and
+        /// Sundays are not counted.
+        /// </summary>
+        public static DateTime AddWeekday(this DateTime date, int weekdays)
+        {
+            while (weekdays > 0)
+            {
+                date = date.AddDays(1);
+                if (date.DayOfWeek != DayOfWeek.Saturday && date.DayOfWeek != DayOfWeek.Sunday)
+                    weekdays--;
+            }
+            return date;
+        }
+
         private static DateTime ToClientTime(DateTime date)
         {
             return date.Kind == DateTimeKind.Utc ? date.ToLocalTime() : date;

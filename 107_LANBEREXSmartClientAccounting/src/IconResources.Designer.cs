@@ -20,6 +20,12 @@ namespace LANBEREX.SmartClient.Accounting {
             }
         }
 
+        public static global::System.Drawing.Bitmap Accounting_Options_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Accounting_Options_32");
+            }
+        }
+
         public static global::System.Drawing.Bitmap AnticipatedDisbursement_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("AnticipatedDisbursement_32");
@@ -89,6 +95,24 @@ namespace LANBEREX.SmartClient.Accounting {
         public static global::System.Drawing.Bitmap Approvable_Reject_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Approvable_Reject_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap BankReconciliation_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("BankReconciliation_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap BankReconciliation_Draft_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("BankReconciliation_Draft_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap BankReconciliation_Draft_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("BankReconciliation_Draft_32");
             }
         }
 
@@ -185,6 +209,18 @@ namespace LANBEREX.SmartClient.Accounting {
         public static global::System.Drawing.Bitmap Document_Receive_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Document_Receive_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap ExportABA_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("ExportABA_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap ExportABA_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("ExportABA_32");
             }
         }
 
@@ -302,6 +338,12 @@ namespace LANBEREX.SmartClient.Accounting {
             }
         }
 
+        public static global::System.Drawing.Bitmap Notice_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Notice_32");
+            }
+        }
+
         public static global::System.Drawing.Bitmap OfficePayment_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("OfficePayment_32");
@@ -338,6 +380,12 @@ namespace LANBEREX.SmartClient.Accounting {
             }
         }
 
+        public static global::System.Drawing.Bitmap Refresh_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Refresh_16");
+            }
+        }
+
         public static global::System.Drawing.Bitmap Refresh_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Refresh_32");
@@ -371,6 +419,12 @@ namespace LANBEREX.SmartClient.Accounting {
         public static global::System.Drawing.Bitmap Save_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Save_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap SaveNew_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("SaveNew_32");
             }
         }
 

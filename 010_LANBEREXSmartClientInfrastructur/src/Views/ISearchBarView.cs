@@ -1,5 +1,6 @@
 using Microsoft.Practices.CompositeUI.SmartParts;
 using System;
+using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.Infrastructure.Interface.Constants;
 
@@ -16,6 +17,8 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
 		event EventHandler ClearSearchClick;
 
 		event EventHandler<AdvancedSearchEventArgs> AdvancedSearchClick;
+
+		SearchCriteria SearchCriteria { get; }
 
 		void PerformSearch();
 		/// <summary>

@@ -225,6 +225,12 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
 
         public bool ResultSummaryVisible { get; set; }
 
+        /// <summary>Whether found items may be added to the chosen ones.</summary>
+        public bool EnableSelectButton { get; set; } = true;
+
+        /// <summary>Whether chosen items may be given back.</summary>
+        public bool EnableDeselectButton { get; set; } = true;
+
         /// <summary>The views that move chosen items into a list of their own beside the found ones.</summary>
         private bool KeepsOwnSelection
         {
@@ -340,7 +346,8 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
             }
             if (listViewMode == ListViewModes.SelectMultipleMode)
             {
-                AddToSelection(e.SelectedItem);
+                if (EnableSelectButton)
+                    AddToSelection(e.SelectedItem);
             }
             else if (listViewMode == ListViewModes.SelectSingleMode || KeepsOwnSelection)
             {

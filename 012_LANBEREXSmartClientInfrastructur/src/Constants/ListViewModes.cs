@@ -16,6 +16,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.Constants
 		ByTreeSelect = SelectSingleMode,
 		Selector = SelectSingleMode,
 		MultiSelect = SelectMultipleMode,
+		SelectMany = SelectMultipleMode,
 		ByTreeMultipleSelect = SelectMultipleMode,
 		MultipleSelector = SelectMultipleMode,
 		Browse = ManageMode,

@@ -25,6 +25,15 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// <summary>
         /// The cheque has been banked.
         /// </summary>
-        [EnumInfo("Banked")] Banked = 3
+        [EnumInfo("Banked")] Banked = 3,
+
+        // The names another version's callers use.
+        Prepare = Requested,
+        ChequePrepared = Requested,
+        ChequeIssued = Issued,
+        Printed = Issued,
+        NotSent = Requested,
+        AutoPrinting = Requested,
+        Confirmed = Issued
     }
 }

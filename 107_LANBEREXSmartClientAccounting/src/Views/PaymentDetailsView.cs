@@ -1,4 +1,6 @@
 using System;
+using ChequeStatus = LANBEREX.Accounting.Interface.Constants.ChequeStatusType;
+using EFTProcessStatus = LANBEREX.Accounting.Interface.Constants.EftProcessStatus;
 using System.Collections.Generic;
 using System.Collections;
 using System.Windows.Forms;

@@ -1,4 +1,5 @@
 using System;
+using ChequeStatus = LANBEREX.Accounting.Interface.Constants.ChequeStatusType;
 using System.Collections.Generic;
 using System.Linq;
 using LANBEREX.Accounting.Interface.Constants;

@@ -1,5 +1,6 @@
 using System.Threading.Tasks;
 using System;
+using Task = System.Threading.Tasks.Task;
 
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Library;

@@ -22,7 +22,6 @@ namespace LANBEREX.SmartClient.Accounting.Views
     using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
     using LANBEREX.WebService.ServiceContracts.DataTypes;
 
-    using DistributableItem = LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities.DistributableItem;
 
     /// <summary>
     /// Saves the layouts of the search grid and the selection grid as byte arrays with the view's

@@ -16,6 +16,7 @@ using LANBEREX.Infrastructure.Library;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
+using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.Constants;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using Microsoft.Practices.CompositeUI.SmartParts;

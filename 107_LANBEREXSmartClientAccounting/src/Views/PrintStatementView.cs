@@ -1,6 +1,7 @@
 namespace LANBEREX.SmartClient.Accounting.Views
 {
     using System;
+    using PageInfo = LANBEREX.Infrastructure.Interface.PageInfo;
     using System.Collections.Generic;
     using System.Drawing;
     using System.IO;
@@ -32,8 +33,6 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
     using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 
-    using CustomValidationRule = LANBEREX.SmartClient.Infrastructure.Library.Domain.CustomValidationRule;
-    using IPresenter = LANBEREX.SmartClient.Infrastructure.Interface.IPresenter;
 
     using DevExpress.XtraGrid.Views.Base;
 

@@ -159,10 +159,10 @@ public class PrintStatementViewPresenter : PrintStatementPresenterBase<ISelectCl
         }
         // The status is set before the remaining arguments, but all are in place before the report
         // is returned.
-        distributableItem.DistributionProcessStatus = DistributionProcessStatus.Formatted;
+        distributableItem.DistributionProcessStatus = DistributionProcessStatus.ReadyToDistribute;
         distributableItem.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableItemType"] = "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.InvoiceStatement";
         distributableItem.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableItemTypeName"] = "Statement";
-        distributableItem.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.Function"] = SMTPConfig.Functions.BulkEmail;
+        distributableItem.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.Function"] = SMTPConfig.Functions.Statement;
         return result;
     }
 

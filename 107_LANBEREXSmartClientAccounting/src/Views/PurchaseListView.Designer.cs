@@ -51,7 +51,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             this.colOriginalDate = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colDisbursementSetID = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colStorageID = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.attachmentItemHyperLinkEdit = new LANBEREX.SmartClient.Infrastructure.Library.UI.RepositoryItemAttachmentLink();
+            this.attachmentItemHyperLinkEdit = new RepositoryItemAttachmentLink();
             this.selectorGridView = new DevExpress.XtraGrid.Views.BandedGrid.AdvBandedGridView();
             this.gridBand1 = new DevExpress.XtraGrid.Views.BandedGrid.GridBand();
             this.colEntryDate = new DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn();
@@ -502,7 +502,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         private DevExpress.XtraBars.Ribbon.RibbonPageGroup supplierRibbonPageGroup;
         private DevExpress.XtraGrid.Columns.GridColumn colOriginalDate;
         private DevExpress.XtraGrid.Columns.GridColumn colDisbursementSetID;
-        private Infrastructure.Library.UI.RepositoryItemAttachmentLink attachmentItemHyperLinkEdit;
+        private RepositoryItemAttachmentLink attachmentItemHyperLinkEdit;
         private DevExpress.XtraGrid.Views.BandedGrid.AdvBandedGridView selectorGridView;
         private DevExpress.XtraGrid.Views.BandedGrid.GridBand gridBand1;
         private DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn colBalance;

@@ -38,7 +38,7 @@ using Microsoft.Practices.ObjectBuilder;
 namespace LANBEREX.SmartClient.Accounting.Views
 {
 	[SmartPart]
-	public partial class PurchaseListView : ItemListView, IPurchaseListView
+	public partial class PurchaseListView : ItemListView, IPurchaseListView, IRibbonTabPageView
 	{
 	    private PurchaseListViewPresenter _presenter;
         private DisbursementSearchCriteria _selectorCriteria;
@@ -51,7 +51,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             this.ItemXtraGridView = this.disbursementGridView;
             // The selector list only ever offers purchases still awaiting payment; this criteria
             // object is reused for every search in Select mode.
-            _selectorCriteria = new DisbursementSearchCriteria() { PaymentStatusType = new PaymentStatusType[] { PaymentStatusType.Awaiting } };
+            _selectorCriteria = new DisbursementSearchCriteria() { PaymentStatusType = new PaymentStatusType[] { PaymentStatusType.Unpaid } };
         }
 
         [CreateNew]
@@ -268,7 +268,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // Payment is offered only while the focused purchase is awaiting payment. Rows that
             // are not FormattedDisbursementSet leave the button as it was.
-            payDisbursementBarButtonItem.Enabled = setDecorator.PaymentStatus == (int)PaymentStatusType.Awaiting;
+            payDisbursementBarButtonItem.Enabled = setDecorator.PaymentStatus == (int)PaymentStatusType.Unpaid;
         }
 
 	    private void disbursementGridView_DoubleClick(object sender, EventArgs e)

@@ -1,4 +1,5 @@
 using System;
+using BaseView = LANBEREX.SmartClient.Infrastructure.Library.Views.BaseView;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
@@ -38,7 +39,6 @@ using LANBEREX.SmartClient.Accounting.Views;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {
-    [SmartPart]
     public partial class RecordPurchaseView : BaseView, IRecordPurchaseView
     {
         private void stageTreeLookUpEdit_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)

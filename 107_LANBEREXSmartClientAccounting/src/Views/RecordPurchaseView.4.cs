@@ -17,6 +17,7 @@ using DevExpress.XtraTab;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using System;
+using BaseView = LANBEREX.SmartClient.Infrastructure.Library.Views.BaseView;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;

@@ -13,6 +13,7 @@ using DevExpress.XtraGrid.Views.Base;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.ObjectBuilder;
 using System;
+using BaseView = LANBEREX.SmartClient.Infrastructure.Library.Views.BaseView;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -65,7 +66,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			set {
 				_presenter = value;
 				paymentDetailsView = _presenter.WorkItem.SmartParts.AddNew<PaymentDetailsView>();
-				paymentDetailsView.TransactionTypes = new[] { TransactionType.Deposit };
+				paymentDetailsView.TransactionTypes = new[] { TransactionType.Receipt };
 				paymentDetailsView.Dock = DockStyle.Fill;
 				paymentGroupControl.Controls.Clear();
 				paymentGroupControl.Controls.Add(paymentDetailsView);
@@ -155,7 +156,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 				ErrorProvider.SetError(paymentDetailsView, Resources.Validation_PaymentMethodNotSpecified);
 				isValid = false;
 			}
-			else if (_transaction.Payment.PaymentMethod.PaymentMethodType == (int)PaymentMethodType.Cash)
+			else if (_transaction.Payment.PaymentMethod.PaymentMethodType == (int)PaymentMethodType.CashPayment)
 			{
 				decimal cashReceived = 0;
 				if (_transaction.Payment.CashNotes.HasValue)
@@ -376,7 +377,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			// allocations 60.00 + tax 6.00 + 33.999 give 100.00 - 100.00 = 0. A positive result
 			// means money left to allocate, a negative one means over-allocated. Throws if
 			// allocations or journalEntry is null, so callers check both first.
-			decimal allocationsBalance = decimal.Round(this.allocations.Sum(al => al.AmountApplied + (al.Tax ?? 0)) ?? 0, 2);
+			decimal allocationsBalance = decimal.Round(this.allocations.Sum(al => al.AmountApplied + (al.Tax ?? 0)), 2);
 			decimal balance = decimal.Round(this.journalEntry.Transaction.Amount, 2) - allocationsBalance;
 
 			return balance;

@@ -95,7 +95,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // Set default allocation to the parent matter
                 FormattedAllocationTarget allocation = new FormattedAllocationTarget
                                                    {
-                                                       AllocationTargetType = AllocationTargetTypes.MatterAccount,
+                                                       AllocationTargetType = AllocationTargetTypes.MatterCredits,
                                                        Target = matter
                                                    };
                 

@@ -347,7 +347,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             this.accountBindingSource.DataSource = (object)list;
         }
 
-        public void OnUpdateLookUpData(IList<Constants.TransactionTypeInfo> transactionTypes, IList<TaxCodeDefinition> taxCodes, IList<UICostCentre> costCentres, IList<Journal> journals, IList<Division> divisions)
+        public void OnUpdateLookUpData(IList<LANBEREX.Accounting.Interface.Constants.TransactionTypeInfo> transactionTypes, IList<TaxCodeDefinition> taxCodes, IList<UICostCentre> costCentres, IList<Journal> journals, IList<Division> divisions)
         {
             this.transactionTypeBindingSource.DataSource = (object)transactionTypes;
             this.taxCodesBindingSource.DataSource = (object)taxCodes;

@@ -41,7 +41,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         }
 
         public void UpdateTransaction(FormattedTransaction formattedTransaction, 
-            Infrastructure.Domain.Entity otherEntity, string otherEntityName, string description)
+            LANBEREX.Infrastructure.Domain.Entity otherEntity, string otherEntityName, string description)
         {
             this.AccountingService.UpdateTransactionOtherEntity(formattedTransaction.TransactionID,
                 otherEntity, otherEntityName, description);

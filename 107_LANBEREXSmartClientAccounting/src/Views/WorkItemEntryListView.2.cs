@@ -1,4 +1,5 @@
 using System;
+using BaseView = LANBEREX.SmartClient.Infrastructure.Library.Views.BaseView;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;

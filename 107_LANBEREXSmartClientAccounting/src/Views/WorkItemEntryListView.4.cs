@@ -1,6 +1,7 @@
 namespace LANBEREX.SmartClient.Accounting.Views
 {
     using System;
+    using BaseView = LANBEREX.SmartClient.Infrastructure.Library.Views.BaseView;
     using System.CodeDom.Compiler;
     using System.Collections.Generic;
     using System.ComponentModel;

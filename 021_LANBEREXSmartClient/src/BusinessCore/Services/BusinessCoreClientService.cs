@@ -386,7 +386,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Services
         #endregion
 
 
-        public Division[] FindDivisions(PageInfo page)
+        public Division[] FindDivisions(PageInfo page = null)
         {
             // All divisions are cached under one fixed key. The page argument does not change what
             // is fetched or returned.

@@ -95,7 +95,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Interface.Services
         PropertyDataAggregate[] FindProperties(long? propertyTypeId);
 
         [OperationContract]
-        Division[] FindDivisions(PageInfo page);
+        Division[] FindDivisions(PageInfo page = null);
 
         #endregion
 
