@@ -13,7 +13,12 @@ namespace CMS.Business.CallLog
 
         Called,
 
-        Emailed
+        Emailed,
+
+        // The names the dashboard's call log widget gives the same states
+        Queued = NotTaken,
+
+        Actioned = Returned
     }
 
 

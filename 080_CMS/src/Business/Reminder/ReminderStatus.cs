@@ -6,6 +6,10 @@ namespace CMS.Business.Reminder
     public enum ReminderStatus
     {
         Handled,
-        Unhandled
+        Unhandled,
+        // The names the dashboard's tasks and reports widgets give the same states
+        Pending = Unhandled,
+        Completed = Handled,
+        Shown = Handled
     }
 }

@@ -47,6 +47,7 @@ namespace CMS.Ui.Reminder.Wizards
         {
             New,
             Modify,
+            ExistingReminder = Modify,
             View
         }
 
