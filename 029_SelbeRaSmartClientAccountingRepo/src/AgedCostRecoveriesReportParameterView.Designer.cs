@@ -13,7 +13,6 @@ namespace SelbeRa.SmartClient.Accounting.Report
     using LANBEREX.Infrastructure.Interface.Services;
     using LANBEREX.Infrastructure.Library.DataTypes;
     using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
-    using LANBEREX.SmartClient.BusinessCore.Controls;
     using LANBEREX.SmartClient.BusinessCore.Views;
     using LANBEREX.SmartClient.BusinessCore.Views.MatterLabelUserControls;
     using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;

@@ -13,7 +13,6 @@ using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 using SelbeRa.SmartClient.Accounting.Report.Properties;
-using SelbeRa.SmartClient.Accounting.Resources;
 using DevExpress.XtraEditors.Controls;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.SmartParts;

@@ -1,4 +1,3 @@
-using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Contracts;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting;
 using SelbeRa.SmartClient.Accounting.Report;
 

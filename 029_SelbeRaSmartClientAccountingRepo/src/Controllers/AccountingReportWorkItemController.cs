@@ -1,8 +1,5 @@
 using LANBEREX.Infrastructure.Interface.Services;
-using LANBEREX.Infrastructure.Library.UI.XtraUtilities;
-using LANBEREX.SmartClient.Accounting.Commands;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Interface.Services.UI;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using SelbeRa.SmartClient.Accounting.Report.Properties;
 using Microsoft.Practices.CompositeUI;

@@ -3,7 +3,6 @@ using System.Threading;
 using System.Windows.Forms;
 using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Infrastructure.Interface.Services;
-using LANBEREX.Infrastructure.Library.UI.XtraUtilities;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.WebService.ServiceContracts;

@@ -1,6 +1,5 @@
 using System.Threading;
 using LANBEREX.Infrastructure.Interface.Services;
-using LANBEREX.Infrastructure.Library.UI.XtraUtilities;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.WebService.ServiceContracts;

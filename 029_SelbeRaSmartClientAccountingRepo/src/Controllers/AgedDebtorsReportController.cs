@@ -4,7 +4,6 @@ using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.Infrastructure.Library;
-using LANBEREX.Infrastructure.Library.UI.XtraUtilities;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.WebService.ServiceContracts;

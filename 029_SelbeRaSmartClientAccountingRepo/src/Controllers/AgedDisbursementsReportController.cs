@@ -1,5 +1,4 @@
 using System.Threading;
-using LANBEREX.Infrastructure.Library.UI.XtraUtilities;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.WebService.ServiceContracts;

@@ -10,7 +10,6 @@ using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting;
 using LANBEREX.WebService.ServiceContracts.DataTypes.Accounting.Reports;
 using SelbeRa.SmartClient.Accounting.Report.Reports;
 using SelbeRa.SmartClient.Accounting.Report.Views;
-using CompositeUIUtils = LANBEREX.SmartClient.Infrastructure.Library.CompositeUIUtils;
 
 namespace SelbeRa.SmartClient.Accounting.Report.Controllers
 {

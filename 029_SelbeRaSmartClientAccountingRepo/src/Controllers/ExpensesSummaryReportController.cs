@@ -11,7 +11,6 @@ using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting;
 using SelbeRa.SmartClient.Accounting.Report.BusinessEntities;
 using SelbeRa.SmartClient.Accounting.Report.Reports;
 using SelbeRa.SmartClient.Accounting.Report.Views;
-using CompositeUIUtils = LANBEREX.SmartClient.Infrastructure.Library.CompositeUIUtils;
 
 namespace SelbeRa.SmartClient.Accounting.Report.Controllers
 {

@@ -10,10 +10,8 @@ using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting;
-using LANBEREX.WebService.ServiceContracts.Client;
 using SelbeRa.SmartClient.Accounting.Report.Reports;
 using SelbeRa.SmartClient.Accounting.Report.Views;
-using CompositeUIUtils = LANBEREX.SmartClient.Infrastructure.Library.CompositeUIUtils;
 
 namespace SelbeRa.SmartClient.Accounting.Report.Controllers
 {

@@ -8,7 +8,6 @@ using LANBEREX.Accounting.Interface.Services;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using SelbeRa.SmartClient.Accounting.Report.Views;
-using CompositeUIUtils=LANBEREX.SmartClient.Infrastructure.Library.CompositeUIUtils;
 
 namespace SelbeRa.SmartClient.Accounting.Report.Controllers
 {

@@ -6,7 +6,6 @@ using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.WebService.ServiceContracts;
-using CompositeUIUtils = LANBEREX.SmartClient.Infrastructure.Library.CompositeUIUtils;
 
 namespace SelbeRa.SmartClient.Accounting.Report.Controllers
 {

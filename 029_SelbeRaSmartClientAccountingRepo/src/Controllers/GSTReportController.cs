@@ -10,18 +10,15 @@ using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
-using LANBEREX.SmartClient.Infrastructure.Library.UI.Util;
 using LANBEREX.WebService.ServiceContracts;
 using SelbeRa.SmartClient.Accounting.Report.Reports;
 using SelbeRa.SmartClient.Accounting.Report.Views;
 using LANBEREX.SmartClient.BusinessCore.Views;
 using LANBEREX.SmartClient.BusinessCore;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
-using LANBEREX.WebService.Contracts.Resources;
 using LANBEREX.WebService.ServiceContracts.DataTypes.Reports;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting;
 using LANBEREX.Accounting.Interface.Constants;
-using LANBEREX.SmartClient.Infrastructure.Library.UI.Controllers;
 
 namespace SelbeRa.SmartClient.Accounting.Report.Controllers
 {

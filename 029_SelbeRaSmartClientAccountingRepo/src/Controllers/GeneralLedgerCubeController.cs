@@ -6,21 +6,16 @@ using Newtonsoft.Json;
 using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.Services;
-using LANBEREX.SmartClient.Infrastructure.Library.Diagnostics;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using SelbeRa.SmartClient.Accounting.Report.Views;
 using LANBEREX.SmartClient.BusinessCore;
 using DevExpress.XtraPrinting;
 using Microsoft.Practices.CompositeUI.UIElements;
 using DevExpress.XtraBars;
-using LANBEREX.WebService.ServiceContracts.Utils;
-using LANBEREX.WebService.Contracts.Resources;
-using LANBEREX.SmartClient.Infrastructure.Library.UI.Util;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.SmartClient.Infrastructure.Interface.Properties;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.Accounting.Interface.Constants;
-using LANBEREX.SmartClient.Infrastructure.Library.UI.Controllers;
 namespace SelbeRa.SmartClient.Accounting.Report.Controllers
 {
     /// <summary>

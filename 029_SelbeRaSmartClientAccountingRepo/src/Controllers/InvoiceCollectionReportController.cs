@@ -63,10 +63,13 @@ namespace SelbeRa.SmartClient.Accounting.Report.Controllers
 
         public override void DisplayReport(ReportContext context)
         {
-            // _data is never assigned in this class, so unless the base class fills it, the report
-            // receives null.
             _report.SetData(this._data);
             _report.CreateDocument();
+        }
+
+        public override void Execute(ReportContext context, System.Threading.CancellationToken cancellationToken)
+        {
+            this._data = new UIInvoiceLedgerReportData(this.AccountingService.GetInvoiceLedgerReport(this._criteria));
         }
 
         public override object Report

@@ -1,6 +1,5 @@
 using LANBEREX.Infrastructure.Domain.DataTypes;
 using LANBEREX.SmartClient.BusinessCore;
-using LANBEREX.SmartClient.BusinessCore.CodeGentaration;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,9 +1,7 @@
 using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Infrastructure.Domain.DataTypes;
-using LANBEREX.Infrastructure.Domain.StringConverters;
 using LANBEREX.SmartClient.Accounting.Views;
 using LANBEREX.SmartClient.BusinessCore;
-using LANBEREX.SmartClient.BusinessCore.CodeGentaration;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
@@ -13,7 +11,6 @@ using SelbeRa.SmartClient.Accounting.Report.Views;
 using Common.Logging;
 using DevExpress.XtraReports.UI;
 using Microsoft.Practices.CompositeUI;
-using Microsoft.Practices.CompositeUI.Mdi;
 using Newtonsoft.Json;
 
 namespace SelbeRa.SmartClient.Accounting.Report.Controllers

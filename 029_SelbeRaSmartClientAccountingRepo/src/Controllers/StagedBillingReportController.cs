@@ -1,19 +1,15 @@
 using System.Windows.Forms;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Interface.DataTypes;
-using LANBEREX.Accounting.Library.DataTypes;
-using LANBEREX.Accounting.Library.DataTypes.Criteria;
 using LANBEREX.BusinessCore.Interface.DataTypes;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.BusinessCore.Views;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Library.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting;
 using SelbeRa.SmartClient.Accounting.Report.Reports;
 using SelbeRa.SmartClient.Accounting.Report.Views;
-using SelbeRa.SmartClient.Accounting.Report.Views.Common;
 using Microsoft.Practices.CompositeUI;
 
 

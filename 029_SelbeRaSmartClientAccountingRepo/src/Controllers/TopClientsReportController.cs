@@ -6,6 +6,7 @@ using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.WebService.ServiceContracts;
 using Microsoft.Practices.CompositeUI;
 using SelbeRa.SmartClient.Accounting.Report.Reports;
+using LANBEREX.Infrastructure.Interface.Services;
 
 namespace SelbeRa.SmartClient.Accounting.Report.Controllers
 {

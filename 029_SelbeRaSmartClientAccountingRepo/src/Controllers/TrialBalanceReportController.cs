@@ -1,6 +1,5 @@
 using System.Linq;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
-using LANBEREX.SmartClient.Accounting.Report.Views;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
@@ -11,6 +10,7 @@ using Microsoft.Practices.CompositeUI;
 using SelbeRa.SmartClient.Accounting.Report.Reports;
 using System;
 using LANBEREX.Accounting.Interface.DataTypes;
+using LANBEREX.Infrastructure.Interface.Services;
 
 namespace SelbeRa.SmartClient.Accounting.Report.Controllers
 {

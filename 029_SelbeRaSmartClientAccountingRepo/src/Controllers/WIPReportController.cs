@@ -9,6 +9,7 @@ using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting;
 using Microsoft.Practices.CompositeUI;
 using SelbeRa.SmartClient.Accounting.Report.Reports;
+using LANBEREX.Infrastructure.Interface.Services;
 
 namespace SelbeRa.SmartClient.Accounting.Report.Controllers
 {

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using LANBEREX.Accounting.Library;
-using SelbeRa.SmartClient.Accounting.Report.ReportDataProvider;
 using LANBEREX.Accounting.Interface.DataTypes;
-using LANBEREX.SmartClient.Infrastructure.Library.Resources.StringTable;
 using DevExpress.XtraReports.UI;
 using System;
 

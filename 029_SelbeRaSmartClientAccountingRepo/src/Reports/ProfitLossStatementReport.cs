@@ -5,14 +5,10 @@ using System.Windows.Forms;
 using DevExpress.XtraReports.UI;
 
 using LANBEREX.Accounting.Interface;
-using LANBEREX.Accounting.Interface.ViewModels;
-using LANBEREX.SmartClient.Accounting.Presenter.GeneralLedger;
 
 using Microsoft.Practices.CompositeUI;
 
 using SelbeRa.SmartClient.Accounting.Interface;
-using SelbeRa.SmartClient.Accounting.Report.DataSets;
-using SelbeRa.SmartClient.Accounting.Report.Helper;
 using SelbeRa.Accounting.Resources;
 
 #endregion

@@ -1,6 +1,5 @@
 using System;
 using SelbeRa.SmartClient.Accounting.Interface;
-using SelbeRa.SmartClient.Accounting.Interface.Reports;
 using System.ComponentModel;
 using LANBEREX.Accounting.Interface.DataTypes;
 

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using LANBEREX.SmartClient.Infrastructure.Interface;
-using LANBEREX.WebService.ServiceContracts.DataTypes.AccountingModule;
 using LANBEREX.WebService.ServiceContracts.DataTypes.Reports;
 
 namespace SelbeRa.SmartClient.Accounting.Report.Reports

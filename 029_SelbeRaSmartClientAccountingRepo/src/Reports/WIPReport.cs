@@ -6,20 +6,15 @@ using DevExpress.XtraReports.UI;
 using DevExpress.XtraReports.Parameters;
 
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.SmartClient.Accounting.Proxy;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting;
 using SelbeRa.Accounting.Resources;
-using LANBEREX.SmartClient.Accounting.Workspace;
 using LANBEREX.SmartClient.BusinessCore.Interface;
-using LANBEREX.Infrastructure.Security.Interface;
-using LANBEREX.SmartClient.Infrastructure.Business;
 using Microsoft.Practices.CompositeUI;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.Accounting.Interface;
 
-using SelbeRa.Accounting.Reporting.DataSources;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
 
 

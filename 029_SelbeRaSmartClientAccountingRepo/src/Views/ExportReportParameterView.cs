@@ -11,7 +11,6 @@ using LANBEREX.SmartClient.BusinessCore.Views;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.Infrastructure.Interface.Parameters;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.Infrastructure.Security;
 using LANBEREX.WebService.ServiceContracts;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using LANBEREX.SmartClient.BusinessCore.Views;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
-using LANBEREX.WebService.ServiceContracts.DataTypes.Accounting.Criteria;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.Accounting.Interface.DataTypes;
@@ -11,7 +10,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DevExpress.XtraEditors.Controls;
 using LANBEREX.Accounting.Interface.Configuration;
-using LANBEREX.WebService.ServiceContracts.DataTypes.Criteria;
 using LANBEREX.Infrastructure.Library.DataTypes;
 using LANBEREX.Infrastructure.Domain;
 using Microsoft.Practices.CompositeUI;
@@ -23,7 +21,6 @@ using LANBEREX.Infrastructure.Library;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.Infrastructure.Library.Security;
-using LANBEREX.SmartClient.BusinessCore.BusinessEntities.List;
 
 namespace SelbeRa.SmartClient.Accounting.Report.Views
 {

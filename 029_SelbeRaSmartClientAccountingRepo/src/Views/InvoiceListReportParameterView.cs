@@ -19,7 +19,6 @@ using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using LANBEREX.WebService.ServiceContracts.DataTypes.Accounting.Reports;
-using LANBEREX.WebService.ServiceContracts.DataTypes.Visitor;
 using SelbeRa.Accounting.Resources;
 using DevExpress.Data;
 using DevExpress.Utils;

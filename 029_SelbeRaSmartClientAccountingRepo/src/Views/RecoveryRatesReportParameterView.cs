@@ -12,7 +12,6 @@ using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
-using LANBEREX.WebService.ServiceContracts.Interfaces;
 using SelbeRa.SmartClient.Accounting.Report.Controllers;
 using SelbeRa.SmartClient.Accounting.Report.Reports;
 using Common.Logging;
@@ -25,7 +24,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using MessageBox = LANBEREX.SmartClient.Infrastructure.Library.UI.MessageBox;
 
 
 namespace SelbeRa.SmartClient.Accounting.Report.Views

@@ -18,7 +18,6 @@ using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting;
-using LANBEREX.WebService.ServiceContracts.Accounting.Interface.DataTypes;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using SelbeRa.Accounting.Resources;
 using SelbeRa.SmartClient.Accounting.Report;
@@ -26,6 +25,7 @@ using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using DateEdit = DevExpress.XtraEditors.DateEdit;
 using Label = LANBEREX.Infrastructure.Domain.Label;
+using LANBEREX.SmartClient.Infrastructure.Interface;
 
 namespace SelbeRa.SmartClient.Accounting.Report.Views
 {

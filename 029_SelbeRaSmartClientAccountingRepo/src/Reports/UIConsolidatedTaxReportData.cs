@@ -4,7 +4,7 @@ using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting;
 
 
-namespace SelbeRa.SmartClient.Accounting.Ireland.Report.Reports
+namespace SelbeRa.SmartClient.Accounting.Report.Reports
 {
     public class UIConsolidatedTaxReportData : Decorator<ConsolidatedTaxReportData>
     {

@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting;
+using LANBEREX.WebService.ServiceContracts.DataTypes.Accounting.Reports;
+
+namespace SelbeRa.SmartClient.Accounting.Report.Reports
+{
+    /// <summary>The Purchases Details Report in its plainest form (see <see cref="AccountingListReport"/>): a line for each purchase.</summary>
+    public class PayablesDetailsReport : AccountingListReport
+    {
+        public PayablesDetailsReport()
+            : base("Purchases Details Report")
+        {
+        }
+
+        public void SetData(DisbursementsReportCriteria criteria, DisbursementsReportData data)
+        {
+            SetRows(data);
+        }
+    }
+}
