@@ -49,7 +49,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // Only added and modified rows are checked; deleted rows are never saved, so their
             // state does not block a commit.
-            foreach (UIPaymentMethod paymentMethod in paymentMethods.GetChanges(EntityChangeType.Added | EntityChangeType.Modified))
+            foreach (UIPaymentMethod paymentMethod in paymentMethods.GetChanges(EntityChangeType.Added | EntityChangeType.Updated))
             {
                 // Every changed row is validated, not just the first failing one, so all errors
                 // are marked at once.
@@ -111,7 +111,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 // Upserts are sent as domain entities, while deletions are sent by ID only.
                 AccountingService.SavePaymentMethods(
-                    paymentMethods.GetChanges(EntityChangeType.Added | EntityChangeType.Modified).Select( 
+                    paymentMethods.GetChanges(EntityChangeType.Added | EntityChangeType.Updated).Select( 
                     defn => defn.Inner).ToArray(),
                     paymentMethods.GetChanges(EntityChangeType.Deleted).Select(
                     defn => defn.PaymentMethodID).ToArray());
@@ -187,7 +187,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // Removal goes ahead only if some other General method remains; the check compares by
             // ID, not by reference.
-            if(paymentMethods.Any(pm => pm.PaymentMethodType == LANBEREX.Accounting.Interface.Constants.PaymentMethodType.General &&
+            if(paymentMethods.Any(pm => pm.PaymentMethodType == (short)LANBEREX.Accounting.Interface.Constants.PaymentMethodType.General &&
                 pm.PaymentMethodID != definition.PaymentMethodID))
             {
                 paymentMethods.Remove(definition);

@@ -56,7 +56,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // Only added and modified rows are validated; deleted rows are skipped because they
             // are sent to the service by ID alone.
-            foreach (var definition in definitions.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Added | LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Modified))
+            foreach (var definition in definitions.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Added | LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Updated))
             {
                 if (!definition.Validate())
                 {
@@ -104,7 +104,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 //Get all inserted/modified/deleted definitions...
                 AccountingService.SaveTaxCodeDefinition(
                     definitions.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Added |
-                                           LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Modified).Select((defn) => { return defn.Inner; }).ToArray(),
+                                           LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Updated).Select((defn) => { return defn.Inner; }).ToArray(),
                     definitions.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Deleted).Select((defn) => { return defn.TaxCodeDefinitionID; }).ToArray());
 
                 //Save Default Tax Code...

@@ -65,7 +65,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             IEnumerable<PaymentMethodTypeInfo> paymentMethods =
                 EnumUtils.ToBindingList<PaymentMethodType, PaymentMethodTypeInfo>();
 
-            IList<Journal> journalList = AccountingService.FindJournals()
+            IList<Journal> journalList = AccountingService.FindJournals(null)
                 .Select(jn => EntityTranslatorService.Translate<Journal>(jn))
                 .ToList();
 
@@ -182,8 +182,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // Payment and receipt are marked pending on the live transaction before it is
             // translated below, so the scheduled copy carries the pending status. The edited
             // transaction keeps that status afterwards.
-            this.transaction.Payment.PaymentStatus = (short) LANBEREX.Accounting.Interface.Constants.PaymentStatus.PaymentPending;
-            this.transaction.Payment.ReceiptStatus = (short) LANBEREX.Accounting.Interface.Constants.ReceiptStatus.ReceiptPending;
+            this.transaction.Payment.PaymentStatus = (short) LANBEREX.Accounting.Interface.Constants.PaymentStatusType.Unpaid;
+            this.transaction.Payment.ReceiptStatus = (short) LANBEREX.Accounting.Interface.Constants.ReceiptStatusType.Unprocessed;
 
             GeneralJournalEvent generalJournalEvent = new GeneralJournalEvent()
             {
@@ -207,7 +207,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             AccountingEventJobData jobData = new AccountingEventJobData()
             {
-                EventType = AccountingEventType.Accounting_GeneralJournal,
+                EventType = AccountingEventType.GeneralJournal,
                 GroupID = null,
                 EventData = generalJournalEvent.GetState(),
                 UserID = BDIdentity.GetCurrent().UserID,
@@ -287,7 +287,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // A reloaded journal is dated today rather than with the event time, and it is always
             // a standard transaction.
             transaction.TransactionDate = DateTime.Today;
-            transaction.TransactionType = (short) TransactionType.StandardTransaction;
+            transaction.TransactionType = (short) TransactionType.General;
             View.UpdateData(transaction);
         }
 

@@ -25,7 +25,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // the services.
             var ptList = EnumUtils.ToBindingList<PaymentMethodType, PaymentMethodTypeInfo>();                        
             var bsList = EnumUtils.ToBindingList<BillingStatusType, BillingStatusTypeInfo>();                        
-            var jList = AccountingService.FindJournals(null).Select(ja => EntityTranslatorService.Translate<Infrastructure.Domain.Journal>(ja)).ToList();                        
+            var jList = AccountingService.FindJournals(null).Select(ja => EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Journal>(ja)).ToList();                        
 
             View.UpdateLookUp(AccountingClientServices.FindTaxCodeDefinitions(), jList.Select(jn => new FormattedJournal(jn)).ToList(), bsList.ToList(), ptList.ToList());
         }
@@ -56,7 +56,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             // The loaded transaction is kept so that reversal and clearance act on the same
             // transaction ID.
-            transaction = new FormattedTransaction(EntityTranslatorService.Translate<Infrastructure.Domain.Transaction>(
+            transaction = new FormattedTransaction(EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Transaction>(
                 AccountingService.GetTransactionDetails(transactionId)));
             this.View.UpdateData(transaction);
 
@@ -112,7 +112,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
 
                 //  should not debit matter
-                if ((transaction.Journal.JournalType == JournalType.OperatingOperating && transaction.TransactionType == TransactionType.Deposit) || (transaction.Journal.JournalType == JournalType.Office && AccountingConfig.PreventOfficeCreditBalances))
+                if ((transaction.Journal.JournalType == (short)JournalType.Trust && transaction.TransactionType == (short)TransactionType.Receipt) || (transaction.Journal.JournalType == (short)JournalType.Office && AccountingConfig.PreventOfficeCreditBalances))
                 {
                     // Net effect of reversing, per matter: each ledger line's sign is flipped, so
                     // a debit of 100 contributes +100 and a credit of 100 contributes -100. Lines
@@ -122,21 +122,21 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     var matterIDs = matterDeltas.Keys.ToArray();
                     var criteria = new MatterSearchCriteria() { MatterIDs = matterIDs };
 
-                    var summaryAmounts = new SummaryAmountType[] { SummaryAmountType.TrustAssetBalance, SummaryAmountType.OfficeAssetBalance };
+                    var summaryAmounts = new SummaryAmountType[] { SummaryAmountType.TrustBalance, SummaryAmountType.OfficeBalance };
                     // One page large enough to return a summary for every matter in the criteria.
                     var pageInfo = new PageInfo(0, int.MaxValue);
                     var summaries = AccountingService.FindMatterAccountSummaries(criteria, summaryAmounts, pageInfo, false);
 
                     // A matter fails when its trust balance plus the reversal delta comes out
                     // above zero, e.g. a balance of -300 with a delta of +500 gives 200.
-                    var trustDebitList = summaries.Where(s => (s.SummaryAmounts[SummaryAmountType.TrustAssetBalance].Total + matterDeltas[s.MatterID]) > 0)
+                    var trustDebitList = summaries.Where(s => (s.SummaryAmounts[SummaryAmountType.TrustBalance].Total + matterDeltas[s.MatterID]) > 0)
                         .Select(s => string.Format("Reversing this receipt would leave matter {0} in debit.", s.Matter.MatterNumber));
                     result.AddRange(trustDebitList);
 
                     // The office balance is negated before subtracting the delta, so an office
                     // balance of 50 with a delta of -80 gives -50 + 80 = 30, which is above zero
                     // and fails.
-                    var officeCreditList = summaries.Where(s => (-s.SummaryAmounts[SummaryAmountType.OfficeAssetBalance].Total - matterDeltas[s.MatterID]) > 0)
+                    var officeCreditList = summaries.Where(s => (-s.SummaryAmounts[SummaryAmountType.OfficeBalance].Total - matterDeltas[s.MatterID]) > 0)
                         .Select(s => string.Format("Reversing transaction for matter {0} will place the office balance in credit.", s.Matter.MatterNumber));
                     result.AddRange(officeCreditList);
                 }

@@ -20,7 +20,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             // Defaults to Disbursement so the TargetType switch always starts from a valid value.
             // The typed constructors override it.
-            _targetType = AllocationTargetTypes.Disbursement;
+            _targetType = AllocationTargetTypes.MatterDisbursement;
         }
 
         public UITrustToOfficeTarget(FormattedInvoice iv)
@@ -36,7 +36,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         public UITrustToOfficeTarget(FormattedDisbursement d)
             : this()
         {
-            TargetType = AllocationTargetTypes.Disbursement;
+            TargetType = AllocationTargetTypes.MatterDisbursement;
             // Goes through the Disbursement setter so the matter is copied from the disbursement,
             // or cleared when it has none.
             Disbursement = d;
@@ -45,7 +45,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         public UITrustToOfficeTarget(UIMatterAccountSummary mt)
             : this()
         {
-            TargetType = AllocationTargetTypes.Matter;
+            TargetType = AllocationTargetTypes.MatterCredits;
             // Dereferences mt without a null check, so passing null throws a
             // NullReferenceException.
             _matterSummary = mt;
@@ -89,9 +89,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // Using a switch statement because any other value is invalid.
                 switch (value)
                 {
-                    case AllocationTargetTypes.Disbursement:
+                    case AllocationTargetTypes.MatterDisbursement:
                     case AllocationTargetTypes.Invoice:
-                    case AllocationTargetTypes.Matter:
+                    case AllocationTargetTypes.MatterCredits:
                         _targetType = value;
                         break;
                     default:
@@ -113,11 +113,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 {
                     return _invoice;
                 }
-                else if (TargetType == AllocationTargetTypes.Matter)
+                else if (TargetType == AllocationTargetTypes.MatterCredits)
                 {
                     return _matter;
                 }
-                else if (TargetType == AllocationTargetTypes.Disbursement)
+                else if (TargetType == AllocationTargetTypes.MatterDisbursement)
                 {
                     return Disbursement;
                 }
@@ -131,11 +131,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 {
                     _invoice = (FormattedInvoice)value;
                 }
-                else if (TargetType == AllocationTargetTypes.Matter)
+                else if (TargetType == AllocationTargetTypes.MatterCredits)
                 {
                     _matter = (FormattedMatter)value;
                 }
-                else if (TargetType == AllocationTargetTypes.Disbursement)
+                else if (TargetType == AllocationTargetTypes.MatterDisbursement)
                 {
                     // Uses the property setter so the matter is kept in step with the
                     // disbursement.
@@ -165,12 +165,12 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     return _invoice?.Balance;
                 }
 
-                if (TargetType == AllocationTargetTypes.Matter)
+                if (TargetType == AllocationTargetTypes.MatterCredits)
                 {
                     return null;
                 }
 
-                if (TargetType == AllocationTargetTypes.Disbursement)
+                if (TargetType == AllocationTargetTypes.MatterDisbursement)
                 {
                     // Disbursement balance plus tax pro-rated by the unpaid share, unless the
                     // amount is already posted including tax. Example: Amount 100, Tax 10, Balance
@@ -197,12 +197,12 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     return _invoice?.Balance;
                 }
 
-                if (TargetType == AllocationTargetTypes.Matter)
+                if (TargetType == AllocationTargetTypes.MatterCredits)
                 {
                     return null;
                 }
 
-                if (TargetType == AllocationTargetTypes.Disbursement)
+                if (TargetType == AllocationTargetTypes.MatterDisbursement)
                 {
                     return Disbursement?.Balance;
                 }
@@ -226,12 +226,12 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     return $"{_invoice?.MatterDisplayName} {_invoice?.TotalAmount.ToString("c2")} {(((_invoice?.UnpaidDisbursements).GetValueOrDefault() != 0) ? $" (Unpaid Disbursement: {_invoice.UnpaidDisbursements.Value.ToString("c2")})" : "")}";
                 }
 
-                if (TargetType == AllocationTargetTypes.Disbursement)
+                if (TargetType == AllocationTargetTypes.MatterDisbursement)
                 {
                     return $"{Disbursement?.TotalAmountIncTax.ToString("c2")} {Disbursement?.Description}";
                 }
 
-                if (TargetType == AllocationTargetTypes.Matter)
+                if (TargetType == AllocationTargetTypes.MatterCredits)
                 {
                     return _matter?.Details;
                 }
