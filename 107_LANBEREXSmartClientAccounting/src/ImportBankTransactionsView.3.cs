@@ -7,18 +7,14 @@ using System.Windows.Forms;
 using LANBEREX.Accounting.Interface.AccountingEvents;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Interface.DataTypes;
-using LANBEREX.Accounting.Library.Utilities;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Library;
-using LANBEREX.Infrastructure.Library.UI;
 using LANBEREX.SmartClient.BusinessCore.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Interface.Constants;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
-using LANBEREX.SmartClient.Infrastructure.Library.UI.Views;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
-using LANBEREX.WebService.DataTypes;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using SelbeRa.Accounting.Resources;
 using DevExpress.Utils;
@@ -28,6 +24,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using AutoMapper;
+using Task = System.Threading.Tasks.Task;
 
 namespace LANBEREX.SmartClient.Accounting
 {

@@ -14,9 +14,7 @@ using LANBEREX.SmartClient.Accounting.Properties;
 using LANBEREX.SmartClient.Accounting.Services;
 using LANBEREX.SmartClient.BusinessCore.Services;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
-using LANBEREX.SmartClient.Infrastructure.Library.Resources;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
-using SelbeRa.SmartClient.Accounting.Library.BusinessEntities;
 using DevExpress.Data.Filtering;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
@@ -32,15 +30,14 @@ using DevExpress.XtraReports.UI;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
-using LANBEREX.SmartClient.Accounting.Controls;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.Infrastructure.Domain;
 
-using LANBEREX.SmartClient.Accounting.Library.BusinessEntities;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 using LANBEREX.Accounting.Interface.AccountingEvents;
 using LANBEREX.Infrastructure.Domain.BusinessEntities;
 using LANBEREX.BusinessCore.Interface.BusinessEntities;
+using Task = System.Threading.Tasks.Task;
 
 namespace LANBEREX.SmartClient.Accounting
 {

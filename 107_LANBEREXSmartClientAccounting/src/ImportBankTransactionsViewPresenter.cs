@@ -4,15 +4,12 @@ using LANBEREX.Accounting.Interface.Services;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Library;
-using LANBEREX.Infrastructure.Security.Interface.Services;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.Services;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
-using LANBEREX.SmartClient.BusinessCore.BusinessProcess;
 using LANBEREX.SmartClient.BusinessCore.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Services;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
@@ -25,6 +22,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Task = System.Threading.Tasks.Task;
 
 namespace LANBEREX.SmartClient.Accounting
 {

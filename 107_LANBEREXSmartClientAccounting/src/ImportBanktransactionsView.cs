@@ -31,11 +31,9 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
-using LANBEREX.SmartClient.Infrastructure.Library.Extensions;
 using LANBEREX.SmartClient.Accounting.Views;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using System.Threading.Tasks;
-using LANBEREX.BusinessCore.Interface.BusinessEntities.Report;
 
 namespace LANBEREX.SmartClient.Accounting
 {

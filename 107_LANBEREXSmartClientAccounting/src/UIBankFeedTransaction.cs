@@ -4,13 +4,10 @@ using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Infrastructure.Domain;
 using IxmeVex.Infrastructure.Interface.Security;
-using LANBEREX.Infrastructure.Library.Resources;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Library.Extensions;
-using LANBEREX.SmartClient.Infrastructure.Module.Common.Presenters;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 using Microsoft.Practices.CompositeUI;
 using System;
@@ -115,7 +112,7 @@ namespace LANBEREX.SmartClient.Accounting
 
         public Converter<BankFeedAllocationTarget, UIBankFeedAllocationTarget> ConvertToUIAllocationTarget { get; set; }
 
-        public AccountingEvents.IAccountingEvent NewPosting { get; set; }
+        public LANBEREX.Accounting.Interface.AccountingEvents.IAccountingEvent NewPosting { get; set; }
         public UIBankFeedAllocationTarget NewPostingAllocationTarget { get; set; }
 
         public IList<long> ExistingMatches { get; set; }

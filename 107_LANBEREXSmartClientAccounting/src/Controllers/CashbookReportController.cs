@@ -4,7 +4,6 @@ using System.Threading;
 
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface.Services;
-using LANBEREX.Infrastructure.Library.Exceptions;
 using LANBEREX.SmartClient.Accounting.Reports;
 using LANBEREX.SmartClient.Accounting.Views.Reports;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;

@@ -60,6 +60,15 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
         }
 
         /// <summary>
+        /// An invoice opens as it is viewed: its print preview; nothing is changed there, so
+        /// onModified is not called.
+        /// </summary>
+        public bool OpenApprovable(long subjectId, Action onModified)
+        {
+            return ViewApprovable(subjectId);
+        }
+
+        /// <summary>
         /// Checks that an approval condition parses as a boolean expression over InvoiceApprovable.
         /// The expression is only parsed, never run, and any parse failure comes back as the
         /// exception message.

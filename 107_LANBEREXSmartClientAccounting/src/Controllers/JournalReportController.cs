@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
-using LANBEREX.Infrastructure.BusinessEntity;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.Services;
-using LANBEREX.SmartClient.Infrastructure.Interface.UIBusinessEntity;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.WebService.ServiceContracts;
 using Microsoft.Practices.CompositeUI;
@@ -18,7 +16,6 @@ using LANBEREX.Infrastructure.Library;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.Reports;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
-using IxmeVex.Infrastructure.Library;
 
 namespace LANBEREX.SmartClient.Accounting.Controllers
 {

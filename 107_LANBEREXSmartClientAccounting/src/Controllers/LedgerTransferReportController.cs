@@ -1,11 +1,7 @@
-using LANBEREX.Infrastructure.Report;
-using LANBEREX.Infrastructure.Report.Services;
 using LANBEREX.Infrastructure.Library;
-using LANBEREX.Infrastructure.BusinessEntity;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.Services;
-using LANBEREX.SmartClient.Infrastructure.Interface.UIBusinessEntity;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.WebService.ServiceContracts;
 using Microsoft.Practices.CompositeUI;
@@ -17,7 +13,6 @@ using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
 using LANBEREX.SmartClient.Accounting.Views.Reports;
 using LANBEREX.WebService.ServiceContracts.DataTypes.Accounting.Reports;
 using IxmeVex.Infrastructure.Client.Interface.Services;
-using LANBEREX.Infrastructure.Interface.ServiceContracts.Services;
 using LANBEREX.SmartClient.Accounting.Reports;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 

@@ -1,4 +1,3 @@
-using IxmeVex.Infrastructure.Client.Views;
 using System;
 using System.Text;
 using System.Windows.Forms;

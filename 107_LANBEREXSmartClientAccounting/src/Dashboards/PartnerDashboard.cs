@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Microsoft.Practices.CompositeUI.SmartParts;
-using IxmeVex.Infrastructure.Client.Views;
 
 namespace LANBEREX.SmartClient.Accounting.Dashboards
 {

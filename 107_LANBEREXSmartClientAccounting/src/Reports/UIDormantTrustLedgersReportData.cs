@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.BusinessEntities.Reports;
 using LANBEREX.Infrastructure.Interface;
 

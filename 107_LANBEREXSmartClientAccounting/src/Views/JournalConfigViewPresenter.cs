@@ -17,13 +17,13 @@ using LANBEREX.Infrastructure.Interface.Exceptions;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.Properties;
-using LANBEREX.SmartClient.BusinessCore.Actions;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using Microsoft.Practices.CompositeUI;
 using LANBEREX.Accounting.Library;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
+using Task = System.Threading.Tasks.Task;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {

@@ -25,6 +25,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 	using LANBEREX.WebService.ServiceContracts.DataTypes;
 
 	using SelbeRa.Accounting.Resources;
+	using Task = System.Threading.Tasks.Task;
 
 	public class LedgerViewPresenter : BaseLedgerViewPresenter<IMatterOfficeLedgerView>
 	{
@@ -72,21 +73,21 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
 		#region · Event Subscription Methods ·
 
-		[EventSubscription(TopicNames.BusinessCore.MatterEditMatterChanged, ThreadOption = ThreadOption.UserInterface)]
+		[EventSubscription(LANBEREX.SmartClient.BusinessCore.Interface.Constants.EventTopicNames.MatterEditMatterChanged, ThreadOption = ThreadOption.UserInterface)]
 		public void OnMatterChanged(object sender, EventArgs<FormattedMatter> e)
 		{
 			this.matter = e.Data;
 			this.View.UpdateView(this.matter);
 		}
 
-		[EventSubscription(TopicNames.Accounting.MatterEditAccountingMatterChanged, ThreadOption = ThreadOption.UserInterface)]
+		[EventSubscription(LANBEREX.SmartClient.Accounting.Constants.EventTopicNames.MatterEditAccountingMatterChanged, ThreadOption = ThreadOption.UserInterface)]
 		public void OnAccountingMatterChanged(object sender, EventArgs<FormattedAccountingMatter> e)
 		{
 			this.accountingMatter = e.Data;
 			this.View.UpdateView(this.accountingMatter);
 		}
 
-		[EventSubscription(TopicNames.Accounting.SupplierEditSupplierChanged, ThreadOption = ThreadOption.UserInterface)]
+		[EventSubscription(LANBEREX.SmartClient.Accounting.Constants.EventTopicNames.SupplierEditSupplierChanged, ThreadOption = ThreadOption.UserInterface)]
 		public void OnSupplierChanged(object sender, EventArgs<FormattedSupplier> e)
 		{
 			this.supplier = e.Data;

@@ -20,6 +20,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
     using global::LANBEREX.SmartClient.Infrastructure.Library.UI;
     using Microsoft.Practices.CompositeUI.SmartParts;
     using DevExpress.XtraEditors.Controls;
+    using Task = System.Threading.Tasks.Task;
     using global::LANBEREX.Accounting.Interface.Security;
     using global::LANBEREX.Infrastructure.Domain;
     using global::LANBEREX.Infrastructure.Security;

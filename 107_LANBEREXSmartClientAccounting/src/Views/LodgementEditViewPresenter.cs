@@ -14,6 +14,7 @@ using LANBEREX.WebService.ServiceContracts;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.Utility;
+using Task = System.Threading.Tasks.Task;
 using UILodgement = SelbeRa.SmartClient.Accounting.Interface.BusinessEntities.UILodgement;
 
 namespace LANBEREX.SmartClient.Accounting.Views

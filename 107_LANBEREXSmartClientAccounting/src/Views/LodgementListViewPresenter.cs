@@ -10,9 +10,11 @@ using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.SmartClient.Infrastructure.Interface.Constants;
-using IAccountingService = LANBEREX.Accounting.Interface.IService;
+using IAccountingService = LANBEREX.WebService.ServiceContracts.IAccountingService;
+using LANBEREX.Infrastructure.Interface.EventArgs;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
+using Task = System.Threading.Tasks.Task;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {

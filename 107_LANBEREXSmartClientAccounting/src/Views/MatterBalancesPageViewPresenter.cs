@@ -14,7 +14,6 @@ using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.Infrastructure.BusinessEntities;
-using LANBEREX.SmartClient.Accounting.PageViews;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using LANBEREX.Accounting.Library.Expressions;
 using MatterNavigationRequest = LANBEREX.SmartClient.BusinessCore.Events.MatterNavigationRequest;

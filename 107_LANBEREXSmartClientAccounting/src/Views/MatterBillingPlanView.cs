@@ -9,7 +9,6 @@ using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.Infrastructure.Security;
-using LANBEREX.Infrastructure.Security.Interface;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.Interface.BusinessEntities;

@@ -14,7 +14,6 @@ using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.EventArgs;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
-using LANBEREX.SmartClient.Accounting.BusinessEntities.Reporting;
 using LANBEREX.SmartClient.Accounting.Reports;
 using LANBEREX.SmartClient.BusinessCore;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
@@ -22,11 +21,11 @@ using LANBEREX.SmartClient.BusinessCore.Interface;
 using LANBEREX.SmartClient.BusinessCore.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities.Reports;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting;
 using LANBEREX.WebService.ServiceContracts.BusinessCore.DataTypes;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
+using Task = System.Threading.Tasks.Task;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {

@@ -15,12 +15,8 @@ using LANBEREX.SmartClient.Infrastructure.Library;
 using LANBEREX.SmartClient.Infrastructure.Interface.Constants;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.Interface;
-using LANBEREX.SmartClient.Infrastructure.Interface.Events;
-using LANBEREX.Infrastructure.Library.Constants;
-using LANBEREX.SmartClient.Accounting.Services.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using Microsoft.Practices.CompositeUI.UIElements;
-using LANBEREX.Infrastructure.Library.API.DevExpress;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
@@ -100,7 +96,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 		private DevExpress.XtraEditors.Repository.RepositoryItemTokenEdit labelTokenEdit;
 		private DevExpress.XtraGrid.Columns.GridColumn colRunningTotal;
 		private DevExpress.XtraGrid.Columns.GridColumn colStorageID;
-		private LANBEREX.SmartClient.Infrastructure.Library.API.DevExpress.RepositoryItemAttachmentLink attachmentItemHyperLinkEdit;
+		private RepositoryItemAttachmentLink attachmentItemHyperLinkEdit;
 
 		#region Public Properties
 
@@ -522,7 +518,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			this.colTransactionLabel = new DevExpress.XtraGrid.Columns.GridColumn();
 			this.labelTokenEdit = new DevExpress.XtraEditors.Repository.RepositoryItemTokenEdit();
 			this.colStorageID = new DevExpress.XtraGrid.Columns.GridColumn();
-			this.attachmentItemHyperLinkEdit = new LANBEREX.SmartClient.Infrastructure.Library.API.DevExpress.RepositoryItemAttachmentLink();
+			this.attachmentItemHyperLinkEdit = new RepositoryItemAttachmentLink();
 			this.mainGroupControl = new DevExpress.XtraEditors.GroupControl();
 			this.ledgersGridControl = new DevExpress.XtraGrid.GridControl();
 			this.controlledMoneyLedgerBindingSource = new System.Windows.Forms.BindingSource(this.components);

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using LANBEREX.Accounting.Interface.Security;
 using LANBEREX.Infrastructure.Interface.Configuration;
-using LANBEREX.Infrastructure.Interface.Extensions;
 using LANBEREX.Infrastructure.Security;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.Properties;

@@ -1,11 +1,8 @@
 using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Infrastructure.Interface.DataTypes;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
-using LANBEREX.SmartClient.Accounting.Core;
-using LANBEREX.SmartClient.Infrastructure.Library.Helpers;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using SelbeRa.SmartClient.Accounting.Interface.Constants;
-using SelbeRa.SmartClient.Accounting.Resources;
 using DevExpress.XtraReports.UI;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using System;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using LANBEREX.Infrastructure.Domain;
-using LANBEREX.SmartClient.Infrastructure.Module.CommandBars;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using System.ComponentModel;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;

@@ -19,7 +19,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.Collections;
 using Microsoft.Practices.CompositeUI.SmartParts;
-using SelbeRa.SmartClient.Accounting.Interface.Views;
 using BaseView = LANBEREX.SmartClient.Infrastructure.Library.Views.BaseView;
 
 namespace LANBEREX.SmartClient.Accounting.Views

@@ -16,7 +16,6 @@ namespace LANBEREX.SmartClient.Accounting.Views
     using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
     using LANBEREX.SmartClient.Infrastructure.Interface;
     using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
-    using LANBEREX.SmartClient.Infrastructure.Interface.Utils;
     using LANBEREX.SmartClient.Infrastructure.Library.UI;
     using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
     using SelbeRa.SmartClient.Accounting.Interface.Events;

@@ -16,7 +16,6 @@ using LANBEREX.SmartClient.BusinessCore.Views;
 using LANBEREX.SmartClient.BusinessCore.Views.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.Constants;
-using LANBEREX.SmartClient.Infrastructure.Library.Resources;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using SelbeRa.Accounting.Resources;
 using Microsoft.Practices.CompositeUI;
@@ -24,7 +23,7 @@ using Microsoft.Practices.CompositeUI.Collections;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.ObjectBuilder;
 using Constants = LANBEREX.SmartClient.Accounting.Interface.Constants;
-using EventArgs = LANBEREX.Infrastructure.Interface.EventArgs.EventArgs;
+using EventArgs = System.EventArgs;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {

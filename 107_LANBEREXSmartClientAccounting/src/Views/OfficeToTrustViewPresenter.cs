@@ -8,7 +8,6 @@ using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.Views.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
-using LANBEREX.Infrastructure.Domain.ValueType;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {

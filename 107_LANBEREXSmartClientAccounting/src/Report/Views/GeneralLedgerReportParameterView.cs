@@ -16,7 +16,6 @@ using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.CompositeUI;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
-using LANBEREX.WebService.ServiceContracts.Accounting.AggregatedTypes.Phase3;
 using SelbeRa.SmartClient.Accounting.Interface;
 using DevExpress.XtraEditors.Controls;
 
