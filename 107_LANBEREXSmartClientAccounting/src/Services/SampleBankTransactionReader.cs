@@ -44,14 +44,13 @@ namespace LANBEREX.SmartClient.Accounting.Services
 		}
 
 		/// <summary>
-		/// Builds demo feed rows from existing Office and OfficePayment journal entries after
+		/// Builds demo feed rows from existing Office journal entries (receipts and payments) after
 		/// warning the user. It needs no settings, so config is ignored.
 		/// </summary>
 		public IEnumerable<BankFeedTransactionData> GetTransactions(string config)
 		{
 			MessageBox.Show("This is sample data generated for Demo purposes only. Do not Import into the system.", "Sample Data", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-			// Union drops entries that appear in both sets, so a duplicate is returned only once.
-			var jeData = GetSampleEntries(JournalType.Office).Union(GetSampleEntries(JournalType.OfficePayment));
+			var jeData = GetSampleEntries(JournalType.Office);
 			return jeData;
 		}
 
