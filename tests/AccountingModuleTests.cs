@@ -6,7 +6,14 @@ using System.Runtime.Remoting.Proxies;
 using LANBEREX.Accounting.Interface.Configuration;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Library;
+using LANBEREX.SmartClient.Accounting.Formatters;
+using LANBEREX.SmartClient.Accounting.ScheduledJobs;
 using LANBEREX.SmartClient.Accounting.Views;
+using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
+using LANBEREX.SmartClient.Infrastructure.Interface.Services;
+using LANBEREX.SmartClient.Infrastructure.Library.Services;
+using LANBEREX.Infrastructure.Interface.DataTypes;
+using IxmeVex.Infrastructure.Interface.Services;
 using Microsoft.Practices.CompositeUI;
 using LANBEREX.SmartClient.Accounting;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
@@ -19,7 +26,8 @@ using Xunit;
 namespace Program.Tests
 {
     // 107 (the accounting module): the ABA payment file as the prepare-payments screen exports it, and a bank
-    // statement read through the file-based reader by the file reader the user chose.
+    // statement read through the file-based reader by the file reader the user chose, a recurring office payment
+    // run by the scheduler, and the task type names the time entries show.
     public class AccountingModuleTests
     {
         /// <summary>A service of the module's as an interface proxy: the named methods answer, the others throw.</summary>
@@ -153,6 +161,49 @@ namespace Program.Tests
             {
                 System.IO.File.Delete(file);
             }
+        }
+        [Fact]
+        public void RecurringOfficePayment_OpensScheduleOrRecordsEntry()
+        {
+            var catalog = new ActionCatalogService();
+            var targets = new List<RecordPaymentActionTarget>();
+            catalog.RegisterActionImplementation("O:Accounting.RecordOfficePayment", (caller, target) => targets.Add((RecordPaymentActionTarget)target));
+            var handler = new AccountingEventJobUIHandler { ActionCatalog = catalog, WorkItem = new WorkItem() };
+            var job = new ScheduledJobData { ScheduledJobID = Guid.NewGuid(), JobName = "OfficePayment", JobData = "{\"UserID\":5}" };
+
+            // modifying the schedule opens the payment screen on the saved job
+            handler.Modify(new UIScheduledJob { ScheduledJobID = job.ScheduledJobID, JobName = job.JobName, JobData = job.JobData });
+            Assert.Equal(job.ScheduledJobID, targets[0].ScheduledJobID);
+
+            // a run records an actual payment and tells the scheduler how it ended
+            var results = new List<JobExecutionResult>();
+            handler.Execute(new UIJobExecutionContext(job, "fire", null, null, null, false, 0, null, null) { OnCompleted = results.Add });
+            Assert.Null(targets[1].ScheduledJobID);
+            targets[1].OnFailed(null, new InvalidOperationException());
+            Assert.False(results.Single().Succeeded);
+
+            // a job the handler does not know runs nothing
+            job.JobName = "Unknown";
+            handler.Execute(new UIJobExecutionContext(job, "fire", null, null, null, false, 0, null, null) { OnCompleted = results.Add });
+            Assert.Equal(2, targets.Count);
+        }
+
+        [Fact]
+        public void TaskTypeFormatter_NamesWithShortcut()
+        {
+            var formatter = new TaskTypeFormatter
+            {
+                moduleService = new ServiceDouble<IAccountingClientService>(new Dictionary<string, Func<object[], object>>
+                {
+                    { "GetTaskTypeByID", a => (long)a[0] == 7 ? new FormattedTaskType(new TaskType { TaskTypeName = "Drafting", Shortcut = "DR" }) : null }
+                }).Service
+            };
+
+            Assert.Same(formatter, formatter.GetFormat(typeof(TaskType)));
+            Assert.Null(formatter.GetFormat(typeof(string)));
+            Assert.Equal("Drafting (DR)", formatter.Format(null, 7L, formatter));
+            Assert.Equal("Perusal", formatter.Format(null, new FormattedTaskType(new TaskType { TaskTypeName = "Perusal" }), formatter));
+            Assert.Null(formatter.Format(null, "7", formatter));
         }
     }
 }

@@ -1383,7 +1383,7 @@ namespace LANBEREX.WebService.ServiceContracts
         [FaultContract(typeof(AuthenticationFault))]
         [FaultContract(typeof(ServiceSecurityFault))]
         [FaultContract(typeof(AccountingFault))]
-        JournalAggregate[] FindJournals(AccountingConstants.JournalType? type);
+        JournalAggregate[] FindJournals(AccountingConstants.JournalType? type = null);
 
         [OperationContract]
         [DataContractSerializerBehavior]

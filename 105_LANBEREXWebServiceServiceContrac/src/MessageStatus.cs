@@ -26,7 +26,12 @@ namespace LANBEREX.WebService.ServiceContracts {
         /// <summary>
         /// The send operation has been aborted due to errors.
         /// </summary>
-        Failed
+        Failed,
+
+        /// <summary>
+        /// Another version's name of a message that has been sent.
+        /// </summary>
+        Success = Sent
     }
 
 }

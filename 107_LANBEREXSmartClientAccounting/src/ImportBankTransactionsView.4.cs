@@ -35,7 +35,6 @@ using LANBEREX.Infrastructure.Domain;
 
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 using LANBEREX.Accounting.Interface.AccountingEvents;
-using LANBEREX.Infrastructure.Domain.BusinessEntities;
 using LANBEREX.BusinessCore.Interface.BusinessEntities;
 using Task = System.Threading.Tasks.Task;
 

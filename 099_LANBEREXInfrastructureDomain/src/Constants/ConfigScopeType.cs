@@ -30,6 +30,7 @@ namespace LANBEREX.Infrastructure.Domain.Constants {
 		/// </summary>
 		UserRoamingScope,
 		Global = GlobalScope,
+		Enterprise = GlobalScope,
 		OU = ServerScope,
 		Organization = ServerScope,
 		App = ClientScope,

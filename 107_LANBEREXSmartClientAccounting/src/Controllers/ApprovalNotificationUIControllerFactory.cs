@@ -7,6 +7,7 @@ using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Accounting.Interface.Services;
 using LANBEREX.SmartClient.Accounting.Properties;
 using LANBEREX.SmartClient.Accounting.Views;
+using ApprovalsListView = LANBEREX.SmartClient.Accounting.Views.ApprovalsListView;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Library;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;

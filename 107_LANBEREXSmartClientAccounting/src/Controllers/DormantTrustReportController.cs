@@ -1,4 +1,5 @@
 using LANBEREX.Infrastructure.Interface.Services;
+using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.BusinessEntities.Reports;
 using LANBEREX.SmartClient.Accounting.Interface.Services;
 using LANBEREX.SmartClient.Accounting.Reports;

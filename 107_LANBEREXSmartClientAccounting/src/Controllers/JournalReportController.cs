@@ -148,7 +148,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
             // JournalID missing from this map, including a null one.
             var journalDictionary = this.AccountingService.FindJournals(null).Select(ja => this.EntityTranslatorService.Translate<Journal>(ja)).ToDictionary(jj => (long?)jj.JournalID, jj => jj.JournalName);
 
-            var transactions = this._data.Transactions.Select(ag => new FormattedTransaction(this.EntityTranslatorService.Translate<Infrastructure.Domain.Transaction>(ag)))
+            var transactions = this._data.Transactions.Select(ag => new FormattedTransaction(this.EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Transaction>(ag)))
                                       .ToList();
 
             transactions.ForEach(tr =>
