@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using System.Windows.Forms;
 using SelbeRa.Accounting.Resources;
 using LANBEREX.Infrastructure.Domain;
@@ -19,7 +20,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.Collections;
 using Microsoft.Practices.CompositeUI.SmartParts;
-using SelbeRa.SmartClient.Accounting.Interface.Views;
 using BaseView = LANBEREX.SmartClient.Infrastructure.Library.Views.BaseView;
 
 namespace LANBEREX.SmartClient.Accounting.Views
