@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using LANBEREX.Accounting.Interface.Constants;
@@ -9,6 +12,7 @@ using LANBEREX.Infrastructure.Domain.DataTypes;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.Views;
+using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using Xunit;
@@ -81,6 +85,59 @@ namespace Program.Tests
             target.TargetType = AllocationTargetTypes.Invoice;
             target.TargetType = AllocationTargetTypes.Purchase;
             Assert.Equal(AllocationTargetTypes.Invoice, target.TargetType);
+        }
+
+        static void SetField(object target, Type declaring, string name, object value)
+        {
+            declaring.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
+        }
+
+        static FormattedJournalEntry Entry(bool isDebit, decimal amount, DateTime date, bool reconciled = false)
+        {
+            var entry = new JournalEntry { IsDebit = isDebit, Amount = amount, Transaction = new Transaction { TransactionDate = date } };
+            return new FormattedJournalEntry(entry) { IsReconciled = reconciled };
+        }
+
+        [Fact]
+        public void Reconciliation_OutOfBalanceTotals()
+        {
+            var reconcileDate = new DateTime(2024, 3, 31);
+            var presenter = new ReconcileActionViewPresenter();
+            decimal[] shown = null;
+            SetField(presenter, typeof(Presenter<IReconcileActionView>), "view", new Answering<IReconcileActionView>((name, args) =>
+            {
+                if (name == "UpdateCalculations")
+                    shown = args.Cast<decimal>().ToArray();
+                return null;
+            }).GetTransparentProxy());
+            var type = typeof(ReconcileActionViewPresenter);
+            SetField(presenter, type, "reconcileDate", reconcileDate);
+            SetField(presenter, type, "_reconciliationAggregate", new ReconciliationAggregate());
+            SetField(presenter, type, "_reconciliation", new FormattedReconciliation(new Reconciliation { BankBalance = 1000m, BookBalance = 1250m }));
+            // An unticked debit of 200 by the date is an uncleared deposit, an unticked credit of 50
+            // after it an outstanding cheque; the ticked entry counts for nothing.
+            SetField(presenter, type, "_journalEntries", new BindingList<FormattedJournalEntry>
+            {
+                Entry(true, 200m, reconcileDate.AddHours(15)),
+                Entry(false, 50m, reconcileDate.AddDays(2)),
+                Entry(false, 999m, reconcileDate, reconciled: true),
+            });
+            SetField(presenter, type, "_adjustmentEntries", new BindingList<UIReconciliationAdjustment>());
+            SetField(presenter, type, "_unmatcheds", new List<BankFeedTransactionData>());
+
+            // Statement 1000 + 200 uncleared + 50 outstanding = 1250, the book balance.
+            Assert.Equal(0m, presenter.CalculateOutOfBalance());
+            Assert.Equal(new[] { 1250m, 0m, 0m }, shown);
+
+            // A debit adjustment of 30 and an unmatched feed payment of 10 put it 40 out.
+            var adjustments = new BindingList<UIReconciliationAdjustment>
+            {
+                new UIReconciliationAdjustment(new ReconciliationAdjustment { AdjustmentType = ReconciliationAdjustmentType.Unallocated, IsDebit = true, Amount = 30m }, new Microsoft.Practices.CompositeUI.WorkItem()),
+            };
+            SetField(presenter, type, "_adjustmentEntries", adjustments);
+            SetField(presenter, type, "_unmatcheds", new List<BankFeedTransactionData> { new BankFeedTransactionData { Type = TransactionType.Payment, Amount = 10m } });
+            Assert.Equal(-40m, presenter.CalculateOutOfBalance());
+            Assert.Equal(new[] { 1220m, -40m, 10m }, shown);
         }
     }
 }

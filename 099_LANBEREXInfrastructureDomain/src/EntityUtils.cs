@@ -47,6 +47,15 @@ namespace LANBEREX.Infrastructure.Domain
             }
         }
 
+        /// <summary>
+        /// The source's values copied onto the target (as CopyTo does), the target handed back.
+        /// </summary>
+        public static T CopyTo<T>(this object source, T target)
+        {
+            CopyTo(source, (object)target);
+            return target;
+        }
+
         public static T DeepClone<T>(this T source)
         {
             if (source == null)

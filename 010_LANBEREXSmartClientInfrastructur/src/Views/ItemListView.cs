@@ -228,8 +228,17 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
         /// <summary>Whether found items may be added to the chosen ones.</summary>
         public bool EnableSelectButton { get; set; } = true;
 
-        /// <summary>Whether chosen items may be given back.</summary>
-        public bool EnableDeselectButton { get; set; } = true;
+        /// <summary>Whether chosen items may be given back (always, while KeepDeselectButtonEnabled).</summary>
+        public bool EnableDeselectButton
+        {
+            get { return enableDeselectButton || KeepDeselectButtonEnabled; }
+            set { enableDeselectButton = value; }
+        }
+
+        private bool enableDeselectButton = true;
+
+        /// <summary>Keeps giving back chosen items possible whatever EnableDeselectButton is set to.</summary>
+        public bool KeepDeselectButtonEnabled { get; set; }
 
         /// <summary>The views that move chosen items into a list of their own beside the found ones.</summary>
         private bool KeepsOwnSelection

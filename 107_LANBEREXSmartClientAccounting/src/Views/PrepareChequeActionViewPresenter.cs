@@ -108,7 +108,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // show the cheques
             var output = PrintingService.MergeReport("Cheques", chequeReports.ToArray());
-            PrintingService.ShowPrintPreview("Cheques", output, null);
+            PrintingService.ShowPrintPreview("Cheques", output);
         }
 
         public void MarkAsPrinted(IList<FormattedPayment> cheques)
@@ -134,7 +134,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // The payment method is always forced to cheque, whatever the caller's criteria say.
             var payments = AccountingService.FindPayments(new PaymentSearchCriteria
                                                          {
-                                                             PaymentMethodType = PaymentMethodType.Cheque,
+                                                             PaymentMethodType = PaymentMethodType.ChequePayment,
                                                              AccountID = _criteria.AccountID,
                                                              ChequeStatuses = _criteria.ChequeStatuses,
                                                              ChequeNumber = _criteria.ChequeNumber,

@@ -83,7 +83,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                 ItemXtraGridView = mattersGridView;
                 SelectionXtraGridView = selectionGridView;
-                ListViewMode = ListViewModes.Con_Print_List;
+                ListViewMode = ListViewModes.SelectMultipleMode;
             }
         }
 
@@ -198,10 +198,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // recipient without the FormattedMatter.
             item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.MatterID"] = matter.MatterID;
             item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.ClientID"] = matter.ClientID;
-            item.DistributionProcessStatus = DistributionProcessStatus.Ready;
+            item.DistributionProcessStatus = DistributionProcessStatus.ReadyToDistribute;
             item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableItemType"] = "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.CombinedLedgerReport";
             item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableItemTypeName"] = "Report";
-            item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.Function"] = LANBEREX.Infrastructure.Interface.Configuration.SMTPConfig.Functions.AccountingCombinedLedgerReport;
+            item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.Function"] = LANBEREX.Infrastructure.Interface.Configuration.SMTPConfig.Functions.Statement;
         }
 
         void IBatchReportTaskView.Preview()
@@ -213,7 +213,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                 // The preview title is the matter number plus "-CL", so matter M-100 is shown as
                 // "M-100-CL".
-                _presenter.PrintingService.ShowPrintPreview(string.Format("{0}-CL", matter.MatterNumber), report, null);
+                _presenter.PrintingService.ShowPrintPreview(string.Format("{0}-CL", matter.MatterNumber), report);
             }
         }
 
@@ -664,7 +664,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             Controls.Add(selectAllSimpleButton);
-            ListViewMode = ListViewModes.Con_Print_List;
+            ListViewMode = ListViewModes.SelectMultipleMode;
             Name = "PrintCombinedLedgerView";
             ShowBottomButtons = true;
             Size = new Size(643, 448);

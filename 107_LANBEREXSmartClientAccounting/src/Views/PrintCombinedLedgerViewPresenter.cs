@@ -99,11 +99,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         public CombinedMatterLedgerReport Process(FormattedMatter matter)
         {
-            var legerEntries = AccountingService.FindLedgerEntries(new LedgerEntryCriteria { MatterID = matter.MatterID, LedgerType = LANBEREX.Accounting.Interface.Constants.LedgerType.Debtors }).LedgerEntries.Select(
+            var legerEntries = AccountingService.FindLedgerEntries(new LedgerEntryCriteria { MatterID = matter.MatterID, LedgerType = LANBEREX.Accounting.Interface.Constants.LedgerType.Office }).LedgerEntries.Select(
                             le => new FormattedLedgerEntry(base.EntityTranslatorService.Translate<LedgerEntry>(le))).ToList();
 
             List<FormattedLedgerEntry> disburseMentResults = null;
-            disburseMentResults = AccountingService.FindLedgerEntries(new LedgerEntryCriteria { MatterID = matter.MatterID, LedgerType = LANBEREX.Accounting.Interface.Constants.LedgerType.Disbursements }).LedgerEntries.Select(
+            disburseMentResults = AccountingService.FindLedgerEntries(new LedgerEntryCriteria { MatterID = matter.MatterID, LedgerType = LANBEREX.Accounting.Interface.Constants.LedgerType.Trust }).LedgerEntries.Select(
                            de => new FormattedLedgerEntry(base.EntityTranslatorService.Translate<LedgerEntry>(de))).ToList();
 
             List<CombinedLedgerEntryData> combinedResults = new List<CombinedLedgerEntryData>();
@@ -112,14 +112,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 // Debtor entries typed as disbursements go to the Disbursements column, and all
                 // other debtor entries go to Debtors.
-                if(le.EntryType == LANBEREX.Accounting.Interface.Constants.EntryType.Disbursement)
+                if(le.EntryType == (short)LANBEREX.Accounting.Interface.Constants.LedgerEntryType.Disbursement)
                     combinedResults.Add(new CombinedLedgerEntryData { LedgerEntry = le, Disbursements = le.Balance });
                 else
                     combinedResults.Add(new CombinedLedgerEntryData { LedgerEntry = le, Debtors = le.Balance });
             }
 
-            // Entries from the disbursements ledger are shown in the Trust column, not the
-            // Disbursements column.
+            // Entries from the matter's trust ledger fill the Trust column.
             disburseMentResults.ForEach(de => combinedResults.Add(new CombinedLedgerEntryData { LedgerEntry = de, Trust = de.Balance }));
 
             // The three sources are merged and then sorted by entry date. This relies on every
@@ -182,10 +181,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
             item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.ClientID"] = fileMatter.ClientID;
             // The item is marked completed before its remaining args are set, so anything that
             // reads the status straight away sees those args still missing.
-            item.DistributionProcessStatus = LANBEREX.SmartClient.Infrastructure.Interface.Constants.DistributionProcessStatus.Completed;
+            item.DistributionProcessStatus = LANBEREX.SmartClient.Infrastructure.Interface.Constants.DistributionProcessStatus.Succeeded;
             item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableItemType"] = "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.CombinedLedgerReport";
             item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableItemTypeName"] = "Combined Ledger";
-            item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.Function"] = global::LANBEREX.Infrastructure.Interface.Configuration.SMTPConfig.Functions.CombinedLedgerReport;
+            item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.Function"] = global::LANBEREX.Infrastructure.Interface.Configuration.SMTPConfig.Functions.Statement;
         }
 
     }

@@ -195,7 +195,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
 			item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.MatterID"] = statement.AccountingMatter.MatterID;
 			item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.ClientID"] = statement.AccountingMatter.Matter.ClientID;
-			item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.Function"] = LANBEREX.Infrastructure.Interface.Configuration.SMTPConfig.Functions.File;
+			item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.Function"] = LANBEREX.Infrastructure.Interface.Configuration.SMTPConfig.Functions.ControlledMoney;
 			item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableItemTypeName"] = "Statement";
 
 			item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableItemType"] =
@@ -204,10 +204,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.EmailAddress"] = statement.ClientBillingEmail;
 			// This second write to the Function key replaces the File value set above, so each
 			// item is distributed by email to ClientBillingEmail.
-			item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.Function"] = LANBEREX.Infrastructure.Interface.Configuration.SMTPConfig.Functions.Email; // Email Only
+			item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.Function"] = LANBEREX.Infrastructure.Interface.Configuration.SMTPConfig.Functions.ControlledMoney; // Email Only
 
 			// The status is set last, after the report and every argument have been assigned.
-			item.DistributionProcessStatus = DistributionProcessStatus.Processed;
+			item.DistributionProcessStatus = DistributionProcessStatus.Succeeded;
 		}
 
 		void IBatchReportTaskView.Preview()

@@ -19,6 +19,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
     using LANBEREX.SmartClient.Infrastructure.Interface.Constants;
     using LANBEREX.SmartClient.Infrastructure.Interface.Services;
     using LANBEREX.SmartClient.Infrastructure.Module.Constants;
+    using DistributionItemArgKey = LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey;
     using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
     using LANBEREX.WebService.ServiceContracts.DataTypes;
 
@@ -219,10 +220,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
             item.DistributionArgs[DistributionItemArgKey.ClientID] = controlledMoneyLedger.Inner.AccountingMatter.Matter.ClientID;
             // The item is marked as processed only after the report has been built and attached;
             // if Process throws, the status is not set.
-            item.DistributionProcessStatus = DistributionProcessStatus.SuccessfullyProcessed;
+            item.DistributionProcessStatus = DistributionProcessStatus.Succeeded;
             item.DistributionArgs[DistributionItemArgKey.DistributableItemType] = DistributionItemType.ControlledMoneyStatement;
             item.DistributionArgs[DistributionItemArgKey.DistributableItemTypeName] = "Controlled Money Ledger";
-            item.DistributionArgs[DistributionItemArgKey.Function] = SMTPConfig.Functions.ControlledMoneyStatement;
+            item.DistributionArgs[DistributionItemArgKey.Function] = SMTPConfig.Functions.ControlledMoney;
         }
     }
 }

@@ -3,7 +3,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
 {
     using LANBEREX.SmartClient.Infrastructure.Library.Views;
     using SelbeRa.Accounting.Resources;
-    using System;    
+    using System;
+    using Task = System.Threading.Tasks.Task;
     using Microsoft.Practices.CompositeUI;
     using Microsoft.Practices.CompositeUI.SmartParts;
     using System.Collections.Generic;

@@ -208,7 +208,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // The item is marked Processed only after every argument is set. If the presenter
             // throws first, the status is left unchanged.
-            item.DistributionProcessStatus = DistributionProcessStatus.Processed;
+            item.DistributionProcessStatus = DistributionProcessStatus.Succeeded;
         }
 
         void IBatchReportTaskView.Preview()

@@ -120,7 +120,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 new LedgerEntryCriteria
                 {
                     MatterID = matterSummary.MatterID,
-                    LedgerType = LedgerType.TrustAccount,
+                    LedgerType = LedgerType.Trust,
                     EntryDateBound1 = criteria.StatementPeriod?.Min,
                     EntryDateBound2 = criteria.BalanceAsAt,
                     ShowReversal = printOptions.ShowReversals
@@ -203,7 +203,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 IncludeZeroTrustBalance = criteria.IncludeZeroBalance,
                 IncludeNoBillableItem = true,
                 HasTrustBalanceOrUnreportedActivity = criteria.HasBalanceAndUnreportedActivity
-            }, new[] { SummaryAmountType.TrustAccountBalance }, pageInfo, false, criteria.SortSpecs);
+            }, new[] { SummaryAmountType.TrustBalance }, pageInfo, false, criteria.SortSpecs);
             // A matter can appear more than once in the summaries, so IDs are made distinct before
             // the lookup. Page 0 with int.MaxValue size fetches every requested matter in one
             // call.
@@ -384,7 +384,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     IncludeZeroTrustBalance = _criteria.IncludeZeroBalance,
                     IncludeNoBillableItem = true,
                     HasTrustBalanceOrUnreportedActivity = _criteria.HasBalanceAndUnreportedActivity
-                }, new[] { SummaryAmountType.TrustAccountBalance }, new PageInfo(pageIndex, pageSize), false, _criteria.SortSpecs);
+                }, new[] { SummaryAmountType.TrustBalance }, new PageInfo(pageIndex, pageSize), false, _criteria.SortSpecs);
                 long[] matterIDs = resultList.Select(mt => mt.MatterID).Distinct().ToArray();
                 IEnumerable<Matter> matters = _presenter.BusinessCoreService.FindMattersByCriteriaSet(
                     new MatterSearchCriteria

@@ -86,7 +86,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         // The account picker is refused for bank-transaction adjustments. The commit handler
         // repeats the check, so a selection cannot write a target account onto such a row.
-        e1.Cancel = item.AdjustmentType == ReconciliationAdjustmentType.BankTransaction;
+        e1.Cancel = item.AdjustmentType == ReconciliationAdjustmentType.Unallocated;
 
 
         // Accounts are reloaded each time the picker opens, scoped to the current journal.
@@ -97,7 +97,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
           var item = (UIReconciliationAdjustment)adjustmentGridView.GetRow(adjustmentGridView.FocusedRowHandle);
 
-          if (item.AdjustmentType == ReconciliationAdjustmentType.BankTransaction)
+          if (item.AdjustmentType == ReconciliationAdjustmentType.Unallocated)
           {
             return;
           }
@@ -122,7 +122,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         // Only General adjustments need a target account; other types are checked for a
         // description alone.
-        if (item.AdjustmentType == ReconciliationAdjustmentType.General)
+        if (item.AdjustmentType == ReconciliationAdjustmentType.GeneralLedger)
         {
           if (item.TargetAccountID == null)
           {
@@ -143,7 +143,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
       if (!isInvalid)
       {
-        _presenter.ShowMessageDialog("One or more adjustements have empty fields. Please fill in all the required fields.", "Validation Error", MessageBoxIcon.Warning);
+        _presenter.ShowMessageDialog("One or more adjustements have empty fields. Please fill in all the required fields.", "Validation Error", MessageBoxIcon.Warning, MessageBoxButtons.OK);
       }
       return isInvalid;
     }
@@ -176,7 +176,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
       // The saved grid layouts are kept separately for office and trust journals. A layout that
       // fails to restore is ignored, so the grid keeps its designer layout.
-      if (journal.JournalType == JournalType.Office
+      if (journal.JournalType == (short)JournalType.Office
           && config.OfficeTransactionsViewLayout != null)
       {
         try
@@ -189,7 +189,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
         }
       }
-      else if (journal.JournalType == JournalType.Trust
+      else if (journal.JournalType == (short)JournalType.Trust
                && config.TrustTransactionsViewLayout != null)
       {
         try
@@ -444,7 +444,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
       statementBalanceTextBox.DoValidate();
       bankStatementDate.DoValidate();
-      _presenter.SaveDraft(interactive: false);
+      _presenter.SaveDraft(clearState: false);
       _presenter.MessageBoxService.Show(String.Format(@"Draft reconciliation saved"),
         "Draft Saved",
         MessageBoxButtons.OK,
@@ -456,7 +456,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
       // Clearing the cached date defeats the same-date check in LoadData, so the entries are
       // fetched again even though the statement date is unchanged.
       _currentDate = DateTime.MinValue;
-      _presenter.SaveDraft(interactive: false);
+      _presenter.SaveDraft(clearState: false);
       LoadData();
     }
 
@@ -485,7 +485,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
       bankStatementDate
           .DataBindings["EditValue"]
           .WriteValue();
-      _presenter.SaveDraft(interactive: false);
+      _presenter.SaveDraft(clearState: false);
       LoadData();
     }
 
@@ -494,7 +494,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
       bankStatementDate
           .DataBindings["EditValue"]
           .WriteValue();
-      _presenter.SaveDraft(interactive: false);
+      _presenter.SaveDraft(clearState: false);
       LoadData();
     }
 
@@ -560,12 +560,12 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
       // Layouts for journal types other than Office and Trust are not kept, though the config is
       // still saved.
-      if (journal.JournalType == JournalType.Office)
+      if (journal.JournalType == (short)JournalType.Office)
       {
         config.OfficeTransactionsViewLayout = memoryStream.ToArray();
         config.OfficeAdjustmentsViewLayout = stream.ToArray();
       }
-      else if (journal.JournalType == JournalType.Trust)
+      else if (journal.JournalType == (short)JournalType.Trust)
       {
         config.TrustTransactionsViewLayout = memoryStream.ToArray();
         config.TrustAdjustmentsViewLayout = stream.ToArray();
@@ -622,8 +622,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
       if (entry == null || entry.UnallocatedEntryID == null)
         return;
 
-      var isTrust = this.journal.JournalType == JournalType.Trust;
-      var isOffice = this.journal.JournalType == JournalType.Office;
+      var isTrust = this.journal.JournalType == (short)JournalType.Trust;
+      var isOffice = this.journal.JournalType == (short)JournalType.Office;
 
       if (!isTrust && !isOffice)
         return;
@@ -634,11 +634,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
       Action<AccountingEvent> onSucceeded = ae =>
         {
           this._currentDate = DateTime.MinValue;
-          _presenter.SaveDraft(interactive: false);
+          _presenter.SaveDraft(clearState: false);
           LoadData();
         };
 
-      if (entry.AdjustmentType == ReconciliationAdjustmentType.BankTransaction)
+      if (entry.AdjustmentType == ReconciliationAdjustmentType.Unallocated)
       {
         // Zero-amount rows are ignored because they have no receipt or payment to record.
         if (entry.Amount == 0)
@@ -694,7 +694,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
     }
     private void adjustmentTypeLookUpEdit_EditValueChanged(object sender, EventArgs e)
     {
-      if ((ReconciliationAdjustmentType)((LookUpEdit)sender).EditValue == ReconciliationAdjustmentType.General)
+      if ((ReconciliationAdjustmentType)((LookUpEdit)sender).EditValue == ReconciliationAdjustmentType.GeneralLedger)
       {
         colTargetAccount.Visible = true;
       }

@@ -1,4 +1,5 @@
 using System;
+using Task = System.Threading.Tasks.Task;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.SqlTypes;
@@ -263,7 +264,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                                                        .Union(
                                               _reconciliationAggregate.AdjustmentEntries.Select(aed => new ReconciliationAdjustment()
                                               {
-                                                  AdjustmentType = aed.UnallocatedEntry != null ? ReconciliationAdjustmentType.Add : ReconciliationAdjustmentType.Advice,
+                                                  AdjustmentType = aed.UnallocatedEntry != null ? ReconciliationAdjustmentType.Unallocated : ReconciliationAdjustmentType.GeneralLedger,
                                                   Amount = aed.UnallocatedEntry != null ? aed.UnallocatedEntry.Amount : aed.JournalEntry.Amount,
                                                   IsDebit = aed.UnallocatedEntry != null ? aed.UnallocatedEntry.IsDebit : aed.JournalEntry.IsDebit,
                                                   Description = aed.UnallocatedEntry != null ? aed.UnallocatedEntry.Memo : aed.Transaction.Description,
@@ -281,7 +282,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     var reconciliationAdjustment = new UIReconciliationAdjustment(this.WorkItem)
                     {
                         TransactionDate = this.reconcileDate,
-                        AdjustmentType = ReconciliationAdjustmentType.Add
+                        AdjustmentType = ReconciliationAdjustmentType.Unallocated
                     };
 
                     e1.NewObject = reconciliationAdjustment;
@@ -350,10 +351,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
             var uncleardepositsBalance = _journalEntries.Where(entry => entry.EntryDate < reconDate.AddDays(1) && !entry.IsReconciled).Sum(tx => (decimal?)Math.Round((tx.IsDebit ? -1 : 1) * tx.Amount, 2)) ?? 0;
             var outstandingChequesBalance = _journalEntries.Where(entry => reconDate.AddDays(1) <= entry.EntryDate && !entry.IsReconciled).Sum(tx => (decimal?)Math.Round((tx.IsDebit ? -1 : 1) * tx.Amount, 2)) ?? 0;
 
-            decimal creditAdjustmentAmount = Convert.ToDecimal(_adjustmentEntries.Where(tx => tx.AdjustmentType == ReconciliationAdjustmentType.Add).Sum(tx => (tx.IsDebit ? 1 : -1) * tx.Amount));
-            decimal debitAdjustmentAmount = Convert.ToDecimal(_adjustmentEntries.Where(tx => tx.AdjustmentType == ReconciliationAdjustmentType.Advice).Sum(tx => (tx.IsDebit ? 1 : -1) * tx.Amount));
+            decimal creditAdjustmentAmount = Convert.ToDecimal(_adjustmentEntries.Where(tx => tx.AdjustmentType == ReconciliationAdjustmentType.Unallocated).Sum(tx => (tx.IsDebit ? 1 : -1) * tx.Amount));
+            decimal debitAdjustmentAmount = Convert.ToDecimal(_adjustmentEntries.Where(tx => tx.AdjustmentType == ReconciliationAdjustmentType.GeneralLedger).Sum(tx => (tx.IsDebit ? 1 : -1) * tx.Amount));
 
-            decimal federationUnmatchedAmount = Convert.ToDecimal(_unmatcheds.Sum(tx => (tx.Type == TransactionType.Debit ? 1 : -1) * tx.Amount));
+            decimal federationUnmatchedAmount = Convert.ToDecimal(_unmatcheds.Sum(tx => (tx.Type == TransactionType.Payment ? 1 : -1) * tx.Amount));
 
             // Worked example: statement 1000, uncleared deposits -200 (one debit of 200),
             // outstanding cheques 50, no adjustments. The adjusted balance is 1000 - (-200) + 50 =
@@ -378,19 +379,19 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // Credit, else 0.
             _reconciliationAggregate.AdjustmentEntries = _adjustmentEntries.Select(ae => new AdjustmentEntryData()
             {
-                JournalEntry = (ae.AdjustmentType == ReconciliationAdjustmentType.Add) ? null : new JournalEntry()
+                JournalEntry = (ae.AdjustmentType == ReconciliationAdjustmentType.Unallocated) ? null : new JournalEntry()
                 {
                     AccountID = ae.TargetAccountID.Value,
                     Amount = ae.Amount,
                     IsDebit = ae.IsDebit
                 },
-                Transaction = (ae.AdjustmentType == ReconciliationAdjustmentType.Add) ? null : new Transaction()
+                Transaction = (ae.AdjustmentType == ReconciliationAdjustmentType.Unallocated) ? null : new Transaction()
                 {
                     TransactionDate = ae.TransactionDate,
                     Description = ae.Description,
                     Amount = ae.Amount
                 },
-                UnallocatedEntry = (ae.AdjustmentType == ReconciliationAdjustmentType.Add) ? new UnallocatedEntry()
+                UnallocatedEntry = (ae.AdjustmentType == ReconciliationAdjustmentType.Unallocated) ? new UnallocatedEntry()
                 {
                     OriginalDate = ae.TransactionDate,
                     Memo = ae.Description,
@@ -424,7 +425,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // Trust journals also print a trust ledger summary for the same period end, as a
             // second report.
-            if (journal.JournalType == JournalType.TRUST)
+            if (journal.JournalType == (short)JournalType.Trust)
             {
                 var trustLedgersReport = AccountingService.GetTrustLedgerReport(new TrustLedgersReportCriteria
                 {
@@ -448,7 +449,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 Reconciliation = _reconciliation,
                 Account = new FormattedAccount(account),
-                PaymentsInDoubt = new BindingList<FormattedJournalEntry>(unreconciledEntries.Where(je => !je.IsDebit && je.Transaction.Payment != null && je.Transaction.Payment.PaymentMethod != null && je.Transaction.Payment.PaymentMethod.PaymentMethodType == PaymentMethodType.Cheque).ToList())
+                PaymentsInDoubt = new BindingList<FormattedJournalEntry>(unreconciledEntries.Where(je => !je.IsDebit && je.Transaction.Payment != null && je.Transaction.Payment.PaymentMethod != null && je.Transaction.Payment.PaymentMethod.PaymentMethodType == (short)PaymentMethodType.ChequePayment).ToList())
             };
 
             var report = ReportRegistryService.CreateReport<UnpresentedChequesReport>("report://Accounting/UnpresentedChequesReport");
@@ -594,12 +595,12 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         public async Task<Lodgement> MakeLodgement(UIReconciliationAdjustment entry)
         {
-            // Trust journals lodge as a bank transfer from, bond journals as a bond transfer, and
+            // Trust journals lodge trust funds, controlled money journals controlled money, and
             // all others as general.
-            var lodgementType = journal.JournalType == JournalType.TRUST ? LodgementType.BankTransferFrom : (journal.JournalType == JournalType.BOND ? LodgementType.CcBondTransfer : LodgementType.General);
+            var lodgementType = journal.JournalType == (short)JournalType.Trust ? LodgementType.Trust : (journal.JournalType == (short)JournalType.ControlledMoney ? LodgementType.ControlledMoney : LodgementType.General);
             var lodgement = new Lodgement
             {
-                State = LodgementState.New,
+                State = (short)LodgementState.Received,
                 Type = (short)lodgementType,
                 ReceivedOn = entry.TransactionDate,
                 AccountID = account.AccountID,
@@ -616,7 +617,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // The first EFT payment method found is used. When none exists, the lodgement keeps a
             // payment with only its reference.
-            var paymentMethod = await Task.Run(() => this.AccountingService.FindPaymentMethods().Where(pm => pm.PaymentMethodType == PaymentMethodType.EFT).FirstOrDefault());
+            var paymentMethod = await Task.Run(() => this.AccountingService.FindPaymentMethods().Where(pm => pm.PaymentMethodType == (short)PaymentMethodType.EFTPayment).FirstOrDefault());
 
             if (null != paymentMethod)
             {

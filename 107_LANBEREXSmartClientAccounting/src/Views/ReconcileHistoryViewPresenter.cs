@@ -67,7 +67,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 				// so stale rows are not left showing.
 				if (e.Error != null)
 				{
-					View.UpdateData(null);
+					View.UpdateData((System.Collections.Generic.IList<FormattedJournalEntry>)null);
 				}
 				else
 				{

@@ -221,10 +221,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
             this._presenter.SetContext(journal);
             this._searchBar.SetContext(journal);
             addContextMenuItems(matchedTransactionListMode: false);
-            Constants.JournalType journalType = (Constants.JournalType)journal.JournalType;
-            this.officeRibbonPageGroup.Visible = journalType == Constants.JournalType.Office || journalType == Constants.JournalType.Mixed;
-            this.trustRibbonPageGroup.Visible = journalType == Constants.JournalType.Trust || journalType == Constants.JournalType.Mixed;
-            if (journalType == Constants.JournalType.Office)
+            LANBEREX.Accounting.Interface.Constants.JournalType journalType = (LANBEREX.Accounting.Interface.Constants.JournalType)journal.JournalType;
+            this.officeRibbonPageGroup.Visible = journalType == LANBEREX.Accounting.Interface.Constants.JournalType.Office || journalType == LANBEREX.Accounting.Interface.Constants.JournalType.General;
+            this.trustRibbonPageGroup.Visible = journalType == LANBEREX.Accounting.Interface.Constants.JournalType.Trust || journalType == LANBEREX.Accounting.Interface.Constants.JournalType.General;
+            if (journalType == LANBEREX.Accounting.Interface.Constants.JournalType.Office)
             {
                 // The journal entry and ledger layouts are restored only when a transaction layout
                 // was saved. OnSaveSettings always writes all three together. If any restore
@@ -248,7 +248,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     }
                 }
             }
-            else if (journalType == Constants.JournalType.Trust)
+            else if (journalType == LANBEREX.Accounting.Interface.Constants.JournalType.Trust)
             {
                 if (config.TrustTransactionViewLayout != null)
                 {
@@ -685,13 +685,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             if (!this._toShowPrescribedTransactions && _contextJournal != null)
             {
-                if (_contextJournal.JournalType == (int)Constants.JournalType.Office)
+                if (_contextJournal.JournalType == (int)LANBEREX.Accounting.Interface.Constants.JournalType.Office)
                 {
                     config.OfficeTransactionViewLayout = transactionsLayoutMemoryStream.ToArray();
                     config.OfficeJournalEntriesViewLayout = journalEntriesLayoutMemoryStream.ToArray();
                     config.OfficeLedgerViewLayout = ledgerLayoutMemoryStream.ToArray();
                 }
-                else if (_contextJournal.JournalType == (int)Constants.JournalType.Trust)
+                else if (_contextJournal.JournalType == (int)LANBEREX.Accounting.Interface.Constants.JournalType.Trust)
                 {
                     config.TrustTransactionViewLayout = transactionsLayoutMemoryStream.ToArray();
                     config.TrustJournalEntriesViewLayout = journalEntriesLayoutMemoryStream.ToArray();

@@ -1,4 +1,5 @@
 using System;
+using Task = System.Threading.Tasks.Task;
 using System.IO;
 using System.Data;
 using System.ComponentModel;

@@ -50,7 +50,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.Reports
             base.OnLoad(e);
 
             this.periodEndingDateEdit.EditValue = DateTime.Today;
-            var journals = this.AccountingService.FindJournals(JournalType.TrustAccount).Select(jn => new FormattedJournal(this.EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Journal>(jn))).ToList();
+            var journals = this.AccountingService.FindJournals(JournalType.Trust).Select(jn => new FormattedJournal(this.EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Journal>(jn))).ToList();
             
             if (journals.Count > 0)
             {
@@ -104,7 +104,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.Reports
             var journal = (FormattedJournal)((DevExpress.XtraEditors.LookUpEdit)sender).EditValue;
             var startPage = journal == null ? null : this.BusinessCoreService.PeekNextNumber("sequence://TrustTrialBalanceReportStartPage/Journal[" + journal.JournalID + "]");
             this.startPageSpinEdit.Value = string.IsNullOrEmpty(startPage) ? 1 : decimal.Parse(startPage);
-            this.cashAccountBindingSource.DataSource = journal == null ? null : journal.GetAccounts(AccountType.Trust);
+            this.cashAccountBindingSource.DataSource = journal == null ? null : journal.GetAccounts(AccountType.Cash);
         }
 
         #region Component Designer generated code
