@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Linq;
 using System.Threading;
 using CMS.Business.Workflow.Requests;
 using CMS.Ui.Workflow.Activities;
@@ -57,6 +60,36 @@ namespace Program.Tests
             // A request whose invoker stands nowhere (another version's lodgement step) is refused.
             IActivityRequestInfo lodgement = new NewLodgementActivityRequestInfo();
             Assert.False(ActivityRequestInvokeManager.Instance.Invoke(ref lodgement));
+        }
+
+        // Mono has no Windows Workflow: the activity types of the same assemblies do not load.
+        static IEnumerable<Type> Loadable(System.Reflection.Assembly assembly)
+        {
+            try { return assembly.GetTypes(); }
+            catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
+        }
+
+        [Fact]
+        public void EveryRequestForTheDesktopsTasksNamesAnInvokerThatTheDesktopLoads()
+        {
+            var unresolved = new List<string>();
+            int desktopRequests = 0;
+            foreach (Type requestType in Loadable(typeof(CreateCallLogActivityRequestInfo).Assembly)
+                .Concat(Loadable(typeof(PaymentRequestActivityRequestInfo).Assembly))
+                .Where(t => t.Name.EndsWith("RequestInfo") && !t.IsAbstract))
+            {
+                string invoker;
+                try { invoker = ((IActivityRequestInfo)Activator.CreateInstance(requestType)).ActivityRequestInvokerClassname; }
+                catch (Exception e) when (e is System.Reflection.TargetInvocationException || e is TypeLoadException || e is MissingMethodException || e is InvalidCastException) { continue; }
+                if (invoker == null || !invoker.EndsWith(", IxvoTor"))
+                    continue;
+                desktopRequests++;
+                if (!typeof(IActivityRequestInvoker).IsAssignableFrom(Type.GetType(invoker) ?? typeof(object)))
+                    unresolved.Add(requestType.Name + " -> " + invoker);
+            }
+            Assert.Empty(unresolved);
+            // The requests of the desktop's own tasks (call log, e-mail, report, data-driven update among them).
+            Assert.True(desktopRequests >= 29, desktopRequests + " requests");
         }
 
         [Fact]

@@ -214,7 +214,7 @@ namespace CMS.Ui.DataDriven
         {
             OpenClient(EntityUtil.Instance.FindByPrimaryKey(clientDes.ModelId, clientDes.ID), selectedTab);
         }
-        public static void OpenClient(IDataDrivenInfo info, string selectedTab)
+        public static void OpenClient(IDataDrivenInfo info, string selectedTab = "")
         {
             IClientInfo clientInfo = info as IClientInfo;
             if (clientInfo == null)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CMS.Business.Client;
+using CMS.Business.DataDriven;
 using CMS.Business.Doc;
 using CMS.Business.Domain;
 using CMS.Business.Util;
