@@ -11,6 +11,7 @@ using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.Infrastructure.Interface.EventArgs;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.WebService.ServiceContracts;
+using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using System.Reflection;
 using LANBEREX.Infrastructure.Domain;

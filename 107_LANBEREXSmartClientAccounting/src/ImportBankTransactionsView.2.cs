@@ -27,7 +27,7 @@ using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 using CellValueChangedEventArgs = DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs;
 using RowAllowEventArgs = DevExpress.XtraGrid.Views.Base.RowAllowEventArgs;
 using FocusedRowChangedEventArgs = DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs;
-using static LANBEREX.Accounting.Interface.Constants;
+using LANBEREX.Accounting.Interface.Constants;
 
 namespace LANBEREX.SmartClient.Accounting
 {

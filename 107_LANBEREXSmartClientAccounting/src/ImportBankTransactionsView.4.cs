@@ -38,9 +38,10 @@ using LANBEREX.Accounting.Interface.AccountingEvents;
 using LANBEREX.BusinessCore.Interface.BusinessEntities;
 using Task = System.Threading.Tasks.Task;
 
+using BaseView = LANBEREX.SmartClient.Infrastructure.Library.Views.BaseView;
+
 namespace LANBEREX.SmartClient.Accounting
 {
-    [SmartPart]
     public partial class ImportBankTransactionsView : BaseView, IImportBankTransactionsView
     {
 

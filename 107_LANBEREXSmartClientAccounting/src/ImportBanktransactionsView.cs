@@ -22,7 +22,6 @@ using LANBEREX.SmartClient.BusinessCore.Views;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.Constants;
-using MsgBox = LANBEREX.SmartClient.Infrastructure.Library.UI.MsgBox;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using System;
 using System.Collections.Generic;

@@ -19,6 +19,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
     {
         private ChequeRequisitionSearchCriteria searchCriteria;
         private bool _compact = false;
+        /// <summary>The bar's height with every criterion shown, as InitializeComponent lays it out.</summary>
+        private const int SearchBarFullHeight = 143;
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.BindingSource criteriaBindingSource;
         private System.Windows.Forms.Label issueDateToLabel;

@@ -434,7 +434,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 				item.DistributionArgs[LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.ShowNotification] = true;
 				item.DistributionArgs[LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableItemType] = "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.TrustStatement";
 				item.DistributionArgs[LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableItemTypeName] = "Statement";
-				item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.Function"] = SMTPConfig.Functions.PrintStatement;
+				item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.Function"] = SMTPConfig.Functions.Statement;
 
 				this.PrintingService.ShowPrintPreview(printTitle, item);
 

@@ -230,7 +230,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             };
 
             report.SetData(reportData);
-            this.PrintingService.ShowPrintPreview("Billing Plan Report", report, null);
+            this.PrintingService.ShowPrintPreview("Billing Plan Report", report);
         }
 
         public async Task LoadSummaryData()

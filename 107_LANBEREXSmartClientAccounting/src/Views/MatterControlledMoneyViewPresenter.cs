@@ -56,7 +56,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         List<Label> buildList()
         {
-            return AccountingService.FindLabels(new LabelCriteria { Type = (short)LANBEREX.Accounting.Interface.DataTypes.LabelType.ControlledMoneyTransactionType, ShowEnabledOnly = true })
+            return AccountingService.FindLabels(new LabelCriteria { Type = (short)LANBEREX.Accounting.Interface.Constants.LabelType.Transaction, ShowEnabledOnly = true })
                 .ToList();
         }
 

@@ -2,6 +2,7 @@ using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Infrastructure.Interface.DataTypes;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
+using SelbeRa.Accounting.Resources;
 using SelbeRa.SmartClient.Accounting.Interface.Constants;
 using DevExpress.XtraReports.UI;
 using Microsoft.Practices.CompositeUI.EventBroker;
@@ -97,7 +98,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                             MatterID = this.matter.MatterID,
                             InvoiceStatus = new LANBEREX.Accounting.Interface.Constants.InvoiceStatusType[]
                             {
-                                LANBEREX.Accounting.Interface.Constants.InvoiceStatusType.Final
+                                LANBEREX.Accounting.Interface.Constants.InvoiceStatusType.Issued
                             }
                         }, new LANBEREX.Infrastructure.Interface.PageInfo());
                 }),
