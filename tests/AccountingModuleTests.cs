@@ -17,6 +17,7 @@ using IxmeVex.Infrastructure.Interface.Services;
 using Microsoft.Practices.CompositeUI;
 using LANBEREX.SmartClient.Accounting;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
+using LANBEREX.SmartClient.Accounting.Controllers;
 using LANBEREX.SmartClient.Accounting.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
@@ -27,7 +28,7 @@ namespace Program.Tests
 {
     // 107 (the accounting module): the ABA payment file as the prepare-payments screen exports it, and a bank
     // statement read through the file-based reader by the file reader the user chose, a recurring office payment
-    // run by the scheduler, and the task type names the time entries show.
+    // run by the scheduler, the task type names the time entries show, and an invoice approval step's condition.
     public class AccountingModuleTests
     {
         /// <summary>A service of the module's as an interface proxy: the named methods answer, the others throw.</summary>
@@ -204,6 +205,19 @@ namespace Program.Tests
             Assert.Equal("Drafting (DR)", formatter.Format(null, 7L, formatter));
             Assert.Equal("Perusal", formatter.Format(null, new FormattedTaskType(new TaskType { TaskTypeName = "Perusal" }), formatter));
             Assert.Null(formatter.Format(null, "7", formatter));
+        }
+        [Fact]
+        public void InvoiceApprovalCondition_ParsedOverTheInvoice()
+        {
+            var controller = new InvoiceApprovalUIController();
+            string error;
+
+            Assert.True(controller.ValidateCondition("InvoiceTotalAmount > 5000 && DepartmentOfActingPerson == \"Litigation\"", out error));
+            Assert.Null(error);
+            // a name the invoice does not have, and an expression that is no condition
+            Assert.False(controller.ValidateCondition("InvoiceTotal > 5000", out error));
+            Assert.NotNull(error);
+            Assert.False(controller.ValidateCondition("FeesTotal + 1", out error));
         }
     }
 }

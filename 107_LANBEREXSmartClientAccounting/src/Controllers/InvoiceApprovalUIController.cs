@@ -43,7 +43,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
 
         public IList<ApprovalAssigneeType> GetValidAssigneeTypes()
         {
-            return new[] { ApprovalAssigneeType.Default, ApprovalAssigneeType.Person, ApprovalAssigneeType.PersonGroup };
+            return new[] { ApprovalAssigneeType.ActingPerson, ApprovalAssigneeType.ResponsiblePerson, ApprovalAssigneeType.UserOrGroup };
         }
 
         /// <param name="subjectId">Invoice ID</param>
