@@ -25,7 +25,6 @@ using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.ObjectBuilder;
 using SelbeRa.SmartClient.Accounting.Interface;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Libary;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors.Repository;
@@ -348,7 +347,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             this.accountBindingSource.DataSource = (object)list;
         }
 
-        public void OnUpdateLookUpData(IList<Constants.TransactionTypeInfo> transactionTypes, IList<TaxCodeDefinition> taxCodes, IList<UICostCentre> costCentres, IList<Journal> journals, IList<Division> divisions)
+        public void OnUpdateLookUpData(IList<LANBEREX.Accounting.Interface.Constants.TransactionTypeInfo> transactionTypes, IList<TaxCodeDefinition> taxCodes, IList<UICostCentre> costCentres, IList<Journal> journals, IList<Division> divisions)
         {
             this.transactionTypeBindingSource.DataSource = (object)transactionTypes;
             this.taxCodesBindingSource.DataSource = (object)taxCodes;
