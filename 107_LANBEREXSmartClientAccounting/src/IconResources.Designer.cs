@@ -20,9 +20,39 @@ namespace LANBEREX.SmartClient.Accounting {
             }
         }
 
+        public static global::System.Drawing.Bitmap Account_New_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Account_New_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Account_New_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Account_New_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Account_UseExisting_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Account_UseExisting_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Account_UseExisting_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Account_UseExisting_32");
+            }
+        }
+
         public static global::System.Drawing.Bitmap Accounting_Options_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Accounting_Options_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap AccountSummary_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("AccountSummary_16");
             }
         }
 
@@ -41,6 +71,12 @@ namespace LANBEREX.SmartClient.Accounting {
         public static global::System.Drawing.Bitmap ApplicationIcon_16 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("ApplicationIcon_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap ApplyInterest_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("ApplyInterest_16");
             }
         }
 
@@ -113,6 +149,18 @@ namespace LANBEREX.SmartClient.Accounting {
         public static global::System.Drawing.Bitmap BankReconciliation_Draft_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("BankReconciliation_Draft_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap BillingTarget_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("BillingTarget_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap BillingTarget_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("BillingTarget_32");
             }
         }
 
@@ -194,6 +242,12 @@ namespace LANBEREX.SmartClient.Accounting {
             }
         }
 
+        public static global::System.Drawing.Bitmap Disbursement_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Disbursement_16");
+            }
+        }
+
         public static global::System.Drawing.Bitmap Disbursement_WriteOff_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Disbursement_WriteOff_32");
@@ -209,6 +263,12 @@ namespace LANBEREX.SmartClient.Accounting {
         public static global::System.Drawing.Bitmap Document_Receive_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Document_Receive_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Document_Rename_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Document_Rename_32");
             }
         }
 
@@ -302,6 +362,12 @@ namespace LANBEREX.SmartClient.Accounting {
             }
         }
 
+        public static global::System.Drawing.Bitmap MatterMatterTransfer_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("MatterMatterTransfer_32");
+            }
+        }
+
         public static global::System.Drawing.Bitmap Matters_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Matters_32");
@@ -332,6 +398,18 @@ namespace LANBEREX.SmartClient.Accounting {
             }
         }
 
+        public static global::System.Drawing.Bitmap Note_Ok_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Note_Ok_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Note_Ok_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Note_Ok_32");
+            }
+        }
+
         public static global::System.Drawing.Bitmap NotePinned_16 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("NotePinned_16");
@@ -341,6 +419,18 @@ namespace LANBEREX.SmartClient.Accounting {
         public static global::System.Drawing.Bitmap Notice_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Notice_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap OfficeJournal_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("OfficeJournal_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap OfficeJournal_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("OfficeJournal_32");
             }
         }
 
@@ -362,15 +452,39 @@ namespace LANBEREX.SmartClient.Accounting {
             }
         }
 
+        public static global::System.Drawing.Bitmap PrepareDeposit_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("PrepareDeposit_32");
+            }
+        }
+
         public static global::System.Drawing.Bitmap Print_16 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Print_16");
             }
         }
 
+        public static global::System.Drawing.Bitmap Print_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Print_32");
+            }
+        }
+
         public static global::System.Drawing.Bitmap PrintAll_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("PrintAll_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap ProtectedTrust_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("ProtectedTrust_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap ProtectedTrust_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("ProtectedTrust_32");
             }
         }
 
@@ -389,6 +503,18 @@ namespace LANBEREX.SmartClient.Accounting {
         public static global::System.Drawing.Bitmap Refresh_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Refresh_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap RequestTrustDeposit_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("RequestTrustDeposit_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap RequestTrustDeposit_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("RequestTrustDeposit_32");
             }
         }
 
@@ -422,6 +548,12 @@ namespace LANBEREX.SmartClient.Accounting {
             }
         }
 
+        public static global::System.Drawing.Bitmap SaveAccept_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("SaveAccept_32");
+            }
+        }
+
         public static global::System.Drawing.Bitmap SaveNew_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("SaveNew_32");
@@ -452,9 +584,21 @@ namespace LANBEREX.SmartClient.Accounting {
             }
         }
 
+        public static global::System.Drawing.Bitmap Supplier_New_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Supplier_New_16");
+            }
+        }
+
         public static global::System.Drawing.Bitmap Supplier_New_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Supplier_New_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Suppliers_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Suppliers_16");
             }
         }
 
@@ -464,9 +608,39 @@ namespace LANBEREX.SmartClient.Accounting {
             }
         }
 
+        public static global::System.Drawing.Bitmap TableAdd_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("TableAdd_32");
+            }
+        }
+
         public static global::System.Drawing.Bitmap Transaction_New_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Transaction_New_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Transaction_Reverse_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Transaction_Reverse_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap TransactionList_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("TransactionList_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap TransactionList_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("TransactionList_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap TrustJournal_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("TrustJournal_16");
             }
         }
 
@@ -494,6 +668,36 @@ namespace LANBEREX.SmartClient.Accounting {
             }
         }
 
+        public static global::System.Drawing.Bitmap TrustPayment_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("TrustPayment_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap TrustReceipt_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("TrustReceipt_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap TrustStatDeposit_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("TrustStatDeposit_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap UnlinkInvoice_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("UnlinkInvoice_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap UnlinkInvoice_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("UnlinkInvoice_32");
+            }
+        }
+
         public static global::System.Drawing.Bitmap Warning_16 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Warning_16");
@@ -503,6 +707,42 @@ namespace LANBEREX.SmartClient.Accounting {
         public static global::System.Drawing.Bitmap Statement_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Statement_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Workflow_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Workflow_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Workflow_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Workflow_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Workflow_Check_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Workflow_Check_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap WorkItemEntry_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("WorkItemEntry_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap WorkItemEntry_Finalise_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("WorkItemEntry_Finalise_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap WorkItemEntry_Stop_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("WorkItemEntry_Stop_32");
             }
         }
     }
