@@ -38,9 +38,11 @@ namespace Program.Tests
         public void TheShellLoadsItsCatalogsModulesSignsInAtTheApplicationServerAndShowsItsRibbon()
         {
             // The shell's catalog but the To-Do Bar (024): its list of notifications is a paged list that this Mono's
-            // WCF cannot send (it reads no [ServiceKnownType]).
+            // WCF cannot send (it reads no [ServiceKnownType]); and but the documents integration (014), whose sign-in
+            // goes on to the documents server, which is not here.
             string catalog = System.IO.Path.GetTempFileName();
-            System.IO.File.WriteAllText(catalog, System.IO.File.ReadAllText("ProfileCatalog.xml").Replace("<ModuleInfo AssemblyFile=\"024_IxmeVexInfrastructureClient.dll\" />", ""));
+            System.IO.File.WriteAllText(catalog, System.IO.File.ReadAllText("ProfileCatalog.xml").Replace("<ModuleInfo AssemblyFile=\"024_IxmeVexInfrastructureClient.dll\" />", "")
+                .Replace("<ModuleInfo AssemblyFile=\"014_CMSLibrary.dll\" />", ""));
             var signedIn = Thread.CurrentPrincipal;
             string signInTitle = null;
             string user = null;

@@ -14,7 +14,6 @@ using IxmeVex.BusinessCore.Client;
 using IxmeVex.BusinessCore.Client.Interface.DataTypes;
 using IxmeVex.BusinessCore.Client.WorkItems;
 using IxmeVex.Accounting.Client.WorkItems;
-using IxmeVex.Infrastructure.Client.Interface.DataTypes;
 
 namespace IxmeVex.BusinessCore.Client {
     public class Module : LANBEREX.SmartClient.BusinessCore.Module {
@@ -56,7 +55,6 @@ namespace IxmeVex.BusinessCore.Client {
     using IxmeVex.BusinessCore.Client.Interface.DataTypes;
     using IxmeVex.BusinessCore.Client.WorkItems;
     using IxmeVex.Accounting.Client.WorkItems;
-    using IxmeVex.Infrastructure.Client.Interface.DataTypes;
     using IxmeVex.Jalravel.Interface.Services;
     using LANBEREX.SmartClient.Infrastructure.Interface.Services;
     using LANBEREX.Infrastructure.Domain.Exceptions;

@@ -451,5 +451,11 @@ namespace LANBEREX.SmartClient.Accounting {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Statement_32");
             }
         }
+
+        public static global::System.Drawing.Bitmap Accounting_Options_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Accounting_Options_32");
+            }
+        }
     }
 }

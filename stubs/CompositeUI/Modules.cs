@@ -161,12 +161,14 @@ namespace Microsoft.Practices.CompositeUI.Services
 
     /// <summary>
     /// Loads each module assembly (a path relative to the program) in catalog order and starts its ModuleInit
-    /// classes one after the other: each is built in the WorkItem, then its AddServices and its Load run.
+    /// classes: each is built in the WorkItem and its AddServices runs, in catalog order; then each one's Load runs,
+    /// in the same order, so a module's services (a replaced sign-in, its permissions) stand before any module starts.
     /// </summary>
     public class ModuleLoaderService : IModuleLoaderService
     {
         public void Load(WorkItem workItem, params IModuleInfo[] modules)
         {
+            var started = new List<ModuleInit>();
             foreach (IModuleInfo module in modules)
             {
                 Assembly assembly = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, module.AssemblyFile));
@@ -176,9 +178,13 @@ namespace Microsoft.Practices.CompositeUI.Services
                     {
                         ModuleInit moduleInit = (ModuleInit)workItem.Items.AddNew(type);
                         moduleInit.AddServices();
-                        moduleInit.Load();
+                        started.Add(moduleInit);
                     }
                 }
+            }
+            foreach (ModuleInit moduleInit in started)
+            {
+                moduleInit.Load();
             }
         }
     }

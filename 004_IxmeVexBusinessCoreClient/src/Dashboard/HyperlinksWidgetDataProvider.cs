@@ -1,4 +1,3 @@
-using LANBEREX.Infrastructure.Interface.Search;
 using CMS.Business;
 using CMS.Business.Reminder;
 using CMS.Business.Util;

@@ -1,5 +1,6 @@
 using LANBEREX.SmartClient.Infrastructure;
 using CMS.Business;
+using CMS.Business.Reminder;
 using CMSDashboardUiLibrary;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -11,13 +12,14 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Services
 {
     /// <summary>
     /// The shell's module loader: the catalog's module assemblies in order; each module class is built in the
-    /// work item, then its AddServices and Load run. Add-in modules (IAddInModule) belong to add-in hosts and are
+    /// work item and its AddServices runs, then, in the same order, each one's Load. Add-in modules (IAddInModule) belong to add-in hosts and are
     /// not loaded by the shell.
     /// </summary>
     public class ShellModuleLoaderService : IModuleLoaderService
     {
         public void Load(WorkItem workItem, params IModuleInfo[] modules)
         {
+            var started = new List<ModuleInit>();
             foreach (IModuleInfo module in modules)
             {
                 Assembly assembly = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, module.AssemblyFile));
@@ -26,9 +28,10 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Services
                 {
                     ModuleInit moduleInit = (ModuleInit)workItem.Items.AddNew(type);
                     moduleInit.AddServices();
-                    moduleInit.Load();
+                    started.Add(moduleInit);
                 }
             }
+            started.ForEach(moduleInit => moduleInit.Load());
         }
     }
 }

@@ -18,7 +18,10 @@ namespace CMS.Business.CallLog
         // The names the dashboard's call log widget gives the same states
         Queued = NotTaken,
 
-        Actioned = Returned
+        Actioned = Returned,
+
+        // The name the business core's call log widget gives the calls still to make
+        Incomplete = NotTaken
     }
 
 
@@ -31,6 +34,9 @@ namespace CMS.Business.CallLog
 
         Memo,
 
-        Text
+        Text,
+
+        // The name the business core's call log widget gives a call to make
+        Outgoing = Phone
     }
 }

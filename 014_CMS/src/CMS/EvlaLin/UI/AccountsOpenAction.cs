@@ -62,7 +62,7 @@ namespace CMS.EvlaLin.UI
                 // Only matters are added to the recently-used list and announced as viewed.
                 // Clients are not.
                 CaseRecentlyUsedSingleton.Instance.Manager.Add(infoDes as ICaseInfoDescriptor);
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Core, NotificationType.ViewGenericDDI, infoDes));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.OPEN_CASE, NotificationType.CREATE, infoDes));
 
             }
 

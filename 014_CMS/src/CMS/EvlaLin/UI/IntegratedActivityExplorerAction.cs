@@ -4,13 +4,11 @@ using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using CMS.Business;
 using CMS.Business.DataDriven;
-using CMS.Business.Matter.DataDriven;
 using CMS.Business.Notification;
 using CMS.Config;
 using CMS.Ui.Case.Digest;
 using CMS.Ui.Forms;
 using CMS.Ui.Notification;
-using CMS.Ui.Util.DataDriven;
 using Microsoft.Practices.CompositeUI;
 using IxmeVex.BusinessCore.Client.Interface.DataTypes;
 using IxmeVex.Jalravel.Interface.Services;
@@ -81,7 +79,7 @@ namespace CMS.EvlaLin.UI
                     // Matters are recorded as recently used and announced on both paths, so
                     // behaviour is the same whichever view is configured.
                     CaseRecentlyUsedSingleton.Instance.Manager.Add(infoDes as ICaseInfoDescriptor);
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Core, NotificationType.ViewGenericDDI, infoDes));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.OPEN_CASE, NotificationType.CREATE, infoDes));
 
                 }
                 else
@@ -89,7 +87,7 @@ namespace CMS.EvlaLin.UI
                     ActivityForm.ShowInstance(infoDes);
 
                     CaseRecentlyUsedSingleton.Instance.Manager.Add(infoDes as ICaseInfoDescriptor);
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Core, NotificationType.ViewGenericDDI, infoDes));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.OPEN_CASE, NotificationType.CREATE, infoDes));
                 }
             }
         }

@@ -88,7 +88,7 @@ namespace CMS.EvlaLin.UI
                 }
                 // The update notice is raised whenever the ID parses, even when no document was
                 // found, in which case it carries a null object.
-                EventSinkResponse.Instance.Respond(new CMS.Ui.Notification.LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.Object, CMS.Business.Notification.NotificationType.UPDATE, doc));
+                EventSinkResponse.Instance.Respond(new CMS.Ui.Notification.LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.DOCUMENT, CMS.Business.Notification.NotificationType.UPDATE, doc));
             }
         }
 

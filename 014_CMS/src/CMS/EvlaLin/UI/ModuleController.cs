@@ -15,14 +15,9 @@ using CMS.Business.Feature.Shared;
 using CMS.Business.Plugin;
 using CMS.Config;
 using CMS.EvlaLin.UI.ConfigView;
-using CMS.EvlaLin.UI.Jalravel;
-using CMS.EvlaLin.UI.Jalravel.WebPartForms;
-using CMS.EvlaLin.UI.MatterDashboard;
 using CMS.EvlaLin.UI.Properties;
 using CMS.EvlaLin.UI.Services;
 using CMS.EvlaLin.UI.Views;
-using CMS.EvlaLin.UI.Views.Matter;
-using CMS.EvlaLin.UI.WebPartControls;
 using CMS.Ui.Forms.Document;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Plugin;
@@ -36,7 +31,6 @@ using IxmeVex.Jalravel.Client.Services;
 using IxmeVex.Jalravel.Client.Views.Security;
 using IxmeVex.Jalravel.Interface.Security;
 using IxmeVex.Jalravel.Interface.Services;
-using LANBEREX.Infrastructure.WinForms.UiExtensions;
 
 
 namespace CMS.EvlaLin.UI

@@ -77,5 +77,20 @@ namespace CMS.Ui.Desktop
 				CMSLogger.Logger.Warn("Failed to cleanly logoff.", ex);
 			}
 		}
+
+		/// <summary>
+		/// Opens the user manual that the setting cms.user.manual names (a file or an address); with none set it
+		/// says so.
+		/// </summary>
+		public static void OnUserManualClick()
+		{
+			string manual = CMS.Config.CMSConfigurationSettings.GetConfigString("cms.user.manual", null);
+			if (string.IsNullOrEmpty(manual))
+			{
+				MessageBox.Show("No user manual is set up (cms.user.manual).", DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Information);
+				return;
+			}
+			System.Diagnostics.Process.Start(manual);
+		}
 	}
 }

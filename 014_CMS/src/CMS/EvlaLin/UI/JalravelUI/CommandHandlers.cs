@@ -100,56 +100,56 @@ namespace CMS.EvlaLin.UI.JalravelUI
         [CommandHandler("OnPreformOEFindDocumentsByName")]
         public void OnPreformOEFindDocumentsByName(object sender, EventArgs e)
         {
-            FindDocumentsByName op = new FindDocumentsByName(null);
+            FindDocumentsByName op = new FindDocumentsByName((CMS.Business.DataDriven.IClientInfoDescriptor)null);
             op.PerformClick();
         }
 
         [CommandHandler("OnPreformOEFindDocumentsByOwner")]
         public void OnPreformOEFindDocumentsByOwner(object sender, EventArgs e)
         {
-            FindDocumentsByUser op = new FindDocumentsByUser(null);
+            FindDocumentsByUser op = new FindDocumentsByUser((CMS.Business.DataDriven.IClientInfoDescriptor)null);
             op.PerformClick();
         }
 
         [CommandHandler("OnPreformOEFindDocumentsByStatus")]
         public void OnPreformOEFindDocumentsByStatus(object sender, EventArgs e)
         {
-            FindDocumentsByStatus op = new FindDocumentsByStatus(null);
+            FindDocumentsByStatus op = new FindDocumentsByStatus((CMS.Business.DataDriven.IClientInfoDescriptor)null);
             op.PerformClick();
         }
 
         [CommandHandler("OnPreformOEFindDocumentsByContents")]
         public void OnPreformOEFindDocumentsByContents(object sender, EventArgs e)
         {
-            FindDocumentsByContents op = new FindDocumentsByContents(null);
+            FindDocumentsByContents op = new FindDocumentsByContents((CMS.Business.DataDriven.IClientInfoDescriptor)null);
             op.PerformClick();
         }
 
         [CommandHandler("OnPreformOEFindDocumentsByCreateDate")]
         public void OnPreformOEFindDocumentsByCreateDate(object sender, EventArgs e)
         {
-            FindDocumentsByCreateDate op = new FindDocumentsByCreateDate(null);
+            FindDocumentsByCreateDate op = new FindDocumentsByCreateDate((CMS.Business.DataDriven.IClientInfoDescriptor)null);
             op.PerformClick();
         }
 
         [CommandHandler("OnPreformOEFindDocumentsModifyDate")]
         public void OnPreformOEFindDocumentsByModifyDate(object sender, EventArgs e)
         {
-            FindDocumentsByModifyDate op = new FindDocumentsByModifyDate(null);
+            FindDocumentsByModifyDate op = new FindDocumentsByModifyDate((CMS.Business.DataDriven.IClientInfoDescriptor)null);
             op.PerformClick();
         }
 
         [CommandHandler("OnPreformOEFindDocumentsByOwnerByDay")]
         public void OnPreformOEFindDocumentsByOwnerByDay(object sender, EventArgs e)
         {
-            FindDocumentsByUserAndDay op = new FindDocumentsByUserAndDay(null);
+            FindDocumentsByUserAndDay op = new FindDocumentsByUserAndDay((CMS.Business.DataDriven.IClientInfoDescriptor)null);
             op.PerformClick();
         }
 
         [CommandHandler("OnPreformOEFindDocumentsByFindByTag")]
         public void OnPreformOEFindDocumentsByFindByTag(object sender, EventArgs e)
         {
-            FindDocumentsByTag op = new FindDocumentsByTag(null);
+            FindDocumentsByTag op = new FindDocumentsByTag((CMS.Business.DataDriven.IClientInfoDescriptor)null);
             op.PerformClick();
         }
 

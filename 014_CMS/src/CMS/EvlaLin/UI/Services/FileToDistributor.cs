@@ -33,6 +33,7 @@ using CMS.Ui;
 using CMS.Ui.Notification;
 using CMS.Business.Notification;
 using iManage.Jalravel.Interface.Consts;
+using LANBEREX.SmartClient.Infrastructure.Module.Constants;
 using CMS.Business.Domain;
 
 namespace CMS.EvlaLin.UI.Services
@@ -49,7 +50,7 @@ namespace CMS.EvlaLin.UI.Services
             this.ConfigReferenceMap = new Dictionary<string, DistributableTypeInfo>();
             ConfigReferenceMap[DistributionItemContext.Client.ToString()] = new DistributableTypeInfo("Default", DistributionItemContext.Client.ToString(), DistributionItemContext.Client, false);
             ConfigReferenceMap[DistributionItemContext.Matter.ToString()] = new DistributableTypeInfo("Default", DistributionItemContext.Matter.ToString(), DistributionItemContext.Matter, false);
-            ConfigReferenceMap[DistributionItemContext.Agency.ToString()] = new DistributableTypeInfo("Default", DistributionItemContext.Agency.ToString(), DistributionItemContext.Agency, false);
+            ConfigReferenceMap[DistributionItemContext.Supplier.ToString()] = new DistributableTypeInfo("Default", DistributionItemContext.Supplier.ToString(), DistributionItemContext.Supplier, false);
 
         }
 
@@ -181,7 +182,7 @@ namespace CMS.EvlaLin.UI.Services
                 }
                 if (doc != null)
                 {
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.SAVE, doc));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, doc));
                 }
 
                 FileInfo file = new FileInfo(tempFile);
@@ -219,7 +220,7 @@ namespace CMS.EvlaLin.UI.Services
                     }
                     args.Text = logText;
                     args.Image = this.LargeGlyph ?? this.Glyph;
-                    WorkItem.EventTopics[ClientEvents.AlertIssued].Fire(this, args, null, PublicationScope.Global);
+                    WorkItem.EventTopics[LANBEREX.SmartClient.Infrastructure.Interface.Constants.EventTopicNames.AlertIssued].Fire(this, args, null, PublicationScope.Global);
                 }
                 return new ChannelDistributionResult();
             }
@@ -269,10 +270,10 @@ namespace CMS.EvlaLin.UI.Services
                         folderName = config.DirectoryMap[DistributionItemContext.Client.ToString()];
                     }
                     else if (distributionArgs.ContainsKey(DistributionItemArgKey.EntityID)
-                        && config.DirectoryMap.ContainsKey(DistributionItemContext.Agency.ToString())
-                        && !string.IsNullOrEmpty(config.DirectoryMap[DistributionItemContext.Agency.ToString()]))
+                        && config.DirectoryMap.ContainsKey(DistributionItemContext.Supplier.ToString())
+                        && !string.IsNullOrEmpty(config.DirectoryMap[DistributionItemContext.Supplier.ToString()]))
                     {
-                        folderName = config.DirectoryMap[DistributionItemContext.Agency.ToString()];
+                        folderName = config.DirectoryMap[DistributionItemContext.Supplier.ToString()];
                     }
                 }
             }
@@ -344,7 +345,7 @@ namespace CMS.EvlaLin.UI.Services
                     }
                     if(folderInfo != null)
                     {
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.FOLDER, NotificationType.SAVE, folderInfo));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.FOLDER, NotificationType.CREATE, folderInfo));
                     }
                     folderListing = new List<IFolderInfo>();
                 }

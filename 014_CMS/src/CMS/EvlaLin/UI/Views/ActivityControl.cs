@@ -14,7 +14,6 @@ using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using IxmeVex.Jalravel.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
-using IxmeVex.Jalravel.Interface.BusinessEntities;
 
 namespace CMS.EvlaLin.UI.Views
 {

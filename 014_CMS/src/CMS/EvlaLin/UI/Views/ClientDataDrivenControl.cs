@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
-using LANBEREX.SmartClient.Infrastructure.Library.Actions;
 using LANBEREX.Infrastructure.Interface;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.SmartParts;
@@ -24,7 +23,6 @@ using System.Threading.Tasks;
 using System.ComponentModel;
 using CMS.Business.Util;
 using CMS.Ui.Util;
-using CMS.Ui.Spring;
 using CMS.Ui.DataDriven.Hooks;
 
 namespace CMS.EvlaLin.UI.Views
@@ -97,7 +95,7 @@ namespace CMS.EvlaLin.UI.Views
             base.OnLoad(e);
             // The task posts straight back to the UI thread through Invoke, so the control is
             // added after the current load message has finished.
-            var invokeTask = new Task(() => {
+            var invokeTask = new System.Threading.Tasks.Task(() => {
                 this.Invoke(new Action(() => {
                     control.AutoDraw = true;
 

@@ -9,7 +9,6 @@ using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using IxmeVex.Jalravel.Interface.Services;
-using IxmeVex.Jalravel.Interface.BusinessEntities;
 using IxmeVex.BusinessCore.Client.Views;
 using CMS.Business.Exceptions;
 

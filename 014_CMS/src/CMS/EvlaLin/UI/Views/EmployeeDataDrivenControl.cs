@@ -4,13 +4,11 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using LANBEREX.Infrastructure.Domain;
-using LANBEREX.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.Infrastructure.Interface.EventArgs;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Library.Interface;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using LANBEREX.WebService.ServiceContracts;
 using Microsoft.Practices.CompositeUI;
@@ -232,13 +230,13 @@ namespace CMS.EvlaLin.UI.Views
                     // tests its ID.
                     UserMgmtSingleton.Session.CreateUserEx(ref user, ref ddInfo);
                     EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-                        NotificationClass.UserMgmt, NotificationType.CREATE, user));
+                        NotificationClass.USER, NotificationType.CREATE, user));
                 }
                 else
                 {
                     UserMgmtSingleton.Session.UpdateUserEx(user, ddInfo);
                     EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-                        NotificationClass.UserMgmt, NotificationType.UPDATE, user));
+                        NotificationClass.USER, NotificationType.UPDATE, user));
                 }
             }
             finally

@@ -16,7 +16,6 @@ using Microsoft.Practices.CompositeUI.Utility;
 using CMS.Business.Case;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Case;
-using CMS.Business.DataDriven.Security;
 using CMS.Business.DataDriven.Timesheet;
 using CMS.Business.Security.Shared;
 using CMS.Business.User;
@@ -419,7 +418,7 @@ namespace CMS.EvlaLin.UI.Views {
 				List<string> groupAttributes = model.Groups.Count <= 1 ? null : EntityUtil.GetGroupAttributes(model, model.Groups[0], true);
 				control.Case = ddInfo = DDCaseMgmtSession.Session.GetCaseByCaseID(descriptor.ID, groupAttributes, true) as IDataDrivenCaseInfo;
 			} else {
-				control.Case = ddInfo = CMS.Business.Case.DDCaseMgmtSession.Session.GetCaseByCaseID((long)id) as IDataDrivenCaseInfo;
+				control.Case = ddInfo = CMS.Business.Case.DDCaseMgmtSession.Session.GetCaseByCaseID((int)id) as IDataDrivenCaseInfo;
 			}
 		}
 

@@ -83,7 +83,7 @@ namespace CMS.EvlaLin.UI.Views
                 this.control.CurrentStartDate = DateTimeUtil.MIN_VALUE;
                 this.control.CurrentEndDate = DateTimeUtil.MAX_VALUE;
                 this.control.CurrentUsers = new List<IUserInfo>();
-                this.control.CurrentView = TaskViews.PENDING;
+                this.control.CurrentView = TaskViews.AllTime;
                 this.control.EnablePriority = false;
                 this.control.RegisterForEvents = true;
                 // These handlers are attached on each bind; the CurrentViewInfo guard above is
@@ -195,7 +195,7 @@ namespace CMS.EvlaLin.UI.Views
             this.control.CurrentStartDate = DateTimeUtil.MIN_VALUE;
             this.control.CurrentEndDate = DateTimeUtil.MAX_VALUE;
             this.control.CurrentUsers = new List<IUserInfo>();
-            this.control.CurrentView = TaskViews.PENDING;
+            this.control.CurrentView = TaskViews.AllTime;
             this.control.TaskChecked += new TaskCancelEventHandler(this.OnTaskChecked);
             control.ResumeLayout();
         }
@@ -247,7 +247,7 @@ namespace CMS.EvlaLin.UI.Views
                 // The wait cursor set here is not reset in this branch, so it stays until WinForms
                 // restores it.
                 Cursor.Current = Cursors.WaitCursor;
-                taskInfo.Status = ReminderStatus.HANDLED;
+                taskInfo.Status = ReminderStatus.Handled;
                 CMSLogger.Logger.Debug(string.Concat(new object[] { "Updating the Task ", taskInfo.ID, ":", taskInfo.Subject, " to handled" }));
                 BusinessAdapter.Instance.Reminder.UpdateReminder(taskInfo, Authentication.Instance.LoggedOnUser);
                 // Raises a local update notification so other open views refresh the reminder

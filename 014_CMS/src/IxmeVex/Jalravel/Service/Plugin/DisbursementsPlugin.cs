@@ -1,5 +1,4 @@
 using LANBEREX.WebService.ServiceContracts.DataTypes;
-using LANBEREX.WebService.ServiceContracts.IdentityAndAccess.DataTypes;
 using CMS.Business.Plugin;
 using Microsoft.Practices.CompositeUI;
 using IxmeVex.Jalravel.Interface.Services;
@@ -28,14 +27,14 @@ namespace IxmeVex.Jalravel.Service.Plugin
         public int GetBillableDisbursementsCount(int matterId)
         {
             var devId = IntegrationService.GetEvlaLinID("Matter", matterId);
-            // Only disbursements with billing status None are counted, which are those not yet on
+            // Only disbursements with billing status Billable are counted, which are those not yet on
             // a bill.
             var criteria = new DisbursementSearchCriteria
             {
                 MatterID = devId,
                 BillingStatus = new[]
                 {
-                    LANBEREX.Accounting.Interface.Constants.BillingStatusType.None
+                    LANBEREX.Accounting.Interface.Constants.BillingStatusType.Billable
                 }
             };
             // The search is given a default PageInfo, so the count is whatever that page returns.

@@ -20,9 +20,9 @@ namespace IxmeVex.Jalravel.Service.Plugin
             try
             {
 
-                // WIPTimeEntry is the default. It is used when EntryType is blank, and also when
+                // TimedFee is the default. It is used when EntryType is blank, and also when
                 // TryParse fails, because TryParse writes default(T) to the out value on failure.
-                LANBEREX.Accounting.Interface.Constants.WorkItemType workItemType = LANBEREX.Accounting.Interface.Constants.WorkItemType.WIPTimeEntry;
+                LANBEREX.Accounting.Interface.Constants.WorkItemType workItemType = LANBEREX.Accounting.Interface.Constants.WorkItemType.TimedFee;
 
                 if (!string.IsNullOrWhiteSpace(entry.EntryType))
                 {

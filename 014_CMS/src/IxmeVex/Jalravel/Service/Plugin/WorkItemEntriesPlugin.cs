@@ -1,5 +1,4 @@
 using LANBEREX.WebService.ServiceContracts.DataTypes;
-using LANBEREX.WebService.ServiceContracts.IdentityAndAccess.DataTypes;
 using CMS.Business.Plugin;
 using Microsoft.Practices.CompositeUI;
 using IxmeVex.Jalravel.Interface.Services;

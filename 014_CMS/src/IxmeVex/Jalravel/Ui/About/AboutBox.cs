@@ -6,7 +6,7 @@ using CMS.Business.Domain;
 using CMS.Business.Util;
 using CMS.Config;
 using CMS.Ui.Controls.Dialog;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using Button = System.Windows.Forms.Button;
 
 

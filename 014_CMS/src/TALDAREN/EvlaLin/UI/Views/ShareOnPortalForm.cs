@@ -45,7 +45,7 @@ namespace CMS.EvlaLin.UI.Views
         public ShareOnPortalForm(IList<CMS.Business.Doc.IDocumentInfo> documents)
         {
             InitializeComponent();
-            using (Icon i = Icon.FromHandle(Resources.ConflictCheck_16.GetHicon()))
+            using (Icon i = Icon.FromHandle(Properties.Resources.ConflictCheck_16.GetHicon()))
             {
                 Icon = i;
             }

@@ -1,6 +1,6 @@
 namespace CMS.EvlaLin.UI.Views.DistributionView
 {
-    using CMS.EvlaLin.UI.Services.FileToDistributor;
+    using static CMS.EvlaLin.UI.Services.FileToDistributor;
     using CMS.Business.Util;
     using LANBEREX.Infrastructure.Library.Configuration;
     using LANBEREX.Infrastructure.Domain.Constants;

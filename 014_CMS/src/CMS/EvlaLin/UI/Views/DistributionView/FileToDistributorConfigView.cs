@@ -4,7 +4,7 @@ using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using LANBEREX.SmartClient.Infrastructure.Module.Constants;
 using LANBEREX.WebService.ServiceContracts;
-using CMS.EvlaLin.UI.Services.FileToDistributor;
+using static CMS.EvlaLin.UI.Services.FileToDistributor;
 using IxmeVex.Jalravel.Interface.Config;
 using IxmeVex.Jalravel.Interface.Constants;
 using Microsoft.Practices.CompositeUI;
@@ -53,7 +53,7 @@ namespace CMS.EvlaLin.UI.Views.DistributionView
                     FilingConfig config;
                     try
                     {
-                        config = ConfigurationService.GetConfig(LANBEREX.Infrastructure.Domain.Constants.ConfigScopeType.GLOBAL, "config://CMS.EvlaLin.UI.ConfigView/Filing", "Global", null)
+                        config = ConfigurationService.GetConfig(LANBEREX.Infrastructure.Domain.Constants.ConfigScopeType.Global, "config://CMS.EvlaLin.UI.ConfigView/Filing", "Global", null)
                                 .ConfigData.Unpack<FilingConfig>();                    
                     }
                     catch
@@ -72,21 +72,21 @@ namespace CMS.EvlaLin.UI.Views.DistributionView
                         }
                         else if (args.ContainsKey(DistributionItemArgKey.MatterID))
                         {
-                            if (config.DirectoryMap.ContainsKey(DistributionItemContext.MATTER.ToString()))
+                            if (config.DirectoryMap.ContainsKey(DistributionItemContext.Matter.ToString()))
                             {                            
-                                if(!string.IsNullOrEmpty(config.DirectoryMap[DistributionItemContext.MATTER.ToString()]))
+                                if(!string.IsNullOrEmpty(config.DirectoryMap[DistributionItemContext.Matter.ToString()]))
                                 {
-                                    folderName = config.DirectoryMap[DistributionItemContext.MATTER.ToString()];
+                                    folderName = config.DirectoryMap[DistributionItemContext.Matter.ToString()];
                                 }                           
                             }
                         }
                         else if (!args.ContainsKey(DistributionItemArgKey.MatterID))
                         {
-                            if (config.DirectoryMap.ContainsKey(DistributionItemContext.CLIENT.ToString()))
+                            if (config.DirectoryMap.ContainsKey(DistributionItemContext.Client.ToString()))
                             {
-                                if (!string.IsNullOrEmpty(config.DirectoryMap[DistributionItemContext.CLIENT.ToString()]))
+                                if (!string.IsNullOrEmpty(config.DirectoryMap[DistributionItemContext.Client.ToString()]))
                                 {
-                                    folderName = config.DirectoryMap[DistributionItemContext.CLIENT.ToString()];
+                                    folderName = config.DirectoryMap[DistributionItemContext.Client.ToString()];
                                 }
                             }
                         }

@@ -9,13 +9,7 @@ using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using System.Windows.Forms;
-using CMS.Business.DataDriven.Client;
-using CMS.Business.DataDriven.Client.Entities;
-using CMS.Domain.BusinessEntities.Matter;
-using CMS.Domains.Factories;
-using CMS.Domains.SharedClasses.Domains;
 using IxmeVex.Jalravel.Interface.Services;
-using IxmeVex.Util.Extensions;
 using CMS.Business.Client;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using CMS.Business.Case;
@@ -29,16 +23,12 @@ using System.Xml;
 using System.Security.Policy;
 using System.Xml.Xsl;
 using System.Xml.XPath;
-using CMS.Business.DataDriven.Case.Entities;
-using CMS.Business.Category;
 using System.Data;
 using System.Threading.Tasks;
 using System.Web;
 using System.Runtime.InteropServices;
 using DevExpress.XtraEditors;
-using IxmeVex.CloudServices.OnRamp.LocalServices.Client.LocalHost.Views;
 
-using LANBEREX.Infrastructure.Security.Interface;
 
 
 
@@ -309,7 +299,7 @@ namespace IxmeVex.CloudServices.OnRamp.LocalServices.Client.Views
 
         private string GetTransformDir(string subject)
         {
-            TemplateSet templateSet = DashboardService.GetTemplateSet(subject);
+            Stream templateSet = DashboardService.GetTemplateSet(subject);
             DirectoryInfo templateLoc = DashboardUtils.ExtractTemplatePackage(templateSet);
             return templateLoc.FullName;
         }
