@@ -34,20 +34,21 @@ namespace Program.Tests
             }
         }
 
-        [Fact]
-        public void TheShellLoadsItsCatalogsModulesSignsInAtTheApplicationServerAndShowsItsRibbon()
+        /// <summary>
+        /// Runs the shell on its catalog but the To-Do Bar (024: its list of notifications is a paged list that this
+        /// Mono's WCF cannot send, it reads no [ServiceKnownType]) and the documents integration (014: its sign-in goes
+        /// on to the documents server, which is not here), with the application server's stand-in; signs in on the
+        /// sign-in form; onRibbon is called on the shown ribbon until it returns true, then the shell closes.
+        /// Gives the sign-in form's title.
+        /// </summary>
+        private static string RunShell(Func<Shell, RibbonCMSDesktop, bool> onRibbon)
         {
-            // The shell's catalog but the To-Do Bar (024): its list of notifications is a paged list that this Mono's
-            // WCF cannot send (it reads no [ServiceKnownType]); and but the documents integration (014), whose sign-in
-            // goes on to the documents server, which is not here.
             string catalog = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(catalog, System.IO.File.ReadAllText("ProfileCatalog.xml").Replace("<ModuleInfo AssemblyFile=\"024_IxmeVexInfrastructureClient.dll\" />", "")
                 .Replace("<ModuleInfo AssemblyFile=\"014_CMSLibrary.dll\" />", ""));
             var signedIn = Thread.CurrentPrincipal;
+            var app = new Shell { Catalog = catalog };
             string signInTitle = null;
-            string user = null;
-            string[] pages = null;
-            string[] menu = null;
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += delegate
             {
@@ -55,18 +56,12 @@ namespace Program.Tests
                 if (signIn != null && signInTitle == null)
                 {
                     signInTitle = signIn.Text;
-                    Field<TextEdit>(signIn, "txtUserName").Text = "admin";
-                    Field<TextEdit>(signIn, "txtPassword").Text = "admin";
-                    Field<ComboBoxEdit>(signIn, "serverComboBoxEdit").Text = "localhost:8001";
-                    Field<SimpleButton>(signIn, "loginButton").PerformClick();
+                    SignIn(signIn);
                 }
                 RibbonCMSDesktop shell = Application.OpenForms.OfType<RibbonCMSDesktop>().FirstOrDefault(f => f.Visible);
-                if (shell != null)
+                if (shell != null && onRibbon(app, shell))
                 {
                     timer.Stop();
-                    user = Thread.CurrentPrincipal.Identity.Name;
-                    pages = shell.Ribbon.Pages.Cast<RibbonPage>().Select(p => p.Text).ToArray();
-                    menu = shell.Ribbon.Items.OfType<BarButtonItem>().Select(i => i.Caption).ToArray();
                     shell.Close();
                 }
             };
@@ -76,7 +71,7 @@ namespace Program.Tests
                 try
                 {
                     timer.Start();
-                    new Shell { Catalog = catalog }.Run();
+                    app.Run();
                 }
                 finally
                 {
@@ -93,6 +88,30 @@ namespace Program.Tests
                     }
                 }
             }
+            return signInTitle;
+        }
+
+        private static void SignIn(Form signIn)
+        {
+            Field<TextEdit>(signIn, "txtUserName").Text = "admin";
+            Field<TextEdit>(signIn, "txtPassword").Text = "admin";
+            Field<ComboBoxEdit>(signIn, "serverComboBoxEdit").Text = "localhost:8001";
+            Field<SimpleButton>(signIn, "loginButton").PerformClick();
+        }
+
+        [Fact]
+        public void TheShellLoadsItsCatalogsModulesSignsInAtTheApplicationServerAndShowsItsRibbon()
+        {
+            string user = null;
+            string[] pages = null;
+            string[] menu = null;
+            string signInTitle = RunShell((app, shell) =>
+            {
+                user = Thread.CurrentPrincipal.Identity.Name;
+                pages = shell.Ribbon.Pages.Cast<RibbonPage>().Select(p => p.Text).ToArray();
+                menu = shell.Ribbon.Items.OfType<BarButtonItem>().Select(i => i.Caption).ToArray();
+                return true;
+            });
 
             Assert.NotNull(signInTitle);
             Assert.Equal("admin", user);
@@ -100,6 +119,35 @@ namespace Program.Tests
             Assert.Contains("System Administration", pages);
             Assert.Contains("Check For Update", menu);
         }
+
+        [Fact]
+        public void TheDocumentsIntegrationsSignInPassesTheApplicationServerAndStopsWhereTheDocumentsServerIsNotHere()
+        {
+            // 014's sign-in, as its module puts it in the shell's place, opened on the running shell.
+            IxmeVex.Jalravel.Client.Views.AuthenticationForm form = null;
+            string message = null;
+            RunShell((app, shell) =>
+            {
+                if (form == null)
+                {
+                    form = new IxmeVex.Jalravel.Client.Views.AuthenticationForm(new IxmeVex.Jalravel.Client.Services.AuthenticationService(app.RootWorkItem));
+                    app.RootWorkItem.SmartParts.Add(form);
+                    form.Show();
+                    SignIn(form);
+                }
+                message = Field<DevExpress.XtraEditors.LabelControl>(form, "messageLabelControl").Text;
+                if (string.IsNullOrEmpty(message))
+                {
+                    return false;
+                }
+                form.Close();
+                return true;
+            });
+
+            Assert.StartsWith("The documents server cannot be reached", message);
+            Assert.Equal(DialogResult.None, form.DialogResult);
+        }
+
         [Fact]
         public void TheUrlUpdateSourceReadsTheChannelsReleaseIndexAndOffersNoReleaseAboveItsMaximumVersion()
         {
