@@ -125,12 +125,14 @@ namespace Program.Tests
         {
             // 014's sign-in, as its module puts it in the shell's place, opened on the running shell.
             IxmeVex.Jalravel.Client.Views.AuthenticationForm form = null;
+            IxmeVex.Jalravel.Client.Services.AuthenticationService service = null;
             string message = null;
             RunShell((app, shell) =>
             {
                 if (form == null)
                 {
-                    form = new IxmeVex.Jalravel.Client.Views.AuthenticationForm(new IxmeVex.Jalravel.Client.Services.AuthenticationService(app.RootWorkItem));
+                    service = new IxmeVex.Jalravel.Client.Services.AuthenticationService(app.RootWorkItem);
+                    form = new IxmeVex.Jalravel.Client.Views.AuthenticationForm(service);
                     app.RootWorkItem.SmartParts.Add(form);
                     form.Show();
                     SignIn(form);
@@ -146,6 +148,8 @@ namespace Program.Tests
 
             Assert.StartsWith("The documents server cannot be reached", message);
             Assert.Equal(DialogResult.None, form.DialogResult);
+            // Signed in at the application server only is not signed in.
+            Assert.Null(service.Principal);
         }
 
         [Fact]

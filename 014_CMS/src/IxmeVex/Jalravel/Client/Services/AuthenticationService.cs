@@ -145,7 +145,16 @@ namespace IxmeVex.Jalravel.Client.Services
 
             this.workItem.EventTopics["E:Instructure.Interface.Authenticating"].Fire(this, EventArgs.Empty, null, PublicationScope.Global);
             BDIdentity identity = this.SignIn(e.UserName, e.Password, e.UseWindowsSecurity);
-            this.SignInToDocuments(e.UserName, e.Password);
+            try
+            {
+                this.SignInToDocuments(e.UserName, e.Password);
+            }
+            catch
+            {
+                // Signed in at one server only is not signed in.
+                this.principal = null;
+                throw;
+            }
             var connection = (IClientConnectionService)((IConfigurableApplicationContext)ContextRegistry.GetContext()).GetObject("clientConnectionAdvice");
             connection.SetOfflineMode(false);
             Thread.CurrentPrincipal = this.principal;
