@@ -7,7 +7,6 @@ namespace IxmeVex.Accounting.Ireland.Client
     using LANBEREX.Accounting.Interface;
     using LANBEREX.Accounting.Interface.DataTypes;
     using LANBEREX.Accounting.Interface.Services;
-    using LANBEREX.Infrastructure.Domain.BusinessEntities;
     /// <summary>
     /// Reads a comma-separated AIB export, one transaction per line, and yields rows lazily, so the
     /// file stays open until enumeration ends.
@@ -82,8 +81,8 @@ namespace IxmeVex.Accounting.Ireland.Client
                             Reference = bic.Trim(),
                             Date = DateTime.Parse(date),
                             Description = description,
-                            Type = transactionType.Trim() == "Debit" ? Constants.TransactionType.BankWithdrawal : Constants.TransactionType.BankDeposit,
-                            PaymentMethodType = Constants.PaymentMethodType.BankTransaction,
+                            Type = transactionType.Trim() == "Debit" ? LANBEREX.Accounting.Interface.Constants.TransactionType.BankWithdrawal : LANBEREX.Accounting.Interface.Constants.TransactionType.BankDeposit,
+                            PaymentMethodType = LANBEREX.Accounting.Interface.Constants.PaymentMethodType.BankTransaction,
                             PaymentReference = bic.Trim(),
                             OtherEntityName = transactionType.Trim() == "Debit" ? sourceName : destinationName
                         };

@@ -364,14 +364,13 @@ namespace IxmeVex.Accounting.Ireland.Client
         }
 
         /// <summary>
-        /// Totals are written from the decimal value in currency units with no fraction, while
-        /// payment lines use pence.
+        /// Totals are written in pence, as the payment and contra lines are.
         /// </summary>
         public static string UTL1(int numberOfDebits, int numberOfCredits, decimal totalDebits, decimal totalCredits)
         {
             string utl1 = "UTL1";
-            utl1 = utl1 + totalDebits.ToString("0000000000000");
-            utl1 = utl1 + totalCredits.ToString("0000000000000");
+            utl1 = utl1 + ((long)(totalDebits * 100)).ToString("0000000000000");
+            utl1 = utl1 + ((long)(totalCredits * 100)).ToString("0000000000000");
             utl1 = utl1 + numberOfDebits.ToString("0000000");
             utl1 = utl1 + numberOfCredits.ToString("0000000");
             utl1 = utl1 + emptyStringGenerator(10);

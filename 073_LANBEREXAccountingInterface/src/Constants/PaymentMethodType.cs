@@ -55,6 +55,11 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// IFT payment.
         /// </summary>
         [EnumInfo("IFT")]
-        IFTPayment
+        IFTPayment,
+
+        /// <summary>
+        /// A transfer read from a bank statement (the bank file readers' name): an EFT.
+        /// </summary>
+        BankTransaction = EFTPayment
     }
 }
