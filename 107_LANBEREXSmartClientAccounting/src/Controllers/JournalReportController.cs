@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
-using LANBEREX.Infrastructure.BusinessEntity;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.Services;
-using LANBEREX.SmartClient.Infrastructure.Interface.UIBusinessEntity;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.WebService.ServiceContracts;
 using Microsoft.Practices.CompositeUI;
@@ -18,7 +16,6 @@ using LANBEREX.Infrastructure.Library;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.Reports;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
-using IxmeVex.Infrastructure.Library;
 
 namespace LANBEREX.SmartClient.Accounting.Controllers
 {
@@ -151,7 +148,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
             // JournalID missing from this map, including a null one.
             var journalDictionary = this.AccountingService.FindJournals(null).Select(ja => this.EntityTranslatorService.Translate<Journal>(ja)).ToDictionary(jj => (long?)jj.JournalID, jj => jj.JournalName);
 
-            var transactions = this._data.Transactions.Select(ag => new FormattedTransaction(this.EntityTranslatorService.Translate<Infrastructure.Domain.Transaction>(ag)))
+            var transactions = this._data.Transactions.Select(ag => new FormattedTransaction(this.EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Transaction>(ag)))
                                       .ToList();
 
             transactions.ForEach(tr =>
