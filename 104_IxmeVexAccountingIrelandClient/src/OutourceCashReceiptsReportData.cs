@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Microsoft.Practices.CompositeUI.WinForms;
 using Microsoft.Practices.CompositeUI.SmartParts;
-using LANBEREX.SmartClient.BusinessCore.Controls;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Library.Agents.GridView;
 using LANBEREX.Infrastructure.Interface.Services;
 using DevExpress.XtraGrid.Columns;
 using LANBEREX.Infrastructure.Interface.Constants;
@@ -15,20 +13,12 @@ using DevExpress.XtraReports.UI;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using LANBEREX.SmartClient.Infrastructure.Library.Services;
-using LANBEREX.SmartClient.BusinessCore.Report;
 using LANBEREX.BusinessCore.Interface.Constants;
 using LANBEREX.WebService.ServiceContracts;
-using LANBEREX.SmartClient.Infrastructure.Agents;
 using LANBEREX.SmartClient.BusinessCore.Interface;
-using LANBEREX.SmartClient.Infrastructure.CABDevExpress.GridView;
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.SmartClient.Infrastructure.Interface.Reports;
-using LANBEREX.Infrastructure.Interface.ExceptionHandling;
 using LANBEREX.SmartClient.BusinessCore.Reports;
-using LANBEREX.Infrastructure.Interface.Reports;
-using LANBEREX.SmartClient.Accounting.Reports.ReportParameters;
 using LANBEREX.Accounting.Interface;
-using LANBEREX.SmartClient.Accounting.BillingServices;
 
 namespace IxmeVex.Accounting.Ireland.Client
 {

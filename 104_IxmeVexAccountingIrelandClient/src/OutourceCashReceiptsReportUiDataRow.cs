@@ -3,12 +3,8 @@ using System.Runtime.Serialization;
 using System.Windows.Forms;
 using LANBEREX.Infrastructure.Interface.Services;
 using DevExpress.XtraGrid.Columns;
-using LANBEREX.SmartClient.BusinessCore.Report;
 using LANBEREX.BusinessCore.Interface.Constants;
 using LANBEREX.WebService.ServiceContracts;
-using LANBEREX.SmartClient.Infrastructure.Agents;
-using LANBEREX.SmartClient.Infrastructure.CABDevExpress.GridView;
-using LANBEREX.Infrastructure.Interface.Reports;
 
 namespace IxmeVex.Accounting.Ireland.Client
 {

@@ -8,7 +8,6 @@ using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using SelbeRa.Accounting.Resources;
 using CMS.Config;
 using SelbeRa.SmartClient.Accounting.Report;
-using SelbeRa.SmartClient.Accounting.Ireland.Report.Reports;
 using SelbeRa.SmartClient.Accounting.Report.Constants;
 using SelbeRa.SmartClient.Accounting.Report.Controllers;
 using SelbeRa.SmartClient.Accounting.Report.Reports;

@@ -10,7 +10,6 @@ using System.Threading;
 using System.Windows.Forms;
 using Aspose.Cells;
 using LANBEREX.Accounting.Interface.Constants;
-using LANBEREX.Infrastructure.Interface.Entities.Reference;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.Infrastructure.Library.DataTypes;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;

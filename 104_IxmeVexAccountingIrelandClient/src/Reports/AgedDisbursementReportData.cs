@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using LANBEREX.Infrastructure.Library.DataTypes;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting;
-using LANBEREX.WebService.ServiceContracts.Library.DataTypes;
 
 namespace IxmeVex.Accounting.Ireland.Client.Reports
 {

@@ -3,9 +3,7 @@ using System.Windows.Forms;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.WinForms;
 using Microsoft.Practices.CompositeUI.SmartParts;
-using LANBEREX.SmartClient.BusinessCore.Controls;
 using LANBEREX.WebService.ServiceContracts;
-using LANBEREX.SmartClient.Accounting.SmartParts;
 using System.Collections.Generic;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.Infrastructure.Interface.Constants;
@@ -14,13 +12,10 @@ using LANBEREX.WebService.ServiceContracts.DataTypes;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.Infrastructure.Library.Services;
 using LANBEREX.WebService.ServiceContracts.Exceptions;
-using LANBEREX.SmartClient.Accounting.Reports.ReportParameters;
 using LANBEREX.SmartClient.Accounting.Interface.Services;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
-using LANBEREX.Infrastructure.Domain.Comparers;
 using LANBEREX.SmartClient.BusinessCore.Views;
-using LANBEREX.Infrastructure.Interface.Domain;
 
 namespace IxmeVex.Accounting.Ireland.Client.Reports
 {

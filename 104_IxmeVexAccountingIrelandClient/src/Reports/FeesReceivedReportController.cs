@@ -5,7 +5,6 @@ using Microsoft.Practices.CompositeUI;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
-using IxmeVex.Accounting.Ireland.Interface.Core;
 using IxmeVex.Accounting.Ireland.Interface.DataTypes;
 using IxmeVex.Accounting.Ireland.Interface.Services;
 using LANBEREX.WebService.ServiceContracts;

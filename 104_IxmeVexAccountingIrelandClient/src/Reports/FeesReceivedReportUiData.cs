@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using LANBEREX.Infrastructure.Interface.BusinessEntities.ObjectQuery;
-using IxmeVex.Accounting.Ireland.Interface.Core;
 
 namespace IxmeVex.Accounting.Ireland.Client.Reports
 {

@@ -1,7 +1,6 @@
 using System.Threading;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Interface.Modules;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.WebService.ServiceContracts;
 using Microsoft.Practices.CompositeUI;

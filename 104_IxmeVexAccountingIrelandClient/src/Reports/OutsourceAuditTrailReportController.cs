@@ -8,17 +8,12 @@ using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.Infrastructure.Library;
-using LANBEREX.Infrastructure.Library.Mappers;
-using LANBEREX.Infrastructure.Library.Utilities;
-using LANBEREX.Infrastructure.Library.Views;
 using LANBEREX.Infrastructure.Resources;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.Reports;
-using IxmeVex.Accounting.Client.Reports;
-using IxmeVex.Accounting.Ireland.Client.Reports.Views;
 using IxmeVex.Accounting.Ireland.Interface.Services;
 using AccountingResources = SelbeRa.Accounting.Resources;
 

@@ -4,8 +4,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Threading;
 using System.Windows.Forms;
-using LANBEREX.Accounting.Library.BusinessObjects.Reporting;
-using LANBEREX.Accounting.Library.Domain.Reporting;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Accounting.Properties;
 using LANBEREX.SmartClient.Accounting.Views.Reports;

@@ -1,10 +1,8 @@
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.Infrastructure.Interface.NetTiers.API;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
-using LANBEREX.SmartClient.Infrastructure.Library.UI.Search;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting;
 using LANBEREX.WebService.ServiceContracts.DataTypes;

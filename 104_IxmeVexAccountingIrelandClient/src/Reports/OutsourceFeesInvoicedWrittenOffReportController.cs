@@ -1,5 +1,4 @@
 using LANBEREX.Infrastructure.Interface.Services;
-using LANBEREX.SmartClient.Infrastructure.Interface.Api;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.WebService.ServiceContracts;
@@ -7,7 +6,6 @@ using Microsoft.Practices.CompositeUI;
 using IxmeVex.Accounting.Ireland.Interface;
 using IxmeVex.Accounting.Ireland.Interface.DataTypes;
 using IxmeVex.Accounting.Ireland.Interface.Services;
-using IxmeVex.Accounting.Reports.Report;
 using System.Threading;
 using Event = LANBEREX.WebService.ServiceContracts.Event;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Microsoft.Practices.CompositeUI;
-using LANBEREX.SmartClient.Infrastructure.CABDevExpress.UI;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;

@@ -7,7 +7,6 @@ using Microsoft.Practices.CompositeUI;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
-using LANBEREX.SmartClient.Accounting.Interface.Reporting;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.WebService.ServiceContracts;
@@ -15,10 +14,7 @@ using LANBEREX.WebService.ServiceContracts.Accounting;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting;
 using LANBEREX.WebService.ServiceContracts.DataTypes.Accounting;
 using CMS.Business.Util;
-using CMS.Report;
-using CMS.Report.BusinessEntities;
 using DevExpress.XtraReports.UI;
-using IxmeVex.Accounting.Ireland.Client.Services;
 using IxmeVex.Accounting.Ireland.Client.Views;
 using IxmeVex.Accounting.Ireland.Interface.Services;
 

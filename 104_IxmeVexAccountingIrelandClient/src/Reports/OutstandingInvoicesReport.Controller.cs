@@ -1,5 +1,4 @@
 using Microsoft.Practices.CompositeUI;
-using LANBEREX.SmartClient.Infrastructure.CABDevExpress.UI;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;

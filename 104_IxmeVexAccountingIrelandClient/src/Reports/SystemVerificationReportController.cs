@@ -5,7 +5,6 @@ using System.Threading;
 
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.BusinessCore.Interface;
-using LANBEREX.SmartClient.Infrastructure.Domain;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;

@@ -5,7 +5,6 @@ using LANBEREX.WebService.ServiceContracts;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.CompositeUI.Collections;
-using LANBEREX.Accounting.Interface.CustomReport;
 using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Infrastructure.Interface.Services;
 using IxmeVex.Accounting.Ireland.Interface.DataTypes;

@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using LANBEREX.Infrastructure.Domain;
-using LANBEREX.SmartClient.Infrastructure.CABDevExpress.UI;
 using LANBEREX.SmartClient.BusinessCore.Views;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
-using LANBEREX.SmartClient.Accounting.Library.Export;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
-using IxmeVex.Accounting.Client.Mapper;
 using IxmeVex.Accounting.Ireland.Interface.Services;
 
 namespace IxmeVex.Accounting.Ireland.Client.Reports

@@ -14,7 +14,6 @@ using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using IxmeVex.Accounting.Ireland.Client.Views;
 using IxmeVex.Accounting.Ireland.Interface.Services;
-using IxmeVex.Accounting.Ireland.Reports;
 
 #endregion
 

@@ -25,7 +25,6 @@ using LANBEREX.Infrastructure.Domain;
 using Microsoft.Practices.CompositeUI;
 using LANBEREX.Accounting.Interface.Constants;
 using Microsoft.Practices.CompositeUI.SmartParts;
-using LANBEREX.Accounting.Interface.User.Messages;
 using LANBEREX.SmartClient.Infrastructure.Library;
 using LANBEREX.SmartClient.Accounting.Services;
 using LANBEREX.Accounting.Interface.BusinessEntities;

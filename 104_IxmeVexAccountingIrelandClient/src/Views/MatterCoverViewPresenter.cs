@@ -21,14 +21,10 @@ using LANBEREX.WebService.ServiceContracts.DataTypes;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
-using LANBEREX.Infrastructure.Interface.Helpers;
 using LANBEREX.Infrastructure.Library.DataTypes;
 using LANBEREX.SmartClient.BusinessCore.Interface.Services;
-using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities.Matter;
 using IMatterPropertyValueDecorator = LANBEREX.SmartClient.BusinessCore.Interface.BusinessEntities.IMatterPropertyValueDecorator;
 using LANBEREX.BusinessCore.Interface.DataTypes;
-using LANBEREX.BusinessCore.Interface.BusinessEntities.Matter;
-using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities.Accounting;
 
 namespace IxmeVex.Accounting.Ireland.Client.Views
 {

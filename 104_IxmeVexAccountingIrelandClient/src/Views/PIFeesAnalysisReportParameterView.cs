@@ -6,7 +6,6 @@ using LANBEREX.Accounting.Library;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.Infrastructure.Library.DataTypes;
-using LANBEREX.Infrastructure.Resources.Enums;
 using LANBEREX.SmartClient.BusinessCore.Views;
 using LANBEREX.WebService.ServiceContracts;
 using Microsoft.Practices.CompositeUI.SmartParts;

@@ -14,10 +14,8 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
 	using LANBEREX.Infrastructure.Library.Security;
 	using LANBEREX.Infrastructure.Security;
 	using LANBEREX.Infrastructure.Security.Constants;
-	using LANBEREX.Infrastructure.Security.Interface;
 	using LANBEREX.SmartClient.BusinessCore;
 	using LANBEREX.SmartClient.Infrastructure.Interface.ActionTargets;
-	using LANBEREX.SmartClient.Infrastructure.Interface.Security;
 	using LANBEREX.SmartClient.Infrastructure.Interface.Views;
 	using LANBEREX.SmartClient.Infrastructure.Library.UI;
 	using LANBEREX.WebService.ServiceContracts;

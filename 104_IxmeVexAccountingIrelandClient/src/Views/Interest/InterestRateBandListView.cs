@@ -2,7 +2,6 @@ using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface.Configuration;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface;
-using LANBEREX.SmartClient.Infrastructure.Library.Events;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
@@ -17,7 +16,6 @@ using System.Windows.Forms;
 using System.Runtime.Serialization;
 using DevExpress.XtraEditors.Repository;
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.Infrastructure.Security.Interface;
 
 namespace IxmeVex.Accounting.Ireland.Client.Views.Interest
 {

@@ -1,9 +1,7 @@
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Library;
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.Infrastructure.Security.Interface.Client;
 using LANBEREX.SmartClient.Accounting;
-using LANBEREX.SmartClient.Accounting.Views.Reverse;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using SelbeRa.Accounting.Resources;
 using DevExpress.XtraEditors;

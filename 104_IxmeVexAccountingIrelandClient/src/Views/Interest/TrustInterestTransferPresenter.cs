@@ -9,7 +9,6 @@ using LANBEREX.SmartClient.BusinessCore;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
-using LANBEREX.Infrastructure.Security.Interface.Constants;
 using Microsoft.Practices.CompositeUI;
 using SelbeRa.SmartClient.Accounting.Report.Reports;
 using IxmeVex.Accounting.Ireland.Client.Controllers;
