@@ -45,7 +45,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Controllers
                 return;
             }
 
-            PrintingService.ShowPrintPreview(SelbeRa.Accounting.Resources.UIResources.InterestTrustTransfer, report, null);
+            PrintingService.ShowPrintPreview(SelbeRa.Accounting.Resources.UIResources.InterestTrustTransfer, report);
         }
     }
 }

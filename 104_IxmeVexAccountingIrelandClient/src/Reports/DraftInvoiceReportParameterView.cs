@@ -1,3 +1,5 @@
+using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
+using IxmeVex.Accounting.Ireland.Interface.DataTypes;
 using System;
 using System.Windows.Forms;
 using Microsoft.Practices.CompositeUI;
@@ -94,5 +96,22 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
 
         [ServiceDependency]
         public IEntityTranslatorService EntityTranslatorService { get; set; }
+
+        /// <summary>
+        /// The criteria the editors hold: a filter whose box is not ticked, or whose editor is
+        /// empty, stays off.
+        /// </summary>
+        public DraftInvoiceReportCriteria GetCriteria()
+        {
+            return new DraftInvoiceReportCriteria
+            {
+                AsAtDate = invoiceDateFromDateEdit.DateTime,
+                FeeEarnerID = actingCheckEdit.Checked ? (actingButtonEdit.EditValue as FormattedEmployee)?.EmployeeID : null,
+                ClientID = clientCheckEdit.Checked ? (clientButtonEdit.EditValue as FormattedClient)?.ClientID : null,
+                MatterID = matterCheckEdit.Checked ? (matterButtonEdit.EditValue as FormattedMatter)?.MatterID : null,
+                Department = departmentCheckEdit.Checked ? departmentComboBoxEdit.EditValue as string : null,
+                Worktype = categoryCheckEdit.Checked ? (categoryLookUpEdit.EditValue as SqlVariant)?.StringValue : null
+            };
+        }
     }
 }

@@ -7,6 +7,7 @@ using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.Commands;
 using IxmeVex.Accounting.Ireland.Interface;
 using IxmeVex.Accounting.Ireland.Interface.Services;
+using IxmeVex.Accounting.Ireland.Client.Views;
 
 namespace IxmeVex.Accounting.Ireland.Client.Reports
 {

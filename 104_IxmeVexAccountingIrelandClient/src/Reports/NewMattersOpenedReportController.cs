@@ -6,6 +6,7 @@ using LANBEREX.WebService.ServiceContracts;
 using DevExpress.XtraReports.UI;
 using Microsoft.Practices.CompositeUI;
 using IxmeVex.Accounting.Ireland.Interface;
+using IxmeVex.Accounting.Ireland.Client.Views;
 using IxmeVex.Accounting.Ireland.Interface.Services;
 using System.ServiceModel;
 using System.Threading;

@@ -1,3 +1,5 @@
+using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
+using IxmeVex.Accounting.Ireland.Interface;
 #region USING DIRECTIVES
 
 using System;
@@ -365,5 +367,22 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
         }
 
         #endregion
+
+        /// <summary>
+        /// The criteria the editors hold: the period, and each filter whose box is ticked and
+        /// whose editor holds a value.
+        /// </summary>
+        public NewMattersOpenedReportCritera GetCriteria()
+        {
+            return new NewMattersOpenedReportCritera
+            {
+                From = invoiceDateFromDateEdit.DateTime,
+                To = invoiceDateToDateEdit.DateTime,
+                FeeEarnerID = feeEarnerCheckEdit.Checked ? (feeEarnerButtonEdit.EditValue as FormattedEmployee)?.EmployeeID : null,
+                ClientID = clientCheckEdit.Checked ? (clientButtonEdit.EditValue as FormattedClient)?.ClientID : null,
+                Department = departmentCheckEdit.Checked ? departmentComboBoxEdit.EditValue as string : null,
+                Worktype = categoryCheckEdit.Checked ? (categoryLookUpEdit.EditValue as SqlVariant)?.StringValue : null
+            };
+        }
     }
 }
