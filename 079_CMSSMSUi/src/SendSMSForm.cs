@@ -302,7 +302,7 @@ namespace CMS.SMS.Ui
             // Any failure while adding is only logged; the user sees no message.
             try
             {
-                EntitySearchForm entitySearchForm = new CMS.Ui.Forms.Entity.EntitySearchForm(false);
+                var entitySearchForm = new CMS.Ui.Forms.Entity.EntitySearchForm(false);
                 entitySearchForm.StartPosition = FormStartPosition.CenterScreen;
                 if (entitySearchForm.ShowDialog() != DialogResult.OK) return;
                 if (entitySearchForm.SelectedEntity == null) return;

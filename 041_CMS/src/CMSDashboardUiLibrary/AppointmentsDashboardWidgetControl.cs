@@ -579,7 +579,7 @@ namespace CMSDashboardUiLibrary
             CallLogMgmtSession session = SessionResolver.Resolve<CallLogMgmtSession>("CallLogMgmtSession");
             // Only queued call logs for the logged-on user are loaded. The widget caption then
             // shows the count, for example "Call Logs (3)".
-            ArrayList callLogs = IteratorUtil.GetAllAndRelease(session.GetAllCallLogs(Authentication.Instance.LoggedOnUser, CallLogStatus.Queued));
+            ArrayList callLogs = IteratorUtil.GetAllAndRelease(session.GetAllCallLogs(Authentication.Instance.LoggedOnUser, CallLogStatus.NotTaken));
 
             BindingList<CallLogBindingInfo> items = new BindingList<CallLogBindingInfo>();
             this.Controls.Add(this.control);
@@ -632,7 +632,7 @@ namespace CMSDashboardUiLibrary
                 {
                     item.Name = callLog.Name;
                     // Returned is derived from the status, true only when it is Actioned.
-                    item.Returned = callLog.Status == CallLogStatus.Actioned; 
+                    item.Returned = callLog.Status == CallLogStatus.Returned; 
                     item.CallLog = callLog;
                     break;
                 }
@@ -704,7 +704,7 @@ namespace CMSDashboardUiLibrary
 
             // The status is saved first and then a local update is broadcast so other listeners
             // learn of the change. The row is removed last.
-            callLogInfo.Status = CallLogStatus.Actioned;
+            callLogInfo.Status = CallLogStatus.Returned;
 
             BusinessAdapter.Instance.CallLog.UpdateCallLog(callLogInfo, Authentication.Instance.LoggedOnUser);
             EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.CALLLOG, CMS.Business.Notification.NotificationType.UPDATE, callLogInfo));
@@ -755,7 +755,7 @@ namespace CMSDashboardUiLibrary
                 // Actioned call logs are dropped here, so an update that marks a log as returned
                 // never reaches UpdateCallLog through this path. Logs addressed to other users are
                 // ignored as well.
-                if ((callInfo == null) || (callInfo.Status == CallLogStatus.Actioned) || callInfo.To.ID != Authentication.Instance.LoggedOnUser.ID)
+                if ((callInfo == null) || (callInfo.Status == CallLogStatus.Returned) || callInfo.To.ID != Authentication.Instance.LoggedOnUser.ID)
                 { // Not domain class related to ui
                     return;
                 }

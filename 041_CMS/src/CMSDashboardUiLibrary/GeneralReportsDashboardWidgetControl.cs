@@ -207,7 +207,7 @@ namespace CMSDashboardUiLibrary
             public override void OnUiEvent(ObjectEventArgs e)
             {
                 ReminderInfo info = e.EventObject as ReminderInfo;
-                if (info != null && info.Status != ReminderStatus.Shown && info.ToUser.ID == Authentication.Instance.LoggedOnUser.ID)
+                if (info != null && info.Status != ReminderStatus.Handled && info.ToUser.ID == Authentication.Instance.LoggedOnUser.ID)
                 {
                 }
             }

@@ -39,7 +39,7 @@ namespace CMSDashboardUiLibrary
       // Due is shown in local time; UpdateTask converts the same way so edited rows stay
       // consistent.
       Due = DateTimeUtil.ToLocalDt(task.When);
-      Handled = task.Status == ReminderStatus.Completed;
+      Handled = task.Status == ReminderStatus.Handled;
     }
 
     public String Name
@@ -169,7 +169,7 @@ namespace CMSDashboardUiLibrary
     {
       // Only pending tasks of the signed-on user are loaded, so the caption count below equals the
       // number of rows.
-      ArrayList tasks = IteratorUtil.GetAllAndRelease(BusinessAdapter.Instance.Reminder.GetAllReminders(Authentication.Instance.LoggedOnUser, ReminderStatus.Pending));
+      ArrayList tasks = IteratorUtil.GetAllAndRelease(BusinessAdapter.Instance.Reminder.GetAllReminders(Authentication.Instance.LoggedOnUser, ReminderStatus.Unhandled));
       tasks.Sort(new ReminderComparer());
 
       BindingList<TaskBindingInfo> reminders = new BindingList<TaskBindingInfo>();
@@ -255,7 +255,7 @@ namespace CMSDashboardUiLibrary
         {
           task.Name = reminderInfo.Name;
           task.Due = DateTimeUtil.ToLocalDt(reminderInfo.When);
-          task.Handled = reminderInfo.Status == ReminderStatus.Completed;
+          task.Handled = reminderInfo.Status == ReminderStatus.Handled;
           task.Task = reminderInfo;
           break;
         }
@@ -310,7 +310,7 @@ namespace CMSDashboardUiLibrary
       TaskBindingInfo task = al[view.GetDataSourceRowIndex(row)];
 
       ReminderInfo reminderInfo = task.Task;
-      ReminderWizard wizard = new ReminderWizard(ReminderWizard.ReminderWizardType.ExistingReminder);
+      ReminderWizard wizard = new ReminderWizard(ReminderWizard.ReminderWizardType.Modify);
       wizard.StartPosition = FormStartPosition.CenterParent;
       wizard.Reminder = reminderInfo;
       wizard.ShowDialog();
@@ -353,14 +353,14 @@ namespace CMSDashboardUiLibrary
         // completed state that was never saved.
         if (MessageBox.Show("Are you sure this Task has been handled?", DomainManager.Instance.Domain, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
         {
-          reminderInfo.Status = ReminderStatus.Pending;
+          reminderInfo.Status = ReminderStatus.Unhandled;
           CheckBox checkBox = sender as CheckBox;
           checkBox.Checked = false;
           return;
         }
         else
         {
-          reminderInfo.Status = ReminderStatus.Completed;
+          reminderInfo.Status = ReminderStatus.Handled;
 
           // The update is saved before the notice is raised so listeners read the stored state.
           BusinessAdapter.Instance.Reminder.UpdateReminder(reminderInfo, Authentication.Instance.LoggedOnUser);
@@ -427,7 +427,7 @@ namespace CMSDashboardUiLibrary
 
         // Completed tasks are dropped before the event type is checked, so a task completed
         // elsewhere arrives as an ignored update and its row stays.
-        if ((reminder == null) || (reminder.Status == ReminderStatus.Completed))
+        if ((reminder == null) || (reminder.Status == ReminderStatus.Handled))
         {
           return;
         }

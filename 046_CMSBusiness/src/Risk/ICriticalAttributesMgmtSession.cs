@@ -19,7 +19,20 @@ namespace CMS.Business.Risk
 				[Description("Open")]
 				OPEN,
 				[Description("Closed")]
-				CLOSED
+				CLOSED,
+				// The choices of the matters' and the wills and deeds registers
+				[Description("Registered and Unregistered")]
+				Registered_And_Unregistered,
+				[Description("Only Registered")]
+				Only_Registered,
+				[Description("Only Unregistered")]
+				Only_Unregistered,
+				[Description("Review Upcoming")]
+				ReviewUpcoming,
+				[Description("All NE Open Cases")]
+				AllNEOpenCases,
+				[Description("All")]
+				All = ALL
 		};
 
 

@@ -34,6 +34,7 @@ namespace DevExpress.XtraEditors
         public new BorderStyles BorderStyle { get { return borderStyle; } set { borderStyle = value; ApplyBorder(); } }
         public Image ContentImage { get { return contentImage; } set { contentImage = value; Invalidate(); } }
         public ContentAlignment ContentImageAlignment { get { return contentImageAlignment; } set { contentImageAlignment = value; Invalidate(); } }
+        public Rectangle DisplayRectangleInternal { get { return DisplayRectangle; } }
         public ToolTipController ToolTipController
         {
             get { return toolTipController; }

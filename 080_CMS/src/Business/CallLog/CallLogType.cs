@@ -13,12 +13,7 @@ namespace CMS.Business.CallLog
 
         Called,
 
-        Emailed,
-
-        // The names the dashboard's call log widget gives the same states
-        Queued = NotTaken,
-
-        Actioned = Returned
+        Emailed
     }
 
 

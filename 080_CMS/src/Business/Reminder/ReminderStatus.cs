@@ -6,10 +6,6 @@ namespace CMS.Business.Reminder
     public enum ReminderStatus
     {
         Handled,
-        Unhandled,
-        // The names the dashboard's tasks and reports widgets give the same states
-        Pending = Unhandled,
-        Completed = Handled,
-        Shown = Handled
+        Unhandled
     }
 }

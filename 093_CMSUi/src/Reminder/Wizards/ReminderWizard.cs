@@ -47,7 +47,6 @@ namespace CMS.Ui.Reminder.Wizards
         {
             New,
             Modify,
-            ExistingReminder = Modify,
             View
         }
 

@@ -31,5 +31,6 @@ namespace CMS.Business.Util
 		DateOnlyNumeric = ShortDatePattern, PrettyDate = ddddddMMMMyyyy, FullDateTime = ShortDateTimePattern, DATE = ShortDatePattern,
 		DATE_TIME = ShortDateTimePattern, HRS_24 = HoursFormat, CMS_DATE_CUSTOM2 = ddMMMyyyy,
 		DateWithWords_Sortable = LongDatePattern, Time_Local = ShortTimePattern, HourMin = HoursFormat,
+		DATE_UI = ShortDatePattern, LOCAL_DATE_PATTERN = ShortDatePattern, LOCAL_TIME_PATTERN = ShortTimePattern, TIME_WITH_SECONDS_UI = DateTimePattern_24Hour_12Sec,
 	}
 }

@@ -151,7 +151,7 @@ namespace CMS.DueDiligence.Ui.Forms
 
             // The dialog edits a deep copy, so a cancelled dialog leaves the row's data as it was.
             // The copy is also what gets compared with originalInfo to decide IsDirty.
-            dataDrivenForm.DataDrivenInfo = originalInfo.DeepCopy<IDataDrivenInfo>();
+            dataDrivenForm.DataDrivenInfo = EntityUtil.DeepCopy<IDataDrivenInfo>(originalInfo);
 			dataDrivenForm.TitleText = "PEP Details";
 			// DependencyChain is set on the copy, after the copy has been made, so the original
 			// instance is never tagged with the entity ID.
@@ -200,7 +200,7 @@ namespace CMS.DueDiligence.Ui.Forms
                 originalInfo = DDMdlCache.Instance.MakeInstance("oe.identity", false);
             }
 
-            dataDrivenForm.DataDrivenInfo = originalInfo.DeepCopy<IDataDrivenInfo>();
+            dataDrivenForm.DataDrivenInfo = EntityUtil.DeepCopy<IDataDrivenInfo>(originalInfo);
             dataDrivenForm.TitleText = "VOI Info";
 			dataDrivenForm.DataDrivenInfo.DependencyChain = String.Format("{0}", rowInfo.EntityID);
 			if (dataDrivenForm.ShowDialog() == DialogResult.OK)
@@ -232,7 +232,7 @@ namespace CMS.DueDiligence.Ui.Forms
 			IDataDrivenInfo originalInfo = rowInfo.EntityInfo;
 			// Unlike the PEP and VOI commands, this path has no fallback instance, so
 			// rowInfo.EntityInfo must be set before the command is clicked.
-			InfoForm.DataDrivenInfo = rowInfo.EntityInfo.DeepCopy<IDataDrivenInfo>();
+			InfoForm.DataDrivenInfo = EntityUtil.DeepCopy<IDataDrivenInfo>(rowInfo.EntityInfo);
 			InfoForm.DataDrivenInfo.DependencyChain = rowInfo.EntityID.ToString();
 			InfoForm.StartPosition = FormStartPosition.CenterScreen;
 			if (InfoForm.ShowDialog() == DialogResult.OK)

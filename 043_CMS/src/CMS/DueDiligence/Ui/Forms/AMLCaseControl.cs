@@ -188,9 +188,9 @@ namespace CMS.DueDiligence.Ui.Forms
             // used. The CRA menu titles, the CRA enabled checks and the risk colours all match
             // against these names.
             this.CustomNames = DueDiligenceMgmtSession.GetCustomAmlAssessmentLevels().Values.ToList();
-            craStandardLevelName = this.CustomNames.FirstOrDefault(cn => cn.Level == AmlAssessmentLevels.Level1 && cn.LevelType == AssessmentType.StandardLevel)?.LevelName ?? "Standard";
-            craIncreasedLevelName = this.CustomNames.FirstOrDefault(cn => cn.Level == AmlAssessmentLevels.Level2 && cn.LevelType == AssessmentType.StandardLevel)?.LevelName ?? "Increased";
-            craHighLevelName = this.CustomNames.FirstOrDefault(cn => cn.Level == AmlAssessmentLevels.Level3 && cn.LevelType == AssessmentType.StandardLevel)?.LevelName ?? "High";
+            craStandardLevelName = this.CustomNames.FirstOrDefault(cn => cn.Level == AmlAssessmentLevels.Standard && cn.LevelType == AssessmentType.CRA)?.LevelName ?? "Standard";
+            craIncreasedLevelName = this.CustomNames.FirstOrDefault(cn => cn.Level == AmlAssessmentLevels.Increased && cn.LevelType == AssessmentType.CRA)?.LevelName ?? "Increased";
+            craHighLevelName = this.CustomNames.FirstOrDefault(cn => cn.Level == AmlAssessmentLevels.High && cn.LevelType == AssessmentType.CRA)?.LevelName ?? "High";
         }
 
         /// <summary>
@@ -804,7 +804,7 @@ namespace CMS.DueDiligence.Ui.Forms
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
-                ProgressWindow pApp = new ProgressWindow();
+                var pApp = new CMS.Ui.Util.ProgressWindow();
                 pApp.Text = "Opening";
 
                 IDocumentInfo docInfo = DocumentMgmtSessionSingleton.MasterSession.GetDocument(docId, null);

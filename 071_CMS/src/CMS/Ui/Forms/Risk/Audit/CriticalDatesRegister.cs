@@ -73,7 +73,7 @@ namespace CMS.Ui.Forms.Risk.Audit
         {
             // The returned cookie is the only handle for unregistering in Stop, and -1 means
             // nothing was registered.
-            caseCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.DDCase.ToString(), NotificationType.ALL);
+            caseCookie = BusinessAdapter.Instance.Notification.Register(this, NotificationClass.CASE.ToString(), NotificationType.ALL);
             return true;
         }
 

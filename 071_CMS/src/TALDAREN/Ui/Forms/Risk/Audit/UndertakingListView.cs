@@ -282,7 +282,7 @@ namespace CMS.Ui.Forms.Risk.Audit
         /// <param name="printAll"></param>
         private void InternalPrintActionPDF(bool printAll)
         {
-            Document document = new Document();
+            Aspose.Pdf.Document document = new Aspose.Pdf.Document();
             document.PageInfo.IsLandscape = true;
 
             MarginInfo pageMargin = new MarginInfo();
@@ -500,7 +500,7 @@ namespace CMS.Ui.Forms.Risk.Audit
                     {
                         // create a new Heading...
                         lastGroup = grp;
-                        BookletContentImpl heading = new BookletContentImpl(BookletContentType.HEADING);
+                        BookletContentImpl heading = new BookletContentImpl(BookletContentType.Section);
                         heading.Level = 1;
                         // Headings and documents share one running order. For example, group A
                         // with two monikers gives the heading order 1 and the documents orders 2
@@ -519,7 +519,7 @@ namespace CMS.Ui.Forms.Risk.Audit
 
                         IDDInfoDescriptor iddInfo = MonikerHelper.GetOid(moniker);
 
-                        BookletContentImpl content = new BookletContentImpl(BookletContentType.MONIKER);
+                        BookletContentImpl content = new BookletContentImpl(BookletContentType.Document);
                         content.DocId = iddInfo.ID;
                         content.Level = 2;
                         content.Order = index++;
@@ -555,7 +555,7 @@ namespace CMS.Ui.Forms.Risk.Audit
 
                 briefCreator.template = null;
 
-                ProgressWindow window = new ProgressWindow();
+                var window = new CMS.Ui.Util.ProgressWindow();
                 window.Text = "Generating Audit Booklet...";
                 // The progress window is passed as the worker's state, and ShowDialog blocks this
                 // method until that window closes.
@@ -827,7 +827,7 @@ namespace CMS.Ui.Forms.Risk.Audit
                 // Only entries whose summary Status equals the OPEN description are deleted,
                 // together with their document, and listeners are notified of each deletion.
                 if ((undert.SummaryAttributes.ContainsKey("Status") == true) && Convert.ToString(undert.SummaryAttributes["Status"]) ==
-                    CMS.Util.EnumUtil.GetDescription(UndertakingStatus.OPEN))
+                    CMS.Util.EnumUtil.GetDescription(UndertakingStatus.OutStanding))
                 {
 
                     IDocumentInfo doc = DocumentMgmtSessionSingleton.MasterSession.GetDocument(undert.Document.ID, null);
