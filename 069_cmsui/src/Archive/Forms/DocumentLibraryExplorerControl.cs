@@ -23,7 +23,6 @@ using CMS.Ui.Document.Library;
 using CMS.Ui.DataDriven.Forms;
 using CMS.Ui.Doc;
 using CMS.Ui.Forms.Document;
-using CMS.Ui.Forms.Document.DocumentExplorerTreeList;
 using CMS.Ui.MenuCommands;
 using DotNetLib.Windows.Forms;
 

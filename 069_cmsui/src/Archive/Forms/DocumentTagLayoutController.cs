@@ -9,8 +9,6 @@ using CMS.Business.Domain;
 using System.Windows.Forms;
 using CMS.Business.Doc;
 using CMS.Archive;
-using CMS.Schema.Doc;
-using CMS.Schema.Document;
 
 namespace CMS.Ui.Archive.Forms
 {

@@ -8,8 +8,6 @@ using CMS.Business.Localisation;
 using CMS.Business.Notification;
 using CMS.Business.Security.Shared;
 using CMS.Business.Util;
-using CMS.ServerAdapterPattern;
-using CMS.Swapper;
 using CMS.Ui.DataDriven.Forms;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Notification;

@@ -5,7 +5,7 @@ using CMS.Business.Security.Shared;
 using CMS.Config;
 using CMS.Ui.SnapIn;
 using CMS.Ui.Archive.Forms;
-using CMS.Ui.Localisation;
+using CMS.Business.Localisation;
 using CMS.Business.Doc;
 
 namespace CMS.Ui.Archive.SnapIn

@@ -17,7 +17,7 @@ namespace CMS.Ui.Document.Library
     using CMS.Ui.Archive.Beta.MenuCommands;
     using CMS.Ui.Archive.Forms;
     using CMS.Ui.Doc;
-    using CMS.Ui.Localisation;
+    using CMS.Business.Localisation;
     using CMS.Ui.Notification;
     using CMS.Ui.User;
     using CMS.Ui.Util;

@@ -10,7 +10,7 @@ namespace CMS.Ui.Document.Library
     using CMS.Ui.Archive.Forms;
     using CMS.Ui.Doc;
     using CMS.Ui.Images;
-    using CMS.Ui.Localisation;
+    using CMS.Business.Localisation;
     using CMS.Ui.Util;
     using System;
     using System.Collections.Generic;

@@ -11,7 +11,6 @@ using CMS.Business.User;
 using CMS.Business.Util;
 using System.IO;
 using CMS.Ui.User;
-using CMS.Ui.Forms.User;
 using System.ComponentModel;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;

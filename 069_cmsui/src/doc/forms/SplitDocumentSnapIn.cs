@@ -17,7 +17,6 @@ using CMS.Business.Util;
 using CMS.Business.Notification;
 using CMS.Ui.Desktop;
 using CMS.Ui.Scanning.Wizard;
-using CMS.Ui.Scanning.Wizard.Widgets;
 using CMS.Ui.Notification;
 using CMS.Ui.Util;
 using File = System.IO.File;

@@ -3,18 +3,13 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using CMS.Business.ArchiveManagement;
-using CMS.Business.ConfigurationManagement;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
-using CMS.Business.DocumentLibrary;
 using CMS.Business.Domain;
 using CMS.Business.Security.Shared;
 using CMS.Business.Util;
 using CMS.Ui.Archive;
 using CMS.Ui.Archive.Forms;
-using CMS.Ui.Archive.Panels;
-using CMS.Ui.Archive.Views;
 using CMS.Ui.Images;
 
 #endregion
