@@ -7,6 +7,7 @@ using CMS.Business.Util;
 using CMS.SMS.Shared;
 using CMS.SMS.Ui;
 using CMS.SMS.Ui.Neon;
+using CMS.Ui.GroupAction;
 using CMS.Ui.SnapIn;
 using Xunit;
 
@@ -28,9 +29,16 @@ namespace Program.Tests
             var snapIns = SnapInManager.Instance.SnapIns.Cast<object>().Select(s => s.GetType().FullName).ToList();
             Assert.Contains("CMS.Ui.VelraFens.AddFromVelraFensSnapIn", snapIns);
             Assert.Contains("CMS.Settlement.Client.SnapIn.SettlementSheetSnapIn", snapIns);
+            Assert.Contains("CMS.SMS.Ui.SendSMSSnapIn", snapIns);
+            Assert.Contains("CMS.Ui.Doc.Forms.ExportDocumentBundleSnapIn", snapIns);
+            Assert.Contains("CMS.Ui.Doc.Forms.ConvertToLinkedPDFSnapOn", snapIns);
+            Assert.Contains("CMS.Ui.Archive.Tracker.SnapIn.DocumentLibraryPrecedentToolMenuSnapIn", snapIns);
+            Assert.Contains("CMS.SMS.Ui.BulkSMSClientsGroupAction", GroupActionManager.Instance.GroupActions.Cast<object>().Select(a => a.GetType().FullName));
+            Assert.IsType<CMS.Ui.DocumentLibraryFormManager>(CMS.Ui.Search.DocumentLibraryFormPluginManager.Instance.FormManager);
             var tools = new PluginManager { PluginType = typeof(IToolSnapIn), InterfacePlugin = true }.GetPlugins().Cast<object>().Select(s => s.GetType().FullName).ToList();
             Assert.Contains("CMS.User.Ui.Forms.UserMgmtToolsSnapIn", tools);
             Assert.Contains("CMS.SMS.Ui.SMSManagementToolSnapIn", tools);
+            Assert.Contains("CMS.Ui.Archive.SnapIn.DocumentLibraryToolSnapIn", tools);
         }
 
         [Fact]
@@ -39,12 +47,17 @@ namespace Program.Tests
             var widgets = new PluginManager { PluginType = typeof(CMS.Dashboard.Ui.IDashboardWidget), InterfacePlugin = true }.GetPlugins().Cast<object>().Select(w => w.GetType().FullName).ToList();
             Assert.Contains("CMS.Dashboard.Ui.HyperlinksDashboardWidget", widgets);
             Assert.Contains("CMS.Dashboard.Ui.MatterTypeDashboardWidget", widgets);
+            Assert.Contains("CMS.Dashboard.Ui.TasksDashboardWidget", widgets);
+            Assert.Contains("CMS.Dashboard.Ui.CallLogDashboardWidget", widgets);
+            Assert.Contains("CMS.Dashboard.Ui.AppointmentsDashboardWidget", widgets);
+            Assert.Contains("CMS.Dashboard.Ui.GeneralReportsDashboardWidget", widgets);
 
             // The Risk Centre's pages, in the order it shows them: by kind, then by name.
             var pages = CMS.Ui.Risk.RiskTabController.LoadAllRiskTabs();
             pages.Sort(new CMS.Ui.Risk.RiskTabComparer());
             var names = pages.Cast<CMS.Ui.Risk.IRiskTab>().Select(t => t.GetTabName()).ToList();
             Assert.True(names.IndexOf("Claims Register") >= 0 && names.IndexOf("Claims Register") < names.IndexOf("Complaints Register"));
+            Assert.Contains("RiskUndertakingsRegisterTab", pages.Cast<object>().Select(t => t.GetType().Name));
 
             var tools = new PluginManager { PluginType = typeof(IToolSnapIn), InterfacePlugin = true }.GetPlugins().Cast<object>().Select(s => s.GetType().FullName).ToList();
             Assert.Contains("CMS.Ui.Forms.Risk.RiskMgmtToolSnapIn", tools);

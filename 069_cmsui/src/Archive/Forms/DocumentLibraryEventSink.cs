@@ -70,7 +70,7 @@ namespace CMS.Ui.Archive.Forms
             if (des.IsFeature || 
                 Business.Security.Shared.SecurityContextManager.Instance.IsSupported(des,
                 new DocumentLibraryUri(des),                
-                Util.Authentication.Instance.LoggedOnUser,
+                CMS.Ui.Util.Authentication.Instance.LoggedOnUser,
                 Business.Security.Shared.SecurityContextManager.SecurityAction.RETRIEVE, "Library") != Security.SecurityContext.Allow)
             {
                 return;
@@ -150,7 +150,7 @@ namespace CMS.Ui.Archive.Forms
             // Exclude personal libraries and libraries the current user isn't authorized to
             if (des.IsFeature || Business.Security.Shared.SecurityContextManager.Instance.IsSupported(des,
                 new DocumentLibraryUri(des),
-                Util.Authentication.Instance.LoggedOnUser,
+                CMS.Ui.Util.Authentication.Instance.LoggedOnUser,
                 Business.Security.Shared.SecurityContextManager.SecurityAction.RETRIEVE, "Library") != Security.SecurityContext.Allow)
             {
                  // A library that became personal or lost read access is treated as deleted,

@@ -23,6 +23,7 @@ using CMS.Ui.Document.Library;
 using CMS.Ui.DataDriven.Forms;
 using CMS.Ui.Doc;
 using CMS.Ui.Forms.Document;
+using static CMS.Ui.Forms.Document.DocumentExplorerTreeList;
 using CMS.Ui.MenuCommands;
 using DotNetLib.Windows.Forms;
 
@@ -367,7 +368,7 @@ namespace CMS.Ui.Archive.Forms
                 {
                     // Documents whose context state is not Consistent are skipped without any
                     // message.
-                    if (ExplorerDocumentAction.Instance.GetContextState(documentInfo) != ExplorerContextState.Consistent)
+                    if (ExplorerDocumentAction.Instance.GetContextState(documentInfo) != ExplorerContextState.Owner)
                         continue;
 
                     // Documents in a cached library without tags need no compile and count as

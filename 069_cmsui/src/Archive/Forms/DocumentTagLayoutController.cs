@@ -48,7 +48,7 @@ namespace CMS.Ui.Archive.Forms
 			var movingNode = layout.Find(moving);
 			// Only sections move with their contents here; an unknown node or a plain tag is
 			// ignored.
-			if (movingNode == null || movingNode.Value.Type != DocumentTagLayoutNodeType.SECTION)
+			if (movingNode == null || movingNode.Value.Type != DocumentTagLayoutNodeType.Section)
 				return;
 
 			var movingToNode = layout.Find(movingTo);
@@ -171,7 +171,7 @@ namespace CMS.Ui.Archive.Forms
 			{
 				// Confirmation is asked only for sections that have children. If the user answers
 				// No, just that item is skipped and the others are still removed.
-				if (item.Type == DocumentTagLayoutNodeType.SECTION && GetChildren(item).Count > 0)
+				if (item.Type == DocumentTagLayoutNodeType.Section && GetChildren(item).Count > 0)
 				{
 					if (MessageBox.Show(string.Format("The section {0} contains tags. Are you sure you want to delete it?", item.Label), DomainManager.Instance.Domain, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
 						continue;
@@ -228,7 +228,7 @@ namespace CMS.Ui.Archive.Forms
 										IDocumentTagLayoutNode movingTo)
 		{
 			var movingNode = layout.Find(moving);
-			if (movingNode.Value.Type != DocumentTagLayoutNodeType.SECTION)
+			if (movingNode.Value.Type != DocumentTagLayoutNodeType.Section)
 				return;
 
 				// This finds the target's next sibling, so the run lands after the target's own

@@ -8,6 +8,7 @@ using CMS.Business.Localisation;
 using CMS.Business.Notification;
 using CMS.Business.Security.Shared;
 using CMS.Business.Util;
+using CMS.Security;
 using CMS.Ui.DataDriven.Forms;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Notification;
@@ -64,20 +65,20 @@ namespace CMS.Ui.Archive.MenuCommands
                         DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 WorkflowLinkList workflowLinks = DocumentLibraryUtil.Instance.Session.WorkFlowSession
-                                                                        .GetWorkflowLinksForSubject(libraryInfo.InfoID);
+                                                                        .GetWorkflowLinksForSubject(libraryInfo.ID);
                 // Tag setup is offered only when the library has no workflow links; a null list
                 // skips it.
                 if (workflowLinks != null && workflowLinks.Count == 0)
                 {
                     UpdateLibraryTagsForm frm = new UpdateLibraryTagsForm();
-                    frm.Library = libraryInfo;
+                    frm.Library = new DocumentLibraryInfoDescriptor(libraryInfo);
                     frm.Type = LibraryTagDlgType.PERSONAL_FEATURE_LIBRARY;
                     frm.ShowDialog();
                     if (!frm.IsResultOk)
                     {
                         // Cancelling tag setup rolls back by deleting the new library; it stays if
                         // the delete fails.
-                        if(DocumentLibraryUtil.Instance.Session.Delete(libraryInfo.InfoID, Authentication.Instance.LoggedOnUser))
+                        if(DocumentLibraryUtil.Instance.Session.Delete(libraryInfo.ID, Authentication.Instance.LoggedOnUser))
                         {
                             // The pause after deletion is kept as is, with no cache update or
                             // notification after a rollback.

@@ -5,6 +5,7 @@ using CMS.Business.Domain;
 using CMS.Business.Localisation;
 using CMS.Business.Notification;
 using CMS.Business.Security.Shared;
+using CMS.Security;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Notification;
 using CMS.Ui.Util;

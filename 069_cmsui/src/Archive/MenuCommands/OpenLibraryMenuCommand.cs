@@ -5,6 +5,7 @@ using CMS.Business.Domain;
 using CMS.Business.Localisation;
 using CMS.Business.Notification;
 using CMS.Business.Security.Shared;
+using CMS.Security;
 using CMS.Config;
 using CMS.Ui.DataDriven.Forms;
 using CMS.Ui.MenuCommands;

@@ -102,7 +102,7 @@ namespace CMS.Ui.Document.Library
                             return;
                         }
                         // Notifies other views that a library was created.
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.doclib, NotificationType.CREATE, quickLibrary));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.LIBRARY, NotificationType.CREATE, quickLibrary));
                     }
                     catch (Exception exception2)
                     {
@@ -136,7 +136,7 @@ namespace CMS.Ui.Document.Library
                     try
                     {
                         quickRootFolder = DocumentFolderMgmtSessionSingleton.Instance.CreateRootFolder(quickLibrary.ID, Authentication.Instance.LoggedOnUser.FriendlyName, false);
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.doc_folder, NotificationType.CREATE, quickRootFolder));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.FOLDER, NotificationType.CREATE, quickRootFolder));
                     }
                     catch (Exception exception3)
                     {
@@ -171,7 +171,7 @@ namespace CMS.Ui.Document.Library
                         // -1 is assigned to FSID for every new shortcut.
                         shortcut.FSID = -1;
                         shortcut = DocumentMgmtSessionSingleton.MasterSession.CreateShortcut(shortcut, null);
-                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.doc, NotificationType.CREATE, shortcut));
+                        EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, shortcut));
                     }
                 }
             }

@@ -33,9 +33,9 @@ namespace CMS.Ui.Document.Library
         {
             set
             {
-                // Only enabled in folder context, and then by the base support check for UPDATE
+                // Only enabled for documents checked out to the user, and then by the base support check for UPDATE
                 // with no package permissions.
-                if (value == ExplorerContextState.FolderContext)
+                if (value == ExplorerContextState.Owner)
                 {
                     List<string> packagePermissions = new List<string>(0);
                     base.Enabled = base.IsSupported(SecurityContextManager.SecurityAction.UPDATE, packagePermissions);

@@ -27,10 +27,10 @@ namespace CMS.Ui.Document.Library
         {
             set
             {
-                if (value == ExplorerContextState.DocumentContext)
+                if (value != ExplorerContextState.Invalid)
                 {
                     List<string> packagePermissions = new List<string>(0);
-                    // Enabled only for exactly one selected document in document context, with
+                    // Enabled only for exactly one selected document in a valid context, with
                     // UPDATE support.
                     base.Enabled = (base.documents.Count == 1) && base.IsSupported(SecurityContextManager.SecurityAction.UPDATE, packagePermissions);
                 }

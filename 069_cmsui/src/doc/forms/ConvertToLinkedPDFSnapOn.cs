@@ -103,7 +103,7 @@ namespace CMS.Ui.Doc.Forms
 
                 // Tells listeners to reset the container that shows the object, with the document
                 // info returned by the import.
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Container,
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT,
                                                 NotificationType.RESETOBJECT,
                                                 documentInfo));
 

@@ -65,7 +65,7 @@ namespace CMS.Ui.Doc.Forms
 
             /** Makes a copy of the document, don't make any changes to original**/
             var doc = obj as IDocumentInfo;
-            var filename = DocumentController.DownloadDocument(doc);
+            var filename = DocumentController.DownloadDocument(doc, null);
 
             /** Create output folder **/
             var browser = new FolderBrowserDialog
@@ -117,7 +117,7 @@ namespace CMS.Ui.Doc.Forms
                   if (linkedDoc == null)
                      continue;
 
-                  var linkedFilename = DocumentController.DownloadDocument(linkedDoc);
+                  var linkedFilename = DocumentController.DownloadDocument(linkedDoc, null);
 
                   if (!FileSystemLayer.FileExists(linkedFilename))
                      continue;

@@ -128,7 +128,7 @@ namespace CMS.Ui.Doc.Forms
          }
          
 
-         string sourcePath = DocumentController.DownloadDocument(docInfo);
+         string sourcePath = DocumentController.DownloadDocument(docInfo, null);
          
          string scanFilename = FileSystemLayer.GetTempFileName(".pdf");
          string tempDir = FileSystemLayer.GetTempPath(FileSystemLayer.GetRandomFileName());
@@ -138,7 +138,7 @@ namespace CMS.Ui.Doc.Forms
             FileSystemLayer.FileCopy(sourcePath, scanFilename);
             CMSLogger.Logger.Debug(MethodBase.GetCurrentMethod().ReflectedType.Name + "." + MethodBase.GetCurrentMethod().Name + " - Created temp file '" + scanFilename + "'");
 
-            Document doc = new Document(scanFilename);
+            Aspose.Pdf.Document doc = new Aspose.Pdf.Document(scanFilename);
 
             string extension = FileSystemLayer.GetExtension(docInfo.Name);
 
@@ -187,11 +187,11 @@ namespace CMS.Ui.Doc.Forms
             {
                // Each merged file is imported under its local name, which may carry a " Copy n"
                // suffix from LocalScanMergeFilename.
-               IDocumentInfo newDocInfo = DocumentController.Import(docInfo.FSID, docInfo.InfoID, docInfo.FolderID, System.IO.Path.GetFileName(mergeFile), mergeFile);
+               IDocumentInfo newDocInfo = DocumentController.Import(docInfo.FSID, docInfo.InfoID, docInfo.FolderID, System.IO.Path.GetFileName(mergeFile), mergeFile, null);
 
                EventSinkResponse.Instance.Respond(
                               new LocalObjectEventArgs(
-                                 NotificationClass.Info,
+                                 NotificationClass.DOCUMENT,
                                  NotificationType.CREATE,
                                  newDocInfo));
 

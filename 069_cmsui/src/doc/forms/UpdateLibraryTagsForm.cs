@@ -90,6 +90,16 @@ namespace cms.ui.doc.forms
 
         IDocumentLibraryInfoDescriptor library = null;
 
+        /// <summary>
+        /// The kind of library the tags are set up for (a new library's, as the add command opens it).
+        /// </summary>
+        public LibraryTagDlgType Type { get; set; }
+
+        /// <summary>
+        /// True once the documents' tags were updated.
+        /// </summary>
+        public bool IsResultOk { get; private set; }
+
         public UpdateLibraryTagsForm()
         {
             InitializeComponent();
@@ -595,6 +605,7 @@ namespace cms.ui.doc.forms
                 // Every checked library receives the same rename map, keyed by the full old tag
                 // text.
                 DocumentLibraryUtil.Instance.Assembly.UpdateTags(ilds, newTags);
+                IsResultOk = true;
                 
                 MessageBox.Show("Document tags updated. Please check logs to make sure all documents were updated successfully.", @DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
@@ -640,5 +651,13 @@ namespace cms.ui.doc.forms
                 tagListViewEx.Items[i].Remove();
             }
         }
+    }
+
+    /// <summary>
+    /// The kinds of library whose tags the form sets up.
+    /// </summary>
+    public enum LibraryTagDlgType
+    {
+        PERSONAL_FEATURE_LIBRARY
     }
 }

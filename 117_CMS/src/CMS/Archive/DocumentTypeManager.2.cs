@@ -19,7 +19,11 @@ namespace CMS.Archive
         PDF,
         DOCM,   // Word macro-enabled document
         XLSB,   // Excel binary workbook
-        XLSM    // Excel macro-enabled workbook
+        XLSM,   // Excel macro-enabled workbook
+        HTML, M2, DAT, INI, TEXT, WEBARCHIVE, PDFLINKED, DOCUMENT, // matched by their own name, as the others
+        Word,   // the Word formats above
+        MICROSOFTOFFICE, // the Word and Excel formats above
+        IMAGE   // TIF and TIFF
     }
     
     

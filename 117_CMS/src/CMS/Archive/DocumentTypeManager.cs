@@ -22,6 +22,14 @@ namespace CMS.Archive
         //  Maps file extensions to actions
         private Dictionary<DocumentExtension, List<DocumentAction>> extToActionDict = null;
 
+        // The document types that stand for a group of the extensions
+        private static readonly Dictionary<DocumentExtension, DocumentExtension[]> Groups = new Dictionary<DocumentExtension, DocumentExtension[]>
+        {
+            { DocumentExtension.Word, new[] { DocumentExtension.DOC, DocumentExtension.DOT, DocumentExtension.DOCX, DocumentExtension.DOTX, DocumentExtension.DOCM, DocumentExtension.RTF } },
+            { DocumentExtension.MICROSOFTOFFICE, new[] { DocumentExtension.DOC, DocumentExtension.DOT, DocumentExtension.DOCX, DocumentExtension.DOTX, DocumentExtension.DOCM, DocumentExtension.XLS, DocumentExtension.XLSX, DocumentExtension.XLT, DocumentExtension.XLTX, DocumentExtension.XLSB, DocumentExtension.XLSM } },
+            { DocumentExtension.IMAGE, new[] { DocumentExtension.TIF, DocumentExtension.TIFF } },
+        };
+
         // Make constructor private to create singleton.
         private DocumentTypeManager ()
         {
@@ -209,9 +217,9 @@ namespace CMS.Archive
                     return false;
                 }
 
-                // True only when the parsed extension equals the one asked for, ignoring case;
-                // "a.DOC" matches DOC, but "a.docx" does not.
-                return parsedExtension == extension;
+                // True when the parsed extension equals the one asked for, ignoring case, or is one
+                // of the group it names; "a.DOC" matches DOC and Word, but "a.docx" not DOC.
+                return parsedExtension == extension || (Groups.ContainsKey(extension) && Array.IndexOf(Groups[extension], parsedExtension) >= 0);
             }
             catch (ArgumentException)
             {

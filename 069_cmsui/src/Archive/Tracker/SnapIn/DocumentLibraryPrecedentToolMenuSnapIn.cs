@@ -36,7 +36,7 @@ namespace CMS.Ui.Archive.Tracker.SnapIn
 
         public string Title
         {
-            get { return "Show " + CMS.Ui.Localisation.Local.Instance.GetText(200033) + " Tags..."; }
+            get { return "Show " + CMS.Business.Localisation.Local.Instance.GetText(200033) + " Tags..."; }
         }
 
         public int Group
@@ -75,7 +75,7 @@ namespace CMS.Ui.Archive.Tracker.SnapIn
             if (documentInfo != null
                 && CMS.Business.DataDriven.Archive.DocumentLibraryUtil.Instance.Session.FindByPrimaryKey(documentInfo.InfoID) == null)
             {
-                msg = "Show " + CMS.Ui.Localisation.Local.Instance.GetText(200033) + " Tags is not applicable for this Document.";
+                msg = "Show " + CMS.Business.Localisation.Local.Instance.GetText(200033) + " Tags is not applicable for this Document.";
                 return true;
             }          
             if (documentInfo == null)

@@ -35,6 +35,8 @@ namespace CMS.Business.DataDriven.Archive
         List<IDocumentLibraryInfoDescriptor> FindAllDescriptors();
 
         Int32[] GetLibraryIds();
+
+        IWorkflowLinkMgmtSession WorkFlowSession { get; }
     }
 
     public interface IDocumentLibraryInfo : IDataDrivenInfo

@@ -19,7 +19,7 @@ namespace CMS.Business.DataDriven.Archive
     /// LIBRARY notification; the tag layout of a library document (table document_tag_layout, created on
     /// startup when missing); a library document found by its path "library\folder\...\document".
     /// </summary>
-    public class DocumentLibraryDataDrivenMgmtSession : AMgmtSession, IDataDrivenDocumentLibraryMgmtSession
+    public class DocumentLibraryDataDrivenMgmtSession : AMgmtSession, IDataDrivenDocumentLibraryMgmtSession, IWorkflowLinkMgmtSession
     {
         public const string SESSION_NAME = "DocumentLibraryDataDrivenMgmtSession";
 
@@ -53,6 +53,19 @@ namespace CMS.Business.DataDriven.Archive
                 }
             }
             return true;
+        }
+
+        public IWorkflowLinkMgmtSession WorkFlowSession
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// No store of this version links a workflow to a library, so a library has none.
+        /// </summary>
+        public WorkflowLinkList GetWorkflowLinksForSubject(int subjectId)
+        {
+            return new WorkflowLinkList();
         }
 
         public IDocumentLibraryInfo MakeDocumentLibraryInstance()

@@ -45,7 +45,7 @@ namespace CMS.Ui.Document.Library
                 {
                     // Only a selected item can enable the entry, and then only if the user may add
                     // to it. The empty field list means no particular metadata fields are checked.
-                    case (ExplorerContextState.EXPLORER_ITEM_SELECTED):
+                    case (not ExplorerContextState.Invalid):
                         List<string> _metadataFields = new List<string>(0);
                         this.Enabled = IsSupported(SecurityContextManager.SecurityAction.CREATE, _metadataFields);
                         return;

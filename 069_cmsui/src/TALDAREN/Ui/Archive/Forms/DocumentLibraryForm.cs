@@ -376,7 +376,7 @@ namespace CMS.Ui.Archive.Forms
 				// marshalled back to the UI thread. The cookie is kept for unregistering in
 				// Dispose.
 				_eventCookie = BusinessAdapter.Instance.Notification.Register( sink,
-					NotificationClass.DocumentLibraryNotificationClass.ToString(),
+					NotificationClass.LIBRARY.ToString(),
 					CMS.Business.Notification.NotificationType.NOTIFY_SELF );
 
 				List<IDocumentLibraryInfoDescriptor> rawDocLibInfos =

@@ -1,0 +1,104 @@
+using System;
+using CMS.Business.DataDriven;
+using CMS.Business.DataDriven.Archive;
+using CMS.Business.Doc;
+using CMS.Business.Doc.Impl;
+using CMS.Business.User;
+using CMS.Business.Util;
+using CMS.Config;
+using CMS.DueDiligence.Shared.DataTypes;
+using CMS.DueDiligence.Ui.Forms;
+using CMS.SMS.Ui;
+using CMS.Ui.Doc.Forms;
+using Xunit;
+
+namespace Program.Tests
+{
+    // The desktop parts of issue 31, further: which records the SMS snap-in is offered for, which
+    // documents the library's PDF and bundle snap-ins take, and a CDD level set from the AML panel.
+    [Collection("CMS settings")]
+    public class DesktopPartsMoreTests
+    {
+        static DesktopPartsMoreTests()
+        {
+            CMSLogger.CreateInstance(log4net.LogManager.GetLogger(typeof(DesktopPartsMoreTests)));
+        }
+
+        [Fact]
+        public void SendSmsIsOfferedForAClientOnlyWhenSmsIsEnabledAndForAMatterAlways()
+        {
+            var snapIn = new SendSMSSnapIn();
+            var client = new ClientInfoDescriptor("oe.client", 7, "Smith", -1, "SMI1", false);
+            var matter = new CaseInfoDescriptor("oe.case", 9, 7, "Smith v Jones", "SMI1/1", false);
+            try
+            {
+                CMSConfigurationSettings.AppSettings["cms.sms.enabled"] = "false";
+                Assert.False(snapIn.IsSupported(client, null));
+                Assert.True(snapIn.IsSupported(matter, null));
+                CMSConfigurationSettings.AppSettings["cms.sms.enabled"] = "true";
+                Assert.True(snapIn.IsSupported(client, null));
+                Assert.False(snapIn.IsSupported("Smith", null));
+            }
+            finally
+            {
+                CMSConfigurationSettings.AppSettings["cms.sms.enabled"] = null;
+            }
+        }
+
+        static IDocumentInfo Document(string name)
+        {
+            return new DocumentInfo(new DataDrivenDocumentDescriptor().MakeModel(KnownDataDrivenEntities.DOCUMENT), null) { Name = name };
+        }
+
+        [Fact]
+        public void OfficeDocumentsConvertToALinkedPdfAndWordDocumentsExportAsABundle()
+        {
+            var convert = new ConvertToLinkedPDFSnapOn();
+            Assert.True(convert.IsSupported(Document("Lease.docx"), null));
+            Assert.True(convert.IsSupported(Document("Costs.xlsx"), null));
+            Assert.False(convert.IsSupported(Document("Lease.pdf"), null));
+            Assert.False(convert.IsSupported(Document("Lease.pdflinked"), null));
+
+            var bundle = new ExportDocumentBundleSnapIn();
+            Assert.True(bundle.IsSupported(Document("Brief.docx"), null));
+            Assert.True(bundle.IsSupported(Document("Brief.rtf"), null));
+            Assert.False(bundle.IsSupported(Document("Costs.xlsx"), null));
+            // A settings file that nobody owns (no owner is recorded).
+            Assert.True(bundle.IsSupported(Document("links.ini"), null));
+        }
+
+        static void Attribute(DataDrivenModel model, string name, string role)
+        {
+            var attribute = new DataDrivenAttributeModel { Name = name, SqlName = name.ToLower().Replace(" ", "") };
+            attribute.Attributes["role"] = role;
+            model.AddAttributeModel(attribute);
+            model.AddAttributeRole(role, name);
+        }
+
+        [Fact]
+        public void ACddLevelSetFromTheAmlPanelIsJustifiedAndReopensACompleteOutcome()
+        {
+            var model = (DataDrivenModel)new DataDrivenCaseAMLInfoDescriptor().MakeModel("oe.caseamlinfo");
+            foreach (string role in new[] { "status", "statusver", "statusverby", "statusveron", "statusverjustification", "completedjustification",
+                "completedby", "completedon", "assessmentlevel", "assessmentby", "assessmenton", "assessmentjustification",
+                "assmntlevelver", "assmntlevelverby", "assmntlevelveron", "assmntlevelverjustification" })
+            {
+                Attribute(model, role, role);
+            }
+            var record = Assert.IsType<CaseAMLInfo>(model.MakeInstance(false));
+            record.CompletedStatus = "Complete";
+            record.CDDLevelVerified = true;
+            var user = new UserInfo(4, "user4", "", "Ann Lee", "", "", TimeZoneInfo.Utc, "U", true);
+
+            Assert.True(new EnhancedCDDLevel().UpdateMethod(record, "PEP involved", user));
+
+            Assert.Equal("Enhanced", record.CDDLevel);
+            Assert.Equal("PEP involved", record.CDDLevelJustification);
+            Assert.Same(user, record.CDDLevelBy);
+            Assert.False(record.CDDLevelVerified);
+            Assert.Equal("Incomplete", record.CompletedStatus);
+            Assert.Equal("Verification invalidated by Ann Lee", record.CompletedStatusJustification);
+            Assert.False(new StandardCDDLevel().UpdateMethod(null, "x", user));
+        }
+    }
+}
