@@ -6,7 +6,6 @@ using CMS.Business.Reports;
 using CMS.Business.Search;
 using CMS.Cache;
 using CMS.Ui.Conflict.MenuCommands;
-using CMS.Ui.CMSList;
 using CMS.Ui.DataDriven;
 using CMS.Ui.DataDriven.Render;
 using CMS.Ui.MenuCommands;
@@ -21,7 +20,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using CMS.Ui.Reports.Forms;
-using CMS.Business.DataDriven.Client;
 using CMS.Business.Client;
 namespace CMS.Ui.Conflict
 {
@@ -476,8 +474,8 @@ namespace CMS.Ui.Conflict
                 foreach (Involvement iinv in inv) 
                     rpt.ModelIds.Add(iinv.Model.ID);
                 IReportCriteria criteria = new ReportCriteria();
-                criteria.Comparison = AttributeComparison.Equal;
-                criteria.Operator = AttributeOperator.AND;
+                criteria.Comparison = AttributeComparison.EqualTo;
+                criteria.Operator = AttributeOperator.And;
                 criteria.DefaultValue = info.ID;
                 criteria.Title = inv[0].Attribute.Name;
                 criteria.Attribute = string.Format("{0}.Contact", inv[0].Attribute.Name);

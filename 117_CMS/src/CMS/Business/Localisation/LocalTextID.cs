@@ -25,4 +25,12 @@ namespace CMS.Business.Localisation
         public const int SetSecurityProperties = 200974;
         public const int CaseHistory = 200975;
     }
+
+    /// <summary>
+    /// Text ids that the one-to-many list's menu names, for Local.GetText; as with LocalTextID, ids that no shipped text has.
+    /// </summary>
+    public enum LocTextId
+    {
+        LI_LISTVIEW_IMPORTNEW_TXT = 200980,
+    }
 }

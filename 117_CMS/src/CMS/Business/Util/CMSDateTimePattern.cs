@@ -30,6 +30,6 @@ namespace CMS.Business.Util
 		FullTime24 = ShortDatePattern_HH_mm, ShortDateLongTime = ShortDateTimePattern, DATE_PATTERN = ShortDatePattern, DateTimeCustom3 = ShortDateTimePattern,
 		DateOnlyNumeric = ShortDatePattern, PrettyDate = ddddddMMMMyyyy, FullDateTime = ShortDateTimePattern, DATE = ShortDatePattern,
 		DATE_TIME = ShortDateTimePattern, HRS_24 = HoursFormat, CMS_DATE_CUSTOM2 = ddMMMyyyy,
-		DateWithWords_Sortable = LongDatePattern, Time_Local = ShortTimePattern,
+		DateWithWords_Sortable = LongDatePattern, Time_Local = ShortTimePattern, DateTime1 = ShortDatePattern, Time = ShortTimePattern,
 	}
 }

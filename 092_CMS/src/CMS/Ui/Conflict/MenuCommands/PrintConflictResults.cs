@@ -105,7 +105,7 @@ namespace CMS.Ui.Conflict.MenuCommands
                     if (canceled) return;
                 }
 
-                Document doc = new Document();
+                Aspose.Pdf.Document doc = new Aspose.Pdf.Document();
                 doc.PageInfo.Margin.Left = 50;
                 doc.PageInfo.Margin.Right = 50;
                 doc.PageInfo.IsLandscape = true;

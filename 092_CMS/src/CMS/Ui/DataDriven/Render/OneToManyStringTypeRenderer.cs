@@ -6,13 +6,9 @@ using System.Windows.Forms;
 
 using CMS.Business.DataDriven;
 using CMS.Config;
-using CMS.Ui.DataDriven.Form;
 using CMS.Ui.Forms;
 
 using DevExpress.XtraEditors.Mask;
-using CMS.Business.DataDriven.Diagram;
-using CMS.Business.Object.DataDriven.Dynamic;
-using CMS.Ui.Component;
 
 namespace CMS.Ui.DataDriven.Render
 {
@@ -142,7 +138,7 @@ namespace CMS.Ui.DataDriven.Render
             // When merged attributes are shown for a many-to-many link, the Edit button is hidden
             // and Clear moves next to Find; because DisplayOnly reads Edit's visibility, the field
             // then reports itself display-only.
-            if (manyToMany && ddInfo.Model.AttributeModels.Contains(attributeModel)
+            if (manyToMany && Info.Model.AttributeModels.Contains(attributeModel)
                 && attributeModel.Attributes.GetBoolean(OneToManyConstants.MERGE_ATTRIBUTES, true))
 			{
 				editButton.Visible = false;

@@ -1,22 +1,14 @@
 using System.Windows.Forms;
-using CMS.Ui.UtilityForms;
 using CMS.Business.DataDriven;
 using CMS.Ui.DataDriven.Forms;
 using CMS.Config;
-using CMS.Shared.Util;
-using CMS.Business.Report;
-using CMS.Business.Utils.Sorting;
 using CMS.Business.Util;
-using CMS.Business.StandardEntity;
-using CMS.Shared.Util.Criteria;
 using System;
 using System.Collections.Generic;
 using System.Collections;
 using System.Drawing;
 using DevExpress.XtraEditors;
 using CMS.Ui.Forms;
-using CMS.Shared.Util.Ui;
-using CMS.Shared.Controls;
 
 namespace CMS.Ui.DataDriven.Render
 {
@@ -75,12 +67,12 @@ namespace CMS.Ui.DataDriven.Render
                 }
                 else
                 {
-                    if (this.ddInfo != null)
+                    if (this.Info != null)
                     {
-                        IDataDrivenAttribute aggAttribute = EntityUtil.GetAggregatedEntityAttribute(this.ddInfo);
+                        IDataDrivenAttribute aggAttribute = EntityUtil.GetAggregatedEntityAttribute(this.Info);
                         if (aggAttribute != null && aggAttribute.Model == this.attributeModel)
                         {
-                            IDataDrivenInfo aggInfo = EntityUtil.GetAggregatedEntity(this.ddInfo);
+                            IDataDrivenInfo aggInfo = EntityUtil.GetAggregatedEntity(this.Info);
                             if (aggInfo.ID != InfoBase.INVALID_ID)
                             {
                                 return false;
@@ -129,8 +121,8 @@ namespace CMS.Ui.DataDriven.Render
                 attributeModel.UiControl != null &&
                 attributeModel.UiControl.Attributes.ContainsKey(OneToManyConstants.MANY_TO_MANY) &&
                 String.Compare(Convert.ToString(attributeModel.UiControl.Attributes[OneToManyConstants.MANY_TO_MANY]), Boolean.TrueString, true) == 0 && 
-                attributeModel.UiControl.Attributes.ContainsKey(OneToManyConstants.MODEL) && this.ddInfo != null && 
-                String.Compare(Convert.ToString(attributeModel.UiControl.Attributes[OneToManyConstants.MODEL]), this.ddInfo.ModelId, true) != 0)
+                attributeModel.UiControl.Attributes.ContainsKey(OneToManyConstants.MODEL) && this.Info != null && 
+                String.Compare(Convert.ToString(attributeModel.UiControl.Attributes[OneToManyConstants.MODEL]), this.Info.ModelId, true) != 0)
             {
                 editButton.Visible = false;
                 buttonPanel.Size = new Size(editButton.Width * 2 + 4, buttonPanel.Height);
@@ -263,7 +255,7 @@ namespace CMS.Ui.DataDriven.Render
                 // Tag to spot a repeated assignment, and EditInfo reads the record to open from
                 // Tag.
                 this.textBox.Tag = this.currentValue = value;
-                if (!(CMSConfigurationSettings.GetConfigBoolean(DataDrivenControl.MERGE_MODELS, false) && String.Compare(model, this.ddInfo.ModelId, true) != 0))
+                if (!(CMSConfigurationSettings.GetConfigBoolean(DataDrivenControl.MERGE_MODELS, false) && String.Compare(model, this.Info.ModelId, true) != 0))
                 {
                     clearButton.Enabled = value.Count != 0;
                 }
@@ -273,11 +265,11 @@ namespace CMS.Ui.DataDriven.Render
                 // The id is taken from the first entry's FKID-role attribute, and only when it is
                 // an int. It is stored both on the field and on the collection, so later
                 // collections built from fkId carry the same id.
-                if (value.Count != 0 && ddInfo != null && !string.IsNullOrEmpty(Label))
+                if (value.Count != 0 && Info != null && !string.IsNullOrEmpty(Label))
                 {
                     // Attempt to preserve the existing foreign key id for when a selected entity 
                     // gets passed in from a parent form
-                    IDataDrivenAttribute attr = this.ddInfo.AttributePairs[Label];
+                    IDataDrivenAttribute attr = this.Info.AttributePairs[Label];
                     if (attr != null)
                     {
                         IDataDrivenAttribute fkAttr = EntityUtil.GetAttribute(OneToManyAttributeRoles.FKID, value[0]);
@@ -324,7 +316,7 @@ namespace CMS.Ui.DataDriven.Render
                 // a new instance of the model, auto-populated from the parent record.
                 IDataDrivenInfo info = (textBox.Tag is OneToManyCollection && (textBox.Tag as OneToManyCollection).Count > 0) ?
                     (textBox.Tag as OneToManyCollection)[0] :
-                    OneToManyListViewActions.AutoPopulate(DDMdlCache.Instance.MakeInstance(model, true), ddInfo, false);
+                    OneToManyListViewActions.AutoPopulate(DDMdlCache.Instance.MakeInstance(model, true), Info, false);
                 // A lite entry holds only the model id and the record id. The full record is
                 // loaded by primary key and swapped into the shown collection, so a second open
                 // does not reload it.
@@ -365,10 +357,10 @@ namespace CMS.Ui.DataDriven.Render
             DataDrivenForm frm = new DataDrivenForm();
             frm.DisplayOnly = this.displayOnly;
             IDataDrivenInfo editInfo = this.EditInfo;
-            string dependencyChain = ddInfo.DependencyChain;
+            string dependencyChain = Info.DependencyChain;
             // The edited copy's dependency chain extends this form's chain with the parent record.
             // The form then receives a deep copy, so cancelling leaves the shown record unchanged.
-            editInfo.DependencyChain = EntityUtil.AddToDependencyChain(dependencyChain, ddInfo);
+            editInfo.DependencyChain = EntityUtil.AddToDependencyChain(dependencyChain, Info);
             frm.DataDrivenInfo = EntityUtil.DeepCopy<IDataDrivenInfo>(editInfo);
             frm.StartPosition = FormStartPosition.CenterScreen;
 
@@ -392,6 +384,24 @@ namespace CMS.Ui.DataDriven.Render
             this.OnLookupClicked(string.Empty);
         }
 
+        /// <summary>
+        /// Finds a record of the model in the select dialog and links it as the field's one entry.
+        /// </summary>
+        private void OnLookupClicked(String searchText)
+        {
+            CMS.Ui.DataDriven.Render.Forms.OneToManySelectForm form = new CMS.Ui.DataDriven.Render.Forms.OneToManySelectForm();
+            form.Attribute = this.attributeModel;
+            form.Model = model;
+            form.ParentInfo = this.Info;
+            if (this.Info != null)
+            {
+                form.DependencyChain = EntityUtil.AddToDependencyChain(this.Info.DependencyChain, this.Info);
+            }
+            form.StartPosition = FormStartPosition.CenterScreen;
+            if (form.ShowDialog() != DialogResult.OK || form.Selection == null) return;
+            ForceValue = new OneToManyCollection(fkId) { form.Selection };
+        }
+
         private void OnLookupEntity(String searchText)
         {
         }
@@ -408,17 +418,17 @@ namespace CMS.Ui.DataDriven.Render
                 attributeModel.UiControl.Attributes.ContainsKey(OneToManyConstants.MANY_TO_MANY) &&
                 String.Compare(Convert.ToString(attributeModel.UiControl.Attributes[OneToManyConstants.MANY_TO_MANY]), Boolean.TrueString, true) == 0 &&
                 attributeModel.UiControl.Attributes.ContainsKey(OneToManyConstants.MODEL) &&
-                String.Compare(Convert.ToString(attributeModel.UiControl.Attributes[OneToManyConstants.MODEL]), this.ddInfo.ModelId, true) != 0)
+                String.Compare(Convert.ToString(attributeModel.UiControl.Attributes[OneToManyConstants.MODEL]), this.Info.ModelId, true) != 0)
             {
                 IDataDrivenModel mdl = DDMdlCache.Instance.GetModel(model);
                 if (mdl != null)
                 {
                     IDataDrivenInfo info = DDMdlCache.Instance.MakeInstance(mdl, true);
-                    if (ddInfo != null)
+                    if (Info != null)
                     {
-                        info = OneToManyListViewActions.AutoPopulate(info, ddInfo, false);
-                        info.DependencyChain = EntityUtil.AddToDependencyChain(ddInfo.DependencyChain, ddInfo);
-                        OneToManyListViewActions.DePopulate(info,ddInfo);
+                        info = OneToManyListViewActions.AutoPopulate(info, Info, false);
+                        info.DependencyChain = EntityUtil.AddToDependencyChain(Info.DependencyChain, Info);
+                        OneToManyListViewActions.DePopulate(info,Info);
                     }
                     coll.Add(info as IDataDrivenOneToManyInfo);
                 }

@@ -251,7 +251,7 @@ namespace CMS.Ui.DataDriven.Render
                 // Walks the dependency chain from its last entry back to its first, so the nearest
                 // cached ancestor that holds the named attribute supplies the master collection.
                 // Empty chain entries and ids missing from the cache are skipped.
-                string[] chain = this.ddInfo.DependencyChain.Split(':');                
+                string[] chain = this.Info.DependencyChain.Split(':');                
 
                 for (int i = chain.Length - 1; i >= 0; i--)
                 {
@@ -274,7 +274,7 @@ namespace CMS.Ui.DataDriven.Render
             //
             if (configAttributes.ContainsKey(OneToManyConstants.MASTER_COLLECTION))
             {
-                IDataDrivenAttribute parentAttribute = ddInfo[Convert.ToString(configAttributes[OneToManyConstants.MASTER_COLLECTION])];
+                IDataDrivenAttribute parentAttribute = Info[Convert.ToString(configAttributes[OneToManyConstants.MASTER_COLLECTION])];
                 if (parentAttribute != null)
                 {
                     masterCollection = parentAttribute.Value as OneToManyCollection;
@@ -899,7 +899,7 @@ namespace CMS.Ui.DataDriven.Render
         {
             if (!DisplayOnly && masterCollection != null)
             {
-                OneToManyListViewActions.SelectAction(this, ddInfo.ModelId, this.masterCollection);
+                OneToManyListViewActions.SelectAction(this, Info.ModelId, this.masterCollection);
             }
         }
         /// <summary>

@@ -46,7 +46,7 @@ namespace CMS.Ui.DataDriven.Render.MenuCommands
             // Shown only for a saved case parent; an unsaved parent still carries INVALID_ID and
             // has nothing to attach documents to. The config switch defaults to on.
             Visible = renderer != null && renderer.ParentInfo != null && renderer.ParentInfo.ID != (long) InfoBase.INVALID_ID && renderer.ParentInfo is IDataDrivenCaseInfo && CMSConfigurationSettings.GetConfigBoolean(
-                key: "cms.quick.templates.enabled",
+                configKey: "cms.quick.templates.enabled",
                 defaultValue: true);
             // Placeholder child so the entry renders as a submenu before OnPopupStart has filled
             // it; it is cleared on the first popup.
@@ -76,7 +76,7 @@ namespace CMS.Ui.DataDriven.Render.MenuCommands
                 // Only the first library matching the configured name is used, even when several
                 // share that name.
                 var workspaceFolders = DocumentFolderMgmtSessionSingleton.Instance.GetRootFolders(
-                    InfoFolderId: libraries[0].ID);
+                    infoId: libraries[0].ID);
                 IFolderInfo userFolder = null;
                 foreach (var folder in workspaceFolders)
                 {
@@ -205,7 +205,7 @@ namespace CMS.Ui.DataDriven.Render.MenuCommands
                         var importForm = new DocumentLibraryImportForm();
                         var folders =
                             DocumentFolderMgmtSessionSingleton.Instance.GetRootFolders(
-                                InfoFolderId : parentInfo.ID);
+                                infoId: parentInfo.ID);
                         var des = parentInfo.ToDescriptor();
                         // Preselects the parent's first root folder when it has one; otherwise the
                         // form opens without a folder.
@@ -363,14 +363,14 @@ namespace CMS.Ui.DataDriven.Render.MenuCommands
                                             Authentication.Instance.LoggedOnUser.ID);
                                     doc.Owner = Authentication.Instance.LoggedOnUser.ID;
 
-                                    DocumentController.Checkout(ref doc, doc.Owner);
+                                    DocumentController.Checkout(ref doc, doc.Owner, null);
 
                                     if (doc != null) {
                                         // Raises an Inserted notification so open lists that watch
                                         // the local database pick up the new document.
                                         EventSinkResponse.Instance.Respond(
                                             new LocalObjectEventArgs(
-                                                NotificationClass.LocalDatabase,
+                                                NotificationClass.DOCUMENT,
                                                 NotificationType.CREATE, doc));
                                     }
 
