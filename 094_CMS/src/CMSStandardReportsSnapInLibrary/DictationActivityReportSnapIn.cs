@@ -126,18 +126,18 @@ namespace CMSStandardReportsSnapInLibrary {
 				foreach (var group in groups) {
 					ws.Cells[i, 0].Value = group.Key;
 					// Any status other than Completed counts as outstanding.
-					ws.Cells[i, 1].Value = group.Value.Where(x => x.Status != DictationStatus.Completed).Count();
+					ws.Cells[i, 1].Value = group.Value.Where(x => x.Status != DictationStatus.Complete).Count();
 
-					ws.Cells[i, 2].Value = baseDate.Add(new TimeSpan(0, 0, group.Value.Where(x => x.Status != DictationStatus.Completed).Sum(x => x.LengthSeconds)));
+					ws.Cells[i, 2].Value = baseDate.Add(new TimeSpan(0, 0, group.Value.Where(x => x.Status != DictationStatus.Complete).Sum(x => x.LengthSeconds)));
 					SetTimeCellFormat(ws.Cells[i, 2]);
 
-					ws.Cells[i, 3].Value = group.Value.Where(x => x.Status != DictationStatus.Completed).Sum(x => x.LengthSeconds);
-					ws.Cells[i, 4].Value = group.Value.Where(x => x.Status == DictationStatus.Completed).Count();
+					ws.Cells[i, 3].Value = group.Value.Where(x => x.Status != DictationStatus.Complete).Sum(x => x.LengthSeconds);
+					ws.Cells[i, 4].Value = group.Value.Where(x => x.Status == DictationStatus.Complete).Count();
 
-					ws.Cells[i, 5].Value = baseDate.Add(new TimeSpan(0, 0, group.Value.Where(x => x.Status == DictationStatus.Completed).Sum(x => x.LengthSeconds)));
+					ws.Cells[i, 5].Value = baseDate.Add(new TimeSpan(0, 0, group.Value.Where(x => x.Status == DictationStatus.Complete).Sum(x => x.LengthSeconds)));
 					SetTimeCellFormat(ws.Cells[i, 5]);
 
-					ws.Cells[i, 6].Value = group.Value.Where(x => x.Status == DictationStatus.Completed).Sum(x => x.LengthSeconds);
+					ws.Cells[i, 6].Value = group.Value.Where(x => x.Status == DictationStatus.Complete).Sum(x => x.LengthSeconds);
 					i++;
 				}
 

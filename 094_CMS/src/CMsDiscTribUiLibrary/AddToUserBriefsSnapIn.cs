@@ -11,7 +11,6 @@ using CMS.Business.Booklet;
 using CMS.Business.Util;
 using CMS.Business.Domain;
 using CMS.Ui.Desktop;
-using CMS.Ui.Forms.Doc.Upload;
 using CMS.Config;
 using CMS.Business.DataDriven.Case;
 

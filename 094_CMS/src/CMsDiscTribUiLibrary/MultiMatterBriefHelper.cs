@@ -38,7 +38,7 @@ namespace CMsDiscTribUiLibrary
                 // Create the name property value
                 CMS.Business.DataDriven.OneToManyCollection clientCollection =
                     clientInfo["Client Name"].Value as
-                    CMS.Business.DataDriven.OneToManyCollection ?? new CMS.Business.DataDriven.OneToManyCollection(CMS.Business.DataDriven.OneToManyCollection.NEW_COLLECTION_ID);
+                    CMS.Business.DataDriven.OneToManyCollection ?? new CMS.Business.DataDriven.OneToManyCollection(CMS.Business.Util.InfoBase.INVALID_ID);
 
                 CMS.Business.DataDriven.IDataDrivenInfo client = CMS.Business.DataDriven.EntityUtil.Instance.Session.MakeInstance
                        (CMS.Business.DataDriven.KnownDataDrivenEntities.ENTITY);
@@ -97,7 +97,7 @@ namespace CMsDiscTribUiLibrary
                 caseInfo.ClientId = bookletClient.ID;
 
                 ICaseInfo newCaseInfo=null;
-                DDCaseMgmtSession.Session.Create(caseInfo, ref newCaseInfo);
+                DDCaseMgmtSession.Session.Create(caseInfo, out newCaseInfo);
 
                  briefCase  = new CaseInfoDescriptor(newCaseInfo as IDataDrivenCaseInfo);
             }

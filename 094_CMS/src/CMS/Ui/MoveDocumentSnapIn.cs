@@ -307,7 +307,7 @@ namespace CMS.Ui
 
                                 // A notification is raised for every returned document, whether or
                                 // not its location changed, so the client refreshes each one.
-                                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.Domain,
+                                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(CMS.Business.Notification.NotificationClass.DOCUMENT,
                                                                                             CMS.Business.Notification.NotificationType.UPDATE,
                                                                                             newInfo));
                             }

@@ -1,14 +1,10 @@
 using System;
 using System.Windows.Forms;
-using CMS.Business.Aml.Reporting;
-using CMS.Business.DataDriven.Accounts;
 using CMS.Business.Doc;
 using CMS.Config;
 using CMS.Ui.Util;
-using CMS.Business.DataDriven.Client;
 using CMS.Business.Util;
 using System.Web;
-using CMS.Business.Event;
 using CMS.Business.Workflow;
 using CMS.Business.Workflow.Requests;
 

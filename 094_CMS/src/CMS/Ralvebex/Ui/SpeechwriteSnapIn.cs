@@ -1,15 +1,11 @@
 using System;
 using System.Windows.Forms;
-using CMS.Business.Aml.Reporting;
-using CMS.Business.DataDriven.Accounts;
 using CMS.Business.Doc;
 using CMS.Config;
 using CMS.Ui.SnapIn;
 using CMS.Ui.Util;
-using CMS.Business.DataDriven.Client;
 using CMS.Business.Util;
 using System.Web;
-using CMS.Business.Event;
 using CMS.Business.Case;
 
 namespace CMS.Ralvebex.Ui

@@ -44,7 +44,7 @@ namespace CMS.Ui.Plugin
 
 		public CMSMenuCommand FactoryMenuCommand
 		{
-			get { return new CreateDeedMenuCommand( innerTreeView ); }
+			get { return new CMS.Ui.Deed.MenuCommands.CreateDeedMenuCommand( innerTreeView ); }
 		}
 
 		public CMSMenuCommand RegistryMenuCommand
@@ -112,7 +112,7 @@ namespace CMS.Ui.Plugin
 
 		public void Register( INotificationSink eventSink )
 		{
-			NotificationClass cookie = NotificationClass.DD_DeedInfo;
+			NotificationClass cookie = NotificationClass.DEED;
 			NotificationType type = NotificationType.ALL;
 			eventCookie = Util.BusinessAdapter.Instance.Notification.Register( eventSink, cookie.ToString(), type );
 		}

@@ -44,7 +44,7 @@ namespace CMS.Ui.Plugin
 
 		public CMSMenuCommand FactoryMenuCommand
 		{
-			get { return new CreateWillMenuCommand( innerTreeView ); }
+			get { return new CMS.Ui.Will.MenuCommands.CreateWillMenuCommand( innerTreeView ); }
 		}
 
 		public CMSMenuCommand RegistryMenuCommand
@@ -110,7 +110,7 @@ namespace CMS.Ui.Plugin
 
 		public void Register( INotificationSink eventSink )
 		{
-			NotificationClass cookie = NotificationClass.DD_WillInfo;
+			NotificationClass cookie = NotificationClass.WILL;
 			NotificationType type = NotificationType.ALL;
 			eventCookie = Util.BusinessAdapter.Instance.Notification.Register( eventSink, cookie.ToString(), type );
 		}

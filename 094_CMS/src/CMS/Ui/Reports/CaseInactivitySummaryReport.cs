@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using Aspose.Cells;
 
-using CMS.Business.Networking;
 using CMS.Business.Doc;
 using CMS.Legal.Reports;
 using CMS.Business.Util;
@@ -175,7 +174,7 @@ namespace CMS.Ui.Reports
 
             // Output the row headers
 
-            string[] rowHeaders = { CMS.Ui.Localisation.Local.Instance.GetText( 200074 ) + " Name", "Matter Name", "Reference", "Last Modified Documents", "Last Modified Properties", "Fee Earner", "Comment" };
+            string[] rowHeaders = { CMS.Business.Localisation.Local.Instance.GetText( 200074 ) + " Name", "Matter Name", "Reference", "Last Modified Documents", "Last Modified Properties", "Fee Earner", "Comment" };
             foreach ( string rowHeader in rowHeaders )
             {
                 currentCell = sheet.Cells[idxCaseData, idxRow++];

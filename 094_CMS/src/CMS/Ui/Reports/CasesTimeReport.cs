@@ -8,10 +8,10 @@ using Aspose.Pdf;
 using CMS.Business.Doc;
 using CMS.Business.Domain;
 using CMS.Business.Util;
+using CMS.Business.Localisation;
 using CMS.Config;
 using CMS.Legal.Reports;
 using CMS.Ui.Forms.Doc;
-using CMS.Ui.Localisation;
 using CMS.Ui.Reporting;
 using CMS.Ui.Reports.SnapIn;
 using CMS.Ui.Util;
@@ -431,7 +431,7 @@ namespace CMS.Ui.Reports
             AsposeLicenceHelper.SetLicences();
 
             // The licence call runs before any Aspose document is created.
-            var doc = new Document();
+            var doc = new Aspose.Pdf.Document();
             doc.PageInfo.IsLandscape = true;
 
             var pg = doc.Pages.Add();

@@ -20,7 +20,6 @@ using CMS.Business.Domain;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Cache;
-using CMS.Client.Services;
 using CMS.Config;
 using CMS.Legal.Reports;
 using CMS.Legal.Ireland.Server;
@@ -120,7 +119,7 @@ namespace CMS.Ui.Reports
 
 						// The role is read from a deep copy, while the factory lookup below still
 						// uses the original model.
-						IDataDrivenAttributeModel attrModelCopy = EntityUtil.DeepCopy(attributeModel);
+						IDataDrivenAttributeModel attrModelCopy = EntityUtil.DeepCopy<IDataDrivenAttributeModel>(attributeModel);
 						string attrName = attrModelCopy.Attributes.GetString("role", string.Empty);
 						if (string.IsNullOrEmpty(attrName))
 						{
@@ -319,7 +318,7 @@ namespace CMS.Ui.Reports
 			// was found.
 			Dictionary<int, List<EntityInvolvement>> involvements = (entities.Count == 0) ? new Dictionary<int, List<EntityInvolvement>>() : ZipUtil.DecompressSerialisedBytes<Dictionary<int, List<EntityInvolvement>>>(EntityUtil.Instance.Session.FindEntityInvolvement(entities.Select(x => x.Key.ID).ToList()));
 
-			Document document = new Document();
+			Aspose.Pdf.Document document = new Aspose.Pdf.Document();
 			document.PageInfo.IsLandscape = true;
 			Page page = document.Pages.Add();
 			page.PageInfo.Margin.Left = AsposeReportingHelper.Instance.BorderMargin;

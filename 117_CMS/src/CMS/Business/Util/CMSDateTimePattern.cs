@@ -31,5 +31,6 @@ namespace CMS.Business.Util
 		DateOnlyNumeric = ShortDatePattern, PrettyDate = ddddddMMMMyyyy, FullDateTime = ShortDateTimePattern, DATE = ShortDatePattern,
 		DATE_TIME = ShortDateTimePattern, HRS_24 = HoursFormat, CMS_DATE_CUSTOM2 = ddMMMyyyy,
 		DateWithWords_Sortable = LongDatePattern, Time_Local = ShortTimePattern, DateTime1 = ShortDatePattern, Time = ShortTimePattern,
+		TimeOnly = ShortTimePattern, CustomDateOnlyPattern1 = ShortDatePattern, CustomTimeOnlyPattern1 = ShortTimePattern, D = ShortDatePattern, HH_MM_SS_24 = DateTimePattern_24Hour_12Sec,
 	}
 }

@@ -441,7 +441,7 @@ namespace CMS.Ui.Deed.Details
         /// </summary>
         private String MakeLocalDeedFilename( DeedInfo deedInfo)
 		{
-            CMSConfigurationSettings config = CMSConfigurationSettings.AppSettings;
+            CMSConfigurationProperties config = CMSConfigurationSettings.AppSettings;
                     
 			System.Text.StringBuilder result = new System.Text.StringBuilder();
                     

@@ -85,11 +85,11 @@ namespace CMS.Ui.Forms.Doc
                 List<SearchType> searchTypes = new List<SearchType> { new SearchType(DefaultInfoTypes.Instance.DocumentType) };
                 List<string> searchFields = new List<string> { DocumentSearchFields.CONTENT };
                 SearchTextParser parser = new SearchTextParser();
-                parser.Add(DocumentSearchFields.CONTENT, form.Content, SearchFieldsAppendType.Append);
+                parser.Add(DocumentSearchFields.CONTENT, form.Content, SearchFieldsAppendType.ALL_WORDS);
                 // The folder-id clause is joined to the content clause with an AND, so only
                 // matches inside this folder count.
                 parser.PadddedAnd();
-                parser.Add(DocumentSearchFields.FOLDERID, folder.ID.ToString(), SearchFieldsAppendType.Append);
+                parser.Add(DocumentSearchFields.FOLDERID, folder.ID.ToString(), SearchFieldsAppendType.ALL_WORDS);
                 SearchDetails searchDetails = new SearchDetails(parser.Text, searchTypes, searchFields);
                 // At most 20 hits are asked for in this first pass.
                 searchDetails.Total = 20;

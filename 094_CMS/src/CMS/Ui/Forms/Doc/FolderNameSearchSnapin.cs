@@ -86,10 +86,10 @@ namespace CMS.Ui.Forms.Doc
                 // still the content field.
                 List<string> searchFields = new List<string> { DocumentSearchFields.CONTENT };
                 SearchTextParser parser = new SearchTextParser();
-                parser.Add(DocumentSearchFields.DOCUMENT_NAME_WITHOUT_EXT, form.Content, SearchFieldsAppendType.Append);
+                parser.Add(DocumentSearchFields.DOCUMENT_NAME_WITHOUT_EXT, form.Content, SearchFieldsAppendType.ALL_WORDS);
                 // The AND limits name matches to this folder's id.
                 parser.PadddedAnd();
-                parser.Add(DocumentSearchFields.FOLDERID, folder.ID.ToString(), SearchFieldsAppendType.Append);
+                parser.Add(DocumentSearchFields.FOLDERID, folder.ID.ToString(), SearchFieldsAppendType.ALL_WORDS);
                 SearchDetails searchDetails = new SearchDetails(parser.Text, searchTypes, searchFields);
                 // The first pass is capped at 20 hits.
                 searchDetails.Total = 20;

@@ -7,7 +7,6 @@ using CMS.Ui.Util ;
 
 using CMS.Business.Util;
 using CMS.Business.User;
-using CMS.Business.DDExplorer;
 using CMS.Business.Domain;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Folder;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using CMS.Ui.Feedback;
 using CMS.Ui.Reports.CaseActivity.TreeView;
 
 using CMS.Ui.Forms;

@@ -7,7 +7,6 @@ using CMS.Business.Client;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Business.Will;
-using CMS.Business.Log;
 using CMS.Ui.Notification;
 using CMS.Ui.Will.MenuCommands;
 

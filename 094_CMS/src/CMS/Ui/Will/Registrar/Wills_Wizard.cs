@@ -3,16 +3,13 @@ using CMS.Business;
 using CMS.Business.Util;
 using CMS.Business.Client;
 using CMS.Business.Case;
-using CMS.Business.Cor;
-using CMS.Business.Cor.Util;
-using CMS.Business.Ctl;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Registrar.TreeNodes;
 using CMS.Ui.Images;
 using CMS.Ui.Util;
 using CMS.Ui.Notification;
+using CMS.Business.Notification;
 using CMS.Ui.Desktop;
-using CMS.Business.Errors;
 using System.Windows.Forms;
 using CMS.Business.Security.Shared;
 using CMS.Ui.SnapIn;
@@ -21,7 +18,6 @@ using CMS.Ui.Client.TreeView;
 using CMS.Ui.Will.Details;
 using CMS.Ui.Will.Wizards;
 using CMS.Ui.Will.TreeNodes;
-using CMS.Ui.Registrar.TreeView;
 using CMS.Business.Doc;
 using CMS.Business.User;
 
@@ -199,7 +195,7 @@ namespace CMS.Ui.Will.Registrar
 				// Always true here, since the constructor assigns it.
 				if( response != null )
 				{	
-					NotificationClass notifyClass = NotificationClass.Correspondence; 
+					NotificationClass notifyClass = NotificationClass.WILL; 
 					NotificationType notifyType = NotificationType.DELETE; 
 					object obj = node.Will; 
 					Ui.Notification.LocalObjectEventArgs eventArgs = 

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using CMS.Business.Client;
-using CMS.Business.ADO;
 using CMS.Ui.Case.TreeNodes;
 using CMS.Ui.Images;
 using CMS.Ui.Will.MenuCommands;

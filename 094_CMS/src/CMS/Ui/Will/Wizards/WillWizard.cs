@@ -11,7 +11,6 @@ using CMS.Business.DataDriven;
 using CMS.Ui.Will.TreeNodes;
 using CMS.Business.Doc;
 using CMS.Business.Security.Shared;
-using CMS.Business.ADO;
 using CMS.Business.Notification;
 using CMS.Business.Doc.Transfer;
 
@@ -432,7 +431,7 @@ namespace CMS.Ui.Will.Wizards
                 return;
             }
 
-            NotificationClass notifyClass = NotificationClass.Correspondence;
+            NotificationClass notifyClass = NotificationClass.WILL;
             NotificationType notifyType = NotificationType.CREATE;
             object obj = willInfo;
             Ui.Notification.LocalObjectEventArgs eventArgs =
@@ -473,7 +472,7 @@ namespace CMS.Ui.Will.Wizards
                 return;
             }
 
-            NotificationClass notifyClass = NotificationClass.Correspondence;
+            NotificationClass notifyClass = NotificationClass.WILL;
             NotificationType notifyType = NotificationType.UPDATE;
             // The Modified notification carries the same instance that was just updated.
             object obj = willInfo;

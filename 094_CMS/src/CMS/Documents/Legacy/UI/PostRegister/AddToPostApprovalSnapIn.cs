@@ -11,13 +11,11 @@ using CMS.Business.DataDriven.Case;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Ui.Util;
-using CMS.Business.Event;
 using CMS.Business.Case;
 using CMS.Business.Notification;
 using System.Windows.Forms;
 using CMS.Ui.DataDriven.Forms;
 using CMS.Ui.MenuCommands;
-using CMS.Business.UIConfig;
 using CMS.Ui.Forms;
 using System.Diagnostics;
 
@@ -168,7 +166,7 @@ namespace CMS.Documents.Legacy.UI.PostRegister
             var sw = Stopwatch.StartNew();
             EntityUtil.Instance.Session.Create(ref post);
             // Other views are notified of the new record after it is created.
-            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.Dd, NotificationType.CREATE, post));
+            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.POST_APPROVAL, NotificationType.CREATE, post));
             sw.Stop();
 
             msg = string.Empty;

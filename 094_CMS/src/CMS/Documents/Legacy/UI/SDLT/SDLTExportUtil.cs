@@ -53,7 +53,7 @@ namespace CMS.Documents.Legacy.UI.SDLT
             string localFilename = Business.Doc.FileSystemLayer.GetTempDocumentName(".xml");
 
             FileTransferClient client = new FileTransferClient();
-            client.Download(localFilename, remoteFileName);
+            client.Download(localFilename, remoteFileName, null);
             CMSLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name
                 + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " - Created temp file '" + localFilename + "'");
 

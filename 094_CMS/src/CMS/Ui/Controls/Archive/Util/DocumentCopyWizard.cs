@@ -15,7 +15,6 @@ using CMS.Business.Exceptions;
 using CMS.Business.Util;
 using CMS.Business.Domain;
 
-using CMS.Ui.Dialogs;
 using CMS.Ui.Archive;
 using CMS.Ui.Forms.TreeView;
 using CMS.Ui.Timesheet;
