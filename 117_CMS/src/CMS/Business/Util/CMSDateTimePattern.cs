@@ -30,7 +30,7 @@ namespace CMS.Business.Util
 		FullTime24 = ShortDatePattern_HH_mm, ShortDateLongTime = ShortDateTimePattern, DATE_PATTERN = ShortDatePattern, DateTimeCustom3 = ShortDateTimePattern,
 		DateOnlyNumeric = ShortDatePattern, PrettyDate = ddddddMMMMyyyy, FullDateTime = ShortDateTimePattern, DATE = ShortDatePattern,
 		DATE_TIME = ShortDateTimePattern, HRS_24 = HoursFormat, CMS_DATE_CUSTOM2 = ddMMMyyyy,
-		DateWithWords_Sortable = LongDatePattern, Time_Local = ShortTimePattern, DateTime1 = ShortDatePattern, Time = ShortTimePattern,
+		DateWithWords_Sortable = LongDatePattern, Time_Local = ShortTimePattern, DateTime1 = ShortDatePattern, Time = ShortTimePattern, HourMin = HoursFormat,
 		TimeOnly = ShortTimePattern, CustomDateOnlyPattern1 = ShortDatePattern, CustomTimeOnlyPattern1 = ShortTimePattern, D = ShortDatePattern, HH_MM_SS_24 = DateTimePattern_24Hour_12Sec,
 	}
 }
