@@ -268,7 +268,7 @@ namespace ZalvoRia
 
         private void OnStartClicked(Object sender, EventArgs e)
         {
-            ProgressWindow progressWindow = new ProgressWindow();
+            CMS.Ui.Util.ProgressWindow progressWindow = new CMS.Ui.Util.ProgressWindow();
             progressWindow.Text = "Bulk Start Workflow";
             FindCheckedRows();
             if (checkedInfoRows.Count < 1)
@@ -409,7 +409,7 @@ namespace ZalvoRia
         public bool SetRows(List<CMS.Business.Reports.IReportRow> value)
         {
             // Get the descriptors for use. Use a progress window.
-            ProgressWindow pw = new ProgressWindow();
+            CMS.Ui.Util.ProgressWindow pw = new CMS.Ui.Util.ProgressWindow();
             pw.Text = string.Format("Retrieving", Array.Empty<object>());
             List<string> attributeList = new List<string>();
             // Attribute names are gathered on the UI thread and passed in the thread state.
@@ -648,7 +648,7 @@ namespace ZalvoRia
             // The tracking record names the Bulk Start Workflow tool as the source of the action.
             SaveTrackingRecord(startWorkflowResult, "Workflow initiated from the Bulk Start Workflow tool by " + userInfo.FriendlyName + ".");
             EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(
-                NotificationClass.WORKFLOW_INSTANCE, NotificationType.CREATE, startWorkflowResult));
+                NotificationClass.WORKFLOW, NotificationType.CREATE, startWorkflowResult));
         }
 
         /// <summary>

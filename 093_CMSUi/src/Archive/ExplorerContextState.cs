@@ -13,6 +13,8 @@ namespace CMS.Ui.Archive
 		SpecialFolder,
 		NormalFolder,
 		Multiple,
-		Nothing
+		Nothing,
+		// the recycle bin, which another version's workflow commands ask about; this explorer has none
+		RecycleBin
 	}
 }

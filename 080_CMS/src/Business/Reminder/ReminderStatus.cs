@@ -10,6 +10,8 @@ namespace CMS.Business.Reminder
         // The names the dashboard's tasks and reports widgets give the same states
         Pending = Unhandled,
         Completed = Handled,
-        Shown = Handled
+        Shown = Handled,
+        // and the workflow instance explorer
+        Done = Handled
     }
 }

@@ -22,6 +22,7 @@ using CMS.Ui.Images;
 using CMS.Ui.Notification;
 using CMS.Ui.Util;
 using CMS.Ui.Workflow.Activities;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Workflow
 {	
@@ -55,9 +56,9 @@ namespace CMS.Ui.Workflow
                         break;
 					default:
                         {
-                            // Enabling depends on the EXPORT_EXISTING permission for the Workflow
+                            // Enabling depends on the CREATE permission for the Workflow
                             // context on this folder.
-                            Enabled = SecurityContextManager.Instance.IsSupported(FolderDes, Uri, Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.EXPORT_EXISTING, "Workflow") == SecurityContext.Allow;
+                            Enabled = SecurityContextManager.Instance.IsSupported(FolderDes, Uri, Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.CREATE, "Workflow") == SecurityContext.Allow;
                         }
 						break;
 				}
@@ -185,7 +186,7 @@ namespace CMS.Ui.Workflow
                 // Import may replace doc through ref; the returned instance is broadcast and
                 // opened.
                 DocumentMgmtSessionSingleton.MasterSession.Import(ref doc, Context, true);
-                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.LOCAL_OBJECT, NotificationType.LOCAL_OBJECT_CREATED, doc));
+                EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.LOCAL_OBJECT_CREATED, doc));
                 cb.StepTo(1);
                 #endregion Moving Document to mgmt
 

@@ -33,4 +33,13 @@ namespace CMS.Business.Localisation
     {
         LI_LISTVIEW_IMPORTNEW_TXT = 200980,
     }
+
+    /// <summary>
+    /// Text ids that the workflow instance commands name, for Local.GetText; as with LocalTextID, ids that no shipped text has.
+    /// </summary>
+    public enum LocalisationCode
+    {
+        SHOW_HISTORY_MENU = 200981,
+        TERMINATE_WORKFLOW_INSTANCE_MENU = 200982,
+    }
 }

@@ -7,5 +7,5 @@ namespace CMS.Business.Notification
 	/// USER_LOGON (CREATE) and goes as USER_LOGOFF (DELETE); a document checked out is an UPDATE
 	/// (OBJECT_CHECKEDOUT).
 	/// </summary>
-	public enum NotificationType { ALL = 0, CREATE = 1, DELETE = 2, UPDATE = 3, None = ALL, SENT_TO_UI = ALL, Assign = 4, Regular = ALL, BOTH_ADD_AND_REMOVE_EVENTS = ALL, REFRESH = UPDATE, Unknown = ALL, Undefined = ALL, Info = ALL, NOTYPE = ALL, AttentionChange = UPDATE, STANDARD = ALL, USER_LOGON = CREATE, USER_LOGOFF = DELETE, OBJECT_CHECKEDOUT = UPDATE, EventNotification = ALL }
+	public enum NotificationType { ALL = 0, CREATE = 1, DELETE = 2, UPDATE = 3, None = ALL, SENT_TO_UI = ALL, Assign = 4, Regular = ALL, BOTH_ADD_AND_REMOVE_EVENTS = ALL, REFRESH = UPDATE, Unknown = ALL, Undefined = ALL, Info = ALL, NOTYPE = ALL, AttentionChange = UPDATE, STANDARD = ALL, USER_LOGON = CREATE, USER_LOGOFF = DELETE, OBJECT_CHECKEDOUT = UPDATE, EventNotification = ALL, INSTANTIATE = CREATE, Action = UPDATE, LOCAL_OBJECT_CREATED = CREATE, LOCAL_OBJECT_IMPORTED = CREATE, LOCAL_OBJECT_DELETED = DELETE }
 	}

@@ -32,5 +32,6 @@ namespace CMS.Business.Util
 		DATE_TIME = ShortDateTimePattern, HRS_24 = HoursFormat, CMS_DATE_CUSTOM2 = ddMMMyyyy,
 		DateWithWords_Sortable = LongDatePattern, Time_Local = ShortTimePattern, DateTime1 = ShortDatePattern, Time = ShortTimePattern, HourMin = HoursFormat,
 		TimeOnly = ShortTimePattern, CustomDateOnlyPattern1 = ShortDatePattern, CustomTimeOnlyPattern1 = ShortTimePattern, D = ShortDatePattern, HH_MM_SS_24 = DateTimePattern_24Hour_12Sec,
+		NotationAuShortDate = ShortDatePattern, StandardTime = ShortTimePattern, SortableDate = ddMMMyyyy, ISOTime = DateTimePattern_24Hour_12Sec, DdMmmYyyy_HhMm = ddMMMyyyyHHmmsstt,
 	}
 }

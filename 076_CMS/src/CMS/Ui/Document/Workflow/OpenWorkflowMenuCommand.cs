@@ -36,12 +36,12 @@ namespace CMS.Ui.Document.Workflow
                 ExplorerContextState state = value;
                 switch (state)
                 {
-                    case ExplorerContextState.NoSelection:
+                    case ExplorerContextState.Invalid:
                         this.Enabled = false;
                         break;
                     default:
                         // An empty list is passed as the extra argument to the permission check.
-                        this.Enabled = IsSupported(SecurityContextManager.SecurityAction.FIND, new List<string>(0));
+                        this.Enabled = IsSupported(SecurityContextManager.SecurityAction.RETRIEVE, new List<string>(0));
                         break;
                 }
             }

@@ -19,6 +19,7 @@ using CMS.Ui.Workflow.Explorer;
 using CMS.Business.Workflow.Activities;
 using System.Workflow.ComponentModel;
 using CMS.Ui.Doc.Controller;
+using CMS.Ui.Archive;
 
 namespace CMS.Ui.Document.Workflow
 {
@@ -46,7 +47,7 @@ namespace CMS.Ui.Document.Workflow
                 ExplorerContextState state = value;
                 switch (state)
                 {
-                    case ExplorerContextState.Single:
+                    case ExplorerContextState.Owner: case ExplorerContextState.NoOwner: case ExplorerContextState.NotOwner:
                         this.Enabled = IsSupported(SecurityContextManager.SecurityAction.UPDATE, new List<string>(0));
                         break;
                     default:
@@ -77,13 +78,13 @@ namespace CMS.Ui.Document.Workflow
 
                 // Validate workflow.
                 var wrkLocation = DocPathFormatter.MakeCurrentWorkareaLocation(x.Document, Authentication.Instance.LoggedOnUser.ID);
-                var xfer = new FileTransferClient(isTest: false);
+                var xfer = new FileTransferClient();
 
                 // The workarea file is uploaded, and the transfer context returned is what the
                 // server validates.
                 var xferCtx = xfer.Upload(wrkLocation, null);
                 var errors = new List<string>();
-                if (!session.ValidateWorkflow(xferCtx, out errors))
+                if (!session.ValidateWorkflow(xferCtx, ref errors))
                 {
                     // Failure with no error list gets a generic message; otherwise each error is
                     // numbered from 1.

@@ -18,6 +18,7 @@ using CMS.Ui.Workflow.Explorer;
 using CMS.Ui.Doc.Controller;
 using CMS.Business.Workflow.Activities;
 using System.Workflow.ComponentModel;
+using CMS.Ui.Archive;
 
 namespace CMS.Ui.Document.Workflow
 {
@@ -45,7 +46,7 @@ namespace CMS.Ui.Document.Workflow
                 switch (state)
                 {
                     // Enabled only for the Multi state; every other state disables it.
-                    case ExplorerContextState.Multi:
+                    case ExplorerContextState.Owner: case ExplorerContextState.NoOwner: case ExplorerContextState.NotOwner: case ExplorerContextState.PartialOwner:
                         this.Enabled = IsSupported(SecurityContextManager.SecurityAction.UPDATE, new List<string>(0));
                         break;
                     default:

@@ -31,7 +31,7 @@ namespace CMS.Ui.Document.Workflow
                 switch (state)
                 {
                     // Enabled only for a single selection with UPDATE permission.
-                    case ExplorerContextState.Single:
+                    case ExplorerContextState.Owner: case ExplorerContextState.NoOwner:
                         this.Enabled = IsSupported(SecurityContextManager.SecurityAction.UPDATE, new List<string>(0));
                         break;
                     default:

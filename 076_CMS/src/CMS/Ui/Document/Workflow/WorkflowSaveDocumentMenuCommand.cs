@@ -8,6 +8,7 @@ using CMS.Ui.Images;
 using CMS.Ui.Util;
 using CMS.Ui.Workflow.Explorer;
 using CMS.Ui.Workflow.Forms;
+using CMS.Ui.Archive;
 
 namespace CMS.Ui.Document.Workflow
 {
@@ -34,7 +35,7 @@ namespace CMS.Ui.Document.Workflow
                 ExplorerContextState state = value;
                 switch (state)
                 {
-                    case ExplorerContextState.Single:
+                    case ExplorerContextState.Owner:
                         // Enabled only for a single selection that has unsaved edits and UPDATE
                         // permission.
                         this.Enabled = WorkflowForm.Instance.IsDirty(documents) && IsSupported(SecurityContextManager.SecurityAction.UPDATE, new List<string>(0));

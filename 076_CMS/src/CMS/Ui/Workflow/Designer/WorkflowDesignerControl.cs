@@ -541,7 +541,7 @@ namespace CMS.Ui.Workflow.Designer
 			IDesignerHost host = ((IServiceProvider)workflowPage.WorkflowView).GetService(typeof(IDesignerHost)) as IDesignerHost;
 			if (host != null && host.Container.Components.Count > 0)
 			{
-				Activity rootActivity = host.RootComponent as Activity;
+				System.Workflow.ComponentModel.Activity rootActivity = host.RootComponent as System.Workflow.ComponentModel.Activity;
 				WorkflowLoader.DestroyObjectGraphFromDesignerHost(host, rootActivity);
 			}
 
@@ -580,7 +580,7 @@ namespace CMS.Ui.Workflow.Designer
             if ((workflowPage != null) &&
 				(workflowPage.WorkflowLoader != null) &&
                 !string.IsNullOrEmpty(workflowPage.WorkflowLoader.Xoml) && 
-                WorkflowUtil.Instance.HasClearence(Authentication.Instance.LoggedOnUser, "UPDATE"))
+                CMS.Ui.Workflow.Util.WorkflowUtil.Instance.HasClearence(Authentication.Instance.LoggedOnUser, "UPDATE"))
             {
                 string xomlPath = workflowPage.WorkflowLoader.Xoml;
 

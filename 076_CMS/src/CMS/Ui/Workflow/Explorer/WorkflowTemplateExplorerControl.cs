@@ -26,7 +26,6 @@ using System.Windows.Forms;
 using CMS.Business.DataDriven;
 using CMS.Ui.Archive.Beta.MenuCommands;
 using CMS.Ui.Archive.Util;
-using CMS.Business.DocFormat;
 using CMS.Business.Doc.Folder;
 
 namespace CMS.Ui.Workflow.Explorer

@@ -171,7 +171,7 @@ namespace CMS.Ui.Workflow.Forms
                 {
                     for (int itemIndex = 0; itemIndex < this.attributeModelComboBox.Properties.Items.Count; ++itemIndex)
                     {
-                        if (this.attributeModelComboBox.Properties.Items[itemIndex] is AttributeItem && this.autoStartInfo.Attribute.IsAttribute((this.attributeModelComboBox.Properties.Items[itemIndex] as AttributeItem).Attribute, false))
+                        if (this.attributeModelComboBox.Properties.Items[itemIndex] is AttributeItem && EntityUtil.IsAttribute(this.autoStartInfo.Attribute, (this.attributeModelComboBox.Properties.Items[itemIndex] as AttributeItem).Attribute, false))
                         {
                             this.attributeModelComboBox.SelectedIndex = itemIndex;
                             break;
@@ -207,7 +207,7 @@ namespace CMS.Ui.Workflow.Forms
                     continue;
                 }
 
-                List<IDataDrivenModel> aggregatedModels = KnownDataDrivenEntities.ENTITY.AggregateModels(true);
+                List<IDataDrivenModel> aggregatedModels = EntityUtil.AggregateModels(KnownDataDrivenEntities.ENTITY, true);
                 if ((aggregatedModels.Contains(model)) ||
                     (model.Attributes.GetBoolean("auto.start", false)))
                 {
@@ -271,7 +271,7 @@ namespace CMS.Ui.Workflow.Forms
         {
             foreach (AutoStartActionListViewItem item in this.actionListView.CheckedItems)
             {
-                if (item.Action == AutoStartAction.Edit)
+                if (item.Action == AutoStartAction.AfterUpdate)
                 {
                     this.attributeModelComboBox.Enabled = true;
                     return;
@@ -817,7 +817,7 @@ namespace CMS.Ui.Workflow.Forms
 
             public override string ToString()
             {
-                string title = this.attribute.GetTitle();
+                string title = EntityUtil.GetTitle(this.attribute);
                 return string.IsNullOrEmpty(title) ? this.attribute.Name : string.Format("{0} ({1})", title, this.attribute.Name);
             }
         }

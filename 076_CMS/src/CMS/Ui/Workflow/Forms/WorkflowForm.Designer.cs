@@ -27,6 +27,7 @@ using System.Text;
 using System.Threading;
 using System.Threading;
 using System.Windows.Forms;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Workflow.Forms
 {
@@ -243,7 +244,7 @@ namespace CMS.Ui.Workflow.Forms
 			p.Controls.Add(propertiesPanel);
 
 			//Auto Start Tab
-			if (WorkflowUtil.Instance.HasClearence(
+			if (CMS.Ui.Workflow.Util.WorkflowUtil.Instance.HasClearence(
 				Authentication.Instance.LoggedOnUser, "READ"))
 			{
 				DevExpress.XtraTab.XtraTabPage autoStartTab = new XtraTabPage();
@@ -314,10 +315,7 @@ namespace CMS.Ui.Workflow.Forms
 		{
 			if (autoStartInfo.Template != null)
 			{
-				if (!this.templatesExplorer.Open(autoStartInfo.Template))
-				{
-					this.templatesExplorer.SaveOverride = true;
-				}
+				this.templatesExplorer.Open(autoStartInfo.Template);
 			}
 
 			AutoStartForm dialog = new AutoStartForm();
@@ -326,7 +324,7 @@ namespace CMS.Ui.Workflow.Forms
 
 			if (dialog.ShowDialog() == DialogResult.OK)
 			{
-				bool isInsert = autoStartInfo.ID == Constants.NEW_ID ? true : false;
+				bool isInsert = autoStartInfo.ID == InfoBase.INVALID_ID ? true : false;
 				autoStartInfo = dialog.AutoStart;
 
 				if (!AutoStartUtil.Instance.Session.Save(ref autoStartInfo, Authentication.Instance.LoggedOnUser))

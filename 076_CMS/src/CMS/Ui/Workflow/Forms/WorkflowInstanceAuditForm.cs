@@ -23,6 +23,7 @@ using CMS.Ui.Images;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Reporting;
 using CMS.Ui.Doc.Controller;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Workflow.Forms
 {

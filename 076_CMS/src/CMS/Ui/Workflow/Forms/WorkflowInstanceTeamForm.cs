@@ -12,7 +12,7 @@ using CMS.Ui.Forms.Wizards ;
 
 
 using CMS.Ui.Document;
-using CMS.Business.Content;
+using CMS.Business.Localisation;
 
 #endregion
 

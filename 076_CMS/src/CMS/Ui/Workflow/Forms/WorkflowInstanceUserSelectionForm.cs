@@ -11,6 +11,7 @@ using System.Drawing;
 using CMS.Business.Workflow;
 using CMS.Business.Domain;    // DomainManager
 using CMS.Ui.Forms.Wizards ;
+using CMS.Business.Localisation;
 
 #endregion
 

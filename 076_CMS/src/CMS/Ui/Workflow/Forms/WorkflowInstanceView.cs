@@ -21,6 +21,7 @@ using CMS.Ui.Images;
 using CMS.Ui.Notification;
 using CMS.Ui.Preference;
 using CMS.Ui.Util;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Workflow.Forms
 {
@@ -150,7 +151,7 @@ namespace CMS.Ui.Workflow.Forms
             workflowCookie = BusinessAdapter.Instance.Notification.Register(
                 sink, NotificationClass.WORKFLOW.ToString(), NotificationType.None);
             taskCookie = BusinessAdapter.Instance.Notification.Register(
-                sink, NotificationClass.Task.ToString(), NotificationType.None);
+                sink, NotificationClass.REMINDER.ToString(), NotificationType.None);
         }
 
         /// <summary>
@@ -666,7 +667,7 @@ namespace CMS.Ui.Workflow.Forms
 
             public override void OnUiEvent(ObjectEventArgs e)
             {
-                if (NotificationHelper.IsEqual(e.EventClass, NotificationClass.Task))
+                if (NotificationHelper.IsEqual(e.EventClass, NotificationClass.REMINDER))
                 {
                     OnTaskEvent(e);
                 }
@@ -910,9 +911,9 @@ namespace CMS.Ui.Workflow.Forms
             // 
             this.taskListViewControl.CurrentEndDate = new System.DateTime(2008, 9, 25, 13, 9, 17, 110);
             this.taskListViewControl.CurrentStartDate = new System.DateTime(2008, 9, 25, 13, 9, 17, 110);
-            this.taskListViewControl.CurrentStatus = CMS.Ui.Diary.Beta.Features.TaskStatus.Pending;
+            this.taskListViewControl.CurrentStatus = CMS.Ui.Diary.Beta.Features.TaskStatus.AllActive;
             this.taskListViewControl.CurrentUsers = new List<CMS.Business.User.IUserInfo>();
-            this.taskListViewControl.CurrentView = CMS.Ui.Diary.Beta.Features.TaskViews.Users;
+            this.taskListViewControl.CurrentView = CMS.Ui.Diary.Beta.Features.TaskViews.AllTime;
             this.taskListViewControl.CurrentViewInfo = null;
             this.taskListViewControl.Dock = DockStyle.Fill;
             this.taskListViewControl.Location = new System.Drawing.Point(3, 16);

@@ -24,6 +24,7 @@ using DevExpress.Utils.Extensions;
 using CMS.Ui.Notification;
 using CMS.Business.Notification;
 using CMS.Business.User;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Workflow.Forms
 {
@@ -245,7 +246,7 @@ namespace CMS.Ui.Workflow.Forms
                 SearchTextParser parser = new SearchTextParser();
                 // The search is restricted to the bound template library by its ID, with the
                 // user's text bracketed so its own operators cannot widen that restriction.
-                parser.Add(DocumentSearchFields.INFOID, this.templateTreeView.InfoDes.ID.ToString(), SearchFieldsAppendType.REPLACE);
+                parser.Add(DocumentSearchFields.INFOID, this.templateTreeView.InfoDes.ID.ToString(), SearchFieldsAppendType.ALL_WORDS);
                 parser.PadddedAnd();
                 parser.OpenBracket();
                 parser.Add(this.searchTextBox.Text);
@@ -337,7 +338,7 @@ namespace CMS.Ui.Workflow.Forms
                 if (documentInfo == null)
                     return;
 
-                string filename = DocumentController.DownloadDocument(documentInfo);
+                string filename = DocumentController.DownloadDocument(documentInfo, null);
                 if (string.IsNullOrEmpty(filename))
                     return;
 
@@ -574,7 +575,7 @@ namespace CMS.Ui.Workflow.Forms
                 MessageBox.Show("It was not possible to start the workflow at this time.", DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             // The notification is sent even when instantiation returned null, with a null payload.
-            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.WORKFLOW_INSTANCE, NotificationType.INSTANTIATE, info));
+            EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.WORKFLOW, NotificationType.INSTANTIATE, info));
             this.DialogResult = DialogResult.OK;
             this.Close();
         }

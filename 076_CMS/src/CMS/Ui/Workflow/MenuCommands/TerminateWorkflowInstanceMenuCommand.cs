@@ -12,6 +12,7 @@ using CMS.Business.Domain;
 using CMS.Business.Workflow;
 using System.Threading;
 using CMS.Ui.Document.Workflow;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Workflow.MenuCommands
 {

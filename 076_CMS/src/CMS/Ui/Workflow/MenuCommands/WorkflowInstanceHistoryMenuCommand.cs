@@ -5,6 +5,7 @@ using CMS.Ui.Util;
 using CMS.Ui.Workflow.Forms;
 using CMS.Ui.Images;
 using CMS.Business.Workflow;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Workflow.MenuCommands
 {

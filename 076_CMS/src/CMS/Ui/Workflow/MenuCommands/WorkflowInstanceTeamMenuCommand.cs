@@ -6,6 +6,7 @@ using CMS.Business.Util;
 using CMS.Business.Workflow;
 using CMS.Business.Domain;
 using CMS.Business.Notification;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Workflow.MenuCommands
 {

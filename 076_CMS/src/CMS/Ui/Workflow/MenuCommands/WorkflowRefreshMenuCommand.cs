@@ -1,5 +1,6 @@
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Images;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Workflow.MenuCommands
 {

@@ -5,6 +5,7 @@ using CMS.Business.Workflow.Requests;
 using CMS.Ui.Util;
 using CMS.Ui.Workflow.Requests;
 using CMS.Ui.SnapIn;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Workflow.SnapIn
 {

@@ -9,6 +9,7 @@ using CMS.Business.Reminder;
 using CMS.Business.Workflow.Requests;
 using CMS.Business.Util;
 using CMS.Ui.SnapIn;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Workflow.SnapIn
 {

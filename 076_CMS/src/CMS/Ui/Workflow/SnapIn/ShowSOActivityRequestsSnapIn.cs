@@ -11,6 +11,7 @@ using CMS.Ui.Util;
 using CMS.Ui.Workflow.Forms;
 using CMS.Business.Reminder;
 using CMS.Ui.SnapIn;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Workflow.SnapIn
 {

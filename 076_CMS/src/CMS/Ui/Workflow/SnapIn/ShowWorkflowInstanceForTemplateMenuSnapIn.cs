@@ -15,6 +15,7 @@ using CMS.Ui.Workflow.Forms;
 using CMS.Business.Notification;
 using CMS.Business.Domain;
 using CMS.Ui.SnapIn;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Workflow.SnapIn
 {

@@ -18,6 +18,7 @@ using CMS.Ui.Reports;
 using CMS.Business.DataDriven.Case;
 using CMS.Ui.SnapIn;
 using ZalvoRia;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Workflow.SnapIn
 {
@@ -145,7 +146,7 @@ namespace CMS.Ui.Workflow.SnapIn
         private List<IReportInfo> FindCaseAndClientReports() {
 
             List<IReportInfo> clientCaseReports = new List<IReportInfo>();
-            IReportInfo[] allReports = ReportsUtil.Instance.Session.GetAll();
+            List<IReportInfo> allReports = ReportsUtil.Instance.Session.GetAll();
             foreach(IReportInfo report in allReports)
             {
                 bool caseOrClient = report.ModelIds.Count != 0;

@@ -14,6 +14,7 @@ using CMS.Ui.Util;
 using CMS.Ui.Workflow.Forms;
 using CMS.Ui.SnapIn;
 using CMS.Business.DataDriven.Case;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Workflow.SnapIn
 {

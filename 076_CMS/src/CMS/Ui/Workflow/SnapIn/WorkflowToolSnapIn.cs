@@ -8,6 +8,7 @@ using CMS.Ui.SnapIn;
 using CMS.Business.Workflow;
 using CMS.Business.Domain;
 using CMS.Config;
+using CMS.Business.Localisation;
 
 namespace CMS.Ui.Workflow.SnapIn
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using DotNetMagic.Controls;
+using Crownwood.DotNetMagic.Controls;
 using CMS.Config;
 using CMS.Business;
 using CMS.Business.Doc;
@@ -16,8 +16,6 @@ using CMS.Business.DataDriven;
 using CMS.Business.User;
 using CMS.Ui.Forms;
 using CMS.Security;
-using CMS.Business.Security.Impl;
-using CMS.Business.Templates;
 using log4net;
 using CMS.Ui.Workflow.MenuCommands;
 using CMS.Ui.Workflow.Designer;

@@ -13,6 +13,7 @@ using CMS.Business.Doc;
 using CMS.Ui.Util;
 using CMS.Business.Security.Shared;
 using CMS.Business.Util;
+using CMS.Business.Notification;
 
 namespace CMS.Ui.Document.Workflow
 {

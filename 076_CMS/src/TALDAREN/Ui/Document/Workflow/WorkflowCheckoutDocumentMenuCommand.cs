@@ -27,7 +27,7 @@ namespace CMS.Ui.Document.Workflow
         #endregion
 
         public WorkflowCheckoutDocumentMenuCommand(List<InfoDocument> documents, DocumentExplorerTreeList treeList)
-            : base(documents, DocumentMenuCommandsContext.WORKFLOW)
+            : base(documents, DocumentMenuCommandsContext.EXPLORER)
         {
             this.treeList = treeList;
             this.Text = "Check Out";

@@ -44,7 +44,7 @@ namespace CMS.Ui.Document.Workflow {
         public override CMS.Ui.Archive.ExplorerContextState ContextMenuCommandState {
             set {
                 switch (value) {
-                    case CMS.Ui.Archive.ExplorerContextState.SingleDocument: {
+                    case CMS.Ui.Archive.ExplorerContextState.Owner: case CMS.Ui.Archive.ExplorerContextState.NoOwner: case CMS.Ui.Archive.ExplorerContextState.NotOwner: {
                             List<string> categories = new List<string>(0);
                             // Import is allowed only for exactly one selected document, because
                             // every selected document would be imported from the same chosen
@@ -108,7 +108,7 @@ namespace CMS.Ui.Document.Workflow {
                         // success message is shown.
                         return;
                     }
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.LOCAL_OBJECT, NotificationType.LOCAL_OBJECT_IMPORTED, doc));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.LOCAL_OBJECT_IMPORTED, doc));
                     wfExp.Open(doc);
                 }
                 // Shown even when every document was skipped by a continue.
@@ -134,7 +134,7 @@ namespace CMS.Ui.Document.Workflow {
         /// Returns null when the file is missing, cannot be parsed, or its root is not a
         /// RootWorkflowActivity; errors are logged, never thrown.
         /// </summary>
-        public Activity GetRootActivity(string xomlFilename) {
+        public System.Workflow.ComponentModel.Activity GetRootActivity(string xomlFilename) {
             if (!File.Exists(xomlFilename)) {
                 return null;
             }
@@ -162,7 +162,7 @@ namespace CMS.Ui.Document.Workflow {
         /// Walks the activity tree depth-first and collects the sub-workflows of IActivityInfo
         /// activities, downloading each one it finds.
         /// </summary>
-        private List<IDocumentInfo> _GetSubWorkflows(Activity activity, ref List<int> encountered) {
+        private List<IDocumentInfo> _GetSubWorkflows(System.Workflow.ComponentModel.Activity activity, ref List<int> encountered) {
             List<IDocumentInfo> holder = new List<IDocumentInfo>();
             if (activity is CMS.Business.Workflow.Activities.IActivityInfo) {
                 IDocumentInfo subWorkflow = (activity as CMS.Business.Workflow.Activities.IActivityInfo).SubWorkflow;
@@ -175,7 +175,7 @@ namespace CMS.Ui.Document.Workflow {
             }
 
             if (activity is CompositeActivity) {
-                foreach (Activity child in (activity as CompositeActivity).Activities) {
+                foreach (System.Workflow.ComponentModel.Activity child in (activity as CompositeActivity).Activities) {
                     holder.AddRange(_GetSubWorkflows(child, ref encountered));
                 }
             }

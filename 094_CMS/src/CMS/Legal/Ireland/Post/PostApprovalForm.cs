@@ -29,7 +29,7 @@ using CMS.Ui.Util;
 
 namespace CMS.Legal.Ireland.Post
 {
-    public class PostApprovalForm : CMSForm
+    public partial class PostApprovalForm : CMSForm
     {
 
         private Panel topPanel;
@@ -1074,9 +1074,9 @@ namespace CMS.Legal.Ireland.Post
                                 // A history entry is written only when the document is found. The
                                 // enclosure is saved whether or not it was printed.
                                 ArchiveHelper.PrintDocument(DocumentController.DownloadDocument(doc, null));
-                                BusinessAdapter.Instance.Document.Log(doc, Business.Doc.Audit.DocumentHistoryInfo.Operations.PRINTED);
+                                BusinessAdapter.Instance.Document.Log(doc, Business.Doc.Audit.DocumentHistoryInfo.Operations.PRINTED, string.Empty);
                             }
-                            EntityUtil.Instance.Session.Update(docInfo, ref docInfo);
+                            EntityUtil.Instance.Session.Update(docInfo, out docInfo);
                         }
                     }
                     // The collection is assigned back before the totals are worked out, so the
@@ -1084,7 +1084,7 @@ namespace CMS.Legal.Ireland.Post
                     postInfo["Documents"].Value = documents;
                     PostApprovalForm.SetPrintedCollectedTotal(postInfo);
                     postInfo["Printed By"].Value = Authentication.Instance.LoggedOnUser;
-                    EntityUtil.Instance.Session.Update(postInfo, ref postInfo);
+                    EntityUtil.Instance.Session.Update(postInfo, out postInfo);
 
                     EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.POST_APPROVAL, NotificationType.UPDATE, postInfo));
 
@@ -1122,12 +1122,12 @@ namespace CMS.Legal.Ireland.Post
                     {
                         IDataDrivenInfo docInfo = documents[index];
                         docInfo["Printed Collected"].Value = "Yes";
-                        EntityUtil.Instance.Session.Update(docInfo, ref docInfo);
+                        EntityUtil.Instance.Session.Update(docInfo, out docInfo);
                     }
                     postInfo["Documents"].Value = documents;
                     PostApprovalForm.SetPrintedCollectedTotal(postInfo);
                     postInfo["Printed By"].Value = Authentication.Instance.LoggedOnUser;
-                    EntityUtil.Instance.Session.Update(postInfo, ref postInfo);
+                    EntityUtil.Instance.Session.Update(postInfo, out postInfo);
 
                     EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.POST_APPROVAL, NotificationType.UPDATE, postInfo));
                 }
@@ -1193,15 +1193,15 @@ namespace CMS.Legal.Ireland.Post
                             if (doc != null)
                             {
                                 ArchiveHelper.PrintDocument(DocumentController.DownloadDocument(doc, null));
-                                BusinessAdapter.Instance.Document.Log(doc, Business.Doc.Audit.DocumentHistoryInfo.Operations.PRINTED);
+                                BusinessAdapter.Instance.Document.Log(doc, Business.Doc.Audit.DocumentHistoryInfo.Operations.PRINTED, string.Empty);
                             }
-                            EntityUtil.Instance.Session.Update(docInfo, ref docInfo);
+                            EntityUtil.Instance.Session.Update(docInfo, out docInfo);
                         }
                     }
                     postInfo["Documents"].Value = documents;
                     PostApprovalForm.SetPrintedCollectedTotal(postInfo);
                     postInfo["Printed By"].Value = Authentication.Instance.LoggedOnUser;
-                    EntityUtil.Instance.Session.Update(postInfo, ref postInfo);
+                    EntityUtil.Instance.Session.Update(postInfo, out postInfo);
 
                     EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.POST_APPROVAL, NotificationType.UPDATE, postInfo));
 
@@ -1256,13 +1256,13 @@ namespace CMS.Legal.Ireland.Post
                         if (firstIteration)
                         {
                             docInfo["Printed Collected"].Value = "Yes";
-                            EntityUtil.Instance.Session.Update(docInfo, ref docInfo);
+                            EntityUtil.Instance.Session.Update(docInfo, out docInfo);
                         }
                     }
                     postInfo["Documents"].Value = documents;
                     PostApprovalForm.SetPrintedCollectedTotal(postInfo);
                     postInfo["Printed By"].Value = Authentication.Instance.LoggedOnUser;
-                    EntityUtil.Instance.Session.Update(postInfo, ref postInfo);
+                    EntityUtil.Instance.Session.Update(postInfo, out postInfo);
 
                     EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.POST_APPROVAL, NotificationType.UPDATE, postInfo));
                 }

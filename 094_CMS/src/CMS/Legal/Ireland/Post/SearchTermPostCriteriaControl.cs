@@ -49,7 +49,7 @@ namespace CMS.Legal.Ireland.Post
             }
         }
 
-        private AddNewSearchPostCriterialItemControl addItem = null;
+        private CMS.Ui.Forms.Search.AddNewSearchTermCriterialItemControl addItem = null;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -62,7 +62,7 @@ namespace CMS.Legal.Ireland.Post
         // since designer cannot log on!
         public void InitialLoad()
         {
-            addItem = new AddNewSearchPostCriterialItemControl();
+            addItem = new CMS.Ui.Forms.Search.AddNewSearchTermCriterialItemControl();
             addItem.Dock = DockStyle.Top;
             addItem.AddClicked += new EventHandler(OnAddCriteriaClicked);
             // The add row is created here and not in the constructor, because building rows reads

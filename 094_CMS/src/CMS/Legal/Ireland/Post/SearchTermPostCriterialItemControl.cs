@@ -120,7 +120,7 @@ namespace CMS.Legal.Ireland.Post
 
             if (fieldType == "Date")
             {
-                fieldEditor = new DatePostSearchTerm();
+                fieldEditor = new CMSStandardReportsLibrary.Post_Register.DatePostSearchTermText();
             }
             else if (fieldType == "User")
             {
