@@ -32,8 +32,8 @@ namespace IxmeVex.BusinessCore.Client.Dashboard
         {
             List<ReminderInfo> result = new List<ReminderInfo>
             {
-                new ReminderInfo(-1, "Review contracts", DateTime.Now.AddDays(1), string.Empty, Authentication.Instance.LoggedOnUser, Authentication.Instance.LoggedOnUser, ReminderStatus.Todo, null),
-                new ReminderInfo(-1, "Run monthly report", DateTime.Now.AddDays(-1), string.Empty, Authentication.Instance.LoggedOnUser, Authentication.Instance.LoggedOnUser, ReminderStatus.Todo, null)
+                new ReminderInfo(-1, "Review contracts", DateTime.Now.AddDays(1), string.Empty, Authentication.Instance.LoggedOnUser, Authentication.Instance.LoggedOnUser, ReminderStatus.Unhandled, null),
+                new ReminderInfo(-1, "Run monthly report", DateTime.Now.AddDays(-1), string.Empty, Authentication.Instance.LoggedOnUser, Authentication.Instance.LoggedOnUser, ReminderStatus.Unhandled, null)
             };
 
             return result;

@@ -20,7 +20,7 @@ namespace IxmeVex.BusinessCore.Client.Dashboard
 
         public async Task<object> GetData(string config)
         {
-            ArrayList reminders = IteratorUtil.GetAllAndRelease(BusinessAdapter.Instance.Reminder.GetAllReminders(Authentication.Instance.LoggedOnUser, ReminderStatus.Todo));
+            ArrayList reminders = IteratorUtil.GetAllAndRelease(BusinessAdapter.Instance.Reminder.GetAllReminders(Authentication.Instance.LoggedOnUser, ReminderStatus.Unhandled));
             // Sorting happens on the ArrayList before the cast, so the returned list keeps the
             // comparer's order.
             reminders.Sort(new ReminderComparer());
@@ -37,8 +37,8 @@ namespace IxmeVex.BusinessCore.Client.Dashboard
         {
             List<ReminderInfo> result = new List<ReminderInfo>
             {
-                new ReminderInfo(-1, "Review contracts", DateTime.Now.AddDays(1), string.Empty, Authentication.Instance.LoggedOnUser, Authentication.Instance.LoggedOnUser, ReminderStatus.Todo, null),
-                new ReminderInfo(-1, "Run monthly report", DateTime.Now.AddDays(-1), string.Empty, Authentication.Instance.LoggedOnUser, Authentication.Instance.LoggedOnUser, ReminderStatus.Todo, null)
+                new ReminderInfo(-1, "Review contracts", DateTime.Now.AddDays(1), string.Empty, Authentication.Instance.LoggedOnUser, Authentication.Instance.LoggedOnUser, ReminderStatus.Unhandled, null),
+                new ReminderInfo(-1, "Run monthly report", DateTime.Now.AddDays(-1), string.Empty, Authentication.Instance.LoggedOnUser, Authentication.Instance.LoggedOnUser, ReminderStatus.Unhandled, null)
             };
 
             return result;

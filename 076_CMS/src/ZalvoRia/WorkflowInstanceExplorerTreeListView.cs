@@ -122,13 +122,13 @@ namespace ZalvoRia
             {
                 get
                 {
-                    return reminderInfo != null ? (reminderInfo.Status == ReminderStatus.Done) : false;
+                    return reminderInfo != null ? (reminderInfo.Status == ReminderStatus.Handled) : false;
                 }
                 // Only child rows carry a reminder; the Handled checkbox is only offered on those
                 // rows, so the setter is not reached for a parent row.
                 set
                 {
-                    reminderInfo.Status = (value == true) ? ReminderStatus.Done : ReminderStatus.Pending;
+                    reminderInfo.Status = (value == true) ? ReminderStatus.Handled : ReminderStatus.Unhandled;
                 }
             }
             public string Subject
