@@ -505,5 +505,246 @@ namespace LANBEREX.SmartClient.Accounting {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Statement_32");
             }
         }
+    
+
+        public static global::System.Drawing.Bitmap Account_New_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Account_New_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Account_New_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Account_New_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Account_UseExisting_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Account_UseExisting_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Account_UseExisting_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Account_UseExisting_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap AccountSummary_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("AccountSummary_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap ApplyInterest_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("ApplyInterest_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap BillingTarget_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("BillingTarget_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap BillingTarget_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("BillingTarget_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Disbursement_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Disbursement_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Document_Rename_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Document_Rename_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap MatterMatterTransfer_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("MatterMatterTransfer_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Note_Ok_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Note_Ok_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Note_Ok_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Note_Ok_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap OfficeJournal_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("OfficeJournal_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap OfficeJournal_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("OfficeJournal_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap PrepareDeposit_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("PrepareDeposit_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Print_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Print_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap ProtectedTrust_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("ProtectedTrust_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap ProtectedTrust_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("ProtectedTrust_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap RequestTrustDeposit_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("RequestTrustDeposit_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap RequestTrustDeposit_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("RequestTrustDeposit_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap SaveAccept_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("SaveAccept_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Supplier_New_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Supplier_New_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Suppliers_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Suppliers_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap TableAdd_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("TableAdd_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Transaction_Reverse_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Transaction_Reverse_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap TransactionList_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("TransactionList_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap TransactionList_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("TransactionList_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap TrustJournal_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("TrustJournal_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap TrustPayment_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("TrustPayment_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap TrustReceipt_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("TrustReceipt_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap TrustStatDeposit_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("TrustStatDeposit_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap UnlinkInvoice_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("UnlinkInvoice_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap UnlinkInvoice_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("UnlinkInvoice_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Workflow_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Workflow_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Workflow_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Workflow_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Workflow_Check_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Workflow_Check_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap WorkItemEntry_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("WorkItemEntry_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap WorkItemEntry_Finalise_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("WorkItemEntry_Finalise_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap WorkItemEntry_Stop_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("WorkItemEntry_Stop_32");
+            }
+        }
     }
 }
