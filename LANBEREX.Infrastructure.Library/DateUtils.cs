@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace LANBEREX.Infrastructure.Library
 {
@@ -44,6 +46,25 @@ namespace LANBEREX.Infrastructure.Library
         public static DateTime FinancialYearStart(int startMonth, DateTime date)
         {
             return new DateTime(date.Month >= startMonth ? date.Year : date.Year - 1, startMonth, 1);
+        }
+
+        /// <summary>The working days (Monday to Friday) from the first day to the last, both counted.</summary>
+        public static int BusinessDaysInPeriod(DateTime first, DateTime last)
+        {
+            int days = 0;
+            for (DateTime day = first.Date; day <= last.Date; day = day.AddDays(1))
+            {
+                if (day.DayOfWeek != DayOfWeek.Saturday && day.DayOfWeek != DayOfWeek.Sunday)
+                    days++;
+            }
+            return days;
+        }
+
+        /// <summary>The public holidays that fall on working days from the first day to the last, both counted.</summary>
+        public static int PublicHolidaysInPeriod(DateTime first, DateTime last, IEnumerable<DateTime> holidays)
+        {
+            return holidays.Select(h => h.Date).Distinct()
+                .Count(h => h >= first.Date && h <= last.Date && h.DayOfWeek != DayOfWeek.Saturday && h.DayOfWeek != DayOfWeek.Sunday);
         }
 
         private static DateTime ToClientTime(DateTime date)

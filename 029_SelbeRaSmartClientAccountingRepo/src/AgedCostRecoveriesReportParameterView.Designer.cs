@@ -90,7 +90,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
             this.dateRangeCheckEdit.Checked = this.config.DateRangeSelected;
 
             this.departmentComboBoxEdit.Properties.Items.Clear();
-            PropertyDataAggregate propertyData = this.BusinessCoreService.GetProperty(EmployeePropertyID.Department);
+            PropertyDataAggregate propertyData = this.BusinessCoreService.GetProperty(Constants.EmployeePropertyID.Department);
             this.departmentComboBoxEdit.Properties.Items.AddRange(new UIProperty(this.EntityTranslatorService.Translate<Property>(propertyData)).PropertyValues.Select(pv => pv.Value).ToArray());
 
             var labels = AccountingService.FindLabels(new LabelCriteria { Type = (short)LabelType.Matter }).ToList();
@@ -217,7 +217,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
             return new UIAgedCostRecoveriesReportCriteria
                        {
                            SearchCriteria = criteria,
-                           Grouping = grouping == null ? AgedCostRecoveriesReportGrouping.Fee : (AgedCostRecoveriesReportGrouping)grouping.InternalValue
+                           Grouping = grouping == null ? AgedCostRecoveriesReportGrouping.FeeEarner : (AgedCostRecoveriesReportGrouping)grouping.InternalValue
                        };
         }
 

@@ -66,7 +66,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
 
         protected override void OnLoad(EventArgs e)
         {
-            List<Division> divisions = this.BusinessCoreService.FindDivisions().ToList();
+            List<Division> divisions = this.BusinessCoreService.FindDivisions(null).ToList();
             this.UpdateLookUp(divisions);
 
             // Each selector is added to the WorkItem so the Composite UI container can supply its

@@ -47,9 +47,9 @@ namespace SelbeRa.SmartClient.Accounting.Report
 
             // Selecting This Month here raises SelectedValueChanged, which fills both date editors
             // with the month-to-date range.
-            this.rangeComboBoxEdit.EditValue = periodTypes.FirstOrDefault(ei => ei.InternalValue == FeeEarnerReviewReportPeriodType.ThisMonth);
+            this.rangeComboBoxEdit.EditValue = periodTypes.FirstOrDefault(ei => ei.InternalValue == FeeEarnerReviewReportPeriodType.Month);
 
-            var searchCriteria = new LabelCriteria { Type = (short)LabelType.Matter };
+            var searchCriteria = new LabelCriteria { Type = (short)LANBEREX.Accounting.Interface.Constants.LabelType.Matter };
             // Loads every matter label for the include and exclude filters; AccountingService must
             // be injected before the view loads.
             var matterLabels = AccountingService.FindLabels(searchCriteria).ToList();
@@ -87,7 +87,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
 
             FeeEarnerReviewReportPeriodType selectedPeriod = ((FeeEarnerReviewReportPeriodTypeInfo)this.rangeComboBoxEdit.EditValue).InternalValue;
             // Only This Month sets dates; any other period leaves the current dates as they are.
-            if (selectedPeriod == FeeEarnerReviewReportPeriodType.ThisMonth)
+            if (selectedPeriod == FeeEarnerReviewReportPeriodType.Month)
             {
                 DateTime today = DateTime.Today;
 

@@ -61,16 +61,16 @@ namespace SelbeRa.SmartClient.Accounting.Report
         {
             // Any other index, including -1 when nothing is selected, falls back to
             // IntroducerOnly.
-            IntroducerReportGrouping grouping = IntroducerReportGrouping.IntroducerOnly;
+            IntroducerReportGrouping grouping = IntroducerReportGrouping.Introducer;
             // Index-to-grouping mapping must match the order of items added to groupByComboBoxEdit
             // in the designer: 0 Introducer, 1 Matter, 2 Client then Matter, 3 Template.
             if (groupByComboBoxEdit.SelectedIndex == 2)
             {
-                grouping = IntroducerReportGrouping.IntroducerClientMatter;
+                grouping = IntroducerReportGrouping.IntroducerClientThenByMatter;
             }
             else if (groupByComboBoxEdit.SelectedIndex == 1)
             {
-                grouping = IntroducerReportGrouping.IntroducerMatter;
+                grouping = IntroducerReportGrouping.IntroducerThenByMatter;
             }
             else if (groupByComboBoxEdit.SelectedIndex == 3)
             {

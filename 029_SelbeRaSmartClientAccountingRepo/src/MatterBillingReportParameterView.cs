@@ -106,7 +106,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
             List<Division> divisions = BusinessCoreService.FindDivisions(null).ToList();
             // Matter property values are translated into PropertyValue and sorted by name before
             // they fill the category list.
-            IList<PropertyValue> propertyValues = BusinessCoreService.FindPropertyValues((long) PropertyType.Matter).
+            IList<PropertyValue> propertyValues = BusinessCoreService.FindPropertyValues(MatterPropertyID.MatterCategories).
                 Select(pv => EntityTranslatorService.Translate<PropertyValue>(pv)).OrderBy(pva => pva.Name).ToList();
 
             UpdateLookUp(divisions, propertyValues);

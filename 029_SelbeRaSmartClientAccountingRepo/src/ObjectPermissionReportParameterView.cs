@@ -29,7 +29,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
       accessTypeComboBoxEdit.Properties.Items.AddRange(accessTypes.ToArray());
       // If All is missing from the list, FirstOrDefault yields null and nothing is selected;
       // GetCriteria still reports All.
-      accessTypeComboBoxEdit.EditValue = accessTypes.FirstOrDefault(ei => (ObjectPermissionReportAccessType)ei.InternalValue == ObjectPermissionReportAccessType.All);
+      accessTypeComboBoxEdit.EditValue = accessTypes.FirstOrDefault(ei => (ObjectPermissionReportAccessType)ei.InternalValue == ObjectPermissionReportAccessType.Both);
 
       var objectTypes = EnumUtils.ToBindingList<ObjectPermissionReportObjectType, ObjectPermissionReportObjectTypeInfo>();
       objectTypeComboBoxEdit.Properties.Items.Clear();
@@ -70,7 +70,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
       var accessTypeInfo = (ObjectPermissionReportAccessTypeInfo)accessTypeComboBoxEdit.SelectedItem;
       // With nothing selected this falls back to All, the same value the constructor preselects,
       // so keep the two defaults in step.
-      criteria.AccessType = (accessTypeInfo == null) ? ObjectPermissionReportAccessType.All : (ObjectPermissionReportAccessType)accessTypeInfo.InternalValue;
+      criteria.AccessType = (accessTypeInfo == null) ? ObjectPermissionReportAccessType.Both : (ObjectPermissionReportAccessType)accessTypeInfo.InternalValue;
 
       var objectTypeInfo = (ObjectPermissionReportObjectTypeInfo)objectTypeComboBoxEdit.SelectedItem;
       // Likewise falls back to CustomObject, matching the object type the constructor preselects.

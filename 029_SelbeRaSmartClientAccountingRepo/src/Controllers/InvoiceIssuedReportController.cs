@@ -73,7 +73,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Controllers
         {
             // Whatever transaction types the view set are overwritten, so this report only ever
             // asks for invoices. The change is made to the stored criteria object itself.
-            this._criteria.TransactionTypes = new TransactionType[] { TransactionType.Invoice };
+            this._criteria.TransactionTypes = new TransactionType[] { TransactionType.Sale };
             var results = this.AccountingService.GetInvoiceLedgerReport(this._criteria);
 
             this._data = new UIInvoiceLedgerReportData(results);

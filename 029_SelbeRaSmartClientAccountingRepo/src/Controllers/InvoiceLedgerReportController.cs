@@ -117,7 +117,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Controllers
             get
             {
                 LANBEREX.Infrastructure.Domain.DataTypes.Amount amt;
-                if (Components.TryGetValue(LANBEREX.Accounting.Interface.Constants.InvoiceItemType.Fees, out amt))
+                if (Components.TryGetValue(LANBEREX.Accounting.Interface.Constants.InvoiceItemType.Fee, out amt))
                     return amt.Value;
                 else
                     return null;

@@ -109,13 +109,13 @@ namespace SelbeRa.SmartClient.Accounting.Report.Controllers
             {
                 // Both WipBalance and FeesBalance must be present for each matter or the
                 // dictionary lookup throws.
-                decimal val1 = data.Matters[i].SummaryAmounts[SummaryAmountType.WipBalance].Value;
-                decimal tax1 = data.Matters[i].SummaryAmounts[SummaryAmountType.WipBalance].Tax;
-                decimal val2 = data.Matters[i].SummaryAmounts[SummaryAmountType.FeesBalance].Value;
-                decimal tax2 = data.Matters[i].SummaryAmounts[SummaryAmountType.FeesBalance].Tax;
+                decimal val1 = data.Matters[i].SummaryAmounts[SummaryAmountType.UnbilledFees].Value;
+                decimal tax1 = data.Matters[i].SummaryAmounts[SummaryAmountType.UnbilledFees].Tax;
+                decimal val2 = data.Matters[i].SummaryAmounts[SummaryAmountType.DebtorBalance].Value;
+                decimal tax2 = data.Matters[i].SummaryAmounts[SummaryAmountType.DebtorBalance].Tax;
                 // Overwrites WipBalance in place with WIP plus fees, value and tax separately.
                 // Example: WIP 500 with tax 50 and fees 200 with tax 20 give 700 with tax 70.
-                data.Matters[i].SummaryAmounts[SummaryAmountType.WipBalance] = new LANBEREX.Infrastructure.Domain.DataTypes.Amount(val1 + val2, tax1 + tax2);
+                data.Matters[i].SummaryAmounts[SummaryAmountType.UnbilledFees] = new LANBEREX.Infrastructure.Domain.DataTypes.Amount(val1 + val2, tax1 + tax2);
                 
             }
         }

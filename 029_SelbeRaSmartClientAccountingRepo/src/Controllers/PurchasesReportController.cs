@@ -79,7 +79,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Controllers
                     _criteria.UseTransactionDivisionID = false;
                     _criteria.IncludeItems = true;
                     _criteria.PaymentStatuses = new PaymentStatusType[] {
-                    PaymentStatusType.ReadyForPayment
+                    PaymentStatusType.ApprovedForPayment
                 };
                 }
 

@@ -15,6 +15,7 @@ using System.Collections.Generic;
 using LANBEREX.Accounting.Interface.DataTypes;
 
 using DevExpress.Utils.Extensions;
+using LANBEREX.Infrastructure.Library;
 
 namespace SelbeRa.SmartClient.Accounting.Report.Controllers
 {

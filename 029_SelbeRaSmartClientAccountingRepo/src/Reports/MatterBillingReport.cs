@@ -15,7 +15,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Reports
         #region Private Members
 
         private MattersReportCriteria param;
-        private MatterLevelReportGrouping _groupBy = MatterLevelReportGrouping.None;
+        private MatterLevelReportGrouping _groupBy = MatterLevelReportGrouping.SpecifiedByTemplate;
 
         #endregion
 
@@ -51,7 +51,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Reports
                     _groupBy = value;
                     // None returns before anything is cleared, so the existing grouping stays,
                     // initially the designer's ActingPersonID and ClientID groups.
-                    if (_groupBy == MatterLevelReportGrouping.None) return;
+                    if (_groupBy == MatterLevelReportGrouping.SpecifiedByTemplate) return;
                     // Every branch below starts from hidden level-2 labels and footer and no group
                     // fields; a branch that adds no level-2 field leaves that header ungrouped.
                     Level2MatterGroupLabel.Visible = Level2ClientGroupLabel.Visible = false;
@@ -61,7 +61,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Reports
 
                     // The ActingPerson branches do not rebind xrLabel4 and rely on its
                     // ActingPerson binding.
-                    if (_groupBy == MatterLevelReportGrouping.ActingPerson)
+                    if (_groupBy == MatterLevelReportGrouping.ActingPersonThenByClient)
                     {
                         // Grouping by name and then ID sorts by name while keeping two people who
                         // share a name in separate groups.
@@ -72,13 +72,13 @@ namespace SelbeRa.SmartClient.Accounting.Report.Reports
                         Level2GroupHeader.GroupFields.Add(new GroupField("ClientID"));
                         Level2ClientGroupLabel.Visible = true;
                     }
-                    else if (_groupBy == MatterLevelReportGrouping.ActingGroupPerson)
+                    else if (_groupBy == MatterLevelReportGrouping.ActingPersonThenByMatter)
                     {
                         Level1GroupHeader.GroupFields.Add(new GroupField("ActingPerson"));
                         Level1GroupHeader.GroupFields.Add(new GroupField("ActingPersonID"));
                         Level1SubtotalLabel.Text = "Person Total:";
                     }
-                    else if (_groupBy == MatterLevelReportGrouping.ResponsiblePerson)
+                    else if (_groupBy == MatterLevelReportGrouping.ResponsiblePersonThenByClient)
                     {
                         Level1GroupHeader.GroupFields.Add(new GroupField("ResponsiblePerson"));
                         Level1GroupHeader.GroupFields.Add(new GroupField("ResponsiblePersonID"));
@@ -90,7 +90,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Reports
                         Level2GroupHeader.GroupFields.Add(new GroupField("ClientID"));
                         Level2ClientGroupLabel.Visible = true;
                     }
-                    else if (_groupBy == MatterLevelReportGrouping.ActingGroupClient)
+                    else if (_groupBy == MatterLevelReportGrouping.ResponsiblePersonThenByMatter)
                     {
                         Level1GroupHeader.GroupFields.Add(new GroupField("ResponsiblePerson"));
                         Level1GroupHeader.GroupFields.Add(new GroupField("ResponsiblePersonID"));
@@ -99,7 +99,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Reports
                         xrLabel4.DataBindings.Clear();
                         xrLabel4.DataBindings.Add(new XRBinding("Text", reportBindingSource, "MatterSummaries.ResponsiblePerson"));
                     }
-                    else if (_groupBy == MatterLevelReportGrouping.Client)
+                    else if (_groupBy == MatterLevelReportGrouping.ClientThenByMatter)
                     {
                         Level1GroupHeader.GroupFields.Clear();
                         Level1GroupHeader.GroupFields.Add(new GroupField("ClientName"));
@@ -108,7 +108,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Reports
                         xrLabel4.DataBindings.Clear();
                         xrLabel4.DataBindings.Add(new XRBinding("Text", reportBindingSource, "MatterSummaries.ClientName"));
                     }
-                    if (_groupBy == MatterLevelReportGrouping.BillingContact)
+                    if (_groupBy == MatterLevelReportGrouping.BillingContactThenByMatter)
                     {
                         Level1GroupHeader.GroupFields.Clear();
                         Level1GroupHeader.GroupFields.Add(new GroupField("BillingContact"));

@@ -23,17 +23,17 @@ namespace SelbeRa.SmartClient.Accounting.Report.Reports
 				this._columnSet2PeriodType = value;
 				// Only MTD, YTD and MTDPY relabel the headers. Any other period type is stored but
 				// keeps the previous header text.
-				if (_columnSet2PeriodType == GLReportPeriodType.MTD)
+				if (_columnSet2PeriodType == GLReportPeriodType.MonthToDate)
 				{
 					this.comparisonValueColumnHeaderCell.Text = "MTD Amount";
 					this.comparisonBudgetColumnHeaderCell.Text = "MTD Budget";
 				}
-				else if (_columnSet2PeriodType == GLReportPeriodType.YTD)
+				else if (_columnSet2PeriodType == GLReportPeriodType.YearToDate)
 				{
 					this.comparisonValueColumnHeaderCell.Text = "YTD Amount";
 					this.comparisonBudgetColumnHeaderCell.Text = "YTD Budget";
 				}
-				else if (_columnSet2PeriodType == GLReportPeriodType.MTDPY)
+				else if (_columnSet2PeriodType == GLReportPeriodType.SamePeriodLastYear)
 				{
 					this.comparisonValueColumnHeaderCell.Text = "SPLY Amount";
 					this.comparisonBudgetColumnHeaderCell.Text = "SPLY Budget";

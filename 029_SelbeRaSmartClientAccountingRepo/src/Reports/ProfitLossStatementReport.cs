@@ -366,14 +366,14 @@ namespace SelbeRa.SmartClient.Accounting.Report.Reports
                 // captions as they were: the designer text, or whatever an earlier P or Y
                 // assignment wrote. For example, setting Y and then another type keeps "YTD
                 // Amount" and "YTD Budget".
-                if (_columnSet1PeriodType == LANBEREX.Accounting.Interface.DataTypes.GLReportPeriodType.P)
+                if (_columnSet1PeriodType == LANBEREX.Accounting.Interface.DataTypes.GLReportPeriodType.MonthToDate)
                     {
                     // The value header and the budget header are always rewritten together, so the
                     // pair never shows mixed MTD and YTD captions.
                     column1ValueHeaderCell.Text = "MTD Amount";
                     column1BudgetHeaderCell.Text = "MTD Budget";
                     }
-                else if (_columnSet1PeriodType == LANBEREX.Accounting.Interface.DataTypes.GLReportPeriodType.Y)
+                else if (_columnSet1PeriodType == LANBEREX.Accounting.Interface.DataTypes.GLReportPeriodType.YearToDate)
                     {
                     column1ValueHeaderCell.Text = "YTD Amount";
                     column1BudgetHeaderCell.Text = "YTD Budget";

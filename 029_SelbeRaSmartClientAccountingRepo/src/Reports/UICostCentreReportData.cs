@@ -12,7 +12,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Reports
     public class UICostCentreReportRow
     {
         public CCAccount Account { get; set; }
-        public decimal Amount { get; set; }
+        public decimal? Amount { get; set; }
         public CCAccountCategory Category { get; set; }
         public CCCostCentre CostCentre { get; set; }
     }

@@ -32,7 +32,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 		{
 			base.OnLoad(e);
 
-			IList<FormattedJournal> journals = AccountingService.FindJournals(JournalType.Operating)
+			IList<FormattedJournal> journals = AccountingService.FindJournals(JournalType.Office)
                 .Select(ja => new FormattedJournal(EntityTranslatorService.Translate<Journal>(ja)))
                 .ToList();
 

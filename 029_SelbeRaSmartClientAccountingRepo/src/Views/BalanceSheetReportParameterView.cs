@@ -73,14 +73,14 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 			// Setting EditValue raises SelectedValueChanged, which fills firstMinDate. config must
 			// already be loaded (line 43), because LastDayPreviousYear reads
 			// config.FinancialYearStart.
-			firstRangeComboBoxEdit.EditValue = points.FirstOrDefault(ei => (GLReportPointInTimeType) ei.InternalValue == GLReportPointInTimeType.LastDayPreviousMonth);
+			firstRangeComboBoxEdit.EditValue = points.FirstOrDefault(ei => (GLReportPointInTimeType) ei.InternalValue == GLReportPointInTimeType.LastMonthEnd);
 
 			secondRangeComboBoxEdit.Properties.Items.Clear();
 			secondRangeComboBoxEdit.Properties.Items.AddRange(points.ToArray());
 			// This runs after the first combo is set, because PreviousYear and PreviousMonth here
 			// are derived from firstMinDate. Later changes to the first date do not recompute the
 			// comparison date.
-			secondRangeComboBoxEdit.EditValue = points.FirstOrDefault(ei => (GLReportPointInTimeType) ei.InternalValue == GLReportPointInTimeType.LastDayPreviousYear);
+			secondRangeComboBoxEdit.EditValue = points.FirstOrDefault(ei => (GLReportPointInTimeType) ei.InternalValue == GLReportPointInTimeType.LastYearEnd);
 		}
 
 		private void UpdateLookUp(IList<FormattedJournal> journals, IList<UICostCentre> costCentres, List<Division> divisions)
@@ -178,13 +178,13 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 			// SpecificDate.
 			firstMinDate.Enabled = false;
 			var selectedValue = (GLReportPointInTimeType) ((GLReportPointInTimeTypeInfo) firstRangeComboBoxEdit.EditValue).InternalValue;
-			if (selectedValue == GLReportPointInTimeType.LastDayPreviousMonth)
+			if (selectedValue == GLReportPointInTimeType.LastMonthEnd)
 			{
 				// The day before the first of this month. For example, today 15 Mar 2024 gives 29
 				// Feb 2024.
 				firstMinDate.DateTime = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddDays(-1);
 			}
-			else if (selectedValue == GLReportPointInTimeType.LastDayPreviousYear)
+			else if (selectedValue == GLReportPointInTimeType.LastYearEnd)
 			{
                 var financialYearStart = config.FinancialYearStart;
                 var maxDate = DateUtils.FinancialYearStart(financialYearStart.Month,
@@ -193,16 +193,16 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 				// FinancialYearStart is used.
 				firstMinDate.DateTime = maxDate.AddDays(-1);
 			}
-			else if (selectedValue == GLReportPointInTimeType.PreviousMonth)
+			else if (selectedValue == GLReportPointInTimeType.ThisTimeLastMonth)
 			{
 				firstMinDate.DateTime = DateTime.Today.AddMonths(-1);
 			}
-			else if (selectedValue == GLReportPointInTimeType.PreviousYear)
+			else if (selectedValue == GLReportPointInTimeType.ThisTimeLastYear)
 			{
 				firstMinDate.DateTime = DateTime.Today.AddYears(-1);
 			}
 
-			if (selectedValue == GLReportPointInTimeType.SpecificDate)
+			if (selectedValue == GLReportPointInTimeType.Custom)
 			{
 				firstMinDate.Enabled = true;
 			}
@@ -214,29 +214,29 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 			secondMinDate.Enabled = false;
 			var selectedValue = (GLReportPointInTimeType) ((GLReportPointInTimeTypeInfo)secondRangeComboBoxEdit.EditValue).InternalValue;
 
-			if (selectedValue == GLReportPointInTimeType.LastDayPreviousMonth)
+			if (selectedValue == GLReportPointInTimeType.LastMonthEnd)
 			{
 				secondMinDate.DateTime = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddDays(-1);
 			}
-			else if (selectedValue == GLReportPointInTimeType.LastDayPreviousYear)
+			else if (selectedValue == GLReportPointInTimeType.LastYearEnd)
 			{
                 var financialYearStart = config.FinancialYearStart;
                 var maxDate = DateUtils.FinancialYearStart(financialYearStart.Month,
                                                            DateTime.Today);
 				secondMinDate.DateTime = maxDate.AddDays(-1);
 			}
-			else if (selectedValue == GLReportPointInTimeType.PreviousYear)
+			else if (selectedValue == GLReportPointInTimeType.ThisTimeLastYear)
 			{
 				// The comparison date is relative to the first date, not to today. For example, a
 				// first date of 31 Mar 2024 gives 31 Mar 2023.
 				secondMinDate.DateTime = firstMinDate.DateTime.AddYears(-1);
 			}
-			else if (selectedValue == GLReportPointInTimeType.PreviousMonth)
+			else if (selectedValue == GLReportPointInTimeType.ThisTimeLastMonth)
 			{
 				secondMinDate.DateTime = firstMinDate.DateTime.AddMonths(-1);
 			}
 
-			if (selectedValue == GLReportPointInTimeType.SpecificDate)
+			if (selectedValue == GLReportPointInTimeType.Custom)
 			{
 				secondMinDate.Enabled = true;
 			}
@@ -250,7 +250,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 			{
                 firstRangeComboBoxEdit.EditValue =
                     firstRangeComboBoxEdit.Properties.Items.Cast<GLReportPointInTimeTypeInfo>().Where(
-                        item => (GLReportPointInTimeType) item.InternalValue == GLReportPointInTimeType.SpecificDate).FirstOrDefault();
+                        item => (GLReportPointInTimeType) item.InternalValue == GLReportPointInTimeType.Custom).FirstOrDefault();
 			}
 		}
 
@@ -260,7 +260,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 			{
                 secondRangeComboBoxEdit.EditValue =
                     secondRangeComboBoxEdit.Properties.Items.Cast<GLReportPointInTimeTypeInfo>().Where(
-                        item => (GLReportPointInTimeType) item.InternalValue == GLReportPointInTimeType.SpecificDate).FirstOrDefault();
+                        item => (GLReportPointInTimeType) item.InternalValue == GLReportPointInTimeType.Custom).FirstOrDefault();
 			}
 		}
     }

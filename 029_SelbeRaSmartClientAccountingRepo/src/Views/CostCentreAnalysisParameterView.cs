@@ -39,7 +39,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             // read Accounting config
             config = AccountingService.GetAccountingConfig();
 
-            var formattedJournals = AccountingService.FindJournals(JournalType.Standard).Select(ja => EntityTranslatorService.Translate<Journal>(ja)).Select(jn => new FormattedJournal(jn)).ToList();
+            var formattedJournals = AccountingService.FindJournals(JournalType.General).Select(ja => EntityTranslatorService.Translate<Journal>(ja)).Select(jn => new FormattedJournal(jn)).ToList();
             // A null entry goes first so that an "[Unspecified]" cost centre can be checked;
             // UpdateLookUp puts that caption on item 0.
             var costCentres = new UICostCentre[] { null }.Concat(
@@ -64,7 +64,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             firstRangeComboBoxEdit.Properties.Items.AddRange(comboBoxOptions);
             // Setting EditValue raises SelectedValueChanged, which fills in the start and end
             // dates; config must be loaded before this line.
-            firstRangeComboBoxEdit.EditValue = periodTypes.FirstOrDefault(ei => (GLReportPeriodType)ei.InternalValue == GLReportPeriodType.Today);
+            firstRangeComboBoxEdit.EditValue = periodTypes.FirstOrDefault(ei => (GLReportPeriodType)ei.InternalValue == GLReportPeriodType.MonthToDate);
         }
         private void UpdateLookUp(IList<FormattedJournal> journals, IList<UICostCentre> costCentres, List<Division> divisions)
         {
@@ -139,19 +139,19 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             // Both date editors are detached while the period type fills them in; otherwise their
             // change handler would switch the combo to Range and overwrite the chosen period type.
             firstMaxDate.EditValueChanged -= firstDate_EditValueChanged;
-            if ((GLReportPeriodType)((GLReportPeriodTypeInfo)firstRangeComboBoxEdit.EditValue).InternalValue == GLReportPeriodType.Today)
+            if ((GLReportPeriodType)((GLReportPeriodTypeInfo)firstRangeComboBoxEdit.EditValue).InternalValue == GLReportPeriodType.MonthToDate)
             {
                 firstMinDate.DateTime = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1, 0, 0, 0, DateTimeKind.Local);
                 firstMaxDate.DateTime = DateTime.Today;
             }
-            else if ((GLReportPeriodType)((GLReportPeriodTypeInfo)firstRangeComboBoxEdit.EditValue).InternalValue == GLReportPeriodType.ThisMonth)
+            else if ((GLReportPeriodType)((GLReportPeriodTypeInfo)firstRangeComboBoxEdit.EditValue).InternalValue == GLReportPeriodType.LastMonth)
             {
                 // ThisMonth gives the whole previous calendar month: run on 15 March, start is 1
                 // February and end is 28 or 29 February.
                 firstMinDate.DateTime = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1, 0, 0, 0, DateTimeKind.Local).AddMonths(-1);
                 firstMaxDate.DateTime = firstMinDate.DateTime.AddMonths(1).AddDays(-1); ;
             }
-            else if ((GLReportPeriodType)((GLReportPeriodTypeInfo)firstRangeComboBoxEdit.EditValue).InternalValue == GLReportPeriodType.ThisYear)
+            else if ((GLReportPeriodType)((GLReportPeriodTypeInfo)firstRangeComboBoxEdit.EditValue).InternalValue == GLReportPeriodType.YearToDate)
             {
                 // The financial year starts on day 1 of the configured month. If that month has
                 // not come yet this year, the previous year is used: with April as the start
@@ -176,7 +176,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
         private void firstDate_EditValueChanged(object sender, EventArgs e)
         {
             firstRangeComboBoxEdit.EditValue = firstRangeComboBoxEdit.Properties.Items.Cast<GLReportPeriodTypeInfo>().
-                Where(item => (GLReportPeriodType)item.InternalValue == GLReportPeriodType.Range).FirstOrDefault();
+                Where(item => (GLReportPeriodType)item.InternalValue == GLReportPeriodType.Custom).FirstOrDefault();
         }
         #endregion
 

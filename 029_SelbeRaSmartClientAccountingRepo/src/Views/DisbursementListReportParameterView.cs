@@ -21,6 +21,8 @@ using Microsoft.Practices.CompositeUI.SmartParts;
 using SelbeRa.Accounting.Resources;
 using LANBEREX.SmartClient.Accounting;
 using System.ComponentModel;
+using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting;
+using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 
 namespace SelbeRa.SmartClient.Accounting.Report.Views
 {
@@ -201,7 +203,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             // members never appear in the filter.
             List<PaymentStatusTypeInfo> paymentStatusTypes =
                 LANBEREX.Infrastructure.Interface.EnumUtils.ToBindingList<PaymentStatusType, PaymentStatusTypeInfo>()
-                    .Where(pi => pi.Value == (int)PaymentStatusType.Partial || pi.Value == (int)PaymentStatusType.AllPaid || pi.Value == (int)PaymentStatusType.UnPaid)
+                    .Where(pi => pi.Value == (int)PaymentStatusType.PartiallyPaid || pi.Value == (int)PaymentStatusType.Paid || pi.Value == (int)PaymentStatusType.Unpaid)
                     .ToList();
 
             paymentStatusBindingSource.DataSource = paymentStatusTypes;
@@ -266,6 +268,38 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             List<AccountListNode> listNodes = accountListNodes1.Union(accountListNodes2).ToList();
 
             accountsBindingSource.DataSource = listNodes;
+        }
+
+        /// <summary>
+        /// The criteria of the view's choices: each filter only while its box is ticked; the categories' "undefined"
+        /// entry asks for disbursements with no category.
+        /// </summary>
+        public DisbursementsReportCriteria GetCriteria()
+        {
+            return new DisbursementsReportCriteria
+            {
+                DivisionID = divisionLookUpEdit.EditValue as long?,
+                SupplierID = supplierCheckEdit.Checked ? (supplierButtonEdit.EditValue as FormattedSupplier)?.SupplierID : null,
+                ClientID = clientCheckEdit.Checked ? (clientButtonEdit.EditValue as FormattedClient)?.ClientID : null,
+                MatterID = matterCheckEdit.Checked ? (matterButtonEdit.EditValue as FormattedMatter)?.MatterID : null,
+                ResponsiblePersonID = responsiblePersonCheckEdit.Checked ? (responsiblePersonButtonEdit.EditValue as FormattedEmployee)?.EmployeeID : null,
+                ActingPersonID = actingPersonCheckEdit.Checked ? (actingPersonButtonEdit.EditValue as FormattedEmployee)?.EmployeeID : null,
+                PeriodStart = dateRangeCheckEdit.Checked ? startDateEdit.DateTime : (DateTime?)null,
+                PeriodEnd = dateRangeCheckEdit.Checked ? endDateEdit.DateTime : (DateTime?)null,
+                PaymentStatuses = paymentStatusCheckEdit.Checked ? CheckedValues(paymentStatusComboBoxEdit).Cast<PaymentStatusType>().ToArray() : null,
+                BillingStatuses = billingStatusCheckEdit.Checked ? CheckedValues(billingStatusCheckedComboBoxEdit).Cast<BillingStatusType>().ToArray() : null,
+                DisbursementTypes = disbursementTypeCheckEdit.Checked ? CheckedValues(disbursementTypeCheckedComboBoxEdit).Cast<DisbursementType>().ToArray() : null,
+                DisbursementCategories = disbursementCategoryCheckEdit.Checked
+                    ? CheckedValues(disbursementCategoryCheckedComboBoxEdit).Cast<long>().Select(id => id == -1L ? (long?)null : id).ToArray() : null,
+                ShowOnlyReceipted = receivedCheckEdit.Checked ? receivedComboBoxEdit.SelectedIndex == 0 : (bool?)null,
+                ShowListing = showListingCheckEdit.Checked,
+                GroupBy = groupByComboBoxEdit.SelectedIndex == 1 ? DisbursementsReportGroupBy.ClientAndMatter : DisbursementsReportGroupBy.ResponsiblePerson
+            };
+        }
+
+        private static IEnumerable<object> CheckedValues(CheckedComboBoxEdit edit)
+        {
+            return edit.Properties.Items.Cast<CheckedListBoxItem>().Where(i => i.CheckState == CheckState.Checked).Select(i => i.Value);
         }
 
         public override bool ValidateChildren()

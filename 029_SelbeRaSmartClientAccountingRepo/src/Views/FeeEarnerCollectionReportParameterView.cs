@@ -80,7 +80,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             }
 
             departmentComboBoxEdit.Properties.Items.Clear();
-            PropertyDataAggregate dpa = BusinessCoreService.GetProperty(EmployeePropertyID.Department);
+            PropertyDataAggregate dpa = BusinessCoreService.GetProperty(Constants.EmployeePropertyID.Department);
             UIProperty p = new UIProperty(EntityTranslatorService.Translate<Property>(dpa));
             // Department choices are the values of the employee Department property, stored as
             // plain strings so GetCriteria can cast EditValue to string.
@@ -95,7 +95,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 
             // Only matter labels are offered to the label filter. The same control then supplies
             // both the included and the excluded label sets with their operators.
-            var labels = AccountingService.FindLabels(new LabelCriteria() { Type = (short)LANBEREX.BusinessCore.Interface.Constants.LabelType.MatterLabel }).ToList();           
+            var labels = AccountingService.FindLabels(new LabelCriteria() { Type = (short)LANBEREX.Accounting.Interface.Constants.LabelType.Matter }).ToList();           
             matterLabelFilterUserControl1.BindMatterLabels(labels);
         }
 
@@ -146,7 +146,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             {
                 Period = period,
                 FeeEarnerID = feeEarnerCheckEdit.Checked && feeEarnerButtonEdit.EditValue != null ? ((FormattedEmployee)feeEarnerButtonEdit.EditValue).EmployeeID : (long?)null,
-                TimeResolution = grouping.InternalValue == FeeEarnerCollectionReportGrouping.Month ? TimeResolution.Value : TimeResolution.None,
+                TimeResolution = grouping.InternalValue == FeeEarnerCollectionReportGrouping.MonthThenByDepartmentThenByFeeEarner ? TimeResolution.Value : TimeResolution.None,
                 Grouping = WIPBillingCollectionGrouping.None,
                 Department = departmentCheckEdit.Checked ? ((string)departmentComboBoxEdit.EditValue)?.Trim() : null,
                 DisplayGroupBy = grouping.InternalValue,

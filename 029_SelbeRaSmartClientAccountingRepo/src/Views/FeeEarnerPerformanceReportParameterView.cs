@@ -85,7 +85,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             this.departmentComboBoxEdit.Properties.Items.AddRange(departments.PropertyValues.Select<UIPropertyValue, Object>(pv => pv.Value).ToArray());
 			
 			//Populate the matter label filter controls
-			List<LANBEREX.Infrastructure.Domain.Label> matterLabels = this.AccountingService.FindLabels(new LabelCriteria { Type = (short)LabelType.Matter }).ToList();
+			List<LANBEREX.Infrastructure.Domain.Label> matterLabels = this.AccountingService.FindLabels(new LabelCriteria { Type = (short)LANBEREX.Accounting.Interface.Constants.LabelType.Matter }).ToList();
 			this.matterLabelFilterUserControl1.BindMatterLabels(matterLabels);
 		}
 

@@ -81,7 +81,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 
 			// Only IS payment journals are offered. Each is translated and wrapped so the lookup
 			// can show JournalName and JournalTypeName.
-			journals = AccountingService.FindJournals(JournalType.ISPaymentJournal)
+			journals = AccountingService.FindJournals(JournalType.General)
 				.Select(ja => EntityTranslatorService.Translate<Journal>(ja))
 				.Select(jn => new FormattedJournal(jn))
 				.ToList();

@@ -58,8 +58,8 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             // those two.
             foreach (var info in EnumUtils.ToBindingList<InvoiceStatusType, InvoiceStatusTypeInfo>())
             {
-                var check = info.InternalValue == InvoiceStatusType.Awaiting
-                            || info.InternalValue == InvoiceStatusType.Paid;
+                var check = info.Value == (short)InvoiceStatusType.Issued
+                            || info.Value == (short)InvoiceStatusType.Closed;
                 invoiceStatusCheckedComboBoxEdit.Properties.Items.Add(info.InternalValue, info.DisplayName, check ? CheckState.Checked : CheckState.Unchecked, true);
             }
 
@@ -96,7 +96,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 
             // Categories are translated to PropertyValue and sorted by Name so the list appears in
             // alphabetical order.
-            var pvList = BusinessCoreService.FindPropertyValues((long) MatterPropertyCategory.MatterCategory).Select(pva => EntityTranslatorService.Translate<PropertyValue>(pva)).OrderBy(pva => pva.Name).ToList();
+            var pvList = BusinessCoreService.FindPropertyValues(LANBEREX.BusinessCore.Interface.Constants.MatterPropertyID.MatterCategories).Select(pva => EntityTranslatorService.Translate<PropertyValue>(pva)).OrderBy(pva => pva.Name).ToList();
             UpdateLookUp(BusinessCoreService.FindDivisions(null).Select(x=>x).ToList(), pvList);
             var list = EnumUtils.ToBindingList<InvoiceReportGrouping, InvoiceReportGroupingInfo>().ToArray();
             groupingComboBoxEdit.Properties.Items.Clear();

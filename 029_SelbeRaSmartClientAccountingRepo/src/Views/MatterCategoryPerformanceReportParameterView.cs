@@ -62,7 +62,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 			this.rangeComboBoxEdit.Properties.Items.AddRange(MatterCategoryPerformanceReportPeriodTypeInfos.ToArray());
 			// Setting this value raises SelectedValueChanged, which fills minDate and maxDate from
 			// the financial year start.
-			this.rangeComboBoxEdit.EditValue = MatterCategoryPerformanceReportPeriodTypeInfos.FirstOrDefault(ei => ei.InternalValue == MatterCategoryPerformanceReportPeriodType.FromStartOfFinancialYear);
+			this.rangeComboBoxEdit.EditValue = MatterCategoryPerformanceReportPeriodTypeInfos.FirstOrDefault(ei => ei.InternalValue == MatterCategoryPerformanceReportPeriodType.YearToDate);
 
 			var matterLabels = AccountingService.FindLabels(new LabelCriteria { Type = 1 }).ToList();
 			this.matterLabelFilterUserControl1.BindMatterLabels(matterLabels);
@@ -111,7 +111,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 			this.minDate.EditValueChanged -= this.dateEdit_EditValueChanged;
 			this.maxDate.EditValueChanged -= this.dateEdit_EditValueChanged;
 
-			if (((MatterCategoryPerformanceReportPeriodTypeInfo)this.rangeComboBoxEdit.EditValue).InternalValue == MatterCategoryPerformanceReportPeriodType.FromStartOfFinancialYear)
+			if (((MatterCategoryPerformanceReportPeriodTypeInfo)this.rangeComboBoxEdit.EditValue).InternalValue == MatterCategoryPerformanceReportPeriodType.YearToDate)
 			{
 				// The range starts on the first day of the financial-year start month, in the
 				// current year if that day has passed, otherwise in the previous year. With a July

@@ -172,7 +172,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             // Only labels of the matter label type are bound to the label filter.
             var matterLabelList = AccountingService.FindLabels(new LabelCriteria()
             {
-                Type =  (short?)LabelType.MatterLabel
+                Type =  (short?)LANBEREX.Accounting.Interface.Constants.LabelType.Matter
             }).ToList();
 
             matterLabelFilterUserControl1.BindMatterLabels(matterLabelList);

@@ -58,7 +58,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             // choosing FinancialYear reads config.FinancialYearStart.
             config = this.AccountingService.GetAccountingConfig();
             var journals = this.AccountingService
-                .FindJournals(JournalType.UserJournal)
+                .FindJournals(JournalType.General)
                 .Select(ja => this.EntityTranslatorService.Translate<Journal>(ja))
                 .Select(jn => new FormattedJournal(jn))
                 .ToList();
@@ -84,10 +84,10 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             firstRangeComboBoxEdit.Properties.Items.Clear();
             // YeartoDate is left out of the main range because the comparison range builds
             // YeartoDate by shifting the main range back one year.
-            firstRangeComboBoxEdit.Properties.Items.AddRange(reportPeriodTypes.Where(pl=>(GLReportPeriodType)pl.InternalValue != GLReportPeriodType.YeartoDate).ToArray());
+            firstRangeComboBoxEdit.Properties.Items.AddRange(reportPeriodTypes.Where(pl=>(GLReportPeriodType)pl.InternalValue != GLReportPeriodType.YearToDate).ToArray());
             // Setting EditValue raises SelectedValueChanged, which fills the date editors. The
             // main range starts at month-to-date and the comparison range at the financial year.
-            firstRangeComboBoxEdit.EditValue = reportPeriodTypes.FirstOrDefault(ei => (GLReportPeriodType)ei.InternalValue == GLReportPeriodType.MonthtoDate);
+            firstRangeComboBoxEdit.EditValue = reportPeriodTypes.FirstOrDefault(ei => (GLReportPeriodType)ei.InternalValue == GLReportPeriodType.MonthToDate);
             
             secondRangeComboBoxEdit.Properties.Items.Clear();
             secondRangeComboBoxEdit.Properties.Items.AddRange(reportPeriodTypes.ToArray());
@@ -191,12 +191,12 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             this.firstMinDate.EditValueChanged -= this.firstDate_EditValueChanged;
             this.firstMaxDate.EditValueChanged -= this.firstDate_EditValueChanged;
 
-            if ((GLReportPeriodType)((GLReportPeriodTypeInfo)firstRangeComboBoxEdit.EditValue).InternalValue == GLReportPeriodType.MonthtoDate)
+            if ((GLReportPeriodType)((GLReportPeriodTypeInfo)firstRangeComboBoxEdit.EditValue).InternalValue == GLReportPeriodType.MonthToDate)
             {
                 this.firstMinDate.DateTime = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
                 this.firstMaxDate.DateTime = DateTime.Today;
             }
-            else if ((GLReportPeriodType)((GLReportPeriodTypeInfo)firstRangeComboBoxEdit.EditValue).InternalValue == GLReportPeriodType.PrevMonth)
+            else if ((GLReportPeriodType)((GLReportPeriodTypeInfo)firstRangeComboBoxEdit.EditValue).InternalValue == GLReportPeriodType.LastMonth)
             {
                 // This is the first day of last month; AddMonths rolls January back into December
                 // of the previous year.
@@ -226,19 +226,19 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             this.secondMinDate.EditValueChanged -= this.secondDate_EditValueChanged;
             this.secondMaxDate.EditValueChanged -= this.secondDate_EditValueChanged;
 
-            if ((GLReportPeriodType)((GLReportPeriodTypeInfo)secondRangeComboBoxEdit.EditValue).InternalValue == GLReportPeriodType.MonthtoDate)
+            if ((GLReportPeriodType)((GLReportPeriodTypeInfo)secondRangeComboBoxEdit.EditValue).InternalValue == GLReportPeriodType.MonthToDate)
             {
                 this.secondMinDate.DateTime = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
                 this.secondMaxDate.DateTime = DateTime.Today;
             }
-            else if ((GLReportPeriodType)((GLReportPeriodTypeInfo)secondRangeComboBoxEdit.EditValue).InternalValue == GLReportPeriodType.YeartoDate)
+            else if ((GLReportPeriodType)((GLReportPeriodTypeInfo)secondRangeComboBoxEdit.EditValue).InternalValue == GLReportPeriodType.YearToDate)
             {
                 // This copies the main range as it is now, shifted back one year. Later changes to
                 // the main range are not carried over until this option is chosen again.
                 this.secondMinDate.DateTime = this.firstMinDate.DateTime.AddYears(-1);
                 this.secondMaxDate.DateTime = this.firstMaxDate.DateTime.AddYears(-1);
             }
-            else if ((GLReportPeriodType)((GLReportPeriodTypeInfo)secondRangeComboBoxEdit.EditValue).InternalValue == GLReportPeriodType.PrevMonth)
+            else if ((GLReportPeriodType)((GLReportPeriodTypeInfo)secondRangeComboBoxEdit.EditValue).InternalValue == GLReportPeriodType.LastMonth)
             {
                 this.secondMinDate.DateTime = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(-1);
                 this.secondMaxDate.DateTime = this.secondMinDate.DateTime.AddMonths(1).AddDays(-1);
@@ -258,12 +258,12 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
         {
             // Any date the user edits turns the range into a specific range, so the combo no
             // longer names a preset that the dates don't match.
-            this.firstRangeComboBoxEdit.EditValue = this.firstRangeComboBoxEdit.Properties.Items.Cast<GLReportPeriodTypeInfo>().Where(item => (GLReportPeriodType)item.InternalValue == GLReportPeriodType.SpecificDateRange).FirstOrDefault();
+            this.firstRangeComboBoxEdit.EditValue = this.firstRangeComboBoxEdit.Properties.Items.Cast<GLReportPeriodTypeInfo>().Where(item => (GLReportPeriodType)item.InternalValue == GLReportPeriodType.Custom).FirstOrDefault();
         }
 
         private void secondDate_EditValueChanged(object sender, EventArgs e)
         {
-            this.secondRangeComboBoxEdit.EditValue = this.secondRangeComboBoxEdit.Properties.Items.Cast<GLReportPeriodTypeInfo>().Where(item => (GLReportPeriodType)item.InternalValue == GLReportPeriodType.SpecificDateRange).FirstOrDefault();
+            this.secondRangeComboBoxEdit.EditValue = this.secondRangeComboBoxEdit.Properties.Items.Cast<GLReportPeriodTypeInfo>().Where(item => (GLReportPeriodType)item.InternalValue == GLReportPeriodType.Custom).FirstOrDefault();
         }
 
         protected override void Dispose(bool disposing)

@@ -16,6 +16,7 @@ using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.Services;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
+using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 
 namespace SelbeRa.SmartClient.Accounting.Report.Views
 {
@@ -115,7 +116,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
                 .FirstOrDefault();
 
             var allStatuses = EnumUtils.ToBindingList<PaymentStatusType, PaymentStatusTypeInfo>()
-                .Where(pi => pi.Value == PaymentStatusType.Unpaid || pi.Value == PaymentStatusType.PartiallyPaid || pi.Value == PaymentStatusType.Paid)
+                .Where(pi => pi.Value == (short)PaymentStatusType.Unpaid || pi.Value == (short)PaymentStatusType.PartiallyPaid || pi.Value == (short)PaymentStatusType.Paid)
                 .ToList();
 
             paymentStatusBindingSource.DataSource = allStatuses;
@@ -252,6 +253,31 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 
             return rtn;
         }
+        /// <summary>
+        /// The criteria of the view's choices: the period, division, supplier and client (while ticked), the payment
+        /// statuses checked, the paid period (while ticked), the office expense accounts checked, the order and the
+        /// options.
+        /// </summary>
+        public DisbursementsReportCriteria GetCriteria()
+        {
+            return new DisbursementsReportCriteria
+            {
+                PeriodStart = startDateEdit.DateTime,
+                PeriodEnd = endDateEdit.DateTime,
+                DivisionID = divisionLookUpEdit.EditValue as long?,
+                SupplierID = supplierCheckEdit.Checked ? (supplierButtonEdit.EditValue as FormattedSupplier)?.SupplierID : null,
+                ClientID = clientCheckEdit.Checked ? (clientButtonEdit.EditValue as FormattedClient)?.ClientID : null,
+                PaymentStatuses = paymentStatusComboBoxEdit.Properties.Items.Cast<DevExpress.XtraEditors.Controls.CheckedListBoxItem>()
+                    .Where(i => i.CheckState == CheckState.Checked).Select(i => (PaymentStatusType)i.Value).ToArray(),
+                PaymentPeriod = paidDateCheckBox.Checked ? new LANBEREX.Infrastructure.Library.DataTypes.Range<DateTime?>(invoiceDateFromDateEdit.DateTime, invoiceDateToDateEdit.DateTime) : (LANBEREX.Infrastructure.Library.DataTypes.Range<DateTime?>?)null,
+                HideMatterDisbursements = purchaseTypeComboBoxEdit.SelectedIndex == 2,
+                CategoryAccounts = popupContainerEdit1.Enabled ? GetAccountFilter(accountsTreeList.Nodes).ToArray() : null,
+                Ordering = sortOrderComboBoxEdit.Text,
+                ShowOnlyReceipted = showOnlyCollectedCheckEdit.Checked,
+                ShowMonthlyBreakdown = showMonthlyBreakdownCheckEdit.Checked
+            };
+        }
+
         public override bool ValidateChildren()
         {
             // Errors are cleared first so that a supplier error from an earlier check does not

@@ -110,7 +110,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 
 
 			//for matter label multi select
-			IList<LANBEREX.Infrastructure.Domain.Label> labels = this.AccountingService.FindLabels(new LabelCriteria(){Type = (short) LANBEREX.Accounting.Interface.Constants.LabelTypeID.Matter}).ToList();
+			List<LANBEREX.Infrastructure.Domain.Label> labels = this.AccountingService.FindLabels(new LabelCriteria(){Type = (short) LANBEREX.Accounting.Interface.Constants.LabelType.Matter}).ToList();
 
 			// Only matter-type labels are offered; GetCriteria reads the included set with false
 			// and the excluded set with true.
@@ -156,7 +156,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 
 			Division selectedDivision = this.lookUpEditDivision.EditValue as Division;
 
-			Range<DateTime> dateRange = null;
+			Range<DateTime> dateRange = default(Range<DateTime>);
 
 			//Selected Period by user MTD/YTD
 			if (periodComboBoxEdit.SelectedIndex == 0)

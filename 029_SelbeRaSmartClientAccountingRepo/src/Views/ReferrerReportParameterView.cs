@@ -133,11 +133,11 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             // items changes the mapping.
             if (groupingComboBoxEdit.SelectedIndex == 0)
             {
-                criteria.Grouping = ReferrerReportGrouping.ReferrerByClientByMatter;
+                criteria.Grouping = ReferrerReportGrouping.MarketingSourceClientMatter;
             }
             else
             {
-                criteria.Grouping = ReferrerReportGrouping.ClientByMatter;
+                criteria.Grouping = ReferrerReportGrouping.ClientMatter;
             }
 
             return criteria;

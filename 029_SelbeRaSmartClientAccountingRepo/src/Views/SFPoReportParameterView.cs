@@ -49,7 +49,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 
             // Only Sf journals are listed. Each is translated to a domain journal and wrapped for
             // display.
-            var journals = this.AccountingService.FindJournals(JournalType.Sf).Select(ja => this.EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Journal>(ja)).Select(jn => new FormattedJournal(jn)).ToList();
+            var journals = this.AccountingService.FindJournals(JournalType.General).Select(ja => this.EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Journal>(ja)).Select(jn => new FormattedJournal(jn)).ToList();
             this.UpdateLookUp(journals);
         }
 

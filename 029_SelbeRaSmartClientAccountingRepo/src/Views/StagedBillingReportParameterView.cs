@@ -98,7 +98,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             // lookup lists them alphabetically.
             var divisions = BusinessCoreService.FindDivisions(null).ToList();
             var categories = BusinessCoreService
-                             .FindPropertyValues((long) PropertyTypes.MatterCategory)
+                             .FindPropertyValues(MatterPropertyID.MatterCategories)
                              .Select(pv => EntityTranslatorService.Translate<PropertyValue>(pv))
                              .OrderBy(pva => pva.Name)
                              .ToList();
@@ -130,7 +130,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             maxDateEdit.DateTime = firstMonthOfCurrentYear.Date.AddMonths(1).AddDays(-1);
 
             // Only labels of the matter type are offered to the label filter.
-            IList<Label> labels = AccountingService.FindLabels(new LabelCriteria { Type = (short)LabelTypes.Matter }).ToList();
+            List<Label> labels = AccountingService.FindLabels(new LabelCriteria { Type = (short)LabelType.Matter }).ToList();
             matterLabelFilterUserControl1.BindMatterLabels(labels);
         }
 

@@ -124,8 +124,8 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             foreach (WorkItemTypeInfo itemTypeInfo in EnumUtils.ToBindingList<WorkItemType, WorkItemTypeInfo>())
             {
                 // TimeEntry and FlatFee start checked; every other entry type starts unchecked.
-                bool isChecked = itemTypeInfo.InternalValue == WorkItemType.TimeEntry ||
-                    itemTypeInfo.InternalValue == WorkItemType.FlatFee;
+                bool isChecked = itemTypeInfo.InternalValue == WorkItemType.TimedFee ||
+                    itemTypeInfo.InternalValue == WorkItemType.ItemisedFee;
                 this.entryTypeCheckedComboBoxEdit.Properties.Items.Add(itemTypeInfo.InternalValue,
                     itemTypeInfo.DisplayName,
                     (isChecked ? CheckState.Checked : CheckState.Unchecked), true);
@@ -255,7 +255,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
                 // "Pending"). Renaming an item there breaks this lookup.
                 if (this.statusCheckedComboBox.Properties.Items["Finalised"].CheckState == CheckState.Checked)
                 {
-                    statusTypes.Add(WorkItemStatusType.Finalised);
+                    statusTypes.Add(WorkItemStatusType.Finalized);
                 }
                 if (this.statusCheckedComboBox.Properties.Items["Pending"].CheckState == CheckState.Checked)
                 {

@@ -19,6 +19,8 @@ namespace LANBEREX.Accounting.Interface.Constants
         [EnumInfo("Billed")]
         Billed = 3,
 		[EnumInfo("Drafted")]
-		Drafted = 4
+		Drafted = 4,
+        // another version's names that the accounting reports (029) use, with no counterpart here
+        NoChargingCitizens = 5,
 	}
 }

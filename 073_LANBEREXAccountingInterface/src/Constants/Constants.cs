@@ -410,6 +410,13 @@ namespace LANBEREX.Accounting.Interface.Constants
 	[Serializable]
 	public class WorkItemTypeInfo : Infrastructure.Interface.EnumInfo
 	{
+		/// <summary>The value as its enum, as the report views compare it (the base holds it as an object).</summary>
+		public new WorkItemType InternalValue
+		{
+			get { return (WorkItemType)base.InternalValue; }
+			set { base.InternalValue = value; }
+		}
+
 		public short Value
 		{
 			get { return (short)(WorkItemType)InternalValue; }

@@ -41,6 +41,8 @@ namespace LANBEREX.Accounting.Interface.DataTypes
         /// The report is grouped by responsible person, then by matter.
         /// </summary>
         [EnumInfo("Responsible Person, then by Matter")]
-        ResponsiblePersonThenByMatter
+        ResponsiblePersonThenByMatter,
+        // another version's names that the accounting reports (029) use, with no counterpart here
+        FeeEarner,
     }
 }

@@ -31,6 +31,13 @@ namespace LANBEREX.Accounting.Interface.DataTypes
     /// </summary>
     public class FeeEarnerCollectionReportGroupingInfo : EnumInfo
     {
+        /// <summary>The value as its enum, as the report views compare it (the base holds it as an object).</summary>
+        public new FeeEarnerCollectionReportGrouping InternalValue
+        {
+            get { return (FeeEarnerCollectionReportGrouping)base.InternalValue; }
+            set { base.InternalValue = value; }
+        }
+
 
     }
 }

@@ -289,6 +289,13 @@ namespace LANBEREX.Accounting.Interface.DataTypes
 
     public class FeeEarnerReviewReportPeriodTypeInfo : EnumInfo
     {
+        /// <summary>The value as its enum, as the report views compare it (the base holds it as an object).</summary>
+        public new FeeEarnerReviewReportPeriodType InternalValue
+        {
+            get { return (FeeEarnerReviewReportPeriodType)base.InternalValue; }
+            set { base.InternalValue = value; }
+        }
+
         public FeeEarnerReviewReportPeriodTypeInfo()
         {
         }

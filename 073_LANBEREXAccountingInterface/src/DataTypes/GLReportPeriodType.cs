@@ -37,7 +37,10 @@ namespace LANBEREX.Accounting.Interface.DataTypes
         /// Custom. Both from and to dates needs to be specified.
         /// </summary>
         [EnumInfo("Custom")]
-        Custom
+        Custom,
+        // another version's names that the accounting reports (029) use, with no counterpart here
+        FinancialYear,
+        AllDates,
     }
 
     /// <summary>

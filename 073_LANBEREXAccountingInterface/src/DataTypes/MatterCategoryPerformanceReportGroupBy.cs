@@ -19,7 +19,8 @@ namespace LANBEREX.Accounting.Interface.DataTypes
         /// Division, then Client Label.
         /// </summary>
         [EnumInfo("Division, then by Client Label")]
-        DivisionThenByClientLabel
-
+        DivisionThenByClientLabel,
+        // another version's names that the accounting reports (029) use, with no counterpart here
+        None,
     }
 }

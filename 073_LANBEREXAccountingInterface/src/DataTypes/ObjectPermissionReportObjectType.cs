@@ -43,6 +43,8 @@ namespace LANBEREX.Accounting.Interface.DataTypes
         /// Dashboard Layout.
         /// </summary>
         [EnumInfo("Dashboard Layout")]
-        DashboardLayout
+        DashboardLayout,
+        // another version's names that the accounting reports (029) use, with no counterpart here
+        CustomObject,
     }
 }

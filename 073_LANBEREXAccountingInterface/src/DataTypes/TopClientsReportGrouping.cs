@@ -25,6 +25,8 @@ namespace LANBEREX.Accounting.Interface.DataTypes
 		/// Grouped by the responsible person.
 		/// </summary>
         [EnumInfo("Responsible Person, then by Client")]
-        ResponsiblePersonThenByClient
+        ResponsiblePersonThenByClient,
+        // another version's names that the accounting reports (029) use, with no counterpart here
+        BillingClient,
     }
 }

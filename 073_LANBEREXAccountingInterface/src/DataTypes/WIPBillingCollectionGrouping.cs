@@ -49,6 +49,8 @@ namespace LANBEREX.Accounting.Interface.DataTypes
         /// Grouping by matter.
         /// </summary>
         [EnumInfo("Matter")]
-        Matter
+        Matter,
+        // another version's names that the accounting reports (029) use, with no counterpart here
+        None,
     }
 }

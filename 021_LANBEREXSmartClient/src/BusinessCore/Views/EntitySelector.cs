@@ -10,6 +10,7 @@ using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Columns;
 using Microsoft.Practices.CompositeUI;
@@ -27,6 +28,11 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
         private EntityListView selectorView;
 
         public EntitySelector(ButtonEdit buttonEdit)
+            : base(buttonEdit)
+        {
+        }
+
+        public EntitySelector(RepositoryItemButtonEdit buttonEdit)
             : base(buttonEdit)
         {
         }

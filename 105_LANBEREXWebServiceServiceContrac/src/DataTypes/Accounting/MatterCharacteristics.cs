@@ -71,6 +71,9 @@ namespace LANBEREX.WebService.ServiceContracts.DataTypes.Accounting
 		[EnumInfo(
 			"Has Invoiced",
 			DisplayNameKey = "SelbeRa.Accounting.Resources::UIResources.HasInvoiced")]
-		HasInvoiced
+		HasInvoiced,
+		// another version's names that the accounting reports (029) use, with no counterpart here
+		ProBono,
+		MatterVirtualClosed,
   }
 }

@@ -111,5 +111,12 @@ namespace LANBEREX.WebService.ServiceContracts.DataTypes.Accounting
     /// </summary>
     public class MatterCharacteristicsInfo : EnumInfo
     {
+        /// <summary>The value as its enum, as the report views compare it (the base holds it as an object).</summary>
+        public new MatterCharacteristics InternalValue
+        {
+            get { return (MatterCharacteristics)base.InternalValue; }
+            set { base.InternalValue = value; }
+        }
+
     }
 }

@@ -26,6 +26,8 @@ namespace LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting {
         [EnumInfo("Fee Earner, then by Client")]
         FeeEarnerThenByClient,
         [EnumInfo("Fee Earner, then by Matter")]
-        FeeEarnerThenByMatter
+        FeeEarnerThenByMatter,
+        // another version's names that the accounting reports (029) use, with no counterpart here
+        Client,
     }
 }

@@ -19,6 +19,9 @@ namespace LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting {
         [EnumInfo("Responsible Person, then by Client")]
         ResponsiblePersonThenByClient,
         [EnumInfo("Responsible Person, then by Matter")]
-        ResponsiblePersonThenByMatter
+        ResponsiblePersonThenByMatter,
+        // another version's names that the accounting reports (029) use, with no counterpart here
+        Division,
+        AccountHead,
     }
 }

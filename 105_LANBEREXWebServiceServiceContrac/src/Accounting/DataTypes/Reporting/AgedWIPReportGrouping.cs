@@ -30,6 +30,9 @@ namespace LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting {
         [EnumInfo("Fee Basis, then by Responsible Person")]
         FeeBasisThenByResponsiblePerson,
         [EnumInfo("Fee Basis, then by Acting Person")]
-        FeeBasisThenByActingPerson
+        FeeBasisThenByActingPerson,
+        // another version's names that the accounting reports (029) use, with no counterpart here
+        Client,
+        ResponsiblePerson,
     }
 }

@@ -15,6 +15,8 @@ namespace LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting {
         [EnumInfo("Matter Category")]
         MatterCategory,
         [EnumInfo("Department")]
-        Department
+        Department,
+        // another version's names that the accounting reports (029) use, with no counterpart here
+        Division,
     }
 }

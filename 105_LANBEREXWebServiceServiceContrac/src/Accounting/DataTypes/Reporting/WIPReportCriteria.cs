@@ -138,7 +138,24 @@ namespace LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting
         EmployeeDepartmentGroup = 3,
 
         [EnumInfo(typeof(WIPReportGroupingInfo), "Billing Contact Group")]
-        BillingContactGroup = 4
+        BillingContactGroup = 4,
+        // another version's names that the accounting reports (029) use, with no counterpart here
+        ActingPersonDepartmentClientEmployeeMatter = 5,
+        ActingPersonDepartmentClientMatterEmployee = 6,
+        BillingContactClient = 7,
+        BillingContactClientMatter = 8,
+        Client = 9,
+        ClientMatter = 10,
+        ClientMatterEmployee = 11,
+        DepartmentPersonMatter = 12,
+        Employee = 13,
+        EmployeeDepartment = 14,
+        FeesEarnerDepartmentClientEmployeeMatter = 15,
+        FeesEarnerDepartmentClientMatterEmployee = 16,
+        MatterCategory = 17,
+        ResponsiblePerson = 18,
+        ResponsiblePersonDepartmentClientEmployee = 19,
+        ResponsiblePersonDepartmentClientMatterEmployee = 20,
     }
 
     /// <summary>

@@ -38,11 +38,11 @@ namespace LANBEREX.SmartClient.Accounting.Reports
             this._groupBy = groupBy;
 
             // ensure visibility
-            this.MatterDetailSection.Visible = this.MatterSummarySection.Visible = groupBy == MatterProfitabilityReportGroupBy.Matters;
-            this.EmployeeDetailSection.Visible = this.EmployeeSummarySection.Visible = groupBy == MatterProfitabilityReportGroupBy.MattersByEmployee;
-            this.ClientDetailSection.Visible = this.ClientSummarySection.Visible = groupBy == MatterProfitabilityReportGroupBy.MattersBySegment;
-            this.CategoryDetailSection.Visible = this.CategorySummarySection.Visible = groupBy == MatterProfitabilityReportGroupBy.MattersByCategory;
-            this.DepartmentDetailSection.Visible = this.DepartmentSummarySection.Visible = groupBy == MatterProfitabilityReportGroupBy.MattersByDepartment;
+            this.MatterDetailSection.Visible = this.MatterSummarySection.Visible = groupBy == MatterProfitabilityReportGroupBy.Matter;
+            this.EmployeeDetailSection.Visible = this.EmployeeSummarySection.Visible = groupBy == MatterProfitabilityReportGroupBy.FeeEarner;
+            this.ClientDetailSection.Visible = this.ClientSummarySection.Visible = groupBy == MatterProfitabilityReportGroupBy.Client;
+            this.CategoryDetailSection.Visible = this.CategorySummarySection.Visible = groupBy == MatterProfitabilityReportGroupBy.MatterCategory;
+            this.DepartmentDetailSection.Visible = this.DepartmentSummarySection.Visible = groupBy == MatterProfitabilityReportGroupBy.Department;
         }
 
         /// <summary>
@@ -62,11 +62,11 @@ namespace LANBEREX.SmartClient.Accounting.Reports
 
                 // Only the current grouping's detail section can become visible. Summary sections
                 // keep the state SetGrouping gave them.
-                this.MatterDetailSection.Visible = this._groupBy == MatterProfitabilityReportGroupBy.Matters & value;
-                this.EmployeeDetailSection.Visible = this._groupBy == MatterProfitabilityReportGroupBy.MattersByEmployee & value;
-                this.ClientDetailSection.Visible = this._groupBy == MatterProfitabilityReportGroupBy.MattersBySegment & value;
-                this.CategoryDetailSection.Visible = this._groupBy == MatterProfitabilityReportGroupBy.MattersByCategory & value;
-                this.DepartmentDetailSection.Visible = this._groupBy == MatterProfitabilityReportGroupBy.MattersByDepartment & value;
+                this.MatterDetailSection.Visible = this._groupBy == MatterProfitabilityReportGroupBy.Matter & value;
+                this.EmployeeDetailSection.Visible = this._groupBy == MatterProfitabilityReportGroupBy.FeeEarner & value;
+                this.ClientDetailSection.Visible = this._groupBy == MatterProfitabilityReportGroupBy.Client & value;
+                this.CategoryDetailSection.Visible = this._groupBy == MatterProfitabilityReportGroupBy.MatterCategory & value;
+                this.DepartmentDetailSection.Visible = this._groupBy == MatterProfitabilityReportGroupBy.Department & value;
             }
         }
 

@@ -36,6 +36,9 @@ namespace LANBEREX.Accounting.Interface.Constants
         [EnumInfo("Fixed")]
         Fixed = 7,
         CapHourlyFeeItem = 8,
-        ServiceProviderItem = 9
+        ServiceProviderItem = 9,
+        // another version's names that the accounting reports (029) use, with no counterpart here
+        Refund = 10,
+        SupplierChargeDisbursement = 11,
     }
 }

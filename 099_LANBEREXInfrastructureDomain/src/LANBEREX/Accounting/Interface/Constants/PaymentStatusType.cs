@@ -33,6 +33,8 @@ namespace LANBEREX.Accounting.Interface.Constants
         [EnumInfo("Cancelled")]
         Irrelevant = 4,
         All = 5,
-        ApprovedForPayment = 6
+        ApprovedForPayment = 6,
+        // another version's names that the accounting reports (029) use, with no counterpart here
+        PartiallyPaid = 7,
     }
 }

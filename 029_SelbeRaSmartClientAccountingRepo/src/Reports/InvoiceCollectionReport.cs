@@ -1,0 +1,24 @@
+using System;
+using System.Collections.Generic;
+using LANBEREX.Accounting.Interface.Constants;
+using SelbeRa.SmartClient.Accounting.Report.Controllers;
+
+namespace SelbeRa.SmartClient.Accounting.Report.Reports
+{
+    /// <summary>The Invoice Collection Report in its plainest form (see <see cref="AccountingListReport"/>): a line for each invoice.</summary>
+    public class InvoiceCollectionReport : AccountingListReport
+    {
+        public InvoiceCollectionReport()
+            : base("Invoice Collection Report")
+        {
+        }
+
+        public MatterLevelReportGrouping GroupBy { get; set; }
+
+        public void SetData(UIInvoiceLedgerReportData data)
+        {
+            Subtitle = Describe("Group by", GroupBy);
+            SetRows(data);
+        }
+    }
+}
