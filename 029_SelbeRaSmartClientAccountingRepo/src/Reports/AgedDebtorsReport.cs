@@ -29,7 +29,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Reports
         /// <summary>The age bands the rows fall in, counted back from the date.</summary>
         public void SetAgeRanges(IList<Range<DateTime?>> ageRanges, DateTime? asAt)
         {
-            Subtitle = string.Join("; ", new[] { Subtitle, string.Format("As at {0:d}", asAt), "Ages " + string.Join(", ", ageRanges) });
+            Subtitle = string.Join("; ", new[] { Subtitle, string.Format("As at {0:d}", asAt), "Ages " + string.Join(", ", ageRanges ?? new Range<DateTime?>[0]) });
         }
     }
 }

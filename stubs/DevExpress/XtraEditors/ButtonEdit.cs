@@ -253,9 +253,11 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>The panel a PopupContainerEdit drops down; it closes its owner's popup when asked.</summary>
-    public class PopupContainerControl : XtraUserControl
+    public class PopupContainerControl : XtraUserControl, System.ComponentModel.ISupportInitialize
     {
         public PopupContainerControl() { Visible = false; }
+        public void BeginInit() { }
+        public void EndInit() { }
         public PopupContainerEdit OwnerEdit { get; internal set; }
         public RepositoryItemPopupContainerEdit PopupContainerProperties { get { return OwnerEdit?.Properties; } }
     }
