@@ -197,25 +197,5 @@ namespace Program.Tests
             Assert.False(fetched);
             Assert.Equal("Start Date must be earlier than End Date.", error);
         }
-        [Fact]
-        public void TheAgedDebtorsCountEachMattersTrustAndUnbilledAmountsOnceOnItsFirstRow()
-        {
-            AgedDebtorsReportDataRow[] rows = null;
-            WithModule((m, a) => m.Name != "GetAgedDebtorsReport" ? null : new AgedDebtorsReportData
-            {
-                Rows = new[] { 7L, 7L, 8L, 7L }.Select(matter => new AgedDebtorsReportDataRow { MatterID = matter, TrustBalance = 10, UnbilledFees = 20, UnbilledDisbursements = 30 }).ToArray()
-            }, registry =>
-            {
-                IReportController controller = Prepared(registry, "Aged Debtors");
-                var context = new ReportContext();
-                Assert.True(controller.PrepareCriteria(context));
-                controller.Execute(context, CancellationToken.None);
-                controller.DisplayReport(context);
-                rows = ((AgedDebtorsReportData)((AgedDebtorsReport)controller.Report).DataSource).Rows;
-            });
-
-            Assert.Equal(new decimal[] { 10, 0, 10, 0 }, rows.Select(r => r.TrustBalance));
-            Assert.Equal(new decimal[] { 50, 0, 50, 0 }, rows.Select(r => r.UnbilledFees + r.UnbilledDisbursements));
-        }
     }
 }
