@@ -33,6 +33,11 @@ using LANBEREX.SmartClient.Infrastructure.Module.Constants;
 using LANBEREX.SmartClient.Infrastructure.Interface.Constants;
 using LANBEREX.Infrastructure.Interface.Constants;
 using System.Runtime.Remoting.Messaging;
+using LANBEREX.BusinessCore.Interface.DataTypes;
+using LANBEREX.Infrastructure.Domain;
+using LANBEREX.WebService.ServiceContracts.DataTypes;
+using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
+using DistributionItemArgKey = LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {
@@ -118,13 +123,47 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // The item is marked completed as soon as the report is attached, before any later
             // distribution step has run.
             item.DistributionProcessStatus =
-                Infrastructure.Interface.Constants.DistributionProcessStatus.DistributionCompletedSucessfully;
+                Infrastructure.Interface.Constants.DistributionProcessStatus.Succeeded;
             item.DistributionArgs[DistributionItemArgKey.DistributableItemType] =
                 "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.PreBillReport";
             item.DistributionArgs[DistributionItemArgKey.DistributableItemTypeName] = "Matter Pre-Bill";
         }
 
         #endregion
+
+        /// <summary>
+        /// The matters the pre-bill criteria find, a page at a time, with their account summaries:
+        /// the matter criteria (division, persons, client, matter) and the accounting ones (the
+        /// billing period, the least unbilled amounts, whether non-billable matters count). A
+        /// summary whose matter the business core does not find is left out.
+        /// </summary>
+        PagedList<UIMatterAccountSummary> DoFindMatters(PrintPreBillFilterCriteria criteria, PageInfo pageInfo)
+        {
+            PagedList<MatterAccountSummary> resultList = AccountingService.FindMatterAccountSummariesWithCriteria(new MatterSearchCriteria
+            {
+                DivisionID = criteria.DivisionID,
+                ClientID = criteria.ClientID,
+                ActingEmployeeID = criteria.ActingPersonID,
+                ResponsibleEmployeeID = criteria.ResponsiblePersonID,
+                MatterIDs = criteria.MatterID.HasValue ? new[] { criteria.MatterID.Value } : null
+            },
+            new MatterAccountingCriteria
+            {
+                BillingPeriodStart = criteria.StartDate,
+                BalancesAsAt = criteria.EndDate,
+                MinWip = criteria.MinWip,
+                MinDisbursement = criteria.MinDisbursement,
+                MinAnticipatedDisbursement = criteria.MinAnticipatedDisbursement,
+                MinCost = criteria.MinCost,
+                IncludeNoBillableItem = criteria.IncludeNonBillable
+            }, new SummaryAmountType[0], pageInfo, false);
+
+            long[] matterIDs = resultList.Select(mt => mt.MatterID).Distinct().ToArray();
+            Dictionary<long, Matter> matterMap = BusinessCoreService.FindMattersByCriteriaSet(new MatterSearchCriteria { MatterIDs = matterIDs }, new PageInfo(0, Int32.MaxValue))
+                .Results.Select(ma => EntityTranslatorService.Translate<Matter>(ma)).ToDictionary(mt => mt.MatterID);
+            resultList.Where(rl => !matterMap.ContainsKey(rl.MatterID)).ToList().ForEach(item => resultList.Remove(item));
+            return PagedListBuilder.Build(resultList, (MatterAccountSummary ma) => new UIMatterAccountSummary(ma, new FormattedMatter(matterMap[ma.MatterID])));
+        }
 
         #region service operations
 

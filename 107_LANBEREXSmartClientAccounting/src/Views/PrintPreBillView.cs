@@ -55,7 +55,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 				// custom select mode.
 				this.ItemXtraGridView = this.mattersGridView;
 				this.SelectionXtraGridView = this.selectionGridView;
-				this.ListViewMode = SmartClient.Infrastructure.Interface.Constants.ListViewModes.CustomSelect;
+				this.ListViewMode = SmartClient.Infrastructure.Interface.Constants.ListViewModes.SelectMultipleMode;
 			}
 		}
 
@@ -252,7 +252,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.ClientID"] = matter.Inner.Matter.ClientID;
 			// The item is marked Processed before the remaining type arguments are written, so
 			// those keys are filled in after the status change.
-			item.DistributionProcessStatus = Infrastructure.Interface.Constants.DistributionProcessStatus.Processed;
+			item.DistributionProcessStatus = Infrastructure.Interface.Constants.DistributionProcessStatus.Succeeded;
 			// The same type key and value as in DistributionOptions are also set on each item.
 			item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableItemType"] = "LANBEREX.Accounting.Interface.Constants.DistributionItemTypes.PreBillReport";
 			item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableItemTypeName"] = "Report";
@@ -795,7 +795,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.Controls.Add(this.selectAllSimpleButton);
-			this.ListViewMode = LANBEREX.SmartClient.Infrastructure.Interface.Constants.ListViewModes.CustomSelect;
+			this.ListViewMode = LANBEREX.SmartClient.Infrastructure.Interface.Constants.ListViewModes.SelectMultipleMode;
 			this.Name = "PrintPreBillView";
 			this.ShowBottomButtons = true;
 			this.Size = new System.Drawing.Size(643, 448);
