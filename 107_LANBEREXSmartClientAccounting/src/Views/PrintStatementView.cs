@@ -1,6 +1,7 @@
 namespace LANBEREX.SmartClient.Accounting.Views
 {
     using System;
+    using PageInfo = LANBEREX.Infrastructure.Interface.PageInfo;
     using System.Collections.Generic;
     using System.Drawing;
     using System.IO;
@@ -16,7 +17,6 @@ namespace LANBEREX.SmartClient.Accounting.Views
     using LANBEREX.SmartClient.Infrastructure.Interface.Constants;
     using LANBEREX.SmartClient.Infrastructure.Interface.Services;
     using LANBEREX.SmartClient.Infrastructure.Library.Constants;
-    using LANBEREX.SmartClient.Infrastructure.Library.Domain;
     using LANBEREX.SmartClient.Infrastructure.Library.UI;
     using LANBEREX.SmartClient.Infrastructure.Library.Views;
     using LANBEREX.WebService.ServiceContracts;
@@ -33,8 +33,6 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
     using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 
-    using CustomValidationRule = LANBEREX.SmartClient.Infrastructure.Library.Domain.CustomValidationRule;
-    using IPresenter = LANBEREX.SmartClient.Infrastructure.Interface.IPresenter;
 
     using DevExpress.XtraGrid.Views.Base;
 

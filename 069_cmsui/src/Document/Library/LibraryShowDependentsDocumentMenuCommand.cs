@@ -10,7 +10,7 @@ namespace CMS.Ui.Document.Library
     using CMS.Ui.Archive.Forms;
     using CMS.Ui.Doc;
     using CMS.Ui.Images;
-    using CMS.Ui.Localisation;
+    using CMS.Business.Localisation;
     using CMS.Ui.Util;
     using System;
     using System.Collections.Generic;
@@ -27,10 +27,10 @@ namespace CMS.Ui.Document.Library
         {
             set
             {
-                if (value == ExplorerContextState.DocumentContext)
+                if (value != ExplorerContextState.Invalid)
                 {
                     List<string> packagePermissions = new List<string>(0);
-                    // Enabled only for exactly one selected document in document context, with
+                    // Enabled only for exactly one selected document in a valid context, with
                     // UPDATE support.
                     base.Enabled = (base.documents.Count == 1) && base.IsSupported(SecurityContextManager.SecurityAction.UPDATE, packagePermissions);
                 }
