@@ -15,6 +15,11 @@ using LANBEREX.SmartClient.Accounting.Views;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
+using LANBEREX.Infrastructure.Library;
+using LANBEREX.WebService.ServiceContracts.BusinessCore.DataTypes;
+using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
+using LANBEREX.SmartClient.Infrastructure.Interface.Services;
+using LANBEREX.Infrastructure.Interface.Services;
 using Xunit;
 
 namespace Program.Tests
@@ -138,6 +143,40 @@ namespace Program.Tests
             SetField(presenter, type, "_unmatcheds", new List<BankFeedTransactionData> { new BankFeedTransactionData { Type = TransactionType.Payment, Amount = 10m } });
             Assert.Equal(-40m, presenter.CalculateOutOfBalance());
             Assert.Equal(new[] { 1220m, -40m, 10m }, shown);
+        }
+
+        static T Proxy<T>(Func<string, object[], object> answer)
+        {
+            return (T)new Answering<T>(answer).GetTransparentProxy();
+        }
+
+        [Fact]
+        public void PreBillTask_FindsTheMattersItsCriteriaAskFor()
+        {
+            MatterAccountingCriteria asked = null;
+            var presenter = new PrintPreBillViewPresenter();
+            presenter.AccountingService = Proxy<IAccountingService>((name, args) =>
+            {
+                var page = (PageInfo)args[3];
+                asked = (MatterAccountingCriteria)args[1];
+                var summaries = page.PageIndex == 0
+                    ? new[] { new MatterAccountSummary { MatterID = 1 }, new MatterAccountSummary { MatterID = 2 } }
+                    : new MatterAccountSummary[0];
+                return new PagedList<MatterAccountSummary>(summaries, 2, page.PageIndex, page.PageSize);
+            });
+            // The business core knows matter 1 only.
+            presenter.BusinessCoreService = Proxy<IBusinessCoreService>((name, args) => new MatterPagedList
+            {
+                Results = new PagedList<MatterSimpleAggregate>(new[] { new MatterSimpleAggregate() }, 1, 0, int.MaxValue)
+            });
+            presenter.EntityTranslatorService = Proxy<IEntityTranslatorService>((name, args) => new Matter { MatterID = 1, MatterNumber = "M-1", Client = new Client() });
+
+            var criteria = SerializationUtils.GetString(new PrintPreBillFilterCriteria { MinWip = 500m, StartDate = new DateTime(2024, 1, 1) });
+            var found = ((IBatchReportTaskPresenter)presenter).FindItems(criteria).Cast<UIMatterAccountSummary>().ToList();
+
+            Assert.Equal(new long[] { 1 }, found.Select(m => m.MatterID).ToArray());
+            Assert.Equal(500m, asked.MinWip);
+            Assert.Equal(new DateTime(2024, 1, 1), asked.BillingPeriodStart);
         }
     }
 }
