@@ -22,6 +22,8 @@ using LANBEREX.Infrastructure.Interface.Services;
 using System;
 using LANBEREX.BusinessCore.Interface.DataTypes;
 using DevExpress.XtraPrinting;
+using InvoiceSearchCriteria = LANBEREX.WebService.ServiceContracts.DataTypes.InvoiceSearchCriteria;
+using PageInfo = LANBEREX.Infrastructure.Interface.PageInfo;
 
 namespace LANBEREX.SmartClient.Accounting.Controllers
 {
