@@ -3,18 +3,13 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using CMS.Business.ArchiveManagement;
-using CMS.Business.ConfigurationManagement;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
-using CMS.Business.DocumentLibrary;
 using CMS.Business.Domain;
 using CMS.Business.Security.Shared;
 using CMS.Business.Util;
 using CMS.Ui.Archive;
 using CMS.Ui.Archive.Forms;
-using CMS.Ui.Archive.Panels;
-using CMS.Ui.Archive.Views;
 using CMS.Ui.Images;
 
 #endregion
@@ -50,7 +45,7 @@ namespace CMS.Ui.Document.Library
                 {
                     // Only a selected item can enable the entry, and then only if the user may add
                     // to it. The empty field list means no particular metadata fields are checked.
-                    case (ExplorerContextState.EXPLORER_ITEM_SELECTED):
+                    case (not ExplorerContextState.Invalid):
                         List<string> _metadataFields = new List<string>(0);
                         this.Enabled = IsSupported(SecurityContextManager.SecurityAction.CREATE, _metadataFields);
                         return;
