@@ -11,6 +11,7 @@ using SelbeRa.SmartClient.Accounting.Report.Reports;
 using System;
 using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Infrastructure.Interface.Services;
+using GeneralLedgerReportParameter = LANBEREX.SmartClient.Accounting.Reports.GeneralLedgerReportParameter;
 
 namespace SelbeRa.SmartClient.Accounting.Report.Controllers
 {

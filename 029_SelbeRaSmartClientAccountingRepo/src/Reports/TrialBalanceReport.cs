@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting;
+using GeneralLedgerReportParameter = LANBEREX.SmartClient.Accounting.Reports.GeneralLedgerReportParameter;
 
 namespace SelbeRa.SmartClient.Accounting.Report.Reports
 {
