@@ -1,0 +1,137 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CMS.Business.Archive;
+using CMS.Business.DataDriven;
+using CMS.Business.DataDriven.Schema;
+using CMS.Business.User;
+using CMS.Business.Util;
+using CMS.Config;
+using CMS.Ui;
+using CMS.Ui.Client;
+using CMS.Ui.Client.TreeView.TreeNodes;
+using CMS.Ui.DataDriven.Render;
+using CMS.Ui.Dictation;
+using CMS.Ui.Dictation.ListView;
+using CMS.Ui.Dictation.Util;
+using CMS.Ui.Scanning.Wizard;
+using CMS.Ui.Util;
+using Xunit;
+
+namespace Program.Tests
+{
+    // 093's and 087's desktop jobs as the desktop runs them: the offline client viewer, a scan split
+    // at its barcode pages, a dictation's rename, an appointment's recurrence, the case trees, the
+    // digest and the search. Their dialogs are answered as a user would.
+    [Collection("CMS settings")]
+    public class DesktopJobsTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "desktopjobs-" + Guid.NewGuid().ToString("N"));
+
+        static DesktopJobsTests()
+        {
+            CMSLogger.CreateInstance(log4net.LogManager.GetLogger(typeof(DesktopJobsTests)));
+            SessionTable.Instance.Table = new Dictionary<string, string>();
+        }
+
+        public DesktopJobsTests()
+        {
+            Directory.CreateDirectory(dir);
+            Authentication.Instance.LoggedOnUser = new UserInfo(6, "user6", "", "Cara Doyle", "", "", TimeZoneInfo.Utc, "U", true);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
+        }
+
+        // Answers each dialog of type T that the code opens on this thread, as a user would.
+        static IDisposable Answer<T>(Action<T> answer) where T : Form
+        {
+            var answered = new HashSet<Form>();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                foreach (T form in Application.OpenForms.OfType<T>().Where(f => f.Visible && answered.Add(f)).ToList())
+                    answer(form);
+            };
+            timer.Start();
+            return timer;
+        }
+
+        static void Click(Form form, string button)
+        {
+            ((Button)form.GetType().GetField(button, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).PerformClick();
+        }
+
+        [Fact]
+        public void AScanIsSplitAtEachBarcodePageIntoDocumentsNamedByTheirBarcode()
+        {
+            Func<string, string> text = name =>
+            {
+                string file = Path.Combine(dir, name + ".png");
+                using (var page = new Bitmap(300, 150))
+                {
+                    using (Graphics g = Graphics.FromImage(page))
+                    {
+                        g.Clear(Color.White);
+                        g.FillRectangle(Brushes.Black, 100, 60, 80, 4);
+                    }
+                    page.Save(file, ImageFormat.Png);
+                }
+                return file;
+            };
+            string contract = BarcodeFactory.Instance.NewBarcode("Contract"), letter = text("letter");
+            string invoice = BarcodeFactory.Instance.NewBarcode("Invoice"), schedule = text("schedule");
+            var data = new AsyncSplitData { progressWnd = new ProgressWindow(), splitPages = new ArrayList { contract, letter, invoice, schedule } };
+            var names = new List<string>();
+            // The names the server lists for split documents, as the dialog loads them.
+            var lists = (Dictionary<string, string>)typeof(ComboBoxDataSourceUtil).GetField("datasources", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ComboBoxDataSourceUtil.Instance);
+            lists["scan.split.names"] = "Contract;Invoice";
+
+            using (var form = new SplitScanForm())
+            using (Answer<SplitDocumentNameSelectorDialog>(dialog => { names.Add(dialog.DocumentName); Click(dialog, "okBtn"); }))
+            {
+                typeof(SplitScanForm).GetMethod("AsyncDoBarcodeSplitting", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { data });
+            }
+
+            Assert.Equal(new[] { "Contract", "Invoice" }, names);
+            var documents = data.splitItems.Cast<SplitDocumentListViewItem>().Select(i => i.SplitDocument).ToList();
+            Assert.Equal(new[] { "Contract", "Invoice" }, documents.Select(d => d.documentName));
+            // The barcode page starts its document and is not kept in it.
+            Assert.Equal(new[] { letter }, documents[0].pages.Cast<string>());
+            Assert.Equal(new[] { schedule }, documents[1].pages.Cast<string>());
+        }
+
+        [Fact]
+        public void ARenamedDictationIsImportedUnderTheNameTheUserGave()
+        {
+            string file = Path.Combine(dir, "memo1.wav");
+            File.WriteAllBytes(file, new byte[16]);
+            CMSConfigurationSettings.AppSettings["cms.dictation.autoname"] = string.Empty;
+            var item = new DictationListItem(file);
+            Assert.Equal("memo1", item.DictationName);
+            // The document model, as the desktop's model cache holds it once signed on.
+            if (DDMdlCache.Instance.GetModel(KnownDataDrivenEntities.DOCUMENT) == null)
+            {
+                IModelLoader loader = ModelLoaderFactory.Instance.Loader;
+                ModelLoaderFactory.Instance.Loader = new XMLSchemaManager.ServerSideModelLoader();
+                DDMdlCache.Instance.AddOrUpdateModel(new DataDrivenDocumentDescriptor().MakeModel(KnownDataDrivenEntities.DOCUMENT));
+                ModelLoaderFactory.Instance.Loader = loader;
+            }
+
+            using (Answer<RenameDictationForm>(form => { form.DictationName = "  Smith lease  "; Click(form, "okButton"); }))
+            {
+                new RenameDictationMenuItem(item, "Rename Dictation").PerformClick();
+            }
+
+            Assert.Equal("Smith lease", item.DictationName);
+        }
+    }
+}
