@@ -71,6 +71,43 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void TheOfflineClientViewerListsTheClientsTakenOfflineWithTheirMattersAndDetails()
+        {
+            string root = Path.Combine(dir, "offline") + Path.DirectorySeparatorChar;
+            CMSConfigurationSettings.AppSettings[UiConstants.OFFLINE_WORKAREA_ROOT_KEY] = root;
+            Directory.CreateDirectory(root);
+            File.WriteAllText(Path.Combine(root, "(41)Smith Holdings.xml"),
+                "<Client><attributes>" +
+                "<attribute offlinekey=\"id\" role=\"ID\"><name>ID</name><value>41</value></attribute>" +
+                "<attribute offlinekey=\"name\" role=\"name\"><name>Name</name><value>Smith Holdings</value></attribute>" +
+                "<attribute offlinekey=\"reference\" role=\"reference\"><name>Reference</name><value>SMI01</value></attribute>" +
+                "</attributes>" +
+                "<Case CaseName=\"Smith v Jones\" CaseID=\"7\" CaseDate=\"" + new DateTime(2024, 3, 4).ToString(DateTimeUtil.DATE_FORMAT) +
+                "\" CaseReference=\"M-7\" CaseCategory=\"Litigation\" CaseInstance=\"Civil\" CaseUndertaking=\"NA\"></Case></Client>");
+
+            using (var form = new Form())
+            {
+                var viewer = new OfflineClientCaseViewer { Dock = DockStyle.Fill };
+                form.Controls.Add(viewer);
+                form.Show();
+                var tree = viewer.Controls.OfType<TreeView>().Single();
+                TreeNode clients = tree.Nodes.Cast<TreeNode>().Single();
+                clients.Expand();
+                TreeNode client = clients.Nodes.Cast<TreeNode>().Single();
+                Assert.Equal("Smith Holdings", client.Text);
+                client.Expand();
+                TreeNode category = client.Nodes.Cast<TreeNode>().Single();
+                Assert.Equal("Litigation", category.Text);
+                Assert.Equal("Smith v Jones", category.Nodes[0].Text);
+
+                tree.SelectedNode = client;
+                var details = viewer.Controls.OfType<ListView>().Single();
+                Assert.Equal(new[] { "Name:Smith Holdings", "Reference:SMI01" },
+                    details.Items.Cast<ListViewItem>().Take(2).Select(i => i.Text + ":" + i.SubItems[1].Text));
+            }
+        }
+
+        [Fact]
         public void AScanIsSplitAtEachBarcodePageIntoDocumentsNamedByTheirBarcode()
         {
             Func<string, string> text = name =>

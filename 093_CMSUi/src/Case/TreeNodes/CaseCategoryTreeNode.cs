@@ -456,7 +456,9 @@ namespace CMS.Ui.Case.TreeNodes
             InfoTreeNode infoTreeNode = obj as InfoTreeNode;
 
             if (infoTreeNode == null) return false;
-            // Nodes without a descriptor are never equal, not even to themselves.
+            // A node is equal to itself (Mono's tree finds a node's index by Equals); other nodes
+            // without a descriptor are never equal.
+            if (ReferenceEquals(this, infoTreeNode)) return true;
             if ((infoTreeNode.InfoDescriptor == null) || (this.InfoDescriptor == null)) return false;
 
             return (infoTreeNode.InfoDescriptor.ID == this.InfoDescriptor.ID);
