@@ -6,14 +6,20 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
 using CMS.Business.Archive;
+using CMS.Business.Case;
 using CMS.Business.DataDriven;
+using CMS.Business.DataDriven.Case;
+using CMS.Security;
 using CMS.Business.DataDriven.Schema;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Config;
 using CMS.Ui;
+using CMS.Ui.Case;
 using CMS.Ui.Client;
 using CMS.Ui.Client.TreeView.TreeNodes;
 using CMS.Ui.DataDriven.Render;
@@ -65,9 +71,61 @@ namespace Program.Tests
             return timer;
         }
 
+        // Under Mono an expand that scrolls the shown tree waits on an X event that the other
+        // windows' thread may take; within an update the tree is redrawn instead.
+        static void Expand(TreeNode node)
+        {
+            node.TreeView.BeginUpdate();
+            node.Expand();
+            node.TreeView.EndUpdate();
+        }
+
         static void Click(Form form, string button)
         {
             ((Button)form.GetType().GetField(button, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).PerformClick();
+        }
+
+        // A server session that answers each call through the given function.
+        class Session<T> : RealProxy
+        {
+            readonly Func<string, object[], object> answer;
+
+            Session(Func<string, object[], object> answer) : base(typeof(T))
+            {
+                this.answer = answer;
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                return new ReturnMessage(answer(call.MethodName, call.InArgs), null, 0, call.LogicalCallContext, call);
+            }
+
+            // Makes it the business adapter's session in the given field until disposed.
+            public static IDisposable Serve(string field, Func<string, object[], object> answer)
+            {
+                FieldInfo holder = typeof(BusinessAdapter).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic);
+                object previous = holder.GetValue(BusinessAdapter.Instance);
+                holder.SetValue(BusinessAdapter.Instance, new Session<T>(answer).GetTransparentProxy());
+                return new Restore(() => holder.SetValue(BusinessAdapter.Instance, previous));
+            }
+        }
+
+        class Restore : IDisposable
+        {
+            readonly Action undo;
+            public Restore(Action undo) { this.undo = undo; }
+            public void Dispose() { undo(); }
+        }
+
+        // Models as the desktop's model cache holds them once signed on.
+        static void Cache(params IDataDrivenModel[] models)
+        {
+            IModelLoader loader = ModelLoaderFactory.Instance.Loader;
+            ModelLoaderFactory.Instance.Loader = new XMLSchemaManager.ServerSideModelLoader();
+            foreach (IDataDrivenModel model in models)
+                DDMdlCache.Instance.AddOrUpdateModel(model);
+            ModelLoaderFactory.Instance.Loader = loader;
         }
 
         [Fact]
@@ -92,10 +150,10 @@ namespace Program.Tests
                 form.Show();
                 var tree = viewer.Controls.OfType<TreeView>().Single();
                 TreeNode clients = tree.Nodes.Cast<TreeNode>().Single();
-                clients.Expand();
+                Expand(clients);
                 TreeNode client = clients.Nodes.Cast<TreeNode>().Single();
                 Assert.Equal("Smith Holdings", client.Text);
-                client.Expand();
+                Expand(client);
                 TreeNode category = client.Nodes.Cast<TreeNode>().Single();
                 Assert.Equal("Litigation", category.Text);
                 Assert.Equal("Smith v Jones", category.Nodes[0].Text);
@@ -156,12 +214,7 @@ namespace Program.Tests
             Assert.Equal("memo1", item.DictationName);
             // The document model, as the desktop's model cache holds it once signed on.
             if (DDMdlCache.Instance.GetModel(KnownDataDrivenEntities.DOCUMENT) == null)
-            {
-                IModelLoader loader = ModelLoaderFactory.Instance.Loader;
-                ModelLoaderFactory.Instance.Loader = new XMLSchemaManager.ServerSideModelLoader();
-                DDMdlCache.Instance.AddOrUpdateModel(new DataDrivenDocumentDescriptor().MakeModel(KnownDataDrivenEntities.DOCUMENT));
-                ModelLoaderFactory.Instance.Loader = loader;
-            }
+                Cache(new DataDrivenDocumentDescriptor().MakeModel(KnownDataDrivenEntities.DOCUMENT));
 
             using (Answer<RenameDictationForm>(form => { form.DictationName = "  Smith lease  "; Click(form, "okButton"); }))
             {
@@ -169,6 +222,47 @@ namespace Program.Tests
             }
 
             Assert.Equal("Smith lease", item.DictationName);
+        }
+        [Fact]
+        public void TheAllMattersTreeListsTheCasesTheUserMaySeeUnderTheirCategories()
+        {
+            Cache(new DataDrivenCaseModel("oe.conveyance093") { ModelName = "Conveyance", Category = "Property093", Instance = "Conveyance" },
+                new DataDrivenCaseModel("oe.lease093") { ModelName = "Lease", Category = "Property093", Instance = "Lease" },
+                new DataDrivenCaseModel("oe.claim093") { ModelName = "Claim", Category = "Litigation093", Instance = "Claim" });
+            var cases = new List<ICaseInfoDescriptor>
+            {
+                new CaseInfoDescriptor("oe.conveyance093", 93001, 41, "12 High St", "P-1", false),
+                new CaseInfoDescriptor("oe.claim093", 93002, 41, "Smith v Jones", "L-1", false),
+                new CaseInfoDescriptor("oe.lease093", 93003, 42, "Unit 4 lease", "P-2", false),
+                new CaseInfoDescriptor("oe.claim093", 93004, 43, "Sealed claim", "L-2", false),
+            };
+
+            using (Session<IParentCaseMgmtSession>.Serve("caseMgmtSession", (method, args) => cases))
+            using (Session<IRelationshipMgmtSession>.Serve("relationshipMgmtSession", (method, args) => 0))
+            using (Session<IACLSecurityMgmtSession>.Serve("securityMgmtSession", (method, args) => ((IDDInfoDescriptor)args[1]).ID != 93004))
+            using (var form = new Form())
+            {
+                form.Controls.Add(new AllCaseViewer { Dock = DockStyle.Fill });
+                form.Show();
+                TreeView tree = All<TreeView>(form).Single();
+                TreeNode root = tree.Nodes[0];
+                Expand(root);
+
+                Assert.Equal(new[] { "Litigation093: Smith v Jones", "Property093: 12 High St, Unit 4 lease" },
+                    root.Nodes.Cast<TreeNode>().Select(c => c.Text + ": " + string.Join(", ", c.Nodes.Cast<TreeNode>().Select(n => n.Text))));
+            }
+        }
+
+        static List<T> All<T>(Control parent) where T : Control
+        {
+            var found = new List<T>();
+            foreach (Control child in parent.Controls)
+            {
+                if (child is T)
+                    found.Add((T)child);
+                found.AddRange(All<T>(child));
+            }
+            return found;
         }
     }
 }
