@@ -159,7 +159,7 @@ namespace Program.Tests
         [Fact]
         public void TheSearchTermBuilderRowsGiveTheQueryOfTheirFieldAndValueAndAnEmptyRowGivesNone()
         {
-            if (ModelLoaderFactory.Instance.Loader == null)
+            if (!(ModelLoaderFactory.Instance.Loader is XMLSchemaManager.ServerSideModelLoader))
                 ModelLoaderFactory.Instance.Loader = new XMLSchemaManager.ServerSideModelLoader();
             var previous = DDMdlCache.Instance.GetModel(KnownDataDrivenEntities.DOCUMENT);
             var model = (DataDrivenModel)new DataDrivenDocumentDescriptor().MakeModel(KnownDataDrivenEntities.DOCUMENT);
@@ -347,7 +347,7 @@ namespace Program.Tests
         [Fact]
         public void TheAdvancedSearchTabBuildsTheQueryOfTheChosenRecordKindAndItsFieldTerms()
         {
-            if (ModelLoaderFactory.Instance.Loader == null)
+            if (!(ModelLoaderFactory.Instance.Loader is XMLSchemaManager.ServerSideModelLoader))
                 ModelLoaderFactory.Instance.Loader = new XMLSchemaManager.ServerSideModelLoader();
             var matters = new DataDrivenGenericOneToManyModel("oe.test.matterlist") { ModelName = "Conveyance" };
             matters.Attributes["searchable"] = "true";

@@ -5,24 +5,38 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Tcp;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
 using CMS.Business.Archive;
 using CMS.Business.Case;
+using CMS.Business.Configuration;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Case;
 using CMS.Security;
 using CMS.Business.DataDriven.Schema;
 using CMS.Business.User;
+using CMS.Business.Search;
 using CMS.Business.Util;
 using CMS.Config;
+using CMS.Domain;
 using CMS.Ui;
+using CMS.Ui.Calendar;
 using CMS.Ui.Case;
+using CMS.Ui.Case.Digest;
 using CMS.Ui.Client;
 using CMS.Ui.Client.TreeView.TreeNodes;
 using CMS.Ui.DataDriven.Render;
+using CMS.Ui.Desktop;
+using CMS.Diary.Calendar.Shared;
+using CMS.Diary.Calendar.Ui;
+using DevExpress.XtraScheduler;
 using CMS.Ui.Dictation;
 using CMS.Ui.Dictation.ListView;
 using CMS.Ui.Dictation.Util;
@@ -104,10 +118,16 @@ namespace Program.Tests
             // Makes it the business adapter's session in the given field until disposed.
             public static IDisposable Serve(string field, Func<string, object[], object> answer)
             {
-                FieldInfo holder = typeof(BusinessAdapter).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic);
-                object previous = holder.GetValue(BusinessAdapter.Instance);
-                holder.SetValue(BusinessAdapter.Instance, new Session<T>(answer).GetTransparentProxy());
-                return new Restore(() => holder.SetValue(BusinessAdapter.Instance, previous));
+                return Serve(typeof(BusinessAdapter), field, BusinessAdapter.Instance, answer);
+            }
+
+            // Makes it the session that the owner's field holds (a static one with no target).
+            public static IDisposable Serve(Type owner, string field, object target, Func<string, object[], object> answer)
+            {
+                FieldInfo holder = owner.GetField(field, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic);
+                object previous = holder.GetValue(target);
+                holder.SetValue(target, new Session<T>(answer).GetTransparentProxy());
+                return new Restore(() => holder.SetValue(target, previous));
             }
         }
 
@@ -116,6 +136,41 @@ namespace Program.Tests
             readonly Action undo;
             public Restore(Action undo) { this.undo = undo; }
             public void Dispose() { undo(); }
+        }
+
+        // The server's settings as the desktop reads them: it has none of its own, so each
+        // setting is its default.
+        public class ServerSettings : MarshalByRefObject, IRemoteConfiguration
+        {
+            public IDomain GetDomainConfig() { return null; }
+            public IConfigKey ReadKey(string key) { return null; }
+            public Dictionary<string, string> GetConfiguration(IUserInfo userInfo) { return new Dictionary<string, string>(); }
+            public void UpdateKey(string key, string value) { }
+            public void CreateOrUpdateKey(string key, string value, string tag, bool saveToDb = true) { }
+            public bool GetConfigBoolean(string configKey, bool defaultValue) { return defaultValue; }
+            public int GetConfigInt(string configKey, int defaultValue) { return defaultValue; }
+            public string GetConfigString(string configKey, string defaultValue) { return defaultValue; }
+        }
+
+        static int port;
+
+        // Publishes a session on this machine where the session table sends the desktop for it.
+        static void Publish(string name, MarshalByRefObject session)
+        {
+            if (port == 0)
+            {
+                var listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                port = ((IPEndPoint)listener.LocalEndpoint).Port;
+                listener.Stop();
+                ChannelServices.RegisterChannel(new TcpChannel(new Hashtable { { "name", "jobs093" }, { "port", port } }, null, null), false);
+            }
+            if (RemotingServices.GetServerTypeForUri("CMS." + name) == null)
+                RemotingServices.Marshal(session, "CMS." + name);
+            var field = typeof(SessionTable).GetField("_sessionTable", BindingFlags.Instance | BindingFlags.NonPublic);
+            var table = (Dictionary<string, string>)field.GetValue(SessionTable.Instance) ?? new Dictionary<string, string>();
+            table[name] = "tcp://localhost:" + port + "/CMS." + name;
+            SessionTable.Instance.Table = table;
         }
 
         // Models as the desktop's model cache holds them once signed on.
@@ -250,6 +305,62 @@ namespace Program.Tests
 
                 Assert.Equal(new[] { "Litigation093: Smith v Jones", "Property093: 12 High St, Unit 4 lease" },
                     root.Nodes.Cast<TreeNode>().Select(c => c.Text + ": " + string.Join(", ", c.Nodes.Cast<TreeNode>().Select(n => n.Text))));
+            }
+        }
+
+        [Fact]
+        public void AnAppointmentsRecurrenceIsShownInWords()
+        {
+            var start = new DateTime(2024, 3, 4, 9, 0, 0, DateTimeKind.Utc);
+            var fortnightly = new DiaryRecurrence
+            {
+                RecurrenceType = (int)RecurrenceType.Weekly, Periodicity = 2, Month = 3, WeekDays = (int)(WeekDays.Monday | WeekDays.Wednesday),
+                Range = (int)RecurrenceRange.EndByDate, RecurrenceStart = start, RecurrenceEnd = start.AddMonths(2)
+            };
+
+            // As the appointment editor's "repeats" line shows it (its month the start's, as the
+            // recurrence dialog sets it; the editor itself needs the server's users).
+            Assert.Equal("Repeats: Weekly every 2 week(s) on Monday, Wednesday. Effective from " + start.ToLocalTime().ToShortDateString() +
+                " until " + start.AddMonths(2).ToLocalTime().ToShortDateString(), new AppointmentUiController().GetRecurrenceDescription(fortnightly));
+        }
+
+        [Fact]
+        public void ADigestRowShowsItsActivitysMatterSourceAndFollowUpNote()
+        {
+            IActivitySource appointments = ActivityManager.Instance.Sources.Single(s => s is CalendarAppointmentActivitySource);
+            var meeting = new DiaryAppointment { Subject = "Site visit", FollowUpNote = "Bring the plans" };
+            var matter = new CaseInfoDescriptor("oe.claim093", 93002, 41, "Smith v Jones", "L-1", false);
+
+            var row = new ActivityExplorerControl.ActivityInfoGridRow(new ActivityInfo(meeting, "Site visit", DateTimeUtil.MIN_VALUE, appointments, 0, 6, matter));
+
+            Assert.Equal("L-1 - Smith v Jones", row.GetFieldValue("Matter"));
+            Assert.Equal(appointments.Name, row.GetFieldValue("Category"));
+            Assert.Equal("Bring the plans", row.GetFieldValue("Message"));
+            // An activity with no time of its own shows no date.
+            Assert.Null(row.GetFieldValue("Date"));
+        }
+
+        [Fact]
+        public void ASearchFromTheDesktopsBoxAsksTheServerForItsTrimmedTextAsTheSignedOnUser()
+        {
+            var asked = new System.Collections.Concurrent.BlockingCollection<ISearchDetails>();
+            using (Session<ISearchMgmtSession>.Serve(typeof(SearchMgmtSessionSingleton), "_instance", null, (method, args) =>
+            {
+                if (method == "Search")
+                    asked.Add((ISearchDetails)args[0]);
+                return null;
+            }))
+            {
+                Publish("ConfigurationMgmtSession", new ServerSettings());
+                OptionsUserControl.Instance.UseServerSearch = true;
+                OptionsUserControl.Instance.LookFor = "  Smith Holdings ";
+                OptionsUserControl.Instance.PerformSearch();
+
+                ISearchDetails details;
+                Assert.True(asked.TryTake(out details, 10000));
+                Assert.Equal("Smith Holdings", details.SearchText);
+                Assert.Equal(6, details.UserId);
+                Assert.Equal(1000, details.MaxResults);
             }
         }
 

@@ -83,7 +83,7 @@ namespace Program.Tests
             var loose = new DataDrivenAttributeModel { Name = "Due", SqlName = "due" };
             loose.Attributes["criticalattribute"] = "True";
             uncategorised.AddAttributeModel(loose);
-            if (ModelLoaderFactory.Instance.Loader == null)
+            if (!(ModelLoaderFactory.Instance.Loader is CMS.Business.DataDriven.Schema.XMLSchemaManager.ServerSideModelLoader))
                 ModelLoaderFactory.Instance.Loader = new CMS.Business.DataDriven.Schema.XMLSchemaManager.ServerSideModelLoader();
             DDMdlCache.Instance.AddOrUpdateModel(deed);
             DDMdlCache.Instance.AddOrUpdateModel(uncategorised);
