@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using CMS.Business.Domain;
 using CMS.Business.Util;
+using CMS.Ui.Forms.Navigator;
 using CMS.Ui.Notification;
 using CMS.Ui.Outlook;
 using CMS.Ui.Status;
@@ -14,7 +15,7 @@ namespace CMS.Ui.Desktop
 {
 	/// <summary>
 	/// The main window once the user has logged on to the CMS server: the MDI parent of the desktop's windows, with
-	/// the ribbon's application menu (options, summary page, exit), the status bar and the notifications of the
+	/// the ribbon's application menu (options, summary page, exit), the navigator, the status bar and the notifications of the
 	/// logged-on user, and the Word bridge host that the Office add-ins call on its named pipe. Closing it stops the
 	/// host and logs the user off the server.
 	/// </summary>
@@ -48,6 +49,11 @@ namespace CMS.Ui.Desktop
 				applicationMenu.AddItems(new OptionsApplicationMenuButton(), new ShowSummaryPageApplicationMenuButton(), exitItem);
 				applicationMenu.Ribbon = ribbon;
 				ribbon.ApplicationButtonText = DomainManager.Instance.Domain;
+
+				// The navigator (search, clients, cases) is docked on the left, as the offline desktop docks its own.
+				DockPanel navigatorPanel = dockingManager.AddPanel(DockingStyle.Left);
+				navigatorPanel.Text = navigatorPanel.TabText = NavigatorControl.Instance.Text;
+				navigatorPanel.Controls.Add(NavigatorControl.Instance);
 
 				Controls.Add(CMSStatus.Instance.StatusBar);
 				Controls.Add(ribbon);
