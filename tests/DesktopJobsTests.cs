@@ -94,6 +94,13 @@ namespace Program.Tests
             node.TreeView.EndUpdate();
         }
 
+        // A message box the code shows on a failure is closed, so that the test fails rather than waits.
+        static void CloseMessageBox(Form form)
+        {
+            if (form.GetType().Name == "MessageBoxForm")
+                form.Close();
+        }
+
         static void Click(Form form, string button)
         {
             ((Button)form.GetType().GetField(button, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).PerformClick();
@@ -198,6 +205,7 @@ namespace Program.Tests
                 "<Case CaseName=\"Smith v Jones\" CaseID=\"7\" CaseDate=\"" + new DateTime(2024, 3, 4).ToString(DateTimeUtil.DATE_FORMAT) +
                 "\" CaseReference=\"M-7\" CaseCategory=\"Litigation\" CaseInstance=\"Civil\" CaseUndertaking=\"NA\"></Case></Client>");
 
+            using (Answer<Form>(CloseMessageBox))
             using (var form = new Form())
             {
                 var viewer = new OfflineClientCaseViewer { Dock = DockStyle.Fill };
@@ -247,6 +255,7 @@ namespace Program.Tests
 
             using (var form = new SplitScanForm())
             using (Answer<SplitDocumentNameSelectorDialog>(dialog => { names.Add(dialog.DocumentName); Click(dialog, "okBtn"); }))
+            using (Answer<Form>(CloseMessageBox))
             {
                 typeof(SplitScanForm).GetMethod("AsyncDoBarcodeSplitting", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { data });
             }
