@@ -21,17 +21,13 @@ using Microsoft.Practices.CompositeUI.SmartParts;
 using LANBEREX.Accounting.Interface;
 using LANBEREX.Accounting.Interface.AccountingEvents;
 using LANBEREX.Accounting.Interface.DataTypes;
-using LANBEREX.SmartClient.Accounting.Implementation.AccountingEvents;
-using LANBEREX.SmartClient.BusinessCore.Implementation.BusinessEntities;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Interface.Repositories;
-using LANBEREX.WebService.ServiceContracts.BankFeeds.DataContracts;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 using CellValueChangedEventArgs = DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs;
 using RowAllowEventArgs = DevExpress.XtraGrid.Views.Base.RowAllowEventArgs;
 using FocusedRowChangedEventArgs = DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs;
-using static LANBEREX.Accounting.Interface.Constants;
+using LANBEREX.Accounting.Interface.Constants;
 
 namespace LANBEREX.SmartClient.Accounting
 {

@@ -22,7 +22,6 @@ using LANBEREX.SmartClient.BusinessCore.Views;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.Constants;
-using MsgBox = LANBEREX.SmartClient.Infrastructure.Library.UI.MsgBox;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using System;
 using System.Collections.Generic;
@@ -31,11 +30,9 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
-using LANBEREX.SmartClient.Infrastructure.Library.Extensions;
 using LANBEREX.SmartClient.Accounting.Views;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using System.Threading.Tasks;
-using LANBEREX.BusinessCore.Interface.BusinessEntities.Report;
 
 namespace LANBEREX.SmartClient.Accounting
 {

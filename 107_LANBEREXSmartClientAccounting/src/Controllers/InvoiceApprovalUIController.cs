@@ -43,7 +43,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
 
         public IList<ApprovalAssigneeType> GetValidAssigneeTypes()
         {
-            return new[] { ApprovalAssigneeType.Default, ApprovalAssigneeType.Person, ApprovalAssigneeType.PersonGroup };
+            return new[] { ApprovalAssigneeType.ActingPerson, ApprovalAssigneeType.ResponsiblePerson, ApprovalAssigneeType.UserOrGroup };
         }
 
         /// <param name="subjectId">Invoice ID</param>
@@ -57,6 +57,15 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
             ActionCatalog.Execute("O:Accounting.PrintInvoice", WorkItem, this, target);
 
             return true;
+        }
+
+        /// <summary>
+        /// An invoice opens as it is viewed: its print preview; nothing is changed there, so
+        /// onModified is not called.
+        /// </summary>
+        public bool OpenApprovable(long subjectId, Action onModified)
+        {
+            return ViewApprovable(subjectId);
         }
 
         /// <summary>

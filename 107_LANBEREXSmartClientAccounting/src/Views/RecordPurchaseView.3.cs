@@ -1,4 +1,5 @@
 using System;
+using BaseView = LANBEREX.SmartClient.Infrastructure.Library.Views.BaseView;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
@@ -13,10 +14,7 @@ using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
-using LANBEREX.Infrastructure.Interface.Presenters;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
-using LANBEREX.SmartClient.Accounting.Presenters;
-using LANBEREX.SmartClient.Accounting.Resources;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.Utils;
 using Microsoft.Practices.CompositeUI;
@@ -36,13 +34,11 @@ using DevExpress.XtraTreeList;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
-using LANBEREX.SmartClient.Infrastructure.Interface.EventArgs;
 using LANBEREX.Infrastructure.Interface.EventArgs;
 using LANBEREX.SmartClient.Accounting.Views;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {
-    [SmartPart]
     public partial class RecordPurchaseView : BaseView, IRecordPurchaseView
     {
         private void stageTreeLookUpEdit_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)

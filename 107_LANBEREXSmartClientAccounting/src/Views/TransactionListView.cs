@@ -25,7 +25,6 @@ using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.ObjectBuilder;
 using SelbeRa.SmartClient.Accounting.Interface;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Libary;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors.Repository;
@@ -222,10 +221,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
             this._presenter.SetContext(journal);
             this._searchBar.SetContext(journal);
             addContextMenuItems(matchedTransactionListMode: false);
-            Constants.JournalType journalType = (Constants.JournalType)journal.JournalType;
-            this.officeRibbonPageGroup.Visible = journalType == Constants.JournalType.Office || journalType == Constants.JournalType.Mixed;
-            this.trustRibbonPageGroup.Visible = journalType == Constants.JournalType.Trust || journalType == Constants.JournalType.Mixed;
-            if (journalType == Constants.JournalType.Office)
+            LANBEREX.Accounting.Interface.Constants.JournalType journalType = (LANBEREX.Accounting.Interface.Constants.JournalType)journal.JournalType;
+            this.officeRibbonPageGroup.Visible = journalType == LANBEREX.Accounting.Interface.Constants.JournalType.Office || journalType == LANBEREX.Accounting.Interface.Constants.JournalType.General;
+            this.trustRibbonPageGroup.Visible = journalType == LANBEREX.Accounting.Interface.Constants.JournalType.Trust || journalType == LANBEREX.Accounting.Interface.Constants.JournalType.General;
+            if (journalType == LANBEREX.Accounting.Interface.Constants.JournalType.Office)
             {
                 // The journal entry and ledger layouts are restored only when a transaction layout
                 // was saved. OnSaveSettings always writes all three together. If any restore
@@ -249,7 +248,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     }
                 }
             }
-            else if (journalType == Constants.JournalType.Trust)
+            else if (journalType == LANBEREX.Accounting.Interface.Constants.JournalType.Trust)
             {
                 if (config.TrustTransactionViewLayout != null)
                 {
@@ -348,7 +347,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             this.accountBindingSource.DataSource = (object)list;
         }
 
-        public void OnUpdateLookUpData(IList<Constants.TransactionTypeInfo> transactionTypes, IList<TaxCodeDefinition> taxCodes, IList<UICostCentre> costCentres, IList<Journal> journals, IList<Division> divisions)
+        public void OnUpdateLookUpData(IList<LANBEREX.Accounting.Interface.Constants.TransactionTypeInfo> transactionTypes, IList<TaxCodeDefinition> taxCodes, IList<UICostCentre> costCentres, IList<Journal> journals, IList<Division> divisions)
         {
             this.transactionTypeBindingSource.DataSource = (object)transactionTypes;
             this.taxCodesBindingSource.DataSource = (object)taxCodes;
@@ -686,13 +685,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             if (!this._toShowPrescribedTransactions && _contextJournal != null)
             {
-                if (_contextJournal.JournalType == (int)Constants.JournalType.Office)
+                if (_contextJournal.JournalType == (int)LANBEREX.Accounting.Interface.Constants.JournalType.Office)
                 {
                     config.OfficeTransactionViewLayout = transactionsLayoutMemoryStream.ToArray();
                     config.OfficeJournalEntriesViewLayout = journalEntriesLayoutMemoryStream.ToArray();
                     config.OfficeLedgerViewLayout = ledgerLayoutMemoryStream.ToArray();
                 }
-                else if (_contextJournal.JournalType == (int)Constants.JournalType.Trust)
+                else if (_contextJournal.JournalType == (int)LANBEREX.Accounting.Interface.Constants.JournalType.Trust)
                 {
                     config.TrustTransactionViewLayout = transactionsLayoutMemoryStream.ToArray();
                     config.TrustJournalEntriesViewLayout = journalEntriesLayoutMemoryStream.ToArray();
