@@ -25,7 +25,6 @@ using CMS.Business.User;
 using CMS.Business.Search;
 using CMS.Business.Util;
 using CMS.Config;
-using CMS.Domain;
 using CMS.Ui;
 using CMS.Ui.Calendar;
 using CMS.Ui.Case;
@@ -145,24 +144,12 @@ namespace Program.Tests
             public void Dispose() { undo(); }
         }
 
-        // The server's settings as the desktop reads them: it has none of its own, so each
-        // setting is its default.
-        public class ServerSettings : MarshalByRefObject, IRemoteConfiguration
-        {
-            public IDomain GetDomainConfig() { return null; }
-            public IConfigKey ReadKey(string key) { return null; }
-            public Dictionary<string, string> GetConfiguration(IUserInfo userInfo) { return new Dictionary<string, string>(); }
-            public void UpdateKey(string key, string value) { }
-            public void CreateOrUpdateKey(string key, string value, string tag, bool saveToDb = true) { }
-            public bool GetConfigBoolean(string configKey, bool defaultValue) { return defaultValue; }
-            public int GetConfigInt(string configKey, int defaultValue) { return defaultValue; }
-            public string GetConfigString(string configKey, string defaultValue) { return defaultValue; }
-        }
-
         static int port;
+        static readonly HashSet<string> published = new HashSet<string>();
 
-        // Publishes a session on this machine where the session table sends the desktop for it.
-        static void Publish(string name, MarshalByRefObject session)
+        // Publishes the server's session of the given type on this machine, where the session table
+        // sends the desktop for it.
+        static void Publish(string name, Type session)
         {
             if (port == 0)
             {
@@ -172,11 +159,11 @@ namespace Program.Tests
                 listener.Stop();
                 ChannelServices.RegisterChannel(new TcpChannel(new Hashtable { { "name", "jobs093" }, { "port", port } }, null, null), false);
             }
-            if (RemotingServices.GetServerTypeForUri("CMS." + name) == null)
-                RemotingServices.Marshal(session, "CMS." + name);
+            if (published.Add(name))
+                SessionResolver.RegisterAndPublish(session, "jobs093." + name, WellKnownObjectMode.Singleton);
             var field = typeof(SessionTable).GetField("_sessionTable", BindingFlags.Instance | BindingFlags.NonPublic);
             var table = (Dictionary<string, string>)field.GetValue(SessionTable.Instance) ?? new Dictionary<string, string>();
-            table[name] = "tcp://localhost:" + port + "/CMS." + name;
+            table[name] = "tcp://localhost:" + port + "/jobs093." + name;
             SessionTable.Instance.Table = table;
         }
 
@@ -360,7 +347,7 @@ namespace Program.Tests
                 return null;
             }))
             {
-                Publish("ConfigurationMgmtSession", new ServerSettings());
+                Publish("ConfigurationMgmtSession", typeof(ConfigurationRemoteMgmtSession));
                 OptionsUserControl.Instance.UseServerSearch = true;
                 OptionsUserControl.Instance.LookFor = "  Smith Holdings ";
                 OptionsUserControl.Instance.PerformSearch();
