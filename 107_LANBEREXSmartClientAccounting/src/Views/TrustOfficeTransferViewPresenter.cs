@@ -33,7 +33,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             base.OnViewSet();
             // Transfers between trust and office are limited to cheque or cash; Commit relies on
             // this list to decide whether a cheque number is needed.
-            paymentMethods = AccountingService.FindPaymentMethods().Where(pm => pm.PaymentMethodType == PaymentMethodType.Cheque || pm.PaymentMethodType == PaymentMethodType.Cash).ToList();
+            paymentMethods = AccountingService.FindPaymentMethods().Where(pm => pm.PaymentMethodType == (short)PaymentMethodType.ChequePayment || pm.PaymentMethodType == (short)PaymentMethodType.CashPayment).ToList();
             View.UpdateTransactionTypeLookup(paymentMethods);
             var divisions = AccountingService.FindAccountingDivisions()
                 .Select(ag => new FormattedAccountingDivision(EntityTranslatorService.Translate<AccountingDivision>(ag)))
@@ -77,7 +77,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             var pmthd = paymentMethods.FirstOrDefault(pm => pm.PaymentMethodID == target.PaymentInfo.PaymentMethodID);
             // A cheque number is generated only for cheque payments left blank, so a number typed
             // by the user is kept and cash transfers never consume a sequence value.
-            if (pmthd != null && pmthd.PaymentMethodType == PaymentMethodType.Cheque && string.IsNullOrEmpty(target.PaymentInfo.ChequeNumber))
+            if (pmthd != null && pmthd.PaymentMethodType == (short)PaymentMethodType.ChequePayment && string.IsNullOrEmpty(target.PaymentInfo.ChequeNumber))
             {
                 const string sequenceNametemp = "sequence://SelbeRa/Accounting/ChequeNumber";
                 // The sequence key ends with the source account ID, so each bank account keeps its
@@ -92,7 +92,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // the caller's thread, and stays used even if recording fails.
             await Task.Run(() =>
             {
-                AccountingService.RecordTrustOfficeTransfer(transferDate, target, ref trustTx, ref officeTx);
+                AccountingService.RecordTrustOfficeTransfer(transferDate, target, out trustTx, out officeTx);
             });
         }
 
@@ -117,8 +117,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
             var officeLedger = new FormattedJournal(EntityTranslatorService.Translate<Journal>(AccountingService.GetJournal(division.OfficeJournalID)));
             var trustLedger = new FormattedJournal(EntityTranslatorService.Translate<Journal>(AccountingService.GetJournal(division.TrustJournalID)));
             // Only cash-at-bank accounts can be the source or target of a transfer.
-            officeCashAccounts = officeLedger.GetAccounts(AccountType.CashAtBank).Select(ac => new FormattedAccount(ac)).ToList();
-            trustCashAccounts = trustLedger.GetAccounts(AccountType.CashAtBank).Select(ac => new FormattedAccount(ac)).ToList();
+            officeCashAccounts = officeLedger.GetAccounts(AccountType.Cash).Select(ac => new FormattedAccount(ac)).ToList();
+            trustCashAccounts = trustLedger.GetAccounts(AccountType.Cash).Select(ac => new FormattedAccount(ac)).ToList();
             if (isTrustToOffice)
             {
                 View.UpdateData(trustCashAccounts, officeCashAccounts);
@@ -144,9 +144,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
         internal void SetIJTs(FormattedAccountingDivision division)
         {
             var trustLedger = new FormattedJournal(EntityTranslatorService.Translate<Journal>(AccountingService.GetJournal(division.TrustJournalID)));
-            trustCashAccounts = trustLedger.GetAccounts(AccountType.CashAtBank).Select(ac => new FormattedAccount(ac)).ToList();
+            trustCashAccounts = trustLedger.GetAccounts(AccountType.Cash).Select(ac => new FormattedAccount(ac)).ToList();
 
-            var taxAccounts = trustLedger.GetAccounts(AccountType.InterestTax).Select(ac => new FormattedAccount(ac)).ToList();
+            var taxAccounts = trustLedger.GetAccounts(AccountType.TaxCollected).Select(ac => new FormattedAccount(ac)).ToList();
 
             View.UpdateData(trustCashAccounts, taxAccounts);
         }
