@@ -3,10 +3,12 @@ using System.Collections;
 using System.Linq;
 using System.Windows.Forms;
 using CMS.Business.DataDriven;
+using CMS.Business.Plugin;
 using CMS.Business.Deed;
 using CMS.Business.Util;
 using CMS.Business.Will;
 using CMS.Ui.DataDriven.Render;
+using CMS.Ui.SnapIn;
 using CMS.Ui.Deed.Wizards;
 using CMS.Ui.Will.Wizards;
 using Xunit;
@@ -28,6 +30,22 @@ namespace Program.Tests
         static void Type(Form form, string name, string text)
         {
             form.Controls.Find(name, true).Single().Text = text;
+        }
+
+        static System.Collections.Generic.List<string> Plugins(System.Type type)
+        {
+            return new PluginManager { PluginType = type, InterfacePlugin = true }.GetPlugins().Cast<object>().Select(p => p.GetType().FullName).ToList();
+        }
+
+        [Fact]
+        public void TheDesktopFindsTheRegistriesReportsAndConflictCheckBesideIt()
+        {
+            var snapIns = SnapInManager.Instance.SnapIns.Cast<object>().Select(s => s.GetType().FullName).ToList();
+            Assert.Contains("CMS.Ui.Deed.Registrar.DeedRegistrarSnapIn", snapIns);
+            Assert.Contains("CMS.Ui.Will.Registrar.DeedRegistrarSnapIn", snapIns);
+            Assert.Contains("CMS.Ui.Plugin.WillRegistryPlugin", Plugins(typeof(CMS.Ui.Plugin.IRegistryPlugin)));
+            Assert.Contains("CMS.Ui.Reports.CallLog.CallLogReportSnapIn", Plugins(typeof(CMS.Ui.Reports.IReportSnapIn)));
+            Assert.Contains("CMS.Ui.Conflict.SnapIn.ConflictCheckToolSnapIn", Plugins(typeof(IToolSnapIn)));
         }
 
         static int index;
