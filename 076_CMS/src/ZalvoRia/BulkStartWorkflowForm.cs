@@ -516,12 +516,12 @@ namespace ZalvoRia
                             // running and COMPLETED marks it as run before; all other states leave
                             // both flags at "No".
                             if (workflowInstanceInfo.XomlId == workflow.ID &&
-                                    workflowInstanceInfo.State == WorkflowInstanceState.INITIALIZED)
+                                    workflowInstanceInfo.State == WorkflowInstanceState.Running)
                             {
                                 runningState = "Yes";
                             }
                             else if (workflowInstanceInfo.XomlId == workflow.ID &&
-                                workflowInstanceInfo.State == WorkflowInstanceState.COMPLETED)
+                                workflowInstanceInfo.State == WorkflowInstanceState.Closed)
                             {
                                 previousRunState = "Yes";
                             }
@@ -661,7 +661,7 @@ namespace ZalvoRia
             foreach (WorkflowInstanceInfo workflowInstanceInfo in list)
             {
                 if (workflowInstanceInfo.XomlId == workflow.ID &&
-                        workflowInstanceInfo.State == WorkflowInstanceState.INITIALIZED)
+                        workflowInstanceInfo.State == WorkflowInstanceState.Running)
                 {
                     workflowFeatureSession.TerminateWorkflow(workflowInstanceInfo);
                     SaveTrackingRecord(workflowInstanceInfo,

@@ -8,7 +8,5 @@ namespace CMS.Business.Workflow
     {
         Running=0,
         Closed=1,
-        // the names another version of the client gives the same states
-        INITIALIZED = Running, COMPLETED = Closed, Terminated = Closed,
     }
 }

@@ -50,9 +50,9 @@ namespace CMS.Ui.Workflow.Forms
                 List<WorkflowInstanceInfo> instances = WorkflowUtil.Instance.Session.GetInstances(infoDes);
                 foreach (WorkflowInstanceInfo wii in instances)
                 {
-                    // Terminated instances get no tab. Every other state is shown, including
+                    // Closed (ended or terminated) instances get no tab. Every other state is shown, including
                     // running ones.
-                    if (wii.State == WorkflowInstanceState.Terminated)
+                    if (wii.State == WorkflowInstanceState.Closed)
                     {
                         continue;
                     }
