@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using LANBEREX.Accounting.Interface.Constants;
-using LANBEREX.Infrastructure.Security.Exceptions;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.Constants;
 using LANBEREX.SmartClient.BusinessCore.Views;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.UI;
-using LANBEREX.SmartClient.Infrastructure.Interface.UI.Controls.Editors;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.DataTypes.Reports;
 using Microsoft.Practices.CompositeUI;
@@ -52,7 +50,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.Reports
             base.OnLoad(e);
 
             this.periodEndingDateEdit.EditValue = DateTime.Today;
-            var journals = this.AccountingService.FindJournals(JournalType.TrustAccount).Select(jn => new FormattedJournal(this.EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Journal>(jn))).ToList();
+            var journals = this.AccountingService.FindJournals(JournalType.Trust).Select(jn => new FormattedJournal(this.EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Journal>(jn))).ToList();
             
             if (journals.Count > 0)
             {
@@ -106,7 +104,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.Reports
             var journal = (FormattedJournal)((DevExpress.XtraEditors.LookUpEdit)sender).EditValue;
             var startPage = journal == null ? null : this.BusinessCoreService.PeekNextNumber("sequence://TrustTrialBalanceReportStartPage/Journal[" + journal.JournalID + "]");
             this.startPageSpinEdit.Value = string.IsNullOrEmpty(startPage) ? 1 : decimal.Parse(startPage);
-            this.cashAccountBindingSource.DataSource = journal == null ? null : journal.GetAccounts(AccountType.Trust);
+            this.cashAccountBindingSource.DataSource = journal == null ? null : journal.GetAccounts(AccountType.Cash);
         }
 
         #region Component Designer generated code
