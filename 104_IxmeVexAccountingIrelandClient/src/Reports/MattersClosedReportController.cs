@@ -1,13 +1,13 @@
 using System.Threading;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
-using LANBEREX.SmartClient.Infrastructure.Interface.Modules;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.WebService.ServiceContracts;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.Commands;
 using IxmeVex.Accounting.Ireland.Interface;
 using IxmeVex.Accounting.Ireland.Interface.Services;
+using IxmeVex.Accounting.Ireland.Client.Views;
 
 namespace IxmeVex.Accounting.Ireland.Client.Reports
 {
