@@ -20,39 +20,9 @@ namespace LANBEREX.SmartClient.Accounting {
             }
         }
 
-        public static global::System.Drawing.Bitmap Account_New_16 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Account_New_16");
-            }
-        }
-
-        public static global::System.Drawing.Bitmap Account_New_32 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Account_New_32");
-            }
-        }
-
-        public static global::System.Drawing.Bitmap Account_UseExisting_16 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Account_UseExisting_16");
-            }
-        }
-
-        public static global::System.Drawing.Bitmap Account_UseExisting_32 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Account_UseExisting_32");
-            }
-        }
-
         public static global::System.Drawing.Bitmap Accounting_Options_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Accounting_Options_32");
-            }
-        }
-
-        public static global::System.Drawing.Bitmap AccountSummary_16 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("AccountSummary_16");
             }
         }
 
@@ -71,12 +41,6 @@ namespace LANBEREX.SmartClient.Accounting {
         public static global::System.Drawing.Bitmap ApplicationIcon_16 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("ApplicationIcon_16");
-            }
-        }
-
-        public static global::System.Drawing.Bitmap ApplyInterest_16 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("ApplyInterest_16");
             }
         }
 
@@ -149,18 +113,6 @@ namespace LANBEREX.SmartClient.Accounting {
         public static global::System.Drawing.Bitmap BankReconciliation_Draft_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("BankReconciliation_Draft_32");
-            }
-        }
-
-        public static global::System.Drawing.Bitmap BillingTarget_16 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("BillingTarget_16");
-            }
-        }
-
-        public static global::System.Drawing.Bitmap BillingTarget_32 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("BillingTarget_32");
             }
         }
 
@@ -242,12 +194,6 @@ namespace LANBEREX.SmartClient.Accounting {
             }
         }
 
-        public static global::System.Drawing.Bitmap Disbursement_16 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Disbursement_16");
-            }
-        }
-
         public static global::System.Drawing.Bitmap Disbursement_WriteOff_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Disbursement_WriteOff_32");
@@ -263,12 +209,6 @@ namespace LANBEREX.SmartClient.Accounting {
         public static global::System.Drawing.Bitmap Document_Receive_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Document_Receive_32");
-            }
-        }
-
-        public static global::System.Drawing.Bitmap Document_Rename_32 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Document_Rename_32");
             }
         }
 
@@ -362,12 +302,6 @@ namespace LANBEREX.SmartClient.Accounting {
             }
         }
 
-        public static global::System.Drawing.Bitmap MatterMatterTransfer_32 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("MatterMatterTransfer_32");
-            }
-        }
-
         public static global::System.Drawing.Bitmap Matters_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Matters_32");
@@ -398,18 +332,6 @@ namespace LANBEREX.SmartClient.Accounting {
             }
         }
 
-        public static global::System.Drawing.Bitmap Note_Ok_16 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Note_Ok_16");
-            }
-        }
-
-        public static global::System.Drawing.Bitmap Note_Ok_32 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Note_Ok_32");
-            }
-        }
-
         public static global::System.Drawing.Bitmap NotePinned_16 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("NotePinned_16");
@@ -419,18 +341,6 @@ namespace LANBEREX.SmartClient.Accounting {
         public static global::System.Drawing.Bitmap Notice_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Notice_32");
-            }
-        }
-
-        public static global::System.Drawing.Bitmap OfficeJournal_16 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("OfficeJournal_16");
-            }
-        }
-
-        public static global::System.Drawing.Bitmap OfficeJournal_32 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("OfficeJournal_32");
             }
         }
 
@@ -452,39 +362,15 @@ namespace LANBEREX.SmartClient.Accounting {
             }
         }
 
-        public static global::System.Drawing.Bitmap PrepareDeposit_32 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("PrepareDeposit_32");
-            }
-        }
-
         public static global::System.Drawing.Bitmap Print_16 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Print_16");
             }
         }
 
-        public static global::System.Drawing.Bitmap Print_32 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Print_32");
-            }
-        }
-
         public static global::System.Drawing.Bitmap PrintAll_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("PrintAll_32");
-            }
-        }
-
-        public static global::System.Drawing.Bitmap ProtectedTrust_16 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("ProtectedTrust_16");
-            }
-        }
-
-        public static global::System.Drawing.Bitmap ProtectedTrust_32 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("ProtectedTrust_32");
             }
         }
 
@@ -503,18 +389,6 @@ namespace LANBEREX.SmartClient.Accounting {
         public static global::System.Drawing.Bitmap Refresh_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Refresh_32");
-            }
-        }
-
-        public static global::System.Drawing.Bitmap RequestTrustDeposit_16 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("RequestTrustDeposit_16");
-            }
-        }
-
-        public static global::System.Drawing.Bitmap RequestTrustDeposit_32 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("RequestTrustDeposit_32");
             }
         }
 
@@ -548,12 +422,6 @@ namespace LANBEREX.SmartClient.Accounting {
             }
         }
 
-        public static global::System.Drawing.Bitmap SaveAccept_32 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("SaveAccept_32");
-            }
-        }
-
         public static global::System.Drawing.Bitmap SaveNew_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("SaveNew_32");
@@ -584,21 +452,9 @@ namespace LANBEREX.SmartClient.Accounting {
             }
         }
 
-        public static global::System.Drawing.Bitmap Supplier_New_16 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Supplier_New_16");
-            }
-        }
-
         public static global::System.Drawing.Bitmap Supplier_New_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Supplier_New_32");
-            }
-        }
-
-        public static global::System.Drawing.Bitmap Suppliers_16 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Suppliers_16");
             }
         }
 
@@ -608,39 +464,9 @@ namespace LANBEREX.SmartClient.Accounting {
             }
         }
 
-        public static global::System.Drawing.Bitmap TableAdd_32 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("TableAdd_32");
-            }
-        }
-
         public static global::System.Drawing.Bitmap Transaction_New_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Transaction_New_32");
-            }
-        }
-
-        public static global::System.Drawing.Bitmap Transaction_Reverse_32 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Transaction_Reverse_32");
-            }
-        }
-
-        public static global::System.Drawing.Bitmap TransactionList_16 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("TransactionList_16");
-            }
-        }
-
-        public static global::System.Drawing.Bitmap TransactionList_32 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("TransactionList_32");
-            }
-        }
-
-        public static global::System.Drawing.Bitmap TrustJournal_16 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("TrustJournal_16");
             }
         }
 
@@ -665,6 +491,193 @@ namespace LANBEREX.SmartClient.Accounting {
         public static global::System.Drawing.Bitmap TrustPayment_16 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("TrustPayment_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Warning_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Warning_16");
+            }
+        }
+    
+        public static global::System.Drawing.Bitmap Statement_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Statement_32");
+            }
+        }
+    
+
+        public static global::System.Drawing.Bitmap Account_New_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Account_New_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Account_New_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Account_New_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Account_UseExisting_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Account_UseExisting_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Account_UseExisting_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Account_UseExisting_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap AccountSummary_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("AccountSummary_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap ApplyInterest_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("ApplyInterest_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap BillingTarget_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("BillingTarget_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap BillingTarget_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("BillingTarget_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Disbursement_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Disbursement_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Document_Rename_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Document_Rename_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap MatterMatterTransfer_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("MatterMatterTransfer_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Note_Ok_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Note_Ok_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Note_Ok_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Note_Ok_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap OfficeJournal_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("OfficeJournal_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap OfficeJournal_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("OfficeJournal_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap PrepareDeposit_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("PrepareDeposit_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Print_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Print_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap ProtectedTrust_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("ProtectedTrust_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap ProtectedTrust_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("ProtectedTrust_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap RequestTrustDeposit_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("RequestTrustDeposit_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap RequestTrustDeposit_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("RequestTrustDeposit_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap SaveAccept_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("SaveAccept_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Supplier_New_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Supplier_New_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Suppliers_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Suppliers_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap TableAdd_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("TableAdd_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Transaction_Reverse_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Transaction_Reverse_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap TransactionList_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("TransactionList_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap TransactionList_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("TransactionList_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap TrustJournal_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("TrustJournal_16");
             }
         }
 
@@ -695,18 +708,6 @@ namespace LANBEREX.SmartClient.Accounting {
         public static global::System.Drawing.Bitmap UnlinkInvoice_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("UnlinkInvoice_32");
-            }
-        }
-
-        public static global::System.Drawing.Bitmap Warning_16 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Warning_16");
-            }
-        }
-    
-        public static global::System.Drawing.Bitmap Statement_32 {
-            get {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Statement_32");
             }
         }
 

@@ -9,22 +9,15 @@ using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Folder;
-using CMS.Business.Model;
-using CMS.Business.Model.ModelUpdate;
 using CMS.Business.Notification;
 using CMS.Business.Reports;
-using CMS.Business.Search.Advanced;
-using CMS.Business.Search.Simple;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Business.Word;
 using CMS.Config;
 using CMS.Documents.Legacy.Shared;
 using CMS.Ui.Archive;
-using CMS.Ui.DataDriven.Archive;
-using CMS.Ui.DataDriven.Controllers;
 using CMS.Ui.DataDriven.Forms;
-using CMS.Ui.Diagnostics;
 using CMS.Ui.Doc;
 using CMS.Ui.Doc.Controller;
 using CMS.Ui.Forms;
@@ -32,14 +25,11 @@ using CMS.Ui.Forms.Case;
 using CMS.Ui.Forms.Doc;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.Notification;
-using CMS.Ui.Notification.MessageBoard;
-using CMS.Ui.Search.Advanced;
-using CMS.Ui.Search.Simple;
 using CMS.Ui.Util;
 
 namespace CMS.Legal.Ireland.Post
 {
-    public class PostApprovalForm : CMSForm
+    public partial class PostApprovalForm : CMSForm
     {
 
         private Panel topPanel;
@@ -1084,9 +1074,9 @@ namespace CMS.Legal.Ireland.Post
                                 // A history entry is written only when the document is found. The
                                 // enclosure is saved whether or not it was printed.
                                 ArchiveHelper.PrintDocument(DocumentController.DownloadDocument(doc, null));
-                                BusinessAdapter.Instance.Document.Log(doc, Business.Doc.Audit.DocumentHistoryInfo.Operations.PRINTED);
+                                BusinessAdapter.Instance.Document.Log(doc, Business.Doc.Audit.DocumentHistoryInfo.Operations.PRINTED, string.Empty);
                             }
-                            EntityUtil.Instance.Session.Update(docInfo, ref docInfo);
+                            EntityUtil.Instance.Session.Update(docInfo, out docInfo);
                         }
                     }
                     // The collection is assigned back before the totals are worked out, so the
@@ -1094,7 +1084,7 @@ namespace CMS.Legal.Ireland.Post
                     postInfo["Documents"].Value = documents;
                     PostApprovalForm.SetPrintedCollectedTotal(postInfo);
                     postInfo["Printed By"].Value = Authentication.Instance.LoggedOnUser;
-                    EntityUtil.Instance.Session.Update(postInfo, ref postInfo);
+                    EntityUtil.Instance.Session.Update(postInfo, out postInfo);
 
                     EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.POST_APPROVAL, NotificationType.UPDATE, postInfo));
 
@@ -1132,12 +1122,12 @@ namespace CMS.Legal.Ireland.Post
                     {
                         IDataDrivenInfo docInfo = documents[index];
                         docInfo["Printed Collected"].Value = "Yes";
-                        EntityUtil.Instance.Session.Update(docInfo, ref docInfo);
+                        EntityUtil.Instance.Session.Update(docInfo, out docInfo);
                     }
                     postInfo["Documents"].Value = documents;
                     PostApprovalForm.SetPrintedCollectedTotal(postInfo);
                     postInfo["Printed By"].Value = Authentication.Instance.LoggedOnUser;
-                    EntityUtil.Instance.Session.Update(postInfo, ref postInfo);
+                    EntityUtil.Instance.Session.Update(postInfo, out postInfo);
 
                     EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.POST_APPROVAL, NotificationType.UPDATE, postInfo));
                 }
@@ -1203,15 +1193,15 @@ namespace CMS.Legal.Ireland.Post
                             if (doc != null)
                             {
                                 ArchiveHelper.PrintDocument(DocumentController.DownloadDocument(doc, null));
-                                BusinessAdapter.Instance.Document.Log(doc, Business.Doc.Audit.DocumentHistoryInfo.Operations.PRINTED);
+                                BusinessAdapter.Instance.Document.Log(doc, Business.Doc.Audit.DocumentHistoryInfo.Operations.PRINTED, string.Empty);
                             }
-                            EntityUtil.Instance.Session.Update(docInfo, ref docInfo);
+                            EntityUtil.Instance.Session.Update(docInfo, out docInfo);
                         }
                     }
                     postInfo["Documents"].Value = documents;
                     PostApprovalForm.SetPrintedCollectedTotal(postInfo);
                     postInfo["Printed By"].Value = Authentication.Instance.LoggedOnUser;
-                    EntityUtil.Instance.Session.Update(postInfo, ref postInfo);
+                    EntityUtil.Instance.Session.Update(postInfo, out postInfo);
 
                     EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.POST_APPROVAL, NotificationType.UPDATE, postInfo));
 
@@ -1266,13 +1256,13 @@ namespace CMS.Legal.Ireland.Post
                         if (firstIteration)
                         {
                             docInfo["Printed Collected"].Value = "Yes";
-                            EntityUtil.Instance.Session.Update(docInfo, ref docInfo);
+                            EntityUtil.Instance.Session.Update(docInfo, out docInfo);
                         }
                     }
                     postInfo["Documents"].Value = documents;
                     PostApprovalForm.SetPrintedCollectedTotal(postInfo);
                     postInfo["Printed By"].Value = Authentication.Instance.LoggedOnUser;
-                    EntityUtil.Instance.Session.Update(postInfo, ref postInfo);
+                    EntityUtil.Instance.Session.Update(postInfo, out postInfo);
 
                     EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.POST_APPROVAL, NotificationType.UPDATE, postInfo));
                 }
