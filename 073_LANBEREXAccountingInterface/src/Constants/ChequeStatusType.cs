@@ -25,15 +25,6 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// <summary>
         /// The cheque has been banked.
         /// </summary>
-        [EnumInfo("Banked")] Banked = 3,
-
-        // The names another version's callers use.
-        Prepare = Requested,
-        ChequePrepared = Requested,
-        ChequeIssued = Issued,
-        Printed = Issued,
-        NotSent = Requested,
-        AutoPrinting = Requested,
-        Confirmed = Issued
+        [EnumInfo("Banked")] Banked = 3
     }
 }

@@ -19,13 +19,6 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// EFT Payment Processed.
         /// </summary>
         [EnumInfo("Processed")]
-        Processed,
-
-        // The names another version's callers use: a requested payment is received for processing.
-        Received = Requested,
-        EftProcessNotProcessed = Requested,
-        EftProcessExported = Processed,
-        AutoExporting = Requested,
-        Confirmed = Processed
+        Processed
     }
 }

@@ -318,7 +318,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 				//Reminder to set default values to remove from the ToConfirm queue
 				if (_presenter.AccountingConfig.UsePrePrintedCheques && (_transactionTypes == null || !_transactionTypes.Contains(TransactionType.Receipt)))
 				{
-					payment.ChequeStatus = (short)ChequeStatus.AutoPrinting;
+					payment.ChequeStatus = (short)ChequeStatus.Requested;
 					queueForPrintCheckEdit.Checked = true;
 					autoAssignChequeCheckEdit.Checked = true;
 				}
@@ -326,7 +326,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 				// transaction type.
 				if (_presenter.AccountingConfig.UseABAForEFTPayments)
 				{
-					payment.EftProcessStatus = (short)EFTProcessStatus.AutoExporting;
+					payment.EftProcessStatus = (short)EFTProcessStatus.Requested;
 					queueForAbaExportCheckEdit.Checked = true;
 				}
 			}
@@ -442,13 +442,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
 		private void queueForPrintCheckEdit_CheckedChanged(object sender, EventArgs e)
 		{
 			// Unchecking moves the cheque straight to Confirmed, taking it out of the print queue.
-			_payment.ChequeStatus = (short)(queueForPrintCheckEdit.Checked ? ChequeStatus.AutoPrinting : ChequeStatus.Confirmed);
+			_payment.ChequeStatus = (short)(queueForPrintCheckEdit.Checked ? ChequeStatus.Requested : ChequeStatus.Issued);
 		}
 
 		private void queueForAbaExportCheckEdit_CheckedChanged(object sender, EventArgs e)
 		{
 			// Unchecking moves the EFT straight to Confirmed, taking it out of the export queue.
-			_payment.EftProcessStatus = (short)(queueForAbaExportCheckEdit.Checked ? EFTProcessStatus.AutoExporting : EFTProcessStatus.Confirmed);
+			_payment.EftProcessStatus = (short)(queueForAbaExportCheckEdit.Checked ? EFTProcessStatus.Requested : EFTProcessStatus.Processed);
 		}
 
 		public bool IsPaymentRequisition

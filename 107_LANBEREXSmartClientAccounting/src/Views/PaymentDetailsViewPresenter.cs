@@ -101,7 +101,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 switch ((PaymentMethodType)method.PaymentMethodType)
                 {
                     case PaymentMethodType.ChequePayment:
-                        payment.ChequeStatus = (short?)ChequeStatus.NotSent;
+                        payment.ChequeStatus = (short?)ChequeStatus.Requested;
                         // For receipts a cheque without a configured clearance period uses the
                         // bank or personal cheque period in calendar days, chosen by the payment's
                         // current ChequeType, so SetDefaultChequeType must run before SetMethod to

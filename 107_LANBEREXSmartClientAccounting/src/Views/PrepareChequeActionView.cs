@@ -146,13 +146,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 criteria.ChequeStatuses = new[]
                     {                        
-                        ChequeStatusType.ChequeIssued, 
-                        ChequeStatusType.ChequePrepared
+                        ChequeStatusType.Issued, 
+                        ChequeStatusType.Requested
                     };
             }
             else
             {
-                criteria.ChequeStatuses = new[] { ChequeStatusType.ChequePrepared };
+                criteria.ChequeStatuses = new[] { ChequeStatusType.Requested };
             }
 
             Division selectedDivision = divisionLookUpEdit.EditValue as Division;
@@ -271,11 +271,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             foreach (FormattedPayment payment in payments)
             {
-                if (payment.ChequeStatus != (short)ChequeStatusType.ChequePrepared)
+                if (payment.ChequeStatus != (short)ChequeStatusType.Requested)
                 {
                     allPrepared = false;
                 }
-                else if (payment.ChequeStatus != (short)ChequeStatusType.ChequeIssued)
+                else if (payment.ChequeStatus != (short)ChequeStatusType.Issued)
                 {
                     allIssued = false;
                 }

@@ -86,7 +86,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 }
                 // Set before the report data is built so the printed cheque shows the printed
                 // status.
-                cheque.ChequeStatus = (short)ChequeStatusType.Printed; // updating the status in the cheque report 
+                cheque.ChequeStatus = (short)ChequeStatusType.Issued; // updating the status in the cheque report 
                 
                 transaction.Payment = cheque;
 
@@ -104,7 +104,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // Statuses and numbers are saved before the preview is shown, so cheques count as
             // printed even if the preview is closed without printing.
             AccountingService.SavePaymentSlip(_accountId, DateTime.Now, null,
-                cheques.Select(c => new PaymentStatusUpdateAggregate { PaymentID = c.PaymentID, ChequeNumber = c.ChequeNumber, ChequeStatus = ChequeStatusType.Printed }).ToArray());
+                cheques.Select(c => new PaymentStatusUpdateAggregate { PaymentID = c.PaymentID, ChequeNumber = c.ChequeNumber, ChequeStatus = ChequeStatusType.Issued }).ToArray());
 
             // show the cheques
             var output = PrintingService.MergeReport("Cheques", chequeReports.ToArray());
@@ -116,7 +116,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // No cheque number is sent here, so marking as printed does not assign or change
             // numbers.
             AccountingService.SavePaymentSlip(_accountId, DateTime.Now, null,
-                cheques.Select(c => new PaymentStatusUpdateAggregate { PaymentID = c.PaymentID, ChequeStatus = ChequeStatusType.Printed }).ToArray());
+                cheques.Select(c => new PaymentStatusUpdateAggregate { PaymentID = c.PaymentID, ChequeStatus = ChequeStatusType.Issued }).ToArray());
 
             // Reloads with the last criteria so the updated statuses are shown.
             ReloadData();

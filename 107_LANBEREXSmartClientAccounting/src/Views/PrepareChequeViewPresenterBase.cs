@@ -15,7 +15,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         /// </summary>
         public void MarkForReprint(IList<FormattedPayment> cheques)
         {
-            this.AccountingService.UpdatePaymentStatus(cheques.Select(cq => new PaymentStatusUpdateAggregate() { PaymentID = cq.PaymentID, ChequeStatus = ChequeStatusType.Prepare }).ToArray());
+            this.AccountingService.UpdatePaymentStatus(cheques.Select(cq => new PaymentStatusUpdateAggregate() { PaymentID = cq.PaymentID, ChequeStatus = ChequeStatusType.Requested }).ToArray());
         }
     }
 }

@@ -103,11 +103,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 // Showing processed payments widens the status filter rather than replacing it, so
                 // received payments are always included.
-                this.criteria.EftProcessStatuses = new EftProcessStatus[] { EftProcessStatus.Processed, EftProcessStatus.Received };
+                this.criteria.EftProcessStatuses = new EftProcessStatus[] { EftProcessStatus.Processed, EftProcessStatus.Requested };
             }
             else
             {
-                this.criteria.EftProcessStatuses = new EftProcessStatus[] { EftProcessStatus.Received };
+                this.criteria.EftProcessStatuses = new EftProcessStatus[] { EftProcessStatus.Requested };
             }
             ReloadData();
         }
@@ -225,7 +225,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             foreach (FormattedPayment cheque in allSelectedpayments)
             {
                 // A single payment that is not Received disables both export and mark as exported.
-                if ((cheque).EftProcessStatus != (short)EftProcessStatus.Received)
+                if ((cheque).EftProcessStatus != (short)EftProcessStatus.Requested)
                 {
                     isAllPrintable = false;
                 }

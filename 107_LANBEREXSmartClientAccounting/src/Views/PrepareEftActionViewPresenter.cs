@@ -93,7 +93,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         public void MarkAsProcessed(IList<FormattedPayment> payments)
         {
             AccountingService.UpdatePaymentStatus(payments
-                .Select(cq => new PaymentStatusUpdateAggregate { PaymentID = cq.PaymentID, EftProcessStatus = EftProcessStatus.EftProcessExported })
+                .Select(cq => new PaymentStatusUpdateAggregate { PaymentID = cq.PaymentID, EftProcessStatus = EftProcessStatus.Processed })
                 .ToArray());
             ReloadData();
         }
@@ -105,7 +105,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         public void MarkForReprocess(IList<FormattedPayment> payments)
         {
             AccountingService.UpdatePaymentStatus(payments
-                .Select(cq => new PaymentStatusUpdateAggregate { PaymentID = cq.PaymentID, EftProcessStatus = EftProcessStatus.EftProcessNotProcessed })
+                .Select(cq => new PaymentStatusUpdateAggregate { PaymentID = cq.PaymentID, EftProcessStatus = EftProcessStatus.Requested })
                 .ToArray());
         }
 
