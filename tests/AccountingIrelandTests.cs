@@ -1,4 +1,19 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Threading;
+using DevExpress.XtraReports.UI;
+using IxmeVex.Accounting.Ireland.Client.Reports;
+using IxmeVex.Accounting.Ireland.Interface;
+using IxmeVex.Accounting.Ireland.Interface.Services;
+using LANBEREX.Infrastructure.Interface.Services;
+using LANBEREX.SmartClient.Accounting.Interface.Services;
+using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
+using LANBEREX.SmartClient.Infrastructure.Interface.Services;
+using LANBEREX.WebService.ServiceContracts;
+using Microsoft.Practices.CompositeUI;
 using System.IO;
 using System.Linq;
 using Aspose.Cells;
@@ -13,7 +28,8 @@ using Xunit;
 
 namespace Program.Tests
 {
-    // 104: the Irish accounting client's bank files (AIB and HSBC statement readers, the HSBC BACS payment file).
+    // 104: the Irish accounting client's bank files (AIB and HSBC statement readers, the HSBC BACS payment file) and a
+    // report's run from its parameter view through its controller to the Irish accounting service and its rows.
     public class AccountingIrelandTests
     {
         private static string TempFile(string extension)
@@ -145,6 +161,82 @@ namespace Program.Tests
                 Assert.Throws<Exception>(() => exporter.GetExportData(BacsArgs("401234", Payment("200000", "5566", 1m)))).Message);
             Assert.Equal("Payment exceeds maximum amount for payment",
                 Assert.Throws<Exception>(() => exporter.GetExportData(BacsArgs("401234", Payment("200000", "55667788", 20000000.01m)))).Message);
+        }
+
+        // Answers a service's calls by the method's name; any other call fails.
+        private class Service<T> : RealProxy
+        {
+            private readonly Func<string, object[], object> answer;
+
+            private Service(Func<string, object[], object> answer) : base(typeof(T))
+            {
+                this.answer = answer;
+            }
+
+            public static T Answering(Func<string, object[], object> answer)
+            {
+                return (T)new Service<T>(answer).GetTransparentProxy();
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                return new ReturnMessage(answer(call.MethodName, call.InArgs), null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        private static void Set(object view, string editor, string member, object value)
+        {
+            object control = view.GetType().GetField(editor, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            control.GetType().GetProperty(member).SetValue(control, value);
+        }
+
+        [Fact]
+        public void TheNewMattersOpenedReportAsksForTheTickedFiltersAndListsTheMattersItGetsBack()
+        {
+            NewMattersOpenedReportCritera asked = null;
+            var data = new NewMattersOpenedReportData
+            {
+                From = new DateTime(2024, 1, 1),
+                To = new DateTime(2024, 3, 31),
+                Rows = new List<NewMattersOpenedReportDataRow>
+                {
+                    new NewMattersOpenedReportDataRow { Number = 1, ClientName = "Murphy", MatterNumber = "M-0042", MatterName = "Sale of 4 Main St", DateOpened = new DateTime(2024, 2, 9) },
+                },
+            };
+            var workItem = new WorkItem();
+            workItem.Services.Add<IIrishAccountingService>(Service<IIrishAccountingService>.Answering((name, args) =>
+            {
+                asked = (NewMattersOpenedReportCritera)args[0];
+                return name == "GetNewMattersOpenedReport" ? data : null;
+            }));
+            workItem.Services.Add<IAccountingService>(Service<IAccountingService>.Answering((name, args) => null));
+            workItem.Services.Add<IBusinessCoreService>(Service<IBusinessCoreService>.Answering((name, args) => null));
+            workItem.Services.Add<IAccountingClientService>(Service<IAccountingClientService>.Answering((name, args) => null));
+            workItem.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Answering((name, args) => null));
+            workItem.Services.Add<IReportRegistryService>(Service<IReportRegistryService>.Answering((name, args) => null));
+            var controller = workItem.Items.AddNew<NewMattersOpenedReportController>();
+            controller.ReportInfo = new ReportInfo("report://Accounting/Ireland/NewMattersOpenedReport");
+            var context = new ReportContext();
+
+            controller.ConstructReport(context);
+            var view = controller.ParameterView;
+            Set(view, "invoiceDateFromDateEdit", "DateTime", data.From);
+            Set(view, "invoiceDateToDateEdit", "DateTime", data.To);
+            Set(view, "departmentCheckEdit", "Checked", true);
+            Set(view, "departmentComboBoxEdit", "EditValue", "Conveyancing");
+            Set(view, "clientCheckEdit", "Checked", true);
+            Set(view, "categoryLookUpEdit", "EditValue", new SqlVariant { StringValue = "Probate" });
+            Assert.True(controller.PrepareCriteria(context));
+            controller.Execute(context, CancellationToken.None);
+            controller.DisplayReport(context);
+
+            Assert.Equal(data.From, asked.From);
+            Assert.Equal(data.To, asked.To);
+            Assert.Equal("Conveyancing", asked.Department);
+            Assert.Null(asked.ClientID);
+            Assert.Null(asked.Worktype);
+            Assert.Contains(((XtraReport)controller.Report).Pages.SelectMany(p => p.Lines), line => line.Contains("M-0042") && line.Contains("Sale of 4 Main St"));
         }
     }
 }

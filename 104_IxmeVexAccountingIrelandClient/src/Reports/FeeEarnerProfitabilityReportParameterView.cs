@@ -1,3 +1,5 @@
+using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
+using IxmeVex.Accounting.Ireland.Interface.DataTypes;
 using System;
 using System.Windows.Forms;
 using LANBEREX.Infrastructure.Domain;
@@ -69,6 +71,22 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
 
         private void FeeEarnerProfitabilityReportParameterView_Load(object sender, EventArgs e)
         {
+        }
+
+        /// <summary>
+        /// The criteria the editors hold: the period, and each filter whose box is ticked and
+        /// whose editor holds a value.
+        /// </summary>
+        public FeesInvoicedTimeRecordedReportCriteria GetCriteria()
+        {
+            return new FeesInvoicedTimeRecordedReportCriteria
+            {
+                From = this.minDateEdit.DateTime,
+                To = this.maxDateEdit.DateTime,
+                FeeEarnerID = this.employeeCheckEdit.Checked ? (this.employeeButtonEdit.EditValue as FormattedEmployee)?.EmployeeID : null,
+                ClientID = this.clientCheckEdit.Checked ? (this.clientButtonEdit.EditValue as FormattedClient)?.ClientID : null,
+                Department = this.departmentCheckEdit.Checked ? this.departmentComboBoxEdit.EditValue as string : null
+            };
         }
     }
 }

@@ -1,3 +1,6 @@
+using LANBEREX.Infrastructure.Domain;
+using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
+using IxmeVex.Accounting.Ireland.Interface.DataTypes;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -483,5 +486,26 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
         private DevExpress.XtraEditors.ComboBoxEdit groupByComboBoxEdit;
         private DevExpress.XtraEditors.CheckEdit clientLabelCheckEdit;
         private DevExpress.XtraEditors.TextEdit clientLabelTextEdit;
+
+        /// <summary>
+        /// The criteria the editors hold: the period, the division, the grouping, and each filter
+        /// whose box is ticked and whose editor holds a value.
+        /// </summary>
+        public FeesReceivedReportCriteria GetCriteria()
+        {
+            return new FeesReceivedReportCriteria
+            {
+                From = invoiceDateFromDateEdit.DateTime,
+                To = invoiceDateToDateEdit.DateTime,
+                DivisionID = divisionLookUpEdit.EditValue as long?,
+                FeeEarnerID = actingCheckEdit.Checked ? (actingButtonEdit.EditValue as FormattedEmployee)?.EmployeeID : null,
+                ClientID = clientCheckEdit.Checked ? (clientButtonEdit.EditValue as FormattedClient)?.ClientID : null,
+                MatterID = matterCheckEdit.Checked ? (matterButtonEdit.EditValue as FormattedMatter)?.MatterID : null,
+                Department = departmentCheckEdit.Checked ? departmentComboBoxEdit.EditValue as string : null,
+                Worktype = categoryCheckEdit.Checked ? (categoryLookUpEdit.EditValue as SqlVariant)?.StringValue : null,
+                ClientLabel = clientLabelCheckEdit.Checked ? clientLabelTextEdit.Text : null,
+                GroupBy = GroupBy
+            };
+        }
     }
 }

@@ -7,7 +7,6 @@ using IxmeVex.Accounting.Ireland.Interface;
 using IxmeVex.Accounting.Ireland.Interface.DataTypes;
 using IxmeVex.Accounting.Ireland.Interface.Services;
 using System.Threading;
-using Event = LANBEREX.WebService.ServiceContracts.Event;
 
 namespace IxmeVex.Accounting.Ireland.Client.Reports
 {
