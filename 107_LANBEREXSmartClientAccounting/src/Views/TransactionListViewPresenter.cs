@@ -1,4 +1,5 @@
 using System;
+using Task = System.Threading.Tasks.Task;
 using System.IO;
 using System.Data;
 using System.ComponentModel;
@@ -15,7 +16,6 @@ using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.Constants;
 using LANBEREX.Infrastructure.Interface.DataTypes;
 using LANBEREX.Infrastructure.Interface.Services;
-using LANBEREX.Infrastructure.Interface.Utils;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.Accounting.Interface.Constants;
@@ -26,10 +26,8 @@ using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
 using LANBEREX.Accounting.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
-using LANBEREX.SmartClient.Accounting.Common;
 using LANBEREX.SmartClient.Accounting.Reports;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
-using LANBEREX.SmartClient.Accounting.Report.Views;
 using LANBEREX.SmartClient.Accounting.Properties;
 
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using CMS.Business.Domain;
 using CMS.Business.Util;
+using CMS.Ui.Forms.Navigator;
 using CMS.Ui.Notification;
 using CMS.Ui.Outlook;
 using CMS.Ui.Status;
@@ -14,7 +15,7 @@ namespace CMS.Ui.Desktop
 {
 	/// <summary>
 	/// The main window once the user has logged on to the CMS server: the MDI parent of the desktop's windows, with
-	/// the ribbon's application menu (options, summary page, exit), the status bar and the notifications of the
+	/// the ribbon's application menu (options, summary page, exit), the navigator, the status bar and the notifications of the
 	/// logged-on user, and the Word bridge host that the Office add-ins call on its named pipe. Closing it stops the
 	/// host and logs the user off the server.
 	/// </summary>
@@ -49,6 +50,11 @@ namespace CMS.Ui.Desktop
 				applicationMenu.Ribbon = ribbon;
 				ribbon.ApplicationButtonText = DomainManager.Instance.Domain;
 
+				// The navigator (search, clients, cases) is docked on the left, as the offline desktop docks its own.
+				DockPanel navigatorPanel = dockingManager.AddPanel(DockingStyle.Left);
+				navigatorPanel.Text = navigatorPanel.TabText = NavigatorControl.Instance.Text;
+				navigatorPanel.Controls.Add(NavigatorControl.Instance);
+
 				Controls.Add(CMSStatus.Instance.StatusBar);
 				Controls.Add(ribbon);
 				CMSStatus.Instance.Text = CMSStatus.READY;
@@ -76,6 +82,21 @@ namespace CMS.Ui.Desktop
 			{
 				CMSLogger.Logger.Warn("Failed to cleanly logoff.", ex);
 			}
+		}
+
+		/// <summary>
+		/// Opens the user manual that the setting cms.user.manual names (a file or an address); with none set it
+		/// says so.
+		/// </summary>
+		public static void OnUserManualClick()
+		{
+			string manual = CMS.Config.CMSConfigurationSettings.GetConfigString("cms.user.manual", null);
+			if (string.IsNullOrEmpty(manual))
+			{
+				MessageBox.Show("No user manual is set up (cms.user.manual).", DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Information);
+				return;
+			}
+			System.Diagnostics.Process.Start(manual);
 		}
 	}
 }
