@@ -225,6 +225,21 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
 
         public bool ResultSummaryVisible { get; set; }
 
+        /// <summary>Whether found items may be added to the chosen ones.</summary>
+        public bool EnableSelectButton { get; set; } = true;
+
+        /// <summary>Whether chosen items may be given back (always, while KeepDeselectButtonEnabled).</summary>
+        public bool EnableDeselectButton
+        {
+            get { return enableDeselectButton || KeepDeselectButtonEnabled; }
+            set { enableDeselectButton = value; }
+        }
+
+        private bool enableDeselectButton = true;
+
+        /// <summary>Keeps giving back chosen items possible whatever EnableDeselectButton is set to.</summary>
+        public bool KeepDeselectButtonEnabled { get; set; }
+
         /// <summary>The views that move chosen items into a list of their own beside the found ones.</summary>
         private bool KeepsOwnSelection
         {
@@ -340,7 +355,8 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
             }
             if (listViewMode == ListViewModes.SelectMultipleMode)
             {
-                AddToSelection(e.SelectedItem);
+                if (EnableSelectButton)
+                    AddToSelection(e.SelectedItem);
             }
             else if (listViewMode == ListViewModes.SelectSingleMode || KeepsOwnSelection)
             {

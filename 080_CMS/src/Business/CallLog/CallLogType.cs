@@ -13,15 +13,7 @@ namespace CMS.Business.CallLog
 
         Called,
 
-        Emailed,
-
-        // The names the dashboard's call log widget gives the same states
-        Queued = NotTaken,
-
-        Actioned = Returned,
-
-        // The name the business core's call log widget gives the calls still to make
-        Incomplete = NotTaken
+        Emailed
     }
 
 
@@ -34,9 +26,6 @@ namespace CMS.Business.CallLog
 
         Memo,
 
-        Text,
-
-        // The name the business core's call log widget gives a call to make
-        Outgoing = Phone
+        Text
     }
 }
