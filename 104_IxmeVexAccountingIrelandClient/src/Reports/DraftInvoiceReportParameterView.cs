@@ -1,11 +1,11 @@
+using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
+using IxmeVex.Accounting.Ireland.Interface.DataTypes;
 using System;
 using System.Windows.Forms;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.WinForms;
 using Microsoft.Practices.CompositeUI.SmartParts;
-using LANBEREX.SmartClient.BusinessCore.Controls;
 using LANBEREX.WebService.ServiceContracts;
-using LANBEREX.SmartClient.Accounting.SmartParts;
 using System.Collections.Generic;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.Infrastructure.Interface.Constants;
@@ -14,13 +14,10 @@ using LANBEREX.WebService.ServiceContracts.DataTypes;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.Infrastructure.Library.Services;
 using LANBEREX.WebService.ServiceContracts.Exceptions;
-using LANBEREX.SmartClient.Accounting.Reports.ReportParameters;
 using LANBEREX.SmartClient.Accounting.Interface.Services;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
-using LANBEREX.Infrastructure.Domain.Comparers;
 using LANBEREX.SmartClient.BusinessCore.Views;
-using LANBEREX.Infrastructure.Interface.Domain;
 
 namespace IxmeVex.Accounting.Ireland.Client.Reports
 {
@@ -99,5 +96,22 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
 
         [ServiceDependency]
         public IEntityTranslatorService EntityTranslatorService { get; set; }
+
+        /// <summary>
+        /// The criteria the editors hold: a filter whose box is not ticked, or whose editor is
+        /// empty, stays off.
+        /// </summary>
+        public DraftInvoiceReportCriteria GetCriteria()
+        {
+            return new DraftInvoiceReportCriteria
+            {
+                AsAtDate = invoiceDateFromDateEdit.DateTime,
+                FeeEarnerID = actingCheckEdit.Checked ? (actingButtonEdit.EditValue as FormattedEmployee)?.EmployeeID : null,
+                ClientID = clientCheckEdit.Checked ? (clientButtonEdit.EditValue as FormattedClient)?.ClientID : null,
+                MatterID = matterCheckEdit.Checked ? (matterButtonEdit.EditValue as FormattedMatter)?.MatterID : null,
+                Department = departmentCheckEdit.Checked ? departmentComboBoxEdit.EditValue as string : null,
+                Worktype = categoryCheckEdit.Checked ? (categoryLookUpEdit.EditValue as SqlVariant)?.StringValue : null
+            };
+        }
     }
 }

@@ -30,7 +30,9 @@ namespace CMS.Business.Util
 		FullTime24 = ShortDatePattern_HH_mm, ShortDateLongTime = ShortDateTimePattern, DATE_PATTERN = ShortDatePattern, DateTimeCustom3 = ShortDateTimePattern,
 		DateOnlyNumeric = ShortDatePattern, PrettyDate = ddddddMMMMyyyy, FullDateTime = ShortDateTimePattern, DATE = ShortDatePattern,
 		DATE_TIME = ShortDateTimePattern, HRS_24 = HoursFormat, CMS_DATE_CUSTOM2 = ddMMMyyyy,
-		DateWithWords_Sortable = LongDatePattern, Time_Local = ShortTimePattern, HourMin = HoursFormat,
+		DateWithWords_Sortable = LongDatePattern, Time_Local = ShortTimePattern, DateTime1 = ShortDatePattern, Time = ShortTimePattern, HourMin = HoursFormat,
 		DATE_UI = ShortDatePattern, LOCAL_DATE_PATTERN = ShortDatePattern, LOCAL_TIME_PATTERN = ShortTimePattern, TIME_WITH_SECONDS_UI = DateTimePattern_24Hour_12Sec,
+		TimeOnly = ShortTimePattern, CustomDateOnlyPattern1 = ShortDatePattern, CustomTimeOnlyPattern1 = ShortTimePattern, D = ShortDatePattern, HH_MM_SS_24 = DateTimePattern_24Hour_12Sec,
+		NotationAuShortDate = ShortDatePattern, StandardTime = ShortTimePattern, SortableDate = ddMMMyyyy, ISOTime = DateTimePattern_24Hour_12Sec, DdMmmYyyy_HhMm = ddMMMyyyyHHmmsstt,
 	}
 }
