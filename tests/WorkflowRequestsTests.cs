@@ -107,5 +107,47 @@ namespace Program.Tests
             Assert.Equal("Correspondence", data.Folder);
             Assert.Equal("CMS.Business.Workflow.Requests.HotDocs.CreateHotDocsPrecedentActivityRequestInvoker, HotDocsUiLibrary", reloaded.ActivityRequestInvokerClassname);
         }
+            [Fact]
+        public void APaymentRequestOpensTheAccountingPromptWithItsDataAndTheMattersAccountingId()
+        {
+            var root = new Microsoft.Practices.CompositeUI.WorkItem();
+            new CMS.Business.Workflow.Module(root);
+            var catalog = new LANBEREX.SmartClient.Infrastructure.Library.Services.ActionCatalogService();
+            SelbeRa.SmartClient.Accounting.Interface.Data.PaymentRequestPromptTarget shown = null;
+            catalog.RegisterActionImplementation("O:Accounting.CreatePaymentRequestPrompt",
+                (caller, target) => shown = (SelbeRa.SmartClient.Accounting.Interface.Data.PaymentRequestPromptTarget)target);
+            CMS.Business.Workflow.Module.WorkItem.Services.Add<LANBEREX.SmartClient.Infrastructure.Interface.Services.IActionCatalogService>(catalog);
+            CMS.Business.Workflow.Module.WorkItem.Services.Add<IxmeVex.Jalravel.Interface.Services.IIntegrationService>(new AccountingIds());
+
+            var issued = new PaymentRequestActivityRequestInfo(7, "Search fee", Guid.NewGuid(), null, false, -1, null, true, "GST",
+                new PaymentRequestTypeAggregate { PaymentRequestTypeID = 3, PaymentRequestTypeName = "Disbursement" }, "1 Main St", 110m,
+                new DateTime(2026, 3, 1), false, "Title search", "Land Registry", "", new PaymentMethodAggregate { PaymentMethodID = 2 },
+                new List<string> { "42#3" }, new List<string> { "Invoice.pdf" }, new ApproverAggregate());
+            IActivityRequestInfo reloaded = new PaymentRequestActivityRequestInfo
+            {
+                Data = issued.DataFactory.Deserialize(issued.DataFactory.Serialize(issued.Data)),
+                SourceObject = new CMS.Business.DataDriven.DummyInfoDescriptor("oe.case", 42, "Smith purchase")
+            };
+
+            Assert.True(ActivityRequestInvokeManager.Instance.Invoke(ref reloaded));
+            Assert.Equal(4200L, shown.MatterID);
+            Assert.Equal(110m, shown.Amount);
+            Assert.Equal("Land Registry", shown.PaymentTo);
+            Assert.Equal((short)3, shown.RequisitionType.InternalValue);
+            Assert.Equal(LANBEREX.Accounting.Interface.Constants.ChequeType.StandardCheque, shown.PaymentChequeType);
+            Assert.Equal((LANBEREX.Accounting.Interface.Constants.ChequeRequisitionApprover)3, shown.ApproverType);
+            Assert.Equal(new[] { "42#3" }, shown.CollectionStorageIds);
+        }
+
+        /// <summary>The accounting server's id map as a test gives it: a CMS id times 100.</summary>
+        private class AccountingIds : IxmeVex.Jalravel.Interface.Services.IIntegrationService
+        {
+            public long? GetEvlaLinID(string entityType, int jalravelId) { return jalravelId * 100L; }
+            public Dictionary<int, long> GetEvlaLinIDs(string entityType, List<int> jalravelId) { return null; }
+            public int? GetJalravelID(string entityType, long evlaLinId) { return null; }
+            public void RunFullSync(string fullTypeName) { }
+            public void VerifySchema() { }
+            public object SaveWorkItemEntryWithResult(CMS.Business.Plugin.TimesheetEntryAggregate target) { return null; }
+        }
     }
 }
