@@ -91,5 +91,36 @@ namespace Program.Tests
                 host.Stop();
             }
         }
+            // The Outlook add-in's proxy reaches the Outlook host (016) started as the desktop starts it.
+        [Fact]
+        public void TheOutlookHostAnswersTheAddInsProxyOnItsPipe()
+        {
+            var host = new OutlookBridgeHost();
+            Assert.True(host.Start());
+            try
+            {
+                FaultException<ExceptionDetail> fault = null;
+                for (int i = 0; i < 50 && fault == null; i++)
+                {
+                    try
+                    {
+                        new OutlookBridgeProxy().GetConfigValue("cms.hostname");
+                    }
+                    catch (Exception e) when (e is EndpointNotFoundException || e is ArgumentNullException || e is UriFormatException)
+                    {
+                        Thread.Sleep(200);
+                    }
+                    catch (FaultException<ExceptionDetail> e)
+                    {
+                        fault = e;
+                    }
+                }
+                Assert.NotNull(fault);
+            }
+            finally
+            {
+                host.Stop();
+            }
+        }
     }
 }

@@ -149,5 +149,40 @@ namespace Program.Tests
             public void VerifySchema() { }
             public object SaveWorkItemEntryWithResult(CMS.Business.Plugin.TimesheetEntryAggregate target) { return null; }
         }
+            // 016: while Outlook cannot be started (none here) the auto-filing queue the server keeps for the user stays whole.
+        [Fact]
+        public void TheUsersEmailQueueStaysQueuedWhileOutlookCannotStart()
+        {
+            var session = new EmailQueue();
+            session.Queue.Add(Tuple.Create("Contract signed", "M1001", new DateTime(2026, 12, 1, 9, 30, 0), 11));
+
+            CMS.Ui.Outlook.EmailQueueProcessor.Instance.Process(session, 5);
+
+            Assert.Equal(5, session.AskedFor);
+            Assert.Empty(session.Deleted);
+        }
+
+        /// <summary>The server's add-in session as a test gives it: the user's email queue alone.</summary>
+        private class EmailQueue : CMS.Business.OfficeAddIn.IOutlookAddInMgmtSession
+        {
+            public List<Tuple<string, string, DateTime, int>> Queue = new List<Tuple<string, string, DateTime, int>>();
+            public List<int> Deleted = new List<int>();
+            public int AskedFor;
+            public List<Tuple<string, string, DateTime, int>> GetUserQueue(int userId) { AskedFor = userId; return Queue; }
+            public void DeleteFromEmailQueue(int queueId, int userId) { Deleted.Add(queueId); }
+            public void AddToEmailQueue(string subject, DateTime sentDate, string reference) { throw new NotSupportedException(); }
+            public bool RegisterConversation(Guid conversationId, int documentId) { throw new NotSupportedException(); }
+            public bool IsRegisteredConversation(Guid conversationId) { throw new NotSupportedException(); }
+            public bool IsActiveConversation(Guid conversationId) { throw new NotSupportedException(); }
+            public bool ActivateConversation(Guid conversationId, long sequenceId, int documentId) { throw new NotSupportedException(); }
+            public int GetConversationDocumentId(Guid conversationId) { throw new NotSupportedException(); }
+            public bool RegisterConversationProperties(Guid conversationId, Dictionary<string, string> properties) { throw new NotSupportedException(); }
+            public Dictionary<string, string> GetConversationProperties(Guid conversationId) { throw new NotSupportedException(); }
+            public bool IsAlreadyFiled(Guid conversationId, long sequenceId, bool autoRegister, string contentHash, string messageId) { throw new NotSupportedException(); }
+            public Guid IsAlreadyFiled(long sequenceId) { throw new NotSupportedException(); }
+            public List<CMS.Business.Doc.IDocumentInfo> IsAlreadyFiled(List<string> monikors, CMS.Business.DataDriven.ICaseInfoDescriptor caseDesc) { throw new NotSupportedException(); }
+            public void SaveFiling(int infoId, int documentId, string monikor) { throw new NotSupportedException(); }
+            public bool IsConversationFiled(Guid conversationId) { throw new NotSupportedException(); }
+        }
     }
 }

@@ -207,6 +207,8 @@ namespace Microsoft.Office.Interop.Outlook
 
         string SentOnBehalfOfName { get; set; }
 
+        string Categories { get; set; }
+
         string SenderName { get; }
 
         string SenderEmailAddress { get; }

@@ -22,6 +22,7 @@ namespace CMS.Ui.Desktop
 	{
 		private RibbonControl ribbon;
 		private WordBridgeHost wordBridgeHost = new WordBridgeHost();
+		private OutlookBridgeHost outlookBridgeHost = new OutlookBridgeHost();
 
 		public OnlineCMSDesktop() : base()
 		{
@@ -57,6 +58,7 @@ namespace CMS.Ui.Desktop
 				// notifications for that user.
 				NotificationMgmtSessionSingleton.Session.StartThread();
 				wordBridgeHost.Start();
+				outlookBridgeHost.Start();
 			}
 			finally
 			{
@@ -68,6 +70,7 @@ namespace CMS.Ui.Desktop
 		{
 			base.OnClosed(e);
 			wordBridgeHost.Stop();
+			outlookBridgeHost.Stop();
 			try
 			{
 				BusinessAdapter.Instance.User.Logoff(null);
