@@ -23,6 +23,7 @@ namespace CMS.Ui.Desktop
 	{
 		private RibbonControl ribbon;
 		private WordBridgeHost wordBridgeHost = new WordBridgeHost();
+		private OutlookBridgeHost outlookBridgeHost = new OutlookBridgeHost();
 
 		public OnlineCMSDesktop() : base()
 		{
@@ -63,6 +64,7 @@ namespace CMS.Ui.Desktop
 				// notifications for that user.
 				NotificationMgmtSessionSingleton.Session.StartThread();
 				wordBridgeHost.Start();
+				outlookBridgeHost.Start();
 			}
 			finally
 			{
@@ -74,6 +76,7 @@ namespace CMS.Ui.Desktop
 		{
 			base.OnClosed(e);
 			wordBridgeHost.Stop();
+			outlookBridgeHost.Stop();
 			try
 			{
 				BusinessAdapter.Instance.User.Logoff(null);
