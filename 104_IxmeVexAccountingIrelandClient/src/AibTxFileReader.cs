@@ -81,8 +81,8 @@ namespace IxmeVex.Accounting.Ireland.Client
                             Reference = bic.Trim(),
                             Date = DateTime.Parse(date),
                             Description = description,
-                            Type = transactionType.Trim() == "Debit" ? LANBEREX.Accounting.Interface.Constants.TransactionType.BankWithdrawal : LANBEREX.Accounting.Interface.Constants.TransactionType.BankDeposit,
-                            PaymentMethodType = LANBEREX.Accounting.Interface.Constants.PaymentMethodType.BankTransaction,
+                            Type = transactionType.Trim() == "Debit" ? LANBEREX.Accounting.Interface.Constants.TransactionType.Payment : LANBEREX.Accounting.Interface.Constants.TransactionType.Receipt,
+                            PaymentMethodType = LANBEREX.Accounting.Interface.Constants.PaymentMethodType.EFTPayment,
                             PaymentReference = bic.Trim(),
                             OtherEntityName = transactionType.Trim() == "Debit" ? sourceName : destinationName
                         };

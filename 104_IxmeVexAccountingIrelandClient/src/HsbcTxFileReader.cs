@@ -99,8 +99,8 @@ namespace IxmeVex.Accounting.Ireland.Client
                     Reference = reference,
                     Date = date,
                     Description = narrative,
-                    Type = creditAmount == decimal.Zero ? LANBEREX.Accounting.Interface.Constants.TransactionType.BankWithdrawal : LANBEREX.Accounting.Interface.Constants.TransactionType.BankDeposit,
-                    PaymentMethodType = LANBEREX.Accounting.Interface.Constants.PaymentMethodType.BankTransaction,
+                    Type = creditAmount == decimal.Zero ? LANBEREX.Accounting.Interface.Constants.TransactionType.Payment : LANBEREX.Accounting.Interface.Constants.TransactionType.Receipt,
+                    PaymentMethodType = LANBEREX.Accounting.Interface.Constants.PaymentMethodType.EFTPayment,
                     PaymentReference = reference,
                     OtherEntityName = destinationName
                 };

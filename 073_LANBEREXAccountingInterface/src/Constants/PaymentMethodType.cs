@@ -55,11 +55,6 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// IFT payment.
         /// </summary>
         [EnumInfo("IFT")]
-        IFTPayment,
-
-        /// <summary>
-        /// A transfer read from a bank statement (the bank file readers' name): an EFT.
-        /// </summary>
-        BankTransaction = EFTPayment
+        IFTPayment
     }
 }

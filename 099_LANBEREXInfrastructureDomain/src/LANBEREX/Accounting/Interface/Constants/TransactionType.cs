@@ -62,16 +62,6 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// to keep the earlier values unchanged.
         /// </summary>
         [EnumInfo("Applying Credit")]
-        ApplyCredit = 14,
-
-        /// <summary>
-        /// A bank statement's deposit (the bank file readers' name): a receipt.
-        /// </summary>
-        BankDeposit = Receipt,
-
-        /// <summary>
-        /// A bank statement's withdrawal (the bank file readers' name): a payment.
-        /// </summary>
-        BankWithdrawal = Payment
+        ApplyCredit = 14
     }
 }
