@@ -56,7 +56,10 @@ namespace ApplicationServer
 
         public void Dispose()
         {
-            host.Abort();
+            // Closed with a bound: this Mono's Abort waits on the listener's loop thread with no time limit.
+            try { host.Close(TimeSpan.FromSeconds(5)); }
+            catch (TimeoutException) { }
+            catch (CommunicationException) { }
         }
     }
 }
