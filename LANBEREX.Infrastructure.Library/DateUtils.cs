@@ -82,6 +82,16 @@ namespace LANBEREX.Infrastructure.Library
             return date;
         }
 
+        /// <summary>
+        /// The first day (midnight) of the week the date falls in, the week starting on the
+        /// culture's first day of the week.
+        /// </summary>
+        public static DateTime StartOfWeek(this DateTime date)
+        {
+            var firstDay = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.FirstDayOfWeek;
+            return date.Date.AddDays(-(((int)date.DayOfWeek - (int)firstDay + 7) % 7));
+        }
+
         private static DateTime ToClientTime(DateTime date)
         {
             return date.Kind == DateTimeKind.Utc ? date.ToLocalTime() : date;

@@ -76,7 +76,7 @@ namespace LANBEREX.SmartClient.Accounting.Dashboards
             var criteria = new FeeEarnerWIPBillingCollectionReportCriteria
             {
                 Period = new Range<DateTime>(startRange, endRange),
-                TimeResolution = Infrastructure.Library.TimeResolution.Months
+                TimeResolution = TimeResolution.Months
             };
 
             // Firm scope sets neither filter, so rows come back for every department and fee
@@ -91,7 +91,7 @@ namespace LANBEREX.SmartClient.Accounting.Dashboards
             }
 
             // The service call blocks, so it runs on a pool thread to keep the UI responsive.
-            var feeArrangements = await Task.Run(() => AccountingService.GetDashboardPeriodWBCData(criteria));
+            var feeArrangements = await System.Threading.Tasks.Task.Run(() => AccountingService.GetDashboardPeriodWBCData(criteria));
 
             return new MonthlyActualTargetData
             {
