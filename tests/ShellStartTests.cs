@@ -17,6 +17,18 @@ namespace Program.Tests
     [Collection("CMS settings")]
     public class ShellStartTests
     {
+        // The application server's stand-in listens on a port no other run on this machine holds.
+        private static readonly int ServerPort = FreePort();
+
+        private static int FreePort()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
         private static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
@@ -66,7 +78,11 @@ namespace Program.Tests
                 }
             };
 
-            using (ApplicationServer.ApplicationServerHost.Open(new Uri("net.tcp://localhost:8001/"), new Dictionary<string, string> { { "admin", "admin" } }))
+            // Until the server's registry answers, the calls go to the ServiceEndPoint setting: it points at that port.
+            var settings = LANBEREX.SmartClient.Infrastructure.Library.Properties.Settings.Default;
+            string endPoint = settings.ServiceEndPoint;
+            settings["ServiceEndPoint"] = "net.tcp://localhost:" + ServerPort + "/";
+            using (ApplicationServer.ApplicationServerHost.Open(new Uri("net.tcp://localhost:" + ServerPort + "/"), new Dictionary<string, string> { { "admin", "admin" } }))
             {
                 try
                 {
@@ -76,6 +92,7 @@ namespace Program.Tests
                 finally
                 {
                     timer.Dispose();
+                    settings["ServiceEndPoint"] = endPoint;
                     System.IO.File.Delete(catalog);
                     Thread.CurrentPrincipal = signedIn;
                     // The shell's error handlers are the program's: a later test's errors are not shown in its dialog.
@@ -95,7 +112,7 @@ namespace Program.Tests
         {
             Field<TextEdit>(signIn, "txtUserName").Text = "admin";
             Field<TextEdit>(signIn, "txtPassword").Text = "admin";
-            Field<ComboBoxEdit>(signIn, "serverComboBoxEdit").Text = "localhost:8001";
+            Field<ComboBoxEdit>(signIn, "serverComboBoxEdit").Text = "localhost:" + ServerPort;
             Field<SimpleButton>(signIn, "loginButton").PerformClick();
         }
 
@@ -157,8 +174,9 @@ namespace Program.Tests
         {
             CMS.Business.Util.CMSLogger.CreateInstance(log4net.LogManager.GetLogger(typeof(ShellStartTests)));
             string requested = null;
+            string feedUrl = "http://localhost:" + FreePort() + "/";
             var listener = new System.Net.HttpListener();
-            listener.Prefixes.Add("http://localhost:18081/feed/");
+            listener.Prefixes.Add(feedUrl + "feed/");
             listener.Start();
             var serve = System.Threading.Tasks.Task.Run(() =>
             {
@@ -171,7 +189,7 @@ namespace Program.Tests
             });
             try
             {
-                var source = new CMS.EvlaLin.UI.Velopack.UrlUpdateSource("http://localhost:18081/packages/", "http://localhost:18081/feed/", new Version(2, 1, 0));
+                var source = new CMS.EvlaLin.UI.Velopack.UrlUpdateSource(feedUrl + "packages/", feedUrl + "feed/", new Version(2, 1, 0));
                 Velopack.VelopackAssetFeed feed = source.GetReleaseFeed(null, "IxmeVex", "stable").Result;
 
                 Assert.Equal("/feed/releases.stable.json", requested);
