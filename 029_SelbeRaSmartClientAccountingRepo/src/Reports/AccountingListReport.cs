@@ -13,15 +13,24 @@ namespace SelbeRa.SmartClient.Accounting.Report.Reports
     /// </summary>
     public class AccountingListReport : XtraReport
     {
+        private readonly XRLabel titleLabel = new XRLabel();
         private readonly XRLabel subtitleLabel = new XRLabel();
         private readonly DetailBand detail = new DetailBand();
 
         protected AccountingListReport(string title)
         {
             var header = new ReportHeaderBand();
-            header.Controls.Add(new XRLabel { Text = title });
+            titleLabel.Text = title;
+            header.Controls.Add(titleLabel);
             header.Controls.Add(subtitleLabel);
             Bands.AddRange(new Band[] { header, detail });
+        }
+
+        /// <summary>The title, where the report is run under another name.</summary>
+        protected string Title
+        {
+            get { return titleLabel.Text; }
+            set { titleLabel.Text = value ?? string.Empty; }
         }
 
         /// <summary>A line under the title.</summary>

@@ -48,10 +48,10 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             return Add(caption, new LookUpEdit());
         }
 
-        /// <summary>Lists the general ledger journals in the look-up, the first chosen.</summary>
-        protected void BindJournals(LookUpEdit edit)
+        /// <summary>Lists the general ledger journals (of one kind, where it is given) in the look-up, the first chosen.</summary>
+        protected void BindJournals(LookUpEdit edit, LANBEREX.Accounting.Interface.Constants.JournalType? type = null)
         {
-            var journals = AccountingService.FindJournals(null).Select(j => j.Journal).ToList();
+            var journals = AccountingService.FindJournals(type).Select(j => j.Journal).ToList();
             edit.Properties.DisplayMember = "JournalName";
             edit.Properties.ValueMember = "JournalID";
             edit.Properties.DataSource = journals;
