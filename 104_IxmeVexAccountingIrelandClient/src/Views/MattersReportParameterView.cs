@@ -361,7 +361,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
 
             // Cleared first so a repeated load does not duplicate the departments.
             this.departmentComboboxEdit.Properties.Items.Clear();
-            PropertyDataAggregate propertyData = BusinessCoreService.GetProperty(EmployeePropertyID.Department);
+            PropertyDataAggregate propertyData = BusinessCoreService.GetProperty(LANBEREX.BusinessCore.Interface.Constants.EmployeePropertyID.Department);
             this.departmentComboboxEdit.Properties.Items.AddRange(new UIProperty(EntityTranslatorService.Translate<Property>(propertyData)).PropertyValues.Select(pv => (object)pv.Value).ToArray());
             this.departmentCheckEdit.Checked = false;
             // Applies the default passed to SetCharacteristics. It stays false if that was never
@@ -434,9 +434,9 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
                 case ">":
                     return IrishMattersReportCriteriaComparison.GreaterThan;
                 case "<":
-                    return IrishMattersReportCriteriaComparison.LessThan;
+                    return IrishMattersReportCriteriaComparison.Lessthan;
                 case "!=":
-                    return IrishMattersReportCriteriaComparison.NotEquals;
+                    return IrishMattersReportCriteriaComparison.NotEqualTo;
                 default:
                     return IrishMattersReportCriteriaComparison.GreaterThan;
             }
