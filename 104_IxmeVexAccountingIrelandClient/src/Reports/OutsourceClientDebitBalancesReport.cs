@@ -43,7 +43,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
                     // Presetting the Balance characteristic is the only line that makes this
                     // parameter view differ from the office credit balances one. The filter itself
                     // is applied by GetMattersSummaryReport, not here.
-                    _view.SetCharacteristics(MatterCharacteristics.Balance, true);
+                    _view.SetCharacteristics(MatterCharacteristics.HasDebitTrustBalance, true);
                     // These balance and person filters are hidden because the listing shows none
                     // of them. The chained assignment sets every property to false.
                     _view.CalculatedOutlayBalanceVisible = _view.ClientBalanceVisible = _view.DebtorBalanceVisible = _view.DisbursementBalanceVisible = _view.InactiveSinceVisible = _view.MatterCreditsBalanceVisible = _view.WIPBalanceVisible = _view.ResponsiblePersonVisible = false;

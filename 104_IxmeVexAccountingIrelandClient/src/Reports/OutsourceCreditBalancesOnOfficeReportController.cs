@@ -42,7 +42,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
                     // Presetting the Office characteristic is the only line that sets this view
                     // apart from the debit balances one. Selecting credit balances happens in
                     // GetMattersSummaryReport.
-                    _view.SetCharacteristics(MatterCharacteristics.Office, true);
+                    _view.SetCharacteristics(MatterCharacteristics.HasCreditOfficeBalance, true);
                     // These filters are hidden because the listing does not show those balances or
                     // the responsible person.
                     _view.CalculatedOutlayBalanceVisible = _view.ClientBalanceVisible = _view.DebtorBalanceVisible = _view.DisbursementBalanceVisible = _view.InactiveSinceVisible = _view.MatterCreditsBalanceVisible = _view.WIPBalanceVisible = _view.ResponsiblePersonVisible = false;

@@ -218,7 +218,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
             // The combined balance is Trust plus Ledger for each matter. For example, trust 300
             // and ledger 200 give 500. The query is lazy and gets re-evaluated each time ToList is
             // called.
-            var combinedBalances = reportData.Matters.Select(m => m.SummaryAmounts[LANBEREX.WebService.ServiceContracts.DataTypes.SummaryAmountType.Trust].Value + m.SummaryAmounts[LANBEREX.WebService.ServiceContracts.DataTypes.SummaryAmountType.Ledger].Value);
+            var combinedBalances = reportData.Matters.Select(m => m.SummaryAmounts[LANBEREX.WebService.ServiceContracts.DataTypes.SummaryAmountType.TrustBalance].Value + m.SummaryAmounts[LANBEREX.WebService.ServiceContracts.DataTypes.SummaryAmountType.OfficeBalance].Value);
 
             // Row i is paired with matter i. This relies on the rows being built in the same order
             // as reportData.Matters.
@@ -235,7 +235,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
         {
             get
             {
-                var config = ConfigurationService.GetConfig(Constants.ConfigScopeType.Global,
+                var config = ConfigurationService.GetConfig(LANBEREX.Infrastructure.Domain.Constants.ConfigScopeType.Global,
                     "config://SelbeRa/Accounting/CombinedLedgerViewConfig", "Global", null);
 
                 if (config == null)

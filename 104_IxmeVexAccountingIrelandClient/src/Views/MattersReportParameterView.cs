@@ -297,6 +297,47 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
             this.selectedClient = e.SelectedItem as FormattedClient;
         }
 
+        /// <summary>
+        /// The criteria of the report: the balances' date and each filter whose box is ticked, the sorting.
+        /// </summary>
+        public IrishMattersReportCriteria GetCriteria()
+        {
+            criteria.ActivityPeriodEnd = balanceAsAtCheckEdit.Checked ? balancesAsAtDateEdit.DateTime : DateTime.Today;
+            criteria.DivisionID = divisionCheckEdit.Checked ? divisionLookUpEdit.EditValue as long? : null;
+            criteria.ClientID = clientCheckEdit.Checked ? selectedClient?.ClientID : null;
+            criteria.MatterID = matterCheckEdit.Checked ? (matterButtonEdit.EditValue as FormattedMatter)?.MatterID : null;
+            criteria.ResponsibleEmployeeID = responsiblePersonCheckEdit.Checked ? (responsiblePersonButtonEdit.EditValue as FormattedEmployee)?.EmployeeID : null;
+            criteria.ActingEmployeeID = actingPersonCheckEdit.Checked ? (actingPersonButtonEdit.EditValue as FormattedEmployee)?.EmployeeID : null;
+            criteria.ClientPartnerEmployeeID = clientPartnerCheckEdit.Checked ? (clientPartnerButtonEdit.EditValue as FormattedEmployee)?.EmployeeID : null;
+            criteria.MatterCategory = categoryCheckEdit.Checked ? categoryLookUpEdit.EditValue?.ToString() : null;
+            criteria.Characteristics = characteristicsCheckEdit.Checked ? characteristicsLookUpEdit.EditValue as MatterCharacteristics? : null;
+            criteria.MatterStatuses = statusCheckEdit.Checked
+                ? statusesCheckedComboBox.Properties.GetItems().Cast<CheckedListBoxItem>().Where(item => item.CheckState == CheckState.Checked).Select(item => (MatterStatusType)item.Value).ToArray()
+                : null;
+            criteria.Department = departmentCheckEdit.Checked ? departmentComboboxEdit.EditValue as string : null;
+            criteria.ClientBalanceOver = clientBalanceCheckEdit.Checked ? Convert.ToDecimal(textClientBalanceOver.EditValue) : (decimal?)null;
+            criteria.ClientBalanceComparison = ToComparison(cboClientBalComparison.Text);
+            criteria.DebtorBalanceOver = debtorBalCheckEdit.Checked ? Convert.ToDecimal(textDebtorBalanceOver.EditValue) : (decimal?)null;
+            criteria.DebtorBalanceComparison = ToComparison(cboDebtorBalanceComparison.Text);
+            criteria.DisbursementBalanceOver = disbursementBalanceCheckEdit.Checked ? Convert.ToDecimal(textDisbursementBalanceOver.EditValue) : (decimal?)null;
+            criteria.DisbursementBalanceComparison = ToComparison(cboDisbursementBalanceComparison.Text);
+            criteria.CalculatedOutlayBalanceOver = calculatedOutlayCheckEdit.Checked ? Convert.ToDecimal(textCalculatedOutlayBalanceOver.EditValue) : (decimal?)null;
+            criteria.CalculatedOutlayBalanceComparison = ToComparison(cboCalculatedOutlayBalanceComparison.Text);
+            criteria.WIPBalanceOver = wipBalanceCheckEdit.Checked ? Convert.ToDecimal(textWIPBalanceOver.EditValue) : (decimal?)null;
+            criteria.WIPBalanceComparison = ToComparison(cboWIPBalance.Text);
+            criteria.MatterCreditsBalanceOver = matterCreditsCheckEdit.Checked ? Convert.ToDecimal(textMatterCreditsOver.EditValue) : (decimal?)null;
+            criteria.MatterCreditsBalanceComparison = ToComparison(cboMatterCredits.Text);
+            criteria.InactiveSince = inactiveSinceCheckEdit.Checked ? dateInactiveSince.EditValue as DateTime? : null;
+            criteria.ClientLabelIds = GetSelectedClientLabels();
+            criteria.IncludedMatterLabelIds = matterLabelFilterUserControl1.GetMatterLabels();
+            criteria.IncludedMatterLabelsOperator = matterLabelFilterUserControl1.GetMatterLabelsOperator();
+            criteria.ExcludedMatterLabelIds = matterLabelFilterUserControl1.GetMatterLabels(true);
+            criteria.ExcludedMatterLabelsOperator = matterLabelFilterUserControl1.GetMatterLabelsOperator(true);
+            criteria.SortField = (sortingLookUpEdit.SelectedItem as SortFieldComboItem)?.FieldName;
+            criteria.SortOrder = sortOrderLookUpEdit.Text;
+            return criteria;
+        }
+
         public void SetSortingVisible(bool visible)
         {
             this.sortOrderLookUpEdit.Visible = this.labelControl1.Visible = this.sortingLookUpEdit.Visible = visible;
