@@ -119,7 +119,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
         /// </summary>
         private string PrepareReport(DetailedMatterSummaryReportData data)
         {
-            Util.CMSLogger.Logger.Info("DML.10");
+            CMSLogger.Logger.Info("DML.10");
 
             License license = new License();
             // The license file must sit in the same folder as this assembly.
@@ -352,7 +352,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
         /// </summary>
         public override void Execute(ReportContext context, CancellationToken cancellationToken)
         {
-            var accountSummaryObjectList = new List<AccountSummary[]>();
+            var accountSummaryObjectList = new List<LANBEREX.WebService.ServiceContracts.DataTypes.AccountSummary[]>();
 
             var journals = this.AccountingService.FindJournals(JournalType.General);
 

@@ -98,7 +98,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports {
             // The licence file is expected beside the executing assembly. It is applied before the
             // workbook is created.
             var licensePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Aspose.Cells.lic";
-            var license = new License();
+            var license = new Aspose.Cells.License();
             license.SetLicense(licensePath);
             var workbook = new Workbook();
             var worksheet = workbook.Worksheets[0];

@@ -17,8 +17,6 @@ using LANBEREX.WebService.ServiceContracts;
 using CMS.Business;
 using CMS.Business.Doc;
 using CMS.Business.Util;
-using CMSWebService;
-using classes = VallaVel.Classes;
 using SelbeRa.SmartClient.Accounting.Interface;
 using SelbeRa.SmartClient.Accounting.Report;
 using Microsoft.Practices.CompositeUI;
@@ -107,7 +105,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
 			string location = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\Aspose.Cells.lic" ;
 			// The license file is expected next to the executing assembly; this must happen before
 			// any workbook is built.
-			License license = new License();
+			Aspose.Cells.License license = new Aspose.Cells.License();
 			license.SetLicense(location);
 
 			Workbook workbook = new Workbook();
