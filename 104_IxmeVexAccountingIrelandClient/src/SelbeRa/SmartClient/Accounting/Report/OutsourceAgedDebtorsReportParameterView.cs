@@ -81,6 +81,28 @@ namespace SelbeRa.SmartClient.Accounting.Report
             return retVal;
         }
 
+        /// <summary>
+        /// The criteria of the report: the division, the debtors' date (today when its box is not ticked), and
+        /// the fee earner, department and client whose boxes are ticked; the client also stands beside them.
+        /// </summary>
+        public AgedDebtorsReportParameterEx GetCriteria()
+        {
+            long? clientId = clientCheckEdit.Checked ? (clientButtonEdit.EditValue as LANBEREX.SmartClient.BusinessCore.BusinessEntities.FormattedClient)?.ClientID : null;
+            return new AgedDebtorsReportParameterEx
+            {
+                ClientID = clientId,
+                SearchCriteria = new LANBEREX.WebService.ServiceContracts.DataTypes.Accounting.Reports.AgedDebtorsReportCriteria
+                {
+                    DivisionID = (divisionLookUpEdit.EditValue as Division)?.DivisionID,
+                    FeeEarnerID = feeEarnerCheckEdit.Checked ? (feeEarnerButtonEdit.EditValue as LANBEREX.SmartClient.BusinessCore.BusinessEntities.FormattedEmployee)?.EmployeeID : null,
+                    Department = departmentCheckEdit.Checked ? (departmentComboBoxEdit.EditValue as string)?.Trim() : null,
+                    ClientID = clientId,
+                    DebtorsAsAt = debtorsAsAtCheckEdit.Checked ? debtorsAsAtDateEdit.DateTime : DateTime.Today,
+                    ShowListing = true
+                }
+            };
+        }
+
         public AgedDebtorsReport GetReport()
         {
             // Throws InvalidCastException if Report is not an AgedDebtorsReport.
