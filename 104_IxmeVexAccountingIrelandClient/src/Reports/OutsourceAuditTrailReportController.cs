@@ -38,7 +38,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
 			{
 				if (_view == null)
 				{
-					_view = WorkItem.SmartParts.AddNew<NominalAnalysisReportParameterView>();
+					_view = WorkItem.SmartParts.AddNew<LANBEREX.SmartClient.Accounting.Report.Views.JournalReportParameterView>();
 				}
 				return _view;
 			}
@@ -110,7 +110,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
 
 		#region Private Fields
 
-		private NominalAnalysisReportParameterView _view;
+		private LANBEREX.SmartClient.Accounting.Report.Views.JournalReportParameterView _view;
 		private OutsourceAuditTrailReport _report;
 		private JournalTransactionsAggregate _data;
 		private TransactionCriteria _criteria;
