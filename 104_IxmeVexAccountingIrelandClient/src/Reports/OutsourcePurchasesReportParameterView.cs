@@ -58,7 +58,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
         private DevExpress.XtraEditors.CheckEdit showMonthlyBreakdownCheckEdit;
         private DevExpress.XtraEditors.PanelControl paidPeriodPanelControl;
         private DevExpress.XtraEditors.DateEdit invoiceDateFromDateEdit;
-        private Label issueDateToLabel;
+        private System.Windows.Forms.Label issueDateToLabel;
         private DevExpress.XtraEditors.DateEdit invoiceDateToDateEdit;
         private DevExpress.XtraEditors.CheckEdit paidDateCheckBox;
         private DevExpress.XtraEditors.ComboBoxEdit purchaseTypeComboBoxEdit;
@@ -107,13 +107,13 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
             this.divisionLookUpEdit.EditValue = null;
             LoadAccounts();
             //Extracted the status to show as default
-            var paymentstatusInfoList = LANBEREX.Infrastructure.Interface.EnumUtils.ToBindingList<PaymentStatusType, PaymentStatusTypeInfo>().Where(pi => pi.Value == (int)PaymentStatusType.Approved || pi.Value == (int)PaymentStatusType.Paid || pi.Value == (int)PaymentStatusType.Billed).ToList();
+            var paymentstatusInfoList = LANBEREX.Infrastructure.Interface.EnumUtils.ToBindingList<PaymentStatusType, PaymentStatusTypeInfo>().Where(pi => pi.Value == (int)PaymentStatusType.ApprovedForPayment || pi.Value == (int)PaymentStatusType.Paid || pi.Value == (int)PaymentStatusType.Billed).ToList();
             //Mainly I selected these statuses as outsource purchases will merely be Approved/Paid or Billed
             this.paymentStatusBindingSource.DataSource = paymentstatusInfoList;
             // Approved is the only status ticked at first; the others can be added by the user.
             foreach (DevExpress.XtraEditors.Controls.CheckedListBoxItem item in this.paymentStatusComboBoxEdit.Properties.Items.Cast<CheckedListBoxItem>())
             {
-                if (object.Equals(item.Value, PaymentStatusType.Approved))
+                if (object.Equals(item.Value, PaymentStatusType.ApprovedForPayment))
                 {
                     item.CheckState = CheckState.Checked;
                 }
