@@ -47,7 +47,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
                         
                         ClientBalance = matterSummaryData.Matters.Where
                             (mt => mt.Matter.MatterNumber == disb.MatterNumber).Select
-                            (x => x.SummaryAmounts.Where(sa => sa.Key == SummaryAmountType.ClientBalanceHeld).
+                            (x => x.SummaryAmounts.Where(sa => sa.Key == SummaryAmountType.TrustBalance).
                                 Select(sa => sa.Value.Value).
                                 DefaultIfEmpty(decimal.Zero).
                                 Sum()).Sum(),

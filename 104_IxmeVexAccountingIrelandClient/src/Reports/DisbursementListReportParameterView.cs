@@ -24,7 +24,6 @@ using System.Linq;
 using System.Windows.Forms;
 using log4net.Repository.Hierarchy;
 using Microsoft.Practices.CompositeUI.WinForms;
-using ParameterBindingMode = LANBEREX.SmartClient.BusinessCore.Reports.ParameterBindingMode;
 
 namespace IxmeVex.Accounting.Ireland.Client.Reports
 {
@@ -121,7 +120,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
             // PaidForClient is pre-ticked. The loop stops at the first match.
             foreach (CheckedListBoxItem item in disbursementTypeCheckedComboBoxEdit.Properties.GetItems().Cast<CheckedListBoxItem>())
             {
-                if ((DisbursementType)item.Value == DisbursementType.PaidForClient)
+                if ((DisbursementType)item.Value == DisbursementType.Disbursement)
                 {
                     item.CheckState = CheckState.Checked;
                     break;
@@ -159,6 +158,36 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
             // accounts come before account categories.
             var resultingList = journalAccounts.Union(accountCategories).ToList();
             accountsBindingSource.DataSource = resultingList;
+        }
+
+        /// <summary>
+        /// The criteria of the report: the division, each filter whose box is ticked (supplier, client, matter,
+        /// responsible and acting person, the period, the payment and billing statuses, the disbursement types,
+        /// received in full or outstanding), with the disbursements listed.
+        /// </summary>
+        public LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting.DisbursementsReportCriteria GetCriteria()
+        {
+            return new LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting.DisbursementsReportCriteria
+            {
+                DivisionID = divisionLookUpEdit.EditValue as long?,
+                SupplierID = supplierCheckEdit.Checked ? (supplierButtonEdit.EditValue as FormattedSupplier)?.SupplierID : null,
+                ClientID = clientCheckEdit.Checked ? (clientButtonEdit.EditValue as FormattedClient)?.ClientID : null,
+                MatterID = matterCheckEdit.Checked ? (matterButtonEdit.EditValue as FormattedMatter)?.MatterID : null,
+                ResponsiblePersonID = responsiblePersonCheckEdit.Checked ? (responsiblePersonButtonEdit.EditValue as FormattedEmployee)?.EmployeeID : null,
+                ActingPersonID = actingPersonCheckEdit.Checked ? (actingPersonButtonEdit.EditValue as FormattedEmployee)?.EmployeeID : null,
+                PeriodStart = dateRangeCheckEdit.Checked ? startDateEdit.DateTime : (DateTime?)null,
+                PeriodEnd = dateRangeCheckEdit.Checked ? endDateEdit.DateTime : (DateTime?)null,
+                PaymentStatuses = paymentStatusCheckEdit.Checked ? CheckedValues(paymentStatusComboBoxEdit).Cast<PaymentStatusType>().ToArray() : null,
+                BillingStatuses = billingStatusCheckEdit.Checked ? CheckedValues(billingStatusCheckedComboBoxEdit).Cast<BillingStatusType>().ToArray() : null,
+                DisbursementTypes = disbursementTypeCheckEdit.Checked ? CheckedValues(disbursementTypeCheckedComboBoxEdit).Cast<DisbursementType>().ToArray() : null,
+                ShowOnlyReceipted = receivedCheckEdit.Checked ? receivedComboBoxEdit.SelectedIndex == 0 : (bool?)null,
+                ShowListing = true
+            };
+        }
+
+        private static System.Collections.Generic.IEnumerable<object> CheckedValues(CheckedComboBoxEdit edit)
+        {
+            return edit.Properties.Items.Cast<CheckedListBoxItem>().Where(i => i.CheckState == CheckState.Checked).Select(i => i.Value);
         }
 
         #region ValidateChildren
