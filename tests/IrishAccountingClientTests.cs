@@ -1,0 +1,212 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Threading;
+using DevExpress.XtraReports.UI;
+using IxmeVex.Accounting.Ireland.Client.Reports;
+using IxmeVex.Accounting.Ireland.Interface.DataTypes;
+using IxmeVex.Accounting.Ireland.Interface.Services;
+using LANBEREX.Accounting.Interface.Constants;
+using LANBEREX.Infrastructure.Domain;
+using LANBEREX.Infrastructure.Domain.DataTypes;
+using LANBEREX.Infrastructure.Interface.Services;
+using LANBEREX.SmartClient.Accounting.BusinessEntities;
+using LANBEREX.SmartClient.Accounting.Interface.Services;
+using LANBEREX.SmartClient.Infrastructure.Interface.Services;
+using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
+using LANBEREX.WebService.ServiceContracts;
+using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting;
+using LANBEREX.WebService.ServiceContracts.DataTypes;
+using LANBEREX.WebService.ServiceContracts.DataTypes.Accounting;
+using Microsoft.Practices.CompositeUI;
+using Xunit;
+
+namespace Program.Tests
+{
+    // 104: the Irish accounting client's report jobs, each run from its parameter view through its controller to the
+    // accounting services (stood in for by the calls' answers) and the report's lines.
+    public class IrishAccountingClientTests
+    {
+        // Answers a service's calls by the method's name; every call is noted.
+        private class Service<T> : RealProxy
+        {
+            private readonly Func<string, object[], object> answer;
+
+            private Service(Func<string, object[], object> answer) : base(typeof(T))
+            {
+                this.answer = answer;
+            }
+
+            public static T Answering(Func<string, object[], object> answer)
+            {
+                return (T)new Service<T>(answer).GetTransparentProxy();
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                return new ReturnMessage(answer(call.MethodName, call.InArgs), null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        private static object Field(object owner, string name)
+        {
+            var type = owner.GetType();
+            while (type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic) == null)
+                type = type.BaseType;
+            return type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        private static void Set(object view, string editor, string member, object value)
+        {
+            object control = Field(view, editor);
+            control.GetType().GetProperty(member).SetValue(control, value);
+        }
+
+        private static void Load(object view)
+        {
+            view.GetType().GetMethod("OnLoad", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { EventArgs.Empty });
+        }
+
+        // The services every report controller and parameter view takes, answering nothing.
+        private static WorkItem ReportWorkItem()
+        {
+            var workItem = new WorkItem();
+            workItem.Services.Add<IReportRegistryService>(Service<IReportRegistryService>.Answering((name, args) => null));
+            workItem.Services.Add<IAccountingClientService>(Service<IAccountingClientService>.Answering((name, args) => null));
+            workItem.Services.Add<IBusinessCoreService>(Service<IBusinessCoreService>.Answering((name, args) => null));
+            return workItem;
+        }
+
+        private static IEnumerable<string> Lines(object report)
+        {
+            return ((XtraReport)report).Pages.SelectMany(p => p.Lines);
+        }
+
+        // A control report's controller on a work item whose accounting service offers one journal of each kind asked
+        // for and whose Irish service answers the client control report with the given data.
+        private static ClientControlReportController ClientControlReport(List<string> asked, Func<ControlReportCriteria, ControlReportData> answer)
+        {
+            var workItem = ReportWorkItem();
+            workItem.Services.Add<IAccountingService>(Service<IAccountingService>.Answering((name, args) =>
+            {
+                asked.Add(name + " " + args[0]);
+                return new[] { new JournalAggregate { Journal = new Journal { JournalID = 7, JournalName = "Client Account" } } };
+            }));
+            workItem.Services.Add<IIrishAccountingService>(Service<IIrishAccountingService>.Answering((name, args) =>
+            {
+                asked.Add(name);
+                return answer((ControlReportCriteria)args[0]);
+            }));
+            workItem.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Answering((name, args) => null));
+            var controller = workItem.Items.AddNew<ClientControlReportController>();
+            controller.ReportInfo = new ReportInfo("report://Accounting/Ireland/ClientControlReport");
+            return controller;
+        }
+
+        [Fact]
+        public void TheClientControlReportAsksForTheTrustJournalsPeriodAndListsItsTransactions()
+        {
+            var asked = new List<string>();
+            ControlReportCriteria criteria = null;
+            var controller = ClientControlReport(asked, c =>
+            {
+                criteria = c;
+                return new ControlReportData
+                {
+                    OpeningBalance = 100m,
+                    ClosingBalance = 350m,
+                    Transactions = new List<ControlReportDataRow> { new ControlReportDataRow { Reference = "R-1187", Description = "Deposit on 4 Main St", Delta = 250m } },
+                };
+            });
+            var context = new ReportContext();
+
+            controller.ConstructReport(context);
+            var view = controller.ParameterView;
+            Load(view);
+            Set(view, "startDateEdit", "DateTime", new DateTime(2024, 1, 1));
+            Set(view, "endDateEdit", "DateTime", new DateTime(2024, 1, 31));
+            Assert.True(controller.PrepareCriteria(context));
+            controller.Execute(context, CancellationToken.None);
+            controller.DisplayReport(context);
+
+            Assert.Equal(new[] { "FindJournals Trust", "GetClientControlReportData" }, asked);
+            Assert.Equal(7, criteria.JournalID);
+            Assert.Equal(new DateTime(2024, 1, 1), criteria.DateRange.Value.Min);
+            Assert.Equal(new DateTime(2024, 1, 31), criteria.DateRange.Value.Max);
+            Assert.Contains(Lines(controller.Report), line => line.Contains("Client Control Report"));
+            Assert.Contains(Lines(controller.Report), line => line.Contains("R-1187") && line.Contains("Deposit on 4 Main St"));
+        }
+
+        [Fact]
+        public void AControlReportsPeriodThatEndsBeforeItStartsIsRefused()
+        {
+            var asked = new List<string>();
+            var controller = ClientControlReport(asked, c => null);
+
+            controller.ConstructReport(new ReportContext());
+            var view = controller.ParameterView;
+            Load(view);
+            Set(view, "startDateEdit", "DateTime", new DateTime(2024, 2, 1));
+            Set(view, "endDateEdit", "DateTime", new DateTime(2024, 1, 31));
+
+            Assert.False(controller.PrepareCriteria(new ReportContext()));
+        }
+
+        [Fact]
+        public void TheMatterListingUnderTheCombinedLedgerViewDropsTheControlBalanceAndListsTrustPlusOffice()
+        {
+            IrishMattersReportCriteria asked = null;
+            var matter = new MatterAccountSummary
+            {
+                MatterID = 42,
+                Matter = new MatterReportAggregate { MatterID = 42, MatterTitle = "Sale of 4 Main St" },
+                SummaryAmounts = new Dictionary<SummaryAmountType, Amount> { { SummaryAmountType.TrustBalance, new Amount(300m) }, { SummaryAmountType.OfficeBalance, new Amount(200m) } },
+            };
+            var workItem = ReportWorkItem();
+            workItem.Services.Add<IIrishAccountingService>(Service<IIrishAccountingService>.Answering((name, args) =>
+            {
+                switch (name)
+                {
+                    case "GetLastMatterOfficeLedgerDates": return new Dictionary<long, DateTime?>();
+                    case "GetLastMatterWorkItemDates": return new Dictionary<long, DateTime>();
+                    case "GetUnbilledDisbursements": return new Dictionary<long, IxmeVex.Accounting.Ireland.Client.Reports.UnbilledDisbursements>();
+                    case "GetMattersSummaryReport":
+                        asked = (IrishMattersReportCriteria)args[0];
+                        return new MattersSummaryReportData { Matters = new List<MatterAccountSummary> { matter } };
+                }
+                return null;
+            }));
+            workItem.Services.Add<IAccountingService>(Service<IAccountingService>.Answering((name, args) => new AgedWIPReportData { Rows = new List<AgedWIPReportDataRow>() }));
+            workItem.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Answering((name, args) => new UIMatterAccountSummary((MatterAccountSummary)args[0])));
+            workItem.Services.Add<IConfigurationService>(Service<IConfigurationService>.Answering((name, args) =>
+                (string)args[1] == "config://SelbeRa/Accounting/CombinedLedgerViewConfig" ? new ConfigurationSetting { ConfigData = "True" } : null));
+            var controller = workItem.Items.AddNew<OutsourceMatterListingReportController>();
+            controller.ReportInfo = new ReportInfo("report://Accounting/Ireland/OutsourceMatterListingReport");
+            var context = new ReportContext();
+
+            controller.ConstructReport(context);
+            var view = controller.ParameterView;
+            Set(view, "balanceAsAtCheckEdit", "Checked", true);
+            Set(view, "balancesAsAtDateEdit", "DateTime", new DateTime(2024, 6, 30));
+            Set(view, "clientBalanceCheckEdit", "Checked", true);
+            Set(view, "textClientBalanceOver", "EditValue", 1000m);
+            ((System.Windows.Forms.ComboBox)Field(view, "cboClientBalComparison")).SelectedIndex = 2;
+            Assert.True(controller.PrepareCriteria(context));
+            controller.Execute(context, CancellationToken.None);
+            controller.DisplayReport(context);
+
+            Assert.Equal(new DateTime(2024, 6, 30), asked.ActivityPeriodEnd);
+            Assert.Equal(1000m, asked.ClientBalanceOver);
+            Assert.Equal(IrishMattersReportCriteriaComparison.NotEqualTo, asked.ClientBalanceComparison);
+            Assert.Null(asked.DebtorBalanceOver);
+            var report = (XtraReport)controller.Report;
+            Assert.Null(report.FindControl("xrTableCell12", true));
+            Assert.Equal("Combined Balance", report.FindControl("xrTableCell38", true).Text);
+            Assert.Contains(Lines(report), line => line.Contains("Sale of 4 Main St") && line.Contains("500"));
+        }
+    }
+}
