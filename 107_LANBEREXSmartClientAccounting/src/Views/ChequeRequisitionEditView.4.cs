@@ -128,7 +128,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             
             // The approver entry is matched on InternalValue. If no entry matches ApproverType,
             // the combo is left empty.
-            approverComboBoxEdit.EditValue = approverList.FirstOrDefault(ei => ei.InternalValue == target.ApproverType);
+            approverComboBoxEdit.EditValue = approverList.FirstOrDefault(ei => Equals(ei.InternalValue, target.ApproverType));
             
             // A user name is shown only for the "specified user" approver. Other approver types
             // have no single named user.

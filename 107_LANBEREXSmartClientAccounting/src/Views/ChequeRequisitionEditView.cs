@@ -1,6 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using SelbeRa.Accounting.Resources;
+using LANBEREX.BusinessCore.Interface.Constants;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors.Controls;
@@ -300,9 +302,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                 if (_chequeRequisition.Matter != null)
                 {
-                    // Closed and ClosedRecovery matters are both rejected.
-                    if (_chequeRequisition.Matter.Status == (short)MatterStatus.Closed
-                        || _chequeRequisition.Matter.Status == (short)MatterStatus.ClosedRecovery)
+                    // Completed and not-proceeding (closed) matters are both rejected.
+                    if (_chequeRequisition.Matter.Status == (short)MatterStatusType.Completed
+                        || _chequeRequisition.Matter.Status == (short)MatterStatusType.NotProceeding)
                     {
                         ErrorProvider.SetError(matterButtonEdit, "Matter is closed, cannot work with closed matters");
                         base1 = false;

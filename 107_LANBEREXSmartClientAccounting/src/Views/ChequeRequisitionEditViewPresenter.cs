@@ -144,7 +144,7 @@ namespace LANBEREX.SmartClient.Accounting.Views {
             // document to this requisition.
             item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.UniqueId"] = aggregateItem.UniqueID.ToString();
 
-            return new DocumentQuickFileRequestEventArgs(item, distributorConfig: null);
+            return new DocumentQuickFileRequestEventArgs(item, config: null);
         }
 
         public void CommitRequisition(string storageId) {
@@ -300,6 +300,46 @@ namespace LANBEREX.SmartClient.Accounting.Views {
             this.LoadJournals();
 
             View.OnUpdateData(chequeRequisition);
+        }
+
+        /// <summary>
+        /// Offers the status the requisition is being moved to as the status to choose.
+        /// </summary>
+        public void LoadNextStatus(ChequeRequisitionStatus status) {
+            View.OnUpdateLookUp(EnumUtils.ToBindingList<ChequeRequisitionStatus, ChequeRequisitionStatusInfo>().Where(s => s.Value == (short)status).ToList());
+        }
+
+        /// <summary>
+        /// A requisition is saved when it draws on a matter or a division, for an amount, and
+        /// (but for the purchase types 4 and 5, saved with no payment) by a payment method.
+        /// </summary>
+        private bool ValidateRequest(UIChequeRequisition requisition) {
+            string error = null;
+            if (requisition.AccountingMatter == null && requisition.TargetDivisionID == null) {
+                error = "Choose the matter or the division the requisition draws on.";
+            } else if (requisition.Amount <= 0) {
+                error = "Enter the amount of the requisition.";
+            } else if (requisition.RequisitionType != 4 && requisition.RequisitionType != 5 && (requisition.Payment == null || requisition.Payment.PaymentMethodID == 0)) {
+                error = "Choose the payment method.";
+            }
+
+            if (error != null) {
+                MessageBoxService.Show(error, FormName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            }
+            return error == null;
+        }
+
+        /// <summary>
+        /// A status change that issues the requisition needs the bank account it is paid from and a
+        /// payment method, which the issue dialog may have left empty or changed.
+        /// </summary>
+        private bool ValidateRequest(UIChequeRequisition requisition, ChequeRequisitionStatus status) {
+            if ((status == ChequeRequisitionStatus.Issued || status == ChequeRequisitionStatus.CommitAndIssue) &&
+                (requisition.AccountID == null || requisition.Payment == null || requisition.Payment.PaymentMethodID == 0)) {
+                MessageBoxService.Show("Choose the bank account and the payment method to issue the requisition from.", FormName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return false;
+            }
+            return true;
         }
 
         public void LoadJournals() {

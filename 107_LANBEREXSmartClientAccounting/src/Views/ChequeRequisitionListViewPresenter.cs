@@ -102,7 +102,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 ChequeRequisitionEditView view = workItem.SmartParts.AddNew<ChequeRequisitionEditView>();
                 SmartPartInfo windowInfo = new RibbonWindowSmartPartInfo("Create Requisition", "");
                 workItem.Workspaces[WorkspaceNames.MainWorkspace].Show(view, windowInfo);
-                view.CreateNew(contextMatter);
+                view.CreateNew(contextMatter, null);
             }
             else
             {

@@ -233,7 +233,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // A new activity defaults to the Fee type, so the fee panel shows and the grade or
                 // job title check applies.
                 if (!matterBillingStage.ActivityType.HasValue)
-                    matterBillingStage.ActivityType = (short)ActivityType.Fee;
+                    matterBillingStage.ActivityType = (short)BillingPlanActivityType.Fees;
             }
 
             if (matterBillingStage.InvoiceID.HasValue)
@@ -242,12 +242,12 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 isInvoicedCheckEdit.Visible = true;
                 IEntityTranslatorService entityTranslatorService = _presenter.EntityTranslatorService;
                 // The service call runs off the UI thread, and the await returns here to set the
-                // caption. Draft and proforma invoices read as "included", and any other status
+                // caption. Draft invoices and those pending approval read as "included", and any other status
                 // shows the invoice number.
                 var invoiceAggregate =
                     await Task.Run(() => _presenter.AccountingService.GetInvoiceByID(matterBillingStage.InvoiceID.Value));
                 var invoice = entityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Invoice>(invoiceAggregate);
-                isInvoicedCheckEdit.Text = invoice.Status == InvoiceStatus.Draft || invoice.Status == InvoiceStatus.Proforma ? $"Included on a draft invoice" : $"Billed on invoice {invoice.InvoiceNumber}";
+                isInvoicedCheckEdit.Text = invoice.Status == (short)InvoiceStatusType.Draft || invoice.Status == (short)InvoiceStatusType.PendingApproval ? $"Included on a draft invoice" : $"Billed on invoice {invoice.InvoiceNumber}";
             }
             else
             {
