@@ -14,13 +14,14 @@ namespace LANBEREX.SmartClient.Accounting.Views
         public MatterLedgerViewConfig()
         {
             OfficeShowReversal = TrustShowReversal = SupplierShowReversal = false;
+            // Every entry kind is shown at first: the five kinds of the view's own combined filter (31).
             var ledgerTypes = new[]
             {
-                 LedgerEntryType.Payment,
-                 LedgerEntryType.Receipt,
+                 LedgerEntryType.Invoicing,
+                 LedgerEntryType.CreditFunds,
                  LedgerEntryType.Disbursement,
-                 LedgerEntryType.Transfer,
-                 LedgerEntryType.Journal
+                 LedgerEntryType.General,
+                 LedgerEntryType.CreditNote
             };
 
             // All three properties point at the same array instance, so changing an element
