@@ -60,7 +60,7 @@ namespace IxmeVex.Accounting.Client.Views
 		{
 			// One form instance serves both modes; the flag alone decides whether deletion is
 			// reversible or permanent.
-			MatterDeletionForm LogicalMatterDeletion = new MatterDeletionForm(isPermanentDeletion: permanentDeletion);
+			MatterDeletionForm LogicalMatterDeletion = new MatterDeletionForm(permanentDeletion: permanentDeletion);
 			// The case reports offered come from the deletion form itself, so it must exist before
 			// the selection dialog opens.
 			ReportSelectionForm reportSelectionForm = new ReportSelectionForm(LogicalMatterDeletion.FindCaseReports(), ReportSelectionForm.ReportTypes.Case);

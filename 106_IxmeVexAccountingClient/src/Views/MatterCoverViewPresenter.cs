@@ -28,6 +28,7 @@ using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Label = LANBEREX.Infrastructure.Domain.Label;
+using InvoiceSearchCriteria = LANBEREX.WebService.ServiceContracts.DataTypes.InvoiceSearchCriteria;
 
 namespace IxmeVex.Accounting.Client.Views
 {
@@ -234,7 +235,7 @@ namespace IxmeVex.Accounting.Client.Views
 					() =>
 					{
 						invoiceSummaries = AccountingService.FindInvoicesByCriteria(
-							new InvoiceSearchCriteria { MatterID = matter.MatterID, InvoiceStatus = new[] { InvoiceStatusType.Active } },
+							new InvoiceSearchCriteria { MatterID = matter.MatterID, InvoiceStatus = new[] { InvoiceStatusType.Issued } },
 							new PageInfo());
 					},
 					() =>
@@ -297,7 +298,7 @@ namespace IxmeVex.Accounting.Client.Views
 		private void LoadLookUpData()
 		{
 			var allProperties = BusinessCoreService.FindProperties(
-				(long)KernelType.Matter)
+				(long)PropertyType.MatterProperty)
 				;
 
 			// ToDictionary throws if two properties share a name.
@@ -383,7 +384,7 @@ namespace IxmeVex.Accounting.Client.Views
 			var amountSummaries = new List<AmountSummaryItem>();
 
 			var labels = AccountingService.FindLabels(
-				new LabelCriteria { Type = (short)LabelType.Investigation, ShowEnabledOnly = false })
+				new LabelCriteria { Type = (short)LabelType.Matter, ShowEnabledOnly = false })
 				.ToList();
 				
 			IList<UILabel> allLabels = new DecoratedItemTrackingList<Label, UILabel>(labels,

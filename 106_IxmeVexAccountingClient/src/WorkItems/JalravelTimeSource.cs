@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Threading;
-using CMS.Business.Constants;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Timesheet;
 using CMS.Business.Notification;
@@ -80,7 +79,7 @@ namespace IxmeVex.Accounting.Client.WorkItems
             
             timesheet.Converted = true;
             bool result = CMS.Ui.Util.BusinessAdapter.Instance.Timesheet.Update(timesheet, CMS.Ui.Util.Authentication.Instance.LoggedOnUser);
-            var barg = new BusinessObjectEventArgs(ClassInfo.Timesheet, NotificationType.UPDATE, timesheet);
+            var barg = new LocalObjectEventArgs(NotificationClass.TIMESHEET, NotificationType.UPDATE, timesheet);
             // The update notification is raised whether or not the update succeeded.
             EventSinkResponse.Instance.Respond(barg);
             
