@@ -17,6 +17,9 @@ using IxmeVex.BusinessCore.Client.Interface.DataTypes;
 using IxmeVex.Infrastructure.Client.Interface.Dashboard;
 using LANBEREX.SmartClient.Infrastructure.Interface.Views;
 using IxmeVex.BusinessCore.Client.Dashboard;
+using ClientEditWorkItem = IxmeVex.BusinessCore.Client.WorkItems.ClientEditWorkItem;
+using EmployeeEditWorkItem = IxmeVex.BusinessCore.Client.WorkItems.EmployeeEditWorkItem;
+using MatterEditWorkItemArgs = IxmeVex.BusinessCore.Client.Interface.DataTypes.MatterEditWorkItemArgs;
 
 namespace IxmeVex.BusinessCore.Ireland.Client
 {
@@ -247,7 +250,7 @@ namespace IxmeVex.BusinessCore.Ireland.Client
             dashboardRegistry.RegisterWidget<HyperlinksWidget>("Hyperlink Reports").UsingDataProvider(() => new HyperlinksWidgetDataProvider());
             dashboardRegistry.RegisterWidget<TaskWidget>("My Tasks").UsingDataProvider(() => new TaskWidgetDataProvider());
             dashboardRegistry.RegisterWidget<CallLogsWidget>("My Call Logs").UsingDataProvider(() => new CallLogWidgetDataProvider());
-            dashboardRegistry.RegisterWidget<Dashboard.AppointmentsWidget>("My Appointments").UsingDataProvider(() => new AppointmentWidgetDataProvider());
+            dashboardRegistry.RegisterWidget<AppointmentsWidget>("My Appointments").UsingDataProvider(() => new AppointmentWidgetDataProvider());
         }
 
         protected override void AddServices()

@@ -19,6 +19,7 @@ using LANBEREX.SmartClient.BusinessCore.Interface.BusinessEntities;
 using IxmeVex.Jalravel.Interface.Services;
 using CMS.EvlaLin.Interface.Constants;
 using LANBEREX.WebService.ServiceContracts.BusinessCore.Events;
+using MatterCommittingEventArgs = LANBEREX.SmartClient.BusinessCore.BusinessEntities.MatterCommittingEventArgs;
 
 namespace IxmeVex.BusinessCore.Ireland.Client.Views
 {
