@@ -66,7 +66,7 @@ namespace Program.Tests
             Assert.True(host.Start());
             try
             {
-                for (int i = 0; i < 50 && WordBridgeConstants.PIPENAME == null; i++)
+                for (int i = 0; i < 50 && (WordBridgeConstants.PIPENAME == null || WordBridgeConstants.URI == null); i++)
                     Thread.Sleep(100);
                 FaultException<ExceptionDetail> fault = null;
                 for (int i = 0; i < 50 && fault == null; i++)
@@ -75,7 +75,8 @@ namespace Program.Tests
                     {
                         new WordBridgeProxy().GetConfigValue("cms.hostname");
                     }
-                    catch (EndpointNotFoundException)
+                    // The host's thread writes the pipe's name before its base address, and opens it after both.
+                    catch (Exception e) when (e is EndpointNotFoundException || e is ArgumentException || e is UriFormatException)
                     {
                         Thread.Sleep(200);
                     }
@@ -106,7 +107,7 @@ namespace Program.Tests
                     {
                         new OutlookBridgeProxy().GetConfigValue("cms.hostname");
                     }
-                    catch (Exception e) when (e is EndpointNotFoundException || e is ArgumentNullException || e is UriFormatException)
+                    catch (Exception e) when (e is EndpointNotFoundException || e is ArgumentException || e is UriFormatException)
                     {
                         Thread.Sleep(200);
                     }

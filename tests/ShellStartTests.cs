@@ -17,8 +17,7 @@ namespace Program.Tests
     [Collection("CMS settings")]
     public class ShellStartTests
     {
-        // The application server's stand-in listens on a port no other run on this machine holds.
-        private static readonly int ServerPort = FreePort();
+        private static int ServerPort;
 
         private static int FreePort()
         {
@@ -38,11 +37,31 @@ namespace Program.Tests
         private class Shell : ShellApplication
         {
             public string Catalog;
+            public readonly ErrorRecorder Errors = new ErrorRecorder();
+
+            protected override void AfterShellCreated()
+            {
+                base.AfterShellCreated();
+                typeof(ShellApplication).GetField("_syncContext", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, Errors);
+            }
 
             protected override void AddServices()
             {
                 base.AddServices();
                 ((Microsoft.Practices.CompositeUI.Services.FileCatalogModuleEnumerator)RootWorkItem.Services.Get<Microsoft.Practices.CompositeUI.Services.IModuleEnumerator>()).CatalogFilePath = Catalog;
+            }
+        }
+
+        /// <summary>
+        /// Takes the errors the shell sends to its error dialog (a modal dialog that no one closes here) and keeps them.
+        /// </summary>
+        private class ErrorRecorder : SynchronizationContext
+        {
+            public readonly List<Exception> Shown = new List<Exception>();
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                Shown.AddRange(d.Target.GetType().GetFields().Select(f => f.GetValue(d.Target)).OfType<Exception>());
             }
         }
 
@@ -59,6 +78,9 @@ namespace Program.Tests
             System.IO.File.WriteAllText(catalog, System.IO.File.ReadAllText("ProfileCatalog.xml").Replace("<ModuleInfo AssemblyFile=\"024_IxmeVexInfrastructureClient.dll\" />", "")
                 .Replace("<ModuleInfo AssemblyFile=\"014_CMSLibrary.dll\" />", ""));
             var signedIn = Thread.CurrentPrincipal;
+            // Each run's application server listens on a port of its own: no other run on this machine holds it, and
+            // no channel the shell's services kept from an earlier run reaches the new server.
+            ServerPort = FreePort();
             var app = new Shell { Catalog = catalog };
             string signInTitle = null;
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
@@ -105,6 +127,7 @@ namespace Program.Tests
                     }
                 }
             }
+            Assert.True(app.Errors.Shown.Count == 0, string.Join(Environment.NewLine, app.Errors.Shown));
             return signInTitle;
         }
 
