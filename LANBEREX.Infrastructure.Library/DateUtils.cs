@@ -92,6 +92,18 @@ namespace LANBEREX.Infrastructure.Library
             return date.Date.AddDays(-(((int)date.DayOfWeek - (int)firstDay + 7) % 7));
         }
 
+        /// <summary>Whether the date is a weekday (Monday to Friday).</summary>
+        public static bool IsWeekday(DateTime date)
+        {
+            return date.DayOfWeek != DayOfWeek.Saturday && date.DayOfWeek != DayOfWeek.Sunday;
+        }
+
+        /// <summary>The first day (midnight) of the month the date falls in.</summary>
+        public static DateTime GetFirstDayOfMonth(DateTime date)
+        {
+            return new DateTime(date.Year, date.Month, 1);
+        }
+
         private static DateTime ToClientTime(DateTime date)
         {
             return date.Kind == DateTimeKind.Utc ? date.ToLocalTime() : date;

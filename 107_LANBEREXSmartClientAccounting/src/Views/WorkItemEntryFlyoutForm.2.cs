@@ -343,11 +343,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
             matterSearchLookUpEdit.Focus();
             dxErrorProvider.ClearErrors();
         }
-        public void ToggleTimer()
+        public FormattedWorkItemEntry ToggleTimer()
         {
             FormattedWorkItemEntry selectedEntry = (FormattedWorkItemEntry)entryListGridView.GetRow(entryListGridView.FocusedRowHandle);
             if (selectedEntry == null)
-                return;
+                return null;
             // Stops the focused entry's timer if it is running, otherwise starts it. Without a
             // focused entry nothing happens.
             if (_presenter.TimedEntries.ContainsKey(selectedEntry))
@@ -358,6 +358,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             entryListGridView.UnselectRow(entryListGridView.FocusedRowHandle);
             entryListGridView.Invalidate();
             entryListGridView.HideEditor();
+            return selectedEntry;
         }
         private void openManageScreenLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {

@@ -23,6 +23,7 @@ using Microsoft.Practices.CompositeUI;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
+using LANBEREX.Infrastructure.Domain;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {
@@ -81,6 +82,26 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             get { return WorkItemEntryListDisplayMode.DateSpecific; }
         }
+
+        /// <summary>The flyout lists the entries of the day it loads; a matter or date context leaves it as it is.</summary>
+        public void SetContextMode(DateTime date) { }
+
+        public void SetContextMode(FormattedMatter matter) { }
+
+        public bool LoadData(WorkItemEntryLoadArgs args)
+        {
+            return _presenter.LoadData(args);
+        }
+
+        public FormattedWorkItemEntry CreateEntry(FormattedMatter matter)
+        {
+            var entry = CreateEntry();
+            if (entry != null)
+                entry.Matter = matter;
+            return entry;
+        }
+
+        public FormattedWorkItemEntry EntryWithActiveTimer { get { return _presenter.TimedEntries.Keys.FirstOrDefault(); } }
 
         public void UpdateLookupData(IList<FormattedTaskType> taskTypes, IList<FormattedWorkItemTag> workItemTags = null)
         {

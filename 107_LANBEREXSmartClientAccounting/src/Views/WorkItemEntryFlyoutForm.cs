@@ -278,8 +278,6 @@ namespace LANBEREX.SmartClient.Accounting.Views {
         }
 
 
-        public WorkItem WorkItem { get; set; }
-
         [EventSubscription("event://LANBEREX/Accounting/CreateNewFloatingWorkItem", ThreadOption = ThreadOption.UserInterface)]
         public void AddNewItemFromTarget(object sender, WorkItemEntryPromptTargetEventArgs args) {
             // Entries opened on request from elsewhere close the flyout once saved.

@@ -44,7 +44,6 @@ using DevExpress.XtraEditors;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {
-    [SmartPart]
     public partial class WorkItemEntryListView : BaseView, IWorkItemEntryListView, IAvailableTimeEntryView
     {
         [CreateNew]

@@ -33,7 +33,6 @@ namespace LANBEREX.SmartClient.Accounting.Views
     using DevExpress.XtraSpellChecker.Parser;
     using DevExpress.Utils;
     using Infrastructure.Interface.BusinessEntities;
-    using WorkItemEntryReminder = LANBEREX.Infrastructure.Domain.WorkItemEntryReminder;
     using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
     public partial class WorkItemEntryListView : BaseView, IWorkItemEntryListView, IItemListView, LANBEREX.SmartClient.Infrastructure.Library.UI.IRibbonTabPageView, LANBEREX.Accounting.Interface.Services.IAvailableTimeEntryView
     {

@@ -28,7 +28,6 @@ using LANBEREX.SmartClient.Infrastructure.Library.Services;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {
-    [SmartPart]
     public partial class WorkItemEntryListView : LANBEREX.SmartClient.Infrastructure.Library.Views.BaseView, IWorkItemEntryListView, IItemListView, IRibbonTabPageView, IAvailableTimeEntryView
     {
         #region Delegates/Event Handlers

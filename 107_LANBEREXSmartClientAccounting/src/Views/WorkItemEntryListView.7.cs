@@ -265,7 +265,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             _presenter.RefreshData();
         }
 
-        [EventSubscription(EventTopicNames.BusinessCore.MatterEditMatterCommitted)]
+        [EventSubscription(LANBEREX.SmartClient.BusinessCore.Interface.Constants.EventTopicNames.MatterEditMatterCommitted)]
         public void OnMatterEditMatterCommitted(object sender, LANBEREX.Infrastructure.Interface.EventArgs.EventArgs<FormattedMatter> e)
         {
             // Settings are saved before the entries so that the refresh at the end of

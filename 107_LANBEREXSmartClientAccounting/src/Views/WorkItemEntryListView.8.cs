@@ -39,7 +39,6 @@ using SelbeRa.Accounting.Resources;
 using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
 using Microsoft.Practices.CompositeUI.Commands;
 using LANBEREX.Accounting.Interface.BusinessEntities;
-using LANBEREX.SmartClient.BusinessCore.Module.Accounting.Extensions;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {

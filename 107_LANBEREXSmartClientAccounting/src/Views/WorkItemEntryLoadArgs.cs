@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
+using LANBEREX.Infrastructure.Library;
 using LANBEREX.Infrastructure.Library.Threading;
 
 namespace LANBEREX.SmartClient.Accounting.Views
@@ -59,7 +60,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         /// </summary>
         public System.Linq.Expressions.Expression<Func<FormattedWorkItemEntry, bool>> GetExpression()
         {
-            System.Linq.Expressions.Expression<Func<FormattedWorkItemEntry, bool>> where = Infrastructure.Library.PredicateBuilder.True<FormattedWorkItemEntry>();
+            System.Linq.Expressions.Expression<Func<FormattedWorkItemEntry, bool>> where = LANBEREX.Infrastructure.Library.PredicateBuilder.True<FormattedWorkItemEntry>();
             if (this.MinDate.HasValue)
                 where = where.And(we => this.MinDate.Value.Date <= we.StartTime);
             if (this.MaxDate.HasValue)
@@ -67,7 +68,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             if (this.MatterID.HasValue)
                 where = where.And(we => we.Matter != null && we.Matter.MatterID == MatterID);
             if (this.WorkItemStatus.HasValue)
-                where = where.And(we => this.WorkItemStatus == we.WorkItemStatus);
+                where = where.And(we => (short?)this.WorkItemStatus == we.WorkItemStatus);
             if (this.InvalidOnly)
                 where = where.And(we => we.HasError);
             // Null means no type filter, but an empty array matches no entries.

@@ -45,7 +45,6 @@ using Size = System.Drawing.Size;
 using SelbeRa.SmartClient.Accounting.Interface.Data;
 using DevExpress.XtraBars;
 using IxmeVex.Infrastructure.Client;
-using TaskTypeInfo = SelbeRa.SmartClient.Accounting.Interface.BusinessEntities.TaskType;
 using EmployeeInfo = LANBEREX.SmartClient.BusinessCore.BusinessEntities.FormattedEmployee;
 
 namespace LANBEREX.SmartClient.Accounting.Views

@@ -10,6 +10,7 @@ using Microsoft.Practices.ObjectBuilder;
 using DevExpress.Data;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraCharts;
 using DevExpress.XtraEditors;

@@ -310,7 +310,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 publicHolidays = AccountingService.GetPublicHolidayConfig().HolidayList.Where(h => h.HolidayDate >= startDate.Date && h.HolidayDate <= endDate.Date).
                                                    Select(h => h.HolidayDate).ToArray();
             }
-            return DateUtils.BusinessDaysInPeriod(startDate, endDate, publicHolidays);
+            return DateUtils.BusinessDaysInPeriod(startDate, endDate) - DateUtils.PublicHolidaysInPeriod(startDate, endDate, publicHolidays);
         }
         private void CompletePopulateCalendarInfo(ExecutionState args)
         {
@@ -358,7 +358,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             
             // Walks whole weeks covering the month, plus one extra week. The day, week and month
             // totals each filter these days by their own date range.
-            for (DateTime date = DateUtils.GetFirstDayOfWeek(dtMaxDay); date < DateUtils.GetFirstDayOfWeek(dtMaxDay.AddMonths(1)).AddDays(7); date = date.AddDays(1))
+            for (DateTime date = DateUtils.StartOfWeek(dtMaxDay); date < DateUtils.StartOfWeek(dtMaxDay.AddMonths(1)).AddDays(7); date = date.AddDays(1))
             {
                 CalendarDayInfo dayInfo = calendarInfo.GetDayInfo(date);
 
@@ -375,7 +375,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // BillingAmountTarget is never set by RunPopulateCalendarInfo, so it counts as 0
                 // here.
                 decimal billingTarget = (dayInfo.BillingAmountTarget ?? 0);
-                DateTime weekStartDate = DateUtils.GetFirstDayOfWeek(targetDate);
+                DateTime weekStartDate = DateUtils.StartOfWeek(targetDate);
 
                 if (date == targetDate.Date)
                 {
