@@ -20,6 +20,8 @@ using LANBEREX.WebService.ServiceContracts.BusinessCore.DataTypes;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.Infrastructure.Interface.Services;
+using LANBEREX.SmartClient.Accounting.Controllers;
+using Microsoft.Practices.CompositeUI;
 using Xunit;
 
 namespace Program.Tests
@@ -177,6 +179,87 @@ namespace Program.Tests
             Assert.Equal(new long[] { 1 }, found.Select(m => m.MatterID).ToArray());
             Assert.Equal(500m, asked.MinWip);
             Assert.Equal(new DateTime(2024, 1, 1), asked.BillingPeriodStart);
+        }
+        [Fact]
+        public void TrustAudit_AuditsTheNewestReconciliationOfTheTrustBankAccountForItsMonth()
+        {
+            var bank = new Account { AccountID = 11, AccountName = "Trust Bank" };
+            var journal = new Journal { JournalID = 3, JournalName = "Trust", JournalType = (short)JournalType.Trust };
+            var trust = new JournalAggregate
+            {
+                Journal = journal,
+                OfficeAccountingDivisions = new AccountingDivision[0],
+                TrustAccountingDivisions = new AccountingDivision[0],
+                JournalAccounts = new List<JournalAccountAggregate>
+                {
+                    new JournalAccountAggregate { JournalAccount = new JournalAccount { AccountType = (short)AccountType.Cash }, Account = bank, Budgets = new List<AccountBudget>() },
+                },
+            };
+            ReconciliationCriteria reconciliationsOf = null;
+            long? detailsOf = null;
+            LANBEREX.WebService.ServiceContracts.DataTypes.Accounting.Reports.CashbookReportCriteria cashbook = null;
+            string sequence = null;
+            var translators = new LANBEREX.Infrastructure.Library.Services.EntityTranslatorService();
+            translators.RegisterEntityTranslator(new LANBEREX.Accounting.Library.EntityTranslators.JournalTranslator());
+            translators.RegisterEntityTranslator((IEntityTranslator)Activator.CreateInstance(typeof(TrustAuditReportController).Assembly.GetType("LANBEREX.SmartClient.Accounting.EntityTranslators.FormattedReconciliationAggregateTranslator"), true));
+            var workItem = new WorkItem();
+            workItem.Services.Add<IEntityTranslatorService>(translators);
+            workItem.Services.Add<IAccountingService>(Proxy<IAccountingService>((name, args) =>
+            {
+                switch (name)
+                {
+                    case "FindJournals":
+                        Assert.Equal(JournalType.Trust, args[0]);
+                        return new[] { trust };
+                    case "FindReconciliations":
+                        reconciliationsOf = (ReconciliationCriteria)args[0];
+                        return new[]
+                        {
+                            new Reconciliation { ReconciliationID = 1, ReconciliationDate = new DateTime(2024, 2, 29) },
+                            new Reconciliation { ReconciliationID = 2, ReconciliationDate = new DateTime(2024, 3, 31) },
+                        };
+                    case "GetReconciliationDetails":
+                        detailsOf = (long)args[0];
+                        return new ReconciliationAggregate
+                        {
+                            Account = bank,
+                            Reconciliation = new Reconciliation { ReconciliationID = 2, JournalID = 3, AccountID = 11, ReconciliationDate = new DateTime(2024, 3, 31) },
+                            ReconciledEntries = new JournalEntrySimpleAggregate[0],
+                            UnreconciledEntries = new JournalEntrySimpleAggregate[0],
+                            AdjustmentEntries = new AdjustmentEntryData[0],
+                        };
+                    case "GetCashbookReport":
+                        cashbook = (LANBEREX.WebService.ServiceContracts.DataTypes.Accounting.Reports.CashbookReportCriteria)args[0];
+                        return null;
+                    case "FindAccountingDivisions":
+                        return new AccountingDivisionAggregate[0];
+                }
+                return null;
+            }));
+            workItem.Services.Add<IBusinessCoreService>(Proxy<IBusinessCoreService>((name, args) =>
+            {
+                if (name != "PeekNextNumber")
+                    return null;
+                sequence = (string)args[0];
+                return "12";
+            }));
+            workItem.Services.Add<IActionCatalogService>(Proxy<IActionCatalogService>((name, args) => null));
+            workItem.Services.Add<IPrintingService>(Proxy<IPrintingService>((name, args) => null));
+            workItem.Services.Add<IReportRegistryService>(Proxy<IReportRegistryService>((name, args) => null));
+            var controller = workItem.Items.AddNew<TrustAuditReportController>();
+            var view = (System.Windows.Forms.Control)controller.ParameterView;
+            view.CreateControl();
+            // The newest reconciliation of the journal's cash account is chosen; the audit runs from
+            // the day after a month before it to its date, from the page the journal's sequence holds.
+            controller.PrepareCriteria(new LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities.ReportContext());
+            controller.Execute(new LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities.ReportContext(), System.Threading.CancellationToken.None);
+
+            Assert.Equal(11L, reconciliationsOf.AccountID);
+            Assert.Equal("sequence://TrustAuditReportStartPage/Journal[3]", sequence);
+            Assert.Equal(2L, detailsOf);
+            Assert.Equal(new DateTime(2024, 3, 1), cashbook.MinDate);
+            Assert.Equal(new DateTime(2024, 3, 31), cashbook.MaxDate);
+            Assert.Equal(11L, cashbook.AccountID);
         }
     }
 }
