@@ -7,6 +7,7 @@ using Microsoft.Practices.CompositeUI;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.SmartClient.Accounting.Views.Reports;
 using LANBEREX.SmartClient.Accounting.Reports;
+using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.BusinessEntities.Reports;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Domain.Constants;

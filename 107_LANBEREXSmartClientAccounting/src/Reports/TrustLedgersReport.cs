@@ -17,8 +17,15 @@ namespace LANBEREX.SmartClient.Accounting.Reports
         {
         }
 
+        /// <summary>The grouping (a name of <see cref="TrustTrialReportGrouping"/>), set before the data.</summary>
+        public string Grouping { get; set; }
+
         public void SetData(FormattedTrustLedgersReportData data)
         {
+            TrustTrialReportGrouping grouping;
+            if (System.Enum.TryParse(Grouping, out grouping))
+                GroupBy(grouping == TrustTrialReportGrouping.Client ? "ClientName"
+                    : grouping == TrustTrialReportGrouping.Matter ? "MatterNumber" : grouping.ToString());
             Subtitle = string.Format("{0}  Period ending {1:d}  Trust account {2:c2}  Statutory deposit {3:c2}",
                 data.JournalName, data.PeriodEnding, data.TrustAccountBalance, data.StatutoryDepositBalance);
             SetRows(data.Inner.MatterTrustSummaries.Select(ms => new FormattedMatterLedgerSummary(ms)).ToList(), null);

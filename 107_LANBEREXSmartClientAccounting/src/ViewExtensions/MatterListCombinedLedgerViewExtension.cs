@@ -103,12 +103,10 @@ namespace LANBEREX.SmartClient.Accounting.ViewExtensions
                 extendedValueDict[matterId] = new ConcurrentDictionary<string, object>();
                 if (matterSummaryIdLookup.ContainsKey(matterId))
                 {
-                    // Combined balance is the combined ledger plus its shadow ledger; for example
-                    // 1200 plus -200 shows 1000. Both amount types must be present in
-                    // SummaryAmounts or the lookup throws.
+                    // The combined balance (the combined ledger with its shadow ledger) must be
+                    // present in SummaryAmounts or the lookup throws.
                     extendedValueDict[matterId][combinedBalanceColId] =
-                        matterSummaryIdLookup[matterId].SummaryAmounts[SummaryAmountType.CombinedLedger].Total
-                        + matterSummaryIdLookup[matterId].SummaryAmounts[SummaryAmountType.CombinedLedgerShadow].Total;
+                        matterSummaryIdLookup[matterId].SummaryAmounts[SummaryAmountType.CombinedBalance].Total;
                     extendedValueDict[matterId][controlledMoneyBalanceColId] =
                         matterSummaryIdLookup[matterId].SummaryAmounts[SummaryAmountType.ControlledMoniesBalance].Total;
                     extendedValueDict[matterId][debtorBalanceColId] =
