@@ -94,7 +94,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
 			BillingStatusType[] visibleStatuses;
 			if(criteria.ShowBillableOnly)
 			{
-				visibleStatuses = new[] {BillingStatusType.Unbilled, BillingStatusType.Draft};
+				visibleStatuses = new[] {BillingStatusType.Billable, BillingStatusType.Drafted};
 			}
 			else
 			{
@@ -119,18 +119,18 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
 			var feeEarnerSummaryTimeEntryResults = (List<AccountingWorkItemEntry>) null;
 			if (showFees)
 			{
-				// Invoice details are fetched only for written-down entries, so other entries get
+				// Invoice details are fetched only for written-off entries, so other entries get
 				// null invoice date, number, totals, tax and write-up/down. When several invoice
 				// items share one entry ID, only the first returned is kept, so duplicates never
 				// throw in the dictionary.
-				var invoiceItemSummaries = AccountingService.FindInvoiceItemsByWorkItemEntryID(entriesResults.Where(w => (BillingStatusType)w.BillingStatus == BillingStatusType.WrittenDown).Select(wie => wie.EntryID).Distinct().ToArray()).ToLookup(ii => ii.WorkItemEntryID, ii => ii).ToDictionary(ii => ii.Key, ii => ii.First());
+				var invoiceItemSummaries = AccountingService.FindInvoiceItemsByWorkItemEntryID(entriesResults.Where(w => (BillingStatusType)w.BillingStatus == BillingStatusType.WriteOff).Select(wie => wie.EntryID).Distinct().ToArray()).ToLookup(ii => ii.WorkItemEntryID, ii => ii).ToDictionary(ii => ii.Key, ii => ii.First());
 				// Timed and fixed-fee entries, restricted to the visible billing statuses. Draft
 				// entries always show "Draft" as the invoice number, whatever the lookup holds.
-				timedEntryResults = entriesResults.Where(we => (we.WorkItemTypeID == WorkItemType.TimedWork || we.WorkItemTypeID == WorkItemType.FixedFee) && (visibleStatuses == null || visibleStatuses.Contains((BillingStatusType)we.BillingStatus))).Select(wie => new AccountingWorkItemEntry(wie, WorkItem) {InvoiceDate = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].InvoiceDate : null, InvoiceNumber = (BillingStatusType)wie.BillingStatus == BillingStatusType.Draft ? "Draft" : (invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].InvoiceNumber : null), InvoiceItemTotal = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].AdjustedTotal : (decimal?) null, InvoiceItemTax = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].Tax : (decimal?) null, WrittenUp = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].WrittenUp : (decimal?) null, WrittenDown = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].WrittenDown : (decimal?) null }).ToList();
+				timedEntryResults = entriesResults.Where(we => ((WorkItemType)we.WorkItemTypeID == WorkItemType.TimedFee || (WorkItemType)we.WorkItemTypeID == WorkItemType.ItemisedFee) && (visibleStatuses == null || visibleStatuses.Contains((BillingStatusType)we.BillingStatus))).Select(wie => new AccountingWorkItemEntry(wie, WorkItem) {InvoiceDate = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].InvoiceDate : null, InvoiceNumber = (BillingStatusType)wie.BillingStatus == BillingStatusType.Drafted ? "Draft" : (invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].InvoiceNumber : null), InvoiceItemTotal = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].AdjustedTotal : (decimal?) null, InvoiceItemTax = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].Tax : (decimal?) null, WrittenUp = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].WrittenUp : (decimal?) null, WrittenDown = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].WrittenDown : (decimal?) null }).ToList();
 				// Same projection as the timed entries but without the status filter, so the fee
 				// earner summary covers every timed and fixed-fee entry in the period even when
 				// only billable entries are listed.
-				feeEarnerSummaryTimeEntryResults = entriesResults.Where(we => (we.WorkItemTypeID == WorkItemType.TimedWork || we.WorkItemTypeID == WorkItemType.FixedFee)).Select(wie => new AccountingWorkItemEntry(wie, WorkItem) {InvoiceDate = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].InvoiceDate : null, InvoiceNumber = (BillingStatusType)wie.BillingStatus == BillingStatusType.Draft ? "Draft" : (invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].InvoiceNumber : null), InvoiceItemTotal = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].AdjustedTotal : (decimal?) null, InvoiceItemTax = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].Tax : (decimal?) null, WrittenUp = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].WrittenUp : (decimal?) null, WrittenDown = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].WrittenDown : (decimal?) null }).ToList();
+				feeEarnerSummaryTimeEntryResults = entriesResults.Where(we => ((WorkItemType)we.WorkItemTypeID == WorkItemType.TimedFee || (WorkItemType)we.WorkItemTypeID == WorkItemType.ItemisedFee)).Select(wie => new AccountingWorkItemEntry(wie, WorkItem) {InvoiceDate = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].InvoiceDate : null, InvoiceNumber = (BillingStatusType)wie.BillingStatus == BillingStatusType.Drafted ? "Draft" : (invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].InvoiceNumber : null), InvoiceItemTotal = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].AdjustedTotal : (decimal?) null, InvoiceItemTax = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].Tax : (decimal?) null, WrittenUp = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].WrittenUp : (decimal?) null, WrittenDown = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].WrittenDown : (decimal?) null }).ToList();
 			}
 
 			var costRecoveryResults = (List<FormattedWorkItemEntry>)null;
@@ -138,7 +138,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
 			var anticipatedResults = (List<FormattedDisbursement>)null;
 			if (showDisbursements)
 			{
-				costRecoveryResults = entriesResults.Where(we => we.WorkItemTypeID == WorkItemType.CostRecovery && (visibleStatuses == null || visibleStatuses.Contains((BillingStatusType)we.BillingStatus))).ToList();
+				costRecoveryResults = entriesResults.Where(we => (WorkItemType)we.WorkItemTypeID == WorkItemType.CostRecovery && (visibleStatuses == null || visibleStatuses.Contains((BillingStatusType)we.BillingStatus))).ToList();
 				// Disbursements are filtered by status on the server, unlike cost recoveries which
 				// are filtered here. Every item gets tax expressions built from the tax code
 				// definitions loaded at the start.
@@ -152,8 +152,8 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
 					.ToList();
 				// One search is split by type: anticipated disbursements go to their own section
 				// and never appear among ordinary disbursements.
-				disbResults = disbResultsUnfiltered.Where(dis => dis.DisbursementType != DisbursementType.Anticipated).ToList();
-				anticipatedResults = disbResultsUnfiltered.Where(dis => dis.DisbursementType == DisbursementType.Anticipated).ToList();
+				disbResults = disbResultsUnfiltered.Where(dis => (DisbursementType)dis.DisbursementType != DisbursementType.AnticipatedDisbursement).ToList();
+				anticipatedResults = disbResultsUnfiltered.Where(dis => (DisbursementType)dis.DisbursementType == DisbursementType.AnticipatedDisbursement).ToList();
 			}
 
 			// Only the office ledger asks for the entry breakdown and passes components to each

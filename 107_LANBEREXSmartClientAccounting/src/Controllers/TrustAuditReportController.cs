@@ -122,7 +122,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
                 JournalID = reconciliation.JournalID,
                 MinDate = periodStart,
                 MaxDate = periodEnd,
-                TransactionTypes = new[] { TransactionType.Transfer },
+                TransactionTypes = new[] { TransactionType.LedgerTransfer },
                 StartPage = StartPage
             };
 
