@@ -8,7 +8,7 @@ namespace IxmeVex.Infrastructure.Client.Dashboard
     /// <summary>The dashboard of freely placed widgets: a layout control whose items are the widgets, saved and restored with it.</summary>
     public class LayoutDashboard : DashboardModule
     {
-        private readonly LayoutControl layoutControl = new LayoutControl { Dock = DockStyle.Fill };
+        protected readonly LayoutControl layoutControl = new LayoutControl { Dock = DockStyle.Fill };
 
         public LayoutDashboard()
         {

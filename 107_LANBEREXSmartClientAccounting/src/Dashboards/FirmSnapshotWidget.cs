@@ -17,7 +17,7 @@ namespace LANBEREX.SmartClient.Accounting.Dashboards
             base.SetData(data);
             // A null data passes the cast but fails at the first property read, and any other type
             // throws InvalidCastException.
-            var tData = (Accounting.Interface.DataTypes.Dashboard.DashboardFirmSnapshotData)data;
+            var tData = (LANBEREX.Accounting.Interface.DataTypes.Dashboard.DashboardFirmSnapshotData)data;
 
             // Green only when actual is strictly above budget, so meeting it exactly shows dark
             // red; e.g. 20000 against 20000 is red.

@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using Microsoft.Practices.CompositeUI.SmartParts;
+using IxmeVex.Infrastructure.Client.Dashboard;
 using DevExpress.XtraEditors;
 using IxmeVex.Infrastructure.Client.Interface.Views;
 using DevExpress.XtraCharts;

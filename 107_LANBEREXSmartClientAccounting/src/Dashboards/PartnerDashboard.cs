@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using Microsoft.Practices.CompositeUI.SmartParts;
+using IxmeVex.Infrastructure.Client.Dashboard;
 
 namespace LANBEREX.SmartClient.Accounting.Dashboards
 {

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using IxmeVex.Infrastructure.Client.Interface.Dashboard;
@@ -65,6 +66,12 @@ namespace IxmeVex.Infrastructure.Client.Interface.Views
         public virtual void SetConfig(string config)
         {
             this.config = config;
+        }
+
+        /// <summary>Loads the widget's data again through its dashboard (after its settings changed).</summary>
+        protected Task LoadData()
+        {
+            return ((DashboardModule)ParentModule).LoadData(this);
         }
 
         private void ShowCaption()
