@@ -133,7 +133,10 @@ namespace Program.Tests
             Assert.Equal("Ann Byrne-Kerr", Authentication.Instance.LoggedOnUserName);
 
             Authentication.Instance.OnEvent(new ObjectEventArgs(NotificationClass.USER, NotificationType.DELETE, User(7, ""), 1));
-            Assert.True(Authentication.Instance.Invalid);
+            bool invalid = Authentication.Instance.Invalid;
+            // The run's signed-on user stays signed on for the tests after this one.
+            Authentication.Instance.LoggedOnUser = renamed;
+            Assert.True(invalid);
         }
 
         [Fact]

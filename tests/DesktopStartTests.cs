@@ -106,7 +106,7 @@ namespace Program.Tests
                     {
                         new OutlookBridgeProxy().GetConfigValue("cms.hostname");
                     }
-                    catch (Exception e) when (e is EndpointNotFoundException || e is ArgumentNullException || e is UriFormatException)
+                    catch (Exception e) when (e is EndpointNotFoundException || e is ArgumentException || e is UriFormatException)
                     {
                         Thread.Sleep(200);
                     }

@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit.Abstractions;
@@ -28,6 +29,13 @@ namespace Program.Tests
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             ready.WaitOne();
+        }
+
+        // Before the tests run, what the desktop has once it runs (StandInServer.Start).
+        protected override ITestFrameworkExecutor CreateExecutor(AssemblyName assemblyName)
+        {
+            StandInServer.Start();
+            return base.CreateExecutor(assemblyName);
         }
     }
 }
