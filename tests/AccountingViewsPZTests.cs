@@ -261,5 +261,73 @@ namespace Program.Tests
             Assert.Equal(new DateTime(2024, 3, 31), cashbook.MaxDate);
             Assert.Equal(11L, cashbook.AccountID);
         }
+
+        /// <summary>A trust journal with one bank (cash) account, 11, as the accounting service gives it.</summary>
+        static JournalAggregate TrustJournal()
+        {
+            return new JournalAggregate
+            {
+                Journal = new Journal { JournalID = 3, JournalName = "Trust", JournalType = (short)JournalType.Trust },
+                OfficeAccountingDivisions = new AccountingDivision[0],
+                TrustAccountingDivisions = new AccountingDivision[0],
+                JournalAccounts = new List<JournalAccountAggregate>
+                {
+                    new JournalAccountAggregate { JournalAccount = new JournalAccount { AccountType = (short)AccountType.Cash }, Account = new Account { AccountID = 11, AccountName = "Trust Bank" }, Budgets = new List<AccountBudget>() },
+                },
+            };
+        }
+
+        /// <summary>A work item with the services the accounting views ask for, the accounting service answering as given.</summary>
+        static WorkItem AccountingWorkItem(Func<string, object[], object> accounting)
+        {
+            var translators = new LANBEREX.Infrastructure.Library.Services.EntityTranslatorService();
+            translators.RegisterEntityTranslator(new LANBEREX.Accounting.Library.EntityTranslators.JournalTranslator());
+            var workItem = new WorkItem();
+            workItem.Services.Add<IEntityTranslatorService>(translators);
+            workItem.Services.Add<IAccountingService>(Proxy<IAccountingService>(accounting));
+            workItem.Services.Add<IBusinessCoreService>(Proxy<IBusinessCoreService>((name, args) => name == "FindNumberSequencesByName" ? new NumberSequence[0] : null));
+            workItem.Services.Add<LANBEREX.SmartClient.Accounting.Interface.Services.IAccountingClientService>(Proxy<LANBEREX.SmartClient.Accounting.Interface.Services.IAccountingClientService>((name, args) => name == "GetAccountingConfig" ? new LANBEREX.Accounting.Interface.Configuration.AccountingConfig() : null));
+            workItem.Services.Add<IActionCatalogService>(Proxy<IActionCatalogService>((name, args) => null));
+            workItem.Services.Add<IReportRegistryService>(Proxy<IReportRegistryService>((name, args) => null));
+            workItem.Services.Add<IPrintingService>(Proxy<IPrintingService>((name, args) => null));
+            workItem.Services.Add<LANBEREX.SmartClient.BusinessCore.Interface.Services.IBusinessCoreClientService>(Proxy<LANBEREX.SmartClient.BusinessCore.Interface.Services.IBusinessCoreClientService>((name, args) => null));
+            workItem.Services.Add<IxmeVex.Infrastructure.Interface.Services.IJobSchedulerService>(Proxy<IxmeVex.Infrastructure.Interface.Services.IJobSchedulerService>((name, args) => null));
+            workItem.Services.Add<IConfigurationService>(Proxy<IConfigurationService>((name, args) => null));
+            workItem.Services.Add<IMessageBoxService>(Proxy<IMessageBoxService>((name, args) => null));
+            workItem.Services.Add<ISmartClientService>(Proxy<ISmartClientService>((name, args) => null));
+            return workItem;
+        }
+
+        [Fact]
+        public void PreparePayments_SearchTheChequesOfTheFirstTrustBankAccount()
+        {
+            // The presenters' async tasks report to the first presenter made in the process; those
+            // that earlier tests made without a work item are finalized (and unsubscribed) first.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            object journalsOf = null;
+            var searched = new List<PaymentSearchCriteria>();
+            var workItem = AccountingWorkItem((name, args) =>
+            {
+                switch (name)
+                {
+                    case "FindJournals":
+                        journalsOf = args[0];
+                        return new[] { TrustJournal() };
+                    case "FindPayments":
+                        searched.Add((PaymentSearchCriteria)args[0]);
+                        return new PaymentAggregate[0];
+                }
+                return null;
+            });
+            var view = workItem.SmartParts.AddNew<PreparePaymentView>();
+
+            view.LoadData(JournalType.Trust);
+
+            Assert.Equal(JournalType.Trust, journalsOf);
+            // The first page, cheques, searches the journal's bank account as soon as it is shown.
+            Assert.Equal(PaymentMethodType.ChequePayment, searched.Single().PaymentMethodType);
+            Assert.Equal(11L, searched.Single().AccountID);
+        }
     }
 }
