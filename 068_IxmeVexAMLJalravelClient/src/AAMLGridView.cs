@@ -16,28 +16,14 @@ using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 using CMS.Business.User;
-using CMS.Services.Client;
 using CMS.Business.DataDriven;
-using CMS.Business.DataDriven.QueryBuilder;
-using CMS.Business.Document;
-using CMS.Has;
 using CMS.Config;
 using CMS.Business.Util;
 using CMS.Ui.MenuCommands;
 using CMS.Ui.DataDriven.Forms;
-using CMS.Services.Filter;
-using CMS.Business.DataDriven.Filter;
-using CMS.Services.Document;
 using CMS.Business.Notification;
 using CMS.Ui.Notification;
-using CMS.ObjectHandles;
-using CMS.Business.Outlook;
-using CMS.Ui.DataDriven.Forms.Details;
-using CMS.Business.User.Messaging;
-using CMS.Business.Precedents;
 using CMS.Ui.Util;
-using Client.CMS.Ui.DataDriven.Models;
-using CMS.Rtf.Sdt;
 
 using IxmeVex.AML.Jalravel.Interface;
 
@@ -327,7 +313,13 @@ namespace IxmeVex.AML.Jalravel.Client
 
 
         #region Properties
-        public abstract void ShowEditor();
+        /// <summary>
+        /// Opens the editor of the selected record, as a double-click on the grid does.
+        /// </summary>
+        public virtual void ShowEditor()
+        {
+            EditSelectedDataDrivenInfos(null);
+        }
 
         /// <summary>
         /// Default is null, so a subclass must override this for the constructor to find a model.

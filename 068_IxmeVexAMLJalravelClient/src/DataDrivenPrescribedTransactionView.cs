@@ -9,12 +9,9 @@ using System.Xml.Linq;
 
 // Business
 using CMS.Business.DataDriven;
-using CMS.Business.MiscList;
-using CMS.AML.Jalravel.Interface;
 
 // UI
 using CMS.Ui.Controls;
-using CMS.Ui.Controls.Navigation;
 using CMS.Ui.DataDriven.Forms;
 using CMS.Ui.Util;
 using IxmeVex.AML.Jalravel.Interface;

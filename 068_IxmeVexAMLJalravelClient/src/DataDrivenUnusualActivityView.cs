@@ -16,7 +16,6 @@ using CMS.Ui.Controls;
 using CMS.Ui.DataDriven.MenuCommands;
 using CMS.Business.Util;
 using CMS.Business.User;
-using CMS.AML.Jalravel.Interface;
 using IxmeVex.AML.Jalravel.Interface;
 
 
@@ -42,7 +41,7 @@ namespace IxmeVex.AML.Jalravel.Client
         public DataDrivenUnusualActivityView()
         {
             // The cookie identifies this registration with the notification service.
-            unusualCookie = BusinessAdapter.Instance.Notification.Register(this, GRID_NAME, NotificationType.AdvancedSearch);
+            unusualCookie = BusinessAdapter.Instance.Notification.Register(this, GRID_NAME, NotificationType.ALL);
             List<IDataDrivenInfo> items = AMLMgmtSession.GetUnusualActivities(false);
             dataDrivenGridView.DoubleClick += new EventHandler(DataDrivenGridView_DoubleClick);
             AddDataDrivenInfos(items);

@@ -8,6 +8,7 @@ using CMS.Business.DataDriven;
 using CMS.Business.Notification;
 using CMS.Ui.Notification;
 using CMS.Business.Util;
+using NotificationMgmtSessionSingleton = CMS.Ui.Notification.NotificationMgmtSessionSingleton;
 
 namespace IxmeVex.AML.Jalravel.Client
 {
