@@ -1,0 +1,252 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.ServiceModel;
+using System.Threading;
+using System.Windows.Forms;
+using LANBEREX.WebService.ServiceContracts.DataTypes;
+using CMS.Business.DataDriven;
+using CMS.Business.Feature.Shared;
+using CMS.Business.Security.Shared;
+using CMS.Business.User;
+using CMS.Ui.SnapIn;
+using CMS.Ui.Util;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Docking;
+using DevExpress.XtraBars.Ribbon;
+using IxmeVex.Infrastructure.Client.Dashboard;
+using IxmeVex.Infrastructure.Client.Interface.Dashboard;
+using IxmeVex.Jalravel.Interface.Services;
+using LANBEREX.BusinessCore.Library.EntityTranslators;
+using LANBEREX.Infrastructure.Domain;
+using LANBEREX.Infrastructure.Domain.Exceptions;
+using LANBEREX.Infrastructure.Interface.Services;
+using LANBEREX.Infrastructure.Security;
+using LANBEREX.SmartClient.Infrastructure.CABDevExpress.UIElements;
+using LANBEREX.SmartClient.Infrastructure.Interface;
+using LANBEREX.SmartClient.Infrastructure.Interface.Services;
+using LANBEREX.SmartClient.Infrastructure.Library;
+using LANBEREX.SmartClient.Infrastructure.Library.UI;
+using LANBEREX.SmartClient.Infrastructure.Module.Services;
+using LANBEREX.WebService.ServiceContracts;
+using Microsoft.Practices.CompositeUI;
+using Microsoft.Practices.CompositeUI.SmartParts;
+using Xunit;
+
+namespace Program.Tests
+{
+    // 004 and 049 (the business core integrated with the documents server: its module in the shell's catalog in
+    // place of 021's, and the Irish variant in place of 004's), 106's views and 068's AML views.
+    public class BusinessCoreClientModulesTests
+    {
+        /// <summary>A service as a test answers it (by method name); unanswered calls give empty results.</summary>
+        private class Fake<T> : RealProxy
+        {
+            private readonly Func<string, object> answer;
+
+            private Fake(Func<string, object> answer) : base(typeof(T))
+            {
+                this.answer = answer;
+            }
+
+            public static T Of(Func<string, object> answer = null)
+            {
+                return (T)new Fake<T>(answer ?? (m => null)).GetTransparentProxy();
+            }
+
+            public override IMessage Invoke(IMessage message)
+            {
+                IMethodCallMessage call = (IMethodCallMessage)message;
+                Type type = ((MethodInfo)call.MethodBase).ReturnType;
+                object result = answer(call.MethodName)
+                    ?? (type.IsArray ? Array.CreateInstance(type.GetElementType(), 0)
+                        : type.IsInterface && type.IsGenericType ? Array.CreateInstance(type.GetGenericArguments()[0], 0)
+                        : type.IsGenericType && type.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(type)
+                        : type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null);
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        /// <summary>The shell as 014 makes it, with the catalog given, running a test in place of its message loop.</summary>
+        private class Shell : SmartClientApplication<WorkItem, Form>
+        {
+            public string Catalog;
+            public Action<WorkItem> BeforeModules;
+            public Action<WorkItem> Job;
+
+            protected override void AddServices()
+            {
+                base.AddServices();
+                ((Microsoft.Practices.CompositeUI.Services.FileCatalogModuleEnumerator)RootWorkItem.Services.Get<Microsoft.Practices.CompositeUI.Services.IModuleEnumerator>()).CatalogFilePath = Catalog;
+            }
+
+            protected override void AddBuilderStrategies(Microsoft.Practices.ObjectBuilder.Builder builder)
+            {
+                base.AddBuilderStrategies(builder);
+                builder.Strategies.AddNew<LANBEREX.SmartClient.Infrastructure.Library.BuilderStrategies.ActionStrategy>(Microsoft.Practices.ObjectBuilder.BuilderStage.Initialization);
+            }
+
+            protected override void AfterShellCreated()
+            {
+                base.AfterShellCreated();
+                BeforeModules(RootWorkItem);
+            }
+
+            protected override void Start()
+            {
+                Job(RootWorkItem);
+            }
+        }
+
+        /// <summary>The shell's main workspace, creating what it shows without opening windows.</summary>
+        private class MainWorkspace : Workspace<Control, SmartPartInfo>
+        {
+            public readonly List<Control> Shown = new List<Control>();
+
+            protected override void OnShow(Control smartPart, SmartPartInfo smartPartInfo)
+            {
+                Shown.Add(smartPart);
+                smartPart.CreateControl();
+            }
+
+            protected override void OnActivate(Control smartPart) { }
+
+            protected override void OnApplySmartPartInfo(Control smartPart, SmartPartInfo smartPartInfo) { }
+
+            protected override void OnHide(Control smartPart) { }
+
+            protected override void OnClose(Control smartPart) { }
+        }
+
+        private static void SetField(Type owner, object target, string name, object value)
+        {
+            owner.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic).SetValue(target, value);
+        }
+
+        /// <summary>
+        /// Runs the shell on a catalog of the given module, signed in as the application server's "admin" (granted
+        /// every smart-client permission) and at the documents server as a user with no roles, where the features
+        /// given are access-controlled (the documents server's role check: its feature list and the user's roles).
+        /// </summary>
+        private static void RunShell(string module, string[] features, Action<WorkItem, RibbonControl, MainWorkspace> job)
+        {
+            string catalog = Path.GetTempFileName();
+            File.WriteAllText(catalog, "<SolutionProfile><Modules><ModuleInfo AssemblyFile=\"" + module + "\" /></Modules></SolutionProfile>");
+            CMS.Business.Util.CMSLogger.CreateInstance(log4net.LogManager.GetLogger(typeof(BusinessCoreClientModulesTests)));
+            var signedIn = Thread.CurrentPrincipal;
+            var user = new User { UserID = 7, UserName = "admin", SecurityGuid = Guid.NewGuid() };
+            Thread.CurrentPrincipal = new BDPrincipal(new BDIdentity(user, new Group[0], new LANBEREX.Infrastructure.Interface.PermissionStore()),
+                new BDSecurityToken(Guid.NewGuid()), new Role[0], new List<System.Security.IPermission>());
+
+            var roles = (RoleController)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(RoleController));
+            SetField(typeof(RoleController), roles, "userMgmtSession", Fake<IUserMgmtSession>.Of(m => m == "GetUserByID" ? Fake<IUserInfo>.Of(n => n == "get_UserRoles" ? new ArrayList() : null) : null));
+            SetField(typeof(RoleController), null, "instance", roles);
+            var featureCache = (FeatureCache)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(FeatureCache));
+            SetField(typeof(FeatureCache), featureCache, "_rwLock", new ReaderWriterLock());
+            SetField(typeof(FeatureCache), featureCache, "_cache", features.ToDictionary(f => f, f => Fake<IFeature>.Of(m => m == "get_Name" ? f : null), StringComparer.OrdinalIgnoreCase));
+            SetField(typeof(FeatureCache), null, "_instance", featureCache);
+            Authentication.Instance.LoggedOnUser = Fake<IUserInfo>.Of(m => m == "get_ID" ? (object)12 : null);
+
+            var ribbon = new RibbonControl();
+            var main = new MainWorkspace();
+            var shell = new Shell
+            {
+                Catalog = catalog,
+                BeforeModules = root =>
+                {
+                    root.UIExtensionSites.RegisterSite("MainMenu", new RibbonPageCollectionUIAdapter(ribbon.Pages));
+                    root.Workspaces.Add(new DockingWorkspace(new DockManager()), "ShellDockingWorkspace");
+                    root.Workspaces.Add(main, "MainWorkspace");
+                    root.Services.Add<IBusinessCoreService>(Fake<IBusinessCoreService>.Of(m => m == "GetEmployeeByUserID" ? new EmployeeAggregate { Employee = new Employee(), Entity = new EntityAggregate { Entity = new Entity { FirstName = "Jo", LastName = "Bloggs", UserID = 7 } } } : null));
+                    root.Services.Add<IConfigurationService>(Fake<IConfigurationService>.Of());
+                    root.Services.Get<IEntityTranslatorService>().RegisterEntityTranslator(new EntityTranslator());
+                    root.Services.Get<IEntityTranslatorService>().RegisterEntityTranslator(new EmployeeTranslator());
+                    root.Services.Add<ISmartClientService>(Fake<ISmartClientService>.Of());
+                    root.Services.Add<IStorageService>(Fake<IStorageService>.Of());
+                    root.Services.Add<IReportService>(Fake<IReportService>.Of());
+                    root.Services.Add<IProfileService>(Fake<IProfileService>.Of());
+                    root.Services.Add<IPrintingService>(Fake<IPrintingService>.Of());
+                    root.Services.Add<IMessageBoxService>(Fake<IMessageBoxService>.Of());
+                    root.Services.Add<ILicenseRegistryService>(Fake<ILicenseRegistryService>.Of());
+                    root.Services.Add<IxmeVex.Infrastructure.Service.Services.IDashboardService>(Fake<IxmeVex.Infrastructure.Service.Services.IDashboardService>.Of());
+                    // The documents integration's mapping of the accounting ids to the documents server's: none here.
+                    root.Services.Add<IIntegrationService>(Fake<IIntegrationService>.Of());
+                    root.Services.AddNew<DashboardRegistry, IDashboardRegistry>();
+                    root.Services.AddNew<FormatProviderRegistry, IFormatProviderRegistry>();
+                    root.Services.AddNew<XtraReportRegistryService, IReportRegistryService>();
+                    root.Services.AddNew<DistributionService, IDistributionService>();
+                },
+                Job = root => job(root, ribbon, main)
+            };
+
+            try
+            {
+                shell.Run();
+            }
+            finally
+            {
+                Thread.CurrentPrincipal = signedIn;
+                Authentication.Instance.LoggedOnUser = null;
+                SetField(typeof(RoleController), null, "instance", null);
+                SetField(typeof(FeatureCache), null, "_instance", null);
+                File.Delete(catalog);
+            }
+        }
+
+        private static List<BarItem> Items(RibbonControl ribbon, string page)
+        {
+            return ribbon.Pages.Cast<RibbonPage>().Where(p => p.Text == page).SelectMany(p => p.Groups.Cast<RibbonPageGroup>())
+                .SelectMany(g => g.ItemLinks.Cast<BarItemLink>()).Select(l => l.Item).ToList();
+        }
+
+        [Fact]
+        public void TheIntegratedBusinessCoreJoinsTheShellWithItsManagementGroupsAndHidesClientCreationFromAUserWithoutTheRole()
+        {
+            string[] managementGroups = null;
+            BarItem createClient = null;
+            Type opened = null;
+            RunShell("004_IxmeVexBusinessCoreClient.dll", new[] { "Clients" }, (root, ribbon, main) =>
+            {
+                managementGroups = ribbon.Pages.Cast<RibbonPage>().Where(p => p.Text == "Management").SelectMany(p => p.Groups.Cast<RibbonPageGroup>()).Select(g => g.Text).ToArray();
+                createClient = Items(ribbon, "Home").First(i => i.Caption == "Create Client");
+                Items(ribbon, "Home").First(i => i.Caption == "Find Matters").PerformClick();
+                opened = main.Shown.Last().GetType();
+            });
+
+            Assert.Contains("Data Management", managementGroups);
+            Assert.Contains("Bulk Permissions", managementGroups);
+            Assert.Equal(BarItemVisibility.Never, createClient.Visibility);
+            Assert.Equal(typeof(LANBEREX.SmartClient.BusinessCore.Views.MatterListView), opened);
+        }
+
+        [Fact]
+        public void TheIrishBusinessCoreRefusesToEditAMatterThatTheDocumentsServerDoesNotHold()
+        {
+            Exception refused = null;
+            RunShell("049_IxmeVexBusinessCoreIrelandClient.dll", new string[0], (root, ribbon, main) =>
+            {
+                refused = Record.Exception(() => root.Services.Get<IActionCatalogService>().Execute("O:BusinessCore.EditMatter", root, null, 5L));
+            });
+
+            var fault = Assert.IsType<FaultException<MissingDataFault>>(refused);
+            Assert.Contains("not setup in the documents database", fault.Message);
+        }
+
+        [Fact]
+        public void TheDesktopFindsTheAmlSnapInBesideItAndOffersItOnlyForOpenMattersAndClients()
+        {
+            CMS.Business.Util.CMSLogger.CreateInstance(log4net.LogManager.GetLogger(typeof(BusinessCoreClientModulesTests)));
+            var snapIn = (IxmeVex.AML.Jalravel.Client.RiskSnapIn)SnapInManager.Instance.SnapIns.Cast<object>().Single(s => s is IxmeVex.AML.Jalravel.Client.RiskSnapIn);
+
+            Assert.True(snapIn.IsSupported(Fake<ICaseInfoDescriptor>.Of(m => m == "get_Closed" ? (object)false : null), null));
+            Assert.True(snapIn.IsSupported(Fake<IClientInfoDescriptor>.Of(m => m == "get_Closed" ? (object)false : null), null));
+            Assert.False(snapIn.IsSupported(Fake<ICaseInfoDescriptor>.Of(m => m == "get_Closed" ? (object)true : null), null));
+            Assert.False(snapIn.IsSupported("a document", null));
+        }
+    }
+}
