@@ -24,6 +24,7 @@ using IxmeVex.Infrastructure.Client.Interface.Dashboard;
 using IxmeVex.Jalravel.Interface.Services;
 using LANBEREX.BusinessCore.Library.EntityTranslators;
 using LANBEREX.Infrastructure.Domain;
+using LANBEREX.Infrastructure.Domain.DataTypes;
 using LANBEREX.Infrastructure.Domain.Exceptions;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.Infrastructure.Security;
@@ -247,6 +248,43 @@ namespace Program.Tests
             Assert.True(snapIn.IsSupported(Fake<IClientInfoDescriptor>.Of(m => m == "get_Closed" ? (object)false : null), null));
             Assert.False(snapIn.IsSupported(Fake<ICaseInfoDescriptor>.Of(m => m == "get_Closed" ? (object)true : null), null));
             Assert.False(snapIn.IsSupported("a document", null));
+        }
+
+        private static InvoiceSummary Invoice(int daysAgo, decimal balance)
+        {
+            return new InvoiceSummary { Invoice = new LANBEREX.Infrastructure.Domain.Invoice { InvoiceDate = DateTime.Today.AddDays(-daysAgo), Balance = balance } };
+        }
+
+        [Fact]
+        public void TheMattersFinancialSummaryAgesItsIssuedInvoicesIntoBandsThatAddUpToItsDebtors()
+        {
+            var invoices = new LANBEREX.Infrastructure.Interface.PagedList<InvoiceSummary>(new[] { Invoice(10, 100m), Invoice(30, 7m), Invoice(45, 200m), Invoice(100, 50m) }, 4, 0, 10);
+            IList<LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities.NameValuePair> ageing = null;
+            RunShell("004_IxmeVexBusinessCoreClient.dll", new string[0], (root, ribbon, main) =>
+            {
+                root.Services.Add<LANBEREX.WebService.ServiceContracts.IAccountingService>(Fake<LANBEREX.WebService.ServiceContracts.IAccountingService>.Of(m =>
+                    m == "GetMatterAccountSummary" ? new MatterAccountSummary { SummaryAmounts = new Dictionary<SummaryAmountType, Amount>() } : m == "FindInvoicesByCriteria" ? invoices : null));
+                root.Services.Add<LANBEREX.SmartClient.Accounting.Interface.Services.IAccountingClientService>(Fake<LANBEREX.SmartClient.Accounting.Interface.Services.IAccountingClientService>.Of(m => m == "GetAccountingConfig" ? new LANBEREX.Accounting.Interface.Configuration.AccountingConfig() : null));
+                root.Services.Add<IxmeVex.Infrastructure.Interface.Services.IJobSchedulerService>(Fake<IxmeVex.Infrastructure.Interface.Services.IJobSchedulerService>.Of());
+                var view = root.SmartParts.AddNew<IxmeVex.Accounting.Client.Views.MatterCoverView>();
+                var matter = new LANBEREX.SmartClient.BusinessCore.BusinessEntities.FormattedMatter(new Matter { MatterID = 41 });
+                matter.Client = new LANBEREX.SmartClient.BusinessCore.BusinessEntities.FormattedClient(new Client { Entity = new Entity { FirstName = "Jo", LastName = "Bloggs" } });
+                root.EventTopics["BusinessCore.MatterEditMatterChanged"].Fire(null, new LANBEREX.Infrastructure.Interface.EventArgs.EventArgs<LANBEREX.SmartClient.BusinessCore.BusinessEntities.FormattedMatter>(matter), null, Microsoft.Practices.CompositeUI.EventBroker.PublicationScope.Global);
+                root.EventTopics["Accounting.MatterEditAccountingMatterChanged"].Fire(null, new LANBEREX.Infrastructure.Interface.EventArgs.EventArgs<LANBEREX.SmartClient.Accounting.BusinessEntities.FormattedAccountingMatter>(
+                    new LANBEREX.SmartClient.Accounting.BusinessEntities.FormattedAccountingMatter(new AccountingMatter { MatterID = 41 })), null, Microsoft.Practices.CompositeUI.EventBroker.PublicationScope.Global);
+                view.OnPageActivate();
+                var bands = (BindingSource)typeof(IxmeVex.Accounting.Client.Views.MatterCoverView).GetField("ageingBindingSource", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+                var waited = System.Diagnostics.Stopwatch.StartNew();
+                while (bands.DataSource == null && waited.Elapsed < TimeSpan.FromSeconds(60))
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+                ageing = bands.DataSource as IList<LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities.NameValuePair>;
+            });
+
+            Assert.Equal(new[] { "Current", "> 30 Days", "> 60 Days", "> 90 Days", "Total Debtors" }, ageing.Select(a => a.Name));
+            Assert.Equal(new object[] { 107m, 200m, 0m, 50m, 357m }, ageing.Select(a => a.Value));
         }
     }
 }
