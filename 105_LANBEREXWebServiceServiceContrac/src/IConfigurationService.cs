@@ -50,7 +50,7 @@ namespace LANBEREX.WebService.ServiceContracts {
         [DataContractSerializerBehavior]
         [FaultContract(typeof(AuthenticationFault))]
         [OfflineCacheable]
-        Domain.ConfigurationSetting GetConfig(Domain.Constants.ConfigScopeType scope, string configName, string context, long? userId = null);
+        Domain.ConfigurationSetting GetConfig(Domain.Constants.ConfigScopeType scope, string configName, string context = "Global", long? userId = null);
 
         /// <summary>
         /// Saves the provided configuration setting into the configuration database.

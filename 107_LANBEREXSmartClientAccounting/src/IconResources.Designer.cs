@@ -645,6 +645,12 @@ namespace LANBEREX.SmartClient.Accounting {
             }
         }
 
+        public static global::System.Drawing.Bitmap Security_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Security_16");
+            }
+        }
+
         public static global::System.Drawing.Bitmap Suppliers_16 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Suppliers_16");

@@ -261,6 +261,12 @@ namespace LANBEREX.SmartClient.BusinessCore {
             }
         }
 
+        public static global::System.Drawing.Bitmap SecurityTemplates_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("SecurityTemplates_16");
+            }
+        }
+
         public static global::System.Drawing.Bitmap Start_16 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Start_16");

@@ -23,7 +23,6 @@ using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using LANBEREX.Infrastructure.Library.DataTypes;
 using LANBEREX.SmartClient.BusinessCore.Interface.Services;
-using IMatterPropertyValueDecorator = LANBEREX.SmartClient.BusinessCore.Interface.BusinessEntities.IMatterPropertyValueDecorator;
 using LANBEREX.BusinessCore.Interface.DataTypes;
 
 namespace IxmeVex.Accounting.Ireland.Client.Views
@@ -209,7 +208,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
                 // fields must be set before this runs.
                 Parallel.Invoke(
                     () => matterSummary = new UIMatterAccountSummary(AccountingService.GetMatterAccountSummary(accountingMatter.MatterID, false), matter),
-                    () => invoiceSummaries = AccountingService.FindInvoicesByCriteria(new InvoiceSearchCriteria { MatterID = matter.MatterID, InvoiceStatus = new[] { InvoiceStatusType.Unissued } }, new PageInfo()),
+                    () => invoiceSummaries = AccountingService.FindInvoicesByCriteria(new LANBEREX.WebService.ServiceContracts.DataTypes.InvoiceSearchCriteria { MatterID = matter.MatterID, InvoiceStatus = new[] { InvoiceStatusType.Draft } }, new PageInfo()),
                     () => matterPropertyValues = new BindingList<FormattedMatterPropertyValue>(
                         matterProperties.Values.Select(mp => new FormattedMatterPropertyValue(matter.MatterPropertyValues.LastOrDefault(mpv => mpv.PropertyID == mp.PropertyID) ?? new MatterPropertyValue())
                             {

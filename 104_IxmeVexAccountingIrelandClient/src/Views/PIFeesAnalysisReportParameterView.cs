@@ -51,7 +51,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
 			invoiceDateToDateEdit.DateTime = DateTime.Today;
 
 			// Same leading null row as journals, so choosing "(All)" sends a null DivisionID.
-			var divisions = new Division[1].Concat(BusinessCoreService.FindDivisions()).ToList();
+			var divisions = new Division[1].Concat(BusinessCoreService.FindDivisions(null)).ToList();
 			divisionBindingSource.DataSource = divisions;
 		
 			groupByComboBoxEdit.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.HideTextEditor;

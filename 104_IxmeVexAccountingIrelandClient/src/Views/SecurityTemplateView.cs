@@ -80,7 +80,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
             // instead.
             if (!WorkItem.UIExtensionSites.Contains("ContextualRibbonTabPage"))
             {
-                (((Presenter<ISecurityTemplateView>)_presenter).WorkItem.UIExtensionSites["ContextualMainMenu"].Add<RibbonPage>(securityTemplatesRibbonPage));
+                ((Presenter<ISecurityTemplateView>)_presenter).WorkItem.UIExtensionSites["ContextualMainMenu"].Add<RibbonPage>(securityTemplatesRibbonPage);
 
             }
             _presenter.LoadUserAttributes();
@@ -121,7 +121,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
             }
             else
             {
-                (((Presenter<ISecurityTemplateView>)_presenter).WorkItem.UIExtensionSites["ContextualMainMenu"].Add<RibbonPageGroup>(securityTemplatesRibbonPageGroup));
+                ((Presenter<ISecurityTemplateView>)_presenter).WorkItem.UIExtensionSites["ContextualMainMenu"].Add<RibbonPageGroup>(securityTemplatesRibbonPageGroup);
             }
         }
 
@@ -133,7 +133,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
             }
             else
             {
-                (((Presenter<ISecurityTemplateView>)_presenter).WorkItem.UIExtensionSites["ContextualMainMenu"].Remove(securityTemplatesRibbonPageGroup));
+                ((Presenter<ISecurityTemplateView>)_presenter).WorkItem.UIExtensionSites["ContextualMainMenu"].Remove(securityTemplatesRibbonPageGroup);
             }
         }
 

@@ -156,7 +156,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
 		public SecurityTemplateConfig GetSecurityTemplateConfig()
 		{
 			ConfigurationSetting securityConfig = ConfigService.GetConfig(
-				ConfigScopeType.Catalog,
+				ConfigScopeType.IndividualUser,
 				"config://SelbeRa/Accounting/SecurityTemplatesConfig",
 				"Global",
 				BDIdentity.GetCurrent().UserID);
@@ -300,7 +300,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
 		public void SaveSecurityTemplateConfig(SecurityTemplateConfig securityTemplateConfig)
 		{
 			ConfigService.SaveConfig(
-				ConfigScopeType.Catalog,
+				ConfigScopeType.IndividualUser,
 				"config://SelbeRa/Accounting/SecurityTemplatesConfig",
 				"Global",
 				ConfigurationUtils.Pack(securityTemplateConfig),

@@ -34,7 +34,7 @@ using LocalisedResources = IxmeVex.Accounting.Ireland.Client.Properties.Resource
 namespace IxmeVex.Accounting.Ireland.Client.Views.Interest
 {
     [SmartPart]
-    public class InterestCalculationView : BaseView
+    public class InterestCalculationView : LANBEREX.SmartClient.Infrastructure.Library.Views.BaseView
     {
         #region Properties
         List<IxmeVex.Accounting.Ireland.Interface.InterestCalculated> _interestCalculated;

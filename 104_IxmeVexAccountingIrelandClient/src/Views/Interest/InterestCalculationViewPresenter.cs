@@ -48,7 +48,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views.Interest
                 // The parsed minimum is not passed to the calculation; a missing or unparseable
                 // value leaves it at 0.
                 double interestMinimis;
-                Double.TryParse(configurationService.GetConfig(ConfigScopeType.GLOBAL_SCOPE, "config://SelbeRa/Accounting/InterestMinimis", "Global").ConfigData, out interestMinimis);
+                Double.TryParse(configurationService.GetConfig(ConfigScopeType.GlobalScope, "config://SelbeRa/Accounting/InterestMinimis", "Global").ConfigData, out interestMinimis);
                 return (irishAccountingService.CalculateMatterTrustInterestPayable(matterID, out ledgerEntries, from, to));
             }
             catch (Exception calculateInterestPayable)
@@ -83,15 +83,15 @@ namespace IxmeVex.Accounting.Ireland.Client.Views.Interest
         {
             try
             {
-                var sourceAccount = configurationService.GetConfig(ConfigScopeType.GLOBAL_SCOPE, "config://SelbeRa/Accounting/InterestTransferSourceAccountId", "Global");
+                var sourceAccount = configurationService.GetConfig(ConfigScopeType.GlobalScope, "config://SelbeRa/Accounting/InterestTransferSourceAccountId", "Global");
                 int sourceAccountId = sourceAccount != null ? Int32.Parse(sourceAccount.ConfigData) : -1;
-                var targetAccount = configurationService.GetConfig(ConfigScopeType.GLOBAL_SCOPE ,"config://SelbeRa/Accounting/InterestTransferTargetAccountId", "Global");
+                var targetAccount = configurationService.GetConfig(ConfigScopeType.GlobalScope ,"config://SelbeRa/Accounting/InterestTransferTargetAccountId", "Global");
                 int targetAccountId = targetAccount != null ? Int32.Parse(targetAccount.ConfigData) : -1;
 
                 var matter = irishAccountingService.GetMatterById(matterID);
-                int divisionId = matter.DivisionID.Value;
+                int divisionId = (int)matter.DivisionID;
 
-                var intNominal = configurationService.GetConfig(ConfigScopeType.GLOBAL_SCOPE ,"config://SelbeRa/Accounting/InterestNominalAccountId", "Global");
+                var intNominal = configurationService.GetConfig(ConfigScopeType.GlobalScope ,"config://SelbeRa/Accounting/InterestNominalAccountId", "Global");
                 int intNominalID = intNominal != null ? Int32.Parse(intNominal.ConfigData) : -1;
                 // FirstOrDefault yields null when no division matches the matter, so the
                 // division's journal IDs cannot be read and the call fails into the catch below;

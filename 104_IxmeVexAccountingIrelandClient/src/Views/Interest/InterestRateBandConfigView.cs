@@ -29,8 +29,8 @@ namespace IxmeVex.Accounting.Ireland.Client.Views.Interest
         {
             get
             {
-                // The tab title is the display name of InterestType.Client.
-                return EnumUtils.GetDisplayName(InterestType.Client);
+                // The tab title is the display name of InterestType.Trust (client money).
+                return EnumUtils.GetDisplayName(InterestType.Trust);
             }
         }
 
@@ -170,10 +170,10 @@ namespace IxmeVex.Accounting.Ireland.Client.Views.Interest
         private void LoadDivisionJournalAccounts(FormattedAccountingDivision division)
         {
             var officeJournal = new FormattedJournal(_entityTranslatorService.Translate<Journal>(_accountingService.GetJournal(division.OfficeJournalID)));
-            officeCashAccounts = officeJournal.GetAccounts(AccountType.CashAccount).Select(ac => new FormattedAccount(ac)).ToList();
+            officeCashAccounts = officeJournal.GetAccounts(AccountType.Cash).Select(ac => new FormattedAccount(ac)).ToList();
 
             var trustJournal = new FormattedJournal(_entityTranslatorService.Translate<Journal>(_accountingService.GetJournal(division.TrustJournalID)));
-            trustCashAccounts = trustJournal.GetAccounts(AccountType.CashAccount).Select(ac => new FormattedAccount(ac)).ToList();
+            trustCashAccounts = trustJournal.GetAccounts(AccountType.Cash).Select(ac => new FormattedAccount(ac)).ToList();
         }
 
         public override bool ValidateChildren()

@@ -62,8 +62,8 @@ namespace IxmeVex.Accounting.Ireland.Client.Views.Interest
                 // Saved and added rows are sent as their inner entities, and deleted rows are sent
                 // by ID only. A reload afterwards replaces the list, so change tracking starts
                 // again from the server's state.
-                AccountingService.SaveInterestRateBands(this._rateDefinitions.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Save).Select(frd => frd.Inner).ToArray(),
-                                                        this._rateDefinitions.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Delete).Select(frd => frd.InterestRateBandID).ToArray());
+                AccountingService.SaveInterestRateBands(this._rateDefinitions.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Updates).Select(frd => frd.Inner).ToArray(),
+                                                        this._rateDefinitions.GetChanges(LANBEREX.Infrastructure.Interface.Constants.EntityChangeType.Deletes).Select(frd => frd.InterestRateBandID).ToArray());
                 this.ReloadData();
             }
         }

@@ -37,7 +37,7 @@ namespace CMS.Util
         /// <param name="enumType">the enum type.</param>
         /// <returns>the parsed enum.</returns>
         /// <exception cref="CMS.Business.Exceptions.CMSException">thrown when the description / type relationship is not found.</exception>
-        public static Enum GetEnum(string description, Type enumType)
+        public static Enum GetEnum(this string description, Type enumType)
         {
             System.Reflection.FieldInfo[] fields = enumType.GetFields();
 
