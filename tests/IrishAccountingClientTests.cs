@@ -72,12 +72,12 @@ namespace Program.Tests
         }
 
         // The services every report controller and parameter view takes, answering nothing.
-        private static WorkItem ReportWorkItem()
+        private static WorkItem ReportWorkItem(Func<string, object[], object> businessCore = null)
         {
             var workItem = new WorkItem();
             workItem.Services.Add<IReportRegistryService>(Service<IReportRegistryService>.Answering((name, args) => null));
             workItem.Services.Add<IAccountingClientService>(Service<IAccountingClientService>.Answering((name, args) => null));
-            workItem.Services.Add<IBusinessCoreService>(Service<IBusinessCoreService>.Answering((name, args) => null));
+            workItem.Services.Add<IBusinessCoreService>(Service<IBusinessCoreService>.Answering(businessCore ?? ((name, args) => null)));
             return workItem;
         }
 
@@ -207,6 +207,43 @@ namespace Program.Tests
             Assert.Null(report.FindControl("xrTableCell12", true));
             Assert.Equal("Combined Balance", report.FindControl("xrTableCell38", true).Text);
             Assert.Contains(Lines(report), line => line.Contains("Sale of 4 Main St") && line.Contains("500"));
+        }
+
+        [Fact]
+        public void ThePIFeesAnalysisAsksForThePeriodAndTheGroupingChosenByItsNameAndListsEachGroup()
+        {
+            PIFeesAnalysisReportCriteria asked = null;
+            var workItem = ReportWorkItem((name, args) => new Division[0]);
+            workItem.Services.Add<IAccountingService>(Service<IAccountingService>.Answering((name, args) => new JournalAggregate[0]));
+            workItem.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Answering((name, args) => null));
+            workItem.Services.Add<IIrishAccountingService>(Service<IIrishAccountingService>.Answering((name, args) =>
+            {
+                asked = (PIFeesAnalysisReportCriteria)args[0];
+                return new PIFeesAnalysisReportData
+                {
+                    Period = asked.Period,
+                    Rows = new List<PIFeesAnalysisReportDataRow> { new PIFeesAnalysisReportDataRow { MatterCategory = "Personal Injury", NumOfMatters = 12, Fees = 48000m } },
+                };
+            }));
+            var controller = workItem.Items.AddNew<IxmeVex.Accounting.Ireland.Client.Reports.Controllers.PIFeesAnalysisReportController>();
+            controller.ReportInfo = new ReportInfo("report://Accounting/Ireland/PIFeesAnalysisReport");
+            var context = new ReportContext();
+
+            controller.ConstructReport(context);
+            var view = controller.ParameterView;
+            Load(view);
+            Set(view, "invoiceDateFromDateEdit", "DateTime", new DateTime(2024, 1, 1));
+            Set(view, "invoiceDateToDateEdit", "DateTime", new DateTime(2024, 12, 31));
+            Set(view, "groupByComboBoxEdit", "SelectedIndex", 1);
+            Assert.True(controller.PrepareCriteria(context));
+            controller.Execute(context, CancellationToken.None);
+            controller.DisplayReport(context);
+
+            Assert.Equal(PIFeesAnalysisReportGroupByType.WorkType, asked.GroupByType);
+            Assert.Equal(new DateTime(2024, 1, 1), asked.Period.Min);
+            Assert.Equal(new DateTime(2024, 12, 31), asked.Period.Max);
+            Assert.Null(asked.DivisionID);
+            Assert.Contains(Lines(controller.Report), line => line.Contains("Personal Injury") && line.Contains("48000"));
         }
     }
 }
