@@ -125,7 +125,7 @@ namespace LANBEREX.SmartClient.Accounting
                 && !invoicingCanViewWhenResponsible)
 			{
 				throw FaultUtils.CreateFaultException<AccountingFault>(
-					new AccountingFault(AccountingErrorCode.View_Permissoin_Denied));
+					new AccountingFault(AccountingErrorCode.CannotViewInvoice));
 			}
 
             WorkItem wi = _workItem.WorkItems.AddNew<WorkItem>();
@@ -245,7 +245,7 @@ namespace LANBEREX.SmartClient.Accounting
                 }
 
                 var creditNoteId = printTarget.CreditNoteID.Value;
-                var criteria = new CreditNoteSearchCriteria
+                var criteria = new LANBEREX.WebService.ServiceContracts.DataTypes.CreditNoteSearchCriteria
                 {
                     CreditNoteID = creditNoteId
                 };
@@ -413,7 +413,7 @@ namespace LANBEREX.SmartClient.Accounting
             {
                 targetWorkItem = _workItem.WorkItems.AddNew<WorkItem>();
                 view = targetWorkItem.SmartParts.AddNew<SupplierListView>("workitem://Accounting/ManageSuppliers");
-                view.ListViewMode = ListViewModes.Search;
+                view.ListViewMode = ListViewModes.ManageMode;
 
                 view.Disposed += ((sender, e) => { targetWorkItem.Dispose(); });
                 targetWorkItem.Activated += ((sender, e) => { workspace.Show(view); });
@@ -642,7 +642,7 @@ namespace LANBEREX.SmartClient.Accounting
 			var view =
 				 cWorkItem.SmartParts.AddNew<Views.LodgementListView>();
 			Icon icon = Icon.FromHandle(LANBEREX.SmartClient.Accounting.Properties.Resources.ChequeRequisition_Manage_16.GetHicon());
-			view.ListViewMode = ListViewModes.Search;
+			view.ListViewMode = ListViewModes.ManageMode;
 			view.Disposed += ((sender, e) => { cWorkItem.Dispose(); });
 
 			var info = new RibbonWindowSmartPartInfo { Title = "Manage Lodgements", Icon = icon};
@@ -692,7 +692,7 @@ namespace LANBEREX.SmartClient.Accounting
 				 cWorkItem.SmartParts.AddNew<Views.ChequeRequisitionListView>();
 			Icon icon = Icon.FromHandle(LANBEREX.SmartClient.Accounting.Properties.Resources.ChequeRequisition_Manage_16.GetHicon());
 			var info = new RibbonWindowSmartPartInfo { Title = "Manage Requisitions", Icon = icon };
-            view.ListViewMode = ListViewModes.Search;
+            view.ListViewMode = ListViewModes.ManageMode;
             view.Disposed += ((sender, e) => { cWorkItem.Dispose(); });
 
             _workspace.Show(view, info);
@@ -743,7 +743,7 @@ namespace LANBEREX.SmartClient.Accounting
 					{
 						var iAggregate = AccountingService.SaveChequeRequisition(new ChequeRequisitionUpdateAggregate
 						{
-							Action = ChequeRequisitionAction.UpdateStatus,
+							Action = ChequeRequisitionAction.StatusChange,
 							ChequeRequisitionID = iRequisition.ChequeRequisitionID,
 							Status = ChequeRequisitionStatus.Paid,
                             StatusReason = string.Empty,
@@ -753,7 +753,7 @@ namespace LANBEREX.SmartClient.Accounting
 								PaymentMethodID = e1.Transaction.Payment.PaymentMethodID
                             }
 						});
-						cWorkItem.EventTopics[Constants.BDAccountingEventTopic.ChequeRequisitionCommitted]
+						cWorkItem.EventTopics[LANBEREX.Accounting.Interface.Constants.EventTopicNames.ChequeRequisitionCommitted]
 							.Fire(this, new EventArgs<ChequeRequisition>(iAggregate.ChequeRequisition), null, PublicationScope.Global);
 					}
 
@@ -884,12 +884,12 @@ namespace LANBEREX.SmartClient.Accounting
 					{
 						var iAggregate = AccountingService.SaveChequeRequisition(new ChequeRequisitionUpdateAggregate
 						{
-							Action = ChequeRequisitionAction.UpdateStatus,
+							Action = ChequeRequisitionAction.StatusChange,
 							ChequeRequisitionID = iRequisition.ChequeRequisitionID,
 							Status = ChequeRequisitionStatus.Paid,
 							StatusReason = string.Empty,
 						});
-						cWorkItem.EventTopics[Constants.BDAccountingEventTopic.ChequeRequisitionCommitted]
+						cWorkItem.EventTopics[LANBEREX.Accounting.Interface.Constants.EventTopicNames.ChequeRequisitionCommitted]
 							.Fire(this, new EventArgs<ChequeRequisition>(iAggregate.ChequeRequisition), null, PublicationScope.Global);
 					}
 				});
@@ -1048,7 +1048,7 @@ namespace LANBEREX.SmartClient.Accounting
         public void RunOfficeBankReconciliation(object caller, object target)
         {
             ControlledWorkItem<Controllers.TrustWorkItemController> item = _workItem.WorkItems.AddNew<ControlledWorkItem<Controllers.TrustWorkItemController>>();
-            item.Controller.RunReconciliation(JournalType.TypeOffice);
+            item.Controller.RunReconciliation(JournalType.Office);
         }
 
         #region Import Bank Transactions
@@ -1056,7 +1056,7 @@ namespace LANBEREX.SmartClient.Accounting
         [Action("O:Accounting.ImportOfficeBankTransactions")]
         public void RunImportOfficeBankTransactions(object caller, object target)
         {
-            RunImportBankTransactions(JournalType.TypeOffice);
+            RunImportBankTransactions(JournalType.Office);
         }
 
         private void RunImportBankTransactions(JournalType journalType)
@@ -1157,13 +1157,13 @@ namespace LANBEREX.SmartClient.Accounting
         public void RunTrustReconciliation(object caller, object target)
         {
             ControlledWorkItem<Controllers.TrustWorkItemController> item = _workItem.WorkItems.AddNew<ControlledWorkItem<Controllers.TrustWorkItemController>>();
-            item.Controller.RunReconciliation(JournalType.TypeTrust);
+            item.Controller.RunReconciliation(JournalType.Trust);
         }
 
         [Action("O:Accounting.ImportTrustBankTransactions")]
         public void RunTrustImportBankTransactions(object caller, object target)
         {
-            RunImportBankTransactions(JournalType.TypeTrust);
+            RunImportBankTransactions(JournalType.Trust);
         }
 
         #endregion
@@ -1212,7 +1212,7 @@ namespace LANBEREX.SmartClient.Accounting
             {
                 view = workItem.SmartParts.Get<Views.JournalView>("TrustJournalViewer");
             }
-            view.SetJournalType(JournalType.TypeTrust);
+            view.SetJournalType(JournalType.Trust);
 
             Icon icon = Icon.FromHandle(IconResources.TrustJournal_16.GetHicon());
             var info = new RibbonWindowSmartPartInfo { Title = UIResources.TrustJournal, Icon = icon};
@@ -1309,7 +1309,7 @@ namespace LANBEREX.SmartClient.Accounting
             {
                 view = workItem.SmartParts.Get<Views.JournalView>("OfficeJournalViewer");
             }
-            view.SetJournalType(JournalType.TypeOffice);
+            view.SetJournalType(JournalType.Office);
 
             Icon icon = Icon.FromHandle(IconResources.OfficeJournal_16.GetHicon());
             var info = new RibbonWindowSmartPartInfo { Title = UIResources.OfficeJournal, Icon = icon };
@@ -1601,7 +1601,7 @@ namespace LANBEREX.SmartClient.Accounting
 
 			if (matter != null)
 			{
-				reportContext.State[Constants.ReportStateDataKey.DivisionID] = matter.DivisionID;
+				reportContext.State[ReportContext.DivisionID] = matter.DivisionID;
 			}
 
 			// Only payments and receipts have controlled money reports. Any other type returns
@@ -1713,16 +1713,16 @@ namespace LANBEREX.SmartClient.Accounting
 			// context.
 			if (transaction.DivisionID != null)
 			{
-				reportContext.State[Constants.ReportStateDataKey.DivisionID] = transaction.DivisionID;
+				reportContext.State[ReportContext.DivisionID] = transaction.DivisionID;
 			}
 			else if (transaction.LedgerEntries != null && transaction.LedgerEntries.Count > 0 && ((transaction.LedgerEntries.First() as FormattedLedgerEntry) != null) && ((transaction.LedgerEntries.First() as FormattedLedgerEntry).Matter != null))
 			{
-				reportContext.State[Constants.ReportStateDataKey.DivisionID] = (transaction.LedgerEntries.FirstOrDefault() as FormattedLedgerEntry).Matter.DivisionID;
+				reportContext.State[ReportContext.DivisionID] = (transaction.LedgerEntries.FirstOrDefault() as FormattedLedgerEntry).Matter.DivisionID;
 			}
 
             // All events for the transaction are requested in a single page of up to int.MaxValue,
             // but only the first one is used to decide whether this is a transfer.
-            var eventAggregates = AccountingService.FindAccountingEvents(new AccountingEventCriteria {TransactionID = transaction.TransactionID }, new PageInfo(0, int.MaxValue));
+            var eventAggregates = AccountingService.FindAccountingEvents(new AccountingEventCriteria {TransactionID = transaction.TransactionID }, new LANBEREX.Infrastructure.Interface.PageInfo(0, int.MaxValue));
             var ev = eventAggregates.Select(ae => ae.AccountingEvent).FirstOrDefault();
 
             IAccountingEvent actualEvent = null;
@@ -1747,11 +1747,11 @@ namespace LANBEREX.SmartClient.Accounting
                     CreatedBy = createdBy,
                     InternalUse = internalUse
                 };
-                if (transaction.Journal.JournalType == (int)JournalType.TypeTrust)
+                if (transaction.Journal.JournalType == (int)JournalType.Trust)
                 {
                     reportData.ReportTitle = UIResources.TrustPaymentNote;
                 }
-                else if (transaction.Journal.JournalType == (int)JournalType.TypeOffice)
+                else if (transaction.Journal.JournalType == (int)JournalType.Office)
                 {
                     reportData.ReportTitle = UIResources.OfficePaymentNote;
                 }
@@ -1783,11 +1783,11 @@ namespace LANBEREX.SmartClient.Accounting
                     Transaction = transaction,
                     Employee = createdBy
                 };
-                if (transaction.Journal.JournalType == (int)JournalType.TypeTrust)
+                if (transaction.Journal.JournalType == (int)JournalType.Trust)
                 {
                     reportData.ReportTitle = UIResources.TrustReceiptNote;
                 }
-                else if (transaction.Journal.JournalType == (int)JournalType.TypeOffice)
+                else if (transaction.Journal.JournalType == (int)JournalType.Office)
                 {
                     reportData.ReportTitle = UIResources.OfficeReceiptNote;
                 }
@@ -1898,7 +1898,7 @@ namespace LANBEREX.SmartClient.Accounting
 			ReportContext reportContext = new ReportContext();
 			// The division is taken from the first distinct matter found among the ledger entries.
 			if (transaction != null)
-				reportContext.State[Constants.ReportStateDataKey.DivisionID] = transaction.LedgerEntries.Where(le => le.Matter != null).Select(le => le.Matter).Distinct().FirstOrDefault().DivisionID;
+				reportContext.State[ReportContext.DivisionID] = transaction.LedgerEntries.Where(le => le.Matter != null).Select(le => le.Matter).Distinct().FirstOrDefault().DivisionID;
 
 			CreditNoteReport report = ReportRegistryService.CreateReport<CreditNoteReport>("report://Accounting/CreditNoteReport", reportContext);
 			FormattedInvoice invoice = null;
@@ -1972,7 +1972,7 @@ namespace LANBEREX.SmartClient.Accounting
 
             if (target.Matter != null)
             {
-                context.State[Constants.ReportStateDataKey.DivisionID] = target.Matter.DivisionID;
+                context.State[ReportContext.DivisionID] = target.Matter.DivisionID;
             }
 
             AccountingService.GetAccountingConfig();
@@ -2052,13 +2052,13 @@ namespace LANBEREX.SmartClient.Accounting
             var matter = eventTarget.Matter;
 
             //Ledger is Office Ledger
-            var ledgerEntries = AccountingService.FindLedgerEntries(new LedgerEntryCriteria { MatterID = matter.MatterID, LedgerType = (int)LedgerType.LedgerTypeOffice }).LedgerEntries;
+            var ledgerEntries = AccountingService.FindLedgerEntries(new LedgerEntryCriteria { MatterID = matter.MatterID, LedgerType = LedgerType.Office }).LedgerEntries;
 
             var officeLedgerEntries =
                 ledgerEntries.Select(le => new FormattedLedgerEntry(EntityTranslatorService.Translate<LedgerEntry>(le))).ToList();
 
             //Ledger is Trust Ledger
-            var trustLedgerEntries = AccountingService.FindLedgerEntries(new LedgerEntryCriteria { MatterID = matter.MatterID, LedgerType = (int)LedgerType.LedgerTypeTrust })
+            var trustLedgerEntries = AccountingService.FindLedgerEntries(new LedgerEntryCriteria { MatterID = matter.MatterID, LedgerType = LedgerType.Trust })
                 .LedgerEntries.Select(le => new FormattedLedgerEntry(EntityTranslatorService.Translate<LedgerEntry>(le)))
                 .ToList();
 
@@ -2104,7 +2104,7 @@ namespace LANBEREX.SmartClient.Accounting
             ReportContext reportContext = new ReportContext();
 
             if (reportData.Matter != null)
-                reportContext.State[Constants.ReportStateDataKey.DivisionID] = reportData.Matter.DivisionID;
+                reportContext.State[ReportContext.DivisionID] = reportData.Matter.DivisionID;
             #endregion
 
             #region create report

@@ -741,9 +741,9 @@ namespace LANBEREX.SmartClient.Accounting
             registry.RegisterWidget<FeesAnalysisWidget>("Fees Analysis drill-down (Firm)").UsingDataProvider(() => new FeesAnalysisWidgetDataProvider());
             registry.RegisterWidget<MonthlyActualTargetWidget>("BillingHistory.Department", "Billing History (Department)").UsingDataProvider(() => new MonthlyActualTargetDataProvider(MonthlyActualTargetDataProvider.Scope.Department, MonthlyActualTargetDataProvider.Stats.Billing));
             registry.RegisterWidget<MonthlyActualTargetWidget>("BillingHistory.Firm", "Billing History (Firm)").UsingDataProvider(() => new MonthlyActualTargetDataProvider(MonthlyActualTargetDataProvider.Scope.Firm, MonthlyActualTargetDataProvider.Stats.Billing));
-            registry.RegisterWidget<FeesPieChartWidget>("FeesByDepartment.Firm", "Fees by Department (Firm)").UsingDataProvider(() => new FeesPieChartDataProvider(SegmentationMethod.ByDepartment));
-            registry.RegisterWidget<FeesPieChartWidget>("FeesByCategory.Firm", "Fees by Category (Firm)").UsingDataProvider(() => new FeesPieChartDataProvider(SegmentationMethod.ByWorkType));
-            registry.RegisterWidget<ActualProjectionBillingWidget>("StagedBillingTracker.Firm", "Staged Billing Tracker (Firm)").UsingDataProvider(() => new StagedBillingDataProvider(SegmentationMethod.ByWorkType));
+            registry.RegisterWidget<FeesPieChartWidget>("FeesByDepartment.Firm", "Fees by Department (Firm)").UsingDataProvider(() => new FeesPieChartDataProvider(SegmentationMethod.Department));
+            registry.RegisterWidget<FeesPieChartWidget>("FeesByCategory.Firm", "Fees by Category (Firm)").UsingDataProvider(() => new FeesPieChartDataProvider(SegmentationMethod.MatterCategory));
+            registry.RegisterWidget<ActualProjectionBillingWidget>("StagedBillingTracker.Firm", "Staged Billing Tracker (Firm)").UsingDataProvider(() => new StagedBillingDataProvider(SegmentationMethod.MatterCategory));
         }
 
         private void RegisterFormatProviders()
@@ -940,7 +940,7 @@ namespace LANBEREX.SmartClient.Accounting
         {
             get
             {                
-                ConfigurationSetting setting = ConfigurationService.GetConfig(ConfigScopeType.Firm, "config://SelbeRa/Accounting/CombinedLedgerViewConfig");
+                ConfigurationSetting setting = ConfigurationService.GetConfig(ConfigScopeType.Global, "config://SelbeRa/Accounting/CombinedLedgerViewConfig", "Global");
                 if (setting == null)
                 {
                     return false;
