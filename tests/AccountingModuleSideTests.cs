@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Threading;
+using LANBEREX.Accounting.Interface.Configuration;
+using LANBEREX.Accounting.Interface.Constants;
+using LANBEREX.Infrastructure.Domain;
+using LANBEREX.Infrastructure.Interface.Services;
+using LANBEREX.SmartClient.Accounting;
+using LANBEREX.SmartClient.Accounting.Controllers;
+using LANBEREX.SmartClient.Accounting.Interface.Services;
+using LANBEREX.SmartClient.Accounting.Reports;
+using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
+using LANBEREX.WebService.ServiceContracts;
+using LANBEREX.WebService.ServiceContracts.DataTypes;
+using Microsoft.Practices.CompositeUI;
+using Xunit;
+
+namespace Program.Tests
+{
+    // 107's module side (issue 22): the report controllers its ribbon and matter screens run.
+    public class AccountingModuleSideTests
+    {
+        class Answering<T> : RealProxy
+        {
+            readonly Func<IMethodCallMessage, object> answer;
+
+            public Answering(Func<IMethodCallMessage, object> answer) : base(typeof(T))
+            {
+                this.answer = answer;
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                return new ReturnMessage(answer(call), null, 0, call.LogicalCallContext, call);
+            }
+
+            public static T Of(Func<IMethodCallMessage, object> answer)
+            {
+                return (T)new Answering<T>(answer).GetTransparentProxy();
+            }
+        }
+
+        static WorkItemEntry Entry(long id, WorkItemType type, BillingStatusType status)
+        {
+            return new WorkItemEntry { EntryID = id, WorkItemTypeID = (short)type, BillingStatus = (short)status };
+        }
+
+        [Fact]
+        public void PreBillReport_BillableOnlyListsUnbilledAndDraftedFees()
+        {
+            var entries = new List<WorkItemEntry>
+            {
+                Entry(1, WorkItemType.TimedFee, BillingStatusType.Billable),
+                Entry(2, WorkItemType.ItemisedFee, BillingStatusType.Drafted),
+                Entry(3, WorkItemType.TimedFee, BillingStatusType.Billed),
+                Entry(4, WorkItemType.TimedFee, BillingStatusType.WriteOff),
+                Entry(5, WorkItemType.CostRecovery, BillingStatusType.Billable),
+            };
+            long[] askedForInvoiceItems = null;
+            var clientService = Answering<IAccountingClientService>.Of(call =>
+                call.MethodName == "FindTaxCodeDefinitions" ? (object)new List<TaxCodeDefinition>() : null);
+            var workItem = new WorkItem();
+            workItem.Items.Add(new AccountingConfig { MinutesPerUnit = 6 }, "WorkItemItemNames.AccountingConfig");
+            workItem.Services.Add<IAccountingClientService>(clientService);
+
+            var controller = new MatterAccountingReportController
+            {
+                WorkItem = workItem,
+                AccountingClientService = clientService,
+                EntityTranslatorService = Answering<IEntityTranslatorService>.Of(call => entries),
+                AccountingService = Answering<IAccountingService>.Of(call =>
+                {
+                    switch (call.MethodName)
+                    {
+                        case "FindWorkItemEntries":
+                            return new WorkItemEntryList();
+                        case "FindInvoiceItemsByWorkItemEntryID":
+                            askedForInvoiceItems = (long[])call.InArgs[0];
+                            return askedForInvoiceItems.Select(id => new InvoiceItemSummary { WorkItemEntryID = id, InvoiceNumber = "INV-" + id, WrittenDown = 40m }).ToList();
+                        default:
+                            throw new InvalidOperationException(call.MethodName);
+                    }
+                }),
+            };
+            var criteria = new PrintMatterSummaryTarget { Matter = new FormattedMatter(new Matter { MatterID = 7 }), ShowFees = true, ShowBillableOnly = true };
+            typeof(MatterAccountingReportController).GetField("_criteria", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(controller, criteria);
+
+            controller.Execute(null, CancellationToken.None);
+
+            var data = (MatterAccountingReportData)typeof(MatterAccountingReportController)
+                .GetField("_reportData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(controller);
+            // Only the written-off entry's invoice is looked up.
+            Assert.Equal(new long[] { 4 }, askedForInvoiceItems);
+            // Billable only: the unbilled timed fee and the drafted itemised fee, the draft shown as such.
+            Assert.Equal(new long[] { 1, 2 }, data.TimedEntries.Select(e => e.EntryID));
+            Assert.Equal(new string[] { null, "Draft" }, data.TimedEntries.Select(e => e.InvoiceNumber));
+            // The fee earner summary takes every fee, the written-off one with its invoice; never the cost recovery.
+            Assert.Equal(new long[] { 1, 2, 3, 4 }, data.FeeEarnerSummaryTimeEntries.Select(e => e.EntryID));
+            Assert.Equal("INV-4", data.FeeEarnerSummaryTimeEntries.Single(e => e.EntryID == 4).InvoiceNumber);
+            Assert.Equal(40m, data.FeeEarnerSummaryTimeEntries.Single(e => e.EntryID == 4).WrittenDown);
+        }
+    }
+}
