@@ -940,7 +940,7 @@ namespace LANBEREX.SmartClient.Accounting
         {
             get
             {                
-                ConfigurationSetting setting = ConfigurationService.GetConfig(ConfigScopeType.Global, "config://SelbeRa/Accounting/CombinedLedgerViewConfig", "Global");
+                ConfigurationSetting setting = ConfigurationService.GetConfig(ConfigScopeType.Global, "config://SelbeRa/Accounting/CombinedLedgerViewConfig");
                 if (setting == null)
                 {
                     return false;
