@@ -1628,7 +1628,7 @@ namespace LANBEREX.SmartClient.Accounting
 				                                                                               + transaction.ReferenceNumber;
 				distributionItem.DistributionArgs[DistributionItemArgKey.MatterID] = reportData.Matter.MatterID;
 				distributionItem.DistributionArgs[DistributionItemArgKey.ClientID] = reportData.Matter.ClientID;
-				distributionItem.DistributionArgs[DistributionItemArgKey.DistributableItemType] = DistributionItemType.ControlledMoney;
+				distributionItem.DistributionArgs[DistributionItemArgKey.DistributableItemType] = DistributionItemType.ControlledMoneyTransaction;
 				distributionItem.DistributionArgs[DistributionItemArgKey.DistributableItemTypeName] = "Controlled Money Payment";
 
 				PrintingService.ShowPrintPreview(string.Format("Controlled Money Payment ({0})", transaction.ReferenceNumber), distributionItem);
@@ -1653,7 +1653,7 @@ namespace LANBEREX.SmartClient.Accounting
 																							   + transaction.ReferenceNumber;
 				distributionItem.DistributionArgs[DistributionItemArgKey.MatterID] = reportData.Matter.MatterID;
 				distributionItem.DistributionArgs[DistributionItemArgKey.ClientID] = reportData.Matter.ClientID;
-				distributionItem.DistributionArgs[DistributionItemArgKey.DistributableItemType] = DistributionItemType.ControlledMoney;
+				distributionItem.DistributionArgs[DistributionItemArgKey.DistributableItemType] = DistributionItemType.ControlledMoneyTransaction;
 				distributionItem.DistributionArgs[DistributionItemArgKey.DistributableItemTypeName] = "Controlled Money Receipt";
 
 				PrintingService.ShowPrintPreview(string.Format("Controlled Money Receipt ({0})", transaction.ReferenceNumber), distributionItem);
@@ -1810,7 +1810,7 @@ namespace LANBEREX.SmartClient.Accounting
                     PrintingService.ShowPrintPreview(reportData.ReportTitle + " " + transaction.ReferenceNumber, receiptReport);
                 }
             }
-            else if (transaction.TransactionType == (int)TransactionType.InvoiceClient)
+            else if (transaction.TransactionType == (int)TransactionType.Sale)
             {
                 // The invoice is taken from the first ledger entry only. If the transaction has no
                 // ledger entries, the result is null and nothing is printed for it.
@@ -1834,11 +1834,11 @@ namespace LANBEREX.SmartClient.Accounting
                     }
                 }
             }
-            else if (transaction.TransactionType == (int)TransactionType.CreditTrust || transaction.TransactionType == (int)TransactionType.CreditClient || transaction.TransactionType == (int)TransactionType.CreditOffice)
+            else if (transaction.TransactionType == (int)TransactionType.CreditNote)
             {
                 PrintCreditNote(transaction, output);
             }
-            else if (transaction.TransactionType == (int)TransactionType.TransferMatterMatter)
+            else if (transaction.TransactionType == (int)TransactionType.LedgerTransfer)
             {
                 var target = new PrintLedgerTransferTarget()
                 		{
