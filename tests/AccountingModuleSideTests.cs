@@ -7,10 +7,12 @@ using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using LANBEREX.Accounting.Interface.Configuration;
 using LANBEREX.Accounting.Interface.Constants;
+using LANBEREX.Accounting.Interface.DataTypes.Dashboard;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Accounting;
 using LANBEREX.SmartClient.Accounting.Controllers;
+using LANBEREX.SmartClient.Accounting.Dashboards;
 using LANBEREX.SmartClient.Accounting.Interface.Services;
 using LANBEREX.SmartClient.Accounting.Reports;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
@@ -103,6 +105,29 @@ namespace Program.Tests
             Assert.Equal(new long[] { 1, 2, 3, 4 }, data.FeeEarnerSummaryTimeEntries.Select(e => e.EntryID));
             Assert.Equal("INV-4", data.FeeEarnerSummaryTimeEntries.Single(e => e.EntryID == 4).InvoiceNumber);
             Assert.Equal(40m, data.FeeEarnerSummaryTimeEntries.Single(e => e.EntryID == 4).WrittenDown);
+        }
+
+        [Fact]
+        public void FirmSnapshot_GreenOnlyAboveBudgetAndNoTargetLineWithoutOne()
+        {
+            using (var widget = new FirmSnapshotWidget())
+            {
+                widget.SetData(new DashboardFirmSnapshotData
+                {
+                    BilledThisMonthActual = 20000m, BilledThisMonthBudget = 20000m,
+                    BilledLastMonthActual = 25000m, BilledLastMonthBudget = 20000m,
+                    CollectedThisMonthActual = 500m, CollectedThisMonthBudget = 0m,
+                });
+                Func<string, CardControl> card = name => (CardControl)typeof(FirmSnapshotWidget)
+                    .GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(widget);
+
+                // Meeting the budget exactly is not enough: red; above it green.
+                Assert.Contains("darkred", card("billedThisMonthWidget").Line2);
+                Assert.Contains("darkgreen", card("billedLastMonthWidget").Line2);
+                Assert.StartsWith("<size=10><color=darkgray>Target: ", card("billedThisMonthWidget").Line3);
+                // A zero budget shows no target line.
+                Assert.Equal("", card("collectedThisMonthWidget").Line3);
+            }
         }
     }
 }
