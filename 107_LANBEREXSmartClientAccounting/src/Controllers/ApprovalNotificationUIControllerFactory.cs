@@ -60,7 +60,7 @@ public class ApprovalNotificationUIControllerFactory : INotificationUIController
                 continue;
             }
 
-            notification.Title = EnumUtils.GetDisplayName((NotificationNames)notification.NotificationName);
+            notification.Title = EnumUtils.GetDisplayName<NotificationNames>(notification.NotificationName);
             notification.Message =
                 approval.SubjectName + " - " + approval.SubjectDescription;
             if (!string.IsNullOrWhiteSpace(approval.Memo))
@@ -214,7 +214,7 @@ internal class ApprovalNotificationUIController : NotificationUIController
         var results = new List<ActionMenuItem>();
         // Approve and reject are offered only while the task is pending; history is always
         // offered.
-        if (_task.Status == ApprovalTaskStatuses.Pending)
+        if (_task.Status == (short)ApprovalStatus.Pending)
         {
             results.AddRange(new[] { approveAction, rejectAction });
         }

@@ -87,7 +87,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
             // SubjectID is nullable; Value throws if the notification carries no subject.
             var chequeReq = AccountingService.SaveChequeRequisition(new ChequeRequisitionUpdateAggregate
             {
-                Action = ChequeRequisitionAction.ChangeStatus,
+                Action = ChequeRequisitionAction.StatusChange,
                 ChequeRequisitionID = notification.SubjectID.Value,
                 Status = ChequeRequisitionStatus.Approved,
             });
@@ -130,7 +130,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
             // left unshown.
             if (chequeReq.Status == (int)ChequeRequisitionStatus.Issued || chequeReq.Status == (int)ChequeRequisitionStatus.Rejected)
             {
-                ActionCatalogService.Execute("O:Accounting.ListChequeRequisition", WorkItem, this);
+                ActionCatalogService.Execute("O:Accounting.ListChequeRequisition", WorkItem, this, null);
                 return;
             }
             chequeReqEditWorkItem.Workspaces["MainWorkspace"].Show(chequeReqView, new RibbonWindowSmartPartInfo("Modify Requisition", ""));

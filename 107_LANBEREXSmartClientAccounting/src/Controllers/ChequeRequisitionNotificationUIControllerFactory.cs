@@ -87,7 +87,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
                 notification.Message = string.Format("{0}; {1}; {2:c2}", subject, requisition.OtherEntityName, requisition.TotalAmount);
 
                 var controller = new ChequeRequisitionNotificationUIController(requisition);
-                WorkItemExtensions.BuildUp(WorkItem, controller);
+                WorkItem.BuildUp(controller);
                 // A notification ID seen again replaces the earlier controller.
                 _chequeReqControllers[notification.NotificationID] = controller;
             }

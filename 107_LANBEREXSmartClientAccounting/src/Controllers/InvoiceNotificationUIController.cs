@@ -108,7 +108,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
 					var controller = new InvoiceNotificationUIController(invoiceSummary);
 					// BuildUp injects the controller's service dependencies, which OnOpen and the
 					// other members need.
-					this.WorkItem.BuildUp<InvoiceNotificationUIController>(controller);
+					this.WorkItem.BuildUp(controller);
 					this._invoiceControllers[notification.NotificationID] = controller;
 				}
 			}
