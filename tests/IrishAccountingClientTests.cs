@@ -245,5 +245,85 @@ namespace Program.Tests
             Assert.Null(asked.DivisionID);
             Assert.Contains(Lines(controller.Report), line => line.Contains("Personal Injury") && line.Contains("48000"));
         }
+
+        [Fact]
+        public void TheThirdPartyReturnAsksForTheChosenDivisionAndPeriodAndListsEachPayment()
+        {
+            ThirdPartyReturnReportCriteria asked = null;
+            var workItem = ReportWorkItem();
+            workItem.Services.Add<IAccountingService>(Service<IAccountingService>.Answering((name, args) => null));
+            workItem.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Answering((name, args) => null));
+            workItem.Services.Add<IIrishAccountingService>(Service<IIrishAccountingService>.Answering((name, args) =>
+            {
+                asked = (ThirdPartyReturnReportCriteria)args[0];
+                return new ThirdPartyReturnReportData
+                {
+                    Period = asked.Period,
+                    Division = "Dublin",
+                    Rows = new List<ThirdPartyReturnReportRow> { new ThirdPartyReturnReportRow { EntityName = "Byrne Engineering", TaxFileNumber = "IE6388047V", Amount = 1250m } },
+                };
+            }));
+            var controller = workItem.Items.AddNew<IxmeVex.Accounting.Ireland.Client.Reports.Controllers.ThirdPartyReturnReportController>();
+            controller.ReportInfo = new ReportInfo("report://Accounting/Ireland/ThirdPartyReturnReport");
+            var context = new ReportContext();
+
+            controller.ConstructReport(context);
+            var view = controller.ParameterView;
+            Set(view, "divisionLookUpEdit", "EditValue", new Division { DivisionID = 3 });
+            Set(view, "invoiceDateFromDateEdit", "DateTime", new DateTime(2024, 1, 1));
+            Set(view, "invoiceDateToDateEdit", "DateTime", new DateTime(2024, 12, 31));
+            Assert.True(controller.PrepareCriteria(context));
+            controller.Execute(context, CancellationToken.None);
+            controller.DisplayReport(context);
+
+            Assert.Equal(3, asked.DivisionID);
+            Assert.Equal(new DateTime(2024, 12, 31), asked.Period.Max);
+            Assert.Null(asked.EntityID);
+            Assert.Contains(Lines(controller.Report), line => line.Contains("Byrne Engineering") && line.Contains("IE6388047V"));
+        }
+
+        [Fact]
+        public void TheVATReportRefusesACashBasisRunAndOnAccrualTotalsEachCodesOutputsAndInputs()
+        {
+            var asked = new List<IxmeVex.Accounting.Ireland.Interface.OutsourceGSTReportingCriteria>();
+            var workItem = ReportWorkItem();
+            workItem.Services.Add<IAccountingService>(Service<IAccountingService>.Answering((name, args) => null));
+            workItem.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Answering((name, args) => null));
+            workItem.Services.Add<IIrishAccountingService>(Service<IIrishAccountingService>.Answering((name, args) =>
+            {
+                asked.Add((IxmeVex.Accounting.Ireland.Interface.OutsourceGSTReportingCriteria)args[0]);
+                return new IxmeVex.Accounting.Ireland.Interface.OutsourceConsolidatedTaxReportData
+                {
+                    Entries = new List<IxmeVex.Accounting.Ireland.Interface.OutsourceConsolidatedTaxReportDataRow>
+                    {
+                        new IxmeVex.Accounting.Ireland.Interface.OutsourceConsolidatedTaxReportDataRow { ReferenceNumber = "INV-77", TaxCodeName = "S", TaxCodeDisplayName = "Standard", SupplyAmount = 1000m, TaxCollected = 230m, IsSupply = true },
+                        new IxmeVex.Accounting.Ireland.Interface.OutsourceConsolidatedTaxReportDataRow { ReferenceNumber = "PUR-12", TaxCodeName = "S", TaxCodeDisplayName = "Standard", AcquisitionAmount = 400m, TaxPaid = 92m },
+                    },
+                };
+            }));
+            var controller = workItem.Items.AddNew<VATReportController>();
+            controller.ReportInfo = new ReportInfo("report://Accounting/Ireland/VATReport");
+            var context = new ReportContext();
+
+            controller.ConstructReport(context);
+            var view = controller.ParameterView;
+            Set(view, "lookUpEdit1", "EditValue", new FormattedJournal(new Journal { JournalID = 5, JournalName = "Office" }));
+            Set(view, "reportMethodComboBoxEdit", "SelectedIndex", 1);
+            Assert.True(controller.PrepareCriteria(context));
+            Assert.Equal("This report supports Accrual Basis only", Assert.Throws<Exception>(() => controller.Execute(context, CancellationToken.None)).Message);
+            Assert.Empty(asked);
+
+            Set(view, "reportMethodComboBoxEdit", "SelectedIndex", 0);
+            Assert.True(controller.PrepareCriteria(context));
+            controller.Execute(context, CancellationToken.None);
+            controller.DisplayReport(context);
+
+            Assert.Equal(5, asked.Single().JournalID);
+            Assert.True(asked.Single().AccrualBasis);
+            var lines = Lines(controller.Report).ToList();
+            Assert.Contains(lines, line => line.Contains("Outputs Standard taxable: 1000") && line.Contains("VAT: 230"));
+            Assert.Contains(lines, line => line.Contains("Inputs Standard taxable: 400") && line.Contains("VAT: 92"));
+            Assert.Contains(lines, line => line.Contains("INV-77"));
+        }
     }
 }
