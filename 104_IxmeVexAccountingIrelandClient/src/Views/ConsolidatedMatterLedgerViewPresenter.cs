@@ -255,7 +255,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
                 Matter = matter != null
                    ? new SummarisedFormattedMatter(
                        matter.Inner,
-                       new UIMatterAccountSummary(AccountingService.GetMatterAccountSummary(matter.MatterID, showInDollar: false), matter)
+                       new UIMatterAccountSummary(AccountingService.GetMatterAccountSummary(matter.MatterID, false), matter)
                    )
                    : null,
                 LedgerSummary = ledgerSummary,
@@ -358,13 +358,13 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
             {
                 ConsolidatedLedgerReportCreditDebitCombined report = ReportRegistryService.CreateReport<ConsolidatedLedgerReportCreditDebitCombined>("report://Accounting/Ireland/ConsolidatedLedgerReportCreditDebitCombined");
                 report.SetData(Ledger);
-                PrintingService.ShowPrintPreview("Ledger - " + matter.DisplayName, report, null);
+                PrintingService.ShowPrintPreview("Ledger - " + matter.DisplayName, report);
             }
             else
             {
                 ConsolidatedLedgerReport report = ReportRegistryService.CreateReport<ConsolidatedLedgerReport>("report://Accounting/Ireland/ConsolidatedLedgerReport");
                 report.SetData(Ledger);
-                PrintingService.ShowPrintPreview("Ledger - " + matter.DisplayName, report, null);
+                PrintingService.ShowPrintPreview("Ledger - " + matter.DisplayName, report);
             }
         }
 
@@ -374,7 +374,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
             {
                 // The setting is read on each access, so a change takes effect on the next reload
                 // or print. A stored value that is not "True" or "False" makes bool.Parse throw.
-                var result = ConfigurationService.GetConfig(LANBEREX.Infrastructure.Domain.Constants.ConfigScopeType.Individual, "config://SelbeRa/Accounting/CombinedLedgerViewConfig", "Global", null);
+                var result = ConfigurationService.GetConfig(LANBEREX.Infrastructure.Domain.Constants.ConfigScopeType.IndividualUser, "config://SelbeRa/Accounting/CombinedLedgerViewConfig", "Global", null);
                 if (result == null)
                 {
                     return false;
