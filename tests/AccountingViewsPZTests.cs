@@ -60,7 +60,9 @@ namespace Program.Tests
 
         static string[] ValidateReversal(FormattedTransaction transaction, decimal trustBalance)
         {
-            var presenter = new TransactionViewPresenter();
+            // Presenters stand in a work item, as the program makes them: every presenter's async
+            // task reports its status to the work item of the first presenter made in the process.
+            var presenter = new TransactionViewPresenter { WorkItem = new WorkItem() };
             presenter.AccountingService = (IAccountingService)new Answering<IAccountingService>((name, args) =>
             {
                 Assert.Equal("FindMatterAccountSummaries", name);
@@ -109,7 +111,7 @@ namespace Program.Tests
         public void Reconciliation_OutOfBalanceTotals()
         {
             var reconcileDate = new DateTime(2024, 3, 31);
-            var presenter = new ReconcileActionViewPresenter();
+            var presenter = new ReconcileActionViewPresenter { WorkItem = new WorkItem() };
             decimal[] shown = null;
             SetField(presenter, typeof(Presenter<IReconcileActionView>), "view", new Answering<IReconcileActionView>((name, args) =>
             {
@@ -156,7 +158,7 @@ namespace Program.Tests
         public void PreBillTask_FindsTheMattersItsCriteriaAskFor()
         {
             MatterAccountingCriteria asked = null;
-            var presenter = new PrintPreBillViewPresenter();
+            var presenter = new PrintPreBillViewPresenter { WorkItem = new WorkItem() };
             presenter.AccountingService = Proxy<IAccountingService>((name, args) =>
             {
                 var page = (PageInfo)args[3];
@@ -260,6 +262,7 @@ namespace Program.Tests
             Assert.Equal(new DateTime(2024, 3, 1), cashbook.MinDate);
             Assert.Equal(new DateTime(2024, 3, 31), cashbook.MaxDate);
             Assert.Equal(11L, cashbook.AccountID);
+            view.Dispose();
         }
 
         /// <summary>A trust journal with one bank (cash) account, 11, as the accounting service gives it.</summary>
@@ -301,10 +304,6 @@ namespace Program.Tests
         [Fact]
         public void PreparePayments_SearchTheChequesOfTheFirstTrustBankAccount()
         {
-            // The presenters' async tasks report to the first presenter made in the process; those
-            // that earlier tests made without a work item are finalized (and unsubscribed) first.
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
             object journalsOf = null;
             var searched = new List<PaymentSearchCriteria>();
             var workItem = AccountingWorkItem((name, args) =>
