@@ -124,6 +124,11 @@ namespace Program.Tests
             protected override void OnClose(Control smartPart) { }
         }
 
+        private static object GetField(Type owner, string name)
+        {
+            return owner.GetField(name, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        }
+
         private static void SetField(Type owner, object target, string name, object value)
         {
             owner.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic).SetValue(target, value);
@@ -144,6 +149,8 @@ namespace Program.Tests
             Thread.CurrentPrincipal = new BDPrincipal(new BDIdentity(user, new Group[0], new LANBEREX.Infrastructure.Interface.PermissionStore()),
                 new BDSecurityToken(Guid.NewGuid()), new Role[0], new List<System.Security.IPermission>());
 
+            object previousRoles = GetField(typeof(RoleController), "instance"), previousFeatures = GetField(typeof(FeatureCache), "_instance");
+            IUserInfo previousUser = Authentication.Instance.LoggedOnUser;
             var roles = (RoleController)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(RoleController));
             SetField(typeof(RoleController), roles, "userMgmtSession", Fake<IUserMgmtSession>.Of(m => m == "GetUserByID" ? Fake<IUserInfo>.Of(n => n == "get_UserRoles" ? new ArrayList() : null) : null));
             SetField(typeof(RoleController), null, "instance", roles);
@@ -192,9 +199,9 @@ namespace Program.Tests
             finally
             {
                 Thread.CurrentPrincipal = signedIn;
-                Authentication.Instance.LoggedOnUser = null;
-                SetField(typeof(RoleController), null, "instance", null);
-                SetField(typeof(FeatureCache), null, "_instance", null);
+                Authentication.Instance.LoggedOnUser = previousUser;
+                SetField(typeof(RoleController), null, "instance", previousRoles);
+                SetField(typeof(FeatureCache), null, "_instance", previousFeatures);
                 File.Delete(catalog);
             }
         }
