@@ -21,6 +21,7 @@ using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using LANBEREX.WebService.ServiceContracts.DataTypes.Accounting;
+using LANBEREX.WebService.ServiceContracts.DataTypes.Accounting.Reports;
 using Microsoft.Practices.CompositeUI;
 using Xunit;
 
@@ -324,6 +325,55 @@ namespace Program.Tests
             Assert.Contains(lines, line => line.Contains("Outputs Standard taxable: 1000") && line.Contains("VAT: 230"));
             Assert.Contains(lines, line => line.Contains("Inputs Standard taxable: 400") && line.Contains("VAT: 92"));
             Assert.Contains(lines, line => line.Contains("INV-77"));
+        }
+
+        private static MatterAccountSummary Matter(long id, string number, string category, decimal trust)
+        {
+            return new MatterAccountSummary
+            {
+                MatterID = id,
+                Matter = new MatterReportAggregate { MatterID = id, MatterNumber = number, MatterCategory = category },
+                SummaryAmounts = new Dictionary<SummaryAmountType, Amount> { { SummaryAmountType.TrustBalance, new Amount(trust) } },
+            };
+        }
+
+        [Fact]
+        public void TheAnticipatedDisbursementsReportAsksForTheTickedPeriodAndListsEachItemWithItsMattersClientBalance()
+        {
+            MattersReportCriteria summaryAsked = null;
+            DisbursementsReportCriteria asked = null;
+            var workItem = ReportWorkItem();
+            workItem.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Answering((name, args) => null));
+            workItem.Services.Add<IIrishAccountingService>(Service<IIrishAccountingService>.Answering((name, args) => null));
+            workItem.Services.Add<IAccountingService>(Service<IAccountingService>.Answering((name, args) =>
+            {
+                if (name == "GetMattersSummaryReport")
+                {
+                    summaryAsked = (MattersReportCriteria)args[0];
+                    return new MattersSummaryReportData { Matters = new List<MatterAccountSummary> { Matter(42, "M-0042", "Probate", 300m) } };
+                }
+                asked = (DisbursementsReportCriteria)args[0];
+                var purchase = new DisbursementData();
+                purchase.Items.Add(new DisbursementItemData { MatterNumber = "M-0042", Description = "Counsel's opinion", Amount = 750m });
+                return new DisbursementsReportData { Purchases = new[] { purchase } };
+            }));
+            var controller = workItem.Items.AddNew<AnticipatedDisbursementsReportController>();
+            controller.ReportInfo = new ReportInfo("report://Accounting/Ireland/AnticipatedDisbursementsReport");
+            var context = new ReportContext();
+
+            controller.ConstructReport(context);
+            var view = controller.ParameterView;
+            Set(view, "dateRangeCheckEdit", "Checked", true);
+            Set(view, "startDateEdit", "DateTime", new DateTime(2024, 3, 1));
+            Set(view, "endDateEdit", "DateTime", new DateTime(2024, 3, 31));
+            Assert.True(controller.PrepareCriteria(context));
+            controller.Execute(context, CancellationToken.None);
+            controller.DisplayReport(context);
+
+            Assert.Equal(new DateTime(2024, 3, 1), asked.PeriodStart);
+            Assert.Equal(new DateTime(2024, 3, 31), summaryAsked.ActivityPeriodEnd);
+            Assert.Null(asked.SupplierID);
+            Assert.Contains(Lines(controller.Report), line => line.Contains("Counsel's opinion") && line.Contains("Probate") && line.Contains("300"));
         }
     }
 }
