@@ -375,5 +375,33 @@ namespace Program.Tests
             Assert.Null(asked.SupplierID);
             Assert.Contains(Lines(controller.Report), line => line.Contains("Counsel's opinion") && line.Contains("Probate") && line.Contains("300"));
         }
+
+        [Fact]
+        public void TheSystemVerificationReportComparesTheLedgersAtTheChosenDateAndListsEachFigureBesideItsAgedOne()
+        {
+            IrishMattersReportCriteria asked = null;
+            var workItem = ReportWorkItem();
+            workItem.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Answering((name, args) => null));
+            workItem.Services.Add<IAccountingService>(Service<IAccountingService>.Answering((name, args) => null));
+            workItem.Services.Add<IIrishAccountingService>(Service<IIrishAccountingService>.Answering((name, args) =>
+            {
+                asked = (IrishMattersReportCriteria)args[0];
+                return new SystemVerificationReportData { DebtorsNominal = 15250m, DebtorsAged = 15175m };
+            }));
+            var controller = workItem.Items.AddNew<SystemVerificationReportController>();
+            controller.ReportInfo = new ReportInfo("report://Accounting/Ireland/SystemVerificationReport");
+            var context = new ReportContext();
+
+            controller.ConstructReport(context);
+            var view = controller.ParameterView;
+            Set(view, "asAtDateEdit", "DateTime", new DateTime(2024, 6, 30));
+            Assert.True(controller.PrepareCriteria(context));
+            controller.Execute(context, CancellationToken.None);
+            controller.DisplayReport(context);
+
+            Assert.Equal(new DateTime(2024, 6, 30), asked.ActivityPeriodEnd);
+            Assert.Contains(Lines(controller.Report), line => line.Contains("System Verification Report"));
+            Assert.Contains(Lines(controller.Report), line => line.Contains("15250") && line.Contains("15175"));
+        }
     }
 }
