@@ -20,6 +20,8 @@ using LANBEREX.WebService.ServiceContracts.BusinessCore.DataTypes;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.Infrastructure.Interface.Services;
+using LANBEREX.SmartClient.Accounting.Controllers;
+using Microsoft.Practices.CompositeUI;
 using Xunit;
 
 namespace Program.Tests
@@ -58,7 +60,9 @@ namespace Program.Tests
 
         static string[] ValidateReversal(FormattedTransaction transaction, decimal trustBalance)
         {
-            var presenter = new TransactionViewPresenter();
+            // Presenters stand in a work item, as the program makes them: every presenter's async
+            // task reports its status to the work item of the first presenter made in the process.
+            var presenter = new TransactionViewPresenter { WorkItem = new WorkItem() };
             presenter.AccountingService = (IAccountingService)new Answering<IAccountingService>((name, args) =>
             {
                 Assert.Equal("FindMatterAccountSummaries", name);
@@ -107,7 +111,7 @@ namespace Program.Tests
         public void Reconciliation_OutOfBalanceTotals()
         {
             var reconcileDate = new DateTime(2024, 3, 31);
-            var presenter = new ReconcileActionViewPresenter();
+            var presenter = new ReconcileActionViewPresenter { WorkItem = new WorkItem() };
             decimal[] shown = null;
             SetField(presenter, typeof(Presenter<IReconcileActionView>), "view", new Answering<IReconcileActionView>((name, args) =>
             {
@@ -154,7 +158,7 @@ namespace Program.Tests
         public void PreBillTask_FindsTheMattersItsCriteriaAskFor()
         {
             MatterAccountingCriteria asked = null;
-            var presenter = new PrintPreBillViewPresenter();
+            var presenter = new PrintPreBillViewPresenter { WorkItem = new WorkItem() };
             presenter.AccountingService = Proxy<IAccountingService>((name, args) =>
             {
                 var page = (PageInfo)args[3];
@@ -177,6 +181,152 @@ namespace Program.Tests
             Assert.Equal(new long[] { 1 }, found.Select(m => m.MatterID).ToArray());
             Assert.Equal(500m, asked.MinWip);
             Assert.Equal(new DateTime(2024, 1, 1), asked.BillingPeriodStart);
+        }
+        [Fact]
+        public void TrustAudit_AuditsTheNewestReconciliationOfTheTrustBankAccountForItsMonth()
+        {
+            var bank = new Account { AccountID = 11, AccountName = "Trust Bank" };
+            var journal = new Journal { JournalID = 3, JournalName = "Trust", JournalType = (short)JournalType.Trust };
+            var trust = new JournalAggregate
+            {
+                Journal = journal,
+                OfficeAccountingDivisions = new AccountingDivision[0],
+                TrustAccountingDivisions = new AccountingDivision[0],
+                JournalAccounts = new List<JournalAccountAggregate>
+                {
+                    new JournalAccountAggregate { JournalAccount = new JournalAccount { AccountType = (short)AccountType.Cash }, Account = bank, Budgets = new List<AccountBudget>() },
+                },
+            };
+            ReconciliationCriteria reconciliationsOf = null;
+            long? detailsOf = null;
+            LANBEREX.WebService.ServiceContracts.DataTypes.Accounting.Reports.CashbookReportCriteria cashbook = null;
+            string sequence = null;
+            var translators = new LANBEREX.Infrastructure.Library.Services.EntityTranslatorService();
+            translators.RegisterEntityTranslator(new LANBEREX.Accounting.Library.EntityTranslators.JournalTranslator());
+            translators.RegisterEntityTranslator((IEntityTranslator)Activator.CreateInstance(typeof(TrustAuditReportController).Assembly.GetType("LANBEREX.SmartClient.Accounting.EntityTranslators.FormattedReconciliationAggregateTranslator"), true));
+            var workItem = new WorkItem();
+            workItem.Services.Add<IEntityTranslatorService>(translators);
+            workItem.Services.Add<IAccountingService>(Proxy<IAccountingService>((name, args) =>
+            {
+                switch (name)
+                {
+                    case "FindJournals":
+                        Assert.Equal(JournalType.Trust, args[0]);
+                        return new[] { trust };
+                    case "FindReconciliations":
+                        reconciliationsOf = (ReconciliationCriteria)args[0];
+                        return new[]
+                        {
+                            new Reconciliation { ReconciliationID = 1, ReconciliationDate = new DateTime(2024, 2, 29) },
+                            new Reconciliation { ReconciliationID = 2, ReconciliationDate = new DateTime(2024, 3, 31) },
+                        };
+                    case "GetReconciliationDetails":
+                        detailsOf = (long)args[0];
+                        return new ReconciliationAggregate
+                        {
+                            Account = bank,
+                            Reconciliation = new Reconciliation { ReconciliationID = 2, JournalID = 3, AccountID = 11, ReconciliationDate = new DateTime(2024, 3, 31) },
+                            ReconciledEntries = new JournalEntrySimpleAggregate[0],
+                            UnreconciledEntries = new JournalEntrySimpleAggregate[0],
+                            AdjustmentEntries = new AdjustmentEntryData[0],
+                        };
+                    case "GetCashbookReport":
+                        cashbook = (LANBEREX.WebService.ServiceContracts.DataTypes.Accounting.Reports.CashbookReportCriteria)args[0];
+                        return null;
+                    case "FindAccountingDivisions":
+                        return new AccountingDivisionAggregate[0];
+                }
+                return null;
+            }));
+            workItem.Services.Add<IBusinessCoreService>(Proxy<IBusinessCoreService>((name, args) =>
+            {
+                if (name != "PeekNextNumber")
+                    return null;
+                sequence = (string)args[0];
+                return "12";
+            }));
+            workItem.Services.Add<IActionCatalogService>(Proxy<IActionCatalogService>((name, args) => null));
+            workItem.Services.Add<IPrintingService>(Proxy<IPrintingService>((name, args) => null));
+            workItem.Services.Add<IReportRegistryService>(Proxy<IReportRegistryService>((name, args) => null));
+            var controller = workItem.Items.AddNew<TrustAuditReportController>();
+            var view = (System.Windows.Forms.Control)controller.ParameterView;
+            view.CreateControl();
+            // The newest reconciliation of the journal's cash account is chosen; the audit runs from
+            // the day after a month before it to its date, from the page the journal's sequence holds.
+            controller.PrepareCriteria(new LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities.ReportContext());
+            controller.Execute(new LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities.ReportContext(), System.Threading.CancellationToken.None);
+
+            Assert.Equal(11L, reconciliationsOf.AccountID);
+            Assert.Equal("sequence://TrustAuditReportStartPage/Journal[3]", sequence);
+            Assert.Equal(2L, detailsOf);
+            Assert.Equal(new DateTime(2024, 3, 1), cashbook.MinDate);
+            Assert.Equal(new DateTime(2024, 3, 31), cashbook.MaxDate);
+            Assert.Equal(11L, cashbook.AccountID);
+            view.Dispose();
+        }
+
+        /// <summary>A trust journal with one bank (cash) account, 11, as the accounting service gives it.</summary>
+        static JournalAggregate TrustJournal()
+        {
+            return new JournalAggregate
+            {
+                Journal = new Journal { JournalID = 3, JournalName = "Trust", JournalType = (short)JournalType.Trust },
+                OfficeAccountingDivisions = new AccountingDivision[0],
+                TrustAccountingDivisions = new AccountingDivision[0],
+                JournalAccounts = new List<JournalAccountAggregate>
+                {
+                    new JournalAccountAggregate { JournalAccount = new JournalAccount { AccountType = (short)AccountType.Cash }, Account = new Account { AccountID = 11, AccountName = "Trust Bank" }, Budgets = new List<AccountBudget>() },
+                },
+            };
+        }
+
+        /// <summary>A work item with the services the accounting views ask for, the accounting service answering as given.</summary>
+        static WorkItem AccountingWorkItem(Func<string, object[], object> accounting)
+        {
+            var translators = new LANBEREX.Infrastructure.Library.Services.EntityTranslatorService();
+            translators.RegisterEntityTranslator(new LANBEREX.Accounting.Library.EntityTranslators.JournalTranslator());
+            var workItem = new WorkItem();
+            workItem.Services.Add<IEntityTranslatorService>(translators);
+            workItem.Services.Add<IAccountingService>(Proxy<IAccountingService>(accounting));
+            workItem.Services.Add<IBusinessCoreService>(Proxy<IBusinessCoreService>((name, args) => name == "FindNumberSequencesByName" ? new NumberSequence[0] : null));
+            workItem.Services.Add<LANBEREX.SmartClient.Accounting.Interface.Services.IAccountingClientService>(Proxy<LANBEREX.SmartClient.Accounting.Interface.Services.IAccountingClientService>((name, args) => name == "GetAccountingConfig" ? new LANBEREX.Accounting.Interface.Configuration.AccountingConfig() : null));
+            workItem.Services.Add<IActionCatalogService>(Proxy<IActionCatalogService>((name, args) => null));
+            workItem.Services.Add<IReportRegistryService>(Proxy<IReportRegistryService>((name, args) => null));
+            workItem.Services.Add<IPrintingService>(Proxy<IPrintingService>((name, args) => null));
+            workItem.Services.Add<LANBEREX.SmartClient.BusinessCore.Interface.Services.IBusinessCoreClientService>(Proxy<LANBEREX.SmartClient.BusinessCore.Interface.Services.IBusinessCoreClientService>((name, args) => null));
+            workItem.Services.Add<IxmeVex.Infrastructure.Interface.Services.IJobSchedulerService>(Proxy<IxmeVex.Infrastructure.Interface.Services.IJobSchedulerService>((name, args) => null));
+            workItem.Services.Add<IConfigurationService>(Proxy<IConfigurationService>((name, args) => null));
+            workItem.Services.Add<IMessageBoxService>(Proxy<IMessageBoxService>((name, args) => null));
+            workItem.Services.Add<ISmartClientService>(Proxy<ISmartClientService>((name, args) => null));
+            return workItem;
+        }
+
+        [Fact]
+        public void PreparePayments_SearchTheChequesOfTheFirstTrustBankAccount()
+        {
+            object journalsOf = null;
+            var searched = new List<PaymentSearchCriteria>();
+            var workItem = AccountingWorkItem((name, args) =>
+            {
+                switch (name)
+                {
+                    case "FindJournals":
+                        journalsOf = args[0];
+                        return new[] { TrustJournal() };
+                    case "FindPayments":
+                        searched.Add((PaymentSearchCriteria)args[0]);
+                        return new PaymentAggregate[0];
+                }
+                return null;
+            });
+            var view = workItem.SmartParts.AddNew<PreparePaymentView>();
+
+            view.LoadData(JournalType.Trust);
+
+            Assert.Equal(JournalType.Trust, journalsOf);
+            // The first page, cheques, searches the journal's bank account as soon as it is shown.
+            Assert.Equal(PaymentMethodType.ChequePayment, searched.Single().PaymentMethodType);
+            Assert.Equal(11L, searched.Single().AccountID);
         }
     }
 }

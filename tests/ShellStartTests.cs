@@ -68,7 +68,8 @@ namespace Program.Tests
         /// <summary>
         /// Runs the shell on its catalog but the To-Do Bar (024: its list of notifications is a paged list that this
         /// Mono's WCF cannot send, it reads no [ServiceKnownType]) and the documents integration (014: its sign-in goes
-        /// on to the documents server, which is not here), with the application server's stand-in; signs in on the
+        /// on to the documents server, which is not here; 004, whose ribbon asks that server's roles, gives way to the
+        /// business core it derives from, 021), with the application server's stand-in; signs in on the
         /// sign-in form; onRibbon is called on the shown ribbon until it returns true, then the shell closes.
         /// Gives the sign-in form's title.
         /// </summary>
@@ -76,7 +77,7 @@ namespace Program.Tests
         {
             string catalog = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(catalog, System.IO.File.ReadAllText("ProfileCatalog.xml").Replace("<ModuleInfo AssemblyFile=\"024_IxmeVexInfrastructureClient.dll\" />", "")
-                .Replace("<ModuleInfo AssemblyFile=\"014_CMSLibrary.dll\" />", ""));
+                .Replace("<ModuleInfo AssemblyFile=\"014_CMSLibrary.dll\" />", "").Replace("004_IxmeVexBusinessCoreClient.dll", "021_LANBEREXSmartClient.dll"));
             var signedIn = Thread.CurrentPrincipal;
             // Each run's application server listens on a port of its own: no other run on this machine holds it, and
             // no channel the shell's services kept from an earlier run reaches the new server.
