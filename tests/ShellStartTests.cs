@@ -15,9 +15,26 @@ namespace Program.Tests
 {
     // 014: the CAB shell's start, from its module catalog through the sign-in at the application server to the ribbon.
     [Collection("CMS settings")]
-    public class ShellStartTests
+    public class ShellStartTests : IClassFixture<ShellStartTests.Server>
     {
-        private static int ServerPort;
+        /// <summary>
+        /// The application server's stand-in at the address the smart client's ServiceEndPoint setting names, for the
+        /// whole class as for a program's whole run (the shell's services keep their channels to it).
+        /// </summary>
+        public sealed class Server : IDisposable
+        {
+            private readonly IDisposable host = ApplicationServer.ApplicationServerHost.Open(new Uri(LANBEREX.SmartClient.Infrastructure.Library.Properties.Settings.Default.ServiceEndPoint),
+                new Dictionary<string, string> { { "admin", "admin" } });
+
+            public void Dispose()
+            {
+                host.Dispose();
+            }
+        }
+
+        public ShellStartTests(Server server)
+        {
+        }
 
         private static int FreePort()
         {
@@ -79,16 +96,14 @@ namespace Program.Tests
             System.IO.File.WriteAllText(catalog, System.IO.File.ReadAllText("ProfileCatalog.xml").Replace("<ModuleInfo AssemblyFile=\"024_IxmeVexInfrastructureClient.dll\" />", "")
                 .Replace("<ModuleInfo AssemblyFile=\"014_CMSLibrary.dll\" />", "").Replace("004_IxmeVexBusinessCoreClient.dll", "021_LANBEREXSmartClient.dll"));
             var signedIn = Thread.CurrentPrincipal;
-            // Each run's application server listens on a port of its own: no other run on this machine holds it, and
-            // no channel the shell's services kept from an earlier run reaches the new server.
-            ServerPort = FreePort();
             var app = new Shell { Catalog = catalog };
             string signInTitle = null;
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += delegate
             {
                 Form signIn = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "AuthenticationForm" && f.Visible);
-                if (signIn != null && signInTitle == null)
+                // The form takes its user's input once its presenter has handed it the sign-in's arguments (its OnLoad).
+                if (signIn != null && signInTitle == null && Field<object>(signIn, "authArgs") != null)
                 {
                     signInTitle = signIn.Text;
                     SignIn(signIn);
@@ -101,11 +116,6 @@ namespace Program.Tests
                 }
             };
 
-            // Until the server's registry answers, the calls go to the ServiceEndPoint setting: it points at that port.
-            var settings = LANBEREX.SmartClient.Infrastructure.Library.Properties.Settings.Default;
-            string endPoint = settings.ServiceEndPoint;
-            settings["ServiceEndPoint"] = "net.tcp://localhost:" + ServerPort + "/";
-            using (ApplicationServer.ApplicationServerHost.Open(new Uri("net.tcp://localhost:" + ServerPort + "/"), new Dictionary<string, string> { { "admin", "admin" } }))
             {
                 try
                 {
@@ -115,7 +125,6 @@ namespace Program.Tests
                 finally
                 {
                     timer.Dispose();
-                    settings["ServiceEndPoint"] = endPoint;
                     System.IO.File.Delete(catalog);
                     Thread.CurrentPrincipal = signedIn;
                     // The shell's error handlers are the program's: a later test's errors are not shown in its dialog.
@@ -136,7 +145,7 @@ namespace Program.Tests
         {
             Field<TextEdit>(signIn, "txtUserName").Text = "admin";
             Field<TextEdit>(signIn, "txtPassword").Text = "admin";
-            Field<ComboBoxEdit>(signIn, "serverComboBoxEdit").Text = "localhost:" + ServerPort;
+            Field<ComboBoxEdit>(signIn, "serverComboBoxEdit").Text = new Uri(LANBEREX.SmartClient.Infrastructure.Library.Properties.Settings.Default.ServiceEndPoint).GetComponents(UriComponents.HostAndPort, UriFormat.Unescaped);
             Field<SimpleButton>(signIn, "loginButton").PerformClick();
         }
 
