@@ -109,7 +109,7 @@ namespace LANBEREX.Infrastructure.Domain
         /// <summary>
         /// Stamps the entity as newly created now by the user (CreatedBy/On, LastUpdatedBy/On).
         /// </summary>
-        public static void TimestampAsNew(object entity, string userName)
+        public static void TimestampAsNew(this object entity, string userName)
         {
             var now = DateTime.Now;
             SetIfPresent(entity, "CreatedBy", userName);
