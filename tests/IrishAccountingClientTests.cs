@@ -21,6 +21,7 @@ using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using LANBEREX.WebService.ServiceContracts.DataTypes.Accounting;
+using LANBEREX.WebService.ServiceContracts.DataTypes.Accounting.Reports;
 using Microsoft.Practices.CompositeUI;
 using Xunit;
 
@@ -72,12 +73,12 @@ namespace Program.Tests
         }
 
         // The services every report controller and parameter view takes, answering nothing.
-        private static WorkItem ReportWorkItem()
+        private static WorkItem ReportWorkItem(Func<string, object[], object> businessCore = null)
         {
             var workItem = new WorkItem();
             workItem.Services.Add<IReportRegistryService>(Service<IReportRegistryService>.Answering((name, args) => null));
             workItem.Services.Add<IAccountingClientService>(Service<IAccountingClientService>.Answering((name, args) => null));
-            workItem.Services.Add<IBusinessCoreService>(Service<IBusinessCoreService>.Answering((name, args) => null));
+            workItem.Services.Add<IBusinessCoreService>(Service<IBusinessCoreService>.Answering(businessCore ?? ((name, args) => null)));
             return workItem;
         }
 
@@ -207,6 +208,200 @@ namespace Program.Tests
             Assert.Null(report.FindControl("xrTableCell12", true));
             Assert.Equal("Combined Balance", report.FindControl("xrTableCell38", true).Text);
             Assert.Contains(Lines(report), line => line.Contains("Sale of 4 Main St") && line.Contains("500"));
+        }
+
+        [Fact]
+        public void ThePIFeesAnalysisAsksForThePeriodAndTheGroupingChosenByItsNameAndListsEachGroup()
+        {
+            PIFeesAnalysisReportCriteria asked = null;
+            var workItem = ReportWorkItem((name, args) => new Division[0]);
+            workItem.Services.Add<IAccountingService>(Service<IAccountingService>.Answering((name, args) => new JournalAggregate[0]));
+            workItem.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Answering((name, args) => null));
+            workItem.Services.Add<IIrishAccountingService>(Service<IIrishAccountingService>.Answering((name, args) =>
+            {
+                asked = (PIFeesAnalysisReportCriteria)args[0];
+                return new PIFeesAnalysisReportData
+                {
+                    Period = asked.Period,
+                    Rows = new List<PIFeesAnalysisReportDataRow> { new PIFeesAnalysisReportDataRow { MatterCategory = "Personal Injury", NumOfMatters = 12, Fees = 48000m } },
+                };
+            }));
+            var controller = workItem.Items.AddNew<IxmeVex.Accounting.Ireland.Client.Reports.Controllers.PIFeesAnalysisReportController>();
+            controller.ReportInfo = new ReportInfo("report://Accounting/Ireland/PIFeesAnalysisReport");
+            var context = new ReportContext();
+
+            controller.ConstructReport(context);
+            var view = controller.ParameterView;
+            Load(view);
+            Set(view, "invoiceDateFromDateEdit", "DateTime", new DateTime(2024, 1, 1));
+            Set(view, "invoiceDateToDateEdit", "DateTime", new DateTime(2024, 12, 31));
+            Set(view, "groupByComboBoxEdit", "SelectedIndex", 1);
+            Assert.True(controller.PrepareCriteria(context));
+            controller.Execute(context, CancellationToken.None);
+            controller.DisplayReport(context);
+
+            Assert.Equal(PIFeesAnalysisReportGroupByType.WorkType, asked.GroupByType);
+            Assert.Equal(new DateTime(2024, 1, 1), asked.Period.Min);
+            Assert.Equal(new DateTime(2024, 12, 31), asked.Period.Max);
+            Assert.Null(asked.DivisionID);
+            Assert.Contains(Lines(controller.Report), line => line.Contains("Personal Injury") && line.Contains("48000"));
+        }
+
+        [Fact]
+        public void TheThirdPartyReturnAsksForTheChosenDivisionAndPeriodAndListsEachPayment()
+        {
+            ThirdPartyReturnReportCriteria asked = null;
+            var workItem = ReportWorkItem();
+            workItem.Services.Add<IAccountingService>(Service<IAccountingService>.Answering((name, args) => null));
+            workItem.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Answering((name, args) => null));
+            workItem.Services.Add<IIrishAccountingService>(Service<IIrishAccountingService>.Answering((name, args) =>
+            {
+                asked = (ThirdPartyReturnReportCriteria)args[0];
+                return new ThirdPartyReturnReportData
+                {
+                    Period = asked.Period,
+                    Division = "Dublin",
+                    Rows = new List<ThirdPartyReturnReportRow> { new ThirdPartyReturnReportRow { EntityName = "Byrne Engineering", TaxFileNumber = "IE6388047V", Amount = 1250m } },
+                };
+            }));
+            var controller = workItem.Items.AddNew<IxmeVex.Accounting.Ireland.Client.Reports.Controllers.ThirdPartyReturnReportController>();
+            controller.ReportInfo = new ReportInfo("report://Accounting/Ireland/ThirdPartyReturnReport");
+            var context = new ReportContext();
+
+            controller.ConstructReport(context);
+            var view = controller.ParameterView;
+            Set(view, "divisionLookUpEdit", "EditValue", new Division { DivisionID = 3 });
+            Set(view, "invoiceDateFromDateEdit", "DateTime", new DateTime(2024, 1, 1));
+            Set(view, "invoiceDateToDateEdit", "DateTime", new DateTime(2024, 12, 31));
+            Assert.True(controller.PrepareCriteria(context));
+            controller.Execute(context, CancellationToken.None);
+            controller.DisplayReport(context);
+
+            Assert.Equal(3, asked.DivisionID);
+            Assert.Equal(new DateTime(2024, 12, 31), asked.Period.Max);
+            Assert.Null(asked.EntityID);
+            Assert.Contains(Lines(controller.Report), line => line.Contains("Byrne Engineering") && line.Contains("IE6388047V"));
+        }
+
+        [Fact]
+        public void TheVATReportRefusesACashBasisRunAndOnAccrualTotalsEachCodesOutputsAndInputs()
+        {
+            var asked = new List<IxmeVex.Accounting.Ireland.Interface.OutsourceGSTReportingCriteria>();
+            var workItem = ReportWorkItem();
+            workItem.Services.Add<IAccountingService>(Service<IAccountingService>.Answering((name, args) => null));
+            workItem.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Answering((name, args) => null));
+            workItem.Services.Add<IIrishAccountingService>(Service<IIrishAccountingService>.Answering((name, args) =>
+            {
+                asked.Add((IxmeVex.Accounting.Ireland.Interface.OutsourceGSTReportingCriteria)args[0]);
+                return new IxmeVex.Accounting.Ireland.Interface.OutsourceConsolidatedTaxReportData
+                {
+                    Entries = new List<IxmeVex.Accounting.Ireland.Interface.OutsourceConsolidatedTaxReportDataRow>
+                    {
+                        new IxmeVex.Accounting.Ireland.Interface.OutsourceConsolidatedTaxReportDataRow { ReferenceNumber = "INV-77", TaxCodeName = "S", TaxCodeDisplayName = "Standard", SupplyAmount = 1000m, TaxCollected = 230m, IsSupply = true },
+                        new IxmeVex.Accounting.Ireland.Interface.OutsourceConsolidatedTaxReportDataRow { ReferenceNumber = "PUR-12", TaxCodeName = "S", TaxCodeDisplayName = "Standard", AcquisitionAmount = 400m, TaxPaid = 92m },
+                    },
+                };
+            }));
+            var controller = workItem.Items.AddNew<VATReportController>();
+            controller.ReportInfo = new ReportInfo("report://Accounting/Ireland/VATReport");
+            var context = new ReportContext();
+
+            controller.ConstructReport(context);
+            var view = controller.ParameterView;
+            Set(view, "lookUpEdit1", "EditValue", new FormattedJournal(new Journal { JournalID = 5, JournalName = "Office" }));
+            Set(view, "reportMethodComboBoxEdit", "SelectedIndex", 1);
+            Assert.True(controller.PrepareCriteria(context));
+            Assert.Equal("This report supports Accrual Basis only", Assert.Throws<Exception>(() => controller.Execute(context, CancellationToken.None)).Message);
+            Assert.Empty(asked);
+
+            Set(view, "reportMethodComboBoxEdit", "SelectedIndex", 0);
+            Assert.True(controller.PrepareCriteria(context));
+            controller.Execute(context, CancellationToken.None);
+            controller.DisplayReport(context);
+
+            Assert.Equal(5, asked.Single().JournalID);
+            Assert.True(asked.Single().AccrualBasis);
+            var lines = Lines(controller.Report).ToList();
+            Assert.Contains(lines, line => line.Contains("Outputs Standard taxable: 1000") && line.Contains("VAT: 230"));
+            Assert.Contains(lines, line => line.Contains("Inputs Standard taxable: 400") && line.Contains("VAT: 92"));
+            Assert.Contains(lines, line => line.Contains("INV-77"));
+        }
+
+        private static MatterAccountSummary Matter(long id, string number, string category, decimal trust)
+        {
+            return new MatterAccountSummary
+            {
+                MatterID = id,
+                Matter = new MatterReportAggregate { MatterID = id, MatterNumber = number, MatterCategory = category },
+                SummaryAmounts = new Dictionary<SummaryAmountType, Amount> { { SummaryAmountType.TrustBalance, new Amount(trust) } },
+            };
+        }
+
+        [Fact]
+        public void TheAnticipatedDisbursementsReportAsksForTheTickedPeriodAndListsEachItemWithItsMattersClientBalance()
+        {
+            MattersReportCriteria summaryAsked = null;
+            DisbursementsReportCriteria asked = null;
+            var workItem = ReportWorkItem();
+            workItem.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Answering((name, args) => null));
+            workItem.Services.Add<IIrishAccountingService>(Service<IIrishAccountingService>.Answering((name, args) => null));
+            workItem.Services.Add<IAccountingService>(Service<IAccountingService>.Answering((name, args) =>
+            {
+                if (name == "GetMattersSummaryReport")
+                {
+                    summaryAsked = (MattersReportCriteria)args[0];
+                    return new MattersSummaryReportData { Matters = new List<MatterAccountSummary> { Matter(42, "M-0042", "Probate", 300m) } };
+                }
+                asked = (DisbursementsReportCriteria)args[0];
+                var purchase = new DisbursementData();
+                purchase.Items.Add(new DisbursementItemData { MatterNumber = "M-0042", Description = "Counsel's opinion", Amount = 750m });
+                return new DisbursementsReportData { Purchases = new[] { purchase } };
+            }));
+            var controller = workItem.Items.AddNew<AnticipatedDisbursementsReportController>();
+            controller.ReportInfo = new ReportInfo("report://Accounting/Ireland/AnticipatedDisbursementsReport");
+            var context = new ReportContext();
+
+            controller.ConstructReport(context);
+            var view = controller.ParameterView;
+            Set(view, "dateRangeCheckEdit", "Checked", true);
+            Set(view, "startDateEdit", "DateTime", new DateTime(2024, 3, 1));
+            Set(view, "endDateEdit", "DateTime", new DateTime(2024, 3, 31));
+            Assert.True(controller.PrepareCriteria(context));
+            controller.Execute(context, CancellationToken.None);
+            controller.DisplayReport(context);
+
+            Assert.Equal(new DateTime(2024, 3, 1), asked.PeriodStart);
+            Assert.Equal(new DateTime(2024, 3, 31), summaryAsked.ActivityPeriodEnd);
+            Assert.Null(asked.SupplierID);
+            Assert.Contains(Lines(controller.Report), line => line.Contains("Counsel's opinion") && line.Contains("Probate") && line.Contains("300"));
+        }
+
+        [Fact]
+        public void TheSystemVerificationReportComparesTheLedgersAtTheChosenDateAndListsEachFigureBesideItsAgedOne()
+        {
+            IrishMattersReportCriteria asked = null;
+            var workItem = ReportWorkItem();
+            workItem.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Answering((name, args) => null));
+            workItem.Services.Add<IAccountingService>(Service<IAccountingService>.Answering((name, args) => null));
+            workItem.Services.Add<IIrishAccountingService>(Service<IIrishAccountingService>.Answering((name, args) =>
+            {
+                asked = (IrishMattersReportCriteria)args[0];
+                return new SystemVerificationReportData { DebtorsNominal = 15250m, DebtorsAged = 15175m };
+            }));
+            var controller = workItem.Items.AddNew<SystemVerificationReportController>();
+            controller.ReportInfo = new ReportInfo("report://Accounting/Ireland/SystemVerificationReport");
+            var context = new ReportContext();
+
+            controller.ConstructReport(context);
+            var view = controller.ParameterView;
+            Set(view, "asAtDateEdit", "DateTime", new DateTime(2024, 6, 30));
+            Assert.True(controller.PrepareCriteria(context));
+            controller.Execute(context, CancellationToken.None);
+            controller.DisplayReport(context);
+
+            Assert.Equal(new DateTime(2024, 6, 30), asked.ActivityPeriodEnd);
+            Assert.Contains(Lines(controller.Report), line => line.Contains("System Verification Report"));
+            Assert.Contains(Lines(controller.Report), line => line.Contains("15250") && line.Contains("15175"));
         }
     }
 }
