@@ -49,6 +49,10 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// Describes the ledger entry/post as being historical.
         /// </summary>
         [EnumInfo("Historical")]
-        Historical = 32
+        Historical = 32,
+
+        // the Irish consolidated matter ledger view (104) styles interest posting rows by it
+        [EnumInfo("Interest Posting")]
+        InterestPosting = 64
     }
 }

@@ -34,7 +34,7 @@ namespace IxmeVex.Accounting.Ireland.Client.DataTypes
         {
             // A default instance starts as a Disbursement target, so Target and Balance read from
             // the disbursement until the type is changed.
-            _targetType = AllocationTargetTypes.Disbursement;
+            _targetType = AllocationTargetTypes.MatterDisbursement;
         }
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace IxmeVex.Accounting.Ireland.Client.DataTypes
         {
             // Matter targets keep both the summary and its matter, so the matter fields and the
             // trust balance fields both resolve.
-            TargetType = AllocationTargetTypes.Matter;
+            TargetType = AllocationTargetTypes.MatterTrust;
             _matterSummary = mt;
             _matter = mt.FormattedMatter;
         }
@@ -80,7 +80,7 @@ namespace IxmeVex.Accounting.Ireland.Client.DataTypes
             {
                 // Only Default (the invoice), Matter and Disbursement are accepted. Any other
                 // value is ignored and the current type stays.
-                if (value == AllocationTargetTypes.Default || value == AllocationTargetTypes.Matter || value == AllocationTargetTypes.Disbursement)
+                if (value == AllocationTargetTypes.Invoice || value == AllocationTargetTypes.MatterTrust || value == AllocationTargetTypes.MatterDisbursement)
                 {
                     _targetType = value;
                 }
@@ -95,17 +95,17 @@ namespace IxmeVex.Accounting.Ireland.Client.DataTypes
             // Default means the invoice. Any type without a case yields null.
             get
             {
-                if (TargetType == AllocationTargetTypes.Default)
+                if (TargetType == AllocationTargetTypes.Invoice)
                 {
                     return _invoice;
                 }
 
-                if (TargetType == AllocationTargetTypes.Matter)
+                if (TargetType == AllocationTargetTypes.MatterTrust)
                 {
                     return _matter;
                 }
 
-                if (TargetType == AllocationTargetTypes.Disbursement)
+                if (TargetType == AllocationTargetTypes.MatterDisbursement)
                 {
                     return Disbursement;
                 }
@@ -116,15 +116,15 @@ namespace IxmeVex.Accounting.Ireland.Client.DataTypes
             {
                 // The value is cast to the type the current TargetType expects, so set TargetType
                 // before Target. A mismatched object throws InvalidCastException.
-                if (TargetType == AllocationTargetTypes.Default)
+                if (TargetType == AllocationTargetTypes.Invoice)
                 {
                     _invoice = (FormattedInvoice)value;
                 }
-                else if (TargetType == AllocationTargetTypes.Matter)
+                else if (TargetType == AllocationTargetTypes.MatterTrust)
                 {
                     _matter = (FormattedMatter)value;
                 }
-                else if (TargetType == AllocationTargetTypes.Disbursement)
+                else if (TargetType == AllocationTargetTypes.MatterDisbursement)
                 {
                     // This goes through the Disbursement property so that _matter is also replaced
                     // by the disbursement's matter.
@@ -147,19 +147,19 @@ namespace IxmeVex.Accounting.Ireland.Client.DataTypes
         {
             get
             {
-                if (TargetType == AllocationTargetTypes.Default)
+                if (TargetType == AllocationTargetTypes.Invoice)
                 {
                     return _invoice?.Balance;
                 }
 
-                if (TargetType == AllocationTargetTypes.Matter)
+                if (TargetType == AllocationTargetTypes.MatterTrust)
                 {
                     // Matter targets have no balance here. Use MatterTrustBalance or
                     // ClearedTrustBalance instead.
                     return null;
                 }
 
-                if (TargetType == AllocationTargetTypes.Disbursement)
+                if (TargetType == AllocationTargetTypes.MatterDisbursement)
                 {
                     var ret = Disbursement?.Balance;
 
@@ -184,7 +184,7 @@ namespace IxmeVex.Accounting.Ireland.Client.DataTypes
         {
             get
             {
-                if (TargetType == AllocationTargetTypes.Default)
+                if (TargetType == AllocationTargetTypes.Invoice)
                 {
                     // The unpaid disbursement suffix appears only when that amount is non-zero.
                     // Null counts as zero.
@@ -194,12 +194,12 @@ namespace IxmeVex.Accounting.Ireland.Client.DataTypes
                                          (_invoice?.UnpaidDisbursements ?? 0) == 0 ? "" : " (Unpaid Disbursement: " + _invoice.UnpaidDisbursements.Value.ToString("c2") + ")");
                 }
 
-                if (TargetType == AllocationTargetTypes.Disbursement)
+                if (TargetType == AllocationTargetTypes.MatterDisbursement)
                 {
                     return $"{Disbursement?.TotalAmountIncTax.ToString("c2")} {Disbursement?.Description}";
                 }
 
-                if (TargetType == AllocationTargetTypes.Matter)
+                if (TargetType == AllocationTargetTypes.MatterTrust)
                 {
                     return _matter?.Details;
                 }

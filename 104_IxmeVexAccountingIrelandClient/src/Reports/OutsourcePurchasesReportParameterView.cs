@@ -267,7 +267,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
             }
             else if (this.purchaseTypeComboBoxEdit.SelectedIndex == 1 && selectedJournal != null)
             {
-                accountFilter = new[] { new CategoryAccount {AccountID = selectedJournal.GetAccount(AccountType.BillableDisbursementsWriteOffAccount).AccountID } };
+                accountFilter = new[] { new CategoryAccount {AccountID = selectedJournal.GetAccount(AccountType.WriteOffDisbursements).AccountID } };
             }
 
 

@@ -113,7 +113,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
         if (row is null)
           return;
 
-        if (row.EntryType != LANBEREX.Accounting.Interface.Constants.LedgerEntryType.InterestPosting)
+        if (row.EntryType != (short)LANBEREX.Accounting.Interface.Constants.LedgerEntryType.InterestPosting)
           return;
 
         // Interest postings are tinted light cyan. HighPriority lets this colour win over the
@@ -139,7 +139,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
         _presenter.View = this;
 
         filterComboBox.Properties.Items.AddRange(
-            (from lt in new LedgerType[] { LedgerType.Office, LedgerType.Client }
+            (from lt in new LedgerType[] { LedgerType.Office, LedgerType.Trust }
              select new CheckedListBoxItem(lt, EnumUtils.GetDisplayName(lt))).ToArray()
         );
 

@@ -209,14 +209,15 @@ namespace IxmeVex.Accounting.Ireland.Client.Views.Interest
             List<LedgerEntry> generatedLedgerEntries = new List<LedgerEntry>();
             List<LedgerEntry> ledgerEntries = new List<LedgerEntry>();
 
-            InterestRateBand[] interestRateBands = _presenter.AccountingService.FindInterestRateBands(new InterestRateBandCriteria() { TargetType = (short)LANBEREX.Accounting.Interface.DataTypes.AllocationTargetTypes.Matter });
+            // the matter bands, kept under target type 1 as the interest rate band views save them
+            InterestRateBand[] interestRateBands = _presenter.AccountingService.FindInterestRateBands(new InterestRateBandCriteria() { TargetType = 1 });
             foreach (MatterAndDivisionID matterID in mattersWithHistory)
             {
                 long divisionID = matterID.DivisionID;
                 FormattedAccountingDivision formattedAccountingDivision = new FormattedAccountingDivision(_presenter.AccountingClientServices.GetDivisionByID(divisionID));
                 // Interest is calculated from DateTime.MinValue, so each matter's whole history is
                 // considered, up to the current time.
-                List<InterestCalculated> interestCalculated = _presenter.IrishAccountingService.CalculateMatterTrustInterestPayable(matterID.MatterID, ref generatedLedgerEntries, DateTime.MinValue, DateTime.Now, matterID.TrustLedgerID, interestRateBands);
+                List<InterestCalculated> interestCalculated = _presenter.IrishAccountingService.CalculateMatterTrustInterestPayable(matterID.MatterID, out generatedLedgerEntries, DateTime.MinValue, DateTime.Now, matterID.TrustLedgerID, interestRateBands);
 
                 // A matter needs both generated ledger entries and calculated interest before the
                 // minimis test applies. Because the entry list is shared across matters, entries
@@ -455,7 +456,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views.Interest
 
         public void OnUpdateData(ItemTrackingList<UITrustInterestTarget> selection)
         {
-            targetTypeBindingSource.DataSource = EnumUtils.ToBindingList<AllocationTargetTypes, AllocationTargetTypeInfo>().Where(t => new[] { AllocationTargetTypes.Undefined, AllocationTargetTypes.Invoice, AllocationTargetTypes.Disbursement }.Contains((AllocationTargetTypes)t.InternalValue)).ToList();
+            targetTypeBindingSource.DataSource = EnumUtils.ToBindingList<AllocationTargetTypes, AllocationTargetTypeInfo>().Where(t => new[] { AllocationTargetTypes.Undefined, AllocationTargetTypes.Invoice, AllocationTargetTypes.MatterDisbursement }.Contains((AllocationTargetTypes)t.InternalValue)).ToList();
             selectionBindingSource.DataSource = _selection = selection;
             // recalculate invoice total
             _selection.ListChanged += (s, e) => { this.CalculateInvoiceTotal(); };

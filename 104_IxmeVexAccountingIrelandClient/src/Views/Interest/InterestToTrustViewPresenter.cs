@@ -54,7 +54,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views.Interest
         /// The service call runs on a worker thread; the result is built and handed to the view
         /// after the await.
         /// </summary>
-        public async Task FindMatters(List<MatterInterest> matterInterests, PageInfo pageInfo)
+        public async System.Threading.Tasks.Task FindMatters(List<MatterInterest> matterInterests, PageInfo pageInfo)
         {
             var serviceCriteria = new MatterSearchCriteria
             {

@@ -36,5 +36,8 @@ namespace LANBEREX.Accounting.Interface.Constants
         ApprovedForPayment = 6,
         // another version's names that the accounting reports (029) use, with no counterpart here
         PartiallyPaid = 7,
+        // the Irish supplier creditors reports' purchases view (104) lists it with the paid and approved ones
+        [EnumInfo("Billed")]
+        Billed = 8,
     }
 }
