@@ -22,5 +22,8 @@ namespace LANBEREX.Accounting.Interface.Constants
 		Drafted = 4,
         // another version's names that the accounting reports (029) use, with no counterpart here
         NoChargingCitizens = 5,
+        // a disbursement billed in part; 107's MatterDisbursementView enables its write-off, credit and payment on it
+        [EnumInfo("Part Billed")]
+        PartBilled = 6,
 	}
 }

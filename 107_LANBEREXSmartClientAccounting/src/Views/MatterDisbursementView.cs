@@ -346,7 +346,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 //Prevent multiple call to database if its already activated.
                 var searchBar = (DisbursementSearchBar)SearchBar;
-                PerformSearch(new SearchEventArgs(new DisbursementSearchCriteria())
+                OnPerformSearch(new SearchEventArgs(new DisbursementSearchCriteria())
                 {
                     PageInfo = currentPage
                 });
@@ -470,30 +470,30 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // Cancel, edit and split are allowed only while the disbursement has not been
                 // billed. Once it is billed, only the read-only view button is shown in place of
                 // edit.
-                this.cancelDisbursementBarButtonItem.Enabled = disbursement.BillingStatus == BillingStatus.NotBilled;
+                this.cancelDisbursementBarButtonItem.Enabled = disbursement.BillingStatus == (short)BillingStatusType.Billable;
                 
-                this.editDisbursementBarButtonItem.Visibility = disbursement.BillingStatus == BillingStatus.NotBilled ? BarItemVisibility.Always : BarItemVisibility.Never;
-                this.splitDisbursementBarButton.Visibility = disbursement.BillingStatus == BillingStatus.NotBilled ? BarItemVisibility.Always : BarItemVisibility.Never;
-                this.viewDisbursementBarButtonItem.Visibility = disbursement.BillingStatus == BillingStatus.NotBilled ? BarItemVisibility.Never : BarItemVisibility.Always;
+                this.editDisbursementBarButtonItem.Visibility = disbursement.BillingStatus == (short)BillingStatusType.Billable ? BarItemVisibility.Always : BarItemVisibility.Never;
+                this.splitDisbursementBarButton.Visibility = disbursement.BillingStatus == (short)BillingStatusType.Billable ? BarItemVisibility.Always : BarItemVisibility.Never;
+                this.viewDisbursementBarButtonItem.Visibility = disbursement.BillingStatus == (short)BillingStatusType.Billable ? BarItemVisibility.Never : BarItemVisibility.Always;
 
                 // Paying the purchase needs a purchase set that is still unpaid. A disbursement
                 // with no set, such as an anticipated one, cannot be paid from here.
-                bool enablePayment = (disbursement.DisbursementSet != null && disbursement.DisbursementSet.PaymentStatus == PaymentStatus.NotPaid);
+                bool enablePayment = (disbursement.DisbursementSet != null && disbursement.DisbursementSet.PaymentStatus == (short)PaymentStatusType.Unpaid);
                 this.payDisbursementBarButtonItem.Enabled = enablePayment;
-                this.editDisbursementBarButtonItem.Enabled = disbursement.BillingStatus == BillingStatus.NotBilled;
-                this.splitDisbursementBarButton.Enabled = disbursement.BillingStatus == BillingStatus.NotBilled && disbursement.DisbursementSet != null;
+                this.editDisbursementBarButtonItem.Enabled = disbursement.BillingStatus == (short)BillingStatusType.Billable;
+                this.splitDisbursementBarButton.Enabled = disbursement.BillingStatus == (short)BillingStatusType.Billable && disbursement.DisbursementSet != null;
                 // Credit can be applied only while the client still owes money (Balance > 0) and
                 // the row is not fully billed.
                 this.applyCreditBarButtonItem.Enabled = (disbursement.Balance > 0) &&
-                    (disbursement.BillingStatus == BillingStatus.NotBilled || disbursement.BillingStatus == BillingStatus.PartBilled);
+                    (disbursement.BillingStatus == (short)BillingStatusType.Billable || disbursement.BillingStatus == (short)BillingStatusType.PartBilled);
 
-                this.writeOffBarButtonItem.Enabled = ((disbursement.BillingStatus == BillingStatus.NotBilled
-                    || disbursement.BillingStatus == BillingStatus.PartBilled) && disbursement.DisbursementSet != null);
+                this.writeOffBarButtonItem.Enabled = ((disbursement.BillingStatus == (short)BillingStatusType.Billable
+                    || disbursement.BillingStatus == (short)BillingStatusType.PartBilled) && disbursement.DisbursementSet != null);
 
                 this.receiveReceiptBarButton.Enabled = (disbursement.DisbursementSet != null &&
                     (disbursement.Balance > 0) &&
-                    (disbursement.BillingStatus == BillingStatus.NotBilled ||
-                     disbursement.BillingStatus == BillingStatus.PartBilled));
+                    (disbursement.BillingStatus == (short)BillingStatusType.Billable ||
+                     disbursement.BillingStatus == (short)BillingStatusType.PartBilled));
 
                 // Direct payment needs two conditions to hold. First, one of three cases: billed
                 // with a nonzero invoice balance that covers the negated client balance, not
@@ -503,13 +503,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // Billed, Balance -50, InvoiceBalance 80, no set. 80 >= 50 and 80 != 0, so the
                 // button is enabled.
                 this.directPaymentBarButton.Enabled =
-                    ((disbursement.BillingStatus == BillingStatus.Billed &&
+                    ((disbursement.BillingStatus == (short)BillingStatusType.Billed &&
                       (!(disbursement.Balance == 0 || disbursement.DisbursementSet != null) || (disbursement.Balance == 0 && disbursement.DisbursementSet != null)) &&
                       (disbursement.InvoiceBalance >= -disbursement.Balance && disbursement.InvoiceBalance != 0))
                     ||
-                      (disbursement.BillingStatus == BillingStatus.NotBilled || (disbursement.BillingStatus == BillingStatus.PartBilled && disbursement.Balance < 0)))
+                      (disbursement.BillingStatus == (short)BillingStatusType.Billable || (disbursement.BillingStatus == (short)BillingStatusType.PartBilled && disbursement.Balance < 0)))
                     &&
-                    (disbursement.DisbursementSet == null || disbursement.DisbursementSet.PaymentStatus == PaymentStatus.NotPaid);
+                    (disbursement.DisbursementSet == null || disbursement.DisbursementSet.PaymentStatus == (short)PaymentStatusType.Unpaid);
             }
             else
             {
@@ -905,7 +905,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             this.colBillingStage = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colDisbursementID = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colStorageID = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.attachmentItemHyperLinkEdit = new LANBEREX.SmartClient.Accounting.RepositoryItemAttachmentLink();
+            this.attachmentItemHyperLinkEdit = new RepositoryItemAttachmentLink();
             this.paymentStatusTextEdit = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
             this.billingStatusLookUpEdit = new DevExpress.XtraEditors.Repository.RepositoryItemLookUpEdit();
             this.paymentStatusLookUpEdit = new DevExpress.XtraEditors.Repository.RepositoryItemLookUpEdit();
