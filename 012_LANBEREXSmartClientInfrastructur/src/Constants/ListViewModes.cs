@@ -38,6 +38,8 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.Constants
 		SearchAndSelect = 6,
 		ItemWithMulitpleSelection = 7,
 		BulkPayment = 8,
-		QuickListSelectable = 9
+		QuickListSelectable = 9,
+		// the Irish interest-to-trust view (104) lists the found matters with its own list to post
+		SearchingOnly = 10
 	}
 }

@@ -101,7 +101,11 @@ namespace LANBEREX.Accounting.Interface.DataTypes
         [EnumInfo("Unbilled Disbursement")]
         UnbilledDisbursement,
         [EnumInfo("Unbilled Disbursement Set")]
-        UnbilledDisbursementSet
+        UnbilledDisbursementSet,
+
+        // the Irish interest-to-trust view (104) offers it as the no-target choice
+        [EnumInfo("Undefined")]
+        Undefined = 110
 
     }
 }

@@ -76,7 +76,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views.Interest
             SetFilterDescription(string.Format("{0} items selected.", selectionBindingSource.Count));
             // The To Post tab header is shown in bold while at least one matter is waiting to be
             // posted.
-            selectedTabPage.Appearance.Header.Font = new Font(selectedTabPage.Appearance.Header.Font, (selectionBindingSource.Count > 0) ? FontStyle.Bold : FontStyle.Regular);
+            selectedTabPage.Appearance.Font = new Font(selectedTabPage.Appearance.Font, (selectionBindingSource.Count > 0) ? FontStyle.Bold : FontStyle.Regular);
         }
 
         void itemBindingSource_ListChanged(object sender, ListChangedEventArgs e)

@@ -67,7 +67,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views.Interest
             // matter with no such entry would throw on FirstOrDefault().
             ItemTrackingList<UITrustInterestTarget> itemTrackingList = new ItemTrackingList<UITrustInterestTarget>(
                 PagedListBuilder.Build(PagedListBuilder.Build(
-                    await Task.Run(() => IrishAccountingService.FindMatterAccountSummaries(serviceCriteria, pageInfo)),
+                    await System.Threading.Tasks.Task.Run(() => IrishAccountingService.FindMatterAccountSummaries(serviceCriteria, pageInfo)),
                     ma => new UIMatterAccountSummary(ma, ma.Matter == null ? null : new FormattedMatter(EntityTranslatorService.Translate<Matter>(ma.Matter)))),
                     ma => new UITrustInterestTarget(ma) {
                         AmountToPay = matterInterests.Where(mi => mi.MatterID == ma.MatterID).FirstOrDefault().InterestAmount,
