@@ -25,6 +25,13 @@ namespace ApplicationServer
             BaseAddress = baseAddress;
             // One host for all the services: this Mono's net.tcp listeners do not share a port between hosts.
             host = new ServiceHost(new ApplicationServices(baseAddress, new Sessions(users)), new Uri(baseAddress, "bd/service/"));
+            // .NET's limits (this Mono's are 3.0's: ten sessions, fewer than the channels the shell keeps open).
+            host.Description.Behaviors.Add(new System.ServiceModel.Description.ServiceThrottlingBehavior
+            {
+                MaxConcurrentCalls = 16 * Environment.ProcessorCount,
+                MaxConcurrentSessions = 100 * Environment.ProcessorCount,
+                MaxConcurrentInstances = 116 * Environment.ProcessorCount
+            });
             Binding binding = ServiceUtils.GetDefaultBinding();
             host.AddServiceEndpoint(typeof(IEndPointRegistryService), binding, "3.2.8/endpoint-registry");
             host.AddServiceEndpoint(typeof(IRemoteLoggingService), binding, "3.2.7/remotelogging");
