@@ -717,6 +717,18 @@ namespace LANBEREX.SmartClient.Accounting {
             }
         }
 
+        public static global::System.Drawing.Bitmap Validate_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Validate_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Validate_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Validate_32");
+            }
+        }
+
         public static global::System.Drawing.Bitmap Workflow_16 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Workflow_16");

@@ -7,6 +7,8 @@ namespace LANBEREX.Infrastructure.Interface.Constants
 	{
 		Infrastructure,
 		User,
-		AutoBillingSchedule
+		AutoBillingSchedule,
+		// 107's purchase screen schedules its purchases and credit notes so
+		Accounting
 	}
 }

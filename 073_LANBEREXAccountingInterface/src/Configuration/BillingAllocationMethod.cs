@@ -21,6 +21,8 @@ namespace LANBEREX.Accounting.Interface.Configuration
 		ActingPerson,
 		Division,
 		Client,
-		Matter
+		Matter,
+		// 107's purchase screen: a line's cost centre is the line's own
+		Disbursement
 	}
 }

@@ -29,6 +29,12 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// Office expense.
         /// </summary>
         [EnumInfo("Office Expense")]
-        OfficeExpense
+        OfficeExpense,
+
+        /// <summary>
+        /// A purchase's disbursement (107's purchase screen searches these for its lines).
+        /// </summary>
+        [EnumInfo("Purchase")]
+        Purchase
     }
 }

@@ -55,6 +55,13 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// IFT payment.
         /// </summary>
         [EnumInfo("IFT")]
-        IFTPayment
+        IFTPayment,
+
+        // the methods 107's statutory transfer offers
+        [EnumInfo("Payment In Trust")]
+        PaymentInTrust,
+
+        [EnumInfo("Refund")]
+        Refund
     }
 }

@@ -25,6 +25,10 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// Reported as an acquisition.
         /// </summary>
         [EnumInfo("Acquisition")]
-        ReportAsAcquisition
+        ReportAsAcquisition,
+
+        // 107's statutory transfer reports its transaction so
+        [EnumInfo("Period")]
+        Period
     }
 }

@@ -105,7 +105,21 @@ namespace LANBEREX.Accounting.Interface.DataTypes
 
         // the Irish interest-to-trust view (104) offers it as the no-target choice
         [EnumInfo("Undefined")]
-        Undefined = 110
+        Undefined = 110,
+
+        // 107's purchase screen (RecordPurchaseView) gives a prepayment line the matter picker
+        [EnumInfo("Prepayment")]
+        Prepayment = 112,
+        // 107's purchase screen passes a line's billing stage on for these, with matter lines
+        [EnumInfo("Matter Billing Stage")]
+        MatterBillingStage = 113,
+        [EnumInfo("Disbursement Narrative Only")]
+        DisbursementNarrativeOnly = 114,
+        // the opening balances' entries (107's UITransactionEntry): an invoice's lines, else a credit note's
+        [EnumInfo("Invoice Journal")]
+        InvoiceJournal = 115,
+        [EnumInfo("Credit Note")]
+        CreditNote = 116
 
     }
 }

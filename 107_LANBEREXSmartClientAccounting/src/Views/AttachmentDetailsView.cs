@@ -89,6 +89,12 @@ namespace LANBEREX.SmartClient.Accounting.Views
             return _presenter.CommitAttachmentData(hasItem ? _context.Context.ToString() : null, hasItem ? _context.ContextItemId : (long?)null);
         }
 
+        /// <summary>Stores the new files for the given record (the purchase screen names its supplier's entity).</summary>
+        public string CommitAttachmentData(string objectType, long? itemId)
+        {
+            return _presenter.CommitAttachmentData(objectType, itemId);
+        }
+
         private void AddFiles()
         {
             using (var dialog = new OpenFileDialog { Multiselect = true })

@@ -54,7 +54,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             View.UpdateLookUp(EnumUtils.ToBindingList<PaymentStatusType, PaymentStatusTypeInfo>());
 
             View.UpdateLookUp(divisionList,
-                 AccountingService.FindJournals( JournalType.Finance).
+                 AccountingService.FindJournals( JournalType.Office).
                      Select(ja => { return EntityTranslatorService.Translate<Journal>(ja); }).
                          Select(jn => { return new FormattedJournal(jn); }).ToList());
         }
@@ -128,7 +128,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // Each load starts a fresh list, so allocations from an earlier supplier or journal
             // are discarded.
             allocations = new BindingList<DisbursementAllocationTarget>(); 
-            var disbursementSearchCriteria = new DisbursementSearchCriteria
+            var disbursementSearchCriteria = new WebService.ServiceContracts.DataTypes.DisbursementSearchCriteria
             {
                 SupplierID = supplier.SupplierID,
                 JournalID = journal.JournalID,
@@ -140,7 +140,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             foreach (var disbursementSet in AccountingService.FindPurchasesByCriteria(disbursementSearchCriteria, new PageInfo()).Select(d =>
                            new DisbursementAllocationTarget
                            {
-                               AllocationTargetType = AllocationTargetTypes.AP,
+                               AllocationTargetType = AllocationTargetTypes.DisbursementSet,
                                Target = EntityTranslatorService.Translate<FormattedDisbursementSet>(d),
                                Description = "Payment of " + d.DisbursementSet.SupplierRef + ": " + d.DisbursementSet.Comment,
                                
@@ -238,7 +238,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                 DisbursementAllocationTarget newAllocation = new DisbursementAllocationTarget
                 {
-                    AllocationTargetType = AllocationTargetTypes.AP,
+                    AllocationTargetType = AllocationTargetTypes.DisbursementSet,
                     Target = ds,
                     Description = "Payment of " + ds.SupplierRef + ": " + ds.Comment,
                     EditAmount = ds.Balance,

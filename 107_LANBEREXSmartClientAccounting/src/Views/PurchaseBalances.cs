@@ -217,7 +217,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // Invoice gives InvoiceJournal, anything else gives CreditNote.
             _allocation.AddingNew += (s, e) =>
                 {
-                    var allocationTargetType = TransactionType == TransactionType.Invoice ?
+                    var allocationTargetType = TransactionType == TransactionType.Sale ?
                         AllocationTargetTypes.InvoiceJournal : AllocationTargetTypes.CreditNote;
 
                     e.NewObject = new FormattedAllocationTarget() { TaxExpression = TaxExpression, TaxComponentExpression = TaxComponentExpression, AllocationTargetType = allocationTargetType};

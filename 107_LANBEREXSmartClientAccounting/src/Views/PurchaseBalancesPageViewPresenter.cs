@@ -52,7 +52,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // Only matters and accounts are offered as allocation targets, because ProcessPurchase
             // maps just these two types to line items.
             var types = EnumUtils.ToBindingList<AllocationTargetTypes, AllocationTargetTypeInfo>()
-                                 .Where(i => new[] { AllocationTargetTypes.Matter, AllocationTargetTypes.Account }.Contains((AllocationTargetTypes)(int)i.Value))
+                                 .Where(i => new[] { AllocationTargetTypes.MatterJob, AllocationTargetTypes.Account }.Contains((AllocationTargetTypes)(int)i.Value))
                                  .ToList();
 
             IList<TaxCodeDefinition> taxCodeDefns = AccountingClientServices.FindTaxCodeDefinitions();
@@ -62,7 +62,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             _batch = new BindingList<UITransactionEntry>();
             // New grid rows start as matter disbursements, with tax expressions built from the tax
             // definitions loaded above.
-            _batch.AddingNew += new AddingNewEventHandler((s, e) => e.NewObject = new UITransactionEntry(TransactionType.DisbursementMatter)
+            _batch.AddingNew += new AddingNewEventHandler((s, e) => e.NewObject = new UITransactionEntry(TransactionType.Purchase)
             {
                 TaxExpression = AccountingExpressions.Tax(taxCodeDefns),
                 TaxComponentExpression = AccountingExpressions.TaxComponent(taxCodeDefns)
@@ -101,7 +101,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             //Processing in separate thread
                 ExecuteAsync(
-                    asyncRoutine: (s) => {
+                    (s) => {
 
                         isProcessing = true;
                         // The pending rows are copied with ToArray, so changes to the bound list
@@ -130,7 +130,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                             }
                         }
                     },
-                    completeRoutine: (s) => {
+                    (s) => {
                         isProcessing = false;
 
                         //Display Success only if back-end process was successful
@@ -162,10 +162,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                 data.LineItems = entry.Allocation.Select(en => new PurchaseLineItem()
                 {
-                    MatterID = en.AllocationTargetType == AllocationTargetTypes.Matter ? ((FormattedMatter)en.Target).MatterID : (long?)null,
+                    MatterID = en.AllocationTargetType == AllocationTargetTypes.MatterJob ? ((FormattedMatter)en.Target).MatterID : (long?)null,
                     AccountID = en.AllocationTargetType == AllocationTargetTypes.Account ? ((FormattedAccount)en.Target).AccountID : (long?)null,
 
-                    BillingStatus = BillingStatusType.ReadyToBill,
+                    BillingStatus = BillingStatusType.Billable,
                     Description = en.Description,
                     Amount = en.AmountApplied,
                     TaxCodeID = en.TaxCode ?? 1,

@@ -60,7 +60,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 		private void LoadLookUpData()
 		{
 			// load the journals which can receive payment transactions
-			var journals = AccountingService.FindJournals(JournalType.Payment)
+			var journals = AccountingService.FindJournals(JournalType.Office)
 							.Select(ja => EntityTranslatorService.Translate<Journal>(ja))
 							.ToArray();
 
@@ -76,7 +76,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 		{
 			this.criteria = new DisbursementSearchCriteria()
 			{
-				PaymentStatusType = new PaymentStatusType[] { PaymentStatusType.Pending }
+				PaymentStatusType = new PaymentStatusType[] { PaymentStatusType.Unpaid }
 			};
 
 			// The default view starts on the first page with 200 rows.
@@ -158,9 +158,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
 			// A purchase with a payment status of anticipated can be edited regardless
 			// of its items' billing status; otherwise all items must be unbilled
-			bool isPaymentAnticipated = (selected.PaymentStatus == PaymentStatusType.Anticipated);
+			bool isPaymentAnticipated = (selected.PaymentStatus == (short)PaymentStatusType.Anticipated);
 			// A purchase with no items counts as all unbilled, so it opens as editable.
-			bool isExpenseBillingStatusUnbilled = selected.Disbursements.All(d => d.BillingStatus == BillingStatusType.Unbilled);
+			bool isExpenseBillingStatusUnbilled = selected.Disbursements.All(d => d.BillingStatus == (short)BillingStatusType.Billable);
 
 			controlledWorkItem.Controller.EditPurchase(selected.DisbursementSetID, isPaymentAnticipated || isExpenseBillingStatusUnbilled, View);
 		}
@@ -172,8 +172,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
 		{
 			// Only draft or billed items block the cancel. A purchase with no items goes on to
 			// reversal.
-			if (selected.Disbursements.Any(d => d.BillingStatus == BillingStatusType.Draft
-				|| d.BillingStatus == BillingStatusType.Billed))
+			if (selected.Disbursements.Any(d => d.BillingStatus == (short)BillingStatusType.Drafted
+				|| d.BillingStatus == (short)BillingStatusType.Billed))
 			{
 				ShowMessageDialog("This purchase cannot be cancelled because some items are disbursements that has been billed or are in a draft bill.", "Cancel Purchase",
 					  System.Windows.Forms.MessageBoxIcon.Warning,

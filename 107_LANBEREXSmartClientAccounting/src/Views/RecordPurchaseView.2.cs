@@ -374,7 +374,7 @@ namespace LANBEREX.SmartClient.Accounting.Views {
             // the stage list can take it into account.
             var valiTypeToAssociate = new List<AllocationTargetTypes>() {
                 AllocationTargetTypes.MatterBillingStage,
-                AllocationTargetTypes.Matter,
+                AllocationTargetTypes.MatterDisbursement,
                 AllocationTargetTypes.DisbursementNarrativeOnly
             };
             var selectedRow = allocationGridView.GetRow(allocationGridView.FocusedRowHandle) as FormattedAllocationTarget;

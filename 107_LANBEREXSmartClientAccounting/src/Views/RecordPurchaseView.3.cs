@@ -131,7 +131,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // A schedule is kept only when there is exactly one line and it goes to the general
             // ledger. Any split across lines or any other target drops the schedule entirely, and
             // the entry is then saved without it.
-            if (_disbursementSet.Disbursements.Count > 1 || _disbursementSet.Disbursements.Any(a => a.AllocationTargetType != AllocationTargetTypes.GeneralLedger))
+            if (_disbursementSet.Disbursements.Count > 1 || _disbursementSet.Disbursements.Any(a => a.AllocationTargetType != AllocationTargetTypes.OfficeDisbursement))
             {
                 scheduleList = null;
                 return;
@@ -225,7 +225,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // When the view was opened for a specific matter, new lines default to that matter.
             if (_contextMatter != null)
             {
-                newAllocation.AllocationTargetType = AllocationTargetTypes.Matter;
+                newAllocation.AllocationTargetType = AllocationTargetTypes.MatterDisbursement;
                 newAllocation.Matter = _contextMatter;
             }
 
@@ -328,7 +328,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 AllocationTargetTypes? allocationType = allocationGridView.GetRowCellValue(e.RowHandle, colAllocationType) as AllocationTargetTypes?;
                 // Billing status and billing tax code can only be edited on matter lines.
-                e.RepositoryItem.ReadOnly = !(allocationType == AllocationTargetTypes.Matter); // this handles case when not matter
+                e.RepositoryItem.ReadOnly = !(allocationType == AllocationTargetTypes.MatterDisbursement); // this handles case when not matter
             }
             else if (e.Column == colTaxCode)
             {
@@ -352,10 +352,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             return new Dictionary<AllocationTargetTypes?, RepositoryItemButtonEdit>
                        {
-                           {AllocationTargetTypes.Matter, matterButtonEdit}, 
+                           {AllocationTargetTypes.MatterDisbursement, matterButtonEdit}, 
                            {AllocationTargetTypes.Prepayment, matterButtonEdit},
-                           {AllocationTargetTypes.GeneralLedger,accountsButtonEdit},
-                           {AllocationTargetTypes.DisbursementLedger,disbursementButtonEdit},
+                           {AllocationTargetTypes.OfficeDisbursement,accountsButtonEdit},
+                           {AllocationTargetTypes.ExistingDisbursement,disbursementButtonEdit},
                        };
         }
 
@@ -554,16 +554,16 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     return;
                 }
 
-                e.Cancel = allocationType != AllocationTargetTypes.GeneralLedger;
+                e.Cancel = allocationType != AllocationTargetTypes.OfficeDisbursement;
             }
 
             // Make Division Column editable on nominated line item types
             if (allocationGridView.FocusedColumn == colDivisionID)
             {
                 // The division cannot be edited on disbursement, prepayment or matter lines.
-                if (allocationType == AllocationTargetTypes.DisbursementLedger
+                if (allocationType == AllocationTargetTypes.ExistingDisbursement
                     || allocationType == AllocationTargetTypes.Prepayment
-                    || allocationType == AllocationTargetTypes.Matter)
+                    || allocationType == AllocationTargetTypes.MatterDisbursement)
                     e.Cancel = true;
             }
         }

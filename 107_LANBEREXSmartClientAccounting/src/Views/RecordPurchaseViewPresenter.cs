@@ -86,7 +86,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             this._costCentres = AccountingService.FindCostCentres(new CostCentreCriteria())
                 .Select(cc => new UICostCentre(cc)).ToList();
             IEnumerable<AllocationTargetTypeInfo> allocationTargetTypeInfos = LANBEREX.Infrastructure.Interface.EnumUtils.ToBindingList<AllocationTargetTypes, AllocationTargetTypeInfo>()
-              .Where(type => type.Value == (int)AllocationTargetTypes.Account || type.Value == (int)AllocationTargetTypes.Matter || type.Value == (int)AllocationTargetTypes.OfficeAccount);
+              .Where(type => type.Value == (int)AllocationTargetTypes.Account || type.Value == (int)AllocationTargetTypes.MatterDisbursement || type.Value == (int)AllocationTargetTypes.OfficeDisbursement);
             View.UpdateLookUps(billingStatusTypeInfos.ToList(),
                 allocationTargetTypeInfos.ToList(),
                 taxCodeDefinitions, _costCentres, FindDisbursementCategories());
@@ -104,7 +104,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             this._costCentres = AccountingService.FindCostCentres(new CostCentreCriteria())
                 .Select(cc => new UICostCentre(cc)).ToList();
             IEnumerable<AllocationTargetTypeInfo> allocationTargetTypeInfos = LANBEREX.Infrastructure.Interface.EnumUtils.ToBindingList<AllocationTargetTypes, AllocationTargetTypeInfo>()
-              .Where(type => type.Value == (int)AllocationTargetTypes.Disbursement || type.Value == (int)AllocationTargetTypes.OfficeAccount);
+              .Where(type => type.Value == (int)AllocationTargetTypes.MatterDisbursement || type.Value == (int)AllocationTargetTypes.OfficeDisbursement);
             View.UpdateLookUps(billingStatusTypeInfos.ToList(),
                 allocationTargetTypeInfos.ToList(),
                 taxCodeDefinitions, _costCentres, FindDisbursementCategories());
@@ -141,7 +141,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         public UIMatterBillingStage FindBillingStages(long? matterId, long? currentStageId)
         {
-            return AccountingClientServices.FindBillingStages(matterId, currentStageId, BillingPlanActivityType.Billing);
+            return AccountingClientServices.FindBillingStages(matterId, currentStageId, BillingPlanActivityType.Disbursements);
         }
 
         public IList<FormattedDisbursementCategory> FindDisbursementCategories()
@@ -192,7 +192,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             _disbursementSet.TaxExpression = AccountingExpressions.Tax(taxCodeDefinitions);
             _disbursementSet.TaxComponentExpression = AccountingExpressions.TaxComponent(taxCodeDefinitions);
 
-            List<AccountingDivisionAggregate> aggregates = AccountingService.FindAccountingDivisions();
+            var aggregates = AccountingService.FindAccountingDivisions();
             List<FormattedAccountingDivision> accountingDivisions = aggregates.Select(dv => new FormattedAccountingDivision(EntityTranslatorService.Translate<AccountingDivision>(dv))).ToList();
 
             // A loaded purchase is already posted to a journal, so the journal lookup shows only
@@ -240,7 +240,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     BillingTaxCode = li.BillingTaxCodeID,
                     ReferenceNumber = li.Reference,
                     Description = li.Description,
-                    DisbursementType = (li.MatterID == null) ? (short)(DisbursementType.Other) : (short)DisbursementType.Matter,
+                    DisbursementType = (li.MatterID == null) ? (short)(DisbursementType.OfficeExpense) : (short)DisbursementType.Disbursement,
                     EntryDate = _disbursementSet.EntryDate,
                     MatterID = li.MatterID,
                     Tax = li.Tax,
@@ -292,7 +292,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             if (_creditNoteMode)
                 job.DisplayName = "Supplier Credit Note";
 
-            job.JobCategory = (short)JobCategory.Accounting;
+            job.JobCategory = (short)LANBEREX.Infrastructure.Interface.Constants.ScheduledJobCategory.Accounting;
             job.ExecutesOnUI = true; // run on the UI
             PurchaseEvent aEvent = new PurchaseEvent();
             // A missing division or journal is stored as 0 in the event. A missing supplier is
@@ -342,9 +342,35 @@ namespace LANBEREX.SmartClient.Accounting.Views
         }
 
 
+        /// <summary>
+        /// The supplier's anticipated disbursements in the journal join the purchase as lines fixed to
+        /// them, as the view adds disbursements picked from its selector; one already in the purchase is not
+        /// added again.
+        /// </summary>
+        public void LoadSupplierAnticipatedDisbursements(FormattedSupplier supplier, long journalId)
+        {
+            var anticipated = AccountingService.FindDisbursementsByCriteria(new WebService.ServiceContracts.DataTypes.DisbursementSearchCriteria
+            {
+                SupplierID = supplier.SupplierID,
+                JournalID = journalId,
+                DisbursementType = DisbursementType.AnticipatedDisbursement
+            }, new PageInfo(0, int.MaxValue));
+            foreach (var d in anticipated.Where(d => !_disbursementSet.Disbursements.Any(ed => ed.DisbursementID == d.Disbursement.DisbursementID)))
+            {
+                var picked = new FormattedDisbursement(EntityTranslatorService.Translate<Disbursement>(d), d.InvoiceBalance);
+                _disbursementSet.Disbursements.Add(new FormattedDisbursement(picked.Inner)
+                {
+                    TaxExpression = _disbursementSet.TaxExpression,
+                    TaxComponentExpression = _disbursementSet.TaxComponentExpression,
+                    Target = picked,
+                    IsTargetFixed = true
+                });
+            }
+        }
+
         public bool PurchaseMayAlreadyExists(long supplierId, string invoiceNumber)
         {
-            DisbursementSearchCriteria criteria = new DisbursementSearchCriteria
+            var criteria = new WebService.ServiceContracts.DataTypes.DisbursementSearchCriteria
             {
                 SupplierID = supplierId,
                 SupplierRef = invoiceNumber
@@ -472,7 +498,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 this._disbursementSet.Disbursements.ToArray().Where(d => d.Account != null && d.Account.JournalAccounts.Any(ja => ja.JournalID != journal.JournalID)).ForEach(d => _disbursementSet.Disbursements.Remove(d));
             }
             var discountTakenAccount =
-                journal.GetAccounts(AccountType.DiscountsTaken).FirstOrDefault();
+                journal.GetAccounts(AccountType.DiscountTaken).FirstOrDefault();
             // A journal without a discounts-taken account gets no discount line. Any removals
             // above still stand.
             if (discountTakenAccount == null) return;
@@ -480,7 +506,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // CreateLineItem. It is then pointed at the office account.
             FormattedDisbursement lineItem = this.CreateLineItem();
             this._disbursementSet.Disbursements.Add(lineItem);
-            lineItem.AllocationTargetType = AllocationTargetTypes.OfficeAccount;
+            lineItem.AllocationTargetType = AllocationTargetTypes.OfficeDisbursement;
             lineItem.AccountID = discountTakenAccount.AccountID;
             lineItem.Account = new FormattedAccount(discountTakenAccount);
         }

@@ -17,10 +17,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             // The base runs first, so its ready handling is done before the lookups are fetched.
             base.OnViewReady();
-            // Only entries of JournalType.Journal are loaded. Each one is translated into the
+            // Only entries of JournalType.General are loaded. Each one is translated into the
             // domain Journal before wrapping, and ToList runs the query once, so the view gets a
             // fixed list.
-            var lstJournlas = AccountingService.FindJournals(LANBEREX.Accounting.Interface.Constants.JournalType.Journal).Select(ja => new FormattedJournal(EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Journal>(ja))).ToList();
+            var lstJournlas = AccountingService.FindJournals(LANBEREX.Accounting.Interface.Constants.JournalType.General).Select(ja => new FormattedJournal(EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Journal>(ja))).ToList();
             var lstAccountingDivisions = AccountingService.FindAccountingDivisions().Select(dv => new FormattedAccountingDivision(EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.AccountingDivision>(dv))).ToList();
             // Divisions come first and journals second, which is the parameter order
             // OnUpdateLookup takes.

@@ -69,7 +69,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 _presenter = value;
 
                 paymentInfoView = _presenter.WorkItem.SmartParts.AddNew<PaymentDetailsView>();
-                paymentInfoView.TransactionTypes = new TransactionType[] { TransactionType.SupplierPayment };
+                paymentInfoView.TransactionTypes = new TransactionType[] { TransactionType.Payment };
                 paymentInfoView.Dock = DockStyle.Fill;
                 groupControl5.Controls.Add(paymentInfoView);
 

@@ -176,9 +176,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // Update amount to be the sum of allocation targets
             this.journalEntry.Transaction.Amount = allocationTargets.Sum(a => a.AmountApplied);
             // Payments of all types will always be made open
-            this.journalEntry.Transaction.Payment.PaymentStatus = (Int16)LANBEREX.SmartClient.Accounting.Constants.PaymentStatusType.Open;
+            this.journalEntry.Transaction.Payment.PaymentStatus = (Int16)PaymentStatusType.Unpaid;
             // Payments of all types will never be visible to the user until they are deposited
-            this.journalEntry.Transaction.Payment.ReceiptStatus = (Int16)LANBEREX.SmartClient.Accounting.Constants.PaymentReceiptStatusType.Invisible;
+            this.journalEntry.Transaction.Payment.ReceiptStatus = (Int16)ReceiptStatusType.Unprocessed;
 
             FormattedTransaction payment = new FormattedTransaction(new Transaction());
 
@@ -208,7 +208,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 paymentAllocationTarget.Add(unTaxedFaT.Inner);
 
                 IList<TaxCodeDefinition> definitions = AccountingClientServices.FindTaxCodeDefinitions();
-                unTaxedFaT.AllocationTargetType = AllocationTargetTypes.Disbursement;
+                unTaxedFaT.AllocationTargetType = AllocationTargetTypes.ExistingDisbursement;
                 unTaxedFaT.TaxExpression = AccountingExpressions.Tax(definitions);
                 unTaxedFaT.TaxComponentExpression = AccountingExpressions.TaxComponent(definitions);
                 unTaxedFaT.Target = disbursement;
@@ -232,7 +232,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // that journal's trust-balance account. SingleOrDefault throws if the journal has
                 // more than one such account, and a missing journal or account fails with a null
                 // reference.
-                FormattedJournal defaultJournal = AccountingService.FindJournals(JournalType.Cash)
+                FormattedJournal defaultJournal = AccountingService.FindJournals(JournalType.Office)
                                                                                .Where(jn => jn.OfficeAccountingDivisions.Any(oad => oad.DivisionID == division.DivisionID))
                                                                                .Select(jn => new FormattedJournal(EntityTranslatorService.Translate<Journal>(jn)))
                                                                                .FirstOrDefault();
@@ -242,8 +242,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     .SingleOrDefault();
 
                 eventData.Transaction.Amount = paymentAllocationTarget.Sum(a => a.AmountApplied);
-                eventData.Transaction.Payment.PaymentStatus = (Int16)LANBEREX.SmartClient.Accounting.Constants.PaymentStatusType.Open;
-                eventData.Transaction.Payment.ReceiptStatus = (Int16)LANBEREX.SmartClient.Accounting.Constants.PaymentReceiptStatusType.Invisible;
+                eventData.Transaction.Payment.PaymentStatus = (Int16)PaymentStatusType.Unpaid;
+                eventData.Transaction.Payment.ReceiptStatus = (Int16)ReceiptStatusType.Unprocessed;
 
                 // When several payment methods share a type, the first one listed is used. The
                 // indexer below throws if no electronic transfer out method exists.
@@ -261,7 +261,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     OtherParty = eventData.Transaction.OtherEntityName,
                     OtherEntityAddress = eventData.Transaction.OtherEntityAddress,
                     EntityID = eventData.Transaction.OtherEntityID,
-                    PaymentInfo = new PaymentData { PaymentMethodID = paymentMethodIds[PaymentMethodType.ElectronicTransferOut] },
+                    PaymentInfo = new PaymentData { PaymentMethodID = paymentMethodIds[PaymentMethodType.EFTPayment] },
                     Allocations = paymentAllocationTarget.ToArray()
                 };
                 TransactionAggregate savedPayment;
@@ -345,7 +345,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 {
                     AllocationTargetType = at.AllocationTargetType
                 };
-                if (at.AllocationTargetType == AllocationTargetTypes.Matter || at.AllocationTargetType == AllocationTargetTypes.WIPTransaction)
+                if (at.AllocationTargetType == AllocationTargetTypes.MatterJob || at.AllocationTargetType == AllocationTargetTypes.UnbilledFees)
                 {
                     if (at.MatterID.HasValue)
                     {
@@ -395,8 +395,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 allocationTargets.Add(fallocation.Inner);
             }
             // Payments of any type will always be visible immediately
-            this.journalEntry.Transaction.Payment.PaymentStatus = (Int16)LANBEREX.SmartClient.Accounting.Constants.PaymentStatusType.Closed;
-            this.journalEntry.Transaction.Payment.ReceiptStatus = (Int16)LANBEREX.SmartClient.Accounting.Constants.PaymentReceiptStatusType.Visible;
+            this.journalEntry.Transaction.Payment.PaymentStatus = (Int16)PaymentStatusType.Paid;
+            this.journalEntry.Transaction.Payment.ReceiptStatus = (Int16)ReceiptStatusType.Deposited;
 
             TrustPaymentEvent paymentEvent = new TrustPaymentEvent();
             paymentEvent.EventTime = this.journalEntry.Transaction.TransactionDate;
@@ -427,7 +427,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // flag changes.
             var allocation = new FormattedAllocationTarget
             {
-                AllocationTargetType = AllocationTargetTypes.Matter,
+                AllocationTargetType = AllocationTargetTypes.MatterJob,
                 TaxCode = 1,
                 TaxExclusive = true
             };
@@ -509,6 +509,39 @@ namespace LANBEREX.SmartClient.Accounting.Views
             }
         }
         #endregion
+        /// <summary>
+        /// A payee that is a supplier, with the journal chosen: the supplier's unpaid disbursements on
+        /// matters become the payment's lines, each paid from its matter's trust money at the supplier's
+        /// tax code. A payee that is no supplier adds nothing.
+        /// </summary>
+        public void LoadSupplierLineItems(FormattedEntity entity, long journalId)
+        {
+            _journalId = journalId;
+            Supplier supplier = AccountingService.FindSuppliersByCriteria(new SupplierSearchCriteria { EntityID = entity.EntityID }, new PageInfo(0, 1))
+                .Select(sa => EntityTranslatorService.Translate<Supplier>(sa)).FirstOrDefault();
+            contextSupplierId = supplier?.SupplierID;
+            if (supplier == null) return;
+            _supplierTaxCode = supplier.DefaultTaxCode;
+            _costCentres = AccountingService.FindCostCentres(new CostCentreCriteria()).Select(cc => new UICostCentre(cc)).ToList();
+
+            var unpaid = AccountingService.FindDisbursementsByCriteria(new WebService.ServiceContracts.DataTypes.DisbursementSearchCriteria
+            {
+                SupplierID = supplier.SupplierID,
+                PaymentStatus = new[] { PaymentStatusType.Unpaid }
+            }, new PageInfo(0, int.MaxValue));
+            foreach (Disbursement disbursement in unpaid.Select(d => d.Disbursement).Where(d => d.MatterID.HasValue))
+            {
+                FormattedAllocationTarget line = CreateAllocation();
+                line.Target = ModuleServices.GetMatterByID(disbursement.MatterID.Value);
+                line.Description = disbursement.Description;
+                line.TaxCode = _supplierTaxCode ?? disbursement.TaxCode;
+                line.CostCentre = _costCentres.FirstOrDefault(cc => cc.CostCenterID == disbursement.CostCentreID);
+                line.EditAmount = disbursement.Amount;
+                allocations.Add(line);
+            }
+            View.UpdateView(allocations);
+        }
+
         public void BankAccountChanged(long accountID)
         {
             this._accountID = accountID;

@@ -40,9 +40,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
             base.OnViewReady();
 
             // refresh payment methods.
-            var paymentMethods = AccountingService.FindPaymentMethods().Where(pm=>pm.PaymentMethodType == PaymentMethodType.PaymentInTrust || pm.PaymentMethodType == PaymentMethodType.Refund).ToList();
+            var paymentMethods = AccountingService.FindPaymentMethods().Where(pm=>pm.PaymentMethodType == (short)PaymentMethodType.PaymentInTrust || pm.PaymentMethodType == (short)PaymentMethodType.Refund).ToList();
 
-            var surcharges = AccountingService.FindJournals(JournalType.Statutory).Select(ja=>EntityTranslatorService.Translate<Journal>(ja)).ToList();
+            var surcharges = AccountingService.FindJournals(JournalType.Trust).Select(ja=>EntityTranslatorService.Translate<Journal>(ja)).ToList();
 
             View.UpdateLookUp(surcharges.Select(jn=>new FormattedJournal(jn)).ToList(), paymentMethods);
         }
@@ -59,7 +59,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // The bank account is fetched fresh from the service by the ID found on the journal,
             // so the summary shows current figures rather than those cached on the journal.
-            var bankAccount = AccountingService.GetAccount(trustJournal.Inner.GetAccount(AccountType.Bank).AccountID);
+            var bankAccount = AccountingService.GetAccount(trustJournal.Inner.GetAccount(AccountType.Cash).AccountID);
 
                   var ba = new FormattedAccountSummary(bankAccount);
             var cba = new FormattedAccountSummary(AccountingService.GetAccount(cashAccount.AccountID));
@@ -81,14 +81,14 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // the reverse.
             JournalEntryData[] entries = new[]
             {
-                new JournalEntryData{ AccountType = AccountType.Bank, Amount = amount, Tax = decimal.Zero, TaxCode = 1, IsDebit = isWithdrawal},
+                new JournalEntryData{ AccountType = AccountType.Cash, Amount = amount, Tax = decimal.Zero, TaxCode = 1, IsDebit = isWithdrawal},
                 new JournalEntryData{ AccountID = account.AccountID,  Amount = amount, Tax = decimal.Zero, TaxCode = 1, IsDebit = !isWithdrawal},
             };
 
         var transactionType = isWithdrawal ? TransactionType.Payment : TransactionType.Deposit;
             // FirstOrDefault returns null when the journal has no bank account, and the payee
             // lookup below then throws.
-            var bankAccount = journal.GetAccounts(AccountType.Bank)
+            var bankAccount = journal.GetAccounts(AccountType.Cash)
                 .FirstOrDefault();
 
 
@@ -96,18 +96,18 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             AccountingService.SaveTransaction(
                 journal.JournalID,
-                job: null,
-                pTransactionDate: entryDate,
-                pAccountingDate: entryDate,
-                pAmount: amount,
-                pTransactionType: transactionType,
-                pReportType: TaxReportType.Period,
-                pMemo: memo,
-                pReference: String.Empty,
-                pPayee: bankAccount.BankAccountName ?? bankAccount.AccountName,
-                bankAccountID: null,
+                divisionId: null,
+                entryDate: entryDate,
+                originalDate: entryDate,
+                amount: amount,
+                transactionType: transactionType,
+                taxReportType: TaxReportType.Period,
+                memo: memo,
+                description: String.Empty,
+                otherEntityName: bankAccount.BankAccountName ?? bankAccount.AccountName,
+                otherEntityId: null,
                 paymentInfo: EntityTranslatorService.Translate<PaymentData>(paymentInfo),
-                entries: entries);
+                journalEntries: entries);
 
                 MessageBoxService.Show("Statutory deposit transaction recorded", "Statutory Deposit", MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}

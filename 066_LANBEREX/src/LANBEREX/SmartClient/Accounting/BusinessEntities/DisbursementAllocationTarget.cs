@@ -74,7 +74,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                         this.Inner.InvoiceID = null;
                         // Example: DisbursementSetID 42 gives the description "Disbursement 42".
                         this.Inner.Description = string.Format("Disbursement {0}", value.DisbursementSetID);
-                        this.Inner.AllocationTargetType = LANBEREX.Accounting.Interface.DataTypes.AllocationTargetTypes.ExistingDisbursement;
+                        this.Inner.AllocationTargetType = LANBEREX.Accounting.Interface.DataTypes.AllocationTargetTypes.DisbursementSet;
                     }
                     
                     // Setting null leaves the previous IDs on Inner; only the field and base

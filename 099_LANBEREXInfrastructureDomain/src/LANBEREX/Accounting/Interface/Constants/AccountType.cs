@@ -268,6 +268,10 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// User-defined accounts share the single value 900, so they are not told apart by type.
         /// </summary>
         [EnumInfo("Standard", "A user-defined general ledger account")]
-        Standard = 900
+        Standard = 900,
+
+        // the office journal's account that 107's trust payment of a firm's disbursement pays from
+        [EnumInfo("Trust Balance")]
+        TrustBalance = 901
     }
 }

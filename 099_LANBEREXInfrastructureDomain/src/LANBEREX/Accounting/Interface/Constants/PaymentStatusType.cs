@@ -39,5 +39,8 @@ namespace LANBEREX.Accounting.Interface.Constants
         // the Irish supplier creditors reports' purchases view (104) lists it with the paid and approved ones
         [EnumInfo("Billed")]
         Billed = 8,
+        // 107's purchase list opens an anticipated purchase for editing whatever its items' billing
+        [EnumInfo("Anticipated")]
+        Anticipated = 9,
     }
 }

@@ -62,6 +62,14 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// to keep the earlier values unchanged.
         /// </summary>
         [EnumInfo("Applying Credit")]
-        ApplyCredit = 14
+        ApplyCredit = 14,
+
+        // 107's statutory transfer: a deposit into the statutory deposit account (a withdrawal is a Payment)
+        [EnumInfo("Deposit")]
+        Deposit = 15,
+
+        // 107's trust payment of a bill of costs, from the back office's event
+        [EnumInfo("Bill of Costs Payment")]
+        BillOfCostsPayment = 16
     }
 }

@@ -1,0 +1,220 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Windows.Forms;
+using LANBEREX.Accounting.Interface.Constants;
+using LANBEREX.Accounting.Interface.DataTypes;
+using LANBEREX.Infrastructure.Domain;
+using LANBEREX.Infrastructure.Interface;
+using LANBEREX.Infrastructure.Interface.Services;
+using LANBEREX.SmartClient.Accounting.BusinessEntities;
+using LANBEREX.SmartClient.Accounting.Interface.Services;
+using LANBEREX.SmartClient.Accounting.Views;
+using LANBEREX.SmartClient.BusinessCore.Interface.Services;
+using LANBEREX.SmartClient.Infrastructure.Interface;
+using LANBEREX.SmartClient.Infrastructure.Interface.Services;
+using LANBEREX.WebService.ServiceContracts;
+using LANBEREX.WebService.ServiceContracts.DataTypes;
+using SelbeRa.SmartClient.Accounting.Interface.BusinessEntities;
+using Microsoft.Practices.CompositeUI;
+using Xunit;
+
+namespace Program.Tests
+{
+    // 107's trust and purchase screens: trust payments, statutory transfers, paying purchases and
+    // the purchases' opening balances, each through its presenter as the screen joins it.
+    public class TrustPurchaseTests
+    {
+        private class Service<T> : RealProxy
+        {
+            private readonly Func<MethodInfo, object[], object> answer;
+
+            private Service(Func<MethodInfo, object[], object> answer) : base(typeof(T))
+            {
+                this.answer = answer;
+            }
+
+            public static T Of(Func<MethodInfo, object[], object> answer = null)
+            {
+                return (T)new Service<T>(answer ?? ((m, a) => null)).GetTransparentProxy();
+            }
+
+            public override IMessage Invoke(IMessage message)
+            {
+                var call = (IMethodCallMessage)message;
+                Type type = ((MethodInfo)call.MethodBase).ReturnType;
+                object result = answer((MethodInfo)call.MethodBase, call.Args)
+                    ?? (type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null);
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        /// <summary>
+        /// A work item with the services the accounting screens ask for: the accounting service answers
+        /// as given, the translator hands back what <paramref name="translate"/> makes of a value, else
+        /// a new object of the asked type.
+        /// </summary>
+        static WorkItem Root(Func<MethodInfo, object[], object> accounting, Func<Type, object, object> translate = null)
+        {
+            var root = new WorkItem();
+            root.Services.Add<IAccountingService>(Service<IAccountingService>.Of(accounting));
+            root.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Of((m, a) =>
+                m.Name != "Translate" ? null : translate?.Invoke(m.ReturnType, a[0]) ?? Activator.CreateInstance(m.ReturnType)));
+            root.Services.Add<IAccountingClientService>(Service<IAccountingClientService>.Of((m, a) =>
+                m.Name == "GetAccountingConfig" ? new LANBEREX.Accounting.Interface.Configuration.AccountingConfig()
+                : m.Name == "FindTaxCodeDefinitions" ? new List<TaxCodeDefinition>() : null));
+            root.Services.Add<IBusinessCoreService>(Service<IBusinessCoreService>.Of());
+            root.Services.Add<IReportRegistryService>(Service<IReportRegistryService>.Of());
+            root.Services.Add<IPrintingService>(Service<IPrintingService>.Of());
+            root.Services.Add<IActionCatalogService>(Service<IActionCatalogService>.Of());
+            root.Services.Add<IBusinessCoreClientService>(Service<IBusinessCoreClientService>.Of());
+            root.Services.Add<IWorkspaceLocatorService>(Service<IWorkspaceLocatorService>.Of());
+            root.Services.Add<IConfigurationService>(Service<IConfigurationService>.Of());
+            root.Services.Add<IMessageBoxService>(Service<IMessageBoxService>.Of());
+            root.Services.Add<IStorageService>(Service<IStorageService>.Of());
+            root.Services.Add<ISmartClientService>(Service<ISmartClientService>.Of());
+            root.Services.Add<IxmeVex.Infrastructure.Interface.Services.IJobSchedulerService>(Service<IxmeVex.Infrastructure.Interface.Services.IJobSchedulerService>.Of());
+            return root;
+        }
+
+        static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        /// <summary>A journal with a bank (cash) account 11 and a statutory deposit account 12.</summary>
+        static Journal TrustJournal()
+        {
+            var journal = new Journal { JournalID = 3, JournalName = "Trust", JournalType = (short)JournalType.Trust };
+            journal.JournalAccounts.Add(new JournalAccount { AccountType = (short)AccountType.Cash, AccountID = 11, Account = new Account { AccountID = 11, AccountName = "Trust Bank", BankAccountName = "Trust Bank Account" } });
+            journal.JournalAccounts.Add(new JournalAccount { AccountType = (short)AccountType.StatutoryDeposit, AccountID = 12, Account = new Account { AccountID = 12, AccountName = "Statutory Deposit" } });
+            return journal;
+        }
+
+        [Fact]
+        public void TrustPayment_IsTheSumOfItsLinesAndStaysOpenUntilDeposited()
+        {
+            PaymentUpdate saved = null;
+            var root = Root((m, a) =>
+            {
+                if (m.Name == "SaveTrustPaymentWithAttachments") saved = (PaymentUpdate)a[0];
+                return m.Name == "SaveTrustPaymentWithAttachments" ? new TransactionAggregate() : null;
+            });
+            ItemTrackingList<FormattedAllocationTarget> lines = null;
+            var presenter = root.Items.AddNew<TrustPaymentViewPresenter>();
+            presenter.View = Service<ITrustPaymentView>.Of((m, a) =>
+            {
+                if (m.Name == "UpdateView" && a.Length == 2) lines = (ItemTrackingList<FormattedAllocationTarget>)a[1];
+                return null;
+            });
+
+            var entry = presenter.CreatePayment();
+            entry.Transaction.OtherEntityName = "Smith";
+            lines.Add(new FormattedAllocationTarget { AllocationTargetType = AllocationTargetTypes.MatterJob, TaxCode = 1, TaxExclusive = true, EditAmount = 100m });
+            lines.Add(new FormattedAllocationTarget { AllocationTargetType = AllocationTargetTypes.MatterJob, TaxCode = 1, TaxExclusive = true, EditAmount = 50m });
+            presenter.Commit(new FormattedAccountingDivision(new AccountingDivision { DivisionID = 2 }), new FormattedJournal(TrustJournal()), new Account { AccountID = 11 }, null, "");
+
+            Assert.Equal(150m, saved.Amount);
+            Assert.Equal(2, saved.Allocations.Length);
+            Assert.Equal(3L, saved.JournalID);
+            Assert.Equal(11L, saved.CashAccountID);
+            Assert.Null(saved.Attachments);
+            Assert.Equal((short)PaymentStatusType.Unpaid, entry.Transaction.Payment.PaymentStatus);
+            Assert.Equal((short)ReceiptStatusType.Unprocessed, entry.Transaction.Payment.ReceiptStatus);
+        }
+
+        [Fact]
+        public void StatutoryTransfer_DepositMovesTheAmountFromTheBankToTheStatutoryAccount()
+        {
+            object[] saved = null;
+            var root = Root((m, a) =>
+            {
+                switch (m.Name)
+                {
+                    case "FindPaymentMethods":
+                        return new List<PaymentMethod> { new PaymentMethod { PaymentMethodID = 4, PaymentMethodName = "In trust", PaymentMethodType = (short)PaymentMethodType.PaymentInTrust }, new PaymentMethod { PaymentMethodID = 5, PaymentMethodType = (short)PaymentMethodType.ChequePayment } };
+                    case "FindJournals":
+                        Assert.Equal(JournalType.Trust, a[0]);
+                        return new[] { new JournalAggregate() };
+                    case "GetAccount":
+                        return new AccountSummary(new Account { AccountName = "Statutory Deposit" });
+                    case "SaveTransaction":
+                        saved = a;
+                        return null;
+                }
+                return null;
+            }, (type, value) => type == typeof(Journal) ? TrustJournal() : null);
+            var view = root.SmartParts.AddNew<TrustStatutoryDepositView>();
+            view.CreateControl();
+            Assert.Single(Field<ComboBox>(view, "paymentMethodComboBox").Items);
+            Field<TextBox>(view, "amountTextBox").Text = "250";
+
+            view.Save();
+
+            Assert.Equal(3L, saved[0]);
+            Assert.Equal(250m, saved[4]);
+            Assert.Equal(TransactionType.Deposit, saved[5]);
+            Assert.Equal("Trust Bank Account", saved[9]);
+            var entries = (JournalEntryData[])saved[12];
+            Assert.Equal(AccountType.Cash, entries[0].AccountType);
+            Assert.False(entries[0].IsDebit);
+            Assert.Equal(12L, entries[1].AccountID);
+            Assert.True(entries[1].IsDebit);
+        }
+
+        static FormattedDisbursementSet Purchase(long supplierId, long journalId, decimal balance)
+        {
+            return new FormattedDisbursementSet(new DisbursementSet { SupplierID = supplierId, JournalID = journalId, DivisionID = 2, SupplierRef = "INV" + balance })
+            {
+                Balance = balance,
+                Supplier = new FormattedSupplier(new Supplier { SupplierID = supplierId }),
+            };
+        }
+
+        [Fact]
+        public void PayPurchases_PaysTheBalancesOfOneSuppliersPurchasesInOneJournal()
+        {
+            object[] paid = null;
+            var root = Root((m, a) =>
+            {
+                if (m.Name == "FindAccountingDivisions") return new[] { new AccountingDivisionAggregate() };
+                if (m.Name == "FindJournals") return new JournalAggregate[0];
+                if (m.Name == "SavePurchasePayment") paid = a;
+                return m.Name == "FindPaymentMethods" ? new List<PaymentMethod>() : null;
+            }, (type, value) => type == typeof(Journal) ? TrustJournal() : type == typeof(AccountingDivision) ? new AccountingDivision { DivisionID = 2 } : null);
+            var view = root.SmartParts.AddNew<PayDisbursementView>();
+
+            view.LoadPurchases(new[] { Purchase(7, 3, 120m), Purchase(7, 3, 80.5m) });
+            view.Save();
+
+            Assert.Equal(200.5m, paid[5]);
+            Assert.Equal(7L, paid[6]);
+            Assert.Equal(new[] { 120m, 80.5m }, ((AllocationTarget[])paid[10]).Select(at => at.AmountApplied));
+            // Purchases of two suppliers, or of two journals, are not paid together.
+            Assert.Throws<ApplicationException>(() => view.LoadPurchases(new[] { Purchase(7, 3, 120m), Purchase(8, 3, 10m) }));
+            Assert.Throws<ApplicationException>(() => view.LoadPurchases(new[] { Purchase(7, 3, 120m), Purchase(7, 4, 10m) }));
+        }
+
+        [Fact]
+        public void OpeningBalances_AnInvalidEntryStopsTheWholeRun()
+        {
+            bool saved = false;
+            var root = Root((m, a) => { saved |= m.Name == "SaveHistoricalPurchase"; return null; });
+            var page = root.SmartParts.AddNew<PurchaseBalancesPageView>();
+            page.CreateControl();
+            Field<Button>(page, "addEntryButton").PerformClick();
+            var entry = (UITransactionEntry)Field<BindingSource>(page, "entriesBindingSource").Current;
+            entry.AllocationTarget = new FormattedSupplier(new Supplier { SupplierID = 7 });
+
+            var error = Assert.Throws<ApplicationException>(() => page.Process(2, 3, new DateTime(2024, 6, 30)));
+            Assert.StartsWith("Failed to process some or all of the entries.", error.Message);
+            Assert.StartsWith("Balance cannot be zero", ((IDataErrorInfo)entry)["Balance"]);
+            Assert.Equal("There must at least be 1 allocation", ((IDataErrorInfo)entry)["Allocation"]);
+            Assert.False(saved);
+        }
+    }
+}
