@@ -752,5 +752,47 @@ namespace LANBEREX.SmartClient.Accounting {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("WorkItemEntry_Stop_32");
             }
         }
+
+        public static global::System.Drawing.Bitmap Employees_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Employees_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap Information_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Information_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap InvoiceItem_Remove_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("InvoiceItem_Remove_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap WorkItemEntry_Itemised_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("WorkItemEntry_Itemised_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap WorkItemEntry_Start_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("WorkItemEntry_Start_16");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap WorkItemEntry_Start_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("WorkItemEntry_Start_32");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap WorkItemEntry_Stop_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("WorkItemEntry_Stop_16");
+            }
+        }
     }
 }

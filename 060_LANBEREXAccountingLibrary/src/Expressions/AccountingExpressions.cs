@@ -4,6 +4,7 @@ using System.Linq;
 using System.Linq.Dynamic.Core;
 using System.Linq.Expressions;
 
+using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Library;
 
@@ -167,6 +168,49 @@ namespace LANBEREX.Accounting.Library.Expressions
             // and nothing matches when mustBeNonDefault is set. Otherwise only an exact match with
             // the selected ID counts, so null never matches then.
             return rs => !selectedRateSetId.HasValue || (selectedRateSetId == defaultRateSetId) ? (!mustBeNonDefault && (rs == null || rs == defaultRateSetId)) : (rs == selectedRateSetId);
+        }
+
+        /// <summary>
+        /// Scores each of the criteria's rate definitions that applies to them by how specific it is; higher is more
+        /// specific. A definition applies when every matter, client, employee, task type, billing grade, job title and
+        /// matter category it names is the criteria's, and its effective period holds the criteria's time. A named
+        /// matter outranks a client, then an employee, the matter's and the client's rate sets, a task type, a billing
+        /// grade, a job title and a matter category, each outranking all below it together; with
+        /// PrioritiseTaskTypeRates a matching task type outranks them all.
+        /// </summary>
+        public static IDictionary<RateDefinition, int> LookUpRateDefinition(BillingRateExpressionCriteria criteria)
+        {
+            var result = new Dictionary<RateDefinition, int>();
+            foreach (RateDefinition rd in criteria.RateDefinitions ?? new List<RateDefinition>())
+            {
+                if (!Names(rd.MatterID, criteria.MatterID) || !Names(rd.ClientID, criteria.ClientID) || !Names(rd.EmployeeID, criteria.EmployeeID)
+                    || !Names(rd.TaskTypeID, criteria.TaskTypeID) || !Names(rd.BillingGradeID, criteria.BillingGradeID)
+                    || !(string.IsNullOrEmpty(rd.JobTitle) || rd.JobTitle == criteria.JobTitle)
+                    || !(string.IsNullOrEmpty(rd.MatterCategory) || rd.MatterCategory == criteria.MatterCategory)
+                    || (criteria.Time.HasValue && ((rd.EffectiveFrom.HasValue && rd.EffectiveFrom.Value.Date > criteria.Time.Value.Date)
+                                                   || (rd.EffectiveTo.HasValue && rd.EffectiveTo.Value.Date < criteria.Time.Value.Date))))
+                    continue;
+
+                int score = 0;
+                if (rd.TaskTypeID.HasValue && criteria.PrioritiseTaskTypeRates) score += 1024;
+                if (rd.MatterID.HasValue) score += 512;
+                if (rd.ClientID.HasValue) score += 256;
+                if (rd.EmployeeID.HasValue) score += 128;
+                if (rd.RateSetID.HasValue && rd.RateSetID != criteria.DefaultRateSetID && rd.RateSetID == criteria.MatterRateSetID) score += 64;
+                if (rd.RateSetID.HasValue && rd.RateSetID != criteria.DefaultRateSetID && rd.RateSetID == criteria.ClientRateSetID) score += 32;
+                if (rd.TaskTypeID.HasValue) score += 16;
+                if (rd.BillingGradeID.HasValue) score += 8;
+                if (!string.IsNullOrEmpty(rd.JobTitle)) score += 4;
+                if (!string.IsNullOrEmpty(rd.MatterCategory)) score += 2;
+                result[rd] = score;
+            }
+            return result;
+        }
+
+        /// <summary>A definition's dimension applies when it names none, or the one asked for.</summary>
+        private static bool Names(long? defined, long? asked)
+        {
+            return !defined.HasValue || defined == asked;
         }
     }
 }

@@ -25,5 +25,25 @@ namespace LANBEREX.Accounting.Interface.Constants
         // a disbursement billed in part; 107's MatterDisbursementView enables its write-off, credit and payment on it
         [EnumInfo("Part Billed")]
         PartBilled = 6,
+        // another version's billing states that 107's time entry screens name, with no counterpart here:
+        // a new entry starts uncaptured; a matter's entries are listed uncaptured, pending or billable
+        [EnumInfo("Uncaptured")]
+        UnCaptured = 7,
+        [EnumInfo("Pending")]
+        Pending = 8,
+        // the flyout deletes entries marked as billed; the list view's batch change offers delete and withhold
+        [EnumInfo("Mark As Billed")]
+        MarkAsBilled = 9,
+        [EnumInfo("Withhold")]
+        Withhold = 10,
+        [EnumInfo("Delete")]
+        Delete = 11,
+        // the list view's default filter lists refused and fixed-fee entries; the prompt offers task completed
+        [EnumInfo("Refused")]
+        Refused = 12,
+        [EnumInfo("Fixed Fee")]
+        FixedFee = 13,
+        [EnumInfo("Task Completed")]
+        TaskCompleted = 14,
 	}
 }

@@ -21,6 +21,13 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// Work item has been finalised and occurs in ledger and debtor entries.
         /// </summary>
         [EnumInfo("Finalised")]
-        Finalized = 2
+        Finalized = 2,
+
+        // another version's statuses that 107's time entry list names, with no counterpart here:
+        // an invoiced entry is not moved to another matter; an invalid one is offered in the status editor
+        [EnumInfo("Invoiced")]
+        Invoiced = 4,
+        [EnumInfo("Invalid")]
+        Invalid = 8
     }
 }

@@ -34,6 +34,25 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// Time recorded against another entry's work, carrying no total of its own.
         /// </summary>
         [EnumInfo("Slaved Time Entry")]
-        SlavedTimeEntry
+        SlavedTimeEntry,
+        // another version's entry types that 107's time entry screens name, with no counterpart here:
+        // an adjustment needs units alone (the list presenter's validation)
+        [EnumInfo("Adjustment")]
+        Adjustment = 5,
+        // file notes and quantum entries carry no rate (the list view); a break (the flyout)
+        [EnumInfo("File Note")]
+        FileNote = 6,
+        [EnumInfo("Break")]
+        Break = 7,
+        [EnumInfo("Quantum")]
+        Quantum = 8,
+        // the list view lets these choose a billing stage or an itemised button
+        [EnumInfo("Percentage Estimate Based")]
+        PercentageEstimateBased = 9,
+        [EnumInfo("Itemised Block")]
+        ItemisedBlock = 10,
+        // a task type's item type for timed and itemised entries alike (the flyout's task type filter)
+        [EnumInfo("Both")]
+        Both = 11
     }
 }

@@ -101,7 +101,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 entry.AdjustedRate = wipRateInfo != null ? wipRateInfo.Amount : (decimal?)null;
                 // Any entry that is not a Time entry is always itemised. A Time entry is itemised
                 // only if the WIP rate found says so.
-                entry.BillAsItemised = entry.WorkItemTypeID != (short)WorkItemType.Time || (wipRateInfo != null && wipRateInfo.BillAsItemised);
+                entry.BillAsItemised = entry.WorkItemTypeID != (short)WorkItemType.TimedFee || (wipRateInfo != null && wipRateInfo.BillAsItemised);
             }
 
             if (!string.IsNullOrEmpty(existingText) && lastTaskType != null)
@@ -183,11 +183,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // always itemised, and Time entries follow the WIP rate if one is found.
                 if (adjustedRateInfo != null)
                 {
-                    entry.BillAsItemised = entry.WorkItemTypeID != (short)WorkItemType.Time || adjustedRateInfo.BillAsItemised;
+                    entry.BillAsItemised = entry.WorkItemTypeID != (short)WorkItemType.TimedFee || adjustedRateInfo.BillAsItemised;
                 }
                 else
                 {
-                    entry.BillAsItemised = entry.WorkItemTypeID != (short)WorkItemType.Time;
+                    entry.BillAsItemised = entry.WorkItemTypeID != (short)WorkItemType.TimedFee;
                 }
 
                 ShowValidBillingStages(entry);
@@ -330,15 +330,15 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // Itemised entries show the quantity panel. Every other type shows the time panel, and
             // the item-type lookup is reset to Time.
-            timeItemPanel.Visible = _currentEntry.WorkItemTypeID != (short)WorkItemType.Itemised;
-            itemisedPanelControl.Visible = _currentEntry.WorkItemTypeID == (short)WorkItemType.Itemised;
+            timeItemPanel.Visible = _currentEntry.WorkItemTypeID != (short)WorkItemType.ItemisedFee;
+            itemisedPanelControl.Visible = _currentEntry.WorkItemTypeID == (short)WorkItemType.ItemisedFee;
             if (itemisedPanelControl.Visible)
             {
-                itemTypeLookUpEdit.EditValue = (short)WorkItemType.Itemised;
+                itemTypeLookUpEdit.EditValue = (short)WorkItemType.ItemisedFee;
                 quantityTextEdit.Text = _currentEntry.Units.ToString();
             }
             else
-                itemTypeLookUpEdit.EditValue = (short)WorkItemType.Time;
+                itemTypeLookUpEdit.EditValue = (short)WorkItemType.TimedFee;
 
             matterSearchLookUpEdit.Focus();
             dxErrorProvider.ClearErrors();
@@ -523,7 +523,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                 // Typing a custom rate is allowed for non-Time entries, and for Time entries only
                 // when the presenter permits custom billing rates.
-                this.rateDefinitionComboBox.Properties.TextEditStyle = _currentEntry.WorkItemTypeID != (short)WorkItemType.Time || _presenter.CanSetCustomBillingRate ? DevExpress.XtraEditors.Controls.TextEditStyles.Standard : DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
+                this.rateDefinitionComboBox.Properties.TextEditStyle = _currentEntry.WorkItemTypeID != (short)WorkItemType.TimedFee || _presenter.CanSetCustomBillingRate ? DevExpress.XtraEditors.Controls.TextEditStyles.Standard : DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
             }
         }
     }

@@ -107,7 +107,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             // Only task types with no item type, or those meant for timesheets or for both, are
             // kept, and the auto-corrector gets this filtered list rather than the full one.
-            taskTypes = taskTypes.Where(tt => !tt.ItemType.HasValue || tt.ItemType == (int)TimesheetEntryEntityTypes.Timesheet || tt.ItemType == (int)TimesheetEntryEntityTypes.Both).ToList();
+            taskTypes = taskTypes.Where(tt => !tt.ItemType.HasValue || tt.ItemType == (int)WorkItemType.TimedFee || tt.ItemType == (int)WorkItemType.Both).ToList();
             taskTypeBindingSource.DataSource = this.taskTypes = taskTypes;
 
             if (workItemTags != null)
@@ -125,7 +125,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             // Only Diary and Itemised work item types can be picked here, matching the two kinds
             // the timer column in CustomRowCellEdit handles.
-            workItemTypes = workItemTypes.Where(tt => tt.Value == (short)WorkItemEntryEntityTypes.Diary || tt.Value == (short)WorkItemEntryEntityTypes.Itemised).ToList();
+            workItemTypes = workItemTypes.Where(tt => tt.Value == (short)WorkItemType.TimedFee || tt.Value == (short)WorkItemType.ItemisedFee).ToList();
             workItemTypeBindingSource.DataSource = workitemTypes = workItemTypes;
             formattedWorkItemTagBindingSource.DataSource = this.workItemTags = workItemTags;
         }
@@ -202,7 +202,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         private void saveAndFinaliseBarButton_ItemClick(object sender, ItemClickEventArgs e)
         {
-            SaveEntry(WorkItemStatusType.Final, false);
+            SaveEntry(WorkItemStatusType.Finalized, false);
         }
 
         private void ShowValidBillingStages(FormattedWorkItemEntry entry)
@@ -304,7 +304,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 if (entry == null)
                     return;
 
-                if (entry.WorkItemTypeID == (int)WorkItemEntryEntityTypes.Diary)
+                if (entry.WorkItemTypeID == (int)WorkItemType.TimedFee)
                 {
                     // A Diary row shows the stop button while the presenter is timing it, and the
                     // start button otherwise.
@@ -312,7 +312,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                                            ? (RepositoryItem)stopTimerButtonEdit
                                            : startTimerButtonEdit;
                 }
-                else if (entry.WorkItemTypeID == (int)WorkItemEntryEntityTypes.Itemised)
+                else if (entry.WorkItemTypeID == (int)WorkItemType.ItemisedFee)
                 {
                     e.RepositoryItem = itemisedButtonEdit;
                 }
@@ -454,7 +454,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // The question defaults to No. When no entry has a deletable billing status, the
             // method returns without asking or deleting.
-            if (entries.Any(pv => pv.Value.BillingStatus == (short)BillingStatusType.NotBilled || pv.Value.BillingStatus == (short)BillingStatusType.Billable || pv.Value.BillingStatus == (short)(BillingStatusType.MarkAsBilled)))
+            if (entries.Any(pv => pv.Value.BillingStatus == (short)BillingStatusType.Billable || pv.Value.BillingStatus == (short)BillingStatusType.Billable || pv.Value.BillingStatus == (short)(BillingStatusType.MarkAsBilled)))
             {
                 DialogResult result = _presenter.MessageBoxService.Show("Are you sure you want to delete the selected entries?", "Delete Timesheet Entry",
                                               MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
@@ -470,7 +470,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 // In a mixed selection, only entries with these three billing statuses are
                 // removed. Their timers are stopped first.
-                if (pair.Value.BillingStatus == (short)BillingStatusType.NotBilled || pair.Value.BillingStatus == (short)BillingStatusType.Billable || pair.Value.BillingStatus == (short)(BillingStatusType.MarkAsBilled))
+                if (pair.Value.BillingStatus == (short)BillingStatusType.Billable || pair.Value.BillingStatus == (short)BillingStatusType.Billable || pair.Value.BillingStatus == (short)(BillingStatusType.MarkAsBilled))
                 {
                     StopTimer(pair.Value);
                     entryBindingSource.Remove(pair.Value);
@@ -536,7 +536,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // checked on every key press.
             if (e.Control && e.KeyCode == Keys.D)
             {
-                SaveEntry(WorkItemStatusType.Final, false);
+                SaveEntry(WorkItemStatusType.Finalized, false);
             }
             else if (e.Control && e.KeyCode == Keys.S)
             {

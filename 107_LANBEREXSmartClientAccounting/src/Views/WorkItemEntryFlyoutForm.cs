@@ -473,7 +473,7 @@ namespace LANBEREX.SmartClient.Accounting.Views {
             }
 
             // Time item
-            if (value == (int?)WorkItemTypeEnum.Time) {
+            if (value == (int?)WorkItemType.TimedFee) {
                 this.itemisedPanelControl.Visible = false;
                 this.timeItemPanel.Visible = true;
             } else {

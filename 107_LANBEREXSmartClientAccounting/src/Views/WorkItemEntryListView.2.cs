@@ -411,7 +411,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             billingStatusSubMenu.ItemLinks.Clear();
             // Only Delete, NoCharge and Withhold are offered for batch change. The other billing
             // statuses never appear in this menu.
-            foreach (BillingStatusTypeInfo billingStatusType in billingStatusTypes.Where(bs => bs.Value == (int)BillingStatusType.Delete || bs.Value == (int)BillingStatusType.NoCharge || bs.Value == (int)BillingStatusType.Withhold))
+            foreach (BillingStatusTypeInfo billingStatusType in billingStatusTypes.Where(bs => bs.Value == (int)BillingStatusType.Delete || bs.Value == (int)BillingStatusType.NonBillable || bs.Value == (int)BillingStatusType.Withhold))
             {
                 var menuItem = new BarButtonItem(contextualRibbonControl.Manager, billingStatusType.DisplayName)
                 {

@@ -20,7 +20,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             LANBEREX.Accounting.Interface.Constants.WorkItemStatusType status = ((LANBEREX.Accounting.Interface.Constants.WorkItemStatusType)(btn.Tag));
             // HardLocked goes through FinaliseSelectedEntries instead of the filtered list, so the
             // ownership filter built above does not apply to that path.
-            if ((status == LANBEREX.Accounting.Interface.Constants.WorkItemStatusType.HardLocked))
+            if ((status == LANBEREX.Accounting.Interface.Constants.WorkItemStatusType.Finalized))
             {
                 this.FinaliseSelectedEntries();
             }
@@ -204,7 +204,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             // Every new row starts as time-based; any other type must be chosen after the row is
             // created.
-            this.entryListDataGridView.SetRowCellValue(e.RowHandle, this.colWorkItemTypeID, ((short)(LANBEREX.Accounting.Interface.Constants.WorkItemType.TimeBased)));
+            this.entryListDataGridView.SetRowCellValue(e.RowHandle, this.colWorkItemTypeID, ((short)(LANBEREX.Accounting.Interface.Constants.WorkItemType.TimedFee)));
             if (_userConfig.AutoStartTimer)
             {
                 // Posts the pending cell value before starting the timer, so the timer sees the
@@ -382,7 +382,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 this.rateDefinitionComboBox.Items.Clear();
                 if ((entry != null))
                 {
-                    if ((entry.WorkItemTypeID == ((short)(LANBEREX.Accounting.Interface.Constants.WorkItemType.Disbursement))))
+                    if ((entry.WorkItemTypeID == ((short)(LANBEREX.Accounting.Interface.Constants.WorkItemType.CostRecovery))))
                     {
                         e.Cancel = true;
                         return;
@@ -392,7 +392,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     // Free text is allowed unless the entry is time-based and the user lacks
                     // custom billing-rate permission; time-based entries are then limited to the
                     // listed rates.
-                    this.rateDefinitionComboBox.TextEditStyle = (((entry.WorkItemTypeID != ((short)(LANBEREX.Accounting.Interface.Constants.WorkItemType.TimeBased))) 
+                    this.rateDefinitionComboBox.TextEditStyle = (((entry.WorkItemTypeID != ((short)(LANBEREX.Accounting.Interface.Constants.WorkItemType.TimedFee))) 
                                 || this._presenter.CanSetCustomBillingRate) 
                                 ? DevExpress.XtraEditors.Controls.TextEditStyles.Standard : DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor);
                 }
@@ -402,7 +402,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 if ((this.entryListDataGridView.FocusedColumn == this.colBillingStage))
                 {
                     if (((entry != null) 
-                                && ((entry.WorkItemTypeID != ((short)(LANBEREX.Accounting.Interface.Constants.WorkItemType.TimeBased))) 
+                                && ((entry.WorkItemTypeID != ((short)(LANBEREX.Accounting.Interface.Constants.WorkItemType.TimedFee))) 
                                 && (entry.WorkItemTypeID != ((short)(LANBEREX.Accounting.Interface.Constants.WorkItemType.PercentageEstimateBased))))))
                     {
                         e.Cancel = true;
@@ -428,14 +428,14 @@ namespace LANBEREX.SmartClient.Accounting.Views
                                 this.billingRateDefinitionComboBox.Items.Clear();
                                 if ((entry != null))
                                 {
-                                    if ((entry.WorkItemTypeID == ((short)(LANBEREX.Accounting.Interface.Constants.WorkItemType.Disbursement))))
+                                    if ((entry.WorkItemTypeID == ((short)(LANBEREX.Accounting.Interface.Constants.WorkItemType.CostRecovery))))
                                     {
                                         e.Cancel = true;
                                         return;
                                     }
                                     System.Collections.Generic.IList<LANBEREX.SmartClient.Accounting.BusinessEntities.RateInfo> rates = this._presenter.FindRateDefinitions(entry, true);
                                     this.billingRateDefinitionComboBox.Items.AddRange(rates.ToArray());
-                                    this.billingRateDefinitionComboBox.TextEditStyle = (((entry.WorkItemTypeID != ((short)(LANBEREX.Accounting.Interface.Constants.WorkItemType.TimeBased))) 
+                                    this.billingRateDefinitionComboBox.TextEditStyle = (((entry.WorkItemTypeID != ((short)(LANBEREX.Accounting.Interface.Constants.WorkItemType.TimedFee))) 
                                                 || this._presenter.CanSetCustomBillingRate) 
                                                 ? DevExpress.XtraEditors.Controls.TextEditStyles.Standard : DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor);
                                 }
@@ -449,7 +449,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                                 {
                                     if ((entry != null))
                                     {
-                                        if ((entry.WorkItemTypeID == ((short)(LANBEREX.Accounting.Interface.Constants.WorkItemType.Disbursement))))
+                                        if ((entry.WorkItemTypeID == ((short)(LANBEREX.Accounting.Interface.Constants.WorkItemType.CostRecovery))))
                                         {
                                             e.Cancel = true;
                                             return;
@@ -461,7 +461,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                                 {
                                     if ((((this.entryListDataGridView.FocusedColumn == this.colMatterNumber) 
                                                 && (entry != null)) 
-                                                && (entry.WorkItemTypeID == ((short)(LANBEREX.Accounting.Interface.Constants.WorkItemType.Disbursement)))))
+                                                && (entry.WorkItemTypeID == ((short)(LANBEREX.Accounting.Interface.Constants.WorkItemType.CostRecovery)))))
                                     {
                                         e.Cancel = true;
                                         return;
@@ -473,7 +473,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 }
             }
             if (((entry != null) 
-                        && (entry.WorkItemStatus == ((short)(LANBEREX.Accounting.Interface.Constants.WorkItemStatusType.HardLocked)))))
+                        && (entry.WorkItemStatus == ((short)(LANBEREX.Accounting.Interface.Constants.WorkItemStatusType.Finalized)))))
             {
                 e.Cancel = true;
             }

@@ -29,6 +29,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
     using DevExpress.XtraEditors.Repository;
     using DevExpress.XtraGrid.Views.Grid;
     using LANBEREX.SmartClient.BusinessCore;
+    using IconResources = LANBEREX.SmartClient.Accounting.IconResources;
     using DevExpress.Utils.Paint;
     using DevExpress.XtraSpellChecker.Parser;
     using DevExpress.Utils;
@@ -63,7 +64,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     // the 6th 00:00 to the 3rd of next month 00:00, so an entry later that day
                     // counts as outside. CustomDrawCell uses the same window for its icon, so the
                     // two must be changed together.
-                    if (row.WorkItemStatus == (short)Constants.WorkItemStatusType.Draft
+                    if (row.WorkItemStatus == (short)Constants.WorkItemStatusType.Pending
                         && !(row.StartTime >= DateTime.Now.Date.AddDays(-14)
                              && row.StartTime <= DateTime.Now.Date.AddDays(14)))
                     {
@@ -129,7 +130,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         fontStyle = fontStyle | FontStyle.Italic;
                     }
                 }
-                if (row.WorkItemStatus == (short)Constants.WorkItemStatusType.Finalised)
+                if (row.WorkItemStatus == (short)Constants.WorkItemStatusType.Finalized)
                 {
                     if (_userConfig.FinalisedRowStyle != null)
                     {
@@ -223,7 +224,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 var row = entryListDataGridView.GetRow(e.RowHandle) as FormattedWorkItemEntry;
                 if (row == null
-                   || row.WorkItemStatus != (short)Constants.WorkItemStatusType.Draft
+                   || row.WorkItemStatus != (short)Constants.WorkItemStatusType.Pending
                    || (row.StartTime >= DateTime.Now.Date.AddDays(-14)
                        && row.StartTime <= DateTime.Now.Date.AddDays(14)))
                 {
@@ -237,7 +238,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // Spell-checking is skipped when no dictionary culture is set.
                 if (string.IsNullOrWhiteSpace(dictionaryCulture)) return;
                 var row = entryListDataGridView.GetRow(e.RowHandle) as FormattedWorkItemEntry;
-                if (row == null || row.WorkItemStatus != (short)Constants.WorkItemStatusType.Draft)
+                if (row == null || row.WorkItemStatus != (short)Constants.WorkItemStatusType.Pending)
                 {
                     return;
                 }
@@ -425,7 +426,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             }
             FormattedWorkItemEntry workItemEntry = (FormattedWorkItemEntry)entryListDataGridView.GetRow(entryListDataGridView.FocusedRowHandle);
             Constants.WorkItemType type = (Constants.WorkItemType)(short)entryListDataGridView.GetRowCellValue(rowIndex, colWorkItemTypeID);
-            if (type == Constants.WorkItemType.Timed)
+            if (type == Constants.WorkItemType.TimedFee)
             {
                 if (TimedEntries.ContainsKey(workItemEntry))
                 {
@@ -443,8 +444,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     timedDetailsGroupBox.Visible = true;
                     nonTimedDetailsGroupBox.Visible = false;
                     leaveDetailsGroupBox.Visible = false;
-                    ToggleTimeDetail(workItemEntry.WorkItemStatus == (short)Constants.WorkItemStatusType.Finalised);
-                    ToggleNarrationFileMemoEdit(workItemEntry.WorkItemStatus == (short)Constants.WorkItemStatusType.Finalised);
+                    ToggleTimeDetail(workItemEntry.WorkItemStatus == (short)Constants.WorkItemStatusType.Finalized);
+                    ToggleNarrationFileMemoEdit(workItemEntry.WorkItemStatus == (short)Constants.WorkItemStatusType.Finalized);
                 }
                 // Called so the timer display refreshes right away for the newly shown timed
                 // entry.
@@ -457,8 +458,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     timedDetailsGroupBox.Visible = false;
                     nonTimedDetailsGroupBox.Visible = false;
                     leaveDetailsGroupBox.Visible = true;
-                    ToggleLeaveDetail(workItemEntry.WorkItemStatus == (short)Constants.WorkItemStatusType.Finalised);
-                    ToggleLeaveNarrationMemoEdit(workItemEntry.WorkItemStatus == (short)Constants.WorkItemStatusType.Finalised);
+                    ToggleLeaveDetail(workItemEntry.WorkItemStatus == (short)Constants.WorkItemStatusType.Finalized);
+                    ToggleLeaveNarrationMemoEdit(workItemEntry.WorkItemStatus == (short)Constants.WorkItemStatusType.Finalized);
                 }
             }
             else
@@ -468,8 +469,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     timedDetailsGroupBox.Visible = false;
                     nonTimedDetailsGroupBox.Visible = true;
                     leaveDetailsGroupBox.Visible = false;
-                    ToggleItemisedDetail(workItemEntry.WorkItemStatus == (short)Constants.WorkItemStatusType.Finalised);
-                    ToggleNarrationFileMemoEdit1(workItemEntry.WorkItemStatus == (short)Constants.WorkItemStatusType.Finalised);
+                    ToggleItemisedDetail(workItemEntry.WorkItemStatus == (short)Constants.WorkItemStatusType.Finalized);
+                    ToggleNarrationFileMemoEdit1(workItemEntry.WorkItemStatus == (short)Constants.WorkItemStatusType.Finalized);
                 }
             }
         }
@@ -484,13 +485,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     return;
                 }
 
-                if (entry.WorkItemTypeID == (short)Constants.WorkItemType.Timed)
+                if (entry.WorkItemTypeID == (short)Constants.WorkItemType.TimedFee)
                 {
                     // Timed rows get a stop or start button depending on whether they are running.
                     // Other types get no button.
                     e.RepositoryItem = TimedEntries.ContainsKey(entry) ? timerStopButtonEdit : timerItemButtonEdit;
                 }
-                else if (entry.WorkItemTypeID == (short)Constants.WorkItemType.ItemisedBlock || entry.WorkItemTypeID == (short)Constants.WorkItemType.Itemised)
+                else if (entry.WorkItemTypeID == (short)Constants.WorkItemType.ItemisedBlock || entry.WorkItemTypeID == (short)Constants.WorkItemType.ItemisedFee)
                 {
                     e.RepositoryItem = itemisedButtonEdit;
                 }
@@ -557,7 +558,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     && _presenter.ValidateWorkItemEntry(row, true, false))
                 {
                     StopTimer(row);
-                    row.WorkItemStatus = (short)Constants.WorkItemStatusType.Finalised;
+                    row.WorkItemStatus = (short)Constants.WorkItemStatusType.Finalized;
                     if (row != null && row.EntryID == 0)
                     {
                         row.NotifyChanged();

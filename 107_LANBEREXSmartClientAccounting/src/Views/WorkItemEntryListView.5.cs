@@ -120,7 +120,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             foreach (var entry in toSetToPending)
             {
-                entry.WorkItemStatus = (short)WorkItemStatusTypesDetails.Pending;
+                entry.WorkItemStatus = (short)WorkItemStatusType.Pending;
             }
 
             // The status is changed on the row objects in memory, so the grid must refresh before
@@ -239,7 +239,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                 // A custom rate is kept on non-Time entries. Time entries always take the
                 // looked-up rates.
-                if (!workItemEntry.IsCustomRateSet || workItemEntry.WorkItemTypeID == (int)EntryTypeDetails.Time)
+                if (!workItemEntry.IsCustomRateSet || workItemEntry.WorkItemTypeID == (int)WorkItemType.TimedFee)
                 {
                     workItemEntry.Rate = rate?.Amount;
                     workItemEntry.AdjustedRate = adjustedRate?.Amount;
@@ -248,16 +248,16 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     {
                         // Non-Time entries are always itemised. A Time entry is itemised only when
                         // the adjusted rate says so, and never when no adjusted rate is found.
-                        workItemEntry.BillAsItemised = workItemEntry.WorkItemTypeID != (int)EntryTypeDetails.Time
+                        workItemEntry.BillAsItemised = workItemEntry.WorkItemTypeID != (int)WorkItemType.TimedFee
                         || adjustedRate.BillAsItemised;
                     }
                     else
                     {
-                        workItemEntry.BillAsItemised = workItemEntry.WorkItemTypeID != (int)EntryTypeDetails.Time;
+                        workItemEntry.BillAsItemised = workItemEntry.WorkItemTypeID != (int)WorkItemType.TimedFee;
                     }
                 }
 
-                if (workItemEntry.WorkItemTypeID == (int)EntryTypeDetails.Time || workItemEntry.WorkItemTypeID == (int)EntryTypeDetails.AdHoc)
+                if (workItemEntry.WorkItemTypeID == (int)WorkItemType.TimedFee || workItemEntry.WorkItemTypeID == (int)WorkItemType.ItemisedFee)
                 {
                     // Only Time and AdHoc entries carry a billing stage: the first child stage
                     // found for the matter and the entry's current stage ID. Other types have it
@@ -272,7 +272,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // File entries never keep a rate. This runs after the lookups so it overrides whatever
             // they set, including a kept custom rate.
-            if (workItemEntry.WorkItemTypeID == (int)EntryTypeDetails.File)
+            if (workItemEntry.WorkItemTypeID == (int)WorkItemType.FileNote)
             {
                 workItemEntry.Rate = workItemEntry.AdjustedRate = null;
             }
@@ -333,16 +333,16 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             if (adjustedRate != null)
             {
-                workItemEntry.BillAsItemised = workItemEntry.WorkItemTypeID != (int)EntryTypeDetails.Time
+                workItemEntry.BillAsItemised = workItemEntry.WorkItemTypeID != (int)WorkItemType.TimedFee
                 || adjustedRate.BillAsItemised;
             }
             else
             {
-                workItemEntry.BillAsItemised = workItemEntry.WorkItemTypeID != (int)EntryTypeDetails.Time;
+                workItemEntry.BillAsItemised = workItemEntry.WorkItemTypeID != (int)WorkItemType.TimedFee;
             }
 
             // File entries never keep a rate, whatever the lookups returned.
-            if (workItemEntry.WorkItemTypeID == (int)EntryTypeDetails.File)
+            if (workItemEntry.WorkItemTypeID == (int)WorkItemType.FileNote)
             {
                 workItemEntry.Rate = workItemEntry.AdjustedRate = null;
             }

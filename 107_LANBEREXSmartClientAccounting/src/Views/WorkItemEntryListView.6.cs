@@ -1,3 +1,4 @@
+using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Interface.Services;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
@@ -72,7 +73,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         {
                             // A matter with property 2001 set true overrides the task type's
                             // billing status, whatever that status is.
-                            billingStatus = (short)BillingStatus.HoldTransactionBillerEliminated;
+                            billingStatus = (short)BillingStatusType.NonBillable;
                         }
                     }
 
@@ -121,7 +122,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     entry.AdjustedRate = adjustedRateDefinition?.Amount;
                     // Time entries are billed as itemised only when an adjusted rate exists and
                     // asks for it; every other non-Quantum type is always itemised.
-                    entry.BillAsItemised = !(entry.WorkItemTypeID == (short)WorkItemType.Time && (adjustedRateDefinition is null || !adjustedRateDefinition.BillAsItemised));
+                    entry.BillAsItemised = !(entry.WorkItemTypeID == (short)WorkItemType.TimedFee && (adjustedRateDefinition is null || !adjustedRateDefinition.BillAsItemised));
                 }
 
                 // Quantum entries never carry a rate, so both rates are cleared, including any
@@ -199,7 +200,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // Any type other than Time commits the edit and stops a running timer on the entry,
             // since only Time entries are timed. Time only closes the editor.
-            if ((short)textEdit.EditValue != (short)WorkItemType.Time)
+            if ((short)textEdit.EditValue != (short)WorkItemType.TimedFee)
             {
                 this.entryListDataGridView.PostEditor();
                 this.StopTimer(workItemEntry);
@@ -214,7 +215,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 workItemEntry.Matter = null;
                 workItemEntry.Rate = null;
-                workItemEntry.BillingStatus = (short)WorkItemBillingStatus.NotBilled;
+                workItemEntry.BillingStatus = (short)BillingStatusType.Billable;
             }
         }
 

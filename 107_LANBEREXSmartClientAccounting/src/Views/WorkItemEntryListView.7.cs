@@ -21,6 +21,8 @@ using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using LANBEREX.SmartClient.Infrastructure.Module.Constants;
+using DistributionItemArgKey = LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey;
+using UIExtensionSiteNames = LANBEREX.SmartClient.Accounting.Interface.Constants.UIExtensionSiteNames;
 using LANBEREX.WebService.ServiceContracts;
 using SelbeRa.Accounting.Resources;
 using DevExpress.Utils;
@@ -146,7 +148,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 // Only the Invalid, Pending and Final statuses can be picked from the dropdown.
                 // Any other value chosen is rejected and the editor keeps its previous value.
-                e.AcceptValue = ((short)e.Value == (short)EntryStatus.Invalid) || ((short)e.Value == (short)EntryStatus.Pending) || ((short)e.Value == (short)EntryStatus.Final);
+                e.AcceptValue = ((short)e.Value == (short)WorkItemStatusType.Invalid) || ((short)e.Value == (short)WorkItemStatusType.Pending) || ((short)e.Value == (short)WorkItemStatusType.Finalized);
             }
         }
 
@@ -171,15 +173,15 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             // Deactivation removes exactly what ShowRibbonPage adds. The Contains checks keep a
             // repeat deactivation from failing on items that are already gone.
-            var menu = this._presenter.WorkItem.UIExtensionSites[SiteNames.ContextualMainMenu];
+            var menu = this._presenter.WorkItem.UIExtensionSites[UIExtensionSiteNames.ContextualMainMenu];
             if (menu.Contains(this.workItemRibbonPage))
             {
                 menu.Remove(this.workItemRibbonPage);
             }
 
-            if (this._presenter.WorkItem.UIExtensionSites.Contains(SiteNames.ContextualRibbonTabPage))
+            if (this._presenter.WorkItem.UIExtensionSites.Contains(UIExtensionSiteNames.ContextualRibbonTabPage))
             {
-                var tabpage = _presenter.WorkItem.UIExtensionSites[SiteNames.ContextualRibbonTabPage];
+                var tabpage = _presenter.WorkItem.UIExtensionSites[UIExtensionSiteNames.ContextualRibbonTabPage];
                 if (tabpage != null)
                 {
                     if (tabpage.Contains(this.tabRibbonPageGroup))
@@ -348,7 +350,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             var distributableItem = CreateDistributableItem();
             if (distributableItem != null)
             {
-                distributor.DistributeItem(distributableItem);
+                distributor.DistributeItem(distributableItem, distributor.CreateConfig(null));
             }
         }
 
@@ -460,7 +462,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // In Generate mode the list contributes no ribbon items, and OnPageDeactivate finds
             // nothing of its own to remove.
             if (_listViewMode == ListViewModes.Generate) return;
-            var menu = this._presenter.WorkItem.UIExtensionSites[SiteNames.ContextualMainMenu];
+            var menu = this._presenter.WorkItem.UIExtensionSites[UIExtensionSiteNames.ContextualMainMenu];
             // When a host site for entry page groups exists, the groups are merged into it instead
             // of adding the whole ribbon page to the contextual menu.
             if (this._presenter.WorkItem.UIExtensionSites.Contains(UIExtensionSiteNames.WorkItemEntryPageGroups))
@@ -474,9 +476,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 menu.Add(workItemRibbonPage);
             }
-            if (this._presenter.WorkItem.UIExtensionSites.Contains(SiteNames.ContextualRibbonTabPage))
+            if (this._presenter.WorkItem.UIExtensionSites.Contains(UIExtensionSiteNames.ContextualRibbonTabPage))
             {
-                var pageSite = this._presenter.WorkItem.UIExtensionSites[SiteNames.ContextualRibbonTabPage];
+                var pageSite = this._presenter.WorkItem.UIExtensionSites[UIExtensionSiteNames.ContextualRibbonTabPage];
                 if (!pageSite.Contains(this.tabRibbonPageGroup))
                 {
                     pageSite.Add(tabRibbonPageGroup);

@@ -208,7 +208,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 // Unticking the button puts back the default filter of not billed, refused and
                 // fixed-fee entries.
-                loadArgs.BillingStatuses = new[] { BillingStatusType.NotBilled, BillingStatusType.Refused, BillingStatusType.FixedFee };
+                loadArgs.BillingStatuses = new[] { BillingStatusType.Billable, BillingStatusType.Refused, BillingStatusType.FixedFee };
             }
 
             //now load data with new filter...
@@ -319,7 +319,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                 // Loop through the selected items only instead of looping through all data.
                 IEnumerable<FormattedWorkItemEntry> items = entryListDataGridView.GetSelectedRows().Select(hd => (FormattedWorkItemEntry)entryListDataGridView.GetRow(hd));
-                bool reloadTimesheetRatesDisplayed = items.Any(wie => wie.WorkItemTypeID == WorkItemTypeCode.TimeSheet);
+                bool reloadTimesheetRatesDisplayed = items.Any(wie => wie.WorkItemTypeID == (short)WorkItemType.TimedFee);
 
                 // Users who cannot set custom rates get no choice. Timesheet entries are always
                 // recalculated and the user can only confirm or cancel the move.
@@ -370,14 +370,14 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         continue;
 
                     // Invoiced entries are skipped without notice. Other entries are still moved.
-                    if (workItemEntry.WorkItemStatus != EntryStatus.Invoiced)
+                    if (workItemEntry.WorkItemStatus != (short)WorkItemStatusType.Invoiced)
                     {
                         // Entries that belong to other employees are moved only by users who can
                         // manage others' entries. Entries with no employee are always moved.
                         if ((_presenter.CanManageOthersEntries || workItemEntry.Employee == null ||
                             workItemEntry.Employee.EmployeeID == _presenter.Identity.Employee.EmployeeID))
                         {
-                            if (reloadTimesheetRates && workItemEntry.WorkItemTypeID == WorkItemTypeCode.TimeSheet)
+                            if (reloadTimesheetRates && workItemEntry.WorkItemTypeID == (short)WorkItemType.TimedFee)
                             {
                                 // Two lookups are made that differ only in GetBillingRate. The
                                 // false result becomes Rate and the true result becomes
@@ -434,7 +434,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                             }
                             // Fixed-fee entries always lose both rates on a move, whatever the
                             // recalculation choice.
-                            if (workItemEntry.WorkItemTypeID == WorkItemTypeCode.FixedFee)
+                            if (workItemEntry.WorkItemTypeID == (short)WorkItemType.ItemisedFee)
                             {
                                 workItemEntry.Rate = workItemEntry.AdjustedRate = null;
                             }
@@ -543,7 +543,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     // Lookup mode swaps in the selector grid and the selection panel and hides the
                     // details panel. The default branch switches only the grid and leaves both
                     // panels as they were.
-                    case ListViewModes.Lookup:
+                    case ListViewModes.Selector:
                         entryListDataGridControl.MainView = entryListSelectorGridView;
                         workItemDetailsPanel.Visible = false;
                         selectionPanelControl.Visible = true;

@@ -6,6 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using LANBEREX.Accounting.Interface;
 using LANBEREX.Accounting.Interface.Services;
+using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.Configurations;
@@ -275,7 +276,7 @@ namespace LANBEREX.SmartClient.Accounting.Views {
                 // The three group boxes are bound to the same WorkItemTypeID, so at most one is
                 // visible for a given entry type. A null ID hides all three. The cast assumes the
                 // bound value is boxed as Int16; any other boxed type throws here.
-                bool visible = (e.Value != null) && ((System.Int16)e.Value == (Int16)WorkItemTypesEnum.TimedItem);
+                bool visible = (e.Value != null) && ((System.Int16)e.Value == (Int16)WorkItemType.TimedFee);
                 e.Value = visible;
             };
 
@@ -285,7 +286,7 @@ namespace LANBEREX.SmartClient.Accounting.Views {
 
             leaveBinding.Format += (sender, e) =>
             {
-                bool visible = (e.Value != null) && ((System.Int16)e.Value == (Int16)WorkItemTypesEnum.LeaveItem);
+                bool visible = (e.Value != null) && ((System.Int16)e.Value == (Int16)WorkItemType.Leave);
                 e.Value = visible;
             };
 
@@ -299,8 +300,8 @@ namespace LANBEREX.SmartClient.Accounting.Views {
                 // here. A new entry type matches none of the three bindings, and all panels stay
                 // hidden for it.
                 bool visible = (e.Value != null) && (
-                        ((System.Int16)e.Value == (Int16)WorkItemTypesEnum.FeeItem)
-                        || ((System.Int16)e.Value == (Int16)WorkItemTypesEnum.DisbursementItem)
+                        ((System.Int16)e.Value == (Int16)WorkItemType.ItemisedFee)
+                        || ((System.Int16)e.Value == (Int16)WorkItemType.CostRecovery)
                 );
                 e.Value = visible;
             };

@@ -20,6 +20,7 @@ using LANBEREX.Infrastructure.Library;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.Properties;
 using LANBEREX.Infrastructure.Security;
+using LANBEREX.BusinessCore.Interface.Constants;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.WebService.ServiceContracts.Accounting.DataTypes;
@@ -281,7 +282,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 {
                     // An entry whose type was changed away from task summary after its timer
                     // started stays tracked but stops gaining time.
-                    if (entry.WorkItemTypeID == (short)WorkItemType.TaskSummary)
+                    if (entry.WorkItemTypeID == (short)WorkItemType.TimedFee)
                     {
                         DateTime now = DateTime.Now;
                         if (!entry.Duration.HasValue)
@@ -301,7 +302,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             if (timedEntries.ContainsKey(entry))
                 return;
 
-            if (entry.WorkItemStatus != (short)WorkItemStatusType.UnFinalised)
+            if (entry.WorkItemStatus != (short)WorkItemStatusType.Pending)
                 return;
 
             lock (timedEntries)
@@ -315,7 +316,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                 // A timed entry is always made a task summary, because the clock only adds time to
                 // task summaries.
-                entry.WorkItemTypeID = (short)WorkItemType.TaskSummary;
+                entry.WorkItemTypeID = (short)WorkItemType.TimedFee;
                 timedEntries[entry] = DateTime.Now;
             }
         }
@@ -624,7 +625,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // starting 1 March and a time of 14:05, the start is 1 March 14:05.
             entry.StartTime = (args.MinDate ?? args.MaxDate ?? DateTime.Today).Add(DateTime.Now.TimeOfDay);
             entry.BillingStatus = (short)BillingStatusType.UnCaptured; //  set default BillingStatus to UnCaptured
-            entry.WorkItemStatus = (short)WorkItemStatusType.UnFinalised;
+            entry.WorkItemStatus = (short)WorkItemStatusType.Pending;
             // Falls back to tax code 1 when no default taxable code is configured.
             entry.TaxCode = AccountingConfig.DefaultTaxableCodeID ?? 1; //  set default TaxCode to Taxable
             entry.IsTaxInclusive = false;
@@ -637,7 +638,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                 // A billing stage is picked here only for itemised or task summary entries, and it
                 // is the first child stage of the matter's plan.
-                if (entry.WorkItemTypeID == (short)WorkItemType.Itemised || entry.WorkItemTypeID == (short)WorkItemType.TaskSummary)
+                if (entry.WorkItemTypeID == (short)WorkItemType.ItemisedFee || entry.WorkItemTypeID == (short)WorkItemType.TimedFee)
                 {
                     entry.BillingStage = FindBillingStages(this.contextMatter.MatterID, null).ChildStages.FirstOrDefault();
                 }
@@ -654,7 +655,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // Any entry that is not a task summary is always billed as itemised; a task summary is
             // billed as itemised only when its billing rate definition says so.
-            entry.BillAsItemised = entry.WorkItemTypeID != (short)WorkItemType.TaskSummary || (billingRate != null && billingRate.BillAsItemised);
+            entry.BillAsItemised = entry.WorkItemTypeID != (short)WorkItemType.TimedFee || (billingRate != null && billingRate.BillAsItemised);
             entry.EmployeeDepartment = entry.Employee.DepartmentName;
 
             EntityUtils.TimestampAsNew(entry, Identity.Name);
@@ -715,10 +716,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
 	        {
 		        // Only unfinalised entries are moved to last saved; the first condition never
 		        // changes the result, since an unfinalised entry is never last saved.
-		        if (entry.WorkItemStatus != (short) WorkItemStatusType.LastSaved
-		            && entry.WorkItemStatus == (short)WorkItemStatusType.UnFinalised)
+		        if (entry.WorkItemStatus != (short) WorkItemStatusType.Finalized
+		            && entry.WorkItemStatus == (short)WorkItemStatusType.Pending)
 		        {
-			        entry.WorkItemStatus = (short) WorkItemStatusType.LastSaved;
+			        entry.WorkItemStatus = (short) WorkItemStatusType.Finalized;
 		        }
 	        }
             
@@ -763,7 +764,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             try
             {
-                newOrUpdatedEntries = workItems.GetChanges(EntityChangeType.AddedOrModified);
+                newOrUpdatedEntries = workItems.GetChanges(EntityChangeType.Updates);
 
                 // Validate 
                 foreach (FormattedWorkItemEntry entry in newOrUpdatedEntries.ToArray())
@@ -872,7 +873,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     // Before deleting them - hold on to the dates
                     InterestEntryCriteria intCrit = new InterestEntryCriteria
                     {
-                        CostRecoveryIDs = deleted.Where(wi => wi.WorkItemTypeID == (short)WorkItemType.Disbursement).Select(wi => wi.EntryID)
+                        CostRecoveryIDs = deleted.Where(wi => wi.WorkItemTypeID == (short)WorkItemType.CostRecovery).Select(wi => wi.EntryID)
                             .ToArray()
                     };
                     updatedDates = new HashSet<DateTime>(updatedDates.Union(deleted.Select(we => we.StartTime.Date)));
@@ -926,7 +927,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             if (hasErrors && showErrorDialog)
             {
-                string[] errors = newOrUpdatedEntries?.Where(we => we.HasError).Select(we => string.Format("* {0} [{1}] {2}: {3}", we.StartTime, we.MatterDisplayName, we.Title, we.Error)).ToArray() ?? new string[0];
+                string[] errors = newOrUpdatedEntries?.Where(we => we.HasError).Select(we => string.Format("* {0} [{1}] {2}: {3}", we.StartTime, we.MatterDisplayName, we.Title, ((IDataErrorInfo)we).Error)).ToArray() ?? new string[0];
                 // At most five entries are listed, followed by an ellipsis.
                 if (errors.Length > 5)
                     errors = errors.Take(5).Union(new[] { "..." }).ToArray();
@@ -1150,11 +1151,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             WorkItemEntryReportData reportData = AccountingService.GetWorkItemEntryReport(criteria);
 
-            Reports.EmployeeTimeEntryReport report = ReportRegistryService.CreateReport<Reports.EmployeeTimeEntryReport>("report://Accounting/EmployeeTimeEntryReport");
+            Accounting.Reports.EmployeeTimeEntryReport report = ReportRegistryService.CreateReport<Accounting.Reports.EmployeeTimeEntryReport>("report://Accounting/EmployeeTimeEntryReport");
             report.SetData(reportData);
             report.CreateDocument();
 
-            PrintingService.ShowPrintPreview("Employee Time Entry Report", report, null);
+            PrintingService.ShowPrintPreview("Employee Time Entry Report", report, (EMailMessage)null);
         }
         #endregion
 
@@ -1188,7 +1189,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         public bool ValidateEntries()
         {
             bool success = true;
-            foreach (FormattedWorkItemEntry entry in allWorkItems.GetChanges(EntityChangeType.AddedOrModified))
+            foreach (FormattedWorkItemEntry entry in allWorkItems.GetChanges(EntityChangeType.Updates))
             {
                 // The &= keeps validating every entry so each one gets its own errors, instead of
                 // stopping at the first failure.
@@ -1255,7 +1256,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // Matter, rate, task type and unit checks apply only to last-saved entries or when
             // asFinalised is set; adjustments need only units.
-            if (entry.WorkItemStatus == (short)WorkItemStatusType.LastSaved || asFinalised)
+            if (entry.WorkItemStatus == (short)WorkItemStatusType.Finalized || asFinalised)
             {
                 if (entry.WorkItemTypeID != (short)WorkItemType.Adjustment)
                 {
@@ -1295,7 +1296,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             if (entry.EntryID == 0 && entry.Matter != null)
             {
                 // Check the intended matter status of a "new" matter
-                if (entry.Matter.Status == (short) MatterStatus.Completed || entry.Matter.Status == (short) MatterStatus.Destroyed || entry.Matter.Status == (short) MatterStatus.Closed)
+                if (entry.Matter.Status == (short) MatterStatusType.Completed || entry.Matter.Status == (short) MatterStatusType.Destroyed || entry.Matter.Status == (short) MatterStatusType.Closed)
                 {
                     success = false;
                     if (showErrors)
@@ -1304,7 +1305,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             }
 
 
-            if (!string.IsNullOrEmpty(entry.Error))
+            if (!string.IsNullOrEmpty(((IDataErrorInfo)entry).Error))
             {
                 success = false;
             }
@@ -1571,12 +1572,12 @@ namespace LANBEREX.SmartClient.Accounting.Views
         public UIMatterBillingStage FindBillingStages(long? matterId, long? currentStageId)
         {
             return AccountingClientServices.FindBillingStages(matterId, currentStageId
-                , BillingPlanActivityType.Entry);
+                , BillingPlanActivityType.Fees);
         }
 
         public UIMatterBillingStage FindBillingStage(long? matterId, long? currentStageId)
         {
-            UIMatterBillingStage allStages = AccountingClientServices.FindBillingStages(matterId, currentStageId, BillingPlanActivityType.Entry);
+            UIMatterBillingStage allStages = AccountingClientServices.FindBillingStages(matterId, currentStageId, BillingPlanActivityType.Fees);
 
             // Only two levels of stages are searched: the top stages and their direct children.
             foreach (var stage in allStages.ChildStages)

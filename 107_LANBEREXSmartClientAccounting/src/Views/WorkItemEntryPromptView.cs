@@ -280,7 +280,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
 						if (matterProperty?.PropertyValue.BooleanValue == true)
 						{
-							billingStatus = (short)BillingStatus.NoCharge;
+							billingStatus = (short)BillingStatusType.NonBillable;
 						}
 					}
 
@@ -522,9 +522,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			employeeBindingSource.DataSource = this.employees = employees;
 			// Only WriteOff, NoCharge and TaskCompleted can be picked here. A default status from
 			// the task type outside these has no matching display row.
-			billingStatusBindingSource.DataSource = billingStatusTypes.Where(bs => bs.Value == (short)BillingStatus.WriteOff ||
-																			   bs.Value == (short)BillingStatus.NoCharge ||
-																			   bs.Value == (short)BillingStatus.TaskCompleted);
+			billingStatusBindingSource.DataSource = billingStatusTypes.Where(bs => bs.Value == (short)BillingStatusType.WriteOff ||
+																			   bs.Value == (short)BillingStatusType.NonBillable ||
+																			   bs.Value == (short)BillingStatusType.TaskCompleted);
 			// The unit-counted entry type is kept out of the picker, so a user cannot select it by
 			// hand.
 			workItemTypeBindingSource.DataSource = workItemTypes.Where(it => it.Value != UnitCountedWorkItemTypeID).ToList();

@@ -213,6 +213,9 @@ namespace DevExpress.XtraBars
         /// <summary>The popup menu that the button's arrow (or the whole button, with ActAsDropDown) opens.</summary>
         public PopupMenu DropDownControl { get; set; }
         public bool ActAsDropDown { get; set; }
+        /// <summary>The widths of the button in a small ribbon group without and with its caption (kept; the tool strip sizes itself).</summary>
+        public int SmallWithoutTextWidth { get; set; }
+        public int SmallWithTextWidth { get; set; }
 
         bool HasDropDown { get { return DropDownControl != null && (ButtonStyle == BarButtonStyle.DropDown || ButtonStyle == BarButtonStyle.CheckDropDown); } }
 

@@ -29,6 +29,10 @@ namespace DevExpress.XtraEditors.Repository
         public bool Sorted { get { return sorted; } set { sorted = value; OnPropertiesChanged(); } }
         public int DropDownRows { get { return dropDownRows; } set { dropDownRows = value; OnPropertiesChanged(); } }
         public bool AutoComplete { get; set; } = true;
+        /// <summary>Whether a double click moves to the next item (kept; the WinForms list does not cycle).</summary>
+        public bool CycleOnDblClick { get; set; } = true;
+        /// <summary>Raised for the up and down keys or the wheel (the WinForms list moves its selection itself).</summary>
+        public event SpinEventHandler Spin;
 
         public event EventHandler SelectedIndexChanged { add { Events.AddHandler(selectedIndexChanged, value); } remove { Events.RemoveHandler(selectedIndexChanged, value); } }
         public event EventHandler SelectedValueChanged { add { Events.AddHandler(selectedValueChanged, value); } remove { Events.RemoveHandler(selectedValueChanged, value); } }

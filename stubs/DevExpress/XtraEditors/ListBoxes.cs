@@ -13,8 +13,10 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-    public class ListBoxControl : ListBox
+    public class ListBoxControl : ListBox, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         readonly UserLookAndFeel lookAndFeel;
         readonly AppearanceObject appearance = new AppearanceObject();
         SortOrder sortOrder;

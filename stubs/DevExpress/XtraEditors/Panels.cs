@@ -20,6 +20,9 @@ namespace DevExpress.XtraEditors
         ContentAlignment contentImageAlignment = ContentAlignment.MiddleCenter;
         ToolTipController toolTipController;
 
+        /// <summary>Whether a disabled panel is painted greyed (kept; WinForms paints it as it is).</summary>
+        public bool UseDisabledStatePainter { get; set; } = true;
+
         public PanelControl()
         {
             lookAndFeel = new UserLookAndFeel(this);

@@ -37,6 +37,9 @@ namespace DevExpress.XtraSpellChecker
         /// <summary>Checks the control's text (the stand-in finds nothing to correct).</summary>
         public void Check(Control control) { }
 
+        /// <summary>Whether the control holds text the checker can check: a text box or a text editor.</summary>
+        public bool CanCheck(Control control) { return control is TextBoxBase || control is DevExpress.XtraEditors.TextEdit; }
+
         /// <summary>Whether the text holds a misspelled word (the stand-in finds none).</summary>
         public bool IsMisspelledWord(string text, CultureInfo culture) { return false; }
     }

@@ -85,6 +85,12 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonBarItems Items { get { return items; } }
         /// <summary>The manager that the ribbon's items and popup menus share.</summary>
         public BarManager Manager { get { return manager; } }
+
+        /// <summary>Opens the popup menu where the control is right-clicked.</summary>
+        public void SetPopupContextMenu(Control control, PopupMenu menu)
+        {
+            control.MouseUp += (s, e) => { if (e.Button == MouseButtons.Right) menu.ShowPopup(control.PointToScreen(e.Location)); };
+        }
         public BarItemLinkCollection PageHeaderItemLinks { get { return pageHeaderItemLinks; } }
         public RepositoryItemCollection RepositoryItems { get { return repositoryItems; } }
         public RibbonQuickAccessToolbar Toolbar { get { return toolbar; } }

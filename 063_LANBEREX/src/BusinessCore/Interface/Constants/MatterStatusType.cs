@@ -21,5 +21,11 @@ namespace LANBEREX.BusinessCore.Interface.Constants
 		Completed = 2,
 		[EnumInfo("Not Proceeding")]
 		NotProceeding = 3,
+		// another version's statuses that 107's time entry list presenter names, with no counterpart here:
+		// no new entries are recorded against a closed or destroyed matter
+		[EnumInfo("Closed")]
+		Closed = 4,
+		[EnumInfo("Destroyed")]
+		Destroyed = 5,
 	}
 }

@@ -856,6 +856,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public void SetFocusedRowCellValue(GridColumn column, object value) { SetRowCellValue(FocusedRowHandle, column, value); }
         public void SetFocusedRowCellValue(string fieldName, object value) { SetRowCellValue(FocusedRowHandle, fieldName, value); }
         public void SetFocusedValue(object value) { SetRowCellValue(FocusedRowHandle, FocusedColumn, value); }
+        public object GetFocusedValue() { return GetRowCellValue(FocusedRowHandle, FocusedColumn); }
 
         /// <summary>Starts an edit of the row's object (IEditableObject) so that the changes can be cancelled.</summary>
         void BeginRowEdit(int rowHandle)

@@ -152,6 +152,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool AutoWidth { get; set; } = true;
         public bool ExpandAllDetails { get; set; }
         public bool PrintDetails { get; set; }
+        public bool PrintVertLines { get; set; } = true;
     }
 
     /// <summary>The appearances a grid view paints its parts with.</summary>

@@ -100,6 +100,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public int ColumnPanelRowHeight { get { return columnPanelRowHeight; } set { columnPanelRowHeight = value; LayoutChanged(); } }
         public int GroupRowHeight { get; set; } = -1;
         public int FooterPanelHeight { get; set; } = -1;
+        /// <summary>The width of the line beside fixed columns.</summary>
+        public int FixedLineWidth { get; set; } = 2;
         public int DetailHeight { get { return detailHeight; } set { detailHeight = Math.Max(50, value); LayoutChanged(); } }
         public int HorzScrollStep { get; set; } = 3;
         public int IndicatorWidth { get; set; } = -1;

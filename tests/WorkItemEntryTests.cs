@@ -1,0 +1,67 @@
+using System;
+using System.Linq;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using LANBEREX.Accounting.Interface.Constants;
+using LANBEREX.Accounting.Interface.DataTypes;
+using LANBEREX.Infrastructure.Domain;
+using LANBEREX.SmartClient.Accounting.Views;
+using LANBEREX.WebService.ServiceContracts;
+using Microsoft.Practices.CompositeUI;
+using Xunit;
+
+namespace Program.Tests
+{
+    // 107's time entry list: the rules its presenter applies to an entry.
+    public class WorkItemEntryTests
+    {
+        class Answering<T> : RealProxy
+        {
+            readonly Func<string, object[], object> answer;
+
+            public Answering(Func<string, object[], object> answer) : base(typeof(T))
+            {
+                this.answer = answer;
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                return new ReturnMessage(answer(call.MethodName, call.InArgs), null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void RateLookup_TheEntrysMostSpecificApplicableRateIsOffered()
+        {
+            var rates = new[]
+            {
+                new RateDefinition { RateTypeID = 1, Amount = 200m, IsDefault = true },
+                new RateDefinition { RateTypeID = 2, Amount = 250m, EmployeeID = 5 },
+                new RateDefinition { RateTypeID = 3, Amount = 400m, MatterID = 8 },
+                new RateDefinition { RateTypeID = 4, Amount = 350m, MatterID = 7, EmployeeID = 5 },
+                new RateDefinition { RateTypeID = 5, Amount = 500m, MatterID = 7, EffectiveTo = new DateTime(2020, 1, 1) },
+            };
+            var presenter = new WorkItemEntryListViewPresenter { WorkItem = new WorkItem() };
+            presenter.AccountingService = (IAccountingService)new Answering<IAccountingService>((name, args) =>
+                name == "FindRateSetAggregate" ? new RateSetSimpleAggregate { DefaultRateSetID = 1 }
+                : name == "FindRateDefinitions" ? (object)rates
+                : throw new InvalidOperationException(name)).GetTransparentProxy();
+
+            // Matter 7's rate for employee 5 outranks the employee's and the default rate; matter 8's does not
+            // apply, nor does matter 7's rate that ended before the entry.
+            var offered = presenter.FindRateDefinitions(new BillingRateExpressionCriteria
+            {
+                MatterID = 7, ClientID = 3, EmployeeID = 5, Time = new DateTime(2026, 3, 2)
+            });
+            Assert.Equal(new[] { 350m }, offered.Select(r => r.Amount));
+
+            // Employee 6 on matter 9, for which no rate is set, is offered the default rate.
+            offered = presenter.FindRateDefinitions(new BillingRateExpressionCriteria
+            {
+                MatterID = 9, ClientID = 3, EmployeeID = 6, Time = new DateTime(2026, 3, 2)
+            });
+            Assert.Equal(new[] { 200m }, offered.Select(r => r.Amount));
+        }
+    }
+}
