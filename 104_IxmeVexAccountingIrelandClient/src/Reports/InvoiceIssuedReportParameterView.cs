@@ -507,5 +507,26 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
                 GroupBy = GroupBy
             };
         }
+
+        /// <summary>
+        /// The invoice ledger criteria the editors hold: the period, the division, the grouping, and each filter
+        /// whose box is ticked and whose editor holds a value.
+        /// </summary>
+        public IrishInvoiceLedgerReportCriteria GetInvoiceLedgerReportCriteria()
+        {
+            var criteria = GetCriteria();
+            return new IrishInvoiceLedgerReportCriteria
+            {
+                Period = new LANBEREX.Infrastructure.Library.DataTypes.Range<DateTime>(criteria.From, criteria.To),
+                DivisionID = criteria.DivisionID,
+                ActingPersonID = criteria.FeeEarnerID,
+                ClientID = criteria.ClientID,
+                MatterID = criteria.MatterID,
+                MatterCategories = criteria.Worktype == null ? null : new[] { criteria.Worktype },
+                Department = criteria.Department,
+                ClientLabel = criteria.ClientLabel,
+                GroupByAdvanced = criteria.GroupBy
+            };
+        }
     }
 }

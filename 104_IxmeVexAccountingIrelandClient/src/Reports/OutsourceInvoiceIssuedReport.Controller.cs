@@ -118,7 +118,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
             // entry transactions.
             _criteria.TransactionTypes = new TransactionType[]
             {
-                TransactionType.BillEntryTransaction,
+                TransactionType.Sale,
             };
             _data = IrishAccountingService.GetInvoiceLedgerReport( _criteria );
             _employeeNameMap = IrishAccountingService.GetEmployeeNameMapping();

@@ -335,9 +335,8 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
                                        || invoiceTypeGrouped.Key == LANBEREX.Accounting.Interface.Constants.InvoiceItemType.OutsourceInvoice ? feeEarner.Amount.Value : 0.0m,
                             FeeEarnerID = feeEarner.FeeEarnerID != null ? feeEarner.FeeEarnerID : invoice.ActingPersonID,
                             InvoiceNumber = invoice.InvoiceNumber,
-                            Fees = (invoiceTypeGrouped.Key == LANBEREX.Accounting.Interface.Constants.InvoiceItemType.Lump
-                                   || invoiceTypeGrouped.Key == LANBEREX.Accounting.Interface.Constants.InvoiceItemType.WipCompleted
-                                   || invoiceTypeGrouped.Key == LANBEREX.Accounting.Interface.Constants.InvoiceItemType.WipTime)
+                            // another version's fee kinds (lump sum, WIP time, completed WIP) are all this version's Fee
+                            Fees = invoiceTypeGrouped.Key == LANBEREX.Accounting.Interface.Constants.InvoiceItemType.Fee
                                        ? feeEarner.Amount.Value : 0.0m,
                             InvoiceDate = invoice.InvoiceDate,
                             MatterName = invoice.MatterTitle,

@@ -268,6 +268,12 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// User-defined accounts share the single value 900, so they are not told apart by type.
         /// </summary>
         [EnumInfo("Standard", "A user-defined general ledger account")]
-        Standard = 900
+        Standard = 900,
+
+        /// <summary>
+        /// A control account; 104's outsource invoice issued report totals their journals over its period.
+        /// </summary>
+        [EnumInfo("Control Account")]
+        Controller = 901
     }
 }

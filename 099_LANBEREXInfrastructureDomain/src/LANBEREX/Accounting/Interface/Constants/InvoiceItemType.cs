@@ -40,5 +40,7 @@ namespace LANBEREX.Accounting.Interface.Constants
         // another version's names that the accounting reports (029) use, with no counterpart here
         Refund = 10,
         SupplierChargeDisbursement = 11,
+        // an outsourced invoice passed on to the client; 104's outsource invoice issued report lists it with the disbursements
+        OutsourceInvoice = 12,
     }
 }

@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Threading;
+using DevExpress.XtraReports.UI;
+using IxmeVex.Accounting.Ireland.Client.Reports;
+using IxmeVex.Accounting.Ireland.Interface;
+using IxmeVex.Accounting.Ireland.Interface.DataTypes;
+using IxmeVex.Accounting.Ireland.Interface.Services;
+using LANBEREX.Accounting.Interface.Constants;
+using LANBEREX.Infrastructure.Domain;
+using LANBEREX.Infrastructure.Domain.DataTypes;
+using LANBEREX.Infrastructure.Interface.Services;
+using LANBEREX.SmartClient.Accounting.Interface.Services;
+using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
+using LANBEREX.SmartClient.Infrastructure.Interface.Services;
+using LANBEREX.WebService.ServiceContracts;
+using Microsoft.Practices.CompositeUI;
+using Xunit;
+
+namespace Program.Tests
+{
+    // 104 and 106: the Irish accounting client's outsource invoice issued report, run from its parameter view through
+    // its controller to the accounting services (stood in for by the calls' answers) and the report's lines.
+    public class IrishModuleTests
+    {
+        // Answers a service's calls by the method's name; every call is noted.
+        private class Service<T> : RealProxy
+        {
+            private readonly Func<string, object[], object> answer;
+
+            private Service(Func<string, object[], object> answer) : base(typeof(T))
+            {
+                this.answer = answer;
+            }
+
+            public static T Answering(Func<string, object[], object> answer)
+            {
+                return (T)new Service<T>(answer).GetTransparentProxy();
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                return new ReturnMessage(answer(call.MethodName, call.InArgs), null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        private static void Set(object view, string editor, string member, object value)
+        {
+            object control = view.GetType().GetField(editor, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            control.GetType().GetProperty(member).SetValue(control, value);
+        }
+
+        private static IrishInvoiceLedgerReportRow Invoice(string number, string matter, long actingPersonId, bool reversal, params FeeEarnerInvoiceComponent[] components)
+        {
+            return new IrishInvoiceLedgerReportRow
+            {
+                InvoiceNumber = number, MatterNumber = matter, ClientID = 3, ClientName = "Murphy", InvoiceDate = new DateTime(2024, 2, 9),
+                ActingPersonID = actingPersonId, IsReversal = reversal, Components = components.ToList(),
+            };
+        }
+
+        [Fact]
+        public void TheOutsourceInvoiceIssuedReportAsksForTheSalesOfThePeriodAndListsTheDepartmentsItemsWithTheirFeesAndVat()
+        {
+            IrishInvoiceLedgerReportCriteria asked = null;
+            var data = new IrishInvoiceLedgerReportData
+            {
+                PeriodStart = new DateTime(2024, 1, 1),
+                PeriodEnd = new DateTime(2024, 3, 31),
+                Rows = new List<IrishInvoiceLedgerReportRow>
+                {
+                    Invoice("INV-0107", "M-0042", 11, false,
+                        new FeeEarnerInvoiceComponent { InvoiceItemType = InvoiceItemType.Fee, Amount = new Amount(100m, 23m) },
+                        new FeeEarnerInvoiceComponent { InvoiceItemType = InvoiceItemType.OutsourceInvoice, Amount = new Amount(50m, 0m) }),
+                    Invoice("INV-0108", "M-0042", 11, true,
+                        new FeeEarnerInvoiceComponent { InvoiceItemType = InvoiceItemType.Fee, Amount = new Amount(40m, 9.2m) }),
+                    Invoice("INV-0109", "M-0077", 12, false,
+                        new FeeEarnerInvoiceComponent { InvoiceItemType = InvoiceItemType.Fee, Amount = new Amount(900m, 207m) }),
+                },
+            };
+            var workItem = new WorkItem();
+            workItem.Services.Add<IIrishAccountingService>(Service<IIrishAccountingService>.Answering((name, args) =>
+            {
+                switch (name)
+                {
+                    case "GetInvoiceLedgerReport": asked = (IrishInvoiceLedgerReportCriteria)args[0]; return data;
+                    case "GetEmployeeNameMapping": return new Dictionary<long, string> { { 11, "A. Byrne" }, { 12, "C. Walsh" } };
+                    case "GetEmployeeDepartmentMapping": return new Dictionary<long, string> { { 11, "Conveyancing" }, { 12, "Probate" } };
+                    case "GetClientLabels": return new Dictionary<long, string>();
+                    default: return new IrishJournalEntrySummaryReportData { Rows = new List<IrishJournalEntrySummaryReportDataRow>() };
+                }
+            }));
+            workItem.Services.Add<IAccountingService>(Service<IAccountingService>.Answering((name, args) => new[] { new Account { AccountID = 5 } }));
+            workItem.Services.Add<IBusinessCoreService>(Service<IBusinessCoreService>.Answering((name, args) => null));
+            workItem.Services.Add<IAccountingClientService>(Service<IAccountingClientService>.Answering((name, args) => null));
+            workItem.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Answering((name, args) => null));
+            workItem.Services.Add<IReportRegistryService>(Service<IReportRegistryService>.Answering((name, args) => null));
+            var controller = workItem.Items.AddNew<OutsourceInvoiceIssuedReportController>();
+            controller.ReportInfo = new ReportInfo("report://Accounting/Ireland/OutsourceInvoiceIssuedReport");
+            var context = new ReportContext();
+
+            controller.ConstructReport(context);
+            var view = controller.ParameterView;
+            Set(view, "invoiceDateFromDateEdit", "DateTime", data.PeriodStart);
+            Set(view, "invoiceDateToDateEdit", "DateTime", data.PeriodEnd);
+            Set(view, "departmentCheckEdit", "Checked", true);
+            Set(view, "departmentComboBoxEdit", "EditValue", "Conveyancing");
+            Set(view, "groupByComboBoxEdit", "SelectedIndex", 0);
+            Assert.True(controller.PrepareCriteria(context));
+            controller.Execute(context, CancellationToken.None);
+            controller.DisplayReport(context);
+
+            Assert.Equal(new[] { TransactionType.Sale }, asked.TransactionTypes);
+            Assert.Equal(data.PeriodStart, asked.Period.Min);
+            Assert.Equal("Conveyancing", asked.Department);
+            var lines = ((XtraReport)controller.Report).Pages.SelectMany(p => p.Lines).ToList();
+            Assert.Contains(lines, line => line.Contains("INV-0107  Murphy  M-0042  A. Byrne  Conveyancing  100  0.0  0.0  23  123.0"));
+            Assert.Contains(lines, line => line.Contains("INV-0107  Murphy  M-0042  A. Byrne  Conveyancing  0.0  50  0.0  0  50.0"));
+            Assert.Contains(lines, line => line.Contains("INV-0108") && line.EndsWith("-40.0  0.00  0.00  -9.20  -49.20"));
+            Assert.DoesNotContain(lines, line => line.Contains("INV-0109"));
+        }
+    }
+}
