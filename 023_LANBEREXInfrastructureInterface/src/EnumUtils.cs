@@ -81,7 +81,7 @@ namespace LANBEREX.Infrastructure.Interface
             return GetDescription(TEnum.GetField(name));
         }
 
-        public static string GetDisplayName<TEnum>(string constValue)
+        public static string GetDisplayName<TEnum>(this string constValue)
         {
             // Same lookup as GetDescription<TEnum>(string); the same string-only and unique-value
             // rules apply.

@@ -14,6 +14,9 @@ namespace LANBEREX.Accounting.Interface.Constants
 		[EnumInfo("Rejected")]
 		Rejected = 2,
 		[EnumInfo("Cancelled")]
-		Cancelled = 3
+		Cancelled = 3,
+		// the approval notification (107's ApprovalNotificationUIControllerFactory) opens a task of any other status
+		[EnumInfo("None")]
+		None = 4
 	}
 }

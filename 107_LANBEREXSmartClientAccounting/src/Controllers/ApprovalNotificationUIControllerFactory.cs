@@ -225,7 +225,7 @@ internal class ApprovalNotificationUIController : NotificationUIController
     /// <summary>
     /// Opening is allowed for every status except None.
     /// </summary>
-    public override bool CanOpen => _task.Status != ApprovalTaskStatuses.None;
+    public override bool CanOpen => _task.Status != (short)ApprovalStatus.None;
 
     public override ActionMenuItem GetOpenAction(UINotification notification)
     {

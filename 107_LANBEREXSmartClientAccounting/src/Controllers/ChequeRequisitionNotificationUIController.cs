@@ -55,7 +55,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
                 return new ActionMenuItem[] { issueAction, rejectAction };
             if (_uiChequeReq.Status == (int)ChequeRequisitionStatus.Pending)
                 return new ActionMenuItem[] { approveAction };
-            if (_uiChequeReq.Status == (int)ChequeRequisitionStatus.New)
+            if (_uiChequeReq.Status == (int)ChequeRequisitionStatus.Pending)
                 return new ActionMenuItem[] { approveAction, rejectAction };
             return new ActionMenuItem[0];
         }
@@ -97,7 +97,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
             {
                 ChequeRequisition = new UIChequeRequisition(EntityTxService.Translate<ChequeRequisition>(chequeReq), WorkItem),
             });
-            PrintingService.ShowPrintPreview("Payment Requisitions Forms", report, null);
+            PrintingService.ShowPrintPreview("Payment Requisitions Forms", report);
         }
 
         /// <summary>
@@ -137,7 +137,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
 
             // Only New requisitions open for full editing; every other status opens for a status
             // change to its current status.
-            if (chequeReq.Status == (int)ChequeRequisitionStatus.New)
+            if (chequeReq.Status == (int)ChequeRequisitionStatus.Pending)
             {
                 chequeReqView.LoadForEdit(chequeReq.ChequeRequisitionID);
             }

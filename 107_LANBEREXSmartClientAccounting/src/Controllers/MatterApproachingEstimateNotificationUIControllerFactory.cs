@@ -86,7 +86,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
                 catch (System.ServiceModel.FaultException<LANBEREX.WebService.ServiceContracts.Exceptions.BusinessCoreFault> ex)
                 {
                     // Ignore missing matter notification.
-                    if (ex.Detail.ErrorCode == LANBEREX.WebService.ServiceContracts.BusinessCoreErrorCodes.DATA_NOT_FOUND)
+                    if (ex.Detail.ErrorCode == LANBEREX.WebService.ServiceContracts.BusinessCore.Constants.BusinessCoreErrorCode.DATA_NOT_FOUND)
                     {
                         // A matter that no longer exists is skipped rather than shown; any other
                         // business fault is rethrown.

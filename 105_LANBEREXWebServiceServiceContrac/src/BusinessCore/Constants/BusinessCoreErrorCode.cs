@@ -56,5 +56,12 @@ namespace LANBEREX.WebService.ServiceContracts.BusinessCore.Constants
 		/// </summary>
 		[EnumInfo("Insufficient permission to view client", "You do no have sufficient permission to view the client. Please contact your office admin")]
 		CannotViewClientByPermission = 700,
+
+		/// <summary>
+		/// The error code for data asked for that no longer exists (107's matter approaching estimate
+		/// notifications skip a matter so).
+		/// </summary>
+		[EnumInfo("DataNotFound", "{0} not found")]
+		DATA_NOT_FOUND = 800,
 	}
 }
