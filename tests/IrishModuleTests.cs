@@ -18,6 +18,7 @@ using LANBEREX.SmartClient.Accounting.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.WebService.ServiceContracts;
+using LANBEREX.WebService.ServiceContracts.DataTypes;
 using Microsoft.Practices.CompositeUI;
 using Xunit;
 
@@ -49,9 +50,14 @@ namespace Program.Tests
             }
         }
 
+        private static object Field(object view, string name)
+        {
+            return view.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+        }
+
         private static void Set(object view, string editor, string member, object value)
         {
-            object control = view.GetType().GetField(editor, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            object control = Field(view, editor);
             control.GetType().GetProperty(member).SetValue(control, value);
         }
 
@@ -123,6 +129,56 @@ namespace Program.Tests
             Assert.Contains(lines, line => line.Contains("INV-0107  Murphy  M-0042  A. Byrne  Conveyancing  0.0  50  0.0  0  50.0"));
             Assert.Contains(lines, line => line.Contains("INV-0108") && line.EndsWith("-40.0  0.00  0.00  -9.20  -49.20"));
             Assert.DoesNotContain(lines, line => line.Contains("INV-0109"));
+        }
+
+        [Fact]
+        public void TheInvoiceAllocationReportAsksForTheMattersTickedInvoicesAndListsEachFeeEarnersShare()
+        {
+            InvoiceAllocationReportCriteria asked = null;
+            var matter = new LANBEREX.SmartClient.BusinessCore.BusinessEntities.FormattedMatter(new Matter { MatterID = 42, MatterNumber = "M-0042" });
+            var invoices = new[] { "INV-0107", "INV-0108" }.Select(n => new InvoiceSummary { Invoice = new Invoice { InvoiceNumber = n } }).ToList();
+            var workItem = new WorkItem();
+            workItem.Services.Add<IAccountingService>(Service<IAccountingService>.Answering((name, args) =>
+                name == "FindInvoicesByMatter" && (long)args[0] == 42 ? new LANBEREX.Infrastructure.Interface.PagedList<InvoiceSummary>(invoices, 2, 0, 10) : null));
+            workItem.Services.Add<IIrishAccountingService>(Service<IIrishAccountingService>.Answering((name, args) =>
+            {
+                asked = (InvoiceAllocationReportCriteria)args[0];
+                return new InvoiceAllocationBreakdownReportData
+                {
+                    MatterNumber = "M-0042",
+                    Rows = new List<InvoiceAllocationBreakdownReportDataRow>
+                    {
+                        new InvoiceAllocationBreakdownReportDataRow
+                        {
+                            InvoiceNumber = "INV-0108", InvoiceStatus = "Issued",
+                            FeeEarnerRows = new List<InvoiceAllocationBreakdownFeeEarnerReportDataRow>
+                            {
+                                new InvoiceAllocationBreakdownFeeEarnerReportDataRow { FeeEarnerName = "A. Byrne", Amount = 300m, Discount = 30m, AfterDiscount = 270m },
+                                new InvoiceAllocationBreakdownFeeEarnerReportDataRow { FeeEarnerName = "C. Walsh", Amount = 100m, Discount = 10m, AfterDiscount = 90m },
+                            },
+                        },
+                    },
+                };
+            }));
+            workItem.Services.Add<IReportRegistryService>(Service<IReportRegistryService>.Answering((name, args) => null));
+            var controller = workItem.Items.AddNew<InvoiceAllocationReportController>();
+            controller.ReportInfo = new ReportInfo("report://Accounting/Ireland/InvoicesAllocationReport");
+            var context = new ReportContext();
+
+            controller.ConstructReport(context);
+            var view = controller.ParameterView;
+            Assert.False(controller.PrepareCriteria(context));
+            Set(view, "matterButtonEdit", "EditValue", matter);
+            ((DevExpress.XtraEditors.CheckedListBoxControl)Field(view, "invoicesListBox")).Items[0].CheckState = System.Windows.Forms.CheckState.Unchecked;
+            Assert.True(controller.PrepareCriteria(context));
+            controller.Execute(context, CancellationToken.None);
+            controller.DisplayReport(context);
+
+            Assert.Equal(42, asked.MatterID);
+            Assert.Equal(new[] { "INV-0108" }, asked.Invoices.Select(i => i.Invoice.InvoiceNumber));
+            var lines = ((XtraReport)controller.Report).Pages.SelectMany(p => p.Lines).ToList();
+            Assert.Contains(lines, line => line.Contains("INV-0108") && line.Contains("A. Byrne") && line.EndsWith("300  30  270"));
+            Assert.Contains(lines, line => line.Contains("INV-0108") && line.Contains("C. Walsh") && line.EndsWith("100  10  90"));
         }
     }
 }

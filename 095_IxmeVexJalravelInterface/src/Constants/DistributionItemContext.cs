@@ -10,6 +10,9 @@ namespace IxmeVex.Jalravel.Interface.Constants
 		[LANBEREX.Infrastructure.Interface.EnumInfo("Matter")]
 		Matter,
 		[LANBEREX.Infrastructure.Interface.EnumInfo("Supplier")]
-		Supplier
+		Supplier,
+		// items distributed as a Word document; 104's module controller registers its invoices, statements and notes so
+		[LANBEREX.Infrastructure.Interface.EnumInfo("Word Document")]
+		WordDocument
 	}
 }

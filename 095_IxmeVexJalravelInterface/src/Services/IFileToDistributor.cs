@@ -9,7 +9,7 @@ namespace IxmeVex.Jalravel.Interface.Services
         /// <summary>
         /// The uniqueName is taken to be the key of the dictionary GetRegisteredItems returns.
         /// </summary>
-        void RegisterItemType(string displayName, string uniqueName, DistributionItemContext context, bool isMapped);
+        void RegisterItemType(string displayName, string uniqueName, DistributionItemContext context = DistributionItemContext.Client, bool isMapped = false);
 
         IDictionary<string, DistributableTypeInfo> GetRegisteredItems();
     }
