@@ -165,6 +165,25 @@ namespace LANBEREX.SmartClient.Accounting
             FindBySearchCriteria(criteria, pageInfo);
         }
 
+        public void FindByClientID(long clientId)
+        {
+            FindBySearchCriteria(new InvoiceSearchCriteria { ClientID = clientId }, new PageInfo(0, 200));
+        }
+
+        public void FindByMatterID(long matterId)
+        {
+            FindBySearchCriteria(new InvoiceSearchCriteria { MatterID = matterId }, new PageInfo(0, 200));
+        }
+
+        /// <summary>
+        /// The account summaries of the given matters, by matter id, in one unpaged query.
+        /// </summary>
+        public IDictionary<long, UIMatterAccountSummary> GetMatterSummaries(long[] matterIds)
+        {
+            return AccountingService.FindMatterAccountSummaries(new LANBEREX.BusinessCore.Interface.DataTypes.MatterSearchCriteria { MatterIDs = matterIds }, null, new PageInfo(0, int.MaxValue))
+                                    .ToDictionary(ms => ms.MatterID, GetAccountingSummary);
+        }
+
         public async Task FindBySearchCriteria(InvoiceSearchCriteria criteria, PageInfo pageInfo)
         {
             // Stored before the busy check so the newest criteria win even when this call is
@@ -262,10 +281,10 @@ namespace LANBEREX.SmartClient.Accounting
             if (invoices.Length == 1)
             {
                 var invoice = invoices[0];
-                if (invoice.Status == InvoiceStatus.Draft || invoice.Status == InvoiceStatus.Finalised)
+                if (invoice.Status == (short)InvoiceStatusType.Draft || invoice.Status == (short)InvoiceStatusType.Finalised)
                     AccountingService.CancelInvoice(DateTime.Now, invoice.InvoiceID, string.Empty);
 
-                if (invoice.Status == InvoiceStatus.Issued || invoice.Status == InvoiceStatus.Overdue)
+                if (invoice.Status == (short)InvoiceStatusType.Issued || invoice.Status == (short)InvoiceStatusType.Overdue)
                     CancelInvoice(invoice);
             }
             else
@@ -432,7 +451,7 @@ namespace LANBEREX.SmartClient.Accounting
         {
             var invoice = EntityTranslatorService.Translate<FormattedInvoice>(AccountingService.GetInvoiceByID(invoiceID));
 
-            if (invoice.Status == InvoiceStatus.Issued)
+            if (invoice.Status == (short)InvoiceStatusType.Issued)
             {
                 this.WorkItem.EventTopics["DocumentQuickFileRequested"].Fire(this, new EventArgs<DocumentQuickFileRequestEventArgs>(CreateDocumentQuickFileRequestEventArgs(invoice)), null, PublicationScope.Global);
             }
@@ -544,7 +563,7 @@ namespace LANBEREX.SmartClient.Accounting
                 foreach (var inv in invoices)
                 {
                     // One invalid invoice stops the whole batch, so nothing is marked sent.
-                    if (inv.Status != InvoiceStatus.Issued)
+                    if (inv.Status != (short)InvoiceStatusType.Issued)
                     {
                         ShowMessageDialog("Only Issued Invoices can me marked as sent", "Mark Invoice", MessageBoxIcon.Error, MessageBoxButtons.OK);
                         return;
@@ -570,7 +589,7 @@ namespace LANBEREX.SmartClient.Accounting
             {
                 // The batch is all or nothing: any non-Draft invoice cancels it before the service
                 // call.
-                if (inv.Status != InvoiceStatus.Draft)
+                if (inv.Status != (short)InvoiceStatusType.Draft)
                 {
                     ShowMessageDialog("Only Draft Invoices can me marked as approved", "Mark Invoice", MessageBoxIcon.Error, MessageBoxButtons.OK);
                     return;

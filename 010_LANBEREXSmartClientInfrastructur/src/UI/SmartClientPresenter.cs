@@ -366,6 +366,11 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
             return this.MessageBoxService.Show(text, caption, buttons, MessageBoxIcon.Information, defaultButton);
         }
 
+        public DialogResult ShowMessageDialog(string text, string caption, MessageBoxIcon icon)
+        {
+            return this.MessageBoxService.Show(text, caption, MessageBoxButtons.OK, icon);
+        }
+
         public DialogResult ShowMessageDialog(string text, string caption, MessageBoxIcon icon, MessageBoxButtons buttons)
         {
             return this.MessageBoxService.Show(text, caption, buttons, icon);

@@ -27,6 +27,11 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
 		void PerformSearch(string keywords);
 
 		bool Visible { get; set; }
+		bool Enabled { get; set; }
+		/// <summary>
+		/// The button that runs the search (the invoice list gives it a tooltip).
+		/// </summary>
+		DevExpress.XtraEditors.SimpleButton SearchDropDownButton { get; }
 		bool HideKeywordPanel { get; set; }
 		bool AdvancedOptionsVisible { get; set; }
 		/// <summary>

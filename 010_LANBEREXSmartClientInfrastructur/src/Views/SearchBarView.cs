@@ -69,6 +69,11 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
             get { return searchCriteria; }
         }
 
+        public SimpleButton SearchDropDownButton
+        {
+            get { return searchButton; }
+        }
+
         public bool HideKeywordPanel
         {
             get { return !keywordPanel.Visible; }

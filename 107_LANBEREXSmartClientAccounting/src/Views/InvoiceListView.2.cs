@@ -18,6 +18,8 @@ using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.Infrastructure.Domain;
+using LANBEREX.Infrastructure.Domain.Constants.Accounting;
+using LANBEREX.Accounting.Interface.Security;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.BusinessCore.Interface.Constants;
 

@@ -24,6 +24,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
     using DevExpress.XtraBars;
 
     using LANBEREX.Infrastructure.Domain;
+    using LANBEREX.Accounting.Interface.Constants;
     using LANBEREX.Infrastructure.Library;
     using LANBEREX.Infrastructure.Resources;
     using LANBEREX.Infrastructure.Security;
@@ -57,29 +58,29 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // permission, and finalised, payable or approved invoices need CanCancelFinalise.
             // Cancelled invoices can never be cancelled again.
             actionState.Cancel =
-                current.Status != (short)InvoiceStatusCode.Cancelled &&
-                ((current.Status == (short)InvoiceStatusCode.Draft && CanDraft) || current.Status == (short)InvoiceStatusCode.Rejected
-                || ((current.Status == (short)InvoiceStatusCode.Finalised || current.Status == (short)InvoiceStatusCode.Payable || current.Status == (short)InvoiceStatusCode.Approved) && CanCancelFinalise));
+                current.Status != (short)InvoiceStatusType.Cancelled &&
+                ((current.Status == (short)InvoiceStatusType.Draft && CanDraft) || current.Status == (short)InvoiceStatusType.Rejected
+                || ((current.Status == (short)InvoiceStatusType.Issued || current.Status == (short)InvoiceStatusType.Issued || current.Status == (short)InvoiceStatusType.Approved) && CanCancelFinalise));
 
             // Receipt and ApplyCredit always share one value. Both need CanOfficePost and an
             // invoice that has left draft or rejected and is not cancelled.
             actionState.Receipt = actionState.ApplyCredit =
-                current.Status != (short)InvoiceStatusCode.Cancelled &&
-                current.Status != (short)InvoiceStatusCode.Draft &&
-                current.Status != (short)InvoiceStatusCode.Rejected &&
+                current.Status != (short)InvoiceStatusType.Cancelled &&
+                current.Status != (short)InvoiceStatusType.Draft &&
+                current.Status != (short)InvoiceStatusType.Rejected &&
                 CanOfficePost;
 
             actionState.WriteOff =
-                current.Status != (short)InvoiceStatusCode.Cancelled &&
-                current.Status != (short)InvoiceStatusCode.Draft &&
-                current.Status != (short)InvoiceStatusCode.Rejected &&
+                current.Status != (short)InvoiceStatusType.Cancelled &&
+                current.Status != (short)InvoiceStatusType.Draft &&
+                current.Status != (short)InvoiceStatusType.Rejected &&
                 CanWriteOff;
 
             // Rejected invoices can be edited without any permission check; drafts need CanDraft,
             // and finalised, approved and payable invoices need CanFinalise.
             actionState.Edit = 
-                ((current.Status == (short)InvoiceStatusCode.Draft && CanDraft) || current.Status == (short)InvoiceStatusCode.Rejected ||
-                 (current.Status == (short)InvoiceStatusCode.Finalised && CanFinalise) || (current.Status == (short)InvoiceStatusCode.Approved && CanFinalise) || (current.Status == (short)InvoiceStatusCode.Payable && CanFinalise));
+                ((current.Status == (short)InvoiceStatusType.Draft && CanDraft) || current.Status == (short)InvoiceStatusType.Rejected ||
+                 (current.Status == (short)InvoiceStatusType.Issued && CanFinalise) || (current.Status == (short)InvoiceStatusType.Approved && CanFinalise) || (current.Status == (short)InvoiceStatusType.Issued && CanFinalise));
 
             // This is a service call made for every invoice evaluated, so a multi-row selection
             // causes one round trip per selected row.
@@ -89,27 +90,27 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // Finalise is offered only when the service returned no IDs for this invoice; when it
             // returned one, the invoice goes through Seek Approval instead, so the two actions are
             // never both enabled for the same invoice.
-            actionState.Finalise = instalmentPlan.Count() == 0 && (current.Status == (short) InvoiceStatusCode.Draft && CanFinalise);
+            actionState.Finalise = instalmentPlan.Count() == 0 && (current.Status == (short) InvoiceStatusType.Draft && CanFinalise);
 
-            actionState.IssueCredit = (current.Status == (short)InvoiceStatusCode.Finalised || current.Status == (short)InvoiceStatusCode.Approved) && CanOfficePost;
+            actionState.IssueCredit = (current.Status == (short)InvoiceStatusType.Issued || current.Status == (short)InvoiceStatusType.Approved) && CanOfficePost;
 
             // A draft can be approved with the general approve permission, or with the narrower
             // permissions when the logged-in employee is the matter's acting or responsible
             // person.
-            actionState.ApproveDraft = current.Status == (short)InvoiceStatusCode.Draft &&
+            actionState.ApproveDraft = current.Status == (short)InvoiceStatusType.Draft &&
                 ((CanApprove) || 
                     (CanApproveWhenActingFor && loggedInEmployeeId == current.Matter.ActingPersonID) ||
                     (CanApproveWhenResponsibleFor && loggedInEmployeeId == current.Matter.ResponsiblePersonID)
                 );
-            actionState.Approve = current.Status == (short) InvoiceStatusCode.WaitingForApproval;
+            actionState.Approve = current.Status == (short) InvoiceStatusType.PendingApproval;
             
-            actionState.Reject = current.Status == (short)InvoiceStatusCode.WaitingForApproval;
+            actionState.Reject = current.Status == (short)InvoiceStatusType.PendingApproval;
 
-            actionState.MarkSent = current.Status == (short)InvoiceStatusCode.Finalised && CanSend;
+            actionState.MarkSent = current.Status == (short)InvoiceStatusType.Issued && CanSend;
             
             actionState.AddNote = CanModifyNotes;
 
-            actionState.Split = current.Status == (short) InvoiceStatusCode.Draft && CanDraft;
+            actionState.Split = current.Status == (short) InvoiceStatusType.Draft && CanDraft;
 
             actionState.ModifyInstalmentPlan = CanModifyInstalmentPlan;
 

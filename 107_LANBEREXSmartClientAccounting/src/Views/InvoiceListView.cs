@@ -15,6 +15,7 @@ using LANBEREX.Accounting.Library;
 using LANBEREX.BusinessCore.Interface;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
+using LANBEREX.Infrastructure.Library;
 using LANBEREX.Infrastructure.Security;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
@@ -42,6 +43,24 @@ namespace LANBEREX.SmartClient.Accounting.Views
 		private System.Threading.CancellationTokenSource _tokenSource = new CancellationTokenSource();
 
 		private FormattedMatter _contextMatter;
+
+        private InvoiceListViewPresenter _presenter;
+
+        private InvoiceListViewConfig config;
+
+        private MatterSelector _matterSelector;
+
+        /// <summary>
+        /// The plan of the selected invoice, kept between the view and create instalment dialogs.
+        /// </summary>
+        private InvoiceInstalmentPlan instalmentPlan;
+
+        private bool _loadingDebtorPlanPopup;
+
+        /// <summary>
+        /// Where the list is shown (Default, Client, Matter or Select): picks the saved layout.
+        /// </summary>
+        private string Context { get; set; }
 
         #endregion Private Fields
 

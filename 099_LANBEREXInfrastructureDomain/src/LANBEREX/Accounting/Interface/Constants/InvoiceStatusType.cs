@@ -36,6 +36,32 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// Not found in database
         /// </summary>
         [EnumInfo("Pending Approval")]
-        PendingApproval = 5
+        PendingApproval = 5,
+
+        // 6 is the stored status InvoiceStatuses.SplitVoided, so the members below start at 7.
+
+        /// <summary>
+        /// Approved through the approval stream (InvoiceListView's action rules).
+        /// </summary>
+        [EnumInfo("Approved")]
+        Approved = 7,
+
+        /// <summary>
+        /// Rejected in the approval stream (InvoiceListView's action rules).
+        /// </summary>
+        [EnumInfo("Rejected")]
+        Rejected = 8,
+
+        /// <summary>
+        /// Finalised but not yet issued (InvoiceListViewPresenter.CancelInvoice cancels it without a reason).
+        /// </summary>
+        [EnumInfo("Finalised")]
+        Finalised = 9,
+
+        /// <summary>
+        /// Issued and past its due date (InvoiceListViewPresenter.CancelInvoice asks for a reason).
+        /// </summary>
+        [EnumInfo("Overdue")]
+        Overdue = 10
     }
 }
