@@ -270,8 +270,14 @@ namespace LANBEREX.Accounting.Interface.Constants
         [EnumInfo("Standard", "A user-defined general ledger account")]
         Standard = 900,
 
+        /// <summary>
+        /// A control account; 104's outsource invoice issued report totals their journals over its period.
+        /// </summary>
+        [EnumInfo("Control Account")]
+        Controller = 901,
+
         // the office journal's account that 107's trust payment of a firm's disbursement pays from
         [EnumInfo("Trust Balance")]
-        TrustBalance = 901
+        TrustBalance = 902
     }
 }
