@@ -1,13 +1,23 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
+using System.Threading;
+using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.Services;
+using LANBEREX.Infrastructure.Security;
+using LANBEREX.SmartClient.Accounting;
+using LANBEREX.SmartClient.Accounting.Interface.Services;
+using LANBEREX.SmartClient.BusinessCore.Interface.Services;
+using LANBEREX.SmartClient.Infrastructure.Interface;
+using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
+using LANBEREX.SmartClient.Accounting.Controllers;
 using LANBEREX.SmartClient.Accounting.Views;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
@@ -65,6 +75,70 @@ namespace Program.Tests
             Assert.Equal(7L, ((FormattedInvoice)edit.EditValue).InvoiceID);
             Assert.Equal("INV-7", searched.QuickSearchText);
             Assert.Equal(new[] { InvoiceStatusType.Issued }, searched.InvoiceStatus);
+        }
+
+        private static WorkItem Root(Func<MethodInfo, object[], object> accounting)
+        {
+            var root = new WorkItem();
+            root.Services.Add<IAccountingService>(Service<IAccountingService>.Of(accounting));
+            root.Services.Add<IBusinessCoreService>(Service<IBusinessCoreService>.Of());
+            root.Services.Add<IAccountingClientService>(Service<IAccountingClientService>.Of((m, a) => m.Name == "GetAccountingConfig" ? new LANBEREX.Accounting.Interface.Configuration.AccountingConfig() : null));
+            root.Services.Add<IReportRegistryService>(Service<IReportRegistryService>.Of());
+            root.Services.Add<IPrintingService>(Service<IPrintingService>.Of());
+            root.Services.Add<IActionCatalogService>(Service<IActionCatalogService>.Of());
+            root.Services.Add<IBusinessCoreClientService>(Service<IBusinessCoreClientService>.Of());
+            root.Services.Add<IWorkspaceLocatorService>(Service<IWorkspaceLocatorService>.Of());
+            root.Services.Add<IConfigurationService>(Service<IConfigurationService>.Of());
+            root.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Of());
+            root.Services.Add<IMessageBoxService>(Service<IMessageBoxService>.Of());
+            root.Services.Add<IStorageService>(Service<IStorageService>.Of());
+            root.Services.Add<ISmartClientService>(Service<ISmartClientService>.Of());
+            root.Services.Add<IProfileService>(Service<IProfileService>.Of());
+            root.Services.Add<IxmeVex.Infrastructure.Interface.Services.IJobSchedulerService>(Service<IxmeVex.Infrastructure.Interface.Services.IJobSchedulerService>.Of());
+            return root;
+        }
+
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        [Fact]
+        public void ADraftTheApprovalStreamClaimsIsSentForApprovalNotFinalised()
+        {
+            var signedIn = Thread.CurrentPrincipal;
+            var admin = new User { UserID = 1, UserName = BDIdentity.DefaultAdminUserName, SecurityGuid = Guid.NewGuid() };
+            Thread.CurrentPrincipal = new BDPrincipal(new BDIdentity(new Employee { EmployeeID = 1 }, admin, new Group[0], new PermissionStore()),
+                new BDSecurityToken(Guid.NewGuid()), new Role[0], new List<System.Security.IPermission>());
+            try
+            {
+                var root = Root((m, a) => m.Name == "InvoicesSubjectToApprovalStreamStep" ? new List<long>((List<long>)a[0]) : null);
+                var view = root.SmartParts.AddNew<InvoiceListView>();
+                var draft = new FormattedInvoice(new Invoice { InvoiceID = 3, MatterID = 9, Status = (short)InvoiceStatusType.Draft });
+                ((IInvoiceListView)view).UpdateView(new PagedList<FormattedInvoice>(new[] { draft }, 1, 0, 200), null);
+
+                var grid = (DevExpress.XtraGrid.Views.Grid.GridView)Field(view, "invoiceDataGridView");
+                grid.SelectRow(grid.GetRowHandle(0));
+
+                Assert.False(((BarItem)Field(view, "finaliseInvoiceBarButtonItem")).Enabled);
+                Assert.True(((BarItem)Field(view, "seekApprovalBarButtonItem")).Enabled);
+                Assert.True(((BarItem)Field(view, "cancelInvoiceBarButtonItem")).Enabled);
+                Assert.False(((BarItem)Field(view, "payInvoiceBarButtonItem")).Enabled);
+            }
+            finally
+            {
+                Thread.CurrentPrincipal = signedIn;
+            }
+        }
+
+        [Fact]
+        public void ASupercededInvoicesNotificationIsDismissedADayAfterItsLastChange()
+        {
+            var superceded = new Invoice { Status = (short)InvoiceStatusType.Superceded, LastUpdatedOn = DateTime.UtcNow.AddDays(-2) };
+            var draft = new Invoice { Status = (short)InvoiceStatusType.Draft, LastUpdatedOn = DateTime.UtcNow.AddDays(-2) };
+
+            Assert.True(new InvoiceNotificationUIController(new InvoiceSummary { Invoice = superceded }).ShouldDismiss);
+            Assert.False(new InvoiceNotificationUIController(new InvoiceSummary { Invoice = draft }).ShouldDismiss);
         }
     }
 }

@@ -229,7 +229,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
 		{
 			get
 			{
-				if (_invoice.Invoice.Status == InvoiceStatusType.Superceded || _invoice.Invoice.Status == InvoiceStatusType.Reversed)
+				if (_invoice.Invoice.Status == (short)InvoiceStatusType.Superceded || _invoice.Invoice.Status == (short)InvoiceStatusType.Reversed)
 				{
 					return (_invoice.Invoice.LastUpdatedOn.AddDays(1) < DateTime.UtcNow);
 				}

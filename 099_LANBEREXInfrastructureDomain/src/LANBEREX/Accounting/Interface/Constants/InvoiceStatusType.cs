@@ -62,6 +62,18 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// Issued and past its due date (InvoiceListViewPresenter.CancelInvoice asks for a reason).
         /// </summary>
         [EnumInfo("Overdue")]
-        Overdue = 10
+        Overdue = 10,
+
+        /// <summary>
+        /// Replaced by a later invoice (InvoiceNotificationUIController dismisses its notification a day on).
+        /// </summary>
+        [EnumInfo("Superceded")]
+        Superceded = 11,
+
+        /// <summary>
+        /// Reversed (InvoiceNotificationUIController dismisses its notification a day on).
+        /// </summary>
+        [EnumInfo("Reversed")]
+        Reversed = 12
     }
 }
