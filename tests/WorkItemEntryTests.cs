@@ -2,9 +2,12 @@ using System;
 using System.Linq;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
+using LANBEREX.Accounting.Interface.Configuration;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Infrastructure.Domain;
+using LANBEREX.SmartClient.Accounting.BusinessEntities;
+using LANBEREX.SmartClient.Accounting.Interface.Services;
 using LANBEREX.SmartClient.Accounting.Views;
 using LANBEREX.WebService.ServiceContracts;
 using Microsoft.Practices.CompositeUI;
@@ -62,6 +65,37 @@ namespace Program.Tests
                 MatterID = 9, ClientID = 3, EmployeeID = 6, Time = new DateTime(2026, 3, 2)
             });
             Assert.Equal(new[] { 200m }, offered.Select(r => r.Amount));
+        }
+
+        [Fact]
+        public void Timer_OneUnfinalisedEntryIsTimedAtATimeAndGainsItsElapsedTime()
+        {
+            var workItem = new WorkItem();
+            workItem.Items.Add(new AccountingConfig(), "WorkItemItemNames.AccountingConfig");
+            workItem.Services.Add<IAccountingClientService>((IAccountingClientService)new Answering<IAccountingClientService>((name, args) =>
+                new TaxCodeDefinition[0]).GetTransparentProxy());
+            var presenter = new WorkItemEntryListViewPresenter { WorkItem = workItem };
+            FormattedWorkItemEntry Entry(WorkItemStatusType status) => new FormattedWorkItemEntry(workItem)
+            {
+                WorkItemStatus = (short)status, WorkItemTypeID = (short)WorkItemType.ItemisedFee
+            };
+
+            // Timing an itemised entry makes it a timed fee; each tick adds the time since the last.
+            var first = Entry(WorkItemStatusType.Pending);
+            presenter.StartTimer(first);
+            Assert.Equal((short)WorkItemType.TimedFee, first.WorkItemTypeID);
+            presenter.TimedEntries[first] = DateTime.Now.AddMinutes(-30);
+            WorkItemEntryListViewPresenter.OnClockTick();
+            Assert.InRange(first.Duration.Value.TotalMinutes, 30, 31);
+
+            // Timing another stops the first; a finalised entry is not timed.
+            var second = Entry(WorkItemStatusType.Pending);
+            presenter.StartTimer(second);
+            var finalised = Entry(WorkItemStatusType.Finalized);
+            presenter.StartTimer(finalised);
+            Assert.Equal(new[] { second }, presenter.TimedEntries.Keys);
+            Assert.Equal((short)WorkItemType.ItemisedFee, finalised.WorkItemTypeID);
+            presenter.StopTimer(second);
         }
     }
 }
