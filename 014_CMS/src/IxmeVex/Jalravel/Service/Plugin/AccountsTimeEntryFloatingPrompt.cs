@@ -72,7 +72,7 @@ namespace IxmeVex.Jalravel.Service.Plugin
                  }
 
                  // The event is fired from the background task, not the UI thread.
-                 CMS.EvlaLin.UI.Module.WorkItem.RootWorkItem.EventTopics["event://BD/Accounting/CreateNewFloatingWorkItem"].Fire(this, new SelbeRa.SmartClient.Accounting.Interface.Events.WorkItemEntryPromptTargetEventArgs(target), CMS.EvlaLin.UI.Module.WorkItem, Microsoft.Practices.CompositeUI.EventBroker.PublicationScope.Global);
+                 CMS.EvlaLin.UI.Module.WorkItem.RootWorkItem.EventTopics["event://LANBEREX/Accounting/CreateNewFloatingWorkItem"].Fire(this, new SelbeRa.SmartClient.Accounting.Interface.Events.WorkItemEntryPromptTargetEventArgs(target), CMS.EvlaLin.UI.Module.WorkItem, Microsoft.Practices.CompositeUI.EventBroker.PublicationScope.Global);
 
              } )
             );
