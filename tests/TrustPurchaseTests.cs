@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
+using LANBEREX.Accounting.Interface.AccountingEvents;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Infrastructure.Domain;
@@ -47,8 +48,12 @@ namespace Program.Tests
             {
                 var call = (IMethodCallMessage)message;
                 Type type = ((MethodInfo)call.MethodBase).ReturnType;
+                // Unanswered calls give a type's default, lists and arrays empty.
                 object result = answer((MethodInfo)call.MethodBase, call.Args)
-                    ?? (type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null);
+                    ?? (type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type)
+                    : type.IsArray ? Array.CreateInstance(type.GetElementType(), 0)
+                    : type.IsGenericType && type.IsAssignableFrom(typeof(List<>).MakeGenericType(type.GetGenericArguments()[0])) ? Activator.CreateInstance(typeof(List<>).MakeGenericType(type.GetGenericArguments()[0]))
+                    : null);
                 return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
             }
         }
@@ -58,7 +63,7 @@ namespace Program.Tests
         /// as given, the translator hands back what <paramref name="translate"/> makes of a value, else
         /// a new object of the asked type.
         /// </summary>
-        static WorkItem Root(Func<MethodInfo, object[], object> accounting, Func<Type, object, object> translate = null)
+        static WorkItem Root(Func<MethodInfo, object[], object> accounting, Func<Type, object, object> translate = null, Func<MethodInfo, object[], object> businessCore = null)
         {
             var root = new WorkItem();
             root.Services.Add<IAccountingService>(Service<IAccountingService>.Of(accounting));
@@ -71,7 +76,7 @@ namespace Program.Tests
             root.Services.Add<IReportRegistryService>(Service<IReportRegistryService>.Of());
             root.Services.Add<IPrintingService>(Service<IPrintingService>.Of());
             root.Services.Add<IActionCatalogService>(Service<IActionCatalogService>.Of());
-            root.Services.Add<IBusinessCoreClientService>(Service<IBusinessCoreClientService>.Of());
+            root.Services.Add<IBusinessCoreClientService>(Service<IBusinessCoreClientService>.Of(businessCore));
             root.Services.Add<IWorkspaceLocatorService>(Service<IWorkspaceLocatorService>.Of());
             root.Services.Add<IConfigurationService>(Service<IConfigurationService>.Of());
             root.Services.Add<IMessageBoxService>(Service<IMessageBoxService>.Of());
@@ -125,6 +130,43 @@ namespace Program.Tests
             Assert.Null(saved.Attachments);
             Assert.Equal((short)PaymentStatusType.Unpaid, entry.Transaction.Payment.PaymentStatus);
             Assert.Equal((short)ReceiptStatusType.Unprocessed, entry.Transaction.Payment.ReceiptStatus);
+        }
+
+        [Fact]
+        public void TrustReceipt_ReplayedEventGivesItsMatterLinesBackTheirMatter()
+        {
+            var root = Root((m, a) => m.Name == "FindJournals" ? new JournalAggregate[0] : m.Name == "FindAccountingDivisions" ? new AccountingDivisionAggregate[0] : null,
+                businessCore: (m, a) => m.Name == "GetMatterByID" ? new LANBEREX.SmartClient.BusinessCore.BusinessEntities.FormattedMatter(new Matter { MatterID = (long)a[0], MatterNumber = "M-" + a[0] }) : null);
+            var lines = new List<FormattedAllocationTarget>();
+            var presenter = root.Items.AddNew<TrustReceiptViewPresenter>();
+            presenter.View = Service<ITrustReceiptView>.Of((m, a) =>
+                m.Name == "CreateReceipt" ? new FormattedJournalEntry(new JournalEntry { Transaction = new Transaction { Payment = new Payment() } })
+                : m.Name == "get_AllocationTargets" ? lines : (object)null);
+            var saved = new TrustReceiptEvent
+            {
+                Description = "Deposit for settlement",
+                EventInfo = new ReceiptEventData
+                {
+                    Amount = 500m,
+                    OtherParty = "Smith",
+                    PaymentInfo = new PaymentData(),
+                    Allocations = new List<AllocationTarget>
+                    {
+                        new AllocationTarget { AllocationTargetType = AllocationTargetTypes.MatterJob, MatterID = 7, AmountApplied = 300m, TaxCode = 1 },
+                        new AllocationTarget { AllocationTargetType = AllocationTargetTypes.MatterJob, MatterID = 8, AmountApplied = 200m, TaxCode = 1 },
+                    },
+                },
+            };
+
+            presenter.LoadEventData(saved);
+
+            Assert.Equal(new long[] { 7, 8 }, lines.Select(l => ((LANBEREX.SmartClient.BusinessCore.BusinessEntities.FormattedMatter)l.Target).MatterID));
+            Assert.Equal(new[] { 300m, 200m }, lines.Select(l => l.AmountApplied));
+            // Accepted again, the receipt is the event it came from, still to be processed.
+            var again = (TrustReceiptEvent)presenter.GetAccountingEvent(2, 3, new Account { AccountID = 11 });
+            Assert.Equal(new long?[] { 7, 8 }, again.EventInfo.Allocations.Select(at => at.MatterID));
+            Assert.Equal(500m, again.EventInfo.Amount);
+            Assert.Equal("Smith", again.EventInfo.OtherParty);
         }
 
         [Fact]

@@ -200,6 +200,12 @@ namespace LANBEREX.SmartClient.Accounting {
             }
         }
 
+        public static global::System.Drawing.Bitmap Document_Commit_32 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Document_Commit_32");
+            }
+        }
+
         public static global::System.Drawing.Bitmap Document_Dispatch_32 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Document_Dispatch_32");

@@ -98,5 +98,8 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// </summary>
         [EnumInfo("Unlink Disbursement")]
         UnlinkDisbursement = 3014,
+        // 107's trust receipt offers its name as the default reason
+        [EnumInfo("Disbursement Requested")]
+        DisbursementRequested = 3015,
     }
 }

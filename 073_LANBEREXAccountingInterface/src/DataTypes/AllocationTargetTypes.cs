@@ -119,7 +119,10 @@ namespace LANBEREX.Accounting.Interface.DataTypes
         [EnumInfo("Invoice Journal")]
         InvoiceJournal = 115,
         [EnumInfo("Credit Note")]
-        CreditNote = 116
+        CreditNote = 116,
+        // 107's trust receipt gives a replayed line of this kind its matter, as an unapplied receipt's
+        [EnumInfo("Unapplied Unpaid")]
+        UnappliedUnpaid = 117
 
     }
 }

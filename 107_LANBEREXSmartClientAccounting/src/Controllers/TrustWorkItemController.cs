@@ -215,7 +215,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
             }
             else if (journalId.HasValue)
             {
-                trustPaymentView.SetJournalAccount(divisionId, journalId);
+                trustPaymentView.SetJournalAccount(divisionId, journalId, (long?)null);
             }
 
             if (onSucceeded != null)

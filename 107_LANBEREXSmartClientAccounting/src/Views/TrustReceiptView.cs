@@ -107,7 +107,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         /// <returns>List of <see cref="UIAutoText"/> instances.</returns>
         protected override IList<UIAutoText> OnGetReceiptReason()
         {
-            return _presenter.GetAutoTexts(AccountingAutoTextType.TrustReceiptReason);
+            return _presenter.GetAutoTexts((short)AutoTextCategory.TrustReceiptReason);
         }
 
         /// <summary>
@@ -116,7 +116,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         /// <returns>List of <see cref="UIAutoText"/> instances.</returns>
         protected override IList<UIAutoText> OnGetReceiptMemo()
         {
-            return _presenter.GetAutoTexts(AccountingAutoTextType.TrustReceiptMemo);
+            return _presenter.GetAutoTexts((short)AutoTextCategory.TrustReceiptMemo);
         }
 
         #region Selectors
@@ -322,7 +322,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         protected override FormattedAllocationTarget CreateAllocation()
         {
             var alloc = base.CreateAllocation();
-            alloc.AllocationTargetType = AllocationTargetTypes.TrustTransaction;
+            alloc.AllocationTargetType = AllocationTargetTypes.MatterJob;
             return alloc;
         }
 

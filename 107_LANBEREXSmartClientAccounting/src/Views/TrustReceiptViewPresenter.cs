@@ -36,7 +36,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             base.OnViewSet();
 
             IList<Journal> journals = AccountingService
-                .FindJournals(JournalType.OfficialReceipt)
+                .FindJournals(JournalType.Trust)
                 .Select(jn => EntityTranslatorService.Translate<Journal>(jn)).ToList();
 
             var eventType = EnumUtils.GetDisplayName(AccountingEventType.DisbursementRequested);
@@ -139,7 +139,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 };
                 // A matter is looked up only for unapplied receipt and unapplied unpaid rows that
                 // carry a matter id; other row types keep no target.
-                if (at.AllocationTargetType == AllocationTargetTypes.UnappliedReceipt || at.AllocationTargetType == AllocationTargetTypes.UnappliedUnpaid)
+                if (at.AllocationTargetType == AllocationTargetTypes.MatterJob || at.AllocationTargetType == AllocationTargetTypes.UnappliedUnpaid)
                 {
                     if (at.MatterID.HasValue)
                     {
@@ -208,8 +208,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 allocationTargets.Add(((FormattedAllocationTarget)target).Inner);
             }
 
-           this.journalEntry.Transaction.Payment.PaymentStatus = (short) PaymentStatus.Pending;
-           this.journalEntry.Transaction.Payment.ReceiptStatus = (short) ReceiptStatus.Unissued;
+           this.journalEntry.Transaction.Payment.PaymentStatus = (short) PaymentStatusType.Unpaid;
+           this.journalEntry.Transaction.Payment.ReceiptStatus = (short) ReceiptStatusType.Unprocessed;
 
             TrustReceiptEvent trustReceiptEvent = new TrustReceiptEvent();
             trustReceiptEvent.EventTime = this.journalEntry.Transaction.TransactionDate;
@@ -338,7 +338,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             report.SetData(data);
 
             PrintingService.ShowPrintPreview(
-                string.Format("{0} {1}", UIResources.TrustReceiptNote, transaction.ReferenceNumber), report, null);
+                string.Format("{0} {1}", UIResources.TrustReceiptNote, transaction.ReferenceNumber), report);
         }
 
         public IList<UIAutoText> GetAutoTexts(short type)

@@ -794,7 +794,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.Controls.Add(this.autoApplyButton);
             this.Controls.Add(this.ribbonControl1);
-            this.ListViewMode = LANBEREX.SmartClient.Infrastructure.Interface.Constants.ListViewModes.MultipleSelection;
+            this.ListViewMode = LANBEREX.SmartClient.Infrastructure.Interface.Constants.ListViewModes.SelectMultipleMode;
             this.Name = "TrustToOfficeView";
             this.ShowBottomButtons = true;
             this.Size = new System.Drawing.Size(727, 501);

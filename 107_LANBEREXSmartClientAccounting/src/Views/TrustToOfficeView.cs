@@ -131,7 +131,7 @@ public partial class TrustToOfficeView : ItemListView, ITrustOfficeTransferSmart
         OnPerformSearch(new SearchEventArgs(new InvoiceSearchCriteria
         {
             InvoiceStatuses =
-                [InvoiceStatusType.FinalisedInvoice]
+                [InvoiceStatusType.Issued]
         }));
     }
 
@@ -172,7 +172,7 @@ public partial class TrustToOfficeView : ItemListView, ITrustOfficeTransferSmart
         base.OnLoad(e);
         
         var searchBarView = _presenter.WorkItem.SmartParts.AddNew<InvoiceSearchBarView>();
-        searchBarView.SetDefaultStatus([InvoiceStatusType.FinalisedInvoice]);
+        searchBarView.SetDefaultStatus([InvoiceStatusType.Issued]);
         SearchBar = searchBarView;
         searchBarView.AdvancedOptionsVisible = false;
         searchBarView.SetSaveParametersEnabled(false);
@@ -328,7 +328,7 @@ public partial class TrustToOfficeView : ItemListView, ITrustOfficeTransferSmart
         {
             DisbursementType = null,
             PaymentStatusType = [PaymentStatusType.Unpaid],
-            BillingStatusType = [BillingStatusType.Unbilled]
+            BillingStatusType = [BillingStatusType.Billable]
         };
         view.Find(criteria);
     }
@@ -360,7 +360,7 @@ public partial class TrustToOfficeView : ItemListView, ITrustOfficeTransferSmart
         var criteria = new InvoiceSearchCriteria
         {
             InvoiceStatuses =
-                [InvoiceStatusType.FinalisedInvoice],
+                [InvoiceStatusType.Issued],
             HasTrustBalance = true
         };
         view.ListByCriteria(criteria);
@@ -375,7 +375,7 @@ public partial class TrustToOfficeView : ItemListView, ITrustOfficeTransferSmart
         if(e.Column == colTarget)
         {
             AllocationTargetTypes? recordType = selectedGridView.GetRowCellValue(e.RowHandle, colAllocationType) as AllocationTargetTypes?;
-            if (recordType == AllocationTargetTypes.Matter)
+            if (recordType == AllocationTargetTypes.MatterCredits)
             {
                 e.RepositoryItem = matterButtonEdit;
             }
@@ -383,7 +383,7 @@ public partial class TrustToOfficeView : ItemListView, ITrustOfficeTransferSmart
             {
                 e.RepositoryItem = invoiceButtonEdit;
             }
-            else if (recordType == AllocationTargetTypes.Disbursement)
+            else if (recordType == AllocationTargetTypes.MatterDisbursement)
             {
                 e.RepositoryItem = disbursementButtonEdit;
             }
@@ -451,10 +451,10 @@ public partial class TrustToOfficeView : ItemListView, ITrustOfficeTransferSmart
                                              .Where(t => new [] 
                                                  { 
                                                      AllocationTargetTypes.Invoice,
-                                                     AllocationTargetTypes.Disbursement,
-                                                     AllocationTargetTypes.Matter,
+                                                     AllocationTargetTypes.MatterDisbursement,
+                                                     AllocationTargetTypes.MatterCredits,
                                                  }
-                                             .Contains(t.InternalValue)).ToList();
+                                             .Contains((AllocationTargetTypes)t.InternalValue)).ToList();
 
         selectionBindingSource.DataSource = _selection = selection;
         // Any add, remove or item change in the selection updates the total, including rows moved
@@ -559,7 +559,7 @@ public partial class TrustToOfficeView : ItemListView, ITrustOfficeTransferSmart
         var importAllocationView = importAllocationWorkItem.SmartParts.AddNew<AllocationImportView>();
         importAllocationView.SetTrustToOfficeMode();
         IWorkspace diag = importAllocationWorkItem.Workspaces["ModalWindows"];
-        var crudView = importAllocationView as IUIElement;
+        var crudView = importAllocationView;
         diag.Show(crudView, new RibbonWindowSmartPartInfo()
         {
             Title = "Import Allocations",

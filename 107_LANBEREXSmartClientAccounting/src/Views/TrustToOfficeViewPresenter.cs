@@ -303,7 +303,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			// Duplicates are removed so each matter is requested once.
 			matterIds = matterIds.Distinct().ToArray();
 
-			foreach (var target in (await Task.Run(() => this.MatterService.GetMatterAccountSummaries(matterIds))).Select(ma => new UIMatterAccountSummary(ma, ma.Matter == null ? null : new FormattedMatter(this.EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Matter>(ma.Matter)))).ToDictionary(ma => ma.MatterID))
+			foreach (var target in (await Task.Run(() => this.AccountingService.FindMatterAccountSummaries(new LANBEREX.BusinessCore.Interface.DataTypes.MatterSearchCriteria { MatterIDs = matterIds.ToArray() }, new[] { SummaryAmountType.TrustBalance, SummaryAmountType.ClearedTrustBalance, SummaryAmountType.ProtectedTrustAmount }, new LANBEREX.Infrastructure.Interface.PageInfo(0, int.MaxValue), false))).Select(ma => new UIMatterAccountSummary(ma, ma.Matter == null ? null : new FormattedMatter(this.EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Matter>(ma.Matter)))).ToDictionary(ma => ma.MatterID))
 			{
 				// Fresh summaries overwrite cached ones, so balances reflect the latest load.
 				this.allMatterSummaries[target.Key] = target.Value;
