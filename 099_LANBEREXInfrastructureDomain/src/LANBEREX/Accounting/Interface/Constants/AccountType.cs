@@ -274,6 +274,10 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// A control account; 104's outsource invoice issued report totals their journals over its period.
         /// </summary>
         [EnumInfo("Control Account")]
-        Controller = 901
+        Controller = 901,
+
+        // the office journal's account that 107's trust payment of a firm's disbursement pays from
+        [EnumInfo("Trust Balance")]
+        TrustBalance = 902
     }
 }
