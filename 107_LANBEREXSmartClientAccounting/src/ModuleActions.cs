@@ -715,7 +715,7 @@ namespace LANBEREX.SmartClient.Accounting
 		    // The payment view is chosen from the first requisition alone. Trust cheques and EFTs
 		    // open the trust payment view, and every other type opens the office payment view. All
 		    // requisitions in the batch are therefore handled as the same kind.
-		    if (firstRequisition.RequisitionType == (char)ChequeRequisitionType.RequisitionTypeTrustCheque || firstRequisition.RequisitionType == (char)ChequeRequisitionType.RequisitionTypeEFT)
+		    if (firstRequisition.RequisitionType == (char)ChequeRequisitionType.TrustLedger || firstRequisition.RequisitionType == (char)ChequeRequisitionType.RequisitionTypeEFT)
 		    {
 		        Icon icon16 = Icon.FromHandle(IconUtils.ResizeBitmap(IconResources.TrustPayment_32, 16, 16).GetHicon());
 		        view = cWorkItem.SmartParts.AddNew<Views.TrustPaymentView>();
@@ -745,7 +745,7 @@ namespace LANBEREX.SmartClient.Accounting
 						{
 							Action = ChequeRequisitionAction.StatusChange,
 							ChequeRequisitionID = iRequisition.ChequeRequisitionID,
-							Status = ChequeRequisitionStatus.Paid,
+							Status = ChequeRequisitionStatus.Issued,
                             StatusReason = string.Empty,
                             TransactionInfo = new ChequeRequisitionTransaction
                             {
@@ -800,22 +800,22 @@ namespace LANBEREX.SmartClient.Accounting
 			{
 				FormattedAllocationTarget allocation = view.NewAllocation();
 				// Disbursement is the default for any requisition type not listed below.
-				AllocationTargetTypes targetType = AllocationTargetTypes.Disbursement;
+				AllocationTargetTypes targetType = AllocationTargetTypes.MatterDisbursement;
 				if (iRequisition.RequisitionType == (char)ChequeRequisitionType.RequisitionTypeDebtorCheque)
 				{
 					targetType = AllocationTargetTypes.ClientDebt;
 				}
-				else if (iRequisition.RequisitionType == (char)ChequeRequisitionType.RequisitionTypeRefund)
+				else if (iRequisition.RequisitionType == (char)ChequeRequisitionType.RefundPayment)
 				{
 					targetType = AllocationTargetTypes.Receipt;
 				}
-				else if (iRequisition.RequisitionType == (char)ChequeRequisitionType.RequisitionTypeSupplierCheque)
+				else if (iRequisition.RequisitionType == (char)ChequeRequisitionType.MatterDisbursement)
 				{
-					targetType = AllocationTargetTypes.Disbursement;
+					targetType = AllocationTargetTypes.MatterDisbursement;
 				}
-				else if (iRequisition.RequisitionType == (char)ChequeRequisitionType.RequisitionTypeTrustCheque)
+				else if (iRequisition.RequisitionType == (char)ChequeRequisitionType.TrustLedger)
 				{
-					targetType = AllocationTargetTypes.Disbursement;
+					targetType = AllocationTargetTypes.MatterDisbursement;
 				}
 				else if (iRequisition.RequisitionType == (char)ChequeRequisitionType.RequisitionTypeInterMatter)
 				{
@@ -886,7 +886,7 @@ namespace LANBEREX.SmartClient.Accounting
 						{
 							Action = ChequeRequisitionAction.StatusChange,
 							ChequeRequisitionID = iRequisition.ChequeRequisitionID,
-							Status = ChequeRequisitionStatus.Paid,
+							Status = ChequeRequisitionStatus.Issued,
 							StatusReason = string.Empty,
 						});
 						cWorkItem.EventTopics[LANBEREX.Accounting.Interface.Constants.EventTopicNames.ChequeRequisitionCommitted]
@@ -912,11 +912,11 @@ namespace LANBEREX.SmartClient.Accounting
 				// ClientDebt is the default for types other than supplier purchase, which maps to
 				// Receipt.
 				AllocationTargetTypes targetType = AllocationTargetTypes.ClientDebt;
-				if (iRequisition.RequisitionType == (char)ChequeRequisitionType.RequisitionTypeSupplierDisbursement)
+				if (iRequisition.RequisitionType == (char)ChequeRequisitionType.MatterDisbursementPurchase)
 				{
 					targetType = AllocationTargetTypes.ClientDebt;
 				}
-				else if (iRequisition.RequisitionType == (char)ChequeRequisitionType.RequisitionTypeSupplierPurchase)
+				else if (iRequisition.RequisitionType == (char)ChequeRequisitionType.OfficeExpensePurchase)
 				{
 					targetType = AllocationTargetTypes.Receipt;
 				}

@@ -62,6 +62,14 @@ namespace LANBEREX.Accounting.Interface.Constants
 		PaymentCheque = 28,
 		OfficeDeposit = 29,
 		TrustDisbursement = 30,
-		OfficeDisbursement = 31
+		OfficeDisbursement = 31,
+		// payment requisition kinds that 107's module actions pay (IssueChequeRequisitions): a trust
+		// payment by funds transfer, a cheque to a debtor, a transfer to another matter
+		[EnumInfo("EFT Payment")]
+		RequisitionTypeEFT = 32,
+		[EnumInfo("Debtor Cheque")]
+		RequisitionTypeDebtorCheque = 33,
+		[EnumInfo("Inter Matter Transfer")]
+		RequisitionTypeInterMatter = 34
 	}
 }

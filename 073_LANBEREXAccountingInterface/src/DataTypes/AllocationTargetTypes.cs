@@ -119,7 +119,13 @@ namespace LANBEREX.Accounting.Interface.DataTypes
         [EnumInfo("Invoice Journal")]
         InvoiceJournal = 115,
         [EnumInfo("Credit Note")]
-        CreditNote = 116
+        CreditNote = 116,
+        // 107's module actions allocate a paid requisition so: a debtor cheque or a matter
+        // disbursement purchase to the client's debt, a refund or an office expense purchase to the receipt
+        [EnumInfo("Client Debt")]
+        ClientDebt = 117,
+        [EnumInfo("Receipt")]
+        Receipt = 118
 
     }
 }

@@ -70,6 +70,9 @@ namespace LANBEREX.Accounting.Interface.Constants
 
         // 107's trust payment of a bill of costs, from the back office's event
         [EnumInfo("Bill of Costs Payment")]
-        BillOfCostsPayment = 16
+        BillOfCostsPayment = 16,
+        // 107's module actions print an opening balance through its cross-journal counterpart
+        [EnumInfo("Opening Balance")]
+        OpeningBalance = 17
     }
 }
