@@ -183,6 +183,12 @@ namespace LANBEREX.Infrastructure.Resources {
             }
         }
 
+        public static global::System.Drawing.Bitmap FileNotes_16 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("FileNotes_16");
+            }
+        }
+
         public static global::System.Drawing.Bitmap Workflow_Check_16 {
             get {
                 return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Workflow_Check_16");

@@ -180,5 +180,63 @@ namespace Program.Tests
             Assert.Contains(lines, line => line.Contains("INV-0108") && line.Contains("A. Byrne") && line.EndsWith("300  30  270"));
             Assert.Contains(lines, line => line.Contains("INV-0108") && line.Contains("C. Walsh") && line.EndsWith("100  10  90"));
         }
+
+        // A matter's accounting tabs as the module controllers open them (a work item under the matter's, on its
+        // workspace, with the module's accounting client service), for a user who holds every right; gives the
+        // tabs' titles and placeholders.
+        private static List<KeyValuePair<string, object>> MatterTabs(Func<Microsoft.Practices.CompositeUI.SmartParts.IWorkspace, WorkItem> open, bool barristerMode)
+        {
+            var signedIn = Thread.CurrentPrincipal;
+            var admin = new LANBEREX.Infrastructure.Domain.User { UserID = 1, UserName = LANBEREX.Infrastructure.Security.BDIdentity.DefaultAdminUserName, SecurityGuid = Guid.NewGuid() };
+            Thread.CurrentPrincipal = new LANBEREX.Infrastructure.Security.BDPrincipal(new LANBEREX.Infrastructure.Security.BDIdentity(new Employee { EmployeeID = 1 }, admin, new Group[0], new LANBEREX.Infrastructure.Interface.PermissionStore()),
+                new LANBEREX.Infrastructure.Security.BDSecurityToken(Guid.NewGuid()), new Role[0], new List<System.Security.IPermission>());
+            try
+            {
+                var matterWorkItem = new WorkItem();
+                matterWorkItem.Services.Add<IIrishAccountingService>(Service<IIrishAccountingService>.Answering((name, args) =>
+                    name == "GetModuleConfig" ? new IrelandAccountingConfig { EnableBarristerMode = barristerMode } : null));
+                matterWorkItem.Services.Add<IAccountingClientService>(Service<IAccountingClientService>.Answering((name, args) =>
+                    name == "GetAccountingConfig" ? new LANBEREX.Accounting.Interface.Configuration.AccountingConfig() : null));
+                // The shell's other services, answering nothing.
+                foreach (Type service in new[] { typeof(IAccountingService), typeof(IConfigurationService), typeof(IActionCatalogService),
+                    typeof(IBusinessCoreService), typeof(LANBEREX.SmartClient.BusinessCore.Interface.Services.IBusinessCoreClientService), typeof(IReportRegistryService),
+                    typeof(IPrintingService), typeof(IxmeVex.Infrastructure.Interface.Services.IJobSchedulerService), typeof(IEntityTranslatorService), typeof(LANBEREX.SmartClient.Infrastructure.Interface.IMessageBoxService), typeof(ISmartClientService) })
+                    matterWorkItem.Services.Add(service, typeof(Service<>).MakeGenericType(service).GetMethod("Answering").Invoke(null, new object[] { (Func<string, object[], object>)((name, args) => null) }));
+                var workspace = new LANBEREX.SmartClient.Infrastructure.CABDevExpress.Workspaces.XtraTabWorkspace();
+                var accounting = open(workspace);
+                matterWorkItem.WorkItems.Add(accounting);
+                accounting.Run();
+                return workspace.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>()
+                    .Select(page => new KeyValuePair<string, object>(page.Text, Field(page.Controls[0], "typeToBuild"))).ToList();
+            }
+            finally
+            {
+                Thread.CurrentPrincipal = signedIn;
+            }
+        }
+
+        [Fact]
+        public void AMattersAccountingTabsAreItsSummaryTimeDisbursementsInvoicesRequisitionsLedgersAndControlledMonies()
+        {
+            var tabs = MatterTabs(workspace => new IxmeVex.Accounting.Client.WorkItems.AccountingMatterWorkItem(workspace), false);
+
+            Assert.Equal(new object[] { typeof(IxmeVex.Accounting.Client.Views.MatterCoverView), typeof(LANBEREX.SmartClient.Accounting.Views.WorkItemEntryListView),
+                typeof(LANBEREX.SmartClient.Accounting.Views.MatterDisbursementView), typeof(LANBEREX.SmartClient.Accounting.Views.MatterBillingPlanView),
+                typeof(LANBEREX.SmartClient.Accounting.Views.InvoiceListView), typeof(LANBEREX.SmartClient.Accounting.Views.ChequeRequisitionListView),
+                typeof(LANBEREX.SmartClient.Accounting.Views.MatterOfficeLedgerView), typeof(LANBEREX.SmartClient.Accounting.Views.MatterOfficeLedgerView),
+                typeof(LANBEREX.SmartClient.Accounting.Views.MatterControlledMoneyView) }, tabs.Select(t => t.Value));
+        }
+
+        [Fact]
+        public void AnIrishMattersInvoicesTabIsTheBarristersListInBarristerModeBesideItsFinancialsAndConsolidatedLedger()
+        {
+            var tabs = MatterTabs(workspace => new IxmeVex.Accounting.Ireland.Client.WorkItems.AccountingMatterWorkItem(workspace), true);
+
+            Assert.Equal(new[] { "Financials", "Matter Ledger", "Work Items", "Disbursements", "Invoices", "Billing Plan", "Credit Notes", "Requisitions" },
+                tabs.Select(t => t.Key).Take(8));
+            Assert.Equal(typeof(IxmeVex.Accounting.Ireland.Client.Views.MatterCoverView), tabs[0].Value);
+            Assert.Equal(typeof(IxmeVex.Accounting.Ireland.Client.Views.BarristerInvoiceListView), tabs[4].Value);
+            Assert.Equal(typeof(LANBEREX.SmartClient.Accounting.Views.InvoiceListView), MatterTabs(workspace => new IxmeVex.Accounting.Ireland.Client.WorkItems.AccountingMatterWorkItem(workspace), false)[4].Value);
+        }
     }
 }

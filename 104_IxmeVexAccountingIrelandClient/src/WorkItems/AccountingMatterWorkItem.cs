@@ -1,8 +1,6 @@
 using LANBEREX.SmartClient.Infrastructure.CABDevExpress.SmartPartInfos;
 using LANBEREX.SmartClient.Infrastructure.Library.UI.Workspaces;
 using Microsoft.Practices.CompositeUI.SmartParts;
-using
-    LANBEREX.SmartClient.Infrastructure.Library.UI.Wiring.UserInterfaceWiring.CommandAndMenuWires.WorkspaceLocatorUserInterfaceWires;
 using LANBEREX.Accounting.Interface.Security;
 using IxmeVex.Accounting.Ireland.Interface.DataTypes;
 using IxmeVex.Accounting.Ireland.Interface.Services;

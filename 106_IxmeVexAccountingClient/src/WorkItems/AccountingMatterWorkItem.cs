@@ -119,7 +119,7 @@ namespace IxmeVex.Accounting.Client.WorkItems
                 // SetContextMode in each DemandActivated handler tells them apart, so that call
                 // must remain in both.
                 base.SmartParts.Add(officeLedgerViewHolder = new DemandAddPlaceholderControl(typeof(MatterOfficeLedgerView)));
-                officeLedgerViewHolder.DemandActivated += (s, e) => { var control = (MatterOfficeLedgerView)e.Data; control.Name = Guid.NewGuid().ToString(); control.SetContextMode(LedgerType.MatterOffice); };
+                officeLedgerViewHolder.DemandActivated += (s, e) => { var control = (MatterOfficeLedgerView)e.Data; control.Name = Guid.NewGuid().ToString(); control.SetContextMode(LedgerType.Office); };
                 workspace.Show(officeLedgerViewHolder, spinfos[officeLedgerViewHolder]
                     = new XtraTabSmartPartInfo { Title = Resources.OfficeLedger, ActivateTab = false, Image = IconResources.OfficeJournal_16 });
             }
@@ -128,7 +128,7 @@ namespace IxmeVex.Accounting.Client.WorkItems
                 // This needs its own placeholder instance. Sharing one with the office tab would
                 // collide in spinfos and in the workspace.
                 base.SmartParts.Add(trustLedgerViewHolder = new DemandAddPlaceholderControl(typeof(MatterOfficeLedgerView)));
-                trustLedgerViewHolder.DemandActivated += (s, e) => { var control = (MatterOfficeLedgerView)e.Data; control.Name = Guid.NewGuid().ToString(); control.SetContextMode(LedgerType.MatterTrust); };
+                trustLedgerViewHolder.DemandActivated += (s, e) => { var control = (MatterOfficeLedgerView)e.Data; control.Name = Guid.NewGuid().ToString(); control.SetContextMode(LedgerType.Trust); };
                 workspace.Show(trustLedgerViewHolder, spinfos[trustLedgerViewHolder]
                     = new XtraTabSmartPartInfo { Title = Resources.TrustLedger, ActivateTab = false, Image = IconResources.TrustJournal_16 });
             }
