@@ -40,6 +40,8 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.Constants
 		BulkPayment = 8,
 		QuickListSelectable = 9,
 		// the Irish interest-to-trust view (104) lists the found matters with its own list to post
-		SearchingOnly = 10
+		SearchingOnly = 10,
+		// 107's office-to-trust transfer list shows its ribbon buttons as icons alone
+		NoTextOnlyIcons = 11
 	}
 }

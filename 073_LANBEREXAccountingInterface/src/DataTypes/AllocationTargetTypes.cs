@@ -105,7 +105,11 @@ namespace LANBEREX.Accounting.Interface.DataTypes
 
         // the Irish interest-to-trust view (104) offers it as the no-target choice
         [EnumInfo("Undefined")]
-        Undefined = 110
+        Undefined = 110,
+
+        // 107's office payment offers it (a refund of the client's money); the office receipt leaves it out
+        [EnumInfo("Refund")]
+        Refund = 111
 
     }
 }

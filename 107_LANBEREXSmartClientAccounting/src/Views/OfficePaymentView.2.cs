@@ -377,6 +377,19 @@ namespace LANBEREX.SmartClient.Accounting.Views
             return journalEntry;
         }
 
+        public override FormattedJournalEntry CreateTransaction(FormattedMatter matter, FormattedDisbursement disbursement)
+        {
+            return CreateTransaction(matter, disbursement, null);
+        }
+
+        /// <summary>
+        /// A payment of the disbursement where one is given, else of the matter.
+        /// </summary>
+        public override FormattedJournalEntry CreateTransaction(FormattedMatter matter, FormattedDisbursement disbursement, Payment payment)
+        {
+            return disbursement != null ? CreatePayment(disbursement) : CreateTransaction(matter, payment);
+        }
+
         public override FormattedJournalEntry CreateTransaction(UnallocatedEntry unallocatedEntry)
         {
             journalEntry = _presenter.CreatePayment(unallocatedEntry);

@@ -180,7 +180,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         /// </summary>
         protected override IList<SelbeRa.SmartClient.Accounting.Interface.BusinessEntities.UIAutoText> OnGetReceiptReason()
         {
-            return _presenter.GetAutoTexts((short)AutoTextTypeInfo.AutoTextType.Receipt);
+            return _presenter.GetAutoTexts((short)AutoTextCategory.OfficeReceiptReason);
         }
 
         /// <summary>
@@ -188,7 +188,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         /// </summary>
         protected override IList<SelbeRa.SmartClient.Accounting.Interface.BusinessEntities.UIAutoText> OnGetReceiptMemo()
         {
-            return _presenter.GetAutoTexts((short)AutoTextTypeInfo.AutoTextType.Memo);
+            return _presenter.GetAutoTexts((short)AutoTextCategory.OfficeReceiptMemo);
         }
 
         /// <summary>
@@ -698,11 +698,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // a single page.
             var summaries = _presenter.AccountingService.FindMatterAccountSummaries(
                 new LANBEREX.BusinessCore.Interface.DataTypes.MatterSearchCriteria() {MatterIDs = matterIds.ToArray()},
-               new SummaryAmountType[] { SummaryAmountType.FeeWorkInProgress }, new LANBEREX.Infrastructure.Interface.PageInfo(0, int.MaxValue), false);
+               new SummaryAmountType[] { SummaryAmountType.UnbilledFees }, new LANBEREX.Infrastructure.Interface.PageInfo(0, int.MaxValue), false);
 
             // ToDictionary throws if the service returns two summaries for one matter, and the
             // lookups below throw KeyNotFoundException for any matter it leaves out.
-            var matterSummaries = summaries.ToDictionary(ms => ms.MatterID, ms => ms.SummaryAmounts[SummaryAmountType.FeeWorkInProgress].Total);
+            var matterSummaries = summaries.ToDictionary(ms => ms.MatterID, ms => ms.SummaryAmounts[SummaryAmountType.UnbilledFees].Total);
 
             foreach (var allocation in allocations)
             {
@@ -803,7 +803,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 else if (allocation.Target is FormattedDisbursement)
                 {
                     var disbursement = (FormattedDisbursement)allocation.Target;
-                    if (disbursement.DisbursementSet?.PaymentStatus == (int)LANBEREX.BusinessCore.Interface.Constants.DisbursementPaymentStatus.Unposted)
+                    if (disbursement.DisbursementSet?.PaymentStatus == (int)DisbursementPaymentStatus.Outstanding)
                     {
                         taxCodeMismatch.Add(disbursement.ReferenceNumber);
                         allocation.SetPropertyError("Target", "Receipting against unpaid disbursements.");
@@ -891,7 +891,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 this.invoiceSelector.InvoiceListView.ListByCriteria(new InvoiceSearchCriteria()
                 {
-                    InvoiceStatuses = new InvoiceStatusType[] { InvoiceStatusType.Complete },
+                    InvoiceStatuses = new InvoiceStatusType[] { InvoiceStatusType.Issued },
                     MatterID = currentRow.Inner.MatterID
                 });
             }
@@ -899,7 +899,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 this.invoiceSelector.InvoiceListView.ListByCriteria(new InvoiceSearchCriteria()
                 {
-                    InvoiceStatuses = new InvoiceStatusType[] { InvoiceStatusType.Complete },
+                    InvoiceStatuses = new InvoiceStatusType[] { InvoiceStatusType.Issued },
                     ClientIDs = selectedClients.Select(cl => cl.ClientID).ToArray()
                 });
             }
@@ -978,7 +978,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             disbursementSelector.MatterDisbursementListView.SetMultiSelectOption(false);
             disbursementSelector.MatterDisbursementListView.Find(new DisbursementSearchCriteria() 
             {
-                BillingStatusType = new BillingStatusType[] { BillingStatusType.Unbilled }
+                BillingStatusType = new BillingStatusType[] { BillingStatusType.Billable }
             });
         }
 
@@ -1038,7 +1038,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // Each target type gets its own button editor, so the right selector opens. Any
                 // other type uses the column's default editor.
                 var targetType = allocationGridView.GetRowCellValue(e.RowHandle, colAllocationTargetType) as AllocationTargetTypes?;
-                if (targetType == AllocationTargetTypes.Matter)
+                if (targetType == AllocationTargetTypes.MatterCredits)
                 {
                     e.RepositoryItem = matterButtonEdit;
                 }
@@ -1050,11 +1050,18 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 {
                     e.RepositoryItem = accountButtonEdit;
                 }
-                else if (targetType == AllocationTargetTypes.Disbursement)
+                else if (targetType == AllocationTargetTypes.MatterDisbursement)
                 {
                     e.RepositoryItem = disbursementButtonEdit;
                 }
             }
+        }
+
+        private void allocationGridView_ShowingEditor(object sender, CancelEventArgs e)
+        {
+            // A row's target is chosen once its target type is set.
+            e.Cancel = allocationGridView.FocusedColumn == colTargetDisplayName
+                && !(allocationGridView.GetRowCellValue(allocationGridView.FocusedRowHandle, colAllocationTargetType) is AllocationTargetTypes);
         }
 
         private void allocationGridView_KeyDown(object sender, KeyEventArgs e)
@@ -1075,9 +1082,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 var currentRow = allocationGridView.GetRow(allocationGridView.FocusedRowHandle) as FormattedAllocationTarget;
                 // Matter, invoice and disbursement rows accept only tax code 1, and an empty value
                 // is treated as 0 and rejected. Account rows accept any code.
-                if (currentRow.AllocationTargetType == AllocationTargetTypes.Matter
+                if (currentRow.AllocationTargetType == AllocationTargetTypes.MatterCredits
                     || currentRow.AllocationTargetType == AllocationTargetTypes.Invoice
-                    || currentRow.AllocationTargetType == AllocationTargetTypes.Disbursement)
+                    || currentRow.AllocationTargetType == AllocationTargetTypes.MatterDisbursement)
                 {
                     //Only the tax code with ID 1 is allowed for matter, invoice and disbursement allocations
                     if (((long?)e.Value).GetValueOrDefault() != 1)

@@ -40,12 +40,12 @@ namespace LANBEREX.SmartClient.Accounting.Views
             base.OnViewSet();
 
             // Refund is removed from the allocation choices offered for an office receipt.
-            List<AllocationTargetTypeInfo> targetTypes = LANBEREX.Infrastructure.Interface.EnumUtils.ToBindingList<AllocationTargetTypes, AllocationTargetTypeInfo>().Where(at => at.Value != AllocationTargetTypes.Refund).ToList();
+            List<AllocationTargetTypeInfo> targetTypes = LANBEREX.Infrastructure.Interface.EnumUtils.ToBindingList<AllocationTargetTypes, AllocationTargetTypeInfo>().Where(at => at.Value != (short)AllocationTargetTypes.Refund).ToList();
 
-            string defaultPaymentMethod = EnumUtils.GetDisplayName(AccountingEventType.OfficeReceiptCreated);
+            string defaultPaymentMethod = EnumUtils.GetDisplayName(AccountingEventType.OfficeReceipt);
 
             // Default journals are ordered first, so they lead the lookup list.
-            IList<Journal> allJournals = AccountingService.FindJournals(LANBEREX.Accounting.Interface.Constants.JournalType.Normal).OrderByDescending(jn => jn.Journal.IsDefault).Select(ja => EntityTranslatorService.Translate<Journal>(ja)).ToList();
+            IList<Journal> allJournals = AccountingService.FindJournals(LANBEREX.Accounting.Interface.Constants.JournalType.Office).OrderByDescending(jn => jn.Journal.IsDefault).Select(ja => EntityTranslatorService.Translate<Journal>(ja)).ToList();
 
             var divisions = AccountingService.FindAccountingDivisions().Select(dv => new FormattedAccountingDivision(EntityTranslatorService.Translate<AccountingDivision>(dv))).ToList();
             var costCentres = AccountingService.FindCostCentres(new CostCentreCriteria());
@@ -152,7 +152,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 // Only invoices still owed, whether invoiced or partially paid, are offered as
                 // targets.
-                var invoices = AccountingService.FindInvoicesByCriteria(new InvoiceSearchCriteria() { ClientIDs = clients.Select(cl => cl.ClientID).ToArray(), InvoiceStatus = new InvoiceStatusType[] { InvoiceStatusType.Invoiced, InvoiceStatusType.PartiallyPaid } }, new PageInfo()).ToArray();
+                var invoices = AccountingService.FindInvoicesByCriteria(new WebService.ServiceContracts.DataTypes.InvoiceSearchCriteria() { ClientIDs = clients.Select(cl => cl.ClientID).ToArray(), InvoiceStatus = new InvoiceStatusType[] { InvoiceStatusType.Issued, InvoiceStatusType.PartiallyPaid } }, new PageInfo()).ToArray();
                 CreateAllocationTarget(invoices);
             }
         }
@@ -176,7 +176,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             IAccountingService svs = AccountingService;
 
-            var pagedInvoices = svs.FindInvoicesByCriteria(new InvoiceSearchCriteria { MatterID = matter.MatterID, InvoiceStatus = new InvoiceStatusType[] { InvoiceStatusType.Invoiced, InvoiceStatusType.PartiallyPaid } }, new PageInfo());
+            var pagedInvoices = svs.FindInvoicesByCriteria(new WebService.ServiceContracts.DataTypes.InvoiceSearchCriteria { MatterID = matter.MatterID, InvoiceStatus = new InvoiceStatusType[] { InvoiceStatusType.Issued, InvoiceStatusType.PartiallyPaid } }, new PageInfo());
             // A matter with no open invoices gets a single Fee row instead, using tax code 1. Its
             // tax exclusivity follows the journal entry.
             if (pagedInvoices.Count > 0)
@@ -186,7 +186,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             else
             {
                 var taxCodeDefns = AccountingClientServices.FindTaxCodeDefinitions();
-                View.AllocationTargets.Add(new FormattedAllocationTarget { AllocationTargetType = AllocationTargetTypes.Fee, Target = matter, TaxCode = 1, TaxExpression = AccountingExpressions.Tax(taxCodeDefns), TaxComponentExpression = AccountingExpressions.TaxComponent(taxCodeDefns), TaxExclusive = !journalEntry.IsTaxInclusive });
+                View.AllocationTargets.Add(new FormattedAllocationTarget { AllocationTargetType = AllocationTargetTypes.UnbilledFees, Target = matter, TaxCode = 1, TaxExpression = AccountingExpressions.Tax(taxCodeDefns), TaxComponentExpression = AccountingExpressions.TaxComponent(taxCodeDefns), TaxExclusive = !journalEntry.IsTaxInclusive });
             }
 
             // The payer's name and billing address are taken from the matter's client when one is
@@ -242,7 +242,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // 100.00 with a stored Tax of 12.345 gives 112.35.
                 balanceWithTax = disbursement.Balance + (disbursement.Inner.IsPostingIncTax ? 0 : disbursement.Tax != null ? decimal.Round((disbursement.Tax ?? (0 / disbursement.Amount) * disbursement.Balance).GetValueOrDefault(), 2, MidpointRounding.AwayFromZero) : taxExpression(disbursement.TaxCode, disbursement.Balance ?? 0));
             }
-            View.AllocationTargets.Add(new FormattedAllocationTarget { AllocationTargetType = AllocationTargetTypes.Disbursement, TaxExpression = taxExpression, TaxComponentExpression = AccountingExpressions.TaxComponent(taxCodeDefns), Target = disbursement, EditAmount = balanceWithTax, CostCentre = _costCentres.FirstOrDefault(a => a.CostCenterID == disbursement.CostCentreID), DivisionID = disbursement.DivisionID });
+            View.AllocationTargets.Add(new FormattedAllocationTarget { AllocationTargetType = AllocationTargetTypes.MatterDisbursement, TaxExpression = taxExpression, TaxComponentExpression = AccountingExpressions.TaxComponent(taxCodeDefns), Target = disbursement, EditAmount = balanceWithTax, CostCentre = _costCentres.FirstOrDefault(a => a.CostCenterID == disbursement.CostCentreID), DivisionID = disbursement.DivisionID });
         }
 
         public void PrintReceipt(FormattedTransaction transaction)
@@ -271,7 +271,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             var report = ReportRegistryService.CreateReport<ReceiptReport>("report://LANBEREX.SmartClient.Accounting/OfficeReceiptReport", context);
             report.SetData(data);
 
-            PrintingService.ShowPrintPreview($"{UIResources.OfficeReceiptNote} {transaction.ReferenceNumber}", report, null);
+            PrintingService.ShowPrintPreview($"{UIResources.OfficeReceiptNote} {transaction.ReferenceNumber}", report);
         }
 
         private void CreateAllocationTarget(IList<InvoiceSummary> invoices)
@@ -334,14 +334,14 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         target.Target = EntityTranslatorService.Translate<FormattedInvoice>(AccountingService.GetInvoiceByID(at.InvoiceID.Value));
                     }
                 }
-                else if (at.AllocationTargetType == AllocationTargetTypes.Fee || at.AllocationTargetType == AllocationTargetTypes.Matter)
+                else if (at.AllocationTargetType == AllocationTargetTypes.UnbilledFees || at.AllocationTargetType == AllocationTargetTypes.MatterCredits)
                 {
                     if (at.MatterID != null)
                     {
                         target.Target = ModuleServices.GetMatterByID(at.MatterID.Value);
                     }
                 }
-                else if (at.AllocationTargetType == AllocationTargetTypes.Disbursement)
+                else if (at.AllocationTargetType == AllocationTargetTypes.MatterDisbursement)
                 {
                     if (at.DisbursementID != null)
                     {
@@ -385,7 +385,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             transaction.ReferenceNumber = aEvent.EventInfo.ReferenceNumber;
             // A replayed event always posts as of today, not as of the event's own time.
             transaction.TransactionDate = DateTime.Today;
-            transaction.TransactionType = (short)AccountingEventType.OfficeReceiptCommitted;
+            transaction.TransactionType = (short)AccountingEventType.OfficeReceipt;
             transaction.StorageID = string.IsNullOrWhiteSpace(aEvent.EventInfo.StorageID) ? null : aEvent.EventInfo.StorageID;
 
             // A zero journal or account id means none was recorded, so the view's selection is
@@ -419,8 +419,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // Building the event marks the payment as committed and received on the live
             // transaction, not on a copy.
-            journalEntry.Transaction.Payment.PaymentStatus = (short)(LANBEREX.Accounting.Interface.DataTypes.PaymentStatus.Committed);
-            journalEntry.Transaction.Payment.ReceiptStatus = (short)(ReceiptStatus.Received);
+            journalEntry.Transaction.Payment.PaymentStatus = (short)PaymentStatusType.Paid;
+            journalEntry.Transaction.Payment.ReceiptStatus = (short)ReceiptStatusType.Unprocessed;
 
             var receiptEvent = new LANBEREX.Accounting.Interface.AccountingEvents.OfficeReceiptEvent();
             receiptEvent.EventTime = journalEntry.Transaction.TransactionDate;
@@ -455,10 +455,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 default:
                     ccId = null;
                     break;
-                case MatterCostCentreTarget.EveryFee:
+                case MatterCostCentreTarget.Client:
                     ccId = costCentreId;
                     break;
-                case MatterCostCentreTarget.MatterAndAccountingMatter:
+                case MatterCostCentreTarget.Matter:
                     // This setting assumes a matter is always supplied. A null matterId throws
                     // here.
                     var matterData = AccountingService.GetAccountingMatter(matterId.Value);

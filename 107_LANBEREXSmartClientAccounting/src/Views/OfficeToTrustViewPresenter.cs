@@ -35,7 +35,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // deposits of 100.00 and a withdrawal of 100.00 sum to 0 and are excluded.
                 servCriteria.Expression =
                     "AccountingMatters.FirstOrDefault().OfficeLedger.LedgerEntries." +
-                    string.Format("Where(EntryType == {0} OR EntryType == {1}).", (int)LedgerEntryType.OfficeDeposit, (int)LedgerEntryType.OfficeWithdrawal) +
+                    string.Format("Where(EntryType == {0} OR EntryType == {1}).", (int)LANBEREX.Accounting.Interface.Constants.LedgerEntryType.CreditFunds, (int)LANBEREX.Accounting.Interface.Constants.LedgerEntryType.CreditFunds) +
                     "Sum(Math.Round((IsDebit ? -1 : 1) * Amount, 2)) > 0";
             }
 
@@ -46,7 +46,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // Do in background thread
                 (args) =>
                 {
-                    results = AccountingService.FindMatterAccountSummaries(servCriteria, new[] { SummaryAmountType.Operating, SummaryAmountType.Trust, SummaryAmountType.DisplayTrust }, pageInfo, false);
+                    results = AccountingService.FindMatterAccountSummaries(servCriteria, new[] { SummaryAmountType.CreditFunds, SummaryAmountType.TrustBalance, SummaryAmountType.ClearedTrustBalance }, pageInfo, false);
                 },
                 // Result handling
                 (args) =>

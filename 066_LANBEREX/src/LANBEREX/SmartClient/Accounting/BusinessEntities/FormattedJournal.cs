@@ -29,7 +29,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         /// A null accountType returns every account in the journal; otherwise only those whose
         /// stored short type matches.
         /// </summary>
-        public virtual IList<Account> GetAccounts(AccountType? accountType)
+        public virtual IList<Account> GetAccounts(AccountType? accountType = null)
         {
             return JournalAccounts.Where(ja => !accountType.HasValue || ja.AccountType == (short) accountType.Value).Select(ja => ja.Account).ToList();
         }
