@@ -109,7 +109,20 @@ namespace LANBEREX.Accounting.Interface.DataTypes
 
         // 107's office payment offers it (a refund of the client's money); the office receipt leaves it out
         [EnumInfo("Refund")]
-        Refund = 111
+        Refund = 111,
+        // 107's purchase screen (RecordPurchaseView) gives a prepayment line the matter picker
+        [EnumInfo("Prepayment")]
+        Prepayment = 112,
+        // 107's purchase screen passes a line's billing stage on for these, with matter lines
+        [EnumInfo("Matter Billing Stage")]
+        MatterBillingStage = 113,
+        [EnumInfo("Disbursement Narrative Only")]
+        DisbursementNarrativeOnly = 114,
+        // the opening balances' entries (107's UITransactionEntry): an invoice's lines, else a credit note's
+        [EnumInfo("Invoice Journal")]
+        InvoiceJournal = 115,
+        [EnumInfo("Credit Note")]
+        CreditNote = 116
 
     }
 }
