@@ -17,8 +17,10 @@ using LANBEREX.SmartClient.BusinessCore.Interface.Services;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.Services;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
+using LANBEREX.SmartClient.Accounting.Constants;
 using LANBEREX.SmartClient.Accounting.Controllers;
 using LANBEREX.SmartClient.Accounting.Views;
+using LANBEREX.SmartClient.Accounting.WorkItems;
 using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using InvoiceSearchCriteria = LANBEREX.WebService.ServiceContracts.DataTypes.InvoiceSearchCriteria;
@@ -139,6 +141,58 @@ namespace Program.Tests
 
             Assert.True(new InvoiceNotificationUIController(new InvoiceSummary { Invoice = superceded }).ShouldDismiss);
             Assert.False(new InvoiceNotificationUIController(new InvoiceSummary { Invoice = draft }).ShouldDismiss);
+        }
+
+        [Fact]
+        public void AdjustingAnEmployeesFeesToHalfSharesTheCutInProportionToEachFee()
+        {
+            var root = Root((m, a) => null);
+            var presenter = root.WorkItems.AddNew<IssueInvoiceWorkItem>().Items.AddNew<AdjustInvoiceViewPresenter>();
+            try
+            {
+                var invoice = new FormattedInvoice(new Invoice());
+                var small = new FormattedInvoiceItem(invoice, new InvoiceItem { ItemType = (short)InvoiceItemType.Fee, UnitPrice = 100 });
+                var large = new FormattedInvoiceItem(invoice, new InvoiceItem { ItemType = (short)InvoiceItemType.Fee, UnitPrice = 300 });
+                invoice.RootInvoiceItems.Add(small);
+                invoice.RootInvoiceItems.Add(large);
+
+                presenter.AdjustTotal(invoice, new AdjustmentInstruction { AdjustByEmployee = true, AdjustByRatio = 0.5m });
+
+                Assert.Equal(50m, small.EditLineTotal);
+                Assert.Equal(150m, large.EditLineTotal);
+            }
+            finally
+            {
+                presenter.Dispose();
+            }
+        }
+
+        [Fact]
+        public void EditingAnInvoiceInPlaceRunsTheWizardOnTheAdjustmentPageAlone()
+        {
+            var root = Root((m, a) => m.Name == "FindDebtorPlans" ? new List<LANBEREX.Accounting.Interface.DataTypes.DebtorPlanData>() : null);
+            root.Workspaces.Add(new LANBEREX.SmartClient.Infrastructure.CABDevExpress.Workspaces.XtraTabWorkspace(), "MainWorkspace");
+            root.Services.Add<IDistributionService>(Service<IDistributionService>.Of());
+            var draft = new FormattedInvoice(new Invoice { InvoiceID = 3, MatterID = 9, Matter = new Matter { MatterID = 9, Client = new Client { ClientID = 4 } } });
+            var wizard = new IssueInvoiceWorkItem(new[] { draft }, InvoiceAction.Edit, false, null, true);
+            root.WorkItems.Add(wizard);
+            System.Windows.Forms.Control page = null;
+            try
+            {
+                wizard.Run();
+
+                var target = Assert.Single(wizard.TargetInvoices);
+                Assert.Same(draft, target.PrototypeInvoice);
+                Assert.True(target.InPlaceEdit);
+                Assert.Equal(InvoiceProcessStatusTypes.PendingCreation, target.InvoiceProcessStatus);
+                var view = Assert.Single(wizard.SmartParts.FindByType<IssueInvoiceView>());
+                page = Assert.IsType<AdjustInvoiceView>(Assert.Single((List<LANBEREX.SmartClient.Infrastructure.Library.UI.IWizardPage>)Field(view, "sequence")));
+            }
+            finally
+            {
+                // The adjustment's presenter runs a preparation thread until it is disposed.
+                page?.Dispose();
+            }
         }
     }
 }

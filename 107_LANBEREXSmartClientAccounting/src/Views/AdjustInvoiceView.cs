@@ -13,6 +13,7 @@ using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Domain;
+using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using DevExpress.XtraTab;
@@ -30,6 +31,113 @@ namespace LANBEREX.SmartClient.Accounting.Views
     public partial class AdjustInvoiceView :
         WizardPageView, IAdjustInvoiceView
     {
+        #region Fields and page
+
+        // The page's own members, written from the pieces that use them (this piece was not shipped).
+        private AdjustInvoiceViewPresenter _presenter;
+        private MatterInvoiceAggregate selectedMatterInvoice;
+        private FormattedInvoice selectedInvoice;
+        private System.Collections.Generic.IList<FormattedInvoiceItem> invoiceItems = new System.Collections.Generic.List<FormattedInvoiceItem>();
+        private System.Collections.Generic.IList<UIAutoText> autoTexts = new System.Collections.Generic.List<UIAutoText>();
+        private System.Collections.Generic.Dictionary<GridColumn, bool> columnSortOrderMap = new System.Collections.Generic.Dictionary<GridColumn, bool>();
+        private DragDropData downHitInfo;
+        private decimal _originalTotal;
+        private bool _adjustByEmployee;
+        private string dictionaryCulture;
+
+        public AdjustInvoiceView()
+        {
+            InitializeComponent();
+            autoTextListBox.DataSource = autoTexts;
+            adjustByComboBoxEdit.SelectedIndex = 0;
+            adjustMethodComboBoxEdit.SelectedIndex = (int)AdjustmentMethod.InPercentage;
+        }
+
+        [Microsoft.Practices.ObjectBuilder.CreateNew]
+        public AdjustInvoiceViewPresenter Presenter
+        {
+            set
+            {
+                _presenter = value;
+                _presenter.View = this;
+            }
+        }
+
+        /// <summary>
+        /// The run's invoices are listed and prepared; the first is shown.
+        /// </summary>
+        protected override void OnActivate()
+        {
+            matterBindingSource.DataSource = _presenter.TargetInvoices;
+            _presenter.PrepareInvoices();
+            OnMatterChanged();
+        }
+
+        protected override void OnCommit()
+        {
+            _presenter.Commit();
+        }
+
+        /// <summary>
+        /// The chosen matter's invoice is prepared ahead of the others and its summary fetched.
+        /// </summary>
+        private void OnMatterChanged()
+        {
+            var current = matterBindingSource.Current as MatterInvoiceAggregate;
+            if (current == null || current == selectedMatterInvoice)
+            {
+                return;
+            }
+            selectedMatterInvoice = current;
+            _presenter.LoadInvoice(current);
+            _presenter.LoadMatterSummary(current);
+        }
+
+        public void UpdateLookUp(System.Collections.Generic.IList<InvoiceItemTypeInfo> invoiceItemTypes, System.Collections.Generic.IList<InvoiceStatusTypeInfo> invoiceStatusTypes, System.Collections.Generic.IList<TaxCodeDefinition> taxCodes, System.Collections.Generic.IList<ReportVariationInfo> invoiceTemplates, System.Collections.Generic.IList<UIDebtorPlan> debtorPlans)
+        {
+            templateLookUpEdit.Properties.DataSource = invoiceTemplates;
+        }
+
+        /// <summary>
+        /// Shows a prepared invoice when it is the chosen matter's; the others wait until chosen.
+        /// </summary>
+        public void UpdateInvoice(MatterInvoiceAggregate matterInvoice)
+        {
+            if (matterInvoice != selectedMatterInvoice || matterInvoice.PrototypeInvoice == null)
+            {
+                return;
+            }
+            selectedInvoice = matterInvoice.PrototypeInvoice;
+            invoiceBindingSource.DataSource = selectedInvoice;
+            invoiceNumberTextEdit.EditValue = selectedInvoice.InvoiceNumber;
+            invoiceDateEdit.EditValue = selectedInvoice.InvoiceDate;
+            dueDateEdit.EditValue = selectedInvoice.DueDate;
+            templateLookUpEdit.EditValue = matterInvoice.InvoiceTemplateID.ToString();
+            UpdateInvoiceItems(selectedInvoice.RootInvoiceItems);
+            _originalTotal = selectedInvoice.RootInvoiceItems.Where(item => item.ItemType == (short)InvoiceItemType.Fee).Sum(item => item.OriginalLineTotal);
+            // Every fee earner on the bill, after "All" (-1), as the adjustment by employee offers them.
+            adjustEmployeeLookUpEdit.Properties.DataSource = new[] { new NameValuePair { Name = "All", Value = -1L } }
+                .Concat(invoiceItems.Where(item => item.Biller != null).Select(item => item.Biller).GroupBy(b => b.EmployeeID)
+                    .Select(g => new NameValuePair { Name = g.First().FullName, Value = g.Key })).ToList();
+        }
+
+        public void UpdateMatterSummary(MatterInvoiceAggregate matterInvoice)
+        {
+            if (matterInvoice == selectedMatterInvoice && matterInvoice.MatterAccountSummary != null)
+            {
+                availableAmountTextEdit.EditValue = matterInvoice.MatterAccountSummary.ClearedTrustBalance;
+            }
+        }
+
+        public void UpdateInvoiceItems(System.Collections.Generic.IList<FormattedInvoiceItem> invoiceItems)
+        {
+            this.invoiceItems = invoiceItems;
+            invoiceItemBindingSource.DataSource = invoiceItems;
+            mainInvoiceItemGridView.RefreshData();
+        }
+
+        #endregion
+
         #region Events
 
         private void mainInvoiceItemGridView_CustomRowCellEditForEditing(object sender, CustomRowCellEditEventArgs e)
@@ -40,8 +148,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // The biller can only be picked for fee lines that were typed in directly: lines
                 // without a work item entry and without child items. Every other line gets a
                 // read-only default editor.
-                if ((item.ItemType == InvoiceItemType.Fee ||
-                    item.ItemType == InvoiceItemType.CapHourlyFeeItem) &&
+                if ((item.ItemType == (short)InvoiceItemType.Fee ||
+                    item.ItemType == (short)InvoiceItemType.CapHourlyFeeItem) &&
                     !item.WorkItemEntryID.HasValue && item.InvoiceItems.Count == 0)
                 {
                     e.RepositoryItem = employeeButtonEdit;
@@ -55,8 +163,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 // Units and unit price follow the same rule as the biller, and office surcharge
                 // lines are also excluded because their amounts are derived.
-                if ((item.ItemType == InvoiceItemType.Fee ||
-                    item.ItemType == InvoiceItemType.CapHourlyFeeItem) &&
+                if ((item.ItemType == (short)InvoiceItemType.Fee ||
+                    item.ItemType == (short)InvoiceItemType.CapHourlyFeeItem) &&
                     !item.WorkItemEntryID.HasValue && item.InvoiceItems.Count == 0 &&
                     item.Summary != "OfficeSurcharge")
                 {
@@ -71,8 +179,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 // Tax can be edited on any fee line without child items, including lines that come
                 // from work items.
-                if ((item.ItemType == InvoiceItemType.Fee ||
-                    item.ItemType == InvoiceItemType.CapHourlyFeeItem) &&
+                if ((item.ItemType == (short)InvoiceItemType.Fee ||
+                    item.ItemType == (short)InvoiceItemType.CapHourlyFeeItem) &&
                     item.InvoiceItems.Count == 0)
                 {
                     e.RepositoryItem.ReadOnly = false;
@@ -87,8 +195,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 // Totals and adjusted values are locked for disbursements, service provider items
                 // and office surcharges, and editable on all other lines.
-                e.RepositoryItem.ReadOnly = item.ItemType == InvoiceItemType.Disbursement ||
-                    item.ItemType == InvoiceItemType.ServiceProviderItem ||
+                e.RepositoryItem.ReadOnly = item.ItemType == (short)InvoiceItemType.Disbursement ||
+                    item.ItemType == (short)InvoiceItemType.ServiceProviderItem ||
                     item.Summary == "OfficeSurcharge";
             }
         }
@@ -240,7 +348,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // fees of 100 and 250 by employee 7 and 80 by another give 350 for employee 7 and 430
             // for -1.
             var total = invoiceItems
-                .Where(item => item.ItemType == InvoiceItemType.Fee && (employeeId == -1 || item.Biller != null && item.Biller.EmployeeID == employeeId))
+                .Where(item => item.ItemType == (short)InvoiceItemType.Fee && (employeeId == -1 || item.Biller != null && item.Biller.EmployeeID == employeeId))
                 .Sum(ii => ii.LineTotal);
             adjustToAmountTextEdit.EditValue = total;
         }
@@ -405,7 +513,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // The original fee total is recalculated from the remaining root fee items, so
                 // later adjustments start from what is still on the bill.
                 _originalTotal = selectedInvoice.RootInvoiceItems
-                .Where(item => item.ItemType == InvoiceItemType.Fee).Sum(item => item.OriginalLineTotal);
+                .Where(item => item.ItemType == (short)InvoiceItemType.Fee).Sum(item => item.OriginalLineTotal);
             }
             finally
             {
@@ -438,7 +546,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         private void finaliseCheckEdit_CheckedChanged(object sender, EventArgs e)
         {
             // Unchecking the box puts the invoice back into work-in-update status.
-            selectedInvoice.Status = finaliseCheckEdit.Checked ? (short)InvoiceStatus.Finalised : (short)InvoiceStatus.WorkInUpdate;
+            selectedInvoice.Status = finaliseCheckEdit.Checked ? (short)InvoiceStatusType.Finalised : (short)InvoiceStatusType.Draft;
         }
 
         private void autoTextComboBox_Closed(object sender, ClosedEventArgs e)

@@ -238,7 +238,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 invoice.FinalizedInvoice.MatterAccountSummary = GetMatterAccountSummary(invoice.FinalizedInvoice.MatterID);
             
             invoice.Report.SetData(invoice.FinalizedInvoice);
-            invoice.Report.CreateDocument();
+            ((XtraReport)invoice.Report).CreateDocument();
 
             return new DocumentQuickFileRequestEventArgs(new GenericDistributableItem()
                 {
@@ -254,7 +254,23 @@ namespace LANBEREX.SmartClient.Accounting.Views
                             },
                             {DistributionItemArgKey.DistributableItemTypeName, "Invoice"}
                         }
-                });
+                }, null);
+        }
+
+        /// <summary>
+        /// Saves each target invoice in turn; one that is issued on saving is quick-filed. A failed
+        /// save throws, so the commit leaves the work item open.
+        /// </summary>
+        private void SaveInvoices()
+        {
+            foreach (var invoice in invoiceWorkItem.TargetInvoices)
+            {
+                CommitInvoice(invoice);
+                if (invoice.Exceptions.Count > 0)
+                    throw new AggregateException(invoice.Exceptions);
+                if (invoice.FinalizedInvoice != null && invoice.FinalizedInvoice.Status == (short)InvoiceStatusType.Issued)
+                    WorkItem.EventTopics["DocumentQuickFileRequested"].Fire(this, new LANBEREX.Infrastructure.Interface.EventArgs.EventArgs<DocumentQuickFileRequestEventArgs>(CreateDocumentQuickFileRequestEventArgs(invoice)), null, Microsoft.Practices.CompositeUI.EventBroker.PublicationScope.Global);
+            }
         }
 
         public IList<UIAutoText> GetAutoTexts(short type)
@@ -552,10 +568,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     new InvoiceItem()
                         {
                             ReferenceDate = formattedInvoice.InvoiceDate,
-                            ItemType = InvoiceItemType.Discount,
+                            ItemType = (short)InvoiceItemType.Discount,
                             Title = "Discount",
                             TaxCode = AccountingConfig.DefaultTaxableCodeID.GetValueOrDefault(),
-                            PaymentStatus = (short)InvoiceItemPaymentStatus.Visible
+                            PaymentStatus = (short)PaymentStatusType.Visible
                         }
                 ) { IncludesTax = formattedInvoice.IncludesTax };
 
@@ -596,10 +612,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         new InvoiceItem()
                         {
                             ReferenceDate = formattedInvoice.InvoiceDate,
-                            ItemType = InvoiceItemType.Discount,
+                            ItemType = (short)InvoiceItemType.Discount,
                             Title = "Discount",
                             TaxCode = AccountingConfig.DefaultTaxableCodeID.GetValueOrDefault(),
-                            PaymentStatus = (short)InvoiceItemPaymentStatus.Visible
+                            PaymentStatus = (short)PaymentStatusType.Visible
                         }
                     )
                     { IncludesTax = formattedInvoice.IncludesTax };
@@ -620,7 +636,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             var item = new FormattedInvoiceItem(formattedInvoice, new InvoiceItem())
             {
-                ItemType = InvoiceItemType.Other,
+                ItemType = (short)InvoiceItemType.Other,
                 Title = "Additional Charge",
                 IncludesTax = formattedInvoice.IncludesTax,
                 TaxCode = AccountingConfig.DefaultTaxableCodeID.GetValueOrDefault(),
@@ -637,7 +653,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             var item = new FormattedInvoiceItem(formattedInvoice, new InvoiceItem())
             {
-                ItemType = InvoiceItemType.Fee,
+                ItemType = (short)InvoiceItemType.Fee,
                 Title = string.Empty,
                 IncludesTax = formattedInvoice.IncludesTax,
                 TaxCode = AccountingConfig.DefaultTaxableCodeID.GetValueOrDefault(),
@@ -657,7 +673,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             var item = new FormattedInvoiceItem(formattedInvoice, new InvoiceItem())
             {
-                ItemType = InvoiceItemType.CostRecovery,
+                ItemType = (short)InvoiceItemType.CostRecovery,
                 Title = string.Empty,
                 IncludesTax = formattedInvoice.IncludesTax,
                 TaxCode = AccountingConfig.DefaultTaxableCodeID.GetValueOrDefault(),
@@ -713,7 +729,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             item = new FormattedInvoiceItem(formattedInvoice, new InvoiceItem())
             {
-                ItemType = InvoiceItemType.CostRecovery,
+                ItemType = (short)InvoiceItemType.CostRecovery,
                 Title = OfficeSurchargeConfig.OfficeSurchargeNarration ?? "Charge for telephone calls (local, STD and mobile), facsimile, printing, postage and photocopying (4 percent of gross fees)",
                 IncludesTax = formattedInvoice.IncludesTax,
                 TaxCode = OfficeSurchargeConfig.OfficeSurchargeTaxCode.GetValueOrDefault(),
@@ -788,7 +804,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                             ReferenceNumber = disbursement.ReferenceNumber,
                             Units = 1,
                             UnitPrice = disbursement.Amount,
-                            ItemType = (disbursement.DisbursementType == InvoiceExpenseType.OfficeCost) ? InvoiceItemType.CostRecovery : InvoiceItemType.Disbursement,
+                            ItemType = (short)((disbursement.DisbursementType == (short)DisbursementType.OfficeExpense) ? InvoiceItemType.CostRecovery : InvoiceItemType.Disbursement),
                             TaxCode = taxCode ?? (disbursement.BillingTaxCode == 1L
                                                                 ? disbursement.TaxCode
                                                                 : disbursement.BillingTaxCode),
@@ -869,7 +885,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             if (entry.WorkItemTypeID == 0)
             {
-                item.ItemType = InvoiceItemType.Fee;
+                item.ItemType = (short)InvoiceItemType.Fee;
                 // For type 0 the unit price is backed out of the total, for example 500 over 4
                 // units gives 125. Zero units leave the price unset.
                 if (item.Units != 0)
@@ -880,13 +896,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
             }
             else if (entry.WorkItemTypeID == 2)
             {
-                item.ItemType = InvoiceItemType.Fee;
+                item.ItemType = (short)InvoiceItemType.Fee;
                 item.UnitPrice = entry.Rate.Value;
                 item.Tax = entry.Tax.GetValueOrDefault();
             }
             else if (entry.WorkItemTypeID == 1)
             {
-                    item.ItemType = InvoiceItemType.CostRecovery;
+                    item.ItemType = (short)InvoiceItemType.CostRecovery;
                     item.UnitPrice = entry.Rate.Value;
                     item.Tax = entry.Tax.GetValueOrDefault();
             }
@@ -953,12 +969,12 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     new InvoiceItem()
                     {
                         ReferenceDate = formattedInvoice.InvoiceDate,
-                        ItemType = InvoiceItemType.Discount,
+                        ItemType = (short)InvoiceItemType.Discount,
                         Title = "Group Discount",
                         TaxCode = AccountingConfig.DefaultTaxableCodeID.GetValueOrDefault(),
                         AdjustedTotal = discountAmount,
                         IsSystem = true,
-                        PaymentStatus = (short)InvoiceItemPaymentStatus.Visible
+                        PaymentStatus = (short)PaymentStatusType.Visible
                     }
                 ) { IncludesTax = formattedInvoice.IncludesTax };
 

@@ -12,6 +12,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
 		Edit = 3,
 		Distribute = 4,
 		BlankSingleIssue = 5,
-		IssueDisbursementOnlyInvoice = 6
+		IssueDisbursementOnlyInvoice = 6,
+		/// <summary>
+		/// No action chosen: the adjustment's commit saves the invoices (AdjustInvoiceViewPresenter), no counterpart.
+		/// </summary>
+		Unspecified = 7
 	}
 }

@@ -53,7 +53,7 @@ namespace LANBEREX.Accounting.Interface.Constants
         Rejected = 8,
 
         /// <summary>
-        /// Finalised but not yet issued (InvoiceListViewPresenter.CancelInvoice cancels it without a reason).
+        /// Finalised but not yet issued (InvoiceListViewPresenter.CancelInvoice cancels it without a reason; the invoice adjustment sets it when its finalise box is ticked).
         /// </summary>
         [EnumInfo("Finalised")]
         Finalised = 9,

@@ -39,5 +39,8 @@ namespace LANBEREX.Accounting.Interface.Constants
         // the Irish supplier creditors reports' purchases view (104) lists it with the paid and approved ones
         [EnumInfo("Billed")]
         Billed = 8,
+        // the payment status of the discount lines the invoice adjustment adds (AdjustInvoiceViewPresenter), no counterpart here
+        [EnumInfo("Visible")]
+        Visible = 9,
     }
 }
