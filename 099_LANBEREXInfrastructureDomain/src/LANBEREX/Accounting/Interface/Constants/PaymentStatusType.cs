@@ -39,8 +39,11 @@ namespace LANBEREX.Accounting.Interface.Constants
         // the Irish supplier creditors reports' purchases view (104) lists it with the paid and approved ones
         [EnumInfo("Billed")]
         Billed = 8,
+        // 107's purchase list opens an anticipated purchase for editing whatever its items' billing
+        [EnumInfo("Anticipated")]
+        Anticipated = 9,
         // the payment status of the discount lines the invoice adjustment adds (AdjustInvoiceViewPresenter), no counterpart here
         [EnumInfo("Visible")]
-        Visible = 9,
+        Visible = 10,
     }
 }
