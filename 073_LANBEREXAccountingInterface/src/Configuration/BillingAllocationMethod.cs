@@ -23,6 +23,8 @@ namespace LANBEREX.Accounting.Interface.Configuration
 		Client,
 		Matter,
 		// 107's purchase screen: a line's cost centre is the line's own
-		Disbursement
+		Disbursement,
+		// 107's office payment: the cost centre of the accounting (billing) matter
+		BillingMatter
 	}
 }

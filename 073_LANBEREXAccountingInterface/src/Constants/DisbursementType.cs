@@ -35,6 +35,13 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// A purchase's disbursement (107's purchase screen searches these for its lines).
         /// </summary>
         [EnumInfo("Purchase")]
-        Purchase
+        Purchase,
+        // 107's office work item controller pays a waived disbursement from its division's office
+        // journal; the office payment takes a standing disbursement's supplier from the disbursement
+        // (6 and 7: 5 is also DisbursementSet's JointAndSeveral)
+        [EnumInfo("Waiver")]
+        Waiver = 6,
+        [EnumInfo("Standing")]
+        Standing = 7
     }
 }

@@ -128,7 +128,19 @@ namespace LANBEREX.Accounting.Interface.DataTypes
         [EnumInfo("Client Debt")]
         ClientDebt = 117,
         [EnumInfo("Receipt")]
-        Receipt = 118
+        Receipt = 118,
+        // 107's office payment: a line linked to another transaction, a matter's associate, the
+        // billing matter, and the matter billing stages it offers with MatterJob
+        [EnumInfo("Link")]
+        Link = 119,
+        [EnumInfo("Associate")]
+        Associate = 120,
+        [EnumInfo("Billing Matter")]
+        BillingMatter = 121,
+        [EnumInfo("Matter Client")]
+        MatterClient = 122,
+        [EnumInfo("Matter Litigation")]
+        MatterLitigation = 123
 
     }
 }

@@ -481,7 +481,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
             if (matter != null)
             {
                 divisionId = matter.DivisionID;
-                officePaymentView.CreateTransaction(matter, null);
+                officePaymentView.CreateTransaction(matter, (Payment)null);
             }
             else if (disbursement != null)
             {
@@ -512,7 +512,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
                 // For a waiver, the journal is the office journal of the accounting division that
                 // matches the matter's division. If no division matches, FirstOrDefault yields the
                 // default value of its type, and the caller's journal is discarded.
-                if (disbursement.DisbursementType == DisbursementType.Waiver)
+                if (disbursement.DisbursementType == (short)DisbursementType.Waiver)
                 {
                     // get the office journal id
                     journalId = this.AccountingService.FindAccountingDivisions()
@@ -537,7 +537,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
 
             // A disbursement payment is posted against the outlay-receivable account type rather
             // than a specific cash account.
-            AccountType? accountType = disbursement != null ? (AccountType?)AccountType.OutlayReceivable : null;
+            AccountType? accountType = disbursement != null ? (AccountType?)AccountType.Disbursements : null;
 
             // A concrete cash account id is used only when no disbursement is involved. For a
             // disbursement, any cash account from an unallocated entry or the caller is ignored,

@@ -132,7 +132,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // Only matter allocations with a target are looked up, and each matter ID is fetched
             // only once.
             long[] otherMatterIDs = allocations
-                .Where((at) => at.AllocationTargetType == AllocationTargetTypes.Matter && at.Target != null)
+                .Where((at) => at.AllocationTargetType == AllocationTargetTypes.MatterCredits && at.Target != null)
                 .Select((at) => (object)at.Target)
                 .Cast<FormattedMatter>()
                 .Select((mt) => mt.MatterID).Distinct().ToArray();
@@ -142,7 +142,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 PagedList<MatterAccountSummary> mams =
                     _presenter.AccountingService.FindMatterAccountSummaries(
                         new MatterSearchCriteria { MatterIDs = otherMatterIDs },
-                        new[] { SummaryAmountType.GeneralLedgerTrustAccountTotal, SummaryAmountType.LodgementTotal },
+                        new[] { SummaryAmountType.TrustBalance, SummaryAmountType.LodgementTotal },
                         new PageInfo(0, int.MaxValue),
                         false
                 );
@@ -151,7 +151,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // total. For example, a trust total of -500 and a lodgement total of -100 give an
                 // available balance of 600.
                 Dictionary<long, decimal> matterBalances = mams.ToDictionary((ms) => ms.MatterID,
-                    (ms) => -ms.SummaryAmounts[SummaryAmountType.GeneralLedgerTrustAccountTotal].Total +
+                    (ms) => -ms.SummaryAmounts[SummaryAmountType.TrustBalance].Total +
                             -ms.SummaryAmounts[SummaryAmountType.LodgementTotal].Total
                     );
 
@@ -161,7 +161,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 {
                     // Null targets were rejected above, so every matter allocation here has a
                     // target.
-                    if (at.AllocationTargetType == AllocationTargetTypes.Matter)
+                    if (at.AllocationTargetType == AllocationTargetTypes.MatterCredits)
                     {
                         long mtId = (at.Target as FormattedMatter).MatterID;
 
@@ -283,7 +283,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 StringBuilder sb = new StringBuilder();
                 sb.AppendLine("Do you want to override the current payment details with the Bank Details saved to the entity?");
                 sb.AppendLine();
-                if (entityPayment.PaymentMethodID != PaymentMethodType.None)
+                if (entityPayment.PaymentMethodID != 0)
                 {
                     sb.AppendLine("Payment Method: " + paymentMethodLookup.Values.FirstOrDefault((pm) => pm.PaymentMethodID == entityPayment.PaymentMethodID).PaymentMethodName);
                 }
@@ -402,8 +402,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             journalEntry = _presenter.CreatePayment(disbursement);
             // Disbursement payments are limited to EFT.
-            paymentInfoView.SetDefaultPaymentType(PaymentMethodType.EFT);
-            paymentInfoView.SetValidPaymentMethods(new PaymentMethodType[] { PaymentMethodType.EFT });
+            paymentInfoView.SetDefaultPaymentType(PaymentMethodType.EFTPayment);
+            paymentInfoView.SetValidPaymentMethods(new PaymentMethodType[] { PaymentMethodType.EFTPayment });
             return journalEntry;
         }
 

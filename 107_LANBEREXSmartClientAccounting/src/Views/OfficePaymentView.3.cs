@@ -104,7 +104,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // account of that type or SingleOrDefault throws.
             if (savedJournal != null && accountType.HasValue)
             {
-                var bankAccount = savedJournal.JournalAccounts.Where(ja => ja.Account.AccountType == accountType)
+                var bankAccount = savedJournal.JournalAccounts.Where(ja => ja.AccountType == (short)accountType)
                                                   .Select(ja => ja.Account).SingleOrDefault();
                 this.bankAccountLookUpEdit.EditValue = bankAccount;
             }
@@ -161,7 +161,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 return;
             // Only bank and cash accounts of the journal can pay out, and defaults are ordered
             // first so the first item becomes the preselected account.
-            var cashAccounts = journal.GetAccounts(AccountType.Bank).Union(journal.GetAccounts(AccountType.Cash));
+            var cashAccounts = journal.GetAccounts(AccountType.Cash).Union(journal.GetAccounts(AccountType.Cash));
 
             this.cashAccountBindingSource.DataSource = cashAccounts.
                 OrderByDescending(ac => ac.IsDefault).ToList();

@@ -60,7 +60,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     {
                         // Need to create an allocation
                         var allocation = _presenter.CreateAllocation();
-                        allocation.AllocationTargetType = AllocationTargetTypes.Disbursement;
+                        allocation.AllocationTargetType = AllocationTargetTypes.MatterDisbursement;
                         allocation.Target = da;
                         return allocation;
                     })
@@ -135,7 +135,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         private void stageTreeLookUpEdit_DoubleClick(object sender, EventArgs e)
         {
             FormattedAllocationTarget target = allocationGridView.GetRow(allocationGridView.FocusedRowHandle) as FormattedAllocationTarget;
-            List<AllocationTargetTypes> allocationTypes = new List<AllocationTargetTypes>() { AllocationTargetTypes.Matter, AllocationTargetTypes.Disbursement, AllocationTargetTypes.Link };
+            List<AllocationTargetTypes> allocationTypes = new List<AllocationTargetTypes>() { AllocationTargetTypes.MatterCredits, AllocationTargetTypes.MatterDisbursement, AllocationTargetTypes.Link };
             // The stage can be cleared unless the row is a matter, disbursement or link and the
             // presenter says its billing plan is mandatory.
             if (!allocationTypes.Contains(target.AllocationTargetType) || !_presenter.BillingPlanIsMandatory(target))
@@ -274,7 +274,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 switch ((AllocationTargetTypes)allocationType)
                 {
                     case AllocationTargetTypes.Associate:
-                    case AllocationTargetTypes.Matter:
+                    case AllocationTargetTypes.MatterCredits:
                         e.RepositoryItem = colMatterButtonEdit;
                         break;
                     case AllocationTargetTypes.Account:
@@ -283,7 +283,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     case AllocationTargetTypes.Purchase:
                         e.RepositoryItem = colPurchaseButtonEdit;
                         break;
-                    case AllocationTargetTypes.Disbursement:
+                    case AllocationTargetTypes.MatterDisbursement:
                         e.RepositoryItem = colDisbursementButtonEdit;
                         break;
                     case AllocationTargetTypes.Supplier:
@@ -365,9 +365,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // Division stays editable for account rows and for rows with no type, since a null
                 // type matches none of these.
                 if (
-                    row == AllocationTargetTypes.Disbursement ||
+                    row == AllocationTargetTypes.MatterDisbursement ||
                     row == AllocationTargetTypes.Link ||
-                    row == AllocationTargetTypes.Matter ||
+                    row == AllocationTargetTypes.MatterCredits ||
                     row == AllocationTargetTypes.Associate ||
                     row == AllocationTargetTypes.Purchase ||
                     row == AllocationTargetTypes.Supplier)

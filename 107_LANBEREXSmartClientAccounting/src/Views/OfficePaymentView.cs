@@ -255,7 +255,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 paymentInfoView = _presenter.WorkItem.SmartParts.AddNew<PaymentDetailsView>();
                 paymentInfoView.TransactionTypes = new[]
                 {
-                    TransactionType.C
+                    TransactionType.Payment
                 };
                 paymentInfoView.Dock = DockStyle.Fill;
                 groupControl2.Controls.Add(paymentInfoView);
@@ -356,7 +356,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 disbursementSelector = new DisbursementSelector(colDisbursementButtonEdit);
                 // The disbursement selector is set to the Bill context before it is registered. It
                 // handles both single and multiple selections.
-                disbursementSelector.SetContextType(DisbursementType.Bill);
+                disbursementSelector.SetContextType(DisbursementType.Disbursement);
                 _presenter.WorkItem.Items.Add(disbursementSelector);
                 disbursementSelector.ItemSelectionCommitted +=disbursementSelector_ItemSelectionCommitted;
                 disbursementSelector.MultipleSelectionsCommitted += disbursementSelector_MultipleSelectionsCommitted;

@@ -53,7 +53,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         /// or reading this property throws.
         /// </summary>
         public bool allowDisbursementUsingClient =>
-            ConfigurationService.GetConfig(Constants.ConfigScopeType.Global, "config://SelbeRa/Accounting/DisbursementUsingClientConfig") is
+            ConfigurationService.GetConfig(LANBEREX.Infrastructure.Domain.Constants.ConfigScopeType.Global, "config://SelbeRa/Accounting/DisbursementUsingClientConfig") is
                 { } disbursementUsingClientConfig && bool.Parse(disbursementUsingClientConfig.ConfigData);
 
         public override void OnCloseView()
@@ -72,7 +72,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 journalEntry.Transaction.Payment = new FormattedPayment(payment ?? new Payment());
             }
 
-            journalEntry.BillingStatusType = BillingStatusType.UnBilled;
+            journalEntry.BillingStatusType = BillingStatusType.Billable;
 
             // Each new payment starts with an empty allocation list, replacing any earlier one.
             allocations = new ItemTrackingList<FormattedAllocationTarget>();
@@ -134,7 +134,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             long? supplierId = null;
             // A standing disbursement carries its own supplier; any other type takes the supplier
             // from its disbursement set, if there is one.
-            if (disbursement.DisbursementType == (short)DataTypes.DisbursementType.Standing)
+            if (disbursement.DisbursementType == (short)DisbursementType.Standing)
             {
                 supplierId = disbursement.SupplierID;
             }
@@ -163,7 +163,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // refreshes TargetAccountBalance for this allocation.
             FormattedAllocationTarget allocation = CreateAllocation();
             allocations.Add(allocation);
-            allocation.AllocationTargetType = AllocationTargetTypes.Disbursement;
+            allocation.AllocationTargetType = AllocationTargetTypes.MatterDisbursement;
             allocation.Target = disbursement;
             allocation.TaxExpression = taxExpression;
             allocation.TaxComponentExpression = taxComponentExpression;
@@ -185,13 +185,37 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // here.
             allocations.Add(new FormattedAllocationTarget
             {
-                AllocationTargetType = AllocationTargetTypes.Matter,
+                AllocationTargetType = AllocationTargetTypes.MatterCredits,
                 Target = GetMatterSummary(matter),
                 TaxExpression = AccountingExpressions.Tax(taxCodeDefns),
                 TaxComponentExpression = AccountingExpressions.TaxComponent(taxCodeDefns)
             });
 
             return journalEntry;
+        }
+
+        /// <summary>
+        /// The payee's supplier, if it is one: the disbursement picker's context, the tax code of
+        /// new lines, and its unpaid purchases in the journal as lines to pay.
+        /// </summary>
+        public void LoadSupplierLineItems(FormattedEntity entity, long journalId)
+        {
+            var supplier = AccountingService.FindSuppliersByCriteria(new SupplierSearchCriteria { EntityID = entity.EntityID }, new PageInfo(0, 1))
+                .Select(sa => EntityTranslatorService.Translate<Supplier>(sa)).SingleOrDefault();
+            contextSupplierId = supplier?.SupplierID;
+            _supplierTaxCode = supplier?.DefaultTaxCode;
+            if (supplier == null) return;
+
+            var purchases = AccountingService.FindPurchasesByCriteria(new LANBEREX.WebService.ServiceContracts.DataTypes.DisbursementSearchCriteria { SupplierID = supplier.SupplierID, JournalID = journalId, PaymentStatus = new[] { PaymentStatusType.Unpaid } }, new PageInfo(0, int.MaxValue));
+            foreach (var purchase in purchases.Select(ds => EntityTranslatorService.Translate<FormattedDisbursementSet>(ds)).Where(ds => !allocations.Any(at => at.Target is FormattedDisbursementSet set && set.DisbursementSetID == ds.DisbursementSetID)))
+            {
+                var allocation = CreateAllocation();
+                allocation.AllocationTargetType = AllocationTargetTypes.Purchase;
+                allocation.Target = purchase;
+                allocation.Description = "Payment for " + purchase.DisplayName;
+                allocations.Add(allocation);
+            }
+            View.UpdateView(allocations);
         }
 
         public FormattedJournalEntry LoadPayment(FormattedJournalEntry journalEntry)
@@ -241,13 +265,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     al.Target = EntityTranslatorService.Translate<FormattedInvoice>(AccountingService.GetInvoiceByID(at.InvoiceID.Value));
                 }
 
-                if (at.AllocationTargetType == AllocationTargetTypes.Matter ||
+                if (at.AllocationTargetType == AllocationTargetTypes.MatterCredits ||
                     at.AllocationTargetType == AllocationTargetTypes.BillingMatter)
                 {
                     al.Target = ModuleServices.GetMatterByID(at.MatterID.Value);
                 }
 
-                if (at.AllocationTargetType == AllocationTargetTypes.Disbursement)
+                if (at.AllocationTargetType == AllocationTargetTypes.MatterDisbursement)
                 {
                     al.Target = new FormattedDisbursement(
                         EntityTranslatorService.Translate<Disbursement>(
@@ -300,7 +324,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             formattedTransaction.ReferenceNumber = aEvent.EventInfo.ReferenceNumber;
             // A saved event is replayed as a payment dated today, not on the date it was saved.
             formattedTransaction.TransactionDate = DateTime.Today;
-            formattedTransaction.TransactionType = (short)TransactionType.OfficePayment;
+            formattedTransaction.TransactionType = (short)TransactionType.Payment;
             // The view only preselects journal and account when both ids are non-zero.
             if (aEvent.EventInfo.JournalID != 0 && aEvent.EventInfo.AccountID != 0)
             {
@@ -327,8 +351,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // The statuses are set before the payment is translated into PaymentInfo, so the saved
             // payment is stored as paid and receipted.
-            journalEntry.Transaction.Payment.PaymentStatus = (short)PaymentStatus.Paid;
-            journalEntry.Transaction.Payment.ReceiptStatus = (short)ReceiptStatus.Receipted;
+            journalEntry.Transaction.Payment.PaymentStatus = (short)PaymentStatusType.Paid;
+            journalEntry.Transaction.Payment.ReceiptStatus = (short)ReceiptStatusType.Irrelevant;
 
             long transactionID = AccountingService.SaveOfficePaymentWithAttachments(new LANBEREX.Accounting.Interface.DataTypes.PaymentUpdate
             {
@@ -422,7 +446,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         public UIMatterBillingStage FindBillingStages(long? matterId, long? currentStageId)
         {
-            return AccountingClientServices.FindBillingStages(matterId, currentStageId, BillingPlanActivityType.OfficePayment);
+            return AccountingClientServices.FindBillingStages(matterId, currentStageId, BillingPlanActivityType.Disbursements);
         }
 
         public bool BillingPlanIsMandatory(FormattedAllocationTarget selectedEntry)
@@ -441,7 +465,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             var taxCodeDefns = AccountingClientServices.FindTaxCodeDefinitions();
             var allocation = new FormattedAllocationTarget
             {
-                AllocationTargetType = AllocationTargetTypes.Matter,
+                AllocationTargetType = AllocationTargetTypes.MatterCredits,
                 TaxExclusive = !journalEntry.IsTaxInclusive,
                 TaxExpression = AccountingExpressions.Tax(taxCodeDefns),
                 TaxComponentExpression = AccountingExpressions.TaxComponent(taxCodeDefns),
@@ -486,7 +510,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // The job runs on the UI and replays an OfficePayment event built from the current
             // screen.
             job.JobName = "OfficePayment";
-            job.JobCategory = (short)ScheduledJobCategory.Process;
+            job.JobCategory = (short)LANBEREX.Infrastructure.Interface.Constants.ScheduledJobCategory.Accounting;
             job.ExecutesOnUI = true;
 
             // Building the event also marks the payment as paid and receipted, just as Commit
@@ -506,7 +530,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // the screen from it.
             data.JobData = SerializationUtils.GetString(jobData);
 
-            var jobID = JobSchedulerService.CreateOrUpdateJob(data);
+            var jobID = JobSchedulerService.CreateOrUpdateJob(data, true, false);
             // The id returned by the scheduler is written back so later saves update the same job.
             job.ScheduledJobID = jobID;
         }
@@ -520,8 +544,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 formattedAllocations.Add(fat.Inner);
             }
 
-            journalEntry.Transaction.Payment.PaymentStatus = (short)PaymentStatus.Paid;
-            journalEntry.Transaction.Payment.ReceiptStatus = (short)ReceiptStatus.Receipted;
+            journalEntry.Transaction.Payment.PaymentStatus = (short)PaymentStatusType.Paid;
+            journalEntry.Transaction.Payment.ReceiptStatus = (short)ReceiptStatusType.Irrelevant;
 
             OfficePaymentEvent aEvent = new OfficePaymentEvent
             {

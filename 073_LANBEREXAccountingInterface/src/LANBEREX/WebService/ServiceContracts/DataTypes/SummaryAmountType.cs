@@ -53,6 +53,8 @@ namespace LANBEREX.WebService.ServiceContracts.DataTypes
         /// </summary>
         TotalBilled,
         CombinedBalance,
-        ConstructiveTrust
+        ConstructiveTrust,
+        // 107's office payment adds it to the matter's trust total for the funds it may pay out
+        LodgementTotal
     }
 }
