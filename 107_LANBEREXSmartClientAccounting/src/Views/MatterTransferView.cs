@@ -56,7 +56,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             gridControl.MainView = gridView;
             gridView.GridControl = gridControl;
             gridView.Columns.AddVisible("Matter", matterCaption).ColumnEdit = matterRepositoryItem;
-            gridView.Columns.AddVisible("AmountApplied", "Amount");
+            gridView.Columns.AddVisible("EditAmount", "Amount");
         }
 
         [CreateNew]

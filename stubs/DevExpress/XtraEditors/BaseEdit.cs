@@ -267,7 +267,8 @@ namespace DevExpress.XtraEditors
         protected override void OnBackColorChanged(EventArgs e)
         {
             base.OnBackColorChanged(e);
-            if (innerControl != null) innerControl.BackColor = BackColor;
+            // an inner editor takes no see-through colour (a transparent panel's editors keep their own)
+            if (innerControl != null && BackColor.A == 255) innerControl.BackColor = BackColor;
         }
 
         protected override void OnForeColorChanged(EventArgs e)

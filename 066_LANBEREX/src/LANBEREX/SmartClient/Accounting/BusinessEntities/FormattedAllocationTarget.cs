@@ -119,6 +119,11 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                             TaxExclusive = true;
                             Inner.InvoiceID = ((FormattedInvoice) value).InvoiceID;
                         }
+                        else if (AllocationTargetType == AllocationTargetTypes.MatterCredits || AllocationTargetType == AllocationTargetTypes.MatterTrust)
+                        {
+                            // a matter's office or trust side (MatterAllocationTarget: the matter transfers)
+                            Inner.MatterID = ((FormattedMatter) value).MatterID;
+                        }
                         else if (AllocationTargetType == AllocationTargetTypes.Miscellaneous)
                         {
                             Inner.InvoiceItemType = (InvoiceItemType)value;
