@@ -107,6 +107,9 @@ namespace LANBEREX.Accounting.Interface.DataTypes
         [EnumInfo("Undefined")]
         Undefined = 110,
 
+        // 107's office payment offers it (a refund of the client's money); the office receipt leaves it out
+        [EnumInfo("Refund")]
+        Refund = 111,
         // 107's purchase screen (RecordPurchaseView) gives a prepayment line the matter picker
         [EnumInfo("Prepayment")]
         Prepayment = 112,
