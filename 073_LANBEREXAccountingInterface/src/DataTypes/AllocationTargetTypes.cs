@@ -140,7 +140,10 @@ namespace LANBEREX.Accounting.Interface.DataTypes
         [EnumInfo("Matter Client")]
         MatterClient = 122,
         [EnumInfo("Matter Litigation")]
-        MatterLitigation = 123
+        MatterLitigation = 123,
+        // 104's barrister office receipt: the professional services withholding tax withheld from the receipt, on the PSWT account
+        [EnumInfo("PSWT")]
+        PSWT = 124
 
     }
 }
