@@ -44,6 +44,8 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.Constants
 		// 107's time entry list in generate mode adds no ribbon items of its own
 		Generate = 11,
 		// 107's office-to-trust transfer list shows its ribbon buttons as icons alone
-		NoTextOnlyIcons = 12
+		NoTextOnlyIcons = 12,
+		// 107's lodgement list searches only when asked
+		OnDemand = 13
 	}
 }

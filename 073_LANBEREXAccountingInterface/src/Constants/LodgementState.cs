@@ -31,6 +31,16 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// Lodgement has been processed/considered as finalized.
         /// </summary>
         [EnumInfo("Processed")]
-        Processed
+        Processed,
+        // 107's lodgement list and editor: a lodgement awaiting authorisation, one sent back to be
+        // put right, one not approved, and one to be lodged again
+        [EnumInfo("Needs Authorisation")]
+        Needs_Authorisation = 4,
+        [EnumInfo("Pending Rectification")]
+        Pending_Rectification = 5,
+        [EnumInfo("Not Approved")]
+        NotApproved = 6,
+        [EnumInfo("Re-Lodge")]
+        ReLodge = 7
     }
 }

@@ -41,6 +41,14 @@ namespace LANBEREX.Accounting.Interface.Constants
         Deposit,
         ElectronicPayment,
         Cheque,
-        Cash
+        Cash,
+        // 107's lodgement editor completes a journal lodgement through the entry screen; its list
+        // posts money in (office) and transfers in (trust)
+        [EnumInfo("Journal")]
+        Journal = 9,
+        [EnumInfo("Money In")]
+        MoneyIn = 10,
+        [EnumInfo("Transfer In")]
+        InTransfer = 11
     }
 }

@@ -62,6 +62,10 @@ namespace LANBEREX.Accounting.Interface.Constants
         PaymentInTrust,
 
         [EnumInfo("Refund")]
-        Refund
+        Refund,
+
+        // 107's lodgement editor offers a bank draft beside a cheque
+        [EnumInfo("Draft")]
+        Draft
     }
 }

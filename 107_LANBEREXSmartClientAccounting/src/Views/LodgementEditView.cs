@@ -67,7 +67,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 this._paymentInfoView = this._presenter.WorkItem.SmartParts.AddNew<PaymentDetailsView>();
                 _paymentInfoView.IsPaymentRequisition = true;
                 _paymentInfoView.TransactionTypes = new[] { TransactionType.Payment };
-                _paymentInfoView.SetValidPaymentMethods(new[] { PaymentMethodType.Default, PaymentMethodType.Cheque, PaymentMethodType.Draft });
+                _paymentInfoView.SetValidPaymentMethods(new[] { PaymentMethodType.General, PaymentMethodType.ChequePayment, PaymentMethodType.Draft });
                 this._paymentInfoView.Dock = DockStyle.Fill;
                 this.paymentMethodGroupControl.Controls.Add(this._paymentInfoView);
 
@@ -223,7 +223,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 this.stateLookUpEdit.ReadOnly = false;
                 // _states is null until OnUpdateLookUps has run; in that case the list is empty
                 // rather than throwing.
-                this.statesBindingSource.DataSource = (this._states ?? new LodgementStateInfo[] { }).Where(s => new[] { LodgementState.New, LodgementState.Needs_Authorisation }.Contains(((LodgementState)s.Value))).ToList();
+                this.statesBindingSource.DataSource = (this._states ?? new LodgementStateInfo[] { }).Where(s => new[] { LodgementState.Received, LodgementState.Needs_Authorisation }.Contains(((LodgementState)s.Value))).ToList();
             }
             else
             {
@@ -252,7 +252,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 this.UpdateMatterContext(this._lodgement.Matter);
                 // Controlled-money ledgers are only listed for the investment type and need both
                 // the matter and the type to be known.
-                if (this._lodgement.Type == (short)LodgementType.ControlledMoneyInvestment)
+                if (this._lodgement.Type == (short)LodgementType.ControlledMoney)
                 {
                     this.LoadMatterCMAs();
                 }
@@ -270,7 +270,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // Lodge is shown only for New or Needs_Authorisation lodgements, Process and Re-Lodge
             // only for Lodged ones, and none of them when the caller commits externally. Save is
             // hidden only while a lodgement is Pending_Rectification.
-            this.lodgeBarButton.Visibility = ((this._lodgement.State == (short)LodgementState.New || this._lodgement.State == (short)LodgementState.Needs_Authorisation) && !_externalCommit) ? BarItemVisibility.Always : BarItemVisibility.Never;
+            this.lodgeBarButton.Visibility = ((this._lodgement.State == (short)LodgementState.Received || this._lodgement.State == (short)LodgementState.Needs_Authorisation) && !_externalCommit) ? BarItemVisibility.Always : BarItemVisibility.Never;
             this.processBarButton.Visibility = this.relodgeBarButtonItem.Visibility = (this._lodgement.State == (short)LodgementState.Lodged && !_externalCommit) ? BarItemVisibility.Always : BarItemVisibility.Never;
             this.commitBarButton.Visibility = this._lodgement.State == (short)LodgementState.Pending_Rectification ? BarItemVisibility.Never : BarItemVisibility.Always;
 
@@ -291,8 +291,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // Process stays visible only when the user holds the matching posting permission.
                 // Both controlled-money types need the office posting permission, and every other
                 // type needs the trust posting permission.
-                if (!((this._lodgement.Type == (short)LodgementType.ControlledMoneyNonInvestment || this._lodgement.Type == (short)LodgementType.ControlledMoneyInvestment) && undoOfficeReceipt) &&
-                    !(!new[] {LodgementType.ControlledMoneyNonInvestment, LodgementType.ControlledMoneyInvestment}.Contains((LodgementType)this._lodgement.Type) && undoTrustReceipt))
+                if (!((this._lodgement.Type == (short)LodgementType.Trust || this._lodgement.Type == (short)LodgementType.ControlledMoney) && undoOfficeReceipt) &&
+                    !(!new[] {LodgementType.Trust, LodgementType.ControlledMoney}.Contains((LodgementType)this._lodgement.Type) && undoTrustReceipt))
                     this.processBarButton.Visibility = BarItemVisibility.Never;
             }
         }
@@ -328,10 +328,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // The four allocation panels sit at the same location, so the type decides which
             // single panel is visible.
-            this.invoiceAllocationPanel.Visible = type == LodgementType.OfficeMoney;
-            this.trustPanelControl.Visible = type == LodgementType.ControlledMoneyNonInvestment;
-            this.matterOfficePanelControl.Visible = type == LodgementType.NonAllocatedMoney;
-            this.cmaPanelControl.Visible = type == LodgementType.ControlledMoneyInvestment;
+            this.invoiceAllocationPanel.Visible = type == LodgementType.Invoice;
+            this.trustPanelControl.Visible = type == LodgementType.Trust;
+            this.matterOfficePanelControl.Visible = type == LodgementType.General;
+            this.cmaPanelControl.Visible = type == LodgementType.ControlledMoney;
         }
 
         private async void commitBarButton_ItemClick(object sender, ItemClickEventArgs e)
@@ -471,7 +471,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // The list is always cleared, so a matter without ledgers, or a type other than
             // investment, leaves it empty.
             this.cmLedgerLookUpEdit.Properties.Items.Clear();
-            if (_lodgement.MatterID.HasValue && _lodgement.Type == (short)LodgementType.ControlledMoneyInvestment)
+            if (_lodgement.MatterID.HasValue && _lodgement.Type == (short)LodgementType.ControlledMoney)
             {
                 var cmLedgers = this._presenter.AccountingService.FindControlledMoneyLedgers(_lodgement.MatterID.Value).Select(
                     cma => new FormattedControlledMoneyLedger(this._presenter.EntityTranslatorService.Translate<ControlledMoneyLedger>(cma))).ToList();

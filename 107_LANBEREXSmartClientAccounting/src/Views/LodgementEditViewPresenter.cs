@@ -14,6 +14,7 @@ using LANBEREX.WebService.ServiceContracts;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.Utility;
+using LANBEREX.Infrastructure.Library;
 using Task = System.Threading.Tasks.Task;
 using UILodgement = SelbeRa.SmartClient.Accounting.Interface.BusinessEntities.UILodgement;
 
@@ -39,7 +40,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 var paymentMethod = await Task.Run(
                     () => AccountingService.FindPaymentMethods()
-                        .Where(pm => pm.PaymentMethodType == PaymentMethodType.Cash)
+                        .Where(pm => pm.PaymentMethodType == (short)PaymentMethodType.CashPayment)
                         .FirstOrDefault());
                 if (paymentMethod != null)
                 {
@@ -89,7 +90,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 var update = new LodgementUpdate
                 {
-                    Action = _lodgement.LodgementID == 0 ? LodgementUpdateType.Add : LodgementUpdateType.Modify,
+                    Action = _lodgement.LodgementID == 0 ? LodgementUpdateType.Create : LodgementUpdateType.Update,
                     LodgementID = _lodgement.LodgementID,
                     Lodgement = _lodgement.Inner,
                     Payment = _lodgement.Payment.Inner
@@ -136,7 +137,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             // A journal lodgement with no event supplied, or one that cannot post, goes through
             // the interactive entry screen instead of being completed directly.
-            if ((aEvent == null && _lodgement.Type == LodgementType.Journal) || !_lodgement.CanPost())
+            if ((aEvent == null && _lodgement.Type == (short)LodgementType.Journal) || !_lodgement.CanPost())
             {
                 AdvancedProcess();
             }

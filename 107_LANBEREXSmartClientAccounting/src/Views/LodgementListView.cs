@@ -292,32 +292,32 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // Lodge is offered only for Unlodged or NotApproved entries. The user needs lodge
             // permission, and the entry's own CanLodge check must also pass.
             lodgeBarButton.Visibility = lodgePermission.IsGranted() &&
-                                        (lodgement.State == LodgementState.Unlodged ||
-                                         lodgement.State == LodgementState.NotApproved) && lodgement.CanLodge()
+                                        (lodgement.State == (short)LodgementState.Received ||
+                                         lodgement.State == (short)LodgementState.NotApproved) && lodgement.CanLodge()
                 ? BarItemVisibility.Always
                 : BarItemVisibility.Never;
 
             // Re-Lodge uses the same permission and CanLodge check as Lodge, but only for entries
             // in the ReLodge state.
             relodgeBarButtonItem.Visibility = lodgePermission.IsGranted() &&
-                                              lodgement.State == LodgementState.ReLodge && lodgement.CanLodge()
+                                              lodgement.State == (short)LodgementState.ReLodge && lodgement.CanLodge()
                 ? BarItemVisibility.Always
                 : BarItemVisibility.Never;
 
             // Deposits and MoneyIn need office posting permission. Receipt and InTransfer need
             // trust posting permission. Either way, the entry must be Lodged.
             postBarButtonItem.Visibility =
-                ((lodgement.Type == LodgementType.Deposits || lodgement.Type == LodgementType.MoneyIn) &&
+                ((lodgement.Type == (short)LodgementType.Deposit || lodgement.Type == (short)LodgementType.MoneyIn) &&
                  officePostPermission.IsGranted() ||
-                 new[] {LodgementType.Receipt, LodgementType.InTransfer}.Contains(lodgement.Type) &&
-                 trustPostPermission.IsGranted()) && lodgement.State == LodgementState.Lodged
+                 new[] {LodgementType.Trust, LodgementType.InTransfer}.Contains((LodgementType)lodgement.Type) &&
+                 trustPostPermission.IsGranted()) && lodgement.State == (short)LodgementState.Lodged
                     ? BarItemVisibility.Always
                     : BarItemVisibility.Never;
 
             // Modify and Delete are hidden only once an entry is Processed. All other states show
             // them.
             modifyButtonItem.Visibility = deleteBarButtonItem.Visibility =
-                lodgement.State != LodgementState.Processed ? BarItemVisibility.Always : BarItemVisibility.Never;
+                lodgement.State != (short)LodgementState.Processed ? BarItemVisibility.Always : BarItemVisibility.Never;
         }
 
         private void lodgementGridView_CustomRowCellEdit(object sender, CustomRowCellEditEventArgs e)
