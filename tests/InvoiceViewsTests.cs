@@ -25,6 +25,9 @@ using LANBEREX.WebService.ServiceContracts;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using InvoiceSearchCriteria = LANBEREX.WebService.ServiceContracts.DataTypes.InvoiceSearchCriteria;
 using Microsoft.Practices.CompositeUI;
+using Microsoft.Practices.CompositeUI.EventBroker;
+using LANBEREX.Infrastructure.Interface.EventArgs;
+using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using Xunit;
 
 namespace Program.Tests
@@ -51,7 +54,10 @@ namespace Program.Tests
                 var call = (IMethodCallMessage)message;
                 Type type = ((MethodInfo)call.MethodBase).ReturnType;
                 object result = answer((MethodInfo)call.MethodBase, call.Args)
-                    ?? (type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null);
+                    ?? (type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null)
+                    ?? (type.IsGenericType && typeof(System.Collections.IEnumerable).IsAssignableFrom(type) // an empty list where the service finds none
+                        ? Activator.CreateInstance(type.IsInterface ? typeof(List<>).MakeGenericType(type.GetGenericArguments()[0]) : type) : null)
+                    ?? (type.IsArray ? Array.CreateInstance(type.GetElementType(), 0) : null);
                 return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
             }
         }
@@ -83,7 +89,7 @@ namespace Program.Tests
         {
             var root = new WorkItem();
             root.Services.Add<IAccountingService>(Service<IAccountingService>.Of(accounting));
-            root.Services.Add<IBusinessCoreService>(Service<IBusinessCoreService>.Of());
+            root.Services.Add<IBusinessCoreService>(Service<IBusinessCoreService>.Of(accounting));
             root.Services.Add<IAccountingClientService>(Service<IAccountingClientService>.Of((m, a) => m.Name == "GetAccountingConfig" ? new LANBEREX.Accounting.Interface.Configuration.AccountingConfig() : null));
             root.Services.Add<IReportRegistryService>(Service<IReportRegistryService>.Of());
             root.Services.Add<IPrintingService>(Service<IPrintingService>.Of());
@@ -170,7 +176,7 @@ namespace Program.Tests
         [Fact]
         public void EditingAnInvoiceInPlaceRunsTheWizardOnTheAdjustmentPageAlone()
         {
-            var root = Root((m, a) => m.Name == "FindDebtorPlans" ? new List<LANBEREX.Accounting.Interface.DataTypes.DebtorPlanData>() : null);
+            var root = Root((m, a) => null);
             root.Workspaces.Add(new LANBEREX.SmartClient.Infrastructure.CABDevExpress.Workspaces.XtraTabWorkspace(), "MainWorkspace");
             root.Services.Add<IDistributionService>(Service<IDistributionService>.Of());
             var draft = new FormattedInvoice(new Invoice { InvoiceID = 3, MatterID = 9, Matter = new Matter { MatterID = 9, Client = new Client { ClientID = 4 } } });
@@ -193,6 +199,36 @@ namespace Program.Tests
                 // The adjustment's presenter runs a preparation thread until it is disposed.
                 page?.Dispose();
             }
+        }
+
+        [Fact]
+        public void AnEmployeesBudgetMonthsAreSavedUnderTheChosenBudgetType()
+        {
+            IList<EmployeeBudgetAggregate> saved = null;
+            var root = Root((m, a) =>
+            {
+                if (m.Name == "GetAccountingConfig") return new LANBEREX.Accounting.Interface.Configuration.AccountingConfig();
+                if (m.Name == "FindMattersByCriteriaSet") return new LANBEREX.WebService.ServiceContracts.BusinessCore.DataTypes.MatterPagedList { Results = new PagedList<MatterSimpleAggregate>() };
+                if (m.Name == "SaveAccountingEmployee") saved = (IList<EmployeeBudgetAggregate>)a[1];
+                return null;
+            });
+            var view = root.SmartParts.AddNew<EmployeeBillingView>();
+            view.CreateControl();
+            var employee = new FormattedEmployee(new Employee { EmployeeID = 5 });
+            root.EventTopics["BusinessCore.EmployeeEditEmployeeChanged"].Fire(this, new EventArgs<FormattedEmployee>(employee), null, PublicationScope.Global);
+            view.OnPageActivate();
+            // The billing grades load in the background and come back through the UI thread.
+            for (var tries = 0; tries < 500 && Field(Field(view, "_billingGradeEditView"), "employeeBillingGrades") == null; tries++)
+            {
+                Thread.Sleep(10);
+            }
+
+            view.Commit();
+            root.EventTopics["BusinessCore.EmployeeEditEmployeeCommitted"].Fire(this, new EventArgs<FormattedEmployee>(employee), null, PublicationScope.Global);
+
+            // The budget editor fills the twelve months of the financial year for the first budget type.
+            Assert.Equal(12, saved.Count);
+            Assert.All(saved, b => Assert.Equal((short)FeeEarnerBudgetType.ChargeableTarget, b.EmployeeBudget.BudgetType));
         }
     }
 }

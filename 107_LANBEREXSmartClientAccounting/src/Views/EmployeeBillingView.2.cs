@@ -189,15 +189,15 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			if ( budgetTypeLookUpEdit.EditValue == null )
 			{
 				_selectedBudgetType = budgetTypeBindingSource.Cast<FeeEarnerBudgetTypeInfo>()
-				                                             .Select( bt => bt.FeeEarnerBudgetType )
+				                                             .Select( bt => ( FeeEarnerBudgetType )bt.InternalValue )
 				                                             .First();
 				budgetTypeLookUpEdit.EditValue = _selectedBudgetType;
 			}
 
 			_selectedBudgetType = ( FeeEarnerBudgetType )budgetTypeLookUpEdit.EditValue;
 
-			_selectedBudgets = _allEmployeeBudgets.Where( bud => bud.FeeEarnerBudgetType == _selectedBudgetType )
-			                                      .Select( AccountBudgetHelper.ConvertToUIAccountBudget )
+			_selectedBudgets = _allEmployeeBudgets.Where( IsSelectedBudgetType )
+			                                      .Select( bud => new UIAccountBudget( bud.AccountBudget ) )
 			                                      .ToList();
 
 			_budgetEditView.LoadData( _selectedBudgets );
@@ -225,22 +225,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
 		{
 			if ( _selectedBudgets != null && _allEmployeeBudgets != null )
 			{
-				// Maps each UI budget back to the employee budget it came from, so edited rows can
-				// be written back to the same object. Keys are newly converted copies, so a key
-				// lookup only matches if the UI budget type's equality is based on its values.
-				var existing = _allEmployeeBudgets.ToDictionary( b => b.ToUIAccountBudget() );
+				// Each UI budget wraps the account budget it edits, so edited rows are already
+				// written back; a row whose account budget no employee budget holds is added.
+				var existing = _allEmployeeBudgets.Select( b => b.AccountBudget ).ToList();
 
 				//save added
-				_selectedBudgets.Where( sb => existing.Keys.All( k => k.ExpenseCategory.ExpenseCategoryCode != sb.ExpenseCategory.ExpenseCategoryCode ||
-					                                                      k.MatterEntityId != sb.MatterEntityId ||
-					                                                      k.PersonnelId != sb.PersonnelId ||
-					                                                      k.FinancialYear != sb.FinancialYear ||
-					                                                      k.FeeEarnerBudgetType != sb.FeeEarnerBudgetType ) )
-				                .ForEach( modType => _allEmployeeBudgets.Add( modType.UIAccountBudgetToEmployeeBudget( _employee.IdentifiedEmployee ) ) );
-
-				//save modified
-				_selectedBudgets.Where( sb => existing.ContainsKey( sb ) && existing[sb] != sb )
-				                .ForEach( modType => existing[modType].UpdateWithUIAccountBudget( modType ) );
+				_selectedBudgets.Where( sb => !existing.Contains( sb.Inner ) )
+				                .ForEach( AddEmployeeBudget );
 			}
 		}
 
