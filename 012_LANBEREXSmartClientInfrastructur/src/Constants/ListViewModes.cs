@@ -42,6 +42,8 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.Constants
 		// the Irish interest-to-trust view (104) lists the found matters with its own list to post
 		SearchingOnly = 10,
 		// 107's time entry list in generate mode adds no ribbon items of its own
-		Generate = 11
+		Generate = 11,
+		// 107's office-to-trust transfer list shows its ribbon buttons as icons alone
+		NoTextOnlyIcons = 12
 	}
 }

@@ -107,6 +107,9 @@ namespace LANBEREX.Accounting.Interface.DataTypes
         [EnumInfo("Undefined")]
         Undefined = 110,
 
+        // 107's office payment offers it (a refund of the client's money); the office receipt leaves it out
+        [EnumInfo("Refund")]
+        Refund = 111,
         // 107's purchase screen (RecordPurchaseView) gives a prepayment line the matter picker
         [EnumInfo("Prepayment")]
         Prepayment = 112,
@@ -125,7 +128,22 @@ namespace LANBEREX.Accounting.Interface.DataTypes
         [EnumInfo("Client Debt")]
         ClientDebt = 117,
         [EnumInfo("Receipt")]
-        Receipt = 118
+        Receipt = 118,
+        // 107's office payment: a line linked to another transaction, a matter's associate, the
+        // billing matter, and the matter billing stages it offers with MatterJob
+        [EnumInfo("Link")]
+        Link = 119,
+        [EnumInfo("Associate")]
+        Associate = 120,
+        [EnumInfo("Billing Matter")]
+        BillingMatter = 121,
+        [EnumInfo("Matter Client")]
+        MatterClient = 122,
+        [EnumInfo("Matter Litigation")]
+        MatterLitigation = 123,
+        // 104's barrister office receipt: the professional services withholding tax withheld from the receipt, on the PSWT account
+        [EnumInfo("PSWT")]
+        PSWT = 124
 
     }
 }
