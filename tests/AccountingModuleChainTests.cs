@@ -115,6 +115,43 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void TheDashboardsProfitAndLossPartShowsTheOfficeJournalsFiguresSinceTheFinancialYearsStart()
+        {
+            LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting.ProfitLossStatementReportCriteria asked = null;
+            var rows = new Func<long?, decimal, List<GLAccountSummaryData>>((account, amount) => new List<GLAccountSummaryData> { new GLAccountSummaryData { AccountID = account, PeriodAmount = amount } });
+            WorkItem root = Root((m, a) =>
+            {
+                switch (m.Name)
+                {
+                    case "GetAccountingConfig": return new LANBEREX.Accounting.Interface.Configuration.AccountingConfig { FinancialYearStart = new DateTime(2000, 7, 1) };
+                    case "FindJournals": return a[0] as JournalType? == JournalType.Office ? new[] { new JournalAggregate { Journal = new Journal { JournalID = 11 } } } : null;
+                    case "GetProfitLossStatementReport":
+                        asked = (LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting.ProfitLossStatementReportCriteria)a[0];
+                        return new LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting.ProfitLossStatementDataSet
+                        {
+                            DataSets = new[] { new LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting.ProfitLossStatementData
+                            {
+                                Revenue = rows(1, 1000m), CostOfSales = rows(null, 0m), Expenses = rows(2, -400m), OtherRevenue = rows(null, 0m), OtherExpenses = rows(null, 0m)
+                            } }
+                        };
+                }
+                return null;
+            });
+            var dashboard = root.SmartParts.AddNew<DashboardView>();
+            var part = root.SmartParts.AddNew<LANBEREX.SmartClient.Accounting.Dashboards.ProfitLossDashboardPart>();
+            dashboard.RegisterPart(part);
+
+            var start = new DateTime(DateTime.Today.Month >= 7 ? DateTime.Today.Year : DateTime.Today.Year - 1, 7, 1);
+            Assert.Equal(new long[] { 11 }, asked.JournalIDs);
+            Assert.Equal(start, asked.PeriodStart);
+            Assert.Equal(DateTime.Today, asked.PeriodEnd);
+            string shown = part.Controls.OfType<System.Windows.Forms.Label>().Single().Text;
+            Assert.Contains(string.Format("Revenue: {0:N2}", 1000m), shown);
+            Assert.Contains(string.Format("Expenses: {0:N2}", -400m), shown);
+            Assert.Contains(string.Format("Net profit: {0:N2}", 600m), shown);
+        }
+
+        [Fact]
         public void TheAutoTextSettingsPageSavesTheEditedTextsAndDeletesTheRemovedOnes()
         {
             IList<AutoText> saved = null;

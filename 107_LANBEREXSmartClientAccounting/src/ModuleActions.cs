@@ -819,7 +819,7 @@ namespace LANBEREX.SmartClient.Accounting
 				}
 				else if (iRequisition.RequisitionType == (char)ChequeRequisitionType.RequisitionTypeInterMatter)
 				{
-					targetType = AllocationTargetTypes.Matter;
+					targetType = AllocationTargetTypes.MatterCredits;
 				}
                 allocation.AllocationTargetType = targetType;
 
