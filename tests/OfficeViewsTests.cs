@@ -104,5 +104,25 @@ namespace Program.Tests
             Assert.Equal(1L, row.TaxCode);
             Assert.Equal(matter.Client.FullName, receipt.Transaction.OtherEntityName);
         }
+    
+        [Fact]
+        public void ANewLodgementSavedForItsCallerIsCreatedWithTheCashMethod()
+        {
+            var cash = new PaymentMethod { PaymentMethodID = 4, PaymentMethodType = (short)LANBEREX.Accounting.Interface.Constants.PaymentMethodType.CashPayment };
+            var root = Accounting((m, a) => m == "FindPaymentMethods"
+                ? new List<PaymentMethod> { new PaymentMethod { PaymentMethodID = 2, PaymentMethodType = (short)LANBEREX.Accounting.Interface.Constants.PaymentMethodType.ChequePayment }, cash }
+                : null);
+            var presenter = root.Items.AddNew<LodgementEditViewPresenter>();
+            presenter.View = Service<ILodgementEditView>.Of();
+            presenter.OnViewReady();
+            LodgementUpdate saved = null;
+
+            // a caller that saves the lodgement itself gets it back to save
+            presenter.CreateNew(null, update => saved = update).Wait();
+            presenter.Commit().Wait();
+
+            Assert.Equal(LodgementUpdateType.Create, saved.Action);
+            Assert.Equal(4L, saved.Payment.PaymentMethodID);
+        }
     }
 }
