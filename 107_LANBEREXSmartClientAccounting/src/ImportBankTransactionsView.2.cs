@@ -37,7 +37,7 @@ namespace LANBEREX.SmartClient.Accounting
         {
             FormattedInvoice invoice = e.SelectedItem as FormattedInvoice;
             UIBankFeedTransaction selectedTransaction = bankGridView.GetRow(bankGridView.FocusedRowHandle) as UIBankFeedTransaction;
-            if (selectedTransaction.PostingMethod == BankPostingAction.NewPosting)
+            if (selectedTransaction.PostingMethod == BankPostingAction.New)
             {
                 postNewTargetAllocationInvoiceButtonEdit.EditValue = invoice;
             }
@@ -147,7 +147,7 @@ namespace LANBEREX.SmartClient.Accounting
 			bool allow = true;
 			if (bankGridView.GetRow(rowHandle) is UIBankFeedTransaction uiTrans)
 			{
-				if (uiTrans.PostingMethod == BankPostingAction.NewPosting)
+				if (uiTrans.PostingMethod == BankPostingAction.New)
 				{
 					// Advanced postings are edited through the allocation grid, so these simple
 					// fields are neither validated nor copied back for them.
@@ -286,7 +286,7 @@ namespace LANBEREX.SmartClient.Accounting
 
 			// A row cannot leave Open (skipped) until it has a bank account assigned, because the
 			// posting panes depend on that account.
-			if ((BankPostingAction)e.OldValue == BankPostingAction.Open)
+			if ((BankPostingAction)e.OldValue == BankPostingAction.Skip)
 			{
 				if(uiTrans?.Account == null)
                 	e.Cancel = true;
@@ -340,15 +340,15 @@ namespace LANBEREX.SmartClient.Accounting
 
 			ShowMatchSideBySideGroup(false);
 			cashbookGridGroupControl.Visible = action == BankPostingAction.Post;
-			newPostingGroupControl.Visible = action == BankPostingAction.NewPosting;
+			newPostingGroupControl.Visible = action == BankPostingAction.New;
 			lodgementGroupControl.Visible = action == BankPostingAction.Lodgement;
-			skipGroupControl.Visible = action == BankPostingAction.Open;
+			skipGroupControl.Visible = action == BankPostingAction.Skip;
 
 			if (action == BankPostingAction.Post)
 			{
 				RefreshMatchesListForTransaction(uiTrans);
 			}
-			else if (action == BankPostingAction.Open)
+			else if (action == BankPostingAction.Skip)
 			{
 				skipReasonLabelControl.Text = uiTrans.SkipReason;
 			}
@@ -358,7 +358,7 @@ namespace LANBEREX.SmartClient.Accounting
 				// layout while showing no data.
 				lodgementBindingSource.DataSource = (object)uiTrans.Lodgement ?? typeof(UILodgement);
 			}
-			else if (action == BankPostingAction.NewPosting)
+			else if (action == BankPostingAction.New)
 			{
 				NewBankPosting(uiTrans);
 			}

@@ -456,7 +456,7 @@ namespace LANBEREX.SmartClient.Accounting
 
                 // In side-by-side mode the checkbox alone decides the action: checked rows match
                 // and all others post.
-                _dataList.ForEach(t => t.PostingMethod = t.IsMatched ? BankPostingAction.Match : BankPostingAction.Post);
+                _dataList.ForEach(t => t.PostingMethod = t.IsMatched ? BankPostingAction.Matched : BankPostingAction.Post);
             }
 
             if (loadFromFile == true)
@@ -465,7 +465,7 @@ namespace LANBEREX.SmartClient.Accounting
             try
             {
                 // Matched rows are stored together with their chosen journal entry ID.
-                await _presenter.SaveToUnmatched(_dataList.Where(a => a.PostingMethod == BankPostingAction.Match).ToDictionary(s => s.Inner, s => s.MatchedJournalEntryID));
+                await _presenter.SaveToUnmatched(_dataList.Where(a => a.PostingMethod == BankPostingAction.Matched).ToDictionary(s => s.Inner, s => s.MatchedJournalEntryID));
 
                 importBarButton.Enabled = false;
                 // Grid refreshes are paused while posting updates many rows. The finally block

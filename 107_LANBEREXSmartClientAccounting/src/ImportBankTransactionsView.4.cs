@@ -122,7 +122,7 @@ namespace LANBEREX.SmartClient.Accounting
                             // The dialog hands back event data, which replaces the stored posting.
                             // The action pane is then redrawn so it shows the edited posting.
                             transaction.NewPosting = new ControlledMoneyTransactionEvent(ae);
-                            this.DrawActionPane(BankPostingAction.PostNew, bankGridView.FocusedRowHandle);
+                            this.DrawActionPane(BankPostingAction.New, bankGridView.FocusedRowHandle);
                         }
                     });
             }
@@ -150,7 +150,7 @@ namespace LANBEREX.SmartClient.Accounting
                                 ? new OfficePaymentEvent(ae) as IAccountingEvent
                                 : new TrustPaymentEvent(ae) as IAccountingEvent;
 
-                            this.DrawActionPane(BankPostingAction.PostNew, bankGridView.FocusedRowHandle);
+                            this.DrawActionPane(BankPostingAction.New, bankGridView.FocusedRowHandle);
                         }
                     });
 
@@ -177,7 +177,7 @@ namespace LANBEREX.SmartClient.Accounting
                                 ? new OfficeReceiptEvent(ae) as IAccountingEvent
                                 : new TrustReceiptEvent(ae) as IAccountingEvent;
 
-                            this.DrawActionPane(BankPostingAction.PostNew, bankGridView.FocusedRowHandle);
+                            this.DrawActionPane(BankPostingAction.New, bankGridView.FocusedRowHandle);
                         }
                     });
             }

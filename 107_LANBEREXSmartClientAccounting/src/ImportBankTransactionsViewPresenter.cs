@@ -442,7 +442,7 @@ namespace LANBEREX.SmartClient.Accounting
             allFileTxs.Where(td => !journalSpecMap.ContainsKey(td.BankTransactionID) || !accounts.ContainsKey(journalSpecMap[td.BankTransactionID].AccountID)).Select(td =>
                 {
                     var tx = new UIBankFeedTransaction(td, WorkItem);
-                    tx.PostingMethod = BankPostingAction.None;
+                    tx.PostingMethod = BankPostingAction.Skip;
                     
                     if (!journalSpecMap.ContainsKey(td.BankTransactionID))
                     {
@@ -606,12 +606,12 @@ namespace LANBEREX.SmartClient.Accounting
             // Rows marked None are left out. Only the field for the chosen action is filled, and
             // the others stay null.
             var instructions = bankEntries
-                .Where(tx => tx.PostingMethod != BankPostingAction.None)
+                .Where(tx => tx.PostingMethod != BankPostingAction.Skip)
                 .Select(tx => new BankFeedTransactionPosting
                 {
                     BankTransaction = tx.Inner,
-                    JournalEntryID = tx.PostingMethod == BankPostingAction.Match ? (long?)tx.MatchedJournalEntryID : null,
-                    NewPosting = tx.PostingMethod == BankPostingAction.NewPosting ? tx.NewPosting.GetState() : null,
+                    JournalEntryID = tx.PostingMethod == BankPostingAction.Matched ? (long?)tx.MatchedJournalEntryID : null,
+                    NewPosting = tx.PostingMethod == BankPostingAction.New ? tx.NewPosting.GetState() : null,
                     Lodgement = tx.PostingMethod == BankPostingAction.Lodgement ? tx.LodgementUpdate : null,
                 })
                 .ToList();

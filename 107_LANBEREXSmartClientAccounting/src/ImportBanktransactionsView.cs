@@ -470,7 +470,7 @@ namespace LANBEREX.SmartClient.Accounting
 						tx.SetEntityError("Posting instruction not specified");
 					}
 				}
-				else if (tx.PostingMethod == BankPostingAction.Existing)
+				else if (tx.PostingMethod == BankPostingAction.Matched)
 				{
 					// The ID is cast to long? so FirstOrDefault gives null when nothing is
 					// selected. That keeps "no selection" apart from a selected entry whose ID is
@@ -481,7 +481,7 @@ namespace LANBEREX.SmartClient.Accounting
 						tx.SetEntityError("No transaction selected");
 					}
 				}
-				else if (tx.PostingMethod == BankPostingAction.Lodge)
+				else if (tx.PostingMethod == BankPostingAction.Lodgement)
 				{
 					if (tx.LodgementUpdate == null)
 					{

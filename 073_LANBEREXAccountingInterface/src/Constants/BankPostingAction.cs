@@ -14,6 +14,12 @@ namespace LANBEREX.Accounting.Interface.Constants
         [EnumInfo("Post New")]
         New,
 		[EnumInfo("Lodgement")]
-		Lodgement
+		Lodgement,
+		// 107's bank transaction import: a line left to post against the cashbook (saved to the
+		// unmatched ones), and one processed straight to its account
+		[EnumInfo("Post")]
+		Post = 4,
+		[EnumInfo("Process")]
+		Process = 5
     }
 }
