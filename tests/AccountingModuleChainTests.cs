@@ -152,6 +152,51 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void TheTrustSettingsPageSavesTheTrustRulesInTheAccountingConfiguration()
+        {
+            var stored = new LANBEREX.Accounting.Interface.Configuration.AccountingConfig { PreventOverdrawnTrustAccount = true, UnitsPerDay = 48 };
+            LANBEREX.Accounting.Interface.Configuration.AccountingConfig saved = null;
+            WorkItem root = Root((m, a) => m.Name == "GetAccountingConfig" ? stored : null);
+            root.Services.Remove<IAccountingClientService>();
+            root.Services.Add<IAccountingClientService>(Service<IAccountingClientService>.Of((m, a) =>
+            {
+                if (m.Name == "SaveAccountingConfig") saved = (LANBEREX.Accounting.Interface.Configuration.AccountingConfig)a[0];
+                return null;
+            }));
+            var page = root.SmartParts.AddNew<AccountingTrustConfigView>();
+            page.LoadSettings();
+            Assert.True(Field<CheckEdit>(page, "preventOverdrawnTrustCheckEdit").Checked);
+            Field<CheckEdit>(page, "preventOverdrawnTrustCheckEdit").Checked = false;
+            Field<CheckEdit>(page, "receiptUnpaidDisbursementCheckEdit").Checked = true;
+
+            Assert.True(page.Commit());
+            Assert.False(saved.PreventOverdrawnTrustAccount);
+            Assert.True(saved.AllowReceiptOfUnpaidDisbursementFromTrust);
+            Assert.Equal(48, saved.UnitsPerDay);
+        }
+
+        [Fact]
+        public void TheDivisionsSettingsPageSavesEachDivisionsAccountingWithItsDivision()
+        {
+            AccountingDivision[] saved = null;
+            WorkItem root = Root((m, a) =>
+            {
+                if (m.Name == "FindAccountingDivisions") return new[] { new AccountingDivisionAggregate { AccountingDivision = new AccountingDivision { DivisionID = 3, OfficeJournalID = 11 }, Division = new Division { DivisionID = 3, DivisionName = "Sydney" } } };
+                if (m.Name == "SaveAccountingDivisions") saved = (AccountingDivision[])a[0];
+                return null;
+            });
+            var page = root.SmartParts.AddNew<AccountingDivisionConfigView>();
+            page.LoadSettings();
+            var divisions = (AccountingDivision[])Field<GridControl>(page, "divisionGridControl").DataSource;
+            Assert.Equal("Sydney", divisions[0].Division.DivisionName);
+            divisions[0].InvoiceFooter = "Trust account details on request";
+
+            Assert.True(page.Commit());
+            Assert.Equal(11, saved.Single().OfficeJournalID);
+            Assert.Equal("Trust account details on request", saved.Single().InvoiceFooter);
+        }
+
+        [Fact]
         public void TheAutoTextSettingsPageSavesTheEditedTextsAndDeletesTheRemovedOnes()
         {
             IList<AutoText> saved = null;
