@@ -115,6 +115,88 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void TheDashboardsProfitAndLossPartShowsTheOfficeJournalsFiguresSinceTheFinancialYearsStart()
+        {
+            LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting.ProfitLossStatementReportCriteria asked = null;
+            var rows = new Func<long?, decimal, List<GLAccountSummaryData>>((account, amount) => new List<GLAccountSummaryData> { new GLAccountSummaryData { AccountID = account, PeriodAmount = amount } });
+            WorkItem root = Root((m, a) =>
+            {
+                switch (m.Name)
+                {
+                    case "GetAccountingConfig": return new LANBEREX.Accounting.Interface.Configuration.AccountingConfig { FinancialYearStart = new DateTime(2000, 7, 1) };
+                    case "FindJournals": return a[0] as JournalType? == JournalType.Office ? new[] { new JournalAggregate { Journal = new Journal { JournalID = 11 } } } : null;
+                    case "GetProfitLossStatementReport":
+                        asked = (LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting.ProfitLossStatementReportCriteria)a[0];
+                        return new LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting.ProfitLossStatementDataSet
+                        {
+                            DataSets = new[] { new LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting.ProfitLossStatementData
+                            {
+                                Revenue = rows(1, 1000m), CostOfSales = rows(null, 0m), Expenses = rows(2, -400m), OtherRevenue = rows(null, 0m), OtherExpenses = rows(null, 0m)
+                            } }
+                        };
+                }
+                return null;
+            });
+            var dashboard = root.SmartParts.AddNew<DashboardView>();
+            var part = root.SmartParts.AddNew<LANBEREX.SmartClient.Accounting.Dashboards.ProfitLossDashboardPart>();
+            dashboard.RegisterPart(part);
+
+            var start = new DateTime(DateTime.Today.Month >= 7 ? DateTime.Today.Year : DateTime.Today.Year - 1, 7, 1);
+            Assert.Equal(new long[] { 11 }, asked.JournalIDs);
+            Assert.Equal(start, asked.PeriodStart);
+            Assert.Equal(DateTime.Today, asked.PeriodEnd);
+            string shown = part.Controls.OfType<System.Windows.Forms.Label>().Single().Text;
+            Assert.Contains(string.Format("Revenue: {0:N2}", 1000m), shown);
+            Assert.Contains(string.Format("Expenses: {0:N2}", -400m), shown);
+            Assert.Contains(string.Format("Net profit: {0:N2}", 600m), shown);
+        }
+
+        [Fact]
+        public void TheTrustSettingsPageSavesTheTrustRulesInTheAccountingConfiguration()
+        {
+            var stored = new LANBEREX.Accounting.Interface.Configuration.AccountingConfig { PreventOverdrawnTrustAccount = true, UnitsPerDay = 48 };
+            LANBEREX.Accounting.Interface.Configuration.AccountingConfig saved = null;
+            WorkItem root = Root((m, a) => m.Name == "GetAccountingConfig" ? stored : null);
+            root.Services.Remove<IAccountingClientService>();
+            root.Services.Add<IAccountingClientService>(Service<IAccountingClientService>.Of((m, a) =>
+            {
+                if (m.Name == "SaveAccountingConfig") saved = (LANBEREX.Accounting.Interface.Configuration.AccountingConfig)a[0];
+                return null;
+            }));
+            var page = root.SmartParts.AddNew<AccountingTrustConfigView>();
+            page.LoadSettings();
+            Assert.True(Field<CheckEdit>(page, "preventOverdrawnTrustCheckEdit").Checked);
+            Field<CheckEdit>(page, "preventOverdrawnTrustCheckEdit").Checked = false;
+            Field<CheckEdit>(page, "receiptUnpaidDisbursementCheckEdit").Checked = true;
+
+            Assert.True(page.Commit());
+            Assert.False(saved.PreventOverdrawnTrustAccount);
+            Assert.True(saved.AllowReceiptOfUnpaidDisbursementFromTrust);
+            Assert.Equal(48, saved.UnitsPerDay);
+        }
+
+        [Fact]
+        public void TheDivisionsSettingsPageSavesEachDivisionsAccountingWithItsDivision()
+        {
+            AccountingDivision[] saved = null;
+            WorkItem root = Root((m, a) =>
+            {
+                if (m.Name == "FindAccountingDivisions") return new[] { new AccountingDivisionAggregate { AccountingDivision = new AccountingDivision { DivisionID = 3, OfficeJournalID = 11 }, Division = new Division { DivisionID = 3, DivisionName = "Sydney" } } };
+                if (m.Name == "SaveAccountingDivisions") saved = (AccountingDivision[])a[0];
+                return null;
+            });
+            var page = root.SmartParts.AddNew<AccountingDivisionConfigView>();
+            page.LoadSettings();
+            var divisions = (AccountingDivision[])Field<GridControl>(page, "divisionGridControl").DataSource;
+            Assert.Equal("Sydney", divisions[0].Division.DivisionName);
+            divisions[0].InvoiceFooter = "Trust account details on request";
+
+            Assert.True(page.Commit());
+            Assert.Equal(11, saved.Single().OfficeJournalID);
+            Assert.Equal("Trust account details on request", saved.Single().InvoiceFooter);
+        }
+
+        [Fact]
         public void TheAutoTextSettingsPageSavesTheEditedTextsAndDeletesTheRemovedOnes()
         {
             IList<AutoText> saved = null;
