@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Label = System.Windows.Forms.Label;
+using DevExpress.XtraEditors;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
@@ -12,27 +14,31 @@ using Microsoft.Practices.ObjectBuilder;
 namespace LANBEREX.SmartClient.Accounting.Views
 {
     /// <summary>
-    /// Prepares a bank deposit of a journal's bank account (written from its callers: the office and
-    /// trust work items open it, the office one for a journal type; its presenter lists the journals).
-    /// The chosen account's undeposited receipts and its past deposit slips are shown by the hosted
-    /// deposit and history views.
+    /// Prepares a bank deposit (written from its caller, the office work item controller): the
+    /// journals of the type asked for, a journal's bank account, and below them the account's
+    /// receipts to bank (BankDepositActionView).
     /// </summary>
     [SmartPart]
     public class PrepareBankDepositView : BaseView, IPrepareBankDepositView
     {
         private PrepareBankDepositPresenter _presenter;
         private BankDepositActionView actionView;
-        private BankDepositHistoryView historyView;
-        private readonly ComboBox journalComboBox = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "JournalName", Dock = DockStyle.Top };
-        private readonly ComboBox accountComboBox = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "AccountName", Dock = DockStyle.Top };
+        private readonly LookUpEdit journalLookUpEdit = new LookUpEdit { Dock = DockStyle.Fill };
+        private readonly LookUpEdit accountLookUpEdit = new LookUpEdit { Dock = DockStyle.Fill };
 
         public PrepareBankDepositView()
         {
-            Width = 700;
-            Height = 500;
-            journalComboBox.SelectedIndexChanged += (s, e) =>
-                accountComboBox.DataSource = (journalComboBox.SelectedItem as FormattedJournal)?.GetAccounts(AccountType.Cash).ToList();
-            accountComboBox.SelectedIndexChanged += (s, e) => LoadAccount();
+            journalLookUpEdit.Properties.DisplayMember = "JournalName";
+            accountLookUpEdit.Properties.DisplayMember = "AccountName";
+            journalLookUpEdit.EditValueChanged += (s, e) => ShowAccounts(journalLookUpEdit.EditValue as FormattedJournal);
+            accountLookUpEdit.EditValueChanged += (s, e) => ShowReceipts();
+            var fields = new TableLayoutPanel { Dock = DockStyle.Top, ColumnCount = 4, Height = 30 };
+            fields.Controls.AddRange(new Control[]
+            {
+                new Label { Text = "Journal", AutoSize = true }, journalLookUpEdit,
+                new Label { Text = "Bank account", AutoSize = true }, accountLookUpEdit
+            });
+            Controls.Add(fields);
         }
 
         [CreateNew]
@@ -42,42 +48,45 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 _presenter = value;
                 _presenter.View = this;
-                var pages = new TabControl { Dock = DockStyle.Fill };
                 actionView = _presenter.WorkItem.SmartParts.AddNew<BankDepositActionView>();
-                historyView = _presenter.WorkItem.SmartParts.AddNew<BankDepositHistoryView>();
-                foreach (var page in new[] { new TabPage("Deposit") { Controls = { actionView } }, new TabPage("History") { Controls = { historyView } } })
-                    pages.TabPages.Add(page);
-                actionView.Dock = historyView.Dock = DockStyle.Fill;
-                Controls.Add(pages);
-                Controls.Add(accountComboBox);
-                Controls.Add(journalComboBox);
+                actionView.Dock = DockStyle.Fill;
+                Controls.Add(actionView);
+                actionView.BringToFront();
             }
         }
 
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            _presenter.OnViewReady();
+            if (!DesignMode)
+                _presenter.OnViewReady();
         }
 
+        /// <summary>The journals of this type are listed when the view is ready.</summary>
         public void SetContextMode(JournalType journalType)
         {
             _presenter.SetContextMode(journalType);
         }
 
+        /// <summary>The journals to choose from; the first is chosen when none is yet.</summary>
         public void UpdateLookUp(IList<FormattedJournal> journals)
         {
-            journalComboBox.DataSource = journals.ToList();
+            journalLookUpEdit.Properties.DataSource = journals;
+            if (!(journalLookUpEdit.EditValue is FormattedJournal) && journals.Count > 0)
+                journalLookUpEdit.EditValue = journals[0];
         }
 
-        private void LoadAccount()
+        private void ShowAccounts(FormattedJournal journal)
         {
-            var account = accountComboBox.SelectedItem as Account;
-            if (account == null)
-                return;
-            long journalId = ((FormattedJournal)journalComboBox.SelectedItem).JournalID;
-            actionView.LoadData(journalId, account.AccountID);
-            historyView.LoadData(journalId, account.AccountID);
+            var accounts = journal == null ? new List<Account>() : journal.GetAccounts(AccountType.Cash);
+            accountLookUpEdit.Properties.DataSource = accounts;
+            accountLookUpEdit.EditValue = accounts.FirstOrDefault();
+        }
+
+        private void ShowReceipts()
+        {
+            if (journalLookUpEdit.EditValue is FormattedJournal journal && accountLookUpEdit.EditValue is Account account)
+                actionView.LoadData(journal.JournalID, account.AccountID);
         }
     }
 }

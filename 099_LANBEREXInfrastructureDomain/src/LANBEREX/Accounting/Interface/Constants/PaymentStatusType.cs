@@ -42,5 +42,8 @@ namespace LANBEREX.Accounting.Interface.Constants
         // 107's purchase list opens an anticipated purchase for editing whatever its items' billing
         [EnumInfo("Anticipated")]
         Anticipated = 9,
+        // the payment status of the discount lines the invoice adjustment adds (AdjustInvoiceViewPresenter), no counterpart here
+        [EnumInfo("Visible")]
+        Visible = 10,
     }
 }
