@@ -18,7 +18,7 @@ namespace DevExpress.XtraEditors.Repository
         object dataSource;
         string displayMember = string.Empty, valueMember = string.Empty;
         char separatorChar = ',';
-        bool syncingItems;
+        bool syncingItems, itemsStale = true;
 
         public RepositoryItemCheckedComboBoxEdit()
         {
@@ -36,8 +36,8 @@ namespace DevExpress.XtraEditors.Repository
         public bool SelectAllItemVisible { get; set; } = true;
         public string SelectAllItemCaption { get; set; } = "(Select All)";
         public int DropDownRows { get; set; } = 7;
-        public string DisplayMember { get { return displayMember; } set { displayMember = value ?? string.Empty; GetItems(); } }
-        public string ValueMember { get { return valueMember; } set { valueMember = value ?? string.Empty; GetItems(); } }
+        public string DisplayMember { get { return displayMember; } set { displayMember = value ?? string.Empty; itemsStale = true; GetItems(); } }
+        public string ValueMember { get { return valueMember; } set { valueMember = value ?? string.Empty; itemsStale = true; GetItems(); } }
 
         /// <summary>The rows to list; setting it lists them as the items.</summary>
         public object DataSource
@@ -47,17 +47,21 @@ namespace DevExpress.XtraEditors.Repository
             {
                 if (dataSource is IBindingList) ((IBindingList)dataSource).ListChanged -= OnDataSourceChanged;
                 dataSource = value;
+                itemsStale = true;
                 if (dataSource is IBindingList) ((IBindingList)dataSource).ListChanged += OnDataSourceChanged;
                 GetItems();
             }
         }
 
-        void OnDataSourceChanged(object sender, ListChangedEventArgs e) { GetItems(); }
+        void OnDataSourceChanged(object sender, ListChangedEventArgs e) { itemsStale = true; GetItems(); }
 
-        /// <summary>Lists the data source's rows as the items (keeping the check of values listed before) and returns the items.</summary>
+        /// <summary>Lists the data source's rows as the items (keeping the check of values listed before) once the data
+        /// source or its members have changed, and returns the items: the same items while the rows are the same, so
+        /// a caller that ticks them as it walks them is not cut off by a new list.</summary>
         public CheckedListBoxItemCollection GetItems()
         {
-            if (dataSource == null) return items;
+            if (dataSource == null || !itemsStale) return items;
+            itemsStale = false;
             var lookup = new RepositoryItemLookUpEditBase { DataSource = dataSource, DisplayMember = displayMember, ValueMember = valueMember };
             var checkedValues = items.GetCheckedValues();
             syncingItems = true;
@@ -116,6 +120,7 @@ namespace DevExpress.XtraEditors.Repository
             separatorChar = source.separatorChar; displayMember = source.displayMember; valueMember = source.valueMember;
             items.Assign(source.items);
             dataSource = source.dataSource;
+            itemsStale = true;
         }
     }
 }
