@@ -37,7 +37,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             var employeeId = BDIdentity.GetCurrent().Employee.EmployeeID;
             // hasPermissions is a delegate evaluated per task, not a fixed true or false.
             var hasPermissions =
-                SecurityExpressions.HasPermissions((long)ApprovalPermission.ApprovalTaskDecide);
+                SecurityExpressions.HasPermissions((long)ApprovalOperations.Approve);
 
             // Batches the row changes so the grid repaints once at EndDataUpdate rather than per
             // invoice.
