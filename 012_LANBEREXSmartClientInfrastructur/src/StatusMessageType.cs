@@ -15,6 +15,8 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface
         DisplayText = InformationMessage,
         Error = FailureMessage,
         Warning,
-        Success
+        Success,
+        // no message: 107's bank transaction import clears its progress message so
+        None = 5
     }
 }

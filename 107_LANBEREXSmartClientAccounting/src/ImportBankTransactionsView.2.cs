@@ -199,13 +199,13 @@ namespace LANBEREX.SmartClient.Accounting
 			ped.OtherParty = postNewPayToButtonEdit.Text;
 			ped.PaymentInfo = payment;
 			FormattedMatter selectedMatter = null;
-			if (allocationTarget == AllocationTargetTypes.Matter)
+			if (allocationTarget == AllocationTargetTypes.MatterCredits)
 			{
 			    selectedMatter = postNewTargetAllocationMatterButtonEdit.EditValue as FormattedMatter;
 			}
 			// Only a matter allocation changes the division. It takes the selected matter's
 			// division, which must be set, because a null matter would throw here.
-			ped.DivisionID = allocationTarget == AllocationTargetTypes.Matter
+			ped.DivisionID = allocationTarget == AllocationTargetTypes.MatterCredits
 				? selectedMatter.DivisionID
 				: ped.DivisionID;
 			if (ped.Allocations.Count > 0)
@@ -232,10 +232,10 @@ namespace LANBEREX.SmartClient.Accounting
 			red.OtherParty = postNewPayToButtonEdit.Text;
 			red.PaymentInfo = payment;
 			FormattedMatter selectedMatter = null;
-			if(allocationTarget==AllocationTargetTypes.Matter)
+			if(allocationTarget==AllocationTargetTypes.MatterCredits)
                 selectedMatter = postNewTargetAllocationMatterButtonEdit.EditValue as FormattedMatter;
             
-            red.DivisionID = allocationTarget == AllocationTargetTypes.Matter
+            red.DivisionID = allocationTarget == AllocationTargetTypes.MatterCredits
 				? selectedMatter.DivisionID
 				: red.DivisionID;
 			if (red.Allocations.Count > 0)
@@ -265,7 +265,7 @@ namespace LANBEREX.SmartClient.Accounting
 
 			return new AllocationTarget
 			{
-				MatterID = att == AllocationTargetTypes.Matter ? matterId : null,
+				MatterID = att == AllocationTargetTypes.MatterCredits ? matterId : null,
 				AllocationTargetType = att,
 				AmountApplied = amount,
 				InvoiceID = att == AllocationTargetTypes.Invoice ? invoice.InvoiceID : default(long?)
@@ -403,7 +403,7 @@ namespace LANBEREX.SmartClient.Accounting
                 if (accountingEvent is ControlledMoneyTransactionEvent cmtEvent)
                 {
                     var cmtEventData = cmtEvent?.EventInfo;
-                    alloc = transaction.ConvertToUIAllocationTarget(new BankFeedAllocationTarget() {TargetType = BankFeedAllocationTargetType.ControlledMoneyLedger, ControlledMoneyLedgerID = cmtEventData.ControlledMoneyLedgerID, AmountApplied = cmtEventData.Amount, Description = accountingEvent.Description, ReferenceNumber = cmtEventData.ReferenceNumber});
+                    alloc = transaction.ConvertToUIAllocationTarget(new BankFeedAllocationTarget() {TargetType = BankFeedAllocationTargetType.ControlledMoney, ControlledMoneyLedgerID = cmtEventData.ControlledMoneyLedgerID, AmountApplied = cmtEventData.Amount, Description = accountingEvent.Description, ReferenceNumber = cmtEventData.ReferenceNumber});
                 }
                 else if (accountingEvent is OfficeReceiptEvent officeReceipt)
                 {
@@ -429,7 +429,7 @@ namespace LANBEREX.SmartClient.Accounting
                     BankFeedAllocationTarget bankFeedTarget = allocations.Select(a => new BankFeedAllocationTarget()
                     {
                         InvoiceID = a.InvoiceID,
-                        MatterId = a.MatterID,
+                        MatterID = a.MatterID,
                         AmountApplied = a.AmountApplied,
                         TargetType = (BankFeedAllocationTargetType)a.AllocationTargetType,
                         ReferenceNumber = a.ReferenceNumber,
@@ -468,7 +468,7 @@ namespace LANBEREX.SmartClient.Accounting
                     postNewTargetAllocationMatterButtonEdit.EditValue = null;
                     postNewTargetAllocationInvoiceButtonEdit.EditValue = null;
                     postNewReasonTextEdit.EditValue = null;
-                    paymentInfoView.LoadPayment(_presenter.GetPaymentType(PaymentMethodType.Cash));
+                    paymentInfoView.LoadPayment(_presenter.GetPaymentType(PaymentMethodType.CashPayment));
                 }
                 else
                 {

@@ -76,7 +76,7 @@ namespace LANBEREX.SmartClient.Accounting
                     case AllocationTargetTypes.Invoice:
                         target.ReferenceNumber = "Invoice " + AccountingService.GetInvoiceByID(target.InvoiceID.Value).Invoice.InvoiceNumber;
                         break;
-                    case AllocationTargetTypes.Matter:
+                    case AllocationTargetTypes.MatterCredits:
                         target.ReferenceNumber = BusinessCoreClientService.GetMatterByID(target.MatterID.Value).DisplayName;
                         break;
                     case AllocationTargetTypes.Account:
@@ -101,7 +101,7 @@ namespace LANBEREX.SmartClient.Accounting
             // exist.
             AllocationTargetTypes type = ped.Allocations[0].AllocationTargetType;
             allocationLookUpEdit.EditValue = type;
-            if (type == AllocationTargetTypes.Matter)
+            if (type == AllocationTargetTypes.MatterCredits)
             {
                 postNewTargetAllocationMatterButtonEdit.EditValue = BusinessCoreClientService.GetMatterByID(ped.Allocations[0].MatterID.Value);
             }
@@ -124,7 +124,7 @@ namespace LANBEREX.SmartClient.Accounting
 
             AllocationTargetTypes type = red.Allocations[0].AllocationTargetType;
             allocationLookUpEdit.EditValue = type;
-            if (type == AllocationTargetTypes.Matter)
+            if (type == AllocationTargetTypes.MatterCredits)
             {
                 postNewTargetAllocationMatterButtonEdit.EditValue = BusinessCoreClientService.GetMatterByID(red.Allocations[0].MatterID.Value);
             }
@@ -244,7 +244,7 @@ namespace LANBEREX.SmartClient.Accounting
             // credits, so money in counts positive on both. For example, journal debits 150 and
             // credits 50 give 100, and bank credits 120 and debits 20 also give 100, so the
             // balance is 0.
-            var bankTotal = _sideBySideSelectedTransactions.Where(t => t.AccountNumber == accountNumber && t.Type == TransactionType.Credit).Sum(t => t.Amount) - _sideBySideSelectedTransactions.Where(t => t.AccountNumber == accountNumber && t.Type == TransactionType.Debit).Sum(t => t.Amount);
+            var bankTotal = _sideBySideSelectedTransactions.Where(t => t.AccountNumber == accountNumber && t.Type == TransactionType.Receipt).Sum(t => t.Amount) - _sideBySideSelectedTransactions.Where(t => t.AccountNumber == accountNumber && t.Type == TransactionType.Payment).Sum(t => t.Amount);
             // accTotal is nullable, so balance is nullable as well. Sum over nullable values skips
             // nulls.
             var balance = accTotal - bankTotal;

@@ -130,7 +130,7 @@ namespace LANBEREX.SmartClient.Accounting
             {
                 // The action is chosen from the line's journal type. The result is rebuilt below
                 // with the same type, so an office payment stays an office payment after editing.
-                var action = journal.JournalType == JournalType.Office
+                var action = journal.JournalType == (short)JournalType.Office
                     ? "O:Accounting.RecordOfficePayment"
                     : "O:Accounting.RecordTrustPayment";
 
@@ -146,7 +146,7 @@ namespace LANBEREX.SmartClient.Accounting
                             // The journal type is tested again, against the same journal captured
                             // before the dialog opened, so the rebuilt event matches the action
                             // that was run.
-                            transaction.NewPosting = journal.JournalType == JournalType.Office
+                            transaction.NewPosting = journal.JournalType == (short)JournalType.Office
                                 ? new OfficePaymentEvent(ae) as IAccountingEvent
                                 : new TrustPaymentEvent(ae) as IAccountingEvent;
 
@@ -158,7 +158,7 @@ namespace LANBEREX.SmartClient.Accounting
             else
             {
                 // We get an Office receipt or a Trust Receipt
-                var action = journal.JournalType == JournalType.Office
+                var action = journal.JournalType == (short)JournalType.Office
                     ? "O:Accounting.RecordOfficeReceipt"
                     : "O:Accounting.RecordTrustReceipt";
 
@@ -173,7 +173,7 @@ namespace LANBEREX.SmartClient.Accounting
                         {
                             // The rebuild mirrors the action choice above: an office journal gives
                             // an OfficeReceiptEvent, any other journal gives a TrustReceiptEvent.
-                            transaction.NewPosting = journal.JournalType == JournalType.Office
+                            transaction.NewPosting = journal.JournalType == (short)JournalType.Office
                                 ? new OfficeReceiptEvent(ae) as IAccountingEvent
                                 : new TrustReceiptEvent(ae) as IAccountingEvent;
 
@@ -210,7 +210,7 @@ namespace LANBEREX.SmartClient.Accounting
             IAccountingEvent accountingEvent;
 
             // Theres two types of Office supported events.
-            if (journal.JournalType == JournalType.Office)
+            if (journal.JournalType == (short)JournalType.Office)
             {
                 if (transaction.Type == TransactionType.Payment)
                 {
@@ -252,7 +252,7 @@ namespace LANBEREX.SmartClient.Accounting
             {
                 // This is only reached for non-office journals. A trust line becomes a
                 // controlled-money entry only when its first candidate targets a controlled-money
-                // ledger; a receipt maps to Deposit and anything else to Payment.
+                // ledger; a receipt maps to Deposit and anything else to Withdrawal.
                 if (allocation != null && allocation.TargetType == BankFeedAllocationTargetType.ControlledMoney)
                 {
                     accountingEvent = new ControlledMoneyTransactionEvent
@@ -262,7 +262,7 @@ namespace LANBEREX.SmartClient.Accounting
                             ControlledMoneyLedgerID = allocation.ControlledMoneyLedgerID.Value,
                             TransactionType = (transaction.Type == TransactionType.Receipt)
                                 ? ControlledMoneyTransactionType.Deposit
-                                : ControlledMoneyTransactionType.Payment,
+                                : ControlledMoneyTransactionType.Withdrawal,
                             EntryDate = transaction.Date,
                             Amount = transaction.Amount,
                             OtherEntity = transaction.OtherEntityName,
@@ -463,12 +463,12 @@ namespace LANBEREX.SmartClient.Accounting
             // The preview prints the grid control as shown, with the letterhead report as its page
             // header.
             _presenter.PrintingService.ShowPrintPreview(
-                documentName: "Import Bank Allocations",
-                displayComponent: this.bankGridControl,
-                printSetupInfo: new PrintSetupInfo
+                "Import Bank Allocations",
+                this.bankGridControl,
+                new PrintSetupInfo
                 {
                     Header = _presenter.ReportRegistryService.CreateReport<XtraReport>(
-                        documentIdentity: "report://LANBEREX.SmartClient.BusinessCore/Letterhead")
+                        "report://LANBEREX.SmartClient.BusinessCore/Letterhead")
                 });
         }
 

@@ -115,12 +115,29 @@ namespace LANBEREX.SmartClient.Accounting
         public void LoadJournalAccounts(FormattedJournal journal)
         {
             // Offers the primary accounts plus accounts of category 13.
-            View.OnUpdateLookUp(journal.JournalAccounts.Where(ja => ja.AccountType == AccountType.Primary || ja.Account.AccountCategoryID == 13).Select(ja => ja.Account).ToList());
+            View.OnUpdateLookUp(journal.JournalAccounts.Where(ja => ja.AccountType == (short)AccountType.Cash || ja.Account.AccountCategoryID == 13).Select(ja => ja.Account).ToList());
         }
 
         public void LoadBankTransactionReaders()
         {
             View.OnUpdateLookUp(TransactionReaderService.GetReaders());
+        }
+
+        /// <summary>
+        /// The lists the view offers beside its lookups: the tax codes.
+        /// </summary>
+        public void ReadListData(ref List<TaxCode> taxCodes)
+        {
+            taxCodes = Enum.GetValues(typeof(TaxCode)).Cast<TaxCode>().ToList();
+        }
+
+        /// <summary>
+        /// The date the bank feed was last imported to, for the account being imported (every
+        /// account's while none is chosen).
+        /// </summary>
+        public void GetLastImportedToDate(ref DateTime? lastImportedTo)
+        {
+            lastImportedTo = BankFeedService.GetLastImportedTo(AccountId);
         }
 
         public async Task ReadBankFile(Guid readerId)
@@ -319,7 +336,7 @@ namespace LANBEREX.SmartClient.Accounting
             var existingMatchesMap = existingMatches.ToLookup(m => m.BankTransactionID);
             var matchedMap = new Dictionary<long, bool>();
             var postingMap = new Dictionary<BankFeedAllocationTarget, bool>();
-            var aEFTMethod = AccountingService.FindPaymentMethods().FirstOrDefault(pm => pm.PaymentMethodType == (int)PaymentMethodType.Electronic);
+            var aEFTMethod = AccountingService.FindPaymentMethods().FirstOrDefault(pm => pm.PaymentMethodType == (int)PaymentMethodType.EFTPayment);
 
             ll.ForEach(tx =>
             {
@@ -344,7 +361,7 @@ namespace LANBEREX.SmartClient.Accounting
                     if (at.ControlledMoneyLedgerID.HasValue)
                     {
                         var lg = this.AccountingService.GetControlledMoneyLedger((long)at.ControlledMoneyLedgerID);
-                        uiAt.AllocationTargetType = AllocationTargetTypes.Matter;
+                        uiAt.AllocationTargetType = AllocationTargetTypes.MatterCredits;
                         uiAt.Target = new FormattedMatter(this.EntityTranslatorService.Translate<Matter>(lg.Matter));
                     }
                     else if (at.InvoiceID.HasValue)
@@ -403,12 +420,12 @@ namespace LANBEREX.SmartClient.Accounting
                 // Every credit gets a cleared lodgement prepared in advance. It is a trust
                 // lodgement for trust journals and an office lodgement otherwise, and it is paid
                 // by the first electronic payment method.
-                if (tx.Type == TransactionType.Credit)
+                if (tx.Type == TransactionType.Receipt)
                 {
                     var aLodgement = new Lodgement
                     {
-                        State = (short)LodgementState.Cleared,
-                        Type = (short)((tx.Journal.JournalType == (short)JournalType.Trust) ? LodgementType.TrustLodgement : LodgementType.OfficeLodgement),
+                        State = (short)LodgementState.Banked,
+                        Type = (short)((tx.Journal.JournalType == (short)JournalType.Trust) ? LodgementType.Trust : LodgementType.General),
                         ReceivedOn = tx.Date,
                         AccountID = tx.Account.AccountID,
                         JournalID = tx.Journal.JournalID,
@@ -528,6 +545,35 @@ namespace LANBEREX.SmartClient.Accounting
         #endregion
 
         #region Private Methods
+
+        /// <summary>
+        /// Gives a line its first action: the likeliest existing entry that no earlier line took is
+        /// matched; else the likeliest new posting that no earlier line took is posted (its target
+        /// shown in the posting pane); else a line coded to an account is processed to it; else it
+        /// is left for the cashbook. The maps hold what earlier lines took.
+        /// </summary>
+        private void SetDefaultAction(UIBankFeedTransaction tx, long journalId, long accountId,
+            IDictionary<long, bool> matchedMap, IDictionary<BankFeedAllocationTarget, bool> postingMap)
+        {
+            long? match = tx.ExistingMatches.Cast<long?>().FirstOrDefault(id => !matchedMap.ContainsKey(id.Value));
+            var candidate = tx.NewPostingCandidates?.FirstOrDefault(c => !postingMap.ContainsKey(c));
+            if (match.HasValue)
+            {
+                matchedMap[match.Value] = true;
+                tx.MatchedJournalEntryID = match;
+                tx.PostingMethod = BankPostingAction.Matched;
+            }
+            else if (candidate != null)
+            {
+                postingMap[candidate] = true;
+                tx.NewPostingAllocationTarget = tx.ConvertToUIAllocationTarget(candidate);
+                tx.PostingMethod = BankPostingAction.New;
+            }
+            else
+            {
+                tx.PostingMethod = tx.AllocationAccountID.HasValue ? BankPostingAction.Process : BankPostingAction.Post;
+            }
+        }
 
         private bool ValidateTransactionData(IEnumerable<BankFeedTransactionData> data)
         {
@@ -653,15 +699,15 @@ namespace LANBEREX.SmartClient.Accounting
                 paymentData = new PaymentData { PaymentMethodID = _paymentMethodsMap[tx.PaymentMethodType] };
                 // The payment reference goes into the field that matches the payment method. Other
                 // method types get only the method ID.
-                if (tx.PaymentMethodType == PaymentMethodType.Electronic)
+                if (tx.PaymentMethodType == PaymentMethodType.EFTPayment)
                 {
                     paymentData.EFTReference = tx.PaymentReference;
                 }
-                else if (tx.PaymentMethodType == PaymentMethodType.Cheque)
+                else if (tx.PaymentMethodType == PaymentMethodType.ChequePayment)
                 {
                     paymentData.ChequeNumber = tx.PaymentReference;
                 }
-                else if (tx.PaymentMethodType == PaymentMethodType.IFT)
+                else if (tx.PaymentMethodType == PaymentMethodType.IFTPayment)
                 {
                     paymentData.IFTReference = tx.PaymentReference;
                 }

@@ -33,6 +33,7 @@ using LANBEREX.SmartClient.Infrastructure.Library.UI;
 using LANBEREX.SmartClient.Accounting.Views;
 using LANBEREX.SmartClient.Infrastructure.Library.Views;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 
 namespace LANBEREX.SmartClient.Accounting
 {
@@ -261,7 +262,7 @@ namespace LANBEREX.SmartClient.Accounting
 
 			// The AllType value is left out of the billing status choices.
 			billingStatusBindingSource.DataSource =
-			EnumUtils.ToBindingList<BillingStatusType, BillingStatusTypeInfo>().Where(t => t.Value != BillingStatusType.AllType).ToList();
+			EnumUtils.ToBindingList<BillingStatusType, BillingStatusTypeInfo>().Where(t => t.Value != (short)BillingStatusType.AllType).ToList();
 			paymentMethodTypeBindingSource.DataSource = EnumUtils.ToBindingList<PaymentMethodType, PaymentMethodTypeInfo>();
 			
 			_presenter.LoadBankTransactionReaders();
@@ -388,7 +389,7 @@ namespace LANBEREX.SmartClient.Accounting
 
 			// The grid is bound to a date-ordered sequence rather than to _dataList itself. Row
 			// order in the grid can therefore differ from _dataList.
-			bankBindingSource.DataSource = _dataList.OrderBy(i => i.Date);
+			bankBindingSource.DataSource = _dataList.OrderBy(i => i.Date).ToList();
 
 			// A null SideBySideReconciliation setting counts as off.
 			if (_presenter.SideBySideReconciliation.GetValueOrDefault())
@@ -524,7 +525,7 @@ namespace LANBEREX.SmartClient.Accounting
 				// Enum.Parse works on the string form of EditValue. A value whose text is not an
 				// AllocationTargetTypes member or number throws here.
 				AllocationTargetTypes targetType = (AllocationTargetTypes)System.Enum.Parse(typeof(AllocationTargetTypes), (allocationLookUpEdit.EditValue).ToString());
-				if (targetType == AllocationTargetTypes.Matter)
+				if (targetType == AllocationTargetTypes.MatterCredits)
 				{
 					if (postNewTargetAllocationMatterButtonEdit.EditValue == null) ErrorProvider.SetError(postNewTargetAllocationMatterButtonEdit, "Please enter the target matter for the allocation");
 				}
@@ -557,12 +558,12 @@ namespace LANBEREX.SmartClient.Accounting
 		private void allocationLookUpEdit_EditValueChanged(object sender, EventArgs e)
 		{
 			// When no target type is chosen, the matter editor is shown by default.
-			AllocationTargetTypes targetType = AllocationTargetTypes.Matter;
+			AllocationTargetTypes targetType = AllocationTargetTypes.MatterCredits;
 			if (allocationLookUpEdit.EditValue != null)
 			{
 				targetType = (AllocationTargetTypes)System.Enum.Parse(typeof(AllocationTargetTypes), (allocationLookUpEdit.EditValue).ToString());
 			}
-			if (targetType == AllocationTargetTypes.Matter)
+			if (targetType == AllocationTargetTypes.MatterCredits)
 			{
 				// A value of the wrong type is cleared before the editor is shown. Switching
 				// target type keeps a valid matter or invoice and drops anything else.

@@ -45,5 +45,8 @@ namespace LANBEREX.Accounting.Interface.Constants
         FixedFee = 13,
         [EnumInfo("Task Completed")]
         TaskCompleted = 14,
+        // every billing status at once; 107's bank transaction import leaves it out of its choices
+        [EnumInfo("All")]
+        AllType = 15,
 	}
 }

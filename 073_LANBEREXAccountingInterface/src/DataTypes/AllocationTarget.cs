@@ -77,6 +77,11 @@ namespace LANBEREX.Accounting.Interface.DataTypes
 		[DataMember]
 		public string StorageID { get; set; }
 
+		// the controlled money ledger a target is on; 107's bank transaction import reads it from the
+		// allocations of a posting, as the bank feed's targets (which held it alone) carry it
+		[DataMember]
+		public long? ControlledMoneyLedgerID { get; set; }
+
         /// <summary>
         /// Uses reference comparison, so two targets with identical fields are not equal;
         /// GetHashCode is not overridden, so hashing stays consistent with this.

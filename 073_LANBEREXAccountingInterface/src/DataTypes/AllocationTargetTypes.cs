@@ -146,7 +146,10 @@ namespace LANBEREX.Accounting.Interface.DataTypes
         PSWT = 124,
         // 107's trust receipt gives a replayed line of this kind its matter, as an unapplied receipt's
         [EnumInfo("Unapplied Unpaid")]
-        UnappliedUnpaid = 125
+        UnappliedUnpaid = 125,
+        // 107's bank transaction import leaves it out of an office posting's targets
+        [EnumInfo("Controlled Money")]
+        ControlledMoney = 126
 
     }
 }

@@ -154,9 +154,6 @@ namespace LANBEREX.Accounting.Interface.DataTypes
         
         
         [DataMember]
-        public long? ControlledMoneyLedgerID { get; set; }
-        
-        [DataMember]
         public long DivisionID { get; set; }
         
         [DataMember]

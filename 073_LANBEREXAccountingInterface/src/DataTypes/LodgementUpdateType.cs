@@ -20,6 +20,11 @@ namespace LANBEREX.Accounting.Interface.DataTypes
         /// <summary>
         /// When the lodgement has been deleted.
         /// </summary>
-        Delete
+        Delete,
+        /// <summary>
+        /// When the lodgement has been cleared by the bank: 107's bank transaction import lodges a
+        /// statement's credit so.
+        /// </summary>
+        Clear = 4
     }
 }
