@@ -20,6 +20,7 @@ using IxmeVex.Accounting.Ireland.Client.Views;
 using IxmeVex.Accounting.Ireland.Client.Views.Interest;
 using IxmeVex.Accounting.Ireland.Interface.DataTypes;
 using IxmeVex.Accounting.Ireland.Interface.Services;
+using IxmeVex.Jalravel.Interface.Constants;
 
 namespace IxmeVex.Accounting.Ireland.Client
 {

@@ -250,7 +250,7 @@ namespace IxmeVex.Accounting.Ireland.Client
             {
                 "Office"
             };
-            reportInfo.Controller = typeof(ConsolidatedTaxReportController);
+            reportInfo.Controller = typeof(Reports.Controllers.ConsolidatedTaxReportController);
             registryService17.RegisterReport<ConsolidatedTaxReport>(reportInfo);
 
 

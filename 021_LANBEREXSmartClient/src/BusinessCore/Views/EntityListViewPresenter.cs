@@ -86,7 +86,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                 return;
             }
 
-            var args = new ItemListExtensionValuesEventArgs("EntityList", entities.Select(en => en.EntityID).ToList(), columns);
+            var args = new ItemListExtensionValuesEventArgs("EntityList", entities.ToList(), columns);
             WorkItem.EventTopics["ItemListExtensionValuesRequested"].Fire(this, args, null, PublicationScope.Global);
 
             var values = new Dictionary<FormattedEntity, ConcurrentDictionary<string, object>>();
@@ -95,7 +95,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                 var byColumn = new ConcurrentDictionary<string, object>();
                 foreach (var column in columns)
                 {
-                    byColumn[column.FieldID] = args.GetValue(entity.EntityID, column.FieldID);
+                    byColumn[column.FieldID] = args.GetValue(entity, column.FieldID);
                 }
                 values[entity] = byColumn;
             }
