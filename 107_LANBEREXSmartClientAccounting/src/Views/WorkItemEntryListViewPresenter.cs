@@ -223,6 +223,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                 PersistLocalStore();
             }
+            base.Dispose(disposing);
         }
 
         public override void OnViewReady()
