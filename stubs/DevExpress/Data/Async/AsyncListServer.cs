@@ -166,7 +166,7 @@ namespace DevExpress.Data.Async.Helpers
 
 namespace DevExpress.Data.Linq.Helpers
 {
-    /// <summary>Copies a row's values into a row info on the reading thread, and shows them as a row on the UI thread.</summary>
+    /// <summary>Turns a row read by the list server into a row info, and a row info into the row the grid shows.</summary>
     public abstract class TypeInfoBase
     {
         public abstract PropertyDescriptorCollection UIDescriptors { get; }
@@ -174,51 +174,29 @@ namespace DevExpress.Data.Linq.Helpers
         public abstract object GetUIThreadRow(object rowInfo);
     }
 
+    /// <summary>
+    /// Hands the grid the list server's own rows: the views that read their rows back (the purchase, transaction
+    /// and trust ledger lists) cast them to their items. A row not fetched yet is NotLoadedObject.
+    /// </summary>
     public class TypeInfoThreadSafe : TypeInfoBase
     {
-        readonly PropertyDescriptor[] sources;
-        readonly PropertyDescriptorCollection uiDescriptors;
+        readonly PropertyDescriptorCollection descriptors;
 
         public TypeInfoThreadSafe(PropertyDescriptorCollection descriptors)
         {
-            sources = descriptors.Cast<PropertyDescriptor>().ToArray();
-            uiDescriptors = new PropertyDescriptorCollection(sources.Select((d, i) => (PropertyDescriptor)new RowValueDescriptor(d, i)).ToArray(), true);
+            this.descriptors = descriptors;
         }
 
-        public override PropertyDescriptorCollection UIDescriptors { get { return uiDescriptors; } }
+        public override PropertyDescriptorCollection UIDescriptors { get { return descriptors; } }
 
         public override object GetWorkerThreadRowInfo(object workerThreadRow)
         {
-            return workerThreadRow == null ? null : sources.Select(d => d.GetValue(workerThreadRow)).ToArray();
+            return workerThreadRow;
         }
 
         public override object GetUIThreadRow(object rowInfo)
         {
-            var values = rowInfo as object[];
-            return values == null ? NotLoadedObject.Instance : (object)new ThreadSafeRow(values);
-        }
-
-        /// <summary>A row of values copied from another thread.</summary>
-        public sealed class ThreadSafeRow
-        {
-            internal readonly object[] Values;
-            internal ThreadSafeRow(object[] values) { Values = values; }
-        }
-
-        sealed class RowValueDescriptor : PropertyDescriptor
-        {
-            readonly PropertyDescriptor source;
-            readonly int index;
-            public RowValueDescriptor(PropertyDescriptor source, int index) : base(source.Name, null) { this.source = source; this.index = index; }
-            public override Type ComponentType { get { return typeof(ThreadSafeRow); } }
-            public override bool IsReadOnly { get { return true; } }
-            public override Type PropertyType { get { return source.PropertyType; } }
-            public override string DisplayName { get { return source.DisplayName; } }
-            public override bool CanResetValue(object component) { return false; }
-            public override object GetValue(object component) { var row = component as ThreadSafeRow; return row == null ? null : row.Values[index]; }
-            public override void ResetValue(object component) { }
-            public override void SetValue(object component, object value) { throw new NotSupportedException(); }
-            public override bool ShouldSerializeValue(object component) { return false; }
+            return rowInfo ?? NotLoadedObject.Instance;
         }
     }
 }
