@@ -158,7 +158,6 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			// 
 			// binding sources: the purchase, its lines (the purchase's Disbursements) and the lookups' lists
 			// 
-			this.disbursementSetBindingSource.DataSource = typeof(SelbeRa.SmartClient.Accounting.Interface.BusinessEntities.FormattedDisbursementSet);
 			this.disbursementsBindingSource.DataMember = "Disbursements";
 			this.disbursementsBindingSource.DataSource = this.disbursementSetBindingSource;
 			this.disbursementsBindingSource.AddingNew += new System.ComponentModel.AddingNewEventHandler(this.DisbursementsBindingSource_AddingNew);
@@ -318,7 +317,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			this.originalDateEdit.Name = "originalDateEdit";
 			this.dueOnLabel.Name = "dueOnLabel";
 			this.dueOnLabel.Text = "Due On:";
-			this.dueDateEdit.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.disbursementSetBindingSource, "DueDate", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+			this.dueDateEdit.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.disbursementSetBindingSource, "DueDate", true));
 			this.dueDateEdit.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.dueDateEdit.Name = "dueDateEdit";
 			this.labelControl7.Name = "labelControl7";

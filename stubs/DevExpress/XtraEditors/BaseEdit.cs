@@ -106,7 +106,8 @@ namespace DevExpress.XtraEditors
         /// <summary>Stores a new value: EditValueChanging first (which may cancel or replace it), then EditValueChanged.</summary>
         protected internal bool ChangeEditValue(object value, bool byUser)
         {
-            if (Equals(value, editValue))
+            // null and DBNull are both the empty value: a binding that shows a null as DBNull changes nothing.
+            if (Equals(value, editValue) || (value is DBNull && editValue == null))
             {
                 if (!byUser) UpdateDisplay();
                 return true;
