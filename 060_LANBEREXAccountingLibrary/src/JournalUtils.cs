@@ -59,14 +59,14 @@ namespace LANBEREX.Accounting.Library
             if (journalType == JournalType.General)
             {
                 return new[] {
-                    new AccountTypeMap(AccountType.CusAccountID, journal == null ? (long?)null : journal.GetAccountID(AccountType.CusAccountID)),
-                    new AccountTypeMap(AccountType.SupAccountID, journal == null ? (long?)null : journal.GetAccountID(AccountType.SupAccountID)),
+                    new AccountTypeMap(AccountType.AccountsReceivable, journal == null ? (long?)null : journal.GetAccountID(AccountType.AccountsReceivable)),
+                    new AccountTypeMap(AccountType.AccountsPayable, journal == null ? (long?)null : journal.GetAccountID(AccountType.AccountsPayable)),
                     new AccountTypeMap(AccountType.PMTControlAccountID, journal == null ? (long?)null : journal.GetAccountID(AccountType.PMTControlAccountID)),
                     new AccountTypeMap(AccountType.FinanceCTRAccountID, journal == null ? (long?)null : journal.GetAccountID(AccountType.FinanceCTRAccountID)),
                     new AccountTypeMap(AccountType.LedgerTransferAccountID, journal == null ? (long?)null : journal.GetAccountID(AccountType.LedgerTransferAccountID)),
                     new AccountTypeMap(AccountType.IntraTransferAccountID, journal == null ? (long?)null : journal.GetAccountID(AccountType.IntraTransferAccountID)),
                     new AccountTypeMap(AccountType.TaxInclusiveCashAccountID, journal == null ? (long?)null : journal.GetAccountID(AccountType.TaxInclusiveCashAccountID)),
-                    new AccountTypeMap(AccountType.InterTransferAccountID, journal == null ? (long?)null : journal.GetAccountID(AccountType.InterTransferAccountID)),
+                    new AccountTypeMap(AccountType.InterJournalTransfer, journal == null ? (long?)null : journal.GetAccountID(AccountType.InterJournalTransfer)),
                     new AccountTypeMap(AccountType.PettyCashAccountID, journal == null ? (long?)null : journal.GetAccountID(AccountType.PettyCashAccountID)),
                     new AccountTypeMap(AccountType.DirectCreditAccountID, journal == null ? (long?)null : journal.GetAccountID(AccountType.DirectCreditAccountID)),
                     new AccountTypeMap(AccountType.RoundingAccountID, journal == null ? (long?)null : journal.GetAccountID(AccountType.RoundingAccountID)),

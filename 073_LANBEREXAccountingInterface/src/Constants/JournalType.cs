@@ -29,6 +29,12 @@ namespace LANBEREX.Accounting.Interface.Constants
         /// General.
         /// </summary>
         [EnumInfo("General")]
-        General
+        General,
+
+        /// <summary>
+        /// Credit Control; 060's JournalUtils.GetAccountTypeMapping gives its four account roles.
+        /// </summary>
+        [EnumInfo("Credit Control")]
+        CreditControl
     }
 }

@@ -66,6 +66,10 @@ namespace LANBEREX.Accounting.Interface.Constants
 
         // 107's lodgement editor offers a bank draft beside a cheque
         [EnumInfo("Draft")]
-        Draft
+        Draft,
+
+        // 107's journal configuration posts a closing entry as a journal, no payment
+        [EnumInfo("Journal")]
+        Journal
     }
 }

@@ -10,7 +10,7 @@ using System.Xml.Linq;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Interface.DataTypes;
 using LANBEREX.Accounting.Interface.Exceptions;
-using LANBEREX.Accounting.Library.JournalBuilder;
+using static LANBEREX.Accounting.Library.JournalBuilder;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.Exceptions;
@@ -209,7 +209,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     TaxCodeDefinitions = _taxCodeDefinitions.ToDictionary(tc => tc.CodeName, tc => tc.TaxCodeDefinitionID)
                 };
 
-                JournalUtils.MakeJournal(jn, jn.JournalType == JournalType.Operating ? systemDefault : standardTemplate, context);
+                JournalUtils.MakeJournal(jn, jn.JournalType == (short)JournalType.Office ? systemDefault : standardTemplate, context);
 
                 // Categories the builder created are copied into the shared list, so later dialogs
                 // and FindAccounts can see them.
@@ -293,7 +293,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             try
             {
-                AccountingService.DeleteJournal(journal.JournalID);
+                AccountingService.DeleteJournal(journal.JournalID, false);
             }
             catch (FaultException<AccountingFault> e)
             {
@@ -348,7 +348,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             await Task.Run(() =>
             {
-                AccountingService.SaveAccountCategory(dataSet.Accounts.Where(acc => acc.Category != null).Select(al => al.Category).ToArray());
+                AccountingService.SaveAccountCategory(dataSet.Accounts.Where(acc => acc.Category != null).Select(al => al.Category).ToArray(), null);
 
                 var journalAccounts = dataSet.Accounts.Where(ja => ja.JournalAccount != null).SelectMany(ja =>
                 {
@@ -375,7 +375,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                                     JournalAccount =
                                         new JournalAccount
                                         {
-                                            AccountID = ja.Account.AccountID, AccountType = (short)AccountType.Custom,
+                                            AccountID = ja.Account.AccountID, AccountType = (short)AccountType.Standard,
                                         }, Account = ja.Account.Inner
                                 }
                             };
@@ -437,7 +437,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             journal.ClearErrors(); // erase all error messages
 
             // Check accounts have GL/ledger codes
-            if (journal.JournalType == JournalType.Operating)
+            if (journal.JournalType == (short)JournalType.Office)
             {
                 var accountsWithoutCode = journalDataSets[journal].Accounts.Where(al => al.Account != null).Where(
                     acc => string.IsNullOrWhiteSpace(acc.AccountCode)).Select(acc => acc.Account.AccountName).ToList();
@@ -487,7 +487,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     // them. A row with no JournalAccount would throw here.
                     foreach (var ja in journalDataSets[journal].Accounts.Where(ja => ja.Account != null && ja.JournalAccount.EmployeeID == null && ja.JournalAccount.AccountingDivisionID == null && ja.JournalAccount.AccountType == (short)mapping.AccountType && ja.JournalAccount.AccountID != mapping.AssignedAccount?.AccountID))
                     {
-                        ja.JournalAccount.AccountType = (short) AccountType.Custom;
+                        ja.JournalAccount.AccountType = (short) AccountType.Standard;
                     }
                 }
                 
@@ -500,7 +500,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             // Keyed by SequenceID, so editing the same sequence several times keeps only the
             // latest value.
-            journalDataSets[journal].ChangedNumberSequences[seq.SequenceID] = seq.Inner;
+            journalDataSets[journal].ChangedNumberSequences[seq.Inner.NumberSequenceID] = seq.Inner;
         }
 
         #region Account, Category
@@ -510,42 +510,42 @@ namespace LANBEREX.SmartClient.Accounting.Views
         /// </summary>
         private IList<AccountListNode> GetRequiredAccounts(JournalType journalType)
         {
-            if (journalType == JournalType.Operating)
+            if (journalType == JournalType.Office)
             {
                 return new[]
                     {
-                        MakeAccount(AccountType.OfficeCash, AccountCategoryIDs.Cash, "Office Cash Account"),
-                        MakeAccount(AccountType.OfficeUnbanked, AccountCategoryIDs.CurrentAssets, "Office Unbanked Funds"),
-                        MakeAccount(AccountType.FeeEarner, AccountCategoryIDs.CurrentAssets, "Accounts Receivable"),
-                        MakeAccount(AccountType.WriteOff, AccountCategoryIDs.CurrentAssets, "Debtors Adjustment"),
-                        MakeAccount(AccountType.AnticipatedDisbursements, AccountCategoryIDs.CurrentAssets, "Anticipated Disbursements"),
-                        MakeAccount(AccountType.Disbursements, AccountCategoryIDs.Expenditures, "Disbursements"),
-                        MakeAccount(AccountType.RevenueDisbursementsRecovery, AccountCategoryIDs.CurrentAssets, "Disbursements Recovery"),
-                        MakeAccount(AccountType.RevenueAnticipatedDisbursementsRecovery, AccountCategoryIDs.CurrentAssets, "Anticipated Disbursements Recovery"),
-                        MakeAccount(AccountType.FirmAccount, AccountCategoryIDs.CurrentLiabilities, "Accounts Payable"),
-                        MakeAccount(AccountType.OfficeClientFunds, AccountCategoryIDs.CurrentLiabilities, "Office Client Funds"),
-                        MakeAccount(AccountType.TaxLiability, AccountCategoryIDs.CurrentLiabilities, "Tax Collected"),
-                        MakeAccount(AccountType.TaxRecoverable, AccountCategoryIDs.CurrentLiabilities, "Tax Paid"),
-                        MakeAccount(AccountType.RevenueFees, AccountCategoryIDs.Revenue, "Fees Revenue"),
-                        MakeAccount(AccountType.RevenueDisbursements, AccountCategoryIDs.Revenue, "Cost Recovery"),
-                        MakeAccount(AccountType.RevenueDiscountsTaken, AccountCategoryIDs.Revenue, "Discounts Taken"),
-                        MakeAccount(AccountType.RevenueOther, AccountCategoryIDs.Revenue, "Other Office Revenue"),
-                        MakeAccount(AccountType.ExpenseDiscountsGiven, AccountCategoryIDs.Expenditures, "Discounts Given"),
-                        MakeAccount(AccountType.ExpenseFeesWrittenOff, AccountCategoryIDs.Expenditures, "Fees Written-Off"),
-                        MakeAccount(AccountType.ExpenseDisbursementsWriteOff, AccountCategoryIDs.Expenditures, "Disbursements Write-Off"),
-                        MakeAccount(AccountType.ExpenseOther, AccountCategoryIDs.Expenditures, "Other Office Expenses")
+                        MakeAccount(AccountType.Cash, AccountCategoryIDs.AssetCash, "Office Cash Account"),
+                        MakeAccount(AccountType.UnbankedFunds, AccountCategoryIDs.AssetCurrent, "Office Unbanked Funds"),
+                        MakeAccount(AccountType.AccountsReceivable, AccountCategoryIDs.AssetCurrent, "Accounts Receivable"),
+                        MakeAccount(AccountType.WriteOff, AccountCategoryIDs.AssetCurrent, "Debtors Adjustment"),
+                        MakeAccount(AccountType.AnticipatedDisbursement, AccountCategoryIDs.AssetCurrent, "Anticipated Disbursements"),
+                        MakeAccount(AccountType.Disbursements, AccountCategoryIDs.Expense, "Disbursements"),
+                        MakeAccount(AccountType.DisbursementsRecovered, AccountCategoryIDs.AssetCurrent, "Disbursements Recovery"),
+                        MakeAccount(AccountType.AnticipatedDisbursementRecovered, AccountCategoryIDs.AssetCurrent, "Anticipated Disbursements Recovery"),
+                        MakeAccount(AccountType.AccountsPayable, AccountCategoryIDs.LiabilityCurrent, "Accounts Payable"),
+                        MakeAccount(AccountType.ClientFunds, AccountCategoryIDs.LiabilityCurrent, "Office Client Funds"),
+                        MakeAccount(AccountType.TaxCollected, AccountCategoryIDs.LiabilityCurrent, "Tax Collected"),
+                        MakeAccount(AccountType.TaxPaid, AccountCategoryIDs.LiabilityCurrent, "Tax Paid"),
+                        MakeAccount(AccountType.FeesRevenue, AccountCategoryIDs.Revenue, "Fees Revenue"),
+                        MakeAccount(AccountType.CostRecovered, AccountCategoryIDs.Revenue, "Cost Recovery"),
+                        MakeAccount(AccountType.DiscountTaken, AccountCategoryIDs.Revenue, "Discounts Taken"),
+                        MakeAccount(AccountType.OtherRevenue, AccountCategoryIDs.Revenue, "Other Office Revenue"),
+                        MakeAccount(AccountType.DiscountGiven, AccountCategoryIDs.Expense, "Discounts Given"),
+                        MakeAccount(AccountType.WriteOffFees, AccountCategoryIDs.Expense, "Fees Written-Off"),
+                        MakeAccount(AccountType.WriteOffDisbursements, AccountCategoryIDs.Expense, "Disbursements Write-Off"),
+                        MakeAccount(AccountType.OtherExpense, AccountCategoryIDs.Expense, "Other Office Expenses")
                     }; // GetRequiredAccounts - Operating  
             }
             if (journalType == JournalType.Trust)
             {
                 return new[]
                     {
-                        MakeAccount(AccountType.ClientCash, AccountCategoryIDs.Cash, "Trust Cash Account"),
-                        MakeAccount(AccountType.ClientUnbanked, AccountCategoryIDs.CurrentAssets, "Trust Unbanked Funds"),
-                        MakeAccount(AccountType.StatutoryDepositFunds, AccountCategoryIDs.CurrentLiabilities, "Statutory Deposit Account"),
-                        MakeAccount(AccountType.ClientLedger, AccountCategoryIDs.CurrentLiabilities, "Trust Client Funds"),
+                        MakeAccount(AccountType.Cash, AccountCategoryIDs.AssetCash, "Trust Cash Account"),
+                        MakeAccount(AccountType.UnbankedFunds, AccountCategoryIDs.AssetCurrent, "Trust Unbanked Funds"),
+                        MakeAccount(AccountType.StatutoryDeposit, AccountCategoryIDs.LiabilityCurrent, "Statutory Deposit Account"),
+                        MakeAccount(AccountType.ClientFunds, AccountCategoryIDs.LiabilityCurrent, "Trust Client Funds"),
                         MakeAccount(AccountType.RevenueUnallocated, AccountCategoryIDs.Revenue, "Unallocated Receipts"),
-                        MakeAccount(AccountType.ExpenseUnallocated, AccountCategoryIDs.Expenditures, "Unallocated Payments")
+                        MakeAccount(AccountType.ExpenseUnallocated, AccountCategoryIDs.Expense, "Unallocated Payments")
                     }; // GetRequiredAccounts - Trust  
             }
 
@@ -586,7 +586,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             WorkItem.Workspaces["ModalWindows"].Show(accountCategoryEditView, info);
             if (accountCategoryEditView.DialogResult == DialogResult.OK)
             {
-                var categories = AccountingService.SaveAccountCategory(new[] { ac });
+                var categories = AccountingService.SaveAccountCategory(new[] { ac }, null);
                 // Single requires the service to return exactly one category for the one that was
                 // sent.
                 ac = categories.Single();
@@ -610,7 +610,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 Journal = journal,
                 Account = new FormattedAccount { AccountCategory = parentCategory },
-                AccountType = (short)AccountType.Custom
+                AccountType = (short)AccountType.Standard
             };
 
             var accountEditView = WorkItem.SmartParts.AddNew<AccountEditView>();
@@ -717,10 +717,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 var members = accountsSummary.Where(
                     sm =>
                         sm.PrimaryCategory == AccountCategoryIDs.Revenue ||
-                        sm.PrimaryCategory == AccountCategoryIDs.Expenditures).Select(s =>
+                        sm.PrimaryCategory == AccountCategoryIDs.Expense).Select(s =>
                             new { Account = s.Account, Balance = s.OpeningBalance }).Select(s => new FormattedAllocationTarget
                                 {
-                                    AllocationTargetType = AllocationTargetTypes.MemberAccount,
+                                    AllocationTargetType = AllocationTargetTypes.Account,
                                     Target = new FormattedAccount(s.Account),
                                     EditAmount = Math.Round(-s.Balance, 2, MidpointRounding.AwayFromZero)
                                 }).ToArray();

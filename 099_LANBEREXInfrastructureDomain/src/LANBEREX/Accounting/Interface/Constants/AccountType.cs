@@ -278,6 +278,58 @@ namespace LANBEREX.Accounting.Interface.Constants
 
         // the office journal's account that 107's trust payment of a firm's disbursement pays from
         [EnumInfo("Trust Balance")]
-        TrustBalance = 902
+        TrustBalance = 902,
+
+        // account roles of the general and credit control journals that 060's JournalUtils.GetAccountTypeMapping lists
+        [EnumInfo("PMT Control")]
+        PMTControlAccountID = 903,
+        [EnumInfo("Finance CTR")]
+        FinanceCTRAccountID = 904,
+        [EnumInfo("Ledger Transfer")]
+        LedgerTransferAccountID = 905,
+        [EnumInfo("Intra Transfer")]
+        IntraTransferAccountID = 906,
+        [EnumInfo("Tax Inclusive Cash")]
+        TaxInclusiveCashAccountID = 907,
+        [EnumInfo("Petty Cash")]
+        PettyCashAccountID = 908,
+        [EnumInfo("Direct Credit")]
+        DirectCreditAccountID = 909,
+        [EnumInfo("Rounding")]
+        RoundingAccountID = 910,
+        [EnumInfo("Staff Claims")]
+        StaffClaimsAccountID = 911,
+        [EnumInfo("GST Control")]
+        GSTControlAccountID = 912,
+        [EnumInfo("Tax Only Cash")]
+        TaxOnlyCashAccountID = 913,
+        [EnumInfo("Purchase Clearing")]
+        PurchaseClearingAccountID = 914,
+        [EnumInfo("Sale Clearing")]
+        SaleClearingAccountID = 915,
+        [EnumInfo("Miscellaneous Receipt")]
+        MiscellaneousReceiptAccountID = 916,
+        [EnumInfo("Sale Bad Debt")]
+        SaleBadDebtAccountID = 917,
+        [EnumInfo("Purchase Bad Debt")]
+        PurchaseBadDebtAccountID = 918,
+        [EnumInfo("Real Creditor")]
+        RealCreditorAccountID = 919,
+        [EnumInfo("RCT Control")]
+        RCTControlAccountID = 920,
+        [EnumInfo("Online Payment Control")]
+        OnlinePaymentControlAccountID = 921,
+        [EnumInfo("Online Payment Clearing")]
+        OnlinePaymentClearingAccountID = 922,
+        [EnumInfo("Real Debtor")]
+        RealDebtorAccountID = 923,
+        [EnumInfo("Common Control")]
+        CommonControlAccountID = 924,
+
+        // the trust journal's unallocated receipts and payments accounts that 107's JournalConfigViewPresenter names
+        [EnumInfo("Unallocated Receipts")]
+        RevenueUnallocated = 925,
+        [EnumInfo("Unallocated Payments")]
+        ExpenseUnallocated = 926
     }
 }

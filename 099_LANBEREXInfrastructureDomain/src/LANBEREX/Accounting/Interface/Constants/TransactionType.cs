@@ -73,6 +73,9 @@ namespace LANBEREX.Accounting.Interface.Constants
         BillOfCostsPayment = 16,
         // 107's module actions print an opening balance through its cross-journal counterpart
         [EnumInfo("Opening Balance")]
-        OpeningBalance = 17
+        OpeningBalance = 17,
+        // 107's journal configuration records its closing entry as a client charge
+        [EnumInfo("Client Charge")]
+        ClientCharge = 18
     }
 }
