@@ -107,31 +107,30 @@ namespace Program.Tests
             root.Services.Add<ISmartClientService>(Service<ISmartClientService>.Of());
 
             var view = root.SmartParts.AddNew<JournalConfigView>();
-            using (var form = new Form { Width = 1000, Height = 700 })
+            // the form stays open: the presenter reloads the saved journal into the view after the save
+            var form = new Form { Width = 1000, Height = 700 };
+            view.Dock = DockStyle.Fill;
+            form.Controls.Add(view);
+            form.Show();
+            var roles = Field<BindingSource>(view, "mappingBindingSource");
+            var accounts = Field<BindingSource>(view, "accountsBindingSource");
+            var sequences = Field<BindingSource>(view, "sequencesBindingSource");
+            for (var waited = 0; sequences.Count == 0 && waited < 100; waited++)
             {
-                view.Dock = DockStyle.Fill;
-                form.Controls.Add(view);
-                form.Show();
-                var roles = Field<BindingSource>(view, "mappingBindingSource");
-                var accounts = Field<BindingSource>(view, "accountsBindingSource");
-                var sequences = Field<BindingSource>(view, "sequencesBindingSource");
-                for (var waited = 0; sequences.Count == 0 && waited < 100; waited++)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(100);
-                }
-
-                // the general journal's roles, the receivable one already mapped to the debtors' account
-                var mapping = roles.Cast<UIAccountTypeMap>().ToList();
-                Assert.Equal(JournalUtils.GetAccountTypeMapping(JournalType.General, null).Select(m => m.Type), mapping.Select(m => m.AccountType));
-                Assert.Equal(11L, mapping.Single(m => m.AccountType == AccountType.AccountsReceivable).AssignedAccount.AccountID);
-
-                roles.Position = mapping.FindIndex(m => m.AccountType == AccountType.AccountsPayable);
-                accounts.Position = accounts.Cast<AccountListNode>().ToList().FindIndex(n => n.Account != null && n.Account.AccountID == 12);
-                view.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "Assign to Role").PerformClick();
-                view.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
-                Assert.True(done.Wait(10000));
+                Application.DoEvents();
+                Thread.Sleep(100);
             }
+
+            // the general journal's roles, the receivable one already mapped to the debtors' account
+            var mapping = roles.Cast<UIAccountTypeMap>().ToList();
+            Assert.Equal(JournalUtils.GetAccountTypeMapping(JournalType.General, null).Select(m => m.Type), mapping.Select(m => m.AccountType));
+            Assert.Equal(11L, mapping.Single(m => m.AccountType == AccountType.AccountsReceivable).AssignedAccount.AccountID);
+
+            roles.Position = mapping.FindIndex(m => m.AccountType == AccountType.AccountsPayable);
+            accounts.Position = accounts.Cast<AccountListNode>().ToList().FindIndex(n => n.Account != null && n.Account.AccountID == 12);
+            view.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "Assign to Role").PerformClick();
+            view.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+            Assert.True(done.Wait(10000));
 
             Assert.Equal(new[] { "11 AccountsReceivable", "12 AccountsPayable" },
                 saved.Select(s => s.JournalAccount.AccountID + " " + (AccountType)s.JournalAccount.AccountType).OrderBy(s => s));

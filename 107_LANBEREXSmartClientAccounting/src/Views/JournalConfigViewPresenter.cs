@@ -319,7 +319,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         public void Commit()
         {
             // Get a collection of all journals opened/edited and save them
-            foreach (var journal in journalDataSets.Keys)
+            foreach (var journal in journalDataSets.Keys.ToList())
             {
                 SaveJournal(journal);
             }
