@@ -93,6 +93,26 @@ namespace Program.Tests
             return root;
         }
 
+        /// <summary>The purchase screen as the office work item opens it: shown in a window, its view config applied.</summary>
+        static RecordPurchaseView Open(WorkItem root)
+        {
+            var view = root.SmartParts.AddNew<RecordPurchaseView>();
+            view.ApplyConfig(null);
+            new System.Windows.Forms.Form { Controls = { view } }.Show();
+            return view;
+        }
+
+        /// <summary>A line to office account 11 for 110, and 110 entered as the total.</summary>
+        static void AddOfficeLine(RecordPurchaseView view)
+        {
+            var line = view.NewAllocation();
+            line.AllocationTargetType = AllocationTargetTypes.OfficeDisbursement;
+            line.Account = new FormattedAccount(new Account { AccountID = 11, AccountName = "Stationery" });
+            line.Description = "Paper";
+            line.EditAmount = 110m;
+            Field<DevExpress.XtraEditors.TextEdit>(view, "amountTextBox").Text = "110";
+        }
+
         [Fact]
         public void RecordPurchase_SavesTheSuppliersInvoiceWithItsLinesInTheDivisionsOfficeJournal()
         {
@@ -102,23 +122,14 @@ namespace Program.Tests
                 if (m.Name == "SavePurchase") { saved = a; return 42L; }
                 return m.Name == "FindPurchasesByCriteria" ? new PagedList<LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.DisbursementSetSummary>(new LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.DisbursementSetSummary[0], 0, 0, 1) : null;
             });
-            var view = root.SmartParts.AddNew<RecordPurchaseView>();
-            view.ApplyConfig(null);
-            // shown in a window, as the workspace shows it
-            var window = new System.Windows.Forms.Form { Controls = { view } };
-            window.Show();
+            var view = Open(root);
             long committed = 0;
             view.TransactionCommitted += (s, e) => committed = e.Data;
 
             // as a paid cheque requisition becomes a purchase: the supplier's invoice, then its line
             view.CreatePurchase((FormattedMatter)null);
             view.SetPurchaseProperties(7, "Acme", null, DateTime.Today.AddDays(30), "INV1", "Stationery", DateTime.Today, 110m);
-            var line = view.NewAllocation();
-            line.AllocationTargetType = AllocationTargetTypes.OfficeDisbursement;
-            line.Account = new FormattedAccount(new Account { AccountID = 11, AccountName = "Stationery" });
-            line.Description = "Paper";
-            line.EditAmount = 110m;
-            Field<DevExpress.XtraEditors.TextEdit>(view, "amountTextBox").Text = "110";
+            AddOfficeLine(view);
             Field<DevExpress.XtraBars.BarButtonItem>(view, "saveBarButtonItem").PerformClick();
 
             Assert.NotNull(saved);
@@ -131,6 +142,32 @@ namespace Program.Tests
             Assert.Equal(11L, disbursement.AccountID);
             Assert.Equal(110m, disbursement.Amount + (disbursement.Tax ?? 0));
             Assert.Equal(42L, committed);
+        }
+
+        [Fact]
+        public void SupplierCreditNote_IsRecordedAsADebitNoteWithoutADueDateOrInvoiceNumber()
+        {
+            object[] recorded = null;
+            var root = Root((m, a) =>
+            {
+                if (m.Name != "RecordDebitNoteFromSupplier") return null;
+                recorded = a;
+                return new TransactionAggregate { Transaction = new Transaction { TransactionID = 43 } };
+            });
+            var view = Open(root);
+            var supplier = new FormattedSupplier(new Supplier { SupplierID = 7, EntityID = 70, Entity = new Entity { EntityID = 70, PreferredName = "Acme" } });
+
+            view.CreateCreditNote(supplier);
+            // the supplier as its picker sets it
+            Field<DevExpress.XtraEditors.ButtonEdit>(view, "supplierButtonEdit").EditValue = supplier;
+            AddOfficeLine(view);
+            Field<DevExpress.XtraBars.BarButtonItem>(view, "saveBarButtonItem").PerformClick();
+
+            Assert.NotNull(recorded);
+            Assert.Equal(new object[] { 7L, 3L, 2L }, new[] { recorded[1], recorded[2], recorded[3] });
+            var target = Assert.Single((AllocationTarget[])recorded[5]);
+            Assert.Equal(AllocationTargetTypes.OfficeDisbursement, target.AllocationTargetType);
+            Assert.Equal(11L, target.AccountID);
         }
     }
 }
