@@ -44,6 +44,14 @@ namespace DevExpress.XtraEditors
                 Controls.Add(innerControl);
                 HookInnerControl(innerControl);
             }
+            // Mono reads an empty bound value back as DBNull, which a nullable property (a search's empty date) refuses:
+            // as .NET does, an empty value goes back to a nullable property as null.
+            DataBindings.CollectionChanged += (s, e) =>
+            {
+                var binding = e.Element as Binding;
+                if (e.Action == CollectionChangeAction.Add && binding != null)
+                    binding.Parse += (b, p) => { if (p.Value is DBNull && Nullable.GetUnderlyingType(p.DesiredType) != null) p.Value = null; };
+            };
         }
 
         protected override Size DefaultSize { get { return new Size(100, 20); } }
