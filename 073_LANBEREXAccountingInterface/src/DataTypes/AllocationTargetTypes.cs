@@ -149,7 +149,10 @@ namespace LANBEREX.Accounting.Interface.DataTypes
         UnappliedUnpaid = 125,
         // 107's bank transaction import leaves it out of an office posting's targets
         [EnumInfo("Controlled Money")]
-        ControlledMoney = 126
+        ControlledMoney = 126,
+        // 107's matter opening balances post each unbilled disbursement as an office receipt allocation to its matter
+        [EnumInfo("Office Receipt")]
+        OfficeReceipt = 127
 
     }
 }

@@ -17,7 +17,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             Invoices = new BindingList<UITransactionEntry>();
             // Rows added through the grid are pre-targeted at the context matter and carry the tax
             // delegates, so new rows can work out tax at once.
-            Invoices.AddingNew += (s, e) => e.NewObject = new UITransactionEntry(TransactionType.Invoice) { AllocationTarget = contextMatter, TaxExpression = taxExpression, TaxComponentExpression = taxComponentExpression };
+            Invoices.AddingNew += (s, e) => e.NewObject = new UITransactionEntry(TransactionType.Sale) { AllocationTarget = contextMatter, TaxExpression = taxExpression, TaxComponentExpression = taxComponentExpression };
 
             Disbursements = new BindingList<UIDisbursementEntry>();
             // Disbursement rows get only the matter ID, not the matter object.

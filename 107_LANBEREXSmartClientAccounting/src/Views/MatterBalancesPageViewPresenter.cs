@@ -16,7 +16,6 @@ using LANBEREX.Infrastructure.Domain;
 using LANBEREX.SmartClient.Infrastructure.BusinessEntities;
 using LANBEREX.WebService.ServiceContracts.DataTypes;
 using LANBEREX.Accounting.Library.Expressions;
-using MatterNavigationRequest = LANBEREX.SmartClient.BusinessCore.Events.MatterNavigationRequest;
 using LANBEREX.BusinessCore.Interface;
 using LANBEREX.BusinessCore.Library.Expressions;
 using Humanizer;
@@ -67,7 +66,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             
             if (!_matterBalancesMap.ContainsKey(matter))
             {
-                balances = new MatterBalances(matter.FormattedMatter, taxCodeDefns.Tax(), taxCodeDefns.TaxComponent());
+                balances = new MatterBalances(matter.FormattedMatter, AccountingExpressions.Tax(taxCodeDefns), AccountingExpressions.TaxComponent(taxCodeDefns));
                 balances.MatterAccountSummary = matter;
                 matter.Decorate(AccountingService.GetMatterAccountSummary(matter.FormattedMatter.MatterID, false));
                 _matterBalancesMap[matter] = balances;
