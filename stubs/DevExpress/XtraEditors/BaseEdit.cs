@@ -44,6 +44,14 @@ namespace DevExpress.XtraEditors
                 Controls.Add(innerControl);
                 HookInnerControl(innerControl);
             }
+            // Mono reads an empty bound value back as DBNull, which a nullable property (a search's empty date) refuses:
+            // as .NET does, an empty value goes back to a nullable property as null.
+            DataBindings.CollectionChanged += (s, e) =>
+            {
+                var binding = e.Element as Binding;
+                if (e.Action == CollectionChangeAction.Add && binding != null)
+                    binding.Parse += (b, p) => { if (p.Value is DBNull && Nullable.GetUnderlyingType(p.DesiredType) != null) p.Value = null; };
+            };
         }
 
         protected override Size DefaultSize { get { return new Size(100, 20); } }
@@ -106,7 +114,8 @@ namespace DevExpress.XtraEditors
         /// <summary>Stores a new value: EditValueChanging first (which may cancel or replace it), then EditValueChanged.</summary>
         protected internal bool ChangeEditValue(object value, bool byUser)
         {
-            if (Equals(value, editValue))
+            // null and DBNull are both the empty value: a binding that shows a null as DBNull changes nothing.
+            if (Equals(value, editValue) || (value is DBNull && editValue == null))
             {
                 if (!byUser) UpdateDisplay();
                 return true;
