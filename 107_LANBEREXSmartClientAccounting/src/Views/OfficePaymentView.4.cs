@@ -60,7 +60,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     {
                         // Need to create an allocation
                         var allocation = _presenter.CreateAllocation();
-                        allocation.AllocationTargetType = AllocationTargetTypes.MatterDisbursement;
+                        allocation.AllocationTargetType = AllocationTargetTypes.ExistingDisbursement;
                         allocation.Target = da;
                         return allocation;
                     })
@@ -135,7 +135,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         private void stageTreeLookUpEdit_DoubleClick(object sender, EventArgs e)
         {
             FormattedAllocationTarget target = allocationGridView.GetRow(allocationGridView.FocusedRowHandle) as FormattedAllocationTarget;
-            List<AllocationTargetTypes> allocationTypes = new List<AllocationTargetTypes>() { AllocationTargetTypes.MatterCredits, AllocationTargetTypes.MatterDisbursement, AllocationTargetTypes.Link };
+            List<AllocationTargetTypes> allocationTypes = new List<AllocationTargetTypes>() { AllocationTargetTypes.MatterCredits, AllocationTargetTypes.ExistingDisbursement, AllocationTargetTypes.Link };
             // The stage can be cleared unless the row is a matter, disbursement or link and the
             // presenter says its billing plan is mandatory.
             if (!allocationTypes.Contains(target.AllocationTargetType) || !_presenter.BillingPlanIsMandatory(target))
@@ -280,10 +280,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     case AllocationTargetTypes.Account:
                         e.RepositoryItem = colAccountButtonEdit;
                         break;
-                    case AllocationTargetTypes.Purchase:
+                    case AllocationTargetTypes.DisbursementSet:
                         e.RepositoryItem = colPurchaseButtonEdit;
                         break;
-                    case AllocationTargetTypes.MatterDisbursement:
+                    case AllocationTargetTypes.ExistingDisbursement:
                         e.RepositoryItem = colDisbursementButtonEdit;
                         break;
                     case AllocationTargetTypes.Supplier:
@@ -309,7 +309,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 switch (allocationTarget.AllocationTargetType)
                 {
                     case AllocationTargetTypes.Associate:
-                    case AllocationTargetTypes.Purchase:
+                    case AllocationTargetTypes.DisbursementSet:
                         // Only associate and purchase rows are limited to tax code 1; other types
                         // accept any code.
                         if ((long)e.Value != 1) // "Not Reportable"
@@ -365,11 +365,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // Division stays editable for account rows and for rows with no type, since a null
                 // type matches none of these.
                 if (
-                    row == AllocationTargetTypes.MatterDisbursement ||
+                    row == AllocationTargetTypes.ExistingDisbursement ||
                     row == AllocationTargetTypes.Link ||
                     row == AllocationTargetTypes.MatterCredits ||
                     row == AllocationTargetTypes.Associate ||
-                    row == AllocationTargetTypes.Purchase ||
+                    row == AllocationTargetTypes.DisbursementSet ||
                     row == AllocationTargetTypes.Supplier)
                 {
                     e.Cancel = true;

@@ -61,6 +61,24 @@ namespace LANBEREX.SmartClient.Accounting.Views
             CloseView();
         }
 
+        /// <summary>
+        /// The view's lookups: the divisions, the office journals (defaults first), the kinds of
+        /// line its grid has a picker for and an allocation line takes (a matter, an existing
+        /// disbursement, a purchase, an account), the payment methods but the trust ones, tax
+        /// codes, cost centres and disbursement categories.
+        /// </summary>
+        protected override void OnViewSet()
+        {
+            base.OnViewSet();
+            var kinds = new[] { AllocationTargetTypes.MatterCredits, AllocationTargetTypes.ExistingDisbursement, AllocationTargetTypes.DisbursementSet, AllocationTargetTypes.Account };
+            _costCentres = AccountingService.FindCostCentres(new CostCentreCriteria()).Select(cc => new UICostCentre(cc)).ToList();
+            View.UpdateLookUps(AccountingService.FindAccountingDivisions().Select(FromDivision).ToList(),
+                AccountingService.FindJournals(JournalType.Office).Select(jn => new FormattedJournal(FromJournal(jn))).OrderByDescending(jn => jn.IsDefault).ToList(),
+                LANBEREX.Infrastructure.Interface.EnumUtils.ToBindingList<AllocationTargetTypes, AllocationTargetTypeInfo>().Where(at => kinds.Contains((AllocationTargetTypes)at.InternalValue)).ToList(),
+                Enum.GetValues(typeof(PaymentMethodType)).Cast<PaymentMethodType>().Except(new[] { PaymentMethodType.PaymentInTrust, PaymentMethodType.Refund }).ToList(),
+                AccountingClientServices.FindTaxCodeDefinitions(), _costCentres, FindDisbursementCategories());
+        }
+
         public FormattedJournalEntry CreatePayment(Payment payment = null)
         {
             JournalEntry prototype = TransactionUtils.MakePrototypePayment(null, DateTime.Now, 0m, null, null);
@@ -163,7 +181,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // refreshes TargetAccountBalance for this allocation.
             FormattedAllocationTarget allocation = CreateAllocation();
             allocations.Add(allocation);
-            allocation.AllocationTargetType = AllocationTargetTypes.MatterDisbursement;
+            allocation.AllocationTargetType = AllocationTargetTypes.ExistingDisbursement;
             allocation.Target = disbursement;
             allocation.TaxExpression = taxExpression;
             allocation.TaxComponentExpression = taxComponentExpression;
@@ -210,7 +228,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             foreach (var purchase in purchases.Select(ds => EntityTranslatorService.Translate<FormattedDisbursementSet>(ds)).Where(ds => !allocations.Any(at => at.Target is FormattedDisbursementSet set && set.DisbursementSetID == ds.DisbursementSetID)))
             {
                 var allocation = CreateAllocation();
-                allocation.AllocationTargetType = AllocationTargetTypes.Purchase;
+                allocation.AllocationTargetType = AllocationTargetTypes.DisbursementSet;
                 allocation.Target = purchase;
                 allocation.Description = "Payment for " + purchase.DisplayName;
                 allocations.Add(allocation);
@@ -271,7 +289,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     al.Target = ModuleServices.GetMatterByID(at.MatterID.Value);
                 }
 
-                if (at.AllocationTargetType == AllocationTargetTypes.MatterDisbursement)
+                if (at.AllocationTargetType == AllocationTargetTypes.ExistingDisbursement)
                 {
                     al.Target = new FormattedDisbursement(
                         EntityTranslatorService.Translate<Disbursement>(

@@ -44,13 +44,13 @@ namespace DevExpress.XtraEditors
                 Controls.Add(innerControl);
                 HookInnerControl(innerControl);
             }
-            // Mono reads an empty bound value back as DBNull, which a nullable property (a search's empty date) refuses:
-            // as .NET does, an empty value goes back to a nullable property as null.
+            // Mono reads an empty bound value back as DBNull, which a nullable or reference-typed property (a search's
+            // empty date, a payment's empty name) refuses: as .NET does, an empty value goes back to it as null.
             DataBindings.CollectionChanged += (s, e) =>
             {
                 var binding = e.Element as Binding;
                 if (e.Action == CollectionChangeAction.Add && binding != null)
-                    binding.Parse += (b, p) => { if (p.Value is DBNull && Nullable.GetUnderlyingType(p.DesiredType) != null) p.Value = null; };
+                    binding.Parse += (b, p) => { if (p.Value is DBNull && (!p.DesiredType.IsValueType || Nullable.GetUnderlyingType(p.DesiredType) != null)) p.Value = null; };
             };
         }
 
