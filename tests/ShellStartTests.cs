@@ -26,6 +26,16 @@ namespace Program.Tests
             private readonly IDisposable host = ApplicationServer.ApplicationServerHost.Open(new Uri(LANBEREX.SmartClient.Infrastructure.Library.Properties.Settings.Default.ServiceEndPoint),
                 new Dictionary<string, string> { { "admin", "admin" } });
 
+            public Server()
+            {
+                // The firm's accounting configuration, as set up on its server: the accounting module (107) starts from it.
+                var configuration = new System.ServiceModel.ChannelFactory<LANBEREX.WebService.ServiceContracts.IConfigurationService>(LANBEREX.Infrastructure.Library.WCF.ServiceUtils.GetDefaultBinding(),
+                    new System.ServiceModel.EndpointAddress(new Uri(new Uri(LANBEREX.SmartClient.Infrastructure.Library.Properties.Settings.Default.ServiceEndPoint), "bd/service/3.2.9/configuration")));
+                configuration.CreateChannel().SaveConfig(LANBEREX.Infrastructure.Domain.Constants.ConfigScopeType.Global, "config://SelbeRa/Accounting/General", "Global",
+                    LANBEREX.Infrastructure.Library.Configuration.ConfigurationUtils.Pack(new LANBEREX.Accounting.Interface.Configuration.AccountingConfig()), null);
+                configuration.Close();
+            }
+
             public void Dispose()
             {
                 host.Dispose();
@@ -66,6 +76,25 @@ namespace Program.Tests
             {
                 base.AddServices();
                 ((Microsoft.Practices.CompositeUI.Services.FileCatalogModuleEnumerator)RootWorkItem.Services.Get<Microsoft.Practices.CompositeUI.Services.IModuleEnumerator>()).CatalogFilePath = Catalog;
+                RootWorkItem.Services.Remove<Microsoft.Practices.CompositeUI.Services.IModuleLoaderService>();
+                RootWorkItem.Services.AddNew<Loader, Microsoft.Practices.CompositeUI.Services.IModuleLoaderService>();
+            }
+        }
+
+        /// <summary>
+        /// The shell's module loader, with the services of 024 (left out: see RunShell) that the accounting module (107)
+        /// stands on registered before it loads, as 024's module controller registers them.
+        /// </summary>
+        private class Loader : Microsoft.Practices.CompositeUI.Services.IModuleLoaderService
+        {
+            public void Load(Microsoft.Practices.CompositeUI.WorkItem workItem, params Microsoft.Practices.CompositeUI.Configuration.IModuleInfo[] modules)
+            {
+                var shellLoader = new LANBEREX.SmartClient.Infrastructure.Library.Services.ShellModuleLoaderService();
+                int accounting = Array.FindIndex(modules, m => m.AssemblyFile.StartsWith("107_"));
+                shellLoader.Load(workItem, modules.Take(accounting).ToArray());
+                var controller = workItem.WorkItems.AddNew<LANBEREX.SmartClient.Infrastructure.Interface.ControlledWorkItem<IxmeVex.Infrastructure.Client.ModuleController>>().Controller;
+                controller.GetType().GetMethod("AddServices", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(controller, null);
+                shellLoader.Load(workItem, modules.Skip(accounting).ToArray());
             }
         }
 
@@ -120,6 +149,8 @@ namespace Program.Tests
                 try
                 {
                     timer.Start();
+                    // The accounting module sets up the process's object maps at its start: each run here is a program's run.
+                    AutoMapper.Mapper.Reset();
                     app.Run();
                 }
                 finally
@@ -168,6 +199,42 @@ namespace Program.Tests
             Assert.Contains("Home", pages);
             Assert.Contains("System Administration", pages);
             Assert.Contains("Check For Update", menu);
+        }
+
+        [Fact]
+        public void TheAccountingModuleStartsWithTheShellShowsItsPagesAndItsUserSettingsPageStoresTheUsersPreferences()
+        {
+            string[] pages = null;
+            LANBEREX.SmartClient.Infrastructure.Interface.SettingsViewItem accounting = null;
+            LANBEREX.Infrastructure.Domain.ConfigurationSetting saved = null;
+            RunShell((app, shell) =>
+            {
+                pages = shell.Ribbon.Pages.Cast<RibbonPage>().Select(p => p.Text).ToArray();
+                // The options window's opening, as the accounting module's subscription takes it (the other modules' pages ask
+                // services the stand-in does not serve).
+                var options = app.RootWorkItem.WorkItems.AddNew<Microsoft.Practices.CompositeUI.WorkItem>();
+                var opened = new LANBEREX.SmartClient.Infrastructure.Interface.SettingsViewOpenedEventArgs(options);
+                app.RootWorkItem.WorkItems.FindByType<LANBEREX.SmartClient.Infrastructure.Interface.ControlledWorkItem<LANBEREX.SmartClient.Accounting.ModuleController>>().Single()
+                    .Controller.OnOpenSettingsView(options, opened);
+                accounting = opened.SettingsViewItems.Single(i => i.Name == "Accounting Settings");
+                var userPage = (LANBEREX.SmartClient.Accounting.Views.AccountingUserConfigView)accounting.ChildItems.Single(i => i.SmartPart is LANBEREX.SmartClient.Accounting.Views.AccountingUserConfigView).SmartPart;
+                userPage.LoadSettings();
+                Field<CheckEdit>(userPage, "budgetNotificationsCheckEdit").Checked = false;
+                Field<CheckEdit>(userPage, "autoStartTimerCheckEdit").Checked = true;
+                userPage.Commit();
+                saved = app.RootWorkItem.Services.Get<LANBEREX.WebService.ServiceContracts.IConfigurationService>().GetConfig(LANBEREX.Infrastructure.Domain.Constants.ConfigScopeType.User,
+                    "config://SelbeRa/Accounting/UserConfig", "Global", LANBEREX.Infrastructure.Security.BDIdentity.GetCurrent().UserID);
+                return true;
+            });
+
+            Assert.Contains("Billing & Payments", pages);
+            Assert.Contains("Office", pages);
+            // The administrator's settings: the firm's pages, then the user's own.
+            Assert.Contains("Divisions", accounting.ChildItems.Select(i => i.Name));
+            Assert.Equal(new[] { "Users Interface Configuration", "Task Types" }, accounting.ChildItems.Skip(accounting.ChildItems.Count - 2).Select(i => i.Name));
+            var preferences = LANBEREX.Infrastructure.Library.Configuration.ConfigurationUtils.Unpack<LANBEREX.SmartClient.Accounting.Configurations.AccountingUserConfig>(saved.ConfigData);
+            Assert.False(preferences.DisableBudgetThresholdNotifications);
+            Assert.True(preferences.AutoStartTimer);
         }
 
         [Fact]
