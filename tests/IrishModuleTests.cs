@@ -238,5 +238,33 @@ namespace Program.Tests
             Assert.Equal(typeof(IxmeVex.Accounting.Ireland.Client.Views.BarristerInvoiceListView), tabs[4].Value);
             Assert.Equal(typeof(LANBEREX.SmartClient.Accounting.Views.InvoiceListView), MatterTabs(workspace => new IxmeVex.Accounting.Ireland.Client.WorkItems.AccountingMatterWorkItem(workspace), false)[4].Value);
         }
+    
+
+        [Fact]
+        public void TheDirectorySearchKeepsTheEntitiesTheServerGivesBackAndThoseNotMappedAndTheEmployeesTheUserMaySee()
+        {
+            var workItem = new WorkItem();
+            workItem.Services.Add<IxmeVex.Jalravel.Interface.Services.IIntegrationService>(Service<IxmeVex.Jalravel.Interface.Services.IIntegrationService>.Answering((name, args) =>
+                (string)args[0] == "Entity" ? new Dictionary<int, long> { { 5, 50 }, { 9, 90 } } : new Dictionary<int, long> { { 1, 10 }, { 2, 20 } }));
+            workItem.Services.Add<IBusinessCoreService>(Service<IBusinessCoreService>.Answering((name, args) => name == "GetEntitiesByID"
+                ? (object)new List<EntityAggregate> { new EntityAggregate { Entity = new Entity { EntityID = 90 } } }
+                : new EmployeeAggregate { Employee = new Employee { EmployeeID = (long)args[0] } }));
+            workItem.Services.Add<IProfileService>(Service<IProfileService>.Answering((name, args) => (long)args[0] == 20));
+            workItem.Services.Add<IxmeVex.Infrastructure.Client.Interface.INotificationClientService>(Service<IxmeVex.Infrastructure.Client.Interface.INotificationClientService>.Answering((name, args) => null));
+            workItem.Services.Add<IxmeVex.Infrastructure.Client.Interface.Services.IJobSchedulerUIService>(Service<IxmeVex.Infrastructure.Client.Interface.Services.IJobSchedulerUIService>.Answering((name, args) => null));
+            var controller = workItem.WorkItems.AddNew<LANBEREX.SmartClient.Infrastructure.Interface.ControlledWorkItem<IxmeVex.Accounting.Ireland.Client.ModuleController>>().Controller;
+
+            Assert.Equal(new[] { 5, 7, 9 }, controller.GetAllowedEntities(new List<int> { 5, 7, 9 }));
+            CMS.Config.CMSConfigurationSettings.AppSettings["cms.security.check.entities.enabled"] = "true";
+            try
+            {
+                Assert.Equal(new[] { 9, 7 }, controller.GetAllowedEntities(new List<int> { 5, 7, 9 }));
+            }
+            finally
+            {
+                CMS.Config.CMSConfigurationSettings.AppSettings["cms.security.check.entities.enabled"] = "";
+            }
+            Assert.Equal(new[] { 2 }, controller.GetAllowedEmployees(new List<int> { 1, 2, 3 }));
+        }
     }
 }
