@@ -115,7 +115,8 @@ namespace Program.Tests
         /// Runs the shell on its catalog but the To-Do Bar (024: its list of notifications is a paged list that this
         /// Mono's WCF cannot send, it reads no [ServiceKnownType]) and the documents integration (014: its sign-in goes
         /// on to the documents server, which is not here; 004, whose ribbon asks that server's roles, gives way to the
-        /// business core it derives from, 021), with the application server's stand-in; signs in on the
+        /// business core it derives from, 021, and 106, which files through 014's distributor, to the accounting it derives
+        /// from, 107), with the application server's stand-in; signs in on the
         /// sign-in form; onRibbon is called on the shown ribbon until it returns true, then the shell closes.
         /// Gives the sign-in form's title.
         /// </summary>
@@ -123,7 +124,8 @@ namespace Program.Tests
         {
             string catalog = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(catalog, System.IO.File.ReadAllText("ProfileCatalog.xml").Replace("<ModuleInfo AssemblyFile=\"024_IxmeVexInfrastructureClient.dll\" />", "")
-                .Replace("<ModuleInfo AssemblyFile=\"014_CMSLibrary.dll\" />", "").Replace("004_IxmeVexBusinessCoreClient.dll", "021_LANBEREXSmartClient.dll"));
+                .Replace("<ModuleInfo AssemblyFile=\"014_CMSLibrary.dll\" />", "").Replace("004_IxmeVexBusinessCoreClient.dll", "021_LANBEREXSmartClient.dll")
+                .Replace("106_IxmeVexAccountingClient.dll", "107_LANBEREXSmartClientAccounting.dll"));
             var signedIn = Thread.CurrentPrincipal;
             var app = new Shell { Catalog = catalog };
             string signInTitle = null;
