@@ -28,7 +28,7 @@ namespace Program.Tests
     // its controller to the accounting services (stood in for by the calls' answers) and the report's lines.
     public class IrishModuleTests
     {
-        // Answers a service's calls by the method's name; every call is noted.
+        // Answers a service's calls by the method's name (an empty array where it gives none); every call is noted.
         private class Service<T> : RealProxy
         {
             private readonly Func<string, object[], object> answer;
@@ -46,7 +46,10 @@ namespace Program.Tests
             public override IMessage Invoke(IMessage msg)
             {
                 var call = (IMethodCallMessage)msg;
-                return new ReturnMessage(answer(call.MethodName, call.InArgs), null, 0, call.LogicalCallContext, call);
+                Type type = ((MethodInfo)call.MethodBase).ReturnType;
+                object result = answer(call.MethodName, call.InArgs) ?? (type.IsArray ? Array.CreateInstance(type.GetElementType(), 0)
+                    : type.IsInterface && type.IsGenericType && type.GetGenericArguments()[0].MakeArrayType().GetInterfaces().Contains(type) ? Array.CreateInstance(type.GetGenericArguments()[0], 0) : null);
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
             }
         }
 
@@ -181,10 +184,8 @@ namespace Program.Tests
             Assert.Contains(lines, line => line.Contains("INV-0108") && line.Contains("C. Walsh") && line.EndsWith("100  10  90"));
         }
 
-        // A matter's accounting tabs as the module controllers open them (a work item under the matter's, on its
-        // workspace, with the module's accounting client service), for a user who holds every right; gives the
-        // tabs' titles and placeholders.
-        private static List<KeyValuePair<string, object>> MatterTabs(Func<Microsoft.Practices.CompositeUI.SmartParts.IWorkspace, WorkItem> open, bool barristerMode)
+        // Runs the job as a user who holds every right.
+        private static T AsAdmin<T>(Func<T> job)
         {
             var signedIn = Thread.CurrentPrincipal;
             var admin = new LANBEREX.Infrastructure.Domain.User { UserID = 1, UserName = LANBEREX.Infrastructure.Security.BDIdentity.DefaultAdminUserName, SecurityGuid = Guid.NewGuid() };
@@ -192,27 +193,50 @@ namespace Program.Tests
                 new LANBEREX.Infrastructure.Security.BDSecurityToken(Guid.NewGuid()), new Role[0], new List<System.Security.IPermission>());
             try
             {
-                var matterWorkItem = new WorkItem();
-                matterWorkItem.Services.Add<IIrishAccountingService>(Service<IIrishAccountingService>.Answering((name, args) =>
-                    name == "GetModuleConfig" ? new IrelandAccountingConfig { EnableBarristerMode = barristerMode } : null));
-                matterWorkItem.Services.Add<IAccountingClientService>(Service<IAccountingClientService>.Answering((name, args) =>
-                    name == "GetAccountingConfig" ? new LANBEREX.Accounting.Interface.Configuration.AccountingConfig() : null));
-                // The shell's other services, answering nothing.
-                foreach (Type service in new[] { typeof(IAccountingService), typeof(IConfigurationService), typeof(IActionCatalogService),
-                    typeof(IBusinessCoreService), typeof(LANBEREX.SmartClient.BusinessCore.Interface.Services.IBusinessCoreClientService), typeof(IReportRegistryService),
-                    typeof(IPrintingService), typeof(IxmeVex.Infrastructure.Interface.Services.IJobSchedulerService), typeof(IEntityTranslatorService), typeof(LANBEREX.SmartClient.Infrastructure.Interface.IMessageBoxService), typeof(ISmartClientService) })
-                    matterWorkItem.Services.Add(service, typeof(Service<>).MakeGenericType(service).GetMethod("Answering").Invoke(null, new object[] { (Func<string, object[], object>)((name, args) => null) }));
+                return job();
+            }
+            finally
+            {
+                Thread.CurrentPrincipal = signedIn;
+            }
+        }
+
+        // A work item with the Irish module's configuration, the firm's accounting configuration and journals, and the
+        // shell's other services, answering nothing.
+        private static WorkItem WithServices(bool barristerMode, params JournalAggregate[] journals)
+        {
+            var translators = new LANBEREX.Infrastructure.Library.Services.EntityTranslatorService();
+            translators.RegisterEntityTranslator(new LANBEREX.Accounting.Library.EntityTranslators.JournalTranslator());
+            var workItem = new WorkItem();
+            workItem.Services.Add<IIrishAccountingService>(Service<IIrishAccountingService>.Answering((name, args) =>
+                name == "GetModuleConfig" ? new IrelandAccountingConfig { EnableBarristerMode = barristerMode } : null));
+            workItem.Services.Add<IAccountingClientService>(Service<IAccountingClientService>.Answering((name, args) =>
+                name == "GetAccountingConfig" ? new LANBEREX.Accounting.Interface.Configuration.AccountingConfig() : null));
+            workItem.Services.Add<IAccountingService>(Service<IAccountingService>.Answering((name, args) =>
+                name == "GetAccountingConfig" ? new LANBEREX.Accounting.Interface.Configuration.AccountingConfig() : name == "FindJournals" ? journals : (object)null));
+            workItem.Services.Add<IEntityTranslatorService>(translators);
+            foreach (Type service in new[] { typeof(IConfigurationService), typeof(IActionCatalogService), typeof(IBusinessCoreService),
+                typeof(LANBEREX.SmartClient.BusinessCore.Interface.Services.IBusinessCoreClientService), typeof(IReportRegistryService), typeof(IPrintingService),
+                typeof(IxmeVex.Infrastructure.Interface.Services.IJobSchedulerService), typeof(LANBEREX.SmartClient.Infrastructure.Interface.IMessageBoxService), typeof(ISmartClientService), typeof(IStorageService), typeof(IWorkspaceLocatorService) })
+                workItem.Services.Add(service, typeof(Service<>).MakeGenericType(service).GetMethod("Answering").Invoke(null, new object[] { (Func<string, object[], object>)((name, args) => null) }));
+            return workItem;
+        }
+
+        // A matter's accounting tabs as the module controllers open them (a work item under the matter's, on its
+        // workspace, with the module's accounting client service), for a user who holds every right; gives the
+        // tabs' titles and placeholders.
+        private static List<KeyValuePair<string, object>> MatterTabs(Func<Microsoft.Practices.CompositeUI.SmartParts.IWorkspace, WorkItem> open, bool barristerMode)
+        {
+            return AsAdmin(() =>
+            {
+                var matterWorkItem = WithServices(barristerMode);
                 var workspace = new LANBEREX.SmartClient.Infrastructure.CABDevExpress.Workspaces.XtraTabWorkspace();
                 var accounting = open(workspace);
                 matterWorkItem.WorkItems.Add(accounting);
                 accounting.Run();
                 return workspace.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>()
                     .Select(page => new KeyValuePair<string, object>(page.Text, Field(page.Controls[0], "typeToBuild"))).ToList();
-            }
-            finally
-            {
-                Thread.CurrentPrincipal = signedIn;
-            }
+            });
         }
 
         [Fact]
@@ -265,6 +289,31 @@ namespace Program.Tests
                 CMS.Config.CMSConfigurationSettings.AppSettings["cms.security.check.entities.enabled"] = "";
             }
             Assert.Equal(new[] { 2 }, controller.GetAllowedEmployees(new List<int> { 1, 2, 3 }));
+        }
+    
+
+        [Fact]
+        public void InBarristerModeRecordingAnOfficeReceiptOpensTheBarristersReceiptInTheMainWorkspace()
+        {
+            var shown = AsAdmin(() =>
+            {
+                // the firm's office journal
+                var root = WithServices(true, new JournalAggregate { Journal = new Journal { JournalID = 3, JournalName = "Office", JournalType = (short)JournalType.Office },
+                    OfficeAccountingDivisions = new AccountingDivision[0], TrustAccountingDivisions = new AccountingDivision[0], JournalAccounts = new List<JournalAccountAggregate>() });
+                var main = new LANBEREX.SmartClient.Infrastructure.CABDevExpress.Workspaces.XtraTabWorkspace();
+                root.Workspaces.Add(main, "MainWorkspace");
+                root.UIExtensionSites.RegisterSite("ContextualMainMenu", new LANBEREX.SmartClient.Infrastructure.CABDevExpress.UIElements.RibbonPageCollectionUIAdapter(new DevExpress.XtraBars.Ribbon.RibbonControl().Pages));
+                using (var shell = new System.Windows.Forms.Form())
+                {
+                    // the shell's main workspace, in its window
+                    shell.Controls.Add(main);
+                    shell.Show();
+                    root.Items.AddNew<IxmeVex.Accounting.Ireland.Client.BarristerModuleActions>().RecordOfficeReceipt(null, null);
+                    return main.SmartParts.Cast<object>().Select(part => part.GetType()).ToList();
+                }
+            });
+
+            Assert.Equal(new[] { typeof(IxmeVex.Accounting.Ireland.Client.Views.BarristerOfficeReceiptView) }, shown);
         }
     }
 }
