@@ -185,5 +185,40 @@ namespace Program.Tests
                 }
             });
         }
+
+        [Fact]
+        public void ThePurchasePickerOffersThePurchasesAwaitingPaymentAndGivesBackTheOneChosen()
+        {
+            var asked = new List<LANBEREX.WebService.ServiceContracts.DataTypes.DisbursementSearchCriteria>();
+            var screen = Screen((m, a) =>
+            {
+                if (m != "FindPurchasesByCriteria") return null;
+                asked.Add((LANBEREX.WebService.ServiceContracts.DataTypes.DisbursementSearchCriteria)a[0]);
+                return new PagedList<DisbursementSetSummary>(new[] { Purchase(3, 7, 120m), Purchase(4, 8, 80.5m) }, 2, 0, 200);
+            });
+            SignedIn(() =>
+            {
+                using (var shell = new System.Windows.Forms.Form())
+                {
+                    // the shell's docking workspace, where pickers float
+                    screen.Workspaces.Add(new LANBEREX.SmartClient.Infrastructure.Library.UI.DockingWorkspace(new DevExpress.XtraBars.Docking.DockManager(shell)), "MultitaskingContextWorkspace");
+                    shell.Show();
+                    // as the office payment puts it on its purchase column
+                    var picker = new PurchaseSelector(new DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit());
+                    screen.Items.Add(picker);
+                    object chosen = null;
+                    picker.ItemSelectionCommitted += (s, e) => chosen = e.SelectedItem;
+
+                    picker.Show();
+                    var list = (PurchaseListView)picker.DisbursementListView;
+                    var grid = Field<GridView>(list, "selectorGridView");
+                    grid.FocusedRowHandle = 1;
+                    typeof(DevExpress.XtraGrid.Views.Base.BaseView).GetMethod("RaiseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { EventArgs.Empty });
+
+                    Assert.Equal(4L, Assert.IsType<FormattedDisbursementSet>(chosen).DisbursementSetID);
+                    Assert.All(asked, c => Assert.Equal(new[] { PaymentStatusType.Unpaid }, c.PaymentStatus));
+                }
+            });
+        }
     }
 }
