@@ -152,6 +152,7 @@ namespace Program.Tests
                 view.SetContextSupplier(8);
                 Assert.Equal(4L, ((FormattedDisbursementSet)Assert.Single(Enumerable.Range(0, grid.RowCount).Select(grid.GetRow))).DisbursementSetID);
                 Assert.Equal(8L, asked.Last().SupplierID);
+                view.Dispose();
             });
         }
 
@@ -211,9 +212,13 @@ namespace Program.Tests
 
                     picker.Show();
                     var list = (PurchaseListView)picker.DisbursementListView;
-                    var grid = Field<GridView>(list, "selectorGridView");
-                    grid.FocusedRowHandle = 1;
-                    typeof(DevExpress.XtraGrid.Views.Base.BaseView).GetMethod("RaiseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { EventArgs.Empty });
+                    // the picker floats in a window of its own, closed with the test
+                    using (list.FindForm())
+                    {
+                        var grid = Field<GridView>(list, "selectorGridView");
+                        grid.FocusedRowHandle = 1;
+                        typeof(DevExpress.XtraGrid.Views.Base.BaseView).GetMethod("RaiseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { EventArgs.Empty });
+                    }
 
                     Assert.Equal(4L, Assert.IsType<FormattedDisbursementSet>(chosen).DisbursementSetID);
                     Assert.All(asked, c => Assert.Equal(new[] { PaymentStatusType.Unpaid }, c.PaymentStatus));
