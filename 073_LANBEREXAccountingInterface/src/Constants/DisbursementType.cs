@@ -32,16 +32,16 @@ namespace LANBEREX.Accounting.Interface.Constants
         OfficeExpense,
 
         /// <summary>
-        /// A purchase's disbursement (107's purchase screen searches these for its lines).
+        /// A purchase's disbursement (107's purchase screen searches these for its lines; 5 is
+        /// DisbursementSet's JointAndSeveral, which a set refuses).
         /// </summary>
         [EnumInfo("Purchase")]
-        Purchase,
+        Purchase = 6,
         // 107's office work item controller pays a waived disbursement from its division's office
         // journal; the office payment takes a standing disbursement's supplier from the disbursement
-        // (6 and 7: 5 is also DisbursementSet's JointAndSeveral)
         [EnumInfo("Waiver")]
-        Waiver = 6,
+        Waiver,
         [EnumInfo("Standing")]
-        Standing = 7
+        Standing
     }
 }

@@ -19,7 +19,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
     /// The opening balances' page of matters (written from its presenter, beside the purchase
     /// balances page): the matters queued, picked with the matter selector; the chosen one's unpaid
     /// invoices with their lines by item type, its unbilled disbursements, unapplied credits and
-    /// trust balance. Its host processes it as at a journal and balance date.
+    /// trust balance.
     /// </summary>
     [SmartPart]
     public class MatterBalancesPageView : UserControl
@@ -123,12 +123,6 @@ namespace LANBEREX.SmartClient.Accounting.Views
             unappliedCreditsEdit.Value = balances?.UnappliedCredits ?? 0;
             trustBalanceEdit.Value = balances?.TrustBalance ?? 0;
             _balances = balances;
-        }
-
-        /// <summary>Saves the queued matters' balances not yet processed in the journal, as at the balance date.</summary>
-        public void Process(long journalId, DateTime balanceDate)
-        {
-            _presenter.Process(journalId, balanceDate);
         }
 
         private Button AddButton(string text, BindingSource list)
