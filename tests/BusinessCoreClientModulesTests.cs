@@ -42,29 +42,35 @@ using Xunit;
 namespace Program.Tests
 {
     // 004 and 049 (the business core integrated with the documents server: its module in the shell's catalog in
-    // place of 021's, and the Irish variant in place of 004's), 106's views and 068's AML views.
+    // place of 021's, and the Irish variant in place of 004's), the Irish installation's catalog (049 and 104), 106's views
+    // and 068's AML views.
     public class BusinessCoreClientModulesTests
     {
         /// <summary>A service as a test answers it (by method name); unanswered calls give empty results.</summary>
         private class Fake<T> : RealProxy
         {
-            private readonly Func<string, object> answer;
+            private readonly Func<string, object[], object> answer;
 
-            private Fake(Func<string, object> answer) : base(typeof(T))
+            private Fake(Func<string, object[], object> answer) : base(typeof(T))
             {
                 this.answer = answer;
             }
 
             public static T Of(Func<string, object> answer = null)
             {
-                return (T)new Fake<T>(answer ?? (m => null)).GetTransparentProxy();
+                return Of((m, args) => answer?.Invoke(m));
+            }
+
+            public static T Of(Func<string, object[], object> answer)
+            {
+                return (T)new Fake<T>(answer).GetTransparentProxy();
             }
 
             public override IMessage Invoke(IMessage message)
             {
                 IMethodCallMessage call = (IMethodCallMessage)message;
                 Type type = ((MethodInfo)call.MethodBase).ReturnType;
-                object result = answer(call.MethodName)
+                object result = answer(call.MethodName, call.InArgs)
                     ?? (type.IsArray ? Array.CreateInstance(type.GetElementType(), 0)
                         : type.IsInterface && type.IsGenericType ? Array.CreateInstance(type.GetGenericArguments()[0], 0)
                         : type.IsGenericType && type.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(type)
@@ -135,14 +141,14 @@ namespace Program.Tests
         }
 
         /// <summary>
-        /// Runs the shell on a catalog of the given module, signed in as the application server's "admin" (granted
+        /// Runs the shell on a catalog of the given modules, signed in as the application server's "admin" (granted
         /// every smart-client permission) and at the documents server as a user with no roles, where the features
         /// given are access-controlled (the documents server's role check: its feature list and the user's roles).
         /// </summary>
-        private static void RunShell(string module, string[] features, Action<WorkItem, RibbonControl, MainWorkspace> job)
+        private static void RunShell(IEnumerable<string> modules, string[] features, Action<WorkItem, RibbonControl, MainWorkspace> job, Action<WorkItem> services = null)
         {
             string catalog = Path.GetTempFileName();
-            File.WriteAllText(catalog, "<SolutionProfile><Modules><ModuleInfo AssemblyFile=\"" + module + "\" /></Modules></SolutionProfile>");
+            File.WriteAllText(catalog, "<SolutionProfile><Modules>" + string.Concat(modules.Select(m => "<ModuleInfo AssemblyFile=\"" + m + "\" />")) + "</Modules></SolutionProfile>");
             CMS.Business.Util.CMSLogger.CreateInstance(log4net.LogManager.GetLogger(typeof(BusinessCoreClientModulesTests)));
             var signedIn = Thread.CurrentPrincipal;
             var user = new User { UserID = 7, UserName = "admin", SecurityGuid = Guid.NewGuid() };
@@ -188,6 +194,7 @@ namespace Program.Tests
                     root.Services.AddNew<FormatProviderRegistry, IFormatProviderRegistry>();
                     root.Services.AddNew<XtraReportRegistryService, IReportRegistryService>();
                     root.Services.AddNew<DistributionService, IDistributionService>();
+                    services?.Invoke(root);
                 },
                 Job = root => job(root, ribbon, main)
             };
@@ -218,7 +225,7 @@ namespace Program.Tests
             string[] managementGroups = null;
             BarItem createClient = null;
             Type opened = null;
-            RunShell("004_IxmeVexBusinessCoreClient.dll", new[] { "Clients" }, (root, ribbon, main) =>
+            RunShell(new[] { "004_IxmeVexBusinessCoreClient.dll" }, new[] { "Clients" }, (root, ribbon, main) =>
             {
                 managementGroups = ribbon.Pages.Cast<RibbonPage>().Where(p => p.Text == "Management").SelectMany(p => p.Groups.Cast<RibbonPageGroup>()).Select(g => g.Text).ToArray();
                 createClient = Items(ribbon, "Home").First(i => i.Caption == "Create Client");
@@ -232,17 +239,73 @@ namespace Program.Tests
             Assert.Equal(typeof(LANBEREX.SmartClient.BusinessCore.Views.MatterListView), opened);
         }
 
-        [Fact]
-        public void TheIrishBusinessCoreRefusesToEditAMatterThatTheDocumentsServerDoesNotHold()
+        /// <summary>The application server's Irish accounting service (not here), as far as the module's start asks it.</summary>
+        [ServiceContract(Name = "IIrishAccountingService")]
+        public interface IIrishModuleConfig
         {
-            Exception refused = null;
-            RunShell("049_IxmeVexBusinessCoreIrelandClient.dll", new string[0], (root, ribbon, main) =>
-            {
-                refused = Record.Exception(() => root.Services.Get<IActionCatalogService>().Execute("O:BusinessCore.EditMatter", root, null, 5L));
-            });
+            [OperationContract, DataContractSerializerBehavior]
+            IxmeVex.Accounting.Ireland.Interface.DataTypes.IrelandAccountingConfig GetModuleConfig();
+        }
 
+        [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
+        public class IrishModuleConfig : IIrishModuleConfig
+        {
+            public IxmeVex.Accounting.Ireland.Interface.DataTypes.IrelandAccountingConfig GetModuleConfig()
+            {
+                return new IxmeVex.Accounting.Ireland.Interface.DataTypes.IrelandAccountingConfig();
+            }
+        }
+
+        [Fact]
+        public void TheIrishCatalogStartsTheIrishBusinessCoreAndAccountingWhoseCommandsAndReportsTheShellReaches()
+        {
+            // The Irish installation's catalog as shipped, but the infrastructure module and the documents integration, whose
+            // sign-ins need the servers that are not here (their services are faked as above), and the To-Do Bar (its notifications do not
+            // pass this Mono's WCF: see ShellStartTests; its services are faked below).
+            var modules = System.Xml.Linq.XDocument.Load("ProfileCatalog.Ireland.xml").Descendants().Where(m => m.Name.LocalName == "ModuleInfo").Select(m => (string)m.Attribute("AssemblyFile"))
+                .Except(new[] { "017_LANBEREXSmartClientInfrastructur.dll", "014_CMSLibrary.dll", "024_IxmeVexInfrastructureClient.dll" }).ToList();
+            Exception refused = null;
+            BarItem statutoryTransfer = null;
+            string[] reports = null;
+            var server = new ServiceHost(new IrishModuleConfig(), new Uri(new Uri(LANBEREX.SmartClient.Infrastructure.Library.Properties.Settings.Default.ServiceEndPoint), "bd/service/3.0.0/accounting/irish"));
+            server.AddServiceEndpoint(typeof(IIrishModuleConfig), LANBEREX.Infrastructure.Library.WCF.ServiceUtils.GetDefaultBinding(), "");
+            server.Open();
+            try
+            {
+                // The accounting module sets up the process's object maps at its start: each run here is a program's run.
+                AutoMapper.Mapper.Reset();
+                RunShell(modules, new string[0], (root, ribbon, main) =>
+                {
+                    refused = Record.Exception(() => root.Services.Get<IActionCatalogService>().Execute("O:BusinessCore.EditMatter", root, null, 5L));
+                    statutoryTransfer = ribbon.Pages.Cast<RibbonPage>().SelectMany(p => p.Groups.Cast<RibbonPageGroup>()).SelectMany(g => g.ItemLinks.Cast<BarItemLink>()).Select(l => l.Item).First(i => i.Caption == "Statutory Transfer");
+                    reports = root.Services.Get<IReportRegistryService>().FindReports().Select(r => r.ReportName).ToArray();
+                }, root =>
+                {
+                    root.UIExtensionSites.RegisterSite("ApplicationMenu", new BarLinksCollectionUIAdapter(new PopupMenu().ItemLinks, null));
+                    root.Services.Remove<IConfigurationService>();
+                    root.Services.Add<IConfigurationService>(Fake<IConfigurationService>.Of((m, args) => m == "GetConfig" && (string)args[1] == "config://SelbeRa/Accounting/General" ? new ConfigurationSetting { ConfigData = LANBEREX.Infrastructure.Library.Configuration.ConfigurationUtils.Pack(new LANBEREX.Accounting.Interface.Configuration.AccountingConfig()) } : null));
+                    root.Services.Add<LANBEREX.WebService.ServiceContracts.IAccountingService>(Fake<LANBEREX.WebService.ServiceContracts.IAccountingService>.Of());
+                    root.Services.Add<LANBEREX.Accounting.Interface.Services.IBankFeedService>(Fake<LANBEREX.Accounting.Interface.Services.IBankFeedService>.Of());
+                    // The To-Do Bar's (024) notifications and scheduled jobs, which the accounting stands on.
+                    root.Services.Add<IxmeVex.Infrastructure.Client.Interface.INotificationClientService>(Fake<IxmeVex.Infrastructure.Client.Interface.INotificationClientService>.Of());
+                    root.Services.Add<IxmeVex.Infrastructure.Client.Interface.Services.IJobSchedulerUIService>(Fake<IxmeVex.Infrastructure.Client.Interface.Services.IJobSchedulerUIService>.Of());
+                    root.Services.Add<IxmeVex.Infrastructure.Interface.Services.IJobSchedulerService>(Fake<IxmeVex.Infrastructure.Interface.Services.IJobSchedulerService>.Of());
+                    root.Services.AddNew<CMS.EvlaLin.UI.Services.FileToDistributor, IxmeVex.Jalravel.Interface.Services.IFileToDistributor>();
+                });
+            }
+            finally
+            {
+                server.Close();
+            }
+
+            // 049's matter command, in the place of 004's, refuses a matter that the documents server does not hold.
             var fault = Assert.IsType<FaultException<MissingDataFault>>(refused);
             Assert.Contains("not setup in the documents database", fault.Message);
+            Assert.Equal(typeof(IxmeVex.BusinessCore.Ireland.Client.ModuleActions), fault.TargetSite.DeclaringType);
+            // 104's module controller on 107's ribbon, and its report module controller's reports on 029's.
+            Assert.Equal(BarItemVisibility.Never, statutoryTransfer.Visibility);
+            Assert.Contains("report://Accounting/Ireland/OutsourceMatterListingReport", reports);
+            Assert.Contains("report://Accounting/Ireland/PIFeesAnalysisReport", reports);
         }
 
         [Fact]
@@ -267,7 +330,7 @@ namespace Program.Tests
         {
             var invoices = new LANBEREX.Infrastructure.Interface.PagedList<InvoiceSummary>(new[] { Invoice(10, 100m), Invoice(30, 7m), Invoice(45, 200m), Invoice(100, 50m) }, 4, 0, 10);
             IList<LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities.NameValuePair> ageing = null;
-            RunShell("004_IxmeVexBusinessCoreClient.dll", new string[0], (root, ribbon, main) =>
+            RunShell(new[] { "004_IxmeVexBusinessCoreClient.dll" }, new string[0], (root, ribbon, main) =>
             {
                 root.Services.Add<LANBEREX.WebService.ServiceContracts.IAccountingService>(Fake<LANBEREX.WebService.ServiceContracts.IAccountingService>.Of(m =>
                     m == "GetMatterAccountSummary" ? new MatterAccountSummary { SummaryAmounts = new Dictionary<SummaryAmountType, Amount>() } : m == "FindInvoicesByCriteria" ? invoices : null));

@@ -20,7 +20,7 @@ namespace IxmeVex.Accounting.Ireland.Client
     /// Module controller whose RegisterReports override supplies this module's report catalogue to
     /// the reporting service.
     /// </summary>
-    public class ReportModuleController : ModuleController
+    public class ReportModuleController : SelbeRa.SmartClient.Accounting.Report.ModuleController
     {
         /// <summary>
         /// Registers every accounting report with the work item's IReportRegistryService. Each
