@@ -188,11 +188,13 @@ namespace Program.Tests
             string user = null;
             string[] pages = null;
             string[] menu = null;
+            string[] reports = null;
             string signInTitle = RunShell((app, shell) =>
             {
                 user = Thread.CurrentPrincipal.Identity.Name;
                 pages = shell.Ribbon.Pages.Cast<RibbonPage>().Select(p => p.Text).ToArray();
                 menu = shell.Ribbon.Items.OfType<BarButtonItem>().Select(i => i.Caption).ToArray();
+                reports = app.RootWorkItem.Services.Get<LANBEREX.SmartClient.Infrastructure.Interface.Services.IReportRegistryService>().FindReports().Select(r => r.DisplayName).ToArray();
                 return true;
             });
 
@@ -201,6 +203,9 @@ namespace Program.Tests
             Assert.Contains("Home", pages);
             Assert.Contains("System Administration", pages);
             Assert.Contains("Check For Update", menu);
+            // The accounting reports module (029) beside the accounting module's own reports.
+            Assert.Contains("Trial Balance Report", reports);
+            Assert.Contains("General Ledger Report", reports);
         }
 
         [Fact]
