@@ -266,7 +266,7 @@ namespace Program.Tests
                 .Except(new[] { "017_LANBEREXSmartClientInfrastructur.dll", "014_CMSLibrary.dll", "024_IxmeVexInfrastructureClient.dll" }).ToList();
             Exception refused = null;
             BarItem statutoryTransfer = null;
-            string[] reports = null;
+            LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities.ReportInfo[] reports = null;
             var server = new ServiceHost(new IrishModuleConfig(), new Uri(new Uri(LANBEREX.SmartClient.Infrastructure.Library.Properties.Settings.Default.ServiceEndPoint), "bd/service/3.0.0/accounting/irish"));
             server.AddServiceEndpoint(typeof(IIrishModuleConfig), LANBEREX.Infrastructure.Library.WCF.ServiceUtils.GetDefaultBinding(), "");
             server.Open();
@@ -278,7 +278,7 @@ namespace Program.Tests
                 {
                     refused = Record.Exception(() => root.Services.Get<IActionCatalogService>().Execute("O:BusinessCore.EditMatter", root, null, 5L));
                     statutoryTransfer = ribbon.Pages.Cast<RibbonPage>().SelectMany(p => p.Groups.Cast<RibbonPageGroup>()).SelectMany(g => g.ItemLinks.Cast<BarItemLink>()).Select(l => l.Item).First(i => i.Caption == "Statutory Transfer");
-                    reports = root.Services.Get<IReportRegistryService>().FindReports().Select(r => r.ReportName).ToArray();
+                    reports = root.Services.Get<IReportRegistryService>().FindReports();
                 }, root =>
                 {
                     root.UIExtensionSites.RegisterSite("ApplicationMenu", new BarLinksCollectionUIAdapter(new PopupMenu().ItemLinks, null));
@@ -304,8 +304,10 @@ namespace Program.Tests
             Assert.Equal(typeof(IxmeVex.BusinessCore.Ireland.Client.ModuleActions), fault.TargetSite.DeclaringType);
             // 104's module controller on 107's ribbon, and its report module controller's reports on 029's.
             Assert.Equal(BarItemVisibility.Never, statutoryTransfer.Visibility);
-            Assert.Contains("report://Accounting/Ireland/OutsourceMatterListingReport", reports);
-            Assert.Contains("report://Accounting/Ireland/PIFeesAnalysisReport", reports);
+            Assert.Contains("report://Accounting/Ireland/OutsourceMatterListingReport", reports.Select(r => r.ReportName));
+            Assert.Contains("report://Accounting/Ireland/PIFeesAnalysisReport", reports.Select(r => r.ReportName));
+            Assert.Equal(typeof(IxmeVex.Accounting.Ireland.Client.Reports.Controllers.ConsolidatedTaxReportController),
+                reports.Single(r => r.ReportName == "report://Accounting/Report/ConsolidatedTaxReport").Controller);
         }
 
         [Fact]
