@@ -258,5 +258,50 @@ namespace Program.Tests
             Assert.Equal("There must at least be 1 allocation", ((IDataErrorInfo)entry)["Allocation"]);
             Assert.False(saved);
         }
+
+        [Fact]
+        public void OpeningBalances_AQueuedMattersCreditsAndTrustBalanceAreSavedAsItsOpeningBalancesFromTheMattersTab()
+        {
+            var saved = new Dictionary<long, object[]>();
+            var root = Root((m, a) =>
+            {
+                if (m.Name == "FindAccountingDivisions") return new[] { new AccountingDivisionAggregate() };
+                if (m.Name == "FindJournals") return new[] { new JournalAggregate() };
+                if (m.Name == "GetMatterAccountSummary") return new MatterAccountSummary();
+                if (m.Name == "SaveHistoricalMatterBalances") saved[(long)a[0]] = a;
+                return null;
+            }, (type, value) => type == typeof(Journal) ? TrustJournal() : type == typeof(AccountingDivision) ? new AccountingDivision { DivisionID = 2 } : null);
+            var view = root.SmartParts.AddNew<SetOpeningBalancesView>();
+            var form = new Form();
+            form.Controls.Add(view);
+            form.Show();
+            // the saves hand their results to the screen's thread, as the shell's synchronisation context does
+            root.Items.Add(new WindowsFormsSynchronizationContext(), "item://LANBEREX.SmartClient.Infrastructure/SynchronizationContext");
+            var page = Field<MatterBalancesPageView>(view, "matterBalancesPage");
+            // two matters queued as their selector queues the matter picked, the first chosen again
+            var matters = Field<BindingSource>(page, "mattersBindingSource");
+            foreach (long id in new[] { 41L, 42L })
+            {
+                matters.Position = matters.Add(new UIMatterAccountSummary(new MatterAccountSummary(), new LANBEREX.SmartClient.BusinessCore.BusinessEntities.FormattedMatter(new Matter { MatterID = id, MatterNumber = "M" + id })
+                    { Client = new LANBEREX.SmartClient.BusinessCore.BusinessEntities.FormattedClient(new Client { Entity = new Entity { LastName = "Bloggs" } }) }));
+            }
+            matters.Position = 0;
+            Field<NumericUpDown>(page, "unappliedCreditsEdit").Value = 25m;
+            Field<NumericUpDown>(page, "trustBalanceEdit").Value = 1500m;
+            Field<DateTimePicker>(view, "balanceDatePicker").Value = new DateTime(2024, 6, 30);
+
+            Field<Button>(view, "processButton").PerformClick();
+            for (int waited = 0; matters.Count > 0 && waited < 100; waited++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            form.Close();
+
+            Assert.Equal(new object[] { new DateTime(2024, 6, 30), 25m, 1500m }, new[] { saved[41][1], saved[41][4], saved[41][5] });
+            Assert.Empty((AccountingEvent[])saved[41][2]);
+            Assert.Equal(new object[] { 0m, 0m }, new[] { saved[42][4], saved[42][5] });
+            Assert.Equal(0, matters.Count);
+        }
     }
 }

@@ -57,6 +57,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             disbursementsGrid.Columns.Add(disbursementTaxCodeColumn);
             disbursementsGrid.Columns.Add(new DataGridViewTextBoxColumn { DataPropertyName = "Status", HeaderText = "Status", ReadOnly = true });
             mattersGrid.DataSource = mattersBindingSource;
+            invoicesBindingSource.DataSource = typeof(UITransactionEntry);
             invoicesGrid.DataSource = invoicesBindingSource;
             linesBindingSource.DataSource = invoicesBindingSource;
             linesBindingSource.DataMember = "Allocation";
@@ -123,6 +124,12 @@ namespace LANBEREX.SmartClient.Accounting.Views
             unappliedCreditsEdit.Value = balances?.UnappliedCredits ?? 0;
             trustBalanceEdit.Value = balances?.TrustBalance ?? 0;
             _balances = balances;
+        }
+
+        /// <summary>Saves the queued matters' balances not yet processed in the journal, as at the balance date.</summary>
+        public void Process(long journalId, DateTime balanceDate)
+        {
+            _presenter.Process(journalId, balanceDate);
         }
 
         private Button AddButton(string text, BindingSource list)

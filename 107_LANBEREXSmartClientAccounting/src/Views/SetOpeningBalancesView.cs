@@ -12,7 +12,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
     /// <summary>
     /// Records opening balances in a division and journal as at a date (written from its callers: the
     /// module's record opening balances action shows it, its presenter fills the divisions and
-    /// journals). It hosts the purchases' page, which processes them.
+    /// journals). It hosts the matters' and the purchases' pages, each on its tab; Process hands the shown one
+    /// the journal, division and date.
     /// </summary>
     [SmartPart]
     public class SetOpeningBalancesView : BaseView, ISetOpeningBalancesView
@@ -22,6 +23,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
         private readonly ComboBox journalComboBox = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "JournalName", Dock = DockStyle.Top };
         private readonly DateTimePicker balanceDatePicker = new DateTimePicker { Dock = DockStyle.Top };
         private readonly Button processButton = new Button { Text = "Process", Dock = DockStyle.Bottom };
+        private readonly TabControl pagesTabControl = new TabControl { Dock = DockStyle.Fill };
+        private MatterBalancesPageView matterBalancesPage;
         private PurchaseBalancesPageView purchaseBalancesPage;
 
         public SetOpeningBalancesView()
@@ -42,11 +45,21 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 _presenter = value;
                 _presenter.View = this;
-                purchaseBalancesPage = _presenter.WorkItem.SmartParts.AddNew<PurchaseBalancesPageView>();
-                purchaseBalancesPage.Dock = DockStyle.Fill;
-                Controls.Add(purchaseBalancesPage);
-                purchaseBalancesPage.BringToFront();
+                matterBalancesPage = AddPage<MatterBalancesPageView>("Matters");
+                purchaseBalancesPage = AddPage<PurchaseBalancesPageView>("Purchases");
+                Controls.Add(pagesTabControl);
+                pagesTabControl.BringToFront();
             }
+        }
+
+        private TPage AddPage<TPage>(string title) where TPage : Control
+        {
+            var page = _presenter.WorkItem.SmartParts.AddNew<TPage>();
+            page.Dock = DockStyle.Fill;
+            var tab = new TabPage(title);
+            tab.Controls.Add(page);
+            pagesTabControl.TabPages.Add(tab);
+            return page;
         }
 
         protected override void OnLoad(EventArgs e)
@@ -65,8 +78,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             try
             {
-                purchaseBalancesPage.Process(((FormattedAccountingDivision)divisionComboBox.SelectedItem).DivisionID,
-                    ((FormattedJournal)journalComboBox.SelectedItem).JournalID, balanceDatePicker.Value.Date);
+                long journalId = ((FormattedJournal)journalComboBox.SelectedItem).JournalID;
+                if (pagesTabControl.SelectedTab.Controls.Contains(matterBalancesPage))
+                    matterBalancesPage.Process(journalId, balanceDatePicker.Value.Date);
+                else
+                    purchaseBalancesPage.Process(((FormattedAccountingDivision)divisionComboBox.SelectedItem).DivisionID, journalId, balanceDatePicker.Value.Date);
             }
             catch (ApplicationException ex)
             {
