@@ -16,7 +16,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface
         Error = FailureMessage,
         Warning,
         Success,
-        // no message: 107's bank transaction import clears its progress message so
+        // no message: 107's bank transaction import shows it to clear its progress message
         None = 5
     }
 }
