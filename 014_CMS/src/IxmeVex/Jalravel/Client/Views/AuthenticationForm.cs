@@ -26,7 +26,7 @@ namespace IxmeVex.Jalravel.Client.Views
         private readonly TextEdit txtPassword = new TextEdit { Dock = DockStyle.Fill };
         private readonly ComboBoxEdit serverComboBoxEdit = new ComboBoxEdit { Dock = DockStyle.Fill };
         private readonly CheckEdit windowsCheckEdit = new CheckEdit { Text = "Use Windows security", Dock = DockStyle.Fill };
-        private readonly LabelControl messageLabelControl = new LabelControl { Dock = DockStyle.Fill, AutoSize = false };
+        private readonly LabelControl messageLabelControl = new LabelControl { Dock = DockStyle.Fill, AutoSize = false, Height = 40 };
         private readonly SimpleButton loginButton = new SimpleButton { Text = "Login" };
         private readonly SimpleButton cancelButton = new SimpleButton { Text = "Cancel" };
 
