@@ -15,6 +15,10 @@ namespace SqlServer
         private const string Size = "(CASE WHEN instr(c.type, '(') > 0 THEN CAST(substr(c.type, instr(c.type, '(') + 1) AS INTEGER) END)";
         private const string Columns = "FROM sqlite_master m JOIN pragma_table_info(m.name) c WHERE m.type = 'table' AND m.name NOT LIKE 'sqlite%'";
         private const string Indexes = "FROM sqlite_master m JOIN pragma_index_list(m.name) i";
+        // A table's primary key: SQLite's own, or the unique index that a later ADD PRIMARY KEY made (TSql.AlterTable).
+        private const string PrimaryKey = "(i.origin = 'pk' OR (i.\"unique\" AND i.name LIKE 'PK%'))";
+        // A table whose key is its rowid (an INTEGER PRIMARY KEY, not an IDENTITY column alone, TSql.CreateTable).
+        private const string RowidKey = "NOT EXISTS (SELECT 1 FROM pragma_index_list(m.name) WHERE origin = 'pk' OR name LIKE 'PK%') AND m.sql NOT LIKE '%CONSTRAINT [IDENTITY] PRIMARY KEY%'";
         private const string UserTables = " WHERE m.type = 'table' AND m.name NOT LIKE 'sqlite%'";
 
         /// <summary>SQL Server's system types and their ids.</summary>
@@ -43,7 +47,7 @@ namespace SqlServer
                 " WHEN " + TypeName + " IN ('int', 'integer', 'real') THEN 4 WHEN " + TypeName + " = 'smallint' THEN 2 ELSE 1 END, 0, 0, 1 - c.\"notnull\", 0," +
                 " ifnull((SELECT column2 FROM (VALUES " + Types + ") WHERE column1 = " + TypeName + "), 56), ifnull((SELECT column2 FROM (VALUES " + Types + ") WHERE column1 = " + TypeName + "), 56) " + Columns },
             new[] { "sys_indexes", "name nvarchar(128) COLLATE NOCASE, object_id int, index_id int, type tinyint, is_unique bit, is_primary_key bit",
-                "SELECT i.name, m.rowid, i.seq + 1, 2, i.\"unique\", i.origin = 'pk' " + Indexes + UserTables },
+                "SELECT i.name, m.rowid, i.seq + 1, 2, i.\"unique\", " + PrimaryKey + " " + Indexes + UserTables },
             new[] { "sys_index_columns", "object_id int, index_id int, index_column_id int, column_id int, key_ordinal int",
                 "SELECT m.rowid, i.seq + 1, k.seqno + 1, k.cid + 1, k.seqno + 1 " + Indexes + " JOIN pragma_index_info(i.name) k" + UserTables },
             new[] { "sys_default_constraints", "name nvarchar(128) COLLATE NOCASE, object_id int, parent_object_id int, parent_column_id int",
@@ -53,11 +57,11 @@ namespace SqlServer
             new[] { "information_schema_columns", "TABLE_CATALOG nvarchar(128) COLLATE NOCASE, TABLE_SCHEMA nvarchar(128) COLLATE NOCASE, TABLE_NAME nvarchar(128) COLLATE NOCASE, COLUMN_NAME nvarchar(128) COLLATE NOCASE, ORDINAL_POSITION int, COLUMN_DEFAULT nvarchar(4000) COLLATE NOCASE, IS_NULLABLE nvarchar(3) COLLATE NOCASE, DATA_TYPE nvarchar(128) COLLATE NOCASE, CHARACTER_MAXIMUM_LENGTH int",
                 "SELECT 'CMS', 'dbo', m.name, c.name, c.cid + 1, c.dflt_value, CASE c.\"notnull\" WHEN 1 THEN 'NO' ELSE 'YES' END, " + TypeName + ", CASE WHEN " + Size + " >= 1073741823 THEN -1 ELSE " + Size + " END " + Columns },
             new[] { "information_schema_table_constraints", "CONSTRAINT_NAME nvarchar(128) COLLATE NOCASE, TABLE_NAME nvarchar(128) COLLATE NOCASE, CONSTRAINT_TYPE nvarchar(11) COLLATE NOCASE",
-                "SELECT i.name, m.name, CASE i.origin WHEN 'pk' THEN 'PRIMARY KEY' ELSE 'UNIQUE' END " + Indexes + UserTables + " AND i.origin IN ('pk', 'u')" +
-                " UNION ALL SELECT 'PK_' || m.name, m.name, 'PRIMARY KEY' " + Columns + " AND c.pk = 1 AND NOT EXISTS (SELECT 1 FROM pragma_index_list(m.name) WHERE origin = 'pk')" },
+                "SELECT i.name, m.name, CASE WHEN " + PrimaryKey + " THEN 'PRIMARY KEY' ELSE 'UNIQUE' END " + Indexes + UserTables + " AND (i.origin IN ('pk', 'u') OR " + PrimaryKey + ")" +
+                " UNION ALL SELECT 'PK_' || m.name, m.name, 'PRIMARY KEY' " + Columns + " AND c.pk = 1 AND " + RowidKey },
             new[] { "information_schema_key_column_usage", "CONSTRAINT_NAME nvarchar(128) COLLATE NOCASE, TABLE_NAME nvarchar(128) COLLATE NOCASE, COLUMN_NAME nvarchar(128) COLLATE NOCASE, ORDINAL_POSITION int",
-                "SELECT i.name, m.name, k.name, k.seqno + 1 " + Indexes + " JOIN pragma_index_info(i.name) k" + UserTables + " AND i.origin IN ('pk', 'u')" +
-                " UNION ALL SELECT 'PK_' || m.name, m.name, c.name, 1 " + Columns + " AND c.pk = 1 AND NOT EXISTS (SELECT 1 FROM pragma_index_list(m.name) WHERE origin = 'pk')" },
+                "SELECT i.name, m.name, k.name, k.seqno + 1 " + Indexes + " JOIN pragma_index_info(i.name) k" + UserTables + " AND (i.origin IN ('pk', 'u') OR " + PrimaryKey + ")" +
+                " UNION ALL SELECT 'PK_' || m.name, m.name, c.name, 1 " + Columns + " AND c.pk = 1 AND " + RowidKey },
             new[] { "information_schema_constraint_column_usage", "CONSTRAINT_NAME nvarchar(128) COLLATE NOCASE, TABLE_NAME nvarchar(128) COLLATE NOCASE, COLUMN_NAME nvarchar(128) COLLATE NOCASE",
                 "SELECT CONSTRAINT_NAME, TABLE_NAME, COLUMN_NAME FROM temp.information_schema_key_column_usage" },
             new[] { "information_schema_routines", "ROUTINE_NAME nvarchar(128) COLLATE NOCASE, ROUTINE_TYPE nvarchar(20) COLLATE NOCASE",

@@ -1,7 +1,7 @@
 // Stand-in for SQL Server (a host program that is not here and is not rebuilt): the T-SQL forms that the CMS
 // server's start and logon send and that SQLite does not take, rewritten for SQLite (no general translator):
 // batches split at GO and at semicolons, IF [NOT] EXISTS (...) run here, the transaction statements, N'...' text,
-// the dbo. schema, TOP n, GETDATE(), ISNULL, SCOPE_IDENTITY() and @@IDENTITY, IDENTITY columns, WITH (NOLOCK),
+// the dbo. schema, TOP n, GETDATE(), ISNULL, NEWID(), SCOPE_IDENTITY() and @@IDENTITY, IDENTITY columns, WITH (NOLOCK),
 // and the catalog look-ups (sysobjects, INFORMATION_SCHEMA) answered from SQLite's own catalog.
 using System;
 using System.Collections.Generic;
@@ -11,7 +11,7 @@ using System.Text.RegularExpressions;
 
 namespace SqlServer
 {
-    internal static class TSql
+    internal static partial class TSql
     {
         private sealed class Token
         {
@@ -128,6 +128,17 @@ namespace SqlServer
                 If(tokens, parameters, database, results);
                 return;
             }
+            if (AlterTable(words, database, results))
+                return;
+            if (first == "ALTER" && second == "VIEW")
+            {
+                // SQLite changes a view by making it again.
+                int name = tokens.IndexOf(words[2]), end = tokens.FindIndex(name, t => t.Is("AS"));
+                database.Query("DROP VIEW IF EXISTS " + Rewrite(tokens.GetRange(name, end - name)), parameters, 0);
+                tokens = Tokens("CREATE VIEW " + Join(tokens.Skip(name)));
+            }
+            if (first == "CREATE" && second == "TABLE")
+                tokens = CreateTable(tokens);
             if ((first == "BEGIN" && (second == "TRAN" || second == "TRANSACTION")))
             {
                 database.Begin();
@@ -275,6 +286,8 @@ namespace SqlServer
             {
                 Token t = tokens[i];
                 Token next = Next(tokens, i);
+                if (tableDefinition && t.Text == "," && next != null && next.Text == ")")
+                    continue; // T-SQL takes a comma after the last column.
                 if (tableDefinition && TextTypes.Contains(t.Text.Trim('[', ']')) && Previous(output) != null && Previous(output).Kind == 'w')
                 {
                     // A text column takes the database's default collation, which is case-insensitive.
@@ -348,6 +361,13 @@ namespace SqlServer
                 if (t.Is("SCOPE_IDENTITY") && next != null && next.Text == "(")
                 {
                     output.Add(new Token { Text = "last_insert_rowid()", Kind = 'w' });
+                    i = tokens.FindIndex(i, x => x.Text == ")");
+                    continue;
+                }
+                if ((t.Is("NEWID") || t.Is("NEWSEQUENTIALID")) && next != null && next.Text == "(")
+                {
+                    // A random GUID as text, as uniqueidentifier values are kept here.
+                    output.Add(new Token { Text = "(lower(hex(randomblob(4))) || '-' || lower(hex(randomblob(2))) || '-4' || substr(lower(hex(randomblob(2))), 2) || '-' || substr('89ab', 1 + abs(random()) % 4, 1) || substr(lower(hex(randomblob(2))), 2) || '-' || lower(hex(randomblob(6))))", Kind = 'w' });
                     i = tokens.FindIndex(i, x => x.Text == ")");
                     continue;
                 }

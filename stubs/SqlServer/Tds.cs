@@ -247,8 +247,10 @@ namespace SqlServer
                 case 0x24: return new Guid(v).ToString();
                 case 0x6A: case 0x6C:
                 {
-                    var magnitude = new decimal(BitConverter.ToInt32(Pad(v, 1, 12), 0), BitConverter.ToInt32(Pad(v, 1, 12), 4), BitConverter.ToInt32(Pad(v, 1, 12), 8), v[0] == 0, scale);
-                    return (double)magnitude;
+                    byte[] units = Pad(v, 1, 12);
+                    var exact = new decimal(BitConverter.ToInt32(units, 0), BitConverter.ToInt32(units, 4), BitConverter.ToInt32(units, 8), v[0] == 0, scale);
+                    // A whole number (decimal(18,0) ticks and the like) is stored exactly; SQLite keeps others as REAL.
+                    return decimal.Truncate(exact) == exact && Math.Abs(exact) <= long.MaxValue ? (object)(long)exact : (double)exact;
                 }
             }
             throw new NotSupportedException("The stand-in does not read parameters of TDS type 0x" + type.ToString("X2"));
