@@ -589,7 +589,9 @@ namespace CMS.Ui.Desktop
                         return false;
                     }
                 }
-                BusinessAdapter.Instance.User.Logon(userName, password, System.Environment.MachineName, Application.ProductName);
+                ILogonContext logonContext = BusinessAdapter.Instance.User.Logon(userName, password, System.Environment.MachineName, Application.ProductName);
+                if (logonContext != null)
+                    ClientSideLoginService.Instance.SetLoginInfo(logonContext);
                 return true;
             }
             catch (NotAuthenticatedException)
@@ -600,7 +602,9 @@ namespace CMS.Ui.Desktop
 
         private void LoginExistingSession(string userName, string sessionId )
         {
-            UserSessionProxy.Instance.LogonExistingSession(userName, sessionId);
+            ILogonContext logonContext = UserSessionProxy.Instance.LogonExistingSession(userName, sessionId);
+            if (logonContext != null)
+                ClientSideLoginService.Instance.SetLoginInfo(logonContext);
         }
 
         /// <summary>

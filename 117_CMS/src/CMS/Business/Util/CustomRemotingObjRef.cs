@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
+using System.Runtime.Serialization;
 using System.Text;
 using CMS.Config;
 
@@ -15,6 +16,13 @@ namespace CMS.Business.Util
 	public class CustomRemotingObjRef : ObjRef
 	{
 		public CustomRemotingObjRef(MarshalByRefObject o, Type t) : base(o,t)
+		{
+		}
+
+		/// <summary>
+		/// The reference as the receiving side deserializes it (Mono's ObjRef keeps its derived type when serialized).
+		/// </summary>
+		protected CustomRemotingObjRef(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 
