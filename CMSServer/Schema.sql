@@ -32,6 +32,10 @@ GO
 
 CREATE TABLE [user_userrole] ([userid] int NOT NULL, [userroleid] int NOT NULL)
 GO
+INSERT INTO [userrole] ([id], [name], [description], [unitcost]) VALUES (2, N'Administrator', N'', 0)
+GO
+INSERT INTO [user_userrole] ([userid], [userroleid]) VALUES (1, 2)
+GO
 
 CREATE TABLE [cases] ([id] int NOT NULL PRIMARY KEY, [clientid] int NOT NULL, [courtid] int NOT NULL, [name] nvarchar(250) NOT NULL, [reference] nvarchar(100) NOT NULL, [category] nvarchar(250) NOT NULL, [instance] nvarchar(250) NOT NULL, [closed] bit NOT NULL, [casedate] datetime NOT NULL, [undertaking] int NOT NULL, [storage] nvarchar(max) NOT NULL, [created] decimal(18, 0) NOT NULL DEFAULT(0), [modified] decimal(18, 0) NOT NULL DEFAULT(0), [deleted] bit NOT NULL DEFAULT(0))
 GO
