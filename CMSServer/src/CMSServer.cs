@@ -26,6 +26,7 @@ namespace CMS.Server
             string configFile = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
             XmlConfigurator.Configure(new FileInfo(configFile));
             CMSLogger.CreateInstance(LogManager.GetLogger("CMS"));
+            ExecutionSpace.ServerSide = true;
 
             RemotingConfiguration.Configure(configFile, false);
             SessionResolver.RegisterAndPublish(typeof(MasterProcessMgmtSession), "CMS." + ProcessConstants.MASTER_PROCESS_MGT_SESSION, WellKnownObjectMode.Singleton);
