@@ -23,4 +23,31 @@ namespace CMS.Business.DataDriven
 			return new ClientInfo(this, false /* setDefaults */, true /* previewMode*/);
 		}
 	}
+
+	/// <summary>
+	/// The descriptor of the client model: its instances are ClientInfo.
+	/// </summary>
+	[Serializable]
+	public class DataDrivenClientDescriptor : IDataDrivenModelFacade
+	{
+		public IDataDrivenModel MakeModel(string id)
+		{
+			IDataDrivenModel ddModel = new DataDrivenClientModel(id);
+			ddModel.ModelFacade = this;
+			return ddModel;
+		}
+
+		/// <summary>
+		/// A client model needs an attribute in the ID role.
+		/// </summary>
+		public bool ValidateModel(IDataDrivenModel ddModel)
+		{
+			return EntityUtil.GetAttribute(DataDrivenModel.ID_ROLE, ddModel, false) != null;
+		}
+
+		public bool PostLoadHook(IDataDrivenModel ddModel)
+		{
+			return true;
+		}
+	}
 }
