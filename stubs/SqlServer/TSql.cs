@@ -376,9 +376,9 @@ namespace SqlServer
                     output.Add(new Token { Text = "last_insert_rowid()", Kind = 'w' });
                     continue;
                 }
-                if (t.Text == "(" && next != null && next.Is("max") && output.Count > 0 && output.Last().Kind == 'w')
+                if (t.Text == "(" && next != null && next.Is("max") && Previous(output) != null && Previous(output).Kind == 'w')
                 {
-                    // nvarchar(max), varbinary(max): SQLite's type names take numbers only (max is 2^30 - 1 characters).
+                    // nvarchar(max), varbinary(max), also spaced out as ALTER COLUMN's new definition: SQLite's type names take numbers only (max is 2^30 - 1 characters).
                     output.Add(new Token { Text = "(1073741823)", Kind = 'o' });
                     i = tokens.FindIndex(i, x => x.Text == ")");
                     limits.Pop();
