@@ -191,13 +191,27 @@ namespace SqlServer
             int first = definition.FindIndex(t => t.Text == "("), last = Closing(definition, first);
             List<List<Token>> items = change(Items(definition, first, last));
             string body = string.Join(", ", items.Select(item => string.Concat(item.Select(t => t.Text))));
-            database.Query("ALTER TABLE [" + table + "] RENAME TO [" + table + "__rebuilt]", noParameters, 0);
-            database.Query(string.Concat(definition.Take(first + 1).Select(t => t.Text)) + body + ")", noParameters, 0);
-            string copied = string.Join(", ", columnNames);
-            database.Query("INSERT INTO [" + table + "] (" + copied + ") SELECT " + copied + " FROM [" + table + "__rebuilt]", noParameters, 0);
-            database.Query("DROP TABLE [" + table + "__rebuilt]", noParameters, 0);
-            foreach (string index in indexes)
-                database.Query(index, noParameters, 0);
+            // As one ALTER TABLE of SQL Server, all of it or nothing.
+            database.Query("SAVEPOINT rebuild", noParameters, 0);
+            try
+            {
+                database.Query("ALTER TABLE [" + table + "] RENAME TO [" + table + "__rebuilt]", noParameters, 0);
+                database.Query(string.Concat(definition.Take(first + 1).Select(t => t.Text)) + body + ")", noParameters, 0);
+                string copied = string.Join(", ", columnNames);
+                database.Query("INSERT INTO [" + table + "] (" + copied + ") SELECT " + copied + " FROM [" + table + "__rebuilt]", noParameters, 0);
+                database.Query("DROP TABLE [" + table + "__rebuilt]", noParameters, 0);
+                foreach (string index in indexes)
+                    database.Query(index, noParameters, 0);
+            }
+            catch (SqlError)
+            {
+                database.Query("ROLLBACK TO rebuild", noParameters, 0);
+                throw;
+            }
+            finally
+            {
+                database.Query("RELEASE rebuild", noParameters, 0);
+            }
         }
 
         private static List<Token> SpacedOut(List<Token> words)
