@@ -701,7 +701,7 @@ namespace CMS.Business.DataDriven {
         /// </summary>
         public string CreateNewModelFromString(string modelName, string schema) {
             //save the schema into the backup folder
-            var destinationFolder = schemaPath + "\\TalneVia Dependencies\\";
+            var destinationFolder = Path.GetFullPath(schemaPath) + "\\TalneVia Dependencies\\";
             if (!Directory.Exists(destinationFolder)) Directory.CreateDirectory(destinationFolder);
 
             var filename = GetUniqueFileName($"{destinationFolder}", $"{"PE_" + modelName.First().ToString().ToUpper() + modelName.Substring(1)}", 0);
