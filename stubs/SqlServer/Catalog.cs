@@ -65,7 +65,7 @@ namespace SqlServer
             new[] { "information_schema_constraint_column_usage", "CONSTRAINT_NAME nvarchar(128) COLLATE NOCASE, TABLE_NAME nvarchar(128) COLLATE NOCASE, COLUMN_NAME nvarchar(128) COLLATE NOCASE",
                 "SELECT CONSTRAINT_NAME, TABLE_NAME, COLUMN_NAME FROM temp.information_schema_key_column_usage" },
             new[] { "information_schema_routines", "ROUTINE_NAME nvarchar(128) COLLATE NOCASE, ROUTINE_TYPE nvarchar(20) COLLATE NOCASE",
-                "SELECT name, 'FUNCTION' FROM main.[sqlite$routines]" },
+                "SELECT NULL, NULL WHERE 0" },
         };
 
         /// <summary>The temporary tables, created when a connection opens.</summary>

@@ -19,8 +19,6 @@ namespace SqlServer
             connection.Open();
             foreach (string view in Catalog.Create())
                 NonQuery(view);
-            // The functions that CREATE FUNCTION made, kept where the catalog, as it does SQLite's own tables, leaves them out of the tables.
-            NonQuery("CREATE TABLE IF NOT EXISTS [sqlite$routines] ([name] nvarchar(128) COLLATE NOCASE PRIMARY KEY, [definition] ntext)");
         }
 
         private void NonQuery(string sql)

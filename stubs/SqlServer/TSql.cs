@@ -137,14 +137,6 @@ namespace SqlServer
                 database.Query("DROP VIEW IF EXISTS " + Rewrite(tokens.GetRange(name, end - name)), parameters, 0);
                 tokens = Tokens("CREATE VIEW " + Join(tokens.Skip(name)));
             }
-            if (first == "CREATE" && second == "FUNCTION")
-            {
-                // A function is kept with its text in the table of routines that the catalog lists (SQLite runs none).
-                int at = Name(words[2]).Equals("dbo", StringComparison.OrdinalIgnoreCase) && words[3].Text == "." ? 4 : 2;
-                results.Add(database.Query("INSERT INTO [sqlite$routines] ([name], [definition]) VALUES (@name, @definition)",
-                    new Dictionary<string, object> { { "@name", Name(words[at]) }, { "@definition", statement } }, 0));
-                return;
-            }
             if (first == "CREATE" && second == "TABLE")
                 tokens = CreateTable(tokens);
             if ((first == "BEGIN" && (second == "TRAN" || second == "TRANSACTION")))
