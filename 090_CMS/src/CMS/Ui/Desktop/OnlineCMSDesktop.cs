@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using CMS.Business.Domain;
 using CMS.Business.Util;
 using CMS.Ui.Forms.Navigator;
+using CMS.Ui.Notification;
 using CMS.Ui.Outlook;
 using CMS.Ui.Status;
 using CMS.Ui.Util;
@@ -59,6 +60,9 @@ namespace CMS.Ui.Desktop
 				Controls.Add(ribbon);
 				CMSStatus.Instance.Text = CMSStatus.READY;
 
+				// The logon has made the user the thread's principal; the desktop now hears the server's
+				// notifications for that user.
+				NotificationMgmtSessionSingleton.Session.StartThread();
 				wordBridgeHost.Start();
 				outlookBridgeHost.Start();
 			}

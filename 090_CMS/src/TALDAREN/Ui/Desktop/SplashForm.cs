@@ -589,9 +589,7 @@ namespace CMS.Ui.Desktop
                         return false;
                     }
                 }
-                ILogonContext logonContext = BusinessAdapter.Instance.User.Logon(userName, password, System.Environment.MachineName, Application.ProductName);
-                if (logonContext != null)
-                    ClientSideLoginService.Instance.SetLoginInfo(logonContext);
+                BusinessAdapter.Instance.User.Logon(userName, password, System.Environment.MachineName, Application.ProductName);
                 return true;
             }
             catch (NotAuthenticatedException)
@@ -602,9 +600,7 @@ namespace CMS.Ui.Desktop
 
         private void LoginExistingSession(string userName, string sessionId )
         {
-            ILogonContext logonContext = UserSessionProxy.Instance.LogonExistingSession(userName, sessionId);
-            if (logonContext != null)
-                ClientSideLoginService.Instance.SetLoginInfo(logonContext);
+            UserSessionProxy.Instance.LogonExistingSession(userName, sessionId);
         }
 
         /// <summary>
