@@ -39,3 +39,6 @@ GO
 
 CREATE TABLE [cases] ([id] int NOT NULL PRIMARY KEY, [clientid] int NOT NULL, [courtid] int NOT NULL, [name] nvarchar(250) NOT NULL, [reference] nvarchar(100) NOT NULL, [category] nvarchar(250) NOT NULL, [instance] nvarchar(250) NOT NULL, [closed] bit NOT NULL, [casedate] datetime NOT NULL, [undertaking] int NOT NULL, [storage] nvarchar(max) NOT NULL, [created] decimal(18, 0) NOT NULL DEFAULT(0), [modified] decimal(18, 0) NOT NULL DEFAULT(0), [deleted] bit NOT NULL DEFAULT(0))
 GO
+
+CREATE TABLE [case_history] ([id] int NOT NULL PRIMARY KEY, [caseid] int NOT NULL, [userid] int NOT NULL, [operationtype] nvarchar(50) NOT NULL, [operationtimestamp] decimal(18, 0) NOT NULL, [casenoteex] nvarchar(max) NULL)
+GO

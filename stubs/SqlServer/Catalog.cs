@@ -1,5 +1,6 @@
 // Stand-in for SQL Server (a host program that is not here and is not rebuilt): the catalog views that T-SQL looks
-// tables, columns and indexes up in (sysobjects, sys.*, INFORMATION_SCHEMA.*), answered from SQLite's own catalog.
+// tables, columns and indexes up in (sysobjects, sys.objects/tables/types/columns/indexes, INFORMATION_SCHEMA.TABLES/
+// COLUMNS/TABLE_CONSTRAINTS/KEY_COLUMN_USAGE/ROUTINES), answered from SQLite's own catalog.
 // Each is a temporary table of the connection, with SQL Server's column types and case-insensitive names, filled again from sqlite_master and
 // the table_info and index_list pragmas before a statement that names it runs. Object ids are sqlite_master's rowids.
 using System;
@@ -48,10 +49,6 @@ namespace SqlServer
                 " ifnull((SELECT column2 FROM (VALUES " + Types + ") WHERE column1 = " + TypeName + "), 56), ifnull((SELECT column2 FROM (VALUES " + Types + ") WHERE column1 = " + TypeName + "), 56) " + Columns },
             new[] { "sys_indexes", "name nvarchar(128) COLLATE NOCASE, object_id int, index_id int, type tinyint, is_unique bit, is_primary_key bit",
                 "SELECT i.name, m.rowid, i.seq + 1, 2, i.\"unique\", " + PrimaryKey + " " + Indexes + UserTables },
-            new[] { "sys_index_columns", "object_id int, index_id int, index_column_id int, column_id int, key_ordinal int",
-                "SELECT m.rowid, i.seq + 1, k.seqno + 1, k.cid + 1, k.seqno + 1 " + Indexes + " JOIN pragma_index_info(i.name) k" + UserTables },
-            new[] { "sys_default_constraints", "name nvarchar(128) COLLATE NOCASE, object_id int, parent_object_id int, parent_column_id int",
-                "SELECT NULL, NULL, NULL, NULL WHERE 0" },
             new[] { "information_schema_tables", "TABLE_CATALOG nvarchar(128) COLLATE NOCASE, TABLE_SCHEMA nvarchar(128) COLLATE NOCASE, TABLE_NAME nvarchar(128) COLLATE NOCASE, TABLE_TYPE nvarchar(10) COLLATE NOCASE",
                 "SELECT 'CMS', 'dbo', name, CASE type WHEN 'table' THEN 'BASE TABLE' ELSE 'VIEW' END FROM sqlite_master WHERE type IN ('table', 'view') AND name NOT LIKE 'sqlite%'" },
             new[] { "information_schema_columns", "TABLE_CATALOG nvarchar(128) COLLATE NOCASE, TABLE_SCHEMA nvarchar(128) COLLATE NOCASE, TABLE_NAME nvarchar(128) COLLATE NOCASE, COLUMN_NAME nvarchar(128) COLLATE NOCASE, ORDINAL_POSITION int, COLUMN_DEFAULT nvarchar(4000) COLLATE NOCASE, IS_NULLABLE nvarchar(3) COLLATE NOCASE, DATA_TYPE nvarchar(128) COLLATE NOCASE, CHARACTER_MAXIMUM_LENGTH int",
@@ -62,8 +59,6 @@ namespace SqlServer
             new[] { "information_schema_key_column_usage", "CONSTRAINT_NAME nvarchar(128) COLLATE NOCASE, TABLE_NAME nvarchar(128) COLLATE NOCASE, COLUMN_NAME nvarchar(128) COLLATE NOCASE, ORDINAL_POSITION int",
                 "SELECT i.name, m.name, k.name, k.seqno + 1 " + Indexes + " JOIN pragma_index_info(i.name) k" + UserTables + " AND (i.origin IN ('pk', 'u') OR " + PrimaryKey + ")" +
                 " UNION ALL SELECT 'PK_' || m.name, m.name, c.name, 1 " + Columns + " AND c.pk = 1 AND " + RowidKey },
-            new[] { "information_schema_constraint_column_usage", "CONSTRAINT_NAME nvarchar(128) COLLATE NOCASE, TABLE_NAME nvarchar(128) COLLATE NOCASE, COLUMN_NAME nvarchar(128) COLLATE NOCASE",
-                "SELECT CONSTRAINT_NAME, TABLE_NAME, COLUMN_NAME FROM temp.information_schema_key_column_usage" },
             new[] { "information_schema_routines", "ROUTINE_NAME nvarchar(128) COLLATE NOCASE, ROUTINE_TYPE nvarchar(20) COLLATE NOCASE",
                 "SELECT NULL, NULL WHERE 0" },
         };

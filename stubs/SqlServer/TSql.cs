@@ -1,8 +1,10 @@
 // Stand-in for SQL Server (a host program that is not here and is not rebuilt): the T-SQL forms that the CMS
 // server's start and logon send and that SQLite does not take, rewritten for SQLite (no general translator):
-// batches split at GO and at semicolons, IF [NOT] EXISTS (...) run here, the transaction statements, N'...' text,
-// the dbo. schema, TOP n, GETDATE(), ISNULL, NEWID(), SCOPE_IDENTITY() and @@IDENTITY, IDENTITY columns, WITH (NOLOCK),
-// and the catalog look-ups (sysobjects, INFORMATION_SCHEMA) answered from SQLite's own catalog.
+// batches split at GO and at semicolons; the dbo. schema, N'...' text, (max) sizes, COLLATE (a case-insensitive one
+// as NOCASE, which text columns of a table definition also take by default, as the database's collation is),
+// CLUSTERED, WITH (...) options, ON [PRIMARY], a comma after a table's last column, NEWID(), ALTER VIEW, OBJECT_ID
+// and OBJECT_DEFINITION; the system procedure sp_columns called by name; the table definitions in Tables.cs, and the
+// catalog views (sysobjects, sys.*, INFORMATION_SCHEMA.*) answered from SQLite's own catalog in Catalog.cs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,7 +20,6 @@ namespace SqlServer
             public string Text;
             public char Kind; // w word, s string, n number, ' ' space, o other
 
-            public string Upper { get { return Text.ToUpperInvariant(); } }
             public bool Is(string word) { return Kind == 'w' && string.Equals(Text, word, StringComparison.OrdinalIgnoreCase); }
             public override string ToString() { return Text; }
         }
@@ -89,7 +90,10 @@ namespace SqlServer
             return tokens;
         }
 
-        /// <summary>A batch's statements: split at GO lines and at semicolons outside parentheses and blocks.</summary>
+        /// <summary>
+        /// A batch's statements: split at GO lines and at semicolons outside parentheses and BEGIN ... END or CASE ... END
+        /// (a function's body stays in its CREATE FUNCTION, which SQLite then refuses whole).
+        /// </summary>
         public static IEnumerable<string> Statements(string batch)
         {
             foreach (string part in Regex.Split(batch, @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
@@ -114,63 +118,18 @@ namespace SqlServer
             }
         }
 
-        /// <summary>Runs one statement: the control flow and transactions here, the rest rewritten in SQLite.</summary>
+        /// <summary>Runs one statement: a system procedure or a table definition here, the rest rewritten in SQLite.</summary>
         public static void Run(string statement, Dictionary<string, object> parameters, Database database, List<Result> results)
         {
             List<Token> tokens = Tokens(statement);
             List<Token> words = tokens.Where(t => t.Kind != ' ').ToList();
             if (words.Count == 0)
                 return;
-            string first = words[0].Upper;
-            string second = words.Count > 1 ? words[1].Upper : string.Empty;
-            if (first == "IF")
+            if (words[0].Text.StartsWith("sp_", StringComparison.OrdinalIgnoreCase))
             {
-                If(tokens, parameters, database, results);
-                return;
-            }
-            if (AlterTable(words, database, results))
-                return;
-            if (first == "ALTER" && second == "VIEW")
-            {
-                // SQLite changes a view by making it again.
-                int name = tokens.IndexOf(words[2]), end = tokens.FindIndex(name, t => t.Is("AS"));
-                database.Query("DROP VIEW IF EXISTS " + Rewrite(tokens.GetRange(name, end - name)), parameters, 0);
-                tokens = Tokens("CREATE VIEW " + Join(tokens.Skip(name)));
-            }
-            if (first == "CREATE" && second == "TABLE")
-                tokens = CreateTable(tokens);
-            if ((first == "BEGIN" && (second == "TRAN" || second == "TRANSACTION")))
-            {
-                database.Begin();
-                return;
-            }
-            if (first == "COMMIT")
-            {
-                database.Commit();
-                return;
-            }
-            if (first == "ROLLBACK")
-            {
-                database.Rollback();
-                return;
-            }
-            if (first == "BEGIN")
-            {
-                // BEGIN ... END: the block's statements one after another.
-                int open = tokens.IndexOf(words[0]);
-                int close = tokens.FindLastIndex(t => t.Is("END"));
-                foreach (string inner in Statements(Join(tokens.GetRange(open + 1, close - open - 1))))
-                    Run(inner, parameters, database, results);
-                return;
-            }
-            if (first == "SET" && words.Count > 1 && !second.StartsWith("@") || first == "PRINT")
-                return;
-            if (first == "EXEC" || first == "EXECUTE" || first.StartsWith("SP_"))
-            {
-                // [EXEC] procedure arg, @name = arg, ...: each argument a literal, a name or a parameter.
-                int at = first.StartsWith("SP_") ? 0 : 1;
+                // procedure arg, @name = arg, ...: each argument a literal, a name or a parameter.
                 var arguments = new List<KeyValuePair<string, object>>();
-                for (int i = at + 1; i < words.Count; i++)
+                for (int i = 1; i < words.Count; i++)
                 {
                     if (words[i].Text == ",")
                         continue;
@@ -183,13 +142,24 @@ namespace SqlServer
                     Token value = words[i];
                     object argument = value.Kind == 's' ? value.Text.Substring(1, value.Text.Length - 2).Replace("''", "'")
                         : value.Text.StartsWith("@") ? (parameters.ContainsKey(value.Text) ? parameters[value.Text] : null)
-                        : (object)value.Text.Trim('[', ']');
+                        : (object)Name(value);
                     arguments.Add(new KeyValuePair<string, object>(name, argument));
                 }
-                Call(words[at].Text.Trim('[', ']'), arguments, database, results);
+                Call(words[0].Text, arguments, database, results);
                 return;
             }
-            results.Add(database.Query(Rewrite(tokens), parameters, CommandOf(first)));
+            if (AlterTable(words, database, results))
+                return;
+            if (words.Count > 2 && words[0].Is("ALTER") && words[1].Is("VIEW"))
+            {
+                // SQLite changes a view by making it again.
+                int name = tokens.IndexOf(words[2]), end = tokens.FindIndex(name, t => t.Is("AS"));
+                database.Query("DROP VIEW IF EXISTS " + Rewrite(tokens.GetRange(name, end - name)), parameters, 0);
+                tokens = Tokens("CREATE VIEW " + string.Concat(tokens.Skip(name).Select(t => t.Text)));
+            }
+            if (words.Count > 1 && words[0].Is("CREATE") && words[1].Is("TABLE"))
+                tokens = CreateTable(tokens);
+            results.Add(database.Query(Rewrite(tokens), parameters, CommandOf(words[0].Text.ToUpperInvariant())));
         }
 
         /// <summary>The system procedures that the code calls, answered from SQLite's catalog.</summary>
@@ -225,61 +195,10 @@ namespace SqlServer
             }
         }
 
-        /// <summary>IF [NOT] EXISTS (query) statement [ELSE statement]: the query is asked, and one branch run.</summary>
-        private static void If(List<Token> tokens, Dictionary<string, object> parameters, Database database, List<Result> results)
-        {
-            int i = tokens.FindIndex(t => t.Is("IF")) + 1;
-            int conditionStart = i;
-            int depth = 0;
-            // The condition runs to the first word at depth 0 that starts a statement.
-            for (; i < tokens.Count; i++)
-            {
-                if (tokens[i].Text == "(") depth++;
-                else if (tokens[i].Text == ")") depth--;
-                else if (depth == 0 && tokens[i].Kind == 'w' && StatementStart(tokens[i]))
-                    break;
-            }
-            string condition = Rewrite(tokens.GetRange(conditionStart, i - conditionStart));
-            Result asked = database.Query("SELECT CASE WHEN " + condition + " THEN 1 ELSE 0 END", parameters, Done.Select);
-            bool holds = Convert.ToInt64(asked.Values[0][0]) == 1;
-            // The branch: a BEGIN ... END block or one statement, up to an ELSE at depth 0.
-            int bodyStart = i;
-            depth = 0;
-            int elseAt = -1;
-            for (; i < tokens.Count; i++)
-            {
-                if (tokens[i].Text == "(" || tokens[i].Is("BEGIN") || tokens[i].Is("CASE")) depth++;
-                else if (tokens[i].Text == ")" || tokens[i].Is("END")) depth--;
-                else if (depth == 0 && tokens[i].Is("ELSE")) { elseAt = i; break; }
-            }
-            List<Token> branch = holds
-                ? tokens.GetRange(bodyStart, (elseAt < 0 ? tokens.Count : elseAt) - bodyStart)
-                : elseAt < 0 ? new List<Token>() : tokens.GetRange(elseAt + 1, tokens.Count - elseAt - 1);
-            if (branch.Any(t => t.Kind != ' '))
-                Run(Join(branch), parameters, database, results);
-        }
-
-        private static readonly HashSet<string> Starts = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
-        {
-            "SELECT", "INSERT", "UPDATE", "DELETE", "CREATE", "ALTER", "DROP", "BEGIN", "EXEC", "EXECUTE", "PRINT", "SET", "DECLARE", "RETURN", "IF"
-        };
-
-        private static bool StatementStart(Token token) { return Starts.Contains(token.Text); }
-
-        private static string Join(IEnumerable<Token> tokens)
-        {
-            var text = new StringBuilder();
-            foreach (Token token in tokens)
-                text.Append(token.Text);
-            return text.ToString();
-        }
-
         /// <summary>The statement in SQLite's dialect.</summary>
         private static string Rewrite(List<Token> tokens)
         {
             var output = new List<Token>();
-            var limits = new Stack<string>();   // per parenthesis depth: the TOP n to append as LIMIT n
-            limits.Push(null);
             List<Token> words = tokens.Where(x => x.Kind != ' ').ToList();
             bool tableDefinition = words.Count > 1 && (words[0].Is("CREATE") || words[0].Is("ALTER")) && words[1].Is("TABLE");
             for (int i = 0; i < tokens.Count; i++)
@@ -301,14 +220,6 @@ namespace SqlServer
                     i = end;
                     continue;
                 }
-                if (t.Text == "(")
-                    limits.Push(null);
-                else if (t.Text == ")")
-                {
-                    string limit = limits.Count > 1 ? limits.Pop() : null;
-                    if (limit != null)
-                        output.Add(new Token { Text = " LIMIT " + limit + " ", Kind = 'o' });
-                }
                 if (t.Is("dbo") || t.Is("[dbo]"))
                 {
                     if (next != null && next.Text == ".")
@@ -317,22 +228,9 @@ namespace SqlServer
                         continue;
                     }
                 }
-                if (t.Is("TOP") && output.Count > 0)
-                {
-                    int n = i + 1;
-                    while (tokens[n].Kind == ' ') n++;
-                    bool parenthesised = tokens[n].Text == "(";
-                    if (parenthesised) n++;
-                    while (tokens[n].Kind == ' ') n++;
-                    limits.Pop();
-                    limits.Push(tokens[n].Text);
-                    if (parenthesised) { n++; while (tokens[n].Kind == ' ') n++; }
-                    i = n;
-                    continue;
-                }
                 if (t.Is("WITH") && next != null && next.Text == "(")
                 {
-                    // Table hints and index options: WITH (NOLOCK), WITH (IGNORE_DUP_KEY = OFF, ...).
+                    // Index options: WITH (IGNORE_DUP_KEY = OFF, ...).
                     i = Closing(tokens, tokens.IndexOf(next));
                     continue;
                 }
@@ -352,18 +250,6 @@ namespace SqlServer
                     i = tokens.IndexOf(next, i);
                     continue;
                 }
-                if (t.Is("GETDATE") && next != null && next.Text == "(")
-                {
-                    output.Add(new Token { Text = "strftime('%Y-%m-%d %H:%M:%f', 'now', 'localtime')", Kind = 'w' });
-                    i = tokens.FindIndex(i, x => x.Text == ")");
-                    continue;
-                }
-                if (t.Is("SCOPE_IDENTITY") && next != null && next.Text == "(")
-                {
-                    output.Add(new Token { Text = "last_insert_rowid()", Kind = 'w' });
-                    i = tokens.FindIndex(i, x => x.Text == ")");
-                    continue;
-                }
                 if ((t.Is("NEWID") || t.Is("NEWSEQUENTIALID")) && next != null && next.Text == "(")
                 {
                     // A random GUID as text, as uniqueidentifier values are kept here.
@@ -371,22 +257,11 @@ namespace SqlServer
                     i = tokens.FindIndex(i, x => x.Text == ")");
                     continue;
                 }
-                if (t.Is("@@IDENTITY"))
-                {
-                    output.Add(new Token { Text = "last_insert_rowid()", Kind = 'w' });
-                    continue;
-                }
                 if (t.Text == "(" && next != null && next.Is("max") && Previous(output) != null && Previous(output).Kind == 'w')
                 {
                     // nvarchar(max), varbinary(max), also spaced out as ALTER COLUMN's new definition: SQLite's type names take numbers only (max is 2^30 - 1 characters).
                     output.Add(new Token { Text = "(1073741823)", Kind = 'o' });
                     i = tokens.FindIndex(i, x => x.Text == ")");
-                    limits.Pop();
-                    continue;
-                }
-                if (t.Is("ISNULL"))
-                {
-                    output.Add(new Token { Text = "IFNULL", Kind = 'w' });
                     continue;
                 }
                 if ((t.Is("INFORMATION_SCHEMA") || t.Is("sys") || t.Is("[sys]")) && next != null && next.Text == ".")
@@ -397,23 +272,19 @@ namespace SqlServer
                     i = tokens.IndexOf(view);
                     continue;
                 }
-                if ((t.Is("OBJECT_ID") || t.Is("OBJECT_DEFINITION") || t.Is("OBJECTPROPERTY")) && next != null && next.Text == "(")
+                if ((t.Is("OBJECT_ID") || t.Is("OBJECT_DEFINITION")) && next != null && next.Text == "(")
                 {
                     // OBJECT_ID(name): the catalog's id of the table or view (its name may hold the schema and brackets);
-                    // SQLite holds no default objects, so none has a definition or properties.
+                    // SQLite holds no default objects, so none has a definition.
                     int open = tokens.IndexOf(next), close = Closing(tokens, open);
-                    List<Token> argument = tokens.GetRange(open + 1, close - open - 1);
-                    output.Add(new Token { Kind = 'o', Text = !t.Is("OBJECT_ID") ? (t.Is("OBJECTPROPERTY") ? "0" : "NULL")
-                        : "(SELECT object_id FROM sys_objects WHERE name = replace(replace(replace(" + Rewrite(argument) + ", '[dbo].', ''), 'dbo.', ''), '[', '') OR '[' || name || ']' = " + Rewrite(argument) + ")" });
+                    output.Add(new Token { Kind = 'o', Text = t.Is("OBJECT_DEFINITION") ? "NULL"
+                        : "(SELECT object_id FROM sys_objects WHERE name = replace(replace(replace(replace(" + Rewrite(tokens.GetRange(open + 1, close - open - 1)) + ", '[dbo].', ''), 'dbo.', ''), '[', ''), ']', ''))" });
                     i = close;
                     continue;
                 }
                 output.Add(t);
             }
-            string sql = string.Concat(output.Select(t => t.Text));
-            if (limits.Count > 0 && limits.Peek() != null)
-                sql += " LIMIT " + limits.Peek();
-            return sql;
+            return string.Concat(output.Select(t => t.Text));
         }
 
         /// <summary>The index of the parenthesis that closes the one at open.</summary>
