@@ -7,7 +7,9 @@ using System.Net.Sockets;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
 using System.Threading;
+using CMS.Business.Exceptions;
 using CMS.Business.Process;
+using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Config;
 using Xunit;
@@ -15,7 +17,8 @@ using Xunit;
 namespace Program.Tests
 {
     // The CMS server's start (CMSServer/): the program runs under Mono from a copy of its folder with its
-    // config on a free port, and is reached through SessionResolver as the desktop reaches it.
+    // config on free ports, and is reached through SessionResolver as the desktop reaches it; its database is the
+    // SQL Server stand-in (stubs/SqlServer), started as the README starts it, or nothing.
     [Collection("CMS settings")]
     public class ServerStartTests
     {
@@ -28,51 +31,114 @@ namespace Program.Tests
                 return reader.ReadToEnd();
         }
 
-        // No SQL Server is here: the server publishes its process sessions, pings its master and then waits at
-        // the database connection, as ConnectionManager does, before any component session is published.
-        [Fact]
-        public void TheServerPublishesItsProcessSessionsAndWaitsForTheDatabase()
+        static string FreePort()
         {
-            string bin = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../CMSServer/bin/Debug/net48"));
-            string dir = Path.Combine(Path.GetTempPath(), "cmsserver-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            foreach (string file in Directory.GetFiles(bin, "*.dll").Concat(new[] { Path.Combine(bin, "CMSServer.exe"), Path.Combine(bin, "CMSServer.exe.config") }))
-                File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             string port = ((IPEndPoint)listener.LocalEndpoint).Port.ToString();
             listener.Stop();
-            string configFile = Path.Combine(dir, "CMSServer.exe.config");
-            File.WriteAllText(configFile, File.ReadAllText(configFile).Replace("\"8090\"", "\"" + port + "\""));
+            return port;
+        }
 
+        // A copy of a program's build folder (but what its runs left there) in a new folder, its config's values replaced.
+        static string CopyProgram(string project, string config, params string[] replacements)
+        {
+            string bin = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../..", project, "bin/Debug/net48"));
+            string dir = Path.Combine(Path.GetTempPath(), "cmsserver-" + Guid.NewGuid().ToString("N"));
+            foreach (string file in Directory.GetFiles(bin, "*", SearchOption.AllDirectories).Where(f => !f.EndsWith(".pdb") && !f.EndsWith(".log") && !f.Contains(".sqlite")))
+            {
+                string copy = Path.Combine(dir, file.Substring(bin.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            string configFile = Path.Combine(dir, config);
+            string text = File.ReadAllText(configFile);
+            for (int i = 0; i < replacements.Length; i += 2)
+                text = text.Replace(replacements[i], replacements[i + 1]);
+            File.WriteAllText(configFile, text);
+            return dir;
+        }
+
+        static string WaitForLog(string file, string line)
+        {
+            for (int i = 0; i < 180 && !ReadLog(file).Contains(line); i++)
+                Thread.Sleep(1000);
+            return ReadLog(file);
+        }
+
+        static void Stop(Process process, string dir)
+        {
+            process.Kill();
+            process.WaitForExit();
+            Directory.Delete(dir, true);
+        }
+
+        static T Resolve<T>(string port, string name)
+        {
             if (ChannelServices.GetChannel("server-start") == null)
                 ChannelServices.RegisterChannel(new TcpClientChannel("server-start", null), false);
             CMSConfigurationSettings.AppSettings["cms.domain"] = "CMS";
+            return (T)SessionResolver.Resolve(typeof(T), "localhost", port, name);
+        }
 
+        // With no database the server publishes its process sessions, pings its master and then waits at the database
+        // connection, as ConnectionManager does, before any component session is published.
+        [Fact]
+        public void TheServerPublishesItsProcessSessionsAndWaitsForTheDatabase()
+        {
+            string port = FreePort();
+            string dir = CopyProgram("CMSServer", "CMSServer.exe.config", "\"8090\"", "\"" + port + "\"", "localhost,1433;", "localhost," + FreePort() + ";");
             Process server = Process.Start(new ProcessStartInfo("mono", "CMSServer.exe") { WorkingDirectory = dir, UseShellExecute = false });
             try
             {
-                string logFile = Path.Combine(dir, "CMSServer.log");
-                for (int i = 0; i < 120 && !ReadLog(logFile).Contains("Retrying database connection"); i++)
-                    Thread.Sleep(1000);
-                string log = ReadLog(logFile);
+                string log = WaitForLog(Path.Combine(dir, "CMSServer.log"), "Retrying database connection");
                 Assert.Contains("URI: CMS.MasterProcessMgmtSession", log);
                 Assert.Contains("URI: CMS.CMSServerProcessMgmtSession", log);
                 Assert.Contains("Successfully pinged master process mgmt session", log);
                 Assert.Contains("Failed initial connection to database", log);
                 Assert.DoesNotContain("URI: CMS.UserMgmtSession", log);
 
-                var process = (IProcessMgmtSession)SessionResolver.Resolve(typeof(IProcessMgmtSession), "localhost", port, ProcessConstants.CMS_SERVER_PROCESS_MGMT_SESSION);
+                var process = Resolve<IProcessMgmtSession>(port, ProcessConstants.CMS_SERVER_PROCESS_MGMT_SESSION);
                 Assert.True(process.Ping());
                 Assert.Equal(ServerStatus.Starting, process.ServerStatus);
-                var master = (IMasterProcessMgmtSession)SessionResolver.Resolve(typeof(IMasterProcessMgmtSession), "localhost", port, ProcessConstants.MASTER_PROCESS_MGT_SESSION);
-                Assert.Null(master.GetRegisteredServices());
+                Assert.Null(Resolve<IMasterProcessMgmtSession>(port, ProcessConstants.MASTER_PROCESS_MGT_SESSION).GetRegisteredServices());
             }
             finally
             {
-                server.Kill();
-                server.WaitForExit();
-                Directory.Delete(dir, true);
+                Stop(server, dir);
+            }
+        }
+
+        // On the stand-in's new database (made from CMSServer/Schema.sql) the start runs its upgrades, publishes its
+        // component sessions and reaches Normal; a logon through SessionResolver is then refused by the licence check.
+        [Fact]
+        public void TheServerStartsOnTheStandInDatabaseAndALogonIsRefusedByTheLicenceCheck()
+        {
+            string sqlPort = FreePort(), port = FreePort();
+            string sqlDir = CopyProgram("stubs/SqlServer", "SqlServer.exe.config", "\"1433\"", "\"" + sqlPort + "\"");
+            string schema = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../CMSServer/Schema.sql"));
+            Process sql = Process.Start(new ProcessStartInfo("mono", "SqlServer.exe \"" + schema + "\"") { WorkingDirectory = sqlDir, UseShellExecute = false, RedirectStandardOutput = true });
+            sql.BeginOutputReadLine();
+            string dir = CopyProgram("CMSServer", "CMSServer.exe.config", "\"8090\"", "\"" + port + "\"", "localhost,1433;", "localhost," + sqlPort + ";");
+            Process server = Process.Start(new ProcessStartInfo("mono", "CMSServer.exe") { WorkingDirectory = dir, UseShellExecute = false, EnvironmentVariables = { ["MONO_IOMAP"] = "all" } });
+            try
+            {
+                string log = WaitForLog(Path.Combine(dir, "CMSServer.log"), "Process Manager started successfully");
+                Assert.Contains("Established an initial connection to the database", log);
+                Assert.Contains("Running standalone upgrade", log);
+                Assert.Contains("URI: CMS.UserMgmtSession", log);
+                Assert.Contains("Process Manager started successfully", log);
+
+                Assert.Equal(ServerStatus.Normal, Resolve<IProcessMgmtSession>(port, ProcessConstants.CMS_SERVER_PROCESS_MGMT_SESSION).ServerStatus);
+                var users = Resolve<IUserMgmtSession>(port, UserMgmtSessionName.NAME);
+                Assert.Equal("admin", users.GetUserByID(1).Name);
+                var refusal = Assert.Throws<NoLicenseLogonException>(() => users.Logon("admin", "admin", Environment.MachineName, "Program.Tests"));
+                Assert.Equal("No valid licence is installed on the server.", refusal.Message);
+            }
+            finally
+            {
+                Stop(server, dir);
+                Stop(sql, sqlDir);
             }
         }
     }
