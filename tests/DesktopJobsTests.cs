@@ -71,7 +71,7 @@ namespace Program.Tests
         }
 
         // Answers each dialog of type T that the code opens on this thread, as a user would.
-        static IDisposable Answer<T>(Action<T> answer) where T : Form
+        internal static IDisposable Answer<T>(Action<T> answer) where T : Form
         {
             var answered = new HashSet<Form>();
             var timer = new Timer { Interval = 100 };
@@ -94,7 +94,7 @@ namespace Program.Tests
         }
 
         // A message box the code shows on a failure is closed, so that the test fails rather than waits.
-        static void CloseMessageBox(Form form)
+        internal static void CloseMessageBox(Form form)
         {
             if (form.GetType().Name == "MessageBoxForm")
                 form.Close();
@@ -137,7 +137,7 @@ namespace Program.Tests
             }
         }
 
-        class Restore : IDisposable
+        internal class Restore : IDisposable
         {
             readonly Action undo;
             public Restore(Action undo) { this.undo = undo; }

@@ -75,10 +75,36 @@ namespace Program.Tests
 
         static T Resolve<T>(string port, string name)
         {
-            if (ChannelServices.GetChannel("server-start") == null)
-                ChannelServices.RegisterChannel(new TcpClientChannel("server-start", null), false);
+            RegisterChannel();
             CMSConfigurationSettings.AppSettings["cms.domain"] = "CMS";
             return (T)SessionResolver.Resolve(typeof(T), "localhost", port, name);
+        }
+
+        // The client channel through which this process reaches the started server.
+        internal static void RegisterChannel()
+        {
+            if (ChannelServices.GetChannel("server-start") == null)
+                ChannelServices.RegisterChannel(new TcpClientChannel("server-start", null), false);
+        }
+
+        // The stand-in (on a new database made from CMSServer/Schema.sql) and the server on it, each from a copy of its
+        // folder on free ports, as the README starts them; stopped when disposed. The server's log when it started.
+        internal static IDisposable StartOnStandIn(out string port, out string log)
+        {
+            string sqlPort = FreePort();
+            port = FreePort();
+            string sqlDir = CopyProgram("stubs/SqlServer", "SqlServer.exe.config", "\"1433\"", "\"" + sqlPort + "\"");
+            string schema = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../CMSServer/Schema.sql"));
+            Process sql = Process.Start(new ProcessStartInfo("mono", "SqlServer.exe \"" + schema + "\"") { WorkingDirectory = sqlDir, UseShellExecute = false, RedirectStandardOutput = true });
+            sql.BeginOutputReadLine();
+            string dir = CopyProgram("CMSServer", "CMSServer.exe.config", "\"8090\"", "\"" + port + "\"", "localhost,1433;", "localhost," + sqlPort + ";");
+            Process server = Process.Start(new ProcessStartInfo("mono", "CMSServer.exe") { WorkingDirectory = dir, UseShellExecute = false, EnvironmentVariables = { ["MONO_IOMAP"] = "all" } });
+            log = WaitForLog(Path.Combine(dir, "CMSServer.log"), "Process Manager started successfully");
+            return new DesktopJobsTests.Restore(() =>
+            {
+                Stop(server, dir);
+                Stop(sql, sqlDir);
+            });
         }
 
         // With no database the server publishes its process sessions, pings its master and then waits at the database
@@ -114,16 +140,9 @@ namespace Program.Tests
         [Fact]
         public void TheServerStartsOnTheStandInDatabaseAndALogonIsRefusedByTheLicenceCheck()
         {
-            string sqlPort = FreePort(), port = FreePort();
-            string sqlDir = CopyProgram("stubs/SqlServer", "SqlServer.exe.config", "\"1433\"", "\"" + sqlPort + "\"");
-            string schema = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../CMSServer/Schema.sql"));
-            Process sql = Process.Start(new ProcessStartInfo("mono", "SqlServer.exe \"" + schema + "\"") { WorkingDirectory = sqlDir, UseShellExecute = false, RedirectStandardOutput = true });
-            sql.BeginOutputReadLine();
-            string dir = CopyProgram("CMSServer", "CMSServer.exe.config", "\"8090\"", "\"" + port + "\"", "localhost,1433;", "localhost," + sqlPort + ";");
-            Process server = Process.Start(new ProcessStartInfo("mono", "CMSServer.exe") { WorkingDirectory = dir, UseShellExecute = false, EnvironmentVariables = { ["MONO_IOMAP"] = "all" } });
-            try
+            string port, log;
+            using (StartOnStandIn(out port, out log))
             {
-                string log = WaitForLog(Path.Combine(dir, "CMSServer.log"), "Process Manager started successfully");
                 Assert.Contains("Established an initial connection to the database", log);
                 Assert.Contains("Running standalone upgrade", log);
                 Assert.Contains("URI: CMS.UserMgmtSession", log);
@@ -134,11 +153,6 @@ namespace Program.Tests
                 Assert.Equal("admin", users.GetUserByID(1).Name);
                 var refusal = Assert.Throws<NoLicenseLogonException>(() => users.Logon("admin", "admin", Environment.MachineName, "Program.Tests"));
                 Assert.Equal("No valid licence is installed on the server.", refusal.Message);
-            }
-            finally
-            {
-                Stop(server, dir);
-                Stop(sql, sqlDir);
             }
         }
     }
