@@ -106,9 +106,10 @@ namespace CMS.Ui.OutlookAPI
 			}
 		}
 
+		/// <summary>The last call's failure, as the text that follows its caller's own words (": ..."), else empty.</summary>
 		public string Error()
 		{
-			return error;
+			return error.Length == 0 ? error : ": " + error;
 		}
 
 		/// <summary>Forgets the recipients and attachments gathered.</summary>
