@@ -350,14 +350,13 @@ namespace CMS.Ui.Workflow.Activities
                 var childInst = WorkflowEngine.Instance.StartDynamic(inst.InstanceId, inst.SourceObject, u, new List<WorkflowInstanceUser>(), fileName);
                 WorkflowQueue childQueue = GetQueue(context, childInst.QueueName);
                 // A child workflow can finish before this activity subscribes to its queue; if its
-                // completion item is already queued it is consumed and the queue removed here,
-                // otherwise GetFeedbackCompleted is hooked up to wait for it. No handler is
-                // attached in the first case, so that child's completion never triggers the
-                // pending check.
+                // completion item is already queued, GetFeedbackCompleted is hooked up and the item
+                // is queued again so the handler runs the pending check for it. Otherwise
+                // GetFeedbackCompleted is hooked up to wait for it.
                 if (childQueue.Count > 0)
                 {
-                    childQueue.Dequeue();
-                    RemoveQueue(context, childInst.QueueName);
+                    childQueue.QueueItemAvailable += new EventHandler<QueueEventArgs>(GetFeedbackCompleted);
+                    childQueue.Enqueue(childQueue.Dequeue());
                 }
                 else
                 {
