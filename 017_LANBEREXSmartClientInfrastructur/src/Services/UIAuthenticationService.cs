@@ -171,6 +171,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Module.Services
 						// sign-in it reaches the caller after the exit has been requested.
 						throw FaultUtils.CreateFaultException(new AuthenticationFault());
 					}
+					return;
 				}
 			}
 
