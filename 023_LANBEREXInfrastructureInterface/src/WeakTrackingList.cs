@@ -423,6 +423,7 @@ namespace LANBEREX.Infrastructure.Interface
                     updated.Remove(entity);
                     StopMonitor(entity);
                 }
+                StopMonitor(entity);
                 OnEntityRemoved(entity);
                 deleted.Add(entity);
             }
