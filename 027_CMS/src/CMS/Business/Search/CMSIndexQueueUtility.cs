@@ -133,7 +133,10 @@ namespace CMS.Business.Search
                     if (queueData == null || queueData.Count == 0)
                     {
                         datainqueue.Reset();
-                        datainqueue.WaitOne();
+                        if (queueData.Count == 0)
+                        {
+                            datainqueue.WaitOne();
+                        }
                         if (!processQueue)
                         {
                             break;
