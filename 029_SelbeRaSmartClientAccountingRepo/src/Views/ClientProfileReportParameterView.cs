@@ -53,7 +53,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
         {
             // Unboxing fails unless EditValue holds a long, so call this only after
             // ValidateChildren has returned true.
-            var divisionId = (long)this.divisionLookUpEdit.EditValue;
+            var divisionId = this.divisionCheckEdit.Checked ? (long)this.divisionLookUpEdit.EditValue : 0;
             return new LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.ClientProfileReportCriteria
             {
                 DivisionID = divisionId,
@@ -67,9 +67,9 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             {
                 return false;
             }
-            // This rejects both the empty first entry (null) and any value that is not a boxed
-            // long, which keeps the cast in GetCriteria valid.
-            if (!(this.divisionLookUpEdit.EditValue is long))
+            // With its box ticked, this rejects both the empty first entry (null) and any value
+            // that is not a boxed long, which keeps the cast in GetCriteria valid.
+            if (this.divisionCheckEdit.Checked && !(this.divisionLookUpEdit.EditValue is long))
             {
                 return false;
             }
