@@ -420,12 +420,13 @@ namespace CMS.Ui.Forms.Doc
 
         /// <summary>
         /// Sets direct children only; deeper levels are reached because each child's own AfterCheck
-        /// runs this again. Children not loaded yet are not ticked, and the folder is expanded
-        /// afterwards, which may load them.
+        /// runs this again. The folder is expanded first, which may load its children, so they
+        /// are ticked too.
         /// </summary>
         private void CheckChildNodes(TreeNode node, bool checkState)
         {
             if (node == null || !CheckAllChildNodes) return;
+            node.Expand();
 
             foreach (TreeNode tn in node.Nodes)
             {
@@ -442,7 +443,6 @@ namespace CMS.Ui.Forms.Doc
                 }
 
             }
-            node.Expand();
         }
 
         private void OnBeforeNodeExpanded(object sender, TreeViewCancelEventArgs e)
