@@ -276,23 +276,16 @@ namespace CMS.Data.Workflow
                 }
 
                 // Save replaces an instance by deleting every row for its id in all four tables
-                // and inserting them again. The delete runs on its own connection with no
-                // transaction, so a failure after this point leaves the instance partly or wholly
-                // removed.
-                if (!Delete(wid))
-                {
-                    return false;
-                }
-
+                // and inserting them again. The deletes and inserts share one transaction, which
+                // is rolled back when the connection closes without a commit.
                 using (SqlConnection cn = ConnectionManager.NewConnection)
                 {
                     cn.Open();
-                    using (SqlCommand cm = new SqlCommand(string.Empty, cn))
+                    SqlTransaction tx = cn.BeginTransaction();
+                    Delete(wid.InstanceId, tx);
+                    using (SqlCommand cm = new SqlCommand(string.Empty, cn, tx))
                     {
-                        // subsourceobjectid and subsourceobjectattribute are not inserted, so each
-                        // saved row gets the column defaults, -1 and '', whatever the instance
-                        // held.
-                        cm.CommandText = "INSERT INTO WORKFLOWINSTANCE (instancename, instanceid, parentinstanceid, instanceownerid, xomlid, sourceobjectid, instancedate, instancestate, xomlversion, source_modelid) VALUES (@instancename, @instanceid, @parentinstanceid, @instanceownerid, @xomlid, @sourceobjectid, @instancedate, @instancestate, @xomlversion, @sourcemodelid)";
+                        cm.CommandText = "INSERT INTO WORKFLOWINSTANCE (instancename, instanceid, parentinstanceid, instanceownerid, xomlid, sourceobjectid, instancedate, instancestate, xomlversion, source_modelid, subsourceobjectid, subsourceobjectattribute) VALUES (@instancename, @instanceid, @parentinstanceid, @instanceownerid, @xomlid, @sourceobjectid, @instancedate, @instancestate, @xomlversion, @sourcemodelid, @subsourceobjectid, @subsourceobjectattribute)";
                         cm.Parameters.Add("@instancename", System.Data.SqlDbType.NVarChar, 75).Value = wid.Name;
                         cm.Parameters.Add("@instanceid", System.Data.SqlDbType.UniqueIdentifier).Value = wid.InstanceId;
                         cm.Parameters.Add("@parentinstanceid", System.Data.SqlDbType.UniqueIdentifier).Value = wid.ParentInstanceId;
@@ -306,6 +299,8 @@ namespace CMS.Data.Workflow
                         cm.Parameters.Add("@instancedate", System.Data.SqlDbType.Decimal, 18).Value = DateTimeUtil.ToDecimal(wid.Date);
                         cm.Parameters.Add("@instancestate", System.Data.SqlDbType.Int).Value = wid.State;
                         cm.Parameters.Add("@sourcemodelid", System.Data.SqlDbType.NVarChar, 100).Value = WorkflowSourceObjectBroker.Instance.GetModelId(wid.SourceObject);
+                        cm.Parameters.Add("@subsourceobjectid", System.Data.SqlDbType.Int).Value = wid.SubSourceObjectId;
+                        cm.Parameters.Add("@subsourceobjectattribute", System.Data.SqlDbType.NVarChar, 250).Value = wid.SubSourceObjectAttribute ?? string.Empty;
                         cm.ExecuteNonQuery();
                     }
 
@@ -314,7 +309,7 @@ namespace CMS.Data.Workflow
                     // caller's object.
                     wid = CMS.Business.DataDriven.EntityUtil.DeepCopy<WorkflowInstanceData>(wid);
 
-                    using (SqlCommand cm = new SqlCommand(string.Empty, cn))
+                    using (SqlCommand cm = new SqlCommand(string.Empty, cn, tx))
                     {
                         cm.CommandText = "INSERT INTO WORKFLOWINSTANCE_USER (instanceid, userid, userrole, useridref) VALUES (@instanceid, @userid, @userrole, @useridref)";
                         // Parameters are declared once with placeholder values and reassigned for
@@ -333,7 +328,7 @@ namespace CMS.Data.Workflow
                         }
                     }
 
-                    using (SqlCommand cm = new SqlCommand(string.Empty, cn))
+                    using (SqlCommand cm = new SqlCommand(string.Empty, cn, tx))
                     {
                         cm.CommandText = "INSERT INTO [WORKFLOWINSTANCE_BROADCASTUSER] ([instanceid], [broadcastid], [teammember], [userrole], [userroleid], [activityname], [userid]) VALUES (@instanceid, @broadcastid, @teammember, @userrole, @userroleid, @activityname, @userid)";
                         cm.Parameters.Add("@instanceid", System.Data.SqlDbType.UniqueIdentifier).Value = Guid.Empty;
@@ -358,7 +353,7 @@ namespace CMS.Data.Workflow
                         }
                     }
 
-                    using (SqlCommand cm = new SqlCommand(string.Empty, cn))
+                    using (SqlCommand cm = new SqlCommand(string.Empty, cn, tx))
                     {
                         cm.CommandText = "INSERT INTO WORKFLOWINSTANCE_ATTRIBUTE (instanceid, attributeid, attributevalue) VALUES (@instanceid, @attributeid, @attributevalue)";
                         cm.Parameters.Add("@instanceid", System.Data.SqlDbType.UniqueIdentifier).Value = Guid.Empty;
@@ -375,6 +370,7 @@ namespace CMS.Data.Workflow
                         }
                     }
 
+                    tx.Commit();
                     cn.Close();
                     return true;
                 }
@@ -395,48 +391,26 @@ namespace CMS.Data.Workflow
             }
         }
 
-        private bool Delete(WorkflowInstanceData wid)
-        {
-            return Delete(wid.InstanceId);
-        }
-
         /// <summary>
-        /// Removes the instance row and its user, broadcast and attribute rows. Each delete commits
-        /// on its own, and a missing id is not an error.
+        /// Removes the instance row and its user, broadcast and attribute rows inside the caller's
+        /// transaction. A missing id is not an error.
         /// </summary>
-        private bool Delete(Guid workflowInstanceId)
+        private void Delete(Guid workflowInstanceId, SqlTransaction transaction)
         {
-            try
+            using (SqlCommand cm = new SqlCommand(string.Empty, transaction.Connection, transaction))
             {
-                using (SqlConnection cn = ConnectionManager.NewConnection)
-                {
-                    using (SqlCommand cm = new SqlCommand(string.Empty, cn))
-                    {
-                        cm.Connection.Open();
+                cm.CommandText = "DELETE FROM WORKFLOWINSTANCE WHERE instanceid=@instanceid";
+                cm.Parameters.Add("@instanceid", System.Data.SqlDbType.UniqueIdentifier).Value = workflowInstanceId;
+                cm.ExecuteNonQuery();
 
-                        cm.CommandText = "DELETE FROM WORKFLOWINSTANCE WHERE instanceid=@instanceid";
-                        cm.Parameters.Add("@instanceid", System.Data.SqlDbType.UniqueIdentifier).Value = workflowInstanceId;
-                        cm.ExecuteNonQuery();
+                cm.CommandText = "DELETE FROM WORKFLOWINSTANCE_USER WHERE instanceid=@instanceid";
+                cm.ExecuteNonQuery();
 
-                        cm.CommandText = "DELETE FROM WORKFLOWINSTANCE_USER WHERE instanceid=@instanceid";
-                        cm.ExecuteNonQuery();
+                cm.CommandText = "DELETE FROM WORKFLOWINSTANCE_BROADCASTUSER WHERE instanceid=@instanceid";
+                cm.ExecuteNonQuery();
 
-                        cm.CommandText = "DELETE FROM WORKFLOWINSTANCE_BROADCASTUSER WHERE instanceid=@instanceid";
-                        cm.ExecuteNonQuery();
-
-                        cm.CommandText = "DELETE FROM WORKFLOWINSTANCE_ATTRIBUTE WHERE instanceid=@instanceid";
-                        cm.ExecuteNonQuery();
-
-                        cm.Connection.Close();
-                    }
-                }
-
-                return true;
-            }
-            catch (Exception e)
-            {
-                CMSLogger.Logger.Error(e);
-                return false;
+                cm.CommandText = "DELETE FROM WORKFLOWINSTANCE_ATTRIBUTE WHERE instanceid=@instanceid";
+                cm.ExecuteNonQuery();
             }
         }
 
@@ -526,18 +500,28 @@ namespace CMS.Data.Workflow
                         }
 
                         // This second query adds instances whose source is an 'oe.doc' record
-                        // whose [document].[info_id_fk] equals infoID. These rows are appended
-                        // without ToCompleteWorkflowInstanceData, so they lack users, broadcast
-                        // users, attributes and requests. An instance matched by both queries
-                        // appears twice.
+                        // whose [document].[info_id_fk] equals infoID. Instances already in the
+                        // list are skipped, and the added ones are completed once the reader is
+                        // closed.
                         cm.CommandText = "SELECT [workflowinstance].*, [instancestate].[uidinstanceid] FROM WORKFLOWINSTANCE LEFT JOIN [instancestate] ON [workflowinstance].[instanceid] = [instancestate].[uidInstanceID] INNER JOIN [document] ON [document].[id] = [workflowinstance].[sourceobjectid] AND [document].[info_id_fk]=@sourceobjectid AND [workflowinstance].[source_modelid]='oe.doc'";
+                        int docStart = retList.Count;
                         reader = cm.ExecuteReader();
                         while (reader.Read())
                         {
                             WorkflowInstanceData wid = ToWorkflowInstanceData(reader);
-                            if (wid != null)
+                            if (wid != null && !retList.Any(w => w.InstanceId == wid.InstanceId))
                             {
                                 retList.Add(wid);
+                            }
+                        }
+                        reader.Close();
+
+                        for (int i = docStart; i < retList.Count; i++)
+                        {
+                            WorkflowInstanceData wid = ToCompleteWorkflowInstanceData(retList[i]);
+                            if (wid != null)
+                            {
+                                retList[i] = wid;
                             }
                         }
 
