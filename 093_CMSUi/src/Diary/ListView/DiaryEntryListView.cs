@@ -76,7 +76,9 @@ namespace CMS.Ui.Diary.ListView
 
 					foreach ( IInfo info in attachedInfos )
 					{
-						this.Items.Add ( new AttachmentListViewItem( info, entry) );
+						AttachmentListViewItem item = new AttachmentListViewItem( info, entry );
+						item.Tag = info;
+						this.Items.Add ( item );
 					}
 				}
 			}
