@@ -227,9 +227,9 @@ namespace CMS.Ui.Forms
 
 		private void OnBeforeAccordionElementExpanded(object sender, ExpandStateChangingEventArgs e)
         {
-			// The state in NewState is checked against Collapsed, so this runs when a collapsed
+			// NewState is the state the element is moving to, so this runs when a collapsed
 			// element is about to open; re-expanding the current element does nothing.
-			if (e.NewState != DevExpress.XtraBars.Navigation.AccordionElementState.Collapsed || !this.lookup.ContainsKey(e.Element) || currentElement == e.Element) return;
+			if (e.NewState != DevExpress.XtraBars.Navigation.AccordionElementState.Expanded || !this.lookup.ContainsKey(e.Element) || currentElement == e.Element) return;
 
             try
             {
