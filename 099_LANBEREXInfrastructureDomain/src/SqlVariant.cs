@@ -57,31 +57,37 @@ namespace LANBEREX.Infrastructure.Domain
                 if (value is string)
                 {
                     // Store string
+                    Value = null;
                     StringValue = (string)value;
                 }
                 else if (value is bool?)
                 {
                     // Store boolean
+                    Value = null;
                     BooleanValue = (bool?)value;
                 }
                 else if (value is DateTime?)
                 {
                     // Store date/time
+                    Value = null;
                     DateTimeValue = (DateTime?)value;
                 }
                 else if (value is long?)
                 {
                     // Store long 
+                    Value = null;
                     IntegerValue = (long?)value;
                 }
                 else if (value is int?)
                 {
                     // Store int
+                    Value = null;
                     IntegerValue = (long?)(int?)value;
                 }
                 else if (value is decimal?)
                 {
                     // Store decimal
+                    Value = null;
                     DecimalValue = (decimal?)value;
                 }
                 else
