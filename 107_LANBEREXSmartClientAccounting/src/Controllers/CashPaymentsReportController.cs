@@ -29,6 +29,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
                 NumberSequence numberSequence = BusinessCoreService.GetNumberSequenceByName(key);
                 // Stores the last page number printed. For example, start page 5 with 3 pages
                 // stores 7.
+                _report.CreateDocument();
                 numberSequence.Value = (long)(_report.Pages.Count + _reportData.StartPage.Value - 1);
                 BusinessCoreService.SaveNumberSequence(numberSequence);
             }
