@@ -388,12 +388,12 @@ namespace LANBEREX.SmartClient.Accounting
             // Show is modal and blocks until the selector closes. Only then are its values read.
             this.WorkItem.Workspaces["ModalWindows"].Show(unmatchedBankTransactionSelectorView, smartPartInfo);
 
-            // The account and journal are copied even when the dialog is cancelled.
-            _presenter.AccountId = unmatchedBankTransactionSelectorView.AccountId;
-            _presenter.JournalId = unmatchedBankTransactionSelectorView.JournalId;
-
             if (unmatchedBankTransactionSelectorView.Result == DialogResult.OK)
             {
+                // The account and journal are copied only when the dialog is confirmed.
+                _presenter.AccountId = unmatchedBankTransactionSelectorView.AccountId;
+                _presenter.JournalId = unmatchedBankTransactionSelectorView.JournalId;
+
                 // A null setting counts as not side-by-side. SwitchedToSideBySideMode is true only
                 // on a change from off to on.
                 bool switchMode = _presenter.SideBySideReconciliation ?? false;
@@ -459,15 +459,15 @@ namespace LANBEREX.SmartClient.Accounting
                 _dataList.ForEach(t => t.PostingMethod = t.IsMatched ? BankPostingAction.Matched : BankPostingAction.Post);
             }
 
-            if (loadFromFile == true)
-                await _presenter.SaveToUnmatched(_dataList.Where(a => a.PostingMethod == BankPostingAction.Post).Select(a => a.Inner).ToDictionary(s => s, s => (long?)null));
-
+            importBarButton.Enabled = false;
             try
             {
+                if (loadFromFile == true)
+                    await _presenter.SaveToUnmatched(_dataList.Where(a => a.PostingMethod == BankPostingAction.Post).Select(a => a.Inner).ToDictionary(s => s, s => (long?)null));
+
                 // Matched rows are stored together with their chosen journal entry ID.
                 await _presenter.SaveToUnmatched(_dataList.Where(a => a.PostingMethod == BankPostingAction.Matched).ToDictionary(s => s.Inner, s => s.MatchedJournalEntryID));
 
-                importBarButton.Enabled = false;
                 // Grid refreshes are paused while posting updates many rows. The finally block
                 // turns them back on and rebinds the grid, even if posting throws.
                 _dataList.RaiseListChangedEvents = false;
