@@ -429,7 +429,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                                             stg.FeesMaximum,
                                             stg.AdjustToValue ? "Y" : "N",
                                             templateSource.FirstOrDefault(y => y.Variation == stg.TemplateID)?.DisplayName,
-                                            stg.Description);
+                                            EscapeCsvValue(stg.Description));
                 csv.AppendLine(newLine);
 
                 if (stg.ChildStages.Any())
@@ -447,7 +447,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                                                 t.StageName.Replace(",", string.Empty),
                                                 activityType,
                                                 billingGrade,
-                                                t.JobTitle,
+                                                EscapeCsvValue(t.JobTitle),
                                                 t.EstimatedHours,
                                                 disbursementCategory,
                                                 t.EstimatedDisbursements);
@@ -476,6 +476,16 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     MessageBoxIcon.Error);
 
             }
+        }
+
+        private static string EscapeCsvValue(string value)
+        {
+            if (string.IsNullOrEmpty(value) || value.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0)
+            {
+                return value;
+            }
+
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
 
         private void importPlanButton_Click(object sender, EventArgs e)
