@@ -55,7 +55,7 @@ namespace LANBEREX.SmartClient.Accounting
             loadDataPopupMenu = new PopupMenu(components);
             loadBarButton = new BarButtonItem { Caption = "Load", ButtonStyle = BarButtonStyle.DropDown, ActAsDropDown = true, DropDownControl = loadDataPopupMenu };
             unmatchedBarButton = new BarButtonItem { Caption = "Unmatched" };
-            importBarButton = new BarButtonItem { Caption = "Import", Enabled = false };
+            importBarButton = new BarButtonItem { Caption = "Import" };
             historyBarButton = new BarButtonItem { Caption = "History" };
             printListingBarButtonItem = new BarButtonItem { Caption = "Print Listing" };
             bankRibbonPageGroup.ItemLinks.AddRange(new BarItem[] { loadBarButton, unmatchedBarButton, importBarButton, historyBarButton, printListingBarButtonItem });
