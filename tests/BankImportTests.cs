@@ -63,6 +63,8 @@ namespace Program.Tests
             Guid rent = Guid.Empty;
             IList<BankFeedTransactionPosting> posted = null;
             var unmatched = new Dictionary<BankFeedTransactionData, long?>();
+            int postings = 0;
+            var saving = new System.Threading.ManualResetEventSlim();
             var root = new WorkItem();
             root.Services.Add<IAccountingService>(Service<IAccountingService>.Of((m, a) =>
                 m == "FindJournals" ? new[] { new JournalAggregate { Journal = journal } }
@@ -83,8 +85,11 @@ namespace Program.Tests
                     a[3] = new List<BankFeedNewPostingMatch>();
                 }
                 if (m == "SaveUnmatchedBankFeedEntries")
-                    foreach (var entry in (Dictionary<BankFeedTransactionData, long?>)a[0]) unmatched.Add(entry.Key, entry.Value);
-                if (m == "SaveCashbookMatches") posted = (IList<BankFeedTransactionPosting>)a[0];
+                {
+                    saving.Wait(5000);
+                    foreach (var entry in (Dictionary<BankFeedTransactionData, long?>)a[0]) unmatched[entry.Key] = entry.Value;
+                }
+                if (m == "SaveCashbookMatches") { posted = (IList<BankFeedTransactionPosting>)a[0]; postings++; }
                 return m == "SaveCashbookMatches" ? new List<BankFeedTransactionPostingResult>() : null;
             }));
             root.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Of((m, a) =>
@@ -119,8 +124,17 @@ namespace Program.Tests
             Assert.Equal(LodgementUpdateType.Clear, received.LodgementUpdate.Action);
             Assert.Equal(3L, received.LodgementUpdate.Payment.PaymentMethodID);
 
-            ((BarButtonItem)view.GetType().GetField("importBarButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).PerformClick();
+            var import = (BarButtonItem)view.GetType().GetField("importBarButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+            Assert.True(import.Enabled);
+            import.PerformClick();
+            // Clicked again while the first import still saves, which a disabled button does not take.
+            if (import.Enabled) import.PerformClick();
+            saving.Set();
             for (int i = 0; i < 500 && posted == null; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+            for (int i = 0; i < 50; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+
+            Assert.Equal(1, postings);
+            Assert.True(import.Enabled);
 
             Assert.Null(unmatched.Single(u => u.Key.BankTransactionID != rent).Value);
             Assert.Equal(500L, unmatched.Single(u => u.Key.BankTransactionID == rent).Value);
