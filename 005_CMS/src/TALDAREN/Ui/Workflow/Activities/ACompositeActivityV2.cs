@@ -949,7 +949,7 @@ namespace CMS.Ui.Workflow.Activities
                 // The change event is fired only after a successful update; a failed update is
                 // tracked but still returns true, so callers see false only when no field could be
                 // found.
-                if (((ICaseMgmtSession)DDCaseMgmtSession.Session).Update(ref caseInfo, updateBy))
+                if (DDCaseMgmtSession.Session.Update(ref caseInfo, updateBy))
                 {
                     NotificationMgmtSession eventSession = WorkflowInstanceDataManager.Instance.EventSession;
                     ObjectEventArgs eventArgs = new ObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, new CaseInfoDescriptor(caseInfo as CMS.Business.DataDriven.Case.IDataDrivenCaseInfo), updateBy.ID);
