@@ -39,7 +39,7 @@ namespace CMS.EvlaLin.UI.Views
                 int? evlalinID = IntegrationService.GetJalravelID("Matter", e.Data.MatterID);
                 if (evlalinID != null && Explorer.InfoDes == null)
                 {
-                    Explorer.InfoDes = ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseDescriptorById(evlalinID.Value);
+                    Explorer.InfoDes = DDCaseMgmtSession.Session.GetCaseDescriptorById(evlalinID.Value);
                     Explorer.LoadExplorer();
                     Explorer.LoadPreferences("documentExplorerList");
                 }
