@@ -43,7 +43,7 @@ namespace CMS.Business.DataDriven.Prospects
                 // FSID -1 and the source InfoID make the new entry point at the existing document
                 // rather than a stored copy.
                 shortcutInfo.FSID = -1;
-                shortcutInfo = (IDocumentShortcutInfo)DocumentMgmtSessionSingleton.MasterSession.CreateShortcut(shortcutInfo, null);
+                shortcutInfo = DocumentMgmtSessionSingleton.MasterSession.CreateShortcut(shortcutInfo, null);
 
                 entities.Add(shortcutInfo);
             }
