@@ -286,7 +286,7 @@ namespace CMS.Ui.User.Wizards
             }
 
             // Keep the object returned through ref so that User reflects the created record.
-            this.userInfo = (CMS.Business.User.IUserInfo)userInfo;
+            this.userInfo = userInfo;
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
 
             return true;
@@ -312,7 +312,7 @@ namespace CMS.Ui.User.Wizards
 				return false;
 			}
 
-            this.userInfo = (CMS.Business.User.IUserInfo)userInfo;
+            this.userInfo = userInfo;
 
             return true;
         }
