@@ -152,7 +152,7 @@ namespace CMS.Business.Tags
             }
             if (infoDes is ICaseInfoDescriptor)
             {
-                return ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseByCaseID(infoDes.ID) as IDataDrivenInfo;
+                return DDCaseMgmtSession.Session.GetCaseByCaseID(infoDes.ID) as IDataDrivenInfo;
             }
             if (infoDes is IClientInfoDescriptor)
             {
