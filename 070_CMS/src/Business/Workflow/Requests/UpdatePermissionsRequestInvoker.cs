@@ -55,7 +55,7 @@ namespace CMS.Business.Workflow.Requests
                 LANBEREX.Infrastructure.Domain.Client client = null;
                 var clientID = IntegrationService.GetEvlaLinID("Client", requestInfo.SourceObject.ID);
                 var clientAggregate = BusinessCoreService.GetClient(clientID.Value);
-                client = (LANBEREX.Infrastructure.Domain.Client)EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Client>(clientAggregate);
+                client = EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Client>(clientAggregate);
                 UpdateClientPermission(client, message.SecurityEntity.SecurityGuid.Value, message.AddOrRemove);
             }
             return true;
