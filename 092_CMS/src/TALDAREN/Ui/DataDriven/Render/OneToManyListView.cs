@@ -700,7 +700,7 @@ namespace CMS.Ui.DataDriven.Render
         {
             ColumnHeader header = listView2.Columns[e.ColumnIndex];
 
-            foreach (CMSMenuCommand menuItem in ((MyListView)listView2).columnMenuCommands)
+            foreach (CMSMenuCommand menuItem in listView2.columnMenuCommands)
             {
                 if (menuItem.Tag == header)
                 {
