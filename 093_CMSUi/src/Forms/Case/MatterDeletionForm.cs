@@ -503,7 +503,7 @@ namespace CMS.Ui.Forms.Case
                         return;
                     }
 
-                    IDataDrivenCaseInfo caseInfo = (CMS.Business.Case.DDCaseMgmtSession.Session as IDataDrivenCaseMgmtSession).GetCaseByCaseID(rowInfo.ID, null, false, true);
+                    IDataDrivenCaseInfo caseInfo = CMS.Business.Case.DDCaseMgmtSession.Session.GetCaseByCaseID(rowInfo.ID, null, false, true);
                     if (caseInfo == null) continue;
                     // make sure the matter status is completed
                     var result = EntityUtil.GetAttribute("Matter Status", caseInfo);
