@@ -1717,7 +1717,7 @@ namespace LANBEREX.SmartClient.Accounting
 			}
 			else if (transaction.LedgerEntries != null && transaction.LedgerEntries.Count > 0 && ((transaction.LedgerEntries.First() as FormattedLedgerEntry) != null) && ((transaction.LedgerEntries.First() as FormattedLedgerEntry).Matter != null))
 			{
-				reportContext.State[ReportContext.DivisionID] = (transaction.LedgerEntries.FirstOrDefault() as FormattedLedgerEntry).Matter.DivisionID;
+				reportContext.State[ReportContext.DivisionID] = transaction.LedgerEntries.FirstOrDefault().Matter.DivisionID;
 			}
 
             // All events for the transaction are requested in a single page of up to int.MaxValue,
