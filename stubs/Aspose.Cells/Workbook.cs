@@ -480,7 +480,7 @@ namespace Aspose.Cells
             get
             {
                 int last = 0;
-                foreach (IRow row in worksheet.Sheet) last = Math.Max(last, (int)row.LastCellNum);
+                foreach (IRow row in worksheet.Sheet) last = Math.Max(last, row.LastCellNum);
                 return last;
             }
         }
