@@ -67,7 +67,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             viewInfo = new GridViewInfo(this);
             appearance.Changed += (s, e) => Invalidate();
-            ((GridOptionsView)OptionsView).Changed += (s, e) => LayoutChanged();
+            OptionsView.Changed += (s, e) => LayoutChanged();
         }
 
         public GridView(GridControl ownerGrid) : this() { GridControl = ownerGrid; }
