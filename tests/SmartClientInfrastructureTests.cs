@@ -423,7 +423,7 @@ namespace Program.Tests
 
             workspace.Show(toDoBar);
 
-            var shown = (System.Collections.IList)((BindingSource)typeof(IxmeVex.Infrastructure.Client.Views.NotificationListView)
+            var shown = ((BindingSource)typeof(IxmeVex.Infrastructure.Client.Views.NotificationListView)
                 .GetField("notificationsBindingSource", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(toDoBar)).List;
             Assert.Equal(notes.Select(n => n.NotificationID), shown.Cast<IxmeVex.Infrastructure.Client.Interface.UINotification>().Select(n => n.NotificationID));
             ((SimpleButton)typeof(IxmeVex.Infrastructure.Client.Views.NotificationListView)
