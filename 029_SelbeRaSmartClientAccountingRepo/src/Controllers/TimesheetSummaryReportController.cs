@@ -268,11 +268,11 @@ namespace SelbeRa.SmartClient.Accounting.Report.Controllers
                         // blank days show nothing rather than 0.
                         if (Math.Round(values[c],2) > 0)
                             amntn = Math.Round(values[c],2);
-                        var hoffBa = worksheet.Cells[row, col + 2 + c];
-                        hoffBa.PutValue(amntn);
-                        var hoffBatyle = hoffBa.GetStyle();
-                        hoffBatyle.HorizontalAlignment = TextAlignmentType.Right;
-                        hoffBa.SetStyle(hoffBatyle);
+                        var dayCell = worksheet.Cells[row, col + 2 + c];
+                        dayCell.PutValue(amntn);
+                        var dayCellStyle = dayCell.GetStyle();
+                        dayCellStyle.HorizontalAlignment = TextAlignmentType.Right;
+                        dayCell.SetStyle(dayCellStyle);
                     }
                     // When there are no non-zero days, the average is 0 to avoid a division by
                     // zero.

@@ -130,28 +130,28 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // The matter credit note is posted first. The invoice allocation and the purchase
             // debit are applied after it as separate service calls.
-            TransactionAggregate bathsTx = matterId > 0 ? AccountingService.IssueCreditNoteToMatter(creditNote.IssueDate, matterId, creditNote.Description, creditNote.Amount, creditNote.TaxCode, creditNote.Tax) : null;
-            FormattedTransaction baths = new FormattedTransaction(this.EntityTranslatorService.Translate<Transaction>(bathsTx));
+            TransactionAggregate creditNoteTx = matterId > 0 ? AccountingService.IssueCreditNoteToMatter(creditNote.IssueDate, matterId, creditNote.Description, creditNote.Amount, creditNote.TaxCode, creditNote.Tax) : null;
+            FormattedTransaction creditNoteTransaction = new FormattedTransaction(this.EntityTranslatorService.Translate<Transaction>(creditNoteTx));
 
-            FormattedTransaction bats = null;
+            FormattedTransaction allocationTransaction = null;
             if (targetInvoice != null)
             {
                 // A null description is sent as an empty string.
                 var tx = this.AccountingService.ApplyCreditsToInvoice(
                     creditNote.IssueDate, targetInvoice.InvoiceID,
                     false, creditNote.Amount + creditNote.Tax, creditNote.Description ?? string.Empty);
-                bats = new FormattedTransaction(this.EntityTranslatorService.Translate<Transaction>(this.AccountingService.GetTransactionDetails(tx)));
+                allocationTransaction = new FormattedTransaction(this.EntityTranslatorService.Translate<Transaction>(this.AccountingService.GetTransactionDetails(tx)));
                 // The printed document is the allocation transaction, or the credit note
                 // transaction when there is no allocation. Printing happens only for invoice
                 // targets.
-                this.ActionCatalog.Execute("O:Accounting.PrintTransactionDocument", this.WorkItem, this, new PrintTransactionDocumentTarget() { Transactions = new[] { bats ?? baths } });
+                this.ActionCatalog.Execute("O:Accounting.PrintTransactionDocument", this.WorkItem, this, new PrintTransactionDocumentTarget() { Transactions = new[] { allocationTransaction ?? creditNoteTransaction } });
             } else if (targetDisbursementSet != null)
             {
                 // For a purchase, the gross amount is applied as a debit with no description.
-                bats = new FormattedTransaction(this.EntityTranslatorService.Translate<Transaction>(AccountingService.ApplyDebitsToPurchase(creditNote.IssueDate, targetDisbursementSet.DisbursementSetID, creditNote.Amount + creditNote.Tax, null)));
+                allocationTransaction = new FormattedTransaction(this.EntityTranslatorService.Translate<Transaction>(AccountingService.ApplyDebitsToPurchase(creditNote.IssueDate, targetDisbursementSet.DisbursementSetID, creditNote.Amount + creditNote.Tax, null)));
             }
             // fire event so that others can update (e.g. the timeline results for a matter)
-            var lecea = new LedgerEntryCommittedEventArgs(ChangedEventType.Added, baths.LedgerEntries.Where(le => le != null).Select(le => le.Inner).FirstOrDefault());
+            var lecea = new LedgerEntryCommittedEventArgs(ChangedEventType.Added, creditNoteTransaction.LedgerEntries.Where(le => le != null).Select(le => le.Inner).FirstOrDefault());
             // This is published globally so presenters outside this work item can refresh. The
             // view closes only after the event fires.
             this.WorkItem.EventTopics["event://LANBEREX.Accounting/LedgerEntryCommitted"].Fire(this, lecea, null, PublicationScope.Global);

@@ -3327,25 +3327,25 @@ namespace CMS.Business.DataDriven
 						}
 					}
 
-					IDataDrivenInfo fackWinger=DataDrivenEntityPersistence.Instance.FindByPrimaryKey(aggrModel,involvement.Id,null,true,/*hooks*/false);
+					IDataDrivenInfo aggregatorEntity=DataDrivenEntityPersistence.Instance.FindByPrimaryKey(aggrModel,involvement.Id,null,true,/*hooks*/false);
 
-					if (fackWinger==null)
+					if (aggregatorEntity==null)
 					{
 						return null;
 					}
 
 
-					CMSLogger.Logger.Debug(string.Format("PQ: EntityProcessQueue-EditAggregators reloaded {0}:{1}",fackWinger.ID,fackWinger.ModelId));
+					CMSLogger.Logger.Debug(string.Format("PQ: EntityProcessQueue-EditAggregators reloaded {0}:{1}",aggregatorEntity.ID,aggregatorEntity.ModelId));
 
 
-					IDataDrivenAttribute attribute=EntityUtil.GetAttribute(aggrAttrMdl.Name,fackWinger);
+					IDataDrivenAttribute attribute=EntityUtil.GetAttribute(aggrAttrMdl.Name,aggregatorEntity);
 
 					if (attribute==null)
 					{
 						return null;
 					}
 
-					foreach (IDataDrivenAttribute att in fackWinger.Attributes)
+					foreach (IDataDrivenAttribute att in aggregatorEntity.Attributes)
 					{
 						att.IsDirty=false;
 					}
@@ -3354,9 +3354,9 @@ namespace CMS.Business.DataDriven
 					attribute.Value=new OneToManyCollection(InfoBase.INVALID_ID);
 
 					//Stop the re-entrant loop thing.
-					if (fackWinger is ADataDrivenInfo)
+					if (aggregatorEntity is ADataDrivenInfo)
 					{
-						(fackWinger as ADataDrivenInfo).Updating=(fackWinger as ADataDrivenInfo).DBUpdating=false;
+						(aggregatorEntity as ADataDrivenInfo).Updating=(aggregatorEntity as ADataDrivenInfo).DBUpdating=false;
 					}
 
 					OneToManyCollection list=new OneToManyCollection(aggregatorId)
@@ -3370,21 +3370,21 @@ namespace CMS.Business.DataDriven
 
 					if (dependencyAttributes.Count==0)
 					{
-						EntityContextPersistence.Instance.Update(aggrModel.ID,entityInfo.ID,fackWinger.ID,fackWinger.Name);
+						EntityContextPersistence.Instance.Update(aggrModel.ID,entityInfo.ID,aggregatorEntity.ID,aggregatorEntity.Name);
 
-						return fackWinger;
+						return aggregatorEntity;
 					}
 
-					foreach (IDataDrivenAttribute att in fackWinger.Attributes)
+					foreach (IDataDrivenAttribute att in aggregatorEntity.Attributes)
 					{
 						if (EntityUtil.IsAttribute(dependencyAttributes,att,false) && att!=attribute && !string.IsNullOrEmpty(att.Model.SqlName) && att.IsDirty)
 						{
-							if (fackWinger is ADataDrivenInfo)
+							if (aggregatorEntity is ADataDrivenInfo)
 							{
-								(fackWinger as ADataDrivenInfo).EndUpdate();
+								(aggregatorEntity as ADataDrivenInfo).EndUpdate();
 							}
 
-							return fackWinger;
+							return aggregatorEntity;
 						}
 					}
 

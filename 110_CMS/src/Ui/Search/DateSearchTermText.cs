@@ -84,13 +84,13 @@ namespace CMS.Ui.Search
                 try
                 {
                     // Parse date values.
-                    int firstAseccorBracket = value.IndexOf("[", 0);
-                    int firstDesccorBracket = value.IndexOf("]", firstAseccorBracket);
-                    startDateEdit.DateTime = DateTime.Parse(value.Substring(firstAseccorBracket + 1, firstDesccorBracket - (firstAseccorBracket + 1))).Date;
+                    int openBracket = value.IndexOf("[", 0);
+                    int closeBracket = value.IndexOf("]", openBracket);
+                    startDateEdit.DateTime = DateTime.Parse(value.Substring(openBracket + 1, closeBracket - (openBracket + 1))).Date;
 
-                    firstAseccorBracket = value.IndexOf("[", firstDesccorBracket);
-                    firstDesccorBracket = value.IndexOf("]", firstAseccorBracket);
-                    endDateEdit.DateTime = DateTime.Parse(value.Substring(firstAseccorBracket + 1, firstDesccorBracket - (firstAseccorBracket + 1))).Date;
+                    openBracket = value.IndexOf("[", closeBracket);
+                    closeBracket = value.IndexOf("]", openBracket);
+                    endDateEdit.DateTime = DateTime.Parse(value.Substring(openBracket + 1, closeBracket - (openBracket + 1))).Date;
                 }
                 catch (Exception e)
                 {

@@ -154,10 +154,10 @@ namespace CMS.Ui.Workflow.Activities
 
                 // Title and Description go through text substitution against the source object;
                 // index 0 is the title and index 1 the description, so the list order matters.
-                var toTretify = new List<string> { Title, Description };
-                toTretify = CMS.Business.DataDriven.Archive.DocumentLibraryUtil.Instance.TextSubstitution(instance.SourceObject, toTretify);
-                string title = toTretify[0];
-                string description = toTretify[1];
+                var substitutions = new List<string> { Title, Description };
+                substitutions = CMS.Business.DataDriven.Archive.DocumentLibraryUtil.Instance.TextSubstitution(instance.SourceObject, substitutions);
+                string title = substitutions[0];
+                string description = substitutions[1];
 
                 // Only clients and matters carry permissions here; for any other source object the
                 // step records a history entry and closes.

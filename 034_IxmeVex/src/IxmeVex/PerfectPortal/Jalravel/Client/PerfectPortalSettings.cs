@@ -70,7 +70,7 @@ namespace IxmeVex.PerfectPortal.Jalravel.Client
         private DevExpress.XtraEditors.Repository.RepositoryItemComboBox categoryInstanceComboBox;
 
         private List<PerfectPortalSetting> perfectPortalUsers;
-        private List<UserInfo> lorraNoUsers;
+        private List<UserInfo> activeUsers;
         private DevExpress.XtraEditors.Repository.RepositoryItemComboBox perfectPortalUserComboBox;
         private DevExpress.XtraEditors.Repository.RepositoryItemComboBox userComboBox;
 
@@ -329,14 +329,14 @@ namespace IxmeVex.PerfectPortal.Jalravel.Client
             }
 
             // Load IxmeVex Users
-            lorraNoUsers = IteratorUtil.GetAllAndRelease(UserMgmtSession.GetAllActiveUsers()).Cast<UserInfo>().ToList();
+            activeUsers = IteratorUtil.GetAllAndRelease(UserMgmtSession.GetAllActiveUsers()).Cast<UserInfo>().ToList();
 
-            lorraNoUsers.Sort((x, y) =>
+            activeUsers.Sort((x, y) =>
             {
                 return x.FriendlyName.CompareTo(y.FriendlyName);
             });
 
-            foreach (var user in lorraNoUsers)
+            foreach (var user in activeUsers)
             {
                 userComboBox.Items.Add(user.FriendlyName);
             }
@@ -782,7 +782,7 @@ namespace IxmeVex.PerfectPortal.Jalravel.Client
             // ID in Setting. ValidateRow tests Setting for this reason.
             if (e.Column.FieldName == Category)
             {
-                var user = lorraNoUsers.Where(s => s.FriendlyName == e.Value.ToString()).FirstOrDefault();
+                var user = activeUsers.Where(s => s.FriendlyName == e.Value.ToString()).FirstOrDefault();
 
                 foreach (var perfectPortalSetting in perfectPortalUsers.Where(s => s.Category == e.Value.ToString()))
                 {

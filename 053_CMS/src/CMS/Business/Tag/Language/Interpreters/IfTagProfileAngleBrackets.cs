@@ -184,9 +184,9 @@ namespace CMS.Business.Tag.Language.Interpreters
 				while (i < everything.Length)
 				{
 					int colon = everything.IndexOf(TRUEE, i) ;
-					int chihuahua = everything.IndexOf (TRUEEPROTECTED, i) ;
+					int escapedColon = everything.IndexOf (TRUEEPROTECTED, i) ;
 
-					if (chihuahua != -1 && colon == chihuahua + 1)
+					if (escapedColon != -1 && colon == escapedColon + 1)
 					{
 						i = colon + 1 ;
 					}
