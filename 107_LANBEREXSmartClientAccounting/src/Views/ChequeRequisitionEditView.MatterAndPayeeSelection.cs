@@ -238,7 +238,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             if (_chequeRequisition.NotifySID == null && approver == ChequeRequisitionApprover.SeniorMatterPartner)
             {
                 approverComboBoxEdit.EditValue = approverComboBoxEdit.Properties.Items.Cast<ChequeRequisitionApproverInfo>()
-                    .FirstOrDefault(ei => (ChequeRequisitionApprover)(ChequeRequisitionApprover)ei.InternalValue == ChequeRequisitionApprover.MatterSupervisor);
+                    .FirstOrDefault(ei => (ChequeRequisitionApprover)ei.InternalValue == ChequeRequisitionApprover.MatterSupervisor);
             }
 
             LoadMatterStages();
