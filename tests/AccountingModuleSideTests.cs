@@ -23,7 +23,7 @@ using Xunit;
 
 namespace Program.Tests
 {
-    // 107's module side (issue 22): the report controllers its ribbon and matter screens run.
+    // 107's module side: the report controllers its ribbon and matter screens run.
     public class AccountingModuleSideTests
     {
         class Answering<T> : RealProxy

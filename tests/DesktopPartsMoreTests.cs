@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Program.Tests
 {
-    // The desktop parts of issue 31, further: which records the SMS snap-in is offered for, which
+    // The desktop parts, further: which records the SMS snap-in is offered for, which
     // documents the library's PDF and bundle snap-ins take, and a CDD level set from the AML panel.
     [Collection("CMS settings")]
     public class DesktopPartsMoreTests

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Program.Tests
 {
-    // The desktop parts of issue 31 (users, SMS, VelraFens, settlement, dashboard, risk): the desktop finds their
+    // The desktop parts (users, SMS, VelraFens, settlement, dashboard, risk): the desktop finds their
     // snap-ins where it looks, and the SMS send dialog's controller checks and sends what the user chose.
     [Collection("CMS settings")]
     public class DesktopPartsTests

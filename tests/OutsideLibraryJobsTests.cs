@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Program.Tests
 {
-    // Jobs that run through the outside-library stand-ins in stubs/ (issue 10).
+    // Jobs that run through the outside-library stand-ins in stubs/.
     public class OutsideLibraryJobsTests
     {
         // 101: the Excel add-in's check-in/check-out button and document id, read from the workbook that

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Program.Tests
 {
-    // The iManage cloud integration (011, 088) with no iManage server on this machine (issue 12).
+    // The iManage cloud integration (011, 088) with no iManage server on this machine.
     public class iManageCloudTests
     {
         // A local address that nothing listens on.
