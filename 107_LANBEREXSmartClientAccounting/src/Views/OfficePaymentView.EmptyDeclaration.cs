@@ -1,7 +1,0 @@
-namespace LANBEREX.SmartClient.Accounting.Views
-{
-
-    public partial class OfficePaymentView : RecordPaymentView, IOfficePaymentView
-    {
-    }
-}
