@@ -125,6 +125,10 @@ namespace IxmeVex.Infrastructure.Interface
         {
         }
 
+        protected NotificationException(SerializationInfo info, StreamingContext context) : base(info, context)
+        {
+        }
+
     }
 
 
