@@ -60,11 +60,14 @@ namespace CMS.Business.Workflow
 				return true;
 			}
 			
-			string userRoleFilename = string.Format("{0}\\{1}.userrole", path, userRole);
-			if(!FileSystemLayer.FileExists(userRoleFilename))
+			foreach (string role in userRole.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
 			{
-				FileSystemLayer.GetOrCreateDirectory(Path.GetDirectoryName(userRoleFilename));
-				FileSystemLayer.CreateFile(userRoleFilename).Close();
+				string userRoleFilename = string.Format("{0}\\{1}.userrole", path, role.Trim());
+				if(!FileSystemLayer.FileExists(userRoleFilename))
+				{
+					FileSystemLayer.GetOrCreateDirectory(Path.GetDirectoryName(userRoleFilename));
+					FileSystemLayer.CreateFile(userRoleFilename).Close();
+				}
 			}
 
 			return true;
@@ -189,17 +192,14 @@ namespace CMS.Business.Workflow
 							CMSLogger.Logger.ErrorFormat("It was not possible to import the template '{0}'", path);
 							return false;
 						}
+					}
 
-						// If the activity is an IActivityInfo, which inherits from Activity, and it is of type CompositeActivity, check for more sub-activities
-						if (a is CompositeActivity)
+					// If the activity is of type CompositeActivity, check for more sub-activities
+					if (a is CompositeActivity)
+					{
+						if(!ImportActivities(a, path, userInfo))
 						{
-							foreach (Activity subActivity in ((CompositeActivity)a).Activities)
-							{
-								if(!ImportActivities(subActivity, path, userInfo))
-								{
-									return false;
-								}
-							}
+							return false;
 						}
 					}
 				}
@@ -222,12 +222,9 @@ namespace CMS.Business.Workflow
 					// If the activity is an IActivityInfo, which inherits from Activity, and it is of type CompositeActivity, check for more sub-activities
 					if (a is CompositeActivity)
 					{
-						foreach (Activity subActivity in ((CompositeActivity)a).Activities)
+						if(!ExportActivities(a, path, userInfo))
 						{
-							if(!ExportActivities(subActivity, path, userInfo))
-							{
-								return false;
-							}
+							return false;
 						}
 					}
 				}
@@ -342,7 +339,10 @@ namespace CMS.Business.Workflow
 			}
 			finally
 			{
-				FileSystemLayer.TryDeleteIfExists(filename);
+				if (filename != workareaFilename)
+				{
+					FileSystemLayer.TryDeleteIfExists(filename);
+				}
 			}
 		}
 
@@ -585,7 +585,14 @@ namespace CMS.Business.Workflow
 
 		public static List<string> GetReports(string path)
 		{
-			return new List<string>(Directory.GetFiles(string.Format("{0}\\{1}", path, "reports"), "*.data"));
+			string reportsPathName = string.Format("{0}\\{1}", path, "reports");
+
+			if (!FileSystemLayer.DirectoryExists(reportsPathName))
+			{
+				return new List<string>();
+			}
+
+			return new List<string>(Directory.GetFiles(reportsPathName, "*.data"));
 		}
 
 		// Imports a report
@@ -692,12 +699,12 @@ namespace CMS.Business.Workflow
 
 			// Upload the file
 			IFileTransferContext context = new FileTransferContext();
+			FileTransferClient ftc = new FileTransferClient();
+			context = ftc.Upload(data, null);
+
 			context.UniqueName = documentInfo.Name;
 			context.FsId = documentInfo.FSID;
 			context.InfoId = documentInfo.InfoID;
-
-			FileTransferClient ftc = new FileTransferClient();
-			context = ftc.Upload(data, null);
 
 			DocumentMgmtSessionSingleton.MasterSession.Import(ref documentInfo, context, "Library Template", true);
 
@@ -755,12 +762,12 @@ namespace CMS.Business.Workflow
 
 			// Upload the file
 			IFileTransferContext context = new FileTransferContext();
+			FileTransferClient ftc = new FileTransferClient();
+			context = ftc.Upload(filename, null);
+
 			context.UniqueName = documentInfo.Name;
 			context.FsId = documentInfo.FSID;
 			context.InfoId = documentInfo.InfoID;
-
-			FileTransferClient ftc = new FileTransferClient();
-			context = ftc.Upload(filename, null);
 
 			// Checkin the updated document
 			DocumentMgmtSessionSingleton.MasterSession.Checkin(ref documentInfo, context, "Template Update");
