@@ -248,7 +248,8 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
 
             if (result != DialogResult.OK)
             {
-                _entities = null;
+                _entities = new List<BulkPermissionsEntity>();
+                return setReportData(null);
             }
 
             var rows = setReportData(selectionForm.Report);
