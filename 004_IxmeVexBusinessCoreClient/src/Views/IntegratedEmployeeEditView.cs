@@ -99,7 +99,7 @@ namespace IxmeVex.BusinessCore.Client.Views
             // Set before base.OnLoad so the base load logic already sees it.
             SupportsUser = true;
             base.OnLoad(e);
-            if (DesignMode)
+            if (!DesignMode)
                 _presenter.OnViewReady();
         }
 
@@ -114,7 +114,9 @@ namespace IxmeVex.BusinessCore.Client.Views
 
             var coverView = _presenter.WorkItem.SmartParts.AddNew<EmployeeCoverView>();
             // The tab starts hidden and inactive.
-            this.workspace.Show(coverView, new XtraTabSmartPartInfo {Title = "Employee", Image = IconResources.Information_16, ActivateTab = false, PageVisible = false});
+            var coverSpInfo = new XtraTabSmartPartInfo {Title = "Employee", Image = IconResources.Information_16, ActivateTab = false, PageVisible = false};
+            this.workspace.Show(coverView, coverSpInfo);
+            this.existingClientSpInfos[coverView] = coverSpInfo;
 
 
             // Add matters tab
@@ -129,6 +131,7 @@ namespace IxmeVex.BusinessCore.Client.Views
                     ActivateTab = false,
                     PageVisible = false
                 });
+            this.existingClientSpInfos[this.matterList] = this.matterListSpInfo;
         }
 
         protected override void OnClosing(CancelEventArgs e)
