@@ -104,7 +104,9 @@ namespace IxmeVex.BusinessCore.Client.Views
             FormattedEntity newEntity = e.Data;
 
             // If nothing is loaded yet the check falls through and a lookup is made. A null
-            // newEntity also falls through, and then newEntity.EntityID throws.
+            // newEntity means nothing is selected, so nothing is done.
+            if (newEntity == null)
+                return;
             if (formattedEmployee != null && this.formattedEmployee != null && newEntity != null &&
                 formattedEmployee.EntityID == newEntity.EntityID)
             {
