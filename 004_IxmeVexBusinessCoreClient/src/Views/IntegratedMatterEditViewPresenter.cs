@@ -112,13 +112,13 @@ namespace IxmeVex.BusinessCore.Client.Views
                         }
 
                         object summaryValue;
-                        // This continuation has no UI scheduler, so the view is updated from a
-                        // pool thread.
+                        // This continuation runs on the UI synchronization context, so the view is
+                        // updated on the UI thread.
                         if (entityInfoDesc.SummaryAttributes.TryGetValue(DocEntityConstants.Summary, out summaryValue))
                         {
                             View.OnUpdateData(summaryValue as string);
                         }
-                    });
+                    }, TaskScheduler.FromCurrentSynchronizationContext());
             }
 
             // Alerts are fetched on every edit, whether or not an alert descriptor was passed in.
