@@ -175,7 +175,7 @@ namespace IxmeVex.BusinessCore.Client.WorkItems
             formattedEntity = e.Data;
             // The title is only updated when the view is exactly that type; subclasses and other
             // views keep their own title.
-            if (this.entityEditView.GetType() == typeof(LANBEREX.SmartClient.BusinessCore.Views.EntityEditView))
+            if (this.entityEditView.GetType() == typeof(IntegratedEntityEditView))
             {
                 // An EntityID of 0 marks an unsaved entity, which has no sort name yet.
                 if (formattedEntity.EntityID != 0L)
