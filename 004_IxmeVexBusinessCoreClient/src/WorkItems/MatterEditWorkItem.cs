@@ -193,8 +193,9 @@ namespace IxmeVex.BusinessCore.Client.WorkItems
 
                 base.OnRunStarted();
             }
-            catch
+            catch (Exception ex)
             {
+                CMSLogger.Logger.Error(ex);
                 Dispose();
             }
         }
