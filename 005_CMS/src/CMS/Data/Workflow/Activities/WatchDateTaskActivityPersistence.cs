@@ -136,8 +136,8 @@ namespace CMS.Data.Workflow.Activities
                 using (SqlConnection connection = ConnectionManager.NewConnection)
                 using (SqlCommand cmd = new SqlCommand(String.Empty, connection))
                 {
-                    // Plain equality never matches NULL, so rows upgraded with a null in userrole,
-                    // userroleid or activityname are not found by this query.
+                    // Plain equality never matches NULL, so upgraded rows are given the empty
+                    // default in userrole, userroleid and activityname (see ValidateDatabase).
                     cmd.CommandText = String.Format("SELECT [taskid] FROM [{0}] WHERE [xomlid]=@xomlid AND [activityname]=@activityname AND [sourceobjectid]=@sourceobjectid AND [userrole]=@userrole AND [userroleid]=@userroleid AND [attribute]=@attribute", TABLE);
                     cmd.Parameters.Add("@xomlid", System.Data.SqlDbType.Int).Value = xomlId;
                     cmd.Parameters.Add("@activityname", System.Data.SqlDbType.NVarChar, 250).Value = activity;
@@ -197,7 +197,7 @@ namespace CMS.Data.Workflow.Activities
                 if (!exists)
                 {
                     SqlCommand addColumn = new SqlCommand(null, connection);
-                    addColumn.CommandText = String.Format("alter table [{0}] add [activityname] [NVarChar](250) null default('')", TABLE);
+                    addColumn.CommandText = String.Format("alter table [{0}] add [activityname] [NVarChar](250) null default('') with values", TABLE);
                     addColumn.Connection.Open();
                     addColumn.ExecuteNonQuery();
                     addColumn.Connection.Close();
@@ -215,9 +215,9 @@ namespace CMS.Data.Workflow.Activities
                 {
                     SqlCommand addColumn = new SqlCommand(null, connection);
                     addColumn.Connection.Open();
-                    addColumn.CommandText = String.Format("alter table [{0}] add [userrole] [NVarChar](150) null default('')", TABLE);
+                    addColumn.CommandText = String.Format("alter table [{0}] add [userrole] [NVarChar](150) null default('') with values", TABLE);
                     addColumn.ExecuteNonQuery();
-                    addColumn.CommandText = String.Format("alter table [{0}] add [userroleid] [NVarChar](150) null default('')", TABLE);
+                    addColumn.CommandText = String.Format("alter table [{0}] add [userroleid] [NVarChar](150) null default('') with values", TABLE);
                     addColumn.ExecuteNonQuery();
                     addColumn.Connection.Close();
                 }
