@@ -429,11 +429,11 @@ namespace CMS.Ui.Workflow.Activities
                     this.User, 
                     this.UserId);
 
-            // If the request cannot be issued, the activity cancels instead of waiting on a queue
+            // If the request cannot be issued, the activity closes instead of waiting on a queue
             // that nothing will fill.
             if (!WorkflowInstanceDataManager.Instance.IssueRequest( this, requestInfo ))
             {
-                return ActivityExecutionStatus.Canceling;
+                return ActivityExecutionStatus.Closed;
             }
 
             // Wait until the request is complete
@@ -449,11 +449,11 @@ namespace CMS.Ui.Workflow.Activities
                 // queue behind.
                 RemoveQueue(context, queue.QueueName);
 
-                // The queue item must be the answered request itself; anything else cancels the
+                // The queue item must be the answered request itself; anything else closes the
                 // activity.
                 if (requestInfo == null) // Validate
                 {
-                    return ActivityExecutionStatus.Canceling;
+                    return ActivityExecutionStatus.Closed;
                 }
 
                 // The resolved user is carried in the request's Result.
@@ -461,7 +461,7 @@ namespace CMS.Ui.Workflow.Activities
                 if (user == null)
                 {   // Validate
                     CMSLogger.Logger.Error("It was not possible to resolve a User.");
-                    return ActivityExecutionStatus.Canceling;
+                    return ActivityExecutionStatus.Closed;
                 }
 
                 TrackData(new UserActionTrackData(
