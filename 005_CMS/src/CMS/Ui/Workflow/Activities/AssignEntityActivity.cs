@@ -336,8 +336,13 @@ namespace CMS.Ui.Workflow.Activities
             }
             catch (Exception ex)
             {
-                // An error here is logged without closing the activity.
+                // An error here is logged and the activity is closed.
                 CMSLogger.Logger.Error(ex);
+                ActivityExecutionContext failedContext = sender as ActivityExecutionContext;
+                if (failedContext != null)
+                {
+                    failedContext.CloseActivity();
+                }
             }
         }
 
@@ -396,6 +401,7 @@ namespace CMS.Ui.Workflow.Activities
                         {
                             oneToManyCollection = new OneToManyCollection(InfoBase.INVALID_ID);
                             oneToManyCollection.Add(entityIdObject as IDataDrivenInfo);
+                            sourceObjectAttribute.Value = oneToManyCollection;
                             sourceObjectAttribute.IsDirty = true;
                         }
                         else
