@@ -626,9 +626,9 @@ namespace CMS.Ui.Workflow.Activities
             // has no root folders, or when Folder is blank so the loop never ran.
             if (destinationFolderInfo == null)
             {
-                // The loop variable holds the last segment tried, so this branch needs a blank
-                // segment together with at least one split entry.
-                if (string.IsNullOrWhiteSpace(folder) && folderPaths.Any())
+                // An existing first folder is used when Folder is blank or the last segment tried
+                // is blank.
+                if (defaultFolder != null && (!folderPaths.Any() || string.IsNullOrWhiteSpace(folder)))
                 {
                     // Use the first default folder.
                     destinationFolderInfo = defaultFolder;
@@ -638,10 +638,8 @@ namespace CMS.Ui.Workflow.Activities
                     try
                     {
                         // Creates a root folder named after the first existing root folder, or
-                        // "Documents" when that name is blank. If defaultFolder is null,
-                        // dereferencing it throws, and the catch below falls back to that same
-                        // null.
-                        destinationFolderInfo = DocumentFolderMgmtSessionSingleton.Instance.CreateRootFolder(sourceObjectID, !string.IsNullOrWhiteSpace(defaultFolder.Name) ? defaultFolder.Name : "Documents", false);
+                        // "Documents" when there is none or that name is blank.
+                        destinationFolderInfo = DocumentFolderMgmtSessionSingleton.Instance.CreateRootFolder(sourceObjectID, defaultFolder != null && !string.IsNullOrWhiteSpace(defaultFolder.Name) ? defaultFolder.Name : "Documents", false);
                     }
                     catch (Exception exc)
                     {
