@@ -289,7 +289,7 @@ namespace CMS.Ui.Workflow.Activities
 
             //
             // Check if the child activities have completed, if not mark them for cancelling execution
-            bool running = true;
+            bool running = false;
             for (int i = 0; i < EnabledActivities.Count; ++i)
             {
                 // Executing children are asked to cancel; any child still running or cancelling
@@ -298,18 +298,18 @@ namespace CMS.Ui.Workflow.Activities
                 if (activity.ExecutionStatus == ActivityExecutionStatus.Executing)
                 {
                     executionContext.CancelActivity(activity);
-                    running = false;
+                    running = true;
                 }
                 else
                 {
                     if (activity.ExecutionStatus == ActivityExecutionStatus.Canceling ||
                         activity.ExecutionStatus == ActivityExecutionStatus.Faulting)
                     {
-                        running = false;
+                        running = true;
                     }
                 }
             }
-            // The flag is false when at least one child is still busy; in that case Canceling is
+            // The flag is true when at least one child is still busy; in that case Canceling is
             // returned and Closed otherwise.
             return running == true ? ActivityExecutionStatus.Canceling : ActivityExecutionStatus.Closed;
         }
