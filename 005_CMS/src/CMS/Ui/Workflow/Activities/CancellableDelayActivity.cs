@@ -240,9 +240,18 @@ namespace CMS.Ui.Workflow.Activities
                     return;
                 }
 
-                // The user's answer arrives as request.Result; Convert.ToDateTime throws on an
-                // unparseable value, which lands in the catch below without closing the activity.
-                dueTime = Convert.ToDateTime(request.Result);
+                // The user's answer arrives as request.Result; an unparseable value is logged and
+                // closes the activity.
+                try
+                {
+                    dueTime = Convert.ToDateTime(request.Result);
+                }
+                catch (Exception ex)
+                {
+                    CMS.Business.Util.CMSLogger.Logger.Error(ex);
+                    context.CloseActivity();
+                    return;
+                }
 
                 if (IntervalDefined(context) != ActivityExecutionStatus.Executing)
                 {
