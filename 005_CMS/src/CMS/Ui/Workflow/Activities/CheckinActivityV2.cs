@@ -171,6 +171,8 @@ namespace CMS.Ui.Workflow.Activities {
 			}
 			catch (Exception ex) {
 				CMSLogger.Logger.Error(ex);
+				var failedContext = sender as ActivityExecutionContext;
+				if (failedContext != null) failedContext.CloseActivity();
 			}
 		}
 
