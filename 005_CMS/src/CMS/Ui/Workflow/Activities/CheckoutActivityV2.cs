@@ -174,6 +174,10 @@ namespace CMS.Ui.Workflow.Activities {
 			}
 			catch (Exception ex) {
 				CMSLogger.Logger.Error(ex);
+				var context = sender as ActivityExecutionContext;
+				if (context != null) {
+					context.CloseActivity();
+				}
 			}
 		}
 
