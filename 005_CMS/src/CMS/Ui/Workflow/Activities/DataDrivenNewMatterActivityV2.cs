@@ -476,6 +476,11 @@ namespace CMS.Ui.Workflow.Activities
       catch (Exception generatedExceptionName)
       {
         CMSLogger.Logger.Error(generatedExceptionName);
+        var failedContext = sender as ActivityExecutionContext;
+        if (failedContext != null)
+        {
+          failedContext.CloseActivity();
+        }
       }
     }
     #endregion
