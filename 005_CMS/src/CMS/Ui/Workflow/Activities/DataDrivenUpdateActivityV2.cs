@@ -336,7 +336,7 @@ namespace CMS.Ui.Workflow.Activities
                         // "Default Value" is matched ignoring case and spaces, so "default value"
                         // and "DefaultValue" both map to the type's default by passing an empty
                         // string.
-                        t = f.ToDefaultValue(string.Compare(this.Value.Replace(" ", string.Empty), "Default Value", true) == 0 ? string.Empty : this.Value);
+                        t = f.ToDefaultValue(string.Compare(this.Value.Replace(" ", string.Empty), "DefaultValue", true) == 0 ? string.Empty : this.Value);
                     }
                     else
                     {
