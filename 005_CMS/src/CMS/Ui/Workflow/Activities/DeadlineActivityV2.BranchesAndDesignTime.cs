@@ -174,7 +174,7 @@ namespace CMS.Ui.Workflow.Activities
             {
                 if (deadlineActivity.Activities.Count < 2)
                     ec.Add(new System.Workflow.ComponentModel.Compiler.ValidationError(string.Format("{0} - A Deadline branch must have a Deadline and Escalation branch.", deadlineActivity.Title), 0));
-                else if ((deadlineActivity.Activities[1] as DeadlineEscalationActivityV2).Activities.Count == 0)
+                else if (!(deadlineActivity.Activities[1] is CompositeActivity) || (deadlineActivity.Activities[1] as CompositeActivity).Activities.Count == 0)
                     ec.Add(new System.Workflow.ComponentModel.Compiler.ValidationError(string.Format("{0} - A Deadline must have action activities.", deadlineActivity.Title), 0));
 
                 if (deadlineActivity.When == null)
