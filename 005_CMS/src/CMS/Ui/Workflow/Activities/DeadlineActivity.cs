@@ -377,8 +377,9 @@ namespace CMS.Ui.Workflow.Activities
                     else
                         queue.QueueItemAvailable += EscalationCompleted;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    CMSLogger.Logger.Error("It was not possible to start the escalation for " + Title + ": " + ex);
                     return;
                 }
                 finally
@@ -530,7 +531,9 @@ namespace CMS.Ui.Workflow.Activities
                 #endregion Stops Deadline Sequence
             }
 
-            context.CloseActivity();
+            // While the deadline sequence is still running, its Closed handler closes this activity.
+            if (this.ExecutionStatus == ActivityExecutionStatus.Executing && this.Activities[0].ExecutionStatus == ActivityExecutionStatus.Closed)
+                context.CloseActivity();
         }
 
         private WorkflowInstanceData GetEscalationInstance()
