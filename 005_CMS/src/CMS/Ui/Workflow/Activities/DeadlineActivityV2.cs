@@ -648,6 +648,8 @@ namespace CMS.Ui.Workflow.Activities
 					if (calculatedDueTime == destinationTime)
 						return;
 
+					dueTime = calculatedDueTime;
+
 					if (KeyDate)
 					{
 						IDataDrivenModel keyDate = DDMdlCache.Instance.GetModel(data.SourceObject.ModelId);
