@@ -253,8 +253,8 @@ namespace CMS.Ui.Workflow.Activities
 					return;
 				}
 
-				// A result that will not convert to a DateTime throws and is only logged, so the
-				// activity stays open.
+				// A result that will not convert to a DateTime is logged and the activity closes,
+				// so the workflow continues.
 				IActivityRequestInfo requestable = queue.Dequeue() as IActivityRequestInfo;
 				RemoveQueue(context, e.QueueName);
 
@@ -267,7 +267,16 @@ namespace CMS.Ui.Workflow.Activities
 				}
 
 				// Set interval
-				this.dueTime = Convert.ToDateTime(requestable.Result);
+				try
+				{
+					this.dueTime = Convert.ToDateTime(requestable.Result);
+				}
+				catch (Exception exp)
+				{
+					CMSLogger.Logger.Error(exp);
+					context.CloseActivity();
+					return;
+				}
 
 				if (this.IntervalDefined(context) != ActivityExecutionStatus.Executing)
 				{
