@@ -217,7 +217,7 @@ namespace CMS.Ui.Workflow.Activities
                 // A tag that is missing or unparsable leaves the minimum value; TryParse also sets
                 // the minimum on failure.
                 DateTime value = DateTimeUtil.MIN_VALUE;
-                string valueAsString = DueAttributeTagValue(DueAttribute(whenUnit), sourceObject, instanceId) as string;
+                string valueAsString = DueAttributeTagValue(whenUnit, sourceObject, instanceId) as string;
                 if (!string.IsNullOrEmpty(valueAsString))
                     DateTime.TryParse(valueAsString, out value);
                 return value;
