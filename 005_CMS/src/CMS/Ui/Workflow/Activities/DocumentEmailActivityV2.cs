@@ -365,8 +365,8 @@ namespace CMS.Ui.Workflow.Activities
         /// <param name="e">Contains information about the queue event</param>
         private void EmailDocumentsProvided(object sender, QueueEventArgs e)
         {
-            // Errors are logged only, and the activity is not closed here, so a failure after
-            // dequeuing can leave the step waiting.
+            // Errors are logged and the activity is closed, so a failure after dequeuing does
+            // not leave the step waiting.
             try
             {
                 ActivityExecutionContext context = sender as ActivityExecutionContext;
@@ -514,6 +514,14 @@ namespace CMS.Ui.Workflow.Activities
             catch (Exception error)
             {
                 CMSLogger.Logger.Error(error);
+                try
+                {
+                    (sender as ActivityExecutionContext)?.CloseActivity();
+                }
+                catch (Exception closeError)
+                {
+                    CMSLogger.Logger.Error(closeError);
+                }
             }
         }
 
