@@ -332,6 +332,20 @@ namespace CMS.Ui.Workflow.Activities
             {
                 // Log the Error
                 CMSLogger.Logger.Error(ex);
+                // Close the Workflow so it does not keep waiting on this activity
+                ActivityExecutionContext failedContext = sender as ActivityExecutionContext;
+                if (failedContext != null)
+                {
+                    try
+                    {
+                        failedContext.CloseActivity();
+                    }
+                    catch (Exception closeEx)
+                    {
+                        // Log the Error
+                        CMSLogger.Logger.Error(closeEx);
+                    }
+                }
             }
         }
         #region Component Designer generated code
