@@ -234,6 +234,10 @@ namespace CMS.Ui.Workflow.Activities {
 				context.CloseActivity();
 			} catch (Exception ex) {
                 CMSLogger.Logger.Error(ex);
+				ActivityExecutionContext context = sender as ActivityExecutionContext;
+				if (context != null) {
+					context.CloseActivity();
+				}
 			}
 		}
 		#endregion Methods
