@@ -402,6 +402,7 @@ namespace CMS.Ui.Workflow.Activities
             if (request == null)
             {
                 context.CloseActivity();
+                return;
             }
 
             this.TrackData(new UserActionTrackData(WorkflowInstanceDataManager.Instance.GetInstanceOwner(this.WorkflowInstanceId), this.Title, string.Format("Request Confirmed.")));
@@ -410,12 +411,14 @@ namespace CMS.Ui.Workflow.Activities
             if (usr == null)
             {
                 context.CloseActivity();
+                return;
             }
 
             WorkflowInstanceData instance = WorkflowInstanceDataManager.Instance.GetInstance(this.WorkflowInstanceId);
             if (instance == null)
             {
                 context.CloseActivity();
+                return;
             }
 
             string subject = DocumentLibraryUtil.Instance.TextSubstitution(instance.SourceObject, this.Subject);
@@ -428,6 +431,7 @@ namespace CMS.Ui.Workflow.Activities
             if (this.Prompt == false && string.IsNullOrEmpty(emailAddress))
             {
                 context.CloseActivity();
+                return;
             }
 
             string userEmailAddress = usr.Email;
@@ -435,6 +439,7 @@ namespace CMS.Ui.Workflow.Activities
             if (this.Prompt == false && string.IsNullOrEmpty(userEmailAddress))
             {
                 context.CloseActivity();
+                return;
             }
 
             List<IDocumentInfo> docs = (request.Result as List<IDocumentInfo>);
@@ -442,6 +447,7 @@ namespace CMS.Ui.Workflow.Activities
             if (this.Prompt == false && (docs == null || docs.Count == 0))
             {
                 context.CloseActivity();
+                return;
             }
 
             // New document IDs are saved under OutputCollection so later steps can use them as
@@ -454,7 +460,7 @@ namespace CMS.Ui.Workflow.Activities
                 }
             }
 
-            // A blank recipient sends even unprompted steps through the user-facing email request,
+            // A blank recipient also sends the step through the user-facing email request,
             // where an address can be typed in.
             if (this.Prompt || string.IsNullOrEmpty(emailAddress))
             {
@@ -476,6 +482,7 @@ namespace CMS.Ui.Workflow.Activities
                 if (WorkflowInstanceDataManager.Instance.IssueRequest(this, req) == false)
                 {
                     context.CloseActivity();
+                    return;
                 }
 
                 this.ConfirmRequest(context, req);
