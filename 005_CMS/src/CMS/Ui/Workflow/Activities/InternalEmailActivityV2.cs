@@ -254,13 +254,18 @@ namespace CMS.Ui.Workflow.Activities
 					DoDocumentInternalEmail( new DocumentInfoDescriptor( document ), sendFrom, sendTo );
 				}
 
-				// If an exception is thrown before this line, it is only logged and the activity
-				// is not closed here.
+				// If an exception is thrown before this line, it is logged and the activity is
+				// closed in the handler below.
 				context.CloseActivity();
 			}
 			catch ( Exception ex )
 			{
 				CMSLogger.Logger.Error( ex );
+				ActivityExecutionContext failedContext = sender as ActivityExecutionContext;
+				if ( failedContext != null )
+				{
+					failedContext.CloseActivity();
+				}
 			}
 		}
 
