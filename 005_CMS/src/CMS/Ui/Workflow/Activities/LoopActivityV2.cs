@@ -409,6 +409,18 @@ namespace CMS.Ui.Workflow.Activities
 			catch (Exception exc)
 			{
 				CMSLogger.Logger.Error(exc);
+				try
+				{
+					ActivityExecutionContext context = sender as ActivityExecutionContext;
+					if (context != null)
+					{
+						context.CloseActivity();
+					}
+				}
+				catch (Exception closeExc)
+				{
+					CMSLogger.Logger.Error(closeExc);
+				}
 			}
 
 		}
@@ -580,6 +592,18 @@ namespace CMS.Ui.Workflow.Activities
 			catch (Exception exc)
 			{
 				CMSLogger.Logger.Error(exc);
+				try
+				{
+					ActivityExecutionContext context = sender as ActivityExecutionContext;
+					if (context != null)
+					{
+						context.CloseActivity();
+					}
+				}
+				catch (Exception closeExc)
+				{
+					CMSLogger.Logger.Error(closeExc);
+				}
 			}
 		}
 
