@@ -191,6 +191,7 @@ namespace CMS.Ui.Workflow.Activities
             // A null or empty attribute value ends the loop without running the comparison.
             if(value == null || String.IsNullOrEmpty(value.ToString()))
             {
+                wfData.Attributes.TryRemove(Name + RUN_ALREADY_ATTRIBUTE_KEY, out _);
                 return ActivityExecutionStatus.Closed;
             }
 
@@ -201,6 +202,7 @@ namespace CMS.Ui.Workflow.Activities
                 return RunLoop(context);
             }
 
+            wfData.Attributes.TryRemove(Name + RUN_ALREADY_ATTRIBUTE_KEY, out _);
             return ActivityExecutionStatus.Closed;
         }
 
