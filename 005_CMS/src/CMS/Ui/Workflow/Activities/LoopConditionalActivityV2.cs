@@ -475,12 +475,18 @@ namespace CMS.Ui.Workflow.Activities
 
                     // If the child has already posted to the completion queue, it finished before
                     // the handler could be attached. The item is consumed and the queue removed
-                    // here, and the activity closes without waiting.
+                    // here, and the condition is evaluated again without waiting, unless a
+                    // StopActivityV2 stopped the child, which ends the loop as in LoopCompleted.
                     if (queue.Count > 0)
                     {
                         queue.Dequeue();
                         RemoveQueue(context, started.QueueName);
-                        return ActivityExecutionStatus.Closed;
+                        string stopped;
+                        if (started.Attributes.TryGetValue(StopActivityV2.TERMINATE_ATTRIBUTE, out stopped) && string.Compare(stopped, bool.TrueString, true) == 0)
+                        {
+                            return ActivityExecutionStatus.Closed;
+                        }
+                        return Execute(context);
                     }
 
                     // The activity stays Executing until the child posts its completion.
