@@ -52,8 +52,8 @@ namespace CMS.Ui.Workflow.Activities
 
         /// <summary>
         /// Returns Closed when there are no children, when StartAt reports no further execution,
-        /// when the instance data cannot be found, or on any exception. It returns Executing only
-        /// if at least one branch was started.
+        /// or when the instance data cannot be found. Any exception is logged and rethrown. It
+        /// returns Executing only if at least one branch was started.
         /// </summary>
         protected override ActivityExecutionStatus Execute(ActivityExecutionContext context)
         {
@@ -84,7 +84,7 @@ namespace CMS.Ui.Workflow.Activities
                 }
 
                 // This check runs after StartAt and the start tracking, so a null context is
-                // caught by the outer handler, logged, and the activity closes.
+                // caught by the outer handler, logged, and rethrown.
                 if (context == null)
                 {
                     throw new ArgumentNullException("executionContext");
@@ -144,7 +144,7 @@ namespace CMS.Ui.Workflow.Activities
             catch (System.Exception exception)
             {
                 CMSLogger.Logger.Error(exception);
-                return ActivityExecutionStatus.Closed;
+                throw;
             }
         }
 
