@@ -134,9 +134,9 @@ namespace CMS.Ui.Workflow.Activities
             // them back from ImportPath.
             String fullPath = String.Format("{0}\\{1}", path, Name);
 
-            // This dereferences PrecedentDocument without a null check. If no document is found,
-            // nothing is exported, but the export still succeeds.
-            IDocumentInfo document = SourceObjectBroker.Broker.Obtain<IDocumentInfo>(new DocumentInfoDescriptor(KnownDataDrivenEntities.DOCUMENT, PrecedentDocument.TemplateID, InfoBase.INVALID_ID, InfoBase.INVALID_ID, String.Empty), null, false);
+            // If no template is selected or no document is found, nothing is exported, but the
+            // export still succeeds.
+            IDocumentInfo document = PrecedentDocument == null ? null : SourceObjectBroker.Broker.Obtain<IDocumentInfo>(new DocumentInfoDescriptor(KnownDataDrivenEntities.DOCUMENT, PrecedentDocument.TemplateID, InfoBase.INVALID_ID, InfoBase.INVALID_ID, String.Empty), null, false);
             if (document != null)
             {
                 DataManagement.ExportTemplate(fullPath, document);
