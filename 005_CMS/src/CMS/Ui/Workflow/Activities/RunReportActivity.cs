@@ -121,7 +121,7 @@ namespace CMS.Ui.Workflow.Activities
             // The export location is the activity's Name under the given path, so activity names
             // must be unique within a workflow to avoid overwriting.
             string report = string.Format(@"{0}\{1}", path, this.Name);
-            IReportInfo reportInfo = ReportsUtil.Instance.Session.Get(this.Report.TemplateID);
+            IReportInfo reportInfo = this.Report == null ? null : ReportsUtil.Instance.Session.Get(this.Report.TemplateID);
 
             // A missing report template is skipped silently and export still reports success.
             if (reportInfo != null)
