@@ -257,6 +257,19 @@ namespace CMS.Ui.Workflow.Activities
             catch (Exception ex)
             {
                 CMSLogger.Logger.Error(ex);
+                System.Workflow.ComponentModel.ActivityExecutionContext closeContext = sender as System.Workflow.ComponentModel.ActivityExecutionContext;
+
+                if (closeContext != null)
+                {
+                    try
+                    {
+                        closeContext.CloseActivity();
+                    }
+                    catch (Exception closeEx)
+                    {
+                        CMSLogger.Logger.Error(closeEx);
+                    }
+                }
             }
         }
 
