@@ -138,7 +138,9 @@ namespace CMS.Ui.Workflow.Activities
             // and name on success.
             if (!DataManagement.ImportWorkflow(workflowDef, this.Workflow.TemplateID, ref importedWorkflow, userInfo))
             {
-                CMSLogger.Logger.ErrorFormat("It was not possible to import template '{0}'", this.SubWorkflow.Name);
+                IDocumentInfo subworkflow = this.SubWorkflow;
+                CMSLogger.Logger.ErrorFormat("It was not possible to import template '{0}'",
+                    subworkflow != null ? subworkflow.Name : this.Name);
                 return false;
             }
             Workflow.TemplateID = importedWorkflow.ID;
