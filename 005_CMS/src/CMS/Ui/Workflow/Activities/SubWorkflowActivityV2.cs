@@ -144,7 +144,7 @@ namespace CMS.Ui.Workflow.Activities
             // and name of the imported document.
             if (!Business.Workflow.DataManagement.ImportWorkflow(tempPath, Workflow.TemplateID, ref di, userInfo))
             {
-                CMSLogger.Logger.ErrorFormat("It was not possible to import template '{0}'", SubWorkflow.Name);
+                CMSLogger.Logger.ErrorFormat("It was not possible to import template '{0}'", Workflow.TemplateName);
                 return false;
             }
 
