@@ -224,9 +224,10 @@ namespace CMS.Ui.Workflow.Activities
             }
 
 
-            // Only a Closed result closes the activity here; if the Ask scope issued a second
+            // A Closed or Canceling result closes the activity here; if the Ask scope issued a second
             // request, WorkflowsIdentified closes it later.
-            if (ContinueReassignUserIdentified(cUserInfo, nUserInfo, context) == ActivityExecutionStatus.Closed)
+            ActivityExecutionStatus status = ContinueReassignUserIdentified(cUserInfo, nUserInfo, context);
+            if (status == ActivityExecutionStatus.Closed || status == ActivityExecutionStatus.Canceling)
             {
                 context.CloseActivity();
             }
