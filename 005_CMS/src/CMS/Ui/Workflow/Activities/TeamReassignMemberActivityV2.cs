@@ -288,8 +288,9 @@ namespace CMS.Ui.Workflow.Activities
             }
             catch (Exception exp)
             {
-                // If an exception happens here, it is only logged and the activity is not closed.
+                // If an exception happens here, it is logged and the activity is closed.
                 CMSLogger.Logger.Error(exp);
+                (sender as ActivityExecutionContext)?.CloseActivity();
             }
         }
 
@@ -453,6 +454,7 @@ namespace CMS.Ui.Workflow.Activities
             catch (Exception exp)
             {
                 CMSLogger.Logger.Error(exp);
+                (sender as ActivityExecutionContext)?.CloseActivity();
             }
         }
 
