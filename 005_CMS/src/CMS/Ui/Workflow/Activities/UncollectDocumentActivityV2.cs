@@ -307,6 +307,7 @@ namespace CMS.Ui.Workflow.Activities
             catch (Exception exp)
             {
                 CMSLogger.Logger.Error(exp);
+                (sender as ActivityExecutionContext)?.CloseActivity();
             }
         }
 
