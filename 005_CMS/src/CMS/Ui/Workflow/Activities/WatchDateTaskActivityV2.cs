@@ -228,6 +228,8 @@ namespace CMS.Ui.Workflow.Activities
             string title = substitutions[0];
             string message = substitutions[1];
 
+            bool askUser = false;
+
             if (DiaryDueTime.DueOnAttribute(When.Unit))
             {
 				// Get the due attribute from the due attribute
@@ -249,8 +251,8 @@ namespace CMS.Ui.Workflow.Activities
 				else
 				{
 					// A missing due attribute switches this instance to "Ask", so the code below
-					// asks the user for the date; the change persists on the When object.
-					When.Unit = "Ask";
+					// asks the user for the date; only this run is affected.
+					askUser = true;
 				}
             }
             else if (DiaryDueTime.DueOnCondition(When.Unit))
@@ -264,7 +266,7 @@ namespace CMS.Ui.Workflow.Activities
 
             // Determine whether this requires manual entry. This is determined employing the Subject of this task:
             // Subject Not a date = Manual Entry.
-            if (string.Compare(When.Unit, "Ask", true) == 0)
+            if (askUser || string.Compare(When.Unit, "Ask", true) == 0)
             {
                 // One request is issued per user; the first failure or non-executing status stops
                 // the loop, so requests already issued to earlier users stay open.
@@ -327,7 +329,7 @@ namespace CMS.Ui.Workflow.Activities
         }
 
         /// <summary>
-        /// Every exit path closes the activity except a caught exception, which is only logged.
+        /// Every exit path closes the activity, including a caught exception, which is also logged.
         /// </summary>
         private void AfterIntervalDefined(object sender, QueueEventArgs e)
         {
@@ -387,6 +389,13 @@ namespace CMS.Ui.Workflow.Activities
             catch (Exception ex)
             {
                 CMSLogger.Logger.Error(ex);
+
+                ActivityExecutionContext context = sender as ActivityExecutionContext;
+
+                if (context != null)
+                {
+                    context.CloseActivity();
+                }
             }
         }
 
