@@ -182,9 +182,8 @@ namespace CMS.Ui.Workflow.Activities
                     workflowQueue.Dequeue();
                     RemoveQueue(context, instanceDataCloned.QueueName);
 
-                    // The status of this nested pass is ignored; this call still returns
-                    // Executing.
-                    EvaluateWhileClause(context);
+                    // The status of this nested pass is returned as the status of this call.
+                    return EvaluateWhileClause(context);
                 }
                 else
                 {
