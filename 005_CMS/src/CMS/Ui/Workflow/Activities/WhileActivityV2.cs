@@ -245,7 +245,7 @@ namespace CMS.Ui.Workflow.Activities
                         {
                             queue.Dequeue();
                             this.RemoveQueue(context, newInstance.QueueName);
-                            this.EvaluateWhileClause(context);
+                            return this.EvaluateWhileClause(context);
                         }
                         else
                         {
