@@ -232,6 +232,7 @@ namespace CMS.Ui.Workflow.Activities
             if (request == null)
             {
                 context.CloseActivity();
+                return;
             }
 
             //request.Result must either be true or false
