@@ -378,7 +378,6 @@ namespace CMS.Ui.Workflow.Activities
                 // this happens if terminate was called, the raiseEvents level is set
                 // to terminate the executing activity and we get here before we receive the terminate
                 // event
-                context.CloseActivity();
                 return;
             }
 
@@ -390,7 +389,6 @@ namespace CMS.Ui.Workflow.Activities
             // against, so tracking is skipped.
             if (user == null || user.ID == UserInfo.EmptyUser.ID)
             {
-                context.CloseActivity();
                 return;
             }
 
