@@ -17,7 +17,7 @@ namespace CMS.Ui.Workflow.Activities
 	{
 		public YesNoBranchToolboxItem(Type type) : base(type) {}
 
-		private YesNoBranchToolboxItem(SerializationInfo info, StreamingContext context) {}
+		private YesNoBranchToolboxItem(SerializationInfo info, StreamingContext context) { Deserialize(info, context); }
 
 		/// <summary>
 		/// Creates the parent with a Yes branch (Choice true) and a No branch (Choice false), the
