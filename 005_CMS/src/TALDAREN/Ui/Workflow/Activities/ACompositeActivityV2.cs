@@ -247,7 +247,7 @@ namespace CMS.Ui.Workflow.Activities
                             IUserInfo info = (collectionAttribute != null) ? collectionAttribute.Value as IUserInfo : null;
                             if ((info != null) && (info.ID != user.ID))
                             {
-                                if ((string.IsNullOrEmpty(this.User)) && (info.HasRole(this.User)))
+                                if ((string.IsNullOrEmpty(this.User)) || (info.HasRole(this.User)))
                                 {
                                     user = info;
                                     // The override is persisted so that later reads return it
