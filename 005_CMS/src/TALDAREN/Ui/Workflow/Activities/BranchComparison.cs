@@ -101,18 +101,22 @@ namespace CMS.Ui.Workflow.Activities
                         {
                             strValue = "0";
                         }
-                        // dict.Add throws on a tag name that appears twice in the formula. That
-                        // exception is not caught here, so a repeated field ends the whole
-                        // evaluation.
-                        dict.Add(tag.Name, StringNumberParser(strValue, valueType));
+                        // Uses the indexer, so a tag name that appears twice in the formula just
+                        // sets the same entry again.
+                        dict[tag.Name] = StringNumberParser(strValue, valueType);
 
                         numeralVariables.Add(tag.Name);
                     }
                     else if (valueType == typeof(bool))
                     {
-                        // bool.Parse throws on anything other than "True" or "False" (any case).
-                        // Values such as "yes" or an empty string are not accepted here.
-                        dict.Add(tag.Name, bool.Parse(strValue));
+                        // "True" or "False" (any case) are parsed directly. Otherwise "yes"/"1"
+                        // give true and any other text, including an empty string, gives false.
+                        bool boolValue;
+                        if (!bool.TryParse(strValue, out boolValue))
+                        {
+                            boolValue = string.Compare(strValue, "yes", true) == 0 || string.Compare(strValue, "1", true) == 0;
+                        }
+                        dict[tag.Name] = boolValue;
                         numeralVariables.Add(tag.Name);
                     }
                     else if (!string.IsNullOrEmpty(strValue) && valueType == typeof(DateTime))
@@ -167,21 +171,21 @@ namespace CMS.Ui.Workflow.Activities
                         // as an empty string.
                         if (valueType == typeof(DateTime) && !DateTime.TryParse(strValue, out dt))
                         {
-                            dict.Add(tag.Name, string.Empty);
+                            dict[tag.Name] = string.Empty;
                         }
                         else if (valueType == typeof(string))
                         {
-                            dict.Add(tag.Name, strValue);
+                            dict[tag.Name] = strValue;
                         }
                         else
                         {
-                            dict.Add(tag.Name, strValue.ToString());
+                            dict[tag.Name] = strValue.ToString();
                         }
                     }
                 }
                 else
                 {
-                    dict.Add(tag.Name, string.Empty);
+                    dict[tag.Name] = string.Empty;
                 }
             }
 
