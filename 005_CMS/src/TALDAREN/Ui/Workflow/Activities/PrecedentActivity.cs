@@ -162,8 +162,13 @@ namespace CMS.Ui.Workflow.Activities
             // Example: path C:\exp and Name precedent1 give C:\exp\precedent1.
             string destination = string.Format(@"{0}\{1}", path, this.Name);
 
-            // PrecedentDocument is read without a null check; when no document is found for the id
-            // nothing is exported, yet true is still returned.
+            // Without a PrecedentDocument nothing is exported; when no document is found for the id
+            // nothing is exported either, yet true is still returned.
+            if (PrecedentDocument == null)
+            {
+                return true;
+            }
+
             C.IDocumentInfo templateInstance = C.DocumentMgmtSessionSingleton.MasterSession.GetDocument(PrecedentDocument.TemplateID);
             if (templateInstance != null)
             {
