@@ -68,7 +68,7 @@ namespace CMS.Ui.Workflow.Activities
 			IActivityRequestInfo request = new GetFeedbackFromUserActivityRequestInfo(UidGenerater.Instance.Next, title, this.WorkflowInstanceId, currentInstanceData.SourceObject, user);
 			if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request))
 			{
-				return ActivityExecutionStatus.Canceling;
+				return ActivityExecutionStatus.Closed;
 			}
 			return ConfirmRequest(context, request, UserFeedbackConfirmed);
 		}
