@@ -21,11 +21,13 @@ namespace CMS.Diary.Calendar.Ui
             {
                 if (!lookup.ContainsKey(x.UserId))
                 {
-                    lookup[x.UserId] = UserMgmtSingleton.Session.GetUserByID(x.UserId).Name;
+                    IUserInfo xUser = UserMgmtSingleton.Session.GetUserByID(x.UserId);
+                    lookup[x.UserId] = xUser == null ? string.Empty : xUser.Name;
                 }
                 if (!lookup.ContainsKey(y.UserId))
                 {
-                    lookup[y.UserId] = UserMgmtSingleton.Session.GetUserByID(y.UserId).Name;
+                    IUserInfo yUser = UserMgmtSingleton.Session.GetUserByID(y.UserId);
+                    lookup[y.UserId] = yUser == null ? string.Empty : yUser.Name;
                 }
                 // Ordinal rules are not used; string.CompareTo is culture-sensitive, so order
                 // follows the current culture.
