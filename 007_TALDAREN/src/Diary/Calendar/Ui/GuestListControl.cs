@@ -101,9 +101,9 @@ namespace CMS.Diary.Calendar.Ui
                     cb.Checked = true;
                     cb.Width = Width;
                     cb.CheckedChanged += new EventHandler(OnCheckBoxCheckChanged);
-                    // Throws if the user id cannot be resolved, because there is no null check
-                    // here, unlike the permissions control.
-                    cb.Text = UserSessionProxy.Instance.GetUserByID(guest.UserId).FriendlyName;
+                    // If the user id cannot be resolved, the user id itself is shown instead.
+                    IUserInfo user = UserSessionProxy.Instance.GetUserByID(guest.UserId);
+                    cb.Text = user != null ? user.FriendlyName : guest.UserId.ToString();
                     cb.Tag = guest;
                     cb.Location = new System.Drawing.Point(xLoc, yLoc);
                     yLoc = cb.Location.Y + cb.Height;
