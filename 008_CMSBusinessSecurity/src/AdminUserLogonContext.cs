@@ -47,9 +47,8 @@ namespace CMS.Business.Security
             newSession.SessionId = sessionId;
             newSession.IsConcurrent = true;  // so no critical sections are done
 
-            // The session is stored under ADMIN_SESSION_ID, not under sessionId, so a custom id is
-            // not found by the lookup above on later calls.
-            UserSessions.ActiveSessions[ADMIN_SESSION_ID] = newSession;
+            // The session is stored under sessionId, so the lookup above finds it on later calls.
+            UserSessions.ActiveSessions[sessionId] = newSession;
 
             return new Shared.UserLogonContext(new UserLogonIdentity("Admin", 
                 newSession.SessionId, newSession.UserId), new string[0], applicationName);
