@@ -125,7 +125,7 @@ namespace CMS.Business.Security.Data
             {
                 using (var cmd = new SqlCommand(string.Empty, conn))
                 {
-                    cmd.CommandText = "SELECT * FROM [usergroup] WHERE [id]=@id";
+                    cmd.CommandText = "SELECT * FROM [user_group] WHERE [id]=@id";
                     cmd.Parameters.AddWithValue(@"@id", userGroupID);
                     cmd.Connection.Open();
                     using (var reader = cmd.ExecuteReader())
