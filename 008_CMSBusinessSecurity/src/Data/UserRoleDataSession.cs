@@ -86,8 +86,8 @@ namespace CMS.Business.Security.Data
         }
 
         /// <summary>
-        /// Only name and unit cost are written to the table, yet the whole object, description
-        /// included, replaces the cached entry.
+        /// Name, description and unit cost are written to the table, and the whole object
+        /// replaces the cached entry.
         /// </summary>
         public void Update(ref IUserRoleInfo userRoleInfo)
         {
@@ -97,8 +97,9 @@ namespace CMS.Business.Security.Data
                 {
                     // If no row has this id, nothing is updated in the table but the object is
                     // still put into the cache.
-                    sqlCommand.CommandText = "UPDATE [userrole] SET [name]=@name, [unitcost] = @unitcost WHERE [id] = @id";
+                    sqlCommand.CommandText = "UPDATE [userrole] SET [name]=@name, [description] = @description, [unitcost] = @unitcost WHERE [id] = @id";
                     sqlCommand.Parameters.AddWithValue("@name", userRoleInfo.Name);
+                    sqlCommand.Parameters.Add("@description", System.Data.SqlDbType.NVarChar, 250).Value = userRoleInfo.Description;
                     sqlCommand.Parameters.Add("@unitcost", System.Data.SqlDbType.Int).Value = userRoleInfo.UnitCost;
                     sqlCommand.Parameters.Add("@id", System.Data.SqlDbType.Int).Value = userRoleInfo.ID;
 
