@@ -390,9 +390,12 @@ namespace CMS.Business.Security
             {
                 XmlAttribute roleName = xmlRole.Attributes["name"];
 
-                // Every child of a role is read as a feature and must carry a name attribute.
+                // Every element child of a role is read as a feature and must carry a name attribute.
                 foreach (XmlNode xmlFeature in xmlRole.ChildNodes)
                 {
+                    if (xmlFeature.NodeType != XmlNodeType.Element)
+                        continue;
+
                     DefaultFeaturePermissions dfp = new DefaultFeaturePermissions();
                     dfp.RoleName = roleName.Value;
 
@@ -510,10 +513,10 @@ namespace CMS.Business.Security
 
                 foreach (IFeature feature in features)
                 {
-                    // TryGetValue sets allowed to false when the name is missing, so the initial
-                    // true has no effect for absent names.
+                    // Names missing from the map are allowed by default.
                     Boolean allowed = true;
-                    featuresAllowByDefault.TryGetValue(feature.Name, out allowed);
+                    if (!featuresAllowByDefault.TryGetValue(feature.Name, out allowed))
+                        allowed = true;
 
                     DefaultFeaturePermissions saveThisOne = null;
 
@@ -523,9 +526,8 @@ namespace CMS.Business.Security
                     }
                     else if (defaultPermissionsForWholeRole != null)
                     {
-                        // The comparison is with "ADMINISTRATOR" and is case-sensitive, so it
-                        // matches only a role stored in capitals.
-                        if (allowed || roleWithId.Key == "Administrator".ToUpper())
+                        // The comparison with "Administrator" ignores case.
+                        if (allowed || String.Compare(roleWithId.Key, "Administrator", true) == 0)
                             saveThisOne = defaultPermissionsForWholeRole;
                         else
                             saveThisOne = defaultPermissions;
