@@ -515,9 +515,9 @@ namespace CMS.DueDiligence.Shared.DataTypes
             {
                 // A missing collection becomes an empty unsaved collection with an invalid id.
                 var result = this.ClientEntity?.GetAttributeForRole("oe.ent.pepdetails")?.Value as OneToManyCollection ?? new OneToManyCollection(INVALID_ID);
-                // The dependency chain ties the entries to their owning entity. Filling it in uses
-                // ClientEntity.ID, which throws if the client has no entity.
-                if (string.IsNullOrEmpty(result.DependencyChain))
+                // The dependency chain ties the entries to their owning entity. It is left empty
+                // when the client has no entity.
+                if (string.IsNullOrEmpty(result.DependencyChain) && this.ClientEntity != null)
                 {
                     result.DependencyChain = string.Format("{0}", this.ClientEntity.ID);
                 }
@@ -545,7 +545,7 @@ namespace CMS.DueDiligence.Shared.DataTypes
             get
             {
                 var result = this.ClientEntity?.GetAttributeForRole("oe.ent.sourceofwealthinfo")?.Value as OneToManyCollection ?? new OneToManyCollection(INVALID_ID);
-                if (string.IsNullOrEmpty(result.DependencyChain))
+                if (string.IsNullOrEmpty(result.DependencyChain) && this.ClientEntity != null)
                 {
                     result.DependencyChain = string.Format("{0}", this.ClientEntity.ID);
                 }
@@ -815,9 +815,8 @@ namespace CMS.DueDiligence.Shared.DataTypes
             try
             {
                 var me = this as IDataDrivenInfo;
-                // Saves the case only when a case id is set and it differs from the cached client
-                // id.
-                if (this.CaseId > -1 && this.CaseId != (this.clientId ?? -1))
+                // Saves the case only when a case id is set.
+                if (this.CaseId > -1)
                 {
                     // Uses the cached case only; when CaseInfo was never read, ci is null and the
                     // Update call receives null.
