@@ -46,9 +46,8 @@ namespace CMS.DueDiligence.Shared.DataTypes
         {
             get
             {
-                // Reads the backing field, not Infos, so if Infos has never been read this throws
-                // on a null list rather than loading.
-                var nonExcludedInfos = infos.Where(i => !i.Excluded).ToList();
+                // Reads through Infos, so the list is loaded on first use.
+                var nonExcludedInfos = Infos.Where(i => !i.Excluded).ToList();
                 // True when nothing is left after exclusions. Both checks must pass: VOI status
                 // exactly "Complete" and PEP status exactly "Done".
                 return !nonExcludedInfos.Any(i => i.VoiStatus != "Complete" || i.PepStatus != "Done");
