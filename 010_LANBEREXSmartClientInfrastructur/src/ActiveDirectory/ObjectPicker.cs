@@ -335,7 +335,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.ActiveDirectory
     /// <summary>
     /// Gets names in one format to another
     /// </summary>
-    [Guid("B1B272A3-3625-11D1-A3A4-00C04FB950DC")]
+    [ComImport, Guid("B1B272A3-3625-11D1-A3A4-00C04FB950DC")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     internal interface IADsNameTranslate
     {
