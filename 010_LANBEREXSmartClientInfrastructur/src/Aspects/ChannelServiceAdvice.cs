@@ -171,7 +171,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Aspects
         public object Invoke(IMethodInvocation invocation)
         {
             // Fails with CommunicationException until the mapping holds a "SelbeRa" entry.
-            if (!ServiceEndpoint.ServiceUriMapping.TryGetValue("SelbeRa", out var serviceInstance))
+            if (ServiceEndpoint.ServiceUriMapping == null || !ServiceEndpoint.ServiceUriMapping.TryGetValue("SelbeRa", out var serviceInstance))
             {
                 throw new CommunicationException("Service is not yet available.");
             }
@@ -185,13 +185,14 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Aspects
             for (int retry = 0; retry < this.NumOfRetries + 1; retry++)
             {
                 // Scheme forced to net.tcp. Host and port come from the mapping and the path from
-                // _absoluteUri. Passing this absolute URI resets _pathUri, _relativeUri and
-                // _absoluteUri.
+                // _absoluteUri. Only _absoluteUri is replaced by this URI; _pathUri and
+                // _relativeUri keep their values.
                 var absoluteUri = new UriBuilder("net.tcp",
                     serviceInstance.ServiceUri.Host,
                     serviceInstance.ServiceUri.Port,
                     _absoluteUri.AbsolutePath).Uri;
-                MakeChannelFactory(absoluteUri);
+                _absoluteUri = absoluteUri;
+                MakeChannelFactory();
 
                 // The SPN identity here follows the mapping's UseSspi flag, independent of the
                 // binding the factory was built with.
