@@ -102,9 +102,19 @@ namespace LANBEREX.SmartClient.Infrastructure.Library
         
 		public IEnumerator GetEnumerator()
 		{
-			// All items share one generated type, named after their nearest common ancestor type.
-			string commonAncestorTypeName = NearestCommonAncestorType(innerSource).Name;
-			return new ChameleonEnumerator(innerSource, propertyFilter, commonAncestorTypeName);
+			// All items share one generated type, named after their nearest common ancestor type,
+			// its namespace and the ancestor properties it exposes.
+			Type ancestor = NearestCommonAncestorType(innerSource);
+			IDictionary commonFilter = new Hashtable();
+			foreach (PropertyInfo prop in ancestor.GetProperties())
+			{
+				if ((propertyFilter == null || propertyFilter.Contains(prop.Name)) && !commonFilter.Contains(prop.Name))
+				{
+					commonFilter.Add(prop.Name, 0);
+				}
+			}
+			string commonAncestorTypeName = (ancestor.Namespace == null ? "" : ancestor.Namespace + ".") + Chameleon.suggestName(ancestor, commonFilter);
+			return new ChameleonEnumerator(innerSource, commonFilter, commonAncestorTypeName);
 		}
         
 		public class Chameleon 
@@ -278,7 +288,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library
 							gen.Emit(OpCodes.Ldc_I4, i);
 							// Argument 0 is this, so index argument i is at i + 1. Value types are
 							// boxed to fit the object array.
-							gen.Emit(OpCodes.Ldarg, i + 1);
+							gen.Emit(OpCodes.Ldarg, (short)(i + 1));
 							if ( indexParams[i].ParameterType.IsValueType ) 
 							{
 								gen.Emit(OpCodes.Box, indexParams[i].ParameterType);
