@@ -13,8 +13,8 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.EntLib
         public EventTopicExceptionFormatter(TextWriter writer, Exception exception) : base(writer, exception){}
 
         /// <summary>
-        /// Writes nothing of its own: output comes only from the exceptions wrapped in an
-        /// EventTopicException, each written at top level with no outer exception.
+        /// For an EventTopicException, writes nothing of its own: output comes only from the exceptions wrapped in it,
+        /// each written at top level with no outer exception. Other exceptions are written as usual.
         /// </summary>
         protected override void WriteException(Exception exceptionToFormat, Exception outerException)
         {
@@ -25,6 +25,10 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.EntLib
                 {
                     base.WriteException(exception, null);
                 }
+            }
+            else
+            {
+                base.WriteException(exceptionToFormat, outerException);
             }
         }
     }
