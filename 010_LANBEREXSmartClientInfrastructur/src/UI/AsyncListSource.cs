@@ -51,7 +51,11 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
                 // runs later and does not block the worker.
                 _syncContext.Post((s) =>
                 {
-                    TotalCountChanged(this, new EventArgs<int>(e.Data));
+                    EventHandler<EventArgs<int>> handler = TotalCountChanged;
+                    if (handler != null)
+                    {
+                        handler(this, new EventArgs<int>(e.Data));
+                    }
                 }, null);
             }
         }
