@@ -1221,16 +1221,12 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
             }
 
             /// <summary>
-            /// Results are fetched again only when the keyword changes, so the first page fetched
-            /// is reused for every later page index.
+            /// Each requested page is fetched for the current keyword and page index.
             /// </summary>
             protected override TItem[] GetValues(int pageIndex, int pageSize)
             {
-                if (this._lastUsedKeywords == null || this._lastUsedKeywords != this._keywords)
-                {
-                    this.result = this._selector.FindItems(this._keywords, pageIndex, pageSize);
-                    this._lastUsedKeywords = this._keywords;
-                }
+                this.result = this._selector.FindItems(this._keywords, pageIndex, pageSize);
+                this._lastUsedKeywords = this._keywords;
                 return this.result;
             }
 
@@ -1253,6 +1249,10 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
                     // A filter that is not Contains or Like gives null, which clears the keyword
                     // and starts an unfiltered search.
                     this._keywords = (string)filterCriteria.Accept(visitor);
+                }
+                else
+                {
+                    this._keywords = null;
                 }
             }
         }
