@@ -45,33 +45,35 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
             if (!this.initialisedCultures.Contains(dictionaryCulture))
             {
                 // Validate
+                string dictionaryText;
+                string grammarText;
                 if (dictionaryCulture == "en-AU")
                 {
-                    // Reads the resources for the chosen culture and discards them; only the en-AU
-                    // files are written below for every culture.
-                    _ = Resources.Dictionary_en_AU;
-                    _ = Resources.Grammar_en_AU;
+                    // Reads the resources for the chosen culture; they are written to the files
+                    // below.
+                    dictionaryText = Resources.Dictionary_en_AU;
+                    grammarText = Resources.Grammar_en_AU;
                 }
                 else if (dictionaryCulture == "en-GB")
                 {
-                    _ = Resources.Dictionary_en_GB;
-                    _ = Resources.Grammar_en_GB;
+                    dictionaryText = Resources.Dictionary_en_GB;
+                    grammarText = Resources.Grammar_en_GB;
                 }
                 else
                 {
-                    _ = Resources.Dictionary_en_US;
-                    _ = Resources.Grammar_en_US;
+                    dictionaryText = Resources.Dictionary_en_US;
+                    grammarText = Resources.Grammar_en_US;
                 }
 
                 // Load each dictionary we have to the storage
                 string tempFilePath = System.IO.Path.GetTempFileName();
-                File.WriteAllText(tempFilePath, Resources.Dictionary_en_AU);
+                File.WriteAllText(tempFilePath, dictionaryText);
                 // Each load replaces the held temporary file wrappers without disposing the
                 // previous ones, so earlier files are not deleted here.
                 this.dictionaryFile = new TemporaryFile(tempFilePath);
 
                 string tempFilePathGrammar = System.IO.Path.GetTempFileName();
-                File.WriteAllText(tempFilePathGrammar, Resources.Grammar_en_AU);
+                File.WriteAllText(tempFilePathGrammar, grammarText);
                 this.grammarFile = new TemporaryFile(tempFilePathGrammar);
 
                 this.sharedDictionaryStorage.Dictionaries.Add(new SpellCheckerOpenOfficeDictionary(
