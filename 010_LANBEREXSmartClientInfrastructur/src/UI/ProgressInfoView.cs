@@ -36,7 +36,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
                 return;
             }
 
-            if (disposing && components != null)
+            if (disposing)
             {
                 if (updateThread != null)
                 {
@@ -49,7 +49,10 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
                     }
                 }
 
-                components.Dispose();
+                if (components != null)
+                {
+                    components.Dispose();
+                }
             }
 
             base.Dispose(disposing);
@@ -182,7 +185,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
                     // bar.
                     Percentage = args.Percentage;
                     textualInfoLabel.Text = args.Message;
-                    cancelButton.Enabled = args.Cancelled;
+                    cancelButton.Enabled = allowCancel && !args.Cancelled;
                     // Closing runs inside the UI-thread callback, so the view is closed before
                     // Send returns to the reporting thread.
                     if (args.Cancelled || args.Completed)
