@@ -283,7 +283,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
                 // Runs before the state entry is removed, since it looks up the docking workspace
                 // from that entry.
                 this.RemoveContextualDockingPane(smartPart);
-                ribbonControl.PageCategories.Clear();
+                ribbonControl.PageCategories.Remove(smartPartViewStates[smartPart].ContextCategory);
                 this.smartPartViewStates.Remove(smartPart);
                 smartPartInfos.Remove(smartPart);
             }
@@ -314,7 +314,9 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
                     where !activeStatusBarItems.Contains(lnk.Item)
                     select lnk.Item).ToArray())
                 {
-                    this.workItem.UIExtensionSites["ContextualStatusBar"].Add(item);
+                    UIExtensionSite statusSite = smartPart.WorkItem.UIExtensionSites["ContextualStatusBar"];
+                    if (!statusSite.Contains(item))
+                        statusSite.Add(item);
                     this.activeStatusBarItems.Add(item);
                 }
             }
@@ -354,13 +356,13 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
         {
             if (smartPart.WorkItem.UIExtensionSites.Contains("ContextualStatusBar"))
             {
-                // Clears every active status item whichever view owns them, then empties the
+                // Removes the active status items held by this view's site, then empties the
                 // tracking list.
                 foreach (BarItem item in this.activeStatusBarItems)
                 {
-                    if (workItem.UIExtensionSites["ContextualStatusBar"].Contains(item))
+                    if (smartPart.WorkItem.UIExtensionSites["ContextualStatusBar"].Contains(item))
                     {
-                        this.workItem.UIExtensionSites["ContextualStatusBar"].Remove(item);
+                        smartPart.WorkItem.UIExtensionSites["ContextualStatusBar"].Remove(item);
                     }
                 }
             }
@@ -381,8 +383,12 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
 
             RibbonPageCollectionUIAdapter ribbonPageAdapter = new ManagedRibbonPageCollectionUIAdapter(ribbonPageCategory.Pages);
 
-            // If the work item already has a site of this name, it is kept and the new adapter
-            // only goes into the view state.
+            // If the work item already has a site of this name, it is replaced so the site feeds
+            // this view's new adapter.
+            if (baseView.WorkItem.UIExtensionSites.Contains("ContextualMainMenu"))
+            {
+                baseView.WorkItem.UIExtensionSites.UnregisterSite("ContextualMainMenu");
+            }
             if (!baseView.WorkItem.UIExtensionSites.Contains("ContextualMainMenu"))
             {
                 baseView.WorkItem.UIExtensionSites.RegisterSite("ContextualMainMenu", ribbonPageAdapter);
@@ -394,6 +400,10 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
 
             RibbonStatusBarUIAdapter statusBarAdapter = new RibbonStatusBarUIAdapter(contextStatusBar);
 
+            if (baseView.WorkItem.UIExtensionSites.Contains("ContextualStatusBar"))
+            {
+                baseView.WorkItem.UIExtensionSites.UnregisterSite("ContextualStatusBar");
+            }
             if (!baseView.WorkItem.UIExtensionSites.Contains("ContextualStatusBar"))
             {
                 baseView.WorkItem.UIExtensionSites.RegisterSite("ContextualStatusBar", statusBarAdapter);
