@@ -95,13 +95,27 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
         {
             EnsureRibbonUIExtension();
 
+            if (smartPart.TabBarItem != null)
+            {
+                smartPart.TabBarItem.ItemClick -= new ItemClickEventHandler(tabBarItem_ItemClick);
+                buttonSmartPartMap.Remove(smartPart.TabBarItem);
+
+                BarItemLink tabLink = null;
+                foreach (BarItemLink l in tabButtonPageGroup.ItemLinks)
+                    if (l.Item == smartPart.TabBarItem)
+                        tabLink = l;
+                if (tabLink != null)
+                    tabButtonPageGroup.ItemLinks.Remove(tabLink);
+            }
+            viewSmartPartInfoMap.Remove(smartPart);
+
             int index = smartParts.IndexOf(smartPart);
             smartParts.Remove(smartPart);
 
-            // When one or no view remains, the container is emptied and nothing is activated.
+            // When no view remains, the container is emptied and nothing is activated.
             // Otherwise the view now at the closed view's index takes over, clamped to the last:
             // closing B (index 1) in [A,B,C] activates C, and closing C (index 2) activates B.
-            if (smartParts.Count <= 1)
+            if (smartParts.Count == 0)
             {
                 tabContainer.Controls.Clear();
                 return;
@@ -127,7 +141,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
                 return;
             }
 
-            IRibbonTabPageView part = smartParts[Math.Min(smartParts.Count - 1, index-1)];
+            IRibbonTabPageView part = smartParts[index > 0 ? Math.Min(smartParts.Count - 1, index-1) : 1];
             
             OnActivate(part);
         }
