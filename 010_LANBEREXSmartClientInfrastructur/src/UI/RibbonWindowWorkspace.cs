@@ -69,18 +69,20 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
                     throw new ApplicationException("Do not register ContextualRibbonPage on the RootWorkItem");
                 }
 
-                // Menu and status bar sites are registered once per work item and stay bound to
-                // the first window's ribbon. They are set up before base.OnShow displays the view.
+                // Menu and status bar sites are registered once per work item, bound to the
+                // window's ribbon, and removed when that window closes. They are set up before base.OnShow displays the view.
                 if (!cWorkItem.UIExtensionSites.Contains("ContextualMainMenu"))
                 {
                     ManagedRibbonPageCollectionUIAdapter pageMenu = new ManagedRibbonPageCollectionUIAdapter(form.Ribbon.Pages);
                     cWorkItem.UIExtensionSites.RegisterSite("ContextualMainMenu", pageMenu);
+                    form.FormClosed += delegate { cWorkItem.UIExtensionSites.UnregisterSite("ContextualMainMenu"); };
                 }
 
                 if (!cWorkItem.UIExtensionSites.Contains("ContextualStatusBar"))
                 {
                     RibbonStatusBarUIAdapter statusBarUIAdapter = new RibbonStatusBarUIAdapter(form.Ribbon.StatusBar);
                     cWorkItem.UIExtensionSites.RegisterSite("ContextualStatusBar", statusBarUIAdapter);
+                    form.FormClosed += delegate { cWorkItem.UIExtensionSites.UnregisterSite("ContextualStatusBar"); };
                 }
             }
             base.OnShow(smartPart, smartPartInfo);
