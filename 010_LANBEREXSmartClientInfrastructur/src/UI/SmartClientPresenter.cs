@@ -37,10 +37,12 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
         /// </summary>
         private static AsyncTaskQueue asyncLoadQueue = new AsyncTaskQueue();
         /// <summary>
-        /// Guards that the queue's events are hooked only once, by the first presenter built; read
-        /// and set under a lock on the queue.
+        /// Guards that the queue's events are hooked by one presenter at a time, cleared when that
+        /// presenter is disposed; read and set under a lock on the queue.
         /// </summary>
         private static bool asyncLoadQueueInitted = false;
+
+        private bool queueHandlersSubscribed = false;
 
         private bool isViewClosing = false;
         private bool isViewSet = false;
@@ -150,7 +152,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
             taskStartedHandler = new AsyncTaskQueue.TaskEventHandler(asyncLoadQueue_TaskStarted);
             taskCompletedHandler = new AsyncTaskQueue.TaskEventHandler(asyncLoadQueue_TaskCompleted);
 
-            // Only the first presenter's handlers are subscribed, so status events fire on that
+            // Only one presenter's handlers are subscribed at a time, so status events fire on that
             // presenter's WorkItem for tasks started from any presenter.
             lock (asyncLoadQueue)
             {
@@ -159,20 +161,35 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
                     asyncLoadQueue.TaskStarted += taskStartedHandler;
                     asyncLoadQueue.TaskCompleted += taskCompletedHandler;
                     asyncLoadQueueInitted = true;
+                    queueHandlersSubscribed = true;
+                }
+            }
+        }
+
+        private void EnsureQueueHandlers()
+        {
+            lock (asyncLoadQueue)
+            {
+                if (!asyncLoadQueueInitted && !disposed)
+                {
+                    asyncLoadQueue.TaskStarted += taskStartedHandler;
+                    asyncLoadQueue.TaskCompleted += taskCompletedHandler;
+                    asyncLoadQueueInitted = true;
+                    queueHandlersSubscribed = true;
                 }
             }
         }
 
         private void asyncLoadQueue_TaskCompleted(ExecutionState state)
         {
-            // Sets the flag on the shared args, so a later TaskStarted reuses an instance already
-            // marked as cancelled.
+            // Sets the flag on the shared args; TaskStarted clears it again before reuse.
             args.CancelMessage = true;
             WorkItem.EventTopics["StatusUpdate"].Fire(this, args, WorkItem, PublicationScope.WorkItem);
         }
 
         private void asyncLoadQueue_TaskStarted(ExecutionState state)
         {
+            args.CancelMessage = false;
             WorkItem.EventTopics["StatusUpdate"].Fire(this, args, WorkItem, PublicationScope.WorkItem);
         }
 
@@ -204,8 +221,16 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
             disposed = true;
 
             // unsubscribe on dispose
-            asyncLoadQueue.TaskStarted -= taskStartedHandler;
-            asyncLoadQueue.TaskCompleted -= taskCompletedHandler;
+            lock (asyncLoadQueue)
+            {
+                asyncLoadQueue.TaskStarted -= taskStartedHandler;
+                asyncLoadQueue.TaskCompleted -= taskCompletedHandler;
+                if (queueHandlersSubscribed)
+                {
+                    queueHandlersSubscribed = false;
+                    asyncLoadQueueInitted = false;
+                }
+            }
 
             base.Dispose(disposing);
         }
@@ -327,6 +352,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
         {
             // Runs on the shared queue; completeAction runs after loadAction, and the task's start
             // and end show the shared status message.
+            EnsureQueueHandlers();
             asyncLoadQueue.LoadAsync(taskId, loadAction, completeAction, loadArgs);
         }
 
