@@ -31,7 +31,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
         private IList<IWizardPage> sequence;
         /// <summary>
         /// Only assigned when this view registers the contextual site itself; NavigateTo clears its
-        /// extensions, so it must be set before the first navigation.
+        /// extensions when it is set.
         /// </summary>
         private ManagedRibbonPageGroupCollectionUIAdapter pageGroupAdapter;
         private bool canFinish;
@@ -41,6 +41,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
         /// </summary>
         public WizardHostView()
         {
+            AutoCloseOnFinish = true;
             InitializeComponent();
         }
 
@@ -179,7 +180,8 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
             Description = targetView.Description;
 
             // remove any ribbon groups
-            pageGroupAdapter.ClearExtensions();
+            if (pageGroupAdapter != null)
+                pageGroupAdapter.ClearExtensions();
 
             // notify the world
             OnActivatePage(targetView);
