@@ -69,6 +69,11 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI.Workspaces
                 // Building through the WorkItem lets the new control get its service dependencies
                 // and register as a smart part.
                 instance = (Control)WorkItem.SmartParts.AddNew(typeToBuild);
+                // A value set before the build no longer masks what a built BaseView reports.
+                if (instance is BaseView)
+                {
+                    _hasChanges = null;
+                }
 
                 if (_paramObject != null)
                 {
@@ -95,8 +100,8 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI.Workspaces
         {
             get
             {
-                // An explicit set wins over whatever the built control reports, until the
-                // placeholder is disposed.
+                // An explicit set that could not be passed on to a built BaseView wins over
+                // whatever the built control reports.
                 if (_hasChanges.HasValue)
                 {
                     return _hasChanges.Value;
@@ -117,7 +122,15 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI.Workspaces
             }
             set
             {
-                _hasChanges = value;
+                if (instance is BaseView)
+                {
+                    ((BaseView)instance).HasChanges = value;
+                    _hasChanges = null;
+                }
+                else
+                {
+                    _hasChanges = value;
+                }
             }
         }
 
