@@ -62,7 +62,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
             column.Name = colInfo.Name;
             column.Visible = colInfo.DefaultVisible;
             // A high index places the new column after the existing visible columns.
-            column.VisibleIndex = 900;
+            column.VisibleIndex = colInfo.DefaultVisible ? 900 : -1;
 
             //Format the column according to the type of data
             if (colInfo.DataType == typeof(decimal))
