@@ -49,6 +49,8 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
 
         private IContainer components;
         private IConfigurationService _configurationService;
+        private Form keyDownForm;
+        private KeyEventArgs lastKeyDown;
 
         #endregion
 
@@ -85,6 +87,11 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
                         // Settings are saved while child controls still exist, before the base
                         // dispose tears them down.
                         this.OnSaveSettings();
+                        if (this.keyDownForm != null)
+                        {
+                            this.keyDownForm.KeyDown -= new KeyEventHandler(ParentForm_KeyDown);
+                            this.keyDownForm = null;
+                        }
                         if (this.WorkItem != null)
                         {
                             WorkItem.SmartParts.Remove(this);
@@ -182,13 +189,19 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
         {
             base.OnParentChanged(e);
 
+            if (this.keyDownForm != null)
+            {
+                this.keyDownForm.KeyDown -= new KeyEventHandler(ParentForm_KeyDown);
+                this.keyDownForm = null;
+            }
+
             if (this.ParentForm != null)
             {
                 // KeyPreview lets the form see key presses before the focused child does. The
-                // handler is added on every parent change, so re-parenting under the same form
-                // attaches it again.
+                // handler is moved to the current form on every parent change.
                 this.ParentForm.KeyPreview = true;
-                this.ParentForm.KeyDown += new KeyEventHandler(ParentForm_KeyDown);
+                this.keyDownForm = this.ParentForm;
+                this.keyDownForm.KeyDown += new KeyEventHandler(ParentForm_KeyDown);
             }
         }
 
@@ -237,6 +250,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
             if (control is BaseView)
             {
                 BaseView managedView = (BaseView)control;
+                managedView.isMonitoringChanges = true;
 
                 List<BindingSource> bindingSources = new List<BindingSource>();
 
@@ -362,13 +376,14 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.Views
         {
             // A key already handled by a lower control is not passed on to this view or to the
             // views that contain it.
-            if (e.Handled)
+            if (e.Handled || ReferenceEquals(e, this.lastKeyDown))
             {
                 // The Key was Processed on a Lower Level Control, so it will
                 // Never Hit Here otherwise
                 return;
             }
 
+            this.lastKeyDown = e;
             this.OnParentKeyDown(e);
 
             // Recursion
