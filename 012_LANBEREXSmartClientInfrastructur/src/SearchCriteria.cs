@@ -36,7 +36,11 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface
             set
             {
                 if (keyword != value)
+                {
+                    OnPropertyChanging(null);
                     keyword = value;
+                    OnPropertyChanged(null);
+                }
             }
         }
 
