@@ -393,7 +393,13 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.Views
 
             _entry.Granted = false;
             foreach (var op in _entry.Operations)
-                op._allow = false;
+            {
+                if (op._allow)
+                {
+                    op._allow = false;
+                    op.NotifyPropertyChanged("Allow");
+                }
+            }
         }
 
         private void SetAllNotDenied()
@@ -403,7 +409,13 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.Views
 
             _entry.Granted = true;
             foreach (var op in _entry.Operations)
-                op._deny = false;
+            {
+                if (op._deny)
+                {
+                    op._deny = false;
+                    op.NotifyPropertyChanged("Deny");
+                }
+            }
         }
 
         UIResourceACLEntry _entry;
