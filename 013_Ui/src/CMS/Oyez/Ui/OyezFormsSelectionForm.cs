@@ -201,8 +201,8 @@ namespace CMS.Oyez.Ui
 
       /// <summary>
       /// Runs only once, even if called again. Setting SelectedIndex to 0 fires the handler
-      /// attached just before it, which fills the grid. An empty catalogue makes index 0 out of
-      /// range.
+      /// attached just before it, which fills the grid. An empty catalogue leaves nothing
+      /// selected.
       /// </summary>
       public void LoadLibraries()
       {
@@ -219,7 +219,10 @@ namespace CMS.Oyez.Ui
 
             this.libraryComboBox.SelectedIndexChanged += this.OnSelectedLibraryChanged;
             // The combo is Sorted, so index 0 is the alphabetically first library.
-            this.libraryComboBox.SelectedIndex = 0;
+            if (this.libraryComboBox.Items.Count > 0)
+            {
+               this.libraryComboBox.SelectedIndex = 0;
+            }
          }
       }
 
