@@ -14,6 +14,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using DevExpress.XtraGrid;
 using Aspose.Cells;
@@ -195,6 +196,8 @@ namespace CMS.Oyez.Ui
                     // A new automation instance is created for each selected form.
                     Type t = Type.GetTypeFromProgID("OyezLegalForms.Application");
                     OyezAutomation oyez = (OyezAutomation)Activator.CreateInstance(t);
+                    try
+                    {
 
                     oyez.NewForm(prec.FormName);
                     string test = oyez.GetFieldList();
@@ -206,6 +209,13 @@ namespace CMS.Oyez.Ui
                         // Each page's label list is comma-separated. An empty list still yields
                         // one empty tag from Split.
                         oyezFormsTags.AddRange(oyez.labellist().Split(new char[] { ',' }));
+                    }
+                    }
+                    finally
+                    {
+                        oyez.discard();
+                        oyez.exit();
+                        Marshal.FinalReleaseComObject(oyez);
                     }
                 }
 
