@@ -170,7 +170,11 @@ namespace CMS.EvlaLin.UI.Services
                 IDocumentInfo doc = null;
                 if (distributable.DistributionArgs.ContainsKey(DistributionItemArgKey.MatterID))
                 {
-                    doc = this.FileDocument(new FileInfo(tempFile), relativePath, displayName, long.Parse(distributable.DistributionArgs[DistributionItemArgKey.MatterID].ToString()), long.Parse(distributable.DistributionArgs[DistributionItemArgKey.ClientID].ToString()), uniqueId);
+                    long matterId = long.Parse(distributable.DistributionArgs[DistributionItemArgKey.MatterID].ToString());
+                    long clientId = distributable.DistributionArgs.ContainsKey(DistributionItemArgKey.ClientID)
+                        ? long.Parse(distributable.DistributionArgs[DistributionItemArgKey.ClientID].ToString())
+                        : this.GetClientIdForMatter(matterId);
+                    doc = this.FileDocument(new FileInfo(tempFile), relativePath, displayName, matterId, clientId, uniqueId);
                 }
                 else if (distributable.DistributionArgs.ContainsKey(DistributionItemArgKey.ClientID))
                 {
@@ -314,6 +318,10 @@ namespace CMS.EvlaLin.UI.Services
                 {
                     IFileTransferContext upload = new FileTransferClient().Upload(fileInfo.FullName, null);
                     DocumentMgmtSessionSingleton.MasterSession.Checkin(ref matchingDocument, upload, "Updated");
+                }
+                else
+                {
+                    throw new Exception("Document could not be checked out for update.");
                 }
                 return matchingDocument;
             }
