@@ -63,7 +63,9 @@ namespace CMS.EvlaLin.UI
             // This call builds the Spring application context; it blocks until every configured
             // object has been created.
             ContextRegistry.GetContext();
+            Application.ThreadException -= new ThreadExceptionEventHandler(ApplicationThreadException);
             Application.ThreadException += new ThreadExceptionEventHandler(ApplicationThreadException);
+            AppDomain.CurrentDomain.UnhandledException -= new UnhandledExceptionEventHandler(AppDomainUnhandledException);
             AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(AppDomainUnhandledException);
             // This setting is global, so it has to be in place before the first ribbon form is
             // created.
@@ -170,8 +172,8 @@ namespace CMS.EvlaLin.UI
         {
             try
             {
-                // The constructor registers these same handlers again, so each exception reaches
-                // HandleException twice and shows two dialogs.
+                // The constructor removes and registers these same handlers again, so each
+                // exception reaches HandleException once.
                 Application.ThreadException += new ThreadExceptionEventHandler(ApplicationThreadException);
                 AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(AppDomainUnhandledException);
                 // This must be called before any Windows Forms control is created, or it throws;
@@ -313,7 +315,8 @@ namespace CMS.EvlaLin.UI
             }
 
             // Now, call the sync context on the form to display the exception
-            _syncContext.Send(delegate(object s) {
+            SynchronizationContext context = _syncContext ?? new SynchronizationContext();
+            context.Send(delegate(object s) {
                 MessageDialog dialog = new MessageDialog();
                 dialog.SendError = defaultSendError;
                 dialog.SetMessage(messageBuilder.ToString(), detailsBuilder.ToString(), "Message", IconResources.Information_32);
