@@ -112,23 +112,24 @@ namespace CMS.EvlaLin.UI.Velopack
                 // filter assets to only include versions up to the client/app version
                 feed.Assets = feed.Assets.Where(a => 
                             a.Version != null 
-                            && new System.Version(a.Version.ToString()) <= MaxVersion).ToArray();
+                            && new System.Version(a.Version.Major, a.Version.Minor, a.Version.Patch) <= MaxVersion).ToArray();
                 return System.Threading.Tasks.Task.FromResult(feed);
             }
 
-            // The fallback scan reads ReleaseIndexDirectory as configured, not the local app-data
-            // copy, and applies no MaxVersion cap.
-            CMSLogger.Logger.WarnFormat("No local feed found at {0}, will search for *.nupkg in directory {1}.", feedFile, ReleaseIndexDirectory.FullName);
+            // The fallback scan reads the local app-data copy of the release index directory, and
+            // applies the MaxVersion cap.
+            CMSLogger.Logger.WarnFormat("No local feed found at {0}, will search for *.nupkg in directory {1}.", feedFile, releaseIndexDir);
             return System.Threading.Tasks.Task.Run(() =>
             {
                 var assets = new List<V.VelopackAsset>();
-                foreach (var file in Directory.EnumerateFiles(ReleaseIndexDirectory.FullName, "*.nupkg"))
+                foreach (var file in Directory.EnumerateFiles(releaseIndexDir, "*.nupkg"))
                 {
                     try
                     {
                         var package = new ZipPackage(file);
                         var asset = V.VelopackAsset.FromZipPackageNoChecksum(package);
-                        if (asset?.Version != null)
+                        if (asset?.Version != null
+                            && new System.Version(asset.Version.Major, asset.Version.Minor, asset.Version.Patch) <= MaxVersion)
                         {
                             // Packages with no channel are accepted for every channel, and a null
                             // channel accepts all packages.
