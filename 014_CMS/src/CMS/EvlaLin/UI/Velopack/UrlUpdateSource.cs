@@ -54,7 +54,7 @@ namespace CMS.EvlaLin.UI.Velopack
             // Only assets whose version is at or below MaxVersion survive, and assets without a
             // version are dropped. For example, with MaxVersion 2.1.0 the versions 2.0.5 and 2.1.0
             // are kept and 2.2.0 is removed.
-            feed.Assets = feed.Assets.Where(a => a.Version != null && new Version(a.Version.ToString()) <= MaxVersion).ToArray();
+            feed.Assets = feed.Assets.Where(a => a.Version != null && new Version(a.Version.Major, a.Version.Minor, a.Version.Patch) <= MaxVersion).ToArray();
             return feed;
         }
     }
