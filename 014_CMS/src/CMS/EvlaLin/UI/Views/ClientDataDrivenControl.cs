@@ -201,6 +201,7 @@ namespace CMS.EvlaLin.UI.Views
             }
             else
             {
+                bool saved = false;
                 try
                 {
                     // UpdateClient may replace ci by ref, so the hooks and notifications below use
@@ -208,6 +209,7 @@ namespace CMS.EvlaLin.UI.Views
                     if (ClientMgmtSession.Session.UpdateClient(
                            ref ci, Authentication.Instance.LoggedOnUser))
                     {
+                        saved = true;
                         DDHooksHelper.RunPostUpdateHooks(ci, Authentication.Instance.LoggedOnUser, typeof(IDDGuiCrudHook));
                         Guid key = EntityUtil.ParseClientUniqueId(ci);
                         EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CLIENT, NotificationType.UPDATE, new ClientInfoDescriptor(ci, key)));
@@ -215,14 +217,16 @@ namespace CMS.EvlaLin.UI.Views
                 }
                 finally
                 {
-                    // This runs even when the save fails, and sets the form to the ci held at that
-                    // point, so a failed save leaves the form showing the edits as if they were
-                    // accepted.
-                    control.DataDrivenInfo = ddInfo = ci;
-                    control.IsDirty = false;
-                    titleChanged = false;
+                    // This runs even when the save fails; only a successful save sets the form to
+                    // the returned ci and marks it clean, so a failed save leaves the edits unsaved.
+                    if (saved)
+                    {
+                        control.DataDrivenInfo = ddInfo = ci;
+                        control.IsDirty = false;
+                        titleChanged = false;
+                    }
                     control.RegisterForChanges();
-                    if (control.Parent != null)
+                    if (saved && control.Parent != null)
                     {
                         try
                         {
