@@ -211,7 +211,7 @@ namespace CMS.EvlaLin.UI.Views {
 			#endregion
 
 			// The cleared attributes are taken out of the case before Update so that only changed
-			// or dependent values go to the server. They are put back after a successful save.
+			// or dependent values go to the server. They are put back unless a version conflict replaces the case.
 			foreach(string key in clearedAttributes.Keys) {
 				(info as IDataDrivenCaseInfo).AttributePairs.Remove(key);
 			}
@@ -220,6 +220,7 @@ namespace CMS.EvlaLin.UI.Views {
 			// timestamp into it. Only the first of "timestamp" or "oe.timestamp" that is found is
 			// used.
 			IDataDrivenAttribute timestamp = EntityUtil.GetAttribute(new List<string>(new string[] { "timestamp", "oe.timestamp" }), info as IDataDrivenCaseInfo);
+			bool failed = false;
 
 			try {
 				ICaseInfo current = null;
@@ -230,6 +231,10 @@ namespace CMS.EvlaLin.UI.Views {
 				     string.Format("{0} - Update", DomainManager.Instance.Domain),
 				     MessageBoxButtons.OK,
 				     MessageBoxIcon.Asterisk);
+					foreach(string key in clearedAttributes.Keys) {
+						(info as IDataDrivenCaseInfo).AttributePairs[key] = clearedAttributes[key];
+					}
+					failed = true;
 					return;
 				}
 
@@ -243,7 +248,7 @@ namespace CMS.EvlaLin.UI.Views {
 				foreach(string attributeName in (info as IDataDrivenCaseInfo).AttributePairs.Keys) {
 					(info as IDataDrivenCaseInfo).AttributePairs[attributeName].IsDirty = false;
 				}
-				// Cleared values are put back only on this success path. Every conflict path
+				// Cleared values are put back on this success path and when the save fails. Every conflict path
 				// replaces info with server data instead.
 				foreach(string key in clearedAttributes.Keys) {
 					(info as IDataDrivenCaseInfo).AttributePairs[key] = clearedAttributes[key];
@@ -360,6 +365,7 @@ namespace CMS.EvlaLin.UI.Views {
 								                   DomainManager.Instance.Domain),
 								     MessageBoxButtons.OK,
 								     MessageBoxIcon.Asterisk);
+									failed = true;
 									return;
 								}
 								info = updated;
@@ -372,17 +378,23 @@ namespace CMS.EvlaLin.UI.Views {
 				}
 			} catch(Exception ex) {
 				CMSLogger.Logger.Error(ex);
+				failed = true;
+				if(info != null) {
+					foreach(string key in clearedAttributes.Keys) {
+						(info as IDataDrivenCaseInfo).AttributePairs[key] = clearedAttributes[key];
+					}
+				}
 				System.Windows.Forms.MessageBox.Show(ex.Message,
 				                DomainManager.Instance.Domain,
 				                MessageBoxButtons.OK,
 				                MessageBoxIcon.Warning);
 			} finally {
 				// This always runs, even on a failed Update or a return. It rebinds the control to
-				// info, clears the dirty state and re-registers for changes that were unregistered
+				// info, clears the dirty state unless the save failed, and re-registers for changes that were unregistered
 				// at the start of accept. A name lookup failure must not break the close.
 				control.Case = ddInfo = info as IDataDrivenCaseInfo;
-				control.IsDirty = false;
-				dirty = false;
+				control.IsDirty = failed;
+				dirty = failed;
 				control.RegisterForChanges();
 				if(control.Parent != null) {
 					try {
@@ -461,8 +473,8 @@ namespace CMS.EvlaLin.UI.Views {
 		[EventSubscription("BusinessCore.MatterEditMatterCommit", ThreadOption.UserInterface)]
 		public void OnMatterEditMatterCommit(object sender, CommitEventArgs<FormattedMatter> e){
 			// A failed validation, or a case still dirty after accept, marks the commit unhandled
-			// so the host keeps the edit open. Accept leaves it dirty only if its own state reset
-			// did not run.
+			// so the host keeps the edit open. Accept leaves it dirty when the save fails or
+			// throws.
 			e.Handled = true;
 			if(!control.Validate()) {
 				e.Handled = false;
