@@ -131,7 +131,14 @@ namespace IxmeVex.CloudServices.OnRamp.LocalServices.Client.Views
                         NotifyException(t.Exception as AggregateException);                        
                         return;
                     }
-                    LoadDashboardPage();
+                    try
+                    {
+                        LoadDashboardPage();
+                    }
+                    catch (Exception ex)
+                    {
+                        NotifyException(ex);
+                    }
 
                 }, _ui);
         }
@@ -157,7 +164,14 @@ namespace IxmeVex.CloudServices.OnRamp.LocalServices.Client.Views
                         NotifyException(t.Exception as AggregateException);
                         return;
                     }
-                    LoadDashboardPage();
+                    try
+                    {
+                        LoadDashboardPage();
+                    }
+                    catch (Exception ex)
+                    {
+                        NotifyException(ex);
+                    }
 
                 }, _ui);
         }
