@@ -80,7 +80,7 @@ namespace IxmeVex.Jalravel.Client.Views {
         public void OnServerFound(object sender, EventArgs<ServiceDescriptor> e) { this.View.OnServerFound(e.Data); }
 
         public bool IsAutoSignIn() {
-            return this.config.AutoLoginForWinAuth == true;
+            return this.Config.AutoLoginForWinAuth == true;
         }
         /// <summary>
         /// Loaded once on first use: the user-scoped setting is tried first, then the app-scoped
