@@ -122,6 +122,8 @@ namespace CMS.EvlaLin.UI.Views
                 acl = aclResults[0].ResourceACLAggregate.ResourceACL;
                 if (acl.ResourceACLEntries == null || acl.ResourceACLEntries.Count == 0)
                 {
+                    if (acl.ResourceACLEntries == null)
+                        acl.ResourceACLEntries = new ObservableSet<ResourceACLEntry>();
                     foreach (ResourceACLEntry r in aclResults[0].ResourceACLAggregate.Entries)
                     {
                         acl.ResourceACLEntries.Add(r);
