@@ -125,7 +125,7 @@ namespace SelbeRa.Management.Client.Views
             // 
             // colLastCalledOn
             // 
-            this.colLastCalledOn.DisplayFormat.FormatString = "yyyy-MM-dd hh:mm:ss.fff";
+            this.colLastCalledOn.DisplayFormat.FormatString = "yyyy-MM-dd HH:mm:ss.fff";
             this.colLastCalledOn.DisplayFormat.FormatType = DevExpress.Utils.FormatType.DateTime;
             this.colLastCalledOn.FieldName = "LastCalledOn";
             this.colLastCalledOn.Name = "colLastCalledOn";
