@@ -81,8 +81,8 @@ namespace SelbeRa.Management.Client.Views {
         public void LoadUserActivities() {
             ServiceCallReportData report = this.SystemMonitor.GetServiceCallReport();
 
-            // Send blocks the polling thread until the grid has been updated on the UI thread.
-            this.SynchronizationContext.Send((state) => this.View.UpdateData(report), null);
+            // Post queues the grid update on the UI thread without blocking the polling thread.
+            this.SynchronizationContext.Post((state) => { if (!this.disposed) this.View.UpdateData(report); }, null);
         }
     }
 }
