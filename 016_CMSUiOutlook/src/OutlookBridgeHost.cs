@@ -1559,7 +1559,7 @@ namespace CMS.Ui.Outlook
                 mailItem.Attachments = mailAttachments;
 
                 // Only the first match in the body is kept. An empty body gives an empty string.
-                mailItem.UserInformation = new System.Text.RegularExpressions.Regex(OutlookBridgeConstants.EMAIL_ID_EXPRESSION, System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnoreCase, CMSConfigurationSettings.RegexTimeout).Match(mailItem.Message).Value;
+                mailItem.UserInformation = new System.Text.RegularExpressions.Regex(OutlookBridgeConstants.EMAIL_ID_EXPRESSION, System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnoreCase, CMSConfigurationSettings.RegexTimeout).Match(mailItem.Message ?? string.Empty).Value;
 
                 return mailItem;
             }
