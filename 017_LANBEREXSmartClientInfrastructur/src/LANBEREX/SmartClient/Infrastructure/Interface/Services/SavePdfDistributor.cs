@@ -150,13 +150,19 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.Services
             }
 
             // Throws if the item has no title argument. Characters that are invalid in a file name
-            // are removed, so for example "Q1/Q2" becomes "Q1Q2". Two items whose cleaned titles
-            // match will overwrite the same file.
+            // are removed, so for example "Q1/Q2" becomes "Q1Q2". When two items in one run have
+            // matching cleaned titles, the later one is given a numbered suffix.
             string fileName = distributable.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableTitle"].ToString();
             char[] invalidChars = Path.GetInvalidFileNameChars();
             fileName = new string(fileName.Where(c => !invalidChars.Contains(c)).ToArray());
             // name file name part
             var downloadFilePath = Path.Combine(filePath, fileName + ".pdf");
+            int suffix = 1;
+            while (_savedFiles != null && !_savedFiles.Add(downloadFilePath))
+            {
+                suffix++;
+                downloadFilePath = Path.Combine(filePath, fileName + " (" + suffix + ").pdf");
+            }
             
             // save locally to the local path
             using (var fs = new FileStream(downloadFilePath, FileMode.Create))
@@ -184,6 +190,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.Services
         public void Start(IDistributorConfig config)
         {
             _config = (SavePdfDistributorConfig)config;
+            _savedFiles = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
             
             // if we're collating, then reset the collated files
             if (!_config.CollateToSinglePdf)
@@ -200,8 +207,13 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.Services
         // recognises if we need to do something after completing (ie. the SinglePdf)
         private IList<string> _collatedFiles = new List<string>();
 
+        // paths written between Start and Complete, so that matching titles in one run do not share a file
+        private HashSet<string> _savedFiles;
+
         public void Complete()
         {
+            _savedFiles = null;
+
             // if no collation, do nothing
             if (!_config.CollateToSinglePdf)
             {
