@@ -294,6 +294,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Module.Services
             else
             {
                 ServerConfigService.DeleteConfig(key.Scope, key.ConfigName, context, key.UserID);
+                configCache.Remove(key.ToString());
             }
         }
 
