@@ -385,6 +385,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Module.Views
             {
                 this.loginThread.Abort();
                 this.loginThread = null;
+                this.loginButton.Enabled = true;
             }
             else
             {
@@ -395,13 +396,13 @@ namespace LANBEREX.SmartClient.Infrastructure.Module.Views
 
         private void builtInCheckEdit_CheckedChanged(object sender, EventArgs e)
         {
-            var builtIn = this.builtInCheckEdit.Enabled;
+            var builtIn = this.builtInCheckEdit.Checked;
             this.txtUserName.Enabled = this.txtPassword.Enabled = builtIn;
         }
 
         private void windowsCheckEdit_CheckedChanged(object sender, EventArgs e)
         {
-            var windows = this.windowsCheckEdit.Enabled;
+            var windows = this.windowsCheckEdit.Checked;
             this.txtUserName.Enabled = this.txtPassword.Enabled = !windows;
 
             var windowsUser = string.Empty;
@@ -421,7 +422,10 @@ namespace LANBEREX.SmartClient.Infrastructure.Module.Views
                 windowsUser = WindowsIdentity.GetCurrent().Name;
             }
 
-            this.txtUserName.Text = windowsUser;
+            if (windows)
+            {
+                this.txtUserName.Text = windowsUser;
+            }
         }
 
         private void serverComboBoxEdit_SelectedIndexChanged(object sender, EventArgs e)
