@@ -214,9 +214,13 @@ namespace LANBEREX.SmartClient.Infrastructure.Module.Views
             var retval = new Dictionary<IDistributor, IDistributorConfig>();
             foreach (var selected in this.distroMethodCheckedList.CheckedItems.Cast<UIDistributor>())
             {
-                // This indexer throws if a checked item was never selected, because its config UI
-                // is created only on selection.
-                var ui = _configUiMap[selected];
+                // A checked item that was never selected has no config UI yet, so it is built here.
+                IDistributorConfigUI ui;
+                if (!_configUiMap.TryGetValue(selected, out ui))
+                {
+                    ui = selected.Inner.CreateConfigUI(WorkItem, ItemsArgs);
+                    _configUiMap[selected] = ui;
+                }
                 if (ui.Validate())
                 {
                     var cfg = ui.GetConfig();
