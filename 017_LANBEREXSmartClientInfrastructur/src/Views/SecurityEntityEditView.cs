@@ -532,7 +532,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Module.Views
 
         private void removeMemberButton_Click(object sender, EventArgs e)
         {
-            foreach (var selectedEntity in membersGridView.GetSelectedRows().Select(h => membersGridView.GetRow(h) as UISecurityEntity))
+            foreach (var selectedEntity in membersGridView.GetSelectedRows().Select(h => membersGridView.GetRow(h) as UISecurityEntity).ToArray())
             {
                 if (modifiedAssociations.ContainsKey(selectedEntity.SecurityGuid))
                 {
