@@ -83,6 +83,9 @@ namespace CMS.SMS.Shared.Neon
             _remoteConfigSession.UpdateKey( NeonSMSConfigKeys.UserNameKey, username );
             _remoteConfigSession.UpdateKey( NeonSMSConfigKeys.PasswordKey, password );
             _remoteConfigSession.UpdateKey( NeonSMSConfigKeys.CountryCodePrefixKey, countryCodePrefix );
+            _username = username;
+            _password = password;
+            _countryCodePrefix = countryCodePrefix;
         }
 
         public List<SMSSendingResult> SendSMS( List<SMSRecipient> recipients, string message, IUserInfo userInfo )	
@@ -126,7 +129,7 @@ namespace CMS.SMS.Shared.Neon
                     }
                 }
 
-                String encodedData = "user=" + _username + "&clipwd=" + _password + "&text=" + Uri.EscapeDataString( chunkMessage ) + phoneNumbersString.ToString();
+                String encodedData = "user=" + Uri.EscapeDataString( _username ) + "&clipwd=" + Uri.EscapeDataString( _password ) + "&text=" + Uri.EscapeDataString( chunkMessage ) + phoneNumbersString.ToString();
 
                 byte[] requestData = Encoding.ASCII.GetBytes( encodedData.ToString() );
 
@@ -193,7 +196,7 @@ namespace CMS.SMS.Shared.Neon
                     throw new SMSNotConfiguredException();
                 }
 
-                String encodedData = "user=" + usernameToTest + "&clipwd=" + passwordToTest;
+                String encodedData = "user=" + Uri.EscapeDataString( usernameToTest ) + "&clipwd=" + Uri.EscapeDataString( passwordToTest );
 
                 byte[] requestData = Encoding.ASCII.GetBytes( encodedData.ToString() );
 
@@ -285,7 +288,7 @@ namespace CMS.SMS.Shared.Neon
                     throw new SMSNotConfiguredException();
                 }
 
-                String encodedData = "user=" + _username + "&clipwd=" + _password + "&msgid=" + internalSMSId;
+                String encodedData = "user=" + Uri.EscapeDataString( _username ) + "&clipwd=" + Uri.EscapeDataString( _password ) + "&msgid=" + internalSMSId;
 
                 byte[] requestData = Encoding.ASCII.GetBytes( encodedData.ToString() );
 
