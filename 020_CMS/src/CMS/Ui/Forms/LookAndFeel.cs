@@ -71,7 +71,7 @@ namespace CMS.Ui.Forms
                 return -1;
             if (f > s)
                 return 1;
-            return 1;
+            return 0;
         }
     }
 
