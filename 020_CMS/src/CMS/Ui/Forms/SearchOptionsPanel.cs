@@ -600,6 +600,7 @@ namespace CMS.Ui.Forms
                 button.Text = "Remove";
                 button.Location = new Point(txtTerm.Location.X + txtTerm.Width + 10, txtTerm.Location.Y);
                 _pnlTerms.Controls.Add(button);
+                button.Click += new EventHandler(OnRemoveTermClick);
 
                 SearchableEntityComboItem selectedItem = _cboEntities.SelectedItem as SearchableEntityComboItem;
 
@@ -614,6 +615,7 @@ namespace CMS.Ui.Forms
                 //Wrap them up to make it easier to handle i.e. clearing etc
                 TermControlCollection collection = new TermControlCollection(lstFields, txtTerm, lstAppendType, button);
                 lstFields.Tag = collection;
+                button.Tag = collection;
 
                 // The row must be added to the list before MoveAddTermButton, because that method
                 // reads the last row.
@@ -626,6 +628,34 @@ namespace CMS.Ui.Forms
             }
         }
         #endregion
+
+        /// <summary>
+        /// Removes the row that owns the clicked Remove button and rebuilds the query.
+        /// </summary>
+        private void OnRemoveTermClick(object sender, EventArgs e)
+        {
+            Button button = sender as Button;
+            TermControlCollection termControls = button != null ? button.Tag as TermControlCollection : null;
+            if (termControls == null)
+            {
+                return;
+            }
+
+            try
+            {
+                _pnlTerms.Controls.Remove(termControls.AppendTypeCombo);
+                _pnlTerms.Controls.Remove(termControls.FieldsCombo);
+                _pnlTerms.Controls.Remove(termControls.TermCombo);
+                _pnlTerms.Controls.Remove(termControls.RemoveButton);
+                _termControlItems.Remove(termControls);
+                MoveAddTermButton();
+                Display();
+            }
+            catch (Exception err)
+            {
+                CMSLogger.Logger.Error(err);
+            }
+        }
 
         /// <summary>
         /// Copies the query text, which may have been edited by hand, into the shared search box
