@@ -76,6 +76,7 @@ namespace CMS.Ui.Forms
             this.ImageList = this.imageList;
            
             IsShowing = false;
+            this.ImageIndex = isShowing ? 1 : 0;
         }
 
         protected override void OnClick(EventArgs e)
