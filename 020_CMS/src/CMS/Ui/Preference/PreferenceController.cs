@@ -209,8 +209,8 @@ namespace CMS.Ui.Preference
                 // Iterate through the results showing the element value.
                 while (iterator.MoveNext())
                 {
-                    string valueAttribute = RemoveInvalidXMLChars(iterator.Current.GetAttribute(VALUE_ATTRIBUTE, ""));
-                    string keyAttribute = RemoveInvalidXMLChars(iterator.Current.GetAttribute(KEY_ATTRIBUTE, ""));
+                    string valueAttribute = UnescapeXMLChars(iterator.Current.GetAttribute(VALUE_ATTRIBUTE, ""));
+                    string keyAttribute = UnescapeXMLChars(iterator.Current.GetAttribute(KEY_ATTRIBUTE, ""));
                     // A duplicate key in the file makes Add throw. The catch logs it, and the
                     // entries read up to that point are returned.
                     readPreferences.Add(keyAttribute, valueAttribute);
@@ -487,6 +487,20 @@ namespace CMS.Ui.Preference
             }
             // first remove any control characters, then encoding the result so it will be xml safe. 
             return System.Security.SecurityElement.Escape(_invalidXMLChars.Replace(text, string.Empty));
+        }
+
+        /// <summary>
+        /// Reverses the entity encoding applied by RemoveInvalidXMLChars to stored text
+        /// </summary>
+        /// <param name="text"></param>
+        /// <returns></returns>
+        private static string UnescapeXMLChars(string text)
+        {
+            if (string.IsNullOrEmpty(text))
+            {
+                return string.Empty;
+            }
+            return text.Replace("&lt;", "<").Replace("&gt;", ">").Replace("&quot;", "\"").Replace("&apos;", "'").Replace("&amp;", "&");
         }
 
         #endregion
