@@ -372,6 +372,7 @@ namespace CMS.Ui.Forms.List
     /// </summary>
     protected override void OnMouseUp(MouseEventArgs e)
     {
+      base.OnMouseUp(e);
       try
       {
         // Hide the text box if it is currently visible
@@ -505,6 +506,7 @@ namespace CMS.Ui.Forms.List
     /// </summary>
     protected override void OnMouseDown(MouseEventArgs e)
     {
+      base.OnMouseDown(e);
       try
       {
         // OnMouseUp opens an editor only after a mouse down seen by this list view, which keeps
