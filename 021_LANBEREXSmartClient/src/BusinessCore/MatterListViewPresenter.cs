@@ -36,6 +36,7 @@ namespace LANBEREX.SmartClient.BusinessCore
         private string AsyncCalcTaskID = System.Guid.NewGuid().ToString();
         private IPagedList<FormattedMatter> matters;
         private MatterSearchCriteria criteria;
+        private System.Action restoreCriteria;
         private FormattedClient contextClient;
         private FormattedEmployee contextEmployee;
 
@@ -81,9 +82,17 @@ namespace LANBEREX.SmartClient.BusinessCore
             // Kept before the context is applied, so Reload repeats the same search, and the
             // context is applied again at that time.
             this.criteria = criteria;
+            restoreCriteria = null;
 
             if (criteria != null)
             {
+                var callerClientId = criteria.ClientID;
+                var callerEmployeeId = criteria.EmployeeID;
+                restoreCriteria = () =>
+                {
+                    criteria.ClientID = callerClientId;
+                    criteria.EmployeeID = callerEmployeeId;
+                };
                 // apply context
                 if (contextClient != null)
                 {
@@ -155,6 +164,7 @@ namespace LANBEREX.SmartClient.BusinessCore
         {
             // Repeats the last search with a new page; a null criteria falls back to the
             // recently-used list when no context is set.
+            restoreCriteria?.Invoke();
             FindBySearchCriteria(criteria, page);
         }
 
