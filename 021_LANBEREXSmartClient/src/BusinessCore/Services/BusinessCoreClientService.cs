@@ -112,26 +112,31 @@ namespace LANBEREX.SmartClient.BusinessCore.Services
         private FormattedMatter CacheMatter(Matter matter)
         {
             FormattedMatter existing = null;
+            bool update = false;
             // Only one FormattedMatter instance per matter ID exists in the cache. Reads and
-            // updates are serialized on matterCacheLock.
+            // additions are serialized on matterCacheLock.
             lock (matterCacheLock)
             {
                 existing = (FormattedMatter)matterCache.GetData(matter.MatterID.ToString());
                 if (existing != null)
                 {
-                    // The cached instance is updated in place on the synchronization context
-                    // rather than replaced. Holders of the earlier reference see the new data, and
-                    // the change happens on the context's thread.
-                    SyncContext.Send(delegate (object s)
-                    {
-                        existing.Decorate(matter);
-                    }, null);
+                    update = true;
                 }
                 else
                 {
                     existing = new FormattedMatter(matter);
                     matterCache.Add(existing.MatterID.ToString(), existing);
                 }
+            }
+            if (update)
+            {
+                // The cached instance is updated in place on the synchronization context
+                // rather than replaced, outside the lock. Holders of the earlier reference see
+                // the new data, and the change happens on the context's thread.
+                SyncContext.Send(delegate (object s)
+                {
+                    existing.Decorate(matter);
+                }, null);
             }
             return existing;
         }
@@ -155,23 +160,23 @@ namespace LANBEREX.SmartClient.BusinessCore.Services
                 return null;
 
             FormattedMatter matter = null;
-            // The lock is held across the remote call. CacheMatter takes the same lock again,
-            // which works because Monitor locks are re-entrant on the same thread.
+            // The cache is read under the lock. The remote call and CacheMatter run outside it,
+            // and CacheMatter takes the lock itself.
             lock (matterCacheLock)
             {
                 matter = (FormattedMatter)matterCache.GetData(matterID.ToString());
-                if (matter == null || reload)
+            }
+            if (matter == null || reload)
+            {
+                MatterAggregate matterAggregate = null;
+                try
                 {
-                    MatterAggregate matterAggregate = null;
-                    try
-                    {
-                        matterAggregate = BusinessCoreService.GetMatterByID(matterID);
-                        matter = CacheMatter(EntityTranslatorService.Translate<Matter>(matterAggregate));
-                    }
-                    catch (FaultException<MissingDataFault>)
-                    {
-                        return null;
-                    }
+                    matterAggregate = BusinessCoreService.GetMatterByID(matterID);
+                    matter = CacheMatter(EntityTranslatorService.Translate<Matter>(matterAggregate));
+                }
+                catch (FaultException<MissingDataFault>)
+                {
+                    return null;
                 }
             }
 
@@ -203,9 +208,9 @@ namespace LANBEREX.SmartClient.BusinessCore.Services
 
         public PagedList<FormattedMatter> FindMattersByCriteriaSet(MatterSearchCriteria criteria, PageInfo pageInfo, bool reload)
         {
-            // The cache key is the serialized criteria only. Two calls with equal criteria share
-            // one entry for one minute.
-            string searchKey = SerializationUtils.GetString(criteria);
+            // The cache key is the serialized criteria and page. Two calls with equal criteria
+            // and page share one entry for one minute.
+            string searchKey = SerializationUtils.GetString(criteria) + "|" + (pageInfo == null ? string.Empty : SerializationUtils.GetString(pageInfo));
             PagedList<FormattedMatter> matters = null;
             if (!reload)
             {
