@@ -304,6 +304,10 @@ namespace LANBEREX.SmartClient.BusinessCore.Services
             {
                 _collation = new ConcurrentDictionary<string, List<Attachment>>();
             }
+            else
+            {
+                _collation = null;
+            }
         }
 
         public void Complete()
