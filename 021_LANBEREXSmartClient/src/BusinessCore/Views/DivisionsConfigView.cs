@@ -137,6 +137,8 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                     // Copies the ID back after saving, so a division added in this session gets
                     // its assigned ID in its config rather than the one it had before the save.
                     divisions[i].DivisionConfig.DivisionID = divisions[i].DivisionID;
+                    if (string.IsNullOrEmpty(divisions[i].DivisionConfig.MatterNumberSequenceName))
+                        divisions[i].DivisionConfig.MatterNumberSequenceName = @"sequence://SelbeRa/BusinessCore/MatterNumber/Division-" + divisions[i].DivisionID;
                     divisions[i].DivisionConfig.LetterheadVariationID = divisions[i].LetterheadVariationID;
                 }
                 
