@@ -67,7 +67,16 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
             if(selectedRecipient == EmailPdfDistributorRecipient.SpecifiedPerson){   
                 // The address text is passed to Add as one string, and with "Specific E-mail"
                 // selected it is the only source of recipients.
-                specifiedRecipients.Add(this.recipientEmailTextEdit.Text);
+                if (!string.IsNullOrEmpty(this.recipientEmailTextEdit.Text))
+                {
+                    try
+                    {
+                        specifiedRecipients.Add(this.recipientEmailTextEdit.Text);
+                    }
+                    catch (FormatException)
+                    {
+                    }
+                }
             }
             this._config.Recipient = selectedRecipient;
 			// RecipientAddresses stays an empty string unless the specific-address option is
