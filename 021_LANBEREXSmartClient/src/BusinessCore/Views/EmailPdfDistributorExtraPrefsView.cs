@@ -96,6 +96,19 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
         }
 
         /// <summary>
+        /// Reads the shared global template set like GetTemplates, but lets a failed read throw.
+        /// </summary>
+        private async Task<EmailTemplateConfig> ReadTemplates()
+        {
+            var config = await Task.Run(() => this.ConfigurationService.GetConfig(
+                ConfigScopeType.Global,
+                "LANBEREX.BusinessCore.Interface.Constants.ConfigurationNames.EmailTemplateConfig",
+                "Global")).ConfigureAwait(true);
+
+            return config != null ? ConfigurationUtils.Unpack<EmailTemplateConfig>(config.ConfigData) : new EmailTemplateConfig();
+        }
+
+        /// <summary>
         /// Rebuilds the template list. UIEmailTemplate.Empty always comes first so "new template"
         /// can always be picked. If an entry's JSON fails to parse, it is dropped instead of
         /// breaking the whole list.
@@ -138,8 +151,8 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
 
         /// <summary>
         /// Fills the controls from a config and keeps it as the object that OK will write into. The
-        /// CC and BCC controls are only set when a recipient is present. When the value is null,
-        /// the check boxes are not cleared, so state from a template shown earlier can stay.
+        /// CC and BCC recipient controls are only set when a recipient is present. When the value
+        /// is null, the check box is cleared.
         /// </summary>
         public void InitView(EmailPdfDistributorConfig config)
         {
@@ -157,12 +170,20 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                 this.ccRecipientComboBoxEdit.SelectedIndex = (int)config.CcRecipient.Value;
                 this.ccRecipientEmailTextEdit.Text = config.CcRecipientAddresses;
             }
+            else
+            {
+                this.ccCheckEdit.Checked = false;
+            }
 
             if (config.BccRecipient.HasValue)
             {
                 this.bccCheckEdit.Checked = true;
                 this.bccRecipientComboBoxEdit.SelectedIndex = (int)config.BccRecipient.Value;
                 this.bccRecipientEmailTextEdit.Text = config.BccRecipientAddresses;
+            }
+            else
+            {
+                this.bccCheckEdit.Checked = false;
             }
         }
 
@@ -244,9 +265,8 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                 else
                 {
                     templateName = uit.Name;
-                    // Config is null if the stored JSON was blank, and WriteToConfig would then
-                    // throw.
-                    config = uit.Config;
+                    // Config is null if the stored JSON was blank; a new one is written then.
+                    config = uit.Config ?? new EmailPdfDistributorConfig();
                 }
 
                 this.WriteToConfig(config);
@@ -254,6 +274,10 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                 await this.SaveTemplate(templateName, config).ConfigureAwait(true);
 
                 this.ShowTemplates(await this.GetTemplates().ConfigureAwait(true), templateName);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, ex.Message);
             }
             finally
             {
@@ -273,9 +297,11 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
             {
                 this.SetPreNewMode();
             }
-            else
+            else if (uit != null)
             {
                 this.SetExistingMode();
+                if (uit.Config == null)
+                    uit.Config = new EmailPdfDistributorConfig();
                 this.InitView(uit.Config);
             }
         }
@@ -299,6 +325,10 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                 this.deleteTemplateButton.Enabled = false;
                 await this.DeleteTemplate(uit.Name).ConfigureAwait(true);
                 this.ShowTemplates(await this.GetTemplates().ConfigureAwait(true));
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, ex.Message);
             }
             finally
             {
@@ -348,7 +378,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
         /// </summary>
         private async Task SaveTemplate(string templateName, EmailPdfDistributorConfig config)
         {
-            var templateConfig = await this.GetTemplates().ConfigureAwait(true);
+            var templateConfig = await this.ReadTemplates().ConfigureAwait(true);
             // Each template is stored as a JSON string under its name. UIEmailTemplate reads it
             // back with JsonConvert.
             templateConfig.Templates[templateName] = JsonConvert.SerializeObject(config);
@@ -384,7 +414,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
         /// </summary>
         private async Task DeleteTemplate(string templateName)
         {
-            var config = await this.GetTemplates().ConfigureAwait(true);
+            var config = await this.ReadTemplates().ConfigureAwait(true);
             config.Templates.Remove(templateName);
 
             await Task.Run(() => this.ConfigurationService.SaveConfig(
