@@ -216,7 +216,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
 			// The popup always gets the Open item. Other modules may add items or cancel the menu
 			// through the entity context menu event.
 			var employee = e.SelectedItem as FormattedEmployee;
-			if (employee.Entity != null)
+			if (employee != null && employee.Entity != null)
 			{
 				var args = new ContextMenuEventArgs(e.PopupMenu, employee.Entity);
 				WorkItem.EventTopics["BusinessCore.EntityContextMenuRequested"].Fire(this, args, null, PublicationScope.Global);
