@@ -24,6 +24,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
         private ItemTrackingList<FormattedEmployee> employees;
         private UIEmployeeSearchCriteria criteria;
         private PageInfo currentPage;
+        private int searchVersion;
 
         public override void OnViewReady()
         {
@@ -98,8 +99,12 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
             {
                 // Stored so Reload can repeat this search after a delete or a committed edit.
                 criteria = uiCriteria;
+                var version = ++searchVersion;
                 var serviceCriteria = uiCriteria.GetServiceCriteria();
                 var employees = await Task.Run(() => BusinessCoreService.FindEmployeesByCriteria(serviceCriteria, page));
+                // A newer search has started since this one; its results replace these.
+                if (version != searchVersion)
+                    return;
                 currentPage = page;
                 this.employees = new ItemTrackingList<FormattedEmployee>(PagedListBuilder.Build(employees, ea => new FormattedEmployee(EntityTranslatorService.Translate<Employee>(ea))));
                 View.OnUpdateData(this.employees, criteria);
