@@ -311,6 +311,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
         private void associationBindingSource_CurrentItemChanged(object sender, EventArgs e)
         {
             FormattedEntityAssociation assoc = (FormattedEntityAssociation)associationBindingSource.Current;
+            openEntityButton.Enabled = assoc != null && assoc.OtherEntity != null;
             if (assoc == null)
             {
                 return;
@@ -326,7 +327,8 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
         private void openEntityButton_Click(object sender, EventArgs e)
         {
             FormattedEntityAssociation assoc = (FormattedEntityAssociation)associationBindingSource.Current;
-            // The button's enabled state is only recalculated when it is clicked.
+            // The button's enabled state is recalculated when the current association changes and
+            // when it is clicked.
             openEntityButton.Enabled = assoc != null && assoc.OtherEntity != null;
             if (assoc == null || assoc.OtherEntity == null)
             {
