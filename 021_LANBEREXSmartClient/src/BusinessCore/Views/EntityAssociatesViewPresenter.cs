@@ -76,9 +76,12 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
             entity.PropertyChanged += Entity_PropertyChanged;
 
             // A party with ID zero has no stored links yet, so no lookup is made and the
-            // associates list is left as it was.
+            // associates list starts empty.
             if (entity.EntityID == 0L)
+            {
                 associations = new ItemTrackingList<FormattedEntityAssociation>();
+                associates = new List<FormattedEntity>();
+            }
             else
             {
                 IEnumerable<EntityAssociation> a =
