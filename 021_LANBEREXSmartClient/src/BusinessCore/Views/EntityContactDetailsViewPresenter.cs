@@ -87,10 +87,9 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
             }
             else
             {
-                // This is a deferred query, so each later enumeration translates the fetched
-                // associations again; the types set in the loop are not carried into the list
-                // built below.
-                var ass = this.BusinessCoreService.FindEntityAssociations(entity.EntityID).Select(ea => EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.EntityAssociation>(ea));
+                // The fetched associations are translated once into a list, so the types set in
+                // the loop are carried into the list built below.
+                var ass = this.BusinessCoreService.FindEntityAssociations(entity.EntityID).Select(ea => EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.EntityAssociation>(ea)).ToList();
                 foreach (var assoc in ass)
                 {
                     // Single throws if an association's type ID is absent from the types loaded in
