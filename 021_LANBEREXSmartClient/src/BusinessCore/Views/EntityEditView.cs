@@ -255,6 +255,10 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
             {
                 contactDetailsView.ShowEntityBankDetails = false;
             }
+            else
+            {
+                contactDetailsView.ShowEntityBankDetails = entityRibbonPage.Text != "Supplier";
+            }
 
             // Tabs in existingSpInfos need a saved entity, so they are visible only when EntityID
             // is not 0. For a new entity (ID 0) the associates tab stays hidden.
@@ -421,12 +425,11 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
 		{
 			mainDetailsView.SetCreateMode();
 
-			// Ribbon is used here before its null check below, so this line needs the page to
-			// already be attached to a ribbon.
-			entityRibbonPage.Ribbon.SelectedPage = entityRibbonPage;
-            
+			// The page is selected and the ribbon refreshed only when the page is attached to a
+			// ribbon.
             if (entityRibbonPage.Ribbon != null)
             {
+                entityRibbonPage.Ribbon.SelectedPage = entityRibbonPage;
                 entityRibbonPage.Ribbon.Refresh();
             }
 		}
