@@ -78,7 +78,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                 WorkItem.Items.Remove(entity);
             }
 
-            WorkItem.Items.Add(this.entity);
+            WorkItem.Items.Add(this.entity, "EntityItemName");
         }
         #endregion
 
