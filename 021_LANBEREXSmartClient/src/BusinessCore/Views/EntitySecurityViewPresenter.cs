@@ -79,12 +79,13 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
 			if (target.Entity is Group)
 				return;
 
-			user = (User)target.Entity;
+			User newUser = (User)target.Entity;
 
-			// A null result means the dialog was cancelled, but the user field has already been
-			// overwritten with null.
-			if (user != null)
+			// A null result means the dialog was cancelled, which leaves the current user as it
+			// was.
+			if (newUser != null)
 			{
+				user = newUser;
 				entity.User = user;
 				View.UpdateView(entity, user);
 			}
