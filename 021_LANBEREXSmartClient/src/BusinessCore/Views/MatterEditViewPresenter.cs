@@ -129,7 +129,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
             // and property 11 set to today.
             formattedMatter = new FormattedMatter(new Matter());
 
-            var div = divisions.FirstOrDefault();
+            var div = divisions == null ? null : divisions.FirstOrDefault();
             if (div != null)
                 formattedMatter.DivisionID = div.DivisionID;
 
@@ -150,6 +150,8 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                          delegate(ExecutionState es)
                              {
                                  while (!lookupsReady.WaitOne(10)) ;
+                                 if (div == null && divisions != null && (div = divisions.FirstOrDefault()) != null)
+                                     formattedMatter.DivisionID = div.DivisionID;
                                  this.View.UpdateData(formattedMatter);
                              }
                 );
@@ -163,13 +165,14 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
             }
             , delegate(ExecutionState e)
             {
-                // On a load error the dialog is shown and the view closed, but the code below
-                // still notifies and binds the current formattedMatter.
+                // On a load error the dialog is shown and the view closed, and nothing is notified
+                // or bound.
                 if (e.Error != null)
                 {
                     this.ShowMessageDialog("Cannot open matter: " + e.Error.Message,
                         "Matter Editor", MessageBoxButtons.OK);
                     this.CloseView();
+                    return;
                 }
                 this.NotifyMatterChanged();
                 
