@@ -600,9 +600,9 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
 			// Values are reloaded only when the column that started hidden ends up visible. The
 			// recorded name is cleared afterwards, so plain reordering of visible columns never
 			// triggers a reload.
-			if (md.Visible && columnMovingFieldName == md.FieldName && addedColumns.ContainsKey(md.Name))
+			if (md.Visible && columnMovingFieldName == md.FieldName && addedColumns.ContainsKey(md.Name) && itemBindingSource.DataSource is IPagedList<FormattedMatter> matters)
 			{
-				await _presenter.LoadExtensionColumnValues(((IPagedList<FormattedMatter>)itemBindingSource.DataSource).ToArray(), addedColumns.Where(ac => matterDataGridView.Columns.ColumnByName(ac.Key).Visible).Select(ac => ac.Value).ToList());
+				await _presenter.LoadExtensionColumnValues(matters.ToArray(), addedColumns.Where(ac => matterDataGridView.Columns.ColumnByName(ac.Key).Visible).Select(ac => ac.Value).ToList());
 				columnMovingFieldName = null;
 			}
 		}
