@@ -637,9 +637,8 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                     return;
 
                 _presenter.ClientRemoveStar(clientNode.Client);
-                // Removing a star reloads the Starred list so the client leaves it. In the All
-                // list this reload also runs.
-                LoadMyClients(true);
+                // Removing a star reloads the current list, so the client leaves the Starred list.
+                BrowseClients(true);
             }
 
             private void addStarBarButton_ItemClick(object sender, ItemClickEventArgs e)
@@ -699,9 +698,9 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                     {
                         BeginUnboundLoad();
 
-                        // This removes all nodes, but clientNodes keeps its old entries until
-                        // AppendClient overwrites them by ClientID.
+                        // This removes all nodes, and clientNodes is emptied along with them.
                         ClearNodes();
+                        clientNodes.Clear();
                         foreach (FormattedClient client in clients)
                         {
                             AppendClient(client);
@@ -724,6 +723,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                         BeginUnboundLoad();
 
                         ClearNodes();
+                        clientNodes.Clear();
                         foreach (FormattedClient client in clients)
                         {
                             AppendClient(client);
@@ -961,7 +961,9 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                                                                    // The change event may be raised off the UI thread,
                                                                    // so the refresh is marshalled onto the tree's
                                                                    // thread through Invoke.
-                                                                   TreeList.Invoke(new System.Action(() =>
+                                                                   var treeList = TreeList;
+                                                                   if (treeList == null) return;
+                                                                   treeList.Invoke(new System.Action(() =>
                                                                    {
                                                                        if (TreeList != null)
                                                                        {
