@@ -134,6 +134,10 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
 		private void valueAddButton_Click(object sender, EventArgs e)
 		{
 			UIPropertyTreeData data = this.propertyTreeList.GetDataRecordByNode(this.propertyTreeList.FocusedNode) as UIPropertyTreeData;
+			if (data == null)
+			{
+				return;
+			}
 			data.PropertyValues.Add(new UIPropertyValueTreeData(data, new PropertyValue()));
 		}
 
@@ -141,6 +145,10 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
 		{
 			UIPropertyTreeData data = this.propertyTreeList.GetDataRecordByNode(this.propertyTreeList.FocusedNode) as UIPropertyTreeData;
 			UIPropertyValueTreeData value = this.propertyValueTreeList.GetDataRecordByNode(this.propertyValueTreeList.FocusedNode) as UIPropertyValueTreeData;
+			if (data == null)
+			{
+				return;
+			}
 			data.PropertyValues.Remove(value);
 		}
 
