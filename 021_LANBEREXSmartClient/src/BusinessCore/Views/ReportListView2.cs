@@ -290,10 +290,18 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                     this.Invoke(new Action(() =>
                     {
                         // Has to be executed on the UI thread
-                        ShowReport(controller, reportContext);
+                        if (!cancellationToken.IsCancellationRequested)
+                        {
+                            ShowReport(controller, reportContext);
+                        }
                     }));
                 }
                 catch (ThreadAbortException)
+                {
+                    // We canceled
+                    // ignored
+                }
+                catch (OperationCanceledException)
                 {
                     // We canceled
                     // ignored
@@ -308,14 +316,17 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                 }
                 finally
                 {
-                    // This restores the cursor and buttons whether the run succeeded, failed or
-                    // was aborted.
+                    // This restores the cursor and buttons whether the run succeeded or failed; a
+                    // cancelled run was already restored by the cancel handler.
                     this.Invoke(new Action(() =>
                     {
-                        this.Cursor = Cursors.Default;
-                        cancelReportButton.Enabled = false;
-                        runReportButton.Enabled = true;
-                        _reportWorker = null;
+                        if (!cancellationToken.IsCancellationRequested)
+                        {
+                            this.Cursor = Cursors.Default;
+                            cancelReportButton.Enabled = false;
+                            runReportButton.Enabled = true;
+                            _reportWorker = null;
+                        }
                     }));
                 }
 
@@ -359,6 +370,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                 // is enabled again straight away.
                 _cancellationTokenSource.Cancel();
                 _reportWorker = null;
+                this.Cursor = Cursors.Default;
                 cancelReportButton.Enabled = false;
                 runReportButton.Enabled = true;
             }
