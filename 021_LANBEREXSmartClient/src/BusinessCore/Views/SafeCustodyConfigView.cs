@@ -71,7 +71,8 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
             });
 
             var selectedSequence = (Configuration.SafeCustodySequence)safeCustodyBindingSource.Current;
-            UpdateTextEdit(selectedSequence);
+            if (selectedSequence != null)
+                UpdateTextEdit(selectedSequence);
         }
 
         /// <summary>
@@ -204,7 +205,13 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
             // specifiers keep their meaning. For example, "000" with last number 7 previews "008".
             if (long.TryParse(lastDeedNumberTextEdit.Text, out deedNum))
             {
-                exampleDeedNumberTextEdit.Text = (deedNum + 1).ToString(deedNumberFormatTextEdit.Text);
+                try
+                {
+                    exampleDeedNumberTextEdit.Text = (deedNum + 1).ToString(deedNumberFormatTextEdit.Text);
+                }
+                catch (FormatException)
+                {
+                }
             }
         }
 
@@ -214,7 +221,13 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
 
             if (long.TryParse(lastTransitDeedNumberTextEdit.Text, out deedNum))
             {
-                exampleTransitDeedNumberTextEdit.Text = (deedNum + 1).ToString(transitDeedNumberFormatTextEdit.Text);
+                try
+                {
+                    exampleTransitDeedNumberTextEdit.Text = (deedNum + 1).ToString(transitDeedNumberFormatTextEdit.Text);
+                }
+                catch (FormatException)
+                {
+                }
             }
         }
 
