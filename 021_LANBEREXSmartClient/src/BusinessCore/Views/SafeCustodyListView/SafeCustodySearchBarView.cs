@@ -40,12 +40,15 @@ namespace LANBEREX.SmartClient.BusinessCore.Views.SafeCustodyListView
             searchCriteria.ClientName = unassignedCheckEdit.Checked ? null : clientNameTextEdit.Text;
             searchCriteria.MatterNumber = unassignedCheckEdit.Checked ? null : matterNumberTextEdit.Text;
             // Exact mode moves the typed keyword into PacketNumber and clears Keyword, so the
-            // search runs on only one of the two. Unticked, PacketNumber keeps any value from an
-            // earlier exact search.
+            // search runs on only one of the two. Unticked, PacketNumber is cleared.
             if (exactPacketNumberCheckEdit.Checked)
             {
                 searchCriteria.PacketNumber = searchCriteria.Keyword;
                 searchCriteria.Keyword = null;
+            }
+            else
+            {
+                searchCriteria.PacketNumber = null;
             }
             // The criteria must be filled before the base raises the search.
             base.OnSearchClick(e);
