@@ -330,7 +330,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                 // Avoids problem when an error occurred in another model's command object (i.e Data Exchange Module)
                 if (ribbonTabPages != null)
                 {
-                    if (ribbonTabPages.Contains(this.listRibbonPageGroup))
+                    if (ribbonTabPages.Contains(this.ribbonPageGroup1))
                     {
                         ribbonTabPages.Remove(this.ribbonPageGroup1);
                     }
