@@ -77,9 +77,9 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
 
         void IVirtualTreeListData.VirtualTreeSetCellValue(VirtualTreeSetCellValueInfo info)
         {
-            // Every edit is written to PropertyName regardless of column, even though
-            // PropertyDisplayName is the column displayed.
-            Inner.PropertyName = info.NewCellData as string;
+            // Only edits of the displayed PropertyDisplayName column are written back.
+            if (info.Column.FieldName == "PropertyDisplayName")
+                Inner.PropertyDisplayName = info.NewCellData as string;
         }
 
         #endregion
