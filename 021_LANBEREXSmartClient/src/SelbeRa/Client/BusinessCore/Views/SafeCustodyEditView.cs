@@ -733,8 +733,12 @@ namespace SelbeRa.Client.BusinessCore.Views
         {
             if (dispatchCheckEdit.Checked)
             {
-                // Ticking dispatch stamps now as the dispatched-on date. Unticking clears it.
-                dispatchedOnDateEdit.EditValue = DateTime.Now;
+                // Ticking dispatch stamps now as the dispatched-on date when none is set.
+                // Unticking clears it.
+                if (dispatchedOnDateEdit.EditValue == null || dispatchedOnDateEdit.EditValue == System.DBNull.Value)
+                {
+                    dispatchedOnDateEdit.EditValue = DateTime.Now;
+                }
             }
             else
             {
@@ -786,8 +790,8 @@ namespace SelbeRa.Client.BusinessCore.Views
             EditorButton button = e.Button;
             if (button.Kind == ButtonPredefines.Close)
             {
-                // The old attachment is marked for deletion and the saved storage ID is restored.
-                // The caption is cleared only when nothing was saved before.
+                // The editor then shows the document's storage ID, shared with the presenter:
+                // empty once the removal is confirmed, unchanged when it is declined.
                 _presenter.MarkAttachmentForDeletion(new Uri((string)attachmentHyperLinkEdit.EditValue));
                 attachmentHyperLinkEdit.EditValue = document.StorageID;
                 if (String.IsNullOrWhiteSpace(document.StorageID))
