@@ -215,6 +215,7 @@ namespace SelbeRa.Client.BusinessCore.Views
                 transit.SentOutToID = document.SentOutToID;
                 transit.SentToAddress = document.SentToAddress;
                 transit.StorageID = document.StorageID;
+                transit.Inner.DeedStatus = ((PaperDocument)document.Inner).DeedStatus;
 
                 // The document is rebuilt around the transit cheque so later saves persist the
                 // TransitCheque subtype.
@@ -243,6 +244,7 @@ namespace SelbeRa.Client.BusinessCore.Views
                 document.SentOutToID = transit.SentOutToID;
                 document.SentToAddress = transit.SentToAddress;
                 document.StorageID = transit.StorageID;
+                document.Inner.DeedStatus = transit.Inner.DeedStatus;
             }
 
             View.OnUpdateData(document, transit);
@@ -323,8 +325,9 @@ namespace SelbeRa.Client.BusinessCore.Views
                 transit = new UITransitMoney(item as TransitCheque);
             }
 
-            // originalStorageID is not refreshed here; it keeps the value from LoadDocument.
+            // originalStorageID is refreshed from the saved document for the next commit.
             document = new FormattedPaperDocument(item);
+            originalStorageID = document.StorageID;
             this.WorkItem.EventTopics["SafeCustodyCommitted"].Fire(this, new EventArgs<Document>(document.Inner), WorkItem, PublicationScope.WorkItem);
             View.OnUpdateData(document, transit);
         }
