@@ -5,6 +5,7 @@ using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using System.Linq;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using Task = System.Threading.Tasks.Task;
 using LANBEREX.WebService.ServiceContracts.DataTypes.BusinessCore;
 
@@ -29,6 +30,12 @@ namespace SelbeRa.Client.BusinessCore.Views
 			Task.Factory.StartNew(() => { doc = this.BusinessCoreService.GetSafeCustody(documentID); })
 			.ContinueWith(_ =>
 			{
+				if (_.IsFaulted)
+				{
+					ShowMessageDialog("Cannot open safe custody: " + _.Exception.GetBaseException().Message, "Safe Custody", MessageBoxButtons.OK);
+					return;
+				}
+
 				// Only cheques in transit carry money details; other documents pass the transit
 				// field unchanged.
 				if (doc is TransitCheque)
@@ -48,6 +55,11 @@ namespace SelbeRa.Client.BusinessCore.Views
 			})
 			.ContinueWith(_ =>
 			{
+				if (_.IsFaulted)
+				{
+					ShowMessageDialog("Cannot load safe custody history: " + _.Exception.GetBaseException().Message, "Safe Custody", MessageBoxButtons.OK);
+					return;
+				}
 				base.View.OnUpdateHistory(history);
 			}, TaskScheduler.FromCurrentSynchronizationContext());
 		}
