@@ -228,7 +228,8 @@ namespace LANBEREX.Infrastructure.Interface
             
             // Compares host text against the string forms of the IPv4 and IPv6 any-addresses. Any
             // other spelling of the wildcard is left unchanged.
-            if (ServiceUri.Host == IPAddress.Any.ToString() || ServiceUri.Host == IPAddress.IPv6Any.ToString())
+            if (ServiceUri.Host == IPAddress.Any.ToString() || ServiceUri.Host == IPAddress.IPv6Any.ToString()
+                || ServiceUri.Host == "[" + IPAddress.IPv6Any.ToString() + "]")
             {
                 ServiceUri = new Uri(ServiceUri.Scheme + "://" + host + ":" + ServiceUri.Port + ServiceUri.AbsolutePath);
             }
