@@ -13,7 +13,7 @@ namespace LANBEREX.Infrastructure.Interface
             return (FaultException)typeof(FaultException<>)
                     .MakeGenericType(fault.GetType())
                     .GetConstructor(new Type[] { fault.GetType(), typeof(FaultReason) })
-                    .Invoke(new object[] { fault, new FaultReason(fault.Message) });
+                    .Invoke(new object[] { fault, new FaultReason(fault.Message ?? string.Empty) });
         }
     }
 }
