@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace LANBEREX.Infrastructure.Interface.Services
 {
@@ -17,6 +18,10 @@ namespace LANBEREX.Infrastructure.Interface.Services
         }
 
         public EntityTranslatorException(string message, Exception innerException) : base(message, innerException)
+        {
+        }
+
+        protected EntityTranslatorException(SerializationInfo info, StreamingContext context) : base(info, context)
         {
         }
     }
