@@ -23,6 +23,8 @@ namespace IxmeVex.Infrastructure.Client.Services
 
         private ConcurrentDictionary<string, Type> _jobHandlers;
 
+        private readonly ConcurrentDictionary<Type, IScheduledJobUIHandler> _handlerInstances = new ConcurrentDictionary<Type, IScheduledJobUIHandler>();
+
         public JobSchedulerUIService()
         {
             _jobHandlers = new ConcurrentDictionary<string, Type>();
@@ -117,9 +119,12 @@ namespace IxmeVex.Infrastructure.Client.Services
                 throw new NotSupportedException(string.Format("Job Type '{0}' is not recognised by any registered job handler", jobName));
             }
 
-            var handler = (IScheduledJobUIHandler)handlerType.GetConstructor(Type.EmptyTypes).Invoke(null);
-            WorkItem.Items.Add(handler);
-            return handler;
+            return _handlerInstances.GetOrAdd(handlerType, t =>
+            {
+                var handler = (IScheduledJobUIHandler)t.GetConstructor(Type.EmptyTypes).Invoke(null);
+                WorkItem.Items.Add(handler);
+                return handler;
+            });
         }
 
         public bool CanExecute(Guid jobId)
