@@ -164,10 +164,17 @@ namespace IxmeVex.Infrastructure.Client.Services
                             var filtered = ctrlFactory.Filter(notificationsForFactory);
                             if (filtered != null)
                             {
-                                // This is reassigned for every group. Only the last group's filter
-                                // result survives to the pruning step below, and a group whose
-                                // factory returns null keeps the previous group's dictionary.
-                                filteredNotifications = filtered.ToDictionary(nd => nd.NotificationID);
+                                // Each group's filter result is added to the same dictionary, so
+                                // the pruning step below sees the filtered items of every group.
+                                if (filteredNotifications == null)
+                                {
+                                    filteredNotifications = new Dictionary<Guid, UINotification>();
+                                }
+
+                                foreach (UINotification f in filtered)
+                                {
+                                    filteredNotifications[f.NotificationID] = f;
+                                }
                             }
 
                             foreach (NotificationData nd in grp)
@@ -180,10 +187,9 @@ namespace IxmeVex.Infrastructure.Client.Services
                                     NotificationUIController ctrl = ctrlFactory.GetInstance(uinfy);
                                     if (ctrl == null)
                                     {
-                                        // A null controller ends the whole callback, not just this
-                                        // item. Later items and groups stay undecorated, and the
-                                        // pruning step is skipped.
-                                        return;
+                                        // A null controller skips only this item; it stays
+                                        // undecorated while later items and groups are processed.
+                                        continue;
                                     }
 
                                     if (this.typeRegistry.ContainsKey(uinfy.NotificationType))
@@ -237,8 +243,8 @@ namespace IxmeVex.Infrastructure.Client.Services
             UINotification notification = null;
 
             // The lookup runs on a pool thread so that Get can marshal its UI work to SyncContext
-            // without blocking on itself. The continuation has no scheduler given, so it runs on
-            // the default scheduler, not the UI thread.
+            // without blocking on itself. The continuation is scheduled on the current
+            // synchronization context, so it runs on the UI thread.
             Task.Factory.StartNew(
                 () =>
                 {
@@ -285,7 +291,7 @@ namespace IxmeVex.Infrastructure.Client.Services
 
                             // raising ui every time until new criteria based on updated read status are ready.
                             WorkItem.EventTopics["obnemex://UINotificationReceived"].Fire(this, new EventArgs<UINotification>(notification), null, PublicationScope.Global);
-                        });
+                        }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         private WorkItem WorkItem { get; set; }
