@@ -91,14 +91,14 @@ namespace IxmeVex.Infrastructure.Client.Views
             _modules = new Dictionary<Document, ModuleState>();
 
             var cts = new CancellationTokenSource();
-            // The refresh loop runs on a thread-pool thread and reloads only the active document's
-            // module. It ends when the token is cancelled, because Task.Delay then throws.
+            // The refresh loop waits on a thread-pool thread and reloads only the active document's
+            // module on the UI thread. It ends when the token is cancelled, because Task.Delay then throws.
             Task.Run(async () =>
             {
                 while (true)
                 {
                     await Task.Delay(RefreshIntervalInMs, cts.Token);
-                    await ReloadData();
+                    await (Task)Invoke(new Func<Task>(ReloadData));
                 }
             });
             // Cancelling on Disposed is the only thing that stops the refresh loop. Without it,
@@ -458,6 +458,7 @@ namespace IxmeVex.Infrastructure.Client.Views
                 return;
             }
 
+            var originalLayoutId = layout.LayoutID;
             if (saveAsView.SaveAsNew)
             {
                 // Zero matches the "no stored layout" meaning used in EnsureLayout. The id
@@ -475,6 +476,7 @@ namespace IxmeVex.Infrastructure.Client.Views
                 ModuleId = layout.ModuleId,
                 Data = module.SaveConfig(),
             };
+            layout.LayoutID = originalLayoutId;
             var ID = Registry.SaveLayout(module, config);
             // The layout must carry the id returned by the registry before ManagePermission saves
             // it again.
