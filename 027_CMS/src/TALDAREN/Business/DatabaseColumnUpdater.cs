@@ -240,9 +240,8 @@ namespace CMS.Business
 
             StringBuilder query = new StringBuilder();
             query.AppendLine("SELECT tablename, columnname");
-            // This and the per-column runs below use the fixed utc_database_update_audit name, not
-            // auditTableName, which is only checked for existence.
-            query.AppendLine("FROM utc_database_update_audit");
+            // This and the per-column runs below use auditTableName, the table validated above.
+            query.AppendLine("FROM " + auditTableName);
             query.AppendLine("WHERE success=1 OR skip=1");
             SqlConnection con = ConnectionManager.GetInstance().MakeSqlConnection();
             SqlCommand cmd = new SqlCommand(query.ToString(), con);
@@ -274,7 +273,7 @@ namespace CMS.Business
                 // ignored.
                 string[] arr = colName.Split(new Char[] { '.' });
 
-                bool updatedCurrentTable = DoColumnUpdate(arr[0], arr[1], convert, "utc_database_update_audit", maxAttempts);
+                bool updatedCurrentTable = DoColumnUpdate(arr[0], arr[1], convert, auditTableName, maxAttempts);
                 if (!updatedCurrentTable)
                 {
                     allGood = false;
@@ -460,6 +459,9 @@ namespace CMS.Business
                 foreach (DatabaseRow row in databaseRows)
                 {
                     rowCount++;
+                    // A NULL value has nothing to convert and no type to map.
+                    if (row.DataCell.CellContent is DBNull)
+                        continue;
                     cmd = cmd = new SqlCommand();
                     cmd.Connection = connection;
                     cmd.Transaction = transaction;
@@ -470,13 +472,17 @@ namespace CMS.Business
                     cmdBuilder.Append("WHERE (1=1) ");
                     foreach (TableCell key in row.PrimaryKeyCells)
                     {
-                        // A NULL key value never matches =, so that row updates 0 rows and fails
-                        // the whole batch.
-                        cmdBuilder.Append(" AND (" + key.CellColumnName + "= @" + key.CellColumnName + " ) ");
+                        // A NULL key value never matches =, so it is matched with IS NULL instead.
+                        if (key.CellContent is DBNull)
+                            cmdBuilder.Append(" AND (" + key.CellColumnName + " IS NULL ) ");
+                        else
+                            cmdBuilder.Append(" AND (" + key.CellColumnName + "= @" + key.CellColumnName + " ) ");
                     }
                     cmd.CommandText = cmdBuilder.ToString();
                     foreach (TableCell key in row.PrimaryKeyCells)
                     {
+                        if (key.CellContent is DBNull)
+                            continue;
                         cmd.Parameters.Add("@" + key.CellColumnName, GetSqlDatabaseType(key.CellContent)).Value = key.CellContent;
                     }
                     // A conversion that throws falls into the catch and aborts the batch.
@@ -569,6 +575,14 @@ namespace CMS.Business
             else if (obj is Int64)
             {
                 return SqlDbType.BigInt;
+            }
+            else if (obj is bool)
+            {
+                return SqlDbType.Bit;
+            }
+            else if (obj is double)
+            {
+                return SqlDbType.Float;
             }
             else if (obj is string)
             {
