@@ -89,16 +89,16 @@ namespace CMS.Data.DeletedCase
         {
             try
             {
-                this.readWriteLock.AcquireReaderLock(-1);
+                this.readWriteLock.AcquireWriterLock(-1);
                 // The cache is rebuilt from the database on every call, so the result reflects
-                // cases marked deleted elsewhere; the cache is replaced while only a reader lock
+                // cases marked deleted elsewhere; the cache is replaced while the writer lock
                 // is held.
                 this.PrimeCache();
                 return new ArrayList(this.deletedCasesCache.Values);
             }
             finally
             {
-                this.readWriteLock.ReleaseReaderLock();
+                this.readWriteLock.ReleaseWriterLock();
             }
         }
         #endregion Methods
