@@ -624,7 +624,7 @@ namespace CMS.Legal.Reports
                         continue;
                     }
 
-                    // The value read per row is the column named by the last model processed.
+                    // Records the column name of the last model processed; rows are read by position.
                     actingPersonSqlName = actingPersonAttributeModel.SqlName;
                     queryActingPersonsBuilder.Append($"SELECT id, {actingPersonAttributeModel.SqlName} FROM {model.SqlName} UNION ");
                 }
@@ -651,7 +651,7 @@ namespace CMS.Legal.Reports
                             // is logged and the remaining rows are still read.
                             try
                             {
-                                int actingPersonID = (int)reader[actingPersonSqlName];
+                                int actingPersonID = (int)reader[1];
                                 // Ids of -1 and ids of users who are not active are left out, so
                                 // such cases show no acting person.
                                 if (actingPersonID != -1 && usersMap.ContainsKey(actingPersonID))
