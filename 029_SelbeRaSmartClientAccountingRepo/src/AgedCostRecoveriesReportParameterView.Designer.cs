@@ -163,7 +163,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
 
             var division = this.divisionLookUpEdit.EditValue as Division;
 
-            var balanceAsAt = this.balanceAsAtCheckEdit.Checked ? this.balanceAsAtDateEdit.DateTime : DateTime.Today;
+            var balanceAsAt = this.balanceAsAtCheckEdit.Checked && this.balanceAsAtDateEdit.EditValue != null ? this.balanceAsAtDateEdit.DateTime : DateTime.Today;
 
             // Section 2
             Range<DateTime?>[] ageRanges = null;
