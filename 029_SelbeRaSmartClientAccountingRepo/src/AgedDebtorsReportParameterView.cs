@@ -283,7 +283,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
 
             // When the as-at box is unchecked, today's date is sent, so DebtorsAsAt is never null
             // here.
-            DateTime? debtorsAsAt = debtorsAsAtCheckEdit.Checked ? debtorsAsAtDateEdit.DateTime : DateTime.Today;
+            DateTime? debtorsAsAt = debtorsAsAtCheckEdit.Checked && debtorsAsAtDateEdit.DateTime != DateTime.MinValue ? debtorsAsAtDateEdit.DateTime : DateTime.Today;
 
             Division division = this.divisionLookUpEdit.EditValue as Division;
 
