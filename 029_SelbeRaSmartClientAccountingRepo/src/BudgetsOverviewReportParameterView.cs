@@ -35,11 +35,16 @@ namespace SelbeRa.SmartClient.Accounting.Report
         /// </summary>
         public BudgetsOverviewReportCriteria GetCriteria()
         {
-            // Int32.Parse throws FormatException if the editor text is empty or not a plain
-            // number.
+            // If the editor text is empty or not a plain number, the current year (the initial
+            // default) is used.
+            int year;
+            if (!Int32.TryParse(this.financialYearDateEdit.Text, out year))
+            {
+                year = DateTime.Today.Year;
+            }
             return new BudgetsOverviewReportCriteria()
             {
-                FinancialYearStart = Int32.Parse(this.financialYearDateEdit.Text),
+                FinancialYearStart = year,
             };
         }
 
