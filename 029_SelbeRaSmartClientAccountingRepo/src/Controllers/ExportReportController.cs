@@ -121,6 +121,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Controllers
 
         public override void Execute(ReportContext context, System.Threading.CancellationToken cancellationToken)
         {
+            error = null;
             try
             {
                 var d = DateTime.Now;
