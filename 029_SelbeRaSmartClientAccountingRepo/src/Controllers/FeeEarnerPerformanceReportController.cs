@@ -193,6 +193,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Controllers
                     ActingPersonID = gp.Key.ActingPersonID,
                     ActingPerson = gp.Key.ActingPerson,
                     ResponsiblePersonID = gp.Key.ResponsiblePersonID,
+                    ResponsiblePerson = gp.Key.ResponsiblePerson,
                     IntroducerID = gp.Key.IntroducerID,
                     IntroducerName = gp.Key.IntroducerName,
                     FeeEarnerDepartment = gp.Key.FeeEarnerDepartment?.Trim(),
