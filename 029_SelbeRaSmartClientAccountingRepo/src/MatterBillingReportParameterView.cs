@@ -142,7 +142,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
         {
             // An unchecked filter yields null, meaning no restriction on that field.
             // Convert.ToDecimal turns a null EditValue into 0 but throws on text that is not a
-            // number, and ValidateChildren does not guard these three amounts.
+            // number, so ValidateChildren checks these three amounts first.
             MattersReportCriteria criteria = new MattersReportCriteria
             {
                 ActivityPeriodStart = !periodCheckEdit.Checked ? null : (DateTime?)minDateEdit.EditValue,
@@ -177,8 +177,8 @@ namespace SelbeRa.SmartClient.Accounting.Report
             ErrorProvider.ClearErrors();
             bool result = base.ValidateChildren();
 
-            // Only the division, matter, client, acting person and responsible person pickers are
-            // checked for a value here. Any failure clears the result but the remaining checks
+            // The division, matter, client, acting person and responsible person pickers are
+            // checked for a value, and the minimum amounts for a number. Any failure clears the result but the remaining checks
             // still run, so every error is shown together.
             if (divisionCheckEdit.Checked && divisionLookUpEdit.EditValue == null)
             {
@@ -209,7 +209,31 @@ namespace SelbeRa.SmartClient.Accounting.Report
                 ErrorProvider.SetError(responsiblePersonButtonEdit, "Please specify a valid responsible person");
                 result = false;
             }
+
+            if (minWIPCheckEdit.Checked && !IsValidAmount(minWIPTextEdit.EditValue))
+            {
+                ErrorProvider.SetError(minWIPTextEdit, "Please specify a valid amount");
+                result = false;
+            }
+
+            if (minExpenseCheckEdit.Checked && !IsValidAmount(minExpenseTextEdit.EditValue))
+            {
+                ErrorProvider.SetError(minExpenseTextEdit, "Please specify a valid amount");
+                result = false;
+            }
+
+            if (exposureCheckEdit.Checked && !IsValidAmount(exposureTextEdit.EditValue))
+            {
+                ErrorProvider.SetError(exposureTextEdit, "Please specify a valid amount");
+                result = false;
+            }
             return result;
+        }
+
+        private static bool IsValidAmount(object value)
+        {
+            decimal amount;
+            return value == null || decimal.TryParse(Convert.ToString(value), out amount);
         }
 
         private void UpdateLookUp(IList<Division> divisions, IList<PropertyValue> categories)
