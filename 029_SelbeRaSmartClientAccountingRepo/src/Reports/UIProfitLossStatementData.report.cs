@@ -159,18 +159,18 @@ namespace SelbeRa.SmartClient.Accounting.Report.Reports
         private List<UIProfitLossStatementRow> AddFooterSummary(List<UIProfitLossStatementRow> list, int depth, bool debitNegative)
         {
             // A category row is removed when its period amount is zero and no other row's
-            // hierarchy starts with its hierarchy, so an empty leaf category does not print a zero
+            // hierarchy lies under its hierarchy, so an empty leaf category does not print a zero
             // line. This runs before the total rows are built, so removed rows never add to a
             // total.
             Predicate<UIProfitLossStatementRow> removeRowsWithZeroAmounts = PredicateBuilder.True<UIProfitLossStatementRow>().And(r =>
-            r.CategoryID != null && r.PeriodAmount == 0 && list.Where(s => s.Hierarchy.StartsWith(r.Hierarchy)).Count() == 1).Compile().Invoke;
+            r.CategoryID != null && r.PeriodAmount == 0 && list.Where(s => IsInHierarchy(s, r.Hierarchy)).Count() == 1).Compile().Invoke;
 
             list.RemoveAll(removeRowsWithZeroAmounts);
 
             // This query is lazy and reads the list each time it is enumerated. It is enumerated
             // in the loop below and again when the totals are built, and both passes must see the
             // same rows. The list must not be changed between those two uses.
-            var rowsWithCategories = list.Where(r => r.CategoryID != null && list.Where(s => s.Hierarchy.StartsWith(r.Hierarchy)).Count() > 1);
+            var rowsWithCategories = list.Where(r => r.CategoryID != null && list.Where(s => IsInHierarchy(s, r.Hierarchy)).Count() > 1);
 
             // Only categories at or above the depth limit lose their own figures, so the new total
             // row carries the amounts and the amounts are not shown twice. Deeper categories that
@@ -189,7 +189,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Reports
                 r.Inner.CategoryName = "Total " + r.CategoryName;
                 r.Inner.HierarchyKey = r.Hierarchy + "=";
             }
-            // Each total sums every row whose hierarchy starts with the category's hierarchy, and
+            // Each total sums every row whose hierarchy lies under the category's hierarchy, and
             // that includes the category row itself. Sum skips null amounts. The sign is flipped
             // for revenue sections (debitNegative), so for example rows of -100 and -50 give a
             // total of 150.
@@ -198,19 +198,33 @@ namespace SelbeRa.SmartClient.Accounting.Report.Reports
                 CategoryID = r.CategoryID,
                 CategoryName = "Total " + r.CategoryName,
                 ParentCategoryID = r.ParentCategoryID,
-                PeriodAmount = (debitNegative ? -1 : 1) * list.Where(s => s.Hierarchy.StartsWith(r.Hierarchy))
+                PeriodAmount = (debitNegative ? -1 : 1) * list.Where(s => IsInHierarchy(s, r.Hierarchy))
                     .Sum(j => j.PeriodAmount),
                 HierarchyKey = r.Hierarchy + "="
             }, debitNegative, debitNegative)
             {
-                PeriodBudget = (debitNegative ? -1 : 1) * list.Where(s => s.Hierarchy.StartsWith(r.Hierarchy))
+                PeriodBudget = (debitNegative ? -1 : 1) * list.Where(s => IsInHierarchy(s, r.Hierarchy))
                                    .Sum(k => k.PeriodBudget),
-                ComparisonAmount = (debitNegative ? -1 : 1) * list.Where(s => s.Hierarchy.StartsWith(r.Hierarchy))
+                ComparisonAmount = (debitNegative ? -1 : 1) * list.Where(s => IsInHierarchy(s, r.Hierarchy))
                                        .Sum(l => l.ComparisonAmount),
-                ComparisonBudget = (debitNegative ? -1 : 1) * list.Where(s => s.Hierarchy.StartsWith(r.Hierarchy))
+                ComparisonBudget = (debitNegative ? -1 : 1) * list.Where(s => IsInHierarchy(s, r.Hierarchy))
                                        .Sum(v => v.ComparisonBudget)
             })).ToList();
         }
+        private static bool IsInHierarchy(UIProfitLossStatementRow row, string hierarchy)
+        {
+            if (!row.Hierarchy.StartsWith(hierarchy))
+            {
+                return false;
+            }
+            if (row.Hierarchy.Length == hierarchy.Length || hierarchy.EndsWith("+") || hierarchy.EndsWith("-"))
+            {
+                return true;
+            }
+            char next = row.Hierarchy[hierarchy.Length];
+            return next == '+' || next == '-';
+        }
+
         #region More Summary Properties
 
         /// <summary>
