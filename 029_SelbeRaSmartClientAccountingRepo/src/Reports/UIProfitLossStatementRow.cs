@@ -72,7 +72,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Reports
         {
             get
             {
-                decimal sign = _signReversed ? -1 : +1;
+                decimal sign = _budgetSignReversed ? -1 : +1;
                 return sign * _periodBudget;
             }
             set { _periodBudget = value; }
@@ -83,8 +83,8 @@ namespace SelbeRa.SmartClient.Accounting.Report.Reports
             get
             {
                 decimal sign = _signReversed ? 1 : -1;
-                // This uses the already flipped amount and budget, so the result is raw budget
-                // minus raw amount either way. For example, an amount of 100 and a budget of 80
+                // This uses the already flipped amount and budget, so when both sign flags match the
+                // result is raw budget minus raw amount. For example, an amount of 100 and a budget of 80
                 // give -20. If either value is null, the result is null.
                 return sign * (PeriodAmount - PeriodBudget);
             }
