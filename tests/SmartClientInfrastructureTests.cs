@@ -380,6 +380,26 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void SavingTwoReportsOfOneTitleAsPdfKeepsBothFiles()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            var pdf = new SavePdfDistributor();
+            IDistributorConfig config = pdf.CreateConfig(null);
+            config.GetType().GetProperty("LocalFolderPath").SetValue(config, folder);
+            var items = new[] { "Statement", "Statement" }.Select(title =>
+            {
+                var item = new GenericDistributableItem { Distributable = new DevExpress.XtraReports.UI.XtraReport(), DistributionProcessStatus = DistributionProcessStatus.Selected };
+                item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableTitle"] = title;
+                return item;
+            }).ToList();
+
+            new WorkItem().Services.AddNew<DistributionService, IDistributionService>().DistributeItems(items, new Dictionary<IDistributor, IDistributorConfig> { { pdf, config } }, null).Wait();
+
+            Assert.Equal(2, Directory.GetFiles(folder, "*.pdf").Length);
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
         public void TheClientKeepsThisMachinesSettingsItselfAndCachesTheServersForAMinute()
         {
             int serverCalls = 0;
