@@ -140,7 +140,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
             // When "Balance As At" is unchecked, today's date is sent rather than null, so
             // BalanceAsAt is never null in the criteria. The `?? DateTime.Today` fallback further
             // down only repeats that default.
-            DateTime? balanceAs = balanceAsAtCheckEdit.Checked ? balanceAsAtDateEdit.DateTime : DateTime.Today;
+            DateTime? balanceAs = balanceAsAtCheckEdit.Checked && balanceAsAtDateEdit.DateTime != DateTime.MinValue ? balanceAsAtDateEdit.DateTime : DateTime.Today;
             Range<DateTime?>[] ageRanges = null;
 
             if (dateRangeCheckEdit.Checked == true)
