@@ -166,7 +166,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
 
             // An unchecked box means the balance is taken as of today, not left open, so
             // BalanceAsAt is always sent with a value.
-            DateTime? balanceAsAt = debtorsAsAtCheckEdit.Checked ? debtorsAsAtDateEdit.DateTime : DateTime.Today;
+            DateTime? balanceAsAt = debtorsAsAtCheckEdit.Checked && debtorsAsAtDateEdit.DateTime != DateTime.MinValue ? debtorsAsAtDateEdit.DateTime : DateTime.Today;
 
             Range<DateTime?>[] ageRanges = null;
             if (dateRangeCheckEdit.Checked)
