@@ -72,14 +72,14 @@ namespace SelbeRa.SmartClient.Accounting.Report.Reports
         }
 
         /// <summary>
-        /// A category row gets a total row only when at least one other row's Hierarchy starts with
+        /// A category row gets a total row only when at least one other row's Hierarchy lies under
         /// its own. After that its figures are cleared, so each amount shows once, on the total
         /// row.
         /// </summary>
         private IList<UIBalanceSheetRow> AddFooterSummary(IList<UIBalanceSheetRow> list)
         {
             var rows = from r in list
-                       where r.CategoryID != null && (from s in list where s.Hierarchy.StartsWith(r.Hierarchy) select s).Count() > 1
+                       where r.CategoryID != null && (from s in list where s.Hierarchy == r.Hierarchy || s.Hierarchy.StartsWith(r.Hierarchy + "+") || s.Hierarchy.StartsWith(r.Hierarchy + "-") select s).Count() > 1
                        select r;
             // The total's key is the category key plus "=", so it sorts after the category's
             // children when the list is ordered by Hierarchy. The shown code does not sort the
