@@ -378,6 +378,40 @@ namespace Program.Tests
             }
         }
 
+        [Fact]
+        public void TheAdvancedSearchTabsRemoveButtonTakesItsRowsTermOutOfTheQuery()
+        {
+            if (!(ModelLoaderFactory.Instance.Loader is XMLSchemaManager.ServerSideModelLoader))
+                ModelLoaderFactory.Instance.Loader = new XMLSchemaManager.ServerSideModelLoader();
+            var matters = new DataDrivenGenericOneToManyModel("oe.test.matterlist") { ModelName = "Conveyance" };
+            matters.Attributes["searchable"] = "true";
+            matters.AddAttributeModel(Searchable("Reference", "matterRef", "TextEdit"));
+            DDMdlCache.Instance.AddOrUpdateModel(matters);
+
+            var advanced = new AdvancedSearchControl { Dock = DockStyle.Fill };
+            advanced.Initialise(new SearchTextBox());
+            using (var form = new Form())
+            {
+                form.Controls.Add(advanced);
+                form.Show();
+                Application.DoEvents();
+                var panel = Find<SearchOptionsPanel>(form);
+                var combos = All<ComboBox>(panel);
+                var kinds = combos.Single(c => c.Items.Cast<object>().Any(i => i.ToString() == "Conveyance"));
+                kinds.SelectedIndex = kinds.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "Conveyance");
+                combos.Single(c => c.Items.Cast<object>().Any(i => i.ToString() == "Reference")).SelectedIndex = 0;
+                var term = combos.Single(c => c.Enabled && c.DropDownStyle == ComboBoxStyle.DropDown);
+                term.Text = "M123";
+                typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(term, new object[] { new KeyEventArgs(Keys.D3) });
+                var query = All<TextBox>(panel).Single(t => t.Name == "_txtSearch");
+                Assert.Contains("matterRef", query.Text);
+
+                All<Button>(panel).Single(b => b.Text == "Remove").PerformClick();
+
+                Assert.Equal("TYPE:\"Conveyance\"", query.Text);
+            }
+        }
+
         static List<T> All<T>(Control parent) where T : Control
         {
             var found = new List<T>();
