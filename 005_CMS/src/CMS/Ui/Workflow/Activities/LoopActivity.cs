@@ -196,6 +196,7 @@ namespace CMS.Ui.Workflow.Activities
       else
       {
         this.TrackData(new UserActionTrackData(instance.InstanceOwner, Title, string.Format("Confirmation Received, not executing loop '{0}'.", Title)));
+        instance.Attributes.TryRemove(this.Name + RUN_ALREADY_ATTRIBUTE_KEY, out _);
         context.CloseActivity();
       }
     }
