@@ -133,7 +133,7 @@ namespace CMS.Ui.Workflow.Activities
 
             // export the report xml
             string reportPath = string.Format("{0}\\{1}", path, Name);
-            IReportInfo report = ReportsUtil.Instance.Session.Get(Report.TemplateID);
+            IReportInfo report = Report == null ? null : ReportsUtil.Instance.Session.Get(Report.TemplateID);
             if (report != null)
             {
                 DataManagement.ExportReport(reportPath, report);
