@@ -20,6 +20,7 @@ namespace CMS.Ui.Workflow.Activities
 
         private BranchToolboxItemV2(SerializationInfo info, StreamingContext context)
         {
+            Deserialize(info, context);
         }
 
         /// <summary>
