@@ -19,12 +19,9 @@ namespace CMS.Ui.Workflow.Activities
         {
         }
 
-        /// <summary>
-        /// This constructor calls no base, so the deserialized item keeps none of the serialized
-        /// toolbox data.
-        /// </summary>
         private YesNoBranchToolboxItemV2(SerializationInfo info, StreamingContext context)
         {
+            Deserialize(info, context);
         }
 
         protected override IComponent[] CreateComponentsCore(IDesignerHost designerHost)
