@@ -330,11 +330,9 @@ namespace CMS.Ui.Workflow.Activities
         {
         }
 
-        /// <summary>
-        /// Deserialization constructor; it restores no state.
-        /// </summary>
         private StopActivityToolboxItemV2(SerializationInfo info, StreamingContext context)
         {
+            Deserialize(info, context);
         }
 
         protected override IComponent[] CreateComponentsCore(IDesignerHost designerHost)
