@@ -270,6 +270,7 @@ namespace CMS.Ui.Workflow.Activities
 				CMSLogger.Logger.Error("The user is still not available");
 				return ActivityExecutionStatus.Canceling;
 			}
+			bool askUser = false;
 			// A due time taken from a record date replaces the interval result when the record
 			// holds a DateTime in that field.
 			if (DiaryDueTime.DueOnAttribute(this.When.Unit))
@@ -294,12 +295,12 @@ namespace CMS.Ui.Workflow.Activities
 					
 					return this.IntervalDefined(context);
 				}
-				// If the record has no usable date, the activity falls back to asking, and this
-				// change stays on the stored When value.
-				this.When.Unit = "Ask";
+				// If the record has no usable date, this run falls back to asking; the shared When
+				// value is left as it is.
+				askUser = true;
 			}
 			// The comparison ignores case, so "ask" and "ASK" also prompt the user.
-			if (string.Compare(this.When.Unit, "Ask", true) == 0)
+			if (askUser || string.Compare(this.When.Unit, "Ask", true) == 0)
 			{
 				IDDInfoDescriptor descriptor = WorkflowInstanceDataManager.Instance.GetSourceObject(this.WorkflowInstanceId);
 				List<string> subjects = new List<string>() { this.Subject, this.Message };
