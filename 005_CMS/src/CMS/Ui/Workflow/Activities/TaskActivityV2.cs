@@ -137,6 +137,12 @@ namespace CMS.Ui.Workflow.Activities
         /// </summary>
         private DateTime dueTime = DateTimeUtil.CurrentLocalTime;
 
+        /// <summary>
+        /// Set when the due attribute is not populated, so this run asks for the due time without
+        /// changing the shared When value.
+        /// </summary>
+        private bool askUser;
+
         public TaskActivityV2()
         {
             InitializeComponent();
@@ -162,6 +168,7 @@ namespace CMS.Ui.Workflow.Activities
             // Take a fresh "now" per execution, since the same activity object can be run more
             // than once.
             dueTime = DateTimeUtil.CurrentLocalTime;
+            askUser = false;
             return base.Execute(context);
         }
 
@@ -241,7 +248,7 @@ namespace CMS.Ui.Workflow.Activities
                 else
                 {
                     // attribute is not populated - ask user for when time
-                    When.Unit = "Ask";
+                    askUser = true;
                 }
             }
             else if (DiaryDueTime.DueOnCondition(When.Unit))
@@ -255,7 +262,7 @@ namespace CMS.Ui.Workflow.Activities
 
             // In Ask mode the activity does not create the task now; it sends an interval question
             // to each user and waits.
-            if (string.Compare(When.Unit, "Ask", true) == 0)
+            if (askUser || string.Compare(When.Unit, "Ask", true) == 0)
             {
                 // for configured number of users - broadcast the question for when
                 foreach (CMS.Business.User.IUserInfo user in users)
@@ -344,7 +351,7 @@ namespace CMS.Ui.Workflow.Activities
                 List<IUserInfo> users = null;
                 // After an Ask, the task goes to the user who answered; if that is null it goes to
                 // the instance owner, not to every resolved user.
-                if (string.Compare(When.Unit, "Ask", true) == 0)
+                if (askUser || string.Compare(When.Unit, "Ask", true) == 0)
                 {
                     users = new List<IUserInfo>();
 
@@ -374,7 +381,7 @@ namespace CMS.Ui.Workflow.Activities
                 // Executing until those requests are confirmed.
                 if (Wait)
                 {
-                    if (string.Compare(When.Unit, "Ask", true) == 0)
+                    if (askUser || string.Compare(When.Unit, "Ask", true) == 0)
                     {
                         // A broadcastId of -1 means no broadcast, so only one user is waiting.
                         if (broadcastId == -1)
