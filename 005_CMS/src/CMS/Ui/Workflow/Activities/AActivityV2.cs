@@ -645,6 +645,7 @@ namespace CMS.Ui.Workflow.Activities
 			catch (Exception exception)
 			{
 				CMSLogger.Logger.Error(exception);
+				(sender as ActivityExecutionContext)?.CloseActivity();
 			}
 		}
 		#endregion
