@@ -184,8 +184,7 @@ namespace CMS.Ui.Workflow.Activities
 
         /// <summary>
         /// Runs when a confirmed request reaches this activity's queue. Every path closes the
-        /// activity, except when an exception is thrown: that is only logged, and the activity
-        /// stays open.
+        /// activity; an exception is logged first.
         /// </summary>
         private void DocumentsImportedConfirmed(object sender, QueueEventArgs e)
         {
@@ -263,6 +262,7 @@ namespace CMS.Ui.Workflow.Activities
             catch (Exception eX)
             {
                 CMSLogger.Logger.Error(eX);
+                (sender as ActivityExecutionContext)?.CloseActivity();
             }
         }
 
