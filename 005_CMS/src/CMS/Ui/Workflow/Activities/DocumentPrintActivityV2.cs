@@ -393,6 +393,7 @@ namespace CMS.Ui.Workflow.Activities
             {
                 // Log the Error
                 CMSLogger.Logger.Error(ex);
+                (sender as ActivityExecutionContext)?.CloseActivity();
             }
         }
         #endregion
