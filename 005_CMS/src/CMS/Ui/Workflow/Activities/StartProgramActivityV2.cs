@@ -341,6 +341,7 @@ namespace CMS.Ui.Workflow.Activities
             catch (Exception ex)
             {
                 CMSLogger.Logger.Error(ex);
+                (sender as ActivityExecutionContext)?.CloseActivity();
             }
         }
 
