@@ -277,7 +277,7 @@ namespace CMS.Ui.Workflow.Activities
 
         /// <summary>
         /// Handles the child's completion item: it consumes it, removes the queue and closes this
-        /// step. Any failure is only logged and leaves the step open.
+        /// step. Any failure is logged and the step is closed.
         /// </summary>
         protected void SubWorkflowCompleted(object sender, QueueEventArgs e)
         {
@@ -304,6 +304,7 @@ namespace CMS.Ui.Workflow.Activities
             catch (Exception ex)
             {
                 CMSLogger.Logger.Error(ex);
+                (sender as ActivityExecutionContext)?.CloseActivity();
             }
         }
 
