@@ -295,8 +295,8 @@ namespace CMS.Ui.Workflow.Activities
         }
 
         /// <summary>
-        /// Runs when a user answers the due-time question. Exceptions are only logged, so the
-        /// activity stays open if this handler fails.
+        /// Runs when a user answers the due-time question. Exceptions are logged and the activity
+        /// is closed.
         /// </summary>
         private void AfterIntervalDefined(object sender, QueueEventArgs e)
         {
@@ -335,6 +335,7 @@ namespace CMS.Ui.Workflow.Activities
             catch (Exception ee)
             {
                 CMSLogger.Logger.Error(ee);
+                (sender as ActivityExecutionContext)?.CloseActivity();
             }
         }
 
