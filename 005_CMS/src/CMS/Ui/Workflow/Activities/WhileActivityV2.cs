@@ -323,6 +323,7 @@ namespace CMS.Ui.Workflow.Activities
             catch (Exception ex)
             {
                 CMSLogger.Logger.Error(ex);
+                (sender as ActivityExecutionContext)?.CloseActivity();
                 return;
             }
         }
