@@ -350,11 +350,11 @@ namespace CMS.Ui.Workflow.Activities
                   userRole,
                   userId);
 
-            // If the request cannot be issued, the step cancels rather than waiting on a queue
+            // If the request cannot be issued, the step closes rather than waiting on a queue
             // nobody will fill.
             if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, requestInfo))
             {
-                return ActivityExecutionStatus.Canceling;
+                return ActivityExecutionStatus.Closed;
             }
 
             WorkflowQueue q = GetQueue(context, requestInfo.QueueName);
@@ -368,7 +368,7 @@ namespace CMS.Ui.Workflow.Activities
 
                 if (requestInfo == null)
                 {
-                    return ActivityExecutionStatus.Canceling;
+                    return ActivityExecutionStatus.Closed;
                 }
 
                 IUserInfo uInfo = requestInfo.Result as IUserInfo;
@@ -377,7 +377,7 @@ namespace CMS.Ui.Workflow.Activities
                 {
                     CMSLogger.Logger.Error("It was not possible to resolve a User.");
 
-                    return ActivityExecutionStatus.Canceling; ;
+                    return ActivityExecutionStatus.Closed;
                 }
 
                 tData = new UserActionTrackData(
