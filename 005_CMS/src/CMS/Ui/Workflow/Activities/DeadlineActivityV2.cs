@@ -371,8 +371,18 @@ namespace CMS.Ui.Workflow.Activities
 					return;
 				}
 
-				// The user's answer becomes the due time, after which both branches are set up.
-				dueTime = Convert.ToDateTime(request.Result);
+				// The user's answer becomes the due time, after which both branches are set up. An
+				// answer that is not a date is logged and closes the activity.
+				try
+				{
+					dueTime = Convert.ToDateTime(request.Result);
+				}
+				catch (Exception ex)
+				{
+					CMSLogger.Logger.Error(ex);
+					contextOfCurrentInstance.CloseActivity();
+					return;
+				}
 				if (IntervalDefined(contextOfCurrentInstance) != ActivityExecutionStatus.Executing)
 				{
 					contextOfCurrentInstance.CloseActivity();
