@@ -291,6 +291,11 @@ namespace CMS.Ui.Workflow.Activities
             catch (Exception ex)
             {
                 CMSLogger.Logger.Error(ex);
+                ActivityExecutionContext failedContext = sender as ActivityExecutionContext;
+                if (failedContext != null)
+                {
+                    failedContext.CloseActivity();
+                }
             }
         }
 
