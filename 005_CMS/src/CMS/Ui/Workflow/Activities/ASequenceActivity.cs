@@ -355,9 +355,9 @@ namespace CMS.Ui.Workflow.Activities
                 if (!WorkflowInstanceDataManager.Instance.
                         IssueRequest(this, requestInfo))
                 {
-                    // Canceling is returned when the request could not be issued, so the step
-                    // neither waits nor continues.
-                    return ActivityExecutionStatus.Canceling;
+                    // The step closes when the request could not be issued, instead of waiting on
+                    // a queue that nothing will fill.
+                    return ActivityExecutionStatus.Closed;
                 }
                 else
                 {
@@ -374,7 +374,7 @@ namespace CMS.Ui.Workflow.Activities
                         RemoveQueue(context, requestInfo.QueueName);
                         if (requestInfo == null)
                         {
-                            return ActivityExecutionStatus.Canceling;
+                            return ActivityExecutionStatus.Closed;
                         }
                         else
                         {
@@ -383,7 +383,7 @@ namespace CMS.Ui.Workflow.Activities
                             {
                                 CMSLogger.Logger.Error
                                     ("It was not possible to resolve a User.");
-                                return ActivityExecutionStatus.Canceling;
+                                return ActivityExecutionStatus.Closed;
                             }
                             else
                             {
