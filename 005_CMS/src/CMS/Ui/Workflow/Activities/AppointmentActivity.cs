@@ -257,7 +257,7 @@ namespace CMS.Ui.Workflow.Activities
                 // Issue the request for specific activity that will alert the user of the request
                 if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, requestInfo, tmpMessage))
                 {
-                    return ActivityExecutionStatus.Canceling;
+                    return ActivityExecutionStatus.Closed;
                 }
 
                 // The activity stays open until a reply reaches the request's queue.
