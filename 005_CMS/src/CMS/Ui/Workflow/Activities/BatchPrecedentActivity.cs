@@ -361,9 +361,9 @@ namespace CMS.Ui.Workflow.Activities
             // issue the request
             if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request))
             {
-                // A request that cannot be issued cancels the activity, since no confirmation
+                // A request that cannot be issued closes the activity, since no confirmation
                 // would ever arrive.
-                return ActivityExecutionStatus.Canceling;
+                return ActivityExecutionStatus.Closed;
             }            
 
             // now wait for its completion. Request queue's and listeners must be unique based on the request id because the same activity could
