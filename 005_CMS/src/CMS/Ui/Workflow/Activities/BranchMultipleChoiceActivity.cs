@@ -221,7 +221,7 @@ namespace CMS.Ui.Workflow.Activities
             bool result = WorkflowInstanceDataManager.Instance.IssueRequest(this, request);
             if (!result)
             {
-                return ActivityExecutionStatus.Canceling;
+                return ActivityExecutionStatus.Closed;
             }
 
             // The step stays open until UserChoiceConfirmed receives the reply on the request
