@@ -264,7 +264,7 @@ namespace CMS.Ui.Workflow.Activities
                 bool result = WorkflowInstanceDataManager.Instance.IssueRequest(this, request, message);
                 if (!result)
                 {
-                    return ActivityExecutionStatus.Canceling;
+                    return ActivityExecutionStatus.Closed;
                 }
 
                 return ConfirmRequest(context, request);
