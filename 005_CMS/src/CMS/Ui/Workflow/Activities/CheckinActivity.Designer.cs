@@ -129,7 +129,7 @@ namespace CMS.Ui.Workflow.Activities
                 IActivityRequestInfo request = new CheckinActivityRequestInfo(UidGenerater.Instance.Next, requirements, WorkflowInstanceId, data.SourceObject, user, checkinDocs);
                 if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request))
                 {
-                    return ActivityExecutionStatus.Canceling;
+                    return ActivityExecutionStatus.Closed;
                 }
                 return ConfirmRequest(context, request);
             }
@@ -140,7 +140,7 @@ namespace CMS.Ui.Workflow.Activities
                 IActivityRequestInfo request = new DocumentSelectActivityRequestInfo(UidGenerater.Instance.Next, requirements, WorkflowInstanceId, data.SourceObject, user);
                 if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request))
                 {
-                    return ActivityExecutionStatus.Canceling;
+                    return ActivityExecutionStatus.Closed;
                 }
                 return ConfirmRequest(context, request, new EventHandler<QueueEventArgs>(CheckinDocumentsProvided));
             }
