@@ -122,7 +122,7 @@ namespace CMS.Ui.Workflow.Activities
                 IActivityRequestInfo request = new CheckoutActivityRequestInfo(UidGenerater.Instance.Next, requirements, WorkflowInstanceId, data.SourceObject, user, checkoutDocs);
                 if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request))
                 {
-                    return ActivityExecutionStatus.Canceling;
+                    return ActivityExecutionStatus.Closed;
                 }
                 return ConfirmRequest(context, request);
             }
@@ -133,7 +133,7 @@ namespace CMS.Ui.Workflow.Activities
                 IActivityRequestInfo request = new DocumentSelectActivityRequestInfo(UidGenerater.Instance.Next, requirements, WorkflowInstanceId, data.SourceObject, user);
                 if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request))
                 {
-                    return ActivityExecutionStatus.Canceling;
+                    return ActivityExecutionStatus.Closed;
                 }
                 return ConfirmRequest(context, request, new EventHandler<QueueEventArgs>(CheckoutDocumentsProvided));
             }
