@@ -261,7 +261,7 @@ namespace CMS.Ui.Workflow.Activities
                 // Issue the request
                 if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request))
                 {
-                    return ActivityExecutionStatus.Canceling;
+                    return ActivityExecutionStatus.Closed;
                 }
                 
 
