@@ -162,7 +162,7 @@ namespace CMS.Ui.Workflow.Activities
 
             if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request, string.Empty))
             {
-                return ActivityExecutionStatus.Canceling;
+                return ActivityExecutionStatus.Closed;
             }
             // No reply handler is passed, so completion is left to the base ConfirmRequest
             // handling.
