@@ -166,9 +166,9 @@ namespace CMS.Ui.Workflow.Activities
             //generate request
             TrackData(new UserActionTrackData(ingredient.InstanceOwner, Title, string.Format("Requesting attribute update for '{0}' by '{1}'.", ingredient.SourceObject.Name, userInfo.FriendlyName)));
             IActivityRequestInfo requestInfo = new DataDrivenUpdateActivityRequestInfo(UidGenerater.Instance.Next, Title, WorkflowInstanceId, ingredient.SourceObject, userInfo, Attributes, Mandatory);
-            // If the request cannot be issued, the activity cancels instead of waiting for a reply
+            // If the request cannot be issued, the activity closes instead of waiting for a reply
             // that will never come.
-            if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, requestInfo)) return ActivityExecutionStatus.Canceling;
+            if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, requestInfo)) return ActivityExecutionStatus.Closed;
             return ConfirmRequest(context, requestInfo);
         }
 
