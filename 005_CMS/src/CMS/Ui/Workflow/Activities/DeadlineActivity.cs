@@ -217,7 +217,7 @@ namespace CMS.Ui.Workflow.Activities
                                                                            AActivityV2.NO_BROADCAST,
                                                                            AActivityV2.NO_BROADCAST_ID, approvingUser);
                 if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request, description))
-                    return ActivityExecutionStatus.Canceling;
+                    return ActivityExecutionStatus.Closed;
 
                 // Execution suspends here until the user answers; AfterIntervalDefined then
                 // resumes with the chosen time.
