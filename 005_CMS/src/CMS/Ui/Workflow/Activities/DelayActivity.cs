@@ -153,10 +153,10 @@ namespace CMS.Ui.Workflow.Activities
                                                 WorkflowInstanceDataManager.Instance.GetSourceObject(WorkflowInstanceId),
                                                     user);
    
-                // If the request cannot be issued, the activity cancels. Otherwise ConfirmRequest
+                // If the request cannot be issued, the activity closes. Otherwise ConfirmRequest
                 // waits and calls AfterIntervalDefined when the answer arrives.
                 if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, iri))
-                    return ActivityExecutionStatus.Canceling;
+                    return ActivityExecutionStatus.Closed;
                 else
                     return ConfirmRequest(context, iri, AfterIntervalDefined);
 
