@@ -159,10 +159,10 @@ namespace CMS.Ui.Workflow.Activities
                                                     data.SourceObject,
                                                     user);
 
-            // If the request cannot be issued, the activity cancels. Otherwise the selection
+            // If the request cannot be issued, the activity closes. Otherwise the selection
             // arrives later in DeleteDocumentsProvided.
             if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, iri))
-                return ActivityExecutionStatus.Canceling;
+                return ActivityExecutionStatus.Closed;
             else
                 return ConfirmRequest(context, iri, DeleteDocumentsProvided);
         }
