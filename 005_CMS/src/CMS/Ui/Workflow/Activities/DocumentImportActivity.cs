@@ -130,7 +130,7 @@ namespace CMS.Ui.Workflow.Activities {
 
 			IActivityRequestInfo request = new DocumentImportActivityRequestInfo(UidGenerater.Instance.Next, Title, WorkflowInstanceId, instance.SourceObject, user, Clean, Mandatory);
 			if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request)) {
-				return ActivityExecutionStatus.Canceling;
+				return ActivityExecutionStatus.Closed;
 			}
 
 			// Only when a collection is named is DocumentsImportedConfirmed attached, because that
