@@ -142,7 +142,7 @@ namespace CMS.Ui.Workflow.Activities {
 				// is not what the user sees here.
 				IActivityRequestInfo request = new DocumentPrintActivityRequestInfo(UidGenerater.Instance.Next, Title, WorkflowInstanceId, instance.SourceObject, user, documents);
 				if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request)) {
-					return ActivityExecutionStatus.Canceling;
+					return ActivityExecutionStatus.Closed;
 				}
 
 				return ConfirmRequest(context, request);
@@ -155,7 +155,7 @@ namespace CMS.Ui.Workflow.Activities {
 			// pick at least one document.
 			IActivityRequestInfo request1 = new DocumentSelectActivityRequestInfo(UidGenerater.Instance.Next, title, WorkflowInstanceId, instance.SourceObject, user, Mandatory);
 			if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request1)) {
-				return ActivityExecutionStatus.Canceling;
+				return ActivityExecutionStatus.Closed;
 			}
 
 			return ConfirmRequest(context, request1, PrintDocumentsProvided);
