@@ -196,9 +196,9 @@ namespace CMS.Ui.Workflow.Activities
             IActivityRequestInfo scanRequest = new DocumentScanActivityRequestInfo(UidGenerater.Instance.Next, Title, WorkflowInstanceId, workflowInstance.SourceObject, userInfo, Count, Mandatory);
             if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, scanRequest))
             {
-                // A request that could not be issued cancels the activity rather than leaving it
+                // A request that could not be issued closes the activity rather than leaving it
                 // waiting for a reply that will never arrive.
-                return ActivityExecutionStatus.Canceling;
+                return ActivityExecutionStatus.Closed;
             }
 
             // This activity will be responsible for moving the documents into the collection if a collection name has been provided.
