@@ -249,7 +249,7 @@ namespace CMS.Ui.Workflow.Activities
                 IActivityRequestInfo emailRequest = new CreateEmailActivityRequestInfo(UidGenerater.Instance.Next, title, WorkflowInstanceId, workflowInstance.SourceObject, userInfo, userInfo.Email, emailAddress, description);
                 if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, emailRequest))
                 {
-                    return ActivityExecutionStatus.Canceling;
+                    return ActivityExecutionStatus.Closed;
                 }
 
                 return ConfirmRequest(context, emailRequest);
