@@ -372,7 +372,7 @@ namespace CMS.Ui.Workflow.Activities
 
             if (WorkflowInstanceDataManager.Instance.IssueRequest(this, request) == false)
             {
-                return (ActivityExecutionStatus.Canceling);
+                return (ActivityExecutionStatus.Closed);
             }
 
             // Creation happens elsewhere; DocumentsCreatedConfirmed resumes the step once its
