@@ -209,7 +209,7 @@ namespace CMS.Ui.Workflow.Activities
 
         if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, activityRequest))
         {
-          return ActivityExecutionStatus.Canceling;
+          return ActivityExecutionStatus.Closed;
         }
         // The activity stays executing until the user's selection arrives in
         // InternalMailDocumentsProvided.
