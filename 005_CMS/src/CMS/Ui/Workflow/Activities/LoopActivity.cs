@@ -148,7 +148,7 @@ namespace CMS.Ui.Workflow.Activities
 
       if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, activityRequest))
       {
-        return ActivityExecutionStatus.Canceling;
+        return ActivityExecutionStatus.Closed;
       }
       return ConfirmRequest(context, activityRequest, new EventHandler<QueueEventArgs>(HasYesNoConfirmed));
     }
