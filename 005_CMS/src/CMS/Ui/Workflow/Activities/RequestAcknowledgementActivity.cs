@@ -91,7 +91,7 @@ namespace CMS.Ui.Workflow.Activities
             IActivityRequestInfo request = new RequestAcknowledgementActivityRequestInfo(UidGenerater.Instance.Next, ackTitle, this.WorkflowInstanceId, instanceData.SourceObject, 
                 user, requestName);
 
-            if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request)) return ActivityExecutionStatus.Canceling;
+            if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request)) return ActivityExecutionStatus.Closed;
 
             return ConfirmRequest(context, request);
         }
