@@ -85,7 +85,7 @@ namespace CMS.Ui.Workflow.Activities
             IActivityRequestInfo request = new RequestSignoffActivityRequestInfo(UidGenerater.Instance.Next, signoffTitle, this.WorkflowInstanceId, instanceData.SourceObject, 
                 user, requestName);
 
-            if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request)) return ActivityExecutionStatus.Canceling;
+            if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request)) return ActivityExecutionStatus.Closed;
 
             return ConfirmRequest(context, request);
         }
