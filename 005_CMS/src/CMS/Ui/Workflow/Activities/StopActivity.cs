@@ -119,7 +119,7 @@ namespace CMS.Ui.Workflow.Activities
 
                 if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request))
                 {
-                    return ActivityExecutionStatus.Canceling;
+                    return ActivityExecutionStatus.Closed;
                 }
                 // The activity stays open until the confirmation reply arrives in
                 // AfterConfirmationReceived.
