@@ -310,7 +310,7 @@ namespace CMS.Ui.Workflow.Activities
 				IActivityRequestInfo request = new DelayActivityIntervalResolveRequest(UidGenerater.Instance.Next, subject, this.WorkflowInstanceId, descriptor, user);
 				if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request, message))
 				{
-					return ActivityExecutionStatus.Canceling;
+					return ActivityExecutionStatus.Closed;
 				}
 				// Execution resumes in AfterIntervalDefined when the answer arrives on the queue.
 				return this.ConfirmRequest(context, request, new EventHandler<QueueEventArgs>(this.AfterIntervalDefined));
@@ -375,7 +375,7 @@ namespace CMS.Ui.Workflow.Activities
 				IActivityRequestInfo request = new TaskActivityWaitRequestInfo(UidGenerater.Instance.Next, this.Subject, this.WorkflowInstanceId, instance.SourceObject, user);
 				if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request, this.Task))
 				{
-					return ActivityExecutionStatus.Canceling;
+					return ActivityExecutionStatus.Closed;
 				}
 				return this.ConfirmRequest(context, request);
 			}
