@@ -224,7 +224,7 @@ namespace CMS.Ui.Workflow.Activities
 
                 if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request))
                 {
-                    return ActivityExecutionStatus.Canceling;
+                    return ActivityExecutionStatus.Closed;
                 }
 
                 // Execution pauses here; UncollectDocumentsProvided resumes it and always closes
