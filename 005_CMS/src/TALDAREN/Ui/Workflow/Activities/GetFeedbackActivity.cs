@@ -158,7 +158,7 @@ namespace CMS.Ui.Workflow.Activities
 				IActivityRequestInfo request = new GetFeedbackUsersActivityRequestInfo(UidGenerater.Instance.Next, string.Format("Select Users - {0}", title), this.WorkflowInstanceId, data.SourceObject, user);
 				if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request))
 				{
-					return ActivityExecutionStatus.Canceling;
+					return ActivityExecutionStatus.Closed;
 				}
 				return ConfirmRequest(context, request, GetFeedbackUsersIdentified);
 			}
