@@ -79,6 +79,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
             if (entity.EntityID == 0)
             {
                 associations = new ItemTrackingList<FormattedEntityAssociation>();
+                associates = new List<FormattedEntity>();
                 associations.AddingNew += (s1, e1) =>
                     {
                         e1.NewObject = new FormattedEntityAssociation(
