@@ -295,6 +295,33 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void CollatedPdfsAreMailedOnceAndALaterRunThatDoesNotCollateSendsThemNoMore()
+        {
+            int sent = 0;
+            var distributor = new LANBEREX.SmartClient.BusinessCore.Services.EmailPdfDistributor
+            {
+                MessagingService = Fake<IMessagingService>.Of(m => { if (m.Name == "SendMail") sent++; return null; })
+            };
+            var collate = new LANBEREX.SmartClient.BusinessCore.Services.EmailPdfDistributorConfig
+            {
+                Recipient = LANBEREX.SmartClient.BusinessCore.Services.EmailPdfDistributorRecipient.SpecifiedPerson,
+                RecipientAddresses = "ann@example.com",
+                CollateItems = true
+            };
+            var item = new LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities.GenericDistributableItem { Distributable = new DevExpress.XtraReports.UI.XtraReport() };
+            item.DistributionArgs[LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableTitle] = "Statement";
+
+            distributor.Start(collate);
+            Assert.True(distributor.DistributeItem(item, collate).Success);
+            distributor.Complete();
+            Assert.Equal(1, sent);
+
+            distributor.Start(new LANBEREX.SmartClient.BusinessCore.Services.EmailPdfDistributorConfig());
+            distributor.Complete();
+            Assert.Equal(1, sent);
+        }
+
+        [Fact]
         public void MatterSummaryReadsTheAmountsUnderTheNamesTheServerSends()
         {
             var summary = new MatterAccountSummary
