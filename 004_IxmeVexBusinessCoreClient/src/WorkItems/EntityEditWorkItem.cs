@@ -18,6 +18,7 @@ using LANBEREX.Infrastructure.Library;
 using System.Drawing;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using IxmeVex.BusinessCore.Client.Views;
+using CMS.Business.Util;
 
 namespace IxmeVex.BusinessCore.Client.WorkItems
 {
@@ -145,10 +146,11 @@ namespace IxmeVex.BusinessCore.Client.WorkItems
 
                 base.OnRunStarted();
             }
-            catch
+            catch (Exception ex)
             {
                 // Any failure during start disposes the work item rather than leaving a half-built
                 // window open.
+                CMSLogger.Logger.Error(ex);
                 this.Dispose();
             }
         }
