@@ -46,5 +46,18 @@ namespace Program.Tests
             Assert.Empty(Directory.GetFiles(Path.Combine(root, "NoRole")));
             Directory.Delete(root, true);
         }
+
+        [Fact]
+        public void AnActivityWithSeveralUserRolesExportsOneRoleFileForEachRole()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "wfexport-" + Guid.NewGuid().ToString("N"));
+
+            Assert.True(DataManagement.ExportUserRole(string.Format("{0}\\{1}", root, "AssignStaff"), "Partner;Clerk"));
+
+            string[] files = Array.ConvertAll(Directory.GetFiles(Path.Combine(root, "AssignStaff")), Path.GetFileName);
+            Array.Sort(files);
+            Assert.Equal(new[] { "Clerk.userrole", "Partner.userrole" }, files);
+            Directory.Delete(root, true);
+        }
     }
 }
