@@ -182,7 +182,7 @@ namespace IxmeVex.BusinessCore.Client.Views
             }
 
             //add it to items
-            WorkItem.Items.Add(entity);
+            WorkItem.Items.Add(entity, "EntityItemName");
         }
 
         #endregion
