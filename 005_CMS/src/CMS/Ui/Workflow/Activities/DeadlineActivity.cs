@@ -182,6 +182,7 @@ namespace CMS.Ui.Workflow.Activities
 
             TrackData(new UserActionTrackData(wfInfo.InstanceOwner, Title, string.Format("Evaluating Deadline Branch.")));
 
+            bool askUser = false;
             // Units of this kind take the due time from a date attribute on the source record.
             if (DiaryDueTime.DueOnAttribute(When.Unit))
             {
@@ -198,12 +199,12 @@ namespace CMS.Ui.Workflow.Activities
                     return IntervalDefined(context);
                 }
                 else
-                    When.Unit = "Ask";
+                    askUser = true;
             }
             
             // The unit is compared without regard to case, so "ask" and "ASK" both issue a
             // request.
-            if (string.Compare(When.Unit, "Ask", true) == 0)
+            if (askUser || string.Compare(When.Unit, "Ask", true) == 0)
             {
                 List<string> values = new List<string>() { Title, Description };
                 // The title and description are substituted as a pair and read back by position:
