@@ -154,18 +154,13 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
 
             // Only one presenter's handlers are subscribed at a time, so status events fire on that
             // presenter's WorkItem for tasks started from any presenter.
-            lock (asyncLoadQueue)
-            {
-                if (!asyncLoadQueueInitted)
-                {
-                    asyncLoadQueue.TaskStarted += taskStartedHandler;
-                    asyncLoadQueue.TaskCompleted += taskCompletedHandler;
-                    asyncLoadQueueInitted = true;
-                    queueHandlersSubscribed = true;
-                }
-            }
+            EnsureQueueHandlers();
         }
 
+        /// <summary>
+        /// Hooks this presenter's handlers to the queue when no presenter's are hooked, so a later
+        /// presenter takes over once the hooked one is disposed.
+        /// </summary>
         private void EnsureQueueHandlers()
         {
             lock (asyncLoadQueue)

@@ -75,18 +75,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
         {
             try
             {
-                // The service call runs on a worker thread. ConfigureAwait(true) brings the rest
-                // of the method back to the UI thread, which the callers need because they touch
-                // controls.
-                var config = await Task.Run(() => this.ConfigurationService.GetConfig(
-                    ConfigScopeType.Global,
-                    "LANBEREX.BusinessCore.Interface.Constants.ConfigurationNames.EmailTemplateConfig",
-                    "Global")).ConfigureAwait(true);
-
-                if (config != null)
-                {
-                    return ConfigurationUtils.Unpack<EmailTemplateConfig>(config.ConfigData);
-                }
+                return await this.ReadTemplates().ConfigureAwait(true);
             }
             catch
             {
@@ -96,10 +85,13 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
         }
 
         /// <summary>
-        /// Reads the shared global template set like GetTemplates, but lets a failed read throw.
+        /// Reads the shared global template set for GetTemplates, and for a save or delete, which let a
+        /// failed read throw rather than write over the stored templates.
         /// </summary>
         private async Task<EmailTemplateConfig> ReadTemplates()
         {
+            // The service call runs on a worker thread. ConfigureAwait(true) brings the rest of the
+            // method back to the UI thread, which the callers need because they touch controls.
             var config = await Task.Run(() => this.ConfigurationService.GetConfig(
                 ConfigScopeType.Global,
                 "LANBEREX.BusinessCore.Interface.Constants.ConfigurationNames.EmailTemplateConfig",

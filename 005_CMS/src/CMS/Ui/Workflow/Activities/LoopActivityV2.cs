@@ -409,20 +409,28 @@ namespace CMS.Ui.Workflow.Activities
 			catch (Exception exc)
 			{
 				CMSLogger.Logger.Error(exc);
-				try
-				{
-					ActivityExecutionContext context = sender as ActivityExecutionContext;
-					if (context != null)
-					{
-						context.CloseActivity();
-					}
-				}
-				catch (Exception closeExc)
-				{
-					CMSLogger.Logger.Error(closeExc);
-				}
+				CloseAfterError(sender);
 			}
 
+		}
+
+		/// <summary>
+		/// Closes the activity after a queue handler failed, so the workflow does not wait forever.
+		/// </summary>
+		private void CloseAfterError(object sender)
+		{
+			try
+			{
+				ActivityExecutionContext context = sender as ActivityExecutionContext;
+				if (context != null)
+				{
+					context.CloseActivity();
+				}
+			}
+			catch (Exception closeExc)
+			{
+				CMSLogger.Logger.Error(closeExc);
+			}
 		}
 
 		/// <summary>
@@ -592,18 +600,7 @@ namespace CMS.Ui.Workflow.Activities
 			catch (Exception exc)
 			{
 				CMSLogger.Logger.Error(exc);
-				try
-				{
-					ActivityExecutionContext context = sender as ActivityExecutionContext;
-					if (context != null)
-					{
-						context.CloseActivity();
-					}
-				}
-				catch (Exception closeExc)
-				{
-					CMSLogger.Logger.Error(closeExc);
-				}
+				CloseAfterError(sender);
 			}
 		}
 
