@@ -178,8 +178,8 @@ namespace SelbeRa.SmartClient.Accounting.Report
             bool result = base.ValidateChildren();
 
             // The division, matter, client, acting person and responsible person pickers are
-            // checked for a value, and the minimum amounts for a number. Any failure clears the result but the remaining checks
-            // still run, so every error is shown together.
+            // checked for a value, and the minimum amounts for a number. Any failure clears the
+            // result but the remaining checks still run, so every error is shown together.
             if (divisionCheckEdit.Checked && divisionLookUpEdit.EditValue == null)
             {
                 ErrorProvider.SetError(divisionLookUpEdit, "Please specify a valid division");
