@@ -51,11 +51,11 @@ namespace SelbeRa.SmartClient.Accounting.Report.Reports
             DataRow = dataRow;
 
             // Both snapshots are parsed once here, so a malformed JSON string throws from the
-            // constructor and stops the whole report build. Newtonsoft returns null for a null
-            // JSON string, so BeforeData or AfterData can be null when a record has no snapshot on
+            // constructor and stops the whole report build. A null JSON string is not parsed and
+            // yields null, so BeforeData or AfterData can be null when a record has no snapshot on
             // one side.
-            this.BeforeData = JsonConvert.DeserializeObject<WorkItemEntryAuditData>(dataRow.BeforeData);
-            this.AfterData = JsonConvert.DeserializeObject<WorkItemEntryAuditData>(dataRow.AfterData);
+            this.BeforeData = dataRow.BeforeData == null ? null : JsonConvert.DeserializeObject<WorkItemEntryAuditData>(dataRow.BeforeData);
+            this.AfterData = dataRow.AfterData == null ? null : JsonConvert.DeserializeObject<WorkItemEntryAuditData>(dataRow.AfterData);
         }
 
         public WorkItemEntryAuditData BeforeData
