@@ -228,15 +228,14 @@ namespace SelbeRa.SmartClient.Accounting.Report.Reports {
                     Level3ListingEmployeesTable.Visible = true;
                 }
                 else if (this.Grouping == LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.Reporting.WIPReportGrouping.Client) {
-                    SummaryPersonsHeaderTable.Visible = true;
-                    SummaryLevel1GroupHeader.GroupFields.Add(new GroupField("EmployeeName"));
-                    SummaryLevel1PersonsDataTable.Visible = true;
-                    this.SummaryLevel1PersonsHeaderLabel.Text = "Fee Earner";
-                    this.SummaryLevel1PersonsDataLabel.DataBindings.Clear();
-                    this.SummaryLevel1PersonsDataLabel.DataBindings.Add(new XRBinding("Text", this.reportBindingSource, "Rows.EmployeeName"));
+                    SummaryClientsHeaderTable.Visible = true;
+                    SummaryLevel1GroupHeader.GroupFields.Add(new GroupField("ClientName"));
+                    SummaryLevel1ClientsDataTable.Visible = true;
                     SummaryLevel2GroupHeader.Visible = false;
                     MatterListingColumnHeaderLabels.Visible = true;
-                    Level1ListingGroupHeader.Visible = false;
+                    this.Level1ListingGroupLabel.DataBindings.Clear();
+                    this.Level1ListingGroupLabel.DataBindings.Add(new XRBinding("Text", this.reportBindingSource, "Rows.ClientName"));
+                    Level1ListingGroupHeader.GroupFields.Add(new GroupField("ClientName"));
                     Level2ListingGroupHeader.Visible = true;
                     Level2ListingGroupHeader.GroupFields.Add(new GroupField("MatterNumber"));
                     Level2ListingMattersTable.Visible = true;
