@@ -48,8 +48,8 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
         public SFPoReportCriteria GetCriteria()
         {
             SFPoReportCriteria criteria = new SFPoReportCriteria();
-            // Throws if no journal is selected, because the cast needs a non-null long edit value.
-            criteria.JournalIDs = new[] {(long) journalLookupEdit.EditValue};
+            // With no journal selected the journal list is empty, so all journals are reported.
+            criteria.JournalIDs = journalLookupEdit.EditValue == null ? new long[0] : new[] {(long) journalLookupEdit.EditValue};
             criteria.IncludeAllAccounts = true;
 
             return criteria;
