@@ -147,9 +147,9 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             responsiblePersonCheckEdit.Properties.Caption = UIResources.ResponsiblePerson + ":";
             actingPersonCheckEdit.Properties.Caption = UIResources.ActingPerson + ":";
 
-            // EditValue is set before the item list is replaced. Clearing the items does not reset
-            // it, so the initial value need not be one of the listed items.
-            groupByComboBoxEdit.EditValue = UIResources.ActingPerson;
+            // EditValue is set before the item list is replaced, and clearing the items does not
+            // reset it. It starts on the responsible person, the grouping GetCriteria sends by default.
+            groupByComboBoxEdit.EditValue = UIResources.ResponsiblePerson;
             groupByComboBoxEdit.Properties.Items.Clear();
             groupByComboBoxEdit.Properties.Items.AddRange(new object[]
             {
