@@ -122,7 +122,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 
             //  Get criteria - return only fields which are relevant
             //  according to their check boxes.
-            criteria.EmployeeID = employeeCheckEdit.Checked
+            criteria.EmployeeID = employeeCheckEdit.Checked && employeeButtonEdit.EditValue != null
                 ? ((FormattedEmployee)employeeButtonEdit.EditValue).EmployeeID
                 : (long?)null;
             // The "as" cast yields null when nothing is picked in the lookup, so a checked
@@ -130,9 +130,9 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             criteria.DivisionID = divisionCheckEdit.Checked
                 ? divisionLookUpEdit.EditValue as long?
                 : null;
-            // This cast assumes a category has been picked once the box is checked. The lookup's
+            // This cast applies once the box is checked and a category has been picked. The lookup's
             // Value member is read as a SqlVariant and only its string form is sent.
-            criteria.MatterCategory = categoryCheckEdit.Checked
+            criteria.MatterCategory = categoryCheckEdit.Checked && categoryLookUpEdit.EditValue != null
                 ? ((SqlVariant)categoryLookUpEdit.EditValue).StringValue
                 : null;
             // When the range box is unchecked, the dates held on the criteria object are cleared.
