@@ -154,8 +154,8 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views {
 
         public override bool ValidateChildren() {
             this.ErrorProvider.ClearErrors();
-            base.ValidateChildren();
-            return CheckFilePath();
+            bool childrenValid = base.ValidateChildren();
+            return CheckFilePath() && childrenValid;
         }
 
         private bool CheckFilePath() {
