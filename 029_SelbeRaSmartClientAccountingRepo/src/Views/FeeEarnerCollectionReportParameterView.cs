@@ -136,7 +136,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
                 DateTime periodStart = new DateTime(activityMaxDateEdit.DateTime.Year, agc.FinancialYearStart.Month, agc.FinancialYearStart.Day, 0, 0, 0, DateTimeKind.Local);
 
                 // Historical YTD
-                periodStart = periodStart < activityMaxDateEdit.DateTime.Date ? periodStart : periodStart.AddYears(-1);
+                periodStart = periodStart <= activityMaxDateEdit.DateTime.Date ? periodStart : periodStart.AddYears(-1);
                 // The end of the range is the chosen date itself, so the report covers activity up
                 // to that date and not only up to the day before it.
                 period = new Range<DateTime>(periodStart, activityMaxDateEdit.DateTime.Date);
