@@ -116,13 +116,17 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 			// only while its box is ticked; otherwise it is null.
 			GSTReportingCriteria criteria = new GSTReportingCriteria()
 						{
-							JournalID = ((FormattedJournal)lookUpEdit1.EditValue).JournalID,
 							PeriodStart = fromDateEdit.DateTime,
 							PeriodEnd = toDateEdit.DateTime,
 							AccrualBasis = reportMethodComboBoxEdit.SelectedIndex == 0,
 							BillingPeriod = billPeriodCheckEdit.Checked ? new Range<DateTime>(billPeriodStartDateEdit.DateTime, billPeriodEndDateEdit.DateTime) : (Range<DateTime>?)null
 							
 						};
+
+			if (lookUpEdit1.EditValue != null)
+			{
+				criteria.JournalID = ((FormattedJournal)lookUpEdit1.EditValue).JournalID;
+			}
 
 			return criteria;
 		}
