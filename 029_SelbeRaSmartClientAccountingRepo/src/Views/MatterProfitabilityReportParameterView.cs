@@ -223,6 +223,26 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
                 ErrorProvider.SetError(responsiblePersonButtonEdit, "Please specify a valid responsible person");
                 success = false;
             }
+            if (openedPeriodCheckEdit.Checked && openedMinDateEdit.EditValue == null)
+            {
+                ErrorProvider.SetError(openedMinDateEdit, "Please specify a valid date");
+                success = false;
+            }
+            if (openedPeriodCheckEdit.Checked && openedMaxDateEdit.EditValue == null)
+            {
+                ErrorProvider.SetError(openedMaxDateEdit, "Please specify a valid date");
+                success = false;
+            }
+            if (periodCheckEdit.Checked && activityMinDateEdit.EditValue == null)
+            {
+                ErrorProvider.SetError(activityMinDateEdit, "Please specify a valid date");
+                success = false;
+            }
+            if (periodCheckEdit.Checked && activityMaxDateEdit.EditValue == null)
+            {
+                ErrorProvider.SetError(activityMaxDateEdit, "Please specify a valid date");
+                success = false;
+            }
             return success;
         }
 
@@ -258,7 +278,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
                 DivisionID = divisionLookUpEdit.EditValue as long?,
                 ClientID = (clientCheckEdit.Checked && selectedClient != null) ? selectedClient.ClientID : (long?)null,
                 MatterID = matterCheckEdit.Checked && matterButtonEdit.EditValue != null ? ((FormattedMatter)matterButtonEdit.EditValue).MatterID : (long?) null,
-                MatterCategory = categoryCheckEdit.Checked ? ((SqlVariant)(categoryLookUpEdit.EditValue)).StringValue : null,
+                MatterCategory = categoryCheckEdit.Checked && categoryLookUpEdit.EditValue != null ? ((SqlVariant)(categoryLookUpEdit.EditValue)).StringValue : null,
                 MatterStatuses = statusArray,
                 ResponsibleEmployeeID =
                     responsiblePersonCheckEdit.Checked && responsiblePersonButtonEdit.EditValue != null
