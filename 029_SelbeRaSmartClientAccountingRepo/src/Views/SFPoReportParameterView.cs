@@ -72,7 +72,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             // while the checkbox is ticked; otherwise it is null.
             var criteria = new SFPoReportCriteria()
             {
-                JournalIDs = new[] { (long) this.journalLookupEdit.EditValue },
+                JournalIDs = this.journalLookupEdit.EditValue == null ? new long[0] : new[] { (long) this.journalLookupEdit.EditValue },
                 PointInTime = this.pointInTime.DateTime,
                 AccrualBasis = this.reportMethodComboBoxEdit.SelectedIndex == 0,
                 ExcludeClosingEntriesAfter = excludeClosingCheckEdit.Checked ? excludeClosingAfterDateEdit.DateTime : (DateTime?)null
