@@ -82,8 +82,8 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 
         public TimesheetSummaryReportCriteria GetCriteria()
         {
-            // The same criteria instance is changed and returned on every call. An EmployeeIDs
-            // list set on an earlier call stays unless a new employee is picked.
+            // The same criteria instance is changed and returned on every call. The EmployeeIDs
+            // list is cleared on each call and set again only when an employee is picked.
             var xResult = this.criteria;
             // The "as long?" cast gives null when nothing is selected or the value is not a long.
             // Null means all divisions.
@@ -103,6 +103,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
                     new DateTime(this.minDate.DateTime.Year, this.minDate.DateTime.Month, this.minDate.DateTime.Day)
                 );
 
+            this.criteria.EmployeeIDs = null;
             if (this.employeeCheckEdit.Checked)
             {
                 // A null EditValue leaves the employee filter unset. A non-null value must be a
