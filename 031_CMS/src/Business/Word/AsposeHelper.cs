@@ -456,7 +456,7 @@ namespace CMS.Business.Word
                         else
                             continue;
 
-                        headerText = para.ToString(SaveFormat.Text);
+                        headerText = para.ToString(SaveFormat.Text).TrimEnd("\r\n".ToCharArray());
                         if (!string.IsNullOrEmpty(headerText))
                         {
                             h.Name = headerText.TrimEnd("\r\n".ToCharArray());
