@@ -19,7 +19,7 @@ namespace CMS.Util
                 objHashMD5 = null;
                 objDESCrypto.Key = byteHash;
                 objDESCrypto.Mode = CipherMode.ECB; //CBC, CFB
-                byteBuff = ASCIIEncoding.ASCII.GetBytes(strToEncrypt);
+                byteBuff = Encoding.UTF8.GetBytes(strToEncrypt);
                 return Convert.ToBase64String(objDESCrypto.CreateEncryptor().TransformFinalBlock(byteBuff, 0, byteBuff.Length));
             }
             catch (Exception ex)
@@ -42,7 +42,7 @@ namespace CMS.Util
                 objDESCrypto.Key = byteHash;
                 objDESCrypto.Mode = CipherMode.ECB; //CBC, CFB
                 byteBuff = Convert.FromBase64String(strEncrypted);
-                string strDecrypted = ASCIIEncoding.ASCII.GetString(objDESCrypto.CreateDecryptor().TransformFinalBlock(byteBuff, 0, byteBuff.Length));
+                string strDecrypted = Encoding.UTF8.GetString(objDESCrypto.CreateDecryptor().TransformFinalBlock(byteBuff, 0, byteBuff.Length));
                 objDESCrypto = null;
                 return strDecrypted;
             }
