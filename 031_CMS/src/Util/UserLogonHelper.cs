@@ -21,7 +21,7 @@ namespace CMS.Util
         {
             string enteredPasswordHash = PasswordAuthenticationUtil.ComputeSaltedHash(enteredPassword, userInfo.SecurityGuid);
 
-            return userInfo.Password.Equals(enteredPasswordHash) || ((string.IsNullOrEmpty(userInfo.Password) && string.IsNullOrEmpty(enteredPassword)));
+            return string.Equals(userInfo.Password, enteredPasswordHash) || ((string.IsNullOrEmpty(userInfo.Password) && string.IsNullOrEmpty(enteredPassword)));
         }
     }
 }
