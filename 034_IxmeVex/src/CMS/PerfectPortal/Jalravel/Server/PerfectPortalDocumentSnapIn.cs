@@ -96,12 +96,11 @@ namespace CMS.PerfectPortal.Jalravel.Server
 
             var validCommentEntered = false;
             var commentEntered = string.Empty;
-            // Shows the prompt again until a non-empty comment is entered. Cancel is checked only
-            // after that.
+            // Shows the prompt again until a non-empty comment is entered or Cancel is clicked.
             while (!validCommentEntered)
             {
                 commentEntered = XtraInputBox.Show(xtraInputBoxArgs) as string;
-                if (commentEntered == string.Empty)
+                if (commentEntered == string.Empty && !cancelClicked)
                 {
                     MessageBox.Show("You must enter a comment.", DomainManager.Instance.Domain, MessageBoxButtons.OK);
                 }
