@@ -631,6 +631,10 @@ namespace IxmeVex.PerfectPortal.Jalravel.Client
             if (e.KeyCode == Keys.Delete)
             {
                 PerfectPortalSetting row = caseTypesGridView.GetRow(caseTypesGridView.FocusedRowHandle) as PerfectPortalSetting;
+                if (row == null)
+                {
+                    return;
+                }
 
                 if (PerfectPortalMgmtSession.GetContactMappings(row.SettingGuid).Count > 0)
                 {
@@ -867,6 +871,7 @@ namespace IxmeVex.PerfectPortal.Jalravel.Client
             if (user.Count > 0)
             {
                 isDirty = true;
+                usersGridIsDirty = true;
                 user.ForEach(x => perfectPortalUsers.Add(x));
                 usersGridControl.DataSource = new BindingList<PerfectPortalSetting>(perfectPortalUsers);
             }
@@ -1214,7 +1219,7 @@ namespace IxmeVex.PerfectPortal.Jalravel.Client
                     }
                 }
 
-                if (perfectPortalContactMappings != null)
+                if (perfectPortalContactMappings != null && contactMappingsCaseTypeLookUpEdit.EditValue != null)
                 {
                     if (contactMappingsGridIsDirty)
                     {
