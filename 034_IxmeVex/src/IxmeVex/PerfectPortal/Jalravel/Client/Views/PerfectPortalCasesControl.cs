@@ -131,6 +131,7 @@ namespace IxmeVex.PerfectPortal.Jalravel.Client.Views
             bool casesMapped = true;
             foreach (var c in cases)
             {
+                casesMapped = true;
                 // When the case type has no mapping, this returns the text "Case type not mapped".
                 // That text is then used as the validation key below and is normally absent, which
                 // gives an empty result.
@@ -376,8 +377,8 @@ namespace IxmeVex.PerfectPortal.Jalravel.Client.Views
 
         private void DeleteSuccessfulRows(MatterDetails matterDetails)
         {
-            // Every row whose Guid matches an entry in matterDetails.Details is removed from the
-            // grid.
+            // Every row whose Guid matches an entry in matterDetails.Details that has a
+            // MatterReference is removed from the grid.
             var selectedRows = this.casesGridView.GetSelectedRows();
 
             // BeginUpdate and EndUpdate group the deletions into one redraw. Each DeleteRow
@@ -391,7 +392,7 @@ namespace IxmeVex.PerfectPortal.Jalravel.Client.Views
                 int handle = this.casesGridView.LocateByValue("Guid", item.PerfectPortalCaseGuid.ToString());
                 // LocateByValue returns int.MinValue when no row has that Guid, for example if the
                 // row was already removed.
-                if (handle != int.MinValue)
+                if (handle != int.MinValue && !string.IsNullOrEmpty(item.MatterReference))
                 {
                     this.casesGridView.DeleteRow(handle);
                 }
