@@ -83,10 +83,13 @@ namespace CMS.Business.DataDriven
 
 
 			var info = new ArrayList();
-			SqlCommand comm = new SqlCommand(queryStr.ToString(), ConnectionManager.NewConnection);
-			comm.Connection.Open();
-			var reader = comm.ExecuteReader();
 			List<ConcurrentDictionary<string, object>> readerDict = new List<ConcurrentDictionary<string, object>>();
+			using (SqlConnection conn = ConnectionManager.NewConnection)
+			using (SqlCommand comm = new SqlCommand(queryStr.ToString(), conn))
+			{
+			comm.Connection.Open();
+			using (var reader = comm.ExecuteReader())
+			{
             while (reader.Read())
             {
 				ConcurrentDictionary<string, object> rd = new ConcurrentDictionary<string, object>(StringComparer.OrdinalIgnoreCase);
@@ -109,7 +112,9 @@ namespace CMS.Business.DataDriven
 				readerDict.Add(rd);
 			}
 			reader.Close();
+			}
 			comm.Connection.Close();
+			}
 
 			// Going through a ConcurrentBag does not keep row order, so the returned list may not
 			// follow the order the rows were read.
