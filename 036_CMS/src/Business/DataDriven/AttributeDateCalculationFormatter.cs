@@ -275,11 +275,11 @@ namespace CMS.Business.DataDriven
 				}
 
 				// ensure the eras (longest first) are replaced first
-				durationKeys.Sort(new SortedByLengthComparer());
+				durationKeys.Sort((x, y) => durationDictionary[y].Length.CompareTo(durationDictionary[x].Length));
 
 				foreach (var item in durationKeys)
 				{
-					formatString = new Regex(durationDictionary[item], RegexOptions.IgnoreCase | RegexOptions.Singleline, CMSConfigurationSettings.RegexTimeout).Replace(formatString, item);
+					formatString = new Regex(durationDictionary[item], RegexOptions.Singleline, CMSConfigurationSettings.RegexTimeout).Replace(formatString, item);
 				}
 
 				var result =
@@ -307,17 +307,6 @@ namespace CMS.Business.DataDriven
 			catch (Exception)
 			{
 				return ddAttr.Value;
-			}
-		}
-
-		/// <summary>
-		/// Orders strings longest first.
-		/// </summary>
-		private class SortedByLengthComparer : IComparer<string>
-		{
-			public int Compare(string x, string y)
-			{
-				return y.Length.CompareTo(x.Length);
 			}
 		}
 	}
