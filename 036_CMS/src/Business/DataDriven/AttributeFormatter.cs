@@ -246,8 +246,12 @@ namespace CMS.Business.DataDriven {
                 // A missing formula key, a missing attribute list or any calculation error ends in
                 // 0d through the catch below.
                 string formula = PrepareFormula(this.Attributes[FORMULA].ToString());
+                var sortedAttributes = new List<IAttribute>(this.attributeList);
+                sortedAttributes.Sort(new AttributeComparer());
+                // Values go in as placeholders and are put back after the keywords.
+                var values = new List<string>();
 
-                foreach (var attribute in this.attributeList)
+                foreach (var attribute in sortedAttributes)
                 {
                     var ddAttribute = EntityUtil.GetAttribute(attribute.Name, ddInfo);
                     if (ddAttribute == null)
@@ -279,6 +283,8 @@ namespace CMS.Business.DataDriven {
                     names.Add(ddAttribute.Model.Name);
 
                     string value = ToCalculationString(ddAttribute, attribute);
+                    string token = "\u0002" + new string('\u0001', values.Count + 1) + "\u0002";
+                    values.Add(value);
                     foreach (var name in names)
                     {
                         if (string.IsNullOrEmpty(name))
@@ -287,10 +293,10 @@ namespace CMS.Business.DataDriven {
                         }
 
                         // The quoted form is replaced before the bare form. Otherwise the bare
-                        // replacement would leave stray quotes around the value. Names are used as
-                        // regex patterns, so metacharacters in them change what matches.
-                        formula = ReplaceIgnoreCase(formula, string.Format(expression, name), value);
-                        formula = ReplaceIgnoreCase(formula, name, value);
+                        // replacement would leave stray quotes around the value. Names are escaped,
+                        // so they match literally.
+                        formula = ReplaceIgnoreCase(formula, string.Format(expression, Regex.Escape(name)), token);
+                        formula = ReplaceIgnoreCase(formula, Regex.Escape(name), token);
                     }
                 }
 
@@ -302,6 +308,11 @@ namespace CMS.Business.DataDriven {
                 formula = ReplaceIgnoreCase(formula, "Now", ToCalculationString(DateTime.Now));
                 formula = ReplaceIgnoreCase(formula, string.Format(expression, "ServerLocale"), ServerLocale);
                 formula = ReplaceIgnoreCase(formula, "ServerLocale", ServerLocale);
+
+                for (var i = 0; i < values.Count; i++)
+                {
+                    formula = formula.Replace("\u0002" + new string('\u0001', i + 1) + "\u0002", values[i]);
+                }
 
                 return CalculationEngine.Instance.Calculate(formula);
             }
@@ -318,8 +329,8 @@ namespace CMS.Business.DataDriven {
 
         private static string ReplaceIgnoreCase(string input, string pattern, string replacement)
         {
-            // A regex is built per call. The replacement text is a regex replacement string, so a
-            // '$' in a value is treated as a substitution.
+            // A regex is built per call. The replacement text is a regex replacement string, so
+            // Format passes values in as placeholders and puts them back with a plain replace.
             var regex = new Regex(pattern, RegexOptions.IgnoreCase | RegexOptions.Singleline, CMSConfigurationSettings.RegexTimeout);
             return regex.Replace(input, replacement);
         }
