@@ -16,11 +16,12 @@ namespace CMS.Business.DataDriven
 	public class AttributeParentChildBuilderFormatter : AttributeFormatter, IAttributeTextFormatter, IAttributeFormatter, IClassInitialiser
 	{
 		/// <summary>
-		/// Last built value and when it was built; a repeat call within 15 seconds returns it,
-		/// whatever record is passed.
+		/// Last built value and when it was built; a repeat call within 15 seconds returns it
+		/// when the same record is passed.
 		/// </summary>
 		long timestamp = -1;
 		string cachedValue = string.Empty;
+		object cachedInfo = null;
 		private static string PARENT = "parent";
 		private static string SEPERATOR = "seperator";
 		private static string APPEND_NEW_LINE = "appendnewline";
@@ -57,7 +58,7 @@ namespace CMS.Business.DataDriven
 		{
 			long now = DateTime.Now.Ticks;
 			// cache this for a period to save time, this logic is only used for the roi record.
-			if (timestamp != -1 && new TimeSpan(now - timestamp).TotalSeconds < 15)
+			if (timestamp != -1 && object.ReferenceEquals(cachedInfo, ddInfo) && new TimeSpan(now - timestamp).TotalSeconds < 15)
 			{
 				return cachedValue;
 			}
@@ -101,11 +102,11 @@ namespace CMS.Business.DataDriven
 						int parentId = -1;
 
 						// Walks up the model chain until the named parent model is found; the id
-						// is always looked up from the starting record's ID.
+						// is looked up level by level from the starting record's ID.
 						while (m.ParentModel != null)
 						{
+							parentId = (m == ddInfo.Model) ? session.GetParentId(ddInfo.ID) : session.GetParentId(parentId);
 							m = m.ParentModel;
-							parentId = session.GetParentId(ddInfo.ID);
 							if (m.ModelName == parentName)
 							{
 								break;
@@ -159,6 +160,7 @@ namespace CMS.Business.DataDriven
 			}
 
 			cachedValue = sb.ToString();
+			cachedInfo = ddInfo;
 			timestamp = DateTime.Now.Ticks;
 			return sb.ToString();
 		}
