@@ -182,13 +182,13 @@ namespace CMS.Business.DataDriven
 					}
 				}
 
-				if (attr.Attributes.ContainsKey(TO_UPPER) && System.Collections.CaseInsensitiveComparer.Default.Compare(attr.Attributes[TO_UPPER].ToString(), Boolean.TrueString) == 0)
+				if (formatText != null && attr.Attributes.ContainsKey(TO_UPPER) && System.Collections.CaseInsensitiveComparer.Default.Compare(attr.Attributes[TO_UPPER].ToString(), Boolean.TrueString) == 0)
 				{
 					formatText = formatText.ToUpper();
 				}
 
 				// When both toupper and tolower are set, tolower wins because it runs second.
-				if (attr.Attributes.ContainsKey(TO_LOWER) && System.Collections.CaseInsensitiveComparer.Default.Compare(attr.Attributes[TO_LOWER].ToString(), Boolean.TrueString) == 0)
+				if (formatText != null && attr.Attributes.ContainsKey(TO_LOWER) && System.Collections.CaseInsensitiveComparer.Default.Compare(attr.Attributes[TO_LOWER].ToString(), Boolean.TrueString) == 0)
 				{
 					formatText = formatText.ToLower();
 				}
