@@ -91,7 +91,7 @@ namespace CMS.Business.DataDriven
                 }
                 // _CurrentValue is only available when the current value is a string.
                 if (ddAttr.Value is string)
-                    replaceVariables["_CurrentValue"] = string.Format("\"{0}\"", ddAttr.Value);                
+                    replaceVariables["_CurrentValue"] = string.Format("\"{0}\"", CalculationEngine.Prepare((string)ddAttr.Value));                
                 ISqlTypeFactoryEx factory = SqlTypeFactoryCache.Instance[ddAttr.Model] as ISqlTypeFactoryEx;
                 if (factory != null)
                     replaceVariables["_DefaultValue"] = string.Format("\"{0}\"", factory.ToDefaultValue(ddAttr.Model.DefaultValue));
