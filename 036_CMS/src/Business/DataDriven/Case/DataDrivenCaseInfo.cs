@@ -430,8 +430,8 @@ namespace CMS.Business.DataDriven.Case
                 if (Model != null)
                 {
                     // A string value is parsed once and stored back as a UTC DateTime, so later
-                    // reads skip the parse. If parsing fails, the warning is logged and the string
-                    // is left as it was.
+                    // reads skip the parse. If parsing fails, the warning is logged, the string
+                    // is left as it was and the minimum date is returned.
                     string casedateRole = Model.AttributeRoles[DataDrivenCaseModel.CASE_DATE_ROLE];
                     if (!String.IsNullOrEmpty(casedateRole))
                     {
@@ -450,7 +450,7 @@ namespace CMS.Business.DataDriven.Case
                             catch (FormatException fe)
                             {
                                 CMSLogger.Logger.Warn("Cannot convert Case Date to DateTime", fe);
-                                // do nothing
+                                return DateTimeUtil.MIN_VALUE;
                             }
                         }
                         return (DateTime)this[casedateRole].Value;
@@ -605,7 +605,7 @@ namespace CMS.Business.DataDriven.Case
         }
 
         /// <summary>
-        /// Flags are reset before formatters run, so values they set go through the immediate path
+        /// The dirty and updating flags are reset before formatters run, so values they set go through the immediate path
         /// in OnDataDrivenAttributeChanged and their own dependents are formatted too.
         /// </summary>
         public void EndUpdate(bool runFormatters)
@@ -625,7 +625,7 @@ namespace CMS.Business.DataDriven.Case
                         return;
                     }
                 }
-                dirty = updating = dbUpdating = false;
+                dirty = updating = false;
 
                 if (runFormatters)
                 {
