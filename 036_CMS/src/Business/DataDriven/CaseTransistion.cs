@@ -46,8 +46,8 @@ namespace CMS.Business.DataDriven
 
 		private static CaseTransistionManager INSTANCE = null;
 		/// <summary>
-		/// The list is filled lazily on first access. The null check is not locked, so two threads
-		/// arriving at once could both run InitialiseData and register duplicate paths.
+		/// The list is filled lazily on first access, under a lock, and the instance is published
+		/// only once the list is complete.
 		/// </summary>
 		public static CaseTransistionManager Instance
 		{
@@ -55,8 +55,14 @@ namespace CMS.Business.DataDriven
 			{
 				if (INSTANCE == null)
 				{
-					INSTANCE = new CaseTransistionManager();
-					InitialiseData();
+					lock (caseTransistionList)
+					{
+						if (INSTANCE == null)
+						{
+							InitialiseData();
+							INSTANCE = new CaseTransistionManager();
+						}
+					}
 				}
 
 				return INSTANCE;
@@ -89,12 +95,15 @@ namespace CMS.Business.DataDriven
 
 			// Category and Instance are compared case-insensitively; a model matches as a source
 			// if both are equal.
-			foreach (CaseTransistion curTransistion in caseTransistionList)
+			lock (caseTransistionList)
 			{
-				if ((String.Compare(caseInfo.Category, curTransistion.fromModel.Category, true) == 0) && 
-					(String.Compare(caseInfo.Instance, curTransistion.fromModel.Instance, true) == 0))
+				foreach (CaseTransistion curTransistion in caseTransistionList)
 				{
-					return true;
+					if ((String.Compare(caseInfo.Category, curTransistion.fromModel.Category, true) == 0) && 
+						(String.Compare(caseInfo.Instance, curTransistion.fromModel.Instance, true) == 0))
+					{
+						return true;
+					}
 				}
 			}
 
@@ -114,12 +123,15 @@ namespace CMS.Business.DataDriven
 				return upgradeTransistions;
 			}
 
-			foreach (CaseTransistion curTransistion in caseTransistionList)
+			lock (caseTransistionList)
 			{
-				if ((String.Compare(caseInfo.Category, curTransistion.fromModel.Category, true) == 0) && 
-					(String.Compare(caseInfo.Instance, curTransistion.fromModel.Instance, true) == 0))
+				foreach (CaseTransistion curTransistion in caseTransistionList)
 				{
-					upgradeTransistions.Add(curTransistion);
+					if ((String.Compare(caseInfo.Category, curTransistion.fromModel.Category, true) == 0) && 
+						(String.Compare(caseInfo.Instance, curTransistion.fromModel.Instance, true) == 0))
+					{
+						upgradeTransistions.Add(curTransistion);
+					}
 				}
 			}
 
@@ -139,6 +151,8 @@ namespace CMS.Business.DataDriven
 				return null;
 			}
 
+			lock (caseTransistionList)
+			{
 			// First search valid transistions for a match
 			foreach (CaseTransistion curTransistion in caseTransistionList)
 			{
@@ -162,6 +176,7 @@ namespace CMS.Business.DataDriven
 			AddToTransistionList(caseTransistion);
 
 			return caseTransistion;
+			}
 		}
 
         /// <summary>
