@@ -172,8 +172,8 @@ namespace CMS.Business.DataDriven
 		}
 
 		/// <summary>
-		/// Columns are read by the fixed names "created" and "modified", not by the attribute SQL
-		/// names that are selected. If these differ, every row throws, is logged and is skipped.
+		/// Columns are read by the attribute SQL names that are selected. Rows that cannot be
+		/// read are logged and skipped.
 		/// Dates are stored as decimals and converted to UTC.
 		/// </summary>
 		private List<ClientDateWrapper> GetClients(IDataDrivenAttributeModel createdDateModel, IDataDrivenAttributeModel modifiedDateModel)
@@ -207,8 +207,8 @@ namespace CMS.Business.DataDriven
 						try
 						{
 							int id = (int)reader["id"];
-							DateTime created = DateTimeUtil.AsUtcDt(DateTimeUtil.ToDateTime((decimal)reader["created"]));
-							DateTime modified = DateTimeUtil.AsUtcDt(DateTimeUtil.ToDateTime((decimal)reader["modified"]));
+							DateTime created = DateTimeUtil.AsUtcDt(DateTimeUtil.ToDateTime((decimal)reader[createdDateModel.SqlName]));
+							DateTime modified = DateTimeUtil.AsUtcDt(DateTimeUtil.ToDateTime((decimal)reader[modifiedDateModel.SqlName]));
 
 							ClientDateWrapper client = new ClientDateWrapper(id, created, modified);
 							clients.Add(client);
