@@ -62,6 +62,11 @@ namespace CMS.Business.DataDriven
         private Dictionary<int, IClientInfoDescriptor> clientDescDict = null;
 
         /// <summary>
+        /// Guards access to the client descriptor dictionary
+        /// </summary>
+        private readonly object clientDescLock = new object();
+
+        /// <summary>
         /// The Client data driven model
         /// </summary>
         private IDataDrivenModel clientModel = null;
@@ -645,7 +650,10 @@ namespace CMS.Business.DataDriven
                 IClientInfoDescriptor clientDescriptor = new ClientInfoDescriptor(clientInfo, clientUniqueID);
                 // Add throws if this ID already has a descriptor. That exception is logged and
                 // rethrown after the database rows were already written.
-                clientDescDict.Add(clientInfo.ID, clientDescriptor);
+                lock (this.clientDescLock)
+                {
+                    clientDescDict.Add(clientInfo.ID, clientDescriptor);
+                }
 
                 IClientHistoryInfo historyInfo = new ClientHistoryInfo(ClientHistoryInfo.Operations.CREATED);
                 historyInfo.ClientId = clientDescriptor.ID;
@@ -762,8 +770,12 @@ namespace CMS.Business.DataDriven
                 // The descriptor is captured before removal because the delete notification below
                 // still needs it. If the ID has no descriptor, the indexer throws
                 // KeyNotFoundException, which is logged and rethrown.
-                IClientInfoDescriptor clientDescriptor = this.clientDescDict[clientInfo.ID];
-                this.clientDescDict.Remove(clientInfo.ID);
+                IClientInfoDescriptor clientDescriptor;
+                lock (this.clientDescLock)
+                {
+                    clientDescriptor = this.clientDescDict[clientInfo.ID];
+                    this.clientDescDict.Remove(clientInfo.ID);
+                }
 
                 IClientHistoryInfo historyInfo = new ClientHistoryInfo(ClientHistoryInfo.Operations.DELETED);
                 historyInfo.ClientId = clientInfo.ID;
@@ -963,9 +975,6 @@ namespace CMS.Business.DataDriven
 
                 EntityUtil.GetAttribute(ClientAttributeRoles.MODIFIED_DATE, clientInfo).Value = DateTime.UtcNow;
 
-                //delete components
-                ClientClientDataSession.Instance.DeleteWhereParent(infoId);
-
                 ClientDataDrivenContextHook.Update(clientInfo.ID, true);
 
                 IDataDrivenInfo info2 = clientInfo;
@@ -977,6 +986,8 @@ namespace CMS.Business.DataDriven
 
                 clientInfo = info2 as IClientInfo;
 
+                //delete components
+                ClientClientDataSession.Instance.DeleteWhereParent(infoId);
                 ClientClientDataSession.Instance.Create(clientInfo);
 
                 if (_cache)
@@ -988,7 +999,10 @@ namespace CMS.Business.DataDriven
 
                 // The descriptor is replaced rather than mutated, so readers enumerating the
                 // dictionary see either the old or the new descriptor.
-                this.clientDescDict[infoId] = new ClientInfoDescriptor(clientInfo, clientUniqueId);
+                lock (this.clientDescLock)
+                {
+                    this.clientDescDict[infoId] = new ClientInfoDescriptor(clientInfo, clientUniqueId);
+                }
 
                 if (clientInfo.Closed == true)
                 {
@@ -1278,11 +1292,14 @@ namespace CMS.Business.DataDriven
                 List<IClientInfoDescriptor> clients = new List<IClientInfoDescriptor>();
                 // Served from the in-memory descriptor dictionary with no database read, so it
                 // reflects the state at the last create, update, delete or prime.
-                foreach (IClientInfoDescriptor descriptor in this.clientDescDict.Values)
+                lock (this.clientDescLock)
                 {
-                    if (!descriptor.Closed)
+                    foreach (IClientInfoDescriptor descriptor in this.clientDescDict.Values)
                     {
-                        clients.Add(descriptor);
+                        if (!descriptor.Closed)
+                        {
+                            clients.Add(descriptor);
+                        }
                     }
                 }
                 return clients;
@@ -1390,11 +1407,14 @@ namespace CMS.Business.DataDriven
                 UserLogonContext userLogonContext = CMS.Business.Security.Shared.UserLogonContextHelper.LogonContext;
                 CMS.Business.Security.Shared.RoleController.Instance.Check("Clients", new string[] { "READ" }, userLogonContext.UserId);
                 List<IClientInfoDescriptor> clients = new List<IClientInfoDescriptor>();
-                foreach (IClientInfoDescriptor descriptor in this.clientDescDict.Values)
+                lock (this.clientDescLock)
                 {
-                    if (descriptor.Closed)
+                    foreach (IClientInfoDescriptor descriptor in this.clientDescDict.Values)
                     {
-                        clients.Add(descriptor);
+                        if (descriptor.Closed)
+                        {
+                            clients.Add(descriptor);
+                        }
                     }
                 }
                 return clients;
@@ -1905,8 +1925,12 @@ namespace CMS.Business.DataDriven
                 {
                     sql.Append(" AND ");
                 }
-                // The deleted filter is always appended; with no parameters the SQL has no WHERE,
-                // so this clause depends on the preceding text.
+                else
+                {
+                    sql.Append(" WHERE ");
+                }
+                // The deleted filter is always appended, joined by AND after the parameters or by
+                // WHERE when there are none.
                 sql.Append(" deleted=0 ");
 
                 command.CommandText = sql.ToString();
