@@ -167,8 +167,10 @@ namespace CMS.Business.DataDriven
             m.UserDefined = UserDefined;
             m.Overlayed = Overlayed;
 
-            // IsPublished, WidthPercentage and Identifier are not copied, so the clone keeps their
-            // defaults.
+            // IsPublished, WidthPercentage and Identifier are copied as set on the original.
+            m.IsPublished = IsPublished;
+            m.WidthPercentage = WidthPercentage;
+            m.identifier = identifier;
             m.Replacements = new AttributeReplacements(Replacements);           
             m.Attributes = new AttributeProperties(Attributes);
 
