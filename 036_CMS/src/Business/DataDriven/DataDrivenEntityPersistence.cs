@@ -513,7 +513,7 @@ namespace CMS.Business.DataDriven
             StringBuilder andsBuilder = new StringBuilder();
             StringBuilder orsBuilder = new StringBuilder();
 
-            queryBuilder.Append("SELECT * FROM DOCUMENTS_SHORTCUTS_VIEW WHERE ");
+            queryBuilder.Append("SELECT * FROM DOCUMENTS_SHORTCUTS_VIEW");
 
             string aggregateViewAlias = "DOCUMENTS_SHORTCUTS_VIEW";
 
@@ -556,6 +556,11 @@ namespace CMS.Business.DataDriven
                 }
             }
 
+
+            if (andsBuilder.Length != 0 || orsBuilder.Length != 0)
+            {
+                queryBuilder.Append(" WHERE ");
+            }
 
             if (andsBuilder.Length != 0)
             {
@@ -1600,7 +1605,8 @@ namespace CMS.Business.DataDriven
 
             StringBuilder managlingBuilder = new StringBuilder();
             BuildWhere(managlingBuilder, query, model, command, ref start);
-            builder.Append(string.Format("{0}{1}{2}", extraJoinCondition ? " AND (" : string.Empty, managlingBuilder, extraJoinCondition ? ")" : string.Empty));
+            bool wrapJoinCondition = extraJoinCondition && managlingBuilder.Length != 0;
+            builder.Append(string.Format("{0}{1}{2}", wrapJoinCondition ? " AND (" : string.Empty, managlingBuilder, wrapJoinCondition ? ")" : string.Empty));
 
             if (pageDetail != null)
             {
@@ -1965,6 +1971,7 @@ namespace CMS.Business.DataDriven
                             connection))
                     {
                         command.Connection.Open();
+                        command.Transaction = command.Connection.BeginTransaction();
                         command.ExecuteNonQuery();
 
                         command.CommandText = string.Format(
@@ -1981,6 +1988,8 @@ namespace CMS.Business.DataDriven
                             command.Parameters["@summarydisplay"].Value = attr.SummaryDisplay;
                             command.ExecuteNonQuery();
                         }
+
+                        command.Transaction.Commit();
 
                         command.Connection.Close();
                     }
