@@ -411,6 +411,7 @@ namespace CMS.Business.DataDriven
                     if (!DDHooksHelper.RunPreCreateHooks(caseInfo as IDataDrivenInfo, userInfo, typeof(IDDServerCrudHook)))
                     {
                         CMSLogger.Logger.Warn("DataDrivenMgtSession: Create - pre hooks failed");
+                        CaseDataSession.Instance.Delete(caseInfo.ID);
                         return false;
                     }
 
@@ -545,6 +546,7 @@ namespace CMS.Business.DataDriven
                     if (!DDHooksHelper.RunPreCreateHooks(childCaseInfo as IDataDrivenInfo, userInfo, typeof(IDDServerCrudHook)))
                     {
                         CMSLogger.Logger.Warn("DataDrivenMgtSession: Create - pre hooks failed");
+                        CaseDataSession.Instance.Delete(childCaseInfo.ID);
                         return false;
                     }
 
@@ -1345,7 +1347,7 @@ namespace CMS.Business.DataDriven
             DataDrivenLogUtil.Debug("Case Close", ddCaseInfo);
 
             UserLogonContext userLogonContext = UserLogonContextHelper.LogonContext;
-            RoleController.Instance.Check("Cases", new string[] { "READ" }, userLogonContext.UserId);
+            RoleController.Instance.Check("Cases", new string[] { "UPDATE" }, userLogonContext.UserId);
 
             if (!DataDrivenVersionManager.Instance.Newer(ddCaseInfo))
             {
@@ -1737,7 +1739,11 @@ namespace CMS.Business.DataDriven
                     return cases;
                 }
 
-                cases = clientIdToCaseDesList[clientID];
+                List<ICaseInfoDescriptor> cached = clientIdToCaseDesList[clientID];
+                lock (cached)
+                {
+                    cases = new List<ICaseInfoDescriptor>(cached);
+                }
 
                 return RemoveUnauthorisedCases(cases, userLogonContext.UserId);
             }
@@ -1787,6 +1793,15 @@ namespace CMS.Business.DataDriven
 
                 foreach (int caseDescriptorId in caseIds)
                 {
+                    if (!CMSConfigurationSettings.GetConfigBoolean("enable.case.cache", true))
+                    {
+                        ICaseInfoDescriptor caseDes = GetCaseDescriptorById(caseDescriptorId);
+                        if (caseDes != null)
+                        {
+                            cases.Add(caseDes);
+                        }
+                        continue;
+                    }
                     if (idToCaseDescDict.ContainsKey(caseDescriptorId))
                     {
                         cases.Add(idToCaseDescDict[caseDescriptorId]);
@@ -2186,11 +2201,13 @@ namespace CMS.Business.DataDriven
 
                 string secondQueryStr = string.Format("UPDATE [case_client] SET [clientid]={0} WHERE [caseid]={1} AND [clientid]={2}", newClientId, caseId, currentClientId);
 
-                using (SqlConnection conn = ConnectionManager.NewConnection)
+                using (TransactionScope scope = new TransactionScope())
                 {
-                    conn.Open();
-                    using (TransactionScope scope = new TransactionScope())
+                    // Opened inside the scope, so it is enlisted, and closed before the documents
+                    // move opens its own connections in the same transaction.
+                    using (SqlConnection conn = ConnectionManager.NewConnection)
                     {
+                        conn.Open();
                         using (SqlCommand cmd = new SqlCommand(queryStr, conn))
                         {
                             cmd.Parameters.Add(new SqlParameter("@modified", DateTimeUtil.ToDecimal(now)));
@@ -2204,12 +2221,12 @@ namespace CMS.Business.DataDriven
                         {
                             secondCmd.ExecuteNonQuery();
                         }
-
-                        DocumentMgmtSessionSingleton.MasterSession.MoveAllToNewFsId(currentClientId, caseId, newClientId);
-
-                        scope.Complete();
+                        conn.Close();
                     }
-                    conn.Close();
+
+                    DocumentMgmtSessionSingleton.MasterSession.MoveAllToNewFsId(currentClientId, caseId, newClientId);
+
+                    scope.Complete();
                 }
 
                 ICaseInfoDescriptor oldInfo = new CaseInfoDescriptor(caseInfo as IDataDrivenCaseInfo);
@@ -2866,13 +2883,11 @@ namespace CMS.Business.DataDriven
 
         private void AddCaseDesToClientCache(ICaseInfoDescriptor caseDes)
         {
-            if (!this.clientIdToCaseDesList.ContainsKey(caseDes.ClientId))
+            List<ICaseInfoDescriptor> caseDescriptorList = this.clientIdToCaseDesList.GetOrAdd(caseDes.ClientId, id => new List<ICaseInfoDescriptor>());
+            lock (caseDescriptorList)
             {
-                this.clientIdToCaseDesList[caseDes.ClientId] = new List<ICaseInfoDescriptor>();
+                caseDescriptorList.Add(caseDes);
             }
-
-            List<ICaseInfoDescriptor> caseDescriptorList = this.clientIdToCaseDesList[caseDes.ClientId];
-            caseDescriptorList.Add(caseDes);
         }
 
 
@@ -2903,7 +2918,10 @@ namespace CMS.Business.DataDriven
             }
 
             List<ICaseInfoDescriptor> cachedCaseDescriptorList = this.clientIdToCaseDesList[caseDes.ClientId];
-            cachedCaseDescriptorList.Remove(caseDes);
+            lock (cachedCaseDescriptorList)
+            {
+                cachedCaseDescriptorList.Remove(caseDes);
+            }
         }
 
         private void UpdateCaseDesCache(ICaseInfoDescriptor caseDes)
