@@ -325,8 +325,8 @@ namespace CMS.Business.DataDriven
         {
             get
             {
-                // The sorted copy is rebuilt only when the count changes; replacing an attribute
-                // under an existing name keeps the stale list.
+                // The sorted copy is rebuilt when an add or remove has cleared it, or when the
+                // count changes.
                 if (sortedAttributes == null || sortedAttributes.Count != attributeModels.Count)
                 {
                     // Attributes are ordered by Index using DataDrivenAttributeModelComparer.
@@ -438,6 +438,7 @@ namespace CMS.Business.DataDriven
             // "Account" and "Balance" give "Account:Balance".
             attributeModel.Identifier = ModelName + ":" + attributeModel.Name;
             attributeModels[attributeModel.Name] = attributeModel;
+            sortedAttributes = null;
         }
 
         public void RemoveAttributeModel(IDataDrivenAttributeModel attributeModel)
@@ -448,6 +449,7 @@ namespace CMS.Business.DataDriven
             }
 
             attributeModels.Remove(attributeModel.Name);
+            sortedAttributes = null;
         }
 
         /// <summary>
