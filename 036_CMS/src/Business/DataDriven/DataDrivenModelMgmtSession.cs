@@ -614,6 +614,7 @@ namespace CMS.Business.DataDriven {
                         }
                         catch (Exception ex) {
                             CMSLogger.Logger.Error(ex);
+                            throw;
                         }
                         finally {
                             FileSystemLayer.TryDeleteIfExists(tempFilename);
@@ -766,7 +767,7 @@ namespace CMS.Business.DataDriven {
                 var category = ValidateText(creationArgs.Category);
                 var instance = ValidateText(creationArgs.Instance);
                 // Case model names are built from "<category> <instance>".
-                var name = isCase ? ValidateText($"{category} {instance}") : ValidateText(creationArgs.NewModelName);
+                var name = isCase ? ValidateText($"{creationArgs.Category} {creationArgs.Instance}") : ValidateText(creationArgs.NewModelName);
 
                 if (name.Length == 0) {
                     CMSLogger.Logger.Error($"Category '{category}' and Instance '{instance}' could not be created as a name");
