@@ -35,6 +35,9 @@ namespace CMS.Business.DataDriven
         // Flag to indicate if DataDrivenModelObsoletes table has been checked and updated
         private bool validated = false;
 
+        // Set when the last Reset could not read the table
+        private bool readFailed = false;
+
 
         private DataDrivenModelObsoletePersistence()
         {
@@ -42,7 +45,7 @@ namespace CMS.Business.DataDriven
 
             // An empty table is seeded from the cached case models, which writes rows and fires
             // notifications during construction.
-            if (values == null || values.Count == 0)
+            if (!readFailed && (values == null || values.Count == 0))
             {
                 DoFirstPopulate();
             }
@@ -69,6 +72,7 @@ namespace CMS.Business.DataDriven
 
             // Model ids are matched case-insensitively, so "Foo" and "foo" share one entry.
             values = new Dictionary<string, bool>(StringComparer.OrdinalIgnoreCase);
+            readFailed = false;
 
             try
             {
@@ -94,6 +98,7 @@ namespace CMS.Business.DataDriven
             }
             catch (Exception e)
             {
+                readFailed = true;
                 CMSLogger.Logger.Error(e);
             }
         }
@@ -120,6 +125,7 @@ namespace CMS.Business.DataDriven
 
         public void Set(Dictionary<string, bool> values)
         {
+            bool saved = false;
             try
             {
                 using (SqlConnection conn = ConnectionManager.NewConnection)
@@ -132,6 +138,7 @@ namespace CMS.Business.DataDriven
                     cmd.Parameters.Add("@modelid", SqlDbType.NVarChar, 500).Value = string.Empty;
 
                     cmd.Connection.Open();
+                    cmd.Transaction = conn.BeginTransaction();
 
                     foreach (string modelId in values.Keys)
                     {
@@ -149,6 +156,8 @@ namespace CMS.Business.DataDriven
                         cmd.ExecuteNonQuery();
                     }
 
+                    cmd.Transaction.Commit();
+                    saved = true;
                     cmd.Connection.Close();
                 }
 
@@ -173,9 +182,11 @@ namespace CMS.Business.DataDriven
             {
                 CMSLogger.Logger.Error(e);
             }
-            // Assigned even if the writes failed, so the in-memory map can differ from the table
-            // until the next Reset.
-            this.values = values;
+            // Assigned only when the writes were committed.
+            if (saved)
+            {
+                this.values = values;
+            }
         }
 
         private bool ValidateDatabase()
