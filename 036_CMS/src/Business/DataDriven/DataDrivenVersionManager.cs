@@ -24,7 +24,8 @@ namespace CMS.Business.DataDriven
 		public DataDrivenVersionData GetData(IDataDrivenInfo info)
 		{
 			// Returns null when no version data has been stored for the record.
-			return cache.ContainsKey(info.ID) ? cache[info.ID] : null;
+			DataDrivenVersionData data;
+			return cache.TryGetValue(info.ID, out data) ? data : null;
 		}
 
 		/// <summary>
@@ -61,7 +62,8 @@ namespace CMS.Business.DataDriven
 		{
 			// An equal or older timestamp is rejected, so the stored version only moves forward;
 			// check and write are separate steps.
-			if (cache.ContainsKey(desc.ID) && timestamp <= cache[desc.ID].timestamp)
+			DataDrivenVersionData data;
+			if (cache.TryGetValue(desc.ID, out data) && timestamp <= data.timestamp)
 			{
 				return false;
 			}
@@ -86,7 +88,8 @@ namespace CMS.Business.DataDriven
 
 			// True when no version is stored or the record's timestamp is equal or newer; false
 			// when it has no long timestamp.
-			return (attr != null && attr.Value is long && (!cache.ContainsKey(info.ID) || ((long)attr.Value) >= cache[info.ID].timestamp));
+			DataDrivenVersionData data;
+			return (attr != null && attr.Value is long && (!cache.TryGetValue(info.ID, out data) || ((long)attr.Value) >= data.timestamp));
 		}
 
 		// Data
