@@ -478,7 +478,7 @@ namespace CMS.Business.DataDriven.Formatter
 			{
 				// The separator goes between thousand groups of the whole part only. It defaults
 				// to a single space.
-				return SpellCurrency(Convert.ToString(attribute.Value), currencyInfo, attributes != null && attributes.ContainsKey("separator") ? attributes["separator"].ToString() : " ");
+				return SpellCurrency(Convert.ToString(attribute.Value, CultureInfo.InvariantCulture), currencyInfo, attributes != null && attributes.ContainsKey("separator") ? attributes["separator"].ToString() : " ");
 			}
 			catch (Exception) { }
 
