@@ -61,6 +61,7 @@ namespace CMS.Business.DataDriven
                     }
 
                     IDataDrivenInfo foundEntity = null;
+                    bool rowChanged = false;
                     string attributeName = EntityUtil.GetNameOrTitle(atr);
 
                     foreach(IDataDrivenInfo entity in coll)
@@ -87,6 +88,7 @@ namespace CMS.Business.DataDriven
                                 }
                             }
                             entitiesChanged = true;
+                            rowChanged = true;
                             returnValue.Remove(entity as IDataDrivenOneToManyInfo);
                             // The changed row is replaced with a deep copy, so the original
                             // collection's entity is never modified.
@@ -96,10 +98,8 @@ namespace CMS.Business.DataDriven
                         }
                     }
 
-                    // This check relies on entitiesChanged still being false. Once any earlier
-                    // attribute has changed a row, later unchanged matches fall through and are
-                    // rewritten too.
-                    if (foundEntity != null && !entitiesChanged)
+                    // A matched row that this attribute did not change needs no update.
+                    if (foundEntity != null && !rowChanged)
                     {
                         continue;
                     }
@@ -115,10 +115,17 @@ namespace CMS.Business.DataDriven
 
                     EntityUtil.SetAttributeValue("Name", foundEntity, attributeName);
 
-                    // A user value is also written to "Date".
-                    EntityUtil.SetAttributeValue("Date", foundEntity, atr.Value);
+                    // A date value is written to "Date" and a user value to "Attention Of".
+                    if (atr.Value is DateTime)
+                    {
+                        EntityUtil.SetAttributeValue("Date", foundEntity, atr.Value);
+                    }
+                    else
+                    {
+                        EntityUtil.SetAttributeValue("Attention Of", foundEntity, atr.Value);
+                    }
 
-                    if (info is Case.IDataDrivenCaseInfo)
+                    if (atr.Value is DateTime && info is Case.IDataDrivenCaseInfo)
                     {
                         IDataDrivenAttribute acting = EntityUtil.GetAttributeByRole("ActingPerson", info);
                         if(acting != null)
