@@ -332,10 +332,10 @@ namespace CMS.Business.DataDriven
                         }
                     }
 
-                    // Results are joined in child order. Each value was quoted on its own, so Trim
-                    // removes only the first and last quote of the whole joined string.
+                    // Results are joined in child order. Each value was quoted on its own, so the
+                    // outer quote pair of each value is removed before joining.
                     return string.Join(", ", returnStrings.Where(rs => matches.Contains(rs.Key))
-                                                       .Select(rs => rs.Value)).Trim('\"');
+                                                       .Select(rs => rs.Value?.Substring(1, rs.Value.Length - 2)));
                 }
                 else
                 {
@@ -471,9 +471,9 @@ namespace CMS.Business.DataDriven
 
         private List<string> GetManyAttribute(string attribute, string formula)
         {
-            // The name is put into a regex pattern as it stands, and the greedy .* reaches the
-            // last quote after it in the formula.
-            string pattern = string.Format("'{0}.*'", attribute);
+            // The name is put into a regex pattern as it stands, and the lazy .*? stops at the
+            // first quote after it in the formula.
+            string pattern = string.Format("'{0}.*?'", attribute);
             List<string> matches = new List<string>();
             foreach (Match matchItem in Regex.Matches(formula, pattern, RegexOptions.IgnoreCase))
             {
@@ -497,7 +497,7 @@ namespace CMS.Business.DataDriven
 
             object dataType = null;
 
-            foreach (IDataDrivenOneToManyInfo entity in many)
+            foreach (IDataDrivenInfo entity in many)
             {
                 IDataDrivenAttribute ddAttribute = EntityUtil.GetAttribute(attribute, entity);
                 // The format puts the value ({2}) between the prefix ({0}) and the suffix ({1}).
@@ -518,11 +518,11 @@ namespace CMS.Business.DataDriven
                     {
                         if (string.Compare(separator, ",and", true) == 0)
                         {
-                            calculationString.Append(i == many.Count - 1 ? ",\" and \"," : "\", \",");
+                            calculationString.Append(i == many.Count - 1 ? "\" and \"," : "\", \",");
                         }
                         else if (string.Compare(separator, ",or", true) == 0)
                         {
-                            calculationString.Append(i == many.Count - 1 ? ",\" or \"," : "\", \",");
+                            calculationString.Append(i == many.Count - 1 ? "\" or \"," : "\", \",");
                         }
                         else if (string.Compare(separator, "newline", true) == 0)
                         {
