@@ -14,6 +14,7 @@ namespace CMS.Business.DataDriven.Persistence
     public class AutoRefIncrementSqlTypeFactory : ASqlTypeFactoryEx
     {
         private static string SELECT_MAX_SQL = "select {0} from {1}";
+        private static readonly object SeqLock = new object();
         //seqstart - number to start from
         //seqtable - name of table that holds the auto seq number. Default to model name
         //seqtablecolumn - table column name that holds the seq value
@@ -56,7 +57,11 @@ namespace CMS.Business.DataDriven.Persistence
             // non-string value also triggers a new number and replaces the existing one.
             if (attribute.Value == null || !(attribute.Value is string) || string.IsNullOrEmpty(attribute.Value as string))
             {
-                int num = GetNextSequenceNumber(attribute);
+                int num;
+                lock (SeqLock)
+                {
+                    num = GetNextSequenceNumber(attribute);
+                }
                 // The number is stored as a string. SqlParameter converts it to int when the
                 // command runs.
                 attribute.Value = num.ToString();
@@ -106,8 +111,8 @@ namespace CMS.Business.DataDriven.Persistence
 
         #region Methods
         /// <summary>
-        /// The read, the increment and the write are separate statements with no lock. Concurrent
-        /// saves can be given the same number.
+        /// The read, the increment and the write are separate statements. Callers hold SeqLock so
+        /// concurrent saves in this process are not given the same number.
         /// </summary>
         private int GetNextSequenceNumber(IDataDrivenAttribute attribute)
         {
