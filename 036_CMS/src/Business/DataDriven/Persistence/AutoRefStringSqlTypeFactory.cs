@@ -29,15 +29,16 @@ namespace CMS.Business.DataDriven.Persistence
         #region ISqlType Members
 
         /// <summary>
-        /// The column is declared here as int with default -1, but the alter path below adds it as
-        /// NVarChar. So the column type depends on which path created it.
+        /// The column is declared here as NVarChar, the same as the alter path below adds it.
         /// </summary>
         public override string ToCreateString(IDataDrivenAttributeModel attributeModel)
         {
             StringBuilder buffer = new StringBuilder();
             buffer.Append(" [")
                 .Append(attributeModel.SqlName)
-                .Append("] int not null default(-1)");
+                .Append("] [NVarChar] (")
+                .Append((!string.IsNullOrEmpty(attributeModel.SqlSize) ? attributeModel.SqlSize : "50"))
+                .Append(") not null default('')");
 
             return buffer.ToString();
         }
@@ -143,8 +144,8 @@ namespace CMS.Business.DataDriven.Persistence
 
         #region Methods
         /// <summary>
-        /// The number is read, increased and written back over separate connections with no
-        /// transaction. Two callers at once can therefore get the same number.
+        /// The number is increased and read back in a single statement, so two callers at once
+        /// get different numbers.
         /// </summary>
         private int GetNextSequenceNumber(IDataDrivenAttribute attribute)
         {
@@ -196,10 +197,25 @@ namespace CMS.Business.DataDriven.Persistence
 
             // The stored value is the last number issued. With a seqstart of 0, the first
             // reference is 1.
-            seqNum++;
-
-            UpdateToNextSeqNumber(sqlTable, sqlTableColumn, seqNum);
+            seqNum = IncrementSeqNumber(sqlTable, sqlTableColumn, seqNum + 1);
             return seqNum;
+        }
+
+        private int IncrementSeqNumber(string tableName, string tableColumn, int fallback)
+        {
+            SqlConnection conn = ConnectionManager.GetInstance().MakeSqlConnection();
+            conn.Open();
+            string sql = string.Format("UPDATE {0} SET {1}={1}+1 OUTPUT inserted.{1}", tableName, tableColumn);
+            SqlCommand command = new SqlCommand(sql, conn);
+            try
+            {
+                object result = command.ExecuteScalar();
+                return (result == null || result is DBNull) ? fallback : Convert.ToInt32(result);
+            }
+            finally
+            {
+                conn.Close();
+            }
         }
 
         /// <summary>
