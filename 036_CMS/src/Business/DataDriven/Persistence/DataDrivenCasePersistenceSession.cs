@@ -708,9 +708,8 @@ namespace CMS.Business.DataDriven.Persistence
             // Update the query elements
             for (int i = 0; i < queryElements.Count; i++)
             {
-                // The new element is only assigned to the local variable and never stored back in
-                // queryElements, so the list passed to GenerateQueryWhereClause keeps the original
-                // names.
+                // The new element is stored back in queryElements, so the list passed to
+                // GenerateQueryWhereClause uses the cases.* names.
                 IDataDrivenQueryElement queryElement = queryElements[i];
 
                 if (queryElement.AttributeName == nameAttribName)
@@ -725,6 +724,8 @@ namespace CMS.Business.DataDriven.Persistence
                 {
                     queryElement = new DataDrivenQueryElement("cases.casedate", queryElement.Comparison, queryElement.Value, queryElement.ValueType);
                 }
+
+                queryElements[i] = queryElement;
             }
 
             // Update the query order
@@ -1924,8 +1925,8 @@ namespace CMS.Business.DataDriven.Persistence
             {
                 SqlCommand getRelationssqlcommand = new SqlCommand();
 
-                // This command's connection is never closed or disposed here.
-                getRelationssqlcommand.Connection = ConnectionManager.GetInstance().MakeSqlConnection();
+                // The command uses conn, so finally closes it.
+                getRelationssqlcommand.Connection = conn;
                 getRelationssqlcommand.CommandText = GET_ALL_PARENT_CHILD_RELATIONS_SQL;
                 getRelationssqlcommand.Connection.Open();
                 
@@ -1989,8 +1990,8 @@ namespace CMS.Business.DataDriven.Persistence
             {
                 //Get a sql command
                 SqlCommand insertATtributeCommand = new SqlCommand();
-                // The insert runs on its own connection, which is not the conn closed in finally.
-                insertATtributeCommand.Connection = ConnectionManager.GetInstance().MakeSqlConnection();
+                // The insert runs on conn, which is closed in finally.
+                insertATtributeCommand.Connection = conn;
 
                 //Provide the Insert SQL to the command
                 insertATtributeCommand.CommandText = sql;
@@ -2044,7 +2045,7 @@ namespace CMS.Business.DataDriven.Persistence
             try
             {
                 SqlCommand insertATtributeCommand = new SqlCommand();
-                // Here, unlike AddRelationship, the command uses conn, so finally closes it.
+                // The command uses conn, so finally closes it.
                 insertATtributeCommand.Connection = conn;
 
                 insertATtributeCommand.CommandText = sql;
