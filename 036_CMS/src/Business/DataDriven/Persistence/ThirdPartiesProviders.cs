@@ -302,23 +302,32 @@ namespace CMS.Business.DataDriven.Persistence
                 string[] libraries = System.IO.Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, LIBRARY_EXT);
                 foreach (string library in libraries)
                 {
-                    System.Reflection.Assembly assemb = System.Reflection.Assembly.LoadFrom(library);
-
-                    Type[] types = assemb.GetExportedTypes();
-
-                    foreach (Type type in types)
+                    try
                     {
-                        if (type.GetInterface(typeof(IThirdPartyTypeFactory).FullName) == null)
-                            continue;
+                        System.Reflection.Assembly assemb = System.Reflection.Assembly.LoadFrom(library);
 
-                        // Looking a type up through the indexer creates and caches it, which
-                        // preloads the factory.
-                        if (this[type.FullName] == null)
+                        Type[] types = assemb.GetExportedTypes();
+
+                        foreach (Type type in types)
                         {
-                            CMSLogger.Logger.Error("Failed to load Third Party Factory");
-                            continue;
-                        }
+                            if (type.GetInterface(typeof(IThirdPartyTypeFactory).FullName) == null)
+                                continue;
 
+                            // Looking a type up through the indexer creates and caches it, which
+                            // preloads the factory.
+                            IThirdPartyTypeFactory factory = this[type.AssemblyQualifiedName];
+                            if (factory == null)
+                            {
+                                CMSLogger.Logger.Error("Failed to load Third Party Factory");
+                                continue;
+                            }
+                            cache[type.FullName] = factory;
+
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        CMSLogger.Logger.Warn(ex);
                     }
                 }
             }
