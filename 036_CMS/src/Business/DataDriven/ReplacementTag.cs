@@ -48,7 +48,7 @@ namespace CMS.Business.DataDriven
         }
 
 		/// <summary>
-		/// Tag is not copied, so the clone's Tag stays null. The attribute table is copied
+		/// Tag is copied to the clone. The attribute table is copied
 		/// shallowly.
 		/// </summary>
 		public object Clone()
@@ -57,6 +57,7 @@ namespace CMS.Business.DataDriven
 
             tag.ClassName = ClassName;
 			tag.UserDefined = this.UserDefined;
+			tag.Tag = this.Tag;
             tag.Attributes = this.Attributes.Clone() as System.Collections.Hashtable;
 			return tag;
 		}
