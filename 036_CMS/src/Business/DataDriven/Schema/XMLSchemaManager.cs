@@ -84,9 +84,8 @@ namespace CMS.Business.DataDriven.Schema
             {
                 ArrayList al = new ArrayList();
 
-                // Iterates the model names and looks each one up in the category table. Only names
-                // that are also categories contribute instances.
-                foreach (string category in schemaDefinitions.Keys)
+                // Iterates the categories and collects the instances listed for each one.
+                foreach (string category in categoryInstances.Keys)
                 {
                     ArrayList tmp = categoryInstances[category] as ArrayList;
                     if (tmp == null) continue;
@@ -258,9 +257,9 @@ namespace CMS.Business.DataDriven.Schema
                     {
                         var uiControl = currentModel.Elements("uicontrol").FirstOrDefault();
 
-                        // The uicontrol is replaced only when its value attribute names a
-                        // different class. The comparison ignores case.
-                        var shouldMakeChange = uiControl.Attributes().Any(
+                        // The uicontrol is added when missing, and replaced only when its value
+                        // attribute names a different class. The comparison ignores case.
+                        var shouldMakeChange = uiControl == null || uiControl.Attributes().Any(
                             a => string.Compare(a.Name.ToString(), "value", StringComparison.OrdinalIgnoreCase) == 0 && string.Compare(a.Value.ToString(), attribute.UiClass.ClassName, StringComparison.OrdinalIgnoreCase) != 0);
 
 
@@ -283,8 +282,15 @@ namespace CMS.Business.DataDriven.Schema
                                 }
                             }
 
-                            uiControl.AddAfterSelf(newUiControl);
-                            uiControl.Remove();
+                            if (uiControl == null)
+                            {
+                                currentModel.Add(newUiControl);
+                            }
+                            else
+                            {
+                                uiControl.AddAfterSelf(newUiControl);
+                                uiControl.Remove();
+                            }
                             changeMade = true;
 
                             CMSLogger.Logger.Debug("Updated Ui Control for " + attribute.FieldRole + " on " + schemaFile.FullName);
@@ -690,8 +696,9 @@ namespace CMS.Business.DataDriven.Schema
                     var roleNode = modelElement.Attributes("role").FirstOrDefault();
 
                     // 1. Map this structure
-                    if ((nameNode != null && string.Compare(nameNode.Value, schemaUpdateDef.ModelName, StringComparison.OrdinalIgnoreCase) == 0) ||
-                        (roleNode != null && string.Compare(roleNode.Value, schemaUpdateDef.ModelName, StringComparison.OrdinalIgnoreCase) == 0))
+                    var modelMatched = (nameNode != null && string.Compare(nameNode.Value, schemaUpdateDef.ModelName, StringComparison.OrdinalIgnoreCase) == 0) ||
+                        (roleNode != null && string.Compare(roleNode.Value, schemaUpdateDef.ModelName, StringComparison.OrdinalIgnoreCase) == 0);
+                    if (modelMatched)
                     {
                         // 2. Add the node after the last attribute, or after the last attribute group if there are no attributes
                         if (modelElement.Descendants("attribute").LastOrDefault(e => e.Parent.Name == "ddmodel") == null)
@@ -705,7 +712,7 @@ namespace CMS.Business.DataDriven.Schema
                     }
 
                     // 3. Update or add attribute group
-                    if (!string.IsNullOrEmpty(attributeGroupName))
+                    if (modelMatched && !string.IsNullOrEmpty(attributeGroupName))
                     {
                         var existingRows = modelElement.Descendants("attributegroup").Where(e => e.Parent.Name == "ddmodel");
                         if (existingRows != null)
@@ -728,7 +735,15 @@ namespace CMS.Business.DataDriven.Schema
                                 // New attribute group for this schema
                                 var newGroup = new XElement("attributegroup", new XElement("name", new XAttribute("value", attributeGroupName)));
                                 newGroup.Add(new XElement("attribute", new XAttribute("value", xmlName)));
-                                existingRows.LastOrDefault().AddAfterSelf(newGroup);
+                                var lastGroup = existingRows.LastOrDefault();
+                                if (lastGroup != null)
+                                {
+                                    lastGroup.AddAfterSelf(newGroup);
+                                }
+                                else
+                                {
+                                    modelElement.AddFirst(newGroup);
+                                }
                             }
                         }
                     }
@@ -3434,7 +3449,7 @@ namespace CMS.Business.DataDriven.Schema
                 xml.AppendLine();
             }
 
-            if (!attributes.Contains("oe.doc.acl") || !attributes.Contains("acl"))
+            if (!attributes.Contains("oe.doc.acl") && !attributes.Contains("acl"))
             {
                 xml.Append("        <attribute role=\"oe.doc.acl;acl\">");
                 xml.Append("            <name value=\"Security\" />");
