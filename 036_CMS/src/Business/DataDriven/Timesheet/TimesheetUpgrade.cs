@@ -14,6 +14,8 @@ namespace CMS.Business.DataDriven.Timesheet
 	{
 		private const string TIMESHEET_OLD_TABLE_NAME = "TIMESHEET_OLD";
 		private bool upgradeRequired = false;
+		private bool moveTimesheetRequired = false;
+		private bool moveTimetrackRequired = false;
 
 		/// <summary>
 		/// Method is called from within CMSServer before any table changes are made to determine whether the upgrade has already been run.
@@ -24,11 +26,15 @@ namespace CMS.Business.DataDriven.Timesheet
 		{
 		    bool originalTableExists = CMS.Data.SqlUtil.VerifyTableExists("timesheet");
 		    bool newTableExists = CMS.Data.SqlUtil.VerifyTableExists(TIMESHEET_OLD_TABLE_NAME);
+		    bool timetrackTableExists = CMS.Data.SqlUtil.VerifyTableExists("timetrack");
+		    bool timetrackOldTableExists = CMS.Data.SqlUtil.VerifyTableExists("TIMETRACK_OLD");
 
-			// The upgrade runs only when the original table is present and no TIMESHEET_OLD exists
-			// yet. The rename at the end of the move script creates TIMESHEET_OLD, so a second
-			// server start finds the move already done.
-			this.upgradeRequired = !newTableExists && originalTableExists;
+			// Each move runs only when its original table is present and its _OLD table does not
+			// exist yet. The rename at the end of each move script creates the _OLD table, so a
+			// later server start finds that move already done.
+			this.moveTimesheetRequired = !newTableExists && originalTableExists;
+			this.moveTimetrackRequired = !timetrackOldTableExists && timetrackTableExists;
+			this.upgradeRequired = moveTimesheetRequired || moveTimetrackRequired;
 			if ( upgradeRequired )
 			{
 				CMSLogger.Logger.Info("Data driven Timesheet database upgrade is required.");
@@ -176,10 +182,10 @@ namespace CMS.Business.DataDriven.Timesheet
 		/// </summary>
 		private bool RunUpgrade()
 		{
-			// Both moves are attempted even if the first fails. Each move commits or rolls back on
+			// Each required move is attempted even if the other fails. Each move commits or rolls back on
 			// its own, so one can succeed while the other does not.
-			bool updateTimesheetSuccess = MoveTimesheetData();
-			bool updateTimetrackSuccess = MoveTimetrackData();
+			bool updateTimesheetSuccess = !moveTimesheetRequired || MoveTimesheetData();
+			bool updateTimetrackSuccess = !moveTimetrackRequired || MoveTimetrackData();
 
 			if ( updateTimesheetSuccess && updateTimetrackSuccess )
 			{
