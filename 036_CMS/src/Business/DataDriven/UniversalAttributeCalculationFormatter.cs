@@ -204,11 +204,12 @@ namespace CMS.Business.DataDriven
                     rows["_CurrentValue"] = attribute.Value;
                 }
 
-                // This assumes the DEFAULTS entry exists. It is missing after a custom-formula run
+                // The DEFAULTS entry may be missing after a custom-formula run
                 // on a model that has never had its defaults cached.
-                if (DEFAULTS[modelIdentifier].ContainsKey(attribute.Model.Name))
+                Dictionary<string, Object> cachedDefaults;
+                if (DEFAULTS.TryGetValue(modelIdentifier, out cachedDefaults) && cachedDefaults.ContainsKey(attribute.Model.Name))
                 {
-                    rows["_DefaultValue"] = DEFAULTS[modelIdentifier][attribute.Model.Name];
+                    rows["_DefaultValue"] = cachedDefaults[attribute.Model.Name];
                 }
 
                 String source = info.ModelId + " : " + attribute.Model.Name;
