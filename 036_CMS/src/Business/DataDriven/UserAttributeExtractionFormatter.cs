@@ -60,7 +60,7 @@ namespace CMS.Business.DataDriven
                 case Initials:
                     return u.Initials;                
                 case WorkPhoneNumber:
-                    return u.FriendlyName;
+                    return u.WorkPhoneNumber;
                 // Any other word is looked up as a key in the user's attribute pairs. That key is
                 // the stripped, lowercased formula, so the lookup depends on the case of the
                 // stored keys.
