@@ -64,9 +64,9 @@ namespace CMS.Business.Hooks {
             queueThread.Start();
         }
         private void Enqueue(QueueData data) {
-            // Keying by action keeps a pending Create, Update and Delete for the same record as
-            // separate entries, and the order in which they run is not guaranteed.
-            queueData[string.Format("{0}:{1}", data.action, data.info.ID)] = data;
+            // Keying by record keeps a single pending entry per record, so the latest Create,
+            // Update or Delete replaces any earlier one that has not yet run.
+            queueData[string.Format("{0}", data.info.ID)] = data;
         }
 
         /// operations
