@@ -66,6 +66,10 @@ namespace CMS.Business.Hooks {
         private void Enqueue(QueueData data) {
             // The queue key uses info.ID only, so two entries with the same action and info but
             // different ancestors replace each other.
+            QueueData pending;
+            if (data.action == QueueDataAction.Delete) {
+                queueData.TryRemove(string.Format("{0}:{1}", QueueDataAction.Update, data.info.ID), out pending);
+            }
             queueData[string.Format("{0}:{1}", data.action, data.info.ID)] = data;
         }
 
