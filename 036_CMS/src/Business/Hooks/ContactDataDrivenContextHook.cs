@@ -152,8 +152,13 @@ namespace CMS.Business.Hooks
         void Enqueue(QueueData data)
         {
             // The key is "action:ID", compared ignoring case. A second pending Update for the same
-            // contact replaces the first, so only the latest data and old types are processed. An
-            // Update and a Delete for one contact stay as separate entries.
+            // contact replaces the first, so only the latest data and old types are processed. A
+            // Delete drops any pending Update for the same contact.
+            if (data.action == QueueDataAction.Delete)
+            {
+                QueueData pendingUpdate;
+                queueData.TryRemove(string.Format("{0}:{1}", QueueDataAction.Update, data.info.ID), out pendingUpdate);
+            }
             queueData[string.Format("{0}:{1}", data.action, data.info.ID)] = data;
         }
 
@@ -367,7 +372,7 @@ namespace CMS.Business.Hooks
                                 command.Parameters.Add("@decorator", SqlDbType.NVarChar, 250).Value = string.Empty;
 
                                 // With exactly one type swapped for another, matching suffixes are
-                                // rewritten in place for all Contact rows of the entity. Example:
+                                // rewritten in place for the ancestor's Contact rows of the entity. Example:
                                 // "Acme Retail" with Retail (length 6) swapped for Wholesale gives
                                 // LEFT(..., len-6) + "Wholesale" = "Acme Wholesale".
                                 if (toAdd.Count == 1 && toRemove.Count == 1)
@@ -382,9 +387,10 @@ namespace CMS.Business.Hooks
                                     }
                                     string businessRemove = toRemove[0];
                                     string businessAdd = toAdd[0];
-                                    command.CommandText = string.Format("UPDATE [EntityContext] SET [decorator] = LEFT([decorator], LEN([decorator]) - {4}) + @businessAdd WHERE [fk_entity_id]={1} AND [contexttype]='Contact' AND RIGHT([decorator], {4}) = @businessRemove", businessAdd, entity.ID.ToString(), ancestorid, businessRemove, businessRemove.Length);
+                                    command.CommandText = string.Format("UPDATE [EntityContext] SET [decorator] = LEFT([decorator], LEN([decorator]) - {4}) + @businessAdd WHERE [fk_entity_id]={1} AND [contexttype]='Contact' AND [fk_ancestor_id]=@ancestorId AND RIGHT([decorator], {4}) = @businessRemove", businessAdd, entity.ID.ToString(), ancestorid, businessRemove, businessRemove.Length);
                                     command.Parameters.AddWithValue("@businessAdd", businessAdd);
                                     command.Parameters.AddWithValue("@businessRemove", businessRemove);
+                                    command.Parameters.AddWithValue("@ancestorId", ancestorid);
                                     command.ExecuteNonQuery();
 
                                     // A second pass catches decorators stored without spaces.
@@ -393,7 +399,7 @@ namespace CMS.Business.Hooks
                                     string noSpace = businessRemove.Replace(" ", string.Empty);
                                     if (noSpace != businessRemove)
                                     {
-                                        command.CommandText = string.Format("UPDATE [EntityContext] SET [decorator] = LEFT([decorator], LEN([decorator]) - {4}) + @businessAdd WHERE [fk_entity_id]={1} AND [contexttype]='Contact' AND RIGHT([decorator], {4}) = @businessRemove", businessAdd, entity.ID.ToString(), ancestorid, noSpace, noSpace.Length);
+                                        command.CommandText = string.Format("UPDATE [EntityContext] SET [decorator] = LEFT([decorator], LEN([decorator]) - {4}) + @businessAdd WHERE [fk_entity_id]={1} AND [contexttype]='Contact' AND [fk_ancestor_id]=@ancestorId AND RIGHT([decorator], {4}) = @businessRemove", businessAdd, entity.ID.ToString(), ancestorid, noSpace, noSpace.Length);
                                         command.Parameters["@businessRemove"].Value = noSpace;
                                         command.ExecuteNonQuery();
                                     }
@@ -470,14 +476,13 @@ namespace CMS.Business.Hooks
         }
 
         /// <summary>
-        /// True when the phrase equals the sentence ignoring case, or appears followed by a space,
-        /// or preceded by a space.
+        /// True when the phrase equals the sentence ignoring case, or appears in it as whole words,
+        /// with a space or the sentence's edge on either side.
         /// </summary>
         static bool In(string phrase, string sentence)
         {
             return string.Compare(phrase, sentence, true) == 0 ||
-                    sentence.IndexOf(string.Format("{0} ", phrase), StringComparison.CurrentCultureIgnoreCase) >= 0 ||
-                    sentence.IndexOf(string.Format(" {0}", phrase), StringComparison.CurrentCultureIgnoreCase) >= 0;
+                    string.Format(" {0} ", sentence).IndexOf(string.Format(" {0} ", phrase), StringComparison.CurrentCultureIgnoreCase) >= 0;
         }
 
         /// <summary>
