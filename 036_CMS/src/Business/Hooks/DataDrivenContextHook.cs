@@ -382,8 +382,9 @@ namespace CMS.Business.Hooks
                   if (itemChildAttr != null)
                   {
                     IDataDrivenInfo entityInfo = itemChildAttr.Value as IDataDrivenInfo;
-                    // The value is read with "as" and has no null check, so a child attribute
-                    // whose value is not a data driven info reaches ModelId on a null reference.
+                    // The value is read with "as", so a child attribute whose value is not a data
+                    // driven info is skipped.
+                    if (entityInfo == null) continue;
                     if (string.Compare(entityInfo.ModelId, KnownDataDrivenEntities.CONTACT, true) == 0)
                     {
                       List<string> contexts = new List<string>();
@@ -583,7 +584,7 @@ namespace CMS.Business.Hooks
             decorators.AddRange(AttributeDecorators(contextInfo, KnownEntityAttributeRoles.ACTING_FOR));
           }
 
-          SaveContactEntityContext(ddInfo, contactInfo, decorators);
+          SaveContactEntityContext(ancestorInfo, contactInfo, decorators);
         }
       }
 
