@@ -53,8 +53,8 @@ namespace CMS.Business.Hooks
 
 		/// <summary>
 		/// Keyed by "action:id", case-insensitive, so repeated updates to one record before a drain
-		/// collapse into the latest entry. An update and a delete for the same record have
-		/// different keys and are both kept.
+		/// collapse into the latest entry. Queuing a delete drops any pending update for the
+		/// same record.
 		/// </summary>
 		private ConcurrentDictionary<string, QueueData> queueData = new ConcurrentDictionary<string, QueueData>(StringComparer.OrdinalIgnoreCase);
 
@@ -83,8 +83,8 @@ namespace CMS.Business.Hooks
 		}
 
 		/// <summary>
-		/// The setting is read here once. Update and Delete read it again on each call, so if the
-		/// setting turns on after construction, items are enqueued and no thread drains them.
+		/// The setting is read here once. Update and Delete follow the state chosen here, so items
+		/// are only enqueued while the thread is running.
 		/// </summary>
 		private EntityDataDrivenContextHookQueueManager()
 		{
@@ -102,6 +102,11 @@ namespace CMS.Business.Hooks
 
 		private void Enqueue(QueueData data)
 		{
+			if (data.action == QueueDataAction.Delete)
+			{
+				QueueData pending;
+				queueData.TryRemove(string.Format("{0}:{1}", QueueDataAction.Update, data.info.ID), out pending);
+			}
 			// Overwrites any pending entry with the same key; the last caller wins.
 			queueData[string.Format("{0}:{1}", data.action, data.info.ID)] = data;
 		}
@@ -133,7 +138,7 @@ namespace CMS.Business.Hooks
 
 		public bool Update(IDataDrivenInfo info, IUserInfo userInfo)
 		{
-			if (!CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT))
+			if (!processQueue)
 			{
 				_Update(info, userInfo);
 			}
@@ -163,7 +168,7 @@ namespace CMS.Business.Hooks
 
 		public bool Delete(IDataDrivenInfo info, IUserInfo userInfo)
 		{
-			if (!CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT))
+			if (!processQueue)
 			{
 				_Delete(info, userInfo);
 			}
