@@ -190,17 +190,18 @@ namespace CMS.Business.Tag
             }
             if (reverseAlias)
             {
+                string originalContext = context;
                 foreach (string key in caseInfo.ThirdPartyKeys)
                 {
                     IDataDrivenThirdPartyCollection coll = caseInfo.ThirdParties(key);
                     if (coll == null || coll.Count == 0)
                     {
-                        // An empty or missing collection stops the whole pass, so keys after it
-                        // are left unchanged.
-                        return;
+                        // An empty or missing collection is skipped, so keys after it are still
+                        // handled.
+                        continue;
                     }
                     bool customReverseAlias = true;
-                    string oldContext = context;
+                    string oldContext = originalContext;
                     string newContext;
                     if (coll.ThirdParties.Count > 0 && coll.ThirdParties[0] != null)
                     {
@@ -261,9 +262,8 @@ namespace CMS.Business.Tag
             bool enableCommsSelection = false;
             // retrieve via case role
             var attDescriptor = EntityUtil.GetAttribute("EnableCommsSelection", ddCaseInfo);
-            if (attDescriptor != null)
+            if (attDescriptor != null && attDescriptor.Value is bool)
             {
-                // The cast assumes the attribute holds a bool.
                 enableCommsSelection = (bool)attDescriptor.Value;
             }
             if (!enableCommsSelection)
@@ -287,7 +287,7 @@ namespace CMS.Business.Tag
                 {
                     int intValue;
                     // Non-integer values are skipped, so that collection is left untouched.
-                    if (int.TryParse(curentAttr.Value.ToString(), out intValue))
+                    if (curentAttr.Value != null && int.TryParse(curentAttr.Value.ToString(), out intValue))
                     {
                         settedSubstitutions.Add(parsedOperation[1], new SubstituteTargetAttribute(parsedOperation[0], parsedOperation[2], intValue));
                     }
