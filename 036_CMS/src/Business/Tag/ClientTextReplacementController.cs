@@ -52,8 +52,8 @@ namespace CMS.Business.Tag
                     clientReplacementObject.Add(tr);
                     foreach (string clientContextAlias in clientContextAliases)
                     {
-                        // With no incoming context only the unprefixed fields are kept.
-                        if (string.IsNullOrEmpty(context)) continue;
+                        // An empty alias would only repeat the unprefixed field.
+                        if (string.IsNullOrEmpty(clientContextAlias)) continue;
                         TextReplacement tr2Add = tr.Clone() as TextReplacement;
                         // Name and context both get the alias prefix, e.g. "Name" under alias
                         // "Client" becomes "ClientName".
