@@ -460,7 +460,7 @@ namespace CMS.Business.Tag
 			// boundary can disagree.
 			startingTags.Add(new TextReplacement(InfoLite.Empty, string.Empty, TextReplacementControllerBase.CURRENT_DATE_WITH_SUFFIX, DateTimeUtil.LongDateWithSuffix, false, DateTime.Now, typeof(DateTime)));
 			startingTags.Add(new TextReplacement(InfoLite.Empty, string.Empty, TextReplacementControllerBase.CURRENT_DATE_WITHOUT_SUFFIX, DateTimeUtil.LongDateWithoutSuffix, false, DateTime.Now, typeof(DateTime)));
-			startingTags.Add(new TextReplacement(InfoLite.Empty, string.Empty, TextReplacementControllerBase.CURRENT_DAY_OF_WEEK, Convert.ToString(DateTime.Now.Day), false, DateTime.Now.Day, typeof(Int32)));
+			startingTags.Add(new TextReplacement(InfoLite.Empty, string.Empty, TextReplacementControllerBase.CURRENT_DAY_OF_WEEK, Convert.ToString((int)DateTime.Now.DayOfWeek), false, (int)DateTime.Now.DayOfWeek, typeof(Int32)));
 			startingTags.Add(new TextReplacement(InfoLite.Empty, string.Empty, TextReplacementControllerBase.CURRENT_MONTH_OF_YEAR, Convert.ToString(DateTime.Now.Month), false, DateTime.Now.Month, typeof(Int32)));
 			startingTags.Add(new TextReplacement(InfoLite.Empty, string.Empty, TextReplacementControllerBase.CURRENT_DATE, DateTimeUtil.LongDate, false, DateTime.Now, typeof(DateTime)));
 			startingTags.Add(new TextReplacement(InfoLite.Empty, string.Empty, TextReplacementControllerBase.CURRENT_TIME, DateTime.Now.ToString("HH:mm"), false, DateTime.Now, typeof(DateTime)));
