@@ -1022,7 +1022,7 @@ namespace CMS.Business.Tag
                 string clientRuntimePrefix =
                     OneToManyHelper.GetModelAttribute(attribute.Model, OneToManyConstants.CLIENT_RUNTIME_PREFIX);
 
-                if (string.IsNullOrEmpty(clientRuntimePrefix) &&
+                if (string.IsNullOrEmpty(clientRuntimePrefix) ||
                     string.Compare(clientRuntimePrefix, true.ToString(), true) != 0)
                 {
                     continue;
@@ -1258,6 +1258,8 @@ namespace CMS.Business.Tag
                 return state.RuntimeContexts[key];
             }
 
+            state.RuntimeContexts[key] = contexts;
+
             List<IDataDrivenAttribute> attributes =
                 OneToManyHelper.GetAttributesByPropertyAndValue(property, bool.TrueString, info);
             foreach (IDataDrivenAttribute attribute in attributes)
@@ -1297,9 +1299,9 @@ namespace CMS.Business.Tag
                         attribute.Value as List<IDataDrivenOneToManyInfo>;
                     foreach (IDataDrivenOneToManyInfo info1 in oneToManyCollection)
                     {
-                        // Recurses through nested one-to-many items with the same property. No
-                        // visited set guards this recursion, so it relies on the item graph having
-                        // no cycle under this property.
+                        // Recurses through nested one-to-many items with the same property. A
+                        // record reached again under this property returns the list already cached
+                        // for it.
                         foreach (String c in RuntimeContextOverrides(info1, property, state))
                         {
                             if (!string.IsNullOrEmpty(c))
