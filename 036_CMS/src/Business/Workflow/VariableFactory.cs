@@ -334,7 +334,7 @@ namespace CMS.Business.Workflow
                                 " ",
                                 false),
                             false,
-                            DateTime.Now.Year,
+                            date.Year,
                             typeof(int)));
                         textReplacements.Add(new TextReplacement(
                             info,
@@ -347,13 +347,13 @@ namespace CMS.Business.Workflow
                                 " ",
                                 false),
                             false,
-                            DateTime.Now.Year,
+                            date.Year,
                             typeof(int)));
                         textReplacements.Add(new TextReplacement(
                             info,
                             string.Empty,
                             $"{variable}MonthMMDayDD",
-                            DateTime.Now.ToString("yyyyMMdd"),
+                            date.ToString("yyyyMMdd"),
                             false,
                             date.Day,
                             typeof(int)));
