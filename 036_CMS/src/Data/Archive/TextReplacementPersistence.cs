@@ -230,7 +230,7 @@ namespace CMS.Data.Archive
                         // Removing any existing row first keeps the insert from breaking the
                         // primary key on infoid.
                         command.CommandText =
-                            String.Format("DELETE FROM [{0}] WHERE [infoid]=@infoid AND [modelid]=@modelid", 
+                            String.Format("DELETE FROM [{0}] WHERE [infoid]=@infoid", 
                                 TextReplacementConstants.TEXT_REPLACEMENT_TABLE);
                         command.Parameters.Add(new SqlParameter("@infoid", SqlDbType.Int)).Value = infoId;
                         command.Parameters.Add(new SqlParameter("@modelid", SqlDbType.NVarChar, 250)).Value = modelId;
