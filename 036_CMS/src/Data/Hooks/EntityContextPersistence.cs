@@ -386,8 +386,8 @@ namespace CMS.Data.Hooks
             // EntityContext table never stores these links.
             foreach (IDataDrivenModel ddMdl in EntityUtil.AggregateModels(KnownDataDrivenEntities.ENTITY, true))
             {
-                // Models the caller asked for are skipped here.
-                if (models != null && models.Contains(ddMdl))
+                // Models the caller did not ask for are skipped here.
+                if (models != null && models.Count != 0 && !models.Contains(ddMdl))
                     continue;
 
                 // A model with no aggregated-entity column, or with no display name and no name
@@ -857,10 +857,8 @@ namespace CMS.Data.Hooks
                                         CMSLogger.Logger.Debug(string.Format("{0} Indirect Case Contexts Deleted for {1}:{2}", rtn, indirectInvolvement.EntityId, indirectInvolvement.ModelName));
                                     }
                                     delCount += rtn;
-                                    // At most one matching sub-entity link is removed for each
-                                    // direct link. Any later match for the same direct link stays
-                                    // in place.
-                                    break;
+                                    // Every matching sub-entity link is removed for each direct
+                                    // link.
                                 }
                             }                        
                         }
@@ -974,9 +972,9 @@ namespace CMS.Data.Hooks
                         foreach (List<object> combinedContext in combinedContextTypes)
                         {
                             CMSLogger.Logger.Debug(string.Format("    Removing Indirect Contexts Type:{0}:{1}:{2}:{3}:{4}", combinedContext[0], combinedContext[1], combinedContext[2], combinedContext[3], combinedContext[4]));
-                            // Deletes the deleted record's own matching link for each ancestor
-                            // found. The entity id in column 0 is not used in this filter.
-                            cmd.CommandText = string.Format("DELETE FROM [EntityContext] WHERE [fk_entity_id]={0} AND [fk_ancestor_id]={1} AND [ancestor_modelid]=@ancestor_modelid AND [contextType]=@contexttype AND [decorator]=@decorator", ancestorInfo.ID, combinedContext[1]);
+                            // Deletes the found entity's matching link for each ancestor
+                            // found, using the entity id in column 0.
+                            cmd.CommandText = string.Format("DELETE FROM [EntityContext] WHERE [fk_entity_id]={0} AND [fk_ancestor_id]={1} AND [ancestor_modelid]=@ancestor_modelid AND [contextType]=@contexttype AND [decorator]=@decorator", combinedContext[0], combinedContext[1]);
                             cmd.Parameters["@ancestor_modelid"].Value = combinedContext[2];
                             cmd.Parameters["@contexttype"].Value = combinedContext[3];
                             cmd.Parameters["@decorator"].Value = combinedContext[4];
