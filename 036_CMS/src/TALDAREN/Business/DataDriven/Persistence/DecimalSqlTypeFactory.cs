@@ -24,8 +24,8 @@ namespace CMS.Business.DataDriven.Persistence
             // SqlSize is written as "precision.scale". For example, "12.2" gives decimal(12, 2),
             // and "10" gives decimal(10, 0). A null SqlSize throws.
             var scaleParts = attributeModel.SqlSize.Split('.');
-            var precision = scaleParts[0];
-            var scale = scaleParts.Length == 2 ? scaleParts[1] : "0";
+            var precision = string.IsNullOrWhiteSpace(scaleParts[0]) ? "12" : scaleParts[0];
+            var scale = scaleParts.Length == 2 ? (string.IsNullOrWhiteSpace(scaleParts[1]) ? "2" : scaleParts[1]) : "0";
 
             return string.Format(" [{0}] decimal ({1}, {2}) not null default(0)", attributeModel.SqlName, precision, scale);
         }
@@ -39,8 +39,8 @@ namespace CMS.Business.DataDriven.Persistence
         public override string ToUpdateString(IDataDrivenModel schemaInfo, IDataDrivenAttributeModel attributeModel)
         {
             var scaleParts = attributeModel.SqlSize.Split('.');
-            var precision = scaleParts[0];
-            var scale = scaleParts.Length == 2 ? scaleParts[1] : "0";
+            var precision = string.IsNullOrWhiteSpace(scaleParts[0]) ? "12" : scaleParts[0];
+            var scale = scaleParts.Length == 2 ? (string.IsNullOrWhiteSpace(scaleParts[1]) ? "2" : scaleParts[1]) : "0";
 
             return string.Format("alter table [{0}] add [{1}] decimal ({2}, {3}) not null default(0)", schemaInfo.SqlName, attributeModel.SqlName, precision, scale);
         }
