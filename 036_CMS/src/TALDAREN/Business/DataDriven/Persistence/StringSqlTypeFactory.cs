@@ -92,12 +92,14 @@ namespace CMS.Business.DataDriven.Persistence
             try
             {
                 int size;
-                // For MAX or other text that is not a number, TryParse leaves size at 0, so the
-                // parameter size becomes 4000. For example, a size of "5000" becomes MAX and then
-                // a parameter size of 4000.
-                int.TryParse(GetUpgradeSize(attribute.Model.SqlSize), out size);
+                // MAX becomes a parameter size of -1. For other text that is not a number, TryParse
+                // leaves size at 0, so the parameter size becomes 4000. For example, a size of "5000"
+                // becomes MAX and then a parameter size of -1.
+                var upgradeSize = GetUpgradeSize(attribute.Model.SqlSize);
+                if (!int.TryParse(upgradeSize, out size) && string.Equals(upgradeSize, "MAX", StringComparison.OrdinalIgnoreCase))
+                    size = -1;
 
-                var parameter = size <= 0 ? new SqlParameter("@" + attribute.Model.SqlName, System.Data.SqlDbType.NVarChar, 4000) : new SqlParameter("@" + attribute.Model.SqlName, System.Data.SqlDbType.NVarChar, size);
+                var parameter = size <= 0 && size != -1 ? new SqlParameter("@" + attribute.Model.SqlName, System.Data.SqlDbType.NVarChar, 4000) : new SqlParameter("@" + attribute.Model.SqlName, System.Data.SqlDbType.NVarChar, size);
 
                 if (attribute.Value == null)
                 {
