@@ -216,10 +216,10 @@ namespace LANBEREX.Infrastructure.Security
 
 			// If the Identity of the current principal is not null then set the username to the name of the Identity.
             var userName = string.Empty;
-            // The admin check uses the thread identity, not the principal passed in, so checking
-            // another principal while signed in as admin still grants.
-            if (BDIdentity.GetCurrent() != null && BDIdentity.GetCurrent().User != null)
-                userName = BDIdentity.GetCurrent().User.UserName;
+            // The admin check uses the identity of the principal passed in.
+            var identity = principal.Identity as BDIdentity;
+            if (identity != null && identity.User != null)
+                userName = identity.User.UserName;
             
 
 			/*
@@ -229,14 +229,14 @@ namespace LANBEREX.Infrastructure.Security
             if (principal == BDPrincipal.SystemPrincipal || string.Compare(userName, BDIdentity.DefaultAdminUserName, true) == 0)
                 return true;
 
-			// Is the parent permission granted to the principal?
-            if (_parent != null && _parent.IsGranted(principal))
-                return true;
-
             // Check for explicit Denies of the principal
             foreach (var d in principal.Denies.Where(pp => pp.PermissionName == _permissionName))
                 if (IsSubsetOf(d))
                     return false;
+
+			// Is the parent permission granted to the principal?
+            if (_parent != null && _parent.IsGranted(principal))
+                return true;
 
             // A PermitOnly for another name refuses everything except grants made above through
             // the system principal, the admin name or a granted parent.
@@ -247,11 +247,11 @@ namespace LANBEREX.Infrastructure.Security
                     return false;
                 }
                 
-                // A matching PermitOnly that is not a superset falls through to the entitlement
-                // and assertion checks.
-                if(IsSubsetOf(principal.OnlyPermitted))
+                // A matching PermitOnly that is not a superset refuses; otherwise the entitlement
+                // and assertion checks decide.
+                if(!IsSubsetOf(principal.OnlyPermitted))
                 {
-                    return true;
+                    return false;
                 }
             }
 
