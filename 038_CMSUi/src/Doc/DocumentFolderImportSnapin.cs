@@ -63,6 +63,15 @@ namespace CMS.Ui.Doc
 			// this may be a folder info or a folder descriptor
 			Business.Doc.Folder.IFolderInfo info = (obj as Business.Doc.Folder.IFolderInfo);
 			msg = string.Empty;
+			if (info == null && obj is Business.DataDriven.IFolderInfoDescriptor)
+			{
+				info = Business.Doc.Folder.DocumentFolderMgmtSessionSingleton.Instance.GetFolder((obj as Business.DataDriven.IFolderInfoDescriptor).ID);
+			}
+			if (info == null)
+			{
+				msg = "Failed to Import the folder contents.";
+				return false;
+			}
 			FolderBrowserDialog dialog = new FolderBrowserDialog();
 			dialog.Description = "Select a folder to import";
 			dialog.SelectedPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
@@ -121,8 +130,8 @@ namespace CMS.Ui.Doc
 			IProgressCallback updater = state[0] as IProgressCallback;
 			Business.Doc.Folder.IFolderInfo folder = state[1] as Business.Doc.Folder.IFolderInfo;
 			string folderPath = state[2] as string;
-			// Any missing piece returns before Begin, so End is never called and the progress
-			// window opened by Invoke is not closed from here.
+			// Invoke hands over all three (a folder descriptor is looked up as its folder first);
+			// any missing piece returns before Begin, so End is not called.
 			if (updater == null || folder == null || string.IsNullOrEmpty(folderPath))
 			{
 				return;
