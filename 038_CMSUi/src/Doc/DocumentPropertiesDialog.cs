@@ -70,6 +70,9 @@ namespace CMS.Ui.Doc
                 return;
             }
 
+            IDataDrivenInfo firstInfo = docInfos.Find(d => d != null);
+            if (firstInfo == null) return;
+
             // For multiple items.
             Cursor.Current = Cursors.WaitCursor;
 
@@ -137,7 +140,7 @@ namespace CMS.Ui.Doc
 
             // The title uses the first document's model name, so a mixed selection is labelled
             // after whichever document came first.
-            IDataDrivenInfo ddInfo = ShowDialog(editInfo, windowOwner, KnownDocumentAttributeRoles.UNIQUE, string.Format("Bulk {0} Properties", docInfos[0].Model.ModelName));
+            IDataDrivenInfo ddInfo = ShowDialog(editInfo, windowOwner, KnownDocumentAttributeRoles.UNIQUE, string.Format("Bulk {0} Properties", firstInfo.Model.ModelName));
             // Getting the same instance back is taken to mean nothing should be saved.
             if (ddInfo == editInfo)
             {
@@ -164,10 +167,10 @@ namespace CMS.Ui.Doc
 
                     // One-to-many values get a fresh collection with deep-copied, cloned children
                     // for each document, so the documents never share child objects.
-                    if (mirror.Value is OneToManyCollection)
+                    if (attr.Value is OneToManyCollection)
                     {
                         OneToManyCollection clone = new OneToManyCollection(InfoBase.INVALID_ID);
-                        foreach (Business.DataDriven.IDataDrivenInfo oo in (mirror.Value as OneToManyCollection))
+                        foreach (Business.DataDriven.IDataDrivenInfo oo in (attr.Value as OneToManyCollection))
                         {
                             clone.Add(Business.DataDriven.OneToManyHelper.Clone(Business.DataDriven.EntityUtil.DeepCopy<IDataDrivenInfo>(oo)));
                         }
