@@ -426,10 +426,12 @@ namespace CMS.Ui.Forms.Doc
                     {
                         CMSLogger.Logger.Error(e);
                     }
+                    return false;
                 }
                 catch (Exception e)
                 {
                     CMSLogger.Logger.Error(e);
+                    return false;
                 }
             }
             else
