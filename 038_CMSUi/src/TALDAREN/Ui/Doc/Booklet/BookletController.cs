@@ -648,8 +648,8 @@ namespace CMS.Ui.Doc.Booklet
         /// <summary>
         /// Bubble sort of the run that starts right after parentNode. The run continues while the
         /// next entry has the same level as the first child and is not a section. A swap happens
-        /// only when the comparison returns exactly -1 or 1. Comparers that return other
-        /// magnitudes, as NaturalSortUtil may, leave such pairs unswapped. After a swap the same
+        /// when the pair is out of the asked order; only the sign of the comparison counts, as
+        /// NaturalSortUtil may return other magnitudes than -1 or 1. After a swap the same
         /// node is compared again, because child now points at the entry that moved back.
         /// parentNode.Next must not be null.
         /// </summary>
@@ -664,8 +664,8 @@ namespace CMS.Ui.Doc.Booklet
             
                 while(child.Next != null && child.Next.Value.Level == parentNode.Next.Value.Level && child.Next.Value.Type != BookletContentType.Section)
                 {
-                    if(this.CompareBookletContent(child.Value, child.Next.Value, sortAttribute) == 
-                        (ascending ? -1 : 1))
+                    if(Math.Sign(this.CompareBookletContent(child.Value, child.Next.Value, sortAttribute)) == 
+                        (ascending ? 1 : -1))
                     {
                         wrapper.Move(child.Next.Value, child.Value);
                         complete = false;
@@ -835,9 +835,9 @@ namespace CMS.Ui.Doc.Booklet
                     this.MoveSectionAndContents(content, nextNode.Value);
                 }
             }
-            else
+            else if (node.Next != null)
             {
-                // node.Next must exist, because the last document has no next entry to move after.
+                // The last document has no next entry to move after, so it stays in place.
                 this.MoveContent(node.Next.Value, content);
                 this.Dirty = true;
                 this.view.RefreshContent();
@@ -879,8 +879,9 @@ namespace CMS.Ui.Doc.Booklet
             while (iterChildNode != null)
             {
                 // ctr skips the section itself. The block ends at the next entry at the section's
-                // level. It does not stop at shallower entries, unlike the upward move.
-                if (iterChildNode.Value.Level == movingContentLevel && ctr > 0)
+                // level or a shallower one, as in the upward move.
+                if ((iterChildNode.Value.Level == movingContentLevel
+                    || iterChildNode.Value.Level < movingContentLevel) && ctr > 0)
                 {
                     break;
                 }
