@@ -22,6 +22,7 @@ namespace CMS.Business.Doc {
 		/// </summary>
 		private const int FileCopyBlockSize = 65500;
 		private static bool _isProtected = false;
+		private static readonly object _keyLock = new object();
 
 		/// <summary>
 		/// Every encrypted file starts with an IV of this length, written in the clear before the
@@ -77,11 +78,15 @@ namespace CMS.Business.Doc {
 						outputStream.Write(IV, 0, 32);
 
 						// get Rijndael encryption object, open OutputStream for writing (into FileStream)
-						Unprotect();
-						// The key is unprotected only for as long as it takes to build the
-						// transform; the finally block protects it again if this throws.
-						using( ICryptoTransform encryptor = RM.CreateEncryptor(_key, IV) ) {
+						ICryptoTransform transform;
+						lock( _keyLock ) {
+							Unprotect();
+							// The key is unprotected only for as long as it takes to build the
+							// transform; the finally block protects it again if this throws.
+							transform = RM.CreateEncryptor(_key, IV);
 							Protect();
+						}
+						using( ICryptoTransform encryptor = transform ) {
 							IV = null;
 							using( CryptoStream outputCryptoStream = new CryptoStream(outputStream, encryptor, CryptoStreamMode.Write) ) {
 								int numRead = FileCopyBlockSize;
@@ -114,7 +119,9 @@ namespace CMS.Business.Doc {
 				throw e;
 			}
 			finally {
-				Protect();
+				lock( _keyLock ) {
+					Protect();
+				}
 			}
 		}
 
@@ -142,9 +149,13 @@ namespace CMS.Business.Doc {
 							inputStream.Read(IV, 0, 32);
 
 							// get Rijndael decryption object, open OutputStream for writing (into FileStream)
-							Unprotect();
-							using( ICryptoTransform decryptor = RM.CreateDecryptor(_key, IV) ) {
+							ICryptoTransform transform;
+							lock( _keyLock ) {
+								Unprotect();
+								transform = RM.CreateDecryptor(_key, IV);
 								Protect();
+							}
+							using( ICryptoTransform decryptor = transform ) {
 								IV = null;
 								int numRead = FileCopyBlockSize;
 								byte[] data = new byte[numRead];
@@ -171,7 +182,9 @@ namespace CMS.Business.Doc {
 				throw e;
 			}
 			finally {
-				Protect();
+				lock( _keyLock ) {
+					Protect();
+				}
 			}
 		}
 
@@ -189,9 +202,12 @@ namespace CMS.Business.Doc {
 				RM.Mode         = Mode;
 				RM.Padding      = Padding;
 
-				Unprotect();
-				ICryptoTransform encryptor = RM.CreateEncryptor(_key, IV);
-				Protect();
+				ICryptoTransform encryptor;
+				lock( _keyLock ) {
+					Unprotect();
+					encryptor = RM.CreateEncryptor(_key, IV);
+					Protect();
+				}
 
 				return encryptor;
 			}
@@ -207,9 +223,12 @@ namespace CMS.Business.Doc {
 				RM.Mode         = Mode;
 				RM.Padding      = Padding;
 
-				Unprotect();
-				ICryptoTransform decryptor = RM.CreateDecryptor(_key, IV);
-				Protect();
+				ICryptoTransform decryptor;
+				lock( _keyLock ) {
+					Unprotect();
+					decryptor = RM.CreateDecryptor(_key, IV);
+					Protect();
+				}
 
 				return decryptor;
 			}
