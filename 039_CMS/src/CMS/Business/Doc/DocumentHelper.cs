@@ -384,8 +384,8 @@ namespace CMS.Business.Doc
                 // Example: path 200 and name 70 gives an overage of 15. A 66-char base name
                 // becomes 66-15-2 = 49 characters, plus "..", plus ".docx", which makes 56, and
                 // 200+56 = 256, one over the limit. If the overage is bigger than the base name,
-                // Substring throws.
-                newDocName.Append(FileSystemLayer.GetFileName(validName).Substring(0, FileSystemLayer.GetFileNameWithoutExtension(FileSystemLayer.GetFileName(validName)).Length - overage - buffer));
+                // the base name is dropped entirely.
+                newDocName.Append(FileSystemLayer.GetFileName(validName).Substring(0, Math.Max(0, FileSystemLayer.GetFileNameWithoutExtension(FileSystemLayer.GetFileName(validName)).Length - overage - buffer)));
                 if (_addEllipsisToLargeNames)
                 {
                     newDocName.Append("..");
