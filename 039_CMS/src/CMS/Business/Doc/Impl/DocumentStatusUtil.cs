@@ -26,7 +26,7 @@ namespace CMS.Business.Doc.Impl
             {
                 string name = attributeValue as string;
 
-                // Cache keys ignore case, yet the list scan below is case-sensitive.
+                // Cache keys ignore case, and so does the list scan below.
                 if (!STATUS_ID_LOOKUP.ContainsKey(name))
                 {
                     // Example: elements "Draft;Final" makes "Final" id 1.
@@ -35,7 +35,7 @@ namespace CMS.Business.Doc.Impl
 
                     for (int i = 0; i < parts.Length; i++)
                     {
-                        if (string.Compare(parts[i], name, false) == 0)
+                        if (string.Compare(parts[i], name, true) == 0)
                         {
                             STATUS_ID_LOOKUP[name] = i;
                             found = true;
