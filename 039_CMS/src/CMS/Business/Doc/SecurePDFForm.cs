@@ -124,6 +124,7 @@ namespace CMS.Business.Doc
             this.passwordText.Name = "passwordText";
             this.passwordText.Size = new Size(0x142, 20);
             this.passwordText.TabIndex = 1;
+            this.passwordText.UseSystemPasswordChar = true;
             this.passwordText.TextChanged += new EventHandler(this.OnPasswordChanged);
             base.AcceptButton = this.acceptButton;
             base.AutoScaleDimensions = new SizeF(6f, 13f);
