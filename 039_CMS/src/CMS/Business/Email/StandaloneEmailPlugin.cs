@@ -119,7 +119,8 @@ namespace CMS.Business.Email
                 MailAddress fromAddress = new MailAddress(args.From);
                 MailAddress toAddress = new MailAddress(args.To);
 
-                MailMessage message = new MailMessage(args.From, args.To);
+                using (MailMessage message = new MailMessage(args.From, args.To))
+                {
                 message.Subject = args.Subject;
                 message.Body = args.Message;
                 message.IsBodyHtml = args.IsMessageHTML;
@@ -148,7 +149,8 @@ namespace CMS.Business.Email
                     }
                 }
 
-                SmtpClient smtpClient = new SmtpClient();
+                using (SmtpClient smtpClient = new SmtpClient())
+                {
 
 
                 smtpClient.Host = SmtpHost;
@@ -170,6 +172,8 @@ namespace CMS.Business.Email
 
                 smtpClient.Send(message);
                 return new EmailSendResponse() { Result = true, Message = "Successfully sent" };
+                }
+                }
             }
             catch (Exception e)
             {
