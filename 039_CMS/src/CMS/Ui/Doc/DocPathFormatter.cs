@@ -193,6 +193,11 @@ namespace CMS.Ui.Doc
 			// The document name is used as a folder here and is not passed through
 			// GetValidFileName.
 			string workarea = string.Format("{0}{1}-{2}\\{3}", archiveRoot, docInfo.FSID, docInfo.InfoID, docInfo.Name);
+			string legacyBase = Path.GetFullPath(string.Format("{0}{1}-{2}\\", archiveRoot, docInfo.FSID, docInfo.InfoID));
+			if (!Path.GetFullPath(workarea).StartsWith(legacyBase, StringComparison.OrdinalIgnoreCase))
+			{
+				throw new ArgumentException("Document name does not resolve to a folder inside the work area.");
+			}
 			FileSystemLayer.GetOrCreateDirectory(workarea);
 			return workarea;
 		}
