@@ -167,9 +167,9 @@ namespace CMS.Utility.Aspose
                 // wins.
                 blockDocPriv.ChangeAllowLevel = 2;
 
-                // The owner password is derived from the user password's GetHashCode. That hash is
-                // not stable across runtimes or processes, so it cannot be recomputed later.
-                secure.EncryptFile(passwordWizard.Password, Convert.ToString(passwordWizard.Password.GetHashCode()), blockDocPriv, KeySize.x256, Algorithm.AES);
+                // The owner password is generated randomly for each call, so it cannot be
+                // recomputed later.
+                secure.EncryptFile(passwordWizard.Password, GenerateOwnerPassword(), blockDocPriv, KeySize.x256, Algorithm.AES);
                 secure.Save(tempDocPath);
 
                 return tempDocPath;
@@ -191,6 +191,17 @@ namespace CMS.Utility.Aspose
         {
             var tempFolder = FileSystemLayer.GetTempPath(System.Guid.NewGuid().ToString());
             return FileSystemLayer.CombinePaths(tempFolder, FileSystemLayer.GetFileNameWithoutExtension(filename) + ".pdf");
+        }
+
+        private static string GenerateOwnerPassword()
+        {
+            var bytes = new byte[32];
+            using (var rng = new System.Security.Cryptography.RNGCryptoServiceProvider())
+            {
+                rng.GetBytes(bytes);
+            }
+
+            return Convert.ToBase64String(bytes);
         }
 
         #endregion public methods
