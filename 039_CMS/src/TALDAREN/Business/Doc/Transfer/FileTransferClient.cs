@@ -524,7 +524,14 @@ namespace CMS.Business.Doc.Transfer
                   if (progressBar.IsAborting)
                   {                                
                     // AbortDownload closes the output stream and deletes the partial file. The
-                    // using blocks that follow then dispose already closed streams.
+                    // crypto stream is disposed first, as it cannot be disposed over a closed stream.
+                    try
+                    {
+                      cryptoStream.Dispose();
+                    }
+                    catch (Exception e)
+                    {
+                    }
                     AbortDownload(outputFileStream, fileDownload);
                     progressBar.End();
                     throw new UserCancelledException("User cancelled file download - " + outputFilePath);
