@@ -44,8 +44,8 @@ namespace CMS.Business.Reports
 		/// </summary>
 		private Dictionary<string, IDataDrivenInfo> caseRelations			= new Dictionary<string, IDataDrivenInfo>();
 		/// <summary>
-		/// Static cache. It is filled on the first call to GetModels and then returned for every
-		/// later call.
+		/// Static cache of the reportable models. It is filled on the first call to GetModels that
+		/// completes, and the user's blacklist is applied to it on every call.
 		/// </summary>
 		private static List<IDataDrivenModel>		clearedModels			= null;
 		private IReportUiFactory					reportUiFactory			= null;
@@ -174,37 +174,42 @@ namespace CMS.Business.Reports
 			return this.reportUiFactory.RunReport(reportInfo, includeDeleted);
 		}
 		/// <summary>
-		/// The result depends on the user only on the first call, because every later call returns
-		/// the cached list. Models marked not reportable, or blacklisted for that user, are
-		/// skipped.
+		/// The reportable models are cached; the blacklist for the given user is applied on every
+		/// call. Models marked not reportable, or blacklisted for that user, are skipped.
 		/// </summary>
 		public List<IDataDrivenModel> GetModels(IUserInfo userInfo)
 		{
-			if(clearedModels != null)
-			{
-				return clearedModels;
-			}
+			List<IDataDrivenModel> reportable	= clearedModels;
 
-			// The cache is assigned before it is filled, so if an exception stops the loop, later
-			// calls return a partly filled list.
-			clearedModels					= new List<IDataDrivenModel>();
+			// The cache is assigned only after it is filled, so an exception in the loop leaves
+			// it unset and a later call fills it again.
+			List<IDataDrivenModel> models		= new List<IDataDrivenModel>();
 
 			try
 			{
-				foreach(IDataDrivenModel model in DDMdlCache.Instance.GetModels(true).Values)
+				if(reportable == null)
 				{
-					if(model.Attributes.ContainsKey(ReportConstants.REPORTABLE) && string.Compare(model.Attributes[ReportConstants.REPORTABLE].ToString(), "false", true) == 0)
+					reportable = new List<IDataDrivenModel>();
+					foreach(IDataDrivenModel model in DDMdlCache.Instance.GetModels(true).Values)
 					{
-						continue;	// Skipping.
+						if(model.Attributes.ContainsKey(ReportConstants.REPORTABLE) && string.Compare(model.Attributes[ReportConstants.REPORTABLE].ToString(), "false", true) == 0)
+						{
+							continue;	// Skipping.
+						}
+						reportable.Add(model);
 					}
+					clearedModels = reportable;
+				}
+				foreach(IDataDrivenModel model in reportable)
+				{
 					if(SecurityListManager.Instance.Blacklisted(model, userInfo))
 					{
 						continue;	// Black listed, skip.
 					}
-					clearedModels.Add(model);
+					models.Add(model);
 				}
 
-				return clearedModels;
+				return models;
 			}
 			catch(NotAuthorizedException)
 			{
