@@ -256,6 +256,11 @@ namespace CMS.Dashboard.Ui
                     return;
                 }
 
+                if (pagedWidgets.ContainsKey(pageForm.PageName))
+                {
+                    return;
+                }
+
                 XtraTabPage page = this.tabControl.TabPages.Add(pageForm.PageName);
                 page.Tag = pageForm.PageName;
 
@@ -274,7 +279,7 @@ namespace CMS.Dashboard.Ui
 
 
                 // The dictionary is shared with the form, so OnTabPageChanged sees the new entry.
-                // Add throws ArgumentException if a tab of that name already exists.
+                // Names already in use are turned away before the tab is created.
                 pagedWidgets.Add(pageForm.PageName, pageForm.CheckedWidgets);
                 int numWidgets = pagedWidgets[pageForm.PageName].Count;
 
