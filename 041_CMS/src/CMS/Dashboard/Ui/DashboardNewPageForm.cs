@@ -78,6 +78,7 @@ namespace CMS.Dashboard.Ui
             col.Visible = true;
             col.OptionsColumn.AllowEdit = false;
             col.Caption = "Name";
+            col.FieldName = "Name";
 
             btnClose.Click += OnCancelClick;
             btnSave.Click += OnSaveClick;
