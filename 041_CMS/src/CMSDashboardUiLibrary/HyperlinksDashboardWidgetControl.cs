@@ -52,16 +52,16 @@ namespace CMSDashboardUiLibrary
             Dictionary<string, object> preferences = PreferenceController.Instance.ReadPreferences(HYPERLINKS);
             if (preferences.Any())
             {
-                // Entries that do not split into exactly two parts on a comma are skipped, so a
-                // description or link containing a comma is lost on reload.
+                // Entries without a comma are skipped; the last comma separates the description
+                // from the link.
                 var hyperlinks = preferences[HYPERLINKS].ToString().Split(';').Distinct().ToList();
                 foreach (var hyperlink in hyperlinks)
                 {
-                    string[] splitHyperlink = hyperlink.Split(',');
-                    if (splitHyperlink.Length == 2)
+                    int separator = hyperlink.LastIndexOf(',');
+                    if (separator >= 0)
                     {
-                        string desc = splitHyperlink[0];
-                        string originalLink = splitHyperlink[1];
+                        string desc = hyperlink.Substring(0, separator);
+                        string originalLink = hyperlink.Substring(separator + 1);
                         listOfHyperlinks.Add(new Hyperlink(desc, originalLink));
                     }
                 }
