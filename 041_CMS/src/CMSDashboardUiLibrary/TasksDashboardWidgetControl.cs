@@ -253,7 +253,7 @@ namespace CMSDashboardUiLibrary
 
         if (task.Task.ID == reminderInfo.ID)
         {
-          task.Name = reminderInfo.Name;
+          task.Name = reminderInfo.Subject;
           task.Due = DateTimeUtil.ToLocalDt(reminderInfo.When);
           task.Handled = reminderInfo.Status == ReminderStatus.Handled;
           task.Task = reminderInfo;
@@ -354,7 +354,7 @@ namespace CMSDashboardUiLibrary
         if (MessageBox.Show("Are you sure this Task has been handled?", DomainManager.Instance.Domain, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
         {
           reminderInfo.Status = ReminderStatus.Unhandled;
-          CheckBox checkBox = sender as CheckBox;
+          DevExpress.XtraEditors.CheckEdit checkBox = sender as DevExpress.XtraEditors.CheckEdit;
           checkBox.Checked = false;
           return;
         }
