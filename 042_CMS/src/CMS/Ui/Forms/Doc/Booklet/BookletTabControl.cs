@@ -230,6 +230,11 @@ namespace CMS.Ui.Forms.Doc.Booklet
             // The last used tab is saved before base disposal, while TabPages and SelectedTab are
             // still filled in. Dispose can run more than once, so this may save more than once.
             this.SaveLastUsedBooklet();
+            if (disposing && _notificationCookie != -1)
+            {
+                NotificationMgmtSessionSingleton.Session.Unregister(_notificationCookie);
+                _notificationCookie = -1;
+            }
             base.Dispose(disposing);
         }
 
