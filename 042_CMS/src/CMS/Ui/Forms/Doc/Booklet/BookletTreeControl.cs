@@ -431,7 +431,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
 
 			// Restoring the scroll value only after re-expanding keeps the same rows in view.
 			// Setting it earlier could exceed the scroll range of the still-collapsed tree.
-			_bookletTreeListView.VerScrollBar.Value = vscroll;
+			_bookletTreeListView.VerScrollBar.Value = Math.Min(vscroll, _bookletTreeListView.VerScrollBar.Maximum);
 		}
 
 		/// <summary>
@@ -870,11 +870,13 @@ namespace CMS.Ui.Forms.Doc.Booklet
 				_createBookletMenuCmd.Enabled = this._createBriefTsButton.Enabled;
 				_copyBookletMenuCmd.Enabled = this._copyBriefTsButton.Enabled;
 				_createSubBookletMenuCmd.Enabled = _createSubBookletTsButton.Enabled;
+				_renameBookletMenuCmd.Enabled = this._renameBookletTsButton.Enabled;
+				_deleteBookletMenuCmd.Enabled = this._deleteBookletTsButton.Enabled;
 
 				_createSectionMenuCmd.Enabled = this._createSectionTsButton.Enabled;
 				_renameSectionMenuCmd.Enabled = this._renameSectionTsButton.Enabled;
 				_sectDividDocMenuCmd.Enabled = this._bookletSplittertsButton.Enabled;
-				_removeSectDividDocMenuCmd.Enabled = _removeSectDividDocMenuCmd.Enabled;
+				_removeSectDividDocMenuCmd.Enabled = this._bookletSplittertsButton.Enabled;
 
 				_deleteSectionMenuCmd.Enabled = this._deleteSectionTsButton.Enabled;
 
@@ -1484,7 +1486,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
 		public void RemoveBookletSplitterAction()
 		{
 			bool allRows = false;
-			ABookletListViewItem abItemFirst = this._bookletTreeListView.SelectedItems[0] as ABookletListViewItem;
+			ABookletListViewItem abItemFirst = this._bookletTreeListView.SelectedItems.Count > 0 ? this._bookletTreeListView.SelectedItems[0] as ABookletListViewItem : null;
 			DialogResult dresult = DialogResult.Cancel;
 
 			if (abItemFirst != null && abItemFirst.Content.Type == BookletContentType.Section)
@@ -1537,7 +1539,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
 		public void AddBookletSplitterAction()
 		{
 			bool allRows = false;
-			ABookletListViewItem abItemFirst = this._bookletTreeListView.SelectedItems[0] as ABookletListViewItem;
+			ABookletListViewItem abItemFirst = this._bookletTreeListView.SelectedItems.Count > 0 ? this._bookletTreeListView.SelectedItems[0] as ABookletListViewItem : null;
 			DialogResult dresult = DialogResult.Cancel;
 
 			if (abItemFirst != null && abItemFirst.Content.Type == BookletContentType.Section)
