@@ -33,9 +33,9 @@ namespace CMS.Ui.Forms.Doc.Booklet
 		private Label _bookletNameLabel;
 		private TextBox _bookletNameTextBox;
 		private Label _templateLabel;
-		private TextBox _tempSelectionButton;
+		private Button _tempSelectionButton;
 		private TextBox _templateTextBox;
-        private TextBox _wordImportButton;
+        private Button _wordImportButton;
 
 		private ImportLocation _importLocation = ImportLocation.Unknown;
 		private string _importFileName = string.Empty;
@@ -638,8 +638,8 @@ namespace CMS.Ui.Forms.Doc.Booklet
             this._templateLabel = new System.Windows.Forms.Label();
             this._bookletNameTextBox = new System.Windows.Forms.TextBox();
             this._templateTextBox = new System.Windows.Forms.TextBox();
-            this._tempSelectionButton = new System.Windows.Forms.TextBox();
-            this._wordImportButton = new System.Windows.Forms.TextBox();
+            this._tempSelectionButton = new System.Windows.Forms.Button();
+            this._wordImportButton = new System.Windows.Forms.Button();
             this.dialogPanel.SuspendLayout();
             this.SuspendLayout();
             // 
