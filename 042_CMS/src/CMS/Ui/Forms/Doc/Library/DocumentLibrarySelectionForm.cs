@@ -55,7 +55,7 @@ namespace CMS.Ui.Forms.Doc.Library
 
 			set
 			{
-				this.documentLibraryTreeView.ShowExtensions = this.explorerListView.ShowExtensions = false;
+				this.documentLibraryTreeView.ShowExtensions = this.explorerListView.ShowExtensions = value;
 			}
 		}
 
