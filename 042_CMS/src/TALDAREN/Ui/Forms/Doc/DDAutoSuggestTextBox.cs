@@ -124,7 +124,11 @@ namespace CMS.Ui.Forms.Doc
             {
                 // Looked up without regard to case, so "smith" is valid once "Smith" has been
                 // fetched.
-                return _valueToIdDict.ContainsKey(Text);
+                string key = Text;
+                lock (_valueToIdDict)
+                {
+                    return _valueToIdDict.ContainsKey(key);
+                }
             }
         }
 
@@ -136,9 +140,12 @@ namespace CMS.Ui.Forms.Doc
             get
             {
                 string key = Text;
-                if (_valueToIdDict.ContainsKey(key))
+                lock (_valueToIdDict)
                 {
-                    return _valueToIdDict[key];
+                    if (_valueToIdDict.ContainsKey(key))
+                    {
+                        return _valueToIdDict[key];
+                    }
                 }
                 // -1 means the text matches no fetched value.
                 return -1;
@@ -217,10 +224,13 @@ namespace CMS.Ui.Forms.Doc
                     textBox.AutoCompleteCustomSource.AddRange(stringValues);
                 }
 
-                foreach (var id in uniqueValues.Keys)
+                lock (_valueToIdDict)
                 {
-                    // When the same text comes back with several ids, the last one seen wins.
-                    _valueToIdDict[uniqueValues[id]] = id;
+                    foreach (var id in uniqueValues.Keys)
+                    {
+                        // When the same text comes back with several ids, the last one seen wins.
+                        _valueToIdDict[uniqueValues[id]] = id;
+                    }
                 }
             }
             catch (Exception ex)
