@@ -164,7 +164,7 @@ namespace CMS.DueDiligence.Ui.Forms
 			}
 
 			rowInfo.PepInfo = dataDrivenForm.DataDrivenInfo;
-			control.IsDirty = !object.Equals(originalInfo, dataDrivenForm.DataDrivenInfo);
+			control.IsDirty = control.IsDirty || !object.Equals(originalInfo, dataDrivenForm.DataDrivenInfo);
 			control.RefreshVoiList();
 			if (rowInfo.RoleName == "Client")
 			{
@@ -208,7 +208,7 @@ namespace CMS.DueDiligence.Ui.Forms
 				rowInfo.VoiInfo = dataDrivenForm.DataDrivenInfo;
 				// The row is only updated when the dialog returns OK. Any other result discards
 				// the edited copy.
-				control.IsDirty = !object.Equals(originalInfo, dataDrivenForm.DataDrivenInfo);
+				control.IsDirty = control.IsDirty || !object.Equals(originalInfo, dataDrivenForm.DataDrivenInfo);
 				control.RefreshVoiList();
 			}
 		}
@@ -238,7 +238,7 @@ namespace CMS.DueDiligence.Ui.Forms
 			if (InfoForm.ShowDialog() == DialogResult.OK)
 			{
 				rowInfo.EntityInfo = InfoForm.DataDrivenInfo;
-				control.IsDirty = !object.Equals(originalInfo, InfoForm.DataDrivenInfo);
+				control.IsDirty = control.IsDirty || !object.Equals(originalInfo, InfoForm.DataDrivenInfo);
 				control.RefreshVoiList();
 			}
 		}
