@@ -87,7 +87,20 @@ namespace CMS.Ui.Office.AddIns
       // not 5 minutes, so a slow desktop service does not time the call out.
       IOfficeWordBridgeActual proxy = ChannelFactory<IOfficeWordBridgeActual>.CreateChannel(NewNamedPipe, addy);
       (proxy as IClientChannel).OperationTimeout = new TimeSpan(0, 5, 0, 0, 00);
-      proxy.NewTimeEntry(properties);
+      try
+      {
+        proxy.NewTimeEntry(properties);
+      }
+      finally
+      {
+        try
+        {
+          (proxy as IClientChannel).Close();
+        }
+        catch
+        {
+        }
+      }
     }
 
     /// <summary>
