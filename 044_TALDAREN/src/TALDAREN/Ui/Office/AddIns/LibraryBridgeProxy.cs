@@ -21,14 +21,16 @@ namespace CMS.Ui.Office.AddIns
     /// </summary>
     public bool InsertFromLibrary(string filename, string location)
     {
-      EndpointAddress addy = new EndpointAddress(string.Format("{0}/{1}", LibraryBridgeConstants.URI, LibraryBridgeConstants.PIPENAME));
-
-      IOfficeLibraryBridgeActual proxy = ChannelFactory<IOfficeLibraryBridgeActual>.CreateChannel(NewNamedPipe, addy);
-
-      (proxy as IClientChannel).OperationTimeout = new TimeSpan(0, 5, 0, 0, 00);
+      IOfficeLibraryBridgeActual proxy = null;
 
       try
       {
+        EndpointAddress addy = new EndpointAddress(string.Format("{0}/{1}", LibraryBridgeConstants.URI, LibraryBridgeConstants.PIPENAME));
+
+        proxy = ChannelFactory<IOfficeLibraryBridgeActual>.CreateChannel(NewNamedPipe, addy);
+
+        (proxy as IClientChannel).OperationTimeout = new TimeSpan(0, 5, 0, 0, 00);
+
         string xml = proxy.InsertFromLibrary(filename, location);
         return BridgeUtil.FromString<bool>(xml);
       }
