@@ -410,7 +410,7 @@ namespace CMS.Ui.Office.AddIns
     public static readonly string PIPEENV = "OEOutlookPipe";
     public static readonly string URIENV = "OEOutlookUri";
 
-    public static readonly string EMAIL_ID_EXPRESSION = "#emailref:([0-9])+:([0-9])+#";
+    public static readonly string EMAIL_ID_EXPRESSION = "#emailref:([0-9]+):([0-9]+)#";
 
     /// <summary>
     /// This is null when OEOutlookPipe is not set for the current user.
