@@ -44,8 +44,8 @@ namespace CMS.Data.Doc
 
                 if (FileSystemLayer.FileExists(archiveLoc))
                 {
-                    // Without overwrite an existing version is an error; with it the old file is
-                    // deleted first so the move has a free target.
+                    // Without overwrite an existing version is an error; with it the master site
+                    // deletes the old file first so the move has a free target.
                     if (!overwrite)
                     {
                         string msg = "Cannot import a document as this document version is already present";
@@ -54,7 +54,8 @@ namespace CMS.Data.Doc
                     }
 
                     ///Delete to move the file over if it already exists
-                    FileSystemLayer.DeleteIfExists(archiveLoc);
+                    if (docInfo.MasterSite == siteId)
+                        FileSystemLayer.DeleteIfExists(archiveLoc);
                 }
                 
                 ///Only do a move if we are the master site.
@@ -378,9 +379,9 @@ namespace CMS.Data.Doc
         /// <returns></returns>
         public bool Exists(IDocumentInfo docInfo)
         {
-            // Fetch makes a temporary copy and throws if the archive file cannot be copied, so
-            // this does not simply return false for a missing file.
-            return FileSystemLayer.FileExists(Fetch(docInfo));
+            // Checks the archive location that Fetch reads from, without making a copy.
+            return FileSystemLayer.FileExists(ServerDocumentHelper.GetArchiveLocation(docInfo.FSID, docInfo.InfoID,
+                                                                                      docInfo.ID, docInfo.Version));
         }
 
         /// <summary>
