@@ -1625,8 +1625,8 @@ namespace CMS.Data.Doc
         /// Builds one page of documents and shortcuts with a ROW_NUMBER common table expression,
         /// then loads the full entities for just the ids on that page. The CTE is the union of a
         /// document half and a shortcut half. Each half numbers its own rows by the same order
-        /// column, so the page window in the final select is applied to each half's numbering
-        /// separately.
+        /// column, and the final select numbers the rows of both halves together and applies the
+        /// page window to that numbering.
         /// </summary>
         DataDrivenPagedCollection<IDocumentInfo> GetPagedDocuments(List<DDQueryParameter> filters, List<string> attributes,
             DataDrivenPageDetail pageDetail, bool includeDeleted, bool includeLinked)
@@ -1677,12 +1677,12 @@ namespace CMS.Data.Doc
             // appended. It therefore counts all matching rows across both halves, not just the
             // page.
             string countText = string.Format("{0}) select distinct count(*) from _cte_", sqlText.ToString());
-            // Worked example: StartRowIndex 20 and MaxRows 10 select _PageRowNumber 21 through 30,
-            // which is the third page of ten. _GlobalRowNumber then renumbers the surviving rows
-            // for the final order.
-            sqlText.Append(string.Format(") select distinct _cte_.docid, _cte_.target_id_fk, row_number() over(order by _cte_.[{0}]) as _GlobalRowNumber from _cte_ where _PageRowNumber " +
+            // Worked example: StartRowIndex 20 and MaxRows 10 select _GlobalRowNumber 21 through
+            // 30, which is the third page of ten. _GlobalRowNumber numbers the rows of both halves
+            // together in the final order.
+            sqlText.Append(string.Format(") select _pg_.docid, _pg_.target_id_fk, _pg_._GlobalRowNumber from (select _cte_.docid, _cte_.target_id_fk, row_number() over(order by _cte_.[{0}] {3}) as _GlobalRowNumber from _cte_) as _pg_ where _GlobalRowNumber " +
                 "between {1} and {2} order by _GlobalRowNumber",
-                orderByAttribute.SqlName, pageDetail.StartRowIndex + 1, pageDetail.StartRowIndex + pageDetail.MaxRows));
+                orderByAttribute.SqlName, pageDetail.StartRowIndex + 1, pageDetail.StartRowIndex + pageDetail.MaxRows, pageDetail.Ascending ? "asc" : "desc"));
 
             List<DDQueryParameter> documentIds = new List<DDQueryParameter>();
             List<DDQueryParameter> shortCutIds = new List<DDQueryParameter>();
@@ -1792,7 +1792,7 @@ namespace CMS.Data.Doc
                 DataDrivenPagedCollection<IDocumentInfo> coll = new DataDrivenPagedCollection<IDocumentInfo>();
                 // Shortcut entities are loaded through FindAllShortCuts. Their id filters are
                 // first renamed to the shortcut id role, and a filter on the shortcut's own
-                // deleted flag is added.
+                // deleted flag is added when deleted items are excluded.
                 if (m.ID.Equals("oe.docshortcut"))
                 {
                   foreach (var item in attributeFilters)
@@ -1800,7 +1800,8 @@ namespace CMS.Data.Doc
                     if (item.Column == KnownDocumentAttributeRoles.ID)
                       item.Column = KnownDocumentAttributeRoles.SHORTCUTDOCID;
                   }
-                  attributeFilters.Add(new DDQueryParameter(KnownDocumentAttributeRoles.SHORTCUTDOCDELETED, includeDeleted, " AND ", " = "));
+                  if (!includeDeleted)
+                    attributeFilters.Add(new DDQueryParameter(KnownDocumentAttributeRoles.SHORTCUTDOCDELETED, includeDeleted, " AND ", " = "));
                   coll = DataDrivenEntityPersistence.Instance.FindAllShortCuts<IDocumentInfo>(m, attributeFilters, attribs, null);
                 }
                 else
