@@ -36,6 +36,18 @@ namespace Aspose.Pdf.Text
         public HorizontalAlignment HorizontalAlignment { get; set; }
         public bool Underline { get; set; }
 
+        /// <summary>Takes the look of another text state.</summary>
+        public void ApplyChangesFrom(TextState textState)
+        {
+            Font = textState.Font;
+            FontSize = textState.FontSize;
+            FontStyle = textState.FontStyle;
+            ForegroundColor = textState.ForegroundColor;
+            BackgroundColor = textState.BackgroundColor;
+            HorizontalAlignment = textState.HorizontalAlignment;
+            Underline = textState.Underline;
+        }
+
         /// <summary>The width of the text in points, measured with the named font and size.</summary>
         public double MeasureString(string text)
         {

@@ -3,6 +3,7 @@ using CMS.Business.Domain;
 using CMS.Business.Util;
 using CMS.Business.Doc;
 using Aspose.Pdf;
+using Aspose.Pdf.Text;
 using CMS.Business.DataDriven;
 using CMS.Ui.Util;
 using CMS.Ui.Reporting;
@@ -29,10 +30,12 @@ namespace CMS.Business.Risk.Audit
             page.PageInfo.Margin.Right = AsposeReportingHelper.Instance.BorderMargin;
 
 			//Create page numbers
-			TextStamp txtStamp = new TextStamp("page $p of $P", AsposeReportingHelper.Instance.CellText);
-			txtStamp.TopMargin = 12;
-			txtStamp.LeftMargin = 300;
-			page.AddStamp(txtStamp);
+			HeaderFooter pageHeader = new HeaderFooter();
+			TextFragment pageNumbers = new TextFragment("page $p of $P");
+			pageNumbers.TextState.ApplyChangesFrom(AsposeReportingHelper.Instance.CellText);
+			pageHeader.Margin = new MarginInfo(300, 0, 0, 12);
+			pageHeader.Paragraphs.Add(pageNumbers);
+			page.Header = pageHeader;
 
             Table dmtslTable = new Table();
             dmtslTable.ColumnWidths = "165 495";
