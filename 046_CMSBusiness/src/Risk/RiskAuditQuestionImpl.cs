@@ -49,7 +49,7 @@ namespace CMS.Business.Risk
 
         /// <summary>
         /// Writes the form "Value=yes|Comment=text|m1;m2;". FromString parses this back, so a '|'
-        /// inside the value or comment shifts the fields and is not round-tripped. UseTemplateDoc
+        /// inside the value shifts the fields and is not round-tripped. UseTemplateDoc
         /// is not written at all.
         /// </summary>
         override public string ToString()
@@ -85,11 +85,11 @@ namespace CMS.Business.Risk
             // A token with no '=' throws IndexOutOfRange. The limit of 2 keeps any '=' inside the
             // value or comment.
             if (aQuestionTokens.Length != 0) aQuestion.Value = aQuestionTokens[0].Split(new char[] { '=' }, 2)[1];
-            if (aQuestionTokens.Length > 1) aQuestion.Comment = aQuestionTokens[1].Split(new char[] { '=' }, 2)[1];
+            if (aQuestionTokens.Length > 1) aQuestion.Comment = string.Join("|", aQuestionTokens, 1, Math.Max(1, aQuestionTokens.Length - 2)).Split(new char[] { '=' }, 2)[1];
             if (aQuestionTokens.Length > 2)
             {
                 // Empty pieces are skipped because ToString leaves a trailing ';'.
-                String[] aOidMonikers = aQuestionTokens[2].Split(new char[] { ';' });
+                String[] aOidMonikers = aQuestionTokens[aQuestionTokens.Length - 1].Split(new char[] { ';' });
                 foreach (String aOidMoniker in aOidMonikers)
                 {
                     if (!string.IsNullOrEmpty(aOidMoniker)) aQuestion.OidMonikers.Add(aOidMoniker);
