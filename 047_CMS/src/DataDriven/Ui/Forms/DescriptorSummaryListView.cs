@@ -560,10 +560,9 @@ namespace CMS.DataDriven.Ui.Forms
                 {
                     Aspose.Pdf.Cell lvCell = listRow.Cells.Add(colName, AsposeReportingHelper.Instance.HeaderText);
                     lvCell.BackgroundColor = AsposeReportingHelper.Instance.BorderColor;
-                    // ColumnWidths is reassigned on every pass, so only the last assignment
-                    // survives. Each header gets an equal share of 660 points, for example 5
-                    // columns give 132 each.
-                    listTable.ColumnWidths = colCount++.ToString() + " " + (660 / colArray.Length).ToString();
+                    // Each pass appends one width to ColumnWidths. Each header gets an equal
+                    // share of 660 points, for example 5 columns give 132 each.
+                    listTable.ColumnWidths = (colCount++ == 0 ? string.Empty : listTable.ColumnWidths + " ") + (660 / colArray.Length).ToString();
                 }
                 // scroll through selected items
                 foreach (ListViewItem lvItem in listViewItemCollection)
@@ -576,9 +575,9 @@ namespace CMS.DataDriven.Ui.Forms
                     // scroll through subitems
                     for (int i = 0; i < colArray.Length; i++)
                     {
-                        // A row cell is added only when the descriptor has a summary value under
-                        // the column's header text. A missing key shifts that row's later values
-                        // one column to the left.
+                        // A row cell holds the descriptor's summary value under the column's
+                        // header text. A missing key gets an empty cell, so later values stay
+                        // under their headers.
                         if (itemOid.SummaryAttributes.ContainsKey(colArray[i]))
                         {
                             string summaryValue = Convert.ToString(itemOid.SummaryAttributes[colArray[i]]);
@@ -590,6 +589,10 @@ namespace CMS.DataDriven.Ui.Forms
                             {
                                 itemRow.Cells.Add(string.Empty, AsposeReportingHelper.Instance.CellText);
                             }
+                        }
+                        else
+                        {
+                            itemRow.Cells.Add(string.Empty, AsposeReportingHelper.Instance.CellText);
                         }
                     }
                 }
@@ -679,7 +682,7 @@ namespace CMS.DataDriven.Ui.Forms
                             string summaryValue = Convert.ToString(itemOid.SummaryAttributes[colArray[i]]);
                             if (summaryValue != DateTimeUtil.MIN_VALUE.ToString())
                             {
-                                // A missing summary key leaves the cell blank. Unlike the PDF
+                                // A missing summary key leaves the cell blank. As in the PDF
                                 // output, later values do not shift, because the column index
                                 // comes from i.
                                 aspCell = aspWorksheet.Cells[colCount, i + 1];
