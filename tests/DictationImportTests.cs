@@ -56,7 +56,7 @@ namespace Program.Tests
                 object proxy = Swap(typeof(UserSessionProxy), null, "instance", null), session = Swap(typeof(UserMgmtSessionSingleton), null, "_instance", null);
                 try
                 {
-                    // The window shows each source in a message box as it walks it; each is closed as a user would.
+                    // A message box the window shows is closed as a user would, so that the test fails rather than waits.
                     using (DesktopJobsTests.Answer<System.Windows.Forms.Form>(DesktopJobsTests.CloseMessageBox))
                     using (var window = new CMSDictationImport())
                     {

@@ -536,7 +536,6 @@ namespace CMS.Ui.Dictation
 			// Work out which of the physical locations are removable/fixed
 			foreach (string dictationSource in dictationSources)
 			{
-				MessageBox.Show(dictationSource);
 				// Determine the drive
 				string path = dictationSource;
 				// Root file
@@ -663,8 +662,15 @@ namespace CMS.Ui.Dictation
 		/// <param name="e">event arguments</param>
 		private void OnPhysicalLocationChanged(object sender, FileSystemEventArgs e)
 		{
+			// Watcher events arrive on a pool thread, so the work is passed to the UI thread.
+			if (this.InvokeRequired)
+			{
+				this.BeginInvoke(new FileSystemEventHandler(OnPhysicalLocationChanged), sender, e);
+				return;
+			}
+
 			// If we're created - process
-			if (e.ChangeType == WatcherChangeTypes.Created)
+			if (e.ChangeType == WatcherChangeTypes.Created && IsDictationFile(e.FullPath))
 			{
 				// Add it
 				this.innerListView.AddDictation(e.FullPath);
@@ -673,6 +679,19 @@ namespace CMS.Ui.Dictation
 				assignBtn.Enabled = innerListView.Items.Count > 0;			
 				emailButton.Enabled = innerListView.Items.Count > 0;
 			}
+		}
+
+		/// <summary>
+		/// Checks whether the file has one of the supported dictation extensions.
+		/// </summary>
+		private bool IsDictationFile(string path)
+		{
+			foreach (string extension in DictationHelper.Instance.DictationExtensions)
+			{
+				if (path.EndsWith(extension, StringComparison.OrdinalIgnoreCase))
+					return true;
+			}
+			return false;
 		}
 
 		/// <summary>
@@ -818,10 +837,13 @@ namespace CMS.Ui.Dictation
 					
 					// Prepare the dictation
 					DictationInfo di = dictation.Dictation;
-					di.User = this.userComboBox.SelectedUser;
+					this.Invoke((MethodInvoker)delegate
+					{
+						di.User = this.userComboBox.SelectedUser;
+						di.Priority = (DictationPriority)this.priorityComboBox.SelectedItem;
+					});
 					// The length is read from the original file, before conversion.
 					di.Length = DictationSize.GetDictationLength(new FileInfo(filename));
-					di.Priority = (DictationPriority)this.priorityComboBox.SelectedItem;
 
 					// Carry out the audio file conversion
 					string convertedFilename = DictationHelper.Instance.GetCompressedAudioFile(filename, di.Name);
@@ -854,7 +876,7 @@ namespace CMS.Ui.Dictation
 					this.BackupDictation(filename);
 
                     // Remove the item from the list view
-                    this.innerListView.Items.Remove(dictation);
+                    this.Invoke((MethodInvoker)delegate { this.innerListView.Items.Remove(dictation); });
                     
                     // Update the progress dialog
                     holder.progressWindow.StepTo(index);
@@ -872,16 +894,19 @@ namespace CMS.Ui.Dictation
                 }
 			}
 
-			// Destroy the progress window
-			holder.progressWindow.End();
-
             // The buttons are only disabled here, when the list is empty. Items that were skipped
             // keep them enabled.
-            if (this.innerListView.Items.Count == 0)
+            this.Invoke((MethodInvoker)delegate
             {
-                this.assignBtn.Enabled = false;
-                this.emailButton.Enabled = false;
-            }
+                if (this.innerListView.Items.Count == 0)
+                {
+                    this.assignBtn.Enabled = false;
+                    this.emailButton.Enabled = false;
+                }
+            });
+
+			// Destroy the progress window
+			holder.progressWindow.End();
 
 		}
 		
@@ -938,7 +963,7 @@ namespace CMS.Ui.Dictation
 
 					// Both maps are keyed by file path. A duplicate path throws, which is caught
 					// below and stops the loop.
-					files.Add(filename, document.Name);
+					files.Add(convertedFilename, document.Name);
 					dictationListItems.Add(filename, dictation);
 					
                     // Update the progress dialog
@@ -966,17 +991,20 @@ namespace CMS.Ui.Dictation
 				// Backup and delete the dictation
 				this.BackupDictation(file);
 				// Remove the item from the list view
-				this.innerListView.Items.Remove(dictation);
+				this.Invoke((MethodInvoker)delegate { this.innerListView.Items.Remove(dictation); });
 			}
 			
+            this.Invoke((MethodInvoker)delegate
+            {
+                if (this.innerListView.Items.Count == 0)
+                {
+                    this.assignBtn.Enabled = false;
+                    this.emailButton.Enabled = false;
+                }
+            });
+
 			// Destroy the progress window
 			holder.progressWindow.End();
-
-            if (this.innerListView.Items.Count == 0)
-            {
-                this.assignBtn.Enabled = false;
-                this.emailButton.Enabled = false;
-            }
 		}
 
 		/// <summary>
