@@ -19,6 +19,7 @@ using LANBEREX.SmartClient.BusinessCore.Interface.BusinessEntities;
 using IxmeVex.Jalravel.Interface.Services;
 using CMS.EvlaLin.Interface.Constants;
 using LANBEREX.WebService.ServiceContracts.BusinessCore.Events;
+using IxmeVex.BusinessCore.Client;
 using MatterCommittingEventArgs = LANBEREX.SmartClient.BusinessCore.BusinessEntities.MatterCommittingEventArgs;
 
 namespace IxmeVex.BusinessCore.Ireland.Client.Views
@@ -153,9 +154,9 @@ namespace IxmeVex.BusinessCore.Ireland.Client.Views
 			{
 				CMS.Business.DataDriven.IDataDrivenEntityInfoDescriptor entityInfoDesc;
 				entityInfoDesc = null;
-				// The continuation runs on a thread-pool thread, not the UI thread, and
-				// entityInfoDesc is still null when it reads SummaryAttributes.
-				var task = System.Threading.Tasks.Task.Factory.StartNew(() => { });
+				// The client's descriptor is read on a thread-pool thread; the continuation is
+				// marshalled back to the calling (UI) context and reads its SummaryAttributes.
+				var task = System.Threading.Tasks.Task.Factory.StartNew(() => { entityInfoDesc = BusinessCoreClientService.GetClientSummary(args.OEClientInfoDesc); });
 				task.ContinueWith(t =>
 				{
 
@@ -172,7 +173,7 @@ namespace IxmeVex.BusinessCore.Ireland.Client.Views
                     {
                         View.OnUpdateData(summary as string);
                     }
-                });
+                }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
 			}
 			
 			// Alerts load after the view is filled; LoadMatterAlerts returns at once and the view
@@ -290,7 +291,7 @@ namespace IxmeVex.BusinessCore.Ireland.Client.Views
 
 			// The change is saved immediately, apart from the normal save, but only when the new
 			// GUID is non-null and not empty.
-			if (guidNow != guidBefore && guidNow.Value != Guid.Empty)
+			if (guidNow != guidBefore && guidNow.HasValue && guidNow.Value != Guid.Empty)
 			{
 				// The permission have changed, we should promptly save these changes, otherwise the reports will not read
 				// the right permission. Another appraoch is to tell the UI that ACL has changed, and to commit later, but this
