@@ -189,7 +189,7 @@ namespace CMS.Ui.User
             {
                 FeatureTreeNode parentFeatureNode = e.Node.Parent as FeatureTreeNode;
                 // Check if a crud node not a feature node
-                if(parentFeatureNode != null && RoleToFeatureUpdated != null)
+                if(parentFeatureNode != null && RoleToFeatureUpdated != null && _featureTreeView.CurrentRole != null)
                 {
                     RoleToFeatureUpdated(new RoleToFeature(_featureTreeView.CurrentRole.ID, parentFeatureNode.Feature.Id,
                                                                           parentFeatureNode.CrudTypes));
