@@ -118,6 +118,14 @@ namespace CMS.Ui.User.TreeView
                 //
                 return;
             }
+
+            // refresh the edited node so its text and sort position follow the new name
+            UserGroupTreeNode aNode = TreeView.SelectedNode as UserGroupTreeNode;
+            if ( aNode != null )
+            {
+                aNode.UserGroup = wizard.UserGroup;
+                TreeView.Sort();
+            }
         }
     }
 }
