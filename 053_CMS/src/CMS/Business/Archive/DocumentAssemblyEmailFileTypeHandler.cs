@@ -315,9 +315,12 @@ namespace CMS.Business.Archive
                     CMSLogger.Logger.Error(ex.Message);
                 }
 
-                // The subject replacement runs for every tag, even after a recipient error. It
-                // throws if the subject is null.
-                msg.Subject = msg.Subject.Replace(tag.Data, tag.Value);
+                // The subject replacement runs for every tag, even after a recipient error. It is
+                // skipped if the subject is null or the tag data is empty.
+                if (msg.Subject != null && !String.IsNullOrEmpty(tag.Data))
+                {
+                    msg.Subject = msg.Subject.Replace(tag.Data, tag.Value);
+                }
             }
 
             List<string> contentList = new List<string>();
@@ -725,9 +728,10 @@ namespace CMS.Business.Archive
             }
             catch (Exception ex)
             {
-                // A compile failure is only logged, and the path is still returned, so the caller
-                // converts an uncompiled document.
+                // A compile failure is logged and an empty path is returned, so the caller keeps
+                // the header-substituted message.
                 CMSLogger.Logger.Error(ex);
+                return string.Empty;
             }
 
             return filename;
