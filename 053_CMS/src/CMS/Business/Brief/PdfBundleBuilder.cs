@@ -365,7 +365,8 @@ namespace CMS.Business.Brief
                 }
             }
 
-            if (bookConfig.TableOfContents)
+            if (bookConfig.TableOfContents && !string.IsNullOrEmpty(bookConfig.TableOfContentsStyle)
+                && tocStyles.ContainsKey(bookConfig.TableOfContentsStyle))
             {
                 // Removes the placeholder table of contents from the first pass. The TOC is then
                 // regenerated with the real page positions.
@@ -457,9 +458,8 @@ namespace CMS.Business.Brief
             if (bookConfig.Introduction)
             {
                 pageOffSet = 1;
-                // The intro page is taken as page 2 when a table of contents exists, otherwise
-                // page 1. This assumes the cover and TOC together take exactly one page.
-                int pageNumber = bookConfig.TableOfContents ? (pageOffSet + 1) : 1;
+                // The intro page follows the cover and table of contents pages.
+                int pageNumber = additionalPages + 1;
                 OutlineItemCollection introBookmark = new OutlineItemCollection(brief.Outlines);
                 introBookmark.Title = introText;
                 introBookmark.Destination = new GoToAction(brief.Pages[pageNumber]);
@@ -586,7 +586,7 @@ namespace CMS.Business.Brief
             {
                 OutlineItemCollection appendixBookmark = new OutlineItemCollection(brief.Outlines);
                 appendixBookmark.Title = appendixText;
-                appendixBookmark.Destination = new XYZExplicitDestination(totalPages, 0, 0, defaultBookmarkZoom);
+                appendixBookmark.Destination = new XYZExplicitDestination(brief.Pages.Count, 0, 0, defaultBookmarkZoom);
                 brief.Outlines.Add(appendixBookmark);
             }            
         }
@@ -665,10 +665,10 @@ namespace CMS.Business.Brief
 
             if (alternateBookmarks)
             {
-                // For stored outlines, the child's own page is added to the parent page with no
-                // correction of 1. A child on page 1 of a document starting at 10 lands on 11.
+                // For stored outlines, the child page is one-based inside its document, so 1 is
+                // taken off. A child on page 1 of a document starting at 10 lands on 10.
                 bm.Destination = new XYZExplicitDestination(((ExplicitDestination)(parentBm.Destination as ExplicitDestination)).PageNumber +
-                        ((ExplicitDestination)((childBm.Action as GoToAction).Destination as ExplicitDestination)).PageNumber, 0, 0, defaultBookmarkZoom);
+                        ((ExplicitDestination)((childBm.Action as GoToAction).Destination as ExplicitDestination)).PageNumber - 1, 0, 0, defaultBookmarkZoom);
             }
             else
             {
@@ -1364,17 +1364,8 @@ namespace CMS.Business.Brief
             {
                 string pdfToAdd = MakeCompatible(documentLocation, documentName);
                 if (string.IsNullOrEmpty(pdfToAdd)) return "";
-                Document tmpDoc = new Document(pdfToAdd);
 
-                if (documentWithContentList.Count == 0)
-                {
-                    page = tmpDoc.Pages.Count + 1;
-                }
-                else
-                {
-                    page += tmpDoc.Pages.Count;
-                }
-                
+                // AddContentDocument records the start page and advances page.
                 AddContentDocument(new BookletContentImpl(BookletContentType.Document) { ID = id }, pdfToAdd);
                 //return the local convereted full name string
                 return pdfToAdd;
