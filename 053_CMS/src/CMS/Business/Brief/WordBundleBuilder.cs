@@ -359,14 +359,14 @@ namespace CMS.Business.Brief
 			
 
 			// Determine how much the crop is for each desired side
-			int CropX1 = Convert.ToInt32(bitmap.Height * briefCropConfiguration.Top);
-			int CropY1 = Convert.ToInt32(bitmap.Width * briefCropConfiguration.Left);
+			int CropX1 = Convert.ToInt32(bitmap.Width * briefCropConfiguration.Left);
+			int CropY1 = Convert.ToInt32(bitmap.Height * briefCropConfiguration.Top);
 
-			int CropX2 = Convert.ToInt32(bitmap.Height * briefCropConfiguration.Bottom);
-			int CropY2 = Convert.ToInt32(bitmap.Width * briefCropConfiguration.Right);
+			int CropX2 = Convert.ToInt32(bitmap.Width * briefCropConfiguration.Right);
+			int CropY2 = Convert.ToInt32(bitmap.Height * briefCropConfiguration.Bottom);
 
-			int CropHeight = bitmap.Height - (CropX1 + CropX2);
-			int CropWidth = bitmap.Width - (CropY1 + CropY2);
+			int CropHeight = bitmap.Height - (CropY1 + CropY2);
+			int CropWidth = bitmap.Width - (CropX1 + CropX2);
 
 			if (CMSLogger.Logger.IsDebugEnabled)
 			{
