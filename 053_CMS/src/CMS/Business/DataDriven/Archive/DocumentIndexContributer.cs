@@ -129,9 +129,9 @@ namespace CMS.Business.DataDriven.Archive
                 luceneDoc.Add(new Field(DocumentSearchFields.SIZE, docInfo.Size.ToString(), Field.Store.YES, LuceneHelper.Analyzed));
                 luceneDoc.Add(new Field(DocumentSearchFields.VERSION_TAG, docInfo.VersionTag, Field.Store.YES, LuceneHelper.Analyzed));
                 luceneDoc.Add(new Field(DocumentSearchFields.FOLDERID, docInfo.FolderID.ToString(), Field.Store.YES, LuceneHelper.Analyzed));
-                // The content is indexed but not stored, so GetAbstract gets a non-empty value
-                // only when the caller supplies one.
-                luceneDoc.Add(new Field(DocumentSearchFields.CONTENT, content, Field.Store.NO, Business.Search.LuceneHelper.Analyzed));
+                // The content is indexed and stored, so it can be read back for re-indexing and
+                // by GetAbstract.
+                luceneDoc.Add(new Field(DocumentSearchFields.CONTENT, content, Field.Store.YES, Business.Search.LuceneHelper.Analyzed));
                 ExtractEmailMetadata(luceneDoc, docExt, docInfo);
 
                 // Data-driven attributes come from the info itself when possible. Otherwise they
