@@ -60,8 +60,9 @@ namespace CMS.Business.DataDriven.Archive
             // DDMdlCache makes Instance fail.
             modelId = DDMdlCache.Instance.GetModel("documentlibrary").ID;
 
-            // When an update occurs in the caching server, clear the cache for this item.
+            // When an update or a delete occurs in the caching server, refresh or clear the cache for this item.
             PullNotificationSessionProxy.Instance.Register(new EventSink(), NotificationClass.LIBRARY.ToString(), NotificationType.UPDATE);
+            PullNotificationSessionProxy.Instance.Register(new EventSink(), NotificationClass.LIBRARY.ToString(), NotificationType.DELETE);
 
             // Reset needs the session resolved above. If the session cannot be resolved it is
             // null, and Reset throws on FindAll.
@@ -85,10 +86,10 @@ namespace CMS.Business.DataDriven.Archive
                 if (newEvent.EventType == NotificationType.DELETE)
                 {
                     DocumentLibraryUtil.Instance.LibraryCache.Remove(updatedInfo.ID);
+                    return;
                 }
 
-                // This runs for deletes too, so a deleted library is put back into the cache
-                // straight after the Remove above.
+                // Any other event stores the library in the cache.
                 DocumentLibraryUtil.Instance.LibraryCache[updatedInfo.ID] = updatedInfo;
             }
         }
