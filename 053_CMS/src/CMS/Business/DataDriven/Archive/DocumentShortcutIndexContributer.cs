@@ -534,8 +534,15 @@ namespace CMS.Business.DataDriven.Archive
 
             // The shortcut's content is copied from the index entry of its target document, not
             // read from a file. This needs SearchMgmtSession to be set to a SearchMgmtSession
-            // instance and info to be a shortcut; otherwise it throws a null reference.
-            var searchDocuments = (this._searchMgmtSession as SearchMgmtSession).GetIndexDocument((info as IDocumentShortcutInfo).TargetDocumentId, DataDriven.KnownDataDrivenEntities.DOCUMENT);
+            // instance; otherwise it throws a null reference. An item that is not a shortcut is
+            // reloaded by id, and left to the overload if it still is not one.
+            var shortcutInfo = (info as IDocumentShortcutInfo) ?? (DocumentMgmtSessionSingleton.MasterSession.GetDocument(info.ID) as IDocumentShortcutInfo);
+            if (shortcutInfo == null)
+            {
+                return this.ConstructLuceneDocument(info, fileContents);
+            }
+
+            var searchDocuments = (this._searchMgmtSession as SearchMgmtSession).GetIndexDocument(shortcutInfo.TargetDocumentId, DataDriven.KnownDataDrivenEntities.DOCUMENT);
             if (searchDocuments.Count > 0)
             {
                 fileContents = searchDocuments[0].Get(DocumentSearchFields.CONTENT);
