@@ -124,7 +124,14 @@ namespace CMS.Business.DataDriven.Archive
                 // Dropping onto a section nests the node inside that section. Dropping onto any
                 // other node makes it a sibling of that node.
                 newNode.ParentNode = newParentNode.Type == DocumentTagLayoutNodeType.Section ? newParentNode : newParentNode.ParentNode;
-                nodeList.AddAfter(dweNewParentNode, newLLNode);
+                if (newLLNode != null)
+                {
+                    nodeList.AddAfter(dweNewParentNode, newLLNode);
+                }
+                else
+                {
+                    nodeList.AddAfter(dweNewParentNode, newNode);
+                }
             }
         }
 
