@@ -226,10 +226,13 @@ namespace CMS.Business.DataDriven.Archive {
 			try {
 				bool successful = false;
 				string vpath = ServerDocumentHelper.GetArchiveLocation(docInfo.FSID, docInfo.InfoID, docInfo.ID, docInfo.Version);
-				// This replaces whatever content the caller passed in. An extension with no
-				// registered extractor throws KeyNotFoundException here. The catch below turns
-				// that into a null document, so such files are never indexed.
-				content = _extIndexerDict[Path.GetExtension(info.Name).ToLower()].GetContent(vpath, docInfo.Name, ref successful);
+				// When an extractor is registered for the extension, its text replaces whatever
+				// content the caller passed in. Otherwise the passed content is kept and the
+				// document is still indexed.
+				IFileIndexer indexer;
+				if (_extIndexerDict.TryGetValue(Path.GetExtension(info.Name).ToLower(), out indexer)) {
+					content = indexer.GetContent(vpath, docInfo.Name, ref successful);
+				}
 
 				Document doc = new Document();
 				string ext = FileSystemLayer.GetExtension(docInfo.Name);
