@@ -55,8 +55,8 @@ namespace CMS.Business.Doc
                         // use the long form of the document path rather than the short directory name
                         FileInfo fi = new FileInfo(this.filename);
                         // Collapses doubled backslashes in the full path before passing it to the
-                        // script.
-                        string longDoc = fi.FullName.Replace("\\\\", "\\");
+                        // script, keeping the leading double backslash of a network path.
+                        string longDoc = fi.FullName.StartsWith("\\\\") ? "\\" + fi.FullName.Replace("\\\\", "\\") : fi.FullName.Replace("\\\\", "\\");
                         CMSLogger.Logger.Info("Wordperfect using doc path... " + longDoc);
                         sw.WriteLine(longDoc);
                         foreach (string placeholder in replacements.Keys)
@@ -89,6 +89,7 @@ namespace CMS.Business.Doc
                 catch (Exception ex)
                 {
                     CMSLogger.Logger.Error(ex);
+                    throw;
                 }
                 finally
                 {
