@@ -165,8 +165,8 @@ namespace CMS.Business.Tag.Language
         {
             try
             {
-                // A range with two comma parts is a start and an end; anything else is read only
-                // from its first part.
+                // A range with two comma parts is a start and an end; anything else is read as a
+                // list of entries.
                 string[] ranges = rangeText.Replace(" ", string.Empty).Split(',');
 
                 List<int> rangesList = new List<int>();
@@ -177,7 +177,7 @@ namespace CMS.Business.Tag.Language
                     // Add the start of the range: default too the start of the range
                     rangesList.Add(Convert.ToInt32(
                         CalculationEngine.Instance.Calculate(ranges[0].
-                            ToLower().Replace(SpecialTagConstants.RANGE_START, "1"))));
+                            ToLower().Replace(SpecialTagConstants.RANGE_START, "1").Replace(SpecialTagConstants.RANGE_END, collection.Count.ToString()))));
 
                     // Add the end of the range
                     int i2 = Convert.ToInt32(
@@ -191,42 +191,45 @@ namespace CMS.Business.Tag.Language
                 }
                 else // otherwise represented as list [a, b-c, ..., d-e, f, g-h] validation check must happen by other method
                 {
-                    // Accepts both a hyphen and an em dash as the range separator.
-                    string[] localRanges = ranges[0].Split(new char[] { '-', '—' });
-
-                    if (localRanges.Length == 1) // single element
+                    foreach (string rangeEntry in ranges)
                     {
-                        int i3 = 1;
-                        if (string.Compare(localRanges[0], SpecialTagConstants.RANGE_START, true) == 0)
-                        {
-                            i3 = 1;
-                        }
-                        else if (string.Compare(localRanges[0], SpecialTagConstants.RANGE_END, true) == 0)
-                        {
-                            i3 = collection.Count;
-                        }
-                        else
-                        {
-                            i3 = Convert.ToInt32(localRanges[0]);
-                        }
+                        // Accepts both a hyphen and an em dash as the range separator.
+                        string[] localRanges = rangeEntry.Split(new char[] { '-', '—' });
 
-                        if (!rangesList.Contains(i3))
+                        if (localRanges.Length == 1) // single element
                         {
-                            rangesList.Add(i3);
-                        }
-                    }
-                    else if (localRanges.Length == 2) // 2 element combined with a dash like 'a-a' | 'a-end' | 'end-a'
-                    {
-                        int localRangeFirstValue = string.Compare(localRanges[0], SpecialTagConstants.RANGE_START, true) == 0 ? 1 : Convert.ToInt32(localRanges[0]);
-                        // The loop runs from the first value up to the second; a reversed pair
-                        // adds nothing.
-                        for (int i = (string.Compare(localRanges[1], SpecialTagConstants.RANGE_END, true) == 0 ? collection.Count : Convert.ToInt32(localRanges[1]));
-                            localRangeFirstValue <= i;
-                            localRangeFirstValue++)
-                        {
-                            if (!rangesList.Contains(localRangeFirstValue))
+                            int i3 = 1;
+                            if (string.Compare(localRanges[0], SpecialTagConstants.RANGE_START, true) == 0)
                             {
-                                rangesList.Add(localRangeFirstValue);
+                                i3 = 1;
+                            }
+                            else if (string.Compare(localRanges[0], SpecialTagConstants.RANGE_END, true) == 0)
+                            {
+                                i3 = collection.Count;
+                            }
+                            else
+                            {
+                                i3 = Convert.ToInt32(localRanges[0]);
+                            }
+
+                            if (!rangesList.Contains(i3))
+                            {
+                                rangesList.Add(i3);
+                            }
+                        }
+                        else if (localRanges.Length == 2) // 2 element combined with a dash like 'a-a' | 'a-end' | 'end-a'
+                        {
+                            int localRangeFirstValue = string.Compare(localRanges[0], SpecialTagConstants.RANGE_START, true) == 0 ? 1 : Convert.ToInt32(localRanges[0]);
+                            // The loop runs from the first value up to the second; a reversed pair
+                            // adds nothing.
+                            for (int i = (string.Compare(localRanges[1], SpecialTagConstants.RANGE_END, true) == 0 ? collection.Count : Convert.ToInt32(localRanges[1]));
+                                localRangeFirstValue <= i;
+                                localRangeFirstValue++)
+                            {
+                                if (!rangesList.Contains(localRangeFirstValue))
+                                {
+                                    rangesList.Add(localRangeFirstValue);
+                                }
                             }
                         }
                     }
