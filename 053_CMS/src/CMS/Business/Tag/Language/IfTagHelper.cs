@@ -116,12 +116,13 @@ namespace CMS.Business.Tag.Language
 
             string pars = string.Format(PARAMS, variables);
 
-            // This Regex.Match call does not pass the configured timeout, unlike the other regex
+            // This Regex.Match call passes the configured timeout, like the other regex
             // calls.
             string formula = Regex.Match(
                 tag.Data,
                 pars,
-                RegexOptions.Singleline | RegexOptions.IgnoreCase).Value;
+                RegexOptions.Singleline | RegexOptions.IgnoreCase,
+                CMSConfigurationSettings.RegexTimeout).Value;
 
             if (string.IsNullOrEmpty(formula))
             {
