@@ -29,7 +29,7 @@ namespace CMS.Business.Tag.Language.Interpreters
                     {
                         if (profiles == null)
                         {
-                            profiles = new List<IPrimitiveTagInterpreterProfile>();
+                            List<IPrimitiveTagInterpreterProfile> loaded = new List<IPrimitiveTagInterpreterProfile>();
 
                             PluginManager pluginManager =
                             new PluginManager();
@@ -43,8 +43,10 @@ namespace CMS.Business.Tag.Language.Interpreters
                             foreach (IPrimitiveTagInterpreterProfile profile in
                                 collection)
                             {
-                                profiles.Add(profile);
+                                loaded.Add(profile);
                             }
+
+                            profiles = loaded;
                         }
                     }
                 }
