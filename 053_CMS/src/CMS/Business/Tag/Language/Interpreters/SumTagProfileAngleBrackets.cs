@@ -105,7 +105,9 @@ namespace CMS.Business.Tag.Language.Interpreters
                // original comparison signs.
                FixIfs(ref ruleStatementBase, false);
 
-               sumTag = new SumTag(ruleStatementBase, match.Value);
+               string rawTag = match.Value;
+               FixIfs(ref rawTag, false);
+               sumTag = new SumTag(ruleStatementBase, rawTag);
                sumTag.Formatting = format;
                sumTag.Alias = alias;
                sumTag.Tags.AddRange(subTags);
