@@ -100,6 +100,7 @@ namespace CMS.Business.Tag.Language.Interpreters
             else if (args.MatchNode.Range.Text.IndexOf(args.Match.Value, StringComparison.CurrentCultureIgnoreCase) == -1) // Sometimes, cannot find the opening and closing parenthesis in search due to the Field Code.
             {
                 Node n = args.MatchNode;
+                int deleteStart = deletenodes.Count;
                 StringBuilder sb = new StringBuilder();
                 while (n != null && ShouldLoop(sb.ToString(), args.Match.Value, compiler.Tag))
                 {
@@ -133,9 +134,15 @@ namespace CMS.Business.Tag.Language.Interpreters
                 
                 int rl1 = text.Length;
                 int rl2 = args.Match.Length;
-                // If the match is still not found here, f1 is -1 and the Substring calls would
-                // throw.
+                // If the match is still not found here, the collected runs are kept as they are
+                // and this match is skipped.
                 int f1 = text.IndexOf(args.Match.Value);
+                if (f1 == -1)
+                {
+                    deletenodes.RemoveRange(deleteStart, deletenodes.Count - deleteStart);
+                    action = ReplaceAction.Skip;
+                    return true;
+                }
                 string s1 = f1 != 0 ? text.Substring(0, f1) : string.Empty;
                 string s3 = f1 + rl2 == rl1 ? string.Empty : text.Substring(f1 + rl2, rl1 - (f1 + rl2));
 
