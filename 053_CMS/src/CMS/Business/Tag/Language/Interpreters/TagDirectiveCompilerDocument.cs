@@ -139,12 +139,8 @@ namespace CMS.Business.Tag.Language.Interpreters
                     // the nearest earlier list.
                     Paragraph cp = current is Paragraph ? current as Paragraph : current.ParentNode as Paragraph;
                     if (cp != null && cp.IsListItem && !cp.ListFormat.List.IsListStyleDefinition)
-                    {
                         existingListFormatReference = cp.ListFormat;
-                        numberFormat = NumberingFormat.ContinueNumbering;
-                    }
-                    else
-                        numberFormat = NumberingFormat.MaintainNumbering;
+                    numberFormat = NumberingFormat.MaintainNumbering;
                 }
 
                 //lets parse our input for the following terms; UseDestinationFormatting, UseSourceFormatting
@@ -195,10 +191,10 @@ namespace CMS.Business.Tag.Language.Interpreters
                     List<Aspose.Words.Paragraph> numberedParagraphs = ContiguousNumberedParagraphs(runs);
                     if (numberedParagraphs.Count > 0)
                     {
-                        // A new list is created from the inserted list's style, so the restart
-                        // does not renumber the source list. StartAt is set on the first
-                        // paragraph's level.
-                        Aspose.Words.Lists.List restart = numberedParagraphs[0].Document.Lists.Add(numberedParagraphs[0].ListFormat.List.Style);
+                        // A new list is created from the inserted list's style, or as a copy of
+                        // the list when it has no style, so the restart does not renumber the
+                        // source list. StartAt is set on the first paragraph's level.
+                        Aspose.Words.Lists.List restart = numberedParagraphs[0].ListFormat.List.Style != null ? numberedParagraphs[0].Document.Lists.Add(numberedParagraphs[0].ListFormat.List.Style) : numberedParagraphs[0].Document.Lists.AddCopy(numberedParagraphs[0].ListFormat.List);
                         for (int i = 0; i < numberedParagraphs.Count; i++)
                         {
                             numberedParagraphs[i].ListFormat.List = restart;
