@@ -129,11 +129,12 @@ namespace CMS.Business.Tag.Language.Interpreters {
             // build the root node
             BuildDataNode(info, root);
 
-            // Ticks make the file name unique per call; each call leaves one debug copy of the
-            // data XML in the temp folder.
+            // Ticks make the file name unique per call; each call writes one debug copy of the
+            // data XML to the temp folder and removes it once logged.
             var tempPath = FileSystemLayer.CombinePaths(FileSystemLayer.GetTempPath(), "XsltTagDirectiveCompiler." + DateTime.Now.Ticks + ".xml");
             rootDoc.Save(tempPath);
             CMSLogger.Logger.Debug(string.Format("{0} - Created temp file '{1}'", MethodBase.GetCurrentMethod().ReflectedType.Name + "." + MethodBase.GetCurrentMethod().Name, tempPath));
+            File.Delete(tempPath);
 
             return rootDoc;
         }
