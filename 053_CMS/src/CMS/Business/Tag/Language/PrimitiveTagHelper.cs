@@ -1627,6 +1627,7 @@ namespace CMS.Business.Tag.Language
                             CMSLogger.Logger.WarnFormat("Invalid Back Color '{0}'", components[1]);
                         }
                     }
+                    discardableFormatting = discardableFormatting.Replace(backColor, String.Empty);
                 }
 
                 string foreColor = new Regex(FORECOLOR, RegexOptions.IgnoreCase | RegexOptions.Singleline, CMSConfigurationSettings.RegexTimeout).Match(discardableFormatting).Value;
@@ -1644,6 +1645,7 @@ namespace CMS.Business.Tag.Language
                             CMSLogger.Logger.WarnFormat("Invalid Fore Color '{0}'", components[1]);
                         }
                     }
+                    discardableFormatting = discardableFormatting.Replace(foreColor, String.Empty);
                 }
 
                 // character format operations, apply to all characters    
