@@ -234,7 +234,7 @@ namespace CMS.Business.Tag.Language.Standard
                             Aspose.Words.Node node = tokenRun;
                             foreach (IDocumentNode documentNode in newTextNodes)
                             {
-                                if ((object)documentNode == tokenRun) continue;
+                                if (documentNode.Node == tokenRun) continue;
                                 Aspose.Words.Node importedNode = importer.ImportNode(documentNode.Node, true);
                                 // Each imported node goes after the one before it, so the text
                                 // that follows the closing tag keeps its order after the marker.
