@@ -139,6 +139,7 @@ namespace CMS.Business.Tag.Language
         public List<ITag> Interpret(string filename)
         {
             TextReplacementLogUtil.Debug(String.Format("TagDocumentInterpreterManager Interpret:{0}", filename));
+            string originalFilename = filename;
             try
             {
                 // The work is done on a temporary copy that is saved after refreshing the fields
@@ -182,7 +183,7 @@ namespace CMS.Business.Tag.Language
                 }                
             }
             catch(Exception ex) {CMSLogger.Logger.Error(ex);}
-            finally { FileSystemLayer.TryDeleteIfExists(filename); }
+            finally { if (filename != originalFilename) FileSystemLayer.TryDeleteIfExists(filename); }
 
             return this.Tags;
         }
