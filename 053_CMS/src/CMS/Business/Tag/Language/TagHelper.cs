@@ -991,8 +991,8 @@ namespace CMS.Business.Tag.Language
             }
 
             var str = text.ToString();
-            // If the value never appears, start is -1 and no span matches the cases below, so an
-            // empty list is returned.
+            // If the value never appears, start is -1, and the runs holding the first
+            // value.Length - 1 characters of the text are returned, cut to that length.
             var start = str.IndexOf(value);
             var end = start + (value.Length - 1);
 
@@ -1105,12 +1105,17 @@ namespace CMS.Business.Tag.Language
             var start = str.IndexOf(oldText, ignoreCase ? StringComparison.CurrentCultureIgnoreCase : StringComparison.CurrentCulture);
             var end = start + (oldText.Length - 1);
             
-            while(start != -1)
+            while(start != -1 && !string.IsNullOrEmpty(oldText))
             {
                 Node cloned = null;
                 var toReplace = new List<IDocumentNode>();
                 for (int i = 0; i < map.Count; i++)
                 {
+                    if (!(nodes[i].Node is Run))
+                    {
+                        toReplace.Add(nodes[i]);
+                        continue;
+                    }
                     // start is on node and the node ends before the end of the text
                     if (map[i][0] <= start && map[i][1] >= start && map[i][1] <= end)
                     {
@@ -1173,11 +1178,10 @@ namespace CMS.Business.Tag.Language
                             }
                             else
                             {
-                                // Later pieces after the first replacement are merged into a
-                                // shallow clone of the first replaced run, so the new text appears
-                                // once and the trailing text is carried along.
-                                cloned = CloneNode(cloned, false);
-                                (cloned as Run).Text = string.Format("{0}{1}", cloned.Range.Text, nodes[i].Node.Range.Text);
+                                // Later pieces after the first replacement keep only their
+                                // trailing text, so the new text appears once and the trailing
+                                // text is carried along.
+                                toReplace.Add(nodes[i]);
                             }
                         }
                     }
@@ -1209,8 +1213,9 @@ namespace CMS.Business.Tag.Language
                 }
 
                 // The position map is rebuilt from the surviving runs after each replacement so
-                // the next search sees the edited text; the loop ends only when the old text no
-                // longer occurs.
+                // the next search sees the edited text; the search resumes after the inserted new
+                // text, and the loop ends when the old text no longer occurs after it.
+                var searchFrom = start + (newText ?? string.Empty).Length;
                 text = new StringBuilder();
                 map = new Dictionary<int, List<int>>();
                 nodes = FlattenInlineNodes(toReplace);
@@ -1237,7 +1242,7 @@ namespace CMS.Business.Tag.Language
                 }
 
                 str = text.ToString();
-                start = str.IndexOf(oldText, ignoreCase ? StringComparison.CurrentCultureIgnoreCase : StringComparison.CurrentCulture);
+                start = str.IndexOf(oldText, Math.Min(searchFrom, str.Length), ignoreCase ? StringComparison.CurrentCultureIgnoreCase : StringComparison.CurrentCulture);
                 end = start + (oldText.Length - 1);
 
             }
