@@ -277,7 +277,7 @@ namespace CMS.Business.Tags
             // or a month change can disagree.
             currentValues[TextReplacementControllerBase.CURRENT_DATE_WITH_SUFFIX] = new List<object>() { DateTimeUtil.LongDateWithSuffix, DateTime.Now };
             currentValues[TextReplacementControllerBase.CURRENT_DATE_WITHOUT_SUFFIX] = new List<object>() { DateTimeUtil.LongDateWithoutSuffix, DateTime.Now };
-            currentValues[TextReplacementControllerBase.CURRENT_DAY_OF_WEEK] = new List<object>() { Convert.ToString(DateTime.Now.Day), DateTime.Now.Day };
+            currentValues[TextReplacementControllerBase.CURRENT_DAY_OF_WEEK] = new List<object>() { Convert.ToString((int)DateTime.Now.DayOfWeek), (int)DateTime.Now.DayOfWeek };
             currentValues[TextReplacementControllerBase.CURRENT_MONTH_OF_YEAR] = new List<object>() { Convert.ToString(DateTime.Now.Month), DateTime.Now.Month };
             currentValues[TextReplacementControllerBase.CURRENT_DATE] = new List<object>() { DateTimeUtil.LongDate, DateTime.Now };
             currentValues[TextReplacementControllerBase.CURRENT_TIME] = new List<object>() { DateTime.Now.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ddMMMyyyyHHmmsstt)), DateTime.Now };
