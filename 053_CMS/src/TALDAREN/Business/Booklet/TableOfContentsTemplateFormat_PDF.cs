@@ -221,8 +221,8 @@ namespace CMS.Business.Booklet
                     // <#> is replaced before the bare #, otherwise the # inside it would be
                     // replaced first and leave the angle brackets around the number.
                     pn = pn.Replace("#", System.Convert.ToString(currentSequenceNumber + (config.PageStart - 1)));
-                    pn = pn.Replace("<TotalPages>", (pageSequenceNumber + (config.PageStart - 1)).ToString());
-                    pn = pn.Replace("<total>", (pageSequenceNumber + (config.PageStart - 1)).ToString());
+                    pn = pn.Replace("<TotalPages>", pageSequenceNumber.ToString());
+                    pn = pn.Replace("<total>", pageSequenceNumber.ToString());
 
                 }
                 // add the page number as a stamp in the last line across
@@ -274,8 +274,8 @@ namespace CMS.Business.Booklet
                 // document start through tocLength.
                 tocLength++;
                 // The introduction always takes heading number 1 and letter A. It is added before
-                // the loop, but topLevelOffset still starts at 0, so the first real heading also
-                // gets number 1.
+                // the loop, and topLevelOffset then starts at 1, so the first real heading
+                // gets number 2.
                 rootHeadings[new Heading(introductionText, "1", BriefTOCTemplate.ToLetter(1), 1)] = new List<BriefDocument>();
             }
             if (config.Appendix)
@@ -293,7 +293,7 @@ namespace CMS.Business.Booklet
             // first is true only right after a Section entry. A heading that directly follows
             // another, deeper heading becomes its child rather than a new top level heading.
             bool first = false;
-            int topLevelOffset = 0;
+            int topLevelOffset = config.Introduction ? 1 : 0;
             int documentCount = 0;
             int nextLevelBookmark = 0;
             var tagHyperlinks = new List<Tuple<int, int>>();
@@ -390,17 +390,17 @@ namespace CMS.Business.Booklet
                     pageStart = pageStart > totalPages ? totalPages : pageStart;
                     pageStart += (config.PageStart - 1);
 
-                    // The end comes from the next bookmark minus 1, without the tocLength shift
+                    // The end comes from the next bookmark minus 1, with the same tocLength shift
                     // used for the start. The last document runs to totalPages.
-                    int pageEnd = (i == keys.Count - 1 ? totalPages : bookmarks[keys[i + 1]] - 1);
+                    int pageEnd = (i == keys.Count - 1 ? totalPages : bookmarks[keys[i + 1]] - 1 + tocLength);
                     pageEnd += (config.PageStart - 1);
 
                     string letter = BriefTOCTemplate.ToLetter(documentCount);
                     // This gives the page within the heading, counting from the heading's first
-                    // entry as page 1. For example, pageStart 12 with nextLevelBookmark 10 gives
-                    // 3.
-                    int sectionPageStart = pageStart - (nextLevelBookmark - 1);
-                    int sectionPageEnd = pageEnd - (nextLevelBookmark - 1);
+                    // entry as page 1. For example, with no TOC pages and PageStart 1, pageStart 12
+                    // with nextLevelBookmark 10 gives 3.
+                    int sectionPageStart = pageStart - (nextLevelBookmark + tocLength + (config.PageStart - 1) - 1);
+                    int sectionPageEnd = pageEnd - (nextLevelBookmark + tocLength + (config.PageStart - 1) - 1);
                     string documentDate;
                     BriefDocument briefDocument;
 
@@ -529,7 +529,7 @@ namespace CMS.Business.Booklet
             // the order the headings were added to the dictionary.
             foreach (Heading root in rootHeadings.Keys)
             {
-                if (headingRow != null)
+                if (headingRow != null || documentRow != null)
                 {
                     Insert(ref briefTOCtable, ref headingRow, ref documentRow, root, subHeadings, documentHeadings, ref pageReferenceMarkers);
                 }
@@ -598,10 +598,13 @@ namespace CMS.Business.Booklet
             string highlightMarker = "^";
 
             // Each row is a deep clone, so the template rows stay unchanged for the next insert.
-            Node row = ((CompositeNode)table).AppendChild(headingRow.Clone(true));
-            foreach (string field in heading.Substitutes.Keys)
+            Node row = headingRow != null ? ((CompositeNode)table).AppendChild(headingRow.Clone(true)) : null;
+            if (row != null)
             {
-                row.Range.Replace(field, heading.Substitutes[field], new FindReplaceOptions(FindReplaceDirection.Forward));
+                foreach (string field in heading.Substitutes.Keys)
+                {
+                    row.Range.Replace(field, heading.Substitutes[field], new FindReplaceOptions(FindReplaceDirection.Forward));
+                }
             }
 
             // Secondary headings
