@@ -492,7 +492,7 @@ namespace CMS.Business.Tag.Language
             // document info name, not of filename.
             if (result)
                 AsposeSaveHelper.AsposeSave(tagDocument.Document, filename, FileSystemLayer.GetExtension(this.documentInfo.Name));
-            if (!string.IsNullOrEmpty(preprocessedFilename))
+            if (result && !string.IsNullOrEmpty(preprocessedFilename))
             {
                 FileSystemLayer.FileCopy(filename, preprocessedFilename);
             }
