@@ -70,20 +70,27 @@ namespace CMS.Business.Archive
                                                                             File.ReadLines(filename).FirstOrDefault(), StringComparison.OrdinalIgnoreCase))
                                                                         .FirstOrDefault();
                 var velraFensApplication = new Velrafen.Integrate.QUABEMEXApplication();
-                velraFensApplication.Visible = false;
-                var activeDocument = velraFensApplication.Documents.Add(selectedPrecendent.FormName, String.Empty);
-                // Page and infill collections are indexed from 1.
-                for (int i = 1; i <= velraFensApplication.Documents.CurrentRingFormDocument.Pages.Count; i++)
+                try
                 {
-                    for (int j = 1; j <= velraFensApplication.Documents.CurrentRingFormDocument.Pages[i].Infills.Count; j++)
+                    velraFensApplication.Visible = false;
+                    var activeDocument = velraFensApplication.Documents.Add(selectedPrecendent.FormName, String.Empty);
+                    // Page and infill collections are indexed from 1.
+                    for (int i = 1; i <= velraFensApplication.Documents.CurrentRingFormDocument.Pages.Count; i++)
                     {
-                        String infillDescription = velraFensApplication.Documents.CurrentRingFormDocument.Pages[i].Infills[j].Description;
-                        // Each infill description becomes a tag name.
-                        tags.Add(new Tag.Language.PrimitiveTag(infillDescription, Tag.Language.SpecialTagConstants.OPENING, Tag.Language.SpecialTagConstants.CLOSING));
+                        for (int j = 1; j <= velraFensApplication.Documents.CurrentRingFormDocument.Pages[i].Infills.Count; j++)
+                        {
+                            String infillDescription = velraFensApplication.Documents.CurrentRingFormDocument.Pages[i].Infills[j].Description;
+                            // Each infill description becomes a tag name.
+                            tags.Add(new Tag.Language.PrimitiveTag(infillDescription, Tag.Language.SpecialTagConstants.OPENING, Tag.Language.SpecialTagConstants.CLOSING));
+                        }
                     }
+                    activeDocument.CloseDocument();
                 }
-                activeDocument.CloseDocument();
-                velraFensApplication.Quit();
+                finally
+                {
+                    velraFensApplication.Quit();
+                    velraFensApplication.Dispose();
+                }
             }
             catch (Exception e)
             {
@@ -259,8 +266,9 @@ namespace CMS.Business.Archive
             }
             else
             {
-                // Returns before the save, so the application started above is not quit on this
-                // path.
+                // Returns before the save, quitting the application started above.
+                velraFensApplication.Quit();
+                velraFensApplication.Dispose();
                 return null;
             }
 
