@@ -43,6 +43,10 @@ namespace CMS.Ui.Workflow.Editors
             // The picker result is shared by two property types: a single template is returned
             // only when exactly one was chosen, and the whole collection otherwise.
             TemplateAttributeCollection collection = (this.SelectFromLibrary(value as TemplateAttributeCollection) as TemplateAttributeCollection);
+            if (collection == null)
+            {
+                return value;
+            }
             if (context.PropertyDescriptor.PropertyType == typeof(TemplateAttribute) &&
                 collection.Templates.Length == 1)
             {
