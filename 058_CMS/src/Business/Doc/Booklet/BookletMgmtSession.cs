@@ -445,9 +445,12 @@ namespace CMS.Business.Doc.Booklet
                 {
                     // The archive copy is opened for read and write, but only the temp copy is
                     // saved, so the archived file keeps its tags.
-                    Document doc = new Document(new FileStream(sourceDocLocation, FileMode.Open, FileAccess.ReadWrite));
-                    AsposeWordHelper.Instance.ReplaceTags(doc, replacements);
-                    doc.Save(tempLocation);
+                    using (var sourceStream = new FileStream(sourceDocLocation, FileMode.Open, FileAccess.ReadWrite))
+                    {
+                        Document doc = new Document(sourceStream);
+                        AsposeWordHelper.Instance.ReplaceTags(doc, replacements);
+                        doc.Save(tempLocation);
+                    }
                 }
                 else
                     FileSystemLayer.FileCopy(sourceDocLocation, tempLocation);
