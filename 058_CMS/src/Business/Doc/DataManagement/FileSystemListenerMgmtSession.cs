@@ -289,8 +289,8 @@ namespace CMS.Business.Doc.DataManagement
                         // Delete out Doc File artifact
                         CMSLogger.Logger.DebugFormat("Purging: {0}", filename);
                         FileSystemListenerUtil.Delete(filename);
-                        // The temp copy is removed only on success. A failed consume leaves its
-                        // GUID folder in place.
+                        // The temp copy is removed here, and also when no listener consumes the
+                        // file.
                         DeleteProcessFile(processfilename);
                         RemoveRegistration(filename);
                     }
@@ -302,12 +302,14 @@ namespace CMS.Business.Doc.DataManagement
                 else
                 {
                     CMSLogger.Logger.DebugFormat("Cannot Consume: {0}", filename);
+                    DeleteProcessFile(processfilename);
                     SetRegistration(filename, RegistrationStatus.Error);
                 }
             }
             catch (Exception e)
             {
                 CMSLogger.Logger.Error(String.Format("Failed to Consume New file '{0}'", filename), e);
+                SetRegistration(filename, RegistrationStatus.Error);
             }
         }
 
@@ -363,15 +365,20 @@ namespace CMS.Business.Doc.DataManagement
                 // below then target a path that no longer exists, and they clear the old
                 // registration entry.
                 System.IO.File.Move(filename, newNameFullPath);
+                tempNewNameFullPath = newNameFullPath;
                 CMSLogger.Logger.DebugFormat("Purging: {0}", filename);
                 FileSystemListenerUtil.Delete(filename);
                 RemoveRegistration(filename);
-                tempNewNameFullPath = newNameFullPath;
             }
             catch
             {
-                version = version + 1;
-                tempNewNameFullPath = CreateFileIfExists(newNameFullPath, sourcedirectory, file, newFileLenght, extension, version, filename);
+                if (tempNewNameFullPath == string.Empty && System.IO.File.Exists(filename) && System.IO.File.Exists(newNameFullPath))
+                {
+                    version = version + 1;
+                    tempNewNameFullPath = CreateFileIfExists(newNameFullPath, sourcedirectory, file, newFileLenght, extension, version, filename);
+                }
+                else if (tempNewNameFullPath == string.Empty)
+                    tempNewNameFullPath = filename;
             }
             return tempNewNameFullPath;
         }
@@ -406,7 +413,7 @@ namespace CMS.Business.Doc.DataManagement
                 // including the copy, uses the shortened name.
                 filename = newNameFullPath;
                 //Set status as pending(to delete)
-                registration[filename] = status;
+                SetRegistration(filename, status);
                 fnewFilename = Path.Combine(ftempPath, FileSystemLayer.GetFileName(filename));
             }
 
