@@ -185,6 +185,8 @@ namespace CMS.Business.Doc
                 //  checking in before the other tries to commit a transaction, thus the checkin would succeed, but no physical
                 //  file is uploaded (which is error prone).
                 String lockKey = String.Intern(String.Format("{0}:{1}", DocumentModel.ID, documentInfo.ID));
+                int versionId;
+                IUserInfo userInfo;
                 lock (lockKey)
                 {
                     IDocumentInfo documentOld = GetDocument(documentInfo.ID);
@@ -196,7 +198,6 @@ namespace CMS.Business.Doc
                         CMSLogger.Logger.Warn(message);
                         throw new CMSException(message);
                     }
-                }
 
                 //File location
                 String uniqueName = ftContext.UniqueName;
@@ -227,7 +228,7 @@ namespace CMS.Business.Doc
                     documentInfo.Modified = DateTimeUtil.CurrentUtcTime;
                 }
 
-                IUserInfo userInfo = UserDataSession.Instance.FindByPrimaryKey(logonContext.UserId);
+                userInfo = UserDataSession.Instance.FindByPrimaryKey(logonContext.UserId);
                 if (userInfo == null)
                 {
                     CMSLogger.Logger.ErrorFormat("Checkin:Failed to get user for id {0}",logonContext.UserId);
@@ -249,7 +250,8 @@ namespace CMS.Business.Doc
                 //Upload document into document archive
                 DocumentArchiveAccessManager.Instance.Upload(documentInfo, SiteId, uniqueName, false);
 
-                int versionId = DocumentDataTierManager.Instance.Checkin(documentInfo);
+                versionId = DocumentDataTierManager.Instance.Checkin(documentInfo);
+                }
 
                 //allow hook to post process new document in the db after all attachment work and db updates are done
                 if (!DDHooksHelper.RunPostUpdateHooks(documentInfo, userInfo, typeof(IDDServerCrudHook)))
