@@ -342,8 +342,8 @@ namespace CMS.Business.Doc
                         // Page is zero-based here; a 2-page PDF accepts page 0 or 1.
                         if (converter.PageCount > page)
                         {
-                            converter.StartPage = page;
-                            converter.EndPage = page;
+                            converter.StartPage = page + 1;
+                            converter.EndPage = page + 1;
                             // The chosen page is rendered to TIFF at the final preview path.
                             converter.SaveAsTIFF(outputFilename);
                             success = true;
