@@ -64,7 +64,7 @@ namespace CMS.Business.Doc
         /// <returns>The numbered copy name.</returns>
         private static string AppendNumberedCopy(string docName)
         {
-            MatchCollection matches = Regex.Matches(docName, RE_NUMBERED_COPY);
+            MatchCollection matches = WindowsDocumentCopyNameGenerator._numberedCopyRegex.Matches(docName);
 
             // Takes the first numbered match; for "Doc - Copy (3).xls" the number 3 becomes 4.
             string docCopyString = matches[0].Value;
