@@ -60,8 +60,8 @@ namespace CMS.Business.Doc
                         System.IO.FileInfo commandFileInfo = new System.IO.FileInfo(filename);
 
                         // Collapses doubled backslashes into single ones in the path written to
-                        // the command file.
-                        string path = commandFileInfo.FullName.Replace("\\\\", "\\");
+                        // the command file, keeping the leading pair of a network share path.
+                        string path = (commandFileInfo.FullName.StartsWith("\\\\") ? "\\" : "") + commandFileInfo.FullName.Replace("\\\\", "\\");
                         CMSLogger.Logger.Info("Wordperfect using doc path... " + path);
 
                         stream.WriteLine(path);
@@ -86,12 +86,17 @@ namespace CMS.Business.Doc
                         CMSLogger.Logger.Error("Failed to start wordperfect replace CMSWpdReplaceTextApp.cmd");
                     }
 
-                    // Waits at most 20 seconds; reading ExitCode while the process is still
-                    // running throws and is caught below.
+                    // Waits at most 20 seconds; a process still running then is stopped.
                     bool processExit = wordperfectConvert.WaitForExit(20000);
+                    if (!processExit)
+                    {
+                        wordperfectConvert.Kill();
+                        wordperfectConvert.WaitForExit();
+                    }
 
                     CMSLogger.Logger.InfoFormat("Wordperfect replace CMSWpdReplaceTextApp.cmd exited with code {0} and status {1}", 
                                                         wordperfectConvert.ExitCode, processExit);
+                    wordperfectConvert.Dispose();
                 }
                 catch (Exception error)
                 {
@@ -171,8 +176,12 @@ namespace CMS.Business.Doc
 
                     wordperfectConvert.StartInfo.Arguments = string.Format("\"{0}\"", commandFile);
                     wordperfectConvert.Start();
-                    // Waits with no timeout, so a hung converter blocks this call.
-                    wordperfectConvert.WaitForExit();
+                    // Waits at most 20 seconds, then stops a hung converter.
+                    if (!wordperfectConvert.WaitForExit(20000))
+                    {
+                        wordperfectConvert.Kill();
+                        wordperfectConvert.WaitForExit();
+                    }
 
                     // A missing output file is treated as empty text rather than an error.
                     if (!FileSystemLayer.FileExists(outputFile))
