@@ -145,6 +145,18 @@ namespace Program.Tests
             Assert.Empty(XMLSchemaDatabaseManager.SchemaStatements(model, new List<string> { "id", "number", "mobile" }));
         }
 
+        [Fact]
+        public void AFormattedReferenceColumnIsTextWhetherItsTableIsCreatedOrAltered()
+        {
+            var model = new DataDrivenModel("oe.deed");
+            model.SqlName = "dd_deed";
+            var reference = Attribute("Deed Ref", "deedref", "AutoRefString", "30");
+            var factory = new AutoRefStringSqlTypeFactory();
+
+            Assert.Equal("alter table [dd_deed] add [deedref] [NVarChar] (30) not null default('')", factory.ToUpdateString(model, reference));
+            Assert.Equal(" [deedref] [NVarChar] (30) not null default('')", factory.ToCreateString(reference));
+        }
+
         const string CaseSchema = @"<?xml version=""1.0"" encoding=""utf-8""?>
 <ddmodels>
   <ddmodel name=""Conveyancing"" id=""oe.conveyancing"">
