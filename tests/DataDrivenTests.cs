@@ -157,6 +157,18 @@ namespace Program.Tests
             Assert.Equal(" [deedref] [NVarChar] (30) not null default('')", factory.ToCreateString(reference));
         }
 
+        [Fact]
+        public void AnAttributeSavedAgainUnderItsNameReplacesTheOldOneInTheModelsList()
+        {
+            var model = new DataDrivenModel("oe.phone");
+            model.ModelName = "Phone";
+            model.AddAttributeModel(Attribute("Number", "number", "String", "50"));
+            Assert.Equal("number", Assert.Single(model.AttributeModels).SqlName);
+
+            model.AddAttributeModel(Attribute("Number", "phonenumber", "String", "50"), true);
+            Assert.Equal("phonenumber", Assert.Single(model.AttributeModels).SqlName);
+        }
+
         const string CaseSchema = @"<?xml version=""1.0"" encoding=""utf-8""?>
 <ddmodels>
   <ddmodel name=""Conveyancing"" id=""oe.conveyancing"">
