@@ -232,15 +232,13 @@ namespace CMS.Business.Workflow
                             false,
                             date,
                             typeof(DateTime)));
-                        // The "DayOfWeek" name holds the day of the month here, e.g. 7 for the
-                        // 7th.
                         textReplacements.Add(new TextReplacement(
                             info,
                             string.Empty,
                             $"{variable}DayOfWeek",
-                            Convert.ToString(date.Day),
+                            Convert.ToString((int)date.DayOfWeek),
                             false,
-                            date.Day,
+                            (int)date.DayOfWeek,
                             typeof(int)));
                         textReplacements.Add(new TextReplacement(
                             info,
