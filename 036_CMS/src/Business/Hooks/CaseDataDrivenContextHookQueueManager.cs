@@ -51,7 +51,7 @@ namespace CMS.Business.Hooks {
         /// ctor
         private CaseDataDrivenContextHookQueueManager() {
             // The setting is read once here to decide whether a worker thread exists. Create,
-            // Update and Delete read it again on each call to decide whether to queue.
+            // Update and Delete queue only while that thread runs.
             if (!CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT)) {
                 return;
             }
@@ -71,7 +71,7 @@ namespace CMS.Business.Hooks {
 
         /// operations
         public bool Create(IDataDrivenInfo info, CMS.Business.User.IUserInfo userInfo, string context) {
-            if (!CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT)) {
+            if (!processQueue) {
                 _Create(info, userInfo, context);
             }
             else {
@@ -90,7 +90,7 @@ namespace CMS.Business.Hooks {
         }
 
         public bool Update(IDataDrivenInfo info, CMS.Business.User.IUserInfo userInfo, string context) {
-            if (!CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT)) {
+            if (!processQueue) {
                 _Update(info, userInfo, context);
             }
             else {
@@ -111,7 +111,7 @@ namespace CMS.Business.Hooks {
         }
 
         public bool Delete(IDataDrivenInfo info, CMS.Business.User.IUserInfo userInfo) {
-            if (!CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT)) {
+            if (!processQueue) {
                 CaseDataDrivenContextHookQueueManager.Instance._Delete(info, userInfo);
             }
             else {
