@@ -89,7 +89,7 @@ namespace CMS.Business.Hooks {
         }
 
         public bool Update(IDataDrivenInfo ancestor, IDataDrivenInfo info, string context, string decorator, CMS.Business.User.IUserInfo userInfo) {
-            if (!CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT)) {
+            if (!processQueue) {
                 _Update(ancestor, info, context, decorator, userInfo);
             }
             else {
@@ -109,7 +109,7 @@ namespace CMS.Business.Hooks {
         }
 
         public bool Delete(IDataDrivenInfo ancestor, IDataDrivenInfo info, string context, string decorator, CMS.Business.User.IUserInfo userInfo) {
-            if (!CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT)) {
+            if (!processQueue) {
                 _Delete(ancestor, info, context, decorator, userInfo);
             }
             else {
