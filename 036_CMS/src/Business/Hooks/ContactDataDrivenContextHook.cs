@@ -184,7 +184,7 @@ namespace CMS.Business.Hooks
 
         public bool Update(IDataDrivenInfo info, IUserInfo userInfo, List<string> oldBusinessTypes)
         {
-            if (!CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT))
+            if (!processQueue)
             {
                 _Update(info, userInfo, oldBusinessTypes);
             }
@@ -452,7 +452,7 @@ namespace CMS.Business.Hooks
 
         public bool Delete(IDataDrivenInfo info, IUserInfo userInfo)
         {
-            if (!CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT))
+            if (!processQueue)
             {
                 _Delete(info, userInfo);
             }
