@@ -126,6 +126,13 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ANoteLongerThanFourThousandCharactersIsSentWhole()
+        {
+            var note = Attribute("Note", "note", "String", "5000");
+            Assert.Equal(-1, new StringSqlTypeFactory().ToSqlParameter(Value(note, new string('x', 4500))).Size);
+        }
+
+        [Fact]
         public void AModelsTableIsCreatedWholeOrGetsOnlyTheColumnsItLacks()
         {
             var model = new DataDrivenModel("oe.phone");
