@@ -133,6 +133,12 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ADecimalWithNoSizeGetsTheColumnOfItsParametersDefaultPrecision()
+        {
+            Assert.Equal(" [fee] decimal (12, 0) not null default(0)", new DecimalSqlTypeFactory().ToCreateString(Attribute("Fee", "fee", "Decimal")));
+        }
+
+        [Fact]
         public void AModelsTableIsCreatedWholeOrGetsOnlyTheColumnsItLacks()
         {
             var model = new DataDrivenModel("oe.phone");
