@@ -81,7 +81,7 @@ namespace CMS.Business.DataDriven
 					// Collects quoted names that start with the attribute name, so a quoted
 					// variant such as 'Name suffix' is resolved as a separate attribute too.
 					Regex expression = new Regex(
-						string.Format("[{0}]{1}[^']*[{0}]", SINGLEQUOTESTRING, attribute.Name),
+						string.Format("[{0}]{1}[^']*[{0}]", SINGLEQUOTESTRING, Regex.Escape(attribute.Name)),
 						regexOptions, CMSConfigurationSettings.RegexTimeout);
 					foreach (Match m in expression.Matches(formatString))
 					{
@@ -220,8 +220,8 @@ namespace CMS.Business.DataDriven
 				foreach (string keyword in keywords.Keys)
 				{
 					RegexOptions regexOptions = RegexOptions.IgnoreCase | RegexOptions.Singleline;
-					Regex newReg = new Regex(string.Format(expression, keyword), regexOptions, CMSConfigurationSettings.RegexTimeout);
-					formatString = newReg.Replace(formatString, keywords[keyword]);
+					Regex newReg = new Regex(string.Format(expression, Regex.Escape(keyword)), regexOptions, CMSConfigurationSettings.RegexTimeout);
+					formatString = newReg.Replace(formatString, keywords[keyword].Replace("$", "$$"));
 				}
 
 				// Lets do some post calculation time conversions e.g CurrentDate + 2:d (2 days)
