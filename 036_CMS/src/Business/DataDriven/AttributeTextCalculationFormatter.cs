@@ -48,7 +48,7 @@ namespace CMS.Business.DataDriven
                     if (String.IsNullOrEmpty(a.Name))
                         continue;
                     // Check for instances where there are multiple attributes with the name in the formula
-					Regex regex = new Regex(string.Format("[{0}]{1}[^']*[{0}]", AttributeCalculationFormatter.SINGLEQUOTESTRING, a.Name), RegexOptions.IgnoreCase, CMS.Config.CMSConfigurationSettings.RegexTimeout);
+					Regex regex = new Regex(string.Format("[{0}]{1}[^']*[{0}]", AttributeCalculationFormatter.SINGLEQUOTESTRING, Regex.Escape(a.Name)), RegexOptions.IgnoreCase, CMS.Config.CMSConfigurationSettings.RegexTimeout);
                     List<string> attrNames = new List<string>() { a.Name };
                     foreach (Match match in regex.Matches(formula))
                     {
