@@ -68,7 +68,7 @@ namespace CMS.Business.DataDriven
 				{
 					if (String.IsNullOrEmpty(a.Name))
 						continue;
-                    Regex regex = new Regex(string.Format("[{0}]{1}[^']*[{0}]", AttributeCalculationFormatter.SINGLEQUOTESTRING, a.Name), RegexOptions.IgnoreCase, CMSConfigurationSettings.RegexTimeout);
+                    Regex regex = new Regex(string.Format("[{0}]{1}[^']*[{0}]", AttributeCalculationFormatter.SINGLEQUOTESTRING, Regex.Escape(a.Name)), RegexOptions.IgnoreCase, CMSConfigurationSettings.RegexTimeout);
                     List<string> attrNames = new List<string>() { a.Name };
                     foreach (Match match in regex.Matches(formula))
                     {
