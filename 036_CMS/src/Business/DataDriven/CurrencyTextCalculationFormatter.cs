@@ -58,7 +58,7 @@ namespace CMS.Business.DataDriven
 				}
 				foreach (string key in replaceVariables.Keys)
 				{
-					formula = (new Regex(string.Format(expression, key),RegexOptions.IgnoreCase | RegexOptions.Singleline, CMS.Config.CMSConfigurationSettings.RegexTimeout)).Replace(formula, replaceVariables[key]);
+					formula = (new Regex(string.Format(expression, Regex.Escape(key)),RegexOptions.IgnoreCase | RegexOptions.Singleline, CMS.Config.CMSConfigurationSettings.RegexTimeout)).Replace(formula, replaceVariables[key].Replace("$", "$$"));
 				}
 				// Get text version
 				return string.IsNullOrEmpty(formula) ? string.Empty : (new CMS.Business.DataDriven.Formatter.CurrencyTextTagFormatter()).SpellCurrency(formula, whole, fraction, " ", false);
