@@ -57,7 +57,7 @@ namespace CMS.Business.DataDriven
                     }
 				}
 				foreach (string key in replaceVariables.Keys)
-					formula = (new Regex(string.Format(expression, key), RegexOptions.IgnoreCase | RegexOptions.Singleline, CMS.Config.CMSConfigurationSettings.RegexTimeout)).Replace(formula, replaceVariables[key]);
+					formula = (new Regex(string.Format(expression, Regex.Escape(key)), RegexOptions.IgnoreCase | RegexOptions.Singleline, CMS.Config.CMSConfigurationSettings.RegexTimeout)).Replace(formula, replaceVariables[key].Replace("$", "$$"));
 				// convert to ordinal text
 				string result = string.IsNullOrEmpty(formula) ? string.Empty : (new CMS.Business.DataDriven.Formatter.CurrencyTextTagFormatter()).SpellOrdinal(formula, true, true);
 				// A result of "zero" counts as no number. The first letter is capitalised and the
