@@ -197,7 +197,7 @@ namespace CMS.Business.DataDriven
                             RegexOptions options = RegexOptions.IgnoreCase | RegexOptions.Singleline;
                             // Only names wrapped in quotes are substituted here; a bare name stays
                             // unchanged in the condition text.
-                            calculation = new Regex(string.Format(expression, attributeKeyString), options, CMSConfigurationSettings.RegexTimeout).Replace(calculation, attributeStrings[attributeKeyString]);
+                            calculation = new Regex(string.Format(expression, Regex.Escape(attributeKeyString)), options, CMSConfigurationSettings.RegexTimeout).Replace(calculation, attributeStrings[attributeKeyString].Replace("$", "$$"));
                         }
 
                         if (CalculationEngine.Instance.CalculateBoolean(calculation))
@@ -320,10 +320,10 @@ namespace CMS.Business.DataDriven
                             foreach (string attributeKeyString in ddInfoAttribute.Value.Keys)
                             {
                                 RegexOptions options = RegexOptions.IgnoreCase | RegexOptions.Singleline;
-                                calculation = new Regex(string.Format(expression, attributeKeyString), options, CMSConfigurationSettings.RegexTimeout)
+                                calculation = new Regex(string.Format(expression, Regex.Escape(attributeKeyString)), options, CMSConfigurationSettings.RegexTimeout)
                                                 .Replace(calculation, string.Format("\"{0}\"", (ddInfoAttribute.Value[attributeKeyString] == null ? string.Empty :
                                                                                                 ((!(ddInfoAttribute.Value[attributeKeyString] is DateTime)) ? CalculationEngine.Prepare(ddInfoAttribute.Value[attributeKeyString].ToString()) :
-                                                                                                        ToCalculationString((DateTime)ddInfoAttribute.Value[attributeKeyString])))));
+                                                                                                        ToCalculationString((DateTime)ddInfoAttribute.Value[attributeKeyString])))).Replace("$", "$$"));
                             }
 
                             // The contains check keeps each child index in matches at most once.
@@ -398,10 +398,9 @@ namespace CMS.Business.DataDriven
                             options |= RegexOptions.Singleline;
                             // The quoted form is replaced first so its quotes go with it; the
                             // second pass then catches the same key written without quotes. The
-                            // key is used as a regex pattern, so the "." in it matches any
-                            // character.
-                            formula = new Regex(string.Format(expression, key), options, CMSConfigurationSettings.RegexTimeout).Replace(formula, calculationString);
-                            formula = new Regex(key, options, CMSConfigurationSettings.RegexTimeout).Replace(formula, calculationString);
+                            // key is escaped, so it matches literally.
+                            formula = new Regex(string.Format(expression, Regex.Escape(key)), options, CMSConfigurationSettings.RegexTimeout).Replace(formula, calculationString.Replace("$", "$$"));
+                            formula = new Regex(Regex.Escape(key), options, CMSConfigurationSettings.RegexTimeout).Replace(formula, calculationString.Replace("$", "$$"));
                             replaced = true;
                         }
                     } // for each table attributes
