@@ -97,7 +97,7 @@ namespace CMS.Business.DataDriven
                         Regex regex = new Regex(
                             string.Format(
                                 "[{0}]{1}[^']*[{0}]",
-                                AttributeCalculationFormatter.SINGLEQUOTESTRING, iAttribute.Name)
+                                AttributeCalculationFormatter.SINGLEQUOTESTRING, Regex.Escape(iAttribute.Name))
                             , RegexOptions.IgnoreCase, CMSConfigurationSettings.RegexTimeout);
                      
                         var isRoleName = new List<string> { iAttribute.Name };
