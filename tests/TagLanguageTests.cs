@@ -126,6 +126,17 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ADamagedTemplateIsLeftInPlace()
+        {
+            string file = Template("Dear <ClientName>,");
+            byte[] whole = File.ReadAllBytes(file);
+            File.WriteAllBytes(file, whole.Take(whole.Length / 2).ToArray());
+
+            Assert.Empty(Interpret(Document(file), file));
+            Assert.True(File.Exists(file));
+        }
+
+        [Fact]
         public void AssemblyPutsTheValuesInTheTemplateFormattedAndTheDecidedBranchOfAnIf()
         {
             string file = Template("Dear <ClientName format[upper]>,", "Your matter is <IF 'Status' = \"Open\" ? active : closed>.");
