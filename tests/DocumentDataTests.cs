@@ -145,5 +145,17 @@ namespace Program.Tests
             Assert.Empty(builder.Errors);
             Assert.Equal(3, new Aspose.Pdf.Document(bundle).Pages.Count);
         }
+
+        [Fact]
+        public void APdfBundleWithATableOfContentsOfNoStyleIsSaved()
+        {
+            var builder = new PdfBundleBuilder();
+            builder.Config = new BookletConfig { TableOfContents = true, PageNumbers = false, Introduction = false, Appendix = false };
+            builder.AddDocument(Pdf(2), "first.pdf", 1);
+            string bundle = Path.Combine(Root, "toc.pdf");
+            builder.Save(bundle);
+
+            Assert.True(System.IO.File.Exists(bundle));
+        }
     }
 }
