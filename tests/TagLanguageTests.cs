@@ -157,6 +157,21 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void AForeachRangeListedAsItemsKeepsEachListedItem()
+        {
+            var collection = new Dictionary<InfoLite, TextReplacementObject>();
+            for (int id = 1; id <= 5; id++)
+            {
+                InfoLite party = InfoLite.Instance(id, "oe.party", "Party " + id);
+                collection[party] = new TextReplacementObject(party);
+            }
+
+            var ranged = ForeachTagHelper.GetCollectionRange("1,3,5", new List<string> { "Party" }, collection);
+
+            Assert.Equal(new[] { 1, 3, 5 }, ranged.Keys.Select(k => k.infoId).ToArray());
+        }
+
+        [Fact]
         public void ReplacementsAreTrimmedToTheTagsATemplateUsesWithTheOrdinals()
         {
             var replacements = new TextReplacementObject(InfoLite.Instance(5, "oe.case", "M-42"));
