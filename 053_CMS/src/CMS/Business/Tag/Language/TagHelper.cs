@@ -840,7 +840,8 @@ namespace CMS.Business.Tag.Language
         {
             if(DocumentReplacements == null)
             {
-                DocumentReplacements = new List<string>();
+                // Filled before it is published, so another thread never sees a partial list.
+                var replacements = new List<string>();
                 var attributes = EntityUtil.GetAttributesByProperty("replacement", DDMdlCache.Instance.GetModel(KnownDataDrivenEntities.DOCUMENT).MakeInstance(false), "");
                 foreach (var attribute in attributes)
                 {
@@ -849,12 +850,13 @@ namespace CMS.Business.Tag.Language
                         // Names are given a "Document" prefix unless they already start with it
                         // and are longer than eight characters.
                         var name2 = (name.StartsWith("Document") && name.Length > 8) ? name : string.Format("Document{0}", name);
-                        if (!DocumentReplacements.Contains(name2))
+                        if (!replacements.Contains(name2))
                         {
-                            DocumentReplacements.Add(name2);
+                            replacements.Add(name2);
                         }
                     }
                 }
+                DocumentReplacements = replacements;
             }
 
             var combined = new List<ITag>();
