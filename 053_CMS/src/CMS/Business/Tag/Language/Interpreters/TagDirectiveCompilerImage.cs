@@ -137,6 +137,7 @@ namespace CMS.Business.Tag.Language.Interpreters
             else if (args.MatchNode.Range.Text.IndexOf(args.Match.Value, StringComparison.CurrentCultureIgnoreCase) == -1)
             {
                 Node node = args.MatchNode;
+                int deleteStart = deletenodes.Count;
                 StringBuilder collected = new StringBuilder();
                 // Walks forward collecting run text until ShouldLoop finds the tag text or a
                 // complete opening and closing pair. Runs after the match node are queued for
@@ -163,9 +164,15 @@ namespace CMS.Business.Tag.Language.Interpreters
                 string text = collected.ToString();
                 count = text.Length;
                 int vCount = args.Match.Length;
-                // If the tag text is still missing, startIndex is -1 and the Substring calls below
-                // would throw.
+                // If the tag text is still missing, the collected runs are kept as they are and
+                // this match is skipped.
                 int startIndex = text.IndexOf(args.Match.Value);
+                if (startIndex == -1)
+                {
+                    deletenodes.RemoveRange(deleteStart, deletenodes.Count - deleteStart);
+                    action = ReplaceAction.Skip;
+                    return true;
+                }
                 string prepad = startIndex != 0 ? text.Substring(0, startIndex) : string.Empty;
                 string postpad = (startIndex + vCount) == count ? string.Empty : text.Substring(startIndex + vCount, count - (startIndex + vCount));
 
