@@ -174,12 +174,12 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 			else
 			{
 				// Year-to-date starts on the financial-year start day in the end date's year,
-				// moved back a year unless that day falls strictly before the end date. With a 1
-				// April start and an end date of 15 May 2023 the range is 1 April 2023 to 15 May
-				// 2023; with an end date of 10 February 2023, or 1 April 2023 itself, it starts on
-				// 1 April 2022. Both ends are local midnight.
+				// moved back a year when that day falls after the end date. With a 1 April start
+				// and an end date of 15 May 2023, or 1 April 2023 itself, it starts on 1 April
+				// 2023; with an end date of 10 February 2023 it starts on 1 April 2022. Both ends
+				// are local midnight.
 				var startDate = new DateTime(activityMaxDateEdit.DateTime.Year, config.FinancialYearStart.Month, config.FinancialYearStart.Day, 0, 0, 0, DateTimeKind.Local);
-				startDate = startDate < activityMaxDateEdit.DateTime.Date ? startDate : startDate.AddYears(-1);
+				startDate = startDate <= activityMaxDateEdit.DateTime.Date ? startDate : startDate.AddYears(-1);
 
 				dateRange = new Range<DateTime>(
 					startDate,
