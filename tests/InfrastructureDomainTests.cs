@@ -116,6 +116,29 @@ namespace Program.Tests
             Assert.False(new AccountingGeneralPermission { CanViewFinancials = true, CanViewTrustLedger = true }.IsGranted(principal));
         }
 
+        [Fact]
+        public void APermissionIsGrantedOnlyThroughTheCheckedPrincipalsOwnRights()
+        {
+            var permission = new BDPrincipalPermission("P:Reports.View");
+            var admin = new BDPrincipal(new BDIdentity(new User { UserName = BDIdentity.DefaultAdminUserName }, null, new LANBEREX.Infrastructure.Interface.PermissionStore()), new BDSecurityToken(Guid.NewGuid()));
+            var clerk = new BDPrincipal(new BDIdentity(), new BDSecurityToken(Guid.NewGuid()));
+            var saved = System.Threading.Thread.CurrentPrincipal;
+            try
+            {
+                System.Threading.Thread.CurrentPrincipal = admin;
+                Assert.True(permission.IsGranted());
+                Assert.False(permission.IsGranted(clerk));
+
+                System.Threading.Thread.CurrentPrincipal = clerk;
+                permission.PermitOnly();
+                Assert.False(permission.IsGranted());
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentPrincipal = saved;
+            }
+        }
+
         private static XDocument CurrentModel()
         {
             using (var context = new EvlaLinDataContext(ConnectionString, true))
