@@ -335,9 +335,7 @@ namespace CMS.DueDiligence.Ui.Forms
             form.StartPosition = FormStartPosition.CenterScreen;
             form.AcceptText = "OK";
             if (form.ShowDialog() == DialogResult.Cancel) { return; }
-            // IsDirty is overwritten here, not combined with its previous value, so an unchanged
-            // OK clears any earlier dirty state.
-            IsDirty = !Object.Equals(sofInfo, form.DataDrivenInfo);
+            IsDirty = IsDirty || !Object.Equals(sofInfo, form.DataDrivenInfo);
 
             // The collection is replaced by one that holds only the edited entry and keeps the
             // original FKId.
@@ -387,7 +385,7 @@ namespace CMS.DueDiligence.Ui.Forms
             form.StartPosition = FormStartPosition.CenterScreen;
             form.AcceptText = "OK";
             if (form.ShowDialog() == DialogResult.Cancel) { return; }
-            IsDirty = !Object.Equals(sowInfo, form.DataDrivenInfo);
+            IsDirty = IsDirty || !Object.Equals(sowInfo, form.DataDrivenInfo);
 
             info.SourceOfWealthInfoDetails = new OneToManyCollection(fkID) { form.DataDrivenInfo };
            
@@ -436,7 +434,7 @@ namespace CMS.DueDiligence.Ui.Forms
             form.StartPosition = FormStartPosition.CenterScreen;
             form.AcceptText = "OK";
             if (form.ShowDialog() == DialogResult.Cancel) { return; }
-            IsDirty = !Object.Equals(pepInfo, form.DataDrivenInfo);
+            IsDirty = IsDirty || !Object.Equals(pepInfo, form.DataDrivenInfo);
 
             info.PEPDetails = new OneToManyCollection(fkID) { form.DataDrivenInfo };
             // Copies back the chain that was set before the dialog, so the stored entry keeps the
