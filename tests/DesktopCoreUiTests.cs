@@ -251,6 +251,40 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ABundleTreeSortsASectionsDocumentsByNameAscending()
+        {
+            var pleadings = Content(BookletContentType.Section, 1, "Pleadings", 1, -1);
+            var witness = Content(BookletContentType.Document, 2, "Witness statement", 2, 11);
+            var claim = Content(BookletContentType.Document, 3, "Claim", 2, 12);
+            var affidavit = Content(BookletContentType.Document, 4, "Affidavit", 2, 13);
+            var contents = new List<IBookletContent> { pleadings, witness, claim, affidavit };
+            object booklets = Answering<IBookletMgmtSession>.Install(typeof(BookletMgmtSessionSingleton), "_instance",
+                (method, args) => method == "GetBookletContent" ? contents : null);
+            object documents = Answering<IDocumentMgmtSession>.Install(typeof(DocumentMgmtSessionSingleton), "_masterInstance",
+                (method, args) => new DocumentInfo(new DataDrivenDocumentDescriptor().MakeModel(KnownDataDrivenEntities.DOCUMENT), null) { ID = (int)args[0], Name = args[0] + ".docx" });
+
+            var tabs = new BookletTabControl { Dock = DockStyle.Fill };
+            try
+            {
+                tabs.Initialise(Case(3), new List<IBooklet> { new BookletImpl { ID = 7, Name = "Trial Bundle", InfoId = 3 } });
+                using (var form = new Form())
+                {
+                    form.Controls.Add(tabs);
+                    form.Show();
+                    Application.DoEvents();
+                    var bundle = Find<BundleTreeControl>(form);
+                    bundle.Controller.ReorderSection(new List<IBookletContent> { pleadings }, BookletSortAttribute.Name, true);
+                    Assert.Equal(new[] { pleadings, affidavit, claim, witness }, Find<BundleTreeList>(bundle).Contents);
+                }
+            }
+            finally
+            {
+                Answering<IBookletMgmtSession>.Install(typeof(BookletMgmtSessionSingleton), "_instance", null, booklets);
+                Answering<IDocumentMgmtSession>.Install(typeof(DocumentMgmtSessionSingleton), "_masterInstance", null, documents);
+            }
+        }
+
+        [Fact]
         public void AWorkareaPurgeDeletesOldReadOnlyCopiesAndTheFoldersItEmpties()
         {
             string root = Path.Combine(Path.GetTempPath(), "workarea-" + Guid.NewGuid().ToString("N"));
