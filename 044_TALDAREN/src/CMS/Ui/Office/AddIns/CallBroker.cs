@@ -295,9 +295,8 @@ namespace CMS.Ui.Office.AddIns
             }
         }
         /// <summary>
-        /// Nothing is read back from this call and its channel is never closed, so it is left for
-        /// the garbage collector; the AddinCostObject goes as the typed object, not through
-        /// BridgeUtil.
+        /// Nothing is read back from this call and its channel is closed after it; the
+        /// AddinCostObject goes as the typed object, not through BridgeUtil.
         /// </summary>
         public void NewTimeEntry(ValvaTor.AddinCostObject properties)
         {
@@ -306,7 +305,14 @@ namespace CMS.Ui.Office.AddIns
 
             var channel = ChannelFactory<IOfficeOutlookBridgeActual>.CreateChannel(NewNamedPipe, endpoint);
 
-            channel.NewTimeEntry(properties);
+            try
+            {
+                channel.NewTimeEntry(properties);
+            }
+            finally
+            {
+                try { ((IClientChannel)channel).Close(); } catch { }
+            }
         }
 
         /// <summary>
@@ -670,8 +676,8 @@ namespace CMS.Ui.Office.AddIns
             }
         }
         /// <summary>
-        /// As with the Outlook version, there is no reply to decode and the channel is never
-        /// closed.
+        /// As with the Outlook version, there is no reply to decode and the channel is closed
+        /// after the call.
         /// </summary>
         public void NewTimeEntry(ValvaTor.AddinCostObject properties)
         {
@@ -681,7 +687,14 @@ namespace CMS.Ui.Office.AddIns
             var channel = ChannelFactory<IOfficeWordBridgeActual>.CreateChannel(NewNamedPipe, endpoint);
 
             ((IClientChannel)channel).OperationTimeout = new System.TimeSpan(0, 5, 0, 0, 0);
-            channel.NewTimeEntry(properties);
+            try
+            {
+                channel.NewTimeEntry(properties);
+            }
+            finally
+            {
+                try { ((IClientChannel)channel).Close(); } catch { }
+            }
         }
 
         /// <summary>
