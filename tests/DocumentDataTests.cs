@@ -93,6 +93,17 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void AnOverwriteFromAnotherSiteKeepsTheArchivedVersion()
+        {
+            IDocumentArchiveTier tier = DocumentArchiveAccessManager.Instance;
+            IDocumentInfo document = Document(15, 1, 1);
+            tier.Upload(document, 1, File("kept"));
+
+            tier.Upload(document, 2, File("elsewhere"), true);
+            Assert.Equal("kept", System.IO.File.ReadAllText(tier.Fetch(document)));
+        }
+
+        [Fact]
         public void TheLibraryDescriptorMakesLibraryModelsAndRefusesOthers()
         {
             var descriptor = new DataDrivenDocumentLibraryDescriptor();
