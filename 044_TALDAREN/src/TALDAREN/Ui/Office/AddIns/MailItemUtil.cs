@@ -837,8 +837,8 @@ namespace CMS.Ui.Office.AddIns
             
             // adding the diff to the padding so we'll have enough space for completely correct
             var newName = new StringBuilder();
-            // When the stem is shorter than the overflow plus 2, Substring throws.
-            newName.Append(documentName.Substring(0, Path.GetFileNameWithoutExtension(documentName).Length - diff - paddingSize));
+            // When the stem is shorter than the overflow plus 2, the stem is dropped entirely.
+            newName.Append(documentName.Substring(0, Math.Max(0, Path.GetFileNameWithoutExtension(documentName).Length - diff - paddingSize)));
             newName.Append("..");
             newName.Append(Path.GetExtension(documentName));
 
