@@ -219,10 +219,10 @@ namespace CMS.Document.Ui
                     // still returned.
                     if ( pdfConverter.PageCount > 0 )
                     {
-                        // StartPage and EndPage are both 0, so only one page is rendered into the
-                        // preview.
-                        pdfConverter.StartPage = 0;
-                        pdfConverter.EndPage = 0;
+                        // StartPage and EndPage are both 1 (the converter counts pages from one), so
+                        // only the first page is rendered into the preview.
+                        pdfConverter.StartPage = 1;
+                        pdfConverter.EndPage = 1;
                         pdfConverter.SaveAsTIFF( temp );
                     }
                     pdfConverter.Close();
@@ -255,8 +255,8 @@ namespace CMS.Document.Ui
                     pdfConverter.BindPdf( scanInfo.Extract );
                     if ( pdfConverter.PageCount > 0 )
                     {
-                        pdfConverter.StartPage = 0;
-                        pdfConverter.EndPage = 0;
+                        pdfConverter.StartPage = 1;
+                        pdfConverter.EndPage = 1;
                         pdfConverter.SaveAsTIFF( temp );
                     }
                     pdfConverter.Close();
