@@ -665,9 +665,9 @@ namespace CMS.Business.DataDriven
 			{
 				if (this.updating && this.dirty)
 				{
-					// Flags are cleared before the formatters run, so values they set go straight
-					// through HandleDataDrivenAttributeChanged.
-					this.updating = this.dbUpdating = this.dirty = false;
+					// The dirty and updating flags are cleared before the formatters run, so values they
+					// set go straight through HandleDataDrivenAttributeChanged.
+					this.updating = this.dirty = false;
 					if(runFormatters)
 					{
 						RunFormatters(this.changedAttributes);
