@@ -1978,7 +1978,7 @@ namespace CMS.Business.Tag
                 }
                 try
                 {
-                    return SpellCurrency(Convert.ToString(attribute.Value), whole, fraction);
+                    return SpellCurrency(Convert.ToString(attribute.Value, System.Globalization.CultureInfo.InvariantCulture), whole, fraction);
                 }
                 catch (Exception)
                 {
