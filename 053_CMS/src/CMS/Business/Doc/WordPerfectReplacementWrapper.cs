@@ -79,9 +79,14 @@ namespace CMS.Business.Doc
                         CMSLogger.Logger.Error("Failed to start wordperfect replace CMSWpdReplaceTextApp.cmd");
                     }
 
-                    // Waits up to 20 seconds; reading ExitCode on a process that has not exited
-                    // throws, and that exception is caught and logged below.
+                    // Waits up to 20 seconds; a script still running then is stopped before its
+                    // instruction file is deleted, and the failure is logged and thrown below.
                     bool exited = cMSWorddocUpdatProcess.WaitForExit(20000);
+                    if (!exited)
+                    {
+                        cMSWorddocUpdatProcess.Kill();
+                        throw new TimeoutException("Wordperfect replace CMSWpdReplaceTextApp.cmd did not finish in 20 seconds");
+                    }
 
                     // record status, exit code, etc in the log
                     CMSLogger.Logger.InfoFormat("Wordperfect replace CMSWpdReplaceTextApp.cmd exited with code {0} and status {1}", cMSWorddocUpdatProcess.ExitCode, exited);
