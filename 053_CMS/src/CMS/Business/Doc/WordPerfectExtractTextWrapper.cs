@@ -53,8 +53,12 @@ namespace CMS.Business.Doc
 
                     conversionProcess.Start();
 
-                    // Waits with no timeout, so a script that hangs blocks this call indefinitely.
-                    conversionProcess.WaitForExit();
+                    // Waits at most 20 seconds, then stops a hung script.
+                    if (!conversionProcess.WaitForExit(20000))
+                    {
+                        conversionProcess.Kill();
+                        conversionProcess.WaitForExit();
+                    }
 
                     // A missing output file means the conversion failed; empty text is returned,
                     // as it is on any exception.
