@@ -867,7 +867,7 @@ namespace CMS.Business.Booklet
                 DateTime value = (DateTime)attribute.Value;
                 // For DateTime values, the date parts are added as separate fields as well as the
                 // display value below.
-                substitutes[$"<{(tag.StartsWith("Document") ? string.Empty : "Document")}{tag}DayOfWeek>"] = Convert.ToString(value.Day);
+                substitutes[$"<{(tag.StartsWith("Document") ? string.Empty : "Document")}{tag}DayOfWeek>"] = Convert.ToString((int)value.DayOfWeek);
                 substitutes[$"<{(tag.StartsWith("Document") ? string.Empty : "Document")}{tag}MonthOfYear>"] = Convert.ToString(value.Month);
                 substitutes[$"<{(tag.StartsWith("Document") ? string.Empty : "Document")}{tag}Time>"] = value.ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.ShortTimePattern));
                 substitutes[$"<{(tag.StartsWith("Document") ? string.Empty : "Document")}{tag}Day>"] = value.ToString("dddd");
