@@ -276,11 +276,11 @@ namespace CMS.Data.Doc
                         cmd.Connection.Close();                        
 
                         // The root cache is updated only once the lookup caches have been loaded.
-                        // folderToRootFolderCache itself gets no entry for the new root, so
-                        // GetRootFolder returns null for it until the caches are loaded again.
+                        // folderToRootFolderCache maps the new root to itself.
                         if (rootFolder && folderToRootFolderCache != null)
                         {
                             rootFolderCache[folderInfo.ID] = folderInfo;
+                            folderToRootFolderCache[folderInfo.ID] = folderInfo;
                         }
                     }
                 }
@@ -347,6 +347,7 @@ namespace CMS.Data.Doc
                             if (folderToRootFolderCache != null)
                             {
                                 rootFolderCache[f.ID] = f;
+                                folderToRootFolderCache[f.ID] = f;
                             }
                         }
 
@@ -367,10 +368,22 @@ namespace CMS.Data.Doc
 
                             if (folderToRootFolderCache != null)
                             {
-                                // Only the parent link is recorded; folderToRootFolderCache is not
-                                // updated for these subfolders.
+                                // The parent link is recorded here; roots are resolved once all
+                                // links are in place.
                                 folderLinks[f.ID] = parentId;
                             }                            
+                        }
+
+                        if (folderToRootFolderCache != null)
+                        {
+                            foreach (IFolderInfo f in subfolderDict.Keys)
+                            {
+                                IFolderInfo root = FindCachedRoot(f.ID);
+                                if (root != null)
+                                {
+                                    folderToRootFolderCache[f.ID] = root;
+                                }
+                            }
                         }
 
                         cmd.Connection.Open();
@@ -611,6 +624,27 @@ namespace CMS.Data.Doc
                                 destinationFolder.ID, sourceFolder.ID);
                             cmd.ExecuteNonQuery();
 
+                            if (folderToRootFolderCache != null)
+                            {
+                                foreach (var link in folderLinks)
+                                {
+                                    if (link.Value == sourceFolder.ID && link.Key != sourceFolder.ID)
+                                    {
+                                        folderLinks[link.Key] = destinationFolder.ID;
+                                    }
+                                }
+
+                                IFolderInfo destinationRoot = FindCachedRoot(destinationFolder.ID) ?? destinationFolder;
+
+                                foreach (var entry in folderToRootFolderCache)
+                                {
+                                    if (entry.Value.ID == sourceFolder.ID && entry.Key != sourceFolder.ID)
+                                    {
+                                        folderToRootFolderCache[entry.Key] = destinationRoot;
+                                    }
+                                }
+                            }
+
                             cmd.Connection.Close();
                         }
                     }
@@ -756,7 +790,8 @@ namespace CMS.Data.Doc
             }
 
             // Returns null for folders whose root could not be resolved, for folders added since
-            // the cache was loaded without going through AddSubFolder, and during loading.
+            // the cache was loaded without going through CreateFolder, CreateProfile or
+            // AddSubFolder, and during loading.
             return folderToRootFolderCache.ContainsKey(folderId) ? folderToRootFolderCache[folderId] : null;
         }
 
@@ -890,10 +925,11 @@ namespace CMS.Data.Doc
                             folderLinks[childFolderId] = parentFolderId;
 
                             int searchId = parentFolderId;
+                            HashSet<int> visited = new HashSet<int>();
 
                             // Walks up from the new parent to its root the same way as
-                            // LoadFolderCaches, but with no cycle or step limit.
-                            while (!rootFolderCache.ContainsKey(searchId) && folderLinks.ContainsKey(searchId))
+                            // LoadFolderCaches, stopping when a folder repeats.
+                            while (!rootFolderCache.ContainsKey(searchId) && folderLinks.ContainsKey(searchId) && visited.Add(searchId))
                             {
                                 searchId = folderLinks[searchId];
                             }
@@ -1494,6 +1530,20 @@ namespace CMS.Data.Doc
             }
 
             return folders;
+        }
+
+        private IFolderInfo FindCachedRoot(int folderId)
+        {
+            int searchId = folderId;
+            HashSet<int> visited = new HashSet<int>();
+
+            while (!rootFolderCache.ContainsKey(searchId) && folderLinks.ContainsKey(searchId) && visited.Add(searchId))
+            {
+                searchId = folderLinks[searchId];
+            }
+
+            IFolderInfo root;
+            return rootFolderCache.TryGetValue(searchId, out root) ? root : null;
         }
 
         private List<int> MakeFoldersIds(SqlDataReader reader)
