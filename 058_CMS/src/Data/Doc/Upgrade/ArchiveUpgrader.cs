@@ -39,6 +39,7 @@ namespace CMS.Data.Doc.Upgrade
         private static ArchiveUpgrader _instance = null;
         private List<string> _workarounds = new List<string>();
         private string _lastSucessfulFile = string.Empty;
+        private List<string> _legacyFilesToDelete = new List<string>();
         #region Folder array
         private List<LegacyFolderInfo> _legacyFolders = new List<LegacyFolderInfo>();
         private List<int> _foldersCompleted = new List<int>();
@@ -140,7 +141,7 @@ namespace CMS.Data.Doc.Upgrade
             {
                 validVersion = true;
             }
-            else if (int.TryParse(sqlVersion.Substring(sqlVersion.IndexOf("SQL Server") + 11, 4), out year) && year > 2005)
+            else if (int.TryParse(sqlVersion.Substring(sqlVersion.IndexOf("SQL Server") + 11, 4), out year) && year >= 2005)
             {
                 validVersion = true;
             }
@@ -779,6 +780,7 @@ namespace CMS.Data.Doc.Upgrade
                         // This is cleared for every document, so a missing timestamped file never
                         // falls back to a file from another document.
                         _lastSucessfulFile = string.Empty;
+                        _legacyFilesToDelete.Clear();
                         // Unlike the folder loop, the stop setting is reloaded from file before
                         // every document. Returning here keeps archive_copy and
                         // archive_history_copy, so a later run resumes with the documents still
@@ -854,7 +856,10 @@ namespace CMS.Data.Doc.Upgrade
                             }
                         }
                         //Move legacy document to new location
-                        MoveFileToNewArchiveLocation(legacyArchivePath, legacyDoc, versionToMigrate);
+                        if (!MoveFileToNewArchiveLocation(legacyArchivePath, legacyDoc, versionToMigrate))
+                        {
+                            continue;
+                        }
                         //Insert new document
                         InsertIntoDocumentTable(legacyDoc, versionToMigrate);
                         CMSLogger.Logger.Debug("ArchiveUpgrader: Sucessfully inserted [document] entry for document " + id.ToString());
@@ -968,6 +973,11 @@ namespace CMS.Data.Doc.Upgrade
                         //Remove the document from [archive_history_copy], [archive_copy]
                         DeleteFromArchiveHistoryCopy(id);
                         DeleteFromArchiveCopy(id);
+                        foreach (string legacyFile in _legacyFilesToDelete)
+                        {
+                            FileSystemLayer.DeleteIfExists(legacyFile);
+                            CMSLogger.Logger.Debug(string.Format("Deleted legacy document {0} - {1}", id, legacyFile));
+                        }
                         _documentsCompleted.Add(id);
                         LogDocumentPercent();
                     }
@@ -1155,12 +1165,11 @@ namespace CMS.Data.Doc.Upgrade
                 FileSystemLayer.GetOrCreateDirectory(FileSystemLayer.GetFilePath(newArchiveLocation));
                 FileSystemLayer.FileCopy(legacyFilePath, newArchiveLocation);
                 CMSLogger.Logger.Debug(string.Format("Copied document {0} version {1} from {2} to {3}", legacyDocInfo.Id, versionNumber, legacyFilePath, newArchiveLocation));
-                // Deleting defaults to true when the setting is absent. Once a legacy file is
-                // deleted, a repeat of the same document cannot find it again.
+                // Deleting defaults to true when the setting is absent. The legacy file is
+                // deleted only after the whole document has been migrated.
                 if (CMSConfigurationSettings.GetConfigBoolean(UPGRADE_DELETE_KEY, true))
                 {
-                    FileSystemLayer.DeleteIfExists(legacyFilePath);
-                    CMSLogger.Logger.Debug(string.Format("Deleted legacy document {0} - {1}", legacyDocInfo.Id, legacyFilePath));
+                    _legacyFilesToDelete.Add(legacyFilePath);
                 }
                 return true;
             }
@@ -1362,7 +1371,7 @@ namespace CMS.Data.Doc.Upgrade
                         else reader.Close();
                     }
                     //Check the client table
-                    string checkForCaseInClientTable = "SELECT COUNT(*) FROM [client] WHERE [id] = " + infoId.ToString();
+                    string checkForCaseInClientTable = "SELECT [id] FROM [client] WHERE [id] = " + infoId.ToString();
                     using (SqlCommand command = new SqlCommand(checkForCaseInClientTable, conn))
                     {
                         SqlDataReader reader = command.ExecuteReader();
