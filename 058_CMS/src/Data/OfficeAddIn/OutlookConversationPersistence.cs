@@ -205,7 +205,7 @@ namespace CMS.Data.OfficeAddIn
                     cmd.Parameters.Add("@contenthash", System.Data.SqlDbType.VarChar).Value = contentHash;
                     // Parameter names in SQL Server are matched without regard to case, so
                     // "@messageId" binds to "@messageid" in the statement.
-                    cmd.Parameters.Add("@messageId", System.Data.SqlDbType.VarChar).Value = messageId;
+                    cmd.Parameters.Add("@messageId", System.Data.SqlDbType.VarChar).Value = (object)messageId ?? DBNull.Value;
                     cmd.ExecuteNonQuery();
                     cmd.Connection.Close();
                     return true;
