@@ -125,7 +125,10 @@ namespace Velrafen.Integrate
 			}
 
 			//Advise - Links Events
-			_connectionPoint.Advise( this, out _sinkCookie );
+			if( _connectionPoint != null )
+			{
+				_connectionPoint.Advise( this, out _sinkCookie );
+			}
 		}
 
 		/// <summary>
