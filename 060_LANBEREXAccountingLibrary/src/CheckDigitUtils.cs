@@ -146,10 +146,10 @@ namespace LANBEREX.Accounting.Library
 
             for (var i = 0; i < number.Length; i++)
             {
-                // The weight is chosen by position from the right; at exactly 10 characters the
-                // first weight index comes to -1 and throws.
+                // The weight is chosen by position from the right, cycling through the weights
+                // for numbers longer than 10 characters.
                 sum += (short.Parse(number[i].ToString())) *
-                    weight[((number.Length - i) % weight.Length) - 1];
+                    weight[(number.Length - i - 1) % weight.Length];
             }
 
             // A sum divisible by 9 gives 9, never 0, so the result is always 1 to 9.
