@@ -36,14 +36,14 @@ namespace LANBEREX.Accounting.Library.EntityTranslators
             {
                 LedgerEntry ledgerEntry = (LedgerEntry)source;
 
-                // JournalEntry is dereferenced without a null check here and below, so a ledger
-                // entry with no journal entry throws before the aggregate is built.
-                Transaction transaction = ledgerEntry.JournalEntry.Transaction == null ? null : EntityUtils.Clone(
+                // A ledger entry with no journal entry yields an aggregate with no journal entry,
+                // transaction, payment or payment method.
+                Transaction transaction = ledgerEntry.JournalEntry == null || ledgerEntry.JournalEntry.Transaction == null ? null : EntityUtils.Clone(
                             ledgerEntry.JournalEntry.Transaction);
                 var lblist = new List<Label>();
                 // Labels are taken from the transaction's label links, so with no transaction the
                 // aggregate gets an empty list rather than null.
-                if (ledgerEntry.JournalEntry.Transaction != null)
+                if (ledgerEntry.JournalEntry != null && ledgerEntry.JournalEntry.Transaction != null)
                 {
                     foreach(var l in ledgerEntry.JournalEntry.Transaction.TransactionLabels)
                     {
@@ -58,8 +58,8 @@ namespace LANBEREX.Accounting.Library.EntityTranslators
                     LedgerEntry = EntityUtils.Clone(ledgerEntry),
                     JournalEntry = ledgerEntry.JournalEntry == null ? null : EntityUtils.Clone(ledgerEntry.JournalEntry),
                     Transaction = transaction,
-                    Payment = ledgerEntry.JournalEntry.Transaction == null || (ledgerEntry.JournalEntry.Transaction.Payment) == null ? null : EntityUtils.Clone(ledgerEntry.JournalEntry.Transaction.Payment),
-                    PaymentMethod = ledgerEntry.JournalEntry.Transaction == null || (ledgerEntry.JournalEntry.Transaction.Payment) == null || 
+                    Payment = ledgerEntry.JournalEntry == null || ledgerEntry.JournalEntry.Transaction == null || (ledgerEntry.JournalEntry.Transaction.Payment) == null ? null : EntityUtils.Clone(ledgerEntry.JournalEntry.Transaction.Payment),
+                    PaymentMethod = ledgerEntry.JournalEntry == null || ledgerEntry.JournalEntry.Transaction == null || (ledgerEntry.JournalEntry.Transaction.Payment) == null || 
                                         (ledgerEntry.JournalEntry.Transaction.Payment.PaymentMethod) == null ? null 
                                         : EntityUtils.Clone(ledgerEntry.JournalEntry.Transaction.Payment.PaymentMethod),
                     TransactionLabels = lblist
