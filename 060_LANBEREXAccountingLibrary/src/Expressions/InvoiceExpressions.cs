@@ -38,7 +38,7 @@ namespace LANBEREX.Accounting.Library.Expressions
             iv.RootInvoiceItems
               .Where(ii => (int)ii.ItemType == (int)(short)itemType &&
                            (hasTax && ii.Tax != decimal.Zero || !hasTax && ii.Tax == decimal.Zero))
-              .Sum(ii => ii.LineTotal);
+              .Sum(ii => (decimal?)ii.LineTotal) ?? decimal.Zero;
 
         /// <summary>
         /// Returns a <see cref="Func&lt;Invoice, InvoiceItemType, decimal&gt;"/> that filters <see cref="Invoice.RootInvoiceItems"/> on 
@@ -57,7 +57,7 @@ namespace LANBEREX.Accounting.Library.Expressions
         /// the invoice total.
         /// </summary>
         public static Expression<Func<Invoice, decimal>> InvoiceTaxTotal() =>
-            iv => iv.InvoiceItems.Where(ii => ii.ParentInvoiceItemID == null).Sum(ii => ii.Tax);
+            iv => iv.InvoiceItems.Where(ii => ii.ParentInvoiceItemID == null).Sum(ii => (decimal?)ii.Tax) ?? decimal.Zero;
 
         /// <summary>
         /// Debit entries add their Amount and credit entries subtract it: a debit of 100 and a
@@ -79,6 +79,6 @@ namespace LANBEREX.Accounting.Library.Expressions
         /// tax of -1.50 on the matching items gives 1.50.
         /// </summary>
         public static Expression<Func<Invoice, decimal>> DiscountGivenTax() =>
-            iv => -iv.InvoiceItems.Where(ii => ii.ItemType == 3).Sum(ii => ii.Tax);
+            iv => -(iv.InvoiceItems.Where(ii => ii.ItemType == 3).Sum(ii => (decimal?)ii.Tax) ?? decimal.Zero);
     }
 }
