@@ -80,7 +80,7 @@ namespace LANBEREX.Accounting.Library.Expressions
                 var txDateMax = entryDateBound2.Value.AddDays(1);
 
                 predicate = predicate.And(je => entryDateBound1.Value <= je.Transaction.TransactionDate);
-                predicate = predicate.And(je =>  je.Transaction.TransactionDate <= txDateMax);
+                predicate = predicate.And(je =>  je.Transaction.TransactionDate < txDateMax);
             }
 
             if(criteria.EnteredPeriod.HasValue)
@@ -226,8 +226,13 @@ namespace LANBEREX.Accounting.Library.Expressions
         /// </summary>
         public static Expression<Func<JournalEntry, long[], bool>> DepositInTransit(long unbankedFundsAccountId, DateTime inTransitAsAt)
         {
+            var followingDay = inTransitAsAt.AddDays(1);
             return (je, bankAccountIds) =>
                 je.AccountID == unbankedFundsAccountId &&
+                (
+                    je.Transaction.Payment.DepositSlipPayments.Any() == false ||
+                    je.Transaction.Payment.DepositSlipPayments.All(dsp => dsp.DepositSlip.DepositDate >= followingDay)
+                ) &&
                 (
                     (je.Transaction.Payment.AccountID != null && bankAccountIds.Contains(je.Transaction.Payment.AccountID.Value)) ||
                     (je.Transaction.Reverses.Payment.AccountID != null && bankAccountIds.Contains(je.Transaction.Reverses.Payment.AccountID.Value))
@@ -239,8 +244,13 @@ namespace LANBEREX.Accounting.Library.Expressions
         /// </summary>
         public static Expression<Func<JournalEntry, long[], bool>> DepositInTransit(long[] unbankedFundsAccountIds, DateTime inTransitAsAt)
         {
+            var followingDay = inTransitAsAt.AddDays(1);
             return (je, bankAccountIds) =>
                 unbankedFundsAccountIds.Contains(je.AccountID) &&
+                (
+                    je.Transaction.Payment.DepositSlipPayments.Any() == false ||
+                    je.Transaction.Payment.DepositSlipPayments.All(dsp => dsp.DepositSlip.DepositDate >= followingDay)
+                ) &&
                 (
                     (je.Transaction.Payment.AccountID != null && bankAccountIds.Contains(je.Transaction.Payment.AccountID.Value)) ||
                     (je.Transaction.Reverses.Payment.AccountID != null && bankAccountIds.Contains(je.Transaction.Reverses.Payment.AccountID.Value))
