@@ -52,7 +52,7 @@ namespace LANBEREX.Accounting.Library.Extensions
             // Tax is scaled by the Tax/Amount ratio when tax is stored, otherwise taxFn works it
             // from the tax code. Example: Tax 20, Amount 100, balance 50 gives 10.
             balanceTax = disbursement.Tax.HasValue
-                            ? disbursement.Tax.HasValue && (disbursement.Amount + disbursement.Tax ?? 0) != 0
+                            ? disbursement.Tax.HasValue && disbursement.Amount != 0
                                 ? Math.Round(((disbursement.Tax ?? 0) / disbursement.Amount) * balanceExTax, 2, MidpointRounding.AwayFromZero)
                                 : 0
                             : taxFn(disbursement.TaxCode, balanceExTax);
