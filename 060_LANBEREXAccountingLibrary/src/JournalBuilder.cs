@@ -165,7 +165,10 @@ namespace LANBEREX.Accounting.Library
                 journalAccount.Account = new Account();
                 journal.JournalAccounts.Add(journalAccount);
             }
-            journalAccount.Account.AccountCategoryID = parentCategory.AccountCategoryID;
+            if (parentCategory != null)
+            {
+                journalAccount.Account.AccountCategoryID = parentCategory.AccountCategoryID;
+            }
             journalAccount.Account.AccountCategory = parentCategory;
             journalAccount.Account.AccountCode = accountCode;
             journalAccount.Account.AccountName = accountName;
@@ -173,9 +176,9 @@ namespace LANBEREX.Accounting.Library
             journalAccount.TaxCodeDefinitionID = taxCodeDefinitionID;
             journalAccount.IsControl = isControl;
 
-            if (context.AccountList.ContainsKey(accountElem.Attribute("AccountCode").Value))
+            if (accountCode != null && context.AccountList.Values.Any(a => a != journalAccount.Account && a.AccountCode == accountCode))
             {
-                throw new ApplicationException(String.Format("Duplicate Account Code '{0}'", accountElem.Attribute("AccountCode").Value));
+                throw new ApplicationException(String.Format("Duplicate Account Code '{0}'", accountCode));
             }
 
             var accountID = accountElem.Attribute("AccountID").Value;
