@@ -167,9 +167,12 @@ namespace LANBEREX.BusinessCore.Library.EntityTranslators
                                                                     entity.PrimaryAssociate, depth - 1);
                         }
 
-                        // The entry cached for this entity reflects the depth it was first built
-                        // at, and is returned for any depth until the timestamp changes.
-                        aggCache.Add(res.Entity.EntityID, res);
+                        // Only aggregates built above depth 0 are cached, so an entry without
+                        // associations is never returned to a top-level request.
+                        if (depth > 0)
+                        {
+                            aggCache.Add(res.Entity.EntityID, res);
+                        }
                     }
 
                     // A deep clone is returned so callers cannot modify the cached aggregate.
@@ -205,7 +208,12 @@ namespace LANBEREX.BusinessCore.Library.EntityTranslators
                                                                     entity.PrimaryAssociate, depth - 1);
                         }
 
-                        aggCache.Add(entity.EntityID, res);
+                        // As above, an entry built at depth 0 lacks its primary entity and is not
+                        // cached.
+                        if (depth > 0)
+                        {
+                            aggCache.Add(entity.EntityID, res);
+                        }
                     }
 
                     return EntityUtils.DeepClone(res);
