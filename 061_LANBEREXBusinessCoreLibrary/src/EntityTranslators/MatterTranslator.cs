@@ -168,10 +168,10 @@ namespace LANBEREX.BusinessCore.Library.EntityTranslators
                     var matterAggregate = cacheManager[matter.MatterID];
                     // The short form is rebuilt when either the matter's timestamp or its client's
                     // timestamp differs from the cached copy, so a client change alone refreshes
-                    // the cached entry. This check reads matter.Client.Timestamp and the cached
-                    // Client.Client, so both must be present when a cached entry exists.
+                    // the cached entry. Client timestamps are compared only when both sides have a
+                    // client; a client present on one side only also refreshes the entry.
                     if (matterAggregate == null ||
-                        !EntityUtils.TimestampEquals(matterAggregate.Matter.Timestamp, matter.Timestamp) || !EntityUtils.TimestampEquals(matterAggregate.Client.Client.Timestamp, matter.Client.Timestamp))
+                        !EntityUtils.TimestampEquals(matterAggregate.Matter.Timestamp, matter.Timestamp) || (matter.Client == null) != (matterAggregate.Client == null) || (matter.Client != null && !EntityUtils.TimestampEquals(matterAggregate.Client.Client.Timestamp, matter.Client.Timestamp)))
                     {
                         matterAggregate = new MatterSimpleAggregate
                         {
