@@ -95,6 +95,7 @@ namespace CMS.Business.Workflow.AutoStart
 
                 foreach (IAutoStartInfo autoStart in autoStarts)
                 {
+                    IUserInfo autoStartOwner = instanceOwner;
                     IInfo info = ConvertUtil.ToInfo(infoDes);
                     //Calculate formula
                     bool result = true;
@@ -123,7 +124,7 @@ namespace CMS.Business.Workflow.AutoStart
                         }
 
                         if (aSU.IsOwner){
-                            instanceOwner = user;
+                            autoStartOwner = user;
                         }
 
                         bool isSeen = false;
@@ -139,7 +140,7 @@ namespace CMS.Business.Workflow.AutoStart
                         }
                     }
 
-                    WorkflowInstanceInfo wrkInstInfo = WorkflowUtil.Instance.Session.InstantiateWorkflow(infoDes, instanceOwner, instdUsers, autoStart.Template, new List<string>());
+                    WorkflowInstanceInfo wrkInstInfo = WorkflowUtil.Instance.Session.InstantiateWorkflow(infoDes, autoStartOwner, instdUsers, autoStart.Template, new List<string>());
                     if (wrkInstInfo == null)
                     {
                         CMSLogger.Logger.WarnFormat("It was not possible to AutoStart the workflow '{0}' at this time for '{1}'.", autoStart.Template.Name, ddInfo.Name);
