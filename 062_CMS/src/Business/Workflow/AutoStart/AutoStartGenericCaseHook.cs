@@ -60,8 +60,8 @@ namespace CMS.Business.Workflow.AutoStart
         }
 
         /// <summary>
-        /// Dirty fields are also stored on create, but only the update worker removes entries, so
-        /// they stay until that record's next update overwrites or drains them.
+        /// Dirty fields are also stored on create; they stay until that record's next pre-update
+        /// replaces or removes them.
         /// </summary>
         public bool PreCreateHook(IDataDrivenInfo ddInfo, IUserInfo userInfo)
         {
@@ -117,6 +117,11 @@ namespace CMS.Business.Workflow.AutoStart
             }
             if (updateAttrs.Count > 0)
                 DIRTY_ATTRIBUTES[ddInfo.ID] = updateAttrs;
+            else
+            {
+                List<string> stale;
+                DIRTY_ATTRIBUTES.TryRemove(ddInfo.ID, out stale);
+            }
             return true;
         }
 
