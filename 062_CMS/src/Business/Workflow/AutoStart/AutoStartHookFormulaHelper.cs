@@ -96,7 +96,7 @@ namespace CMS.Business.Workflow.AutoStart
 			}
 			// A value at exact midnight gets " 00:00:00" put before its closing quote, so
 			// "2020-01-05" becomes "2020-01-05 00:00:00" and compares with full timestamps.
-			if (dateTime2 == dateTime2.Date && !result.EndsWith(" 00:00:00"))
+			if (dateTime2 == dateTime2.Date && !result.EndsWith(" 00:00:00\""))
 			{
 				result = result.Insert(result.Length - 1, " 00:00:00");
 			}
