@@ -200,6 +200,10 @@ namespace CMS.Business.Workflow
                 errors.Add(key + " " + ex.Message);
             } catch (Exception ex) {
                 errors.Add(ex.Message);
+            } finally {
+                if (reader != null) {
+                    try { reader.Close(); } catch (Exception) { }
+                }
             }
 
             // failed 
@@ -604,7 +608,7 @@ namespace CMS.Business.Workflow
         }
 
         /// <summary>
-        /// Uses the x:Name attribute of the first node read from the XOML. If that is empty or
+        /// Uses the x:Name attribute of the root element of the XOML. If that is empty or
         /// cannot be read, the file name without its extension is used instead.
         /// </summary>
         private string GetName(string xomlFilename) {
@@ -615,7 +619,7 @@ namespace CMS.Business.Workflow
                 reader = new XmlTextReader(xomlFilename);
                 // External resources are not resolved while the attribute is read.
                 reader.XmlResolver = null;
-                if (!reader.EOF && reader.Read()) {
+                if (!reader.EOF && reader.MoveToContent() == XmlNodeType.Element) {
                     reader.MoveToAttribute("x:Name");
 
                     name = reader.Value;
