@@ -378,9 +378,18 @@ namespace CMS.Business.Workflow
 			try
 			{
 				// first attempt to retrieve from cache for performance
-				if (cache.ContainsKey(guid))
+				WorkflowInstanceData cached;
+				rwLock.AcquireReaderLock(-1);
+				try
 				{
-					return cache[guid];
+					if (cache.TryGetValue(guid, out cached))
+					{
+						return cached;
+					}
+				}
+				finally
+				{
+					rwLock.ReleaseReaderLock();
 				}
 
 				// if we couldn't find it in the cache, fetch it from persistence,
@@ -403,7 +412,17 @@ namespace CMS.Business.Workflow
 		{
 			List<WorkflowInstanceData> instances = new List<WorkflowInstanceData>();
 			// parse instances for users which match userinfo passed in
-			foreach(WorkflowInstanceData item in this.cache.Values)
+			List<WorkflowInstanceData> cachedItems;
+			rwLock.AcquireReaderLock(-1);
+			try
+			{
+				cachedItems = new List<WorkflowInstanceData>(this.cache.Values);
+			}
+			finally
+			{
+				rwLock.ReleaseReaderLock();
+			}
+			foreach(WorkflowInstanceData item in cachedItems)
 			{
 				foreach (WorkflowInstanceUser user in item.Users)
 				{
@@ -951,7 +970,7 @@ namespace CMS.Business.Workflow
 
 				try
 				{
-                    if (taskInfo is null) taskInfo.Info = wid.SourceObject;
+                    if (taskInfo.Info == null) taskInfo.Info = wid.SourceObject;
                     // The reminder is linked to the request id, which is set when AddRequest saves
                     // the request.
                     taskInfo.RequestId = requestInfo.ID;
