@@ -210,13 +210,13 @@ namespace CMS.Data.Workflow {
             try {
                 using (SqlConnection connection = ConnectionManager.NewConnection) {
                     // This counts one row per matching action link. A name matches if it equals
-                    // the model or starts with the model text, so rules stored as
+                    // the model or starts with the model text followed by a dot, so rules stored as
                     // "Model.Attribute" are counted along with the model's own rules.
                     using (SqlCommand cmd = new SqlCommand(string.Format("select count(*) from [{0}] inner join [{1}] on [{0}].id=[{1}].[autostartid_fk] where ([{0}].[name]=@name  or [{0}].[name] like @namelike) " + "and [{1}].[actionid]=@action", TABLE, ACTION_TABLE_RELATION), connection)) {
                         cmd.Parameters.Add("@name", SqlDbType.NVarChar, 75).Value = model;
-                        // The trailing % turns @namelike into a prefix pattern. For example, the
-                        // model "Order" gives "Order%".
-                        cmd.Parameters.Add("@namelike", SqlDbType.NVarChar, 75).Value = string.Format("{0}%", model);
+                        // The trailing ".%" turns @namelike into a prefix pattern. For example, the
+                        // model "Order" gives "Order.%".
+                        cmd.Parameters.Add("@namelike", SqlDbType.NVarChar, 75).Value = string.Format("{0}.%", model);
                         cmd.Parameters.Add("@action", SqlDbType.Int).Value = action;
                         cmd.Connection.Open();
                         SqlDataReader dr = cmd.ExecuteReader();
