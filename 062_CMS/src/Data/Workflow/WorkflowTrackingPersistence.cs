@@ -32,8 +32,8 @@ namespace CMS.Data.Workflow
         }
 
         /// <summary>
-        /// The singleton is built from a static field initializer, so the table check runs once,
-        /// the first time the class is used.
+        /// The singleton is built on the first read of Instance, so the table check runs then,
+        /// and again on the next read if it threw.
         /// </summary>
         private WorkflowTrackingPersistence()
         {
@@ -366,10 +366,12 @@ namespace CMS.Data.Workflow
         }
 
         /// <summary>
-        /// Declared after the instance members, but as a static initializer it still runs before
-        /// Instance is first read.
+        /// Created on the first read of Instance; if construction throws, the next read tries
+        /// again.
         /// </summary>
-        private static WorkflowTrackingPersistence instance = new WorkflowTrackingPersistence();
+        private static volatile WorkflowTrackingPersistence instance;
+
+        private static readonly object instanceLock = new object();
 
         /// <summary>
         /// Singleton Instance
@@ -378,6 +380,16 @@ namespace CMS.Data.Workflow
         {
             get
             {
+                if (instance == null)
+                {
+                    lock (instanceLock)
+                    {
+                        if (instance == null)
+                        {
+                            instance = new WorkflowTrackingPersistence();
+                        }
+                    }
+                }
                 return instance;
             }
         }
