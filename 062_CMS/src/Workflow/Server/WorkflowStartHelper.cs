@@ -27,9 +27,14 @@ namespace CMS.Workflow.Server
 
 			// capture the Roles specified by the user
 			List<WorkflowInstanceUser> userRoles = WorkflowUtil.Instance.Session.GetInstanceRoles(workflowDocInfo);
+			// Each role whose user the record holds is passed as a start user; a role with no user
+			// on the record stays unassigned. The string list is passed empty.
 			List<WorkflowInstanceUser> startUsers = new List<WorkflowInstanceUser>();
-			// The start-user list and the string list are passed empty, so the roles fetched just
-			// above do not reach InstantiateWorkflow.
+			foreach (WorkflowInstanceUser role in userRoles)
+			{
+				IUserInfo user = GetUserAttribute(role.UserRole, ddInfo);
+				if (user != null) startUsers.Add(new WorkflowInstanceUser(user, role.UserRole, role.UserId));
+			}
 			WorkflowInstanceInfo instanceInfo = WorkflowUtil.Instance.Session.InstantiateWorkflow(infoDes, owner, startUsers, workflowDocInfo, new List<string>());
 			// A null result means the workflow could not be started; this is logged as a warning
 			// and not thrown.
