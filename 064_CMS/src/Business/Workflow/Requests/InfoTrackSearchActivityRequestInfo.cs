@@ -30,7 +30,7 @@ namespace CMS.Business.Workflow.Requests
         public InfoTrackSearchActivityRequestInfo(int requestId, string name, Guid instanceId, IDDInfoDescriptor sourceObject, bool broadcast, int broadcastId, IUserInfo userInfo)
             : base(requestId, name, instanceId, sourceObject, broadcast, broadcastId, userInfo, ActivityRequestDataStringFactory.Instance)
         {
-            dataFactory = ActivityRequestTimeEntryFactory.Instance;
+            dataFactory = ActivityRequestInfoTrackSearchFactory.Instance;
             Data = new InfoTrackSearchRequestData();
         }
 
