@@ -11,12 +11,11 @@ namespace CMS.Business.Workflow.Requests
     public class NewLodgementActivityRequestInfo : AActivityRequestInfo
     {
         /// <summary>
-        /// The parameterless form sets a different factory from the full constructor below. The
-        /// full constructor's choice applies only when that constructor is used.
+        /// The parameterless form sets the same factory as the full constructor below.
         /// </summary>
         public NewLodgementActivityRequestInfo()
         {
-            dataFactory = ActivityRequestTimeEntryFactory.Instance;
+            dataFactory = ActivityRequestLodgementFactory.Instance;
             activityRequestInvokerClassname =
                 "CMS.Business.Workflow.Requests.NewLodgementRequestInvoker, IxmeVex.Workflow.UiLibrary";
         }
