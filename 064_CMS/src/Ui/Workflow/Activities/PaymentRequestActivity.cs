@@ -583,7 +583,7 @@ namespace CMS.Ui.Workflow.Activities
 						{
                             base.TrackData(
                                 new UserActionTrackData(instance.InstanceOwner, Title,
-                                    String.Format(" Adding document to collection '{0}' by '{1}'.", instance.SourceObject.Name, assigningUser.FriendlyName)));
+                                    String.Format(" Adding document to collection '{0}' by '{1}'.", instance.SourceObject.Name, assigningUser?.FriendlyName)));
                             documentInfoCollection.Add(doc);
                         }
 					}
@@ -632,10 +632,15 @@ namespace CMS.Ui.Workflow.Activities
 
                 decimal amount;
 
-                // The result of TryParse is ignored, so text that fails to parse as currency
-                // leaves the amount at 0. Example: "$1,250.50" parses as 1250.50 only if the
+                // Text that fails to parse as currency leaves the amount at 0 for the prompt to
+                // correct; without a prompt the step ends without creating a request.
+                // Example: "$1,250.50" parses as 1250.50 only if the
                 // current culture uses $ and that separator.
-                decimal.TryParse(amountString, NumberStyles.Currency, CultureInfo.CurrentCulture, out amount);
+                if (!decimal.TryParse(amountString, NumberStyles.Currency, CultureInfo.CurrentCulture, out amount) && !Prompt)
+                {
+                    CMSLogger.Logger.Error("PaymentRequestActivity - The amount '" + amountString + "' could not be parsed");
+                    return ActivityExecutionStatus.Closed;
+                }
 
                 if (Prompt)
                 {
