@@ -49,9 +49,10 @@ namespace CMS.Ui.Workflow.Activities
                     errors.Add(new ValidationError(string.Format("{0} - Address must be provided when prompt is set to false.",activity.Title), 0));
                 }
 
-                // Convert.ToDecimal throws on non-numeric text such as "abc", and a null Amount
-                // skips the empty check; "0" and "-5" both fail the positive test.
-                if (activity.Amount == string.Empty || Convert.ToDecimal(activity.Amount) <= 0)
+                // Non-numeric text such as "abc", an empty Amount and a null Amount all fail
+                // the parse; "0" and "-5" both fail the positive test.
+                decimal amount;
+                if (!decimal.TryParse(activity.Amount, out amount) || amount <= 0)
                 {
                     errors.Add(new ValidationError(string.Format("{0} - Amount(positive number) must be provided when prompt is set to false.",activity.Title), 0));
                 }
