@@ -79,9 +79,9 @@ namespace CMS.Ui.Workflow.Activities
             }
             set
             {
-                // An aggregate with an empty Name is stored as an empty string, not as the
-                // aggregate, and the getter's cast would then throw on that string.
-                SetValue(SecurityEntityProperty, String.IsNullOrEmpty(value.Name) ? (object)String.Empty : value);
+                // A null aggregate, or one with an empty Name, is stored as null, so the getter
+                // then returns a fresh empty aggregate.
+                SetValue(SecurityEntityProperty, (value == null || String.IsNullOrEmpty(value.Name)) ? null : value);
             }
         }
 
