@@ -2,7 +2,7 @@ namespace CMS.Ui.Workflow.Editors
 {
     public class TimeEntryCurrencyEditor : TimeEntryEditorBase
     {
-        private TimeEntryCurrencyEditor()
+        public TimeEntryCurrencyEditor()
             : base()
         {
             // The form type name is resolved at edit time and must match the CurrencyEditor form.
