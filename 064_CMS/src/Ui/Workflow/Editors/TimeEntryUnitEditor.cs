@@ -2,7 +2,7 @@ namespace CMS.Ui.Workflow.Editors
 {
     public class TimeEntryUnitEditor : TimeEntryEditorBase
     {
-        private TimeEntryUnitEditor()
+        public TimeEntryUnitEditor()
             : base()
         {
             // This is resolved through TimeEntryEditorBase and must match the UnitEditor form's
