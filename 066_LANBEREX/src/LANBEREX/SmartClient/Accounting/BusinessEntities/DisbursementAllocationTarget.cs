@@ -30,9 +30,8 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 
         #region public DisbursementAllocationTarget(FormattedDisbursementSet inner)
         /// <summary>
-        /// The constructor stores inner straight into the field without going through the
-        /// DisbursementSet setter, so the inner target's DisbursementSetID, description and
-        /// property notifications are not updated.
+        /// The constructor assigns inner through the DisbursementSet setter, so the inner
+        /// target's DisbursementSetID, description and property notifications are updated.
         /// </summary>
         public DisbursementAllocationTarget( FormattedDisbursementSet inner )
 			: base( new LANBEREX.Accounting.Interface.DataTypes.AllocationTarget() )
@@ -42,7 +41,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
             if( inner != null )
 			{
 
-				this.disbursementSet = inner;
+				this.DisbursementSet = inner;
 			}
 		}
 		#endregion
@@ -97,6 +96,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         public long? DisbursementSetID
         {
             get { return this.Inner.DisbursementSetID; }
+            private set { this.Inner.DisbursementSetID = value; }
         }
         public string DisbursementDisplayName
         {
