@@ -170,6 +170,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                             Inner.DisbursementID = disbursementTarget.DisbursementID;
                             Description = disbursementTarget.Description;
                             ReferenceNumber = disbursementTarget.ReferenceNumber;
+                            TaxCode = disbursementTarget.TaxCode;
                             if (disbursementTarget.Balance != null)
                             {
                                 // Balance is negated before tax is worked out on it. The same sign
@@ -185,9 +186,6 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                                 Tax = disbursementTarget.Tax;
                             }
 
-                            // Set after EditAmount and Tax. Because code 1 clears Inner.Tax in
-                            // ApplyEditAmount, the tax just assigned does not last.
-                            TaxCode = 1;
                         }
                         else if (AllocationTargetType == AllocationTargetTypes.Account)
                         {
