@@ -704,6 +704,10 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 
         public void EndUpdate()
         {
+            foreach (var item in this)
+            {
+                item.InvoiceItems.EndUpdate();
+            }
             // An unmatched EndUpdate is clamped at zero, so the counter never goes negative.
             if (--indexReorganising < 0)
                 indexReorganising = 0;
