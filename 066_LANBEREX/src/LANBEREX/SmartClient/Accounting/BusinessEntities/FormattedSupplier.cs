@@ -73,6 +73,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
             get
             {
                 // This returns the first address of the entity, or null when there is none.
+                if (formattedEntity == null) return null;
                 var b = (from adr in formattedEntity.Addresses select new FormattedAddress(adr)).
                                         FirstOrDefault();
                 return b == null ? null : b.ToString();
@@ -136,7 +137,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 			if (!(obj is FormattedSupplier)) return 0;
 
 			var sup = (FormattedSupplier) obj;
-			return FullName.CompareTo(sup.FullName);
+			return string.Compare(FullName, sup.FullName);
 		}
 	}
 }
