@@ -126,7 +126,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 				return
 				    (from je in journalEntries
 				     from le in je.LedgerEntries
-				     select le.InvoiceID).SingleOrDefault(id => id != null);
+				     select le.InvoiceID).FirstOrDefault(id => id != null);
 			}
 		}
 
