@@ -357,7 +357,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 			    if(value == null)
                     editRate = null;
 				else if (isTaxInclusive)
-					editRate = itemTaxFunc(TaxCode.Value, value.Value);
+					editRate = value.Value + itemTaxFunc(TaxCode.Value, value.Value);
 				else
 					editRate = value;
 
@@ -587,7 +587,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 							displayTotal;
 
 					if (WorkItemTypeID == (int)WorkItemType.TimedFee)
-						displayTotal = editRate.Value * (base.Units ?? 0) / 60.0M / config.MinutesPerUnit;
+						displayTotal = editRate.Value * (base.Units ?? 0) * config.MinutesPerUnit / 60.0M;
 					else
 						displayTotal = editRate.Value * (base.Units ?? 1);    //< Units are applied with Rate even though they are tax inclusive.
 
