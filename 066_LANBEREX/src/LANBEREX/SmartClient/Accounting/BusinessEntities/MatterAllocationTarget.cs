@@ -66,10 +66,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 
                     base.Target = value;
 					this.NotifyPropertyChanged("Matter");
-                    this.NotifyPropertyChanged("MatterDisplayName");
+                    this.NotifyPropertyChanged("MatterDetails");
                     this.NotifyPropertyChanged("MatterTrustBalance");
-                    // The exposed property is MatterDetails, so the MatterDisplayName notice
-                    // matches no property here.
+                    // The exposed details property is MatterDetails.
                     this.NotifyPropertyChanged("MatterOfficeBalance");
 				}
 			}
@@ -79,6 +78,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 		public long? MatterID
 		{
 			get { return this.Inner.MatterID; }
+			private set { this.Inner.MatterID = value; }
 		}
 
         public string MatterDetails
@@ -126,9 +126,10 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                 if (_accountID != value)
                 {
                     _accountID = value;
-                    // This raises TrustAccountAmount, not AccountClearedTrustBalance, which is the
-                    // property that depends on AccountID.
+                    // This raises TrustAccountAmount and AccountClearedTrustBalance, the latter
+                    // being the property that depends on AccountID.
                     this.NotifyPropertyChanged("TrustAccountAmount");
+                    this.NotifyPropertyChanged("AccountClearedTrustBalance");
                 }
             }
         }
