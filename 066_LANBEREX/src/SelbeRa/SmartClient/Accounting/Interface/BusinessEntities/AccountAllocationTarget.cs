@@ -31,9 +31,9 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
 			this.AllocationTargetType = AllocationTargetTypes.Account;
 			if (inner != null)
 			{
-				// Assigned to the field directly, so the inner IDs and Description are not filled
-				// in here, unlike the Account setter.
-				account = inner;
+				// Assigned through the Account setter, so the inner IDs and Description are filled
+				// in here as well.
+				Account = inner;
 			}
 			
 		}
