@@ -39,9 +39,9 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
 			}
 			else
 			{
-				// The cast expects the other object to be a UILabel and compares this Description
-				// with its Name.
-				return this.Description.CompareTo(((UILabel)obj).Name);
+				// The cast expects the other object to be a UIAutoText and compares this Description
+				// with its Description.
+				return this.Description.CompareTo(((UIAutoText)obj).Description);
 			}
 		}
 	}
