@@ -126,7 +126,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
 					}
 				}
 				else
-					return this.Invoice.Matter;
+					return this.Invoice?.Matter;
 
 				return this._matter;
 			}
