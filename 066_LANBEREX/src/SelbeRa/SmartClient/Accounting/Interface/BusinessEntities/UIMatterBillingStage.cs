@@ -256,7 +256,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
                 {
                     propertyType = propertyType.GetGenericArguments()[0];
                 }
-                pi.SetValue(this, Convert.ChangeType(info.NewCellData, propertyType));
+                pi.SetValue(this, info.NewCellData == null && propertyType != pi.PropertyType ? null : Convert.ChangeType(info.NewCellData, propertyType));
             }
         }
 
