@@ -165,9 +165,9 @@ namespace IxmeVex.AML.Jalravel.Client
 
         private bool IsAlreadyReported()
         {
-            // A reporter ID of -1 means not reported. A reportedby value that is not a UserInfo
-            // throws here.
-            return gridView.SelectedDataDrivenInfos.Where(si => ((si.AttributePairs["reportedby"].Value as UserInfo).ID) != -1).FirstOrDefault() != null;
+            // A reporter ID of -1 means not reported. A non-null reportedby value that is not a
+            // UserInfo is a stored reporter id.
+            return gridView.SelectedDataDrivenInfos.Where(si => si.AttributePairs["reportedby"].Value is UserInfo ? (si.AttributePairs["reportedby"].Value as UserInfo).ID != -1 : si.AttributePairs["reportedby"].Value != null).FirstOrDefault() != null;
         }
 
         protected override void OnClick(EventArgs e)
