@@ -231,13 +231,16 @@ namespace CMS.Ui.Archive.Forms
 			if (movingNode.Value.Type != DocumentTagLayoutNodeType.Section)
 				return;
 
-				// This finds the target's next sibling, so the run lands after the target's own
-				// contents. A null means the target's block runs to the end, and the run is
-				// appended last.
+				// This finds the first node past the target's own contents: the target's next
+				// sibling, or else the next sibling of one of its ancestors. A null means the
+				// target's block runs to the end, and the run is appended last.
 				var movingToNext = layout.Find(movingTo).Next;
 				while (movingToNext != null)
 				{
-					if (movingToNext.Value.ParentNode == moving.ParentNode)
+					var ancestor = movingTo;
+					while (ancestor != null && movingToNext.Value.ParentNode != ancestor.ParentNode)
+						ancestor = ancestor.ParentNode;
+					if (ancestor != null)
 						break;
 					
 					movingToNext = movingToNext.Next;
@@ -280,6 +283,7 @@ namespace CMS.Ui.Archive.Forms
 			layout.MoveFirst(moveNode);
 			// A node moved to the top has no parent.
 			moveNode.ParentNode = null;
+			layout.CorrectOrdering();
 			Dirty = true;
 			view.Refresh();
 		}
