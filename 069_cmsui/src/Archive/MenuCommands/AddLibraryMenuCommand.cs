@@ -56,13 +56,14 @@ namespace CMS.Ui.Archive.MenuCommands
             try
             {
                 libraryInfo = form.DataDrivenInfo as IDocumentLibraryInfo;
-                // A failed create only shows a message; the steps below still run with this
-                // libraryInfo.
+                // A failed create shows a message and stops; the steps below run only for a
+                // created library.
                 if (!DocumentLibraryUtil.Instance.Session.Create(ref libraryInfo,
                     Authentication.Instance.LoggedOnUser))
                 {
                     MessageBox.Show("It was not possible to create a new library at this point",
                         DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
                 }
                 WorkflowLinkList workflowLinks = DocumentLibraryUtil.Instance.Session.WorkFlowSession
                                                                         .GetWorkflowLinksForSubject(libraryInfo.ID);
