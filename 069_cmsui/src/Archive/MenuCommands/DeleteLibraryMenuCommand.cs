@@ -54,13 +54,14 @@ namespace CMS.Ui.Archive.MenuCommands
                 return;
             }
 
-            // A failed delete only warns; the library is still removed from the cache and a delete
-            // is still broadcast.
+            // A failed delete warns and stops; the library stays in the cache and no delete
+            // is broadcast.
             if (!DocumentLibraryUtil.Instance.Session.Delete(libraryDes.ID, Authentication.Instance.LoggedOnUser))
             {
                 MessageBox.Show(string.Format("It was not possible to delete the library '{0}' at this point", 
                     libraryDes.Name),
                     DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
             }
             DocumentLibraryUtil.Instance.LibraryCache.Remove(libraryDes.ID);
             EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.LIBRARY, 
