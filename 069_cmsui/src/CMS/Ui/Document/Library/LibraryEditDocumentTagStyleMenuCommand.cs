@@ -63,8 +63,13 @@ namespace CMS.Ui.Document.Library
         protected override void OnClick(EventArgs e)
 		{
             // Only the first selected document is used. The first layout found is handed to the
-            // controller, so an empty result throws here.
+            // controller; if none is stored, the user is told and the designer is not opened.
             List<IDocumentTagLayout> _layoutSet = DocumentLibraryUtil.FindDocumentTagLayouts(new List<int> { this.documents[0].Document.ID });
+            if (_layoutSet == null || _layoutSet.Count == 0)
+            {
+                MessageBox.Show("No tag layout is stored for this document.", "Edit Layout", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
             DocumentTagLayoutControl _layout = new DocumentTagLayoutControl();
             _layout.Controller = new DocumentTagLayoutController(_layout, _layoutSet[0]);
 
