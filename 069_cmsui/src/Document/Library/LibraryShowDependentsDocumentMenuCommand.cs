@@ -80,13 +80,14 @@ namespace CMS.Ui.Document.Library
 
         /// <summary>
         /// Adds every document tag of documentInfo to its entry, then recurses into each referenced
-        /// document once. A referenced document is marked visited before recursing, so cycles such
+        /// document once. A document is marked visited when it is entered, so cycles such
         /// as A to B to A stop after one pass.
         /// </summary>
         private void SubDocumentTags(IDocumentInfo documentInfo, ref Dictionary<IDocumentInfo, List<ITag>> documentTags, ref List<int> visited)
         {
             if (!visited.Contains(documentInfo.ID))
             {
+                visited.Add(documentInfo.ID);
                 List<ITag> tags = DocumentLibraryUtil.Instance.Assembly.GetTags(new List<IDocumentInfo> { documentInfo });
                 foreach (ITag tag in tags)
                 {
@@ -101,11 +102,11 @@ namespace CMS.Ui.Document.Library
                         // Checked before the Add, so a repeated reference is recorded as a tag but
                         // not walked twice; visited may hold duplicate ids.
                         bool inDoc = visited.Contains(tDocInfo.ID);
-                        visited.Add(tDocInfo.ID);
                         if (!inDoc)
                         {
                             this.SubDocumentTags(tDocInfo, ref documentTags, ref visited);
                         }
+                        visited.Add(tDocInfo.ID);
                     }
                 }
             }
