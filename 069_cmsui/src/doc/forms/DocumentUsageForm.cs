@@ -117,7 +117,7 @@ namespace CMS.Ui.Doc.Forms
 
             column = view.Columns.AddField("When");
             column.Visible = true;
-            column.SortMode = DevExpress.XtraGrid.ColumnSortMode.DisplayText;
+            column.SortMode = DevExpress.XtraGrid.ColumnSortMode.Value;
             column.UnboundType = DevExpress.Data.UnboundColumnType.DateTime;
 
             this.fillPanel.Controls.Add(this.control);
