@@ -38,6 +38,8 @@ namespace CMS.Ui.Doc.Forms
    {
       private List<IDocumentInfo> documentInfos = null;
 
+      private readonly HashSet<string> claimedMergeFilenames = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+
       /// <summary>
       /// Initializes a new instance of the SplitDocumentSnapIn class.
       /// </summary>
@@ -331,15 +333,17 @@ namespace CMS.Ui.Doc.Forms
          ext = System.IO.Path.GetExtension(name);
          prefix = System.IO.Path.GetFileNameWithoutExtension(name);
 
-         // The lock serialises name picking across parallel merges, but the name is only claimed
-         // when File.Move runs, so two threads can still pick the same name.
+         // The lock serialises name picking across parallel merges, and each picked name is
+         // recorded so no two threads can pick the same name.
          lock (this)
          {
-            while (File.Exists(file))
+            while (File.Exists(file) || claimedMergeFilenames.Contains(file))
             {
                // Clashes give "name Copy 1.pdf", "name Copy 2.pdf", and so on.
                file = string.Format(@"{0}\{1} Copy {2}{3}", newDir, prefix, offset++, ext);
             }
+
+            claimedMergeFilenames.Add(file);
          }
 
          return file;
