@@ -422,6 +422,10 @@ namespace cms.ui.doc.forms
 
                 progressCallback.SetText("Analysing relevant documents. Please wait...");
                 List<IDocumentLibraryInfoDescriptor> ilds = new List<IDocumentLibraryInfoDescriptor>();
+                Dictionary<string, PrecedentTagListViewItem> existingTags = new Dictionary<string, PrecedentTagListViewItem>(StringComparer.OrdinalIgnoreCase);
+
+                Invoke((MethodInvoker)delegate
+                {
 
                 foreach (LibraryCheckedItem item in libraryCheckedListBox.CheckedItems)
                 {
@@ -430,14 +434,13 @@ namespace cms.ui.doc.forms
                     ilds.Add(item.Library);
                 }
 
-                Dictionary<string, PrecedentTagListViewItem> existingTags = new Dictionary<string, PrecedentTagListViewItem>(StringComparer.OrdinalIgnoreCase);
-
                 foreach (PrecedentTagListViewItem item in tagListViewEx.Items)
                 {
                     // Rows already in the list, for example from an import, are indexed by name so
                     // the If-unpacking test can see them.
                     existingTags[item.TagItem.Name] = item;
                 }
+                });
 
                 List<ITag> iTags = DocumentLibraryUtil.Instance.Assembly.GetTags(ilds);
                 var collapsedTags = TagHelper.CollapseTags(iTags);
@@ -471,6 +474,8 @@ namespace cms.ui.doc.forms
 
 
                 // Add 'em to the list
+                Invoke((MethodInvoker)delegate
+                {
                 tagListViewEx.BeginUpdate();
                 var addedTagNames = new List<string>();
                 var newIfs = new List<string>();
@@ -517,6 +522,7 @@ namespace cms.ui.doc.forms
                 findTagsButton.Enabled = false;
                 resetButton.Enabled = true;
                 tagListViewEx.EndUpdate();
+                });
             }
             catch (Exception ex)
             {
