@@ -26,8 +26,12 @@ namespace CMS.Business.Workflow.Requests
             if (lbl.Type == (short)LANBEREX.Accounting.Interface.Constants.LabelType.Client)
             {
                 // Maps the workflow source object to the client's ID in the other system; a null
-                // result throws on .Value.
+                // result means the client is not mapped and nothing is saved.
                 long? evlalinID = IntegrationService.GetEvlaLinID("Client", requestInfo.SourceObject.ID);
+                if (!evlalinID.HasValue)
+                {
+                    return true;
+                }
 
                 LANBEREX.Infrastructure.Domain.Client client = EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Client>(BusinessCoreService.GetClient(evlalinID.Value));
 
