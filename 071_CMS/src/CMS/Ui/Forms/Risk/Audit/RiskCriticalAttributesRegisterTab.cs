@@ -186,7 +186,7 @@ namespace CMS.Ui.Forms.Risk.Audit
                 categoryBox.Items.Add(kvp.Key);
             }
 
-            categoryBox.SelectedIndex = -1;
+            categoryBox.SelectedIndex = 0;
 
             categoryBox.SelectedIndexChanged += new EventHandler(this.OnCategoryChanged);
             instanceComboBox.SelectedIndexChanged += new EventHandler(this.OnInstanceChanged);
@@ -426,7 +426,6 @@ namespace CMS.Ui.Forms.Risk.Audit
 
 					item.Text = criticalObject.Matter;
                     item.SubItems.Add(criticalObject.ClientName);
-                    item.SubItems.Add(criticalObject.Name);
 
                     // Every remaining column starts with "-", so a matter that has no value for an
                     // attribute shows a dash rather than a blank cell.
