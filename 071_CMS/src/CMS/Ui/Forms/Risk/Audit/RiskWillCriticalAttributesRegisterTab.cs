@@ -116,12 +116,11 @@ namespace CMS.Ui.Forms.Risk.Audit
                 var item = new ListViewItem();
                 item.Text = criticalObject.ClientName;
                 item.SubItems.Add(criticalObject.ClientAddress);
-                item.SubItems.Add(criticalObject.Name);
 
-                // Starts at 1 because Text already fills column 0; this leaves exactly one subitem
-                // per column, each showing "-" until an attribute overwrites it. Subitem 1 is then
-                // the address, subitem 2 the case name, and the rest are placeholders.
-                for (int columnLoop = 1; columnLoop < _listView.Columns.Count; columnLoop++)
+                // Starts at 2 because Text and the address already fill columns 0 and 1; this leaves
+                // exactly one subitem per column, each showing "-" until an attribute overwrites it.
+                // Subitem 1 is then the address, and the rest are placeholders.
+                for (int columnLoop = 2; columnLoop < _listView.Columns.Count; columnLoop++)
                 {
                     item.SubItems.Add("-");
                 }
