@@ -69,9 +69,8 @@ namespace CMS.Ui.Forms.Risk.Render
             }
             set
             {
-                // This assigns to the property itself, so any set recurses until the stack
-                // overflows.
-                LabelWidth = value;
+                // The width is applied to the label; the getter still caps what it reports.
+                ddLabel.Width = value;
             }
         }
 
@@ -148,8 +147,7 @@ namespace CMS.Ui.Forms.Risk.Render
                     documentLinksForm.StartPosition = FormStartPosition.CenterParent;
                     if (documentLinksForm.ShowDialog() == DialogResult.Cancel)
                     {
-                        //no action
-                        return;
+                        //no documents to link; the answer is still stored below
                     }
                     else
                     {
