@@ -129,7 +129,14 @@ namespace SelbeRa.ApplicationUpdater.Client
         {
             Thread thread = new Thread(delegate()
                                            {
-                                               ProcessUpdate(instruction);
+                                               try
+                                               {
+                                                   ProcessUpdate(instruction);
+                                               }
+                                               catch (ApplicationUpdaterException ex)
+                                               {
+                                                   ShowInfoMessage(ex.Message);
+                                               }
                                            });
             thread.Start();
         }
@@ -145,7 +152,8 @@ namespace SelbeRa.ApplicationUpdater.Client
                 if (instruction == null || instruction.LatestPackage == null)
                     return;
 
-                ManifestStore.SaveManifest(
+                if (instruction.Action != UpdateActions.DownloadAndInstall)
+                    ManifestStore.SaveManifest(
                         instruction.LatestPackage.Application.ApplicationCode, instruction.LatestPackage);
 
                 if (instruction.Action == UpdateActions.DownloadAndInstall)
@@ -161,6 +169,8 @@ namespace SelbeRa.ApplicationUpdater.Client
                     MsiProcessor processor = new MsiProcessor();
                     processor.Init(instruction, LocalAppDataPath, WindowsInstaller.MsiUILevel.msiUILevelBasic);
                     processor.Execute();
+                    ManifestStore.SaveManifest(
+                        instruction.LatestPackage.Application.ApplicationCode, instruction.LatestPackage);
                     Environment.Exit(0);
                 }
             }
