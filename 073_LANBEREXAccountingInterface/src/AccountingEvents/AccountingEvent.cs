@@ -171,13 +171,17 @@ namespace LANBEREX.Accounting.Interface.AccountingEvents
 
         /// <summary>
         /// Writes EventInfo and the version into the record and returns it. Only entries with
-        /// AccountingEntryID 0, meaning not yet saved, are appended. A second call before saving
-        /// appends the same new entries again.
+        /// AccountingEntryID 0, meaning not yet saved, are appended. Unsaved entries already in
+        /// the record are removed first, so a second call before saving does not duplicate them.
         /// </summary>
         public Infrastructure.Domain.AccountingEvent GetState()
         {
             _state.EventData = PackEventData();
             _state.EventVersion = Version.ToString();
+            foreach (var ae in _state.AccountingEntries.Where(ae => ae.AccountingEntryID == 0).ToList())
+            {
+                _state.AccountingEntries.Remove(ae);
+            }
             _state.AccountingEntries.AddRange(
                 AccountingEntries.Where(ae => ae.AccountingEntryID == 0));
             return _state;
