@@ -34,9 +34,9 @@ namespace LANBEREX.Accounting.Interface.DataTypes
 				else
 					return _disbursementInterestAmounts;
 			}
-			// The setter drops its value, so assigned or deserialized entries are lost and only
-			// mutation through the getter lasts.
-			set { }
+			// The setter keeps its value, so assigned or deserialized entries are retained alongside
+			// mutation through the getter.
+			set { _disbursementInterestAmounts = value; }
 		}
 
 		[DataMember]
