@@ -16,11 +16,11 @@ namespace LANBEREX.Accounting.Interface.Security
             // Only a true value sets the flags. On false they keep their default of false.
             if (unrestricted)
             {
-                // CanApprove is not in this list, so an unrestricted instance still has CanApprove
-                // false. Any flag added to the class has to be added here too if unrestricted
+                // Every flag is in this list, so an unrestricted instance grants all of them.
+                // Any flag added to the class has to be added here too if unrestricted
                 // should grant it.
                 _canView = _canViewWhenActing = _canViewWhenResponsible = _canDraft = _canIssue = _canCancelIssued =
-                    _canWriteOff = _canOverrideInvoiceNumber = _canMarkAsApproved =
+                    _canWriteOff = _canOverrideInvoiceNumber = _canMarkAsApproved = _canApprove =
                         _canMarkAsApprovedWhenActing = _canMarkAsApprovedWhenResponsible = _canMarkAsSent = _canBackDate = _canModifyNote = _canExportAsNonPdf = _canModifyInstallmentPlan = true;
             }
         }
