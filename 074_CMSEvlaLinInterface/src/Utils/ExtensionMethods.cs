@@ -177,13 +177,13 @@ namespace CMS.EvlaLin.Interface.Utils
         {
             IDataDrivenAttribute attr = EntityUtil.GetAttribute("parties", ddInfo);
 
-            if (attr != null)
+            if (attr != null && attr.Value is OneToManyCollection)
             {
                 foreach (IDataDrivenInfo partyInfo in attr.Value as OneToManyCollection)
                 {
                     attr = EntityUtil.GetAttribute("roles", partyInfo);
 
-                    if (attr != null)
+                    if (attr != null && attr.Value is OneToManyCollection)
                     {
                         foreach (IDataDrivenInfo roleInfo in attr.Value as OneToManyCollection)
                         {
