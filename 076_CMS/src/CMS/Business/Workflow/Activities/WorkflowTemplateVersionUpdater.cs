@@ -143,6 +143,7 @@ namespace CMS.Business.Workflow.Activities
 
                 // replace all activities in every ActivityLibrary
                 matches = Regex.Matches(line, ACTIVITY_EXPRESSION, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                List<string> replaced = new List<string>();
                 foreach (Match match in matches)
                 {
                     int i = match.Value.IndexOf(':');
@@ -154,11 +155,12 @@ namespace CMS.Business.Workflow.Activities
                     // Drops the prefix and the last matched character, e.g. "ns0:Foo>" gives
                     // "Foo".
                     string activity = match.Value.Substring(i + 1, match.Value.Length - 1 - (i + 1));
-                    if (mappings.ContainsKey(activity))
+                    if (mappings.ContainsKey(activity) && !replaced.Contains(activity))
                     {
                         // String.Replace changes every occurrence of the name in the line,
                         // including occurrences outside the prefixed tag.
                         line = line.Replace(activity, mappings[activity]);
+                        replaced.Add(activity);
                         shouldSave = true;
                     }
                 }
