@@ -41,13 +41,6 @@ namespace DevExpress.XtraTab
     }
     public delegate void TabPageChangingEventHandler(object sender, TabPageChangingEventArgs e);
 
-    public class ClosePageButtonEventArgs : EventArgs
-    {
-        public ClosePageButtonEventArgs(XtraTabPage page) { Page = page; PrevPage = page; }
-        public XtraTabPage Page { get; private set; }
-        public XtraTabPage PrevPage { get; private set; }
-    }
-
     /// <summary>A page of a tab control: a panel shown while it is the selected page.</summary>
     [ToolboxItem(false)]
     public class XtraTabPage : XtraScrollableControl
@@ -446,7 +439,7 @@ namespace DevExpress.XtraTab
             if (hit.Page == null || hit.HitTest == XtraTabHitTest.PageClient) return;
             if (hit.HitTest == XtraTabHitTest.PageHeaderButtons)
             {
-                (Events[closeButtonClick] as EventHandler)?.Invoke(this, new ClosePageButtonEventArgs(hit.Page));
+                (Events[closeButtonClick] as EventHandler)?.Invoke(this, new ViewInfo.ClosePageButtonEventArgs(hit.Page));
                 return;
             }
             if (hit.Page.PageEnabled) SelectedTabPage = hit.Page;
@@ -510,6 +503,13 @@ namespace DevExpress.XtraTab.Buttons
 namespace DevExpress.XtraTab.ViewInfo
 {
     using DevExpress.XtraTab.Buttons;
+
+    public class ClosePageButtonEventArgs : EventArgs
+    {
+        public ClosePageButtonEventArgs(XtraTabPage page) { Page = page; PrevPage = page; }
+        public XtraTabPage Page { get; private set; }
+        public XtraTabPage PrevPage { get; private set; }
+    }
 
     public enum XtraTabHitTest { None, PageHeader, PageHeaders, PageHeaderButtons, PageClient }
 

@@ -391,7 +391,8 @@ namespace CMS.Ui.Workflow.Designer
 			if (workflows.SelectedTabPageIndex == -1)
 				return;
 			
-			WorkflowTabPage workflowToClose = this.workflows.SelectedTabPage as WorkflowTabPage;
+			DevExpress.XtraTab.ViewInfo.ClosePageButtonEventArgs closeArgs = e as DevExpress.XtraTab.ViewInfo.ClosePageButtonEventArgs;
+			WorkflowTabPage workflowToClose = (closeArgs != null ? closeArgs.Page : this.workflows.SelectedTabPage) as WorkflowTabPage;
 
 			// The page is unloaded and disposed whether or not the user chose to save.
 			if (workflowToClose.IsDirty && MessageBox.Show(string.Format("Save changes to the following?\n\n '{0}'?", FileSystemLayer.GetFileNameWithoutExtension(workflowToClose.Document.Name)), DomainManager.Instance.Domain + " - Save Changes", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
