@@ -128,7 +128,7 @@ namespace CMS.Ui.Workflow.Designer
 
         public override TextWriter GetFileWriter(string filePath)
         {
-            return new System.IO.StreamWriter(new System.IO.FileStream(filePath, FileMode.OpenOrCreate), Encoding.UTF8);
+            return new System.IO.StreamWriter(new System.IO.FileStream(filePath, FileMode.Create), Encoding.UTF8);
         }
 
         /// <summary>
