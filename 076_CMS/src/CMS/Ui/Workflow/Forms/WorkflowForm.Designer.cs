@@ -68,6 +68,11 @@ namespace CMS.Ui.Workflow.Forms
 			//Use the instance property to ensure the the singleton pattern is maintained
 			WorkflowForm singleton = WorkflowForm.Instance;
 
+			if (singleton.IsDisposed)
+			{
+				return singleton;
+			}
+
 			if (DesktopMdiParent.Instance.MdiParent.ActiveMdiChild == singleton)
 			{
 				return singleton;
@@ -113,6 +118,8 @@ namespace CMS.Ui.Workflow.Forms
 
 		//Auto Start Tab
 		private AutoStartListView autoStartListView = null;
+
+		private int autoStartSinkCookie = -1;
 
 		/// <summary>
 		/// Required designer variable.
@@ -262,7 +269,7 @@ namespace CMS.Ui.Workflow.Forms
 				autoStartListView.AutoStarts = AutoStartUtil.Instance.Session.Get();
 
 				AutoStartEventSink sink = new AutoStartEventSink(autoStartListView, SynchronizationContext.Current);
-				BusinessAdapter.Instance.Notification.Register(sink, AutoStartConstants.AUTO_START, NotificationType.ALL);
+				this.autoStartSinkCookie = BusinessAdapter.Instance.Notification.Register(sink, AutoStartConstants.AUTO_START, NotificationType.ALL);
 			}
 
 			//All done here load up preferences
@@ -474,6 +481,11 @@ namespace CMS.Ui.Workflow.Forms
 					)
 				{
 					BusinessAdapter.Instance.Notification.Unregister(this.explorerEventSink.cookie);
+				}
+				if (this.autoStartSinkCookie != -1)
+				{
+					BusinessAdapter.Instance.Notification.Unregister(this.autoStartSinkCookie);
+					this.autoStartSinkCookie = -1;
 				}
 			}
 			catch (Exception ex)
