@@ -304,7 +304,7 @@ namespace CMS.Ui.Workflow.Forms {
                 menuCommands.Add(new SeparatorMenuCommand());
             }
             menuCommands.Add(new WorkflowInstanceHistoryMenuCommand(wiInfo));
-            menuCommands.Add(new WorkflowInstancePrintPreviewMenuCommand(this.Name, new List<WorkflowInstanceInfo>()));
+            menuCommands.Add(new WorkflowInstancePrintPreviewMenuCommand(this.Name, instances));
             menuCommands.Add(new SeparatorMenuCommand());
             menuCommands.Add(new WorkflowRefreshMenuCommand(null));
 
