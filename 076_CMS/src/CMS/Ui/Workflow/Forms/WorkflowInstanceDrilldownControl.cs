@@ -326,7 +326,7 @@ namespace CMS.Ui.Workflow.Forms
             // became Closed while ShowClosed is off), so its node is dropped rather than updated.
             if (!IsShowing(wiInfo))
             {
-                Remove(wiInfo);
+                node.Remove();
                 return true;
             }
 			node.SetValue(NAME, wiInfo.SourceObject.Name);
@@ -544,6 +544,11 @@ namespace CMS.Ui.Workflow.Forms
 
 			// Just in case, always reload to recheck state
 			wiInfo = this.workflow.GetInstance(wiInfo.InstanceId);
+
+			if (wiInfo == null)
+			{
+				return;
+			}
 
 			// Team and Terminate apply only to instances that are not Closed; history, print
 			// preview and refresh are always offered.
