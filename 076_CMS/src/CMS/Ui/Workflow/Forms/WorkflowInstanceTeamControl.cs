@@ -162,7 +162,7 @@ namespace CMS.Ui.Workflow.Forms
 
         /// <summary>
         /// Read-only mode is checked by the context menu and the double-click handler.
-        /// Backspace/Delete clearing does not check it.
+        /// Backspace/Delete clearing checks it too.
         /// </summary>
         public bool ReadOnly
         {
@@ -206,7 +206,7 @@ namespace CMS.Ui.Workflow.Forms
 
 		private void OnTeamKeyDown(object sender, KeyEventArgs e)
 		{
-			if(e.KeyCode == Keys.Back || e.KeyCode == Keys.Delete )
+			if((e.KeyCode == Keys.Back || e.KeyCode == Keys.Delete) && !readOnly)
 			{
 				foreach(ListViewItem lvi in teamListView.SelectedItems)
 				{
