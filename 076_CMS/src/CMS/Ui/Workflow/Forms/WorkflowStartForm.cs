@@ -434,6 +434,8 @@ namespace CMS.Ui.Workflow.Forms
             // Double-click starts straight from the selected template without waiting for the
             // preview.
             this.loadedWorkflow = this.templateTreeView.SelectedDocument;
+            if (this.loadedWorkflow == null)
+                return;
             this.OnStartClick(sender, e);
         }
 
