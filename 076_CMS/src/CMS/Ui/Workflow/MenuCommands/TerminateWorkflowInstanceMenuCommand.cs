@@ -200,7 +200,7 @@ namespace CMS.Ui.Workflow.MenuCommands
 
 				foreach (WorkflowInstanceInfo instance in BusinessAdapter.Instance.Workflow.GetChildInstances(wi.InstanceId))
 				{
-					if (instance.State == WorkflowInstanceState.Running)
+					if (instance.State == WorkflowInstanceState.Running && !stopRecursion)
 					{
 						Stop(instance);
 					}
