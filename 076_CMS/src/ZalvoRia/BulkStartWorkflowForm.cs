@@ -493,7 +493,7 @@ namespace ZalvoRia
                         infoDescriptors.Add(client);
                         // The reference is stored by ID so the grid and the already-running prompt
                         // can show it without asking the session again.
-                        infoReferenceDictionary.Add(client.ID, client.Reference);
+                        infoReferenceDictionary[client.ID] = client.Reference;
                     }
                     else
                     {
@@ -501,7 +501,7 @@ namespace ZalvoRia
                         if (caseInfoDescriptor == null)
                             continue;
                         infoDescriptors.Add(caseInfoDescriptor);
-                        infoReferenceDictionary.Add(caseInfoDescriptor.ID, caseInfoDescriptor.Reference);
+                        infoReferenceDictionary[caseInfoDescriptor.ID] = caseInfoDescriptor.Reference;
                     }
                     // Statuses are keyed by entity ID and filled once per ID, so a report listing
                     // the same entity twice queries the workflow session only once.
@@ -551,6 +551,7 @@ namespace ZalvoRia
             WorkflowInstanceUser wiUser = new WorkflowInstanceUser(userInfo,
                     string.Empty, userInfo.ID.ToString());
             string fileName = FileSystemLayer.GetFileNameWithoutExtension(workflow.Name);
+            bool closeForm = false;
             try
             {
                 for (int index = 0; index < checkedInfoRows.Count; index++)
@@ -565,24 +566,27 @@ namespace ZalvoRia
                         return;
                     // The running flag is read from the grid, reflecting the state when the form
                     // loaded, not any change made earlier in this run.
-                    if (AlreadyRunningWorkflow(rowHandle))
+                    if ((bool)Invoke(new Func<bool>(() => AlreadyRunningWorkflow(rowHandle))))
                     {
                         // Once the user ticks remember, the chosen action is applied to every
                         // later running item without asking again.
                         if (!rememberRunningAction)
                         {
                             string reference = GetRef(sourceObject) as string;
-                            WorkflowAlreadyRunningDialog dialog = new WorkflowAlreadyRunningDialog(reference, fileName);
-                            dialog.StartPosition = FormStartPosition.CenterParent;
-                            dialog.Focus();
-                            DialogResult dialogResult = dialog.ShowDialog();
-                            // If the prompt is closed without OK, the previous action is kept; its
-                            // default is Skip.
-                            if (dialogResult == DialogResult.OK)
+                            Invoke(new Action(() =>
                             {
-                                rememberRunningAction = dialog.remeberResult;
-                                workflowAlreadyRunningAction = dialog.Result;
-                            }
+                                WorkflowAlreadyRunningDialog dialog = new WorkflowAlreadyRunningDialog(reference, fileName);
+                                dialog.StartPosition = FormStartPosition.CenterParent;
+                                dialog.Focus();
+                                DialogResult dialogResult = dialog.ShowDialog();
+                                // If the prompt is closed without OK, the previous action is kept; its
+                                // default is Skip.
+                                if (dialogResult == DialogResult.OK)
+                                {
+                                    rememberRunningAction = dialog.remeberResult;
+                                    workflowAlreadyRunningAction = dialog.Result;
+                                }
+                            }));
                             pc.SetText($"Starting Workflow {fileName} on {index + 1} out of {checkedInfoRows.Count}");
                             ApplyRunningAction(wiUser, sourceObject, userInfo);
 
@@ -609,7 +613,7 @@ namespace ZalvoRia
                     ShowMessage("User canceled operation");
                 }
 
-                this.Close();
+                closeForm = true;
             }
             catch (Exception ex)
             {
@@ -622,6 +626,10 @@ namespace ZalvoRia
             finally
             {
                 pc.End();
+                if (closeForm)
+                {
+                    BeginInvoke(new Action(Close));
+                }
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
             }
         }
@@ -730,6 +738,10 @@ namespace ZalvoRia
 
         private DialogResult ShowMessage(String msg)
         {
+            if (InvokeRequired)
+            {
+                return (DialogResult)Invoke(new Func<string, DialogResult>(ShowMessage), msg);
+            }
             return (MessageBox.Show(msg, DomainManager.Instance.Domain,
                                     MessageBoxButtons.OK, MessageBoxIcon.Asterisk));
         }
