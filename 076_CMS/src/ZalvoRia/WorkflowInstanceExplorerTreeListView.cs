@@ -252,6 +252,7 @@ namespace ZalvoRia
                 }
                 ActivityItem item = new ActivityItem(wiInfo, status, requestInfo);
                 this.dataSource.Add(item);
+                this.treeList.RefreshDataSource();
             }
         }
 
