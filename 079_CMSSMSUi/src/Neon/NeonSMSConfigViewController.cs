@@ -168,7 +168,7 @@ namespace CMS.SMS.Ui.Neon
             }
             catch (Exception ex)
             {
-                _getCreditsWorker.ReportProgress(100, GetCreditsWorkerErrorCode);
+                ((BackgroundWorker)sender).ReportProgress(100, GetCreditsWorkerErrorCode);
                 _logger.Error(ex);
             }
         }
