@@ -58,7 +58,7 @@ namespace CMS.SMS.Ui
                     // Example, if the sender prefix were "+44": "+353 0871234567" becomes "+44"
                     // plus " 0871234567" with no zeros trimmed, since the leading space stops
                     // TrimStart.
-                    Text = countryCodePrefix + alteredNumber.TrimStart(new char[] { '0' });
+                    Text = alteredNumber.StartsWith("+") ? alteredNumber : countryCodePrefix + alteredNumber.TrimStart(new char[] { '0' });
                 }
                 else
                 {
@@ -330,9 +330,9 @@ namespace CMS.SMS.Ui
             {
                 RecipientListViewItemWrapper clientNumberListItem = new RecipientListViewItemWrapper(recipient);
                 // Enabled must be set before Checked; when the item is added the handler cannot
-                // find it by index yet, so a disabled row may still come in ticked.
+                // find it by index yet, so Checked follows compatibility directly.
                 clientNumberListItem.Enabled = recipient.Compatible;
-                clientNumberListItem.Checked = true;
+                clientNumberListItem.Checked = recipient.Compatible;
                 _recipientsListView.Items.Add(clientNumberListItem);
             }
         }
