@@ -330,7 +330,7 @@ namespace CMS.Business.Backup
 
 			// Format the timestamp such that it is not culture dependent
 			//
-			string t = backupInfo.BackupTimestamp.ToString("F", DateTimeFormatInfo.InvariantInfo);
+			string t = backupInfo.BackupTimestamp.Ticks.ToString(CultureInfo.InvariantCulture);
 
 			// Replace all ':' with '-' since the backups are saved in a dir format (with directory delimiters)
 			// the ':' can not be in the filename
