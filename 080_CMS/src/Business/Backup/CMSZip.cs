@@ -52,7 +52,7 @@ namespace CMS.Business.Backup
                 // file is created.
                 Directory.CreateDirectory(Path.GetDirectoryName(outfile));
 
-                if (outfile != String.Empty)
+                if (Path.GetFileName(outfile) != String.Empty)
                 {
                     FileStream streamWriter = File.Create(outfile);
 
