@@ -169,7 +169,7 @@ namespace CMS.Business.Brief
                     if (replacements != null && replacements.Count > 0)
                     {
                         //multiple instances of this object can't be using the same output pdf file
-                        using (FileStream fileStarter = new FileStream(_coverDocument, FileMode.Open, FileAccess.ReadWrite))
+                        using (FileStream fileStarter = new FileStream(_coverDocument, FileMode.Open, FileAccess.Read, FileShare.Read))
                         {
                             Aspose.Words.Document wordDoc = new Aspose.Words.Document(fileStarter);
 
@@ -294,12 +294,17 @@ namespace CMS.Business.Brief
 
                     // content is the first entry with a matching ID. If none matches, content.ID
                     // throws inside the task and the catch below records the error.
-                    Task appendTask = Task.Factory.StartNew(() => AppendDocumentPages(contentIdToContentLocation.Value, completeBrief, content.ID, documentBookmarks), ct);
+                    var partDoc = new Aspose.Pdf.Document();
+                    var partBookmarks = new Dictionary<int, OutlineCollection>();
+                    Task appendTask = Task.Factory.StartNew(() => AppendDocumentPages(contentIdToContentLocation.Value, partDoc, content.ID, partBookmarks), ct);
 
                     bool completed = appendTask.Wait(timeout, ct);
 
                    if (completed)
                    {
+                       completeBrief.Pages.Add(partDoc.Pages);
+                       foreach (var partBookmark in partBookmarks)
+                           documentBookmarks[partBookmark.Key] = partBookmark.Value;
                        CMSLogger.Logger.DebugFormat("Appended document {0} to brief {1}", contentIdToContentLocation.Key, _bookConfig.BookletID);
                        if (_bookConfig.TableOfContents)
                            tocPagePairs.Add(new Tuple<int, int>(content.DocId, docPosition));
@@ -359,7 +364,8 @@ namespace CMS.Business.Brief
                 }
             }
 
-            if (_bookConfig.TableOfContents)
+            if (_bookConfig.TableOfContents && !string.IsNullOrEmpty(_bookConfig.TableOfContentsStyle) &&
+                tocStyles.ContainsKey(_bookConfig.TableOfContentsStyle))
             {
                 // Removes the placeholder contents pages by their 1-based positions, so the real
                 // contents can be inserted at tocPosition.
@@ -443,9 +449,8 @@ namespace CMS.Business.Brief
             if (_bookConfig.Introduction)
             {
                 offset = 1;
-                // With a contents page the introduction is taken to be page 2, otherwise page 1.
-                // This assumes a one-page contents and no cover.
-                int introIndex = _bookConfig.TableOfContents ? offset + 1 : 1;
+                // The introduction starts on the page after the cover and contents pages.
+                int introIndex = additionalPages + 1;
 
                 var introBookmark = new OutlineItemCollection(brief.Outlines);
                 introBookmark.Title = _introText;
@@ -577,9 +582,8 @@ namespace CMS.Business.Brief
             {
                 OutlineItemCollection appendixBookmark = new OutlineItemCollection(brief.Outlines);
                 appendixBookmark.Title = _appendixText;
-                // Points at the page numbered totalPages, which includes the PageStart offset and
-                // not only the physical page count.
-                appendixBookmark.Destination = new XYZExplicitDestination(totalPages, 0, 0, defaultBookmarkZoom);
+                // Points at the last physical page, where the one-page appendix sits.
+                appendixBookmark.Destination = new XYZExplicitDestination(brief.Pages.Count, 0, 0, defaultBookmarkZoom);
 
                 brief.Outlines.Add(appendixBookmark);
             }
@@ -656,15 +660,15 @@ namespace CMS.Business.Brief
                 {
                     if (alternateBookmarks)
                     {
-                        // The fallback outline adds the two page numbers with no -1. For example,
-                        // parent 20 plus child 3 gives 23.
-                        newChildBm.Destination = new XYZExplicitDestination((parentBm.Destination as ExplicitDestination).PageNumber + ((childBm.Action as GoToAction).Destination as ExplicitDestination).PageNumber, 0, 0, defaultBookmarkZoom);
+                        // The fallback outline child page is 1-based. For example, parent 20 plus
+                        // child 3 minus 1 gives 22.
+                        newChildBm.Destination = new XYZExplicitDestination((parentBm.Destination as ExplicitDestination).PageNumber + ((childBm.Action as GoToAction).Destination as ExplicitDestination).PageNumber - 1, 0, 0, defaultBookmarkZoom);
                     }
                     else if (parentBm.Destination is GoToAction)
                     {                   
                         if ((parentBm.Destination as GoToAction).Destination is ExplicitDestination)
                         {
-                            newChildBm.Destination = new XYZExplicitDestination((((parentBm.Destination as GoToAction).Destination as ExplicitDestination).PageNumber + ((childBm.Action as GoToAction).Destination as ExplicitDestination).PageNumber), 0, 0, defaultBookmarkZoom);
+                            newChildBm.Destination = new XYZExplicitDestination((((parentBm.Destination as GoToAction).Destination as ExplicitDestination).PageNumber + ((childBm.Action as GoToAction).Destination as ExplicitDestination).PageNumber - 1), 0, 0, defaultBookmarkZoom);
                         }
                         else
                         {
@@ -676,7 +680,7 @@ namespace CMS.Business.Brief
                         // A child page is 1-based within its document. For example, parent page 20
                         // plus child page 3 minus 1 gives brief page 22, and the child keeps its
                         // own position on the page.
-                        newChildBm.Destination = new XYZExplicitDestination((parentBm.Destination as ExplicitDestination).PageNumber + ((childBm.Action as GoToAction).Destination as ExplicitDestination).PageNumber - 1, (childBm.Destination as XYZExplicitDestination).Left, (childBm.Destination as XYZExplicitDestination).Top, defaultBookmarkZoom);
+                        newChildBm.Destination = new XYZExplicitDestination((parentBm.Destination as ExplicitDestination).PageNumber + ((childBm.Action as GoToAction).Destination as ExplicitDestination).PageNumber - 1, (childBm.Destination as XYZExplicitDestination)?.Left ?? 0, (childBm.Destination as XYZExplicitDestination)?.Top ?? 0, defaultBookmarkZoom);
                     }
                     else
                     {
@@ -1311,7 +1315,7 @@ namespace CMS.Business.Brief
                 p.StartInfo.FileName = processName;
                 p.StartInfo.UseShellExecute = false;
                 p.StartInfo.CreateNoWindow = true;
-                p.StartInfo.Arguments = String.Format(" \"{0}\" \"{1}\" \"{2}\"", scriptName, filename, pdfLocation);
+                p.StartInfo.Arguments = String.Format(" \"{0}\" \"{1}\" \"{2}\"", scriptName.Trim('"'), filename, pdfLocation);
                 p.Start();
                 //timeout, in milliseconds for the OpenOffice command to execute wordperfect file conversion
                 //less than a minute should be obviously be adequate
@@ -1410,11 +1414,7 @@ namespace CMS.Business.Brief
 
                 if (_documentWithContentList.Count == 0)
                 {
-                    _page = tempDoc.Pages.Count + 1;
-                }
-                else
-                {
-                    _page = tempDoc.Pages.Count + _page;
+                    _page = 1;
                 }
 
                 AddContentDocument(new BookletContentImpl(BookletContentType.Document) { ID = id }, compatibleLocation);
