@@ -71,8 +71,8 @@ namespace CMS.Business.Brief
 		{
 			_builder = new DocumentBuilder();
 			_builder.Document.FirstSection.PageSetup.SectionStart = Aspose.Words.SectionStart.Continuous;
-			// Only this constructor wires the link callback, so a builder made from an existing
-			// Document has no hyperlink evaluator for templated page numbers.
+			// Both constructors wire the link callback, so templated page numbers get a
+			// hyperlink evaluator.
 			findReplaceOptions.ReplacingCallback = new ReplaceWithLinkEvaluator(findReplaceOptions);
 		}
 
@@ -80,6 +80,7 @@ namespace CMS.Business.Brief
 		{
 			_builder = new DocumentBuilder(document);
 			_builder.Document.FirstSection.PageSetup.SectionStart = Aspose.Words.SectionStart.Continuous;
+			findReplaceOptions.ReplacingCallback = new ReplaceWithLinkEvaluator(findReplaceOptions);
 		}
 
 		public string Template
@@ -232,8 +233,8 @@ namespace CMS.Business.Brief
 				CMSLogger.Logger.Debug(string.Format("Brief Creation: CropHeight {0}, CropWidth {1}", newHeight, newWidth));
 			}
 			
-			// Rectangle takes (x, y, width, height), and it is passed top as x and left as y.
-			Rectangle r = new Rectangle(top, left, newWidth, newHeight);
+			// Rectangle takes (x, y, width, height), and it is passed left as x and top as y.
+			Rectangle r = new Rectangle(left, top, newWidth, newHeight);
 			Bitmap newBitmap = BitmapManipulator.CropBitmap(originalBitmap, r);
 			
 			StringBuilder newFilename = new StringBuilder();
@@ -379,8 +380,8 @@ namespace CMS.Business.Brief
 		private Document CreateTableOfContents()
 		{			
 			Dictionary<Heading, List<BriefDocument>> headings = new Dictionary<Heading, List<BriefDocument>>();
-			// initialSectionNumber is incremented but never read. Numbering comes from
-			// headingNumber, which starts at 0 even when the introduction is numbered "1".
+			// initialSectionNumber is the first number free for a section. headingNumber starts
+			// one below it, so sections follow the introduction when it is numbered "1".
 			int initialSectionNumber = 1;
 			
 			if (Config.Introduction)
@@ -393,7 +394,7 @@ namespace CMS.Business.Brief
 			Dictionary<IBookletContent, int> lastPage = new Dictionary<IBookletContent, int>();
 			
 			Heading heading = null;
-			int headingNumber = 0;
+			int headingNumber = initialSectionNumber - 1;
 			int documentNumber = 0;
 			int documentCount = 0;
 			int headingStartPage = 0;
@@ -431,18 +432,19 @@ namespace CMS.Business.Brief
 				// entry's end page uses, reflects the current content.
 				_builder.Document.UpdatePageLayout();
 				int documentStartPage = _bookmarkToPageDict[bookmarks[i]].Page;
-				// PageStart shifts only the start page to the printed numbering. For example, with
-				// PageStart 3, a bookmark on page 5 becomes 7, while the end page stays unshifted.
+				// PageStart shifts the pages to the printed numbering. For example, with
+				// PageStart 3, a bookmark on page 5 becomes 7, and the end page shifts alike.
 				documentStartPage += Config.PageStart - 1;
 				// A document ends one page before the next bookmark. The last document runs to the
 				// end of the document.
 				int documentEndPage = (i == bookmarks.Count - 1) ? _builder.Document.PageCount : _bookmarkToPageDict[bookmarks[i + 1]].Page - 1;
+				documentEndPage += Config.PageStart - 1;
 				string documentLetter = BriefTOCTemplate.ToLetter(documentNumber);
 				
 				// Page numbers relative to the section. For example, with headingStartPage 10 and
 				// a document on pages 12 to 14, the result is 3 to 5.
-				int headingDocumentStartPage = documentStartPage - (headingStartPage - 1);
-				int headingDocumentEndPage = documentEndPage - (headingStartPage - 1);
+				int headingDocumentStartPage = documentStartPage - (headingStartPage + Config.PageStart - 2);
+				int headingDocumentEndPage = documentEndPage - (headingStartPage + Config.PageStart - 2);
 
 				string documentDate = string.Empty;
                 // BookletContents is indexed with the same i as bookmarks, so the two lists must
@@ -886,9 +888,9 @@ namespace CMS.Business.Brief
 				escriptProcess.StartInfo.FileName = exe;
 				escriptProcess.StartInfo.UseShellExecute = false;
 				escriptProcess.StartInfo.CreateNoWindow = true;
-				// Character 34 is a double quote. The default script setting already contains
-				// quotes, so it ends up doubly quoted.
-				escriptProcess.StartInfo.Arguments = " " + (char) 34 + script + (char) 34 + " " + (char) 34 + filename + (char) 34 + " " + (char) 34 + temporaryFile + (char) 34;
+				// Character 34 is a double quote. Quotes already around the script setting are
+				// trimmed, so it is quoted once.
+				escriptProcess.StartInfo.Arguments = " " + (char) 34 + script.Trim((char) 34) + (char) 34 + " " + (char) 34 + filename + (char) 34 + " " + (char) 34 + temporaryFile + (char) 34;
 
 				escriptProcess.Start();
 				// After one minute the code carries on even if the converter has not exited.
