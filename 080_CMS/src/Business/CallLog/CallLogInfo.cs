@@ -329,10 +329,9 @@ namespace CMS.Business.CallLog
 				properties["Attachment"] = this.Attachment;
 
 				properties["When"] = DateTimeUtil.ToLocalDt(when).ToString(DateTimeUtil.DATE_FORMAT);
-				// From and To must both be set before this property is read, as their FriendlyName
-				// is read directly.
-				properties["From"] = from.FriendlyName;
-				properties["To"] = to.FriendlyName;
+				// An unset From or To user is shown as an empty string.
+				properties["From"] = from != null ? from.FriendlyName : string.Empty;
+				properties["To"] = to != null ? to.FriendlyName : string.Empty;
 				properties["Status"] = this.Status.ToString();
 				properties["Type"] = type.ToString();
 
