@@ -236,7 +236,7 @@ namespace CMS.Business.CallLog
                     }
 
                     /// Run the pre-delete hooks
-                    CallLogHooksHelper.Instance.RunPreDeleteHooks(callLogInfo, userInfo);
+                    CallLogHooksHelper.Instance.RunPreDeleteHooks(callLog, userInfo);
 
                     try
                     {
@@ -256,7 +256,7 @@ namespace CMS.Business.CallLog
                         // ones.
                         notificationSession.Fire(new ObjectEventArgs(NotificationClass.CALLLOG, NotificationType.DELETE, callLog, userInfo.ID));
                         /// Run the post delete hooks
-                        CallLogHooksHelper.Instance.RunPostDeleteHooks(callLogInfo, userInfo);
+                        CallLogHooksHelper.Instance.RunPostDeleteHooks(callLog, userInfo);
                     }
                     catch (Exception ex)
                     {
