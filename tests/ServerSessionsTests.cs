@@ -142,7 +142,7 @@ namespace Program.Tests
             Assert.Equal(Undertakings.NA, matter.Undertaking);
             Assert.True(matter.CompareCaseReference("ab12", false, false));
             Assert.False(matter.CompareCaseReference("ab12", true, false));
-            Assert.False(matter.CompareCaseReference("AB 12", false, false));
+            Assert.True(matter.CompareCaseReference("AB 12", false, false));
             Assert.True(matter.CompareCaseReference("ab12/3", false, true));
             Assert.False(matter.CompareCaseReference("12", false, true));
             Assert.True(matter.Equals(5));

@@ -299,9 +299,10 @@ namespace CMS.Business.Case
 
         protected virtual bool Compare(String attribute, String with, bool matchCase, bool matchWholeWord)
         {
-            // Spaces are stripped from the stored value only: reference "AB 12" matches search
-            // "AB12", but a search containing a space never matches. A null Reference throws here.
+            // Spaces are stripped from the stored value and the search text: reference "AB 12"
+            // matches search "AB12" and "AB 12". A null Reference throws here.
             attribute = attribute.Replace(" ", string.Empty);
+            with = (with == null) ? null : with.Replace(" ", string.Empty);
             if (!matchWholeWord)
             {
                 if (!matchCase)
