@@ -188,8 +188,7 @@ namespace CMS.Business.Client
 			try
 			{
 				ArrayList clientHistoryList = clientHistoryDataSession.FindByClientID(clientId);
-				// Sorted in memory with ClientHistoryComparer, which orders by Timestamp only
-				// among entries of the same client.
+				// Sorted in memory with ClientHistoryComparer, which orders by Timestamp.
 				clientHistoryList.Sort(new ClientHistoryComparer());
 				return new ClientHistoryIterator(clientHistoryList);
 			}
@@ -380,20 +379,14 @@ namespace CMS.Business.Client
 			IClientHistoryInfo clientA = a as IClientHistoryInfo;
 			IClientHistoryInfo clientB = b as IClientHistoryInfo;
 			
-			// Entries with equal non-null ClientId compare by Timestamp. Two different non-null
-			// client ids compare as 0, so the sort does not group clients. An entry whose ClientId
-			// is null sorts after one with an id, and when a has a null ClientId the result is 1
-			// even if b's is null too. Both arguments must be IClientHistoryInfo, or the as-cast
-			// yields null and the property access throws.
+			// Entries compare by Timestamp; ClientId is an int, so it is never null. Both arguments
+			// must be IClientHistoryInfo, or the as-cast yields null and the property access throws.
 			int res = 0;
 			if (clientA.ClientId != null)
 			{
 				if (clientB.ClientId != null)
 				{
-					if (clientA.ClientId == clientB.ClientId)
-					{
-						res =  clientA.Timestamp.CompareTo(clientB.Timestamp);
-					}
+					res =  clientA.Timestamp.CompareTo(clientB.Timestamp);
 				}
 				else
 					res =  -1;
