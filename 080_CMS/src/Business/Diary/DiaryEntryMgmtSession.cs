@@ -220,7 +220,7 @@ namespace CMS.Business.Diary
 				}
 
 				CMSLogger.Logger.Info(String.Format("APPOINTMENT ACTION: User {0} created appointment {1} for user(s) {2}",
-														userInfo.ID, (appointments[0] as DiaryEntryInfo).Subject, StringUtil.CollectionToString(createdUsers, ",")));
+														userInfo.ID, (validated.Count > 0 ? (validated[0] as DiaryEntryInfo).Subject : String.Empty), StringUtil.CollectionToString(createdUsers, ",")));
 
 
 				// The caller receives only the entries that were saved, as returned by the data
