@@ -110,7 +110,7 @@ namespace CMS.Business.Doc.DataManagement
 
         private ICaseInfoDescriptor GetCase(string filename)
         {
-            string[] fileSegments = filename.Split('_');
+            string[] fileSegments = FileSystemLayer.GetFileName(filename).Split('_');
 
             // Without a second segment there is no matter reference, so nothing can match.
             if (fileSegments.Length < 2) return null;
@@ -126,7 +126,7 @@ namespace CMS.Business.Doc.DataManagement
         /// </summary>
         private string GetDocumentName(string filename)
         {
-            string[] fileSegments = filename.Split('_');
+            string[] fileSegments = FileSystemLayer.GetFileName(filename).Split('_');
 
             StringBuilder sb = new StringBuilder();
             // Segments from index 2 onward are rejoined with '_' to restore underscores inside the
