@@ -162,7 +162,7 @@ namespace CMS.Business.Job
                 var smsTextMsg = String.Format("Reminder: {0} @ {1}", appointment.Subject,
                     startTimeLocal.ToShortDateString() + " " + startTimeLocal.ToShortTimeString());
 
-                var results = SMSSenderUtil.Instance.SMSSender.SendSMS(phoneNumbers, smsTextMsg,systemUser);
+                var results = SMSSenderUtil.Instance.SMSSender.SendSMS(toSend, smsTextMsg,systemUser);
 
                 // Each successful result is written to client history. Failures are only logged.
                 foreach (var smsResult in results)
@@ -176,7 +176,7 @@ namespace CMS.Business.Job
 
                         var helper = new SMSSendResultsHelper(historySession, smsSession);
 
-                        var sendMessageDetails = helper.GetSentMessageDetails(phoneNumbers, smsResult.ResultData, systemUser, smsTextMsg);
+                        var sendMessageDetails = helper.GetSentMessageDetails(toSend, smsResult.ResultData, systemUser, smsTextMsg);
 
                         foreach (var messageDetails in sendMessageDetails)
                         {
