@@ -157,7 +157,10 @@ namespace CMS.Business.Job
                 // If removal from the scheduler fails, the row is already deleted. The error is
                 // logged and rethrown as CMSException.
                 _dataSession.DeleteJob(jobId);
-                RemoveFromScheduler(jobType, jobId);
+                if (_scheduler != null)
+                {
+                    RemoveFromScheduler(jobType, jobId);
+                }
             }
             catch (Exception ex)
             {
