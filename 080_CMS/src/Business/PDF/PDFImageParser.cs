@@ -17,6 +17,7 @@ namespace CMS.Business.PDF
   {
     private static string IMAGE_OUTPUT = CMSConfigurationSettings.AppSettings["cms.xpdf.output"];
     private static PDFImageParser instance = new PDFImageParser();
+    private static readonly object cookieLock = new object();
 
     public static PDFImageParser Instance
     {
@@ -188,7 +189,10 @@ namespace CMS.Business.PDF
 
               Aspose.Pdf.Devices.JpegDevice jpeg = new Aspose.Pdf.Devices.JpegDevice(res, CMSConfigurationSettings.GetConfigInt("cms.split.scans.quality", 100));
 
-              jpeg.Process(pdf.Pages[p], jpg);
+              lock (pdf)
+              {
+                jpeg.Process(pdf.Pages[p], jpg);
+              }
               jpg.Close();
 
               System.Threading.Interlocked.Increment(ref completed);
@@ -261,15 +265,18 @@ namespace CMS.Business.PDF
     {
       // Starts at 1 and takes the first number with no existing directory, creating it. Cookies
       // are reused once Clean removes their directory.
-      int value = 0;
-      while (true)
+      lock (cookieLock)
       {
-        value++;
-        string directory = MakePageDirectory(value);
-        if (!Directory.Exists(directory))
+        int value = 0;
+        while (true)
         {
-          Directory.CreateDirectory(directory);
-          return value;
+          value++;
+          string directory = MakePageDirectory(value);
+          if (!Directory.Exists(directory))
+          {
+            Directory.CreateDirectory(directory);
+            return value;
+          }
         }
       }
     }
