@@ -262,7 +262,7 @@ namespace CMS.Business.Relations
             catch (System.Exception e)
             {
                 CMSLogger.Logger.Error(e);
-                return true;
+                return false;
             }             
         }
 
