@@ -254,7 +254,7 @@ namespace CMS.Business.Relations
             catch (Exception e)
             {
                 CMSLogger.Logger.Error(e);
-                return true;
+                return false;
             }      
         }
 
