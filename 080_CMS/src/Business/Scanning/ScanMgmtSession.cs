@@ -79,6 +79,11 @@ namespace CMS.Business.Scanning
 				
 				// Move from temp storage to permanent storage
 				string scanFilename = ScanInfo.GetScanFilename(scanInfo);
+				if (null == scanFilename)
+				{
+					innerDataSession.PermanentlyDelete(ref scanInfo);
+					throw new CMSException("It is not possible to create the scan as its name is not a valid file name");
+				}
 				FileSystemLayer.GetOrCreateDirectory(FileSystemLayer.GetFilePath(scanFilename));
 				FileSystemLayer.MoveFile(tempFilename, scanFilename);
 			
