@@ -234,7 +234,7 @@ namespace CMS.Business.Search
         {
             get
             {
-                return _libraryIndexUtil.IndexAllTagsMessage;
+                return _libraryIndexUtil != null ? _libraryIndexUtil.IndexAllTagsMessage : string.Empty;
             }
 
             protected set
@@ -324,7 +324,7 @@ namespace CMS.Business.Search
         {
             get
             {
-                return _libraryIndexUtil.IndexAllContentMessage;
+                return _libraryIndexUtil != null ? _libraryIndexUtil.IndexAllContentMessage : string.Empty;
             }
 
             protected set
@@ -411,7 +411,7 @@ namespace CMS.Business.Search
         {
             get
             {
-                return _libraryIndexUtil.IndexAllStatusMessage;
+                return _libraryIndexUtil != null ? _libraryIndexUtil.IndexAllStatusMessage : string.Empty;
             }
 
             protected set
