@@ -86,7 +86,7 @@ namespace CMS.Business.Search
             luceneDocument.Add(new Field(ABSTRACT, absText, Field.Store.YES, Analyzed));
             // This is "__" followed by the first character of the name. Example: a name of
             // "Report" gives "__R".
-            luceneDocument.Add(new Field(STARTSWITH, "__" + info.Name.Substring(0, 1), Field.Store.YES, Analyzed));
+            luceneDocument.Add(new Field(STARTSWITH, "__" + info.Name.Substring(0, Math.Min(1, info.Name.Length)), Field.Store.YES, Analyzed));
             return luceneDocument;
         }
 
