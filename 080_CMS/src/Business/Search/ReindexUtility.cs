@@ -127,12 +127,14 @@ namespace CMS.Business.Search
         {
             try
             {
-                lock (_tasks)
+                List<AAysncReindexTask> tasksToAbort;
+                lock (_locker)
                 {
-                    foreach (AAysncReindexTask task in _tasks)
-                    {
-                        task.Abort();
-                    }
+                    tasksToAbort = new List<AAysncReindexTask>(_tasks);
+                }
+                foreach (AAysncReindexTask task in tasksToAbort)
+                {
+                    task.Abort();
                 }
             }
             catch (Exception ex)
