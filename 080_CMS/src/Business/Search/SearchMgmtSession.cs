@@ -696,7 +696,8 @@ namespace CMS.Business.Search
 
 				try
 				{
-					var key = this.processQueue.Dequeue();
+					string key;
+					lock (this.processQueue) { key = this.processQueue.Dequeue(); }
 
 					SearchPagedResults searchPagedResults = this.iteratorCache.Get(key) as SearchPagedResults;
 
@@ -2092,7 +2093,7 @@ namespace CMS.Business.Search
 					// The full result set is cached under its id with a sliding expiry. Page 0 is
 					// filled now and the background thread fills the rest.
 					this.iteratorCache.Set(searchResult.Id.ToString(), searchResult, this.iteratorCachePolicy);
-					this.processQueue.Enqueue(searchResult.Id.ToString());
+					lock (this.processQueue) { this.processQueue.Enqueue(searchResult.Id.ToString()); }
 					searchPagedResult = searchResult[0];
 
 					(searchPagedResult as SearchPagedResult).Retrieve(_contributers, query, searchResult.SearchDetails, userInfo);
@@ -2311,7 +2312,7 @@ namespace CMS.Business.Search
 			// The combined set is cached and queued like a normal search, so its later pages are
 			// filled in the background.
 			this.iteratorCache.Set(combinedPagedResults.Id.ToString(), combinedPagedResults, this.iteratorCachePolicy);
-			this.processQueue.Enqueue(combinedPagedResults.Id.ToString());
+			lock (this.processQueue) { this.processQueue.Enqueue(combinedPagedResults.Id.ToString()); }
 
 			Util.CMSLogger.Logger.Info(string.Format("CombineCategorisedPagedResults(): Pages returning: {0}", combinedPagedResults == null ? "No combinedPagedResults returning" : (object)combinedPagedResults.TotalPages));
 			return new Tuple<Dictionary<string, Tuple<int, int>>, ISearchPagedResult>((combinedPagedResults != null) ? categorisedHitCounts : null, (combinedPagedResults.TotalPages > 0) ? combinedPagedResults[0] : null);
