@@ -171,8 +171,8 @@ namespace CMS.Business.Search
         }
 
         /// <summary>
-        /// If any id has no document, the whole call returns null and drops the results built so
-        /// far. Any exception also gives null.
+        /// If an id has no document, that id is skipped and the other results are kept.
+        /// Any exception gives null.
         /// </summary>
         public ConcurrentDictionary<int, ISearchResult> BuildSearchResults(List<int> resultIds, ISearchDetails searchDetails, CMS.Business.User.IUserInfo userInfo)
         {
@@ -186,7 +186,7 @@ namespace CMS.Business.Search
                     IDocumentInfo searchDocInfo = DocumentMgmtSessionSingleton.MasterSession.GetDocument(infoId, null);
                     if(null == searchDocInfo)
                     {
-                        return null;
+                        continue;
                     }
                     // With no search options, both live and archived are included. Otherwise only
                     // the DocumentType options that are present switch each one on, compared
