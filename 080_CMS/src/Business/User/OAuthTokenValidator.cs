@@ -45,9 +45,9 @@ namespace CMS.Business.User
     {
       bool validated = false;
 
-      // Discovery and the signing key are fetched only until one call succeeds. After that, the
-      // key chosen for that call's kid is used for every later token.
-      if (!hasValues) {
+      // Discovery and the signing key are fetched until one call succeeds, and again whenever a
+      // token carries a kid other than that of the cached key.
+      if (!hasValues || IssuerSigningKey.Kid != kid) {
         try
         {
           using (WebClient autoConfigWC = new WebClient())
