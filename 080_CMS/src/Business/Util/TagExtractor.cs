@@ -284,11 +284,12 @@ namespace CMS.Business.Util
             }
             // An IOException is logged and rethrown. Any other failure is logged, the partly
             // written file is deleted where possible, and the logical path is still returned.
+            XmlTextWriter xmlTextWriter = null;
             try
             {
                 // Written as UTF-16 with a byte order mark. XmlTextReader detects this when the
                 // file is read back.
-                XmlTextWriter xmlTextWriter = new XmlTextWriter(compiledFilename, Encoding.Unicode);
+                xmlTextWriter = new XmlTextWriter(compiledFilename, Encoding.Unicode);
                 xmlTextWriter.Formatting = System.Xml.Formatting.Indented;
 
                 xmlTextWriter.WriteStartElement("file");
@@ -315,11 +316,13 @@ namespace CMS.Business.Util
             catch (IOException ioe)
             {
                 CMSLogger.Logger.Error("Failed to create compiled file-" + compiledFilename, ioe);
+                CloseWriter(xmlTextWriter);
                 throw ioe;
             }
             catch (Exception exception)
             {
                 CMSLogger.Logger.Error("Failed to write compiled file-" + compiledFilename, exception);
+                CloseWriter(xmlTextWriter);
                 try
                 {
                     if (File.Exists(compiledFilename))
@@ -334,6 +337,22 @@ namespace CMS.Business.Util
             }
             // Returned whether or not the compiled file was written.
             return stripedPath;
+        }
+
+        private static void CloseWriter(XmlTextWriter writer)
+        {
+            if (writer == null)
+            {
+                return;
+            }
+            try
+            {
+                writer.Close();
+            }
+            catch (Exception)
+            {
+                // The writer is being abandoned after a failure; nothing more to do.
+            }
         }
 
         public static string Recompile(string rootPath, string filename)
