@@ -135,7 +135,8 @@ namespace CMS.Data.Archive
 
             // When the directory is a root, GetDirectoryName already ends in "\". Collapsing turns
             // "C:\\report~" into "C:\report~".
-            string baseFile = builder.ToString().Replace(@"\\", @"\");
+            string built = builder.ToString();
+            string baseFile = built.StartsWith(@"\\") ? @"\" + built.Substring(1).Replace(@"\\", @"\") : built.Replace(@"\\", @"\");
 
             ArrayList versions = new ArrayList();
 
