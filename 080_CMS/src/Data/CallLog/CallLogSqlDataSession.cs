@@ -91,7 +91,7 @@ namespace CMS.Data.CallLog
 						cmd.Parameters.Add("@id", SqlDbType.Int).Value = callLogInfo.ID;
 						cmd.Parameters.Add("@name", SqlDbType.NVarChar, 80).Value = callLogInfo.Subject;
 						cmd.Parameters.Add("@whencreated", SqlDbType.Decimal, 18).Value = DateTimeUtil.ToDecimal(callLogInfo.When);
-						cmd.Parameters.Add("@messagebody", SqlDbType.Text, 2500).Value = callLogInfo.MessageBody;
+						cmd.Parameters.Add("@messagebody", SqlDbType.NText).Value = callLogInfo.MessageBody;
 						cmd.Parameters.Add("@toid", SqlDbType.Int).Value = callLogInfo.To.ID;
 						cmd.Parameters.Add("@fromid", SqlDbType.Int).Value = callLogInfo.From.ID;
 						// The attachment column is NOT NULL, so "no attachment" is stored as an
@@ -158,7 +158,7 @@ namespace CMS.Data.CallLog
 						// keep the values set by Create.
 						cmd.CommandText = "UPDATE [calllog] SET [name]=@name, [messagebody]=@messagebody, [toid]=@toid, [clientid_deprc]=@clientid, [calllogstatus]=@calllogstatus, [attachment]=@attachment, [category]=@category, [durationmins]=@durationmins WHERE id=@id";
 						cmd.Parameters.Add("@name", SqlDbType.NVarChar, 80).Value = callLogInfo.Subject;
-						cmd.Parameters.Add("@messagebody", SqlDbType.Text, 2500).Value = callLogInfo.MessageBody;
+						cmd.Parameters.Add("@messagebody", SqlDbType.NText).Value = callLogInfo.MessageBody;
 						cmd.Parameters.Add("@toid", SqlDbType.Int).Value = callLogInfo.To.ID;
 						cmd.Parameters.Add("@attachment", SqlDbType.NVarChar, 30).Value = string.Empty;
 
