@@ -199,7 +199,7 @@ namespace CMS.Data.Case
 
         /// <summary>
         /// Each list stays null when the case has no rows of that kind, so callers must check for
-        /// null. On error, the rows read before the failure are returned.
+        /// null. On error, the exception is logged and rethrown.
         /// </summary>
         public CasePermissions FindByCaseId(int caseId)
         {
@@ -242,13 +242,13 @@ namespace CMS.Data.Case
             } catch (System.Exception e)
             {
                 CMSLogger.Logger.Error(string.Format("Failed to find permissions for {0}.", caseId), e);
-                return res;
+                throw;
             }
         }
 
         /// <summary>
         /// Keyed by case id. Only this user's rows are read, so each entry holds just this user, in
-        /// one of its two lists. Errors are logged and the partly filled map is returned.
+        /// one of its two lists. Errors are logged and rethrown.
         /// </summary>
         public Dictionary<int, CasePermissions> FindByUserId(int userId)
         {
@@ -295,7 +295,7 @@ namespace CMS.Data.Case
             catch (System.Exception e)
             {
                 CMSLogger.Logger.Error("Failed to find all permissions ", e);
-                return res;
+                throw;
             }
         }
 
@@ -347,7 +347,7 @@ namespace CMS.Data.Case
             catch (System.Exception e)
             {
                 CMSLogger.Logger.Error("Failed to find all permissions ", e);
-                return res;
+                throw;
             }
         }
 
