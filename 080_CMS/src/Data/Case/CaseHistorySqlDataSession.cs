@@ -344,7 +344,7 @@ namespace CMS.Data.Case
                         // DateTimeUtil.ToDecimal; the date queries convert their bounds the same
                         // way so that the comparisons line up.
                         _command.Parameters.Add("@operationtimestamp", SqlDbType.Decimal, 18).Value = DateTimeUtil.ToDecimal(historyInfo.Timestamp);
-                        _command.Parameters.Add("@casenoteex", SqlDbType.NVarChar, 2000).Value = historyInfo.Notes;
+                        _command.Parameters.Add("@casenoteex", SqlDbType.NVarChar, -1).Value = historyInfo.Notes;
                         _command.Connection.Open();
                         _command.ExecuteNonQuery();
                         _command.Connection.Close();
@@ -382,7 +382,7 @@ namespace CMS.Data.Case
                         // another case. An id that matches no row changes nothing and raises no
                         // error.
                         _command.CommandText = "UPDATE [case_history] SET [casenoteex]=@casenoteex, [operationtype]=@operationtype, [userid]=@userid, [operationtimestamp]=@operationtimestamp WHERE [id]=@id";
-                        _command.Parameters.Add("@casenoteex", SqlDbType.NVarChar, 2000).Value = historyInfo.Notes;
+                        _command.Parameters.Add("@casenoteex", SqlDbType.NVarChar, -1).Value = historyInfo.Notes;
                         _command.Parameters.Add("@operationtype", SqlDbType.NVarChar, 50).Value = historyInfo.Action;
                         _command.Parameters.Add("@userid", SqlDbType.Int).Value = historyInfo.User.ID;
                         _command.Parameters.Add("@operationtimestamp", SqlDbType.Decimal, 18).Value = DateTimeUtil.ToDecimal(historyInfo.Timestamp);
@@ -724,8 +724,8 @@ namespace CMS.Data.Case
                 _item.User = UserDataSession.Instance.FindByPrimaryKey((int)reader["userid"]);
                 _item.Timestamp = DateTimeUtil.ToDateTime((decimal)reader["operationtimestamp"]);
                 // A row whose casenoteex is NULL, such as a row that existed before the column was
-                // added when no casenote column was there to copy from, makes this cast throw.
-                _item.Notes = (string)reader["casenoteex"];
+                // added when no casenote column was there to copy from, is read as an empty note.
+                _item.Notes = reader["casenoteex"] as string ?? string.Empty;
 
                 // Add the sample to the list
                 _records.Add(_item);
