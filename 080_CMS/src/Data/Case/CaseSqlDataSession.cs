@@ -149,7 +149,7 @@ namespace CMS.Data.Case
                     command.Parameters.Add("@category", SqlDbType.NVarChar, 250).Value = caseInfo.Category;
                     command.Parameters.Add("@instance", SqlDbType.NVarChar, 250).Value = caseInfo.Instance;
                     command.Parameters.Add("@closed", SqlDbType.Bit).Value = caseInfo.Closed;
-                    command.Parameters.Add("@casedate", SqlDbType.DateTime).Value = caseInfo.CaseDate.Date;
+                    command.Parameters.Add("@casedate", SqlDbType.DateTime).Value = caseInfo.CaseDate < DateTimeUtil.MIN_VALUE ? DateTimeUtil.MIN_VALUE : caseInfo.CaseDate.Date;
                     command.Parameters.Add("@undertaking", SqlDbType.Int).Value = (int)caseInfo.Undertaking;
                     command.Parameters.Add("@storage", SqlDbType.NVarChar, GetStorageSize()).Value = caseInfo.Storage;
                     command.Parameters.Add("@created", SqlDbType.Decimal, 18).Value = DateTimeUtil.ToDecimal(caseInfo.CreatedDate);
