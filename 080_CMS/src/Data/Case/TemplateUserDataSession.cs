@@ -42,8 +42,9 @@ namespace CMS.Data.Case
 
         private TemplateUserDataSession()
         {
-            // When validation fails the constructor stops here and leaves the commands, lock and
-            // cache unset.
+            // When validation fails the constructor stops here and leaves the commands unset.
+            rwLock = new ReaderWriterLock();
+            cache = new Hashtable();
             if (!ValidateDatabase())
             {
                 CMSLogger.Logger.Error("The database is out of sync and connection be automatically upgraded.");
@@ -52,7 +53,6 @@ namespace CMS.Data.Case
 
             CreatePreparedStatements();
 
-            rwLock = new ReaderWriterLock();
             PrimeCache();
         }
 
@@ -236,7 +236,7 @@ namespace CMS.Data.Case
             }
             finally
             {
-                if (insertCommand.Connection.State == ConnectionState.Open)
+                if (insertCommand != null && insertCommand.Connection.State == ConnectionState.Open)
                 {
                     try
                     {
@@ -275,7 +275,7 @@ namespace CMS.Data.Case
             {
                 CMSLogger.Logger.Error(ex);
 
-                if (deleteForCaseCommand.Connection.State == ConnectionState.Open)
+                if (deleteForCaseCommand != null && deleteForCaseCommand.Connection.State == ConnectionState.Open)
                 {
                     try
                     {
