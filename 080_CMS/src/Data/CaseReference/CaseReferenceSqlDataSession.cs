@@ -56,8 +56,9 @@ namespace CMS.Data.CaseReference
 
                     using (SqlConnection conn = ConnectionManager.NewConnection)
                     {
-                        using (SqlCommand cmd = new SqlCommand(String.Format("UPDATE casereference SET casereferenceid={0}", retValue), conn))
+                        using (SqlCommand cmd = new SqlCommand(String.Format("UPDATE casereference SET casereferenceid={0}; IF @@ROWCOUNT = 0 INSERT INTO casereference (casereferenceid) VALUES (@casereferenceid);", retValue), conn))
                         {
+                            cmd.Parameters.AddWithValue("@casereferenceid", retValue);
                             cmd.Connection.Open();
                             cmd.ExecuteNonQuery();
                             cmd.Connection.Close();
