@@ -199,15 +199,15 @@ namespace CMS.Data.Contact
 
                 foreach (ContactCategoryInfo info in contactCategoryCache.Values)
                 {
-                    // && binds tighter than ||. A case-insensitive name match counts even for the
-                    // same id, but a prefix match counts only for a different id. Two null values
+                    // && binds tighter than ||. A case-insensitive name match or prefix match counts
+                    // only for a different id. Two null values
                     // compare equal.
-                    if ((CaseInsensitiveComparer.Default.Compare(info.Name, checkContactCategory.Name) == 0)
+                    if (((CaseInsensitiveComparer.Default.Compare(info.Name, checkContactCategory.Name) == 0)
                          ||
-                         ((CaseInsensitiveComparer.Default.Compare(info.ReplacementPrefix,
-                                                                    checkContactCategory.ReplacementPrefix) == 0)
+                         (CaseInsensitiveComparer.Default.Compare(info.ReplacementPrefix,
+                                                                    checkContactCategory.ReplacementPrefix) == 0))
                                                                     &&
-                        (info.ID != checkContactCategory.ID)))
+                        (info.ID != checkContactCategory.ID))
                     {
                         found = true;
                         break;
