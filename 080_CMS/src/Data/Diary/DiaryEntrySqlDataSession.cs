@@ -229,9 +229,10 @@ namespace CMS.Data.Diary
             }
             catch (Exception e)
             {
-                // Errors are logged and not rethrown. A failure partway through leaves the earlier
-                // deletions in place, and the caller is not told.
+                // Errors are logged and rethrown as DeleteException. A failure partway through
+                // leaves the earlier deletions in place.
                 CMSLogger.Logger.Error(e);
+                throw new DeleteException("Failed to delete the Diary Entry for link " + linkID.ToString() + " due to: " + e.ToString());
             }
         }
 
@@ -619,10 +620,10 @@ namespace CMS.Data.Diary
                 // Expand the startdate / enddate combination to return a full list of dates.
                 DateTime startDate = DateTimeUtil.ToDateTime((decimal)reader["startdate"]);
                 DateTime endDate = DateTimeUtil.ToDateTime((decimal)reader["enddate"]);
-                TimeSpan oiTimeSpan = new TimeSpan((endDate.Ticks - startDate.Ticks));
+                TimeSpan oiTimeSpan = new TimeSpan((endDate.Date.Ticks - startDate.Date.Ticks));
 
                 // Each entry is expanded into every calendar day it touches. For 30 Jan 22:00 to 1
-                // Feb 01:00 the span is 2 days 3 hours, so Days is 2 and the loop adds 30 Jan, 31
+                // Feb 01:00 the span between the calendar dates is 2 days, so Days is 2 and the loop adds 30 Jan, 31
                 // Jan and 1 Feb. The list keeps the order in which days are first seen and is not
                 // sorted.
                 for (Int32 iIndex = 0; iIndex <= oiTimeSpan.Days; ++iIndex)
