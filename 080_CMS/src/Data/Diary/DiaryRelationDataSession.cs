@@ -52,24 +52,35 @@ namespace CMS.Data.Diary
 		/// <returns>true if fields and tables did exist already or have been added succesfully, if error occurs returns false</returns>
 		private bool ValidateDatabase()
 		{
-			SqlConnection con = ConnectionManager.NewConnection;
-			if(con == null) return false;
+			SqlConnection con = null;
+			bool tableExists;
+			try
+			{
+				con = ConnectionManager.NewConnection;
+				if(con == null) return false;
 
-			con.Open();
-			SqlCommand checkForTable = new SqlCommand();
-			checkForTable.Connection = con;
-			checkForTable.CommandText = "SELECT * FROM sysobjects WHERE name='diary_info'";
+				con.Open();
+				SqlCommand checkForTable = new SqlCommand();
+				checkForTable.Connection = con;
+				checkForTable.CommandText = "SELECT * FROM sysobjects WHERE name='diary_info'";
 
-			//close the connection from above
-			con.Close();
+				//close the connection from above
+				con.Close();
 
-			//try to open agaign
-			con.Open();
-			SqlDataReader dr = checkForTable.ExecuteReader();
-			// The table counts as present if any sysobjects row is named diary_info.
-			bool tableExists = dr.Read();
-			dr.Close();
-			con.Close();
+				//try to open agaign
+				con.Open();
+				SqlDataReader dr = checkForTable.ExecuteReader();
+				// The table counts as present if any sysobjects row is named diary_info.
+				tableExists = dr.Read();
+				dr.Close();
+				con.Close();
+			}
+			catch(Exception e)
+			{
+				CMSLogger.Logger.Error(e);
+				if(con != null) con.Close();
+				return false;
+			}
 
 			if(tableExists)
 			{
