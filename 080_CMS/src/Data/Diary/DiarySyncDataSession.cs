@@ -309,14 +309,15 @@ namespace CMS.Data.Diary
 				// Get the contact model to use
 				IDataDrivenModel contactModel = DDMdlCache.Instance.GetModelByRole(KnownDataDrivenEntities.CONTACT);
 
-				// Joins on the id alone, with no userid or diaryentity condition. A contact is
-				// left out if any sync row of any user or entity type has the same id. Each id
+				// Joins on the id, the user and the Contact entity type. A contact is left out
+				// only if this user already has a contact sync row with the same id. Each id
 				// found is then loaded with its own FindByPrimaryKey call.
 				using (SqlConnection conn = ConnectionManager.GetInstance().MakeSqlConnection())
 				using (SqlCommand command = new SqlCommand(string.Format
-						("SELECT [id] FROM [{0}] T1 LEFT JOIN [diarysync] T2 ON T1.ID = T2.diaryentityid WHERE T2.diaryentityid IS NULL", 
+						("SELECT [id] FROM [{0}] T1 LEFT JOIN [diarysync] T2 ON T1.ID = T2.diaryentityid AND T2.userid=@userid AND T2.diaryentity='Contact' WHERE T2.diaryentityid IS NULL", 
 						contactModel.SqlName), conn))
 				{
+					command.Parameters.Add("@userid", SqlDbType.Int).Value = userId;
 					command.Connection.Open();
 					using (SqlDataReader reader = command.ExecuteReader())
 					{
@@ -513,17 +514,18 @@ namespace CMS.Data.Diary
                 // RIGHT JOIN with WHERE on a [diarysync] column drops the null-extended rows, so
                 // only contacts that already have a sync row are returned. Contacts never synced
                 // come from FindUnSynchronisedContacts. Each matching dd_entity row gives one
-                // result row, so a contact can appear more than once. The SQL has no userid
-                // condition.
+                // result row, so a contact can appear more than once. Only rows of the given
+                // user are returned.
                 string sql = string.Format(@"
                     SELECT [diarysync].userid,diaryentityid,diaryentity,externalref,localsyncdate,extsyncdate FROM [diarysync]
                     RIGHT JOIN dd_contact ON [diarysync].diaryentityid=dd_contact.id
 					INNER JOIN dd_manytomany on dd_manytomany.fkid = dd_contact.fk_entity
                     INNER JOIN [dd_entity] ON dd_entity.id = dd_manytomany.pkid 
-                    WHERE [diarysync].localsyncdate<dbo.DateTimeToTicks([dd_entity].modified)", contactTableName);
+                    WHERE [diarysync].localsyncdate<dbo.DateTimeToTicks([dd_entity].modified) AND [diarysync].userid=@userid", contactTableName);
                 
                 using (SqlCommand command = new SqlCommand(sql, conn))
                 {
+                    command.Parameters.Add("@userid", SqlDbType.Int).Value = userId;
                     command.Connection.Open();
                     using (SqlDataReader reader = command.ExecuteReader())
                     {
@@ -684,13 +686,13 @@ namespace CMS.Data.Diary
 		{      
 			using (SqlConnection conn = ConnectionManager.GetInstance().MakeSqlConnection())
 			{
-                // The SQL has no userid condition, so rows of every user are returned. Finds rows
+                // Only rows of the given user are returned. Finds rows
                 // whose contact row no longer exists.
-                string sql = string.Format(@"SELECT T1.userid,diaryentityid,diaryentity,externalref,localsyncdate,extsyncdate FROM [diarysync] T1 LEFT JOIN [{0}] T2 ON T1.diaryentityid = T2.ID WHERE T2.ID IS NULL AND T1.diaryentity='{1}'", contactTableName, "Contact");
+                string sql = string.Format(@"SELECT T1.userid,diaryentityid,diaryentity,externalref,localsyncdate,extsyncdate FROM [diarysync] T1 LEFT JOIN [{0}] T2 ON T1.diaryentityid = T2.ID WHERE T2.ID IS NULL AND T1.userid=@userid AND T1.diaryentity='{1}'", contactTableName, "Contact");
 				
 				using (SqlCommand command = new SqlCommand(sql, conn))
 				{
-					command.Parameters.Add("@userid", SqlDbType.Int).Value = -1;
+					command.Parameters.Add("@userid", SqlDbType.Int).Value = userId;
 					command.Connection.Open();
 
 					using (SqlDataReader reader = command.ExecuteReader())
