@@ -140,7 +140,7 @@ namespace CMS.Data.FollowUp
                         // This is the same decimal encoding that PrimeCache decodes with
                         // DateTimeUtil.ToDateTime.
                         insertCmd.Parameters.Add("@duedate", SqlDbType.Decimal, 18).Value = DateTimeUtil.ToDecimal(followUpInfo.FollowUpDueDate);
-                        insertCmd.Parameters.Add("@followupnote", SqlDbType.Text, 1000).Value = followUpInfo.FollowUpNote;
+                        insertCmd.Parameters.Add("@followupnote", SqlDbType.NVarChar, 1000).Value = followUpInfo.FollowUpNote;
                         insertCmd.Parameters.Add("@followup", SqlDbType.Int).Value = followUpInfo.FollowUp;
                         insertCmd.Parameters.Add("@followupreminder", SqlDbType.Int).Value = followUpInfo.FollowUpReminder;
                         insertCmd.Parameters.Add("@modelid", SqlDbType.NVarChar).Value = followUpInfo.ModelId;
@@ -198,7 +198,7 @@ namespace CMS.Data.FollowUp
 
                         insertCmd.Parameters.Add("@userid", SqlDbType.Int).Value = followUpInfo.FollowUpUserID;
                         insertCmd.Parameters.Add("@duedate", SqlDbType.Decimal, 18).Value = DateTimeUtil.ToDecimal(followUpInfo.FollowUpDueDate);
-                        insertCmd.Parameters.Add("@followupnote", SqlDbType.Text, 1000).Value = followUpInfo.FollowUpNote;
+                        insertCmd.Parameters.Add("@followupnote", SqlDbType.NVarChar, 1000).Value = followUpInfo.FollowUpNote;
                         insertCmd.Parameters.Add("@followup", SqlDbType.Int).Value = followUpInfo.FollowUp;
                         insertCmd.Parameters.Add("@followupreminder", SqlDbType.Int).Value = followUpInfo.FollowUpReminder;
                         insertCmd.Parameters.Add("@infoid", SqlDbType.Int).Value = followUpInfo.FollowUpInfoID;
