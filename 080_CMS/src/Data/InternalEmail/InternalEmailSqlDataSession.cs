@@ -83,7 +83,7 @@ namespace CMS.Data.InternalEmail
             sb.Append(", [folder] [nvarchar] (20) COLLATE SQL_Latin1_General_CP1_CI_AS NOT NULL");
             sb.Append(", [unread] bit NOT NULL DEFAULT(1)");
             sb.Append(", [readdate] [datetime]");
-            sb.Append(", [action] [nvarchar] (80) COLLATE SQL_Latin1_General_CP1_CI_AS NOT NULL"); //eg 'forward|shared|from: <user>'
+            sb.Append(", [action] [nvarchar] (80) COLLATE SQL_Latin1_General_CP1_CI_AS NOT NULL DEFAULT('')"); //eg 'forward|shared|from: <user>'
             sb.Append(") ON [PRIMARY] TEXTIMAGE_ON [PRIMARY]");
 
             return sb.ToString();
@@ -237,7 +237,8 @@ namespace CMS.Data.InternalEmail
                 }
                 catch (Exception ex)
                 {
-                    trans.Rollback();
+                    if (trans.Connection != null)
+                        trans.Rollback();
                     connection.Close();
                     CMSLogger.Logger.Error("Failed to post upgrade database to have internalemail unique id.", ex);
                     return false;
@@ -298,7 +299,7 @@ namespace CMS.Data.InternalEmail
             {
                 using (SqlCommand command = new SqlCommand(string.Empty, conn))
                 {
-                    command.CommandText = "SELECT [internalemail].*, [document].[deleted] as documentdeleted FROM [internalEmail] left join [document] on [internalemail].[documentid]=[document].[id] WHERE id = @id";
+                    command.CommandText = "SELECT [internalemail].*, [document].[deleted] as documentdeleted FROM [internalEmail] left join [document] on [internalemail].[documentid]=[document].[id] WHERE [internalemail].[id] = @id";
                     command.Parameters.Add("@id", System.Data.SqlDbType.Int).Value = internalEmailId;
                     command.Connection.Open();
                     SqlDataReader reader = command.ExecuteReader();
@@ -399,7 +400,7 @@ namespace CMS.Data.InternalEmail
                         command.Parameters.Add("@name", System.Data.SqlDbType.NVarChar, 80).Value = info.Name;
                         command.Parameters.Add("@documentid", System.Data.SqlDbType.Int).Value = info.Document.ID;
                         command.Parameters.Add("@status", System.Data.SqlDbType.NVarChar, 50).Value = info.Status;
-                        command.Parameters.Add("@notes", System.Data.SqlDbType.Text, 2500).Value = info.Memo;
+                        command.Parameters.Add("@notes", System.Data.SqlDbType.NText).Value = info.Memo;
                         command.Parameters.Add("@toid", System.Data.SqlDbType.Int).Value = info.ToId;
                         command.Parameters.Add("@fromid", System.Data.SqlDbType.Int).Value = info.FromId;
                         command.Parameters.Add("@folder", System.Data.SqlDbType.NVarChar, 20).Value = info.Folder;
@@ -457,7 +458,7 @@ namespace CMS.Data.InternalEmail
                         command.CommandText =
                         @"UPDATE internalEmail SET status=@status, notes=@notes, toid=@toid, fromid=@fromid, folder=@folder, action=@action WHERE id=@id";
                         command.Parameters.Add("@status", System.Data.SqlDbType.NVarChar, 50).Value = info.Status;
-                        command.Parameters.Add("@notes", System.Data.SqlDbType.Text, 2500).Value = info.Memo;
+                        command.Parameters.Add("@notes", System.Data.SqlDbType.NText).Value = info.Memo;
                         command.Parameters.Add("@toid", System.Data.SqlDbType.Int).Value = info.ToId;
                         command.Parameters.Add("@fromid", System.Data.SqlDbType.Int).Value = info.FromId;
                         command.Parameters.Add("@folder", System.Data.SqlDbType.NVarChar, 20).Value = info.Folder;
@@ -1021,7 +1022,7 @@ namespace CMS.Data.InternalEmail
         public ArrayList FindAllForInfoId(int infoId, List<InternalMailFolder> folders, int userId)
         {
             StringBuilder sql = new StringBuilder(@"SELECT im.[id], im.[emaildate], im.[toid], im.[fromid], im.[name], im.[documentid],");
-            sql.Append(@"im.[status], im.[notes], im.[folder], im.[unread], [doc].[deleted] as documentdeleted  ");
+            sql.Append(@"im.[status], im.[notes], im.[folder], im.[unread], im.[action], [doc].[deleted] as documentdeleted  ");
             sql.Append(@"FROM [INTERNALEMAIL] im JOIN [DOCUMENT] doc ON im.[documentid]=doc.[id] WHERE doc.[info_id_fk]=");
             sql.Append(infoId);
 
