@@ -168,7 +168,7 @@ namespace CMS.Data.Reminder
             createDateColumnDescList.Add(new TableDescriptor.ColumnDescriptor("id", @"alter table [dbo].[task_priority_style] add [id] [int] NOT NULL ", "5.3"));
             createDateColumnDescList.Add(new TableDescriptor.ColumnDescriptor("name", @"alter table [dbo].[task_priority_style] add [name] [NVarChar](100) COLLATE Latin1_General_CI_AS NOT NULL", "5.3"));
             createDateColumnDescList.Add(new TableDescriptor.ColumnDescriptor("normal_bold", @"alter table [dbo].[task_priority_style] add [normal_bold] [bit] NOT NULL DEFAULT ((0))", "5.3"));
-            createDateColumnDescList.Add(new TableDescriptor.ColumnDescriptor("normal_italic", @"alter table [dbo].[task_priority_style] add [normal_italicbold] [bit] NOT NULL DEFAULT ((0))", "5.3"));
+            createDateColumnDescList.Add(new TableDescriptor.ColumnDescriptor("normal_italic", @"alter table [dbo].[task_priority_style] add [normal_italic] [bit] NOT NULL DEFAULT ((0))", "5.3"));
             createDateColumnDescList.Add(new TableDescriptor.ColumnDescriptor("normal_forecolour", @"alter table [dbo].[task_priority_style] add [normal_forecolour] [int] NOT NULL DEFAULT ((0))", "5.3"));
             createDateColumnDescList.Add(new TableDescriptor.ColumnDescriptor("normal_backcolour", @"alter table [dbo].[task_priority_style] add [normal_backcolour] [int] NOT NULL DEFAULT ((0))", "5.3"));
             createDateColumnDescList.Add(new TableDescriptor.ColumnDescriptor("overdue_bold", @"alter table [dbo].[task_priority_style] add [overdue_bold] [bit] NOT NULL DEFAULT ((0))", "5.3"));
