@@ -59,7 +59,10 @@ namespace CMS.Data.User
 
 		public bool Create(ref IUserInfo userInfo)
 		{
-			innerSession.Create(ref userInfo);
+			if(!innerSession.Create(ref userInfo))
+			{
+				return false;
+			}
 
 			// Runs after the user row is written, because each role link is keyed by userInfo.ID.
 			foreach(UserRoleInfo userRoleInfo in userInfo.UserRoles)
