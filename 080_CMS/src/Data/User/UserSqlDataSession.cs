@@ -35,8 +35,8 @@ namespace CMS.Data.User
             columnDescriptors.Add(new TableDescriptor.ColumnDescriptor("workphonenumber", "ALTER TABLE users ADD workphonenumber [NVarChar](50) NOT NULL DEFAULT('')", "2010.2"));
             TableDescriptor.ColumnDescriptor._PostColumnCreateHook set_timezone = new TableDescriptor.ColumnDescriptor._PostColumnCreateHook(SetDefaultTimezoneInformation);
             columnDescriptors.Add(new TableDescriptor.ColumnDescriptor("timezone", "ALTER TABLE users ADD timezone [NVarChar](3000) NOT NULL DEFAULT('')", "2010.2", null, set_timezone));
-            columnDescriptors.Add(new TableDescriptor.ColumnDescriptor("securityguid", "ALTER TABLE users ADD securityguid UniqueIdentifier NOT NULL DEFAULT(NEWSEQUENTIALID())", "2020.8", null, set_timezone));
-            columnDescriptors.Add(new TableDescriptor.ColumnDescriptor("emailId", "ALTER TABLE users ADD emailID NVarChar(MAX) NOT NULL DEFAULT('')", "2021.7", null, set_timezone));
+            columnDescriptors.Add(new TableDescriptor.ColumnDescriptor("securityguid", "ALTER TABLE users ADD securityguid UniqueIdentifier NOT NULL DEFAULT(NEWSEQUENTIALID())", "2020.8"));
+            columnDescriptors.Add(new TableDescriptor.ColumnDescriptor("emailId", "ALTER TABLE users ADD emailID NVarChar(MAX) NOT NULL DEFAULT('')", "2021.7"));
 
             TableDescriptor userTable = new TableDescriptor("users", string.Empty, columnDescriptors);
 
@@ -458,7 +458,7 @@ namespace CMS.Data.User
                 {
                     using (SqlCommand cmd = new SqlCommand("SELECT * FROM [users] WHERE [name]=@name", connection))
                     {
-                        cmd.Parameters.Add("@name", SqlDbType.NVarChar, 26).Value = name;
+                        cmd.Parameters.Add("@name", SqlDbType.NVarChar, 50).Value = name;
                         cmd.Connection.Open();
                         SqlDataReader reader = cmd.ExecuteReader();
                         ArrayList users = MakeUsers(reader);
