@@ -197,8 +197,8 @@ namespace CMS.Data.Workflow
         {
             List<DelayActivityQueueData> delays = new List<DelayActivityQueueData>();
 
-            // Any failure, including a missing table, returns the rows read so far, possibly none,
-            // instead of throwing.
+            // Any failure, including a missing table, is passed on to the caller instead of
+            // returning the rows read so far.
             try
             {
                 using (SqlConnection sqlConnection = ConnectionManager.NewConnection)
@@ -229,7 +229,8 @@ namespace CMS.Data.Workflow
             }
             catch (Exception)
             {
-                // Could be that the table is missing - don't crash - return 0 delays
+                // Pass the failure on so a partial list is never taken as complete
+                throw;
             }
 
             return delays;
@@ -272,7 +273,8 @@ namespace CMS.Data.Workflow
             }
             catch (Exception)
             {
-                // Could be that the table is missing - don't crash - return 0 delays
+                // Pass the failure on so a partial list is never taken as complete
+                throw;
             }
 
             return delays;
