@@ -95,9 +95,10 @@ namespace OERefGenerator
             protected SqlCommand insertCommand = null;
             protected SqlCommand findRefStartCommand = null;
             /// <summary>
-            /// Created per instance, and only after the commands are prepared.
+            /// Shared by all instances, and set only after the commands are prepared.
             /// </summary>
             private ReaderWriterLock rwLock = null;
+            private static readonly ReaderWriterLock sharedRwLock = new ReaderWriterLock();
             private string SURNAME          = "SURNAME";
             private string FIRSTNAME        = "FIRSTNAME";
             private string GLOBAL_CLIENT_UN = "GLOBAL_CLIENT_UN";
@@ -118,7 +119,7 @@ namespace OERefGenerator
                 CreatePreparedStatements(sqlConn);
                 sqlConn.Close();
 
-                rwLock = new ReaderWriterLock();
+                rwLock = sharedRwLock;
             }
 
             private void CreatePreparedStatements(SqlConnection connection)
@@ -588,8 +589,11 @@ namespace OERefGenerator
                 StringBuilder nextRefNumber = new StringBuilder();
                 StringBuilder refStringBuilder = new StringBuilder();
 
+                if (rwLock == null)
+                    return string.Empty;
+
                 // Waits up to 360000 ms (six minutes) for the writer lock. Only the writer lock is
-                // ever taken, so it serialises callers of this instance.
+                // ever taken, so it serialises callers across all instances.
                 try
                 {
                     //lock the whole block
@@ -697,11 +701,15 @@ namespace OERefGenerator
             }
 
             /// <summary>
-            /// Stores the number to hand out next for the prefix, inserting the row if it is
-            /// missing. This bypasses rwLock.
+            /// Stores the number to hand out next for the prefix, or for the shared row when the
+            /// format uses a global sequence, inserting the row if it is missing. This bypasses rwLock.
             /// </summary>
             public void UpdateNextNumber(string prefix, int number)
             {
+                RefFormatString refFormatString = parseClientFormatString(CMSConfigurationSettings.GetConfigString("cms.client.ref.format", "[SURNAME;char=3;padding=3][UN;padding=3]"));
+                if (refFormatString != null && refFormatString.UniqueNumGlobal)
+                    prefix = GLOBAL_CLIENT_UN;
+
                 if (RefStartExists(prefix))
                 {
                     using (SqlConnection connection = ConnectionManager.GetInstance().MakeSqlConnection())
