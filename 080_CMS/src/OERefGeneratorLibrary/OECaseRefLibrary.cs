@@ -87,6 +87,7 @@ namespace OERefGeneratorLibrary
 			protected SqlCommand insertCommand = null;
             protected SqlCommand findRefStartCommand = null;
 			private ReaderWriterLock rwLock = null;
+			private static readonly ReaderWriterLock sharedLock = new ReaderWriterLock();
 			private string CLIENTREF = "CLIENTREF";
             private string GLOBAL_CASE_UN = "GLOBAL_CASE_UN";
 
@@ -100,7 +101,7 @@ namespace OERefGeneratorLibrary
 					return;
 				}
 
-				using(SqlConnection connection = (SqlConnection)ConnectionManager.GetInstance().MakeSqlConnection())
+				SqlConnection connection = (SqlConnection)ConnectionManager.GetInstance().MakeSqlConnection();
 				{
 					if (connection == null)
 					{
@@ -116,9 +117,9 @@ namespace OERefGeneratorLibrary
 					connection.Close();
 				}
 
-				// Create our read/write lock for controlling access to the data
+				// Use the shared read/write lock for controlling access to the data
 				// to generate the unique values.
-				rwLock = new ReaderWriterLock();
+				rwLock = sharedLock;
 			}
 
 			/// <summary>
