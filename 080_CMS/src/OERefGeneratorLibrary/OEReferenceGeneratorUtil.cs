@@ -74,6 +74,8 @@ namespace OERefGeneratorLibrary
     /// </summary>
     public class DateTimeSequenceReferenceGenerator
     {
+        private static readonly object referenceLock = new object();
+
         /// <summary>
         /// Each segment must be key=value. Keys are case-sensitive, a repeated key makes Add throw,
         /// and a segment without '=' throws. Values cannot hold ';' or '='.
@@ -154,9 +156,11 @@ namespace OERefGeneratorLibrary
 
             // File has format CASE-MONTH-1
             // We need to check for CASE-MONTH
-            refStart = GetRefStart(refStartStringBase);
-
             int nextNum = startAtInt;
+
+            lock (referenceLock)
+            {
+            refStart = GetRefStart(refStartStringBase);
 
             // First use returns startAt and stores startAt + 1.
             if (string.IsNullOrEmpty(refStart))
@@ -175,9 +179,10 @@ namespace OERefGeneratorLibrary
             {
                 // If the year has expired we need to restart the sequence
                 nextNum = GetNextNumber(refStart);
-                // Holds the month number when duration is month. int.Parse throws when the stored
-                // period part is empty.
-                int year = int.Parse(refStart.Split(new char[] { '-' })[1]);
+                // Holds the month number when duration is month, and 0 when the stored period
+                // part is empty.
+                int year;
+                int.TryParse(refStart.Split(new char[] { '-' })[1], out year);
 
                 bool durationChanged = false;
 
@@ -210,6 +215,7 @@ namespace OERefGeneratorLibrary
                 {
                     UpdateNextNumber(refStart, nextNum + 1);
                 }
+            }
             }
 
             int paddingLength = 0;
