@@ -303,6 +303,7 @@ namespace CMS.ProcessMgr
                 {
                     CMSLogger.Logger.Error("IxmeVex Server failed to start correctly", e);
                     CMSLogger.Logger.Error(e.StackTrace.ToString());
+                    return false;
                 }
 
                 return true;
