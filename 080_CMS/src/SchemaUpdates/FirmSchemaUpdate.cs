@@ -67,14 +67,14 @@ namespace CMS.SchemaUpdates
 		{
             get {
 				return new List<CMS.Business.DataDriven.SchemaUpdateDefinition>() {
-					new SchemaUpdateDefinition(KnownDataDrivenEntities.FIRM, "Divisions", "fk_divisions", true) {
+					new SchemaUpdateDefinition(KnownDataDrivenEntities.FIRM, "Divisions", "divisions", true) {
 						UiClass =  new SchemaClass("CMS.Ui.DataDriven.Render.OneToManyListViewTypeRenderer,CMSOneToManyRendererLibrary") {
 							Attributes = new Dictionary<string, string>() {
 								{ "editonly", "true" }
 							}
 						},
 					},
-					new SchemaUpdateDefinition(KnownDataDrivenEntities.FIRM_IE, "Divisions", "fk_divisions", true) {
+					new SchemaUpdateDefinition(KnownDataDrivenEntities.FIRM_IE, "Divisions", "divisions", true) {
 						UiClass =  new SchemaClass("CMS.Ui.DataDriven.Render.OneToManyListViewTypeRenderer,CMSOneToManyRendererLibrary") {
 							Attributes = new Dictionary<string, string>() {
 								{ "editonly", "true" }
