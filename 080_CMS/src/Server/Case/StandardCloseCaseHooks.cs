@@ -177,7 +177,9 @@ namespace CMS.Server.Case
             int number = 1;
             using (SqlConnection conn = ConnectionManager.GetInstance().MakeSqlConnection())
             {
-                using (SqlCommand cmd = new SqlCommand("SELECT next_number from archive_storage_number", conn))
+                using (SqlCommand cmd = new SqlCommand(updateNext ?
+                    "UPDATE archive_storage_number SET next_number=next_number+1 OUTPUT deleted.next_number" :
+                    "SELECT next_number from archive_storage_number", conn))
                 {
                     cmd.Connection.Open();
 
@@ -191,8 +193,6 @@ namespace CMS.Server.Case
                     }
                 }
             }
-            if (updateNext)
-                UpdateNextNumber(number + 1);
             return number;
         }
 
