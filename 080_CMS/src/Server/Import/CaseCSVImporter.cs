@@ -400,11 +400,12 @@ namespace CMS.Server.Import
 
                             // The client reference is trimmed. A client that is not found is
                             // created using the reference as its name as well.
-                            string clientRef = csv[clientRefColumn].Trim();
-                            int clientId = -1;
+                            // With no client column mapped, an existing case keeps its client.
+                            string clientRef = string.IsNullOrEmpty(clientRefColumn) ? null : csv[clientRefColumn].Trim();
+                            int clientId = clientRef == null && !newCase ? ((ICaseInfo)ddCaseInfo).ClientId : -1;
 
-                            var client = ClientMgmtSession.Session.GetClientByReference(clientRef);
-                            if (client == null)
+                            var client = clientRef == null ? null : ClientMgmtSession.Session.GetClientByReference(clientRef);
+                            if (client == null && clientRef != null)
                             {
                                 IClientInfo newClient = ClientMgmtSession.Session.MakeClientInstance();
                                 newClient.Reference = clientRef;
@@ -415,7 +416,7 @@ namespace CMS.Server.Import
                                         newClient.Name, ddCaseInfo.Reference, linesProcessed));
                                 clientId = newClient.ID;
                             }
-                            else
+                            else if (client != null)
                             {
                                 clientId = client.ID;
                             }
