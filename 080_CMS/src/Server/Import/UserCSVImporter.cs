@@ -150,6 +150,7 @@ namespace CMS.Server.Import
                                     {
                                         urInfo = new UserRoleInfo(-1, role, string.Empty, 0);
                                         userMgmt.CreateUserRole(ref urInfo);
+                                        allUserRoles.Add(urInfo);
                                     }
                                     user.UserRoles.Add(urInfo);
                                 }
