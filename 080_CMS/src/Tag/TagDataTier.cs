@@ -196,6 +196,10 @@ namespace CMS.Tag
         public List<InfoTagsWrapper> GetInfoTags(Dictionary<string, List<string>> tagParams, int templateId, string modelId)
         {
             List<InfoTagsWrapper> ret = new List<InfoTagsWrapper>();
+            if (tagParams.Count == 0)
+            {
+                return ret;
+            }
 
             StringBuilder sql = new StringBuilder();
             sql.Append("SELECT [tag].id_fk as infoid, [tag].id as tagid, [tag].[name], [tag].[value], [document].name as docname FROM [tag] ");
@@ -215,13 +219,12 @@ namespace CMS.Tag
                 sql.Append("([tag].name = ");
                 sql.Append(nameParam);
 
-                sql.Append(" AND ");
                 int idx = 0;
                 foreach (var value in values)
                 {
                     if (idx == 0)
                     {
-                        sql.Append(" ( ");
+                        sql.Append(" AND ( ");
                     }
                     string valueParam = "@tagValue" + tagIndex + "_" + idx;
                     parameters.Add(new SqlParameter(valueParam, (object)value.Trim()));
