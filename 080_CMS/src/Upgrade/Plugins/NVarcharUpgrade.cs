@@ -183,6 +183,7 @@ AND ic.[object_id] = Object_id(column_lookup.table_name)";
             // Each statement runs on its own connection. A failure ends work on that column only
             // and is collected in fails.
             var fails = new List<string>();
+            var droppedIndexes = new HashSet<string>();
             var count = 1;
             var total = list.Count;
             while (list.Count > 0)
@@ -215,6 +216,8 @@ AND ic.[object_id] = Object_id(column_lookup.table_name)";
                         // each such index is dropped first.
                         foreach (string index in indexes[c.Key])
                         {
+                            if (droppedIndexes.Contains(index))
+                                continue;
                             string sqlDropIndex = $"DROP INDEX {index}";
                             CMSLogger.Logger.Info($"Dropping index {index} - {sqlDropIndex}");
                             using (SqlConnection cn = ConnectionManager.GetInstance().MakeSqlConnection())
@@ -224,6 +227,7 @@ AND ic.[object_id] = Object_id(column_lookup.table_name)";
                                 {
                                     cmd.ExecuteNonQuery();
                                 }
+                                droppedIndexes.Add(index);
                                 cn.Close();
                             }
                         }
@@ -258,6 +262,8 @@ AND ic.[object_id] = Object_id(column_lookup.table_name)";
                     string sqlUpdateType = $"ALTER TABLE [{c.TableName}] ALTER COLUMN [{c.ColumnName}] [NVARCHAR]({length})";
                     if (c.IsNullable)
                         sqlUpdateType += " NULL";
+                    else
+                        sqlUpdateType += " NOT NULL";
                     sqlUpdateType += ";";
                     CMSLogger.Logger.Info($"Updating data type {sqlUpdateType}");
                     using (SqlConnection cn = ConnectionManager.GetInstance().MakeSqlConnection())
