@@ -205,15 +205,8 @@ namespace CMS.Business.Tag
              {
                  return null;
              }
-             // Pops down to the bottom of the stack, so b is always a copy of the root and not a
-             // node near child.
-             Dependency b = branch.Pop();
-             while (branch.Count != 0)
-             {
-                 b = branch.Pop();
-             }
              List<Dependency> leafs = new List<Dependency>();
-             this.FindLeafs(b, parent, leafs);
+             this.FindLeafs(this, parent, leafs);
              foreach (Dependency search in leafs)
              {
                  if (search.IsParent(child))
