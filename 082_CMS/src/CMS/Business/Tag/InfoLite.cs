@@ -174,9 +174,8 @@ namespace CMS.Business.Tag
 
         public override int GetHashCode()
         {
-            // The hash includes name and is case-sensitive on modelId, so two instances that are
-            // equal by == can hash differently, for example "Case" and "case".
-            return this.ToString().GetHashCode();
+            // The hash uses infoId and modelId without case, matching the comparison in ==.
+            return this.infoId ^ (this.modelId == null ? 0 : StringComparer.CurrentCultureIgnoreCase.GetHashCode(this.modelId));
         }
 
         static public bool operator ==(InfoLite a, InfoLite b)
