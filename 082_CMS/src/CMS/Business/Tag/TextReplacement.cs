@@ -225,6 +225,7 @@ namespace CMS.Business.Tag
         {
             this.Attribute = attribute;
             this.OriginalValue = attributeValue;
+            this.padded = padded;
 
             // ValueType follows the runtime type of attributeValue and falls back to string when
             // it is null.
