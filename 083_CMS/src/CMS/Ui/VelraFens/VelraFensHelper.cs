@@ -41,6 +41,7 @@ namespace CMS.Ui.VelraFens
         /// </summary>
         public bool Invoke(ref object obj, IUserInfo userInfo, out string msg)
         {
+            QUABEMEXApplication app = null;
             try
             {
                 int folderId = -1;
@@ -72,7 +73,7 @@ namespace CMS.Ui.VelraFens
                 var velraFensMgmtSession = SessionResolver.Resolve<IVelraFensMgmtSession>("VelraFensMgmtSession");
                 var selFrm = new VelraFensSelectionForm(VelraFensPrecedentExcelLoader.Instance.LoadVelraFenPrecedents(), velraFensMgmtSession, model.Model.ModelName);
                 // One hidden VelraFens application serves all the documents of this call.
-                var app = new QUABEMEXApplication();
+                app = new QUABEMEXApplication();
                 app.Visible = false;
                   
                 if (obj is VelraFensPrecedentActivityRequestData)
@@ -113,12 +114,19 @@ namespace CMS.Ui.VelraFens
                 msg = string.Empty;
                 return false;
             }
+            finally
+            {
+                if (app != null)
+                {
+                    app.Quit();
+                }
+            }
         }
 
         /// <summary>
         /// Fills the infills of the current ring-form document, saves it to a temp file, imports
         /// and checks it out into the matter folder, stamps the document id into the footer, then
-        /// closes the application.
+        /// closes the document.
         /// </summary>
         private void DoVelraFensTagReplacementImport(Velrafen.Integrate.Document lfDocument, bool openDocument, IVelraFensMgmtSession velraFensMgmtSession, IDataDrivenModel model, QUABEMEXApplication application, TextReplacementObject textReplacements, ICaseInfoDescriptor caseDes, int folderId, VelraFensPrecedent velraFensPrecedent)
         {
@@ -237,9 +245,6 @@ namespace CMS.Ui.VelraFens
 
 
                 application.ActiveDocument.CloseDocument();
-                // Quit runs after each form, yet the application object is still reused for the
-                // next form in the loop.
-                application.Quit();
                 var fi = DocPathFormatter.MakeCurrentWorkareaLocation(doc, Authentication.Instance.LoggedOnUser.ID);
                 if (openDocument)
                 {
