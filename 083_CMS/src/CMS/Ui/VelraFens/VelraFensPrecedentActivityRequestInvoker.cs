@@ -168,9 +168,9 @@ namespace CMS.Ui.VelraFens
                     workflowInstanceInfo = BusinessAdapter.Instance.Workflow.GetInstance(workflowInstanceInfo.ParentInstanceId);
                 }
 
-                // Stops when no root is found or when the root is the request's own instance, so
+                // Stops when no root is found or when the root is the instance being searched, so
                 // the recursion does not repeat itself.
-                if (workflowInstanceInfo == null || workflowInstanceInfo.InstanceId == this.requestInfo.WorkflowInstanceId)
+                if (workflowInstanceInfo == null || workflowInstanceInfo.InstanceId == instanceId)
                     return null;
                 
                 return this.GetArchiveSourceObject(workflowInstanceInfo.SourceObject, workflowInstanceInfo.InstanceId);
