@@ -252,7 +252,8 @@ namespace CMS.Ui.VelraFens
                 // The handler is attached first so that this assignment fires it and fills the
                 // grid for the first time. The combo is Sorted, so index 0 is the alphabetically
                 // first entry, not the first group added.
-                libraryComboBox.SelectedIndex = 0;
+                if (libraryComboBox.Items.Count > 0)
+                    libraryComboBox.SelectedIndex = 0;
             }
         }
 
