@@ -67,6 +67,8 @@ namespace CMS.Business.Archive
             foreach ( string invalidString in ArchiveConstants.DISSALLOW )
             {
                 documentName = documentName.Replace(invalidString, "");
+                if (documentExtension.Length > 0)
+                    documentExtension = "." + documentExtension.Substring(1).Replace(invalidString, "");
             }
 
             //attach the extention and return
