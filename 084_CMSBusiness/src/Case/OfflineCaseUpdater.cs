@@ -39,6 +39,8 @@ namespace CMS.Business.Case
 
         private string _dirtyFilesLocation = string.Empty;
 
+        private bool _documentFailed = false;
+
         //#######################
         // Private implementation details.
         //#######################
@@ -98,6 +100,7 @@ namespace CMS.Business.Case
                     continue;
                 }
 
+                _documentFailed = false;
                 //for each document in the offline data
                 foreach (CaseInfo caseInfo in offlineData.ClientCases.Keys)
                 {
@@ -121,9 +124,15 @@ namespace CMS.Business.Case
                     }
                 }
 
-                // The marker is deleted even if some documents failed to import, since
-                // ReconcileDocument only logs errors, and the local file is then rebuilt from the
-                // store.
+                // The marker is kept when some documents failed to import, so the local file is
+                // not rebuilt from the store; otherwise it is deleted and the file is rebuilt.
+                if (_documentFailed)
+                {
+                    CMSLogger.Logger.Warn("Some offline documents in " + FileSystemLayer.GetFileName(refreshedFile) + " failed to import.");
+                    // The imported documents now carry their store IDs, so the next reconcile skips them.
+                    OfflineCaseWriter.Instance.WriteOfflineData(offlineData);
+                    continue;
+                }
                 FileSystemLayer.DeleteIfExists(dirtyFile);
                 OfflineCaseWriter.Instance.MakeAvailableOffline(offlineData.Client, userInfo);
             }
@@ -163,11 +172,12 @@ namespace CMS.Business.Case
                 string downloadDestination = OfflineArchiveHelper.Instance.MakeCurrentWorkareaLocation(documentInfo);
                 // When no root folder matches, caseFolder is null and this throws; the document is
                 // logged as failed and not imported.
-                DocumentController.Import(caseInfo.ClientId, caseInfo.ID, caseFolder.ID, documentInfo.Name,
-                                                downloadDestination, null);
+                documentInfo.ID = DocumentController.Import(caseInfo.ClientId, caseInfo.ID, caseFolder.ID, documentInfo.Name,
+                                                downloadDestination, null).ID;
             }
             catch (Exception e)
             {
+                _documentFailed = true;
                 CMSLogger.Logger.Error("Failed to reconcile offline document" + documentInfo.ID.ToString(), e);
             }
         }
