@@ -207,24 +207,25 @@ namespace CMS.Business.Case
                 CMSLogger.Logger.Error("Case not cached");
                 return;
             }
-            string documentCategory = string.Empty;
-            // The lookup uses the empty-string category key, so only documents stored under a
-            // category named "" can be removed.
-            List<IDocumentInfo> documentList = categoryDictionary[documentCategory];
-            if (documentList == null)
+            // Every category of the case is searched, and the first document with a matching
+            // name is removed.
+            foreach (List<IDocumentInfo> documentList in categoryDictionary.Values)
             {
-                CMSLogger.Logger.Error("Case Category not cached");
-                return;
-            }
-            foreach (IDocumentInfo document in documentList)
-            {
-                // Unlike ContainsDocument, this comparison is case sensitive.
-                if (document.Name.Equals(documentInfo.Name))
+                if (documentList == null)
                 {
-                    // Returning right after Remove avoids continuing to enumerate a list that has
-                    // just been changed, which would throw.
-                    documentList.Remove(document);
+                    CMSLogger.Logger.Error("Case Category not cached");
                     return;
+                }
+                foreach (IDocumentInfo document in documentList)
+                {
+                    // Unlike ContainsDocument, this comparison is case sensitive.
+                    if (document.Name.Equals(documentInfo.Name))
+                    {
+                        // Returning right after Remove avoids continuing to enumerate a list that has
+                        // just been changed, which would throw.
+                        documentList.Remove(document);
+                        return;
+                    }
                 }
             }
 
