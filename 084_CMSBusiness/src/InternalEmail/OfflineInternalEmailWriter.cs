@@ -67,18 +67,24 @@ namespace CMS.Business.InternalEmail
             // UTF-16 output; the reader detects the encoding from the byte order mark.
             XmlTextWriter writer = new XmlTextWriter(offlineFilename, Encoding.Unicode);
             
-            //Write cool readable xml
-            writer.Formatting = System.Xml.Formatting.Indented;
-            writer.WriteStartElement("InternalEmails");
-                        
-            //Loop and write all the internal emails
-            foreach(InternalEmailInfo internalEmail in internalEmailInfos) 
+            try
             {
-                WriteInternalEmail(internalEmail, ref writer);
+                //Write cool readable xml
+                writer.Formatting = System.Xml.Formatting.Indented;
+                writer.WriteStartElement("InternalEmails");
+                            
+                //Loop and write all the internal emails
+                foreach(InternalEmailInfo internalEmail in internalEmailInfos) 
+                {
+                    WriteInternalEmail(internalEmail, ref writer);
+                }
+                    
+                writer.WriteEndElement();
             }
-                
-            writer.WriteEndElement();
-            writer.Close();
+            finally
+            {
+                writer.Close();
+            }
 	    }
 
         /// <summary>
