@@ -22,9 +22,10 @@ namespace CMS.Settlement.Client.DataTypes {
       // recalculated.
       if (AdjustmentItems.Count == 0) return;
 
-      // The flag is only cleared at the end, so an exception part way through leaves it set and
-      // every later Commit returns at once.
+      // The flag is cleared in a finally block, so an exception part way through does not leave
+      // it set.
       this.comitting = true;
+      try {
       foreach (var ai in this.AdjustmentItems) {
         ai.Commit();
       }
@@ -46,8 +47,9 @@ namespace CMS.Settlement.Client.DataTypes {
       // GST must come after the amount due, because the GST base is built from
       // AmountDueonSettlement.
       this.DoGSTCalc();
-
-      this.comitting = false;
+      } finally {
+        this.comitting = false;
+      }
     }
 
     private void DoGSTCalc() {
@@ -65,9 +67,9 @@ namespace CMS.Settlement.Client.DataTypes {
         GSTonPrice = Math.Round(Convert.ToDecimal(((DepositPaid + AmountDueonSettlement + gst) * (MarginPercentage ? 0.07m : 0.1m))), 2, MidpointRounding.AwayFromZero);
       }
 
-      // This runs even when GST does not apply, so the total then uses whatever GSTonPrice is
-      // already stored, and a null GST gives a null total.
-      TotalSalePrice = GSTonPrice + PriceexGST;
+      // When GST does not apply the total is the price alone; otherwise a null GST gives a null
+      // total.
+      TotalSalePrice = (GSTApplies ? GSTonPrice : 0) + PriceexGST;
     }
 
     /// Force ADJUSTMENT ITEMS to be refreshed
@@ -342,8 +344,8 @@ namespace CMS.Settlement.Client.DataTypes {
         return this.adjustmentDate;
       }
       set {
-        // This cast throws if the stored value is null or not a DateTime.
-        DateTime dt = ((DateTime)(this._inner["Adjustment Date"].Value));
+        // A stored value that is null or not a DateTime is compared as null.
+        DateTime? dt = this._inner["Adjustment Date"].Value as DateTime?;
         if (dt != value) {
           this.adjustmentDate = value;
           // A null date is written as DateTimeUtil.MIN_VALUE, to match how the getter reads it.
@@ -491,9 +493,9 @@ namespace CMS.Settlement.Client.DataTypes {
         }
       }
       set {
-        // The unboxing cast throws if the stored price is null. A change of price triggers Commit,
+        // A null stored price compares as null. A change of price triggers Commit,
         // so the amount due and GST are recalculated.
-        if ((decimal)(this._inner["Price ex. GST"].Value) != value) {
+        if ((decimal?)(this._inner["Price ex. GST"].Value) != value) {
           this._inner["Price ex. GST"].Value = value;
           this._inner["Price ex. GST"].IsDirty = true;
           Commit();
@@ -817,9 +819,8 @@ namespace CMS.Settlement.Client.DataTypes {
 
     public bool MarginPercentage {
       get {
-        // This cast throws if the stored flag is null, whereas GSTApplies treats a missing or null
-        // value as false.
-        bool val = (bool)(this._inner["MarginPercentage"].Value);
+        // Like GSTApplies, a null stored flag is treated as false.
+        bool val = (this._inner["MarginPercentage"].Value as bool?) ?? false;
         return val;
       }
       set {
