@@ -80,15 +80,14 @@ namespace CMS.Settlement.Client.DataTypes.SettlementAdjustmentOptions
                 item.VendorWaterUsage = 0;
                 return item;
             }
-            if (item.WaterDaysInPeriod < 0)
+            if (item.WaterDaysInPeriod <= 0)
             {
                 item.WaterDaysInPeriod = 0;
                 return item;
             }
 
-            // Reached only with positive readings and non-negative usage and days. Zero days (both
-            // readings on the same date) still reaches this division and throws
-            // DivideByZeroException. Example: 90 kL over 30 days gives 3 kL a day.
+            // Reached only with positive readings, non-negative usage and a positive day count.
+            // Example: 90 kL over 30 days gives 3 kL a day.
             item.AverageDailyUsage = Convert.ToDecimal((item.VendorWaterUsage)) / Convert.ToDecimal(item.WaterDaysInPeriod);
             // Goes negative when the adjustment date is before the meter reading date, and the
             // extra usage and its charge then go negative too.
@@ -109,11 +108,10 @@ namespace CMS.Settlement.Client.DataTypes.SettlementAdjustmentOptions
                 // change. The average daily usage was already worked out from the full period
                 // above, so it is not affected.
                 item.WaterDaysInPeriod = (int)Math.Ceiling((item.SecondPeriodStartDate.Value.Date - item.LastReadingDate.Value.Date).TotalDays);
-                // Second-period days count both ends (+1), while the first-period days on line 95
-                // do not, so first plus second is one more than the full reading period. Example:
-                // last reading 1 Jan, tariff change 11 Jan, meter 21 Jan gives 10 first days and
-                // 11 second days.
-                int calculatedSecondPeriodDays = (int)Math.Ceiling((item.MeterReadingDate.Value.Date - item.SecondPeriodStartDate.Value.Date).TotalDays + 1);
+                // Second-period days are counted the same way as the first-period days, so first
+                // plus second equals the full reading period. Example: last reading 1 Jan, tariff
+                // change 11 Jan, meter 21 Jan gives 10 first days and 10 second days.
+                int calculatedSecondPeriodDays = (int)Math.Ceiling((item.MeterReadingDate.Value.Date - item.SecondPeriodStartDate.Value.Date).TotalDays);
                 calculatedSecondPeriodDays = calculatedSecondPeriodDays < 0 ? 0 : calculatedSecondPeriodDays;
 
                 item.WaterSecondPeriodDaysInPeriod = calculatedSecondPeriodDays;
@@ -126,9 +124,9 @@ namespace CMS.Settlement.Client.DataTypes.SettlementAdjustmentOptions
                 if (item.MeterReadingDate.Value.Date < item.SecondPeriodStartDate.Value.Date && item.SecondPeriodStartDate.Value.Date < item.AdjustmentDate.Date)
                 {
                     item.WaterDaysToAdjFirstPeriod = (int)Math.Ceiling((item.SecondPeriodStartDate.Value.Date - item.MeterReadingDate.Value.Date).TotalDays);
-                    // The second part counts both ends (+1). Example: meter 21 Jan, change 25 Jan,
-                    // adjustment 30 Jan gives 4 first-price days and 6 second-price days.
-                    item.WaterDaysToAdjSecondPeriod = (int)Math.Ceiling(((item.AdjustmentDate.Date - item.SecondPeriodStartDate.Value.Date).TotalDays) + 1);
+                    // The two parts add up to the days to adjustment. Example: meter 21 Jan, change
+                    // 25 Jan, adjustment 30 Jan gives 4 first-price days and 5 second-price days.
+                    item.WaterDaysToAdjSecondPeriod = (int)Math.Ceiling(((item.AdjustmentDate.Date - item.SecondPeriodStartDate.Value.Date).TotalDays));
                     item.WaterExtraSubtotal =
                         (Convert.ToDecimal(item.SecondPeriodPricePerKiloLitre) *
                          Convert.ToDecimal(item.WaterDaysToAdjSecondPeriod) *
@@ -176,9 +174,9 @@ namespace CMS.Settlement.Client.DataTypes.SettlementAdjustmentOptions
                 }
                 else if (item.SecondPeriodStartDate != null)
                 {
-                    // The bracketed total adds the two rounded parts but leaves out the +1 on the
-                    // first part, so it can differ from the part amounts shown before it.
-                    item.Description = $"{item.LastReadingDate:dd/MM/yyyy} to {item.MeterReadingDate:dd/MM/yyyy}. {Math.Round(item.VendorWaterUsage.Value, 2, MidpointRounding.AwayFromZero)}kL at {item.PricePerKiloLitre:c2} per kL ({Math.Round((item.VendorWaterUsage.Value * item.PricePerKiloLitre.Value), 2, MidpointRounding.AwayFromZero):c2}). Plus {Math.Round(item.WaterExtraUsage, 2, MidpointRounding.AwayFromZero)}kL to Adjustment Date at {item.PricePerKiloLitre:c2} per kL {item.MeterReadingDate:dd/MM/yyyy} to {item.SecondPeriodStartDate:dd/MM/yyyy} ({Math.Round((((decimal)(item.SecondPeriodStartDate.Value - item.MeterReadingDate.Value).TotalDays) + 1) * item.AverageDailyUsage * item.PricePerKiloLitre.Value, 2, MidpointRounding.AwayFromZero):c2}) and {item.SecondPeriodPricePerKiloLitre:c2} per kL {item.SecondPeriodStartDate:dd/MM/yyyy} to {item.AdjustmentDate:dd/MM/yyyy} ({Math.Round((((decimal)(item.AdjustmentDate - item.SecondPeriodStartDate.Value).TotalDays) + 1) * item.AverageDailyUsage * item.SecondPeriodPricePerKiloLitre.Value, 2, MidpointRounding.AwayFromZero):c2}). [Total extra {(Math.Round(((decimal)(item.AdjustmentDate - item.SecondPeriodStartDate.Value).TotalDays + 1) * item.AverageDailyUsage * item.SecondPeriodPricePerKiloLitre.Value, 2, MidpointRounding.AwayFromZero) + Math.Round((decimal)(item.SecondPeriodStartDate.Value - item.MeterReadingDate.Value).TotalDays * item.AverageDailyUsage * item.PricePerKiloLitre.Value, 2, MidpointRounding.AwayFromZero)):c2}]";
+                    // The parts count their days the same way as the calculation, so the bracketed
+                    // total adds up to the extra charge.
+                    item.Description = $"{item.LastReadingDate:dd/MM/yyyy} to {item.MeterReadingDate:dd/MM/yyyy}. {Math.Round(item.VendorWaterUsage.Value, 2, MidpointRounding.AwayFromZero)}kL at {item.PricePerKiloLitre:c2} per kL ({Math.Round((item.VendorWaterUsage.Value * item.PricePerKiloLitre.Value), 2, MidpointRounding.AwayFromZero):c2}). Plus {Math.Round(item.WaterExtraUsage, 2, MidpointRounding.AwayFromZero)}kL to Adjustment Date at {item.PricePerKiloLitre:c2} per kL {item.MeterReadingDate:dd/MM/yyyy} to {item.SecondPeriodStartDate:dd/MM/yyyy} ({Math.Round(((decimal)(item.SecondPeriodStartDate.Value - item.MeterReadingDate.Value).TotalDays) * item.AverageDailyUsage * item.PricePerKiloLitre.Value, 2, MidpointRounding.AwayFromZero):c2}) and {item.SecondPeriodPricePerKiloLitre:c2} per kL {item.SecondPeriodStartDate:dd/MM/yyyy} to {item.AdjustmentDate:dd/MM/yyyy} ({Math.Round(((decimal)(item.AdjustmentDate - item.SecondPeriodStartDate.Value).TotalDays) * item.AverageDailyUsage * item.SecondPeriodPricePerKiloLitre.Value, 2, MidpointRounding.AwayFromZero):c2}). [Total extra {(Math.Round(((decimal)(item.AdjustmentDate - item.SecondPeriodStartDate.Value).TotalDays) * item.AverageDailyUsage * item.SecondPeriodPricePerKiloLitre.Value, 2, MidpointRounding.AwayFromZero) + Math.Round((decimal)(item.SecondPeriodStartDate.Value - item.MeterReadingDate.Value).TotalDays * item.AverageDailyUsage * item.PricePerKiloLitre.Value, 2, MidpointRounding.AwayFromZero)):c2}]";
                 }
             }
 
