@@ -83,9 +83,9 @@ namespace CMS.Settlement.Client.SnapIn
         }
 
         /// <summary>
-        /// Returns false only when library or folder creation fails and a message has already been
-        /// shown; every other path returns true, including after a logged exception, and msg is
-        /// always empty.
+        /// Returns false when library or folder creation fails and a message has already been
+        /// shown, or after a logged exception, in which case msg describes the failure; every
+        /// other path returns true with msg empty.
         /// </summary>
         public bool Invoke(ref object obj, IUserInfo userInfo, out string msg)
         {
@@ -203,9 +203,9 @@ namespace CMS.Settlement.Client.SnapIn
             {
                 CMSLogger.Logger.Error(exc);
             }
-            // Reached only after an exception; the action still reports success.
-            msg = string.Empty;
-            return true;
+            // Reached only after an exception; the action reports failure.
+            msg = "A problem occurred while adding the document to the settlement sheets.";
+            return false;
         }
 
         #endregion
