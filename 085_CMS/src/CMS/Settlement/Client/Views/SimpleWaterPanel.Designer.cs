@@ -648,9 +648,9 @@ namespace CMS.Settlement.Client.Views
             this.secondPeriodPricePerKLEdit.Name = "secondPeriodPricePerKLEdit";
             this.secondPeriodPricePerKLEdit.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton()});
-            this.secondPeriodPricePerKLEdit.Properties.DisplayFormat.FormatString = "c2";
+            this.secondPeriodPricePerKLEdit.Properties.DisplayFormat.FormatString = "c4";
             this.secondPeriodPricePerKLEdit.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-            this.secondPeriodPricePerKLEdit.Properties.EditFormat.FormatString = "c2";
+            this.secondPeriodPricePerKLEdit.Properties.EditFormat.FormatString = "c4";
             this.secondPeriodPricePerKLEdit.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
             this.secondPeriodPricePerKLEdit.Size = new System.Drawing.Size(114, 20);
             this.secondPeriodPricePerKLEdit.TabIndex = 49;
