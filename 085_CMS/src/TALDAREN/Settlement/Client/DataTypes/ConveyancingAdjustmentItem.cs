@@ -520,7 +520,8 @@ namespace CMS.Settlement.Client.DataTypes
             }
             set
             {
-                OnCreateChequeChanged();
+                if (value != CreateCheque)
+                    OnCreateChequeChanged();
             }
         }
 
