@@ -52,9 +52,8 @@ namespace CMS.Settlement.Client.DataTypes
         }
         public bool ExcludeFromTotal
         {
-            // The null-conditional only guards a missing field; a null value still fails the cast
-            // to bool.
-            get { return (bool)_inner["Exclude from Total"]?.Value; }
+            // A missing field or a null stored value reads back as false.
+            get { return (bool?)_inner["Exclude from Total"]?.Value ?? false; }
             set { _inner["Exclude from Total"].Value = value; }
         }
         public string PayableFrom
