@@ -145,10 +145,11 @@ namespace CMS.Settlement.Client.DataTypes
 
                 if (item.UnitEntitlementLots != null &&
                     item.UnitEntitlementUnits != null &&
-                     item.UnitEntitlementUnits != 0)
+                     item.UnitEntitlementUnits != 0 &&
+                     item.UnitEntitlementLots != 0)
                 {
                     // Scales by units over lots, e.g. 25 units of 1000 lots gives 0.025, so 2000
-                    // becomes 50. The check is on units being non-zero, not lots.
+                    // becomes 50. The check is on both units and lots being non-zero.
                     decimal? ord = ((decimal)item.UnitEntitlementUnits.Value / (decimal)item.UnitEntitlementLots.Value);
 
                     amountOwing = amountOwing * ord;
