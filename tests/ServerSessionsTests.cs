@@ -3,11 +3,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using CMS.Business.Backup;
 using CMS.Business.Case;
 using CMS.Business.Job;
 using CMS.Business.Job.Appointment;
 using CMS.Business.Search;
 using CMS.Business.Util;
+using CMS.Config;
 using CMS.Diary.Calendar.Server;
 using CMS.Diary.Calendar.Shared;
 using CMS.Tag;
@@ -148,6 +150,30 @@ namespace Program.Tests
             Assert.True(matter.Equals(5));
             Assert.True(matter.Equals(new GenericCaseInfo(5, 2, "other", "X", DateTime.UtcNow, "", "")));
             Assert.False(matter.Equals("5"));
+        }
+
+        // A backup's file is named by the tick count of its time; deleting the backup removes that file.
+        [Fact]
+        public void DeletingABackupRemovesItsFile()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "srv080-" + Guid.NewGuid());
+            Directory.CreateDirectory(root);
+            try
+            {
+                var when = new DateTime(2031, 3, 10, 9, 0, 0);
+                string file = Path.Combine(root, when.Ticks + ".bak");
+                File.WriteAllText(file, "backup");
+                CMSConfigurationSettings.AppSettings["cms.backup.root"] = root;
+                var session = new BackupMgmtSession();
+                Assert.True(session.ComponentStartupPhase1());
+                var backup = new BackupInfo(when);
+                session.DeleteBackup(ref backup);
+                Assert.False(File.Exists(file));
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
         }
 
         [Fact]
