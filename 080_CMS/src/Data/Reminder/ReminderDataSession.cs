@@ -413,7 +413,7 @@ namespace CMS.Data.Reminder
 					sqlCommand.Parameters.Add("@id", SqlDbType.Int).Value = taskInfo.ID;
 					sqlCommand.Parameters.Add("@name", SqlDbType.NVarChar, 500).Value = taskInfo.Subject;
 					sqlCommand.Parameters.Add("@reminderdate", SqlDbType.Decimal, 18).Value = DateTimeUtil.ToDecimal(taskInfo.When);
-					sqlCommand.Parameters.Add("@messagebody", SqlDbType.Text, 2500).Value = taskInfo.MessageBody;
+					sqlCommand.Parameters.Add("@messagebody", SqlDbType.NVarChar, 2500).Value = taskInfo.MessageBody;
 					sqlCommand.Parameters.Add("@toid", SqlDbType.Int).Value = taskInfo.ToUser.ID;
 					sqlCommand.Parameters.Add("@fromid", SqlDbType.Int).Value = taskInfo.FromUser.ID;
 					sqlCommand.Parameters.Add("@reminderstatus", SqlDbType.Int).Value = (int)taskInfo.Status;
@@ -491,7 +491,7 @@ namespace CMS.Data.Reminder
 
 					sqlCommand.Parameters.Add("@name", SqlDbType.NVarChar, 500).Value = taskInfo.Subject;
 					sqlCommand.Parameters.Add("@reminderdate", SqlDbType.Decimal, 18).Value = DateTimeUtil.ToDecimal(taskInfo.When);
-					sqlCommand.Parameters.Add("@messagebody", SqlDbType.Text, 2500).Value = taskInfo.MessageBody;
+					sqlCommand.Parameters.Add("@messagebody", SqlDbType.NVarChar, 2500).Value = taskInfo.MessageBody;
 					sqlCommand.Parameters.Add("@toid", SqlDbType.Int).Value = taskInfo.ToUser.ID;
 					sqlCommand.Parameters.Add("@reminderstatus", SqlDbType.Int).Value = (int)taskInfo.Status;
 					sqlCommand.Parameters.Add("@modifydate", SqlDbType.Decimal, 18).Value = DateTimeUtil.ToDecimal(taskInfo.LastModifiedDate);
