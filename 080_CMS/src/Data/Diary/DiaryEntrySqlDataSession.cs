@@ -77,7 +77,7 @@ namespace CMS.Data.Diary
                         cmd.CommandText = "INSERT INTO [diaryentry] ([id], [subject], [name], [startdate], [enddate], [type], [userid], [fromid], [createdate], [modifydate]) VALUES (@id, @subject, @name, @startdate, @enddate, @type, @userid, @fromid, @createdate, @modifydate)";
                         cmd.Parameters.Add("@id", System.Data.SqlDbType.Int).Value = diaryEntryInfo.ID;
                         cmd.Parameters.Add("@subject", System.Data.SqlDbType.NVarChar, 100).Value = diaryEntryInfo.Subject;
-                        cmd.Parameters.Add("@name", System.Data.SqlDbType.Text, 1000).Value = diaryEntryInfo.Name;
+                        cmd.Parameters.Add("@name", System.Data.SqlDbType.NText, 1000).Value = diaryEntryInfo.Name;
                         cmd.Parameters.Add("@startdate", System.Data.SqlDbType.Decimal, 18).Value = DateTimeUtil.ToDecimal(diaryEntryInfo.StartDate);
                         cmd.Parameters.Add("@enddate", System.Data.SqlDbType.Decimal, 18).Value = DateTimeUtil.ToDecimal(diaryEntryInfo.EndDate);
                         cmd.Parameters.Add("@type", System.Data.SqlDbType.Int).Value = (int)diaryEntryInfo.Type;
@@ -257,7 +257,7 @@ namespace CMS.Data.Diary
                         // has this id, nothing is changed and no error is raised.
                         cmd.CommandText = "UPDATE [diaryentry] SET [subject]=@subject, [name]=@name, [startdate]=@startdate, [enddate]=@enddate, [type]=@type, [modifydate]=@modifydate WHERE [id]=@id";
                         cmd.Parameters.Add("@subject", System.Data.SqlDbType.NVarChar, 100).Value = diaryEntryInfo.Subject;
-                        cmd.Parameters.Add("@name", System.Data.SqlDbType.Text, 1000).Value = diaryEntryInfo.Name;
+                        cmd.Parameters.Add("@name", System.Data.SqlDbType.NText, 1000).Value = diaryEntryInfo.Name;
                         cmd.Parameters.Add("@startdate", System.Data.SqlDbType.Decimal, 18).Value = DateTimeUtil.ToDecimal(diaryEntryInfo.StartDate);
                         cmd.Parameters.Add("@enddate", System.Data.SqlDbType.Decimal, 18).Value = DateTimeUtil.ToDecimal(diaryEntryInfo.EndDate);
                         cmd.Parameters.Add("@type", System.Data.SqlDbType.Int).Value = (int)diaryEntryInfo.Type;
