@@ -268,7 +268,7 @@ namespace CMS.Data.Workflow
 						// Stored as "FullName,module name without extension" so that Type.GetType
 						// can reload it in ToActivityRequest.
 						command.Parameters.Add("@requestclass", System.Data.SqlDbType.NVarChar, 500).Value = this.ToClassString(requestInfo.GetType());
-						command.Parameters.Add("@requestdata", System.Data.SqlDbType.Text).Value = requestInfo.DataFactory.Serialize(requestInfo.Data);
+						command.Parameters.Add("@requestdata", System.Data.SqlDbType.NText).Value = requestInfo.DataFactory.Serialize(requestInfo.Data);
 						command.Parameters.Add("@broadcast", System.Data.SqlDbType.Bit).Value = requestInfo.Broadcast;
 						command.Parameters.Add("@broadcastid", System.Data.SqlDbType.Int).Value = requestInfo.BroadcastId;
 						// The model id is stored with the source object id because Resolve needs
