@@ -444,6 +444,9 @@ namespace OERefGeneratorLibrary
 				fullRef.Append(prefix);
 				fullRef.Append(refFormatString.Seperator);
  
+				if (rwLock == null)
+					return string.Empty;
+
 				try
 				{
 					// 360000 ms is six minutes.
