@@ -97,5 +97,25 @@ namespace Program.Tests
             Assert.Equal((short)WorkItemType.ItemisedFee, finalised.WorkItemTypeID);
             presenter.StopTimer(second);
         }
+
+        [Fact]
+        public void Pricing_ATaxInclusiveTimeEntryIsChargedForItsUnitsAtTheHourlyRate()
+        {
+            var workItem = new WorkItem();
+            workItem.Items.Add(new AccountingConfig(), "WorkItemItemNames.AccountingConfig");
+            workItem.Services.Add<IAccountingClientService>((IAccountingClientService)new Answering<IAccountingClientService>((name, args) =>
+                new[] { new TaxCodeDefinition { TaxCodeDefinitionID = 2, TaxRate = 0.1m } }).GetTransparentProxy());
+            var entry = new FormattedWorkItemEntry(workItem) { WorkItemTypeID = (short)WorkItemType.TimedFee, TaxCode = 2, Units = 4 };
+            entry.IsTaxInclusive = true;
+
+            // Four six-minute units at 330 an hour with tax are 132: 120 and 12 tax.
+            entry.EditRate = 330m;
+            Assert.Equal(new decimal?[] { 120m, 12m }, new[] { entry.Total, entry.Tax });
+
+            // A rate of 300 without tax is keyed as 330 with it.
+            entry.Rate = 300m;
+            Assert.Equal(330m, entry.EditRate);
+            Assert.Equal(new decimal?[] { 120m, 12m }, new[] { entry.Total, entry.Tax });
+        }
     }
 }
