@@ -7,10 +7,12 @@ using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Interface.DataTypes;
+using LANBEREX.Accounting.Library.Expressions;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.Infrastructure.Interface.Services;
 using LANBEREX.Infrastructure.Security;
+using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Accounting.Interface.Services;
 using LANBEREX.SmartClient.Accounting.Views;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
@@ -134,6 +136,24 @@ namespace Program.Tests
             Assert.Equal(AllocationTargetTypes.DisbursementSet, line.AllocationTargetType);
             Assert.Equal(40L, line.DisbursementSetID);
             Assert.Equal(120m, line.AmountApplied);
+        }
+
+        [Fact]
+        public void OfficePayment_ALineForAnExistingDisbursementCarriesItsTax()
+        {
+            var definitions = new[] { new TaxCodeDefinition { TaxCodeDefinitionID = 2, TaxRate = 0.1m } };
+            var line = new FormattedAllocationTarget
+            {
+                TaxExpression = AccountingExpressions.Tax(definitions),
+                TaxComponentExpression = AccountingExpressions.TaxComponent(definitions)
+            };
+            line.AllocationTargetType = AllocationTargetTypes.ExistingDisbursement;
+
+            // a disbursement of 100 and 10 tax, picked as the line's target: 110 is applied, 10 of it tax
+            line.Target = new FormattedDisbursement(new Disbursement { DisbursementID = 4, Amount = 100m, Tax = 10m, TaxCode = 2 });
+            Assert.Equal(110m, line.EditAmount);
+            Assert.Equal(10m, line.Tax);
+            Assert.Equal(100m, line.AmountApplied);
         }
     }
 }
