@@ -46,8 +46,7 @@ namespace CMS.Business.Workflow.AutoStart
 			if (dirtyAttributes.Count != 0)
 			{
 				// A create that changes no attribute stores nothing. Nothing on the create path
-				// removes this entry, so a later update of the same ID can still find it if no
-				// pre-update replaced it.
+				// removes this entry; the next pre-update of the same ID replaces or removes it.
 				DIRTY_ATTRIBUTES[(ddInfo as IInfo).ID] = dirtyAttributes;
 			}
 			return true;
@@ -104,6 +103,10 @@ namespace CMS.Business.Workflow.AutoStart
 			if (dirtyAttributes.Count != 0)
 			{
 				DIRTY_ATTRIBUTES[(ddInfo as IInfo).ID] = dirtyAttributes;
+			}
+			else
+			{
+				DIRTY_ATTRIBUTES.TryRemove((ddInfo as IInfo).ID, out _);
 			}
 			return true;
 		}
