@@ -35,7 +35,17 @@ namespace CMS.Data.Workflow
 		private ActivityRequestPersistence()
 		{
 			// ensure database is set up correctly at start-up
-			if (!ValidateDatabase())
+			bool valid;
+			try
+			{
+				valid = ValidateDatabase();
+			}
+			catch (Exception e)
+			{
+				CMSLogger.Logger.Error(e);
+				valid = false;
+			}
+			if (!valid)
 			{
 				CMSLogger.Logger.Error("The database is out of sync and connection be automatically upgraded."); 
 			}
