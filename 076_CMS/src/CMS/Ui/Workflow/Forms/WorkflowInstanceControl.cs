@@ -296,6 +296,8 @@ namespace CMS.Ui.Workflow.Forms {
             // Fetches the current instance from the session so the menu reflects its latest state
             // rather than the cached row; this needs WorkflowSession to have been set.
             wiInfo = workflow.GetInstance(wiInfo.InstanceId);
+            if(wiInfo == null)
+                return;
 
             // Team and terminate actions are offered only for instances that are not closed.
             if(wiInfo.State != WorkflowInstanceState.Closed) {
