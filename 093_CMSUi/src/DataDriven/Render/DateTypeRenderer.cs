@@ -738,7 +738,7 @@ namespace CMS.Ui.DataDriven.Render
 
             // A value at midnight gets " 00:00:00" put before its closing quote unless it already
             // ends with that. Example: "\"05/03/2024\"" becomes "\"05/03/2024 00:00:00\"".
-            if ((dateTimeUtc == dateTimeUtc.Date) && (!value.EndsWith(" 00:00:00")))
+            if ((dateTimeUtc == dateTimeUtc.Date) && (!value.EndsWith(" 00:00:00\"")))
             { //We will add a timestamp for times (IE. should help a little bit moving between dates.)
                 value = value.Insert(value.Length - 1, " 00:00:00");
             }
