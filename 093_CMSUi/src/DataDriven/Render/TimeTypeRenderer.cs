@@ -640,7 +640,7 @@ namespace CMS.Ui.DataDriven.Render
 
             // Midnight values get " 00:00:00" inserted before the closing quote so the engine
             // always receives a time part; e.g. "2020-01-05" becomes "2020-01-05 00:00:00".
-            if (dt == dt.Date && !value.EndsWith(" 00:00:00"))
+            if (dt == dt.Date && !value.EndsWith(" 00:00:00\""))
             {
                 value = value.Insert(value.Length - 1, " 00:00:00");
             }
