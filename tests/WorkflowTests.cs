@@ -65,6 +65,20 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void AMidnightDateWhoseFormatPrintsTheTimeGoesIntoTheFormulaWithThatTimeOnce()
+        {
+            var model = new DataDrivenGenericOneToManyModel("oe.keydate") { ModelName = "Key Date", SqlName = "dd_keydate" };
+            DataDrivenAttributeModel due = Attribute(model, "Due");
+            due.UiControl = new UIControl();
+            due.UiControl.Attributes["dateformat"] = "yyyy-MM-dd HH:mm:ss";
+            IDataDrivenInfo info = model.MakeInstance(false);
+            info["Due"].Value = new DateTime(2026, 1, 5, 0, 0, 0, DateTimeKind.Utc);
+            bool valid;
+
+            Assert.True(AutoStartHookFormulaHelper.CalculateFormula("'Due' EQUALS \"2026-01-05 00:00:00\"", info, out valid));
+        }
+
+        [Fact]
         public void AFormulaTheEngineCannotWorkOutIsInvalidSoTheRuleDoesNotStart()
         {
             bool valid;
