@@ -252,7 +252,7 @@ namespace Program.Tests
             processor.Init(instruction, Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "EvlaLinUpdater"), WindowsInstaller.MsiUILevel.msiUILevelBasic);
             Assert.Equal("installer", File.ReadAllText(processor.ImagePath));
             Assert.EndsWith("/qb", processor.Arguments);
-            Assert.Equal("2.0", ManifestStore.GetCurrentManifest(code).Version);
+            Assert.Null(ManifestStore.GetCurrentManifest(code));
         }
 
         [Fact]
