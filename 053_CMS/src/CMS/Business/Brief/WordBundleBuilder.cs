@@ -869,7 +869,7 @@ namespace CMS.Business.Brief
 				proc.StartInfo.CreateNoWindow = true;
 				// Each argument is wrapped in quotes so paths containing spaces are passed as
 				// single arguments.
-				proc.StartInfo.Arguments = " \"" + wordperfectScript + "\" \"" + filename + "\" \"" + tempFile + "\"";
+				proc.StartInfo.Arguments = " \"" + wordperfectScript.Trim('"') + "\" \"" + filename + "\" \"" + tempFile + "\"";
 				proc.Start();
 				// The converter is given one minute, and the path of the temporary PDF is returned
 				// even when the process has not finished or did not produce a file.
