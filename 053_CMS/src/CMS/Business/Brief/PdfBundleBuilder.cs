@@ -1268,7 +1268,7 @@ namespace CMS.Business.Brief
                 brief.StartInfo.FileName = exe;
                 brief.StartInfo.UseShellExecute = false;
                 brief.StartInfo.CreateNoWindow = true;
-                brief.StartInfo.Arguments = string.Format(" \"{0}\" \"{1}\" \"{2}\"", script, filename, tempPdfFile);
+                brief.StartInfo.Arguments = string.Format(" \"{0}\" \"{1}\" \"{2}\"", script.Trim('"'), filename, tempPdfFile);
                 brief.Start();
                 // Waits 60000 ms for the converter. After a timeout the process keeps running, and
                 // reading ExitCode on a process that has not exited throws, so the method returns
