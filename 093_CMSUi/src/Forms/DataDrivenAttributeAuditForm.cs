@@ -196,7 +196,7 @@ namespace CMS.Ui.Forms {
 		    GridColumn column = this.view.Columns.AddField("Date");
             column.Visible = true;
             column.OptionsColumn.AllowEdit = false;
-            column.SortMode = DevExpress.XtraGrid.ColumnSortMode.DisplayText;
+            column.SortMode = DevExpress.XtraGrid.ColumnSortMode.Value;
             column.UnboundType = UnboundColumnType.DateTime;
 
 		    column = this.view.Columns.AddField("Version");
