@@ -47,6 +47,19 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void TheRecordAboveAChildIsFoundOnTheChildsPathInTheFamilyTree()
+        {
+            InfoLite matter = InfoLite.Instance(9301, "oe.case", "M-9301"), client = InfoLite.Instance(9302, "oe.client", "C-9302"), party = InfoLite.Instance(9303, "oe.party", "P-9303");
+            var tree = new Dependency(matter);
+            tree.Add(client);
+            tree.Add(client, party);
+
+            Dependency found = tree.Find(client, party);
+            Assert.NotNull(found);
+            Assert.Same(client, found.info);
+        }
+
+        [Fact]
         public void AmountsAndOrdinalsAreSpelledInWords()
         {
             var helper = new TextReplacementObject.OrdinalTextHelper();
