@@ -282,9 +282,9 @@ namespace CMS.Business.Workflow.Requests
                     instanceInfo = BusinessAdapter.Instance.Workflow.GetInstance(instanceInfo.ParentInstanceId);
                 }
 
-                // Stops when the root is this request's own instance, which would otherwise
+                // Stops when the root is the instance being searched, which would otherwise
                 // recurse on the same source without end.
-                if (instanceInfo == null || instanceInfo.InstanceId == requestInfo.WorkflowInstanceId)
+                if (instanceInfo == null || instanceInfo.InstanceId == instanceId)
                 {
                     return null;
                 }
