@@ -452,8 +452,7 @@ namespace CMS.Ui.Forms.Risk.Audit
 
                 ListViewItem item = new ListViewItem();
                 item.Text = criticalObject.ClientName;
-                item.SubItems.Add(criticalObject.Name);
-                // This pads every column after the first two with "-", so attributes that are
+                // This pads every column after the first with "-", so attributes that are
                 // absent show a dash rather than a blank.
                 for (int i = 1; i < _listView.Columns.Count; i++)
                 {
