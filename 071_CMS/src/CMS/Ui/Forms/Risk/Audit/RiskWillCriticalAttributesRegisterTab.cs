@@ -420,6 +420,11 @@ namespace CMS.Ui.Forms.Risk.Audit
         {
             if (disposing)
             {
+                if (eventSink != null)
+                {
+                    eventSink.Stop();
+                    eventSink = null;
+                }
                 if (components != null)
                 {
                     components.Dispose();
