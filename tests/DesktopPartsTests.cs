@@ -63,6 +63,32 @@ namespace Program.Tests
             Assert.Contains("CMS.Ui.Forms.Risk.RiskMgmtToolSnapIn", tools);
         }
 
+        [Fact]
+        public void ARiskQuestionTakesTheLabelWidthItsFormLaysOut()
+        {
+            // A data-driven form gives every renderer the same label width.
+            var question = new CMS.Ui.Forms.Risk.Render.RiskQuestionTypeRenderer();
+            question.LabelWidth = 120;
+
+            Assert.True(question.LabelWidth <= CMS.Ui.Forms.Risk.Render.RiskQuestionTypeRenderer.MAX_LABEL_WIDTH);
+        }
+
+        [Fact]
+        public void ANewPurchaseTakesItsFirstPriceAndAdjustmentDate()
+        {
+            var model = new CMS.Business.DataDriven.Case.DataDrivenCaseModel("oe.purchase085") { ModelName = "Purchase085" };
+            foreach (string name in new[] { "ID", "Price ex. GST", "Adjustment Date", "Adjustment Items" })
+                model.AddAttributeModel(new CMS.Business.DataDriven.DataDrivenAttributeModel { Name = name, SqlName = name.ToLower().Replace(" ", "") });
+            model.AddAttributeRole("ID", "ID");
+            var purchase = new CMS.Settlement.Client.DataTypes.ConveyancingPurchase(null, (CMS.Business.DataDriven.Case.IDataDrivenCaseInfo)model.MakeInstance(false));
+
+            purchase.PriceexGST = 500000m;
+            purchase.AdjustmentDate = new DateTime(2024, 3, 1);
+
+            Assert.Equal(500000m, purchase.PriceexGST);
+            Assert.Equal(new DateTime(2024, 3, 1), purchase.AdjustmentDate);
+        }
+
         // The send dialog as the controller drives it: the user's choice of recipients and text.
         private class SendView : ISendSMSView
         {
