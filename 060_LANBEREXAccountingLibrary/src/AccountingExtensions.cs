@@ -57,11 +57,11 @@ namespace LANBEREX.Accounting.Library
     {
         public static bool IsBillable(this Matter matter)
         {
-            // Reads a fixed property ID as the billable flag.
+            // Reads property 2001, the matter's non-billable flag (Constants.MatterNonBillable).
             var value = matter.MatterPropertyValues.Where(mpv => mpv.PropertyID == 2001L)
                 .Select(mpv => mpv.PropertyValue.BooleanValue).FirstOrDefault();
 
-            // A missing property or null value counts as billable; only an explicit false makes
+            // A missing property or null value counts as billable; only an explicit true makes
             // the matter non-billable.
             return !value ?? true;
         }

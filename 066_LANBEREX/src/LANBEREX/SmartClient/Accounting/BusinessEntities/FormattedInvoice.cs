@@ -506,8 +506,8 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 
 		public virtual decimal? UnprotectedTrustBalance
 		{
-			// Adds ProtectedTrustAmount, treating a null protected amount as 0. TrustBalance 1000
-			// and protected 200 give 1200.
+			// Adds ProtectedTrustAmount, treating a null protected amount as 0. Money held in trust
+			// is a negative balance: TrustBalance -1000 and protected 200 give -800.
 			get { return MatterAccountSummary == null ? (decimal?)null : MatterAccountSummary.TrustBalance + (MatterAccountSummary.ProtectedTrustAmount ?? 0); }
 		}
 
