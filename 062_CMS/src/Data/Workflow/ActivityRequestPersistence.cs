@@ -35,19 +35,16 @@ namespace CMS.Data.Workflow
 		private ActivityRequestPersistence()
 		{
 			// ensure database is set up correctly at start-up
-			bool valid;
 			try
 			{
-				valid = ValidateDatabase();
+				if (!ValidateDatabase())
+				{
+					CMSLogger.Logger.Error("The database is out of sync and connection be automatically upgraded."); 
+				}
 			}
 			catch (Exception e)
 			{
 				CMSLogger.Logger.Error(e);
-				valid = false;
-			}
-			if (!valid)
-			{
-				CMSLogger.Logger.Error("The database is out of sync and connection be automatically upgraded."); 
 			}
 		}
 
