@@ -78,10 +78,23 @@ namespace CMS.Ui.Client.TreeView.TreeNodes
 
 			// Every file in the configured offline work area is treated as a client file; there is
 			// no filter by name or extension.
-			string[] filenames							= Directory.GetFiles
+			string[] filenames;
+			try
+			{
+				filenames								= Directory.GetFiles
 															(
 																CMSConfigurationSettings.AppSettings[UiConstants.OFFLINE_WORKAREA_ROOT_KEY]
 															);
+			}
+			catch
+			{
+				Nodes.Add(new TreeNode("Blank Node"));
+				loaded									= false;
+				TreeView.EndUpdate();
+				Cursor.Current							= Cursors.Default;
+				CMSStatus.Instance.Text					= "Ready.";
+				throw;
+			}
 			// Counts outstanding reads. Each worker decrements it exactly once in its finally
 			// block, and the loop below waits until it reaches zero.
 			_offlineFileCount							= filenames.Length;
