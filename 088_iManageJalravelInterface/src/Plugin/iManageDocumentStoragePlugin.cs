@@ -385,9 +385,8 @@ namespace iManage.Jalravel.Interface.Plugin
 				}
 				else
 				{
-					// When cloud login is off or no URL is set, this calls itself with the same
-					// arguments and never returns, recursing until the stack overflows.
-					return DoiManageLogin(iManageConfig, ref iManageOutput);
+					// When cloud login is off or no URL is set, there is no sign-in to attempt.
+					return false;
 				}
 			}
 			catch (Exception ex)
