@@ -506,9 +506,10 @@ namespace CMS.Ui.Conflict
                     mdl = EntityUtil.DeepCopy<IDataDrivenModel>(mdl);
                     mdl.ModelName = CMS.Business.Domain.DomainManager.Instance.CasePlural;
                 }
-                // Results are keyed by model object, so a later group with the same model replaces
-                // earlier rows.
-                results[mdl] = rows;
+                // Results are keyed by model object, so a later group with the same model adds its
+                // rows to the earlier ones.
+                if (results.ContainsKey(mdl)) results[mdl].AddRange(rows);
+                else results[mdl] = rows;
             }
             return results;
         }
