@@ -507,6 +507,11 @@ using CMS.Business.Domain;
             // Only records that are IDataDrivenOneToManyInfo can be accepted. Other record types
             // give null here.
             IDataDrivenOneToManyInfo info = this.inner_renderer.View.SelectedValues[0] as IDataDrivenOneToManyInfo;
+            if (info == null)
+            {
+                MessageBox.Show("Please select from the list", DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
 
             // Stop circular record being selected
             // Prevent setting of parentInfo and value to itself
