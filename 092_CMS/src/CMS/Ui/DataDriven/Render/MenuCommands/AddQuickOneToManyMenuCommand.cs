@@ -406,6 +406,15 @@ namespace CMS.Ui.DataDriven.Render.MenuCommands
                             }
                         }
                     }
+                    catch (Exception ex)
+                    {
+                        CMSLogger.Logger.Error(ex);
+                        System.Windows.Forms.MessageBox.Show("An unexpected error occurred.",
+                            DomainManager.Instance.Domain,
+                            System.Windows.Forms.MessageBoxButtons.OK,
+                            System.Windows.Forms.MessageBoxIcon.Hand);
+                        progress.End();
+                    }
                     finally
                     {
                         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
