@@ -259,6 +259,11 @@ namespace CMS.Ui.DataDriven.Render.MenuCommands
 
         protected override void OnClick(EventArgs e)
         {
+            if (this.RootInfo == null)
+            {
+                return;
+            }
+
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
