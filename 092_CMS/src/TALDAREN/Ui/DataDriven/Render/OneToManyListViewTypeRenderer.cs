@@ -161,8 +161,8 @@ namespace CMS.Ui.DataDriven.Render
         public OneToManyListViewTypeRenderer()
         {
             // The session is resolved once per process and shared by every instance. At that point
-            // the field sessionName is still empty, and the session name read in Initialise never
-            // reaches the resolver.
+            // the field sessionName is still empty, so Initialise resolves the session again with
+            // the configured name.
             if (SESSION == null)
             {
                 SESSION = SessionResolver.Resolve(typeof(IDataDrivenOneToManyMgmtSession), sessionName) as IDataDrivenOneToManyMgmtSession;
@@ -207,7 +207,7 @@ namespace CMS.Ui.DataDriven.Render
             #region Set session
             string sessionName = configAttributes.ContainsKey(OneToManyConstants.SESSION_NAME) ?
                 (string)configAttributes[OneToManyConstants.SESSION_NAME] : OneToManyConstants.DEFAULT_SESSION_NAME;
-            session = SESSION;
+            session = SessionResolver.Resolve(typeof(IDataDrivenOneToManyMgmtSession), sessionName) as IDataDrivenOneToManyMgmtSession;
             #endregion
 
             #region Set Preserve List Order (also set Sorting of list)
@@ -341,7 +341,7 @@ namespace CMS.Ui.DataDriven.Render
                 Button last = selectButton;
                 if (manyToMany)
                 {
-                    lookupButton.Enabled = lookupButton.Visible = false;
+                    lookupButton.Enabled = lookupButton.Visible = true;
                     lookupButton.Location = new Point(lookupButton.Location.X, selectButton.Location.Y + selectButton.Height + 2);
                     last = lookupButton;
                 }
@@ -870,7 +870,7 @@ namespace CMS.Ui.DataDriven.Render
             openButton.Enabled = view.SelectedValues.Count != 0;
             // Delete stays off while any selected item is read-only, so locked entries cannot be
             // removed.
-            deleteButton.Enabled = !HasReadOnlyItems;
+            deleteButton.Enabled = !EditsOnly && !HasReadOnlyItems;
         }
         /// <summary>
         /// Handles the add information event raised by the add control button
@@ -948,7 +948,7 @@ namespace CMS.Ui.DataDriven.Render
         private void OnKeyDown(object sender, KeyEventArgs e)
         {            
             
-            if (e.KeyCode == Keys.Delete || e.KeyCode == Keys.Back || (e.Control && e.KeyCode == Keys.D))
+            if (!ReadOnly && !EditsOnly && (e.KeyCode == Keys.Delete || e.KeyCode == Keys.Back || (e.Control && e.KeyCode == Keys.D)))
             {
                 OnDeleteClicked(this, EventArgs.Empty);
                 return;
