@@ -119,17 +119,15 @@ namespace CMS.Ui
 			catch(Exception ex)
 			{
 				CMSLogger.Logger.Error(ex);
+				msg = ex.Message;
 			}
 			finally
 			{
 				// Resets the status text set inside the loop, whether the loop finished or threw.
 				CMSStatus.Instance.Text = "Ready.";
 			}
-			msg = string.Empty;
-
-			// Errors are logged and swallowed, so the caller always sees success with an empty
-			// message.
-			return true;	
+			// Errors are logged and reported to the caller as a failure with the error message.
+			return false;	
 		}
     }
 }
