@@ -128,6 +128,7 @@ namespace CMS.Ui.Archive
 				progress.DialogResult=DialogResult.None;
 				progress.CanCancel=false;
 				progress.Text = "Finding All Checked Out Documents";
+				checkindocumentsfound = false;
 
 				// Two worker threads run beside this modal dialog: one animates the bar and one
 				// fetches the documents. The progress loop stops once the static flag is set, even
@@ -336,6 +337,7 @@ namespace CMS.Ui.Archive
 					using (MemoryStream ms = new MemoryStream())
 					{
 						attachment.Save(ms);
+						ms.Position = 0;
 						MailMessage mailmsg = MailMessage.Load(ms);
 						mailmsg.Save(tempPath, new Aspose.Email.MsgSaveOptions(Aspose.Email.MailMessageSaveType.OutlookMessageFormatUnicode));
 					}
@@ -560,9 +562,8 @@ namespace CMS.Ui.Archive
 		public static void FaxDocument(string documentName)
 		{
 			string faxPrinter = CMSConfigurationSettings.AppSettings["cms.fax.printer"];
-			// Only an empty setting is rejected here. A null value carries on into
-			// SetAsDefaultPrinter.
-			if (faxPrinter == string.Empty)
+			// An empty or missing setting is rejected here.
+			if (string.IsNullOrEmpty(faxPrinter))
 			{
 				MessageBox.Show("A default Fax Printer has not been defined.", DomainManager.Instance.Domain + " - Archive - Incorrect Configuration", MessageBoxButtons.OK, MessageBoxIcon.Information);
 				return;
@@ -583,9 +584,15 @@ namespace CMS.Ui.Archive
 				info.FileName = documentName;
 
 				// The shell "print" verb sends the file to the current default printer, which is
-				// why the default is switched first. Process.Start returns without waiting, so the
-				// default is switched back right away.
-				System.Diagnostics.Process.Start(info);
+				// why the default is switched first. The printing process is awaited, for a minute
+				// at most as some viewers stay open, before the default is switched back.
+				using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(info))
+				{
+					if (process != null)
+					{
+						process.WaitForExit(60000);
+					}
+				}
 			}
 			catch (Exception e)
 			{
@@ -853,9 +860,9 @@ namespace CMS.Ui.Archive
         /// <param name="defaultPrinter"></param>
         public static string SetAsDefaultPrinter(string defaultPrinter)
         {
-            // An empty name returns at once with no registry change. A caller restoring this value
+            // An empty or null name returns at once with no registry change. A caller restoring this value
             // therefore also does nothing.
-            if (defaultPrinter == string.Empty)
+            if (string.IsNullOrEmpty(defaultPrinter))
             {
                 return defaultPrinter;
             }
