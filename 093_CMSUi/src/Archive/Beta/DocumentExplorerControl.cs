@@ -593,7 +593,15 @@ namespace CMS.Ui.Archive.Beta
                  docIds.Add(node.Document.ID);
              }
 
-             columnData[sColumnTag] = DocumentMgmtSessionSingleton.MasterSession.GetDocuments(docIds, new List<string>() { sColumnTag });
+             try
+             {
+                 columnData[sColumnTag] = DocumentMgmtSessionSingleton.MasterSession.GetDocuments(docIds, new List<string>() { sColumnTag });
+             }
+             catch (Exception ex)
+             {
+                 CMSLogger.Logger.Error(ex);
+                 columnData[sColumnTag] = new List<IDocumentInfo>();
+             }
 
          }
 
@@ -605,6 +613,11 @@ namespace CMS.Ui.Archive.Beta
          private void _ShowDataDrivenColumn(object sender, DoWorkEventArgs e)
          {
              if (!(e.Argument is object[])) return;
+             if (treeListView.InvokeRequired)
+             {
+                 treeListView.Invoke(new DoWorkEventHandler(_ShowDataDrivenColumn), sender, e);
+                 return;
+             }
              string sColumnTag = (e.Argument as object[])[0] as string;
              List<DotNetLib.Windows.Forms.ContainerListViewItem> treeNodes = (e.Argument as object[])[1] as List<DotNetLib.Windows.Forms.ContainerListViewItem>;
              if (String.IsNullOrEmpty(sColumnTag) || !columnData.ContainsKey(sColumnTag) || columnData[sColumnTag] == null) return;
