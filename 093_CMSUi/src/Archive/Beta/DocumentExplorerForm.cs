@@ -377,15 +377,25 @@ namespace CMS.Ui.Archive.Beta
 
 		private void _GetDocumentsCheckedOut(object args)
 		{
-			System.Collections.Generic.List<CMS.Business.Doc.IDocumentInfo> docList
-						= CMS.Business.Doc.DocumentMgmtSessionSingleton.MasterSession.GetDocumentsByUser
-						(CMS.Ui.Util.Authentication.Instance.LoggedOnUser.ID, documentExplorerControl.InfoDes.ID);
+			try
+			{
+				System.Collections.Generic.List<CMS.Business.Doc.IDocumentInfo> docList
+							= CMS.Business.Doc.DocumentMgmtSessionSingleton.MasterSession.GetDocumentsByUser
+							(CMS.Ui.Util.Authentication.Instance.LoggedOnUser.ID, documentExplorerControl.InfoDes.ID);
 
-			// Remove the documents that are NOT on this machine
-			checkinonclosedocuments = CMS.Ui.Forms.Doc.DocumentCheckinHelper.GetDocumentsCheckedOutToCurrentUserOnCurrentMachine(docList);
-			// This flag is set only once per form and never reset, so a later close on the same
-			// form ends the progress animation immediately.
-			checkindocumentsfound = true;
+				// Remove the documents that are NOT on this machine
+				checkinonclosedocuments = CMS.Ui.Forms.Doc.DocumentCheckinHelper.GetDocumentsCheckedOutToCurrentUserOnCurrentMachine(docList);
+			}
+			catch (System.Exception ex)
+			{
+				CMSLogger.Logger.Error(ex);
+			}
+			finally
+			{
+				// This flag is set only once per form and never reset, so a later close on the same
+				// form ends the progress animation immediately.
+				checkindocumentsfound = true;
+			}
 		}
 
 		protected override void OnLoad(System.EventArgs e)
