@@ -198,8 +198,8 @@ namespace CMS.Ui.Archive.Beta
 				// Get selected obbjects
 				IList selectedInfoObjects = null;
 
-				// The type of the list comes from the first selected node, so a mixed selection
-				// throws when an item of the other type is added.
+				// The type of the list comes from the first selected node; a mixed selection
+				// switches to an untyped list.
 				if ((SelectedItems[0] as ExplorerTreeListNode).Info is IDocumentInfo)
 				{
 					selectedInfoObjects = new List<IDocumentInfo>();
@@ -216,6 +216,10 @@ namespace CMS.Ui.Archive.Beta
 						continue;
 
 					ExplorerTreeListNode selectedExplorerNode = o as ExplorerTreeListNode;
+					if (!(selectedInfoObjects is ArrayList) && ((selectedInfoObjects is List<IDocumentInfo>) != (selectedExplorerNode.Info is IDocumentInfo)))
+					{
+						selectedInfoObjects = new ArrayList(selectedInfoObjects);
+					}
 					selectedInfoObjects.Add(selectedExplorerNode.Info);
 				}
 
@@ -1626,10 +1630,12 @@ namespace CMS.Ui.Archive.Beta
 
 					// if the path is a data driven management path then check the datadriven info code matches
 					// the folders own info code.
+					int codePart0 = 0;
+					int codePart1 = 0;
 					if (tokenParts != null && (tokenParts.Length == 2)
 						&& (
-							(this.InfoDescriptor.ID == Convert.ToInt32(tokenParts[0])) ||
-							(this.InfoDescriptor.ID == Convert.ToInt32(tokenParts[1]))
+							(int.TryParse(tokenParts[0], out codePart0) && this.InfoDescriptor.ID == codePart0) ||
+							(int.TryParse(tokenParts[1], out codePart1) && this.InfoDescriptor.ID == codePart1)
 							))
 					{
 						CMSLogger.Logger.Debug(String.Format("Path '{0}' does not conform", fileName));
