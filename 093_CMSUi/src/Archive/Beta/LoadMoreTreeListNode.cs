@@ -124,6 +124,8 @@ namespace CMS.Ui.Archive.Beta
                 foreach (DocumentParentTreeListNode node in nodes)
                 {
                     parent.Items.Add(node);
+                    node.OnExpanding -= new System.EventHandler(ExplorerControl.NodeExpanded);
+                    node.OnExpanding += new System.EventHandler(ExplorerControl.NodeExpanded);
 
                     if (node is DocumentTreeListNode)
                         _treeListView.DocumentCache[(node as DocumentTreeListNode).Document.ID] = node as DocumentTreeListNode;
