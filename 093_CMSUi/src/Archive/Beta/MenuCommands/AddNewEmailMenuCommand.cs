@@ -111,7 +111,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 mailProperties["MailInfoId"] = Convert.ToString(folderInfo.Folder.ID);
                 mailProperties["MailInfoType"] = "Folder";
                 mailProperties["MailInfoRef"] = sourceReference;
-                mailProperties["MailInfoSourceID"] = folderInfo.InfoDescriptor.ID.ToString();
+                mailProperties["MailInfoSourceID"] = folderInfo.InfoDescriptor != null ? folderInfo.InfoDescriptor.ID.ToString() : string.Empty;
                 // When the prompt setting is on, auto-save is turned off so the user is asked
                 // where to file the sent mail.
                 mailProperties["AutoSaveMail"] = addAsFile ? Boolean.FalseString : Boolean.TrueString;
