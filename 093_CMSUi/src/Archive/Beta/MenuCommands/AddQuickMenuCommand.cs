@@ -311,6 +311,8 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 {
                     return;
                 }
+                try
+                {
                 IFolderInfoDescriptor folderInfoDescriptor = new FolderInfoDescriptor(folderInfo.Folder);
 
                 TextReplacementObject textReplacementObject = TextReplacementUtil.GetTextReplacementObject(folderInfo.InfoDescriptor);
@@ -344,8 +346,6 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                     }
                 }
 
-                try
-                {
                     // Finally, lets add our document(s).
                     Cursor.Current = Cursors.WaitCursor;
 
@@ -417,6 +417,11 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                         // restores the cursor.
                         return;
                     }
+                }
+                catch (Exception ex)
+                {
+                    CMSLogger.Logger.Error(ex);
+                    MessageBox.Show("Failed to create document. " + ex.Message, string.Format("{0} - Import", DomainManager.Instance.Domain), MessageBoxButtons.OK, MessageBoxIcon.Stop);
                 }
                 finally
                 {
