@@ -27,8 +27,8 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
         #region Constructors
 
         /// <summary>
-        /// This constructor does not pass documents to the base class, yet OnClick sends
-        /// DocumentInfos to the worker. The fields set here keep their own copies.
+        /// This constructor does not pass documents to the base class, so OnClick sends
+        /// the documents field to the worker. The fields set here keep their own copies.
         /// </summary>
         public FaxMenuCommand(int infoId, List<CMS.Business.Doc.IDocumentInfo> documents)
         {
@@ -95,7 +95,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 // The case is looked up by infoId for the progress window, unlike the other
                 // commands, which take it from the first document.
                 progress.TimesheetCase = BusinessAdapter.Instance.Case.GetCaseDescriptorById(infoId);
-                object[] input = new object[] { progress, DocumentInfos };
+                object[] input = new object[] { progress, documents };
                 Thread thread = new Thread(new ParameterizedThreadStart(FaxDocuments));
                 thread.SetApartmentState(ApartmentState.STA);
                 thread.Start(input);
