@@ -78,7 +78,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                         this.Enabled = false;
                         return;
                 }
-                // Unlike the constructor, this recheck leaves out the case access condition for
+                // Like the constructor, this recheck includes the case access condition for
                 // folder pastes.
                 this.Enabled = (RoleController.Instance.HasPermission(
                                                          DDMdlCache.Instance.GetModel("oe.doc").ModelName,
@@ -88,7 +88,10 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                                                   DocumentCutAndPasteManager.Instance.CanPaste(folderInfo)
                                                   )
                                                   ||
-                                                  FolderCutAndPasteManager.Instance.CanPaste(folderInfo);
+                                                  (FolderCutAndPasteManager.Instance.CanPaste(folderInfo)
+                                                  &&
+                                                  (!(folderInfo.InfoDescriptor is ICaseInfoDescriptor)
+                                                  || CheckCaseUpdateAccess(folderInfo.InfoDescriptor as ICaseInfoDescriptor)));
             }
         }
         protected override void OnClick(EventArgs e)
