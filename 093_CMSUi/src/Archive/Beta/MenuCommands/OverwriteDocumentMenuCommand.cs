@@ -127,13 +127,16 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                     forceCheckin = true;
                 }
 
-                // The old working copy is removed before the copy because File.Copy without
-                // overwrite fails when the target exists.
-                FileSystemLayer.DeleteIfExists(targetLocalPath);
-                File.Copy(dialog.FileName, targetLocalPath);
-                // This clears any read-only attribute carried over from the source so the working
-                // copy stays writable.
-                File.SetAttributes(targetLocalPath, FileAttributes.Normal);
+                if (!forceCheckin)
+                {
+                    // The old working copy is removed before the copy because File.Copy without
+                    // overwrite fails when the target exists.
+                    FileSystemLayer.DeleteIfExists(targetLocalPath);
+                    File.Copy(dialog.FileName, targetLocalPath);
+                    // This clears any read-only attribute carried over from the source so the working
+                    // copy stays writable.
+                    File.SetAttributes(targetLocalPath, FileAttributes.Normal);
+                }
                 if (forceCheckin)
                 {
                     // The document keeps its base name and takes the new extension, so
@@ -153,8 +156,9 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                         DialogResult result = versionForm.ShowDialog();
                         if(result == DialogResult.Cancel)
                         {
-                            // Cancelling here returns after the working copy has already been
-                            // replaced and doc.Name has already been changed.
+                            // Cancelling here restores the original name and leaves the working
+                            // copy untouched.
+                            doc.Name = oldName;
                             return;
                         }
 
@@ -166,6 +170,10 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                         }
                         doc.Status = versionForm.DocumentStatus;
                     }
+
+                    FileSystemLayer.DeleteIfExists(targetLocalPath);
+                    File.Copy(dialog.FileName, targetLocalPath);
+                    File.SetAttributes(targetLocalPath, FileAttributes.Normal);
 
                     // The work-area path is rebuilt from the new name, and the file is moved there
                     // so the check-in finds it under the new extension.
