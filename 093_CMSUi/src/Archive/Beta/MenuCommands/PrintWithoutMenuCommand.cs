@@ -160,7 +160,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                                         headerFooter.Range.Replace(new Regex(@"[^\r\n\u0007]", RegexOptions.IgnoreCase, CMSConfigurationSettings.RegexTimeout), " ");
                                         foreach (Paragraph paragraph in headerFooter.Paragraphs)
                                         {
-                                            foreach (Table table in paragraph.GetChildNodes(NodeType.Table, true))
+                                            foreach (Table table in headerFooter.GetChildNodes(NodeType.Table, true).ToArray())
                                             {
                                                 // A removed table is replaced with one empty
                                                 // paragraph per row, written at the start of the
@@ -191,9 +191,10 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                         ProcessStartInfo startInfo = new ProcessStartInfo();
                         startInfo.CreateNoWindow = true;
                         startInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
-                        // UseShellExecute hands the file to its associated application. The
-                        // document is logged as printed once the process has been launched.
+                        // UseShellExecute hands the file to its associated application with the
+                        // print verb. The document is logged as printed once the process has been launched.
                         startInfo.UseShellExecute = true;
+                        startInfo.Verb = "Print";
                         startInfo.FileName = tempFileName;
                         System.Diagnostics.Process.Start(startInfo);
                         CMS.Ui.Util.BusinessAdapter.Instance.Document.Log(document, DocumentHistoryInfo.Operations.PRINTED, null);
