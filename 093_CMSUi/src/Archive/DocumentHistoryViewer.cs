@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Threading;
@@ -97,8 +98,8 @@ namespace CMS.Ui.Archive
                 {
                     case "Date":
                         // The date is returned as text in the date-only format.
-                        // OnCustomUnboundColumnData parses it back, so this format and
-                        // DateTime.Parse must agree under the current culture.
+                        // OnCustomUnboundColumnData parses it back with this same format
+                        // under the current culture.
                         return DateTimeUtil.ToLocalDt(auditInfo.Timestamp).ToString(DateTimeUtil.GetCustomFormat(CMSDateTimePattern.DateOnlyNumeric));
                     case "Checkin":
                         // If the version is not in the sequence map, the raw VersionId is shown
@@ -588,7 +589,7 @@ namespace CMS.Ui.Archive
                 {
                     // The DateTime column expects a DateTime value, so the text from GetFieldValue
                     // is parsed back into one.
-                    e.Value = DateTime.Parse(model.GetFieldValue(e.Column.FieldName).ToString());
+                    e.Value = DateTime.ParseExact(model.GetFieldValue(e.Column.FieldName).ToString(), DateTimeUtil.GetCustomFormat(CMSDateTimePattern.DateOnlyNumeric), CultureInfo.CurrentCulture);
                 }
                 else
                 {
