@@ -194,8 +194,10 @@ namespace CMS.Ui.Archive
                 }
                 catch (UserCancelledException)
                 {
-                    // A user cancel during Import ends the whole loop without calling
-                    // pgCallback.End() or restoring the cursor, unlike the IsAborting path above.
+                    // A user cancel during Import ends the whole loop, closing the progress
+                    // display and restoring the cursor.
+                    pgCallback.End();
+                    Cursor.Current = Cursors.Default;
                     return;
                 }
                 catch (ValidationException ex)
