@@ -1731,8 +1731,8 @@ namespace CMS.Ui.Archive.Forms
 
         /// <summary>
         /// Runs on a separate STA thread. args must be the 6-item array built in AddMergedDocument.
-        /// A null progress window, an empty name or any null argument exits at once, without ending
-        /// the progress dialog.
+        /// A null progress window, an empty name or any null argument exits at once, ending the
+        /// progress dialog when there is one.
         /// </summary>
         protected void AsyncAddMergedDocument(object threadState)
         {
@@ -1751,6 +1751,11 @@ namespace CMS.Ui.Archive.Forms
 
             if (progressCallback == null || string.IsNullOrEmpty(name) || infos == null || descriptor == null || tags == null || infoDes == null)
             {
+                if (progressCallback != null)
+                {
+                    progressCallback.End();
+                }
+                Cursor.Current = Cursors.Default;
                 return;
             }
 
