@@ -27,10 +27,11 @@ namespace CMS.Ui.Archive.Forms
             set
             {
                 _infoDes = value;
-                // Assigning null keeps the existing nodes; a non-null value appends its root
-                // folders without clearing the tree first.
+                // Assigning null keeps the existing nodes; a non-null value replaces them with
+                // its root folders.
                 if(_infoDes != null)
                 {
+                    this.Nodes.Clear();
                     LoadExplorerFolders();
                 }
             }
@@ -148,6 +149,7 @@ namespace CMS.Ui.Archive.Forms
 
                     }
                 }
+                loaded = true;
             }
         }
 
