@@ -442,6 +442,9 @@ namespace CMS.Ui.Archive.Forms
         {
             if (disposing)
             {
+                RecentlyUsedManager.Instance.Added -= new RecentlyUsedManager.RecentEventHandler(OnRecentDocumentAdded);
+                RecentlyUsedManager.Instance.Removed -= new RecentlyUsedManager.RecentEventHandler(OnRecentDocumentRemoved);
+
                 if (this.components != null)
                 {
                     this.components.Dispose();
