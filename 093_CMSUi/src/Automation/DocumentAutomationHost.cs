@@ -173,50 +173,50 @@ namespace CMS.Ui.Automation
                 return BridgeUtil.ToString(DocumentResult.Failed);
             }
 
-            var caseInfo = DDCaseMgmtSession.Session.GetCaseByReference(matterNumber);
-            if (caseInfo == null)
-            {
-                Business.Util.CMSLogger.Logger.Debug(string.Format("Matter does not exist [{0}]", matterNumber));
-                return BridgeUtil.ToString(DocumentResult.Failed);
-            }
-
-            var tokens = new List<string>(folder.Split('\\'));
-            var folderList = DocumentFolderMgmtSessionSingleton.Instance.GetRootFolders(caseInfo.ID);
-            IFolderInfo folderInfo = null;
-            foreach (var token in tokens)
-            {
-                if (string.IsNullOrWhiteSpace(token))
-                    continue;
-
-                IFolderInfo folderMatch = null;
-                foreach (IFolderInfo fInfo in folderList)
-                {
-                    if (string.Compare(token, fInfo.Name, true) == 0)
-                    {
-                        folderMatch = fInfo;
-                        break;
-                    }
-                }
-
-                if (folderMatch == null)
-                {
-                    folderMatch = folderInfo == null
-                        ? DocumentFolderMgmtSessionSingleton.Instance.CreateRootFolder(caseInfo.ID, token, false)
-                        : DocumentFolderMgmtSessionSingleton.Instance.CreateSubFolder(folderInfo.ID, token);
-                }
-
-                folderInfo = folderMatch;
-                folderList = DocumentFolderMgmtSessionSingleton.Instance.GetSubFolders(folderInfo.ID);
-            }
-
-            if (folderInfo == null)
-            {
-                Business.Util.CMSLogger.Logger.Error("Failed to create default import folder");
-                return BridgeUtil.ToString(DocumentResult.Failed);
-            }
-
             try
             {
+                var caseInfo = DDCaseMgmtSession.Session.GetCaseByReference(matterNumber);
+                if (caseInfo == null)
+                {
+                    Business.Util.CMSLogger.Logger.Debug(string.Format("Matter does not exist [{0}]", matterNumber));
+                    return BridgeUtil.ToString(DocumentResult.Failed);
+                }
+
+                var tokens = new List<string>(folder.Split('\\'));
+                var folderList = DocumentFolderMgmtSessionSingleton.Instance.GetRootFolders(caseInfo.ID);
+                IFolderInfo folderInfo = null;
+                foreach (var token in tokens)
+                {
+                    if (string.IsNullOrWhiteSpace(token))
+                        continue;
+
+                    IFolderInfo folderMatch = null;
+                    foreach (IFolderInfo fInfo in folderList)
+                    {
+                        if (string.Compare(token, fInfo.Name, true) == 0)
+                        {
+                            folderMatch = fInfo;
+                            break;
+                        }
+                    }
+
+                    if (folderMatch == null)
+                    {
+                        folderMatch = folderInfo == null
+                            ? DocumentFolderMgmtSessionSingleton.Instance.CreateRootFolder(caseInfo.ID, token, false)
+                            : DocumentFolderMgmtSessionSingleton.Instance.CreateSubFolder(folderInfo.ID, token);
+                    }
+
+                    folderInfo = folderMatch;
+                    folderList = DocumentFolderMgmtSessionSingleton.Instance.GetSubFolders(folderInfo.ID);
+                }
+
+                if (folderInfo == null)
+                {
+                    Business.Util.CMSLogger.Logger.Error("Failed to create default import folder");
+                    return BridgeUtil.ToString(DocumentResult.Failed);
+                }
+
                 CMS.Business.Util.CMSLogger.Logger.Debug(string.Format("Importing [{0}]", filename));
 
                 IDocumentInfo documentInfo = DocumentController.Import(caseInfo.ClientId, caseInfo.ID, folderInfo.ID, Path.GetFileName(filename), filename, comment, null);
@@ -466,7 +466,7 @@ namespace CMS.Ui.Automation
             {
                 var caseInfo = DDCaseMgmtSession.Session.GetCaseByReference(matterNumber);
                 if (caseInfo == null)
-                    return string.Empty;
+                    return BridgeUtil.ToString(DocumentResult.Failed);
 
                 StringBuilder builder = new StringBuilder();
                 var count = Convert.ToInt32(BridgeUtil.FromString<Int32>(maxResults));
