@@ -65,7 +65,7 @@ namespace CMS.Ui.Brief.Util
         {
             get {
                 bool generateOnServer = BusinessAdapter.Instance.RemoteConfiguration.GetConfigBoolean("cms.brief.server", true);
-                if (String.IsNullOrEmpty(CMSConfigurationSettings.AppSettings["cms.brief.server"])) {
+                if (!String.IsNullOrEmpty(CMSConfigurationSettings.AppSettings["cms.brief.server"])) {
                     generateOnServer = CMSConfigurationSettings.GetConfigBoolean("cms.brief.server", true);
                 }
                 return generateOnServer;
