@@ -202,8 +202,9 @@ namespace CMS.Ui.Brief.Util
                         if (document == null)
                         {
                             CMSLogger.Logger.Error("Failed to lookup brief section document-" + bookletContent.DocId);
-                            // A lookup failure skips this entry with only a log line. It is not
-                            // added to warnings, so the bundle is built without it.
+                            // A lookup failure skips this entry. It is added to warnings, and the
+                            // bundle is built without it.
+                            warnings.Add("Failed to lookup brief section document-" + bookletContent.DocId);
                             continue;
                         }
 
@@ -238,6 +239,7 @@ namespace CMS.Ui.Brief.Util
                     if (document == null)
                     {
                         CMSLogger.Logger.Error("Failed to lookup brief document-" + bookletContent.DocId);
+                        warnings.Add("Failed to lookup brief document-" + bookletContent.DocId);
                         continue;
                     }
                     string downloaded = DocumentController.DownloadDocument(document, progressCallback);
