@@ -539,6 +539,7 @@ namespace CMS.Ui.Brief.Wizard
 		/// <param name="data">object[] The progress window object should be in offset 0</param>
 		private void _LoadTags(object data)
 		{
+			bool updating = false;
 			try
 			{
 				ProgressWindow win = (data as object[])[0] as ProgressWindow;
@@ -553,6 +554,7 @@ namespace CMS.Ui.Brief.Wizard
 				List<ITag> tags = DocumentLibraryUtil.GetTags(boControl.Templates);
 
 				tagValueControl.BeginUpdate();
+				updating = true;
 
 				win.SetText(string.Format("Building {0} Tags", infoDes.Name));
 
@@ -577,7 +579,7 @@ namespace CMS.Ui.Brief.Wizard
 
 				List<ITag> finalTags = new List<ITag>();
 
-				foreach (ITag tag in tags)
+				foreach (ITag tag in tags ?? new List<ITag>())
 				{
 					// Tags are matched against the TOC template fields in angle-bracket form. For
 					// example, a tag named Foo is dropped when AllFields contains "<Foo>". This
@@ -596,6 +598,7 @@ namespace CMS.Ui.Brief.Wizard
 				tagValueControl.Compile();
 
 				tagValueControl.EndUpdate();
+				updating = false;
 
 				// This is cleared only after a load that completes, so a failed or aborted load is
 				// retried.
@@ -610,6 +613,18 @@ namespace CMS.Ui.Brief.Wizard
 			catch (Exception ex)
 			{
 				CMSLogger.Logger.Error(ex);
+
+				if (updating)
+				{
+					tagValueControl.EndUpdate();
+				}
+
+				ProgressWindow failedWin = (data as object[])[0] as ProgressWindow;
+				if (failedWin != null && !failedWin.IsDisposed)
+				{
+					failedWin.DialogResult = DialogResult.OK;
+					failedWin.End();
+				}
 			}
 		}
 
