@@ -341,7 +341,7 @@ namespace CMS.Ui.Brief.Wizard
 			this.summaryPage.Selected = false;
 			this.summaryPage.Size = new System.Drawing.Size( 530, 218 );
 			this.summaryPage.SubTitle = "You are about to auto generate the following " + this.documentType + " document, please use this page to specify the miscellaneous attributes of that document.";
-			this.summaryPage.TabIndex = 3;
+			this.summaryPage.TabIndex = 2;
 			this.summaryPage.Title = "Summary";
 			//
 			// documentNameText
@@ -415,7 +415,7 @@ namespace CMS.Ui.Brief.Wizard
 			this.tagInterviewPage.Selected = false;
 			this.tagInterviewPage.Size = new System.Drawing.Size( 530, 218 );
 			this.tagInterviewPage.SubTitle = "Please review the replacement text that will be used in the auto-generation of the " + this.documentType + " you have selected. To change any of the text double click on the appropriate item.";
-			this.tagInterviewPage.TabIndex = 2;
+			this.tagInterviewPage.TabIndex = 1;
 			this.tagInterviewPage.Title = "Replacement Alterations";
 			//
 			// BundleWizard
