@@ -121,6 +121,8 @@ namespace CMS.Diary.Calendar.Ui
             autoDateDetail.UserIds = users;
             autoDateDetail.UserRoles = userRoles;
             autoDateDetail.FollowUpType = followUpPeriod;
+            autoDateDetail.TaskBefore = taskBeforeAmount;
+            autoDateDetail.TaskBeforeType = taskBeforePeriod;
             _autoDatesSession.UpdateAutoDateDetails(autoDateDetail);
           }
           else
