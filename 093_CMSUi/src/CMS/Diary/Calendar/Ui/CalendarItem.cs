@@ -36,6 +36,7 @@ namespace CMS.Diary.Calendar.Ui
 		private System.Drawing.Color color = Color.White;
 		private System.Drawing.Color font = Color.White;
 		private bool check = false;
+		private bool tickBoxes = false;
 		private bool popupShow = false;
 		private bool popupJustClosed = false;
 		private bool popupColorChanged = false;
@@ -95,9 +96,10 @@ namespace CMS.Diary.Calendar.Ui
 
 		public bool TickBoxes
 		{
-			get { return checkEdit.Visible; }
+			get { return tickBoxes; }
 			set
 			{
+				tickBoxes = value;
 				checkEdit.Visible = checkPanel.Visible = value;
 			}
 		}
@@ -160,7 +162,7 @@ namespace CMS.Diary.Calendar.Ui
 		void popupContainerEdit_Closed(object sender, ClosedEventArgs e)
 		{
 			popupShow = false;
-			// A color pick leaves popupColorChanged set, so after any color change popupJustClosed
+			// A color pick while this popup was open sets popupColorChanged, so popupJustClosed
 			// stays false and the next click goes on to toggle Checked.
 			popupJustClosed = !popupColorChanged;
 		}
@@ -168,6 +170,7 @@ namespace CMS.Diary.Calendar.Ui
 		void popupContainerEdit_Popup(object sender, EventArgs e)
 		{
 			popupShow = true;
+			popupColorChanged = false;
 		}
 
 		void popupContainerEdit_Click(object sender, EventArgs e)
