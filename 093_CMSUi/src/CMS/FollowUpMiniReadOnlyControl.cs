@@ -76,9 +76,12 @@ namespace CMS
 		{
 			set
 			{
-				// A missing user leaves the previous name in place rather than clearing it.
+				// A missing user clears the previous name.
 				if ( value == null )
+				{
+					userText.Text = string.Empty;
 					return;
+				}
 				userText.Text = value.FriendlyName;
 			}
 		}
