@@ -181,7 +181,7 @@ namespace CMS.Search
                         UiConstants.CLIENT_DBLCLICK_OPEN_DOC_EXPLR_KEY, true ) &&
                     CMSConfigurationSettings.GetConfigBoolean(
                         UiConstants.CASE_DBLCLICK_SAME_AS_CLIENT_DBLCLICK, true )
-                    ? SearchResultOpenActionType.EXPLORER : SearchResultOpenActionType.EXPLORER;
+                    ? SearchResultOpenActionType.EXPLORER : SearchResultOpenActionType.PROPERTIES;
             }
             else if ( string.Compare( searchEntityType, DefaultInfoTypes.Instance.ClientType, true ) == 0 )
             {
