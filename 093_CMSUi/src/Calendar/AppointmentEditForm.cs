@@ -137,7 +137,7 @@ namespace CMS.Ui.Calendar
             this._followUpControl.InitializeData();
 
             // Only calendars the user can edit are offered. With none, nothing is selected, and
-            // saving or adding guests reads the ID of a null selection.
+            // saving or adding guests is refused with a message.
             List<IDiaryUserCalendar> editableCalendars = new List<IDiaryUserCalendar>();
             foreach (IDiaryUserCalendar item in calendars)
             {
@@ -284,6 +284,11 @@ namespace CMS.Ui.Calendar
 
         private void OnAddGuestsClick(object sender, EventArgs e)
         {
+            if (this._cboCalendars.SelectedItem == null)
+            {
+                MessageBox.Show("The appointment must have a calendar", DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
             List<int> users = new List<int>();
             // Guests already listed are excluded from the picker so the same user cannot be added
             // twice.
@@ -924,6 +929,12 @@ namespace CMS.Ui.Calendar
             if (string.IsNullOrEmpty(this._txtSubject.Text))
             {
                 MessageBox.Show("The appointment must have a subject", DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+
+            if (this._cboCalendars.SelectedItem == null)
+            {
+                MessageBox.Show("The appointment must have a calendar", DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
 
