@@ -206,10 +206,9 @@ namespace CMS.Ui.Calendar
             // Methods.
             public new void PerformClick()
             {
-                // Goes straight to the base OnClick and skips the override, so the Checked flag is
-                // not set here. The controller's handler runs and unchecks the other buttons, but
-                // it never checks this one.
-                base.OnClick(new EventArgs());
+                // Goes through the OnClick override, so the Checked flag is set here. The
+                // controller's handler runs and unchecks the other buttons.
+                OnClick(new EventArgs());
             }
 
             #region Event Handlers
