@@ -271,9 +271,9 @@ namespace CMS.Ui.CallLog.Wizards
         callLogInfo.Category = this.Category;
         callLogInfo.Type = (CallLogType)typeComboBox.SelectedItem;
         callLogInfo.Status = (CallLogStatus)statusComboBox.SelectedItem;
-        // EditValue is unboxed straight to int. It starts at 0 from CustomInitializeComponent, and
+        // EditValue is converted to int. It starts at 0 from CustomInitializeComponent, and
         // the numeric mask is relied on to keep it an integer.
-        callLogInfo.DurationMinutes = (int)textDuration.EditValue;
+        callLogInfo.DurationMinutes = Convert.ToInt32(textDuration.EditValue);
         // When is only taken from the form for new entries, so editing never changes the recorded
         // time of the call.
         if (!modify)
@@ -329,7 +329,7 @@ namespace CMS.Ui.CallLog.Wizards
           cinfo.Status = (CallLogStatus)statusComboBox.SelectedItem;
           cinfo.When = this.When;
           cinfo.Category = categoryComboBox.Text;
-          cinfo.DurationMinutes = (int)textDuration.EditValue;
+          cinfo.DurationMinutes = Convert.ToInt32(textDuration.EditValue);
 
           // An attachment with INVALID_ID is dropped rather than stored on the entry.
           if (InfoDescriptor != null && InfoDescriptor.ID != InfoBase.INVALID_ID)
