@@ -192,7 +192,7 @@ namespace CMS.Ui.Case.Digest
                 // counts. The update path below compares full ticks instead.
                 if (!((infoFollowUp.FollowUpUserID != InfoBase.INVALID_ID)
                     && (infoFollowUp.FollowUpUserID == userInfo.ID)
-                    && (endDate.Date.Ticks >= infoFollowUp.FollowUpDueDate.Date.ToLocalDt().Ticks)))
+                    && (endDate.Date.Ticks >= infoFollowUp.FollowUpDueDate.ToLocalDt().Date.Ticks)))
                 {
                     return;
                 }
