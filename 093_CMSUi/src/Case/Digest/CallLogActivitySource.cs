@@ -129,9 +129,9 @@ namespace CMS.Ui.Case.Digest
                 }
 
                 Dictionary<int, DateTime> activityItems = BusinessAdapter.Instance.CallLog.GetActivityItems( info );
-                // Dictionary.Add throws ArgumentException on a key already present, so one
-                // call-log id returned under two descriptors stops the whole listing.
-                activityItems.ToList().ForEach(x => activityItemWithInfo.Add(x.Key, new Tuple<DateTime, IDDInfoDescriptor>(x.Value, info)));
+                // A call-log id already collected under an earlier descriptor is skipped, so the
+                // first descriptor it was found under is kept.
+                activityItems.Where(x => !activityItemWithInfo.ContainsKey(x.Key)).ToList().ForEach(x => activityItemWithInfo.Add(x.Key, new Tuple<DateTime, IDDInfoDescriptor>(x.Value, info)));
             }
 
             return activityItemWithInfo;
