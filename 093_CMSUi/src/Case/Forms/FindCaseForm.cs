@@ -340,10 +340,14 @@ namespace CMS.Ui.Case.Forms
         }
 
         /// <summary>
-        /// The key is not checked, so any key press opens the selected node.
+        /// Pressing Enter opens the selected node; other keys only navigate.
         /// </summary>
         private void findTreeView_KeyDown(object sender, KeyEventArgs e)
         {
+            if (e.KeyCode != Keys.Enter)
+            {
+                return;
+            }
             DisplayNodeObject(findTreeView.SelectedNode);
         }
 
