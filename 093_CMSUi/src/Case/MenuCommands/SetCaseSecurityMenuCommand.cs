@@ -59,6 +59,7 @@ namespace CMS.Ui.Case.MenuCommands
             catch (Exception ex)
             {
                 CMSLogger.Logger.Error(ex);
+                MessageBox.Show(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {
