@@ -96,8 +96,8 @@ namespace CMS.Ui.Case
         }
 
         /// <summary>
-        /// List.Remove compares by reference unless the descriptor type overrides Equals, so a
-        /// fresh descriptor for the same case may leave the older one in its client list.
+        /// Entries are matched by case ID in every client list, so a fresh descriptor for the same
+        /// case removes the older one even if the client changed.
         /// </summary>
         private void RemoveCaseDesFromCache(DataDriven.ICaseInfoDescriptor caseDes)
         {
@@ -105,11 +105,8 @@ namespace CMS.Ui.Case
                 return;
 
             idToCaseDescDict.Remove(caseDes.ID);
-            if (clientIdToCaseDesList.ContainsKey(caseDes.ClientId) == false)
-                return;
-
-            List<DataDriven.ICaseInfoDescriptor> caseDesList = clientIdToCaseDesList[caseDes.ClientId];
-            caseDesList.Remove(caseDes);
+            foreach (List<DataDriven.ICaseInfoDescriptor> caseDesList in clientIdToCaseDesList.Values)
+                caseDesList.RemoveAll(d => d != null && d.ID == caseDes.ID);
         }
 
         /// <summary>
