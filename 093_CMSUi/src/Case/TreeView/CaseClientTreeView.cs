@@ -90,8 +90,7 @@ namespace CMS.Ui.Case.TreeView
 					// whole batch.
 					string caseCategory = DDMdlCache.Instance.GetModel(caseDes.ModelId).Attributes["category"].ToString();
 					// When the client node is missing, it is created through the category node,
-					// but this call still returns null. That first case for a new client is then
-					// skipped.
+					// and this call returns the new node.
 					TreeNode clientTreeNode = GetClientTreeNode(caseDes.ClientId, caseCategory, true);
 					if(clientTreeNode == null)
 						continue;
@@ -408,8 +407,8 @@ namespace CMS.Ui.Case.TreeView
 		}
 
 		/// <summary>
-		/// If create is set and no node exists, AddClient is called, but the method still returns
-		/// null. The caller must look the node up again to get it.
+		/// If create is set and no node exists, AddClient is called, and the new node is then
+		/// looked up again and returned.
 		/// </summary>
 		public TreeNode GetClientTreeNode(int clientID, string category, bool create)
 		{
@@ -431,6 +430,7 @@ namespace CMS.Ui.Case.TreeView
 			if(clientTreeNode == null & create)
 			{
 				((CategoryTreeNode) categoryTreeNode).AddClient(BusinessAdapter.Instance.Client.GetClientByID(clientID));
+				clientTreeNode = GetClientTreeNode(clientID, category);
 			}
 			return clientTreeNode;
 		}
