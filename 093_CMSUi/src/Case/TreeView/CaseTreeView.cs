@@ -77,7 +77,7 @@ namespace CMS.Ui.Case.TreeView
                         continue;
                     categoryTreeNode.Nodes.Remove(caseTreeNode);
                     // Removing the last case removes its category node. Removing the last category
-                    // then removes the root node as well (see RemoveCaseCategoryTreeNode).
+                    // then keeps the top-level root node in place (see RemoveCaseCategoryTreeNode).
                     if(categoryTreeNode.Nodes.Count == 0)
                     {
                         RemoveCaseCategoryTreeNode(categoryTreeNode);
@@ -182,7 +182,8 @@ namespace CMS.Ui.Case.TreeView
         #endregion
         public void RemoveCaseTreeNode(TreeNode caseTreeNode)
         {
-            caseTreeNode.Parent.Nodes.Remove(caseTreeNode);     
+            if(caseTreeNode.Parent != null)
+                caseTreeNode.Parent.Nodes.Remove(caseTreeNode);     
         }
         protected void OnDoubleClick(Object sender, EventArgs e)
         {
