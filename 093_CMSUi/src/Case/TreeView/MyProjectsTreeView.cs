@@ -226,7 +226,7 @@ namespace CMS.Ui.Case.TreeView
 					// to the locaters below.
 					if (importedDoc == null) continue;
 
-					if (emailDocs.ContainsKey(docPath))
+					if (emailDocs.ContainsKey(docPath) && emailDocs[docPath].EmailType != EmailImportType.WORD)
 					{
 						// The email is loaded again from disk so its header data can be copied
 						// into the stored document and other views told of the update.
