@@ -183,6 +183,14 @@ namespace CMS.Ui
                     }
                     else
                     {
+                        if (myClientEventSink)
+                        {
+                            IClientInfoDescriptor clientDes = BusinessAdapter.Instance.Client.GetClientDescriptor(caseDescriptor.ClientId);
+                            if (clientDes == null || !IsMyClient(clientDes))
+                            {
+                                continue;
+                            }
+                        }
                         innerTreeView.AddCaseInstanceTreeNode(caseDescriptor);
                     }
                 }
