@@ -396,7 +396,8 @@ namespace CMS.Ui.Client
 				}
 				//some other client was changed to have closed==no and should appear in this list...
 				else if(this.ClosedClientEventSink == false && clientDes.Closed == false && 
-					this.ContainsClient(clientDes) == false && this.MyClientEventSink == false && clientDes.Closed == false)
+					this.ContainsClient(clientDes) == false && this.MyClientEventSink == false && clientDes.Closed == false &&
+					displayType != DisplayType.Search)
 				{
 					// A reopened client is added with a synthetic ADD event that carries the
 					// original user ID.
