@@ -663,6 +663,7 @@ namespace CMS.Ui.Client.MenuItems
             }
             catch (Exception error)
             {
+                clientInfo = null;
                 MessageBox.Show(error.Message, DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 CMSLogger.Logger.Error(error);
             }
@@ -837,6 +838,7 @@ namespace CMS.Ui.Client.MenuItems
             }
             catch (Exception error)
             {
+                clientInfo = null;
                 MessageBox.Show(error.Message, DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 CMSLogger.Logger.Error(error);
             }
