@@ -438,6 +438,9 @@ namespace Aspose.Cells
 
         public int MaxDataRow { get { return worksheet.Sheet.LastRowNum; } }
 
+        /// <summary>The index of the last column that holds a cell, -1 on an empty sheet.</summary>
+        public int MaxDataColumn { get { return Columns.Count - 1; } }
+
         public void SetColumnWidth(int column, double width)
         {
             worksheet.Sheet.SetColumnWidth(column, (int)Math.Min(255 * 256, width * 256));

@@ -90,7 +90,7 @@ namespace CMS.Ui.Client.MenuItems
 				var worksheet = workbook.Worksheets[0];
 
 				// Get the total columns
-				int totalCols = worksheet.Cells.Columns.Count;
+				int totalCols = worksheet.Cells.MaxDataColumn + 1;
 
 				// Start from the second row, the first row holds the headers
 				int curRowIndex = 1;
