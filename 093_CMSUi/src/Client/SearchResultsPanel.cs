@@ -350,9 +350,8 @@ namespace CMS.Ui.Client
         return;
       }
       IProgressCallback progressDialog = param[0] as IProgressCallback;
-      // The setter passes any IList, but only a List<ISearchResult> gets past this cast; any other
-      // list type makes the worker return without loading and without calling End on the dialog.
-      List<ISearchResult> searchResults = param[1] as List<ISearchResult>;
+      // The setter passes any IList, so any IList<ISearchResult> is accepted here.
+      IList<ISearchResult> searchResults = param[1] as IList<ISearchResult>;
 
       if (progressDialog == null || searchResults == null)
       {
@@ -379,21 +378,29 @@ namespace CMS.Ui.Client
         for (int i = 0; i < searchResults.Count; i++)
         {
           StringBuilder name = new StringBuilder();
-          foreach (ISearchPathPart nodePath in searchResults[i].Path.Parts)
+          if (searchResults[i].Path != null)
           {
-            if (name.Length != 0)
+            foreach (ISearchPathPart nodePath in searchResults[i].Path.Parts)
             {
-              name.Append('\\');
+              if (name.Length != 0)
+              {
+                name.Append('\\');
+              }
+              name.Append(nodePath.PartDisplayName);
             }
-            name.Append(nodePath.PartDisplayName);
           }
           // Builds a backslash-separated display name from the path parts followed by the item's
           // own name, e.g. parts "Smith" and "Cases" with name "Claim" give "Smith\Cases\Claim";
           // with no parts it is just "Claim".
-          name.AppendFormat("{0}{1}", name.Length == 0 ? string.Empty : "\\", searchResults[i].InfoDes.Name);
           // The built path overwrites the descriptor's Name, so the shared result object keeps the
-          // longer name afterwards; reloading the same results prefixes the path again.
-          searchResults[i].InfoDes.Name = name.ToString();
+          // longer name afterwards; a name that already carries the path is left as it is.
+          if (searchResults[i].InfoDes != null
+              && (name.Length == 0 || searchResults[i].InfoDes.Name == null
+                  || !searchResults[i].InfoDes.Name.StartsWith(name.ToString() + "\\", StringComparison.Ordinal)))
+          {
+            name.AppendFormat("{0}{1}", name.Length == 0 ? string.Empty : "\\", searchResults[i].InfoDes.Name);
+            searchResults[i].InfoDes.Name = name.ToString();
+          }
 
           // Add Entry
           try
