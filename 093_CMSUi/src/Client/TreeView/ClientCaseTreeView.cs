@@ -472,14 +472,14 @@ namespace CMS.Ui.Client.TreeView
                     DataDrivenCaseForm.CloseInstance(caseDes.ID);
 
                     TreeNode clientTreeNode = GetClientTreeNode(caseDes.ClientId);
-                    // This is a return, not a continue. A missing client or node ends the whole
-                    // range, so later cases in the list are not removed.
+                    // A missing client or node skips only this case, so later cases in the list
+                    // are still removed.
                     if (clientTreeNode == null)
-                        return;
+                        continue;
 
                     TreeNode caseInstanceTreeNode = RecursiveGetChildTreeNode(clientTreeNode, caseDes.ID);
                     if (caseInstanceTreeNode == null)
-                        return;
+                        continue;
 
                     RemoveCaseNode(caseInstanceTreeNode);
                 }
@@ -531,9 +531,9 @@ namespace CMS.Ui.Client.TreeView
                 if (parentId != InfoBase.INVALID_ID)
                 {
                     RemoveCaseInstanceTreeNode(caseInstanceTreeNode.InfoDescriptor as ICaseInfoDescriptor);
-                    // This re-adds the node's old descriptor, not caseDes, and it passes highlight
+                    // This re-adds the node from caseDes, and it passes highlight
                     // false so the selection is left unchanged.
-                    AddCaseInstanceTreeNode(caseInstanceTreeNode.InfoDescriptor as ICaseInfoDescriptor, false);
+                    AddCaseInstanceTreeNode(caseDes, false);
 
                     return;
                 }
