@@ -138,6 +138,7 @@ namespace CMS.Ui.Client.TreeView.TreeNodes
                             MenuCommands = menuItems;
                             if (CMSConfigurationSettings.GetConfigBoolean("cms.client.tree.load", false))
                             {
+                                loaded = false;
                                 Load();
                             }
                             else
