@@ -216,9 +216,9 @@ namespace CMS.Ui.Client.TreeView.TreeNodes
 		/// <param name="clientInfo">The client info whose node is removed</param>
 		public void RemoveMyClient(IClientInfo clientInfo)
 		{
-			// The loop casts every child to MyClientTreeNode and stops at the first ID match, so
+			// The loop casts every child to ClientTreeNode and stops at the first ID match, so
 			// at most one node is removed.
-			foreach (MyClientTreeNode node in this.Nodes) 
+			foreach (ClientTreeNode node in this.Nodes) 
 			{
 				if (node.InfoDescriptor.ID ==  clientInfo.ID) 
 				{
