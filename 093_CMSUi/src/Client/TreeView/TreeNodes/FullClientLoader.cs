@@ -42,42 +42,47 @@ namespace CMS.Ui.Client.TreeView.TreeNodes
 
         public void Load(BaseTreeView treeView, ClientTreeNode clientNode)
         {
-            // Not wrapped in try/finally, so an exception leaves the tree in update mode with the
-            // wait cursor showing.
+            // Wrapped in try/finally, so the tree always leaves update mode and the wait cursor
+            // is reset.
             treeView.BeginUpdate();
-
-            CMSStatus.Instance.Text = string.Format("Loading {0} for {1}, this may take a moment...", 
-                DomainManager.Instance.CasePlural, 
-                clientNode.InfoDescriptor.Name);
-            Cursor.Current = Cursors.WaitCursor;
-
-            // Clearing first removes the placeholder child and any earlier contents, so a reload
-            // does not duplicate nodes.
-            clientNode.Nodes.Clear();
-            if (clientNode.DisplayFolders)
+            try
             {
-                LoadFolders(clientNode);
-            }
-            // Cases, extenders and plugins need a ClientCaseTreeView; in other tree views only
-            // folders appear.
-            var clientView = treeView as ClientCaseTreeView;
-            if (clientView != null)
-            {
-                if (clientNode.DisplayClientCases)
+                CMSStatus.Instance.Text = string.Format("Loading {0} for {1}, this may take a moment...", 
+                    DomainManager.Instance.CasePlural, 
+                    clientNode.InfoDescriptor.Name);
+                Cursor.Current = Cursors.WaitCursor;
+
+                // Clearing first removes the placeholder child and any earlier contents, so a reload
+                // does not duplicate nodes.
+                clientNode.Nodes.Clear();
+                if (clientNode.DisplayFolders)
                 {
-                    LoadCases(clientView, clientNode.InfoDescriptor);
-                    foreach (var extender in clientView.Extenders)
+                    LoadFolders(clientNode);
+                }
+                // Cases, extenders and plugins need a ClientCaseTreeView; in other tree views only
+                // folders appear.
+                var clientView = treeView as ClientCaseTreeView;
+                if (clientView != null)
+                {
+                    if (clientNode.DisplayClientCases)
                     {
-                        extender.Load(treeView, clientNode);
-                    }
-                    foreach (IRegistryPlugin plugin in clientView.RegistryPlugins)
-                    {
-                        plugin.Load(clientNode, (object)clientNode.InfoDescriptor as IClientInfoDescriptor);
+                        LoadCases(clientView, clientNode.InfoDescriptor);
+                        foreach (var extender in clientView.Extenders)
+                        {
+                            extender.Load(treeView, clientNode);
+                        }
+                        foreach (IRegistryPlugin plugin in clientView.RegistryPlugins)
+                        {
+                            plugin.Load(clientNode, (object)clientNode.InfoDescriptor as IClientInfoDescriptor);
+                        }
                     }
                 }
             }
-            Cursor.Current = Cursors.Default;
-            treeView.EndUpdate();
+            finally
+            {
+                Cursor.Current = Cursors.Default;
+                treeView.EndUpdate();
+            }
 
             CMSStatus.Instance.Text = "Ready.";
         }
