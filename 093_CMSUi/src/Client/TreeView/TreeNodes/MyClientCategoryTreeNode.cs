@@ -205,14 +205,15 @@ namespace CMS.Ui.Client.TreeView.TreeNodes
         }
 
         /// <summary>
-        /// The cast in the foreach throws if any child is not a MyClientTreeNode, such as the
-        /// placeholder. Only the first matching ID is removed.
+        /// Children that are not a MyClientTreeNode, such as the placeholder, are skipped.
+        /// Only the first matching ID is removed.
         /// </summary>
         public void RemoveMyClient(IClientInfo clientInfo)
         {
-            foreach (MyClientTreeNode clientNode in Nodes)
+            foreach (TreeNode node in Nodes)
             {
-                if (clientNode.InfoDescriptor.ID == clientInfo.ID)
+                MyClientTreeNode clientNode = node as MyClientTreeNode;
+                if (clientNode != null && clientNode.InfoDescriptor.ID == clientInfo.ID)
                 {
                     Nodes.Remove(clientNode);
                     break;
