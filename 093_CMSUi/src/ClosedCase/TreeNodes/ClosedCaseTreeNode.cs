@@ -154,7 +154,7 @@ namespace CMS.Ui.ClosedCase.TreeNodes
 			if (args.Length != 2)
 				return;
 
-			ClosedCaseTreeNode closedCaseTreeNode = args[0] as ClosedCaseTreeNode;
+			TreeNode closedCaseTreeNode = args[0] as TreeNode;
 			TreeNode childTreeNode = args[1] as TreeNode;
 
 			if (closedCaseTreeNode == null || childTreeNode == null)
