@@ -330,7 +330,7 @@ namespace CMS.Ui.Contact.Util
 
 				MessageBox.Show(this, "No Contacts were found with details relating to '" + FindWhat + "'. Please ensure the correct information has been entered.", CMS.Business.Domain.DomainManager.Instance.Domain + " - " + "Find Contact", MessageBoxButtons.OK, MessageBoxIcon.Information);
 				// After a failed pass the next Find starts at index 0 with no wrap prompt.
-				contactIndex = 0;
+				contactIndex = -2;
 				Cursor.Current = Cursors.Default;
 			}
 			catch(Exception exp)
@@ -414,7 +414,7 @@ namespace CMS.Ui.Contact.Util
 				MessageBox.Show(this, "No Contacts were found with details relating to '" + FindWhat + "'. Please ensure the correct information has been entered.", CMS.Business.Domain.DomainManager.Instance.Domain + " - " + "Find Contact", MessageBoxButtons.OK, MessageBoxIcon.Information);
 				// After a failed pass the next Find Prev starts from the end without a wrap
 				// prompt.
-				contactIndex = contacts.Count - 1;
+				contactIndex = -2;
 				Cursor.Current = Cursors.Default;
 			}
 		}
@@ -466,10 +466,10 @@ namespace CMS.Ui.Contact.Util
 				{
 					case FindContactOn.Organisation :
 						
-						string companyName = (contact as IDataDrivenInfo)[KnownContactAttributeRoles.COMPANY].Value as string;
-						// Throws if the company value is null or not a string; in the forward
-						// search that is caught and shown as a search error.
-						companyName = companyName.ToLower();
+						string companyName = (contact as IDataDrivenInfo)[KnownContactAttributeRoles.COMPANY]?.Value as string;
+						// A missing or non-string company value is treated as empty and does not
+						// match.
+						companyName = (companyName ?? string.Empty).ToLower();
 
 						if (companyName.IndexOf(findWhat) != -1 )
 						{
