@@ -88,6 +88,7 @@ namespace CMS.Ui.Controller
                 List<string> cc = (List<string>)args[2];
                 List<string> bcc = (List<string>)args[3];
                 string emailSubject = args[4] as string;
+                IDDInfoDescriptor infoDes = args.Length > 5 ? args[5] as IDDInfoDescriptor : null;
 
                 if (folder == null)
                 {
@@ -96,7 +97,7 @@ namespace CMS.Ui.Controller
 
                 try
                 {
-                    System.Guid uuid = this.AddConversationGuidWithoutDocuments(folder.ID);
+                    System.Guid uuid = this.AddConversationGuidWithoutDocuments(infoDes != null ? infoDes.ID : folder.ID);
 
                     OutlookCOMManager.Instance.SendMail(null, to, cc, bcc, emailSubject, string.Empty, uuid);
                     this.sent = true;
@@ -341,6 +342,7 @@ namespace CMS.Ui.Controller
                 }
                 catch (UserCancelledException)
                 {
+                    progressCallback.End();
                     return;
                 }
                 catch (Exception ex)
@@ -435,9 +437,14 @@ namespace CMS.Ui.Controller
                 IDDInfoDescriptor infoDescriptor = args[7] as IDDInfoDescriptor;
 
 
-                // These early returns never call End, so a caller blocked on ShowDialog stays
-                // blocked.
-                if (progressCallback == null || documents == null || documents.Count == 0 || string.IsNullOrEmpty(zipFilename)) return;
+                // Early returns close the progress window with End, so a caller blocked on
+                // ShowDialog is released.
+                if (progressCallback == null) return;
+                if (documents == null || documents.Count == 0 || string.IsNullOrEmpty(zipFilename))
+                {
+                    progressCallback.End();
+                    return;
+                }
                 progressCallback.Begin(0, documents.Count);
                 Dictionary<string, string> filenamesToEmail = new Dictionary<string, string>();
                 try
@@ -511,6 +518,7 @@ namespace CMS.Ui.Controller
 
                 catch (UserCancelledException)
                 {
+                    progressCallback.End();
                     return;
                 }
                 catch (Exception ex)
@@ -522,6 +530,7 @@ namespace CMS.Ui.Controller
                         , MessageBoxButtons.OK
                         , MessageBoxIcon.Stop);
                     progressCallback.End();
+                    return;
                 }
 
                 #region Email Start
@@ -729,11 +738,18 @@ namespace CMS.Ui.Controller
 
                     Object[] objParams = new Object[]{
                     folderInfo, 
-                    to, cc, bcc, emailSubject};
+                    to, cc, bcc, emailSubject, infoDes};
                     EmailSession emailSession = new EmailSession();
-                    ThreadPool.QueueUserWorkItem(new WaitCallback(emailSession.EmailWithoutDocuments), objParams);
-                    // The work item is only queued, not awaited, so Sent is read before the
-                    // session has run and is normally still false.
+                    using (ManualResetEvent done = new ManualResetEvent(false))
+                    {
+                        ThreadPool.QueueUserWorkItem(delegate (object state)
+                        {
+                            try { emailSession.EmailWithoutDocuments(state); }
+                            finally { done.Set(); }
+                        }, objParams);
+                        // The session is awaited, so Sent is read after it has run.
+                        done.WaitOne();
+                    }
                     return emailSession.Sent;
                     #endregion
                 }
@@ -1093,9 +1109,10 @@ namespace CMS.Ui.Controller
 
                 StringBuilder sb = new StringBuilder();
                 sb.Append("mailto:");
-                // Addresses are appended with no separator, so two recipients run together.
+                // Addresses are separated by commas.
                 foreach (string addr in allEmailRecipients)
                 {
+                    if (sb.Length > "mailto:".Length) sb.Append(",");
                     sb.Append(addr);
                 }
 
@@ -1143,7 +1160,7 @@ namespace CMS.Ui.Controller
                         }
                     }
 
-                    sb.Append("&subject=");
+                    sb.Append("?subject=").Append(Uri.EscapeDataString(emailSubject ?? string.Empty));
 
                     ret = DocumentOpenHelper.ExecuteCommand(sb.ToString(), "");
 
@@ -1373,7 +1390,7 @@ namespace CMS.Ui.Controller
             List<CMS.Business.Tag.Language.ITag> tags = DocumentAssemblyFileTypeHandlerManager.Instance[doc].GetTags(doc);
 
             // The number of signers
-            List<string> signers = tags.Select(t => t.Name.Substring(0, t.Name.IndexOf(","))).Distinct().ToList();
+            List<string> signers = tags.Where(t => t.Name.Contains(",")).Select(t => t.Name.Substring(0, t.Name.IndexOf(","))).Distinct().ToList();
             Dictionary<string, string> result = new Dictionary<string, string>();
             int tagsFound;
 
