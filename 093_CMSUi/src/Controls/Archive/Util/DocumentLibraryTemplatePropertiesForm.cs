@@ -443,9 +443,10 @@ namespace CMS.Ui.Controls.Archive.Util
                 thumbnailView.CanLoad = true;
                 thumbnailView.FolderName = directory;
 
-                // Zoom is enabled only if the parser wrote at least one page image. This runs on
-                // the worker thread.
-                zoomButton.Enabled = System.IO.Directory.GetFiles(directory).Length > 0;
+                // Zoom is enabled only if the parser wrote at least one page image. The check runs on
+                // the worker thread; the button is updated on the UI thread.
+                bool hasPages = System.IO.Directory.GetFiles(directory).Length > 0;
+                zoomButton.Invoke((MethodInvoker)delegate { zoomButton.Enabled = hasPages; });
                 window.End();
             }
             catch (Exception e)
