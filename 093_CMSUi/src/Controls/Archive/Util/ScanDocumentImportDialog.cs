@@ -562,9 +562,9 @@ namespace CMS.Ui.Controls.Archive.Util
                 // (FEEDER | FLATBED), for example, still counts as feeder mode.
                 if ((Convert.ToUInt32(canFeedPage.Value) & WIA_DPS_DOCUMENT_HANDLING_SELECT.FEEDER) != 0)
                 {
-                    // This line is reached only when the handling-select property was found; the
-                    // status property is read here without its own null check.
-                    if ((Convert.ToUInt32(documentHandlingStatus.Value) & WIA_DPS_DOCUMENT_HANDLING_STATUS.FEED_READY) != 0)
+                    // This line is reached only when the handling-select property was found; a
+                    // missing status property counts as no paper ready.
+                    if (documentHandlingStatus != null && (Convert.ToUInt32(documentHandlingStatus.Value) & WIA_DPS_DOCUMENT_HANDLING_STATUS.FEED_READY) != 0)
                     {
                         nextPage = true;
                     }
