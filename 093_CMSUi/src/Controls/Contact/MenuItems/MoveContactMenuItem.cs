@@ -99,7 +99,7 @@ namespace CMS.Ui.Controls.Contact.MenuItems
                         if (EntityUtil.GetAttribute(KnownContactAttributeRoles.CATEGORY, contactInfo).Value == categoryAttribute.Value)
                         {
                             //source and destination are the same... nothing to do
-                            return;
+                            continue;
                         }
                     }
                     else if (dlg.Folder != null)
@@ -113,7 +113,7 @@ namespace CMS.Ui.Controls.Contact.MenuItems
                         if (EntityUtil.GetAttribute(KnownContactAttributeRoles.FOLDER, contactInfo).Value == folderAttribute.Value)
                         {
                             //source and destination are the same... nothing to do
-                            return;
+                            continue;
                         }
                         
                         if (!EntityUtil.GetAttribute(KnownContactAttributeRoles.CATEGORY, copy).Value.Equals(dlg.Folder.CategoryID))
