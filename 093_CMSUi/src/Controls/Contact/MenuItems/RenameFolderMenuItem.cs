@@ -53,12 +53,13 @@ namespace CMS.Ui.Controls.Contact.MenuItems
                 return;
             }
 
+            string previousName = folderTreeNode.Folder.Name;
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
 
                 // This is the node's own folder object, so the new name is set on it before the
-                // duplicate check; if the check or update fails it keeps the new name.
+                // duplicate check; if the check or update fails the previous name is put back.
                 IContactFolderInfo folder = folderTreeNode.Folder;
                 folder.Name = folderDialog.FolderName;
 
@@ -68,6 +69,7 @@ namespace CMS.Ui.Controls.Contact.MenuItems
                     Cursor.Current = Cursors.Default;
                     MessageBox.Show("A folder with this name already exists, please select another.", DomainManager.Instance.Domain + " - Create Sub Folder",
                                     MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    folderTreeNode.Folder.Name = previousName;
                     return;
                 }
 
@@ -76,6 +78,7 @@ namespace CMS.Ui.Controls.Contact.MenuItems
                     Cursor.Current = Cursors.Default;
                     MessageBox.Show("Failed to Rename the Folder '" + folder.Name + "'.", DomainManager.Instance.Domain + " - Rename Folder",
                                     MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    folderTreeNode.Folder.Name = previousName;
                     return;
                 }
 
@@ -91,6 +94,7 @@ namespace CMS.Ui.Controls.Contact.MenuItems
             catch (Exception ex)
             {
                 CMSLogger.Logger.Error(ex);
+                folderTreeNode.Folder.Name = previousName;
                 Cursor.Current = Cursors.Default;
                 MessageBox.Show("Failed to rename the folder.", DomainManager.Instance.Domain + " - Rename Folder.",
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
