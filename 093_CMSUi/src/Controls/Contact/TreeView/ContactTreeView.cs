@@ -171,9 +171,10 @@ namespace CMS.Ui.Controls.Contact.TreeView
 
                     if (attribute == null || attribute.Value == null)
                     {
-                        // A contact with no folder attribute ends the whole load, so it and every
-                        // contact after it are left out.
-                        return;
+                        // A contact with no folder attribute is placed directly under its
+                        // category.
+                        categoryNode.Nodes.Add(contactTreeNode);
+                        continue;
                     }
 
                     FolderTreeNode folderNode = ContactViewerUtil.GetFolderTreeNode(categoryNode, Convert.ToInt32(attribute.Value));
