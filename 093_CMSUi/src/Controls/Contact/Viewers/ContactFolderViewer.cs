@@ -169,8 +169,13 @@ namespace CMS.Ui.Controls.Contact.Viewers
 			{
 				NotificationClass notificationClass		= NotificationClass.CONTACTFOLDER;
 				NotificationType notificationType		= NotificationType.Regular;
-				// Every InitializeData call registers again and overwrites this cookie, so only
-				// the last registration is unregistered in Dispose.
+				// Any earlier registration is unregistered before registering again, so Dispose
+				// only has the current one to unregister.
+				if (_folderEventCookie != -1)
+				{
+					BusinessAdapter.Instance.Notification.Unregister(_folderEventCookie);
+					_folderEventCookie = -1;
+				}
 				_folderEventCookie = BusinessAdapter.Instance.Notification.Register(_eventSink, notificationClass.ToString(), notificationType);
 
 				// Drawing is suspended here and always resumed in the finally block, even if
