@@ -93,9 +93,9 @@ namespace CMS.Ui.Controls.Contact.Viewers
 
 		/// <summary>
 		/// This registers for contact, category and folder notifications using the enum
-		/// descriptions as class names, then reloads the tree. Each call registers again and
-		/// overwrites the cookies, and ShowInstance calls it on every show that does not return
-		/// early.
+		/// descriptions as class names, then reloads the tree. Each call releases any earlier
+		/// registrations before registering again, and ShowInstance calls it on every show that
+		/// does not return early.
 		/// </summary>
 		public void InitializeData()
 		{
@@ -103,6 +103,10 @@ namespace CMS.Ui.Controls.Contact.Viewers
 			NotificationClass categoryNC					= NotificationClass.CONTACTCATEGORY;
 			NotificationClass folderNC						= NotificationClass.CONTACTFOLDER;
 			NotificationType notificationType				= NotificationType.Regular;
+
+			if (this._contactEventCookie != -1) BusinessAdapter.Instance.Notification.Unregister(this._contactEventCookie);
+			if (this._categoryEventCookie != -1) BusinessAdapter.Instance.Notification.Unregister(this._categoryEventCookie);
+			if (this._folderEventCookie != -1) BusinessAdapter.Instance.Notification.Unregister(this._folderEventCookie);
 
 			this._contactEventCookie						= BusinessAdapter.Instance.Notification.Register(this._eventSink, EnumUtil.GetDescription(contactNC), notificationType);
 			this._categoryEventCookie						= BusinessAdapter.Instance.Notification.Register(this._eventSink, EnumUtil.GetDescription(categoryNC), notificationType);
