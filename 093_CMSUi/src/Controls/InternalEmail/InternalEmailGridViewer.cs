@@ -173,7 +173,7 @@ namespace CMS.Ui.Controls.InternalEmail {
             List<InternalEmailInfo> internalEmailInfos = new List<InternalEmailInfo>();
 
             // Get the gridview control.
-            GridControl gridControl = GetSelectedGridControl();
+            GridControl gridControl = gridView.GridControl;
             BindingList<InternalEmailInfoGridRow> currentRows = gridControl.DataSource as BindingList<InternalEmailInfoGridRow>;
             foreach (int selectedIndex in gridView.GetSelectedRows())
             {
@@ -684,6 +684,7 @@ namespace CMS.Ui.Controls.InternalEmail {
             pageDetail.StartRowIndex = (page * CMS.Config.CMSConfigurationSettings.GetConfigInt("cms.paged.internalmail.explorer.size", 50)) + 1;
 
             DataDrivenPagedCollection<InternalEmailInfo> pagedValues = pageableDelegate(selectedFolder, Authentication.Instance.LoggedOnUser, pageDetail);
+            gridControl.DataSource = new BindingList<InternalEmailInfoGridRow>();
             AddEmails(pagedValues.Values, gridControl);
             currentRows = gridControl.DataSource as BindingList<InternalEmailInfoGridRow>;
 
@@ -1090,7 +1091,7 @@ namespace CMS.Ui.Controls.InternalEmail {
         private void AddEmails(List<InternalEmailInfo> values, GridControl gridControl)
         {
             // Rows are appended rather than replaced, so the caller decides whether the grid shows
-            // one page or accumulates pages. OnPageChanged does not reset the list first.
+            // one page or accumulates pages. OnPageChanged resets the list first.
             BindingList<InternalEmailInfoGridRow> gridRows = gridControl.DataSource as BindingList<InternalEmailInfoGridRow>;
             foreach(var value in values)
             {
