@@ -170,6 +170,7 @@ namespace CMS.Ui.CoverSheets
                     case ".dot":
                     case ".doc":
                     case ".docx":
+                    case ".dotx":
                         Aspose.Words.Document outputDoc = new Aspose.Words.Document(coverSheetLocation);
                         replaceCount = AsposeWordHelper.Instance.ReplaceTags(outputDoc, textReplacements.ToDictionary);
                         // The file is saved only when at least one placeholder was replaced, so
