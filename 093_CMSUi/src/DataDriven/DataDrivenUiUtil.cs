@@ -237,6 +237,7 @@ namespace CMS.Ui.DataDriven
 
                     // OnFormClosed unsubscribes itself and saves the client if the form closed
                     // with OK.
+                    form.FormClosed -= OnFormClosed;
                     form.FormClosed += new FormClosedEventHandler(OnFormClosed);
 
                     FormWindowState parentWindowState = FormWindowState.Minimized;
@@ -256,8 +257,9 @@ namespace CMS.Ui.DataDriven
                     form.Show();
                     form.BringToFront();
                     
-                    // The accept handler is attached after Show on every call. A reused instance
-                    // can therefore collect more than one handler.
+                    // The accept handler is attached after Show on every call. Any earlier
+                    // handler is removed first, so a reused instance holds only one.
+                    form.AcceptClicked -= OnUpdateClientClicked;
                     form.AcceptClicked += new EventHandler(OnUpdateClientClicked);
                 }
                 else
