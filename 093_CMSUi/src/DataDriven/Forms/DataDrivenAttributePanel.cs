@@ -736,7 +736,7 @@ namespace CMS.Ui.DataDriven.Forms
 
 
 				// set visibility
-				if (this.Visible && !visible)
+				if (this.Visible != visible)
 				{
 					if (!this.InvokeRequired)
 					{
