@@ -1053,11 +1053,11 @@ namespace CMS.Ui.DataDriven.Forms
                     DialogResult dialogResult = MessageBox.Show("You have unsaved tasks. Would you like to save them?", DomainManager.Instance.Domain, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                     if (dialogResult == DialogResult.Yes)
                     {
-                        // If saving the tasks fails, the method returns without cancelling the
-                        // close; preferences, change unregistering and document check-in below are
-                        // then skipped.
+                        // If saving the tasks fails, the close is cancelled so the form stays open
+                        // with its unsaved tasks.
                         if (taskControl.SaveChanges() == false)
                         {
+                            e.Cancel = true;
                             return;
                         } 
                     }
@@ -1181,13 +1181,22 @@ namespace CMS.Ui.DataDriven.Forms
                 return;
             }
 
-            List<IDocumentInfo> docs = DocumentMgmtSessionSingleton.MasterSession.GetDocumentsByUser(Authentication.Instance.LoggedOnUser.ID,caseDes.ID);
+            try
+            {
+                List<IDocumentInfo> docs = DocumentMgmtSessionSingleton.MasterSession.GetDocumentsByUser(Authentication.Instance.LoggedOnUser.ID,caseDes.ID);
                         
-            // Results are handed back through fields, and checkindocumentsfound is set last so the
-            // spinner only stops after the list is assigned.
-            this.checkinonclosedocuments = DocumentCheckinHelper.GetDocumentsCheckedOutToCurrentUserOnCurrentMachine(docs);
-            
-            this.checkindocumentsfound = true;
+                // Results are handed back through fields, and checkindocumentsfound is set last so
+                // the spinner only stops after the list is assigned.
+                this.checkinonclosedocuments = DocumentCheckinHelper.GetDocumentsCheckedOutToCurrentUserOnCurrentMachine(docs);
+            }
+            catch (Exception ex)
+            {
+                CMSLogger.Logger.Error(ex);
+            }
+            finally
+            {
+                this.checkindocumentsfound = true;
+            }
 
         }
 
