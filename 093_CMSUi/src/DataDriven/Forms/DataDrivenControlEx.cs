@@ -1260,12 +1260,12 @@ namespace CMS.Ui.DataDriven.Forms
         }
 
         // The entry was removed at the start of this pass, so an entry here means the value
-        // changed again while the pass ran. Only a stamp ordering with queuedTicks greater than
-        // latestTicks triggers a trailing re-run; otherwise the newer entry is dropped here.
+        // changed again while the pass ran. Only a stamp with latestTicks greater than
+        // queuedTicks triggers a trailing re-run; otherwise the stale entry is dropped here.
         long latestTicks = 0L;
         if (updateQueue.TryGetValue(renderer, out latestTicks))
         {
-          if (queuedTicks > latestTicks)
+          if (latestTicks > queuedTicks)
           {
             CMSLogger.Logger.DebugFormat("  Firing Trailing Events for {0}", renderer.Label);
             _PerformAsyncRenderValueUpdate(renderer);
@@ -1515,7 +1515,7 @@ namespace CMS.Ui.DataDriven.Forms
       // use it and not a mirror.
       foreach (string key in mirrorRenderers.Keys)
       {
-        if (renderers.ContainsKey(key))
+        if (renderers.ContainsKey(key) && (renderers[key] as IRenderer == renderer || mirrorRenderers[key].Contains(renderer)))
         {
           List<IRenderer> allRenderers = new List<IRenderer>(mirrorRenderers[key]);
 
