@@ -353,7 +353,11 @@ namespace CMS.Ui.DataDriven.Forms
             if (this.AcceptClicked != null)
             {
                 this.AcceptClicked(this, EventArgs.Empty);
-
+                // A handler that leaves the form open keeps later closes asking about changes.
+                if (!IsDisposed && this.DialogResult == DialogResult.None)
+                {
+                    cancelConfirmed = false;
+                }
             }
             else
             {
