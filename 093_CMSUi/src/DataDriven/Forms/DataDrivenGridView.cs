@@ -371,6 +371,9 @@ namespace CMS.Ui.DataDriven.Forms
                 {
                     attributeModels = value;
                     dataDrivenGridView.Columns.Clear();
+                    columnModels.Clear();
+                    modelColumns.Clear();
+                    imageColumn = null;
                     foreach (IDataDrivenAttributeModel attributeModel in attributeModels)
                     {
                         string itemClassName = string.Empty;
@@ -562,6 +565,10 @@ namespace CMS.Ui.DataDriven.Forms
             get
             {
                 // An empty or unset list is filled lazily from the names of all attribute models.
+                if (commonAttributeModelNames == null)
+                {
+                    commonAttributeModelNames = new List<string>();
+                }
                 if (commonAttributeModelNames == null || commonAttributeModelNames.Count == 0)
                 {
                     foreach (IDataDrivenAttributeModel attribute in attributeModels)
