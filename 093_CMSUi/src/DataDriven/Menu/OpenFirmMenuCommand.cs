@@ -39,8 +39,8 @@ namespace CMS.Ui.DataDriven.Menu
                 form.WarnOnClose = CMSConfigurationSettings.GetConfigBoolean("cms.ddform.warnonclose", false);
 
                 // In MDI mode the form is shown without blocking, and saving happens in
-                // OnFormClosed. Otherwise the firm record is saved straight away without a form
-                // being shown.
+                // OnFormClosed. Otherwise the form is shown modally and the firm record is saved
+                // when it is closed with OK.
                 if (CMSConfigurationSettings.GetConfigBoolean(UiConstants.DD_MDI_FORM, false))
                 {
                     // A form is only reparented if the MDI parent does not already hold it.
@@ -66,7 +66,13 @@ namespace CMS.Ui.DataDriven.Menu
                 }
                 else
                 {
-                    CreateOrUpdateFirm(firmInfo);
+                    using (form)
+                    {
+                        if (form.ShowDialog() == DialogResult.OK)
+                        {
+                            CreateOrUpdateFirm(form.DataDrivenInfo);
+                        }
+                    }
                 }
             }
             catch (Exception ex)
