@@ -77,13 +77,14 @@ namespace CMS.Ui.DataDriven.MenuCommands
       
 
         /// <summary>
-        /// Adds an item for a newly cached model in this category. Unlike Initialize, it does not
-        /// skip obsolete, child or non-creatable models.
+        /// Adds an item for a newly cached model in this category. Like Initialize, it
+        /// skips obsolete, child or non-creatable models.
         /// </summary>
         void OnNewModelCacheChanged(IDataDrivenModel model)
         {
             IDataDrivenCaseModel caseModel = model as IDataDrivenCaseModel;
-			if (caseModel == null || (string.Compare(caseModel.Category, category, true) != 0) )
+			if (caseModel == null || caseModel.Obsolete || caseModel.ParentModel != null || (string.Compare(caseModel.Category, category, true) != 0)
+                || ( caseModel.Attributes.ContainsKey("allowCreate") &&  (string.Compare(caseModel.Attributes["allowCreate"], bool.FalseString, true ) == 0)) )
 			{
 				return;
 			}
