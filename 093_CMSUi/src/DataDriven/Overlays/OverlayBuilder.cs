@@ -366,6 +366,7 @@ namespace CMS.Ui.DataDriven.Overlays {
 				return UniqueRole(suggested, iteration + 1, ref roleList);
 			}
 
+			roleList.Add(newRole);
 			return newRole;
 		}
 
