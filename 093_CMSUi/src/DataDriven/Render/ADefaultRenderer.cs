@@ -849,7 +849,7 @@ namespace CMS.Ui.DataDriven.Render
 				case ContentAlignment.TopRight:
 				case ContentAlignment.MiddleRight:
 				case ContentAlignment.BottomRight: {
-					ctrl.Location = new Point(this.Size.Width - LABEL_CONTROL_SPACING - ADefaultRenderer.MARGIN_WIDTH_SIZE + width, ddLabel.Location.Y);
+					ctrl.Location = new Point(this.Size.Width - LABEL_CONTROL_SPACING - ADefaultRenderer.MARGIN_WIDTH_SIZE - width, ddLabel.Location.Y);
 					ctrl.Anchor = AnchorStyles.Top|AnchorStyles.Right;
 					break;
 				}
