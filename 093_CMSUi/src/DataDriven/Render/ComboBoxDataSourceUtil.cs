@@ -171,11 +171,13 @@ namespace CMS.Ui.DataDriven.Render {
         public string Get(string datasource) {
             // First access loads from the session store and caches the result; later calls never
             // reload unless Set replaces the entry.
-            if (!datasources.ContainsKey(datasource)) {
-                datasources[datasource] = ElementDataSourceMgmtSessionSingleton.Instance.Get(datasource);
-            }
+            lock (datasources) {
+                if (!datasources.ContainsKey(datasource)) {
+                    datasources[datasource] = ElementDataSourceMgmtSessionSingleton.Instance.Get(datasource);
+                }
 
-            return datasources.ContainsKey(datasource) ? datasources[datasource] : string.Empty;
+                return datasources.ContainsKey(datasource) ? datasources[datasource] : string.Empty;
+            }
         }
 
         /// <summary>
@@ -188,8 +190,10 @@ namespace CMS.Ui.DataDriven.Render {
         public string Set(string datasource, string elements) {
             // Entries are trimmed and exact duplicates removed, so "a; a;b" is stored as "a;b".
             elements = string.Join(ComboTypeRenderer.ELEMENT_SEPARATER.ToString(), elements.Split(ComboTypeRenderer.ELEMENT_SEPARATER).Select(e => e.Trim()).Distinct());
-            ElementDataSourceMgmtSessionSingleton.Instance.Set(datasource, elements);
-            datasources[datasource] = elements;
+            lock (datasources) {
+                ElementDataSourceMgmtSessionSingleton.Instance.Set(datasource, elements);
+                datasources[datasource] = elements;
+            }
             return elements;
         }
 
