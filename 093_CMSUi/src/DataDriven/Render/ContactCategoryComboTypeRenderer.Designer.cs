@@ -83,6 +83,7 @@ namespace CMS.Ui.DataDriven.Render
             {
                 displayOnly = value;
                 comboBox.Visible = !value;
+                textLabel.Text = comboBox.Text;
                 textLabel.Visible = value;
             }
         }
@@ -126,6 +127,7 @@ namespace CMS.Ui.DataDriven.Render
             }
             finally
             {
+                textLabel.Text = comboBox.Text;
                 this.notifyingChanges = valueNotifyingChanges;
             }
         }
