@@ -150,8 +150,10 @@ namespace CMS.Ui.DataDriven.Render
                 }
             }
 
+            edit.Properties.Mask.MaskType = MaskType.Numeric;
             edit.Properties.Mask.EditMask = string.Format("c{0}", decimalFormat);
-            edit.EditValue = attribute.Value == null ? string.Empty : attribute.Value.ToString();
+            edit.Properties.Mask.UseMaskAsDisplayFormat = true;
+            edit.EditValue = attribute.Value == null ? (object)string.Empty : Convert.ToDecimal(attribute.Value);
 
 
             return edit.Text;
