@@ -552,13 +552,13 @@ namespace CMS.Ui.DataDriven.Render
                     }
                     else
                     {
+                        // The box is ticked before the date is set, so a ValueChanged raised by
+                        // the assignment reads the new date through BindMe.
+                        this.Checked = true;
                         if (this._renderer.DateOnly)
                             SetDateOnlyPickerValue(((DateTime)value).Date);
                         else
                             SetDateAndTimePickerValue((DateTime)value);
-                        // The box is ticked after the date is set, so ValueChanged can fire while
-                        // it is still unticked. BindMe then reads MIN_VALUE for that event.
-                        this.Checked = true;
                     }
                 }
             }
@@ -610,11 +610,10 @@ namespace CMS.Ui.DataDriven.Render
             set
             {
                 TimeSpan resolution = this.Resolution;
-                if (resolution.Ticks > 0)
+                if (resolution.Minutes > 0)
                 {
-                    // Only the Minutes part of Resolution is used. A positive resolution under one
-                    // minute makes this a modulo by zero, and a whole number of hours, such as one
-                    // hour, does the same.
+                    // Only the Minutes part of Resolution is used. A resolution whose Minutes part
+                    // is zero, such as one hour or under a minute, stores the value unsnapped.
                     int fix = value.Minute % this.Resolution.Minutes;
                     DateTime minusSecs = value.Subtract(new TimeSpan(0, fix, value.Second));
                     
@@ -677,6 +676,7 @@ namespace CMS.Ui.DataDriven.Render
             {
                 this.CurrentValue = this.Value;
             }
+            base.OnValueChanged (eventargs);
         } // end OnValueChanged
 
 
