@@ -160,8 +160,8 @@ namespace CMS.Ui.DataDriven.Render
 
                 if (selectedItem != null)
                 {
-                    // Goes through Value, so the selection is applied with notification on.
-                    this.Value = selectedItem;
+                    // Goes through SetValue, so the selection keeps the caller's notification setting.
+                    this.SetValue(selectedItem, this.notifyingChanges);
                 }
             }
             catch (Exception err)
