@@ -89,9 +89,12 @@ namespace CMS.Ui.DataDriven.Render
             bool curNotification = this.notifyingChanges;
             this.notifyingChanges = notifyChanges;
 
-            // The header is stripped here, so currentValue holds the text without the header until
-            // the next edit adds it back.
-            this.textLabel.Text = this.textBox.Text = this.currentValue = ParseValue(value as String);
+            // The header is stripped for display, and currentValue is rebuilt with the header even
+            // when the shown text does not change.
+            this.textLabel.Text = this.textBox.Text = ParseValue(value as String);
+            this.currentValue = !string.IsNullOrEmpty(this.textBox.Text)
+                ? string.Format("{0}{1}", headerTextBox.Text, textBox.Text)
+                : string.Empty;
 
             this.notifyingChanges = curNotification;
         }
