@@ -87,7 +87,18 @@ namespace CMS.Ui.DataDriven.Render
             string hyperlink = String.IsNullOrEmpty(this.url) ? this.Label : this.url;
             Process p = new Process();
             p.StartInfo.FileName = hyperlink;
-            p.Start();
+            try
+            {
+                p.Start();
+            }
+            catch (Win32Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+            catch (InvalidOperationException ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
         }
 
         public override string Label
