@@ -76,6 +76,10 @@ namespace CMS.Ui.DataDriven.Render
 		private void textBox_TextChanged(object sender, EventArgs e)
 		{
 			long oldCurrent = current;
+			if (current == -1 && textBox.Text.Length == 0)
+			{
+				return;
+			}
 			try
 			{
 				// Text that cannot be parsed as a long, including an empty box, is replaced with
@@ -132,7 +136,7 @@ namespace CMS.Ui.DataDriven.Render
 			bool oldNotifyingChanges = notifyingChanges;
 			try
 			{
-				notifyingChanges = oldNotifyingChanges;
+				notifyingChanges = notifyChanges;
 
 				current = Convert.ToInt64(value);
 				string s;
