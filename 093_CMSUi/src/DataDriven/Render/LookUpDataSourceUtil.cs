@@ -283,7 +283,7 @@ namespace CMS.Ui.DataDriven.Render
                     return;
                 }
 
-                ComboBoxDataSourceUtil.Instance.Set(updateItems[0], updateItems[1]);
+                LookUpDataSourceUtil.Instance.Set(updateItems[0], updateItems[1]);
             }
         }
     }
