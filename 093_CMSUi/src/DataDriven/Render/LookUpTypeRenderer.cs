@@ -309,7 +309,7 @@ namespace CMS.Ui.DataDriven.Render
 			}
             // Uses natural ordering, so "item2" comes before "item10", and then turns off the
             // control's own sorting so it does not reorder the list.
-            if (this.configAttributes.ContainsKey(SORTED) &&
+            if (this.configAttributes != null && this.configAttributes.ContainsKey(SORTED) &&
                 String.Compare(Convert.ToString(this.configAttributes[SORTED]),
                     Boolean.TrueString, true) == 0)
             {
