@@ -200,7 +200,7 @@ namespace CMS.Ui.DataDriven.Render
         private void OnSelectedIndexChanged( object sender, EventArgs e )
 		{
             // This relies on the combo items and oneToManyItems having the same order and count.
-            currentValue = this.oneToManyItems[comboBox.SelectedIndex].Id;
+            currentValue = comboBox.SelectedIndex < 0 ? -1 : this.oneToManyItems[comboBox.SelectedIndex].Id;
 
             // validation        
             this.RunValidation();
