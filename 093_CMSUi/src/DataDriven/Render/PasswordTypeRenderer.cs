@@ -231,9 +231,11 @@ namespace CMS.Ui.DataDriven.Render
 			bool notifyingChangesOld      = notifyingChanges;
 			notifyingChanges              = notifyChanges;
 
-			// All three receive the same raw string. currentValue is trimmed again only if
-			// TextChanged fires.
-			textBox.Text = textLabel.Text = this.currentValue = value as string;
+			// The editor and currentValue receive the raw string; the read-only copy shows it
+			// masked. currentValue is trimmed again only if TextChanged fires.
+			this.currentValue = value as string;
+			textLabel.Text = new string('*', this.currentValue.Length);
+			textBox.Text = this.currentValue;
 
 			notifyingChanges              = notifyingChangesOld;
 		}
