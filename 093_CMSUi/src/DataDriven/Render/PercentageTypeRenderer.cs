@@ -95,7 +95,7 @@ namespace CMS.Ui.DataDriven.Render
 			decimal newValue    = 0M;
 			// Only text that parses as a decimal is range-checked; anything else is left to the
 			// mask. An out-of-range value is refused and the editor keeps its previous value.
-			if (decimal.TryParse(e.NewValue.ToString(), out newValue))
+			if (decimal.TryParse(Convert.ToString(e.NewValue), out newValue))
 				if (newValue < minValue || newValue > maxValue)
 					e.Cancel    = true;
 
