@@ -47,11 +47,11 @@ namespace CMS.Ui.DataDriven.Render
 			if ( configAttributes.ContainsKey ( UPPER_VALUE ) ) {
 				// Bounds are read as whole numbers; a fraction like "2.5" is rounded by
 				// Convert.ToInt32.
-				upperValue = Convert.ToInt32( configAttributes[UPPER_VALUE] );
+				upperValue = Convert.ToInt32( Convert.ToDouble( configAttributes[UPPER_VALUE] ) );
 			}
 
 			if ( configAttributes.ContainsKey ( LOWER_VALUE ) ) {
-				lowerValue = Convert.ToInt32( configAttributes[LOWER_VALUE] );
+				lowerValue = Convert.ToInt32( Convert.ToDouble( configAttributes[LOWER_VALUE] ) );
 			}
 			// Keeps the range at least 1 wide so the percentage never divides by zero; for example
 			// lower 10 and upper 5 becomes 10 to 11.
