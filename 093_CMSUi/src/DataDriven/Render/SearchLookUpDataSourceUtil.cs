@@ -196,12 +196,15 @@ namespace CMS.Ui.DataDriven.Render
         {
             // Only a missing key triggers a fetch from the session store; a cached value, even an
             // empty one, is returned as is until Set replaces it.
-            if (datasources.ContainsKey(datasource) == false)
+            lock (datasources)
             {
-                datasources[datasource] = ElementDataSourceMgmtSessionSingleton.Instance.Get(datasource);
-            }
+                if (datasources.ContainsKey(datasource) == false)
+                {
+                    datasources[datasource] = ElementDataSourceMgmtSessionSingleton.Instance.Get(datasource);
+                }
 
-            return datasources.ContainsKey(datasource) ? datasources[datasource] : string.Empty;
+                return datasources.ContainsKey(datasource) ? datasources[datasource] : string.Empty;
+            }
         }
 
         /// <summary>
@@ -215,7 +218,10 @@ namespace CMS.Ui.DataDriven.Render
             // Writes through to the session store before updating the local cache.
             ElementDataSourceMgmtSessionSingleton.Instance.Set(datasource, elements);
 
-            datasources[datasource] = elements;
+            lock (datasources)
+            {
+                datasources[datasource] = elements;
+            }
 
             return elements;
         }
@@ -244,7 +250,11 @@ namespace CMS.Ui.DataDriven.Render
                 string name = datasourceinfo[0];
                 string datasource = datasourceinfo[1];
 
-                // Forwards to the combo datasource cache rather than this class's own cache.
+                // Updates this class's own cache and forwards to the combo datasource cache.
+                lock (Instance.datasources)
+                {
+                    Instance.datasources[name] = datasource;
+                }
                 ComboBoxDataSourceUtil.Instance.Set(name, datasource);
             }
         }
