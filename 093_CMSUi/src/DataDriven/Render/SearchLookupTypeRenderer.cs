@@ -173,7 +173,7 @@ namespace CMS.Ui.DataDriven.Render
 			if (!(value is string))
 				return;
 
-			searchLookUpEdit.EditValueChanged += new EventHandler(OnEditValueChanged);
+			searchLookUpEdit.EditValueChanged -= new EventHandler(OnEditValueChanged);
 			// The previous notification flag is restored afterwards, so a quiet update made during
 			// another notification does not switch notifications off for the caller.
 			bool oldNotify = notifyingChanges;
