@@ -145,6 +145,7 @@ namespace CMS.Ui.DataDriven.Render {
       set {
         this.displayOnly = value;
         this.spinBox.Visible = !value;
+        this.textLabel.Text = this.spinBox.Text;
         this.textLabel.Visible = value;
       }
     } //DisplayOnly
@@ -181,6 +182,7 @@ namespace CMS.Ui.DataDriven.Render {
       bool oldValue = this.notifyingChanges;
       this.notifyingChanges = notifyChanges;
       this.spinBox.EditValue = currentEditValue = newValue;
+      this.textLabel.Text = this.spinBox.Text;
       this.notifyingChanges = oldValue;
 
     } //SetValue
@@ -214,7 +216,7 @@ namespace CMS.Ui.DataDriven.Render {
     /// set the minimum value.
     /// </summary>
     public override object MinValue {
-      set { this.spinBox.Properties.MinValue = 0; }
+      set { this.spinBox.Properties.MinValue = Convert.ToDecimal(value); }
     } //MinValue
 
     #endregion Public
@@ -260,7 +262,7 @@ namespace CMS.Ui.DataDriven.Render {
       int integerValue;
       // Text that parses as an int is stored back as an int. Anything else keeps the last good
       // value, so Value always stays convertible.
-      this.currentEditValue = this.spinBox.EditValue = int.TryParse(this.spinBox.EditValue.ToString(), out integerValue) ? integerValue : this.currentEditValue;
+      this.currentEditValue = this.spinBox.EditValue = int.TryParse(Convert.ToString(this.spinBox.EditValue), out integerValue) ? integerValue : this.currentEditValue;
 
       this.RunValidation();
       if (this.notifyingChanges && !DisplayOnly && (this.ValueChanged != null)) {
