@@ -33,7 +33,7 @@ namespace CMS.Ui.DataDriven.Render
         /// Registration cookie from the notification service. Dispose unregisters it unless it is
         /// -1, so it holds the value returned by Register once the control has loaded.
         /// </summary>
-        private int taskCookie = 1;
+        private int taskCookie = -1;
 
         private Business.DataDriven.IDataDrivenInfo ddInfo = null;
 
