@@ -389,7 +389,8 @@ namespace CMS.Ui.DataDriven.Render
                     // date.
                     if (tempDateTime.Year <= DateTimeUtil.MIN_VALUE.Year && tempDateTime.TimeOfDay != DateTimeUtil.MIN_VALUE.TimeOfDay)
                     {
-                        timeEdit.EditValue = currentValue = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, tempDateTime.Hour, tempDateTime.Minute, tempDateTime.Second);
+                        tempDateTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, tempDateTime.Hour, tempDateTime.Minute, tempDateTime.Second);
+                        timeEdit.EditValue = currentValue = tempDateTime;
                     }
                 }
 
@@ -559,7 +560,7 @@ namespace CMS.Ui.DataDriven.Render
                 distinctNumbers.Sort(new SortedByLengthComparer());
                 foreach (string key in distinctNumbers)
                 {
-                    formula = new Regex(valueByTimesMap[key], RegexOptions.IgnoreCase | RegexOptions.Singleline, CMSConfigurationSettings.RegexTimeout).Replace(formula, key);
+                    formula = new Regex(valueByTimesMap[key], RegexOptions.Singleline, CMSConfigurationSettings.RegexTimeout).Replace(formula, key);
                 }
 
                 return CalculationEngine.Instance.CalculateDate(formula);
