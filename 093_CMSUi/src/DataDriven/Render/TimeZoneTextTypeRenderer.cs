@@ -27,8 +27,7 @@ namespace CMS.Ui.DataDriven.Render
         /// </summary>
         protected Hashtable configAttributes = null;
         /// <summary>
-        /// Holds the serialized form of the selected zone, except when SetLocalTimezone sets it,
-        /// where it holds only the zone Id.
+        /// Holds the serialized form of the selected zone.
         /// </summary>
         protected string currentValue = string.Empty;
 
@@ -96,6 +95,7 @@ namespace CMS.Ui.DataDriven.Render
                 if (!(value is string) || string.IsNullOrEmpty(value as string))
                 {
                     SetLocalTimezone();
+                    this.textLabel.Text = this.comboBox.Text;
                     return;
                 }
 
@@ -193,7 +193,7 @@ namespace CMS.Ui.DataDriven.Render
                     this.comboBox.Properties.Items.Add(timeZone);
                 if (timeZone.Id == TimeZoneInfo.Local.Id)
                 {
-                    this.currentValue = timeZone.Id;
+                    this.currentValue = timeZone.ToSerializedString();
                     this.comboBox.SelectedIndex = index;
                 }
                 index++;
