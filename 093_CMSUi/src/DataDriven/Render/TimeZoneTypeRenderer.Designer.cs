@@ -88,7 +88,7 @@ namespace CMS.Ui.DataDriven.Render {
     }
 
     public override object CopyValue {
-      set { this.Value = (value is int) ? value : 0; }
+      set { this.Value = (value is string) ? value : null; }
     }
 
     protected override Control getValueControl() {
