@@ -126,6 +126,7 @@ namespace CMS.Ui.DataDriven.Render
                     // The default is converted to local time because the picker shows local time,
                     // while the field's own value is kept in UTC.
                     dateTimePicker.Value = defaultvalueAsDate.ToLocalTime();
+                    currentValue = DateTimeUtil.ToUtcDT(dateTimePicker.Value);
                 }
             }
             catch (Exception e)
@@ -168,7 +169,7 @@ namespace CMS.Ui.DataDriven.Render
 
         private void TextLabel_TextChanged(object sender, EventArgs e)
         {
-            if (!this.DisplayOnly)
+            if (this.notifyingChanges && !this.DisplayOnly)
             {
                 if (this.ValueChanged != null)
                 {
