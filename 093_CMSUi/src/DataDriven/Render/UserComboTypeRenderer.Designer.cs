@@ -254,11 +254,11 @@ namespace CMS.Ui.DataDriven.Render {
         }
 
         if (targetUser != null) {
-          this.Value = targetUser;
+          this.SetValue(targetUser, notifyingChanges);
         } else if (userComboBox.Items.Count > 0) {
           // This will mean that something is always first
           // as we dont currently care what this is
-          this.Value = userComboBox.Items[0];
+          this.SetValue(userComboBox.Items[0], notifyingChanges);
         }
       }
       catch (Exception x) {
