@@ -108,6 +108,10 @@ namespace CMS.Ui.DataDriven.Render
 					}
 
 					string[] roleNames = s.Split(';');
+					foreach (ListViewItem item in listView.Items)
+					{
+						item.Checked = false;
+					}
 					currentValue = new List<User.UserRoleInfo>();
 					foreach (string roleName in roleNames)
 					{
@@ -127,7 +131,10 @@ namespace CMS.Ui.DataDriven.Render
 							if (string.Compare(role.Name, roleName, true) == 0)
 							{
 								item.Checked = true;
-								currentValue.Add(role);
+								if (!currentValue.Contains(role))
+								{
+									currentValue.Add(role);
+								}
 								break;
 							}
 						}
@@ -136,6 +143,10 @@ namespace CMS.Ui.DataDriven.Render
 				else if (value is List<User.UserRoleInfo>)
 				{
 					textLabel.Text = ToString(value as List<User.UserRoleInfo>);
+					foreach (ListViewItem item in listView.Items)
+					{
+						item.Checked = false;
+					}
 					currentValue = new List<User.UserRoleInfo>();
 
 					foreach (User.UserRoleInfo userRoleInfo in value as List<User.UserRoleInfo>)
@@ -151,7 +162,10 @@ namespace CMS.Ui.DataDriven.Render
 							if (role.ID == userRoleInfo.ID)
 							{
 								item.Checked = true;
-								currentValue.Add(role);
+								if (!currentValue.Contains(role))
+								{
+									currentValue.Add(role);
+								}
 								break;
 							}
 						}
