@@ -138,7 +138,7 @@ namespace CMS.Ui.DataDriven.Render
 
 		public override object CopyValue
 		{
-			set { Value = value is string ? (string) value : String.Empty; }
+			set { Value = value is bool ? value : null; }
 		}
 
 		/// <summary>
