@@ -110,6 +110,11 @@ namespace CMS.Ui.DataDriven.Render
 
 			bool wasChanging = notifyingChanges;
 			notifyingChanges = notifyChanges;
+			bool wasHandling = changing;
+			if (!notifyChanges)
+			{
+				changing = true;
+			}
 
 			currentValue = (bool) value;
 			// Setting both keeps the pair consistent even when set directly rather than by a
@@ -117,6 +122,7 @@ namespace CMS.Ui.DataDriven.Render
 			TrueRadio.Checked = currentValue;
 			FalseRadio.Checked = !currentValue;
 
+			changing = wasHandling;
 			notifyingChanges = wasChanging;
 			changed = false;
 		}
@@ -135,7 +141,13 @@ namespace CMS.Ui.DataDriven.Render
 
 		public override object CopyValue
 		{
-			set { Value = value is string ? (string) value : String.Empty; }
+			set
+			{
+				bool parsed;
+				Value = value is bool
+				        	? value
+				        	: (value is string && Boolean.TryParse((string) value, out parsed) ? (object) parsed : null);
+			}
 		}
 
 		/// <summary>
@@ -156,7 +168,7 @@ namespace CMS.Ui.DataDriven.Render
 		/// <summary>
 		/// A click raises CheckedChanged on both buttons, one unchecking and one checking. Both
 		/// yield the same value, so the first event decides and the changing flag drops the
-		/// re-entrant ones. ValueChanged is raised whatever notifyingChanges holds.
+		/// re-entrant ones. ValueChanged is raised unless SetValue was called with notification off.
 		/// </summary>
 		private void OnValueChanged(object sender, EventArgs e)
 		{
