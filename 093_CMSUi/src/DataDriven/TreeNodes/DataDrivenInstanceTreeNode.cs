@@ -148,7 +148,7 @@ namespace CMS.Ui.DataDriven.TreeNodes
             if (view.DisplayArchiveFolders)
             {
               // Add child folders to the case...
-              List<IFolderInfo> folders = BusinessAdapter.Instance.DocumentFolder.GetSubFolders(node.CaseDescriptor.ID);
+              List<IFolderInfo> folders = BusinessAdapter.Instance.DocumentFolder.GetRootFolders(node.CaseDescriptor.ID);
               foreach (IFolderInfo folder in folders)
               {
                 IClientInfoDescriptor clientDes = BusinessAdapter.Instance.Client.GetClientDescriptor(node.CaseDescriptor.ClientId);
@@ -307,7 +307,7 @@ namespace CMS.Ui.DataDriven.TreeNodes
             if (view.DisplayArchiveFolders)
             {
               // Add child folders to the case...
-              List<IFolderInfo> folders = BusinessAdapter.Instance.DocumentFolder.GetSubFolders(node.CaseDescriptor.ID);
+              List<IFolderInfo> folders = BusinessAdapter.Instance.DocumentFolder.GetRootFolders(node.CaseDescriptor.ID);
               foreach (IFolderInfo folder in folders)
               {
                 IClientInfoDescriptor clientDes = BusinessAdapter.Instance.Client.GetClientDescriptor(node.CaseDescriptor.ClientId);
