@@ -84,10 +84,9 @@ namespace CMS.Ui.Desktop
 				{
 					components.Dispose();
 				}
+				// Preferences are saved on explicit dispose only, under the same key OnLoad reads.
+				searchPanel.SavePreferences("user_options_search_panel");
 			}
-			// Preferences are saved on every dispose, including finalizer calls where disposing is
-			// false, under the same key OnLoad reads.
-			searchPanel.SavePreferences("user_options_search_panel");
 
 			base.Dispose( disposing );
 		}
@@ -226,7 +225,7 @@ namespace CMS.Ui.Desktop
         /// </summary>
         public void Clear()
         {
-            for (int count = 0; count < optionsPanel.Controls.Count; count++)
+            for (int count = optionsPanel.Controls.Count - 1; count >= 0; count--)
             {
                 Button b = optionsPanel.Controls[count] as Button;
                 if (b != null)
