@@ -451,8 +451,11 @@ namespace CMS.Ui.Diary.Beta.Features
                 // place, so the row keeps its position and selection.
                 item.CallLog = callLogInfo;
 
-                // Raised even when the updated row is not selected.
-                this.SelectedCallLogChanged( item.CallLog );
+                // Raised only when the updated row is selected.
+                if (item.Selected)
+                {
+                    this.SelectedCallLogChanged( item.CallLog );
+                }
             }
             catch (Exception e)
             {
@@ -491,9 +494,8 @@ namespace CMS.Ui.Diary.Beta.Features
             {
                 return;
             }
-            // Only the first checked row is looked at, so with check boxes left ticked an earlier
-            // returned call is what gets handled.
-            CallLogItem item = innerListView.CheckedItems[0] as CallLogItem;
+            // Only the row whose check state just changed is looked at.
+            CallLogItem item = e.Item as CallLogItem;
             if (null == item)
             {
                 return;
@@ -559,6 +561,7 @@ namespace CMS.Ui.Diary.Beta.Features
             wizard.Title = this.Text;
             wizard.StartPosition = FormStartPosition.CenterParent;
             wizard.ShowDialog();
+            this.doubleClick = false;
         }
 
         private void OnCallLogMouseDown(object sender, MouseEventArgs e)
