@@ -25,7 +25,10 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
 		public CreateTaskMenuCommand()
 		{
 			// Only the parameterless constructor checks the CREATE permission; the other
-			// constructors leave Enabled at its default and set no Text or image.
+			// constructors leave Enabled at its default.
+			this.Text = TITLE;
+			this.userInfo = Authentication.Instance.LoggedOnUser;
+			this.ImageIndex = Images.CMSImageList.Instance.CreateReminder;
 			this.Enabled = RoleController.Instance.HasPermission( "Tasks", new[] { "CREATE" }, ((IInfo)Authentication.Instance.LoggedOnUser).ID );
 		}
 
