@@ -56,16 +56,22 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
                 }
 
                 //Iterate and check each available hook to see if the task is supported by the Hook.
+                bool handledByHook = false;
                 foreach (ITaskHandleHook hook in TaskHandleHookManager.Instance.Hooks)
                 {
                     if (hook.IsSupported(task))
                     {
                         //We pass off the task handling implementation to the hook.
                         hook.HandleTask(task);
-                        // Returns after the first hook that accepts a task, so any tasks after it
-                        // in the selection are left unhandled.
-                        return;
+                        // Stops at the first hook that accepts the task and moves on to the next task.
+                        handledByHook = true;
+                        break;
                     }
+                }
+
+                if (handledByHook)
+                {
+                    continue;
                 }
 
                 // A RequestId other than -1 links the task to a workflow request, which must be
