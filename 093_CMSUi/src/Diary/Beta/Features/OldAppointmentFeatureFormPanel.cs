@@ -76,6 +76,7 @@ namespace CMS.Ui.Diary.Beta.Features
         /// </summary>
         private AppointmentUsers boldedUser;
         private DateTime boldedStartDate;
+        private IUserInfo boldedUserInfo;
         private IContainer components = null;
         private CMS.Ui.Diary.Beta.Forms.AppointmentFeatureControl appointmentControl;
 
@@ -182,9 +183,9 @@ namespace CMS.Ui.Diary.Beta.Features
             }
             // Entries are sorted before they are added, so the control receives them in comparer
             // order.
-            appointments.Sort(new DiaryEntryComparer());
             if (appointments != null)
             {
+                appointments.Sort(new DiaryEntryComparer());
                 AddAppointments(appointments);
             }
 
@@ -210,7 +211,7 @@ namespace CMS.Ui.Diary.Beta.Features
             DateTime startDate = DateTimeUtil.StartOfMonth(OutlookBarPanel.Calendar.SelectionStart);
 
             // find the end date to check - if it is the same as before don't bother!
-            if (boldedStartDate == startDate && boldedUser == CurrentUser)
+            if (boldedStartDate == startDate && boldedUser == CurrentUser && boldedUserInfo == appointmentControl.User)
             {
                 return;
             }
@@ -219,6 +220,7 @@ namespace CMS.Ui.Diary.Beta.Features
             System.Collections.Generic.List<DateTime> boldedDates = CurrentUser == AppointmentUsers.AllUsers ? BusinessAdapter.Instance.DiaryEntry.GetDatesForMonth(startDate) : BusinessAdapter.Instance.DiaryEntry.GetDatesForMonth(appointmentControl.User, startDate);
             boldedStartDate = startDate;
             boldedUser = CurrentUser;
+            boldedUserInfo = appointmentControl.User;
             OutlookBarPanel.BoldedDates = boldedDates;
             return;
         }
