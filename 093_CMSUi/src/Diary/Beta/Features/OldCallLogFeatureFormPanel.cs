@@ -248,12 +248,13 @@ namespace CMS.Ui.Diary.Beta.Features {
                     break;
 
                 case CallLogViews.Taken:
-                    // This query passes CallLogStatus.NotTaken with the selected day range, the
-                    // same status the NotTaken view uses.
+                    // This query loads the calls in the selected day range and keeps those whose
+                    // status is anything other than NotTaken.
                     calls = IteratorUtil.GetAllAndRelease(
-                        BusinessAdapter.Instance.CallLog.GetAllCallLogs(outlookBarPanel.User, CallLogStatus.NotTaken,
+                        BusinessAdapter.Instance.CallLog.GetAllCallLogs(outlookBarPanel.User,
                             DateTimeUtil.StartOfUtcDay(base.OutlookBarPanel.Calendar.SelectionStart),
                             DateTimeUtil.EndOfUtcDay(base.OutlookBarPanel.Calendar.SelectionEnd)));
+                    calls = new ArrayList(calls.Cast<CallLogInfo>().Where(c => c.Status != CallLogStatus.NotTaken).ToArray());
                     break;
                 
             }
