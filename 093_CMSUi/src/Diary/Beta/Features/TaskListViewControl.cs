@@ -785,7 +785,7 @@ namespace CMS.Ui.Diary.Beta.Features
 		{
 			try
 			{
-				List<ReminderInfo> tasks = this.DirtyTasks;
+				List<ReminderInfo> tasks = new List<ReminderInfo>(this.DirtyTasks);
 				List<TaskRow> invalidRows = new List<TaskRow>();
 				for (int loop = 0; loop < tasks.Count; loop++)
 				{
@@ -2455,6 +2455,11 @@ namespace CMS.Ui.Diary.Beta.Features
 				// If in between, we cant reorganise the priorities.
 				if (string.Compare(this.gridView.SortedColumns[0].FieldName, "Priority", true) != 0)
 				{
+					// The hit is still kept for double-clicks; OnMouseMove refuses the drag.
+					if (e.Button == MouseButtons.Left && hitInfo.InRow && hitInfo.RowHandle != DevExpress.XtraGrid.GridControl.NewItemRowHandle)
+					{
+						this.downHitInfo = hitInfo;
+					}
 					return;
 				}
 			}
