@@ -371,7 +371,7 @@ namespace CMS.Ui.Diary.Beta.Features
                 List<DateTime> dates = new List<DateTime>();
                 foreach (ActivityListViewItem lvItem in summaryListView.Items)
                 {
-                    IFollowUpInfo followUpInfo = lvItem.Activity as IFollowUpInfo;
+                    IFollowUpInfo followUpInfo = lvItem.Activity.Info as IFollowUpInfo;
                     if (followUpInfo == null)
                     {
                         continue;
@@ -400,7 +400,7 @@ namespace CMS.Ui.Diary.Beta.Features
             summaryListView.Items.Clear();
             // get the list of current users
             List<IUserInfo> users;
-            if (this.CurrentUser != ToDoUsers.CurrentUser)
+            if (this.CurrentUser == ToDoUsers.CurrentUser)
             {
                 users = new List<IUserInfo>();
                 users.Add(this.OutlookBarPanel.User);
@@ -479,11 +479,10 @@ namespace CMS.Ui.Diary.Beta.Features
             popupMenu.MenuCommands.Add(new SeparatorMenuCommand());
             // add the popup menu commands
             ArrayList menuCommands = selectedActivity.Source.GetMenuCommands(selectedActivity.Info, infoDes);
-            if (menuCommands == null || menuCommands.Count == 0)
+            if (menuCommands != null && menuCommands.Count > 0)
             {
-                return;
+                popupMenu.MenuCommands.AddRange(menuCommands);
             }
-            popupMenu.MenuCommands.AddRange(menuCommands);
             popupMenu.TrackPopup(summaryListView, summaryListView.PointToScreen(new System.Drawing.Point(e.X, e.Y)));
         }
         private void OnDigestLaunch(object sender, EventArgs e)
