@@ -75,8 +75,8 @@ namespace CMS.Ui.Diary.Beta.Forms
 			}
 			set
 			{
-				// Only the live calendar is told; a calendar created later by CurrentView is not
-				// given this value, so it keeps its own default user mode.
+				// The live calendar is told now; a calendar created later by CurrentView is
+				// given this value when it is built.
 				currentUser = value; 
 				if (currentCalendar != null)
 				{
@@ -245,6 +245,7 @@ namespace CMS.Ui.Diary.Beta.Forms
 				{
 					currentCalendar.OnPopup += new AppointmentEventHandler(OnCalendarPopup); 
 					currentCalendar.AppointmentDoubleClick += new AppointmentEventHandler(OnCalendarAppointmentDoubleClick); 
+					currentCalendar.CurrentUser = currentUser;
 				}
 			}
 		}
