@@ -262,7 +262,7 @@ namespace CMS.Ui.Diary.Beta.Forms
 
 		private void OnMouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			if (e.Button != MouseButtons.Right)
+			if (e.Button != MouseButtons.Right || OnPopup == null)
 			{
 				return; 
 			}
@@ -285,6 +285,11 @@ namespace CMS.Ui.Diary.Beta.Forms
 
 		private void OnDoubleClick(object sender, EventArgs e)
 		{
+			if (AppointmentDoubleClick == null)
+			{
+				return; 
+			}
+
 			// Must have selected an appointment
 			DiaryEntryInfo selected = SelectedAppointment; 
 			if (selected != null)
