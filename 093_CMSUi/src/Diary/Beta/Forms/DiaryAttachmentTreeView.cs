@@ -195,7 +195,7 @@ namespace CMS.Ui.Diary.Beta.Forms
                         CMS.Business.Util.CMSLogger.Logger.Warn("DiaryAttachmentTreeView- Unknown attachment type found-" + value.ToString());
                     }
 
-                    // These searches are not recursive, and selecting a node loads its children.
+                    // The first two searches are not recursive, and selecting a node loads its children.
                     // That is why the case level exists before it is searched, and the document
                     // level after it.
                     foundNode = this.SelectNode(clientId, this.Nodes, false);
@@ -209,7 +209,7 @@ namespace CMS.Ui.Diary.Beta.Forms
                     {
                         return;
                     }
-                    this.SelectNode(caseId, foundNode.Nodes, false);
+                    this.SelectNode(caseId, foundNode.Nodes, true);
                 }
                 catch (Exception ex)
                 {
