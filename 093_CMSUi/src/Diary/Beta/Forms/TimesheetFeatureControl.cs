@@ -152,8 +152,7 @@ namespace CMS.Ui.Diary.Beta.Forms
 		private TimesheetViews currentView = TimesheetViews.Month;
 
 		/// <summary>
-		/// Starts at Month, so setting Month first does nothing and leaves the panel empty; another
-		/// view has to be set once to build a calendar.
+		/// Starts at Month; setting Month first still builds a calendar when none exists yet.
 		/// </summary>
 		public TimesheetViews CurrentView
 		{
@@ -161,7 +160,7 @@ namespace CMS.Ui.Diary.Beta.Forms
 			set 
 			{
 				// See if the new view is not the current view
-				if (currentView == value)
+				if (currentView == value && currentCalendar != null)
 				{
 					return;
 				}
