@@ -265,7 +265,7 @@ namespace CMS.Ui.Diary.Beta.Forms
               {
                 commandList.Add(new ModifyCaseEntryMenuCommand(scheduler));
               }
-              else
+              else if (timesheetEntry.Timesheet.Confirmed == false)
               {
                 commandList.Add(new ModifyCaseEntryMenuCommand(scheduler));
               }
