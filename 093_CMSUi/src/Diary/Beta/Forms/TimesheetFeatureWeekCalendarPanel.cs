@@ -184,11 +184,11 @@ namespace CMS.Ui.Diary.Beta.Forms
 		{
 			weeklyCalendar.Appointments.Clear();
 
-			// The range starts at the work-week start of the first shown date and ends at the end
+			// The range starts at the full-week start of CurrentDate and ends at the end
 			// of the full week of CurrentDate.
 			ArrayList timesheets = CMS.Business.Util.IteratorUtil.GetAllAndRelease(
 				CMS.Ui.Util.BusinessAdapter.Instance.Timesheet.GetAll(User, 
-					DateTimeUtil.StartOfUtcWorkWeek(weeklyCalendar.FirstDate), DateTimeUtil.EndOfUtcWeek(CurrentDate), true));
+					DateTimeUtil.StartOfWeek(CurrentDate).ToUniversalTime(), DateTimeUtil.EndOfUtcWeek(CurrentDate), true));
 
 			timesheets.Sort(new TimesheetComparer());
 
