@@ -349,7 +349,7 @@ namespace CMS.Ui.Diary.ListView
 		{
 			this.SubItems.Add( string.Empty );
 			this.SubItems.Add( string.Empty );
-			this.info	= info;
+			this.Info	= info;
 		}
 
 
