@@ -62,9 +62,9 @@ namespace CMS.Ui.Diary.Sync
                 this.SubItems[3].Text = "Successful";
 
                 //Color it Up ...
-                this.SubItems[3].ForeColor = Color.Green;
-                // Fore and back colours are both set to the same colour, so the status cell reads
-                // as a solid block of colour.
+                this.SubItems[3].ForeColor = Color.White;
+                // The back colour fills the status cell as a solid block of colour, with white
+                // text on top.
                 this.SubItems[3].BackColor = Color.Green;
             }
             else
@@ -73,7 +73,7 @@ namespace CMS.Ui.Diary.Sync
                 this.SubItems[3].Text = "Failure";
 
                 //Color it Up ...
-                this.SubItems[3].ForeColor = Color.Red;
+                this.SubItems[3].ForeColor = Color.White;
                 // Failure uses the same solid-colour scheme, in red.
                 this.SubItems[3].BackColor = Color.Red;
             }
