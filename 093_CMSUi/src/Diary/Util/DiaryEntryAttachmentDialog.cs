@@ -152,7 +152,8 @@ namespace CMS.Ui.Diary.Util
 			this.attachmentTabControl.Size = new System.Drawing.Size(432, 312);
 			this.attachmentTabControl.TabIndex = 8;
 			this.attachmentTabControl.TabPages.AddRange(new Crownwood.DotNetMagic.Controls.TabPage[] {
-																										 this.clientsPage});
+																										 this.clientsPage,
+																										 this.contactPage});
 			// 
 			// clientsPage
 			// 
