@@ -265,7 +265,7 @@ namespace CMS.Ui.Diary.Wizards
 			else
 			{
 				this.StartDate = FormatTime(now.Date, now.TimeOfDay.Hours.ToString(), "30");
-				this.EndDate   = FormatTime(now.Date, (now.TimeOfDay.Hours + 1).ToString(), "00");
+				this.EndDate   = now.Date.AddHours(now.TimeOfDay.Hours + 1);
 			}
             
 			this.User  = userInfo;
@@ -810,6 +810,7 @@ namespace CMS.Ui.Diary.Wizards
 			{
 				PerformUpdate();
 			}
+			if (DialogResult == DialogResult.Cancel) return;
 			DialogResult = DialogResult.OK;
 
 			Close();
