@@ -73,7 +73,7 @@ namespace CMS.Ui.Dictation
                     // The document is checked out here only when it has no owner (-1).
                     if (templateDoc.Owner == -1)
                     {
-                        DocumentController.Checkout(ref templateDoc, templateDoc.Owner, null);
+                        DocumentController.Checkout(ref templateDoc, Authentication.Instance.LoggedOnUser.ID, null);
                         EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.UPDATE, templateDoc));
                     }
                     CMS.Ui.Forms.Doc.DocumentOpenHelper.OpenDocument(templateDoc);
