@@ -103,10 +103,10 @@ namespace CMS.Ui.Dictation.ListView
 						DateTime storedDate = DateTime.ParseExact(parts[0], "dd-MM-yyyy", null);
 						DateTime createdDate = storedDate.Date;
 						
-						// The count carries on only when the stored date is today. For example, a
-						// stored line ending ", 2" gives 3. Another date, or a line that cannot be
-						// parsed, restarts the count at 1.
-						if ( createdDate.Equals(DateTime.Now.Date) )
+						// The count carries on only when the stored date is this file's creation date.
+						// For example, a stored line ending ", 2" gives 3. Another date, or a line that
+						// cannot be parsed, restarts the count at 1.
+						if ( createdDate.Equals(File.GetCreationTime(dictationFilename).Date) )
 						{
 							// The count is the last space-separated token, the number after ", ".
 							string[] incrementValues = line.Split(new char[] {' '});
