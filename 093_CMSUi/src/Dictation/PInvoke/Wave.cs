@@ -126,6 +126,11 @@ namespace CMS.Ui.Dictation.PInvoke
 				uint newLength = readLength;
 				if (newLength % align != 0)
 					newLength += (uint)(align - newLength % align);
+				if (lpData != IntPtr.Zero && dwBufferLength < newLength)
+				{
+					Memory.LocalFree(lpData);
+					lpData = IntPtr.Zero;
+				}
 				dwBufferLength = newLength;
 				byte[] buffer  = new byte[readLength];
 				rdr.Read(buffer, 0, buffer.Length);
