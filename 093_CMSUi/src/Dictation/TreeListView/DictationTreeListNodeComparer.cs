@@ -104,11 +104,16 @@ namespace CMS.Ui.Dictation.TreeListView
             UserTreeListNode x2 = x as UserTreeListNode;
 			UserTreeListNode y2 = y as UserTreeListNode;
 
-            // The logged on user is pushed down only when it is the right-hand operand, so the
-            // result depends on the order of the pair.
-            if (y2.User.ID == Authentication.Instance.LoggedOnUser.ID)
+            // The logged on user is placed apart from the other users whichever operand it is,
+            // so the result does not depend on the order of the pair.
+            if (y2.User.ID == Authentication.Instance.LoggedOnUser.ID && x2.User.ID != Authentication.Instance.LoggedOnUser.ID)
             {
                 return 1;
+			}
+
+            if (x2.User.ID == Authentication.Instance.LoggedOnUser.ID && y2.User.ID != Authentication.Instance.LoggedOnUser.ID)
+            {
+                return -1;
 			}
 
             return x2.User.Name.CompareTo(y2.User.Name);
@@ -163,8 +168,8 @@ namespace CMS.Ui.Dictation.TreeListView
                 return x2.Dictation.Status.CompareTo(y2.Dictation.Status);
             }
 
-            // Any other column, including the initial -1, always reports x as smaller.
-            return -1;
+            // Any other column, including the initial -1, reports the pair as equal.
+            return 0;
         }
         #endregion
     }
