@@ -222,6 +222,7 @@ namespace CMS.Ui.Dictation.Util
 			foreach ( CMS.Business.Dictation.DictationPriority dp in Enum.GetValues(typeof(CMS.Business.Dictation.DictationPriority)) )
 				priorityComboBox.Items.Add(dp);
 
+			priorityComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
 			priorityComboBox.SelectedIndex = 0;
 
 			userComboBox.InitializeData("Transcriber");
