@@ -50,6 +50,8 @@ namespace CMS.Ui.Dictation.Wizards
 				dictationInfo.Creator       = Ui.Util.Authentication.Instance.LoggedOnUser;
 				dictationInfo.User          = this.recipientComboBox.SelectedUser;
 				dictationInfo.Priority      = (DictationPriority)this.priorityComboBox.SelectedItem;
+				if (this.statusComboBox.SelectedItem != null)
+					dictationInfo.Status    = (DictationStatus)this.statusComboBox.SelectedItem;
 
 				// If the dictation info is archived and has a case descriptor set then make sure
 				// that the dictation case descriptor reflects the tree node chosen.
@@ -73,11 +75,10 @@ namespace CMS.Ui.Dictation.Wizards
 
 				this.titleText.Text = value.Name;
 
-				// A dictation with no user leaves recipient, priority and status at their
-				// defaults; only the title is copied across.
-				if (value.User == null) return;
-
-				this.recipientComboBox.SelectedUser			= value.User;
+				// A dictation with no user leaves the recipient at its default; the other
+				// values are still copied across.
+				if (value.User != null)
+					this.recipientComboBox.SelectedUser		= value.User;
 				this.priorityComboBox.SelectedItem			= value.Priority;
 				this.statusComboBox.SelectedItem			= value.Status;
 
@@ -261,7 +262,8 @@ namespace CMS.Ui.Dictation.Wizards
 			// wizardControl
 			// 
 			this.wizardControl.WizardPages.AddRange(new Crownwood.DotNetMagic.Controls.WizardPage[] {
-            this.dictationDetailsPage});
+            this.dictationDetailsPage,
+            this.dictationArchivePage});
 			// 
 			// dictationDetailsPage
 			// 
