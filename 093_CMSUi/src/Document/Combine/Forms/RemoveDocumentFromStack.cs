@@ -18,8 +18,9 @@ namespace CMS.Ui.Document.Combine.Forms
 		public void OnClick(EventArgs e)
 		{
 			base.OnClick (e);
-			// Throws if nothing is selected; with several selected, only the first is removed.
-			listView.Items.Remove(listView.SelectedItems[0]);
+			// Does nothing if nothing is selected; with several selected, only the first is removed.
+			if (listView.SelectedItems.Count > 0)
+				listView.Items.Remove(listView.SelectedItems[0]);
 		}
 	}
 }
