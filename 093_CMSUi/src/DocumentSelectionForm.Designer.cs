@@ -528,7 +528,7 @@ namespace CMS.Ui
                     ImportExistingMenuCommand importMenu = new ImportExistingMenuCommand(infoSelectedFolder) { MultiSelect = false};
                     importMenu.OnCompleteImportExisting += ImportExistingMenuCommand_OnCompleteImportExisting;
                     popupMenu.MenuCommands.AddRange(new CMS.Ui.MenuCommands.CMSMenuCommand[] { importMenu});
-                    popupMenu.TrackPopup(this, this.PointToScreen(Cursor.Position));
+                    popupMenu.TrackPopup(this, Cursor.Position);
                 }
             }
         }
