@@ -41,6 +41,7 @@ namespace CMS.Ui.DragAndDrop
 
         private static DragAndDropUiController instance;
         private ILotusNotesDragDropManager _lotusDragDropManager = null;
+        private readonly HashSet<string> _tempDropFiles = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         private DragAndDropUiController()
         {
             PluginManager pluginManager = new PluginManager();
@@ -513,6 +514,7 @@ namespace CMS.Ui.DragAndDrop
                         }
                     }
                     CMSLogger.Logger.Debug(System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " - Created temp file '" + dropFilePath + "'");
+                    lock (_tempDropFiles) { _tempDropFiles.Add(dropFilePath); }
                 }
                 DragAndDropDocument doc = GetDragAndDropDocument(dropFileName, dropFilePath, ref currentAttachmentNames, onlyForVerification);
                 result.Add(doc);
@@ -821,6 +823,7 @@ namespace CMS.Ui.DragAndDrop
                                 if (emailDocument.EmailType == EmailImportType.WORD)
                                 {
                                     emailDocument.FilePath = ArchiveHelper.EmailToWord(emailDocument.FilePath);
+                                    lock (_tempDropFiles) { _tempDropFiles.Add(emailDocument.FilePath); }
                                 }
                             }
 
@@ -1011,9 +1014,14 @@ namespace CMS.Ui.DragAndDrop
                             {
                                 FileSystemLayer.DeleteIfExists(att.FilePath);
                             }
-                            string dir = Path.GetDirectoryName(emailDoc.FilePath);
-                            FileSystemLayer.DeleteIfExists(emailDoc.FilePath);
-                            FileSystemLayer.DeleteDirectory(dir, false);
+                            bool isTempFile;
+                            lock (_tempDropFiles) { isTempFile = _tempDropFiles.Remove(emailDoc.FilePath); }
+                            if (isTempFile)
+                            {
+                                string dir = Path.GetDirectoryName(emailDoc.FilePath);
+                                FileSystemLayer.DeleteIfExists(emailDoc.FilePath);
+                                FileSystemLayer.DeleteDirectory(dir, false);
+                            }
                         }
                     }
                 }
