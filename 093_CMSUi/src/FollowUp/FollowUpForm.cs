@@ -69,8 +69,9 @@ namespace CMS.Ui.FollowUp
         {
             DialogResult result = MessageBox.Show("Are you sure you want to Cancel?", DomainManager.Instance.Domain, MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
 
-            if (result == DialogResult.Yes)
+            if (result == DialogResult.No)
             {
+                this.DialogResult = DialogResult.None;
                 return;
             }
             else
