@@ -231,7 +231,7 @@ namespace CMS.Ui.FollowUp
                 if (item.State.FollowUp is IDiaryAppointment && (item.State.FollowUp as IDiaryAppointment).RecurrencePattern != null)
                 {
                     listView.Items.Remove(item);
-                    return;
+                    continue;
                 }
                 else
                 {
