@@ -202,11 +202,17 @@ namespace CMS.Ui.FollowUp{
 
 		#region Private Methods
 		/// <summary>
-		/// Runs on a thread-pool thread and replaces the cache without taking the lock. The load
+		/// Runs on a thread-pool thread and replaces the cache under the writer lock. The load
 		/// window starts at the start of the day 14 days back and ends at the end of today.
 		/// </summary>
 		private void AsynchLoadFollowUps(object state){
-			reminderCache = new Dictionary<int, ReminderState>();
+			this.rwLock.AcquireWriterLock(-1);
+			try{
+				reminderCache = new Dictionary<int, ReminderState>();
+			}
+			finally{
+				this.rwLock.ReleaseWriterLock();
+			}
 			foreach(IActivitySource source in ActivityManager.Instance.Sources){
 				if(source == null) continue;
 				try{
@@ -215,8 +221,14 @@ namespace CMS.Ui.FollowUp{
 						DateTimeUtil.StartOfDay(DateTime.Now).Subtract(new TimeSpan(14, 0, 0, 0)),
 						DateTimeUtil.EndOfDay(DateTime.Now)
 						);
-					foreach(ActivityInfo info in folowupInfos){
-						this.Add(info.Info as IFollowUpInfo);
+					this.rwLock.AcquireWriterLock(-1);
+					try{
+						foreach(ActivityInfo info in folowupInfos){
+							this.Add(info.Info as IFollowUpInfo);
+						}
+					}
+					finally{
+						this.rwLock.ReleaseWriterLock();
 					}
 				}
 				catch(Exception ex){
