@@ -44,6 +44,7 @@ namespace CMS.Ui.Forms
             {
                 get { return this.text; }
             }
+            public List<int> SelectedUserIds { get; set; }
             string text = string.Empty;
             Keys keys = Keys.Return;            
 
@@ -103,7 +104,11 @@ namespace CMS.Ui.Forms
                     if(string.IsNullOrWhiteSpace(name)) continue;
                     if(originalAutoCompleteCol.ContainsKey(name))
                     {
-                        selectedUserIds.Add(UserSessionProxy.Instance.GetUserByID(this.originalAutoCompleteCol[name]).ID);
+                        IUserInfo user = UserSessionProxy.Instance.GetUserByID(this.originalAutoCompleteCol[name]);
+                        if(user != null)
+                        {
+                            selectedUserIds.Add(user.ID);
+                        }
                     }                                                        
                 }
                 return selectedUserIds;
@@ -144,11 +149,11 @@ namespace CMS.Ui.Forms
         /// </summary>
         public List<IUserGroupInfo> SelectedGroups
         {
-            // Starts from the stored group list and appends matches to that same list, so each
-            // read can grow it; the Contains check stops duplicates.
+            // Starts from a copy of the stored group list and appends matches to the copy, so
+            // reads do not grow it; the Contains check stops duplicates.
             get
             {
-                List<IUserGroupInfo> groups = this.groups;
+                List<IUserGroupInfo> groups = new List<IUserGroupInfo>(this.groups);
                 string[] selectedGroups = textBox.Text.Split(new string[] { SEPARATOR }, StringSplitOptions.RemoveEmptyEntries);
                 for (int i = 0; i < selectedGroups.Length; i++)
                 {
@@ -437,8 +442,7 @@ namespace CMS.Ui.Forms
 
         private void OnWorkerComplete(object sender, RunWorkerCompletedEventArgs e)
         {
-            // The worker cancels itself when nothing matches, so no suggestions means the list is
-            // left as it was.
+            // A cancelled lookup has been superseded by a newer one, so its result is discarded.
             if (e.Cancelled) return;
             try
             {
@@ -486,8 +490,8 @@ namespace CMS.Ui.Forms
         }
 
         /// <summary>
-        /// Runs on a worker thread but reads the text box through SelectedUserIds and reads the
-        /// name dictionary.
+        /// Runs on a worker thread; uses the selected user ids captured with its arguments and
+        /// reads the name dictionary.
         /// </summary>
         private void OnDoWork(object sender, DoWorkEventArgs e)
         {
@@ -496,7 +500,7 @@ namespace CMS.Ui.Forms
                 AutoCompleteWorkerArgs workerArgs = e.Argument as AutoCompleteWorkerArgs;
                 string text = workerArgs.Text;
                 List<string> keys = new List<string>();
-                List<int> selectedUserIds = SelectedUserIds;
+                List<int> selectedUserIds = workerArgs.SelectedUserIds;
                 foreach (string key in this.userNameDict.Keys)
                 {
                     if (key.StartsWith(text, StringComparison.CurrentCultureIgnoreCase) &&
@@ -506,9 +510,9 @@ namespace CMS.Ui.Forms
                     }
                 }
                 e.Result = keys;
-                // Zero matches sets Cancel, so the completed handler returns early and the combo
-                // stays as it was.
-                e.Cancel = keys.Count == 0;
+                // Zero matches still reaches the completed handler, which clears the combo; only a
+                // cancelled lookup is discarded.
+                e.Cancel = ((BackgroundWorker)sender).CancellationPending;
 
             }
             catch (Exception ex)
@@ -592,6 +596,7 @@ namespace CMS.Ui.Forms
                         worker2.DoWork += new DoWorkEventHandler(OnDoWork);
                         AutoCompleteWorkerArgs args = new AutoCompleteWorkerArgs(e.KeyCode, text);
                         worker2.RunWorkerCompleted += new RunWorkerCompletedEventHandler(OnWorkerComplete);
+                        args.SelectedUserIds = SelectedUserIds;
                         worker2.RunWorkerAsync(args);
                         currentWorker = worker2;
                         currentWorker.WorkerSupportsCancellation = true;
