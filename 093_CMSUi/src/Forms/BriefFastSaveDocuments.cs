@@ -244,10 +244,9 @@ namespace CMS.Ui.Forms
                                 {
                                     // With one same-dated entry, names are compared with a natural
                                     // sort, so "Doc2" comes before "Doc10". A new name sorting
-                                    // lower goes after the entry before this one, otherwise after
-                                    // this one.
-                                    nodeToAddAfter = j != 0 && NaturalSortUtil.Compare(FileSystemLayer.GetFileNameWithoutExtension(briefDocuments[i].Name),
-                                        content.Name) < 0 ? documentEntriesInFolder[j - 1] : content;
+                                    // lower goes before the same-dated entry, otherwise after it.
+                                    nodeToAddAfter = NaturalSortUtil.Compare(FileSystemLayer.GetFileNameWithoutExtension(briefDocuments[i].Name),
+                                        docsWithSameDate[0].Name) < 0 ? nodeToAddAfter : docsWithSameDate[0];
                                     docsWithSameDate.Clear();
                                 }
                                 break;
@@ -379,7 +378,7 @@ namespace CMS.Ui.Forms
                         }
                         else
                         {
-                            return CreateNode(tempNode, folderPath, level + 1, bookletId);
+                            return CreateNode(tempNode.Next, folderPath, level + 1, bookletId);
                         }
                     }
 
@@ -392,7 +391,7 @@ namespace CMS.Ui.Forms
                 }
                 else // tempNode.Value.Level < level
                 {
-                    returnNode = _wrapper.Add(tempNode, CreateSection(currFolder.Name, level, bookletId));
+                    returnNode = _wrapper.Add(tempNode.Previous, CreateSection(currFolder.Name, level, bookletId));
                     this._wrapper.CorrectOrdering();
                     if (folderPath.LeafFolder.Equals(currFolder))
                     {
@@ -400,7 +399,7 @@ namespace CMS.Ui.Forms
                     }
                     else
                     {
-                        return CreateNode(returnNode, folderPath, level + 1, bookletId);
+                        return CreateNode(returnNode.Next, folderPath, level + 1, bookletId);
                     }
                 }
             }
