@@ -576,6 +576,7 @@ namespace CMS.Ui.Forms.Bundles
             this.pageNumberPositionComboBox.Preferences = null;
             this.pageNumberPositionComboBox.Size = new Size(166, 21);
             this.pageNumberPositionComboBox.TabIndex = 0;
+            this.pageNumberPositionComboBox.SelectedIndexChanged += new EventHandler(this.OnPageNumberPositionChanged);
             // 
             // pageNumberPositionLabel
             // 
@@ -913,7 +914,7 @@ namespace CMS.Ui.Forms.Bundles
 			}
 
 			// A custom template rules out hyperlinks: the option is hidden and unchecked.
-			// OnTOCFormatChanged and SetControlState turn it back on when another style is chosen.
+			// OnTOCFormatChanged turns it back on when another style is chosen.
 			if (this.CustomTemplate != null)
 			{
 				//Lets not do hyperlinks for PDF Package inspired by CQ36556
@@ -947,12 +948,13 @@ namespace CMS.Ui.Forms.Bundles
 			this.ellipsesCheckBox.LoadPreferences("CompoundDocument_Ellipses");
 			this.boldDocumentsCheckBox.LoadPreferences("CompoundDocument_BoldDocumentsTOC");
 			this.boldSectionsCheckBox.LoadPreferences("CompoundDocument_BoldHeadingsTOC");
-			this.hyperlinkCheckBox.LoadPreferences("CompoundDocument_HyperlinksTOC");
 
             this.pageNumberStyleComboBox.LoadPreferences("CompoundDocumentWizard_PageNumberingStyle");
             // Loaded after the save-as combo, whose change event has already refilled this list
             // for the saved output type. The saved style can then be found among the items.
             this.tocStyleComboBox.LoadPreferences("CompoundDocumentWizard_Toc");
+            // Loaded after the style, whose change event checks the box again.
+            this.hyperlinkCheckBox.LoadPreferences("CompoundDocument_HyperlinksTOC");
 
             this.pageStartUpDown.LoadPreferences("PageStartUpDown");
 
@@ -1137,7 +1139,8 @@ namespace CMS.Ui.Forms.Bundles
             ITableOfContentsFormat selectedFormat = this.tocStyleComboBox.SelectedItem as ITableOfContentsFormat;
             if (selectedFormat != null)
 			{
-				this.hyperlinkCheckBox.Visible = this.hyperlinkCheckBox.Checked = !(selectedFormat == this.customToCFormat);
+				this.hyperlinkCheckBox.Visible = !(selectedFormat == this.customToCFormat);
+				if (!this.hyperlinkCheckBox.Visible) this.hyperlinkCheckBox.Checked = false;
 			}
 
         }
