@@ -618,6 +618,11 @@ namespace CMS.Ui.Forms.Case
 							// through CloseCase below.
 							refreshedCase.Closed = true;
 						}
+						else
+						{
+							results[dataDrivenCase.ID] = "Failure: Already Archived";
+							continue;
+						}
 						IDataDrivenAttribute accStatus = EntityUtil.GetAttribute("accounts.status", dataDrivenCase);
 						if (accStatus != null) accStatus.Value = "Completed";
 						// A fresh copy of the case receives only the attributes edited in the
