@@ -71,6 +71,7 @@ namespace CMS.Ui.Forms
             {
                 // Replaces the top-level nodes and nests each item's children beneath them.
                 treeList.Nodes.Clear();
+                values.Clear();
                 foreach (var itemValue in value)
                 {
                     this.AddValue(itemValue, null, null);
@@ -250,6 +251,7 @@ namespace CMS.Ui.Forms
         public void Clear()
         {
             this.treeList.Nodes.Clear();
+            this.values.Clear();
         }
 
         public DevExpress.XtraTreeList.Nodes.TreeListNode AddValue(string value)
@@ -332,7 +334,7 @@ namespace CMS.Ui.Forms
                             n.SetValue("Updated", "1");
                         }
                         clash = true;
-                        break;
+                        continue;
                     }
                 }
             }
@@ -366,6 +368,7 @@ namespace CMS.Ui.Forms
                     }
                     // The flag stops a later clash from appending the unique name a second time.
                     child.SetValue("Updated", "1");
+                    child.SetValue("Original", value.DisplayValue);
                 }
             }
             // Child items are merged under the matched or new node, so repeated prefixes share one
