@@ -247,8 +247,8 @@ namespace CMS.Ui.Forms.Contacts
         {
             string title = attributeModel.Name;
 
-            // The renderer's label title, when present, is used as both field name and caption;
-            // otherwise the attribute name is used.
+            // The renderer's label title, when present, is used as the caption; otherwise the
+            // attribute name is used. The field name is always the attribute name.
             if (attributeModel.UiControl != null && attributeModel.UiControl.Attributes.ContainsKey(ADefaultRenderer.LABEL_TITLE))
             {
                 title = Convert.ToString(attributeModel.UiControl.Attributes[ADefaultRenderer.LABEL_TITLE]);
@@ -261,7 +261,7 @@ namespace CMS.Ui.Forms.Contacts
                 return;
             }
             
-            GridColumn column = layoutView.Columns.AddField(title);
+            GridColumn column = layoutView.Columns.AddField(attributeModel.Name);
             column.UnboundType = DevExpress.Data.UnboundColumnType.String;
             column.OptionsColumn.AllowIncrementalSearch = false;
             column.OptionsFilter.AllowFilter = false;
@@ -430,8 +430,9 @@ namespace CMS.Ui.Forms.Contacts
 
             List<IDataDrivenEntityInfoDescriptor> contacts = new List<IDataDrivenEntityInfoDescriptor>();
 
-            foreach (int rowIndex in rowHandles)
+            foreach (int rowHandle in rowHandles)
             {
+                int rowIndex = (this.grid.MainView as ColumnView).GetDataSourceRowIndex(rowHandle);
                 if (!((this.grid.DataSource as List<ContactCard>).Count > rowIndex))
                 {
                     continue;
@@ -501,12 +502,13 @@ namespace CMS.Ui.Forms.Contacts
                 return;
             }
             
-            if (!((this.grid.DataSource as List<ContactCard>).Count > rowHandles[0]))
+            int rowIndex = (this.grid.MainView as ColumnView).GetDataSourceRowIndex(rowHandles[0]);
+            if (!((this.grid.DataSource as List<ContactCard>).Count > rowIndex))
             {
                 return;
             }
                         
-            ContactCard card = (this.grid.DataSource as List<ContactCard>)[rowHandles[0]];
+            ContactCard card = (this.grid.DataSource as List<ContactCard>)[rowIndex];
             // A card with no entity is ignored rather than opened.
             if (card.Entity == null)
             {
