@@ -369,7 +369,24 @@ namespace CMS.Ui.Forms.DataDriven.BDM
                     {
                         return;
                     }
-                    ProspectInfoNode prospectNode = GetProspectInfoNode(node, prospectsNode, prospectInfo);
+                    ProspectInfoNode prospectNode = null;
+                    if (prospectInfo != null)
+                    {
+                        prospectNode = GetProspectInfoNode(node, prospectsNode, prospectInfo);
+                    }
+                    else
+                    {
+                        // The record is already gone, so match the node by the descriptor's id.
+                        foreach (TreeNode n in prospectsNode.Nodes)
+                        {
+                            ProspectInfoNode pn = n as ProspectInfoNode;
+                            if (pn != null && pn.InfoDescriptor.ID == (e.EventObject as IDDInfoDescriptor).ID)
+                            {
+                                prospectNode = pn;
+                                break;
+                            }
+                        }
+                    }
                     if (prospectNode == null)
                     {
                         return;
