@@ -254,11 +254,11 @@ namespace CMS.Ui.Forms.DataDriven
 
                 bool valid = true;
                 string errIdx = string.Empty;
-                // Only rows recorded in numbersChangedRows are parsed; untouched rows are left out
-                // of the dictionary sent back.
+                // Only rows whose number differs from the original kept in Tag are parsed;
+                // untouched rows are left out of the dictionary sent back.
                 foreach (DataGridViewRow row in this.numbersGridView.Rows)
                 {
-                    if (!this.numbersChangedRows.Contains(row.Index))
+                    if (object.Equals(row.Cells[1].Value, row.Tag))
                     {
                         continue;
                     }
@@ -460,8 +460,7 @@ namespace CMS.Ui.Forms.DataDriven
         {
             if (sender == this.numbersGridView)
             {
-                // The same index can be added more than once; SaveOptions only checks membership,
-                // so duplicates do no harm.
+                // The same index can be added more than once; duplicates do no harm.
                 this.numbersChangedRows.Add(e.RowIndex);
                 this.numbersDirty = true;
             }
