@@ -645,7 +645,7 @@ namespace CMS.Ui.DataDriven.Render
                 {
                     Regex regex =
                         new Regex(matchesDictionary[key],
-                                RegexOptions.IgnoreCase | RegexOptions.Singleline, CMSConfigurationSettings.RegexTimeout);
+                                RegexOptions.Singleline, CMSConfigurationSettings.RegexTimeout);
                     formula = regex.Replace(formula, key);
                 }
 
