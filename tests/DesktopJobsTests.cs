@@ -216,6 +216,36 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void TheOfflineClientsAreListedOnceTheWorkAreaIsMadeAfterAFailedFirstExpand()
+        {
+            string root = Path.Combine(dir, "offline-later") + Path.DirectorySeparatorChar;
+            CMSConfigurationSettings.AppSettings[UiConstants.OFFLINE_WORKAREA_ROOT_KEY] = root;
+
+            using (Answer<Form>(CloseMessageBox))
+            using (var form = new Form())
+            {
+                var viewer = new OfflineClientCaseViewer { Dock = DockStyle.Fill };
+                form.Controls.Add(viewer);
+                form.Show();
+                var tree = viewer.Controls.OfType<TreeView>().Single();
+                TreeNode clients = tree.Nodes.Cast<TreeNode>().Single();
+                // No client has been taken offline yet, so the work area does not exist.
+                tree.BeginUpdate();
+                Assert.ThrowsAny<IOException>(() => clients.Expand());
+                tree.EndUpdate();
+
+                Directory.CreateDirectory(root);
+                File.WriteAllText(Path.Combine(root, "(42)Brown Estates.xml"),
+                    "<Client><attributes>" +
+                    "<attribute offlinekey=\"id\" role=\"ID\"><name>ID</name><value>42</value></attribute>" +
+                    "<attribute offlinekey=\"name\" role=\"name\"><name>Name</name><value>Brown Estates</value></attribute>" +
+                    "</attributes></Client>");
+                Expand(clients);
+                Assert.Equal("Brown Estates", clients.Nodes.Cast<TreeNode>().Single().Text);
+            }
+        }
+
+        [Fact]
         public void AScanIsSplitAtEachBarcodePageIntoDocumentsNamedByTheirBarcode()
         {
             Func<string, string> text = name =>
