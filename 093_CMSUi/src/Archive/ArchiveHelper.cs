@@ -623,7 +623,15 @@ namespace CMS.Ui.Archive
 				info.UseShellExecute = true;
 				info.Verb = "print";
 				info.FileName = documentName;
-				System.Diagnostics.Process.Start(info);
+				// A switched default printer is restored only once the printing process is done,
+				// or after a minute at most as some viewers stay open.
+				using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(info))
+				{
+					if (process != null && !string.IsNullOrEmpty(defaultPrinter))
+					{
+						process.WaitForExit(60000);
+					}
+				}
 			}
 			catch (Exception e)
 			{
