@@ -319,6 +319,7 @@ namespace CMS.Ui.Archive.Beta
 				progress.DialogResult = System.Windows.Forms.DialogResult.None;
 				progress.CanCancel = false;
 				progress.Text = "Finding Checked Out Documents";
+				checkindocumentsfound = false;
 				// Two worker threads run while the modal progress dialog blocks this thread: one
 				// animates the progress bar, the other gathers the documents; the animation loop
 				// stops once checkindocumentsfound is set.
@@ -392,8 +393,8 @@ namespace CMS.Ui.Archive.Beta
 			}
 			finally
 			{
-				// This flag is set only once per form and never reset, so a later close on the same
-				// form ends the progress animation immediately.
+				// Set on failure too, so the progress animation ends; OnClosing resets it before each
+				// lookup.
 				checkindocumentsfound = true;
 			}
 		}
