@@ -1395,7 +1395,13 @@ namespace CMS.Ui.Archive.Forms
             List<string> cc = (List<string>)args[7];
             List<string> bcc = (List<string>)args[8];
             if (infos == null || descriptor == null || tags == null || infoDes == null)
+            {
+                if (progressCallback != null)
+                {
+                    progressCallback.End();
+                }
                 return;
+            }
 
             // Only the first document's extension decides whether the whole batch is treated as an
             // Outlook template (.oft); with an empty list FirstOrDefault gives false.
