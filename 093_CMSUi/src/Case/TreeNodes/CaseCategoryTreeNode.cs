@@ -124,39 +124,43 @@ namespace CMS.Ui.Case.TreeNodes
         public void Load(CMS.Ui.Forms.BaseTreeView treeView, ClientTreeNode clientNode)
         {
             treeView.BeginUpdate();
-                                
-            // This reads InfoDescriptor, not Tag, so the client node must have its descriptor set
-            // through that property.
-            CMSStatus.Instance.Text = "Loading " + DomainManager.Instance.CasePlural + " for " + clientNode.InfoDescriptor.Name + ", this may take several seconds...";
-            Cursor.Current = Cursors.WaitCursor;
-
-            clientNode.Nodes.Clear();
-
-            long ticks_pre_GetCaseDescriptorsByClientID = System.DateTime.Now.Ticks;
-            List<ICaseInfoDescriptor> cases = DDCaseMgmtSession.Session.GetCaseDescriptorsByClientID(clientNode.InfoDescriptor.ID);
-            List<ICaseInfoDescriptor> projectCases = new List<ICaseInfoDescriptor>();
-            foreach (ICaseInfoDescriptor caseDescriptor in cases)
+            try
             {
-                IDataDrivenCaseModel model = DDMdlCache.Instance.GetModel(caseDescriptor.ModelId) as IDataDrivenCaseModel;
-                // A model that is not an IDataDrivenCaseModel gives a null here and the comparison
-                // throws.
-                if (string.Compare(model.Category, category, true) == 0 && !caseDescriptor.Closed)
+                // This reads InfoDescriptor, not Tag, so the client node must have its descriptor set
+                // through that property.
+                CMSStatus.Instance.Text = "Loading " + DomainManager.Instance.CasePlural + " for " + clientNode.InfoDescriptor.Name + ", this may take several seconds...";
+                Cursor.Current = Cursors.WaitCursor;
+
+                clientNode.Nodes.Clear();
+
+                long ticks_pre_GetCaseDescriptorsByClientID = System.DateTime.Now.Ticks;
+                List<ICaseInfoDescriptor> cases = DDCaseMgmtSession.Session.GetCaseDescriptorsByClientID(clientNode.InfoDescriptor.ID);
+                List<ICaseInfoDescriptor> projectCases = new List<ICaseInfoDescriptor>();
+                foreach (ICaseInfoDescriptor caseDescriptor in cases)
                 {
-                    projectCases.Add(caseDescriptor);
+                    IDataDrivenCaseModel model = DDMdlCache.Instance.GetModel(caseDescriptor.ModelId) as IDataDrivenCaseModel;
+                    // A model that is not an IDataDrivenCaseModel gives a null here and the comparison
+                    // throws.
+                    if (string.Compare(model.Category, category, true) == 0 && !caseDescriptor.Closed)
+                    {
+                        projectCases.Add(caseDescriptor);
+                    }
                 }
+
+                // The timing logged as retrieval includes the category filtering above.
+                long ticks_post_clientCaseMgmtSession_GetCaseResults = System.DateTime.Now.Ticks;
+                TimeSpan tsTotalTicks = new TimeSpan(ticks_post_clientCaseMgmtSession_GetCaseResults - ticks_pre_GetCaseDescriptorsByClientID);
+                CMSLogger.Logger.Debug(tsTotalTicks.ToString() + " to Retrieve all cases for client " + clientNode.InfoDescriptor.Name);
+                //Add all Projects for this client
+                (treeView as CMS.Ui.Case.TreeView.CaseClientTreeView).AddCaseInstanceTreeNodeRange(projectCases);
+                tsTotalTicks = new TimeSpan(System.DateTime.Now.Ticks - ticks_post_clientCaseMgmtSession_GetCaseResults);
+                CMSLogger.Logger.Debug(tsTotalTicks.ToString() + " to Load all cases for client " + clientNode.InfoDescriptor.Name);
             }
-
-            // The timing logged as retrieval includes the category filtering above.
-            long ticks_post_clientCaseMgmtSession_GetCaseResults = System.DateTime.Now.Ticks;
-            TimeSpan tsTotalTicks = new TimeSpan(ticks_post_clientCaseMgmtSession_GetCaseResults - ticks_pre_GetCaseDescriptorsByClientID);
-            CMSLogger.Logger.Debug(tsTotalTicks.ToString() + " to Retrieve all cases for client " + clientNode.InfoDescriptor.Name);
-            //Add all Projects for this client
-            (treeView as CMS.Ui.Case.TreeView.CaseClientTreeView).AddCaseInstanceTreeNodeRange(projectCases);
-            tsTotalTicks = new TimeSpan(System.DateTime.Now.Ticks - ticks_post_clientCaseMgmtSession_GetCaseResults);
-            CMSLogger.Logger.Debug(tsTotalTicks.ToString() + " to Load all cases for client " + clientNode.InfoDescriptor.Name);
-
-            Cursor.Current = Cursors.Default;
-            treeView.EndUpdate();
+            finally
+            {
+                Cursor.Current = Cursors.Default;
+                treeView.EndUpdate();
+            }
 
             CMSStatus.Instance.Text = "Ready.";
         }
