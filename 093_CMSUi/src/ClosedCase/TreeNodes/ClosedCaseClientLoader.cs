@@ -39,7 +39,8 @@ namespace CMS.Ui.ClosedCase.TreeNodes
 					200119,
 					iClientInfo.Name,
 					DomainManager.Instance.CaseSingular);
-			
+			try
+			{
 				System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
 				clientNode.Nodes.Clear();
 				long t1 = DateTime.Now.Ticks;
@@ -57,9 +58,13 @@ namespace CMS.Ui.ClosedCase.TreeNodes
 				((ClosedCaseClientTreeView)treeView).AddClosedCaseTreeNodeRange(closedCases);
 				if(CMSLogger.Logger.IsDebugEnabled)
 					CMSLogger.Logger.Debug(new TimeSpan(DateTime.Now.Ticks-t2).ToString()+" to Load all cases for client "+ iClientInfo.Name);
+			}
+			finally
+			{
 				System.Windows.Forms.Cursor.Current = Cursors.Default;
 				treeView.EndUpdate();
-				CMSStatus.Instance.Text="Ready.";
+			}
+			CMSStatus.Instance.Text="Ready.";
 		}
 	}
 }
