@@ -126,9 +126,9 @@ namespace CMS.Ui.Case.Digest
 				Dictionary<int, DateTime> activityItems =
 					BusinessAdapter.Instance.InternalEmail.GetActivityItems( info );
 
-                // Dictionary.Add throws on a repeated mail id, so a mail found under two
-                // descriptors stops the listing.
-                activityItems.ToList().ForEach(x => activityItemWithInfo.Add(x.Key, new Tuple<DateTime, IDDInfoDescriptor>(x.Value, info)));
+                // A mail id already collected under an earlier descriptor is skipped, so the
+                // first descriptor it was found under is kept.
+                activityItems.Where(x => !activityItemWithInfo.ContainsKey(x.Key)).ToList().ForEach(x => activityItemWithInfo.Add(x.Key, new Tuple<DateTime, IDDInfoDescriptor>(x.Value, info)));
 			}
 
 			return activityItemWithInfo;
