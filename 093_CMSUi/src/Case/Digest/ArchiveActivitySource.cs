@@ -115,8 +115,9 @@ namespace CMS.Ui.Case.Digest
 
                 Dictionary<int, DateTime> dic = (DocumentMgmtSessionSingleton.MasterSession as IActivityMgmtSession).GetActivityItems(info);
 
-                // Dictionary.Add throws if the same item ID comes back for two descriptors.
-                dic.ToList().ForEach(x => activityItemWithInfo.Add(x.Key, new Tuple<DateTime, IDDInfoDescriptor>(x.Value,info)));
+                // An item ID already collected under an earlier descriptor is skipped, so the
+                // first descriptor it was found under is kept.
+                dic.Where(x => !activityItemWithInfo.ContainsKey(x.Key)).ToList().ForEach(x => activityItemWithInfo.Add(x.Key, new Tuple<DateTime, IDDInfoDescriptor>(x.Value,info)));
             }
 
             return activityItemWithInfo;
