@@ -99,7 +99,7 @@ namespace CMS.Ui.Case.Digest
                 if (!BusinessAdapter.Instance.Security.HasPermission(Authentication.Instance.LoggedOnUser.ID, info))
                     continue;
                 var activityItems = (BusinessAdapter.Instance.CaseHistory as IActivityMgmtSession).GetActivityItems(info);
-                activityItems.ToList()
+                activityItems.Where(x => !activityItemWithInfo.ContainsKey(x.Key)).ToList()
                     .ForEach(x => activityItemWithInfo.Add(key: x.Key, value: new Tuple<DateTime, IDDInfoDescriptor>(x.Value, item2: null)));
             }
             return activityItemWithInfo;
