@@ -293,7 +293,7 @@ namespace CMS.Ui.Forms
                     // metadata and for the internal e-mail list.
                     if (documentInfo == null) { continue; }
 
-                    if (emailDict.ContainsKey(filePath))
+                    if (emailDict.ContainsKey(filePath) && emailDict[filePath].EmailType != EmailImportType.WORD)
                     {
                         IDataDrivenInfo dai = EntityUtil.Instance.FindByPrimaryKey("oe.doc", documentInfo.ID, null);
                         if (dai != null)
