@@ -335,6 +335,31 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void DeletingTheLastMatterOfTheAllMattersTreeKeepsItsRoot()
+        {
+            Cache(new DataDrivenCaseModel("oe.claim093") { ModelName = "Claim", Category = "Litigation093", Instance = "Claim" });
+            var matter = new CaseInfoDescriptor("oe.claim093", 93002, 41, "Smith v Jones", "L-1", false);
+
+            using (Session<IParentCaseMgmtSession>.Serve("caseMgmtSession", (method, args) => new List<ICaseInfoDescriptor> { matter }))
+            using (Session<IRelationshipMgmtSession>.Serve("relationshipMgmtSession", (method, args) => 0))
+            using (Session<IACLSecurityMgmtSession>.Serve("securityMgmtSession", (method, args) => true))
+            using (var form = new Form())
+            {
+                form.Controls.Add(new AllCaseViewer { Dock = DockStyle.Fill });
+                form.Show();
+                var tree = (CMS.Ui.Case.TreeView.CaseTreeView)All<TreeView>(form).Single();
+                TreeNode root = tree.Nodes[0];
+                Expand(root);
+
+                // As the tree's event sink does when the server tells of the matter's deletion.
+                tree.RemoveCaseInstanceTreeNode(matter);
+
+                Assert.Same(root, tree.Nodes.Cast<TreeNode>().Single());
+                Assert.Empty(root.Nodes);
+            }
+        }
+
+        [Fact]
         public void AnAppointmentsRecurrenceIsShownInWords()
         {
             var start = new DateTime(2024, 3, 4, 9, 0, 0, DateTimeKind.Utc);
