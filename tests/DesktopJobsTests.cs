@@ -415,6 +415,28 @@ namespace Program.Tests
             }
         }
 
+        [Fact]
+        public void AResultShownInTheHierarchyIsListedUnderTheSearchResults()
+        {
+            var client = new ClientInfoDescriptor(KnownDataDrivenEntities.CLIENT, 41, "Smith Holdings", 41, "SMI01", false);
+
+            using (Answer<Form>(CloseMessageBox))
+            using (var form = new Form())
+            {
+                var panel = new SearchResultsPanel { Dock = DockStyle.Fill };
+                form.Controls.Add(panel);
+                form.Show();
+                // The list search's hierarchy shows a result as one with no path. The worker that
+                // its results setter queues runs here, so that a failure fails this test and not the run.
+                typeof(SearchResultsPanel).GetMethod("ShowSearchResults", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel,
+                    new object[] { new object[] { new ProgressWindow(), new List<ISearchResult> { new SearchResult { InfoDes = client } } } });
+
+                TreeNode results = All<TreeView>(panel).Single().Nodes[0];
+                Assert.Equal("Search Results (1 found)", results.Text);
+                Assert.Equal("Smith Holdings", results.Nodes.Cast<TreeNode>().Single().Text);
+            }
+        }
+
         static List<T> All<T>(Control parent) where T : Control
         {
             var found = new List<T>();
