@@ -121,9 +121,18 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 				}
 
 				// The name is changed on the shared folder object before UpdateFolder runs. If the
-				// update throws, the in-memory name is still the new one.
+				// update throws, the previous name is put back.
+				string previousName = folderInfo.Folder.Name;
 				folderInfo.Folder.Name = dlg.FolderName;
-				BusinessAdapter.Instance.DocumentFolder.UpdateFolder(folderInfo.Folder);
+				try
+				{
+					BusinessAdapter.Instance.DocumentFolder.UpdateFolder(folderInfo.Folder);
+				}
+				catch
+				{
+					folderInfo.Folder.Name = previousName;
+					throw;
+				}
 				
 				// Send the event notifications
 				EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.FOLDER, NotificationType.UPDATE, folderInfo.Folder));
