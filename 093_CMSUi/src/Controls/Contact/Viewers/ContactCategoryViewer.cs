@@ -287,15 +287,14 @@ namespace CMS.Ui.Controls.Contact.Viewers
                         continue;
                     }
 
-                    // The node is created before the folder check, but it is added to the tree
-                    // only when the contact has a folder attribute.
                     ContactTreeNode contactNode = new ContactTreeNode(new DataDrivenEntityInfoDescriptor(contactResult), innerTreeView);
 
                     IDataDrivenAttribute attr = EntityUtil.GetAttribute(KnownContactAttributeRoles.FOLDER, contactResult);
 
-                    // Contacts without a folder value are skipped and never appear in the tree.
+                    // Contacts without a folder value are placed directly under the category node.
                     if (attr == null || attr.Value == null)
                     {
+                        categoryTreeNode.Nodes.Add(contactNode);
                         continue;
                     }
 
