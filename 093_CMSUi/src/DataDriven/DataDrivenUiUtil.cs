@@ -309,6 +309,7 @@ namespace CMS.Ui.DataDriven
                         form.MdiParent = DesktopMdiParent.Instance.MdiParent;
                     }
 
+                    form.FormClosed -= OnFormClosed;
                     form.FormClosed += new FormClosedEventHandler(OnFormClosed);
 
                     FormWindowState parentWindowState = FormWindowState.Minimized;
@@ -322,6 +323,7 @@ namespace CMS.Ui.DataDriven
                         form.OpenTab(selectedTab);
                     form.Show();
                     form.BringToFront();
+                    form.AcceptClicked -= OnUpdateInfoClicked;
                     form.AcceptClicked += new EventHandler(OnUpdateInfoClicked);
                 }
                 else
