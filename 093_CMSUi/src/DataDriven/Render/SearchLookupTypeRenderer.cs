@@ -301,12 +301,12 @@ namespace CMS.Ui.DataDriven.Render
 				}
 			}
 
-			if (configAttributes.ContainsKey(REGEXFILTER))
+			if (configAttributes != null && configAttributes.ContainsKey(REGEXFILTER))
 			{
 				newItems = RegexFilter(newItems);
 			}
 
-			if (configAttributes.ContainsKey(SORTED) && string.Compare(Convert.ToString(configAttributes[SORTED]), bool.TrueString, true) == 0)
+			if (configAttributes != null && configAttributes.ContainsKey(SORTED) && string.Compare(Convert.ToString(configAttributes[SORTED]), bool.TrueString, true) == 0)
 			{
 				newItems = SortItems(newItems);
 			}
