@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Linq;
 using Aspose.Pdf;
 using Aspose.Pdf.Text;
@@ -8,6 +9,7 @@ using CMS.Business.Timesheet;
 using CMS.Business.Util;
 using CMS.Business.Reminder;
 using CMS.Ui.DataDriven.Forms;
+using CMS.Ui.DataDriven.Render;
 using CMS.Ui.Diary.Sync;
 using CMS.Ui.Options;
 using CMS.Ui.Timesheet.MenuCommands;
@@ -59,6 +61,24 @@ namespace Program.Tests
             Assert.Equal(listedAt.ToLocalTime().ToString("yyyy-MM-dd HH:mm"), row.GetFieldValue("Listed At"));
             // An attribute whose model names no renderer shows its own value.
             Assert.Equal("Central", row.GetFieldValue("Court"));
+        }
+
+        [Fact]
+        public void AWholeNumberLoadedQuietlyRaisesNoChangeAndNoValueStaysNoValue()
+        {
+            using (var field = new LongTypeRenderer())
+            {
+                Assert.True(field.Initialise(new Hashtable()));
+                int changes = 0;
+                field.ValueChanged += (sender, e) => changes++;
+
+                field.SetValue(12L, false);
+                Assert.Equal(12L, field.Value);
+                // -1 stands for no value: the box is emptied and the value stays -1.
+                field.SetValue(-1L, false);
+                Assert.Equal(-1L, field.Value);
+                Assert.Equal(0, changes);
+            }
         }
 
         static TimesheetInfo Entry(DataDrivenTimesheetModel model, string subject, DateTime start, int minutes)
