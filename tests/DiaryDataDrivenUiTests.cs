@@ -81,6 +81,19 @@ namespace Program.Tests
             }
         }
 
+        [Fact]
+        public void ANoteWithAHeaderLoadedAgainKeepsItsHeader()
+        {
+            using (var note = new HeaderMemoTypeRenderer())
+            {
+                Assert.True(note.Initialise(new Hashtable { { "header", "File note: " } }));
+                note.SetValue("File note: called the client", false);
+                // The same record shown again, as after a save, leaves the text box as it was.
+                note.SetValue("File note: called the client", false);
+                Assert.Equal("File note: called the client", note.Value);
+            }
+        }
+
         static TimesheetInfo Entry(DataDrivenTimesheetModel model, string subject, DateTime start, int minutes)
         {
             var entry = (TimesheetInfo)model.MakeInstance(false);
