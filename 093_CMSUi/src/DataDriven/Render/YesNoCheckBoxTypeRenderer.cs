@@ -115,11 +115,17 @@ namespace CMS.Ui.DataDriven.Render
 
 			bool wasChanging = notifyingChanges;
 			notifyingChanges = notifyChanges;
+			bool wasHandling = changing;
+			if (!notifyChanges)
+			{
+				changing = true;
+			}
 
 			currentValue = (bool) value;
 			TrueCheck.Checked = currentValue;
 			FalseCheck.Checked = !currentValue;
 
+			changing = wasHandling;
 			notifyingChanges = wasChanging;
 			changed = false;
 		}
@@ -159,7 +165,7 @@ namespace CMS.Ui.DataDriven.Render
 		/// <summary>
 		/// SetValue changes the paired box, which raises this event again; the changing flag stops
 		/// that re-entry. Unchecking a box selects the other: unchecking Yes gives false and checks
-		/// No. ValueChanged is raised here whatever notifyingChanges holds.
+		/// No. ValueChanged is raised unless SetValue was called with notification off.
 		/// </summary>
 		private void OnValueChanged(object sender, EventArgs e)
 		{
