@@ -255,7 +255,7 @@ namespace CMS.Ui.Diary.Beta.Forms
         /// </summary>
         private void OnMouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            if (e.Button != MouseButtons.Right)
+            if (e.Button != MouseButtons.Right || OnPopup == null)
             {
                 return;
             }
@@ -280,6 +280,11 @@ namespace CMS.Ui.Diary.Beta.Forms
         /// </summary>
         private void OnDoubleClick(object sender, System.EventArgs e)
         {
+            if (AppointmentDoubleClick == null)
+            {
+                return;
+            }
+
             DiaryEntryInfo selectedDiaryInfo = SelectedAppointment;
             if (selectedDiaryInfo != null)
             {
