@@ -184,10 +184,10 @@ namespace CMS.Ui.Diary.Beta.Forms
 		{
 			dayCalendar.Appointments.Clear();
 
-			// The query covers only the work week, from the start of the first shown date's work
-			// week to the end of CurrentDate's work week.
+			// The query covers only the work week, from the start to the end of CurrentDate's work
+			// week.
 			ArrayList timesheets = CMS.Business.Util.IteratorUtil.GetAllAndRelease(CMS.Ui.Util.BusinessAdapter.Instance.Timesheet.GetAll(User, 
-				DateTimeUtil.StartOfUtcWorkWeek(dayCalendar.FirstDate), DateTimeUtil.EndOfUtcWorkWeek(CurrentDate), true));
+				DateTimeUtil.StartOfUtcWorkWeek(CurrentDate), DateTimeUtil.EndOfUtcWorkWeek(CurrentDate), true));
 
 			timesheets.Sort(new TimesheetComparer());
 
