@@ -94,6 +94,16 @@ namespace Program.Tests
             }
         }
 
+        [Fact]
+        public void ATimesheetDateLeftAtItsConfiguredDefaultHoldsThatDefault()
+        {
+            var renderer = new TimesheetDateTypeRenderer();
+            renderer.Initialise(new Hashtable { { "defaultdate", "2024-03-04 09:00" } });
+
+            // The user saves without touching the picker: the field holds the default it shows.
+            Assert.Equal(new DateTime(2024, 3, 4, 9, 0, 0, DateTimeKind.Utc), renderer.Value);
+        }
+
         static TimesheetInfo Entry(DataDrivenTimesheetModel model, string subject, DateTime start, int minutes)
         {
             var entry = (TimesheetInfo)model.MakeInstance(false);
