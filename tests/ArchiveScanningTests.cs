@@ -132,6 +132,27 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void AnEmailDroppedFromItsFolderStaysThereWhenTheImportEnds()
+        {
+            string mail = Path.Combine(dir, "Re offer.msg");
+            File.WriteAllText(mail, "x");
+            var documents = new List<DragAndDropDocument> { new DragAndDropEmailDocument { DocumentName = "Re offer.msg", FilePath = mail } };
+
+            // No server answers here, so the import ends with its error message, which is closed as a user would.
+            using (DesktopJobsTests.Answer<Form>(DesktopJobsTests.CloseMessageBox))
+            using (var progress = new CMS.Ui.Util.ProgressWindow())
+            {
+                DragAndDropUiController.Instance.ImportDragAndDropDocuments(new object[]
+                {
+                    new CMS.Business.Doc.Folder.Impl.FolderInfo(7, "Correspondence", -1), progress, documents,
+                    new CMS.Business.DataDriven.CaseInfoDescriptor("oe.claim093", 93002, 41, "Smith v Jones", "L-1", false), null
+                });
+            }
+
+            Assert.True(File.Exists(mail));
+        }
+
+        [Fact]
         public void SplittingADroppedEmailListsItsAttachmentsBesideItAndMarksItSplit()
         {
             var email = new DragAndDropEmailDocument { DocumentName = "Re offer.msg", FilePath = Path.Combine(dir, "mail.msg") };
