@@ -304,6 +304,36 @@ namespace Program.Tests
 
             Assert.Equal("Smith lease", item.DictationName);
         }
+
+        [Fact]
+        public void DictationsRecordedOnAnEarlierDayAreNamedByThatDayWithACountThatGoesOn()
+        {
+            string counter = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FileInfo.dat");
+            File.Delete(counter);
+            DateTime recorded = DateTime.Now.Date.AddDays(-3).AddHours(9);
+            string first = Path.Combine(dir, "memo1.wav");
+            string second = Path.Combine(dir, "memo2.wav");
+            foreach (string file in new[] { first, second })
+            {
+                File.WriteAllBytes(file, new byte[16]);
+                // Under Mono a file's creation time is the earlier of its change and write times.
+                File.SetCreationTime(file, recorded);
+                File.SetLastWriteTime(file, recorded);
+            }
+            try
+            {
+                CMSConfigurationSettings.AppSettings["cms.dictation.autoname"] = "true";
+                string day = recorded.ToString("dd-MM-yyyy");
+                Assert.Equal(day + ", 1", new DictationListItem(first).DictationName);
+                Assert.Equal(day + ", 2", new DictationListItem(second).DictationName);
+            }
+            finally
+            {
+                CMSConfigurationSettings.AppSettings["cms.dictation.autoname"] = string.Empty;
+                File.Delete(counter);
+            }
+        }
+
         [Fact]
         public void TheAllMattersTreeListsTheCasesTheUserMaySeeUnderTheirCategories()
         {
