@@ -18,6 +18,7 @@ namespace CMS.Ui.Forms
 		public DictationPriorityComboBox()
 		{
 		    this.Sorted = false;
+		    this.DropDownStyle = ComboBoxStyle.DropDownList;
 
 		    foreach (DictationPriority p in Enum.GetValues(typeof(DictationPriority)))
 		    {
