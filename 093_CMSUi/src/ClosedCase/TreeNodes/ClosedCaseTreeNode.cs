@@ -104,7 +104,7 @@ namespace CMS.Ui.ClosedCase.TreeNodes
 
 						if ((this.treeView is ClientCaseTreeView) && (this.treeView as ClientCaseTreeView).DisplayArchiveFolders)
 						{
-							List<IFolderInfo> subFolders = BusinessAdapter.Instance.DocumentFolder.GetSubFolders(ctn.CaseDescriptor.ID);
+							List<IFolderInfo> subFolders = BusinessAdapter.Instance.DocumentFolder.GetRootFolders(ctn.CaseDescriptor.ID);
 							foreach (IFolderInfo folder in subFolders)
 							{
 								IClientInfoDescriptor clientInfo = BusinessAdapter.Instance.Client.GetClientDescriptor(ctn.CaseDescriptor.ClientId);
