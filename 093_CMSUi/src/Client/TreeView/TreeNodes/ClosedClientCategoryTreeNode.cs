@@ -216,11 +216,12 @@ namespace CMS.Ui.Client.TreeView.TreeNodes
 		/// <param name="clientInfo">The client info whose node is removed</param>
 		public void RemoveMyClient(IClientInfo clientInfo)
 		{
-			// The loop casts every child to ClientTreeNode and stops at the first ID match, so
-			// at most one node is removed.
-			foreach (ClientTreeNode node in this.Nodes) 
+			// Children that are not a ClientTreeNode, such as the placeholder, are skipped. The loop
+			// stops at the first ID match, so at most one node is removed.
+			foreach (TreeNode child in this.Nodes) 
 			{
-				if (node.InfoDescriptor.ID ==  clientInfo.ID) 
+				ClientTreeNode node = child as ClientTreeNode;
+				if (node != null && node.InfoDescriptor.ID ==  clientInfo.ID) 
 				{
 					this.Nodes.Remove(node);
 					break;
