@@ -307,7 +307,7 @@ namespace CMS.Ui.Case
             try
             {
                 // Only a right-button release opens the menu. The menu applies to the selected
-                // node, which need not be the node under the cursor.
+                // node, which BaseTreeView has already moved to the node under the cursor.
                 if (e.Button != System.Windows.Forms.MouseButtons.Right)
                 {
                     return;

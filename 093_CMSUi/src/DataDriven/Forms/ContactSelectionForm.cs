@@ -390,8 +390,8 @@ namespace CMS.Ui.DataDriven.Forms
         /// <param name="e">Event Args</param>
         public void OnPopup(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            // The menu is built from SelectedNode, not from the node under the cursor, so
-            // right-clicking applies to whatever node was selected before.
+            // The menu is built from SelectedNode, which BaseTreeView has already moved to the
+            // node under the cursor, so right-clicking applies to the node clicked.
             if (e.Button != MouseButtons.Right) return;
 
             CMSMenuCommand command = null;
