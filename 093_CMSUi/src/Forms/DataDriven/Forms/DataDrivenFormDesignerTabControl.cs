@@ -194,7 +194,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms
                 {
                     // it's another page (representing an attribute group) being dropped:
                     
-                    if (item.Page != dragpage)
+                    if (dragpage != null && item.Page != dragpage)
                     {
                         int srcIndex = thisControl.TabPages.IndexOf(dragpage);
                         int dstIndex = thisControl.TabPages.IndexOf(item.Page);
