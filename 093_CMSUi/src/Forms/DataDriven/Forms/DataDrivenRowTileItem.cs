@@ -261,7 +261,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms {
                 if (!NewAttributes.Any(a => a.Name == dropTile.Attribute.Name)) {
                     dropTile.Attribute.UserDefined = true;
                     NewAttributes.Add(dropTile.Attribute);
-                    (this.ParentControl.Model as DataDrivenModel).AddAttributeModel(dropTile.Attribute, true);
+                    if (this.ParentControl != null) (this.ParentControl.Model as DataDrivenModel).AddAttributeModel(dropTile.Attribute, true);
                     if (this.ParentControl != null) ParentControl.SetDirty(true, true);
                 }
             }
@@ -270,7 +270,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms {
             }
 
             if (ParentControl != null) ParentControl.RemoveFromHiddenItemList(dropTile.Attribute);
-            ParentControl.SetDirty(true, true);
+            if (ParentControl != null) ParentControl.SetDirty(true, true);
         }
 
         private bool CannotRemove(IDataDrivenAttributeModel attribute) {
@@ -376,10 +376,13 @@ namespace CMS.Ui.Forms.DataDriven.Forms {
 
     public List<IDataDrivenAttributeModel> NewAttributes {
             get {
-        // Without a designer form as parent, an empty new list is returned, so additions to it are
-        // lost.
+        // Without a designer form as parent or as ParentControl, an empty new list is returned, so
+        // additions to it are lost.
         if (this.Parent as DataDrivenDesignerForm != null) {
           return (this.Parent as DataDrivenDesignerForm).NewAttributes;
+        }
+        if (this.ParentControl != null) {
+          return this.ParentControl.NewAttributes;
         }
         return new List<IDataDrivenAttributeModel>();
       }
