@@ -888,9 +888,10 @@ namespace CMS.Ui.Forms.DataDriven.Forms.DataTypes
             Value = value;
             attribute.UiControl.Attributes[ ElementName ] = value ;
             // Clearing the colour restores the list row to system colours. The stored "backcolor"
-            // is set to the empty value and "forecolor" is left as it was.
+            // is set to the empty value and "forecolor" is cleared too.
             if (String.IsNullOrEmpty(value))
             {
+                attribute.UiControl.Attributes[ "forecolor" ] = String.Empty ;
                 this.Back = SystemColors.Control;
                 this.Fore = SystemColors.ControlText;
                 return true;
