@@ -458,6 +458,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms
 
                 // Existing replacement tags are copied into the editable grid list. Each is
                 // wrapped with the resolved type so its format and sample follow that type.
+                if (value.Replacements != null)
                 foreach (IReplacementTag attReplacementTag in value.Replacements.Values)
                 {
                     ReplacementTags.Add(new DisplayReplacement(attReplacementTag, selectedAttributeType));
@@ -504,11 +505,13 @@ namespace CMS.Ui.Forms.DataDriven.Forms
 
                 // Properties are refreshed after every field above is loaded. Their
                 // AfterToggleEvent handlers may read or change those controls.
-                UpdateProperties(selectedAttributeType);
+                if (selectedAttributeType != null)
+                    UpdateProperties(selectedAttributeType);
 
                 // keepCurrent is false, so the stored "height" value is loaded. If it is missing
                 // or out of range, the type's minimum or default is used instead.
-                UpdateHeightValue(selectedAttributeType, false, false);
+                if (selectedAttributeType != null)
+                    UpdateHeightValue(selectedAttributeType, false, false);
             }
         }
 
@@ -746,7 +749,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms
                 //Adding in all the new replacement tags
                 //No longer keeping the not-userdefined tags in the model here.
                 //Only the userdefined attribute newly created in the local model are kept in the formsDesigner model until stored in the backend.  
-                foreach (IReplacementTag tag in attribute.Replacements.Values.Where(t => t.UserDefined || userDefinedReplacements))
+                foreach (IReplacementTag tag in attribute.Replacements.Values.Where(t => t.UserDefined || userDefinedReplacements).ToList())
                 {
                     attribute.Replacements.Remove(tag.Tag);
                 }
