@@ -220,7 +220,7 @@ namespace CMS.Ui.Forms.DataDriven.Forms {
                 if (att != null)
                     a = new OtherAttributeType(att.SqlClass?.ClassName ?? string.Empty, att.SqlSize, att.UiControl?.ClassName ?? string.Empty);
             }
-            return a.Name;
+            return a?.Name ?? string.Empty;
         }
 
         /// <summary>
