@@ -273,6 +273,10 @@ namespace CMS.Ui.Forms.DataDriven.Forms {
             }
             
             try {
+                int resetStart = SelectionStart;
+                Select(0, TextLength);
+                SelectionColor = Color.Black;
+                Select(resetStart, 0);
                 foreach (string keyword in Attributes.Keys) {
                     int index = -1;
                     // Selecting text to colour it moves the caret, so the caret position is saved
