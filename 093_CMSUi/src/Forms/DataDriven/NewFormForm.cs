@@ -106,6 +106,7 @@ namespace CMS.Ui.Forms.DataDriven
                 matterCategoryLabel.Visible = matterInstanceLabel.Visible = categoryText.Visible = instanceText.Visible = false;
                 modelNameLabel.Visible = modelNameText.Visible = true;
             }
+            OnTextChanged(sender, e);
         }
 
         protected override void OnShown(EventArgs e)
@@ -156,6 +157,10 @@ namespace CMS.Ui.Forms.DataDriven
             var key = modelComboBox.SelectedItem as string;
             if (string.IsNullOrWhiteSpace(key) || !models.ContainsKey(key))
             {
+                if (string.IsNullOrWhiteSpace(key))
+                {
+                    acceptButton.Enabled = false;
+                }
                 return;
             }
             if (IsMatter)
