@@ -78,12 +78,11 @@ namespace CMS.Ui.Forms
             {
                 //set these first
                 Guid g = Guid.Empty;
-                // The parse result is discarded and reads the previous record, which is null on
-                // first assignment; the finally block still builds the descriptor, with
-                // Guid.Empty, before any exception from the parse leaves the setter.
+                // The unique id is parsed from the new record; a null record gives Guid.Empty,
+                // and the finally block still builds the descriptor.
                 try
                 {
-                    EntityUtil.ParseClientUniqueId((IClientInfo)base.DataDrivenInfo);
+                    g = EntityUtil.ParseClientUniqueId((IClientInfo)value);
                 }
                 finally
                 {
@@ -154,9 +153,8 @@ namespace CMS.Ui.Forms
             XtraTabPage tasksTab = tabControl.TabPages.Add("Tasks");
             if (CMSConfigurationSettings.GetConfigBoolean("cms.matter.activity.tab", false))
             {
-                // The inner Add already appends the page, and its result is passed to Add again,
-                // so the same page object is added twice.
-                tabControl.TabPages.Add(tabControl.TabPages.Add("Activity Explorer"));
+                // Add appends the page once.
+                tabControl.TabPages.Add("Activity Explorer");
             }
             //move controls back in to the properites tab
             foreach (Control c in controls)
@@ -434,13 +432,23 @@ namespace CMS.Ui.Forms
         /// Worker-thread body: gets this record's documents for the logged-on user, keeps those
         /// checked out on this machine, then sets the flag that ends the progress loop. The flag is
         /// never reset, so a second close on the same form skips the animation. An exception here
-        /// leaves the flag false.
+        /// is logged and the flag is still set.
         /// </summary>
         private void _GetDocumentsCheckedOut(object args)
         {
-            List<IDocumentInfo> docs = DocumentMgmtSessionSingleton.MasterSession.GetDocumentsByUser(Authentication.Instance.LoggedOnUser.ID, clientDes.ID);
-            checkinonclosedocuments = DocumentCheckinHelper.GetDocumentsCheckedOutToCurrentUserOnCurrentMachine(docs);
-            checkindocumentsfound = true;
+            try
+            {
+                List<IDocumentInfo> docs = DocumentMgmtSessionSingleton.MasterSession.GetDocumentsByUser(Authentication.Instance.LoggedOnUser.ID, clientDes.ID);
+                checkinonclosedocuments = DocumentCheckinHelper.GetDocumentsCheckedOutToCurrentUserOnCurrentMachine(docs);
+            }
+            catch (Exception ex)
+            {
+                CMSLogger.Logger.Error(ex);
+            }
+            finally
+            {
+                checkindocumentsfound = true;
+            }
         }
         #endregion
     }
