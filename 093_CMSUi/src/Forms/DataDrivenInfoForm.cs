@@ -417,13 +417,23 @@ namespace CMS.Ui.Forms
 
         /// <summary>
         /// Collects the documents checked out on this machine and then sets the completion flag;
-        /// the flag is never reset, and an exception here leaves it false.
+        /// the flag is never reset, and an exception here is logged and the flag is still set.
         /// </summary>
         private void _GetDocumentsCheckedOut(object args)
         {
-            List<IDocumentInfo> docs = DocumentMgmtSessionSingleton.MasterSession.GetDocumentsByUser(Authentication.Instance.LoggedOnUser.ID, desc.ID);
-            checkinonclosedocuments = DocumentCheckinHelper.GetDocumentsCheckedOutToCurrentUserOnCurrentMachine(docs);
-            checkindocumentsfound = true;
+            try
+            {
+                List<IDocumentInfo> docs = DocumentMgmtSessionSingleton.MasterSession.GetDocumentsByUser(Authentication.Instance.LoggedOnUser.ID, desc.ID);
+                checkinonclosedocuments = DocumentCheckinHelper.GetDocumentsCheckedOutToCurrentUserOnCurrentMachine(docs);
+            }
+            catch (Exception ex)
+            {
+                CMSLogger.Logger.Error(ex);
+            }
+            finally
+            {
+                checkindocumentsfound = true;
+            }
         }
         #endregion
     }
