@@ -79,8 +79,8 @@ namespace CMS.Ui.Forms
         }
 
         /// <summary>
-        /// Keys are taken from the displayed item text, which went through FixCapitalization. They
-        /// can therefore differ from the library names the session returned.
+        /// Keys are taken from each item's Tag, which holds the library name the session returned,
+        /// not the displayed text that went through FixCapitalization.
         /// </summary>
         private void SaveLibrarySyncModeOptions(object args)
         {
@@ -89,7 +89,7 @@ namespace CMS.Ui.Forms
             foreach (ListViewItem item in _listView.Items)
             {
                 // Sub-item 1 holds the combo cell with the chosen mode.
-                libSyncModeDict.Add(item.Text, item.SubItems[1].Text);
+                libSyncModeDict.Add((string)item.Tag, item.SubItems[1].Text);
             }
 
             _distributedSyncMgmtSession.UpdateDistributedSyncModes(libSyncModeDict);
@@ -135,6 +135,7 @@ namespace CMS.Ui.Forms
             foreach (string library in libSyncDict.Keys)
             {
                 ListViewItem item1 = new ListViewItem(StringUtil.FixCapitalization(library));
+                item1.Tag = library;
                 _listView.Items.Add(item1);
                 item1.SubItems.Add(new ListViewItem.ListViewSubItem());
                 _listView.AddComboBoxCell(i, 1, comboboxValues.ToArray());
