@@ -271,8 +271,8 @@ namespace CMS.Ui.Forms.Doc.Booklet {
         }
 
         /// <summary>
-        /// Every tab with a view is saved, and any failure shows one warning, but the window still
-        /// closes.
+        /// Every tab with a view is saved, and any failure shows one warning and keeps the window
+        /// open unless the prompt was shown without Cancel.
         /// </summary>
         protected override void OnClosing(System.ComponentModel.CancelEventArgs e) {
             if (this._dirty) {
@@ -293,6 +293,9 @@ namespace CMS.Ui.Forms.Doc.Booklet {
 
                     if (error) {
                         MessageBox.Show(this, "Failed to save changes.", DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        if (_cancelButtonEnabled) {
+                            e.Cancel = true;
+                        }
                     }
                 }
                 else if (dr == DialogResult.Cancel) {
