@@ -479,7 +479,7 @@ namespace CMS.Ui.Forms.Document
                     commands.Insert(2, new Ui.Forms.Document.GridView.AddEmailMenuCommand(InfoDes, folders));
                 }
 
-                commands.Insert(3, new SeparatorMenuCommand());
+                commands.Insert(folders.Count != 0 ? 3 : 1, new SeparatorMenuCommand());
             }
             else if (InfoDes == null && selectedDocuments.Count == 1)
             {
@@ -501,7 +501,7 @@ namespace CMS.Ui.Forms.Document
                 CMS.Ui.DataDriven.MenuCommands.WrapperMenuCommand wrapper = new CMS.Ui.DataDriven.MenuCommands.WrapperMenuCommand(command);
                 wrapper.Enabled = command.Enabled;
 
-                menu.MenuItems.Add(new CMS.Ui.DataDriven.MenuCommands.WrapperMenuCommand(command));
+                menu.MenuItems.Add(wrapper);
             }
 
             RightClickOptions = menu;
@@ -918,7 +918,7 @@ namespace CMS.Ui.Forms.Document
             {
                 IDataDrivenInfo info = row.GetInfo();
                 IDataDrivenAttribute folderId = EntityUtil.GetAttribute(KnownDocumentAttributeRoles.FOLDERID, info);
-                if (folderId.Value == null) { continue; }
+                if (folderId == null || folderId.Value == null) { continue; }
 
                 int folderIdValue = (int)folderId.Value;
                 folderNames[folderIdValue] = null;
@@ -934,7 +934,7 @@ namespace CMS.Ui.Forms.Document
             {
                 IDataDrivenInfo info = row.GetInfo();
                 IDataDrivenAttribute folderId = EntityUtil.GetAttribute(KnownDocumentAttributeRoles.FOLDERID, info);
-                if (folderId.Value == null) { continue; }
+                if (folderId == null || folderId.Value == null) { continue; }
 
                 int folderIdValue = (int)folderId.Value;
 
@@ -994,11 +994,11 @@ namespace CMS.Ui.Forms.Document
                 IDataDrivenAttribute infoId = EntityUtil.GetAttribute(KnownDocumentAttributeRoles.INFOID, info);
                 IDataDrivenAttribute folderId = EntityUtil.GetAttribute(KnownDocumentAttributeRoles.FOLDERID, info);
 
-                if (fsid == null || fsid.Value == null || infoId == null || infoId.Value == null || folderId.Value == null) { continue; }
+                if (fsid == null || fsid.Value == null || infoId == null || infoId.Value == null) { continue; }
 
                 int fsidValue = (int)fsid.Value;
                 int infoIdValue = (int)infoId.Value;
-                int folderIdValue = (int)folderId.Value;
+                int folderIdValue = folderId != null && folderId.Value != null ? (int)folderId.Value : InfoBase.INVALID_ID;
 
                 string location = string.Empty;
 
@@ -1044,10 +1044,11 @@ namespace CMS.Ui.Forms.Document
                 // Pressing the same letter again while the search text is one character long does
                 // not append it, so the search for that letter just moves on to the next matching
                 // row.
-                if (keyDownBuilder.Length != 1 || keyDownBuilder[0] != e.KeyValue) { keyDownBuilder.Append((char)e.KeyValue); }
+                char keyChar = e.KeyValue >= 96 && e.KeyValue <= 105 ? (char)('0' + e.KeyValue - (int)Keys.NumPad0) : (char)e.KeyValue;
+                if (keyDownBuilder.Length != 1 || keyDownBuilder[0] != keyChar) { keyDownBuilder.Append(keyChar); }
 
-                int row = dataDrivenGridView.GetSelectedRows()[0];
-                KeyDownMatchNode(row, keyDownBuilder.ToString());
+                int[] selectedRows = dataDrivenGridView.GetSelectedRows();
+                if (selectedRows.Length != 0) { KeyDownMatchNode(selectedRows[0], keyDownBuilder.ToString()); }
             }
 
             if (e.KeyCode == Keys.Escape)
