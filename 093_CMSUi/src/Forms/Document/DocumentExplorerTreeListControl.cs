@@ -808,6 +808,13 @@ namespace CMS.Ui.Forms.Document
 
 				// task a list of the stale documents
 				toRefresh = DocumentMgmtSessionSingleton.MasterSession.GetStaleDocuments(versions);
+				foreach (int docID in versions.Keys)
+				{
+					if (!toRefresh.Contains(docID))
+					{
+						downloaded.Add(requestedInfo[docID]);
+					}
+				}
 				// Nothing stale means every requested document is returned as given, including
 				// those that were due.
 				if (toRefresh.Count == 0)
