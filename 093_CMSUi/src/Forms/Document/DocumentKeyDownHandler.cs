@@ -126,7 +126,7 @@ namespace CMS.Ui.Forms.Document
             }
             // Ctrl+Alt+P, Ctrl+Alt+E and the rest form one if/else chain. Only the final else
             // reaches the plain Ctrl and unmodified key switches.
-            if (e.Control && e.Alt && e.KeyCode == Keys.P) // Ctrl + Alt + P
+            else if (e.Control && e.Alt && e.KeyCode == Keys.P) // Ctrl + Alt + P
             {
                 DocumentPropertiesDialog.ShowDialog(documents.ToList<IDataDrivenInfo>(), owner);
             }
