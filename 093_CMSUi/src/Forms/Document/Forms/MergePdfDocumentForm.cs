@@ -218,9 +218,20 @@ namespace CMS.Ui.Forms.Document.Forms
 				
 				IBookletContent content = new BookletContentImpl(BookletContentType.Document);
 
-				content.ID = content.DocId = info.ID;
+				try
+				{
+					content.ID = content.DocId = info.ID;
 
-				builder.AddDocument(content, info, DocumentController.DownloadDocument(info, null));
+					builder.AddDocument(content, info, DocumentController.DownloadDocument(info, null));
+				}
+				catch( Exception exc )
+				{
+					CMSLogger.Logger.Error(exc);
+
+					callback.End();
+
+					return;
+				}
 			}
 
 			try
