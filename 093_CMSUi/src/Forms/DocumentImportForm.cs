@@ -160,6 +160,7 @@ namespace CMS.Ui.Forms
 
         private void OnDocumentChecked(object sender, ItemCheckedEventArgs e)
         {
+            addButton.Enabled = ((ListView)documentsListView).CheckedItems.Count == 0;
             importButton.Enabled = ((ListView)documentsListView).CheckedItems.Count != 0
                 && ((TreeView)this.explorerTreeView).SelectedNode != null
                 && ((TreeView)this.explorerTreeView).SelectedNode is FolderTreeNode;
@@ -283,10 +284,10 @@ namespace CMS.Ui.Forms
             if (selectedFolderNode == null)
                 return;
 
-            // Every listed path is passed to the importer, not only the checked ones. The removal
+            // Only the checked paths are passed to the importer. The removal
             // step below drops only the checked items.
             List<string> files = new List<string>();
-            foreach (ListViewItem item in ((ListView)this.documentsListView).Items)
+            foreach (ListViewItem item in ((ListView)this.documentsListView).CheckedItems)
             {
                 files.Add(item.Tag as string);
             }
@@ -306,6 +307,7 @@ namespace CMS.Ui.Forms
                 ProgressWindow progress = new ProgressWindow();
                 progress.Text = "Importing";
                 InfoFolder infoFolder = new InfoFolder(infoDes, selectedFolderNode.Folder);
+                int previousCount = importedDocuments.Count;
                 // The argument order (folder, progress window, paths, result list) must match what
                 // ImportDocuments unpacks. It adds imported documents to importedDocuments.
                 object[] arguments = { infoFolder, progress, files.ToArray(), importedDocuments };
@@ -317,9 +319,9 @@ namespace CMS.Ui.Forms
                 progress.ShowDialog();
                 try
                 {
-                    // Adds a tree node for every document in importedDocuments, so documents from
-                    // an earlier import in the same session are added to this folder again.
-                    foreach (IDocumentInfo doc in importedDocuments)
+                    // Adds a tree node for each document that this import added to
+                    // importedDocuments.
+                    foreach (IDocumentInfo doc in importedDocuments.Skip(previousCount))
                     {
                         DocumentTreeNode treeNode = new DocumentTreeNode(doc);
                         selectedFolderNode.Nodes.Add(treeNode);
@@ -338,6 +340,7 @@ namespace CMS.Ui.Forms
                             }
                         }
                     }
+                    addButton.Enabled = ((ListView)documentsListView).CheckedItems.Count == 0;
                 }
                 catch (System.Exception)
                 {
