@@ -183,9 +183,8 @@ namespace CMS.Ui.Forms {
                 IDocumentInfo document = node.Tag as IDocumentInfo;
 
                 session.PermanentlyDeleteDocument(document);
-                // Removes the node from the root collection only, so a document nested under a
-                // folder stays in the tree even after its permanent delete.
-                this.treeView.Nodes.Remove(node);
+                // Removes the node from its own parent collection, whether root or folder.
+                node.Remove();
             }
 
             MessageBox.Show(string.Format("Permanently deleted {0} documents", checkedNodes.Count), DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Information);
