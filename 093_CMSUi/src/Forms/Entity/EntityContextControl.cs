@@ -706,12 +706,16 @@ namespace CMS.Ui.Forms.Entity
 
         /// <summary>
         /// The menu is rebuilt on every popup, so the items always match the current selection.
-        /// Both grids raise this handler, but it always fills the results control's menu and reads
-        /// the results view's selection.
+        /// Both grids raise this handler; it fills the menu that raised it and reads the selection
+        /// of that grid's view.
         /// </summary>
         void OnBeforeContextPopup(object sender, EventArgs e)
         {
-            this.resultsControl.ContextMenu.MenuItems.Clear();
+            ContextMenu menu = sender as ContextMenu ?? this.resultsControl.ContextMenu;
+            GridControl grid = menu == this.selectedClientGridControl.ContextMenu ? this.selectedClientGridControl : this.resultsControl;
+            GridView view = grid == this.selectedClientGridControl ? this.selectedClientGridView : this.resultsGridView;
+
+            menu.MenuItems.Clear();
 
             NewEntityMenuCommand newMenu = new NewEntityMenuCommand(this);
             // When NewEntityMenuCommand offers a single type, its only item is lifted out and
@@ -723,48 +727,48 @@ namespace CMS.Ui.Forms.Entity
 
                 newEntityMenuOption.Text = string.Format("New {0}", newEntityMenuOption.Text);
 
-                this.resultsControl.ContextMenu.MenuItems.Add(newEntityMenuOption);
+                menu.MenuItems.Add(newEntityMenuOption);
             }
             else
             {
-                this.resultsControl.ContextMenu.MenuItems.Add(newMenu);
+                menu.MenuItems.Add(newMenu);
             }
 
             // Item actions need at least one selected row: single-row actions for exactly one row,
             // merge for two or more. With nothing selected only the new conflict check is offered.
-            if (this.resultsControl.DataSource != null && this.resultsGridView.GetSelectedRows().Length > 0)
+            if (grid.DataSource != null && view.GetSelectedRows().Length > 0)
             {
-                if (this.resultsGridView.GetSelectedRows().Length == 1)
+                if (view.GetSelectedRows().Length == 1)
                 {
-                    this.resultsControl.ContextMenu.MenuItems.Add(new SaveAsEntityMenuCommand(this));
-                    this.resultsControl.ContextMenu.MenuItems.Add(new System.Windows.Forms.MenuItem("-"));
-                    this.resultsControl.ContextMenu.MenuItems.Add(new EntityDocumentsMenuCommand(this));
-                    this.resultsControl.ContextMenu.MenuItems.Add(new System.Windows.Forms.MenuItem("-"));
+                    menu.MenuItems.Add(new SaveAsEntityMenuCommand(this));
+                    menu.MenuItems.Add(new System.Windows.Forms.MenuItem("-"));
+                    menu.MenuItems.Add(new EntityDocumentsMenuCommand(this));
+                    menu.MenuItems.Add(new System.Windows.Forms.MenuItem("-"));
 
-                    this.resultsControl.ContextMenu.MenuItems.Add(new NewEntityConflictCheckMenuCommand(this));
-                    this.resultsControl.ContextMenu.MenuItems.Add(new EntityConflictChecksMenuCommand(this));
+                    menu.MenuItems.Add(new NewEntityConflictCheckMenuCommand(this));
+                    menu.MenuItems.Add(new EntityConflictChecksMenuCommand(this));
 
-                    this.resultsControl.ContextMenu.MenuItems.Add(new System.Windows.Forms.MenuItem("-"));
+                    menu.MenuItems.Add(new System.Windows.Forms.MenuItem("-"));
 
-                    this.resultsControl.ContextMenu.MenuItems.Add(new OpenEntityMenuCommand(this));
-                    this.resultsControl.ContextMenu.MenuItems.Add(new CopyEntityMenuCommand(this));
-                    this.resultsControl.ContextMenu.MenuItems.Add(new CopyAllEntityMenuCommand(this));
+                    menu.MenuItems.Add(new OpenEntityMenuCommand(this));
+                    menu.MenuItems.Add(new CopyEntityMenuCommand(this));
+                    menu.MenuItems.Add(new CopyAllEntityMenuCommand(this));
                 }
                 else
                 {
-                    this.resultsControl.ContextMenu.MenuItems.Add(new System.Windows.Forms.MenuItem("-"));
+                    menu.MenuItems.Add(new System.Windows.Forms.MenuItem("-"));
                 }
 
-                if (this.resultsGridView.GetSelectedRows().Length > 1)
+                if (view.GetSelectedRows().Length > 1)
                 {
-                    this.resultsControl.ContextMenu.MenuItems.Add(new MergeMenuCommand(this));
+                    menu.MenuItems.Add(new MergeMenuCommand(this));
                 }
 
-                if (this.resultsGridView.GetSelectedRows().Length == 1)
+                if (view.GetSelectedRows().Length == 1)
                 {
-                    this.resultsControl.ContextMenu.MenuItems.Add(new DeleteEntityMenuCommand(this));
-                    this.resultsControl.ContextMenu.MenuItems.Add(new System.Windows.Forms.MenuItem("-"));
-                    this.resultsControl.ContextMenu.MenuItems.Add(new PermissionsMenuCommand(this));
+                    menu.MenuItems.Add(new DeleteEntityMenuCommand(this));
+                    menu.MenuItems.Add(new System.Windows.Forms.MenuItem("-"));
+                    menu.MenuItems.Add(new PermissionsMenuCommand(this));
                 }
 
                 // Snap-in commands are looked up for the focused entity, not for the whole
@@ -772,28 +776,28 @@ namespace CMS.Ui.Forms.Entity
                 ArrayList commands = SnapInManager.Instance.GetSnapInMenuCommands(this.SelectedEntityInfo);
                 if (commands.Count > 0)
                 {
-                    this.resultsControl.ContextMenu.MenuItems.Add(new System.Windows.Forms.MenuItem("-"));
+                    menu.MenuItems.Add(new System.Windows.Forms.MenuItem("-"));
                     foreach (CMSMenuCommand command in commands)
                     {
-                        this.resultsControl.ContextMenu.MenuItems.Add(new MenuItemWrapper(command));
+                        menu.MenuItems.Add(new MenuItemWrapper(command));
                     }
                 }
             }
 
             else
             {
-                this.resultsControl.ContextMenu.MenuItems.Add(new NewEntityConflictCheckMenuCommand(this));
+                menu.MenuItems.Add(new NewEntityConflictCheckMenuCommand(this));
             }
 
             if (SearchActive)
             {
-                this.resultsControl.ContextMenu.MenuItems.Add(new System.Windows.Forms.MenuItem("-"));
-                this.resultsControl.ContextMenu.MenuItems.Add(new PrintMenuCommand(this));
+                menu.MenuItems.Add(new System.Windows.Forms.MenuItem("-"));
+                menu.MenuItems.Add(new PrintMenuCommand(this));
 
                 // Clear is offered only when the results hold at least one data row.
-                if (this.resultsGridView.DataRowCount != 0)
+                if (view.DataRowCount != 0)
                 {
-                    this.resultsControl.ContextMenu.MenuItems.Add(new ClearMenuCommand(this));
+                    menu.MenuItems.Add(new ClearMenuCommand(this));
                 }
             }
         }
@@ -1364,9 +1368,9 @@ namespace CMS.Ui.Forms.Entity
                 }
             }
 
-            // Hidden items are removed only when at least one recipient was collected. Otherwise
-            // they stay, with ID -1, and still appear in the report.
-            if (taskRecipients.Count > 0)
+            // Hidden items, marked with ID -1, are removed whenever a mask type is in force, even
+            // when no recipient was collected.
+            if (maskType != "Show All")
             {
                 // removing the masked cases so that they don't appear in Subresults if they were modified prior.
                 foreach (KeyValuePair<int, List<EntityInvolvement>> record in involvements)
@@ -1611,7 +1615,7 @@ namespace CMS.Ui.Forms.Entity
             GridGroupRowInfo group = e.Info as GridGroupRowInfo;
             if (group == null) return;
 
-            string value = (string)(sender as GridView).GetGroupRowValue(group.RowHandle);
+            string value = Convert.ToString((sender as GridView).GetGroupRowValue(group.RowHandle));
             if (string.Compare(group.Column.FieldName, "role", true) == 0)
             {
                 group.GroupText = this.CustomGroupByRoleText(value);
@@ -1938,8 +1942,7 @@ namespace CMS.Ui.Forms.Entity
 
         /// <summary>
         /// This returns 1 when date1 is earlier, so newer groups come first. Two dates in the
-        /// current week, or in the same month or year, still return nonzero, so this is not a
-        /// strict order.
+        /// same period (current week, month or year) compare as equal.
         /// </summary>
         private int CustomGroupByDate(DateTime date1, DateTime date2)
         {
@@ -1949,36 +1952,25 @@ namespace CMS.Ui.Forms.Entity
             {
                 if (now.Month == date1.Month && now.Month == date2.Month)
                 {
-                    if ((DateTimeUtil.StartOfWeek(now) == DateTimeUtil.StartOfWeek(date1)) &&
-                        (DateTimeUtil.StartOfWeek(now) == DateTimeUtil.StartOfWeek(date2)))
+                    bool week1 = DateTimeUtil.StartOfWeek(now) == DateTimeUtil.StartOfWeek(date1);
+                    bool week2 = DateTimeUtil.StartOfWeek(now) == DateTimeUtil.StartOfWeek(date2);
+                    if (week1 == week2)
                     {
-                        return 1;
-                    }
-                    else if (date1.Month < date2.Month)
-                    {
-                        return 1;
+                        return 0;
                     }
                     else
                     {
-                        return -1;
+                        return week1 ? -1 : 1;
                     }
-                }
-                else if (date1.Month < date2.Month)
-                {
-                    return 1;
                 }
                 else
                 {
-                    return -1;
+                    return date2.Month.CompareTo(date1.Month);
                 }
-            }
-            else if (date1.Year < date2.Year)
-            {
-                return 1;
             }
             else
             {
-                return -1;
+                return date2.Year.CompareTo(date1.Year);
             }
         }
 
