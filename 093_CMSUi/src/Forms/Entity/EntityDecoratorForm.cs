@@ -103,6 +103,7 @@ public class EntityDecoratorForm : CMSForm
         this.bottomPanel.TabIndex = 1;
 
         this.acceptButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+        this.acceptButton.Enabled = false;
         this.acceptButton.Location = new System.Drawing.Point(439, 6);
         this.acceptButton.Name = "acceptButton";
         this.acceptButton.Size = new System.Drawing.Size(75, 23);
