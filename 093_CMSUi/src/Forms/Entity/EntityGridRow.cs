@@ -127,8 +127,8 @@ public class EntityGridRow : IRelationListEx, IEntityGridRow
 
     public bool IsMasterRowEmpty(int index, int relationIndex)
     {
-        // Reported as empty for every index, whatever the detail list holds.
-        return true;
+        // Reported as empty only when the detail list holds no rows.
+        return GetDetailList(index, relationIndex).Count == 0;
     }
 
     public int RelationCount
