@@ -369,10 +369,10 @@ namespace CMS.Ui.Forms.Entity
                     }
                 }
 
-                // A duplicate client is only checked when an involvement was set. Here
-                // involvementInfo is non-null and involvementInvolvedClients holds the attribute
-                // name.
-                if (involved && (model.ModelName == "Client"))
+                // A duplicate client is only checked when an involvement was set from a selected
+                // entity. Here involvementInfo is non-null and involvementInvolvedClients holds the
+                // attribute name.
+                if (involved && null != involvementInfo && (model.ModelName == "Client"))
                 {
                     bool isClientAlreadyCreated = ClientMgmtSession.Session.IsEnitySelfClient((involvementInfo["ID"].Value).ToString(), involvementInvolvedClients);
 
