@@ -444,7 +444,8 @@ namespace CMS.Ui.Forms.Entity
                 
                 if (!EntityUtil.IsInDependencyChain(chain, entity))
                 {
-                    Stack<int> tree = new Stack<int>(entity.ID);
+                    Stack<int> tree = new Stack<int>();
+                    tree.Push(entity.ID);
                     Stack<IDataDrivenEntityInfoDescriptor> path = new Stack<IDataDrivenEntityInfoDescriptor>();
 
                     foreach (string item in chain.Split(new char[] { ':' }))
@@ -625,6 +626,11 @@ namespace CMS.Ui.Forms.Entity
                                     MessageBox.Show(string.Format("Failed to post create the {0}.", ExtendingModel.ModelName), string.Format("{0} - Create {1} Error", DomainManager.Instance.Domain, ExtendingModel.ModelName), MessageBoxButtons.OK, MessageBoxIcon.Error);
                                     return;
                                 }
+                            }
+                            else
+                            {
+                                MessageBox.Show(string.Format("Failed to create the {0}.", ExtendingModel.ModelName), string.Format("{0} - Create {1} Error", DomainManager.Instance.Domain, ExtendingModel.ModelName), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                return;
                             }
                             // Cache the selection before Close so SelectedEntity and
                             // SelectedMasterEntity still return it afterwards.
