@@ -45,11 +45,12 @@ namespace CMS.Ui.Forms.Entity
 				}
 
 				List<EntityInvolvement> filteredInvolvement = control.Involvement;
-				// The first involvement is kept in the list, and all the later ones are removed
-				// from the control after a confirmed merge.
+				// The first involvement of each model is kept in the list, and the later ones of
+				// that model are removed from the control after a confirmed merge.
 				for (int i=1; i<involvements.Count; i++)
 				{
-					filteredInvolvement.Remove(involvements[i]);
+					if (involvements.Take(i).Any(x => string.Equals(x.ModelName, involvements[i].ModelName, StringComparison.OrdinalIgnoreCase)))
+						filteredInvolvement.Remove(involvements[i]);
 				}
 				control.Involvement = filteredInvolvement;
 			}
