@@ -140,7 +140,14 @@ namespace CMS.Ui.Forms.Offline
                 // Closed cases are purged from disk rather than refreshed.
                 if (descriptor.Closed)
                 {
-                    Delete(descriptor.ID);
+                    string caseDir = string.Format("{0}\\Offline\\{1}", CMSConfigurationSettings.GetConfigString("cms.workarea.root", string.Empty), clientInfo.ID);
+                    if (System.IO.Directory.Exists(caseDir))
+                    {
+                        foreach (string caseFile in System.IO.Directory.GetFiles(caseDir, string.Format("{0}-*.bin", descriptor.ID)))
+                        {
+                            FileSystemLayer.DeleteIfExists(caseFile);
+                        }
+                    }
                     continue;
                 }
                 this.OfflineCase(DDCaseMgmtSession.Session.GetCaseByCaseID(descriptor.ID));
