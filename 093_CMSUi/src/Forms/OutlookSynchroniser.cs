@@ -266,7 +266,7 @@ namespace CMS.Ui.Forms
         /// </summary>
         private ReminderInfo ToEvolveTask(TaskItem task, ReminderInfo reminderInfo)
         {
-            reminderInfo.FollowUpDueDate = DateTimeUtil.AsLocalDt(task.ReminderTime);
+            reminderInfo.FollowUpDueDate = DateTimeUtil.AsLocalDt(task.ReminderTime.AddMinutes(reminderInfo.FollowUpReminder));
             if (!DateTimeUtil.IsGreaterThanMinValue(task.DueDate) || !DateTimeUtil.IsLessThanMaxValue(task.DueDate))
             {
                 reminderInfo.When = DateTimeUtil.AsLocalDt(DateTimeUtil.CurrentLocalTime);
@@ -1097,7 +1097,7 @@ namespace CMS.Ui.Forms
                     RecurrencePattern recurrencePattern = appItem.GetRecurrencePattern();
 
                     recurrencePattern.PatternStartDate = DateTimeUtil.ToLocalDt(diaryEntryInfo.RecurrencePattern.RecurrenceStart).Date;
-                    recurrencePattern.Duration = diaryEntryInfo.RecurrencePattern.Duration.Minutes;
+                    recurrencePattern.Duration = (int)diaryEntryInfo.RecurrencePattern.Duration.TotalMinutes;
                     recurrencePattern.StartTime = DateTimeUtil.RoundDown(DateTimeUtil.ToLocalDt(diaryEntryInfo.RecurrencePattern.RecurrenceStart), new TimeSpan(0, 1, 0));
                     RecurrenceRange range = (RecurrenceRange)diaryEntryInfo.RecurrencePattern.Range;
 
