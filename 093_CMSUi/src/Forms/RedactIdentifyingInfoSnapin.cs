@@ -319,9 +319,10 @@ namespace CMS.Ui.Forms
             }
             catch(Exception e)
             {
-                // Failures are only logged. The user gets no message, msg stays empty and true is
-                // still returned.
+                // Failures are logged, reported in msg and false is returned.
                 CMSLogger.Logger.Error(e);
+                msg = $"Redaction did not complete: {e.Message}";
+                return false;
             }
             finally
             {
