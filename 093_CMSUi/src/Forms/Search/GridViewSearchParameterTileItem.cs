@@ -267,6 +267,7 @@ namespace CMS.Ui.Forms.Search
             }
 
             attribute = attributeCombo.SelectedItem as IDataDrivenAttributeModel;
+            renderer = null;
 
             if (attribute == null)
             {
