@@ -114,12 +114,12 @@ namespace CMS.Ui.Forms.Search
             // we only want to instantiate it here in order to be on the main thread for conflict checking.
             allSearchTermControl = new SearchTermCriteriaControl(new ConflictCheckSearchTermType());
             allSearchTermControl.Dock = DockStyle.Fill;
-            allSearchTermControl.Search += new EventHandler(OnSearchClicked);
+            allSearchTermControl.Search += new EventHandler(SearchButton_Click);
             allGroup.Controls.Add(allSearchTermControl);
 
             anySearchTermControl = new SearchTermCriteriaControl(new ConflictCheckSearchTermType());
             anySearchTermControl.Dock = DockStyle.Fill;
-            anySearchTermControl.Search += new EventHandler(OnSearchClicked);
+            anySearchTermControl.Search += new EventHandler(SearchButton_Click);
             anyGroup.Controls.Add(anySearchTermControl);
 
             anySearchTermControl.Select();
@@ -203,6 +203,7 @@ namespace CMS.Ui.Forms.Search
                     components.Dispose();
                 }
             }
+            base.Dispose(disposing);
         }
 
         #region Component Designer generated code
