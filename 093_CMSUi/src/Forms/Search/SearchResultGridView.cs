@@ -51,8 +51,8 @@ namespace CMS.Ui.Forms.Search
             gridView.Name = "gridView";
 
             gridView.DoubleClick += new EventHandler(OnResultDoubleClick);
-            // Every selection change fires ResultClicked with the first selected row.
-            gridView.SelectionChanged += new SelectionChangedEventHandler(this.OnResultClick);
+            // Every focused row change fires ResultClicked with the first selected row.
+            gridView.FocusedRowChanged += delegate(object s, FocusedRowChangedEventArgs fe) { this.OnResultClick(s, null); };
             gridView.KeyDown += new KeyEventHandler(OnResultKeyDown);
             gridView.CustomUnboundColumnData += new CustomColumnDataEventHandler(OnCustomUnboundColumnData);
             // Focused-cell highlighting is turned off so the whole row reads as one selection.
