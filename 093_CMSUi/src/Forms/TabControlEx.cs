@@ -317,6 +317,12 @@ namespace CMS.Ui.Forms
             {
                 return;
             }
+            if (this.dragpage == null || e.Data == null || e.Data.GetData(this.GetType()) != (object)this ||
+                tab.TabPages.IndexOf(this.dragpage) < 0)
+            {
+                e.Effect = DragDropEffects.None;
+                return;
+            }
             XtraTabHitInfo info = tab.CalcHitInfo(tab.PointToClient(new Point(e.X, e.Y)));
             if (info.Page != null)
             {
