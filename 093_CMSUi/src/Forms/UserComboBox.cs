@@ -414,6 +414,7 @@ namespace CMS.Ui.Forms
             ufForm.MultiSelect = MultiSelect;
             ufForm.InitializeData();
             ufForm.Users = autoCompleteTextBox.SelectedUsers;
+            var previousGroups = autoCompleteTextBox.SelectedGroups;
 
             //Get the list of Groups
             if (allowSelectGroup)
@@ -431,6 +432,8 @@ namespace CMS.Ui.Forms
 
             if (ufForm.ShowDialog() == DialogResult.Cancel)
             {
+                if (allowSelectGroup)
+                    autoCompleteTextBox.SelectedGroups = previousGroups;
             }
             else
             {
