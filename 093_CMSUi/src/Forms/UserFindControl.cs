@@ -630,10 +630,10 @@ namespace CMS.Ui.Forms
 			// if no one listens for selected users, return
 			if (UsersSelected == null)
 				return;
-			else if (_checkedItems.Union(_othercheckedItems).Any())
+			else if (newCheckedItems.Union(_othercheckedItems).Any())
 			{
 				
-				foreach (ListViewItem item in _checkedItems.Union(_othercheckedItems))
+				foreach (ListViewItem item in newCheckedItems.Union(_othercheckedItems))
 				{
 					
 					if (item.Tag is IUserInfo && !users.Contains(item.Tag as IUserInfo))
@@ -648,7 +648,7 @@ namespace CMS.Ui.Forms
 				}
 				UsersSelected.Invoke(this, new UserEventArgs(users));
 				// Add user groups
-				if (userGroups.Count > 0)
+				if (userGroups.Count > 0 && UserGroupsSelected != null)
 				{
 					UserGroupsSelected.Invoke(this, new UserGroupEventArgs(userGroups));
 				}
@@ -657,7 +657,8 @@ namespace CMS.Ui.Forms
 			{
 				// Raised only when nothing is carried over and nothing is checked, so listeners
 				// see an empty selection.
-				UsersMultipleSelected.Invoke(this, new UserEventArgs(new List< IUserInfo>()));
+				if (UsersMultipleSelected != null)
+					UsersMultipleSelected.Invoke(this, new UserEventArgs(new List< IUserInfo>()));
 			}
 		}
 
@@ -831,7 +832,7 @@ namespace CMS.Ui.Forms
 				UsersMultipleSelected.Invoke(this, new UserEventArgs(users));
 
 				// Add user groups
-				if (userGroups.Count > 0)
+				if (userGroups.Count > 0 && UserGroupsSelected != null)
 				{
 					UserGroupsSelected.Invoke(this, new UserGroupEventArgs(userGroups));
 				}
@@ -912,7 +913,7 @@ namespace CMS.Ui.Forms
 				UsersMultipleSelected.Invoke(this, new UserEventArgs(users));
 
 				// Add user groups
-				if (userGroups.Count > 0)
+				if (userGroups.Count > 0 && UserGroupsSelected != null)
 				{
 					UserGroupsSelected.Invoke(this, new UserGroupEventArgs(userGroups));
 				}
