@@ -26,6 +26,7 @@ namespace CMS.Ui.Forms
 
 		private bool displayGroups = false;
 		private bool showInactiveOption = false;
+		private bool readOnly = false;
 
 		private List<IUserInfo> users = new List<IUserInfo>();
 		private List<IUserGroupInfo> groups = new List<IUserGroupInfo>();
@@ -134,17 +135,17 @@ namespace CMS.Ui.Forms
 
 		#region ReadOnly
 		/// <summary>
-		/// True while the find control is visible, so the getter reports the opposite of the value
-		/// that was set.
+		/// True while the find control is hidden; the getter reports the value that was set.
 		/// </summary>
 		public bool ReadOnly
 		{
 			get
 			{
-				return userFindControl.Visible;
+				return readOnly;
 			}
 			set
 			{
+				readOnly = value;
 				userFindControl.Visible = splitter1.Visible = !value;
 			}
 		}
