@@ -295,7 +295,7 @@ namespace CMS.Ui.Forms
         {
             if (webBrowser.Url == null)
             {
-                CMSLogger.Logger.Warn("Unable to refresh as URL is null. Url should be " + webBrowser.Document.Url.ToString());
+                CMSLogger.Logger.Warn("Unable to refresh as URL is null. Url should be " + (webBrowser.Document == null ? "" : Convert.ToString(webBrowser.Document.Url)));
                 return;
             }
             if (webBrowser.Url.Equals("about:blank")) return;
