@@ -87,9 +87,9 @@ namespace CMS.Ui.Forms.Wizards
         public void SetSizeBounds()
         {
             Size size;
-            if (_resizable)
+            if (!_resizable)
             {
-                // With Resizable true, the size is pinned to the current size.
+                // With Resizable false, the size is pinned to the current size.
                 this.MinimumSize = size = this.Size;
                 this.MaximumSize = size;
             }
