@@ -152,6 +152,7 @@ namespace CMS.Ui.Id.Generation
                     if (!string.IsNullOrEmpty(val))
                     {
                         idNameEntry.Value = val;
+                        idNameEntry.SubItems[1].Text = val;
                     }
                 }
 
