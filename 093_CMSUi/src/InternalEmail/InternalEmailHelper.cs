@@ -342,7 +342,7 @@ namespace CMS.Ui.InternalEmail
                     messageBuilder.Append("-----Original Message-----");
                     messageBuilder.AppendLine();
 					messageBuilder.Append("[");
-                    messageBuilder.Append(user.FriendlyName);
+                    if (user != null) messageBuilder.Append(user.FriendlyName);
 					messageBuilder.Append(" - "); 
                     messageBuilder.Append(mail.Day);
 					messageBuilder.Append("]");
@@ -409,7 +409,7 @@ namespace CMS.Ui.InternalEmail
                         memoBuilder.Append("-----Original Message-----");
                         memoBuilder.AppendLine();
                         memoBuilder.Append("[");
-                        memoBuilder.Append(user.FriendlyName);
+                        if (user != null) memoBuilder.Append(user.FriendlyName);
                         memoBuilder.Append(" - ");
                         // The mail's Day is shown converted to local time here, unlike the
                         // unconverted Day in GetInternalMailsToForward.
