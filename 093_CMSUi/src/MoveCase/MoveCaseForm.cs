@@ -58,6 +58,7 @@ namespace CMS.Ui.MoveCase
         {
             InitializeComponent();
             CustomInitializeComponent();
+            this.CaseDescriptor = caseDes;
         }
 
         private SearchNavigatorPanel searchNavPanel;
