@@ -91,9 +91,11 @@ namespace CMS.Ui.Navigator.Client
 								{
 									groupedAttributes.Add(filter, new Dictionary<IDataDrivenModel, IDataDrivenAttributeModel>());
 								}
-								// A model with two attributes naming the same filter would throw
-								// here on the duplicate key, and nothing catches it.
-								groupedAttributes[filter].Add(model, attrModel);
+								// A model with two attributes naming the same filter keeps only the first.
+								if (!groupedAttributes[filter].ContainsKey(model))
+								{
+									groupedAttributes[filter].Add(model, attrModel);
+								}
 							}
 						}
 					}
