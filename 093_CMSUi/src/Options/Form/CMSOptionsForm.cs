@@ -148,12 +148,13 @@ namespace CMS.Ui.Options.Form
 		{
 			this._promptedForClose = false;
 			// Setting DialogResult to None keeps the modal form open when the user declines to
-			// lose changes. The flag is then set so OnClosing does not ask a second time.
+			// lose changes. Otherwise the flag is set so OnClosing does not ask a second time.
 			if (_dirty && !_promptedForClose)
 			{
 				if (MessageBox.Show (CANCEL_MSG, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != System.Windows.Forms.DialogResult.Yes)
 				{
 					this.DialogResult = System.Windows.Forms.DialogResult.None;
+					return;
 				}
 			}
 			this._promptedForClose = true;
