@@ -951,9 +951,9 @@ namespace CMS.Ui.OutlookApi
 					// one, so this is only done when the diary entry has a pattern.
 					RecurrencePattern recurrancePattern = appItem.GetRecurrencePattern();
 					recurrancePattern.PatternStartDate = diaryEntryInfo.RecurrencePattern.RecurrenceStart.ToLocalDt().Date;
-					// Duration.Minutes is the minutes part of the TimeSpan, not its total; a
-					// 90-minute duration gives 30.
-					recurrancePattern.Duration = diaryEntryInfo.RecurrencePattern.Duration.Minutes;
+					// Duration.TotalMinutes is the whole length of the TimeSpan in minutes; a
+					// 90-minute duration gives 90.
+					recurrancePattern.Duration = (int)diaryEntryInfo.RecurrencePattern.Duration.TotalMinutes;
 					recurrancePattern.StartTime = diaryEntryInfo.RecurrencePattern.RecurrenceStart.ToLocalDt();
 
 					var endType = (DevExpress.XtraScheduler.RecurrenceRange) diaryEntryInfo.RecurrencePattern.Range;
