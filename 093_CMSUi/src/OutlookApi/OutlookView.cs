@@ -442,11 +442,14 @@ namespace CMS.Ui.OutlookAPI
 			Microsoft.Office.Interop.Outlook.NameSpace namespaceObject = applicationObject.GetNamespace("MAPI");
 			// Logs on to the MAPI profile before the default folder is opened.
 			namespaceObject.Logon(null, null, true, true);
-			Microsoft.Office.Interop.Outlook.OlDefaultFolders folderType = (Microsoft.Office.Interop.Outlook.OlDefaultFolders)this.mailFoldersListView.SelectedItems[0].Tag;
+			Microsoft.Office.Interop.Outlook.OlDefaultFolders folderType = Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderInbox;
+			this.Invoke(new MethodInvoker(delegate { folderType = (Microsoft.Office.Interop.Outlook.OlDefaultFolders)this.mailFoldersListView.SelectedItems[0].Tag; }));
 			Microsoft.Office.Interop.Outlook.MAPIFolder folderObject = namespaceObject.GetDefaultFolder(folderType);
 			
 			try 
 			{
+				this.Invoke(new MethodInvoker(delegate
+				{
 				this.itemsListView.BeginUpdate();
 
 				// Release COM objects
@@ -466,6 +469,7 @@ namespace CMS.Ui.OutlookAPI
 				// The previous folder's COM references are released above before the list is
 				// cleared, so none are lost.
 				this.itemsListView.Items.Clear();
+				}));
 				int i = 0;
 				// The counter starts the progress at 0 and steps once per folder item, including
 				// items that are not mail.
@@ -500,14 +504,14 @@ namespace CMS.Ui.OutlookAPI
 						listViewItem.SubItems.Add(mailItem.Subject);
 						listViewItem.SubItems.Add(mailItem.ReceivedTime.ToString(DateTimeUtil.DATE_FORMAT));
 						listViewItem.Tag = mItem;
-						this.itemsListView.Items.Add(listViewItem);	
+						this.Invoke(new MethodInvoker(delegate { this.itemsListView.Items.Add(listViewItem); }));
 					}
 				}
 
 			}
 			finally 
 			{
-				this.itemsListView.EndUpdate();
+				this.Invoke(new MethodInvoker(delegate { this.itemsListView.EndUpdate(); }));
 				callback.End();
 				Cursor.Current = Cursors.Default;
 			}
