@@ -241,7 +241,7 @@ namespace CMS.Ui.OutlookAPI
 					mapi.AddRecip(record, record, false);
 				}
 
-				records = textCC.Text.Replace(" ", "").Split(';');
+				records = textCC.Text.Replace(" ", "").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
 
 				foreach (string record in records) {
 					mapi.AddRecip(record, record, true);
@@ -327,6 +327,9 @@ namespace CMS.Ui.OutlookAPI
 			// returned.
 			if (e.KeyData == Keys.Delete) {
 				AttachmentItem item = comboAttachm.SelectedItem as AttachmentItem;
+				if (item == null) {
+					return;
+				}
 				if (MessageBox.Show("Are you sure you want to remove the attachment '" + item.DisplayName + "'?", 
 					"CMS - Email - Remove Attachment", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) {
 					return;
