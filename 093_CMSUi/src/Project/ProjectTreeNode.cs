@@ -48,8 +48,9 @@ namespace CMS.Ui.Project
 					}
 				}
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+				CMSLogger.Logger.Error(ex);
             }
 			finally
 			{
