@@ -65,9 +65,10 @@ namespace CMS.Ui.Project
 		{
 			// Cases are matched by ID only; the loop stops at the first match, so any duplicate
 			// IDs after it are left alone.
-			foreach(CaseInstanceTreeNode node in this.projectTreeView.ProjectsTreeNode.Nodes)
+			foreach(TreeNode treeNode in this.projectTreeView.ProjectsTreeNode.Nodes)
 			{
-				if(node.InfoDescriptor.ID == caseDes.ID)
+				CaseInstanceTreeNode node = treeNode as CaseInstanceTreeNode;
+				if(node != null && node.InfoDescriptor.ID == caseDes.ID)
 				{
 					// Leaving the loop right after removal keeps the node collection from changing
 					// while it is still being enumerated.
@@ -79,9 +80,10 @@ namespace CMS.Ui.Project
 
 		private void ThreadSafeUpdateCase(ICaseInfoDescriptor caseDes)
 		{
-			foreach(CaseInstanceTreeNode node in this.projectTreeView.ProjectsTreeNode.Nodes)
+			foreach(TreeNode treeNode in this.projectTreeView.ProjectsTreeNode.Nodes)
 			{
-				if(node.InfoDescriptor.ID == caseDes.ID)
+				CaseInstanceTreeNode node = treeNode as CaseInstanceTreeNode;
+				if(node != null && node.InfoDescriptor.ID == caseDes.ID)
 				{
 					// Replaces the stored descriptor in place, keeping the node's position and
 					// expanded state.
