@@ -116,15 +116,8 @@ namespace CMS.Ui.Proxie
                 }
 
                 // replace the cached permissions
-                if (caseIdToUsersList.ContainsKey(iEntry.ID))
-                {
-                    // Remove then add is not atomic: a concurrent HasPermission can miss the key
-                    // between the two calls and treat the case as unrestricted.
-                    CasePermissions ot = null;
-                    caseIdToUsersList.TryRemove(iEntry.ID, out ot);
-                }
-
-                caseIdToUsersList.TryAdd(iEntry.ID, newSecurityPermissions);
+                // Replaced in one atomic step so a concurrent HasPermission never misses the key.
+                caseIdToUsersList[iEntry.ID] = newSecurityPermissions;
                 CMSLogger.Logger.Debug("Security- Received security event for case-" + iEntry.ID.ToString());
             }
         }
