@@ -256,9 +256,9 @@ namespace CMS.Ui.Reminder.Wizards
                 var list = new ArrayList();
                 // One reminder is built per attachment for each recipient. For example, one
                 // attachment, two picked users and a group of three users give five reminders.
-                foreach (var attachment in attachments)
+                foreach (var attachment in attachments ?? new List<IDDInfoDescriptor> { null })
                 {
-                    var userList = users;
+                    var userList = new List<IUserInfo>(users);
 
                     foreach (var groupInfo in groups)
                     {
@@ -825,6 +825,7 @@ namespace CMS.Ui.Reminder.Wizards
             {
                 this.DialogResult = DialogResult.Cancel;
                 this.Close();
+                return;
             }
             // Groups count as recipients only when groups are displayed, which
             // CustomInitializeComponent allows for New dialogs only.
