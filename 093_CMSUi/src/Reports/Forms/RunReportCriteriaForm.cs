@@ -640,6 +640,7 @@ namespace CMS.Ui.Reports.Forms
                 }
 
                 List<DDQueryParameter> multiparams = new List<DDQueryParameter>();
+                AttributeOperator textOperator = criteria.Operator;
                 // The extra rows are the panels under the labelPanel whose Tag is some other
                 // renderer. Each one becomes an OR parameter on the same attribute.
                 if (this.criteriaPanel.ContainsKey(renderer))
@@ -657,14 +658,14 @@ namespace CMS.Ui.Reports.Forms
                     if (multiparams.Count != 0)
                     {
                         parameter.BoolOp = " OR ";
-                        // This changes the criteria object for the rest of this call, so the
+                        // This changes the summary operator for the rest of this criterion, so the
                         // summary for the main value below also reads "or".
-                        criteria.Operator = AttributeOperator.Or;
+                        textOperator = AttributeOperator.Or;
                         parameters.Add(parameter);
                         foreach (DDQueryParameter multiparam in multiparams)
                         {
                             parameters.Add(multiparam);
-                            this.AddParameterText(String.IsNullOrWhiteSpace(criteria.Title) ? EntityUtil.GetNameOrTitle(attr) : criteria.Title, criteria.Comparison, multiparam.ValueString, criteria.Operator);
+                            this.AddParameterText(String.IsNullOrWhiteSpace(criteria.Title) ? EntityUtil.GetNameOrTitle(attr) : criteria.Title, criteria.Comparison, multiparam.ValueString, textOperator);
                         }
                     }
                     else
@@ -677,7 +678,7 @@ namespace CMS.Ui.Reports.Forms
                     parameters.Add(parameter);
                 }
 
-                this.AddParameterText(String.IsNullOrWhiteSpace(criteria.Title) ? EntityUtil.GetNameOrTitle(attr) : criteria.Title, criteria.Comparison, parameter.ValueString, criteria.Operator);
+                this.AddParameterText(String.IsNullOrWhiteSpace(criteria.Title) ? EntityUtil.GetNameOrTitle(attr) : criteria.Title, criteria.Comparison, parameter.ValueString, textOperator);
             }
 
             // This step covers titled criteria that share a moniker with one that already has a
@@ -717,9 +718,10 @@ namespace CMS.Ui.Reports.Forms
                 foreach (IDataDrivenInfo ddInfo in ddInfos)
                 {
                     attr = ReportsUtil.Instance.GetAttribute(mergeAttrName, ddInfo, Authentication.Instance.LoggedOnUser);
-                    // Only the first template is tried here, whether or not it resolves the
-                    // attribute.
-                    break;
+                    if (attr != null)
+                    {
+                        break;
+                    }
                 }
 
                 if (attr == null)
