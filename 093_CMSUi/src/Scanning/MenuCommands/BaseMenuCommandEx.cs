@@ -800,7 +800,7 @@ namespace CMS.Ui.Scanning.MenuCommands
                     FileSystemLayer.TryDeleteIfExists(scanFile);
 
                     // Delete the scan extracts(work area)
-                    if (File.Exists(ScanUtil.Instance.LocalScanExtractDirectoryName(scanInfo)))
+                    if (Directory.Exists(ScanUtil.Instance.LocalScanExtractDirectoryName(scanInfo)))
                     {
                         string[] scanExtracts = Directory.GetFiles(ScanUtil.Instance.LocalScanExtractDirectoryName(scanInfo),
                             "*", SearchOption.AllDirectories);
@@ -816,7 +816,7 @@ namespace CMS.Ui.Scanning.MenuCommands
                     }
 
                     // Delete the scan merges(work area)
-                    if (File.Exists(ScanUtil.Instance.LocalScanMergeDirectoryName(scanInfo)))
+                    if (Directory.Exists(ScanUtil.Instance.LocalScanMergeDirectoryName(scanInfo)))
                     {
                         string[] scanExtracts = Directory.GetFiles(ScanUtil.Instance.LocalScanMergeDirectoryName(scanInfo),
                             "*", SearchOption.AllDirectories);
