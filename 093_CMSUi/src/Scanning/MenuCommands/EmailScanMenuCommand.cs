@@ -67,6 +67,7 @@ namespace CMS.Ui.Scanning.MenuCommands
 					object[] threadState = new object[]{progressDialog, filename, sceneDocument};
 					ThreadPool.QueueUserWorkItem(DownloadScan, threadState);
 					progressDialog.ShowDialog();
+					if (!FileSystemLayer.FileExists(filename)) { continue; }
 				}
 
                 // Add the user's email to the list of recepients
@@ -119,11 +120,12 @@ namespace CMS.Ui.Scanning.MenuCommands
 			catch(Exception ex)
 			{
 				CMSLogger.Logger.Error(ex);
+				FileSystemLayer.TryDeleteIfExists(localFileName);
 			}
 			finally
 			{
 				// End always runs, even after a failed download, so the modal dialog closes; the
-				// attach step then uses whatever file exists.
+				// caller then skips the scan if no file exists.
 				pc.End();
 			}
 		}
