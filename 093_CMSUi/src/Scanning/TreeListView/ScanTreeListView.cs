@@ -123,6 +123,7 @@ namespace CMS.Ui.Scanning.TreeListView
         /// <param name="e"></param>
         protected override void OnHandleCreated(EventArgs e)
         {
+            base.OnHandleCreated(e);
             // The Aspose drop target is bound to the native handle, so it is registered here
             // rather than in the constructor; a recreated handle registers a new manager.
             asposeFileDropMgr = new FileDropTargetManager(this);
@@ -675,7 +676,7 @@ namespace CMS.Ui.Scanning.TreeListView
 
         /// <summary>
         /// A scan that stays with the same user keeps its node, which is refreshed from the
-        /// existing tag. A scan given to another user is removed and added again under the new
+        /// updated scan. A scan given to another user is removed and added again under the new
         /// user's node.
         /// </summary>
         public void UpdateScanRange(ArrayList scans)
@@ -696,7 +697,7 @@ namespace CMS.Ui.Scanning.TreeListView
 
                     if (((userNode.Tag as IUserInfo).ID == scanInfo.User.ID)) // Same User
                     {
-                        SetNodeColumnValues(scanNode, oldScanInfo);
+                        SetNodeColumnValues(scanNode, scanInfo);
                     }
                     else // different user, remove scan from the old User's node and re-add to the new user's
                     {
