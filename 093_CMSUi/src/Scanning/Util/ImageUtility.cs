@@ -162,19 +162,27 @@ namespace CMS.Ui.Scanning.Util
                 uint dib = FreeImage.Load(fif, filename, FREE_IMAGE_LOAD_FLAGS.DEFAULT);
                 FreeImage.Invert(dib);
                 // The inverted image goes to a side file that then replaces the original. Clearing
-                // attributes lets a read-only original be deleted. A failure before the delete
-                // leaves the uninverted file in place.
+                // attributes lets a read-only original be replaced. A failure leaves the
+                // uninverted file in place.
                 string tmpFile = filename + "tmp";
                 FreeImage.Save(fif, dib, tmpFile, 0);
                 FreeImage.Unload(dib);
 
                 File.SetAttributes(filename, FileAttributes.Normal);
-                File.Delete(filename);
-                File.Move(tmpFile, filename);
+                File.Replace(tmpFile, filename, null);
             }
             catch (Exception ex)
             {
                 CMSLogger.Logger.Error(ex.ToString());
+                try
+                {
+                    if (File.Exists(filename + "tmp"))
+                        File.Delete(filename + "tmp");
+                }
+                catch (Exception cleanupEx)
+                {
+                    CMSLogger.Logger.Error(cleanupEx.ToString());
+                }
             }
 
         }
