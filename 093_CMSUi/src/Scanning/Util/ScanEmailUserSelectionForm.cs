@@ -22,6 +22,8 @@ namespace CMS.Ui.Scanning.Util
 
         private Button btnNone;
 
+        private bool noneChosen;
+
         private System.ComponentModel.Container components = null;
 
         public ScanEmailUserSelectionForm()
@@ -32,7 +34,7 @@ namespace CMS.Ui.Scanning.Util
 
         public IUserInfo User
         {
-            get { return userComboBox.SelectedUser; }
+            get { return noneChosen ? null : userComboBox.SelectedUser; }
         }
 
         protected override void Dispose(bool disposing)
@@ -126,6 +128,7 @@ namespace CMS.Ui.Scanning.Util
         /// </summary>
         private void OnNoneClick(object sender, EventArgs e)
         {
+            noneChosen = true;
             this.DialogResult = DialogResult.OK;
             this.Close();
         }
@@ -164,6 +167,7 @@ namespace CMS.Ui.Scanning.Util
 
         private void okButton_Click(object sender, EventArgs e)
         {
+            noneChosen = false;
             this.DialogResult = DialogResult.OK;
             this.Close();
         }
