@@ -256,19 +256,19 @@ namespace CMS.Ui.Scanning.Wizard
                 currentPageIndex += 2;
             }
 
-            // Only an exact match ends the batch. With an odd count, stepping by two jumps past
-            // Count and the indexer below throws.
-            if (splitPages.Count == currentPageIndex)
+            // Reaching or passing Count ends the batch, so an odd count also ends here.
+            if (currentPageIndex >= splitPages.Count)
             {
                 if (previewPicture.Image != null)
                 {
                     previewPicture.Image.Dispose();
+                    previewPicture.Image = null;
                 }
 
-                // With more than two entries the final range also skips the entry after the last
-                // white page, matching the white page handler.
-                int startPage = splitPages.Count > 2 ? startPageIndex+1 : startPageIndex;       //ENSURES THAT FROM SECOND PAGE, THE NEXT STARTPAGE COUNTS FROM THE WHITE PAGE TOO.
-                SaveDocument(startPage, currentPageIndex);
+                // With more than two entries and a white page already marked, the final range also
+                // skips the entry after the last white page, matching the white page handler.
+                int startPage = (splitPages.Count > 2 && startPageIndex != 0) ? startPageIndex+1 : startPageIndex;       //ENSURES THAT FROM SECOND PAGE, THE NEXT STARTPAGE COUNTS FROM THE WHITE PAGE TOO.
+                SaveDocument(startPage, splitPages.Count);
 
                 DialogResult = DialogResult.OK;
                 Close();
