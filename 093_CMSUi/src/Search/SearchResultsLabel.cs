@@ -428,8 +428,8 @@ namespace CMS.Ui.Search
         #region PerformResultOpen
         /// <summary>
         /// The action and the open type are looked up by descriptor type. Folders and libraries
-        /// always open at their location. Any other type falls back to the model of this control's
-        /// own result rather than to the oid passed in.
+        /// always open at their location. Any other type falls back to the model of the oid
+        /// passed in.
         /// </summary>
         void PerformResultOpen( IDDInfoDescriptor oid )
         {
@@ -464,7 +464,7 @@ namespace CMS.Ui.Search
                 } 
                 else
                 {
-                    IDataDrivenModel mdl = DDMdlCache.Instance.GetModel( _result.InfoDes.ModelId );
+                    IDataDrivenModel mdl = DDMdlCache.Instance.GetModel( oid.ModelId );
                     if( mdl != null )
                     {
                         openAction = SearchResultOpenActionsManager.Instance.Action( mdl.ModelName );
