@@ -193,7 +193,7 @@ namespace CMS.Ui
 
             NextSearchResultPage returnPage = new NextSearchResultPage()
             {
-                IsLastPage = this.results.TotalPages == currentPage,
+                IsLastPage = this.results.TotalPages - 1 == currentPage,
                 Results = results
             };
 
@@ -361,6 +361,7 @@ namespace CMS.Ui
             }
             finally
             {
+                view.HideLoadingPanel();
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
             }
 
@@ -518,15 +519,18 @@ namespace CMS.Ui
 
             // Wait for all parallel searches to finish
             await System.Threading.Tasks.Task.WhenAll(tasks.Select(t => t.Value).ToArray());
-            // A category search that failed returns null, so Result.TotalResults here and
-            // Result.Id below throw, and nothing is combined.
-            CMSLogger.Logger.Info($"Categorised {tasks.Sum(x => x.Value.Result.TotalResults)} search results returned");
+            // A category search that failed returns null, so it is left out of the count here
+            // and of the combined results below.
+            CMSLogger.Logger.Info($"Categorised {tasks.Where(x => x.Value.Result != null).Sum(x => x.Value.Result.TotalResults)} search results returned");
 
             // We have multiple sets of results; combine them into a single result
             List<Guid> resultGuids = new List<Guid>();
             foreach(var task in tasks)
             {
-                resultGuids.Add(task.Value.Result.Id);
+                if (task.Value.Result != null)
+                {
+                    resultGuids.Add(task.Value.Result.Id);
+                }
             }
 
             CMSLogger.Logger.Info($"Combining paged results for {resultGuids.Count}");
