@@ -193,13 +193,13 @@ namespace CMS.Ui.SummaryPage
                 // Falls back to DefaultAppointments (15) when the preference is absent.
                 _maxDisplayAppointments = PreferenceController.GetIntegerValue(_preferences, OESummaryPageAppointmentsOptions.P_MAX_APPOINTMENTS, DefaultAppointments);
 
-                // Every retrieved appointment is added here, even beyond _maxDisplayAppointments.
-                // The cap is applied only by the add and update paths and by UpdateComponent.
+                // Retrieved appointments are added here up to _maxDisplayAppointments.
+                // The add path and UpdateComponent keep the cap afterwards.
                 List<IDiaryAppointment> aptList = RetrieveAppointments();
 
                 // Re-initialize
                 _aptDict = new List<IDiaryAppointment>();
-                for (int i = 0; i < aptList.Count; i++)
+                for (int i = 0; i < aptList.Count && i < _maxDisplayAppointments; i++)
                 {
                     IDiaryAppointment apptInfo = aptList[i];
                     _aptDict.Add(apptInfo);
@@ -445,9 +445,9 @@ namespace CMS.Ui.SummaryPage
                      return;
                 }
 
-                // When the list is exactly at the cap, this test fails and the held appointment is
-                // removed rather than replaced.
-                if (appointmentInfo != null && _aptDict.Count != _maxDisplayAppointments &&
+                // The held appointment is replaced while it still falls within the next 5 days,
+                // and removed otherwise.
+                if (appointmentInfo != null &&
                    (DateTime.Compare(DateTimeUtil.StartOfDay(DateTimeUtil.CurrentUtcTime), appointmentInfo.StartDate) < 0 &&
                     DateTime.Compare(DateTimeUtil.CurrentUtcTime.AddDays(5), appointmentInfo.StartDate) > 0))
                 {
@@ -505,7 +505,21 @@ namespace CMS.Ui.SummaryPage
                 // Suspend layout
                 SuspendLayout();
                 // Clear the list
+                List<Control> oldControls = new List<Control>();
+                foreach (Control oldControl in Controls)
+                {
+                    oldControls.Add(oldControl);
+                }
                 Controls.Clear();
+                foreach (Control oldControl in oldControls)
+                {
+                    Font oldFont = oldControl.Tag is DayOfWeekTagObj ? oldControl.Font : null;
+                    oldControl.Dispose();
+                    if (oldFont != null)
+                    {
+                        oldFont.Dispose();
+                    }
+                }
 
                 // This is the offset Y that will be incremented each time a control has been added
                 int offsetY = 0;              
