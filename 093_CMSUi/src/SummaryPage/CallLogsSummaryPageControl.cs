@@ -125,6 +125,7 @@ namespace CMS.Ui.SummaryPage
         CallLogSummaryPageController.Instance.CallLogControl = this;
 
         // Positioning and the entry list start afresh for each load.
+        ClearAllCallLogs();
         _nextY = 0;
         _callLogs = new List<LinkCheckBox>();
 
