@@ -449,10 +449,9 @@ namespace CMS.Ui.Case.Digest
 
             if (e.Button == MouseButtons.Left && gridHit.InColumn && !gridView.IsDraggingState)
             {
-                // Clicking the Date header reloads only while the current page is before the last
-                // one. It then flips the sort direction, sorts the full set again and starts from
-                // page 1.
-                if (gridHit.Column.FieldName == "Date" && this.pagingControl.CurrentPage < pagingControl.TotalPages - 1)
+                // Clicking the Date header reloads the activities. It flips the sort direction,
+                // sorts the full set again and starts from page 1.
+                if (gridHit.Column.FieldName == "Date")
                 {
                     DevExpress.Data.ColumnSortOrder nextSortOrder = (gridHit.Column.SortOrder == DevExpress.Data.ColumnSortOrder.Descending) ? DevExpress.Data.ColumnSortOrder.Ascending : DevExpress.Data.ColumnSortOrder.Descending;
                     gridView.ClearSorting();
@@ -503,6 +502,7 @@ namespace CMS.Ui.Case.Digest
             // loaded while loaded is still null, that is, before LoadActivities has run.
             if (loaded != null && !loaded.Contains(page))
             {
+                loaded.Add(page);
                 List<ActivityInfo> pageActivities = new List<ActivityInfo>();
                 foreach (ActivityInfo info in ActivityManager.Instance.GetObjects(GetPageActivityItems(page)))
                 {
