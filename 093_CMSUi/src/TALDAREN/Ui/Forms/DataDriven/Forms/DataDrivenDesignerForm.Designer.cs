@@ -493,8 +493,17 @@ namespace CMS.Ui.Forms.DataDriven.Forms
             this.copyAttributesTreeList.Appearance.FocusedCell.Options.UseBackColor = true;
             this.copyAttributesTreeList.Appearance.OddRow.BackColor = System.Drawing.Color.WhiteSmoke;
             this.copyAttributesTreeList.Appearance.OddRow.Options.UseBackColor = true;
+            DevExpress.XtraTreeList.Columns.TreeListColumn copyFieldsNameColumn = new DevExpress.XtraTreeList.Columns.TreeListColumn();
             this.copyAttributesTreeList.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
-            this.fieldsNameColumn});
+            copyFieldsNameColumn});
+            copyFieldsNameColumn.Caption = "treeListColumn1";
+            copyFieldsNameColumn.FieldName = "treeListColumn1";
+            copyFieldsNameColumn.Name = "copyFieldsNameColumn";
+            copyFieldsNameColumn.OptionsColumn.AllowEdit = false;
+            copyFieldsNameColumn.OptionsColumn.ReadOnly = true;
+            copyFieldsNameColumn.ShowButtonMode = DevExpress.XtraTreeList.ShowButtonModeEnum.ShowAlways;
+            copyFieldsNameColumn.Visible = true;
+            copyFieldsNameColumn.VisibleIndex = 0;
             this.copyAttributesTreeList.Cursor = System.Windows.Forms.Cursors.Default;
             this.copyAttributesTreeList.Dock = System.Windows.Forms.DockStyle.Fill;
             this.copyAttributesTreeList.Location = new System.Drawing.Point(0, 0);
