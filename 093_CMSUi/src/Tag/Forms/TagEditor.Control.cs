@@ -233,9 +233,8 @@ namespace CMS.Ui.Tag.Forms
         }
 
         /// <summary>
-        /// Compares names without regard to case, so "Color" updates "color". The status of the
-        /// matched item is left unchanged, so an Existing tag updated this way does not become
-        /// dirty.
+        /// Compares names without regard to case, so "Color" updates "color". An Existing item
+        /// whose value changes becomes Modified so it is saved; a New item stays New.
         /// </summary>
         public bool UpdateTagIfExists(ITag tag, string newValue)
         {
@@ -248,6 +247,12 @@ namespace CMS.Ui.Tag.Forms
 
                 if (string.Compare(tagItem.TagItem.Name, tag.Name, true) == 0)
                 {
+                    if (tagItem.Status == TagListViewItem.TagItemStatus.Existing
+                        && string.Compare(tagItem.TagItem.Value, newValue, false) != 0)
+                    {
+                        tagItem.Status = TagListViewItem.TagItemStatus.Modified;
+                    }
+
                     tagItem.SubItems[1].Text = newValue;
                     tagItem.TagItem.Value = newValue;
 
@@ -370,9 +375,8 @@ namespace CMS.Ui.Tag.Forms
                 ValueChanged(sender, e);
             }
 
-            // This follows only the value box, so typing a value with an empty name enables Add,
-            // and clearing the value disables it even when a name is present.
-            _addButton.Enabled = (!string.IsNullOrEmpty(_valueTextBox.Text));
+            // Add follows the name box, so it stays enabled only while a name is present.
+            _addButton.Enabled = (!string.IsNullOrEmpty(_nameTextBox.Text));
         }
 
         /// <summary>
