@@ -200,6 +200,7 @@ namespace CMS.Ui.Tag.Forms
                 {
                     // With no templates in the category there is nothing to edit, so tag entry is
                     // turned off.
+                    _tagEditorControl.ClearTags();
                     _tagEditorControl.EnableNameTextBox(false);
                     _tagEditorControl.EnableValueTextBox(false);
                 }
