@@ -30,7 +30,7 @@ namespace CMS.Ui.Tag.Forms
 			{
                 Text = DomainManager.Instance.Domain;
                 // On failure the error is only logged, and the name and template lists may stay
-                // null; DisplayTagTemplateDialog would then fail when indexing them.
+                // null; DisplayTagTemplateDialog checks for this before indexing them.
                 _templateTags = TagMgmtSession.Session.GetTagTemplates(-1);
                 _templateNameList = new List<string>();
 
@@ -55,6 +55,11 @@ namespace CMS.Ui.Tag.Forms
 			if (ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
 				string value = Value;
+
+                if (_templateNameList == null || _templateTags == null)
+                {
+                    return;
+                }
 
                 // Value holds the combo box index as text, e.g. "2" selects the third template.
                 // The same index is used for both lists, which line up because they were built in
