@@ -216,9 +216,11 @@ namespace CMS.Ui.Tag {
                     string format = tag1.Formatting;
                     // The first match of "format", in any case, is taken out; then all square
                     // brackets are removed, so the text that is left is compared with "m".
-                    format = format.Replace(new System.Text.RegularExpressions.Regex(@"format", System.Text.RegularExpressions.RegexOptions.IgnoreCase | 
-                        System.Text.RegularExpressions.RegexOptions.Singleline, CMS.Config.CMSConfigurationSettings.RegexTimeout).Match(format).Value, 
-                        string.Empty);
+                    string formatWord = new System.Text.RegularExpressions.Regex(@"format", System.Text.RegularExpressions.RegexOptions.IgnoreCase | 
+                        System.Text.RegularExpressions.RegexOptions.Singleline, CMS.Config.CMSConfigurationSettings.RegexTimeout).Match(format).Value;
+                    if (formatWord.Length != 0) {
+                        format = format.Replace(formatWord, string.Empty);
+                    }
                     format = format.Replace("[", String.Empty);
                     format = format.Replace("]", string.Empty);
                     // A tag counts as mandatory only while it has no value; the flag is set once
@@ -394,7 +396,10 @@ namespace CMS.Ui.Tag {
                 if (formatted == null) return;
             }
             string format = formatted.Formatting;
-            format = format.Replace(new System.Text.RegularExpressions.Regex(@"format", System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline, CMS.Config.CMSConfigurationSettings.RegexTimeout).Match(format).Value, string.Empty);
+            string formatWord = new System.Text.RegularExpressions.Regex(@"format", System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline, CMS.Config.CMSConfigurationSettings.RegexTimeout).Match(format).Value;
+            if (formatWord.Length != 0) {
+                format = format.Replace(formatWord, string.Empty);
+            }
             format = format.Replace("[", String.Empty);
             format = format.Replace("]", string.Empty);
             // Unlike SetTags, this also accepts "m" at the start or end of the format; the check
