@@ -110,6 +110,20 @@ namespace CMS.Ui.Tag {
                                                         }
                                                     }
                                                 }
+                                                // An odd number of quote characters before the
+                                                // match means it lies inside a quoted name.
+                                                if (!alreadyQuoted) {
+                                                    int quoteCount = 0;
+                                                    for (int k = 0; k < currentMatch.Index; k++) {
+                                                        foreach (char apos in SpecialTagConstants.SINGLEQUOTATIONS) {
+                                                            if (formula[k].Equals(apos)) {
+                                                                quoteCount++;
+                                                                break;
+                                                            }
+                                                        }
+                                                    }
+                                                    alreadyQuoted = quoteCount % 2 == 1;
+                                                }
                                                 // Wraps the name in the first single-quotation
                                                 // character, so "x > 1" becomes "'x' > 1";
                                                 // EvaluateFormula only recognises variables in this
@@ -155,6 +169,11 @@ namespace CMS.Ui.Tag {
                                                 val = string.Format(" (A:{0})", answerValue);
                                             }
                                             node.SetValue(tagColumn.VisibleIndex, string.Format("Question: {0}{1}", tag, val));
+                                        }
+                                    } else if (question && choicewhenvalues.ContainsKey(parent.Variables["answer"]) && choicewhenvalues[parent.Variables["answer"]].Count == 1) {
+                                        TagDataSource choiceDataSource = GetFirstTagDataSourceByName(parent.Variables["answer"], TagProfile.Ddi, node.ParentNode != null ? node.ParentNode.Nodes : this.treeList.Nodes);
+                                        if (choiceDataSource != null && !String.IsNullOrEmpty(choiceDataSource.Value)) {
+                                            answerValue = choiceDataSource.Value;
                                         }
                                     }
                                     set = true;
@@ -551,7 +570,9 @@ namespace CMS.Ui.Tag {
                         }
                     }
                 }
-            } catch (Exception) { }
+            } catch (Exception e) {
+                CMSLogger.Logger.Error(e);
+            }
         }
 
         public bool HasAnswer(string key) {
