@@ -53,9 +53,8 @@ namespace CMS.Ui.Tag
 
                     try
                     {
-                        // Ordinal suffixes stop DateTime.Parse. Only a match at the start of the
-                        // value is handled, because the remainder is taken from position
-                        // m.Value.Length and assumes the match begins at index 0.
+                        // Ordinal suffixes stop DateTime.Parse. The first match is handled
+                        // wherever it occurs, keeping the text before and after it.
                         Regex r = new Regex(@"([0-9])+(st|nd|rd|th)", RegexOptions.IgnoreCase, CMSConfigurationSettings.RegexTimeout);
                         Match m = r.Match(value);
                         if (m.Success)
@@ -63,9 +62,9 @@ namespace CMS.Ui.Tag
                             // Drops the two-letter suffix. For example, "21st March 2020" becomes
                             // "21 March 2020" before parsing.
                             string sd = m.Value.Substring(0, m.Value.Length - 2);
-                            string remainder = value.Substring(m.Value.Length, value.Length - m.Value.Length);
+                            string remainder = value.Substring(m.Index + m.Length);
 
-                            value = string.Format("{0} {1}", sd, remainder);
+                            value = string.Format("{0}{1}{2}", value.Substring(0, m.Index), sd, remainder);
                         }
                         // Parsing uses the current culture. If parsing or formatting fails, the
                         // catch keeps the value as it was, without the ordinal fix if the parse
@@ -146,7 +145,7 @@ namespace CMS.Ui.Tag
                 {
                     if (ds.Tag.Profile == TagProfile.Foreach || ds.Tag.Profile == TagProfile.Table)
                     {
-                        List<string> collections = TableTagHelper.GetCollections(source.Tag);
+                        List<string> collections = TableTagHelper.GetCollections(ds.Tag);
                         bool valueNotFoundInCollection = false;
                         foreach (string collection in collections)
                         {
