@@ -603,9 +603,6 @@ namespace CMS.Ui.Tag
             {
                 base.OnKeyDown(e);
 
-                Controls.Clear();
-                Controls.Add(new Button());
-
                 // The popup opens only when every link in the chain is present: the host is a
                 // TreeList whose Tag is the TagValueControl, the focused node's Tag is a
                 // TagDataSource, and that tag is an IDataDrivenTag. Any missing link returns
