@@ -36,7 +36,7 @@ namespace CMS.Ui.Tag
             #region IHeightAdaptable
             /// <summary>
             /// Measures the editor height for a given width using a scratch border box 100 pixels
-            /// tall. The client rectangle's bottom inset is added back, so border and padding are
+            /// tall. The client rectangle's top and bottom insets are added back, so border and padding are
             /// counted once.
             /// </summary>
             int DevExpress.XtraEditors.ViewInfo.IHeightAdaptable.CalcHeight(GraphicsCache cache, int width)
@@ -71,9 +71,9 @@ namespace CMS.Ui.Tag
                 // 42.
                 int res = (CalcTextSizeCore(cache, s, r.Width).Height + 1);
                 if (Item.LinesCount != 0) res *= Item.LinesCount;
-                // The border overhead is 100 minus r.Bottom. If r.Bottom is 98, a text height of
-                // 42 becomes 42 + 2 + 1 = 45.
-                return res + 100 - r.Bottom + 1;
+                // The border overhead is 100 minus r.Bottom plus r.Top. If r.Top is 2 and r.Bottom
+                // is 98, a text height of 42 becomes 42 + 4 + 1 = 47.
+                return res + 100 - r.Bottom + r.Top + 1;
             }
 
             #endregion
@@ -514,7 +514,8 @@ namespace CMS.Ui.Tag
             set
             {
                 List<Control> attributes = new List<Control>();
-                attributes.Add(AddAttribute(value));
+                Control attributeControl = AddAttribute(value);
+                if (attributeControl != null) attributes.Add(attributeControl);
                 int newHeight = southPanel.Height + 35;
                 int maxLabelWidth = 0;
                 foreach (CMS.Ui.DataDriven.IRenderer render in attributes)
