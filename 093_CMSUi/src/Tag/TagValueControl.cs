@@ -260,7 +260,12 @@ namespace CMS.Ui.Tag
                             // A "#" value that parses sets max directly, so the next instance
                             // without one continues from it. An unparsable value falls back to one
                             // past the previous position, e.g. positions 3 then "x" give 3 and 4.
-                            if (!Int32.TryParse(any.Value, out max))
+                            int parsed;
+                            if (Int32.TryParse(any.Value, out parsed))
+                            {
+                                max = parsed;
+                            }
+                            else
                             {
                                 ++max;
                             }
@@ -581,9 +586,12 @@ namespace CMS.Ui.Tag
             // * @save-state Cancel to proceed only when needsInput becomes false.
             if (nodes == treeList.Nodes && !visible && !needsInput && before != needsInput)
             {
-                // There is no null check, so a listener must be attached to NeedsInputChanged
-                // before details are hidden.
-                NeedsInputChanged(this, EventArgs.Empty);
+                // NeedsInputChanged is raised only when a listener is attached.
+                System.EventHandler handler = NeedsInputChanged;
+                if (handler != null)
+                {
+                    handler(this, EventArgs.Empty);
+                }
             }
 
             return allValid;
