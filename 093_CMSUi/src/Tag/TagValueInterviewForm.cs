@@ -597,11 +597,16 @@ namespace CMS.Ui.Tag
                 {
                     StringBuilder message = new StringBuilder();
                     Dictionary<string, TreeListNode> totals = new Dictionary<string, TreeListNode>();
-                    // Keyed by replacement name, so a later node with the same name overwrites an
-                    // earlier one in the list.
+                    // Keyed by replacement name; a later node with the same name gets a numbered
+                    // name so every node stays in the list.
                     foreach (TreeListNode conflicting in confirmations.Keys)
                         foreach (TextReplacement value in confirmations[conflicting].Keys)
-                            totals[value.Name] = conflicting;
+                        {
+                            string key = value.Name;
+                            for (int n = 2; totals.ContainsKey(key) && totals[key] != conflicting; ++n)
+                                key = string.Format("{0} ({1})", value.Name, n);
+                            totals[key] = conflicting;
+                        }
 
                     ConfirmListForm<TreeListNode> confirm = new ConfirmListForm<TreeListNode>();
                     confirm.StartPosition = FormStartPosition.CenterParent;
