@@ -170,14 +170,18 @@ namespace CMS.Ui.Task.Forms
 
         private void OnDeleteButtonClick(object sender, EventArgs e)
         {
-            // Delete toggles, so a second click restores the row, yet the status is still set to
-            // Delete. SaveChanges then calls the logical delete with Deleted false, and what that
+            // Delete toggles, so a second click restores the row, yet a stored row's status is still
+            // set to Delete. SaveChanges then calls the logical delete with Deleted false, and what that
             // does is up to the session.
             _dgvTaskPriorityStyles.CurrentRow.Cells["Deleted"].Value = !(bool)_dgvTaskPriorityStyles.CurrentRow.Cells["Deleted"].Value;
 
+            // A row that was added but not yet saved keeps status Add, so it is still inserted.
+            TaskPriorityStyleItem.TaskPriorityStatus status = TaskPriorityStyleItem.TaskPriorityStatus.Delete;
+            if (GetStatus(_dgvTaskPriorityStyles.CurrentRow.Cells["Status"].Value) == TaskPriorityStyleItem.TaskPriorityStatus.Add) status = TaskPriorityStyleItem.TaskPriorityStatus.Add;
+
             // This also copies every editor field into the row, so unsaved edits in the editor are
             // applied along with the delete toggle.
-            RefreshDataGridViewRow(_dgvTaskPriorityStyles.CurrentRow, TaskPriorityStyleItem.TaskPriorityStatus.Delete);
+            RefreshDataGridViewRow(_dgvTaskPriorityStyles.CurrentRow, status);
 
             if (DirtyEvent != null) DirtyEvent(this, new EventArgs());
         }
