@@ -601,10 +601,8 @@ namespace CMS.Ui.Timesheet.Wizards
                     PerformUpdate();
                 }
 
-                // This closes the dialog with OK even when PerformCreate or PerformUpdate caught
-                // an error and showed a message.
-                DialogResult = DialogResult.OK;
-                this.Close();
+                // PerformCreate and PerformUpdate close the dialog with OK only when they
+                // succeed; after an error the dialog stays open.
             }
         }
 
