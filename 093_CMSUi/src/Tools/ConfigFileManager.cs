@@ -41,9 +41,9 @@ namespace CMS.Ui.Tools
 			string line = null;
 			while ((line = sr.ReadLine()) != null)
 			{
-				// The key is matched as a plain substring anywhere on the line, so every line
-				// containing it, including longer keys that contain it, gets the new value.
-				if (line.IndexOf(key) == -1)
+				// The key is matched as a whole key="..." attribute, so only lines whose key
+				// equals it exactly get the new value.
+				if (line.IndexOf("key=\"" + key + "\"") == -1)
 				{
 					//  -1 tells us the value was not found
 					//  if it's not found, just write the current
