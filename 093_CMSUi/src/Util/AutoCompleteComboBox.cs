@@ -77,10 +77,12 @@ namespace CMS.Ui.Util
 		protected override void OnValidating(System.ComponentModel.CancelEventArgs e)
 		{
 			// Leaving the control with text that matches no item resets it to the first entry of
-			// ITEMS.
+			// ITEMS, or to the first item when that entry is not in the list.
 			int	itemIndex = FindStringExact( Text );
 			if( itemIndex == -1 )
 				itemIndex = FindStringExact( ITEMS[0] );
+			if( itemIndex == -1 && Items.Count > 0 )
+				itemIndex = 0;
 			SelectedIndex = itemIndex;
 			base.OnValidating(e);
 		}
@@ -115,12 +117,12 @@ namespace CMS.Ui.Util
     public class TitleComboBox : AutoCompleteComboBox 
     {
 		/// <summary>
-		/// This hides the base Items with a new wrapper over the same list; code that must reach
+		/// This hides the base Items and returns the same collection; code that must reach
 		/// the base collection uses base.Items.
 		/// </summary>
 		public System.Windows.Forms.ComboBox.ObjectCollection Items
 		{
-			get {return new System.Windows.Forms.ComboBox.ObjectCollection( this );}
+			get {return base.Items;}
 		}
         public TitleComboBox() 
 		{
