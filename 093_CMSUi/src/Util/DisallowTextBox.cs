@@ -120,6 +120,7 @@ namespace CMS.Ui.Util
             {
 				this.SelectionStart = cursor;
 			}
+			base.OnTextChanged(e);
 		}
 	}
 
