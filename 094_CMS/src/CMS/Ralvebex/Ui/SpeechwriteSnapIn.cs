@@ -58,8 +58,13 @@ namespace CMS.Ralvebex.Ui
             CMS.Business.DataDriven.ICaseInfoDescriptor des =
                 DDCaseMgmtSession.Session.GetCaseDescriptorById(docInfo.InfoID);
 
-            // The document's "cloud.uniqueid" attribute must hold a Guid, or this cast throws.
-            Guid id = (Guid)activeDocument.GetAttributeForRole("cloud.uniqueid").Value;
+            // The document's "cloud.uniqueid" attribute may hold a Guid or its text form; otherwise no document is preset.
+            object rawId = activeDocument.GetAttributeForRole("cloud.uniqueid")?.Value;
+            Guid id;
+            if (rawId is Guid)
+                id = (Guid)rawId;
+            else if (rawId == null || !Guid.TryParse(rawId.ToString(), out id))
+                id = Guid.Empty;
 
             new SpeechwriteUtil().NewDictation(des, id);
 
