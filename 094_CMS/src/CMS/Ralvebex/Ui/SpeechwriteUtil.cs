@@ -36,11 +36,11 @@ namespace CMS.Ralvebex.Ui
 
             var queryString = HttpUtility.ParseQueryString(string.Empty);
             // With no case, subject fields are sent as empty strings.
-            queryString["subjectId"] = (caseDes == null) ? string.Empty : HttpUtility.UrlEncode(caseDes.Reference);
-            queryString["subjectName"] = (caseDes == null) ? string.Empty : HttpUtility.UrlEncode(caseDes.Name);
-            queryString["externalTemplate"] = HttpUtility.UrlEncode(documentId.ToString());
-            // Values were UrlEncoded before being placed into the query collection, whose ToString
-            // encodes again.
+            queryString["subjectId"] = (caseDes == null) ? string.Empty : caseDes.Reference;
+            queryString["subjectName"] = (caseDes == null) ? string.Empty : caseDes.Name;
+            queryString["externalTemplate"] = documentId.ToString();
+            // Values are placed raw into the query collection, whose ToString
+            // encodes them.
             builder.Query = queryString.ToString();
             string uri = builder.ToString();
 
