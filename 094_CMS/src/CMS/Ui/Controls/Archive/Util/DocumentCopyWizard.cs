@@ -244,6 +244,13 @@ namespace CMS.Ui.Controls.Archive.Util {
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
 		protected override void OnFinishClick(System.Object sender, System.EventArgs e) {
+			if (newDocumentNameText.Text.Trim().Length == 0) {
+				MessageBox.Show("Please enter a document name",
+					DomainManager.Instance.Domain,
+					MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				this.DialogResult = DialogResult.None;
+				return;
+			}
 			if (SelectedFolder == null) {
 				MessageBox.Show("Please select a Folder",
 					DomainManager.Instance.Domain,
@@ -337,8 +344,8 @@ namespace CMS.Ui.Controls.Archive.Util {
 					folderTreeView.SelectFolder(selectedInfoDes, selectedFolderInfo);
 				}
 				else {
-					// Leaving the name page leaves Next enabled even if the name is empty.
-					wizardControl.EnableNextButton = Status.Yes;
+					// On the name page, Next is enabled only when a name has been entered.
+					wizardControl.EnableNextButton = string.IsNullOrEmpty(this.newDocumentNameText.Text) ? Status.No : Status.Yes;
 				}
 			}
 			finally {
