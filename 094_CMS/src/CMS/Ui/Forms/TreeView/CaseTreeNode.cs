@@ -56,7 +56,7 @@ namespace CMS.Ui.Forms.TreeView
 			{
 				MessageBox.Show(
 					"Failed to retrieve the documents for " + DomainManager.Instance.CaseSingular + " " + 
-					( Tag as CaseInfo ).Name + " due to " + e.ToString(),
+					( Tag as ICaseInfoDescriptor ).Name + " due to " + e.ToString(),
 					DomainManager.Instance.Domain + " - Copy Document - Error",
 					MessageBoxButtons.OK,
 					MessageBoxIcon.Error
