@@ -110,13 +110,12 @@ namespace CMS.Ui.Forms.TreeView
 								}
 							}
 							
-							// check if the user has permission on at least the parent case
-							if (!CMS.Ui.Util.BusinessAdapter.Instance.Security.HasPermission(((IInfo)Authentication.Instance.LoggedOnUser).ID, parentCaseDes) &&
-                                !CMS.Ui.Util.BusinessAdapter.Instance.Security.HasPermission(((IInfo)Authentication.Instance.LoggedOnUser).ID, caseDes))
+							// check that the user has permission on the child case itself
+							if (!CMS.Ui.Util.BusinessAdapter.Instance.Security.HasPermission(((IInfo)Authentication.Instance.LoggedOnUser).ID, caseDes))
 								continue;
 
-							// The parent node is created when the user may see either the parent
-							// or the child. A child can therefore appear under a parent the user
+							// The parent node is created when the user may see the child. A child
+							// can therefore appear under a parent the user
 							// has no permission on.
 							if (parentCaseTreeNode == null)
 							{
