@@ -64,9 +64,9 @@ namespace CMsDiscTribUiLibrary
 
             // Default to Misc/Misc, but try to use a setting in the config to tweak the category
             string caseInstance = CMSConfigurationSettings.GetConfigString("cms.multi.brief.default.category.instance", "Misc/Misc");
-            // The setting is split on a backslash. A value that does not give exactly two parts
+            // The setting is split on a slash or a backslash. A value that does not give exactly two parts
             // falls back to Misc and Misc.
-            string[] caseInstanceArray = caseInstance.Split('\\');
+            string[] caseInstanceArray = caseInstance.Split('/', '\\');
             string caseCategory = "Misc";
             string caseModel = "Misc";
             if (caseInstanceArray.Length == 2)
