@@ -34,8 +34,7 @@ namespace LANBEREX.Infrastructure.Domain
         /// </summary>
         private void Initialise()
         {
-            // UnallocatedEntries and Lodgements are not created here and stay null until something
-            // else assigns them.
+            // UnallocatedEntries and Lodgements are created here along with the other collections.
             AccountBudgets = new ObservableSet<AccountBudget>();
             ChequeRequisitions = new ObservableSet<ChequeRequisition>();
             ControlledMoneyLedgers = new ObservableSet<ControlledMoneyLedger>();
@@ -46,6 +45,8 @@ namespace LANBEREX.Infrastructure.Domain
             Payments = new ObservableSet<Payment>();
             PaymentSlips = new ObservableSet<PaymentSlip>();
             Reconciliations = new ObservableSet<Reconciliation>();
+            UnallocatedEntries = new ObservableSet<UnallocatedEntry>();
+            Lodgements = new ObservableSet<Lodgement>();
             LedgerEntries = new ObservableSet<LedgerEntry>();
         }
 
