@@ -159,6 +159,7 @@ namespace LANBEREX.Infrastructure.Domain
 			Children = new ObservableSet<Client>();
 			ClientAssociates = new ObservableSet<ClientAssociate>();
 			ClientPropertyValues = new ObservableSet<ClientPropertyValue>();
+			ClientLabels = new ObservableSet<ClientLabel>();
 			DocumentPackets = new ObservableSet<DocumentPacket>();
 			Documents = new ObservableSet<Document>();
 			EmployeeClients = new ObservableSet<EmployeeClient>();
