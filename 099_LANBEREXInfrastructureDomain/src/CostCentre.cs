@@ -33,8 +33,9 @@ namespace LANBEREX.Infrastructure.Domain
 
 		private void Initialise()
         {
-            // Initialise creates these four sets; AccountingMatters is not created here.
+            // Initialise creates these five sets.
             Clients = new ObservableSet<Client>();
+            AccountingMatters = new ObservableSet<AccountingMatter>();
             Disbursements = new ObservableSet<Disbursement>();
             Employees = new ObservableSet<Employee>();
             JournalEntries = new ObservableSet<JournalEntry>();
