@@ -107,10 +107,10 @@ namespace LANBEREX.Infrastructure.Domain.DataTypes
                 .FirstOrDefault()?.ToLower();
 
             // from <category>/<instance>
-            MatterCategory = matterType.Split('/')[0];
-            // Throws IndexOutOfRangeException when the value has no '/', and
-            // NullReferenceException when no matching property exists.
-            MatterInstance = matterType.Split('/')[1];
+            var matterTypeParts = (matterType ?? string.Empty).Split('/');
+            MatterCategory = matterTypeParts[0];
+            // Empty when the value has no '/' or when no matching property exists.
+            MatterInstance = matterTypeParts.Length > 1 ? matterTypeParts[1] : string.Empty;
 
             // Role names are joined with commas and lower-cased. A missing chain yields an empty
             // string, and null role names become empty entries.
