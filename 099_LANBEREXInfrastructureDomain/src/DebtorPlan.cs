@@ -33,9 +33,10 @@ namespace LANBEREX.Infrastructure.Domain
 
 		private void Initialise()
         {
-            // DebtorPlanStages, Invoices and AccountingMatters are created here; Clients is not.
+            // DebtorPlanStages, Invoices, Clients and AccountingMatters are created here.
             DebtorPlanStages = new ObservableSet<DebtorPlanStage>();
             Invoices = new ObservableSet<Invoice>();
+            Clients = new ObservableSet<Client>();
             AccountingMatters = new ObservableSet<AccountingMatter>();
 		}
 
