@@ -46,6 +46,11 @@ namespace LANBEREX.Infrastructure.Domain
 				}
 				catch (DbUpdateConcurrencyException ex)
 				{
+					if (attempts <= 0)
+					{
+						throw;
+					}
+
 					// See https://msdn.microsoft.com/en-us/library/gg696964.aspx
 					foreach (var entry in ex.Entries)
 					{
