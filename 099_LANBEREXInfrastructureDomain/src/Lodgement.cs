@@ -29,6 +29,7 @@ namespace LANBEREX.Infrastructure.Domain
 
 		private void Initialise()
 		{
+			UnallocatedEntries = new ObservableSet<UnallocatedEntry>();
 		}
 
 		[DataMember]
