@@ -31,7 +31,7 @@ namespace LANBEREX.Infrastructure.Domain.Migrations
                 c => new
                     {
                         UniqueID = c.Guid(nullable: false),
-                        PeriodKey = c.Long(nullable: false),
+                        PeriodKey = c.String(nullable: false, maxLength: 10),
                         TransactionNumber = c.String(maxLength: 10),
                         RowVersion = c.Binary(nullable: false, fixedLength: true, timestamp: true, storeType: "rowversion"),
                         AddDate = c.DateTime(nullable: false),
