@@ -221,7 +221,7 @@ namespace LANBEREX.Infrastructure.Domain.Migrations {
             CreateIndex("BusinessData.BudgetRequestItem", "TBRI_CurrencyID");
             CreateIndex("BusinessData.BudgetRequestItem", "TBRI_Designation");
             CreateIndex("BusinessData.BudgetRequestItem", "TBRI_GovernmentID");
-            CreateIndex("BusinessData.BudgetRequestItem", "TBRI_Notes");
+            Sql("CREATE INDEX IX_TBRI_Notes ON BusinessData.BudgetRequestItem (TBRI_Id) INCLUDE (TBRI_Notes)");
             CreateIndex("BusinessData.BudgetRequestItem", "TBRI_RequestedValueEndOfStudent");
             CreateIndex("BusinessData.BudgetRequestItem", "TBRI_TimeStamp", true, "UK BusinessData.BudgetRequestItem.TBRI_TimeStamp");
             CreateIndex("BusinessData.BudgetRequestItem", "TBRI_UserID");
