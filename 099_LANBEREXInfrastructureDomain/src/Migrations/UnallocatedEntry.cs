@@ -22,7 +22,7 @@ namespace LANBEREX.Infrastructure.Domain.Migrations
                         CashAccountID = c.Long(nullable: false),
                         ReconciliationID = c.Long(nullable: false),
                         StatementDateTime = c.DateTime(nullable: false),
-                        Amount = c.Long(),
+                        Amount = c.Decimal(precision: 29, scale: 10),
                         IsCredit = c.Boolean(nullable: false),
                         DepositAllocatedAmount = c.Decimal(nullable: false, precision: 29, scale: 10),
                         Identifier = c.Guid(nullable: false),
