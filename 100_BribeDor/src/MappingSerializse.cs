@@ -160,9 +160,8 @@ namespace BribeDor
 		/// <returns><MapItem></returns>
 		public MapItem GetMapItem(int pCodeValue)
 		{
-			// The loop is bounded by mItemCount, which is refreshed only by the Set* list methods
-			// and InsertMapItem, not by loading or SetMapList.
-			for(int Index = 0; Index < mItemCount; Index ++)
+			// The loop is bounded by the current number of items in the map list.
+			for(int Index = 0; Index < MapList.Count; Index ++)
 			{
 				MapItem Item = (MapItem) MapList[Index];
 				if(Item.CodeValue == pCodeValue) return Item;
