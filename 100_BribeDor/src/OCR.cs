@@ -1258,7 +1258,6 @@ namespace BribeDor
         }
         for (int index = 0; index < segment.BarList.Count; index++)
         {
-          found = false;
           RowStatisticBar bar = (RowStatisticBar)segment.BarList[index];
           bool processed = barcode.ProcessOneBarcode(bar);
           bool validated = barcode.PostValidateBarcode(bar);
@@ -2235,7 +2234,7 @@ namespace BribeDor
       // Sort 0 orders Winners descending and sort 1 orders Winners2 ascending. Sort 2 puts items
       // with both more Winners and fewer Losers first.
       pItems.Sort(new SortItemComparer(0));
-      AnalyzeItem byWinners = (AnalyzeItem)pItems[pItems.Count - 1];
+      AnalyzeItem byWinners = (AnalyzeItem)pItems[0];
       pItems.Sort(new SortItemComparer(1));
       AnalyzeItem byWinners2 = (AnalyzeItem)pItems[pItems.Count - 1];
       pItems.Sort(new SortItemComparer(2));
@@ -4120,8 +4119,8 @@ namespace BribeDor
       public double Winners2;
       public double Losers;
       public double Losers2;
-      public string Results;
-      public string ResultsTrim;
+      public string Results = "";
+      public string ResultsTrim = "";
       public int SpecialCharacterCount;
       public bool Deleted;
       public int DisqualifyCount;
