@@ -182,11 +182,15 @@ public sealed class Picture
 		rectHeight = Math.Abs(currentY - startY);
 		if (currentX < startX)
 		{
+			int swapX = startX;
 			startX = currentX;
+			currentX = swapX;
 		}
 		if (currentY < startY)
 		{
+			int swapY = startY;
 			startY = currentY;
+			currentY = swapY;
 		}
 		scaleX = 1.0;
 		scaleY = 1.0;
@@ -355,8 +359,8 @@ public sealed class Picture
 	}
 
 	/// <summary>
-	/// Fits the original to a width. For portrait images the height bound follows the aspect ratio:
-	/// 1000x2000 with pWidth 500 gives height 1000.
+	/// Fits the original to a width. The height bound follows the aspect ratio: 1000x2000 with
+	/// pWidth 500 gives height 1000.
 	/// </summary>
 	public Bitmap ScaleImageWidth(int pWidth)
 	{
@@ -377,10 +381,7 @@ public sealed class Picture
 			{
 				return originalImage;
 			}
-			if (originalImage.Width < originalImage.Height)
-			{
-				height = pWidth * originalImage.Height / originalImage.Width;
-			}
+			height = pWidth * originalImage.Height / originalImage.Width;
 			Size scale;
 			// Shrinks one bound at a time until the fitted size lies within both bounds.
 			do
