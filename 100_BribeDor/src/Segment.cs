@@ -249,6 +249,9 @@ namespace BribeDor
         public int FindFirstBlankColumn(int pLeft, int pTop, int pRight, int pBottom) {
             int pixelCount;
             int column = pLeft, right = pRight, top = pTop, bottom = pBottom;
+            if (column >= right) {
+                return column;
+            }
             do {
                 pixelCount = 0;
                 for (int i = top; i < bottom; i++) {
@@ -1180,8 +1183,8 @@ namespace BribeDor
                             if (pixelCount >= minimumPixels && pixelCount <= maximumPixels) {
                                 CoordinateBounds(ref x1, ref y1, ref x2, ref y2);
                                 matrix = new Vector(x2 - x1 + 1, y2 - y1 + 1);
-                                pixelCount = mCoordinateList.Count;
-                                for (int i = 0; i < pixelCount; i++) {
+                                int coordinateTotal = mCoordinateList.Count;
+                                for (int i = 0; i < coordinateTotal; i++) {
                                     coordinate = (Coordinate)mCoordinateList[i];
                                     if (!coordinate.Processed) {
                                         matrix.SetIndexPixel(coordinate.X - x1, coordinate.Y - y1, true);
@@ -2196,7 +2199,6 @@ namespace BribeDor
                 return verticalSpace;
             }
             try {
-                int currentOffset, previousOffset;
                 if ((pOrientation == 0)) {
                     previousWidth = pPrevious.Width;
                     previousHeight = pPrevious.Height;
@@ -2214,12 +2216,10 @@ namespace BribeDor
                     else {
                         end = pPreviousY2;
                     }
-                    currentOffset = (pCurrentY1 - start);
-                    previousOffset = (pPreviousY1 - start);
                     for (line = start; line < end; line++) {
                         blanks = 0;
                         for (currentEdge = 0; currentEdge < currentWidth; currentEdge++) {
-                            if (pCurrent.GetIndexPixel(currentEdge, (line + currentOffset - pCurrentY1))) {
+                            if (pCurrent.GetIndexPixel(currentEdge, (line - pCurrentY1))) {
                                 break;
                             }
                             blanks++;
@@ -2227,7 +2227,7 @@ namespace BribeDor
                         currentEdge = (pCurrentX1 + blanks);
                         blanks = 0;
                         for (previousEdge = (previousWidth - 1); previousEdge >= 0; previousEdge--) {
-                            if (pPrevious.GetIndexPixel(previousEdge, (line + previousOffset - pPreviousY1))) {
+                            if (pPrevious.GetIndexPixel(previousEdge, (line - pPreviousY1))) {
                                 break;
                             }
                             blanks++;
@@ -2269,12 +2269,10 @@ namespace BribeDor
                 else {
                     end = pPreviousX2;
                 }
-                currentOffset = (pCurrentX1 - start);
-                previousOffset = (pPreviousX1 - start);
                 for (line = start; line < end; line++) {
                     blanks = 0;
                     for (currentEdge = 0; currentEdge < currentHeight; currentEdge++) {
-                        if (pCurrent.GetIndexPixel((line + currentOffset - pCurrentX1), currentEdge)) {
+                        if (pCurrent.GetIndexPixel((line - pCurrentX1), currentEdge)) {
                             break;
                         }
                         blanks++;
@@ -2282,7 +2280,7 @@ namespace BribeDor
                     currentEdge = (pCurrentY1 + blanks);
                     blanks = 0;
                     for (previousEdge = (previousHeight - 1); previousEdge > 0; previousEdge--) {
-                        if (pPrevious.GetIndexPixel((line + previousOffset - pPreviousX1), previousEdge)) {
+                        if (pPrevious.GetIndexPixel((line - pPreviousX1), previousEdge)) {
                             break;
                         }
                         blanks++;
@@ -2667,7 +2665,7 @@ namespace BribeDor
                     if ((firstX1 > secondX2)) {
                         return false;
                     }
-                    if ((((((((firstX1 + (0.49 * firstX1)) >= secondX1) && ((firstX2 - (0.49 * firstX2)) <= secondX2))) && ((secondX1 + (0.49 * secondX1)) >= firstX1))) && ((secondX2 - (0.49 * secondX2)) <= firstX2))) {
+                    if ((((((((firstX1 + (0.49 * firstSize)) >= secondX1) && ((firstX2 - (0.49 * firstSize)) <= secondX2))) && ((secondX1 + (0.49 * secondSize)) >= firstX1))) && ((secondX2 - (0.49 * secondSize)) <= firstX2))) {
                         return true;
                     }
                 }
