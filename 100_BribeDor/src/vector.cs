@@ -92,7 +92,7 @@ namespace BribeDor
                 width = bitmap.Width;
                 SetIndexVector( width, height );
                 byte[] rgbValues = bMP.ToByteArray( bitmap, ref _bitmapStride );
-                if ( _fontColor == System.Drawing.Color.Black
+                if ( _fontColor.ToArgb() == System.Drawing.Color.Black.ToArgb()
                     && _colorContrast == 0 )
                 {
                     for ( int yy = 0; yy < height; yy++ )
