@@ -35,8 +35,8 @@ namespace CMSOfficeExcelUniversalAddInLibrary
                 return;
             }
 
-            // Buttons start disabled with no caption, so any early return or swallowed parse
-            // failure leaves them in that state.
+            // Buttons start disabled with no caption, so any early return leaves them in that
+            // state.
             ExcelUtil.checkinCheckoutButton2003.Enabled = ExcelUtil.checkinCheckoutButton2007.Enabled = false;
             ExcelUtil.checkinCheckoutButton2003.Caption = ExcelUtil.checkinCheckoutButton2007.Caption = string.Empty;
 
@@ -87,8 +87,8 @@ namespace CMSOfficeExcelUniversalAddInLibrary
                         return;
                     }
 
-                    // A non-numeric segment throws here, and the empty catch below leaves the
-                    // buttons disabled with no caption.
+                    // A non-numeric segment throws here, and the catch below logs it and shows
+                    // the file as a plain file.
                     int versionId = Convert.ToInt32(paths[paths.Length - 2]);
                     int documentId = Convert.ToInt32(paths[paths.Length - 3]);
                     string[] versionPath = paths[paths.Length - 4].Split('-');
@@ -141,8 +141,12 @@ namespace CMSOfficeExcelUniversalAddInLibrary
                     ExcelUtil.checkinCheckoutButton2003.Caption = ExcelUtil.checkinCheckoutButton2007.Caption = ExcelStates.Checkin.ToString();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                AddInLogger.Logger.Error(ex);
+                ExcelUtil.checkinCheckoutButton2003.Visible = ExcelUtil.checkinCheckoutButton2007.Visible = true;
+                ExcelUtil.checkinCheckoutButton2003.Enabled = ExcelUtil.checkinCheckoutButton2007.Enabled = true;
+                ExcelUtil.checkinCheckoutButton2003.Caption = ExcelUtil.checkinCheckoutButton2007.Caption = ExcelStates.File.ToString();
             }
         }
 
