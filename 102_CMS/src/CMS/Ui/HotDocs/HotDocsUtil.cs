@@ -63,8 +63,8 @@ namespace CMS.Ui.HotDocs
 
         #region Public Properties
         /// <summary>
-        /// Shared across calls and set on a worker thread, so AssembleDocument can return the
-        /// document from an earlier assembly when the new import has not finished.
+        /// Shared across calls and set on a worker thread; AssembleDocument clears it before
+        /// each assembly so only the document from the current import is returned.
         /// </summary>
         private static IDocumentInfo _returnDocument;
         public static List<LibraryDescription> Libraries
@@ -131,6 +131,8 @@ namespace CMS.Ui.HotDocs
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
+
+                _returnDocument = null;
 
                 ICaseInfoDescriptor caseDes = ((ICaseMgmtSession)DDCaseMgmtSession.Session).
                     GetCaseDescriptorById(DocumentFolderMgmtSessionSingleton.Instance.GetInfoIdForFolder(folderInfo.ID));
@@ -202,8 +204,10 @@ namespace CMS.Ui.HotDocs
                     DoAssembly(args);
 
                     // Modal, so the UI thread pumps posted progress updates until the ingest posts
-                    // Close.
+                    // Close; a closed dialog is not disposed, so it is disposed here to end the
+                    // progress loop.
                     args.progress.ShowDialog();
+                    args.progress.Dispose();
                 }
 
 
@@ -342,9 +346,9 @@ namespace CMS.Ui.HotDocs
             {
                 args.progress.Begin(args.progBeginning, args.progEnd);
 
-                // The loop continues while either the window is not disposed or no abort is
-                // requested; it stops only when both are true.
-                while (!args.progress.IsDisposed || !args.progress.IsAborting)
+                // The loop continues while the window is not disposed and no abort is
+                // requested; it stops when either is true.
+                while (!args.progress.IsDisposed && !args.progress.IsAborting)
                 {
                     TickUpProgressBar(args);
                     Thread.Sleep(1000);
@@ -360,12 +364,12 @@ namespace CMS.Ui.HotDocs
 
                 args = result;
 
-                // Thrown only so the catch closes the progress window; the message is not shown or
-                // logged.
+                // Thrown so the catch logs the message and closes the progress window.
                 if (args.Error) throw new Exception(args.ExceptionMsg);
             }
-            catch
+            catch (Exception ex)
             {
+                CMSLogger.Logger.Error(ex);
                 args.syncContext.Post(_ => { args.progress.Close(); }, null);
             }
         }
