@@ -257,9 +257,9 @@ namespace CMS.Ui.Forms.HotDocs
             List<HotDocsTagMap> defaultList = this.HotDocsMgmtSession.GetTagMapping(" All Matters");
             BindingList<HotDocsTagMap> maps = new BindingList<HotDocsTagMap>();
 
-            // For " All Matters", maps stays empty and is filled below from the stored defaults.
-            // Any cached list for that key is replaced.
-            if (matterType.Category != " All Matters")
+            // For " All Matters" with no cached list, maps stays empty and is filled below from the
+            // stored defaults. A cached list for that key is kept.
+            if (matterType.Category != " All Matters" || this.inProgressTagMappings.ContainsKey(matterType.Category))
             {
                 // Keeping the cached list preserves unsaved edits when the user switches matter
                 // type and back.
@@ -350,6 +350,8 @@ namespace CMS.Ui.Forms.HotDocs
         {
             this.view.ShowLoadingPanel();
             this.control.BeginUpdate();
+            try
+            {
 
             var matterType = this.comboMatterType.SelectedItem as MatterTypeComboItem;
 
@@ -436,8 +438,12 @@ namespace CMS.Ui.Forms.HotDocs
                 }
             }
 
-            this.control.EndUpdate();
-            this.view.HideLoadingPanel();
+            }
+            finally
+            {
+                this.control.EndUpdate();
+                this.view.HideLoadingPanel();
+            }
         }
 
         /// <summary>
