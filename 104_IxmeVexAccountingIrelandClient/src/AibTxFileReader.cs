@@ -78,7 +78,7 @@ namespace IxmeVex.Accounting.Ireland.Client
                             AccountNumber = accountNumber,
                             Amount = Math.Abs(ToDecimal(amount)),
                             BankTransactionID = Guid.NewGuid(),
-                            Reference = bic.Trim(),
+                            Reference = reference.Trim(),
                             Date = DateTime.Parse(date),
                             Description = description,
                             Type = transactionType.Trim() == "Debit" ? LANBEREX.Accounting.Interface.Constants.TransactionType.Payment : LANBEREX.Accounting.Interface.Constants.TransactionType.Receipt,
