@@ -26,20 +26,24 @@ namespace IxmeVex.Accounting.Ireland.Client
     {
         /// <summary>
         /// Carries the outsourced cash receipts report: the period, the account and its rows. The
-        /// class has [DataContract] but none of its members have [DataMember], so a
-        /// DataContractSerializer writes none of them across.
+        /// class has [DataContract] and its members have [DataMember], so a
+        /// DataContractSerializer writes them across.
         /// </summary>
         [DataContract]
         public class OutourceCashReceiptsReportData
         {
+            [DataMember]
             public DateTime From { get; set;}
+            [DataMember]
             public DateTime To { get; set;}
+            [DataMember]
             public string Account { get; set;}
 
             /// <summary>
             /// Null until set; the parameterless constructor does not create the list, so callers
             /// must assign it before adding rows.
             /// </summary>
+            [DataMember]
             public List<IxmeVex.Accounting.Ireland.Client.Reports.OutourceCashReceiptsReportUiDataRow> Rows { get; set;}
 
             public OutourceCashReceiptsReportData()
