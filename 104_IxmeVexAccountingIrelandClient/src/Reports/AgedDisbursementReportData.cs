@@ -94,9 +94,8 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
             {
                 // AgeRanges must hold at least four entries, or index 3 throws.
                 var range = _data.AgeRanges[AgingGroupIndex];
-                // Day counts are measured from today's date, not from BalanceAsAt, so the labels
-                // shift when the report is run on a later day.
-                var balance = DateTime.Today;
+                // Day counts are measured from the report's BalanceAsAt date.
+                var balance = _data.BalanceAsAt;
 
                 if (range.Min == null)
                 {
