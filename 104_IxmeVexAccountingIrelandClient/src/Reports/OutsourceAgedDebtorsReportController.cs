@@ -128,7 +128,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
 
             if (_parameter.ClientID.HasValue)
             {
-                _reportData.Rows.ToList().RemoveAll(r => r.ClientID != _parameter.ClientID.Value);
+                _reportData.Rows = _reportData.Rows.Where(r => r.ClientID == _parameter.ClientID.Value).ToArray();
             }
 
         }
