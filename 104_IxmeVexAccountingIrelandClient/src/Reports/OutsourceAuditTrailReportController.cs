@@ -85,7 +85,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
 			});
 			// The printed date range comes from the user's criteria, not from the transactions
 			// found.
-			_report.SetData(new JournalReportParameter { JournalName = header.JournalName, FromDate = _criteria.EntryDateBound1, ToDate = _criteria.EntryDateBound2 }, txs);
+			_report.SetData(new JournalReportParameter { JournalName = header != null ? header.JournalName : null, FromDate = _criteria.EntryDateBound1, ToDate = _criteria.EntryDateBound2 }, txs);
 		}
 
 		/// <summary>
