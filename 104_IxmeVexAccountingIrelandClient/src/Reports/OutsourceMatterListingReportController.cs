@@ -111,7 +111,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
                     MatterNumber = matterSummary.MatterNumber,
                     ClientBalance = matterSummary.TrustBalance,
                     ClientName = matterSummary.ClientName,
-                    ClientNumber = matterSummary.ClientName,
+                    ClientNumber = matterSummary.FormattedMatter?.Client?.ClientNumber,
                     InstructionDate = matterSummary.InstructionDate > DateTimeUtil.MIN_VALUE ? matterSummary.InstructionDate : null,
                     DepositBalance = matterSummary.ControlledMoniesBalance,
                     FeeEarnerName = matterSummary.ActingPerson,
