@@ -111,7 +111,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
             //Mainly I selected these statuses as outsource purchases will merely be Approved/Paid or Billed
             this.paymentStatusBindingSource.DataSource = paymentstatusInfoList;
             // Approved is the only status ticked at first; the others can be added by the user.
-            foreach (DevExpress.XtraEditors.Controls.CheckedListBoxItem item in this.paymentStatusComboBoxEdit.Properties.Items.Cast<CheckedListBoxItem>())
+            foreach (DevExpress.XtraEditors.Controls.CheckedListBoxItem item in ((IEnumerable)this.paymentStatusComboBoxEdit.Properties.GetItems()).Cast<CheckedListBoxItem>())
             {
                 if (object.Equals(item.Value, PaymentStatusType.ApprovedForPayment))
                 {
