@@ -144,6 +144,11 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
                 // The PSWT is posted as a negative amount against the other allocations.
                 pswtAlloc.EditAmount = -pswtAmount;
             }
+            else if (pswtAlloc != null)
+            {
+                AllocationTargets.Remove(pswtAlloc);
+                pswtAlloc = null;
+            }
            
         }
 
