@@ -169,6 +169,13 @@ namespace IxmeVex.Accounting.Ireland.Client.Views.Interest
         /// </summary>
         private void LoadDivisionJournalAccounts(FormattedAccountingDivision division)
         {
+            if (division == null)
+            {
+                officeCashAccounts = new List<FormattedAccount>();
+                trustCashAccounts = new List<FormattedAccount>();
+                return;
+            }
+
             var officeJournal = new FormattedJournal(_entityTranslatorService.Translate<Journal>(_accountingService.GetJournal(division.OfficeJournalID)));
             officeCashAccounts = officeJournal.GetAccounts(AccountType.Cash).Select(ac => new FormattedAccount(ac)).ToList();
 
