@@ -72,6 +72,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
         public void SetCharacteristics(LANBEREX.WebService.ServiceContracts.DataTypes.Accounting.MatterCharacteristics characteristics, bool characteristicsCheckedDefault)
         {
             this.characteristicsCheckedDefault = characteristicsCheckedDefault;
+            this.characteristicsDefault = characteristics;
             this.characteristicsLookUpEdit.EditValue = characteristics;
         }
 
@@ -152,6 +153,8 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
         }
 
         private bool characteristicsCheckedDefault;
+
+        private object characteristicsDefault;
 
         public MattersReportParameterView()
         {
@@ -443,7 +446,10 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
             this.statusesCheckedComboBox.Properties.Items[3].CheckState = CheckState.Unchecked;
 
             this.characteristicsBindingSource.DataSource = characteristics;
-            this.characteristicsLookUpEdit.ItemIndex = 0;
+            if (this.characteristicsDefault != null)
+                this.characteristicsLookUpEdit.EditValue = this.characteristicsDefault;
+            else
+                this.characteristicsLookUpEdit.ItemIndex = 0;
         }
 
         private long[] GetSelectedClientLabels()
