@@ -279,13 +279,12 @@ namespace IxmeVex.Accounting.Ireland.Client.Views {
                 securityTemplate.ResourceName = securityTemplate.SecurityTemplateACL.SecurityTemplateName;
             }
 
-            // Edit rights passed to the ACL editor are true whenever the caller lacks
-            // CanModifyAll, or when allowEdit is set; only a caller holding CanModifyAll with
-            // allowEdit false gets a read-only editor.
+            // Edit rights passed to the ACL editor are true only when the caller holds
+            // CanModifyAll and allowEdit is set; otherwise the editor is read-only.
             ActionCatalog.Execute("O:Infrastructure.ManageACL", WorkItem, this, new ACLConfigTarget {
                 Resource = securityTemplate,
                 Operations = typeof(MatterOperations),
-                AllowEdit = !canModify | allowEdit,
+                AllowEdit = canModify & allowEdit,
                 AllowAttributes = true,
                 Attributes = securityTemplate.SecurityTemplateACL.Type == "Matter" ? caseAttributes : clientAttributes,
             });
