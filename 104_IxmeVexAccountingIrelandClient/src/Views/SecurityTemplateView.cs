@@ -231,11 +231,14 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
 
         /// <summary>
         /// Double-click behaves like Modify Permissions. The same ACLGuid and single-selection
-        /// rules apply, and no menu rights are checked here.
+        /// rules apply, and the modify-all right is required.
         /// </summary>
         private void securityTemplatesGridView_DoubleClick(object sender, EventArgs e)
         {
-            modifyPermissionsSubItem_ItemClick(sender, null);
+            if (_canModifyAll)
+            {
+                modifyPermissionsSubItem_ItemClick(sender, null);
+            }
         }
 
         private void securityTemplatesGridView_PopupMenuShowing(object sender, PopupMenuShowingEventArgs e)
@@ -441,11 +444,12 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
 
             SecurityTemplateConfig.Modes mode;
             // Any text that is not a mode name stops validation at once with Save disabled.
-            // isValidated is still true at this point, so the Save state is set from it and then
+            // isValidated is set to false here, so the Save state is set from it and then
             // returned.
             if(!Enum.TryParse(securityTemplateModeComboBox.Text, out mode))
             {
                 ErrorProvider.SetError(securityTemplateModeComboBox, "Not a valid value for Security Template Mode.");
+                isValidated = false;
                 saveOptionsButton.Enabled = isValidated;
                 return saveOptionsButton.Enabled;
             }
@@ -599,6 +603,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
         {
             securityTemplateModeComboBox.Enabled = _canModifyAll;
             modifySecurityTemplateButton.Enabled = _canModifyAll;
+            deleteSecurityTemplateButton.Enabled = _canModifyAll;
             createSecurityTemplateButton.Enabled = _canModifyAll;
             protectedUserGroupTextEdit.Enabled = _canModifyAll;
             selectGroupButton.Enabled = _canModifyAll;
