@@ -142,11 +142,10 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
 		{
 			// Confirm with the user
 			var hasPermission = securityTemplate.ACLGuid.HasValue;
-			// The message mentions permissions only when an ACLGuid exists; the delete below still
-			// reads ACLGuid.Value, so it expects a template with an ACLGuid once the user
-			// confirms.
+			// The message mentions permissions only when an ACLGuid exists; the delete below runs
+			// only when an ACLGuid exists, as there is nothing to delete otherwise.
 			var warningMsg = $"Are you sure you want to delete the selected security template '{securityTemplate.SecurityTemplateACL.SecurityTemplateName}'{(hasPermission ? " and its' permissions" : "")}?";
-			if (ShowMessageDialog(warningMsg, "Delete Security Template", MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
+			if (ShowMessageDialog(warningMsg, "Delete Security Template", MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button1) == DialogResult.Yes && hasPermission)
 			{
 				ProfileService.DeleteSecurityTemplateACL(securityTemplate.ACLGuid.Value);
 			}
