@@ -1325,15 +1325,14 @@ namespace LANBEREX.WebService.ServiceContracts
         DomainTypes.InterestRateBand[] FindInterestRateBands(AccountingDataTypes.InterestRateBandCriteria criteria);
 
         /// <summary>
-        /// This writes data yet is marked OfflineCacheable. A client that honours the mark may
-        /// replay a cached reply instead of sending the save.
+        /// This writes data, so it is not marked OfflineCacheable and every save is sent to the
+        /// service.
         /// </summary>
         [OperationContract]
         [DataContractSerializerBehavior]
         [FaultContract(typeof(AuthenticationFault))]
         [FaultContract(typeof(ServiceSecurityFault))]
         [FaultContract(typeof(AccountingFault))]
-        [OfflineCacheable]
         void SaveInterestRateBands(DomainTypes.InterestRateBand[] updatedInterestRates, long[] deletedInterestRates);
 
         /// <summary>
@@ -2552,8 +2551,8 @@ namespace LANBEREX.WebService.ServiceContracts
         void SaveHistoricalLedgerEntries(AccountingDataTypes.HistoricalLedgerData historicalLedgerData);
 
         /// <summary>
-        /// This deletes the plan yet is marked OfflineCacheable, with the same risk as
-        /// SaveInterestRateBands.
+        /// This deletes the plan, so like SaveInterestRateBands it is not marked
+        /// OfflineCacheable.
         /// </summary>
         [OperationContract]
         [DataContractSerializerBehavior]
@@ -2561,7 +2560,6 @@ namespace LANBEREX.WebService.ServiceContracts
         [FaultContract(typeof(ServiceSecurityFault))]
         [FaultContract(typeof(AccountingFault))]
         [FaultContract(typeof(MissingDataFault))]
-        [OfflineCacheable]
         bool DeleteInvoiceInstalmentPlan(long invoiceId);
 
         /// <summary>
