@@ -45,8 +45,10 @@ namespace IxmeVex.Accounting.Client.WorkItems
                 {
                     
                     long? caseId = IntegrationService.GetEvlaLinID("Matter", info.Case.ID);
-                    // If no mapped matter ID exists, the cast of the null caseId throws. The
-                    // employee ID cast below behaves the same way.
+                    // Entries without a mapped matter ID or employee ID are skipped.
+                    long? employeeId = IntegrationService.GetEvlaLinID("Employee", info.User.ID);
+                    if (caseId == null || employeeId == null)
+                        continue;
                     long id = (long)caseId;
                     var matter = BusinessCoreClientService.GetMatterByID(id);
 
@@ -54,7 +56,7 @@ namespace IxmeVex.Accounting.Client.WorkItems
                     {
                         Date = CMS.Business.Util.DateTimeUtil.ToLocalDt(info.StartDate),
                         Duration = (long)(CMS.Business.Util.DateTimeUtil.ToLocalDt(info.EndDate).Ticks - CMS.Business.Util.DateTimeUtil.ToLocalDt(info.StartDate).Ticks),
-                        EmployeeID = (long)IntegrationService.GetEvlaLinID("Employee", info.User.ID),
+                        EmployeeID = (long)employeeId,
                         MatterID = id,
                         MatterName = matter.DisplayName,
                         MatterReference = matter.MatterNumber,
@@ -100,11 +102,22 @@ namespace IxmeVex.Accounting.Client.WorkItems
                     Units = null,
                     DurationTicks = availableTimeEntry.Duration,
                 };
-                var r = IntegrationService.SaveWorkItemEntryWithResult(wie) as LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.WorkItemEntriesCommitResult;
-                // The cast to WorkItemEntriesCommitResult uses `as`, so a different result type
-                // gives null and throws at this line. An empty WorkItemEntries list also throws,
-                // because `?.` protects only against a null element.
-                return r.WorkItemEntries[0]?.EntryID;
+                try
+                {
+                    var r = IntegrationService.SaveWorkItemEntryWithResult(wie) as LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.WorkItemEntriesCommitResult;
+                    // The cast to WorkItemEntriesCommitResult uses `as`, so a different result type
+                    // gives null and throws at this line. An empty WorkItemEntries list also throws,
+                    // because `?.` protects only against a null element. On any failure the
+                    // timesheet is flagged unconverted again, so its time is offered again.
+                    return r.WorkItemEntries[0]?.EntryID;
+                }
+                catch
+                {
+                    timesheet.Converted = false;
+                    CMS.Ui.Util.BusinessAdapter.Instance.Timesheet.Update(timesheet, CMS.Ui.Util.Authentication.Instance.LoggedOnUser);
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.TIMESHEET, NotificationType.UPDATE, timesheet));
+                    throw;
+                }
             }
             return null;
         }
