@@ -270,6 +270,7 @@ namespace LANBEREX.SmartClient.Accounting
 			if (string.IsNullOrEmpty(textEditor.Text) || textEditor.SelectionLength == textEditor.Text.Length)
 			{
 				this.builder = new StringBuilder("");
+				this.currentMatch = null;
 				this.state = EditState.TextEntry;
 				HandleTextEntry(k, textEditor);
 			}
