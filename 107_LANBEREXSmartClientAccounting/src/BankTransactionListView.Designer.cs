@@ -54,6 +54,8 @@ namespace LANBEREX.SmartClient.Accounting
             this.leftPanelControl.Appearance.BackColor = System.Drawing.Color.Gainsboro;
             this.leftPanelControl.Appearance.Options.UseBackColor = true;
             this.leftPanelControl.Controls.Add(this.historyInfoLabelControl);
+            this.leftPanelControl.Controls.Add(this.historyAccountLabelControl);
+            this.leftPanelControl.Controls.Add(this.historyBankAccountLookUpEdit);
             this.leftPanelControl.Controls.Add(this.historyJournalLabelControl);
             this.leftPanelControl.Controls.Add(this.historyJournalComboBox);
             this.leftPanelControl.Dock = System.Windows.Forms.DockStyle.Left;
