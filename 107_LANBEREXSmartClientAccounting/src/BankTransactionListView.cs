@@ -180,9 +180,9 @@ namespace LANBEREX.SmartClient.Accounting
                 historyBankAccountLookUpEdit.EditValue = defaultAccount;
 
                 JournalId = selectedJournal.JournalID;
-                // A journal with no cash accounts leaves defaultAccount null, and reading
-                // AccountID then throws.
-                AccountId = defaultAccount.AccountID;
+                // A journal with no cash accounts leaves defaultAccount null, and AccountId is
+                // then cleared.
+                AccountId = defaultAccount != null ? (long?)defaultAccount.AccountID : null;
                 _transactionListView.SetContextForMatchedJournalEntries(selectedJournal, AccountId);
             }
             else
