@@ -109,11 +109,13 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
             return false;
         }
         /// <summary>
-        /// With zero or several matching reconciliations nothing is loaded, so _formattedRA keeps
-        /// whatever an earlier run left there, or stays null.
+        /// With zero or several matching reconciliations nothing is loaded, so _formattedRA is
+        /// left null.
         /// </summary>
         public override void Execute(ReportContext context, CancellationToken cancellationToken)
         {
+            _formattedRA = null;
+
             //Invokes the FindReconciliations Accounting service
             var reconciliations = this.AccountingService.FindReconciliations(_criteria);
 
