@@ -28,6 +28,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
                 var numberSequence = BusinessCoreService.GetNumberSequenceByName(key);
                 // Stores the last printed page number. For example, start page 10 with 2 pages
                 // stores 11.
+                _report.CreateDocument();
                 numberSequence.Value = (long)(_report.Pages.Count + _reportData.StartPage.Value - 1);
                 BusinessCoreService.SaveNumberSequence(numberSequence);
             }
