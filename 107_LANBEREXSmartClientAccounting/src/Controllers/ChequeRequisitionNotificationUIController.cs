@@ -101,7 +101,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
         }
 
         /// <summary>
-        /// Reject opens the edit view in a new child work item with Pending as the target status,
+        /// Reject opens the edit view in a new child work item with Rejected as the target status,
         /// so rejection goes through the form rather than being saved here.
         /// </summary>
         private void OnReject(UINotification notification)
@@ -111,7 +111,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
             var root = WorkItem.RootWorkItem.WorkItems.AddNew<WorkItem>();
             var chequeReqView = root.SmartParts.AddNew<ChequeRequisitionEditView>();
             root.Workspaces["MainWorkspace"].Show(chequeReqView, new RibbonWindowSmartPartInfo("Edit Requisition", ""));
-            chequeReqView.LoadForStatusChange(notification.SubjectID.Value, ChequeRequisitionStatus.Pending);
+            chequeReqView.LoadForStatusChange(notification.SubjectID.Value, ChequeRequisitionStatus.Rejected);
         }
 
         /// <summary>
