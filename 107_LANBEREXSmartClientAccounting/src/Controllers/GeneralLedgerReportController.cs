@@ -108,11 +108,11 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
                 TaxCodes = taxCodeNames != null ? string.Join(", ", taxCodeNames) : "All"
             };
 
-            // Names are filled in only when entries are shown. SelectMany would throw if any
-            // summary has null JournalEntries.
+            // Names are filled in only when entries are shown. Summaries with null
+            // JournalEntries are skipped.
             if (criteria.ShowJournalEntries)
             {
-                _reportData.AccountSummaries.SelectMany(acc => acc.JournalEntries).ForEach(je =>
+                _reportData.AccountSummaries.Where(acc => acc.JournalEntries != null).SelectMany(acc => acc.JournalEntries).ForEach(je =>
                 {
                     je.TaxCodeName = taxDef.ContainsKey(je.TaxCode) ? taxDef[je.TaxCode] : "-";
                     // Missing or unknown cost centres and divisions show as "Unspecified"; a
