@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using LANBEREX.Infrastructure.Domain;
 using LANBEREX.Infrastructure.Domain.Constants;
 using LANBEREX.Infrastructure.Interface;
@@ -24,6 +25,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
 
         private MatterApproachingEstimateNotificationUIController controller;
         private AccountingUserConfig _userConfig;
+        private IList<UINotification> _currentNotifications;
 
         #endregion
 
@@ -95,7 +97,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
                     throw ex;
                 }
             }
-            notifications = currentNotifications;
+            _currentNotifications = currentNotifications;
         }
 
         public void Dispose()
@@ -105,12 +107,13 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
 
         public IList<UINotification> Filter(IList<UINotification> notifications)
         {
-            // Returns the list unchanged only when DisableBudgetThresholdNotifications is set,
-            // otherwise null. Initialise must run first, or _userConfig is null here.
+            // Returns the list unchanged when DisableBudgetThresholdNotifications is set, otherwise
+            // the notifications that Initialise skipped. Initialise must run first, or _userConfig
+            // is null here.
             if (_userConfig.DisableBudgetThresholdNotifications)
                 return notifications;
 
-            return null;
+            return notifications.Where(n => !_currentNotifications.Contains(n)).ToList();
         }
 
         public NotificationUIController GetInstance(UINotification notification)
