@@ -55,13 +55,13 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
 
         public override bool PrepareCriteria(ReportContext context)
         {
-            var isReadyForExecution = true;
+            var isReadyForExecution = false;
             // Criteria are read only once the view exists and its child controls pass validation.
-            // The flag becomes false in that case and stays true otherwise.
+            // The flag becomes true in that case and stays false otherwise.
             if (_view != null && _view.ValidateChildren())
             {
                 _criteria = _view.GetCriteria();
-                isReadyForExecution = false;
+                isReadyForExecution = true;
             }
             return isReadyForExecution;
         }
