@@ -71,11 +71,11 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
 
         public override bool PrepareCriteria(ReportContext context)
         {
-            var isReadyForExecution = true;
+            var isReadyForExecution = false;
             if (_view.ValidateChildren())
             {
                 _criteria = _view.GetCriteria();
-                isReadyForExecution = false;
+                isReadyForExecution = true;
             }
             return isReadyForExecution;
 
