@@ -65,8 +65,8 @@ namespace LANBEREX.SmartClient.Accounting.Dashboards
             this.tableLayoutPanel.Controls.Add(this.billedThisMonthWidget, 0, 0);
             this.tableLayoutPanel.Controls.Add(this.billedLastMonthWidget, 2, 0);
             this.tableLayoutPanel.Controls.Add(this.collectedThisMonthWidget, 0, 2);
-            this.tableLayoutPanel.Controls.Add(this.collectedLastMonthWidget, 3, 2);
-            this.tableLayoutPanel.Controls.Add(this.mattersLastMonthCard, 3, 4);
+            this.tableLayoutPanel.Controls.Add(this.collectedLastMonthWidget, 2, 2);
+            this.tableLayoutPanel.Controls.Add(this.mattersLastMonthCard, 2, 4);
             this.tableLayoutPanel.Controls.Add(this.mattersThisMonthCard, 0, 4);
             this.tableLayoutPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel.Location = new System.Drawing.Point(0, 0);
