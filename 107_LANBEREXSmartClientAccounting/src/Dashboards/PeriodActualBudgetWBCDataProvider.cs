@@ -49,7 +49,7 @@ namespace LANBEREX.SmartClient.Accounting.Dashboards
 				{
 					// Parse errors are swallowed so a bad saved config still shows data instead of
 					// failing the widget.
-					widgetConfig = JsonConvert.DeserializeObject<PeriodActualTargetWidgetConfig>(config);
+					widgetConfig = JsonConvert.DeserializeObject<PeriodActualTargetWidgetConfig>(config) ?? widgetConfig;
 				}
 				catch { }
 			}
