@@ -32,7 +32,7 @@ namespace LANBEREX.SmartClient.Accounting.Dashboards
             try
             {
                 // JSON that fails to parse is ignored, and the current config is kept.
-                this._config = JsonConvert.DeserializeObject<PeriodActualTargetWidgetConfig>(config);
+                this._config = JsonConvert.DeserializeObject<PeriodActualTargetWidgetConfig>(config) ?? this._config;
             }
             catch
             {
