@@ -20,12 +20,12 @@ namespace LANBEREX.SmartClient.Accounting.Formatters
         #region IFormatProvider Members
 
         /// <summary>
-        /// Claims only long and TaskType; for other format types it returns null, so the caller
+        /// Claims long, TaskType and ICustomFormatter; for other format types it returns null, so the caller
         /// keeps its default formatting.
         /// </summary>
         public object GetFormat(Type formatType)
         {
-            if (formatType == typeof(long) || formatType == typeof(TaskType))
+            if (formatType == typeof(long) || formatType == typeof(TaskType) || formatType == typeof(ICustomFormatter))
             {
                 return this;
             }
