@@ -52,10 +52,12 @@ namespace LANBEREX.SmartClient.Accounting
             if (e.KeyCode == Keys.Delete)
             {
                 // When loaded from a file there is nothing stored server-side, so only the
-                // selected match rows are removed locally.
+                // selected transaction rows are removed locally.
                 if (loadFromFile)
                 {
-                    matchExistingGridView.DeleteSelectedRows();
+                    var deleted = bankGridView.GetSelectedRows().Select(rowHandle => bankGridView.GetRow(rowHandle)).ToList();
+                    _dataList = new System.ComponentModel.BindingList<UIBankFeedTransaction>(_dataList.Where(d => !deleted.Contains(d)).ToList());
+                    bankGridView.DeleteSelectedRows();
                 }
                 else
                 {
@@ -79,11 +81,10 @@ namespace LANBEREX.SmartClient.Accounting
 					
 					bankGridView.DeleteSelectedRows();   
                 }
-            }
 
-            // Runs after every key, not only Delete, so the cashbook binding always ends up on the
-            // last transaction's matches, or cleared when the grid source is not a BindingList.
-            RefreshMatchesList();
+                // Runs after a delete so that the cashbook binding follows the focused transaction.
+                RefreshMatchesListForTransaction(bankGridView.GetRow(bankGridView.FocusedRowHandle) as UIBankFeedTransaction);
+            }
         }
 
         /// <summary>
@@ -120,19 +121,22 @@ namespace LANBEREX.SmartClient.Accounting
             {
 				if (e.RowHandle == bankGridView.FocusedRowHandle)
 				{
-					// A handler is added on every call for the focused row, so the same repository
-					// item can collect several handlers, each redrawing the pane.
-					e.RepositoryItem.EditValueChanged += (s1, e1) =>
-					{
-						if (!(s1 is LookUpEdit lookUpEdit))
-						{
-							return;
-						}
-
-						DrawActionPane((BankPostingAction)lookUpEdit.EditValue);
-					};
+					// The handler is removed before it is added, so the shared repository item
+					// holds it at most once.
+					e.RepositoryItem.EditValueChanged -= PostingMethodRepositoryItem_EditValueChanged;
+					e.RepositoryItem.EditValueChanged += PostingMethodRepositoryItem_EditValueChanged;
 				}
 			}
+		}
+
+		private void PostingMethodRepositoryItem_EditValueChanged(object s1, EventArgs e1)
+		{
+			if (!(s1 is LookUpEdit lookUpEdit))
+			{
+				return;
+			}
+
+			DrawActionPane((BankPostingAction)lookUpEdit.EditValue);
 		}
 
 		private void bankGridView_BeforeLeaveRow(object sender, RowAllowEventArgs e)
@@ -444,9 +448,10 @@ namespace LANBEREX.SmartClient.Accounting
                 }
                 
                 transaction.NewPostingAllocationTarget = alloc;
-                paymentInfoView.IsReceipt = accountingEvent is OfficeReceiptEvent ||
-                                            accountingEvent is TrustReceiptEvent;
             }
+
+            paymentInfoView.IsReceipt = accountingEvent is OfficeReceiptEvent ||
+                                        accountingEvent is TrustReceiptEvent;
 
             // Advanced postings show every allocation in a grid, and the simple fields are
             // disabled because they cannot represent more than one allocation.
