@@ -219,7 +219,7 @@ namespace LANBEREX.SmartClient.Accounting
                         EventInfo = new PaymentEventData
                         {
                             JournalID = journal.JournalID,
-                            AccountID = account.AccountID,
+                            AccountID = account?.AccountID ?? 0,
                             OtherParty = transaction.OtherEntityName,
                             OriginalDate = transaction.Date,
                             Amount = transaction.Amount,
@@ -236,7 +236,7 @@ namespace LANBEREX.SmartClient.Accounting
                         EventInfo = new ReceiptEventData
                         {
                             JournalID = journal.JournalID,
-                            AccountID = account.AccountID,
+                            AccountID = account?.AccountID ?? 0,
                             OtherParty = transaction.OtherEntityName,
                             OriginalDate = transaction.Date,
                             Amount = transaction.Amount,
@@ -282,7 +282,7 @@ namespace LANBEREX.SmartClient.Accounting
                             EventInfo = new PaymentEventData
                             {
                                 JournalID = journal.JournalID,
-                                AccountID = account.AccountID,
+                                AccountID = account?.AccountID ?? 0,
                                 OtherParty = transaction.OtherEntityName,
                                 OriginalDate = transaction.Date,
                                 Amount = transaction.Amount,
@@ -299,7 +299,7 @@ namespace LANBEREX.SmartClient.Accounting
                             EventInfo = new ReceiptEventData
                             {
                                 JournalID = journal.JournalID,
-                                AccountID = account.AccountID,
+                                AccountID = account?.AccountID ?? 0,
                                 OtherParty = transaction.OtherEntityName,
                                 OriginalDate = transaction.Date,
                                 Amount = transaction.Amount,
