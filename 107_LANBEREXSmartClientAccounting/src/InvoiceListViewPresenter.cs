@@ -188,6 +188,7 @@ namespace LANBEREX.SmartClient.Accounting
         {
             // Stored before the busy check so the newest criteria win even when this call is
             // skipped.
+            criteria = criteria ?? new InvoiceSearchCriteria();
             this.criteria = criteria;
             currentPage = pageInfo;
             // A call made while a load is running is dropped, but its criteria and page were
