@@ -411,7 +411,7 @@ namespace LANBEREX.SmartClient.Accounting
             // Activated handler.
             if (_workItem.WorkItems.Contains("workitem://Accounting/ManageSuppliers") == false)
             {
-                targetWorkItem = _workItem.WorkItems.AddNew<WorkItem>();
+                targetWorkItem = _workItem.WorkItems.AddNew<WorkItem>("workitem://Accounting/ManageSuppliers");
                 view = targetWorkItem.SmartParts.AddNew<SupplierListView>("workitem://Accounting/ManageSuppliers");
                 view.ListViewMode = ListViewModes.ManageMode;
 
@@ -588,7 +588,7 @@ namespace LANBEREX.SmartClient.Accounting
         {
             if (_workItem.WorkItems.Contains("O:Accounting.BulkPayment") == false)
             {
-                ControlledWorkItem<Controllers.OfficeWorkItemController> wi = _workItem.WorkItems.AddNew<ControlledWorkItem<Controllers.OfficeWorkItemController>>();
+                ControlledWorkItem<Controllers.OfficeWorkItemController> wi = _workItem.WorkItems.AddNew<ControlledWorkItem<Controllers.OfficeWorkItemController>>("O:Accounting.BulkPayment");
                 var eventTarget = (RecordPaymentActionTarget)target;
                 if (eventTarget != null)
                 {
