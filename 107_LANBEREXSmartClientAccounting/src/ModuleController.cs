@@ -289,9 +289,9 @@ namespace LANBEREX.SmartClient.Accounting
             contrib.billingRibbonPageGroup.Visible = manageInvoicesPermission || viewWhenActingPermission || viewWhenResponsiblePermission || issueInvoicesPermission;            
             contrib.chequeRequisitionRibbonPageGroup.Visible = chequeRequisitionViewGranted;
             contrib.requestChequeBarButton.Visibility = (chequeRequisitionRequestPermission) ? BarItemVisibility.Always : BarItemVisibility.Never;
-            // This visibility uses managementFunctions alone, so a user with only journal or
-            // approval-setup rights gets the page merged but not shown.
-            contrib.managementRibbonPage.Visible = managementFunctions;            
+            // This visibility uses the same three rights as the merge, so a user with only journal
+            // or approval-setup rights gets the page merged and shown.
+            contrib.managementRibbonPage.Visible = managementFunctions || journalAccess || approvalSetupPermission;            
             // Apply Interest and office receipts are tied to office posting even though apply
             // interest lives on the billing page.
             contrib.applyInterestBarButton.Visibility = (printOffice ? BarItemVisibility.Always : BarItemVisibility.Never);
