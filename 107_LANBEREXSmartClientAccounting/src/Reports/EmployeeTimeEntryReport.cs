@@ -605,7 +605,7 @@ namespace LANBEREX.SmartClient.Accounting.Reports
             xrTableCell24.Name = "xrTableCell24";
             xrTableCell24.StylePriority.UseFont = false;
             resources.ApplyResources(xrSummary1, "xrSummary1");
-            xrSummary1.Running = DevExpress.XtraReports.UI.SummaryRunning.Group;
+            xrSummary1.Running = DevExpress.XtraReports.UI.SummaryRunning.Report;
             xrTableCell24.Summary = xrSummary1;
             xrTableCell24.Weight = 0.2184025529571751D;
             //
@@ -618,7 +618,7 @@ namespace LANBEREX.SmartClient.Accounting.Reports
             xrTableCell25.StylePriority.UseFont = false;
             xrTableCell25.StylePriority.UseTextAlignment = false;
             resources.ApplyResources(xrSummary2, "xrSummary2");
-            xrSummary2.Running = DevExpress.XtraReports.UI.SummaryRunning.Group;
+            xrSummary2.Running = DevExpress.XtraReports.UI.SummaryRunning.Report;
             xrTableCell25.Summary = xrSummary2;
             xrTableCell25.Weight = 0.34840678262430125D;
             //
@@ -683,7 +683,7 @@ namespace LANBEREX.SmartClient.Accounting.Reports
             xrTableCell44.Name = "xrTableCell44";
             xrTableCell44.StylePriority.UseFont = false;
             resources.ApplyResources(xrSummary3, "xrSummary3");
-            xrSummary3.Running = DevExpress.XtraReports.UI.SummaryRunning.Report;
+            xrSummary3.Running = DevExpress.XtraReports.UI.SummaryRunning.Group;
             xrTableCell44.Summary = xrSummary3;
             xrTableCell44.Weight = 0.2184025529571751D;
             //
@@ -696,7 +696,7 @@ namespace LANBEREX.SmartClient.Accounting.Reports
             xrTableCell45.StylePriority.UseFont = false;
             xrTableCell45.StylePriority.UseTextAlignment = false;
             resources.ApplyResources(xrSummary4, "xrSummary4");
-            xrSummary4.Running = DevExpress.XtraReports.UI.SummaryRunning.Report;
+            xrSummary4.Running = DevExpress.XtraReports.UI.SummaryRunning.Group;
             xrTableCell45.Summary = xrSummary4;
             xrTableCell45.Weight = 0.34840678262430125D;
             //
