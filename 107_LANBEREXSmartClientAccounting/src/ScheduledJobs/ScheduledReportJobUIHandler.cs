@@ -94,6 +94,7 @@ namespace LANBEREX.SmartClient.Accounting.ScheduledJobs {
                 // The producer task adds generated items to this queue while the distribution
                 // service consumes it, so generation and delivery overlap.
                 var queue = new BlockingCollection<B.IDistributableItem>();
+                var allItems = new ConcurrentQueue<B.IDistributableItem>();
                 try {
                     // The producer task is started inside the impersonation scope, and the scope
                     // is disposed only after distribution finishes.
@@ -111,6 +112,7 @@ namespace LANBEREX.SmartClient.Accounting.ScheduledJobs {
                                     // Stops producing once the queue is marked complete, so no Add
                                     // is attempted after CompleteAdding.
                                     if (queue.IsCompleted) return;
+                                    allItems.Enqueue(item);
                                     try {
                                         // A failed item is logged and its exception recorded, but
                                         // it is not queued, so it is never distributed.
@@ -139,17 +141,16 @@ namespace LANBEREX.SmartClient.Accounting.ScheduledJobs {
                             OnCompleted = ex => { }
                         };
                         var distributionTask = DistributionService.DistributeItems(queue.GetConsumingEnumerable(), distributors, callbacks);
-                        // Polls in 100 ms steps and leaves the loop once the task finishes or a
-                        // wait times out.
-                        while (distributionTask.Wait(100) && !distributionTask.IsCompleted) { }
+                        // Polls in 100 ms steps and leaves the loop once the task finishes.
+                        while (!distributionTask.Wait(100)) { }
 
                         foreach (var item in distributors.Keys)
                             WorkItem.Items.Remove(item);
                     }
 
-                    // Items reach the queue only after processing succeeded, so this search covers
-                    // delivered items only; the job reports success even with errors.
-                    var firstEx = queue.SelectMany(i => i.Exceptions).FirstOrDefault();
+                    // Every item found is recorded, so this search covers failed and delivered
+                    // items; the job reports success even with errors.
+                    var firstEx = allItems.SelectMany(i => i.Exceptions).FirstOrDefault();
                     var resultMessage = firstEx == null ? "Done" : "Done with error(s): " + firstEx.Message;
                     context.OnCompleted(new JobExecutionResult() { Succeeded = true, Message = resultMessage });
                 } catch (Exception ex) {
