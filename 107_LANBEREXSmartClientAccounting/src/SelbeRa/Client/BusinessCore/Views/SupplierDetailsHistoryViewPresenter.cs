@@ -35,10 +35,15 @@ namespace SelbeRa.Client.BusinessCore.Views
             System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
                 history = BusinessCoreService.GetSupplierHistory(supplier.SupplierID).ToList();
-            }).ContinueWith(_ =>
+            }).ContinueWith(t =>
             {
-                // Runs even when the fetch faulted, in which case history is still null when
-                // passed to the view.
+                // Runs even when the fetch faulted; the error is then shown and the view is not
+                // given a history.
+                if (t.IsFaulted)
+                {
+                    ShowMessageDialog("Cannot load supplier history: " + t.Exception.GetBaseException().Message, "Supplier", System.Windows.Forms.MessageBoxButtons.OK);
+                    return;
+                }
                 View.OnUpdateHistory(history);
             }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
         }
