@@ -296,7 +296,8 @@ namespace LANBEREX.SmartClient.Accounting
                 {
                     // For an account, the matter comes from its first controlled money ledger. Any
                     // other ledgers are ignored.
-                    return new FormattedMatter(account.ControlledMoneyLedgers.FirstOrDefault().AccountingMatter.Matter);
+                    var ledger = account.ControlledMoneyLedgers?.FirstOrDefault();
+                    return ledger == null ? null : new FormattedMatter(ledger.AccountingMatter.Matter);
                 }
 
                 // Target kinds other than invoice, matter or account have no matter.
