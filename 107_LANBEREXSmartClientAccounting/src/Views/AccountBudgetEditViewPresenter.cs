@@ -230,8 +230,12 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 }).ToList();
             }).ContinueWith(_ =>
             {
-                // If the fetch fails, budgetList stays null and the view is still called with
-                // null.
+                // If the fetch fails, the error is shown, budgetList stays null and the view is
+                // still called with null.
+                if (_.IsFaulted)
+                {
+                    ShowMessageDialog("Cannot load budgets: " + _.Exception.GetBaseException().Message, "Budgets", System.Windows.Forms.MessageBoxButtons.OK);
+                }
                 View.UpdateBudgets(budgetList);
             }, TaskScheduler.FromCurrentSynchronizationContext());
         }
