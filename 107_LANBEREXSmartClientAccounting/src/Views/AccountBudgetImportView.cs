@@ -91,9 +91,19 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 return;
             }
 
-            // An exception from reading or parsing is not caught here, so the view stays open and
+            // An exception from reading or parsing is reported here, the view stays open and
             // resultData is left unset.
-            ReadAllocationCsv(allocationCsvButtonEdit.Text);
+            try
+            {
+                ReadAllocationCsv(allocationCsvButtonEdit.Text);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show($"Failed to import the CSV file: {ex.Message}", "IxmeVex", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Log.Error("Failed to import the budget CSV file", ex);
+
+                return;
+            }
             // Whatever the file contains, the result is the whole cloned list, including budgets
             // that no row matched.
             resultData = _existingBudgets;
