@@ -154,9 +154,8 @@ namespace CMS.Ui.Forms
             {
                 if (CMSConfigurationSettings.GetConfigBoolean("cms.matter.activity.tab", false))
                 {
-                    // The inner Add already appends the page, and its result is passed to Add
-                    // again, so the same page object is added twice.
-                    tabControl.TabPages.Add(tabControl.TabPages.Add("Activity Explorer"));
+                    // Add appends the page once.
+                    tabControl.TabPages.Add("Activity Explorer");
                 }
             }
             //move controls back in to the properites tab
