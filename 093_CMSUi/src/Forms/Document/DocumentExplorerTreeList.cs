@@ -827,9 +827,10 @@ namespace CMS.Ui.Forms.Document
 
                 // Pressing the same single key again is not appended. Matching then skips the
                 // selected node and moves on to the next name with that letter.
-                if (keyDownBuilder.Length != 1 || keyDownBuilder[0] != e.KeyValue)
+                char keyChar = e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9 ? (char)('0' + (e.KeyCode - Keys.NumPad0)) : (char)e.KeyValue;
+                if (keyDownBuilder.Length != 1 || keyDownBuilder[0] != keyChar)
                 {
-                    keyDownBuilder.Append((char)e.KeyValue);
+                    keyDownBuilder.Append(keyChar);
                 }
 
                 TreeListNode startingNode = this.Selection[0];
