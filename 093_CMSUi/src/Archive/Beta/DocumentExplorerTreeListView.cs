@@ -605,8 +605,9 @@ namespace CMS.Ui.Archive.Beta
 						keyDownBuilder = new StringBuilder();
 					}
 					// The key value is used as the character, so letters are always appended in
-					// upper case. The comparison ignores case, so matching is not affected.
-					keyDownBuilder.Append((char)e.KeyValue);
+					// upper case. The comparison ignores case, so matching is not affected. A
+					// numpad key is appended as its digit.
+					keyDownBuilder.Append(e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9 ? (char)('0' + (e.KeyCode - Keys.NumPad0)) : (char)e.KeyValue);
 					ExplorerTreeListNode start = SelectedItems[0] as ExplorerTreeListNode;
 					KeyDownMatchNode(start, keyDownBuilder.ToString());
 				}
