@@ -467,6 +467,37 @@ namespace Program.Tests
             }
         }
 
+        [Fact]
+        public void ARedactionThatTheServerFailsToSaveIsReportedAsNotDone()
+        {
+            var model = new DataDrivenGenericOneToManyModel("oe.person093") { ModelName = "Person", SqlName = "dd_person093" };
+            var surname = new DataDrivenAttributeModel { Name = "Surname", SqlName = "surname", Index = 1 };
+            surname.Attributes["pii.redact"] = "true";
+            model.AddAttributeModel(surname);
+            IDataDrivenInfo person = model.MakeInstance(false);
+            person.Name = "Jane Smith";
+            person["Surname"].Value = "Smith";
+            object entity = new DataDrivenEntityInfoDescriptor(model.ID, 93005, "Jane Smith");
+            string message;
+            bool done;
+
+            // The server finds the person, and its database refuses the update.
+            using (Session<IDataDrivenEntityMgmtSession>.Serve(typeof(EntityUtil), "session", EntityUtil.Instance, (method, args) =>
+            {
+                if (method == "FindByPrimaryKey")
+                    return person;
+                throw new InvalidOperationException("The database refused the update.");
+            }))
+            // The user confirms the redaction.
+            using (Answer<Form>(form => form.Controls.OfType<Button>().Single(b => b.Text.Replace("&", string.Empty) == "Yes").PerformClick()))
+            {
+                done = new CMS.Ui.Forms.RedactIdentifyingInfoSnapin().Invoke(ref entity, Authentication.Instance.LoggedOnUser, out message);
+            }
+
+            Assert.False(done);
+            Assert.NotEmpty(message);
+        }
+
         static List<T> All<T>(Control parent) where T : Control
         {
             var found = new List<T>();
