@@ -225,14 +225,14 @@ namespace CMS.Ui.Forms.DataDriven
 				return;
 			}
 			attribute = attributeCombo.SelectedItem as IDataDrivenAttributeModel;
+			this.renderer = null;
 
 			if (attribute == null)
 			{
 				return;
 			}
 
-			// A missing UiControl or class name ends the change silently, leaving any earlier
-			// renderer in place.
+			// A missing UiControl or class name ends the change silently, with no renderer.
 			string renderer = null;
 			try
 			{
