@@ -1218,6 +1218,7 @@ namespace CMS.Ui.Forms.Document
         /// </summary>
         protected override void OnHandleCreated(EventArgs e)
         {
+            base.OnHandleCreated(e);
             asposeFileDropMgr = new FileDropTargetManager(this);
             asposeFileDropMgr.EnsureRegistered(this);
         }
