@@ -12,6 +12,9 @@ using CMS.Ui.DragAndDrop;
 using CMS.Business.Util;
 using CMS.Config;
 using CMS.Ui.Scanning.Wizard;
+using CMS.Ui.Scanning.TreeListView;
+using CMS.Business.Scanning;
+using DevExpress.XtraTreeList.Nodes;
 using Xunit;
 
 namespace Program.Tests
@@ -167,6 +170,25 @@ namespace Program.Tests
 
             Assert.Equal(new[] { "offer.pdf", "plan.docx", "Re offer.msg" }, list.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t, StringComparer.OrdinalIgnoreCase).ToArray());
             Assert.True(email.AttachmentsSplit);
+        }
+
+        [Fact]
+        public void AScanRenamedForTheSameUserShowsItsNewNameInTheScanList()
+        {
+            var owner = new CMS.Business.User.UserInfo(31001, "user31001", "", "Sam Reid", "", "", TimeZoneInfo.Utc, "U", true);
+            using (var list = new ScanTreeListView(ScanTreeListViewMode.Deleted))
+            {
+                list.CustomInitializeComponent();
+                list.AddScan(new ScanInfo { ID = 31101, Name = "Scan 1.pdf", User = owner });
+
+                // As the scan centre hears of the rename: the scan updated, its user the same.
+                var renamed = new ScanInfo { ID = 31101, Name = "Lease.pdf", User = owner };
+                list.UpdateScan(renamed);
+
+                TreeListNode node = list.GetScanTreeListNode(renamed);
+                Assert.Equal("Lease.pdf", node.GetValue("Name"));
+                Assert.Same(renamed, node.Tag);
+            }
         }
 
         [Fact]

@@ -192,6 +192,41 @@ namespace Program.Tests
             }
         }
 
+        [Fact]
+        public void AnAdvancedSearchStartedFromATermRowSearchesForThatRowsTerm()
+        {
+            if (!(ModelLoaderFactory.Instance.Loader is XMLSchemaManager.ServerSideModelLoader))
+                ModelLoaderFactory.Instance.Loader = new XMLSchemaManager.ServerSideModelLoader();
+            var previous = DDMdlCache.Instance.GetModel(KnownDataDrivenEntities.ENTITY);
+            var entity = new DataDrivenGenericOneToManyModel(KnownDataDrivenEntities.ENTITY) { ModelName = "Entity" };
+            entity.AddAttributeModel(Searchable("Surname", "surname", "TextEdit"));
+            DDMdlCache.Instance.AddOrUpdateModel(entity);
+            try
+            {
+                var control = new LuceneGridViewSearchControl { ShowAdvancedSearch = true };
+                string searched = null;
+                control.Search += (sender, e) => searched = control.SearchText;
+                var row = Find<SearchTermCriterialItemControl>(control);
+                row.Field = "Surname";
+                var text = Find<ComboBoxSearchTermText>(row);
+                text.SearchValue = "smith";
+
+                // Enter in the row's value starts the search.
+                var box = (Control)typeof(ComboBoxSearchTermText).GetField("comboBoxEdit", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(text);
+                typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { new KeyPressEventArgs('\r') });
+
+                Assert.Equal("(" + row.Term + ")", searched);
+                Assert.Contains("surname:smith", searched);
+            }
+            finally
+            {
+                if (previous != null)
+                    DDMdlCache.Instance.AddOrUpdateModel(previous);
+                else
+                    DDMdlCache.Instance.RemoveModel(entity, 0);
+            }
+        }
+
         static BookletContentImpl Content(BookletContentType type, int id, string name, int level, int docId)
         {
             return new BookletContentImpl(type) { ID = id, Name = name, Level = level, DocId = docId, Order = id };
