@@ -140,5 +140,32 @@ namespace Program.Tests
                 Assert.Equal("Ab cd", box.Text);
             }
         }
+
+        [Fact]
+        public void ALettersAndSpacesBoxTellsItsListenersOfTheTextItKeeps()
+        {
+            using (var box = new AlphaSpaceTextBox())
+            {
+                string told = null;
+                box.TextChanged += (sender, e) => told = box.Text;
+                box.Text = "Ab1 c";
+                Assert.Equal("Ab c", told);
+            }
+        }
+
+        [Fact]
+        public void ASavedTagGivenANewValueThroughTheTagEditorIsSavedAsModified()
+        {
+            using (var editor = new CMS.Ui.Tag.Forms.TagEditorControl())
+            {
+                editor.AddTag(new CMS.Tag.Tag(string.Empty, "Colour", "Red", -1), CMS.Ui.Tag.Forms.TagListViewItem.TagItemStatus.Existing);
+
+                // As the Add (then "Update") button does with the name of the saved tag and a new value.
+                editor.AddTag(new CMS.Tag.Tag(string.Empty, "colour", "Blue", -1), CMS.Ui.Tag.Forms.TagListViewItem.TagItemStatus.New);
+
+                Assert.True(editor.Dirty);
+                Assert.Equal("Blue", editor.GetTags(CMS.Ui.Tag.Forms.TagListViewItem.TagItemStatus.Modified).Single().Value);
+            }
+        }
     }
 }
