@@ -29,7 +29,7 @@ namespace CMS.Ralvebex.Ui
                 {
                     return;
                 }
-                documentId = (Guid)selectionForm.SelectedDocument.GetAttributeForRole("cloud.uniqueid").Value;
+                documentId = (selectionForm.SelectedDocument.GetAttributeForRole("cloud.uniqueid")?.Value as Guid?) ?? Guid.Empty;
             }
             // The URL comes from configuration, with the shown address as fallback.
             UriBuilder builder = new UriBuilder(CMSConfigurationSettings.GetConfigString("cms.integrations.speechwrite.url", "https://recorder.tpro.rocks/live/queue"));
