@@ -74,6 +74,20 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ASelectionDraggedUpAndLeftKeepsItsBounds()
+        {
+            var ocr = new OCR();
+            ocr.LoadPictureBox(Page());
+            var picture = ocr.PictureBox;
+
+            picture.MouseDown(null, new MouseEventArgs(MouseButtons.Left, 1, 50, 40, 0));
+            picture.MouseMove(null, new MouseEventArgs(MouseButtons.Left, 0, 10, 10, 0));
+            picture.MouseUp(null, new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
+
+            Assert.Equal(new[] { 10, 10, 40, 30 }, new[] { picture.X, picture.Y, picture.Width, picture.Height });
+        }
+
+        [Fact]
         public void UnregisteredUseGetsPlaceholdersAndAHostFailingVerificationGetsNoResults()
         {
             var ocr = new OCR();

@@ -51,6 +51,20 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ExcelAddInOffersAnOrdinaryWorkbookAsAFile()
+        {
+            ExcelHost.Load(new Excel { ActiveWorkbook = new Workbook { FullName = @"C:\Users\Ann\Budget\Report.xlsx" } });
+            ExcelUtil.checkinCheckoutButton2003 = new ADXCommandBarButton();
+            ExcelUtil.checkinCheckoutButton2007 = new ADXRibbonButton();
+
+            ExcelUtil.SetButtonState();
+
+            Assert.Equal(-1, ExcelUtil.DocumentId);
+            Assert.Equal("File", ExcelUtil.checkinCheckoutButton2007.Caption);
+            Assert.True(ExcelUtil.checkinCheckoutButton2007.Enabled && ExcelUtil.checkinCheckoutButton2007.Visible);
+        }
+
+        [Fact]
         public void ExcelAddInWithoutAHostHasNoDocumentAndDisablesItsButtons()
         {
             ExcelHost.Load(null);
