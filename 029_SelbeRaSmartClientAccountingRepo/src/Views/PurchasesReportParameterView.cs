@@ -123,7 +123,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 
             // This has to run after the binding source is filled, because the checked items only
             // exist once the data source is set. Unpaid starts out checked.
-            foreach (var item in paymentStatusComboBoxEdit.Properties.Items.Cast<DevExpress.XtraEditors.Controls.CheckedListBoxItem>().Where(item => object.Equals(item.Value, PaymentStatusType.Unpaid)))
+            foreach (var item in paymentStatusComboBoxEdit.Properties.GetItems().Cast<DevExpress.XtraEditors.Controls.CheckedListBoxItem>().Where(item => object.Equals(item.Value, PaymentStatusType.Unpaid)))
             {
                 item.CheckState = CheckState.Checked;
             }
