@@ -54,7 +54,7 @@ namespace Program.Tests
                 Assert.Equal(2, rows.Count);
                 Assert.Equal(TransactionType.Payment, rows[0].Type);
                 Assert.Equal(150.25m, rows[0].Amount);
-                Assert.Equal("AIBKIE2D", rows[0].Reference);
+                Assert.Equal("R1", rows[0].Reference);
                 Assert.Equal("Murphy Solicitors", rows[0].OtherEntityName);
                 Assert.Equal(new DateTime(2024, 3, 5), rows[0].Date);
                 Assert.Equal(TransactionType.Receipt, rows[1].Type);

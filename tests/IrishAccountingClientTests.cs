@@ -211,6 +211,41 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void TheClientDebitBalancesReportAsksForTheMattersWithADebitTrustBalance()
+        {
+            IrishMattersReportCriteria asked = null;
+            var workItem = ReportWorkItem((name, args) => name == "FindDivisions" ? new Division[0] : name == "FindPropertyValues" ? (object)new PropertyValueAggregate[0] : null);
+            workItem.Services.Add<IIrishAccountingService>(Service<IIrishAccountingService>.Answering((name, args) =>
+            {
+                switch (name)
+                {
+                    case "GetLastMatterOfficeLedgerDates": return new Dictionary<long, DateTime?>();
+                    case "GetLastMatterWorkItemDates": return new Dictionary<long, DateTime>();
+                    case "GetMattersSummaryReport":
+                        asked = (IrishMattersReportCriteria)args[0];
+                        return new MattersSummaryReportData { Matters = new List<MatterAccountSummary>() };
+                }
+                return null;
+            }));
+            workItem.Services.Add<IAccountingService>(Service<IAccountingService>.Answering((name, args) =>
+                name == "FindLabels" ? new List<Label>() : (object)new AgedWIPReportData { Rows = new List<AgedWIPReportDataRow>() }));
+            workItem.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Answering((name, args) => new Property()));
+            workItem.Services.Add<ISmartClientService>(Service<ISmartClientService>.Answering((name, args) => null));
+            workItem.Services.Add<LANBEREX.SmartClient.BusinessCore.Interface.Services.IBusinessCoreClientService>(Service<LANBEREX.SmartClient.BusinessCore.Interface.Services.IBusinessCoreClientService>.Answering((name, args) => null));
+            var controller = workItem.Items.AddNew<OutsourceClientDebitBalancesReport>();
+            controller.ReportInfo = new ReportInfo("report://Accounting/Ireland/ClientDebitBalancesReport");
+            var context = new ReportContext();
+
+            controller.ConstructReport(context);
+            var view = controller.ParameterView;
+            Load(view);
+            Assert.True(controller.PrepareCriteria(context));
+            controller.Execute(context, CancellationToken.None);
+
+            Assert.Equal(MatterCharacteristics.HasDebitTrustBalance, asked.Characteristics);
+        }
+
+        [Fact]
         public void ThePIFeesAnalysisAsksForThePeriodAndTheGroupingChosenByItsNameAndListsEachGroup()
         {
             PIFeesAnalysisReportCriteria asked = null;
