@@ -140,6 +140,25 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void TheInvoiceListOpenedBeforeAnySearchLoadsAndLaterSearchesStillRun()
+        {
+            int searches = 0;
+            var root = Root((m, a) =>
+            {
+                if (m.Name != "FindInvoicesByCriteria") return null;
+                searches++;
+                return new PagedList<InvoiceSummary>(new InvoiceSummary[0], 0, 0, 200);
+            });
+            var presenter = root.SmartParts.AddNew<InvoiceListView>().Presenter;
+
+            // The default list, as the management list asks for it when it opens, before any search was made.
+            Assert.True(presenter.LoadDefaultData(new PageInfo(0, 200)).Wait(5000));
+            Assert.True(presenter.FindBySearchCriteria(new LANBEREX.SmartClient.Accounting.Views.InvoiceSearchCriteria { Keyword = "Smith" }, new PageInfo(0, 200)).Wait(5000));
+
+            Assert.Equal(2, searches);
+        }
+
+        [Fact]
         public void ASupercededInvoicesNotificationIsDismissedADayAfterItsLastChange()
         {
             var superceded = new Invoice { Status = (short)InvoiceStatusType.Superceded, LastUpdatedOn = DateTime.UtcNow.AddDays(-2) };
