@@ -114,9 +114,8 @@ namespace CMS.Ui.Forms.TreeView
 							if (!CMS.Ui.Util.BusinessAdapter.Instance.Security.HasPermission(((IInfo)Authentication.Instance.LoggedOnUser).ID, caseDes))
 								continue;
 
-							// The parent node is created when the user may see the child. A child
-							// can therefore appear under a parent the user
-							// has no permission on.
+							// The parent node is created when the user may see the child. A child can
+							// therefore appear under a parent the user has no permission on.
 							if (parentCaseTreeNode == null)
 							{
 								parentCaseTreeNode = new CaseTreeNode(parentCaseDes);
