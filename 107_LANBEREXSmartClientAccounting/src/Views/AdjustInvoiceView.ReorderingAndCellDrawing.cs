@@ -46,9 +46,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 return;
             }
-            // Uses the first selected item's position plus one as the target. All selected items
+            // Uses the last selected item's position plus one as the target. All selected items
             // are moved as a block after that position.
-            ReorderRows(invoiceItems.IndexOf(items[0]) + 1, items);
+            ReorderRows(items.Max(item => invoiceItems.IndexOf(item)) + 1, items);
         }
 
         /// <summary>
