@@ -41,7 +41,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     DXMenuItem localmenu1 = ((DXSubMenuItem)e.Menu).Items.FirstOrDefault(m => m.Caption == "Group By This Column");
                     if (localmenu1 != null)
                         localmenu1.Visible = true;
-                    DXMenuItem localmenu2 = ((DXSubMenuItem)e.Menu).Items.FirstOrDefault(m => m.Caption == "Hide This COlumn");
+                    DXMenuItem localmenu2 = ((DXSubMenuItem)e.Menu).Items.FirstOrDefault(m => m.Caption == "Hide This Column");
                     if (localmenu2 != null)
                         localmenu2.Visible = false;
                 }
@@ -50,7 +50,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     DXMenuItem localmenu1 = ((DXSubMenuItem)e.Menu).Items.FirstOrDefault(m => m.Caption == "Group By This Column");
                     if (localmenu1 != null)
                         localmenu1.Visible = false;
-                    DXMenuItem localmenu2 = ((DXSubMenuItem)e.Menu).Items.FirstOrDefault(m => m.Caption == "Hide This COlumn");
+                    DXMenuItem localmenu2 = ((DXSubMenuItem)e.Menu).Items.FirstOrDefault(m => m.Caption == "Hide This Column");
                     if (localmenu2 != null)
                         localmenu2.Visible = true;
                 }
