@@ -413,7 +413,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             if (adjustMethodComboBoxEdit.SelectedIndex == (int)AdjustmentMethod.InPercentage)
             {
-                instruction.AdjustByRatio = (decimal)adjustPercentageSpinEdit.EditValue;
+                instruction.AdjustByRatio = Convert.ToDecimal(adjustPercentageSpinEdit.EditValue);
             }
             else if(adjustMethodComboBoxEdit.SelectedIndex == (int)AdjustmentMethod.ToAmount)
             {
