@@ -369,9 +369,16 @@ namespace LANBEREX.SmartClient.Accounting.Views
         private async void applyBarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             // The typed text is parsed with any number style so that currency symbols and
-            // separators are accepted, then rounded to cents. Text that cannot be parsed throws
-            // here, before the button is disabled.
-            var applyAmount = Math.Round(decimal.Parse(amountTextEdit.Text, NumberStyles.Any), 2);
+            // separators are accepted, then rounded to cents. Text that cannot be parsed shows
+            // a message here, before the button is disabled.
+            decimal parsedAmount;
+            if (!decimal.TryParse(amountTextEdit.Text, NumberStyles.Any, CultureInfo.CurrentCulture, out parsedAmount))
+            {
+                _presenter.ShowMessageDialog("Please enter a valid amount.", "Apply Credit",
+                                        MessageBoxIcon.Exclamation, MessageBoxButtons.OK);
+                return;
+            }
+            var applyAmount = Math.Round(parsedAmount, 2);
             var applyDate = issueDateEdit.DateTime;
             // Index 1 means credit funds. This flag chooses both the balance and the credit pool
             // used in the checks, and it is passed to the presenter.
@@ -401,7 +408,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                     availableCredits = isCreditsSelected
                                            ? - _invoice.MatterAccountSummary.CreditFunds.GetValueOrDefault()
-                                           : - _invoice.MatterAccountSummary.OfficeCredits.GetValueOrDefault();
+                                           : - _invoice.MatterAccountSummary.CreditNotes.GetValueOrDefault();
 
                     if (applyAmount > availableCredits)
                     {
