@@ -65,7 +65,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 					{
 						DisbursementSetIDs = disbursementSetIds,
 						PaymentStatus = new[] {PaymentStatusType.Unpaid},
-					}, page))))
+					}, page)).ToList()))
 				.Select((p => EntityTranslatorService.Translate<FormattedDisbursementSet>(p)))
 				.ToList();
 
