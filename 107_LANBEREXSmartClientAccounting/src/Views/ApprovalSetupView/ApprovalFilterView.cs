@@ -148,6 +148,7 @@ public partial class ApprovalFilterView : BaseView
                 // Numbers stored as text by a previous save are turned back into decimals, so
                 // "100.00" is emitted unquoted as 100.00.
                 if((bop.RightOperand as OperandValue).Value is string 
+                    && _approvableUIController.ApprovableType.GetProperty(propertyName)?.PropertyType != typeof(string)
                     && decimal.TryParse((string)(bop.RightOperand as OperandValue).Value, out var decimalRightHand))
                 {
                     rightSide = formatString(decimalRightHand);
