@@ -197,7 +197,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.ApprovalSetupView
 
             // A drop within the master view reorders streams. Any other drop is treated as a
             // reorder of the current stream's steps.
-            if (targetGrid == sourceGrid && sourceGrid == sourceView)
+            if (targetGrid == sourceGrid && sourceGrid == streamGridView)
             {
                 DoGridViewDragDrop(args, _streams);
 
@@ -265,7 +265,12 @@ namespace LANBEREX.SmartClient.Accounting.Views.ApprovalSetupView
                     // Worked example: rows A,B,C,D with A dragged before D gives targetIndex 3,
                     // which is past the dragged rows, so startIndex is 2. Removing A shifts D down
                     // to index 2, and inserting there gives B,C,A,D.
-                    startIndex = (targetIndex > sourceRowHandles[sourceRowHandles.Length - 1]) ? targetIndex - 1 : targetIndex;
+                    startIndex = targetIndex - moves.Count(m => targetList.IndexOf(m) < targetIndex);
+
+                    foreach (var moved in moves)
+                    {
+                        targetList.Remove(moved);
+                    }
 
                     // The loop runs backwards because every item is inserted at the same
                     // startIndex. Dragging X,Y before index 2 inserts Y and then X, which leaves
@@ -274,20 +279,23 @@ namespace LANBEREX.SmartClient.Accounting.Views.ApprovalSetupView
                     {
                         var item = moves[i];
 
-                        targetList.Remove(item);
                         targetList.Insert(startIndex, item);
                     }
                     break;
                 case InsertType.After:
                     // Worked example: rows A,B,C,D with D dropped after A gives targetIndex 0,
                     // which is before the dragged row, so startIndex is 1. The result is A,D,B,C.
-                    startIndex = (targetIndex < sourceRowHandles[0]) ? targetIndex + 1 : targetIndex;
+                    startIndex = targetIndex + 1 - moves.Count(m => targetList.IndexOf(m) <= targetIndex);
 
-                    for (int i = 0; i < moves.Count; i++)
+                    foreach (var moved in moves)
+                    {
+                        targetList.Remove(moved);
+                    }
+
+                    for (int i = moves.Count - 1; i >= 0; i--)
                     {
                         var item = moves[i];
 
-                        targetList.Remove(item);
                         targetList.Insert(startIndex, item);
                     }
                     break;
@@ -587,7 +595,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.ApprovalSetupView
 
                 // The current stream is removed only after the service call finishes. If that call
                 // throws, the row stays in the list.
-                streamBindingSource.RemoveCurrent();
+                streamBindingSource.Remove(selected);
             }
             finally
             {
