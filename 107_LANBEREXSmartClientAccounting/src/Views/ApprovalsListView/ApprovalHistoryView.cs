@@ -95,20 +95,20 @@ namespace LANBEREX.SmartClient.Accounting.Views.ApprovalsListView
                     return uiTask;
                 });
             });
-            // Assumes at least one task; an empty list makes FirstOrDefault return null and this
-            // line throws.
-            var approvalStream = AccountingService.FindApprovalStream(taskData.FirstOrDefault().ApprovalJobID);
+            // The stream is looked up by the job id, so a job with no tasks yet still loads.
+            var approvalStream = AccountingService.FindApprovalStream(approvalJobId);
+            var latestTask = taskData.OrderByDescending(x => x.ApprovalTaskID).FirstOrDefault();
 
             subjectGroupControl.Text = job.SubjectName + " Approval History";
             // Overall status is the status of the task with the highest ApprovalTaskID, taken as
             // the latest task.
-            invoiceStatusControl.Text = job.SubjectName + " Approval Status: " + InvoiceApprovalStatusName(taskData.OrderByDescending(x => x.ApprovalTaskID).FirstOrDefault().Status);
+            invoiceStatusControl.Text = job.SubjectName + " Approval Status: " + (latestTask != null ? InvoiceApprovalStatusName(latestTask.Status) : "-");
             invoiceDescriptionControl.Text = job.SubjectDescription;
             approvalStreamNameControl.Text = "Approval Stream: " + approvalStream.Name;
             // Hidden by default so a repeat load of a non-rejected job does not leave an earlier
             // memo showing.
             approvalStreamRejectionMemoEdit.Visible = false;
-            if (taskData.OrderByDescending(x => x.ApprovalTaskID).FirstOrDefault().Status == (short)ApprovalStatus.Rejected)
+            if (latestTask != null && latestTask.Status == (short)ApprovalStatus.Rejected)
             {
                 approvalStreamRejectionMemoEdit.Visible = true;
                 approvalStreamRejectionMemoEdit.Text = taskData.OrderByDescending(x => x.ApprovalTaskID).FirstOrDefault().Memo;
