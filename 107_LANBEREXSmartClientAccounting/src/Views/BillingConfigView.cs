@@ -60,12 +60,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         public override bool ValidateChildren()
         {
-            bool success = base.ValidateChildren();
-
-            // Clearing happens after the base validation, so errors set by ValidationProvider in
-            // base.ValidateChildren do not stay on screen; only the invoice number error can
-            // remain.
+            // Clearing happens before the base validation, so errors set by ValidationProvider in
+            // base.ValidateChildren stay on screen together with the invoice number error.
             ErrorProvider.ClearErrors();
+
+            bool success = base.ValidateChildren();
 
             long longInvoiceNumber;
             // Any text that long.TryParse rejects fails validation; Commit relies on this check,
@@ -83,8 +82,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             accountingConfigBindingSource.DataSource = this.accountingConfig = accountingConfig;
             officeSurchargeBindingSource.DataSource= this.officeSurchargeConfig = officeSurchargeConfig;
-            invoiceNumberFormatTextEdit.Text = invoiceNumberSequence.Format;
-            lastInvoiceNumberTextEdit.EditValue = invoiceNumberSequence.Value;
+            invoiceNumberFormatTextEdit.Text = invoiceNumberSequence != null ? invoiceNumberSequence.Format : null;
+            lastInvoiceNumberTextEdit.EditValue = invoiceNumberSequence != null ? (object)invoiceNumberSequence.Value : null;
             // First throws if the loaded FeeAllocationRecipient has no matching entry in the list
             // built in OnLoad, so OnLoad must run before UpdateData.
             cbFeeAllocation.EditValue= feeAllocationRecipients.First(recipient => recipient.Value == accountingConfig.FeeAllocationRecipient);
@@ -119,9 +118,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // The combo is the only source for FeeAllocationRecipient; it has no data binding, so
             // it is copied into the config by hand before the presenter commits.
             accountingConfig.FeeAllocationRecipient = ((FeeAllocationRecipientInfo)cbFeeAllocation.EditValue).Value;
-            _presenter.Commit(invoiceNumberFormatTextEdit.Text, long.Parse(lastInvoiceNumberTextEdit.Text));
-
-            return true;
+            return _presenter.Commit(invoiceNumberFormatTextEdit.Text, long.Parse(lastInvoiceNumberTextEdit.Text));
         }
 
         public void Cancel()
