@@ -56,7 +56,7 @@ namespace LANBEREX.SmartClient.Accounting.Views {
             _rateSets = new ItemTrackingList<UIRateSet>(AccountingService.FindRateSets(new RateSetCriteria()).Select(rs => new UIRateSet(rs)).ToList());
             // The default set is found by its exact name "Default"; if no set has that name this
             // yields null and no row is made read-only.
-            defaultRateSetID = _rateSets.Where(rs => rs.SetName == "Default").Select(rs => rs.RateSetID).FirstOrDefault();
+            defaultRateSetID = _rateSets.Where(rs => rs.SetName == "Default").Select(rs => (long?)rs.RateSetID).FirstOrDefault();
             // Binding raises CurrentChanged, so the rate view and drop-down list are refreshed
             // here for the first row.
             rateSetBindingSource.DataSource = _rateSets;
