@@ -171,8 +171,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
             foreach (FormattedDisbursementSet set in e.SelectedItems.Cast<FormattedDisbursementSet>())
             {
                 this._selection.Add(set);
-                this.searchGridView.DeleteSelectedRows();
             }
+            this.searchGridView.DeleteSelectedRows();
         }
 
         /// <summary>
@@ -183,11 +183,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             foreach (FormattedDisbursementSet set in e.SelectedItems.Cast<FormattedDisbursementSet>())
             {
-                this.selectedGridView.DeleteSelectedRows();
                 // The null check makes deselection a no-op for the result list before the first
                 // search has produced results.
                 this._results?.Add(set);
             }
+            this.selectedGridView.DeleteSelectedRows();
         }
 
 
@@ -267,7 +267,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 if (view.IsGroupRow(info.RowHandle))
                 {
                     view.ClearSelection();
-                    var fSet = (FormattedDisbursementSet)view.GetRow(info.RowHandle);
+                    var fSet = (FormattedDisbursementSet)view.GetRow(view.GetDataRowHandleByGroupRowHandle(info.RowHandle));
                     var supplierId = fSet.SupplierID;
                     // Double-clicking a supplier's group row replaces the current selection with
                     // every invoice for that supplier. The cast assumes the grid's binding source

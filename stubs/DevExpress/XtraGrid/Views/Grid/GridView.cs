@@ -272,6 +272,14 @@ namespace DevExpress.XtraGrid.Views.Grid
             return childIndex < group.RowCount ? group.FirstRow + childIndex : GridControl.InvalidRowHandle;
         }
 
+        /// <summary>The first data row of a group row, at any depth.</summary>
+        public int GetDataRowHandleByGroupRowHandle(int groupRowHandle)
+        {
+            EnsureData();
+            var group = GetGroup(groupRowHandle);
+            return group == null ? GridControl.InvalidRowHandle : group.FirstRow;
+        }
+
         public int GetParentRowHandle(int rowHandle)
         {
             var group = GetGroup(rowHandle);
