@@ -96,18 +96,26 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 decimal amount;
 
-                // A failed parse, including empty text, leaves AmountMin at whatever it held
-                // before, so a minimum typed earlier still applies until the box is unchecked.
+                // A failed parse, including empty text, clears AmountMin, so a cleared field
+                // no longer filters.
                 if (Decimal.TryParse(this.minAmountTextEdit.Text, System.Globalization.NumberStyles.Currency, null, out amount))
                 {
                     this.searchCriteria.AmountMin = amount;
                 }
+                else
+                {
+                    this.searchCriteria.AmountMin = null;
+                }
 
-                // Same rule as the minimum: unparseable or empty text keeps the previous
+                // Same rule as the minimum: unparseable or empty text clears
                 // AmountMax.
                 if (Decimal.TryParse(this.maxAmountTextEdit.Text, System.Globalization.NumberStyles.Currency, null, out amount))
                 {
                     this.searchCriteria.AmountMax = amount;
+                }
+                else
+                {
+                    this.searchCriteria.AmountMax = null;
                 }
             }
 
