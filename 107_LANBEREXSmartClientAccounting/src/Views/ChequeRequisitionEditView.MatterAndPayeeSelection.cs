@@ -138,8 +138,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 // The permission check only applies while no status has been chosen (null or
                 // zero). A refused matter is still accepted when the requisition is already
-                // Authorised, Created or Rejected, but then SetSelectedMatter is not called for
-                // it.
+                // Authorised, Created or Rejected.
                 if ((statusLookUpEdit.EditValue == null || ((short?)(statusLookUpEdit.EditValue) ?? 0) == 0) &&
                     _presenter.AccountingService.IsMatterPaymentRequestPermitted((long?)selected.MatterID) == false)
                 {
@@ -148,6 +147,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         case (short)ChequeRequisitionStatus.Approved:
                         case (short)ChequeRequisitionStatus.Pending:
                         case (short)ChequeRequisitionStatus.Rejected:
+                            SetSelectedMatter(selected.MatterID, selected.Inner);
                             break;
                         default:
                             MessageBox.Show("A restriction is in place preventing the creation of new requisitions for " + selected.MatterNumber + ". \nClient Status should be different.", "Requisition Restriction", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
