@@ -149,11 +149,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // hold the selector's instance.
                 _chequeRequisition.Supplier = new FormattedSupplier(selectedSupplier.Inner);
                 _chequeRequisition.SupplierID = selectedSupplier.SupplierID;
-                // Entity is dereferenced here without ?., so a supplier with no Entity throws
-                // before the null-safe address line runs.
-                _chequeRequisition.SupplierName = selectedSupplier.Entity.PreferredName;
+                // Entity may be null, so the name and address are both read with ?.
+                _chequeRequisition.SupplierName = selectedSupplier.Entity?.PreferredName;
                 _chequeRequisition.SupplierAddress = selectedSupplier.Entity?.BillingAddress;
-                supplierAddressMemoEdit.EditValue = selectedSupplier.BillingAddress;
+                supplierAddressMemoEdit.EditValue = selectedSupplier.Entity?.BillingAddress;
             }
         }
 
