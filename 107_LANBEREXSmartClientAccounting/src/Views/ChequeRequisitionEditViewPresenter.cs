@@ -167,8 +167,10 @@ namespace LANBEREX.SmartClient.Accounting.Views {
                 // SaveChequeRequisition's returned aggregate has its payment method overwritten
                 // with the one held on the screen's requisition, so the printed form and the filed
                 // document use the method the user chose. For requisition types 4 and 5 no payment
-                // was sent, so this line still expects aggregate.Payment to be present.
-                aggregate.Payment.PaymentMethod = chequeRequisition.Payment.Inner.PaymentMethod;
+                // was sent, so the aggregate may come back with no payment to update.
+                if (aggregate.Payment != null) {
+                    aggregate.Payment.PaymentMethod = chequeRequisition.Payment.Inner.PaymentMethod;
+                }
 
                 WorkItem.EventTopics["event://LANBEREX.Accounting/ChequeRequisitionCommitted"].Fire(this, new EventArgs<ChequeRequisition>(aggregate.ChequeRequisition), null, PublicationScope.Global);
                 View.SaveUpdatedRequisitionView();
@@ -177,10 +179,12 @@ namespace LANBEREX.SmartClient.Accounting.Views {
                 // open.
                 CloseView();
 
-                this.PrintChequeRequisition(aggregate);
-                // The form is filed to the matter only when the saved aggregate has a matter.
+                if (aggregate.Payment != null) {
+                    this.PrintChequeRequisition(aggregate);
+                }
+                // The form is filed to the matter only when the saved aggregate has a matter and a payment.
                 // Requisitions with no matter are printed but never quick-filed.
-                if (aggregate?.AccountingMatter?.Matter != null) {
+                if (aggregate?.AccountingMatter?.Matter != null && aggregate.Payment != null) {
                     WorkItem.EventTopics["DocumentQuickFileRequested"].Fire(this, new EventArgs<DocumentQuickFileRequestEventArgs>(CreateMatterDocumentQuickFileRequestEventArgs(aggregate)), null, PublicationScope.Global);
                 }
             }
