@@ -340,14 +340,14 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             try
             {
-                // Same pattern as approve: disable during the call, recompute in finally. Here
-                // Matter is read without a null check, unlike the approve handler.
+                // Same pattern as approve: disable during the call, recompute in finally. As in
+                // the modify handler, a requisition without a matter skips the restriction check.
                 releaseBarButton.Enabled = false;
                 var selected = GetSelected();
                  
                 foreach (var requisition in selected)
                 {
-                    if (!_presenter.AccountingService.IsMatterPaymentRequestPermitted(requisition.Matter.MatterID)) //LP-924
+                    if (requisition.Matter != null && !_presenter.AccountingService.IsMatterPaymentRequestPermitted(requisition.Matter.MatterID)) //LP-924
                     {
                         MessageBox.Show("A restriction is in place preventing the release of requisitions for "+requisition.Matter.MatterNumber+". \nClient Status should be different.", "Requisition Restriction",MessageBoxButtons.OK, MessageBoxIcon.Warning); //LP-924
                         return;
