@@ -80,7 +80,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             searchCriteria.RequestedMinDate = new DateTime(Math.Max(this.requestedMinDateEdit.DateTime.Ticks, SqlDateTime.MinValue.Value.Ticks), DateTimeKind.Local);
             // Same clamp at the top end, so an unset or far-future max date becomes
             // SqlDateTime.MaxValue rather than falling outside the range the server accepts.
-            searchCriteria.RequestedMaxDate = new DateTime(Math.Min(this.requestedMaxDateEdit.DateTime.Ticks, SqlDateTime.MaxValue.Value.Ticks), DateTimeKind.Local);
+            searchCriteria.RequestedMaxDate = new DateTime(this.requestedMaxDateEdit.DateTime == DateTime.MinValue ? SqlDateTime.MaxValue.Value.Ticks : Math.Min(this.requestedMaxDateEdit.DateTime.Ticks, SqlDateTime.MaxValue.Value.Ticks), DateTimeKind.Local);
 
             // Compact mode reads only the duplicate status controls in compactPanelControl; the
             // requester, approver and required-before filters are ignored even if they were
