@@ -206,6 +206,11 @@ public class ClientAccountingViewPresenter : BaseAccountingPresenter<IClientAcco
         {
             var result = new UIMatterAccountSummary();
 
+            foreach (var kp in a.Inner.SummaryAmounts)
+            {
+                result.Inner.SummaryAmounts[kp.Key] = kp.Value;
+            }
+
             foreach (var kp in b.Inner.SummaryAmounts)
             {
                 result.Inner.SummaryAmounts[kp.Key] =
@@ -284,11 +289,12 @@ public class ClientAccountingViewPresenter : BaseAccountingPresenter<IClientAcco
             matterSummary.UnbilledDisbursementsTax + matterSummary.UnbilledAnticipatedDisbursementsTax));
 
         amountSummaryItems.Add(new AmountSummaryItem("Total Owing",
-            matterSummary.UnbilledFees + matterSummary.UnbilledCostRecoveries + matterSummary.UnbilledDisbursements +
-            matterSummary.UnbilledAnticipatedDisbursements + matterSummary.UnbilledFeesTax +
-            matterSummary.UnbilledExpensesTax + invoiceSummaries.Sum(ivs => ivs.Invoice.Balance.GetValueOrDefault()) +
-            matterSummary.OfficeCredits ??
-            matterSummary.CreditNotes ?? 0));
+            (matterSummary.UnbilledFees ?? 0) + (matterSummary.UnbilledCostRecoveries ?? 0) +
+            (matterSummary.UnbilledDisbursements ?? 0) +
+            (matterSummary.UnbilledAnticipatedDisbursements ?? 0) + (matterSummary.UnbilledFeesTax ?? 0) +
+            (matterSummary.UnbilledExpensesTax ?? 0) + invoiceSummaries.Sum(ivs => ivs.Invoice.Balance.GetValueOrDefault()) +
+            (matterSummary.OfficeCredits ??
+            matterSummary.CreditNotes ?? 0)));
 
         amountSummaryItems.Add(new AmountSummaryItem("Billed Fees", matterSummary.BilledFees,
             matterSummary.BilledFeesTax));
