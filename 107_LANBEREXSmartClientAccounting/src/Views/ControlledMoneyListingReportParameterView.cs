@@ -126,7 +126,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             long? clientID = null;
             if(this.clientCheckEdit.Checked && this.clientButtonEdit.EditValue != null)
             {
-                clientID = ((FormattedClient)this.clientButtonEdit.EditValue).ClientID;
+                clientID = (this.clientButtonEdit.EditValue as FormattedClient)?.ClientID;
             }
 
             long? matterID = null;
@@ -154,7 +154,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // The account filter applies only while its box is ticked and a selection exists;
             // unticking keeps the chosen account in the editor but drops it from the criteria, and
             // the same holds for client, matter and activity date.
-            var account = this.accountCheckEdit.Checked && this.accountButtonEdit.EditValue != null ? (FormattedAccount) this.accountButtonEdit.EditValue : null;
+            var account = this.accountCheckEdit.Checked && this.accountButtonEdit.EditValue != null ? this.accountButtonEdit.EditValue as FormattedAccount : null;
 
             return new ControlledMoneyLedgersReportCriteria
                        {
