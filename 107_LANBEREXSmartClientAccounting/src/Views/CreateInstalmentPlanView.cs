@@ -188,12 +188,16 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 instalmentNumberSpinEdit.EditValue = instalments;
                 // This is the remainder left after whole instalments. For example, a balance of
                 // 1000 at 300 gives 3 instalments and a remainder of 1000 % 900 = 100. A zero
-                // instalment count would make this a division by zero.
+                // instalment count or amount leaves nothing to divide by, so nothing is recalculated.
+                if (instalment * instalments == decimal.Zero)
+                    return;
                 lastInstalment = _invoiceBalance % (instalment * instalments);
             }
             else
             {
                 instalments = Convert.ToInt32(instalmentNumberSpinEdit.EditValue);
+                if (instalmentNumberSpinEdit.Value == decimal.Zero)
+                    return;
                 instalment = _invoiceBalance / instalmentNumberSpinEdit.Value;
                 instalment = truncateValue(instalment, 2);
                 instalmentAmountTextEdit.EditValue = instalment;
