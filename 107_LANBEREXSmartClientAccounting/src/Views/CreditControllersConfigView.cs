@@ -142,6 +142,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             catch
             {
                 controllersConfig = new CreditControllersConfig();
+                MessageBoxService.Show("The stored credit controllers configuration could not be loaded. Saving this page replaces it.");
             }
             UpdateAssignmentsBinding(controllersConfig.ControllerAssignments);
 
@@ -304,7 +305,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // The handler is detached while ControllerId is written so that this write does
                 // not raise CellValueChanged again and re-enter.
                 assignmentsGridView.CellValueChanged -= assignmentsGridView_CellValueChanged;
-                view.SetRowCellValue(e.RowHandle, "ControllerId", controller.EntityAggregate.Entity.EntityID);
+                view.SetRowCellValue(e.RowHandle, "ControllerId", controller != null ? controller.EntityAggregate.Entity.EntityID : -1);
                 assignmentsGridView.CellValueChanged += assignmentsGridView_CellValueChanged;
             }
         }
