@@ -324,7 +324,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             // The stored entry is dropped before SetDefaults runs, and the resulting criteria are
             // then saved under the same key.
-            _userConfig.SearchCriteria[GetType().Name] = null;
+            if (_userConfig.SearchCriteria != null)
+                _userConfig.SearchCriteria[GetType().Name] = null;
 
             this.respPersonButtonEdit.EditValue = null;
             this.actingPersonButtonEdit.EditValue = null;
