@@ -116,10 +116,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // Get the divisions and set the division UI
             Division[] divisions = this.BusinessCoreClientService.FindDivisions(null);
             divisionBindingSource.DataSource = divisions;
-            // Preselects the first division's ID. With no divisions this is the default for the
-            // type, and the editor shows its null text.
+            // Preselects the first division. With no divisions this is null, and the editor
+            // shows its null text.
             this.divisionLookUpEdit.EditValue = divisions
-                .Select(dv => dv.DivisionID)
                 .FirstOrDefault();
 
             // Each selector is added to the WorkItem so the framework can manage it. It links its
@@ -245,7 +244,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             long? creditControllerId = null;
             if (creditControllerCheckEdit.Checked  && creditControllerComboBoxEdit.EditValue != null)
                 creditControllerId = controllers.Where(c => c.EntityAggregate.Entity.PreferredName == (string)creditControllerComboBoxEdit.SelectedItem)
-                    .FirstOrDefault().EntityAggregate.Entity.EntityID;
+                    .FirstOrDefault()?.EntityAggregate.Entity.EntityID;
 
             criteria.CreditControllerID = creditControllerId;
 
