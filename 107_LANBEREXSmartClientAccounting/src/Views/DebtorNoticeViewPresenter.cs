@@ -242,6 +242,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // The batch criteria arrive as a serialized string and are turned back into service
             // criteria, so batch runs do not depend on the screen's last search.
             var serviceCriteria = SerializationUtils.GetObject<DebtorNoticeCriteria>(criteria);
+            _criteria = _criteria ?? new UIDebtorNoticeSearchCriteria { IncludeMatterAccountSummary = serviceCriteria.IncludeMatterAccountSummary };
             return FindAllDebtorActionables(serviceCriteria);
         }
 
