@@ -273,13 +273,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 decimal min;
                 // The parse uses NumberStyles.Currency with the current culture, so the "c2"
                 // display text parses back. For example, "$1,234.50" under en-US gives 1234.50. A
-                // failed parse leaves the earlier AmountMin in place, and the same holds for
+                // failed parse clears AmountMin, and the same holds for
                 // AmountMax.
-                if (decimal.TryParse(minAmountTextEdit.Text, NumberStyles.Currency, null, out min))
-                    searchCriteria.AmountMin = min;
+                searchCriteria.AmountMin = decimal.TryParse(minAmountTextEdit.Text, NumberStyles.Currency, null, out min) ? min : (decimal?)null;
                 decimal max;
-                if (decimal.TryParse(maxAmountTextEdit.Text, NumberStyles.Currency, null, out max))
-                    searchCriteria.AmountMax = max;
+                searchCriteria.AmountMax = decimal.TryParse(maxAmountTextEdit.Text, NumberStyles.Currency, null, out max) ? max : (decimal?)null;
             }
             // The criteria must be complete before the base call raises the search.
             base.OnSearchClick(e);
