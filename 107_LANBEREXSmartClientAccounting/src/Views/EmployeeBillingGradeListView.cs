@@ -198,7 +198,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     );
 
                 //refresh the data
-                LoadData();
+                SetContext(employeeID);
                 employeeGradesModified = false;
             }
             catch (Exception ex)
