@@ -43,6 +43,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         private FormattedEmployee _employee;
         private List<EmployeeBudget> budgets;
         private IList<UIRateSet> rateSets;
+        private string _storedStorageID;
 
         public override void OnViewReady()
         {
@@ -116,9 +117,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         public void SaveSignature(byte[] signature, string fileName)
         {
-            // Removes the old stored signature before uploading, so each employee keeps only one
+            // A signature uploaded since the employee was last saved is removed before uploading;
+            // the saved one only once the employee is committed, so each employee keeps one
             // stored file.
-            if (!string.IsNullOrWhiteSpace(_employee.StorageID))
+            if (!string.IsNullOrWhiteSpace(_employee.StorageID) && _employee.StorageID != _storedStorageID)
             {
                 StorageService.Delete(new Uri(_employee.StorageID));
             }
@@ -137,6 +139,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         public void OnEmployeeChanged(object sender, EventArgs<FormattedEmployee> e)
         {
             _employee = e.Data;
+            _storedStorageID = e.Data?.StorageID;
         }
 
         [EventSubscription("BusinessCore.EmployeeEditEmployeeCommitted")]
@@ -152,6 +155,14 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // server-assigned values.
                 LoadData();
             }
+
+            // The signature the saved employee pointed at before is removed once the committed
+            // record no longer points at it, whether it was replaced or cleared.
+            if (!string.IsNullOrWhiteSpace(_storedStorageID) && string.Compare(_storedStorageID, e.Data.StorageID, true) != 0)
+            {
+                StorageService.Delete(new Uri(_storedStorageID));
+            }
+            _storedStorageID = e.Data.StorageID;
         }
         [ServiceDependency]
         public IStorageService StorageService { get; set; }
