@@ -286,7 +286,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 changesNotSavedWarned = true;
                 if (msgResult == DialogResult.Yes)
                 {
-                    this.Commit();
+                    if (!this.Commit())
+                    {
+                        e.Cancel = true;
+                    }
                 }
             }
         }
