@@ -543,18 +543,19 @@ namespace LANBEREX.SmartClient.Accounting.Views
 				}
 
 				// The account's whole budget list is sent, including budgets in other sets and
-				// divisions. Every row is stamped with the chosen set, or 1 when none is chosen.
+				// divisions. Each row keeps its own set and division; rows without a set take the
+				// chosen set, or 1 when none is chosen.
 				AccountingService.SaveAccountBudgets(new AccountBudgetAggregate
 				{
 					AffectedAccountID = account.AccountID,
 					AccountBudgets = account.AccountBudgets
 								.Select(ab => new AccountBudgetAggregateRow
 								{
-									DivisionID = null,
+									DivisionID = ab.DivisionID,
 									AccountID = ab.AccountID.Value,
 									Period = ab.Period,
 									CostCentreID = ab.CostCentreID,
-									AccountBudgetSetID = budgetSetId ?? 1,
+									AccountBudgetSetID = (long?)ab.AccountBudgetSetID ?? budgetSetId ?? 1,
 									Value = ab.Value,
 								})
 								.ToArray(),
