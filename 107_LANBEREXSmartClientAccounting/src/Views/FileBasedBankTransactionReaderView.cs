@@ -80,6 +80,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     // If the saved reader ID is no longer registered, the format is set to null
                     // and the dialog shows no reader.
                     bankFormatComboBox.EditValue = FileReaders.FirstOrDefault(fr => fr.Id == readerConfig.ReaderID);
+                    sideBySideReconciliationCheckEdit.Checked = readerConfig.SideBySideReconciliation == true;
+                    decimalVariableEdit.EditValue = readerConfig.DecimalVariable;
+                    dateVariableEdit.EditValue = readerConfig.DateVariable;
                     AutoPopulateJournalAndAccountWithMatchingAccountDetails();
                     DisplayWarningIfAccountDetailsDontMatch();
                 }
@@ -175,7 +178,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             fileReadersBindingSource.DataSource = FileReaders;
             this.bankFormatComboBox.EditValue = this.bankFormatComboBox.EditValue ?? FileReaders.FirstOrDefault();
             // The form stays disabled until the service calls finish. If the background task
-            // faults, the continuation returns early and the form is never enabled again.
+            // faults, the error is logged and shown, and the form is enabled again.
             this.Enabled = false;
             DateTime? importFrom = null;
             List<FormattedJournal> journalList = null;
@@ -191,6 +194,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     {
                         if (a.IsFaulted)
                         {
+                            Log.Error("Cannot load the last import date or the journals.", a.Exception);
+                            MessageBox.Show(this, "Cannot load the last import date or the journals.");
+                            this.Enabled = true;
                             return;
                         }
                         if (importFrom.HasValue)
@@ -440,11 +446,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
         }
         private void ImportButton_Click(object sender, EventArgs e)
         {
-            // The flag is cleared before validation runs. If validation fails the view stays open,
-            // and Cancelled reports false until Cancel is pressed.
-            this.cancelRequested = false;
+            // The flag is cleared only once validation passes. If validation fails the view stays
+            // open, and Cancelled still reports true.
             if (this.ValidateChildren())
             {
+                this.cancelRequested = false;
                 this.CloseView();
             }
         }
