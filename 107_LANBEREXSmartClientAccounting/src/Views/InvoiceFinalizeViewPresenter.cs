@@ -94,15 +94,19 @@ namespace LANBEREX.SmartClient.Accounting.Views {
             Task.Factory.StartNew(() =>{
                 try{
                     foreach (var invoiceMatter in this.TargetInvoices) {
-                        PrepForDistribution(invoiceMatter);
-                        distributables.Add(invoiceMatter);
+                        try{
+                            PrepForDistribution(invoiceMatter);
+                            distributables.Add(invoiceMatter);
+                        } catch (Exception e){
+                            invoiceMatter.Exceptions.Add(e);
+                            base.SynchronizationContext.Send(
+                                s => invoiceMatter.DistributionProcessStatus = DistributionProcessStatus.Failed
+                                , null);
+                        }
                     }
                 } finally {
                     distributables.CompleteAdding();
                 }
-            }).ContinueWith(t =>{
-                View.UpdateData(invoiceWorkItem.TargetInvoices, true);
-                View.OnProcessComplete(true);
             });
             DoDistribute(channels, distributables);
         }
