@@ -73,9 +73,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 var tasks = this._presenter.AccountingService.FindApprovalTasks(taskCriteria, pageInfo);
 
                 // The task with the highest ID is taken as the current one. If the job has no
-                // tasks this is null and the member accesses below would throw.
+                // tasks this is null and the invoice is left at "No".
                 currentTask =
                     tasks.OrderByDescending(x => x.ApprovalTask.ApprovalTaskID).FirstOrDefault();
+                if (currentTask == null)
+                {
+                    continue;
+                }
 
 
                 // Everyone who has held a task on this job; an employee who already appears here
