@@ -258,6 +258,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
             splitInvoiceBarButton.Enabled = false;
             approveBarButtonItem.Enabled = false;
             rejectBarButtonItem.Enabled = false;
+            seekApprovalBarButtonItem.Enabled = false;
+            approvedBarCheckItem.Enabled = false;
+            sentDateBarEdit.Enabled = false;
+            createInstalmentPlanBarButtonItem.Enabled = false;
 
             if (selection.Count() == 1)
             {
@@ -300,10 +304,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                 // With several rows selected, Receipt and Print follow only the first row, while
                 // Seek Approval and Finalise are enabled if any row allows them. The per-invoice
-                // finalise and approval filters then handle the rest of the selection.
+                // finalise and approval filters then handle the rest of the selection. The
+                // approved tick and the sent date mark every selected row, so all must allow them.
                 var first = GetValidActions(selection[0]);
                 payInvoiceBarButtonItem.Enabled = first.Receipt;
                 printInvoiceBarButtonItem.Enabled = first.Print;
+                approvedBarCheckItem.Enabled = actionStates.All(x => x.ApproveDraft);
+                sentDateBarEdit.Enabled = actionStates.All(x => x.MarkSent);
                 this.seekApprovalBarButtonItem.Enabled = actionStates.Any(x => x.SubjectToApproval) ? true : false;
                 finaliseInvoiceBarButtonItem.Enabled = actionStates.Any(x => x.Finalise) ? true : false;
             }
