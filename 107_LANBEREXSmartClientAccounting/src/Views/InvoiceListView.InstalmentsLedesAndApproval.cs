@@ -44,8 +44,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 .Select(handle => (FormattedInvoice)invoiceDataGridView.GetRow(handle))
                 .ToArray();
 
-            // Only multi-selection is rejected here. The current-item check above makes sure at
-            // least one row is available.
+            // An empty selection ends the action quietly, and multi-selection is rejected.
+            if (invoices.Length == 0)
+                return;
+
             if (invoices.Count() > 1)
             {
                 _presenter.ShowMessageDialog("This action can only be performed on 1 invoice at a time", "Create Instalment Plans",
@@ -118,6 +120,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
             var invoices = invoiceDataGridView.GetSelectedRows()
                 .Select(handle => (FormattedInvoice)invoiceDataGridView.GetRow(handle))
                 .ToArray();
+
+            if (invoices.Length == 0)
+                return;
 
             if (invoices.Count() > 1)
             {
@@ -208,10 +213,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 return;
             }
 
-            var invoice = invoices[0];
+            var invoice = invoices.FirstOrDefault();
 
-            // GetRow can return null for a handle that has no data row, and a null invoice ends
-            // the action quietly.
+            // An empty selection, or a handle that GetRow finds no data row for, gives a null
+            // invoice, which ends the action quietly.
             if (invoice == null)
                 return;
 
@@ -519,6 +524,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
             var invoices = invoiceDataGridView.GetSelectedRows()
                 .Select(handle => (FormattedInvoice)invoiceDataGridView.GetRow(handle))
                 .ToArray();
+
+            if (invoices.Length == 0)
+                return;
 
             // The label form edits one invoice at a time, and the popup menu is hidden before it
             // opens.
