@@ -193,15 +193,16 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 {
                     // The controller is matched by PreferredName. If two controllers share a name,
                     // the first one in the list wins.
-                    creditControllerID = controllers.Where(c => c.EntityAggregate.Entity.PreferredName == (string)creditControllerComboBoxEdit.SelectedItem).FirstOrDefault().EntityAggregate.Entity.EntityID;
+                    creditControllerID = controllers.Where(c => c.EntityAggregate.Entity.PreferredName == (string)creditControllerComboBoxEdit.SelectedItem).FirstOrDefault()?.EntityAggregate.Entity.EntityID;
                 }
 
                 // 200 is the default cap, used when the count box is unticked or empty. For
                 // example, ticking the box and entering 50 returns at most 50 invoices.
                 int _numberOfInvoices = 200;
-                if (numberOfInvoicesCheckEdit.Checked && numberOfInvoicesTextEdit.EditValue != null)
+                int parsedNumberOfInvoices;
+                if (numberOfInvoicesCheckEdit.Checked && numberOfInvoicesTextEdit.EditValue != null && int.TryParse(numberOfInvoicesTextEdit.EditValue.ToString(), out parsedNumberOfInvoices))
                 {
-                    _numberOfInvoices = Convert.ToInt32(numberOfInvoicesTextEdit.EditValue);
+                    _numberOfInvoices = parsedNumberOfInvoices;
                 }  
 
 				searchCriteria.ResponsiblePersonID = responsiblePersonID;
@@ -483,7 +484,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             // The stored entry is dropped first so that SetDefaults(false) cannot load it back.
             // The fresh defaults are then saved over it.
-            _userConfig.SearchCriteria[GetType().Name] = null;
+            if (_userConfig.SearchCriteria != null)
+                _userConfig.SearchCriteria[GetType().Name] = null;
             // The person editors are cleared here because SetDefaults only sets them when saved
             // IDs exist or permissions force the current user.
             respPersonButtonEdit.EditValue = null;
