@@ -104,13 +104,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
         }
 
         /// <summary>
-        /// Adds an invoice target for a matter unless a target for that matter already exists, so a
-        /// repeat call does nothing.
+        /// Adds an invoice target for a matter unless a target for that matter already exists; for a
+        /// composite issue the matter id is held on the master only once.
         /// </summary>
         public void AddTarget(UIMatterAccountSummary sm, DateTime? periodStart, DateTime? periodEnd)
         {
             var isCrossMatter = invoiceWorkItem.Action == InvoiceAction.CompositeIssue;
-            if (invoiceWorkItem.TargetInvoices.All(aggregate => aggregate.AccountingMatter.MatterID != sm.FormattedMatter.MatterID))
+            if (isCrossMatter || invoiceWorkItem.TargetInvoices.All(aggregate => aggregate.AccountingMatter.MatterID != sm.FormattedMatter.MatterID))
             {
                 var accMatter = AccountingService.GetAccountingMatter(sm.MatterID);
                 // The template comes from the accounting matter, else the client, else the
