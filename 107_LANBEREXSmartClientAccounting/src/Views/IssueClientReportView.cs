@@ -35,6 +35,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         private bool isCancelRequested;
 
         private UIScheduledJob _scheduledJob;
+        private string _scheduledJobReportName;
 
         public IssueClientReportView()
         {
@@ -116,40 +117,50 @@ namespace LANBEREX.SmartClient.Accounting.Views
             this.isCancelRequested = false;
 
             var distributables = new BlockingCollection<IDistributableItem>();
+            Exception enumerationError = null;
 
             //dispatch to thread
             Task.Factory.StartNew(() =>
             {
                 // Runs on a pool thread. Item generation overlaps with distribution, which pulls
                 // each item from the blocking collection as soon as it is added.
-                foreach (IDistributableItem item in taskView.DistributableItems)
+                try
                 {
-                    try
+                    foreach (IDistributableItem item in taskView.DistributableItems)
                     {
-                        // Errors from any earlier run of the same item are dropped so that only
-                        // this run's failures stay attached to it.
-                        item.Exceptions.Clear();
-                        taskView.Process(item);
+                        try
+                        {
+                            // Errors from any earlier run of the same item are dropped so that only
+                            // this run's failures stay attached to it.
+                            item.Exceptions.Clear();
+                            taskView.Process(item);
 
-                        itemsGeneratedCount ++;
-                        distributables.Add(item);
-                    }
-                    catch (Exception ex)
-                    {
-                        // A failed item is kept off the distribution queue. Its exception stays on
-                        // the item and the loop moves on to the next one.
-                        item.Exceptions.Add(ex);
-                    }
+                            itemsGeneratedCount ++;
+                            distributables.Add(item);
+                        }
+                        catch (Exception ex)
+                        {
+                            // A failed item is kept off the distribution queue. Its exception stays on
+                            // the item and the loop moves on to the next one.
+                            item.Exceptions.Add(ex);
+                        }
 
-                    // Cancel is checked only after an item finishes, so the item in progress still
-                    // completes and is queued. Nothing that is already queued is withdrawn.
-                    if (this.isCancelRequested)
-                        break;
+                        // Cancel is checked only after an item finishes, so the item in progress still
+                        // completes and is queued. Nothing that is already queued is withdrawn.
+                        if (this.isCancelRequested)
+                            break;
+                    }
                 }
-
-                // This must run on every path out of the loop, including cancel. Otherwise
-                // GetConsumingEnumerable never ends and distribution waits forever.
-                distributables.CompleteAdding();
+                catch (Exception ex)
+                {
+                    enumerationError = ex;
+                }
+                finally
+                {
+                    // This must run on every path out of the loop, including cancel. Otherwise
+                    // GetConsumingEnumerable never ends and distribution waits forever.
+                    distributables.CompleteAdding();
+                }
             });
 
 
@@ -173,6 +184,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             };
 
             cb.OnCompleted = (ex) => {
+                ex = ex ?? enumerationError;
                 
                 // This restores the button states set when processing started. It runs on both the
                 // success path and the error path.
@@ -248,10 +260,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 ChannelOptions = distroView.GetSelectedDistributors().ToDictionary(dc=> dc.Key.ChannelName, dc=>dc.Value.SaveToString())
             };
 
-            // One job object is reused for the life of the view, so scheduling again edits the
+            // One job object is reused per report, so scheduling the same report again edits the
             // same job instead of creating a second one.
-            if (_scheduledJob == null)
+            if (_scheduledJob == null || _scheduledJobReportName != taskView.ReportName)
             {
+                this._scheduledJobReportName = taskView.ReportName;
                 this._scheduledJob = new UIScheduledJob()
                 {
                     DisplayName = taskView.ReportDisplayName,
