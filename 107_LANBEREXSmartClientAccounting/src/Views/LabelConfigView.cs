@@ -70,9 +70,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             try
             {
-                // Only added and deleted entries are sent. Edits to existing labels, such as the
-                // Enabled flag, are not part of either list.
-                AccountingService.SaveLabels(definitions.GetChanges(EntityChangeType.Added).Select(cc => cc.Inner).ToArray(),
+                // Added and modified entries are sent together, followed by the deleted entries.
+                AccountingService.SaveLabels(definitions.GetChanges(EntityChangeType.Added | EntityChangeType.Updated).Select(cc => cc.Inner).ToArray(),
                                     definitions.GetChanges(EntityChangeType.Deleted).Select(defn => defn.LabelID).ToArray());
             }
             catch(Exception e)
