@@ -114,10 +114,14 @@ namespace LANBEREX.SmartClient.Accounting.Views
 					this.criteria.EntryDateBound2.HasValue ? this.criteria.EntryDateBound2.Value.ToShortDateString() : "most recent record");
 			}
 
+			if (this.ledgerData == null || this.ledgerData.Ledger == null || e.Entity.LedgerID != this.ledgerData.Ledger.LedgerID)
+			{
+				return;
+			}
+
 			var ledger = new FormattedLedger(e.Entity.Ledger);
-			// ledgerData is rebuilt from the event's ledger before the comparison. If the IDs
-			// differ, this report data (with no entries) replaces the last loaded one until the
-			// next reload.
+			// ledgerData is rebuilt from the event's ledger only once the IDs match. This report
+			// data (with no entries) replaces the last loaded one until the reload completes.
 			this.ledgerData = new FormattedLedgerReportData
 			{
 				Ledger = ledger,
