@@ -142,7 +142,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         private void MatterSelector_ItemSelectionCommitted(object sender, SelectEventArgs e)
         {
-            this.UpdateMatterContext(e.SelectedItem as FormattedMatter);
+            if (e.SelectedItem is FormattedMatter matter)
+            {
+                this.UpdateMatterContext(matter);
+            }
         }
 
         private void InvoiceSelector_ItemSelectionCommitted(object sender, SelectEventArgs e)
@@ -283,9 +286,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 {
                     CanLodge = true
                 }.IsGranted();
-                // The Lodge visibility is set again here from the lodge permission and the
-                // external-commit flag, replacing the state-based value above.
-                this.lodgeBarButton.Visibility = (!this._externalCommit && canLodge) ? BarItemVisibility.Always : BarItemVisibility.Never;
+                // Lodge is also hidden here when the user lacks the lodge permission, keeping the
+                // state-based value above otherwise.
+                if (!canLodge)
+                    this.lodgeBarButton.Visibility = BarItemVisibility.Never;
                 var undoOfficeReceipt = new PostingPermission("P:Accounting.OfficePosting").IsGranted();
                 var undoTrustReceipt = new PostingPermission("P:Accounting.TrustPosting").IsGranted();
                 // Process stays visible only when the user holds the matching posting permission.
