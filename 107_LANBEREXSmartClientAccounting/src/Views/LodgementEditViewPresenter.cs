@@ -152,9 +152,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             Complete(_lodgement, async aEvent =>
             {
-                // The result of this completion is not passed to OnLodgementUpdated, so no
+                // The result of this completion is passed to OnLodgementUpdated, so the
                 // committed event is fired on this path.
-                await Process(_lodgement, aEvent);
+                OnLodgementUpdated(await Process(_lodgement, aEvent));
                 CloseView();
             });
         }
