@@ -207,6 +207,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // 
             this.lodgementGridView.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] {
             this.colLodgementID,
+            this.colStateName,
             this.colOtherEntityName,
             this.colReceivedOn,
             this.colAmount,
@@ -241,9 +242,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
             this.colLodgementID.Caption = "ID";
             this.colLodgementID.FieldName = "LodgementID";
             this.colLodgementID.Name = "colLodgementID";
-            this.colLodgementID.Caption = "Status";
-            this.colLodgementID.FieldName = "StateName";
-            this.colLodgementID.Name = "colStateName";
+            // 
+            // colStateName
+            // 
+            this.colStateName.Caption = "Status";
+            this.colStateName.FieldName = "StateName";
+            this.colStateName.Name = "colStateName";
+            this.colStateName.GroupIndex = 0;
             // 
             // colOtherEntityName
             // 
