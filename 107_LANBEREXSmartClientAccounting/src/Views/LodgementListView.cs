@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using LANBEREX.Accounting.Interface.Constants;
@@ -121,8 +122,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
         private void ReloadData()
         {
             // The continuation only reports a fault. A successful load reaches the grid through
-            // OnUpdateData. It runs on the scheduler that is current when ReloadData is called, so
-            // the message box opens on the UI thread when a UI handler triggered the reload.
+            // OnUpdateData. It runs on the synchronization context current when ReloadData is
+            // called, so the message box opens on the UI thread when a UI handler triggered the
+            // reload.
             _presenter.LoadData(_criteria, _pageInfo)
                 .ContinueWith(t =>
                 {
@@ -134,7 +136,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     _presenter.MessageBoxService.Show(
                         t.Exception.InnerExceptions.FirstOrDefault()?.Message,
                         "Lodgement List", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                }, TaskScheduler.Current);
+                }, SynchronizationContext.Current != null
+                    ? TaskScheduler.FromCurrentSynchronizationContext()
+                    : TaskScheduler.Current);
         }
 
         #region ILodgementListView Members
@@ -170,10 +174,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
         }
 
-        private async void refreshBarButtonItem_ItemClick(object sender, ItemClickEventArgs e)
+        private void refreshBarButtonItem_ItemClick(object sender, ItemClickEventArgs e)
         {
             // Refresh reuses the last criteria and page instead of starting a new search.
-            await _presenter.LoadData(_criteria, _pageInfo);
+            ReloadData();
         }
 
         private async void modifyButtonItem_ItemClick(object sender, ItemClickEventArgs e)
