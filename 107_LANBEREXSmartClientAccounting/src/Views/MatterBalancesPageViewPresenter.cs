@@ -114,13 +114,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
             }
 
             // A second call while a save is running returns without any message. The flag is set
-            // inside the background delegate, so it only takes effect once that delegate starts.
+            // before the background work is queued, so it takes effect at once.
             if (isProcessing)
                 return;
 
+            isProcessing = true;
             ExecuteAsync(delegate
                              {
-                                 isProcessing = true;
                                  foreach (var entry in mattersToProcess.Where(mb => !mb.Processed))
                                  {
                                      var invoiceEvents = entry.Invoices.Where(en => en.Status != ProcessingStatus.Processed)
