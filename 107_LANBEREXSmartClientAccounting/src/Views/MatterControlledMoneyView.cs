@@ -388,6 +388,17 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			}
 		}
 
+		private void ledgerGridView_CustomSummaryCalculate(object sender, DevExpress.Data.CustomSummaryEventArgs e)
+		{
+			// The footer shows the running balance of the last entry in the order the running
+			// balances are worked out in, which is the account balance.
+			if (e.IsTotalSummary && e.SummaryProcess == DevExpress.Data.CustomSummaryProcess.Finalize)
+			{
+				var last = ledgerEntryBindingSource.List.OfType<FormattedLedgerEntry>().OrderBy(le => le.EntryDate.Date).ThenBy(le => le.CreatedOn).LastOrDefault();
+				e.TotalValue = last?.RunningBalance;
+			}
+		}
+
 		private void ledgerGridView_CustomRowCellEdit(object sender, DevExpress.XtraGrid.Views.Grid.CustomRowCellEditEventArgs e)
 		{
 			// The attachment link appears only on rows with a StorageID. Setting the item to null
@@ -683,6 +694,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			this.ledgerGridView.SortInfo.AddRange(new DevExpress.XtraGrid.Columns.GridColumnSortInfo[] {
             new DevExpress.XtraGrid.Columns.GridColumnSortInfo(this.colEntryDate, DevExpress.Data.ColumnSortOrder.Ascending)});
 			this.ledgerGridView.CustomDrawCell += new DevExpress.XtraGrid.Views.Base.RowCellCustomDrawEventHandler(this.LedgerGridView_CustomDrawCell);
+			this.ledgerGridView.CustomSummaryCalculate += new DevExpress.Data.CustomSummaryEventHandler(this.ledgerGridView_CustomSummaryCalculate);
 			this.ledgerGridView.CustomRowCellEdit += new DevExpress.XtraGrid.Views.Grid.CustomRowCellEditEventHandler(this.ledgerGridView_CustomRowCellEdit);
 			this.ledgerGridView.ShowingEditor += new System.ComponentModel.CancelEventHandler(this.LedgerGridView_ShowingEditor);
 			this.ledgerGridView.DoubleClick += new System.EventHandler(this.ledgerGridView_DoubleClick);
@@ -741,7 +753,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			this.colRunningTotal.OptionsColumn.AllowEdit = false;
 			this.colRunningTotal.OptionsColumn.ReadOnly = true;
 			this.colRunningTotal.Summary.AddRange(new DevExpress.XtraGrid.GridSummaryItem[] {
-            new DevExpress.XtraGrid.GridColumnSummaryItem(DevExpress.Data.SummaryItemType.Sum, "RunningBalance", "{0:c}")});
+            new DevExpress.XtraGrid.GridColumnSummaryItem(DevExpress.Data.SummaryItemType.Custom, "RunningBalance", "{0:c}")});
 			this.colRunningTotal.Visible = true;
 			this.colRunningTotal.VisibleIndex = 4;
 			this.colRunningTotal.Width = 90;

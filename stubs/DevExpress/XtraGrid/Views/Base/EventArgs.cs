@@ -18,13 +18,16 @@ namespace DevExpress.Data
         public object Row { get; private set; }
     }
     public delegate void RowDeletedEventHandler(object sender, RowDeletedEventArgs e);
+    public delegate void CustomSummaryEventHandler(object sender, CustomSummaryEventArgs e);
 
     public enum CustomSummaryProcess { Start, Calculate, Finalize }
     public class CustomSummaryEventArgs : EventArgs
     {
         public CustomSummaryEventArgs(CustomSummaryProcess summaryProcess, object item) { SummaryProcess = summaryProcess; Item = item; }
-        public CustomSummaryProcess SummaryProcess { get; private set; }
+        public CustomSummaryProcess SummaryProcess { get; internal set; }
         public object Item { get; private set; }
+        /// <summary>True for a footer (total) summary, false for a group summary.</summary>
+        public bool IsTotalSummary { get; internal set; }
         public object TotalValue { get; set; }
         public bool TotalValueReady { get; set; }
     }

@@ -150,6 +150,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>The images the view's cells and group rows can show (an ImageList).</summary>
         public object Images { get; set; }
 
+        /// <summary>Computes the footer summaries of type Custom: raised with Start, then Finalize, which sets TotalValue.</summary>
+        public event CustomSummaryEventHandler CustomSummaryCalculate;
+
         public event EventHandler TopRowChanged { add { Events.AddHandler(topRowChanged, value); } remove { Events.RemoveHandler(topRowChanged, value); } }
 
         protected override object CustomColumnGroupKey { get { return customColumnGroup; } }
@@ -1377,12 +1380,22 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 if (item.SummaryType == SummaryItemType.None) continue;
                 var source = Columns.ColumnByFieldName(item.FieldName);
-                var value = item.Calculate(rows.Select(r => source != null ? GetListSourceRowCellValue(r, source) : GetListSourceRowCellValue(r, item.FieldName)));
+                var value = item.SummaryType == SummaryItemType.Custom ? CalculateCustomSummary(item) : item.Calculate(rows.Select(r => source != null ? GetListSourceRowCellValue(r, source) : GetListSourceRowCellValue(r, item.FieldName)));
                 parts.Add(item.DisplayFormat.Length > 0 ? item.GetDisplayText(value) : Convert.ToString(value));
             }
             return string.Join(" ", parts);
         }
         #endregion
+
+        object CalculateCustomSummary(GridSummaryItem item)
+        {
+            if (CustomSummaryCalculate == null) return null;
+            var e = new CustomSummaryEventArgs(CustomSummaryProcess.Start, item) { IsTotalSummary = true };
+            CustomSummaryCalculate(this, e);
+            e.SummaryProcess = CustomSummaryProcess.Finalize;
+            CustomSummaryCalculate(this, e);
+            return e.TotalValue;
+        }
 
         #region hit testing
         public GridHitInfo CalcHitInfo(int x, int y) { return CalcHitInfo(new Point(x, y)); }
