@@ -246,8 +246,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
         public void PrintLedger(FormattedControlledMoneyLedger selectedLedger, Range<DateTime>? dateRange)
         {
             ReportContext registryState = new ReportContext();
-            // DivisionID is added to the report context only when the matter is loaded. Lines
-            // 253–254 still read Matter.ClientID directly.
+            // DivisionID is added to the report context only when the matter is loaded. The
+            // ClientID distribution argument is likewise left out when the matter is not loaded.
             if (selectedLedger.AccountingMatter.Matter != null)
             {
                 registryState.State["DivisionID"] = selectedLedger.AccountingMatter.Matter.DivisionID;
@@ -290,7 +290,6 @@ namespace LANBEREX.SmartClient.Accounting.Views
                             selectedLedger.Account.AccountName, selectedLedger.Account.BankAccountNumber)
                     },
                     {"LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.MatterID", selectedLedger.AccountingMatter.MatterID},
-                    {"LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.ClientID", selectedLedger.AccountingMatter.Matter.ClientID},
                     {"LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.ShowNotification", true},
                     {
                         "LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableItemType",
@@ -303,6 +302,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     {"LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.Function", SMTPConfig.Functions.ControlledMoney},
                 },
             };
+            if (selectedLedger.AccountingMatter.Matter != null)
+                distributionRequest.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.ClientID"] = selectedLedger.AccountingMatter.Matter.ClientID;
             PrintingService.ShowPrintPreview(UIResources.ControlledMoniesLedger, distributionRequest);
         }
 
