@@ -58,11 +58,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
             View.UpdateView(matter);
         }
 
-        public void LoadData(DisbursementSearchCriteria criteria, PageInfo pageInfo)
+        public async void LoadData(DisbursementSearchCriteria criteria, PageInfo pageInfo)
         {
             this.searchCriteria = criteria.GetServiceCriteria();
             this.pageInfo = pageInfo;
-            ReloadData();
+            await ReloadData();
         }
 
         public async Task ReloadData()
