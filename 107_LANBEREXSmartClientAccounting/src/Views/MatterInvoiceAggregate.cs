@@ -238,8 +238,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 if (_distroProcessStatus != value)
                 {
                     _distroProcessStatus = value;
-                    // Unlike InvoiceProcessStatus, raises no ProcessingStatus change itself; only
-                    // the error state and details are refreshed.
+                    // Raises the status changes, then refreshes the error state and details.
+                    NotifyPropertyChanged(nameof(DistributionProcessStatus));
+                    NotifyPropertyChanged(nameof(ProcessingStatus));
                     OnProcessingStatusChanged();
                 }
             }
@@ -318,9 +319,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         public void SetPropertyError(string propertyName, string description)
         {            
-            // propertyErrors is never created here, so while it stays null all set, clear and
-            // lookup calls do nothing.
-            if (propertyErrors == null) return;
+            // propertyErrors is created on first use; until then clear and lookup calls do
+            // nothing.
+            if (propertyErrors == null) Interlocked.CompareExchange(ref propertyErrors, new Dictionary<string, string>(), null);
             lock (propertyErrors)
             {
                 propertyErrors[propertyName] = description;
