@@ -747,9 +747,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         private void ledgerGridView_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // The reverse button is enabled only when exactly one row is selected. This replaces
-            // the permission result set in the constructor.
-            reverseBarButtonItem.Enabled = ledgerGridView.GetSelectedRows().Length == 1;
+            // The reverse button is enabled only when exactly one row is selected and the user
+            // holds the reversal permission checked in the constructor.
+            reverseBarButtonItem.Enabled = ledgerGridView.GetSelectedRows().Length == 1
+                && new PostingPermission("P:Accounting.TrustPosting") { PostReversalTransactions = true }.IsGranted();
         }
 
         private void ledgerGridView_CustomRowCellEdit(object sender, CustomRowCellEditEventArgs e)
