@@ -201,7 +201,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
 	                // Sending runs off the UI thread so the form stays responsive, and the await
 	                // resumes on the UI thread for the message boxes. An exception here, such as
 	                // an unparsable port, lands in the catch below.
-	                MessageStatusInfo messageStatus = await  Task.Run(() => SendTestEmail(configDialog.TestEmailAddress, functionsComboBoxEdit.SelectedText));
+	                string selectedFunction = functionsComboBoxEdit.SelectedItem.ToString();
+	                MessageStatusInfo messageStatus = await  Task.Run(() => SendTestEmail(configDialog.TestEmailAddress, selectedFunction));
 	                if (messageStatus.Status == MessageStatus.Success)
 	                {
 	                    MessageBoxService.Show("Test email has been sent. Please check the mailbox of the specified email to see if you've received it.", "Send Test Email",
@@ -233,7 +234,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 	                                         Function = function
 	                                     };
 	        // Tests the values currently on screen, even if they are unsaved.
-	        SMTPConfig configToTest = SMTPConfigFromUI();
+	        SMTPConfig configToTest = (SMTPConfig)Invoke(new Func<SMTPConfig>(SMTPConfigFromUI));
 	        // A test message is never filed back and never triggers remittance handling, whatever
 	        // the checkboxes say.
 	        configToTest.FileBackIfPossible = configToTest.SendRemittanceEmailToSupplier = false; // not filing back so don't need these params
