@@ -343,7 +343,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
             try
             {
                 // fires restriction event checking for this matter:
-                _presenter.AccountingService.FireTransactionPostingRestrictionCheck(matter.Inner);
+                if (matter != null)
+                    _presenter.AccountingService.FireTransactionPostingRestrictionCheck(matter.Inner);
             }
             catch (Exception)
             {
