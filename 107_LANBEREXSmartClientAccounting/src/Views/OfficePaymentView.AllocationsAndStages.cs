@@ -70,6 +70,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     if (index == 0)
                     {
                         allocationGridView.SetFocusedRowCellValue(colTarget, fd.Target);	// replace existing row with first selected disbursement
+                        var selectedFormattedDisbursement = (FormattedDisbursement)fd.Target;
+                        allocationGridView.SetFocusedRowCellValue(colTargetDivisionID, selectedFormattedDisbursement.DivisionID);
+                        allocationGridView.SetFocusedRowCellValue(colTargetCostCentre, _presenter.GetCostCentreFromId(selectedFormattedDisbursement.CostCentreID));
                     }
                     else
                     {
@@ -155,8 +158,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
             var disbursementLookUpEdit = (LookUpEdit)sender;
             var target = allocationGridView.GetRow(allocationGridView.FocusedRowHandle) as FormattedAllocationTarget;
 
-            // The unboxing needs EditValue to hold a boxed long; null or another type throws.
-            var editValue = (long)disbursementLookUpEdit.EditValue;
+            // A cleared (null) value clears the category.
+            var editValue = (long?)disbursementLookUpEdit.EditValue;
             target.DisbursementCategoryID = editValue;
         }
         /// <summary>
