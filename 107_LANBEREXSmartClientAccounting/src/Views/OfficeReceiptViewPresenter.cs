@@ -236,11 +236,12 @@ namespace LANBEREX.SmartClient.Accounting.Views
             else
             {
                 // Receipting at gross adds tax to the outstanding balance. Nothing is added when
-                // the disbursement was posted tax-inclusive. A stored Tax value is used as it
-                // stands, rounded to 2 places with midpoints away from zero. With no stored tax,
-                // the tax code's expression is applied to the balance. For example, a balance of
-                // 100.00 with a stored Tax of 12.345 gives 112.35.
-                balanceWithTax = disbursement.Balance + (disbursement.Inner.IsPostingIncTax ? 0 : disbursement.Tax != null ? decimal.Round((disbursement.Tax ?? (0 / disbursement.Amount) * disbursement.Balance).GetValueOrDefault(), 2, MidpointRounding.AwayFromZero) : taxExpression(disbursement.TaxCode, disbursement.Balance ?? 0));
+                // the disbursement was posted tax-inclusive. A stored Tax value is scaled to the
+                // balance's share of the amount (none on a zero amount), rounded to 2 places with
+                // midpoints away from zero. With no stored tax, the tax code's expression is
+                // applied to the balance. For example, a balance of 100.00 on an amount of 100.00
+                // with a stored Tax of 12.345 gives 112.35.
+                balanceWithTax = disbursement.Balance + (disbursement.Inner.IsPostingIncTax ? 0 : disbursement.Tax != null ? disbursement.Amount == 0 ? 0 : decimal.Round(((disbursement.Tax ?? 0) / disbursement.Amount * disbursement.Balance).GetValueOrDefault(), 2, MidpointRounding.AwayFromZero) : taxExpression(disbursement.TaxCode, disbursement.Balance ?? 0));
             }
             View.AllocationTargets.Add(new FormattedAllocationTarget { AllocationTargetType = AllocationTargetTypes.MatterDisbursement, TaxExpression = taxExpression, TaxComponentExpression = AccountingExpressions.TaxComponent(taxCodeDefns), Target = disbursement, EditAmount = balanceWithTax, CostCentre = _costCentres.FirstOrDefault(a => a.CostCenterID == disbursement.CostCentreID), DivisionID = disbursement.DivisionID });
         }
