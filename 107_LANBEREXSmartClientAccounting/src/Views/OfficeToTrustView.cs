@@ -202,9 +202,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			foreach (UIMatterAccountSummary unselectedItem in e.SelectedItems.ToArray().Cast<UIMatterAccountSummary>())
 			{
 				selectedMattersGridView.DeleteSelectedRows();
-				// _results is set only by OnUpdateSearch, so it must have been called with a list
-				// before a matter can be deselected.
-				_results.Add(unselectedItem);
+				// _results is set only by OnUpdateSearch; until it has been given a list there is
+				// no result list to return the matter to.
+				if (_results != null)
+					_results.Add(unselectedItem);
 			}
 		}
 
