@@ -267,7 +267,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
 				// Hides every panel up front so a panel from the previous payment's method never
 				// stays visible when the new method is null.
 				otherPaymentDetailPanelControl.Visible = creditCardDetailsPanel.Visible = chequeReceiptDetailsPanel.Visible
-					= chequePaymentDetailsPanel.Visible = eftPaymentPanel.Visible = ddReceiptDetailsPanelControl.Visible = false;
+					= chequePaymentDetailsPanel.Visible = eftPaymentPanel.Visible = ddReceiptDetailsPanelControl.Visible
+					= eftReceiptPanel.Visible = cashPanelControl.Visible = iftPanel.Visible = false;
 
 				var pj = _presenter.BusinessCoreService.FindPropertyValues(32L)
 								.Select(pv => EntityTranslatorService.Translate<PropertyValue>(pv)).OrderBy(pva => pva.Name).ToList();
