@@ -142,7 +142,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
         public void SetDefaultPaymentType(PaymentMethodType method)
         {
             var pMethod = allMethods.FirstOrDefault(am => am.PaymentMethodType == (short)method);
-            payment.PaymentMethod = pMethod.Inner;
+            if (pMethod != null)
+                payment.PaymentMethod = pMethod.Inner;
         }
 
         public void SetDefaultChequeType(ChequeType chequeMethod)
