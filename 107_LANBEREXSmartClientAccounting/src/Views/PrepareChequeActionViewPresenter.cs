@@ -147,10 +147,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // The account ID is taken from the criteria only after FindPayments returns, so a
             // failed search keeps the previous account.
             _accountId = _criteria.AccountID;
-            // The sequence name is fixed from the first searched account only; later searches on
-            // another account keep the first account's sequence unless ChequeNumberSequence is
-            // set.
-            if (string.IsNullOrEmpty(_chequeNumberSequence))
+            // The sequence name follows the searched account unless ChequeNumberSequence has been
+            // set to a different sequence.
+            if (string.IsNullOrEmpty(_chequeNumberSequence)
+                || _chequeNumberSequence.StartsWith("sequence://SelbeRa/Accounting/ChequeNumber/", StringComparison.Ordinal))
             {
                 _chequeNumberSequence = "sequence://SelbeRa/Accounting/ChequeNumber/" + _accountId;            
             }
