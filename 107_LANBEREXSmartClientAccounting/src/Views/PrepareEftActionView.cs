@@ -140,7 +140,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             // Distinct ensures each payment appears only once even if several selected handles
             // resolve to the same row object. With no selection the list is empty.
-            return paymentGridView.GetSelectedRows().Select(handle => (FormattedPayment)paymentGridView.GetRow(handle)).Distinct().ToList<FormattedPayment>();
+            return paymentGridView.GetSelectedRows().Where(handle => !paymentGridView.IsGroupRow(handle)).Select(handle => paymentGridView.GetRow(handle)).OfType<FormattedPayment>().Distinct().ToList<FormattedPayment>();
         }
 
         /// <summary>
