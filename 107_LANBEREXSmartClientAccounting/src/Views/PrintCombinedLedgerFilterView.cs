@@ -53,9 +53,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // This replaces the designer's type-only data source with the actual division list.
             this.divisionBindingSource.DataSource = divisions;
 
-            // This preselects the first division's ID. With an empty list, it gets the default
-            // value of DivisionID.
-            this.divisionLookUpEdit.EditValue = divisions.Select(dv => dv.DivisionID).FirstOrDefault();
+            // This preselects the first division. With an empty list, nothing is selected.
+            this.divisionLookUpEdit.EditValue = divisions.FirstOrDefault();
 
             ClientSelector clientController = new ClientSelector(clientButtonEdit);
             WorkItem.Items.Add(clientController);
@@ -88,15 +87,15 @@ namespace LANBEREX.SmartClient.Accounting.Views
             } //if 
 
             long? matterID = null;
-            // Matter and client are only null-checked before the cast, unlike the employee
+            // Matter and client are type-checked before the cast, like the employee
             // filters.
-            if ((this.matterCheckEdit.Checked) && (this.matterButtonEdit.EditValue != null))
+            if ((this.matterCheckEdit.Checked) && (this.matterButtonEdit.EditValue != null) && (this.matterButtonEdit.EditValue is FormattedMatter))
             {
                 matterID = (this.matterButtonEdit.EditValue as FormattedMatter).MatterID;
             } //if 
 
             long? clientID = null;
-            if ((this.clientCheckEdit.Checked) && (this.clientButtonEdit.EditValue != null))
+            if ((this.clientCheckEdit.Checked) && (this.clientButtonEdit.EditValue != null) && (this.clientButtonEdit.EditValue is FormattedClient))
             {
                 clientID = (this.clientButtonEdit.EditValue as FormattedClient).ClientID;
             } //if 
