@@ -215,9 +215,12 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // for matter M1234 on 5 March 2024.
             item.DistributionArgs[DistributionItemArgKey.DistributableTitle] = string.Format("CMLedger-{0}-[{1}]", DateTime.Today.ToString("yyyy-MM-dd"), controlledMoneyLedger.MatterNumber);
             item.DistributionArgs[DistributionItemArgKey.MatterID] = controlledMoneyLedger.Inner.AccountingMatter.MatterID;
-            // Reads Matter.ClientID without a null check, unlike Process, which checks Matter
+            // Reads Matter.ClientID only when the matter is loaded, as Process checks Matter
             // first.
-            item.DistributionArgs[DistributionItemArgKey.ClientID] = controlledMoneyLedger.Inner.AccountingMatter.Matter.ClientID;
+            if (controlledMoneyLedger.Inner.AccountingMatter.Matter != null)
+            {
+                item.DistributionArgs[DistributionItemArgKey.ClientID] = controlledMoneyLedger.Inner.AccountingMatter.Matter.ClientID;
+            }
             // The item is marked as processed only after the report has been built and attached;
             // if Process throws, the status is not set.
             item.DistributionProcessStatus = DistributionProcessStatus.Succeeded;
