@@ -88,7 +88,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             Division[] divisions = this.BusinessCoreService.FindDivisions(null);
             this.divisionBindingSource.DataSource = divisions;
             //set the edit value before adding the selectors
-            this.divisionLookUpEdit.EditValue = divisions.Select(dv => dv.DivisionID).FirstOrDefault();
+            this.divisionLookUpEdit.EditValue = divisions.FirstOrDefault();
 
             ClientSelector clientSelector = new ClientSelector(this.clientButtonEdit);
             this.WorkItem.Items.Add(clientSelector);
