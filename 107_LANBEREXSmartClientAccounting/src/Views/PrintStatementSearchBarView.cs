@@ -180,11 +180,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         }
 
                         this.divisionBindingSource.DataSource = divisions;
-                        // This preselects the first division's ID, or the default value when the
-                        // list is empty. FillCriteria only uses EditValue when it is a Division
-                        // instance.
-                        this.divisionLookUpEdit.EditValue =
-                            divisions.Select(dv => dv.DivisionID).FirstOrDefault();
+                        // This preselects the first division, or null when the list is empty.
+                        // FillCriteria only uses EditValue when it is a Division instance.
+                        this.divisionLookUpEdit.EditValue = divisions.FirstOrDefault();
                     },
                     TaskScheduler.FromCurrentSynchronizationContext());
 
