@@ -366,7 +366,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         //determine what row that was when pop up shows
         void InvoiceGridView_FocusedRowObjectChanged(object sender, FocusedRowObjectChangedEventArgs e)
         {
-            selectedMatterindex = e.FocusedRowHandle;
+            selectedMatterindex = (sender as GridView).GetDataSourceRowIndex(e.FocusedRowHandle);
         }
 
         void InvoiceGridView_PopupMenuShowing(object sender, DevExpress.XtraGrid.Views.Grid.PopupMenuShowingEventArgs e)
@@ -374,7 +374,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // This records which invoice grid opened the menu. The Open Matter and Print handlers
             // use it to choose between the selection binding source and the search binding source.
             currentGrid = ((GridView)(sender as GridView)).Name;
-            selectedMatterindex = e.HitInfo.VisibleIndex;
+            selectedMatterindex = (sender as GridView).GetDataSourceRowIndex(e.HitInfo.RowHandle);
             selectedInvoicePopupMenu.ShowPopup(Control.MousePosition);
         }
 
