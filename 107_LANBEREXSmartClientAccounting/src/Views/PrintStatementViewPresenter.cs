@@ -184,6 +184,7 @@ public class PrintStatementViewPresenter : PrintStatementPresenterBase<ISelectCl
     IEnumerable<IDistributableItem> IBatchReportTaskPresenter.FindItems(string criteria)
     {
         PrintStatementSearchCriteria printStatementSearchCriteria = SerializationUtils.GetObject<PrintStatementSearchCriteria>(criteria);
+        _uiCriteria = printStatementSearchCriteria;
         printStatementSearchCriteria.GetServiceCriteria(out var clientCriteria, out var statementCriteria);
         ContextCriteria = statementCriteria;
         return new PagedEnumerable<UIClientAccountSummary>((PageInfo pageInfo) => PagedListBuilder.Build(DoFindClientStatements(clientCriteria, statementCriteria, pageInfo), (UIClientAccountSummary i) => i));
