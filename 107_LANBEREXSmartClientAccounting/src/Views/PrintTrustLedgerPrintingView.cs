@@ -76,12 +76,20 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // The registry lookup runs off the UI thread, and the continuation sets the binding
             // source back on it; "Global" variations are left out of the list.
-            reportVariations = (await Task.Run(() => ReportRegistry.FindReports("report://Accounting/TrustLedgerStatement"))).Where(sv => sv.Variation != "Global").Select(ri => new ReportVariationInfo("report://Accounting/TrustLedgerStatement")
+            try
             {
-                Name = ri.DisplayName,
-                Variation = ri.Variation,
-                Description = ri.Description
-            }).ToList();
+                reportVariations = (await Task.Run(() => ReportRegistry.FindReports("report://Accounting/TrustLedgerStatement"))).Where(sv => sv.Variation != "Global").Select(ri => new ReportVariationInfo("report://Accounting/TrustLedgerStatement")
+                {
+                    Name = ri.DisplayName,
+                    Variation = ri.Variation,
+                    Description = ri.Description
+                }).ToList();
+            }
+            catch (Exception)
+            {
+                // When the registry cannot be reached, only the standard entry is offered.
+                reportVariations = new List<ReportVariationInfo>();
+            }
             // The standard entry always sits first and is keyed by the empty Guid string, so it is
             // the default the lookup shows.
             reportVariations.Insert(0, new ReportVariationInfo("report://Accounting/TrustLedgerStatement") { Name = "Standard Template", Variation = Guid.Empty.ToString() });
