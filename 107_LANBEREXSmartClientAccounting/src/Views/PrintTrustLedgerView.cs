@@ -328,9 +328,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     _mattersSelected.Remove(summary.MatterID);
                 }
 
-                // This removes the rows still highlighted in the selection grid. It relies on that
-                // highlight being the same set the loop above removed.
-                selectionGridView.DeleteSelectedRows();
+                // The loop above already removed the deselected rows from the bound list, so the
+                // selection grid is refreshed to show the list as it now stands.
+                selectionBindingSource.ResetBindings(false);
 
                 if (xtraTabControl1.SelectedTabPage == searchTabPage)
                 {
