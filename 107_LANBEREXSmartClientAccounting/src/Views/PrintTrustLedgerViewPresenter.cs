@@ -63,6 +63,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         private PagedList<UIMatterAccountSummary> _resultBindingList = null;
         private MatterAsyncListServer _matterQuery = null;
+        private PrintTrustLedgerFilterCriteria _batchCriteria = null;
 
         #endregion Local Fields
 
@@ -112,9 +113,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
         /// </summary>
         public TrustLedgerStatement Process(UIMatterAccountSummary matterSummary, bool preview = false)
         {
-            var printOptions = View.GetPrintOptions();
+            var printOptions = View?.GetPrintOptions() ?? new PrintTrustLedgerPrintingOptions();
             ReportContext reportContext = new ReportContext(printOptions?.StatementTemplateID);
-            var criteria = _matterQuery.Criteria;
+            var criteria = _batchCriteria ?? _matterQuery.Criteria;
 
             LedgerEntriesAggregate ledgerEntriesAggregate = AccountingService.FindLedgerEntries(
                 new LedgerEntryCriteria
@@ -264,6 +265,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         IEnumerable<IDistributableItem> IBatchReportTaskPresenter.FindItems(string criteria)
         {
             PrintTrustLedgerFilterCriteria uiCriteria = SerializationUtils.GetObject<PrintTrustLedgerFilterCriteria>(criteria);
+            _batchCriteria = uiCriteria;
 
             if (_matterQuery != null)
             {
