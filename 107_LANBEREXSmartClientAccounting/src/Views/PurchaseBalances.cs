@@ -134,6 +134,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 if (TaxExpression != null && !customTaxSet)
                 {
                     Tax = TaxExpression(TaxCode.Value, editAmount.Value);
+                    customTaxSet = false;
                 }
             }
             else
@@ -151,6 +152,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 else if (TaxComponentExpression != null && !customTaxSet)
                 {
                     Tax = TaxComponentExpression(TaxCode.Value, editAmount.Value);
+                    customTaxSet = false;
                 }
 
                 // Must follow the tax step, as the net amount is derived from the tax just set.
@@ -342,7 +344,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     // inside the setter.
                     _syncContext.Post((s) =>
                     {
-                        PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+                        var handler = PropertyChanged;
+                        if (handler != null)
+                            handler(this, new PropertyChangedEventArgs(propertyName));
                     }, null);
 
                 }
