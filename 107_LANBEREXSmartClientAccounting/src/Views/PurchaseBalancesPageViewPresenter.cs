@@ -100,10 +100,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 throw new ApplicationException("Failed to process some or all of the entries.\n\n" + errorCollection.ToString());
 
             //Processing in separate thread
+                isProcessing = true;
                 ExecuteAsync(
                     (s) => {
-
-                        isProcessing = true;
                         // The pending rows are copied with ToArray, so changes to the bound list
                         // during the loop do not break enumeration.
                         foreach (UITransactionEntry en in _batch.Where(en => en.Status != ProcessingStatus.Processed).ToArray())
@@ -134,7 +133,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         isProcessing = false;
 
                         //Display Success only if back-end process was successful
-                        if (s.Error == null)
+                        if (s.Error == null && !_batch.Any(en => en.Status == ProcessingStatus.Failed))
                             MessageBoxService.Show("Successfully processed opening balances.", "Opening Balances",
                                             MessageBoxButtons.OK,
                                             MessageBoxIcon.Information);
