@@ -283,9 +283,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
 	    private void payDisbursementBarButtonItem_ItemClick(object sender, ItemClickEventArgs e)
 	    {
-            // Pays every selected row, not just the focused one, since the list view allows
-            // multi-select. An empty selection does nothing.
-            var disbursements = disbursementGridView.GetSelectedRows().Select(hdl => (FormattedDisbursementSet)this.disbursementGridView.GetRow(hdl)).ToArray();
+            // Pays every selected row that has been loaded, not just the focused one, since the
+            // list view allows multi-select. An empty selection does nothing.
+            var disbursements = disbursementGridView.GetSelectedRows().Select(hdl => this.disbursementGridView.GetRow(hdl)).OfType<FormattedDisbursementSet>().ToArray();
             if (!disbursements.Any())
             {
                 return;
