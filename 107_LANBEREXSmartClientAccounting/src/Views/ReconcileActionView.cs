@@ -153,6 +153,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
       this.journal = journal;
       this.cashAccount = cashAccount;
       this.AccountChanging = true;
+      _presenter.CurrentState = null;
 
       if (_presenter.ReconciliationStates != null)
       {
@@ -304,8 +305,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         decimal statementBalance;
         // A failed parse leaves the balance at 0, which is what the presenter then receives.
-        // Unlike the Validated handler, this call uses the default number styles.
-        decimal.TryParse(statementBalanceTextBox.Text, out statementBalance);
+        // Like the Validated handler, this call uses currency number styles.
+        decimal.TryParse(statementBalanceTextBox.Text, NumberStyles.Currency, CultureInfo.CurrentCulture, out statementBalance);
         _presenter.SetStatementBalance(statementBalance);
 
         AccountChanging = false;
@@ -524,7 +525,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
       // This is skipped while SetContext is switching accounts, so restoring a saved date does not
       // prompt against the previous account's ticked entries. LoadData clears the flag once the
       // first load for the account has run.
-      if (journalEntries == null || AccountChanging)
+      if (journalEntries == null || AccountChanging || !(e.NewValue is DateTime))
         return;
 
       var toDate = ((DateTime)e.NewValue).AddDays(1);
