@@ -321,9 +321,8 @@ namespace LANBEREX.SmartClient.Accounting.Views {
             if (selectedSupplier != null && _creditNoteMode == false) {
                 supplierButtonEdit.EditValue = selectedSupplier;
                 _supplierTaxCode = selectedSupplier.DefaultTaxCode;
-                // Entity is dereferenced here before the null check on the next line, so a
-                // supplier without an entity throws at this point.
-                _disbursementSet.SupplierName = selectedSupplier.Entity.PreferredName;
+                // A supplier without an entity leaves the name null.
+                _disbursementSet.SupplierName = selectedSupplier.Entity?.PreferredName;
                 _disbursementSet.SupplierAddress = selectedSupplier.Entity != null?selectedSupplier.Entity.BillingAddress : null;
                 // Anticipated disbursements are loaded only when a journal is chosen and the
                 // caller allows it.
