@@ -67,8 +67,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         private void SaveBarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             // The cell being edited is posted first so that a value still in the editor is
-            // included in validation and the commit. The save-and-new handler does not do this
-            // step.
+            // included in validation and the commit. The save-and-new handler does the same.
             allocationGridView.PostEditor();
 
             if (Validate() && ValidateChildren())
@@ -96,6 +95,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         private void SaveNewBarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
+            allocationGridView.PostEditor();
+
             if (Validate() && ValidateChildren())
             {
                 UpdatePrepaymentLines();
@@ -295,9 +296,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                 // Both sides are rounded to two places before subtracting, so an allocation total
                 // of 100.004 against an amount of 100.00 gives a balance of 0.00 rather than
-                // 0.004. A positive result means the lines exceed the amount; a negative one means
-                // part of the amount is still unallocated.
-                outOfBalance = decimal.Round(allocationTotal, 2) - decimal.Round(totalAmount, 2);
+                // 0.004. A positive result means part of the amount is still unallocated; a
+                // negative one means the lines exceed the amount.
+                outOfBalance = decimal.Round(totalAmount, 2) - decimal.Round(allocationTotal, 2);
             }
 
 
