@@ -471,9 +471,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			// Matter nullable validation
 			foreach (FormattedDisbursement disbursement in _disbursementSet.Disbursements)
 			{
-				if (disbursement.AllocationTargetType == AllocationTargetTypes.Account)
+				if (disbursement.AllocationTargetType != AllocationTargetTypes.OfficeDisbursement)
 				{
-					// An Account-type line with no matter is accepted when it already has a
+					// A matter line with no matter is accepted when it already has a
 					// DisbursementID other than 0.
 					if (disbursement.MatterID == null && disbursement.DisbursementID == 0)
 					{
