@@ -302,9 +302,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
             aEvent.EventTime = _disbursementSet.EntryDate;
             aEvent.EventInfo.SupplierID = _disbursementSet.SupplierID ?? 0;
             aEvent.EventInfo.SupplierName = this._disbursementSet.SupplierName;
-            // The event's supplier address is taken from ShipToAddress. LoadEventData writes it
+            // The event's supplier address is taken from SupplierAddress. LoadEventData writes it
             // back into SupplierAddress.
-            aEvent.EventInfo.SupplierAddress = this._disbursementSet.ShipToAddress;
+            aEvent.EventInfo.SupplierAddress = this._disbursementSet.SupplierAddress;
             aEvent.Description = this._disbursementSet.Comment;
             aEvent.EventInfo.DueDate = this._disbursementSet.DueDate;
             aEvent.EventInfo.DisbursementSetID = this._disbursementSet.DisbursementSetID;
