@@ -78,7 +78,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.Reports
       this.startPageSpinEdit.DataBindings.Add("Enabled", (object) this.pageStartCheckEdit, "Checked", false, DataSourceUpdateMode.OnPropertyChanged);
       // PeekNextNumber only reads the stored sequence value and does not advance it, so opening
       // the panel does not use up a page number. An empty result falls back to page 1.
-      string dependingOn = this.BusinessCoreService.PeekNextNumber(string.Format("sequence://TrustAuditReportStartPage/Journal[{0}]", (object) list.FirstOrDefault<FormattedJournal>().JournalID));
+      string dependingOn = list.Count == 0 ? null : this.BusinessCoreService.PeekNextNumber(string.Format("sequence://TrustAuditReportStartPage/Journal[{0}]", (object) list.FirstOrDefault<FormattedJournal>().JournalID));
       this.startPageSpinEdit.Value = string.IsNullOrEmpty(dependingOn) ? Decimal.One : Decimal.Parse(dependingOn);
     }
 
@@ -91,7 +91,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.Reports
       this.bankAccountLookUpEdit.EditValue = (object) this.cashAccountBindingSource.Cast<Account>().FirstOrDefault<Account>();
       // The suggested start page comes from a separate sequence for each journal, so changing the
       // journal reloads it.
-      string str = this.BusinessCoreService.PeekNextNumber(string.Format("sequence://TrustAuditReportStartPage/Journal[{0}]", (object) editValue.JournalID));
+      string str = editValue == null ? null : this.BusinessCoreService.PeekNextNumber(string.Format("sequence://TrustAuditReportStartPage/Journal[{0}]", (object) editValue.JournalID));
       this.startPageSpinEdit.Value = string.IsNullOrEmpty(str) ? Decimal.One : Decimal.Parse(str);
     }
 
