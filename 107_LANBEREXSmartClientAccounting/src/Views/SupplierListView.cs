@@ -189,9 +189,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             if (_presenter.ShowMessageDialog("Are you sure you want to delete this supplier?", "Delete Supplier", MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
             {
-                // Reads from suppliersGridView directly instead of ItemXtraGridView, so the
-                // focused row comes from the normal view even in Select mode.
-                var supplier = suppliersGridView.GetFocusedRow() as FormattedSupplier;
+                // Reads from ItemXtraGridView, so the focused row comes from the view that is
+                // actually shown in either mode.
+                var supplier = ItemXtraGridView.GetFocusedRow() as FormattedSupplier;
                 _presenter.DeleteSupplier(supplier);
             }
         }
