@@ -109,9 +109,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         void SaveUserConfigs()
         {
-            // Types with an empty shortcut are left out. ToDictionary throws if two types share a
-            // name and both have shortcuts.
-            userConfig.UserShortcuts = taskTypes.Where(tt => !string.IsNullOrEmpty(tt.Shortcut)).ToDictionary(tt => tt.TaskTypeName, tt => tt.Shortcut);
+            // Types with an empty shortcut are left out. If two types share a name and both have
+            // shortcuts, the first one's shortcut is kept.
+            userConfig.UserShortcuts = taskTypes.Where(tt => !string.IsNullOrEmpty(tt.Shortcut)).GroupBy(tt => tt.TaskTypeName).ToDictionary(g => g.Key, g => g.First().Shortcut);
             ConfigurationService.SaveConfig(ConfigScopeType.User, TaskTypeConfigKey, "Global", ConfigurationUtils.Pack(userConfig), Identity.UserID);
         }
 
