@@ -261,11 +261,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 if (this._costCentres != null && at.CostCentreID != null)
                     formattedJournalEntry.CostCentre =
                         this._costCentres.Where(cc => cc.CostCentreID == at.CostCentreID).FirstOrDefault();
-                // An unmatched division ID makes FirstOrDefault return null, and reading Division
-                // then throws.
+                // An unmatched division ID leaves Division null.
                 if (this.divisionList != null && at.DivisionId != null)
                     formattedJournalEntry.Division =
-                        this.divisionList.Where(cc => cc.DivisionID == at.DivisionId).FirstOrDefault().Division;
+                        this.divisionList.Where(cc => cc.DivisionID == at.DivisionId).Select(cc => cc.Division).FirstOrDefault();
                 formattedJournalEntry.TaxCode = at.TaxCode;
                 // In tax-inclusive mode the edit amount is gross. For example, amount 100 and tax
                 // 10 give an edit amount of 110.
