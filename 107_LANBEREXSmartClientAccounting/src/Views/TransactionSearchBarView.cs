@@ -179,9 +179,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
             
             if (accountCheckEdit.Checked)
             {
-                // This assumes an account is selected whenever the Account box is ticked, because
-                // EditValue is unboxed straight to long.
-                searchCriteria.AccountID = (long)accountListComboBox.EditValue;
+                // With no account selected, EditValue is null and no account filter is applied.
+                searchCriteria.AccountID = accountListComboBox.EditValue as long?;
             }
             else
             {
@@ -214,7 +213,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 decimal amount;
                 // Both amounts are parsed with NumberStyles.Currency in the current culture, so a
                 // currency symbol and group separators are accepted. If a bound fails to parse,
-                // the value from the previous search is kept.
+                // it is left unset.
+                searchCriteria.AmountBound1 = null;
+                searchCriteria.AmountBound2 = null;
                 if (decimal.TryParse(minAmountTextEdit.Text, NumberStyles.Currency, null, out amount))
                 {
                     searchCriteria.AmountBound1 = amount;
