@@ -284,7 +284,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             FormattedJournalEntry result = CreateTransaction(payment);
             FormattedAllocationTarget allocationTarget = (FormattedAllocationTarget)allocationBindingSource.AddNew();
 
-            allocationTarget.Target = _presenter.GetMatterSummary(matter);
+            allocationTarget.Target = matter != null ? _presenter.GetMatterSummary(matter) : null;
 
             if (disbursement != null)
             {
@@ -314,8 +314,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 }
             }
 
-            divisionLookUpEdit.EditValue = divisionBindingSource.Cast<FormattedAccountingDivision>()
-                .SingleOrDefault(dv => dv.DivisionID == matter.DivisionID);
+            if (matter != null)
+                divisionLookUpEdit.EditValue = divisionBindingSource.Cast<FormattedAccountingDivision>()
+                    .SingleOrDefault(dv => dv.DivisionID == matter.DivisionID);
 
             // A newly created matter, disbursement etc. needs an attachment context so user can add files right away.
             if (matter != null)
