@@ -492,7 +492,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     // A negative account balance (an overdraft) passes through unchanged.
                     // Otherwise the figure is capped by the unprotected matter balance. Example:
                     // account 500 and unprotected 700 gives 500; account 900 gives 700.
-                    allocation.TargetAccountBalance = -trustBalance < 0 ? -trustBalance : Math.Min(-trustBalance.Value, balance);
+                    allocation.TargetAccountBalance = -trustBalance < 0 ? -trustBalance : Math.Min(-trustBalance.GetValueOrDefault(), balance);
                     allocation.TargetBalance = -trustBalance2 < 0 ? -trustBalance2 : Math.Max(balance, 0); // can be negative as we allow overdrafts on matters
                 }
 
