@@ -406,6 +406,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // Every allocation is checked, and the loop does not stop at the first failure, so
             // each row gets its own error. Each call also resets the attachment context, which
             // leaves it pointing at the last matter in the list.
+            ErrorProvider.SetError(journalComboBox, null, DevExpress.XtraEditors.DXErrorProvider.ErrorType.None);
             foreach (FormattedAllocationTarget allocation in allocationBindingSource)
                 allValid &= ValidateAllocation(allocation);
 
@@ -455,10 +456,6 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 ErrorProvider.SetError(journalComboBox, "Matter does not belong to the selected accounting division.", DevExpress.XtraEditors.DXErrorProvider.ErrorType.Warning);
             }
-            else
-            {
-                ErrorProvider.SetError(journalComboBox, null, DevExpress.XtraEditors.DXErrorProvider.ErrorType.None);
-            }
             return true;
         }
 
@@ -474,7 +471,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // Remaining amount to allocate, as marked by the receipt amount field
             decimal remainingAmount = journalEntry.Transaction.Amount - AllocationTargets.Sum(t => t.AmountApplied);
-            at.EditAmount = Math.Min(decimal.Zero, remainingAmount);
+            at.EditAmount = Math.Max(decimal.Zero, remainingAmount);
         }
 
         private void saveBarButtonItem_ItemClick(object sender, ItemClickEventArgs e)
