@@ -264,6 +264,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
 			foreach (var target in fats)
 			{
+				if (target.AllocationTargetType != LANBEREX.Accounting.Interface.DataTypes.AllocationTargetTypes.Invoice)
+				{
+					continue;
+				}
+
 				var matterId = ((FormattedInvoice)target.Target).MatterID;
 
 				if (!this.allMatterSummaries.ContainsKey(matterId))
