@@ -11,7 +11,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
     /// </summary>
     public class UICosting : CostingDecorator
     {
-        public UICosting() : base(new Costing())
+        public UICosting() : this(new Costing())
         {
         }
 
