@@ -27,10 +27,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
             : this()
         {
             TargetType = AllocationTargetTypes.Invoice;
-            // Sets the field directly, so the matter is not taken from the invoice here and Matter
-            // stays null for invoice-built targets. The Invoice setter is the one that also fills
-            // Matter.
+            // Sets the fields directly, taking the matter from the invoice as the Invoice setter
+            // does.
             _invoice = iv;
+            _matter = iv?.Matter;
         }
 
         public UITrustToOfficeTarget(FormattedDisbursement d)
