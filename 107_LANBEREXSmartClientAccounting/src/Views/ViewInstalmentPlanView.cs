@@ -524,7 +524,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             this.colInstalmentAmountPaid.OptionsColumn.AllowEdit = false;
             this.colInstalmentAmountPaid.OptionsColumn.FixedWidth = true;
             this.colInstalmentAmountPaid.Summary.AddRange(new DevExpress.XtraGrid.GridSummaryItem[] {
-            new DevExpress.XtraGrid.GridColumnSummaryItem(DevExpress.Data.SummaryItemType.Sum, "Amount", "{0:c2}"),
+            new DevExpress.XtraGrid.GridColumnSummaryItem(DevExpress.Data.SummaryItemType.Sum, "AmountPaid", "{0:c2}"),
             new DevExpress.XtraGrid.GridColumnSummaryItem(DevExpress.Data.SummaryItemType.Count, "Amount", "{0}")});
             this.colInstalmentAmountPaid.Visible = true;
             this.colInstalmentAmountPaid.VisibleIndex = 2;
