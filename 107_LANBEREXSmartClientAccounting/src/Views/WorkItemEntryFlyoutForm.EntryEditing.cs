@@ -116,6 +116,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 existingText = selectedTaskType.Narration;
             }
+
+            if (entry != null)
+                entry.Title = existingText;
         }
         #endregion
 
