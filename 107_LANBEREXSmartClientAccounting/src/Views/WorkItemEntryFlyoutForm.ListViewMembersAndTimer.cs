@@ -36,13 +36,15 @@ namespace LANBEREX.SmartClient.Accounting.Views
         public IActionCatalogService ActionCatalogService { get; set; }
 
         /// <summary>
-        /// Closing is cancelled and the form only hidden, so its state and the tray icon survive
-        /// and the same instance can pop up again. _closeOnSave is reset so the next save does not
-        /// hide the form.
+        /// A user's close is cancelled and the form only hidden, so its state and the tray icon
+        /// survive and the same instance can pop up again. _closeOnSave is reset so the next save
+        /// does not hide the form.
         /// </summary>
         private void WorkItemEntryFlyoutForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             // prevent the form from actually closing so the user can pop it up again
+            if (e.CloseReason != CloseReason.UserClosing)
+                return;
             e.Cancel = true;
             this.Visible = false;
             _closeOnSave = false;
@@ -51,7 +53,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         private void WorkItemEntryFlyoutForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             // Clearing the icon removes it from the tray when the form is really closed, since
-            // FormClosing above cancels every ordinary close.
+            // FormClosing above cancels only a user's close.
             trayIcon.Icon = null;
         }
 
@@ -363,7 +365,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                 // The focused row alone decides whether the menu offers finalise or unfinalise,
                 // and whether the other items are enabled, for the whole selection.
-                bool selectedWorkItemIsPending = ((FormattedWorkItemEntry)entryListGridView.GetRow(entryListGridView.FocusedRowHandle)).WorkItemStatus == (short)WorkItemStatusType.Pending;
+                FormattedWorkItemEntry focusedEntry = entryListGridView.GetRow(entryListGridView.FocusedRowHandle) as FormattedWorkItemEntry;
+                if (focusedEntry == null)
+                    return;
+                bool selectedWorkItemIsPending = focusedEntry.WorkItemStatus == (short)WorkItemStatusType.Pending;
 
                 foreach (BarItemLink itemLink in entryListPopupMenu.ItemLinks)
                 {
