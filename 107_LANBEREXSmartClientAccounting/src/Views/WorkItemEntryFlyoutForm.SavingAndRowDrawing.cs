@@ -361,9 +361,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         private static void DrawWarningIcon(RowCellCustomDrawEventArgs e, Bitmap icon)
         {
-            // Places the 16x16 icon near the cell's right side. With a width of 300 and a top of
-            // 40, it lands at x 280, y 43.
-            var miniRectangle = new Rectangle(new Point(e.Bounds.Width, e.Bounds.Top), new Size(16, 16));
+            // Places the 16x16 icon near the cell's right side. With a right edge of 300 and a top
+            // of 40, it lands at x 280, y 43.
+            var miniRectangle = new Rectangle(new Point(e.Bounds.Right, e.Bounds.Top), new Size(16, 16));
             miniRectangle.Offset(-20, 3);
             e.Graphics.DrawImage(icon, miniRectangle);
             e.Handled = true;
