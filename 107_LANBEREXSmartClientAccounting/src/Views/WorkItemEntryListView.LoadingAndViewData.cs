@@ -339,7 +339,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     // fetched with ShowInactive and ShowDeleted and added, so their rows still
                     // resolve a name. Employees already loaded are skipped through the dictionary,
                     // so none is added twice.
-                    var ids = this.workItems.Where(we => we.Employee.Inactive && !loadedEmployees.ContainsKey(we.EmployeeID)).Select(we => we.EmployeeID).ToArray();
+                    var ids = this.workItems.Where(we => we.Employee != null && we.Employee.Inactive && !loadedEmployees.ContainsKey(we.EmployeeID)).Select(we => we.EmployeeID).ToArray();
                     if (ids != null && ids.Count() > 0)
                     {
                         _presenter.ModuleServices
