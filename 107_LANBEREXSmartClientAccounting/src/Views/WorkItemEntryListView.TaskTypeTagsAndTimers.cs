@@ -288,8 +288,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     };
 
                     WorkItemTag updatedTag = this._presenter.AccountingService.CreateOrUpdateWorkItemTag(workItemTag);
-                    // Adds the returned tag to the local list and rebinds so the new value can be
-                    // resolved at once.
+                    // Replaces the inactive copy with the returned tag in the local list and rebinds
+                    // so the new value can be resolved at once.
+                    this.workItemTags.Remove(foundTag);
                     this.workItemTags.Add(new FormattedWorkItemTag(updatedTag));
                     this.formattedWorkItemTagBindingSource.DataSource = this.workItemTags;
                     e.Handled = true;
