@@ -399,9 +399,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                                         JobTitle = workItemEntry.Employee == null
                                                                 ? null
                                                                 : workItemEntry.Employee.JobTitle,
-                                        MatterCategory = workItemEntry.Matter == null
-                                                              ? null
-                                                              : workItemEntry.Matter.MatterCategory,
+                                        MatterCategory = matter.MatterCategory,
                                         EntryTypeID = workItemEntry.WorkItemTypeID,
                                         Time = workItemEntry.StartTime,
                                         GetBillingRate = false
@@ -421,9 +419,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                                                              ? (long?)null
                                                                 : workItemEntry.Employee.EffectiveAsAtBillingGradeId(workItemEntry.StartTime),
                                         JobTitle = workItemEntry.Employee == null ? null : workItemEntry.Employee.JobTitle,
-                                        MatterCategory = workItemEntry.Matter == null
-                                                              ? null
-                                                              : workItemEntry.Matter.MatterCategory,
+                                        MatterCategory = matter.MatterCategory,
                                         EntryTypeID = workItemEntry.WorkItemTypeID,
                                         Time = workItemEntry.StartTime,
                                         GetBillingRate = true
@@ -438,9 +434,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                             {
                                 workItemEntry.Rate = workItemEntry.AdjustedRate = null;
                             }
-                            // The matter is changed after the rate lookups. The lookups still read
-                            // MatterCategory from the previous matter while taking MatterID and
-                            // ClientID from the new one.
+                            // The matter is changed after the rate lookups. The lookups take
+                            // MatterID, ClientID and MatterCategory from the new matter.
                             workItemEntry.Matter = matter;
                         }
                     }
@@ -464,11 +459,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // Negative handles are group or special rows and carry no employee.
             if (e.ListSourceRow >= 0)
             {
-                if (view.GetRow(e.ListSourceRow) as FormattedEmployee != null)
+                if (view.DataController.GetListSourceRow(e.ListSourceRow) as FormattedEmployee != null)
                 {
                     // Deleted and inactive employees are hidden from the picker list.
-                    if (((FormattedEmployee)view.GetRow(e.ListSourceRow)).IsDeleted ||
-                      ((FormattedEmployee)view.GetRow(e.ListSourceRow)).Inactive)
+                    if (((FormattedEmployee)view.DataController.GetListSourceRow(e.ListSourceRow)).IsDeleted ||
+                      ((FormattedEmployee)view.DataController.GetListSourceRow(e.ListSourceRow)).Inactive)
                     {
                         e.Visible = false;
                         e.Handled = true;

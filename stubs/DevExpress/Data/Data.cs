@@ -12,6 +12,19 @@ namespace DevExpress.Data
     public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object }
     public enum SummaryItemType { Sum, Min, Max, Count, Average, Custom, None }
 
+    public class DataController
+    {
+        readonly Func<IList> list;
+        internal DataController(Func<IList> list) { this.list = list; }
+
+        /// <summary>The row at a data source index; null past the list's end.</summary>
+        public object GetListSourceRow(int listSourceRow)
+        {
+            var rows = list();
+            return rows != null && listSourceRow >= 0 && listSourceRow < rows.Count ? rows[listSourceRow] : null;
+        }
+    }
+
     public class SelectionChangedEventArgs : EventArgs
     {
         public SelectionChangedEventArgs() : this(CollectionChangeAction.Refresh, int.MinValue) { }

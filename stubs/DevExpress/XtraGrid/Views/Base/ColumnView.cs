@@ -211,6 +211,9 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal void SetDetailDataSource(object source) { detailDataSource = source; OnDataSourceChanged(); }
 
+        /// <summary>Reads the rows by their index in the data source, shown or filtered out.</summary>
+        public DataController DataController { get { return new DataController(() => DataList); } }
+
         /// <summary>The list the rows come from; null when the view has no data source.</summary>
         protected internal IList DataList { get { EnsureList(); return list; } }
 
