@@ -83,7 +83,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     Subject = x.EmployeeName,                    
                     TaskTypeName = x.TaskType?.TaskTypeName,                    
                     Narration = x.Title
-                }).ToList();
+                }).ToList() ?? new List<AppointmentItem>();
                 
 
                 // Available entries keep their duration as ticks, so they are wrapped in a
