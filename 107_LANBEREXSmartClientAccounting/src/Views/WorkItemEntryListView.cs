@@ -324,9 +324,17 @@ namespace LANBEREX.SmartClient.Accounting.Views {
             {
                 TimeSpan timespan;
                 // Text that TimeSpan.TryParse rejects is left as a string, so the binding gets the
-                // raw text. Note that TryParse reads "26:05:09" as 26 days, not 26 hours, so hours
-                // of 24 or more do not round-trip through the format above.
-                if (e.Value is string && TimeSpan.TryParse((string)e.Value, out timespan))
+                // raw text. Text in the "hours:minutes:seconds" form of the format above is read as
+                // total hours, so hours of 24 or more round-trip.
+                var text = e.Value as string;
+                var parts = text == null ? null : text.Split(':');
+                int hours, minutes, seconds;
+                if (parts != null && parts.Length == 3 && int.TryParse(parts[0], out hours)
+                    && int.TryParse(parts[1], out minutes) && int.TryParse(parts[2], out seconds))
+                {
+                    e.Value = new TimeSpan(hours, minutes, seconds);
+                }
+                else if (e.Value is string && TimeSpan.TryParse((string)e.Value, out timespan))
                 {
                     e.Value = timespan;
                 }
