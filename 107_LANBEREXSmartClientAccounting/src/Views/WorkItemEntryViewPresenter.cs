@@ -195,9 +195,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                 if (employee.WeeklyTargetUnits != null)
                 {
-                    // In budget mode the weekly figure is used as the daily unit target without
-                    // dividing. In the other branch it is divided by 5.
-                    dailyChargeableAmountTarget = (decimal) employee.WeeklyTargetUnits;
+                    // In budget mode the weekly figure is also divided by 5 working days to give
+                    // the daily unit target, as in the other branch.
+                    dailyChargeableAmountTarget = (decimal) employee.WeeklyTargetUnits / 5;
                 }
                 else if (dailyTargetUnits > 0)
                 {
