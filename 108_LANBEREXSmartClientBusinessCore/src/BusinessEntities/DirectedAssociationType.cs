@@ -69,12 +69,11 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
         }
 
         /// <summary>
-        /// Two objects that are equal only because ReverseName is null but differ in direction will
-        /// get different hash codes here.
+        /// Hashes on the ID alone, so objects that are equal regardless of direction share a hash code.
         /// </summary>
         public override int GetHashCode()
         {
-            return (isReverse.ToString() + "|" + AssociationTypeID.ToString()).GetHashCode();
+            return AssociationTypeID.GetHashCode();
         }
 
         #region IConvertible Members
