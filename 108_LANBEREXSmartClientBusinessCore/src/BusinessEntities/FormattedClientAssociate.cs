@@ -54,8 +54,8 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
 				{
 					NotifyPropertyChanging("Entity");
 					formattedEntity = value;
-					// value must not be null here; a null would throw when Inner is read.
-					base.Entity = value.Inner;
+					// A null value clears the inner entity as well.
+					base.Entity = value == null ? null : value.Inner;
 					NotifyPropertyChanged("Entity");
 				}
 			}
