@@ -187,6 +187,7 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
 
         protected void ResolveSID()
         {
+            _userPrincipalName = null;
             var sourceEntity = Entity != null ? Entity.User : null;
 
             if (sourceEntity != null && !string.IsNullOrEmpty(sourceEntity.SID))
