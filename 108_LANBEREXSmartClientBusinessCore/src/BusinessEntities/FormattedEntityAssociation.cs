@@ -66,6 +66,7 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
                         var temp = Entity;
                         Entity = AssociatedWith;
                         AssociatedWith = temp;
+                        isReverse = associationType.IsReverse;
                     }
                 }
             }
