@@ -240,9 +240,9 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
             get
             {
                 var fem = EmployeeMatters.FirstOrDefault(em => em.AssociationTypeID == 13L);
-                // An entry may exist with no employee, as GetMatterEmployee creates; Employee
-                // itself is not checked, only its Entity.
-                if (fem == null || fem.Employee.Entity == null) return null;
+                // An entry may exist with no employee, as GetMatterEmployee creates; both Employee
+                // and its Entity are checked.
+                if (fem == null || fem.Employee == null || fem.Employee.Entity == null) return null;
                 return fem.Employee.Entity.Initials;
             }
         }
@@ -272,7 +272,7 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
             get
             {
                 var fem = EmployeeMatters.FirstOrDefault(em => em.AssociationTypeID == 15L);
-                if (fem == null || fem.Employee.Entity == null) return null;
+                if (fem == null || fem.Employee == null || fem.Employee.Entity == null) return null;
                 return fem.Employee.Entity.Initials;
             }
         }
@@ -292,7 +292,7 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
             get
             {
                 var fem = EmployeeMatters.FirstOrDefault(em => em.AssociationTypeID == 16L);
-                if (fem == null || fem.Employee.Entity == null) return null;
+                if (fem == null || fem.Employee == null || fem.Employee.Entity == null) return null;
                 return fem.Employee.Entity.Initials;
             }
         }
