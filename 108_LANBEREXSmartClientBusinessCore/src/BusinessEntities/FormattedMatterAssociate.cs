@@ -59,13 +59,13 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
                     // remove association with existing object (do nothing)
                 }
 
-                // Only a different instance raises change notifications. Assigning null reads
-                // value.Inner, so callers must pass a non-null wrapper.
+                // Only a different instance raises change notifications. Assigning null clears
+                // the inner entity as well.
                 if( formattedEntity != value )
                 {
                     NotifyPropertyChanging("Entity");
                     formattedEntity = value;
-                    base.Entity = value.Inner;
+                    base.Entity = value == null ? null : value.Inner;
                     NotifyPropertyChanged("Entity");
                 }
             }
