@@ -17,8 +17,7 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
         }
 
         /// <summary>
-        /// Wrappers are built only for references that are present. AssignerEmployee is not wrapped
-        /// here, so it stays null until it is set.
+        /// Wrappers are built only for references that are present, AssignerEmployee included.
         /// </summary>
         protected override void OnDecorate( Task inner )
         {
@@ -38,7 +37,10 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
                 formattedEmployee = new FormattedEmployee(inner.Employee);
             }
 
-
+            if( inner.AssignerEmployee != null )
+            {
+                assignerEmployee = new FormattedEmployee(inner.AssignerEmployee);
+            }
         }
 
         protected override bool OnValidate()
