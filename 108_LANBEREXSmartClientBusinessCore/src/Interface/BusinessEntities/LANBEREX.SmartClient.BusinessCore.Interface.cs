@@ -204,15 +204,16 @@ namespace LANBEREX.SmartClient.BusinessCore.Interface.BusinessEntities
         }
 
         /// <summary>
-        /// Returns null when the entity has no values at all. If the entity has values but not this
-        /// column, the indexer throws KeyNotFoundException.
+        /// Returns null when the entity has no values at all, or has values but not this column.
         /// </summary>
         public object GetValue(object entity, string columnName)
         {
             ConcurrentDictionary<string, object> forEntity;
             if (_values.TryGetValue(entity, out forEntity))
             {
-                return forEntity[columnName];
+                object value;
+                forEntity.TryGetValue(columnName, out value);
+                return value;
             }
             return null;
         }
@@ -407,8 +408,8 @@ namespace LANBEREX.SmartClient.BusinessCore.Interface.BusinessEntities
                 return this.formattedMatter;
             }
 
-            // Setting a matter also adopts that matter's client, but only on the formatted side;
-            // base.Client is not updated here.
+            // Setting a matter also adopts that matter's client, on both the formatted side and
+            // base.Client.
             set
             {
                 if (this.formattedMatter != value)
@@ -418,6 +419,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Interface.BusinessEntities
                     if (value != null)
                     {
                         this.formattedClient = value.Client;
+                        base.Client = value.Client == null ? null : (Client)value.Client.Inner;
                     }
 
                     this.NotifyPropertyChanged(null);
