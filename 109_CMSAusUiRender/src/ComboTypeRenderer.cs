@@ -179,6 +179,7 @@ namespace CMS.Aus.Ui.Render
             {
                 // The setter swaps which control is visible; the combo and the read-only text box
                 // occupy the same place.
+                displayOnly = value;
                 comboBox.Visible = !value;
                 textLabel.Visible = value;
             } }
