@@ -61,8 +61,7 @@ namespace CMS.Aus.Ui.Render
                     // change and is parsed again.
                     if (_object != value)
                     {
-                        // Non-string values leave the stored object unchanged, but ValueChanged is
-                        // still raised.
+                        // Non-string values, including null, are stored as given.
                         if (value is string)
                         {
                             if (_type == PrimitiveTypes.MONEY)
@@ -84,6 +83,10 @@ namespace CMS.Aus.Ui.Render
                                 // Any type other than MONEY, DATETIME or INT keeps the raw string.
                                 _object = (String)value;
                             }
+                        }
+                        else
+                        {
+                            _object = value;
                         }
                         if (ValueChanged != null)
                         {
