@@ -536,7 +536,7 @@ namespace CMS.Document.Ui
                     }
                     // Cleared after loading so a later request for the same document is not
                     // treated as a duplicate.
-                    this.pendingPreview = null;
+                    Interlocked.CompareExchange( ref this.pendingPreview, null, documentInfo );
                 }
             }
             catch ( Exception ex )
