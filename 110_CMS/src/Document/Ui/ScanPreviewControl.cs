@@ -208,9 +208,12 @@ namespace CMS.Document.Ui
                     client.Download( existing, serverFilename, null );
                 }
                 string extension = FileSystemLayer.GetExtension( existing );
-                // Every call creates a new temp name; for files that are not PDF nothing is
-                // written to it.
+                // Every call creates a new temp name; files that are not PDF are copied to it.
                 string temp = FileSystemLayer.GetTempDocumentName( ".tif" );
+                if ( string.Compare( extension, ".pdf", true ) != 0 )
+                {
+                    File.Copy( existing, temp, true );
+                }
                 if ( string.Compare( extension, ".pdf", true ) == 0 )
                 {
                     PdfConverter pdfConverter = new PdfConverter();
@@ -249,6 +252,10 @@ namespace CMS.Document.Ui
             {
                 string extension = FileSystemLayer.GetExtension( scanInfo.Extract );
                 string temp = FileSystemLayer.GetTempDocumentName( ".tif" );
+                if ( string.Compare( extension, ".pdf", true ) != 0 )
+                {
+                    File.Copy( scanInfo.Extract, temp, true );
+                }
                 if ( string.Compare( extension, ".pdf", true ) == 0 )
                 {
                     PdfConverter pdfConverter = new PdfConverter();
@@ -391,7 +398,7 @@ namespace CMS.Document.Ui
                         // download and PDF conversion off the UI thread.
                         this.Invoke( new ThreadSafeInvokeOpenPreview( _OpenPreview ), new object[] { scanInfo, GetPreviewFilename( scanInfo ) } );
                     }
-                    this.pendingPreview = null;
+                    Interlocked.CompareExchange( ref this.pendingPreview, null, scanInfo );
                 }
             }
             catch ( Exception ex )
