@@ -39,7 +39,8 @@ namespace CMS.Ui.Forms
                     return;
                 
                 RemovePaintFromNodes();   
-                selectedNodes.Clear();
+                if (!ReferenceEquals(selectedNodes, value))
+                    selectedNodes.Clear();
                 selectedNodes = value;
                 PaintSelectedNodes();
             }
