@@ -788,7 +788,7 @@ namespace CMS.Ui.Forms
                 contextMenu.Items.Add(searchByContentItem);
             }
 
-            else
+            if (!this.categorisedSearchEnabled)
             {
                 SetDefaultSortAttribute();
                 CategorisedSearch = false;
