@@ -311,6 +311,15 @@ namespace CMS.Ui.Forms
 
                 if (dropIndex == -1 || otherTab)
                 {
+                    TileControl oldControl = DropTile.Parent as TileControl;
+                    if (oldControl != null && oldControl != this)
+                    {
+                        DropTile.RemovedClicked -= new EventHandler(oldControl.OnRemoveCriteriaClicked);
+                        DropTile.TileBeginDragDrop -= new EventHandler(oldControl.OnBeginDragDrop);
+                        DropTile.TileDragDrop -= new DragEventHandler(oldControl.OnTileDragDrop);
+                        DropTile.TileDragEnter -= new DragEventHandler(oldControl.OnTileDragEnter);
+                        DropTile.TileDragOver -= new DragEventHandler(oldControl.OnTileDragOver);
+                    }
                     DropTile.Index = dropIndex = items.Count(); // add it to the end...
                     items.Add(DropTile, new TileItemData(DropTile.Height, DropTile.Controls, DropTile.Value));
                     Add(DropTile);
@@ -365,8 +374,10 @@ namespace CMS.Ui.Forms
             finally
             {
                 // Runs even after an error so the StopDrawing at the start of the try block always
-                // has its matching StartDrawing.
+                // has its matching StartDrawing. The dropped row is let go, so a later drag-over
+                // does not take it for a row still being dragged.
                 StartDrawing();
+                DropTile = null;
             }
         }
 
@@ -442,6 +453,7 @@ namespace CMS.Ui.Forms
             // finishes, and the data is the dragged row itself.
             Button btn = new Button();
             btn.DoDragDrop(new DataObject(DropTile), DragDropEffects.Move);
+            DropTile = null;
         }
 
         private void OnRemoveCriteriaClicked(object sender, EventArgs e)
