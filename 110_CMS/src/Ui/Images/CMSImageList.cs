@@ -263,9 +263,9 @@ namespace CMS.Ui.Images
                     if (!snapInIcons.ContainsKey(iconName))
                     {
                         snapInIcons[iconName] = LoadIcon(iconName);
-                        return icons.Images[(int)snapInIcons[iconName]];
+                        return (int)snapInIcons[iconName] == -1 ? null : icons.Images[(int)snapInIcons[iconName]];
                     }
-                    else return icons.Images[(int)snapInIcons[iconName]];
+                    else return (int)snapInIcons[iconName] == -1 ? null : icons.Images[(int)snapInIcons[iconName]];
                 }
             }
         }
