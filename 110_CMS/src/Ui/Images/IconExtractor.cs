@@ -45,6 +45,9 @@ namespace CMS.Ui.Images
 			uint cbSizeFileInfo, 
 			uint uFlags);
 
+		[DllImport("user32.dll", SetLastError = true)]
+		private static extern bool DestroyIcon(IntPtr hIcon);
+
         /// <summary>Icon from file name</summary>
 		/// <param name="filename">FileName</param>
 		/// <param name="isShortcut">Is the file a shortcut</param>
@@ -100,7 +103,10 @@ namespace CMS.Ui.Images
 			}
 		    // Icon.FromHandle does not take ownership of the handle, so disposing the Icon does
 		    // not release it.
-		    return Icon.FromHandle(shinfo.hIcon);
+		    // The returned Icon is an owned copy, so the shell handle is destroyed here.
+		    Icon icon = (Icon)Icon.FromHandle(shinfo.hIcon).Clone();
+		    DestroyIcon(shinfo.hIcon);
+		    return icon;
 		}
 	}
 }
