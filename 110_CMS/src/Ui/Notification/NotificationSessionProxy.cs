@@ -159,11 +159,15 @@ namespace CMS.Ui.Notification
         protected void RegisterForIndividual(EventCacheData data)
         {
             // data.Key is read after eventType is set, so each type gets its own handler entry.
-            EventCallbackHandler handler = (EventCallbackHandler)registeredListeners[data.Key];
-            if (handler == null)
+            EventCallbackHandler handler;
+            lock (registeredListeners)
             {
-                handler = new EventCallbackHandler();
-                registeredListeners.Add(data.Key, handler);
+                handler = (EventCallbackHandler)registeredListeners[data.Key];
+                if (handler == null)
+                {
+                    handler = new EventCallbackHandler();
+                    registeredListeners.Add(data.Key, handler);
+                }
             }
             handler.AddCallBack(data);
         }
@@ -303,6 +307,7 @@ namespace CMS.Ui.Notification
                 }
 
                 ArrayList eventClasses = new ArrayList();
+                lock (registeredListeners)
                 foreach (string key in registeredListeners.Keys)
                 {
                     // Keys take the form "class:type"; any key that does not split into exactly
