@@ -237,7 +237,7 @@ namespace CMS.Ui.Search
             else
             {
                 elements = new List<string>();
-                elements.Add(comboBoxEdit.SelectedIndex.ToString());
+                elements.Add(comboBoxEdit.SelectedIndex >= 0 ? comboBoxEdit.SelectedIndex.ToString() : comboBoxEdit.Text);
             }
 
             // Each word becomes its own negated clause, joined by AND. With type "Doc", field
@@ -264,7 +264,11 @@ namespace CMS.Ui.Search
                     }
 
                     searchText.Append(element);
-                    searchText.Append("))");
+                    searchText.Append(")");
+                    if (!String.IsNullOrEmpty(type))
+                    {
+                        searchText.Append(")");
+                    }
                 }
 
                 // The outer parentheses are added only when some clause was written, so empty
