@@ -350,12 +350,13 @@ namespace CMS.Ui.Search
             if (null == editor) return;
 
             // get the selected field
-            if (editor.SelectedText == recentlyUpdated)
+            string selected = Convert.ToString(editor.EditValue);
+            if (selected == recentlyUpdated)
                 sortAttribute = new SearchAttribute(recentlyUpdated, "Long");
-            else if (editor.SelectedText == relevancy)
+            else if (selected == relevancy)
                 sortAttribute = new SearchAttribute(relevancy, relevancy);
             else
-                sortAttribute = documentSearchTermsType.SearchTerms[editor.SelectedText];
+                sortAttribute = documentSearchTermsType.SearchTerms[selected];
         }
 
         private void OnPreviewDockChanged(object sender, EventArgs e)
