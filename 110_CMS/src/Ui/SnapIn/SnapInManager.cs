@@ -453,8 +453,8 @@ namespace CMS.Ui.SnapIn
 			pm.PluginType = typeof(ISnapIn);
 			pm.InterfacePlugin = true;
 			pm.ReloadPlugins();
-			// LoadAllSnapIns does not clear snapInCache, so entries for removed plug-in types
-			// remain after a reload.
+			// LoadAllSnapIns does not clear snapInCache, so it is cleared here first.
+			this.snapInCache.Clear();
 			LoadAllSnapIns();
 		}
 	}
