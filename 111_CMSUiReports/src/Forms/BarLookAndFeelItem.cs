@@ -62,9 +62,9 @@ namespace CMS.Ui.Reports.Forms
 
 		public override void ApplyChanges(UserLookAndFeel lookAndFeel)
 		{
-			lookAndFeel.UseWindowsXPTheme = Ui.Forms.LookAndFeel.UseWindowsXPTheme;
+			lookAndFeel.UseWindowsXPTheme = false;
 			lookAndFeel.Style = LookAndFeelStyle.Skin;
-			lookAndFeel.SkinName = Ui.Forms.LookAndFeel.SkinName;
+			lookAndFeel.SkinName = skinName;
 		}
 	}
 
