@@ -120,6 +120,7 @@ namespace CMS.Ui.Reports.Forms
 
 				this.reportsListView.SelectedItems[0].Remove();
 				this.reportsTreeView.Add(report);
+				this.OnDirty(this.reportsListView, EventArgs.Empty);
 			}
 		}
 
@@ -330,6 +331,7 @@ namespace CMS.Ui.Reports.Forms
 					item.Tag = report;
 					item.Checked = false;
 					this.reportsListView.Items.Add(item);
+					this.reportsTreeView.Remove(report);
 				}
 
 				// Merge reports are added after plain reports, so a reopened report lists all
@@ -342,6 +344,7 @@ namespace CMS.Ui.Reports.Forms
 					item.Tag = mergeReport;
 					item.Checked = true;
 					this.reportsListView.Items.Add(item);
+					this.reportsTreeView.Remove(mergeReport);
 				}
 
 				foreach (string securityRoleName in this.reportInfo.UserRoles)
