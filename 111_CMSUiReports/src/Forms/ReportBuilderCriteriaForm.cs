@@ -30,9 +30,9 @@ namespace CMS.Ui.Reports.Forms
             get
             {
                 this.criteria.Attribute = attributeTextBox.Text;
-                // An empty title falls back to the selected attribute's name. This assumes an
-                // attribute has been chosen, because the Tag is only set by SetAttribute.
-                this.criteria.Title = (this.titleText.Text == string.Empty) ? (attributeTextBox.Tag as AttributeItem).Attribute.Name : this.titleText.Text.Trim();
+                // An empty title falls back to the selected attribute's name. The Tag is only set
+                // by SetAttribute, so with no attribute chosen the title stays empty.
+                this.criteria.Title = (this.titleText.Text == string.Empty && attributeTextBox.Tag is AttributeItem) ? (attributeTextBox.Tag as AttributeItem).Attribute.Name : this.titleText.Text.Trim();
                 this.criteria.Comparison = (comparisonComboBox.SelectedItem as ComparisonItem).Comparison;
                 this.criteria.Operator = (operatorComboBox.SelectedItem as OperatorItem).Operator;
                 // The default value is only kept while the Default Value group is checked.
@@ -178,6 +178,8 @@ namespace CMS.Ui.Reports.Forms
             string selectedKey = builder.SelectedAttributeKey;
             if (string.IsNullOrEmpty(selectedKey))
             { return; }
+            if (!(attributeTextBox.Tag is AttributeItem) || (attributeTextBox.Tag as AttributeItem).Key != selectedKey)
+            { this.modelDefaultValue = null; }
             this.SetAttribute(new AttributeItem(selectedKey, selectedAttribute), this.defaultValue);
         }
 
@@ -251,7 +253,7 @@ namespace CMS.Ui.Reports.Forms
             { renderer.Value = this.defaultValue; }
             else if (attributeItem.Attribute.SqlClass != null)
             {
-                // The default comes from the attribute's SQL type factory only once. After that
+                // The default comes from the attribute's SQL type factory only once per attribute. After that
                 // the cached modelDefaultValue is reused.
                 if (this.modelDefaultValue == null)
                 {
