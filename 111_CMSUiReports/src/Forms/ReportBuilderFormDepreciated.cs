@@ -655,14 +655,15 @@ namespace CMS.Ui.Reports.Forms
                 }
 
 				// If the user declines the change, the triggering item and every case model
-				// checked along with it are unchecked. Roles that were blacklisted and unchecked
-				// above are not restored.
+				// changed along with it are set back to their earlier state. Roles that were
+				// blacklisted and unchecked above are not restored.
 				if( !OnModelChanged() )
 				{
-					e.Item.Checked = false;
+					bool previousState = !e.Item.Checked;
+					e.Item.Checked = previousState;
 					foreach(ListViewItem clientModelItem in checkedItems )
 					{
-						clientModelItem.Checked = false;
+						clientModelItem.Checked = previousState;
 					}
 				}
 			}
@@ -935,7 +936,7 @@ namespace CMS.Ui.Reports.Forms
 					List<IReportColumn> columnsToBeRemoved = new List<IReportColumn>();
 					foreach( IReportColumn column in reportColumnIndexListView.Columns )
 					{
-						if( !this.attributeModels.ContainsKey(column.Attribute) )
+						if( !string.IsNullOrEmpty(column.Attribute) && !this.attributeModels.ContainsKey(column.Attribute) )
 						{
 							columnsToBeRemoved.Add( column );
 						}
