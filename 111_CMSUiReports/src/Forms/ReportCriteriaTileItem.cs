@@ -550,7 +550,7 @@ namespace CMS.Ui.Reports.Forms
                 // The stored default is put back only when "default" is chosen and it has the same
                 // runtime type as the renderer's empty value; otherwise the renderer's empty value
                 // becomes the default, or null when the blank entry is chosen.
-                if (valueComboBox.SelectedIndex != 0 && defaultValue != null && renderer.Value != null && renderer.Value.GetType() == defaultValue.GetType())
+                if (valueComboBox.SelectedIndex != 0 && origValue != null && renderer.Value != null && renderer.Value.GetType() == origValue.GetType())
                 {
                     renderer.Value = origValue;
                 }
