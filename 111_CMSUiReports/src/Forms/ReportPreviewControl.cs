@@ -75,7 +75,10 @@ namespace CMS.Ui.Reports.Forms
                     // The old report is disposed before the new one is stored, so callers must not
                     // use a report after replacing it.
                     if (report != null)
+                    {
+                        printControl.PrintingSystem = null;
                         report.Dispose();
+                    }
 
                     report = value;
 
