@@ -161,7 +161,7 @@ namespace CMS.Ui.Reports.Forms
                     if (MessageBox.Show(String.Format("The report '{0}' has resulted in {1} items being found. Are you sure you want to run this as an external report?", reportInfo.Name, e.Message), String.Format("{0} - Large Volume Report", DomainManager.Instance.Domain),
                               MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                      {
-                         results = ReportsUtil.Instance.Session.QueryUnsafe(reportInfo, parameters, Authentication.Instance.LoggedOnUser.ID, false);
+                         results = ReportsUtil.Instance.Session.QueryUnsafe(reportInfo, parameters, Authentication.Instance.LoggedOnUser.ID, includeDeleted);
                      }
                      else
                          return null;
