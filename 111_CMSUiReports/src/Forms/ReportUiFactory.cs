@@ -252,6 +252,8 @@ namespace CMS.Ui.Reports.Forms
 			int row;
 			for (row = 0; row < report.LargeDataSet.Count; row++)
 			{
+				// A row starts with its "#" cell, so it fills column 0; hidden cells take no column.
+				int dataColumnIndex = 0;
 				for (int column = 0; column < report.LargeDataSet[row].Cells.Count; column++)
 				{
 					if (report.LargeDataSet[row].Cells[column].IsHidden)
@@ -261,13 +263,14 @@ namespace CMS.Ui.Reports.Forms
 					}
 					if (report.LargeDataSet[row].Cells[column].Value is DateTime)
 					{
-                        xlsWorksheet.Cells[row + 2, column].SetStyle(dateText);
+                        xlsWorksheet.Cells[row + 2, dataColumnIndex].SetStyle(dateText);
 					}
 					else
 					{
-                        xlsWorksheet.Cells[row + 2, column].SetStyle(normalText);
+                        xlsWorksheet.Cells[row + 2, dataColumnIndex].SetStyle(normalText);
 					}
-                    xlsWorksheet.Cells[row + 2, column].Value = report.LargeDataSet[row].Cells[column].Value;
+                    xlsWorksheet.Cells[row + 2, dataColumnIndex].Value = report.LargeDataSet[row].Cells[column].Value;
+					dataColumnIndex++;
 				}
 			}
 
