@@ -151,7 +151,7 @@ namespace CMS.Ui.Reports.Forms
             }
 
             var menuCommandsToExclude = menuCommands.Where(
-                m => !(
+                m => (
                     m is NewReportMenuCommand ||
                     m is NewMultiReportMenuCommand ||
                     m is OpenReportMenuCommand ||
@@ -209,7 +209,11 @@ namespace CMS.Ui.Reports.Forms
 			if (e.KeyCode == Keys.Enter || (e.KeyCode == Keys.R && e.Control))
 			{
 				ReportTreeNode node = SelectedNode as ReportTreeNode;
-				if (node != null && OnReportInvoked != null)
+				if (node != null && node.CustomReport != null && OnCustomReportInvoked != null)
+				{
+					OnCustomReportInvoked(node.CustomReport);
+				}
+				else if (node != null && node.Report != null && OnReportInvoked != null)
 				{
 					OnReportInvoked((IReportInfo) node.Report);
 				}
@@ -446,7 +450,7 @@ namespace CMS.Ui.Reports.Forms
                     menus.Add(reportInfo != null?(CMSMenuCommand)new RunReportMenuCommand(reportInfo, (TreeView as ReportsTreeView).Preview)
                         : new RunReportMenuCommand(reportSnapIn, (TreeView as ReportsTreeView).Preview));
 
-                    if (!RoleController.Instance.HasPermission("Reports", new List<string>() { "CREATE", "UPDATE" }, Authentication.Instance.LoggedOnUser.ID))
+                    if (reportInfo == null || !RoleController.Instance.HasPermission("Reports", new List<string>() { "CREATE", "UPDATE" }, Authentication.Instance.LoggedOnUser.ID))
                     {
                         return menus;
                     }
