@@ -29,7 +29,7 @@ namespace CMS.Ui.Reports.SnapIn
             {
                 foreach (CMS.Business.Reports.ReportCell cell in row.Cells)
                 {
-                    if (columns.Contains(cell.Title))
+                    if (columns.Contains(cell.Title) && !(cell.Value is string && ((string)cell.Value).Length == 0))
                     {
                         // The first matching value sets the total's type. If a later cell in the
                         // same column holds a different numeric type, the unboxing cast below
