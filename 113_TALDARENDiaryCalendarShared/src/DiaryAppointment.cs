@@ -139,15 +139,16 @@ namespace CMS.Diary.Calendar.Shared
             this.ModifiedDate = builder.ModifiedDate;
             this.CreatorId = builder.CreatorId;
             this.LastModifiedById = builder.LastModifiedId;
-            // The guest and attachment lists are shared with the builder, not copied, and stay
-            // null when the builder never set them.
-            this.Guests = builder.Guests;
+            // The guest and attachment lists are shared with the builder, not copied. Guests
+            // become an empty list and attachments stay null when the builder never set them.
+            this.Guests = builder.Guests ?? new List<AppointmentGuest>();
             this.GuestLinkId = builder.GuestLinkId;
             this.GuestsCanModify = builder.GuestsCanModify;
             this.GuestsCanInviteOthers = builder.GuestsCanInviteOthers;
             this.GuestsCanSeeInviteList = builder.GuestsCanSeeInviteList;
-            // AllDay, TimeZone and SMSReminderId are not taken from the builder, so AllDay set on
-            // the builder is lost and these keep their field defaults.
+            // TimeZone and SMSReminderId are not taken from the builder, so these keep their
+            // field defaults.
+            this.AllDay = builder.AllDay;
             this.Attachments = builder.Attachments;
         }
 
