@@ -161,9 +161,12 @@ namespace CMS.Diary.Calendar.Shared
                     var nameAtt = EntityUtil.GetAttribute(KnownEntityAttributeRoles.NAME, model, false);
                     if (nameAtt != null && !string.IsNullOrEmpty(nameAtt.SqlSize))
                     {
-                        // TryParse writes 0 on failure, so a SqlSize that is not a number sets the
-                        // limit to 0 and every non-empty name then throws.
-                        int.TryParse(nameAtt.SqlSize, out maxLength);
+                        // A SqlSize that is not a number leaves the default limit in place.
+                        int parsedSize;
+                        if (int.TryParse(nameAtt.SqlSize, out parsedSize))
+                        {
+                            maxLength = parsedSize;
+                        }
                     }
                 }
                 // Null is accepted; only length is checked. Example: a SqlSize of "50" makes a 51
