@@ -73,9 +73,11 @@ namespace CMS.Ui.DataDriven.Render
                         }
                     }
                 }
-                // Forces one decimal place on every visible field, overriding whatever the form
-                // definition set.
-                attributeModel.UiControl.Attributes["decimal.places"] = "1";
+                // Defaults to one decimal place on a visible field whose form definition sets none.
+                if (!attributeModel.UiControl.Attributes.ContainsKey("decimal.places"))
+                {
+                    attributeModel.UiControl.Attributes["decimal.places"] = "1";
+                }
                 return base.Initialise(configAttributes);
             }
             catch (Exception ex)
