@@ -170,6 +170,10 @@ namespace iManage.Jalravel.Client.Views
         /// </summary>
         public override void SaveSettings()
         {
+            if (iManageService == null)
+            {
+                return;
+            }
             List<iManageFieldMap> maps = new List<iManageFieldMap>();
 
             if (_mappingList != null)
