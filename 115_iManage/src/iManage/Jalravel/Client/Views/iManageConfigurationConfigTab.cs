@@ -176,6 +176,9 @@ namespace iManage.Jalravel.Client.Views
         {
           clientTemplateLookUpEdit.Enabled = true;
           entityTemplateLookUpEdit.Enabled = true;
+          prospectTemplateLookUpEdit.Enabled = true;
+          conflictCheckTemplateLookUpEdit.Enabled = true;
+          workspaceOwnershipLookUpEdit.Enabled = true;
 
           // ToDictionary throws on duplicate template Ids. The catch only logs it, and none of the
           // lookups get a data source.
@@ -495,7 +498,7 @@ namespace iManage.Jalravel.Client.Views
       adminPasswordTextBox.PasswordChar = '*';
       adminPasswordTextBox.Size = new System.Drawing.Size(413, 22);
       adminPasswordTextBox.TabIndex = 2;
-      adminPasswordTextBox.Text = "calc";
+      adminPasswordTextBox.Text = "";
       adminPasswordTextBox.TextChanged += adminTextBox_TextChanged;
       // 
       // adminPasswordLabel
