@@ -163,6 +163,8 @@ namespace iManage.Jalravel.Client.Views
             catch (Exception ex)
             {
                 CMSLogger.Logger.Error(ex);
+                this._mappingList = null;
+                this._iManageTemplates = null;
             }
         }
 
