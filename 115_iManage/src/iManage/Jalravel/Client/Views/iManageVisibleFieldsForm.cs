@@ -181,7 +181,7 @@ namespace iManage.Jalravel.Client.Views
         private void modelGridView_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             // Column 0 is read-only, so a double click on the name toggles the flag.
-            if (initialised && e.ColumnIndex == 0)
+            if (initialised && e.RowIndex >= 0 && e.ColumnIndex == 0)
             {
                 ToggleCell();
             }
@@ -190,7 +190,7 @@ namespace iManage.Jalravel.Client.Views
         {
             // A single click on the visible column toggles it, because both columns are read-only
             // and the grid never edits them itself.
-            if (initialised && e.ColumnIndex == 1)
+            if (initialised && e.RowIndex >= 0 && e.ColumnIndex == 1)
             {
                 ToggleCell();
             }
