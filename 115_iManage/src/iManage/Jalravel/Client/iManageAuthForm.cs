@@ -102,7 +102,7 @@ namespace iManage.Jalravel.Client
             // ShowDialog must run on the parent's UI thread, so calls from other threads are
             // marshalled through Invoke and the bool result is passed back.
             if (parent.InvokeRequired)
-                return (bool)(parent.Invoke(new InvokeDelegate(DisplayForm), parent));
+                return (bool)(parent.Invoke(new Func<Control, bool>(DisplayForm), parent));
             else
                 return this.ShowDialog(parent) == DialogResult.OK;
         }
