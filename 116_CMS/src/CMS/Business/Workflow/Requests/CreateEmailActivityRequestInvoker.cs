@@ -51,6 +51,8 @@ namespace CMS.Business.Workflow.Requests
                 return EmailOtherThanDocuments(ref requestInfo);
 
             IDocumentInfo doc = DocumentMgmtSessionSingleton.MasterSession.GetDocument(requestInfo.SourceObject.ID, null);
+            if (doc == null)
+                return false;
             attachments.Add(doc);
 
             CMS.Business.DataDriven.IDDInfoDescriptor descriptor = CMS.Business.Workflow.WorkflowUtil.Instance.CaseSession.GetCaseDescriptorById(doc.InfoID);
