@@ -75,8 +75,8 @@ namespace CMS.Ui.Workflow.Editors.Forms
       base.OnLoad(e);
       // Load the model tree with the specified model folders and documents
       modelTreeView.Load(null, (List<string>)null);
-      // call to override for default value of branch on initial state
-      Attribute = new BranchAttribute();
+      // reapply the current value, or the default value of branch when none was set
+      Attribute = attributeText.Tag as BranchAttribute;
     }
     private void OnAttributeTextChanged(object sender, EventArgs e)
     {
@@ -98,7 +98,7 @@ namespace CMS.Ui.Workflow.Editors.Forms
         // Ensure parent is a valid tree node expressing a business activity property
         BranchAttribute attribute = parentNode.Tag as BranchAttribute;
         if (attribute != null)
-          path.AppendFormat("{0}.", attribute.Attribute);
+          path.Insert(0, string.Format("{0}.", attribute.Attribute));
         parentNode = parentNode.Parent;
       }
 
