@@ -174,14 +174,14 @@ namespace CMS.Ui.Workflow.Editors.Forms
       foreach (TreeNode node in this.modelTreeView.SelectedNodes)
       {
         StringBuilder dependency = new StringBuilder ();
-        // Builds the dotted prefix from the nearest tagged ancestor outward, so a node under B
-        // under A yields "B.A." in that order; untagged ancestors add nothing.
+        // Builds the dotted prefix by walking from the nearest tagged ancestor outward and prepending
+        // each, so a node under B under A yields "A.B."; untagged ancestors add nothing.
         TreeNode parent = node.Parent;
         while (parent != null)
         {
           BranchAttribute parentAttr = parent.Tag as BranchAttribute;
           if (parentAttr != null)
-            dependency.AppendFormat ("{0}.", parentAttr.Attribute);
+            dependency.Insert (0, string.Format ("{0}.", parentAttr.Attribute));
           parent = parent.Parent;
         }
         BranchAttribute attr = node.Tag as BranchAttribute;
