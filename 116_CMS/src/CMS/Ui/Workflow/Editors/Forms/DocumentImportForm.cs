@@ -233,9 +233,9 @@ namespace CMS.Ui.Workflow.Editors.Forms
 
 			List<string> fileNames = new List<string>();
 
-			// Every listed file is collected, checked or not, and all of them are passed to the
+			// Every checked file is collected, and all of them are passed to the
 			// import thread.
-			foreach (ListViewItem item in documentsListView.Items)
+			foreach (ListViewItem item in documentsListView.CheckedItems)
 			{
 				fileNames.Add(item.Tag as string);
 			}
@@ -274,8 +274,8 @@ namespace CMS.Ui.Workflow.Editors.Forms
 						node.Expand();
 					}
 
-					// Only checked rows are removed from the list, but when Clean is set every
-					// collected file is deleted from disk, checked or not.
+					// Only checked rows are removed from the list, and when Clean is set every
+					// collected (checked) file is deleted from disk.
 					foreach (String fileName in fileNames)
 					{
 						foreach (ListViewItem item in documentsListView.Items)
