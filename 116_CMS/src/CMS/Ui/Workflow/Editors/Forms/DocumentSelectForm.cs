@@ -302,6 +302,8 @@ namespace CMS.Ui.Workflow.Editors.Forms
             // 
             this.documentsListView.AllowDrop = true;
             this.documentsListView.AllowRowReorder = true;
+            this.documentsListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+            this.nameHeader});
             this.documentsListView.CustomListItemComparer = customItemSorter1;
             this.documentsListView.Dock = System.Windows.Forms.DockStyle.Fill;
             customItemSorter1.Column = 0;
