@@ -107,8 +107,8 @@ namespace CMS.Ui.Workflow.Editors.Forms
             // The designer title "{0} - Select Folder" gets the current domain in its placeholder.
             this.Text = String.Format(this.Text, DomainManager.Instance.Domain);
 
-            // With nothing picked yet, OK is usable only when a choice is optional.
-            this.acceptButton.Enabled = !this.Mandatory;
+            // OK is usable once a folder is listed, preselected ones included, or when a choice is optional.
+            this.acceptButton.Enabled = this.foldersListView.Items.Count != 0 || !this.Mandatory;
 
             if (infoDes == null)
                 return;
