@@ -41,7 +41,6 @@ namespace LANBEREX.SmartClient.Accounting.Views
         private IList<UIRateSet> _rateSets;
         private Image signatureImage;
         private string signatureImageFileName;
-        private string savedStorageID;
         private bool isDirty;
         private bool changesNotSavedWarned;
 
@@ -249,14 +248,6 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 this._presenter.SaveSignature(buffer.ToArray(), this.signatureImageFileName);
                 signatureButtonEdit.Text = String.Empty;
             }
-            // Deletes the previously stored signature once the employee points at a different
-            // storage item. The comparison is case-insensitive, so a change only in letter case
-            // does not count as a new item.
-            if (!String.IsNullOrWhiteSpace(this.savedStorageID) && String.Compare(this.savedStorageID, this._employee.StorageID, true) != 0)
-            {
-                this._presenter.StorageService.Delete(new Uri(this.savedStorageID));
-            }
-
             // The selected budget is persisted before the dirty check, so the budget editor's
             // IsDirty reflects the edits just made.
             this.PersistSelectedBudget();
@@ -395,9 +386,6 @@ namespace LANBEREX.SmartClient.Accounting.Views
             this._billingGradeEditView.SetContext(employee.EmployeeID);
             LoadBudgets();
             LoadSignature();
-            // Remembers the storage item as loaded, so that Commit can tell whether it was
-            // replaced and delete the old one.
-            this.savedStorageID = employee.StorageID;
         }
 
         void IEmployeeBillingView.OnUpdateLookUp(IList<FeeEarnerBudgetTypeInfo> budgetTypes, IList<UICostCentre> costCentres, IList<UIRateSet> rateSets)
