@@ -170,6 +170,27 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ControlledMoney_ReplayedEventKeepsItsReferenceMemoAndAuthoriser()
+        {
+            var presenter = Root((m, a) => null).Items.AddNew<ControlledMoneyTransactionViewPresenter>();
+            presenter.View = Service<IControlledMoneyTransactionView>.Of();
+            var saved = new ControlledMoneyTransactionEvent
+            {
+                Description = "Held for settlement",
+                Memo = "Release on completion",
+                EventInfo = new ControlledMoneyTransactionEventData { Amount = 250m, ReferenceNumber = "CM-7", AuthorisedBy = "J. Smith", PaymentInfo = new PaymentData() },
+            };
+
+            presenter.LoadEventData(saved);
+
+            var again = (ControlledMoneyTransactionEvent)presenter.GetAccountingEvent(ControlledMoneyTransactionType.Deposit, null);
+            Assert.Equal("CM-7", again.EventInfo.ReferenceNumber);
+            Assert.Equal("Release on completion", again.Memo);
+            Assert.Equal("J. Smith", again.EventInfo.AuthorisedBy);
+            Assert.Equal(250m, again.EventInfo.Amount);
+        }
+
+        [Fact]
         public void StatutoryTransfer_DepositMovesTheAmountFromTheBankToTheStatutoryAccount()
         {
             object[] saved = null;
