@@ -249,5 +249,41 @@ namespace Program.Tests
             Assert.Equal(12, saved.Count);
             Assert.All(saved, b => Assert.Equal((short)FeeEarnerBudgetType.ChargeableTarget, b.EmployeeBudget.BudgetType));
         }
+
+        [Fact]
+        public void AReplacedSignatureIsDeletedOnlyOnceTheEmployeeIsSaved()
+        {
+            var deleted = new List<string>();
+            var root = Root((m, a) => m.Name == "GetAccountingConfig" ? new LANBEREX.Accounting.Interface.Configuration.AccountingConfig()
+                : m.Name == "FindMattersByCriteriaSet" ? new LANBEREX.WebService.ServiceContracts.BusinessCore.DataTypes.MatterPagedList { Results = new PagedList<MatterSimpleAggregate>() } : (object)null);
+            root.Services.Remove<IStorageService>();
+            root.Services.Add<IStorageService>(Service<IStorageService>.Of((m, a) =>
+            {
+                if (m.Name == "Delete") deleted.Add(((Uri)a[0]).OriginalString);
+                return m.Name == "Upload" ? new TransferRequest { Location = new Uri("evlalin:///EmployeeSignature/new.png") } : null;
+            }));
+            var view = root.SmartParts.AddNew<EmployeeBillingView>();
+            view.CreateControl();
+            var employee = new FormattedEmployee(new Employee { EmployeeID = 5, StorageID = "evlalin:///EmployeeSignature/old.png" });
+            root.EventTopics["BusinessCore.EmployeeEditEmployeeChanged"].Fire(this, new EventArgs<FormattedEmployee>(employee), null, PublicationScope.Global);
+            view.OnPageActivate();
+            for (var tries = 0; tries < 500 && Field(Field(view, "_billingGradeEditView"), "employeeBillingGrades") == null; tries++)
+            {
+                Thread.Sleep(10);
+            }
+            // A new signature picked on the page.
+            var png = new System.IO.MemoryStream();
+            new System.Drawing.Bitmap(2, 2).Save(png, System.Drawing.Imaging.ImageFormat.Png);
+            view.GetType().GetField("signatureImage", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(view, System.Drawing.Image.FromStream(png));
+            ((ButtonEdit)Field(view, "signatureButtonEdit")).Text = "new.png";
+
+            view.Commit();
+
+            // The employee is not saved yet and still points at the old signature.
+            Assert.Empty(deleted);
+            root.EventTopics["BusinessCore.EmployeeEditEmployeeCommitted"].Fire(this, new EventArgs<FormattedEmployee>(employee), null, PublicationScope.Global);
+            Assert.Equal("evlalin:///EmployeeSignature/new.png", employee.StorageID);
+            Assert.Equal(new[] { "evlalin:///EmployeeSignature/old.png" }, deleted);
+        }
     }
 }
