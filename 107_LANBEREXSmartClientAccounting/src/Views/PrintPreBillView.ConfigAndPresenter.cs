@@ -97,8 +97,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
         IEnumerable<IDistributableItem> IBatchReportTaskPresenter.FindItems(string criteria)
         {
             // The batch task carries its criteria as a serialized string; these deserialized
-            // criteria are used for the search, not the presenter's own _criteria.
+            // criteria are used for the search and kept as _criteria, whose billing period Process
+            // reads.
             var serviceCriteria = SerializationUtils.GetObject<PrintPreBillFilterCriteria>(criteria);
+            _criteria = serviceCriteria;
             return new PagedEnumerable<UIMatterAccountSummary>(delegate (PageInfo pageInfo)
             {
                 return PagedListBuilder.Build(DoFindMatters(serviceCriteria, pageInfo), delegate (UIMatterAccountSummary i)
@@ -202,9 +204,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         }
 
         /// <summary>
-        /// The billing period always comes from _criteria, even when the matter was found through
-        /// criteria passed to FindItems, so _criteria must be set before this runs or the null
-        /// dereference throws.
+        /// The billing period always comes from _criteria, set by the last search or by FindItems.
         /// </summary>
         public MatterAccountingReport Process(UIMatterAccountSummary matter)
         {
