@@ -227,7 +227,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         IList<FormattedPayment> GetSelectedCheques()
         {
-            return chequeGridView.GetSelectedRows().Select(handle => (FormattedPayment)chequeGridView.GetRow(handle)).ToList();
+            return chequeGridView.GetSelectedRows().Where(handle => !chequeGridView.IsGroupRow(handle)).Select(handle => (FormattedPayment)chequeGridView.GetRow(handle)).ToList();
         }
 
         private void chequeGridView_ShowGridMenu(object sender, GridMenuEventArgs e)
