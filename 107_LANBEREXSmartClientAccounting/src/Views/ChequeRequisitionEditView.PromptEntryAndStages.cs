@@ -353,8 +353,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 return;
 
             var control = (LookUpEdit)sender;
-            // The editor must hold a boxed long. An empty value makes this cast throw.
-            var disbursementCategoryID = (long)control.EditValue;
+            // The editor holds a boxed long, or null once cleared, which clears the category.
+            var disbursementCategoryID = (long?)control.EditValue;
             _chequeRequisition.DisbursementCategoryID = disbursementCategoryID;
             // The category list is fetched on every change to find the name for the chosen ID.
             var disbursementCategories = _presenter.FindDisbursementCategories();
