@@ -98,7 +98,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         public void AdvancedProcess(UILodgement focused)
         {
             // Details are always asked for here, even when the lodgement could post without them.
-            Complete(focused, async aEvent => await Process(focused, aEvent));
+            Complete(focused, async aEvent => { await Process(focused, aEvent); View.ReloadData(); });
         }
 
         [ServiceDependency]
