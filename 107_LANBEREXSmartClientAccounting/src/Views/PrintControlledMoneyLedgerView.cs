@@ -194,7 +194,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
 				statement.Account.AccountName, statement.Account.BankAccountNumber);
 
 			item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.MatterID"] = statement.AccountingMatter.MatterID;
-			item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.ClientID"] = statement.AccountingMatter.Matter.ClientID;
+			if (statement.AccountingMatter.Matter != null)
+				item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.ClientID"] = statement.AccountingMatter.Matter.ClientID;
 			item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.Function"] = LANBEREX.Infrastructure.Interface.Configuration.SMTPConfig.Functions.ControlledMoney;
 			item.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableItemTypeName"] = "Statement";
 
