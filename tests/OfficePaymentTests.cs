@@ -139,6 +139,37 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void OfficePayment_DisbursementsPickedTogetherGiveTheLineTheyReplaceTheirDivisionAndCostCentre()
+        {
+            var root = new WorkItem();
+            root.Services.Add<IAccountingService>(Service<IAccountingService>.Of((m, a) =>
+                m.Name == "FindJournals" ? new[] { new JournalAggregate() }
+                : m.Name == "FindAccountingDivisions" ? new[] { new AccountingDivisionAggregate() }
+                : m.Name == "FindCostCentres" ? new List<CostCentre> { new CostCentre { CostCenterID = 6 } } : (object)null));
+            root.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Of((m, a) => m.Name == "Translate" ? Activator.CreateInstance(m.ReturnType) : null));
+            root.Services.Add<IAccountingClientService>(Service<IAccountingClientService>.Of((m, a) =>
+                m.Name == "GetAccountingConfig" ? new LANBEREX.Accounting.Interface.Configuration.AccountingConfig() : null));
+            foreach (var service in new[] { typeof(IBusinessCoreService), typeof(IReportRegistryService), typeof(IPrintingService), typeof(IActionCatalogService), typeof(IBusinessCoreClientService), typeof(IWorkspaceLocatorService), typeof(IConfigurationService), typeof(IMessageBoxService), typeof(IStorageService), typeof(ISmartClientService), typeof(IxmeVex.Infrastructure.Interface.Services.IJobSchedulerService) })
+                root.Services.Add(service, typeof(Service<>).MakeGenericType(service).GetMethod("Of").Invoke(null, new object[] { null }));
+            root.UIExtensionSites.RegisterSite("ContextualMainMenu", new RibbonPageCollectionUIAdapter(new DevExpress.XtraBars.Ribbon.RibbonControl().Pages));
+            var view = root.SmartParts.AddNew<OfficePaymentView>();
+            view.CreateControl();
+            view.CreateTransaction((Payment)null);
+            var line = view.NewAllocation();
+            line.AllocationTargetType = AllocationTargetTypes.ExistingDisbursement;
+            Field<DevExpress.XtraGrid.Views.Grid.GridView>(view, "allocationGridView").FocusedRowHandle = 0;
+
+            // two of the matter's disbursements picked at once in the disbursement selector
+            typeof(OfficePaymentView).GetMethod("disbursementSelector_MultipleSelectionsCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { null, new SelectEventArgs(new object[] {
+                new FormattedDisbursement(new Disbursement { DisbursementID = 4, Amount = 100m, DivisionID = 2, CostCentreID = 6 }),
+                new FormattedDisbursement(new Disbursement { DisbursementID = 5, Amount = 50m, DivisionID = 2, CostCentreID = 6 }) }) });
+
+            Assert.Equal(4L, line.Inner.DisbursementID);
+            Assert.Equal(2L, line.DivisionID);
+            Assert.Equal(6L, line.CostCentre.CostCenterID);
+        }
+
+        [Fact]
         public void OfficePayment_ALineForAnExistingDisbursementCarriesItsTax()
         {
             var definitions = new[] { new TaxCodeDefinition { TaxCodeDefinitionID = 2, TaxRate = 0.1m } };
