@@ -230,9 +230,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 var sv2PageView = xtraTabControl1.SelectedTabPage;
                 // The preview comes from the grid on the visible tab. Only the first highlighted
-                // row is used, and with none highlighted nothing happens.
+                // row that has been loaded is used, and with none nothing happens.
                 var gridView = (sv2PageView.Equals(searchTabPage)) ? this.mattersGridView : this.selectionGridView;
-                var selection = gridView.GetSelectedRows().Select(handle => (UIMatterAccountSummary)gridView.GetRow(handle)).ToArray();
+                var selection = gridView.GetSelectedRows().Select(handle => gridView.GetRow(handle)).OfType<UIMatterAccountSummary>().ToArray();
                 if (selection.Count() > 0)
                 {
                     IDistributableItem item = selection.First();
