@@ -183,6 +183,43 @@ namespace Program.Tests
             Assert.Equal(new DateTime(2024, 1, 1), asked.BillingPeriodStart);
         }
         [Fact]
+        public void TrustLedgerTask_PrintsEachMatterForItsOwnPeriodWithoutAScreen()
+        {
+            LedgerEntryCriteria asked = null;
+            // as the scheduled report registry makes it: no view, no search run
+            var presenter = new PrintTrustLedgerViewPresenter { WorkItem = new WorkItem() };
+            presenter.AccountingService = Proxy<IAccountingService>((name, args) =>
+            {
+                if (name == "FindLedgerEntries")
+                {
+                    asked = (LedgerEntryCriteria)args[0];
+                    return new LedgerEntriesAggregate { Matter = new MatterSimpleAggregate(), LedgerSummary = new LedgerSummary(new Ledger(), 0m, 0m, 0m, 0m, null), LedgerEntries = new LedgerEntrySimpleAggregate[0] };
+                }
+                var page = (PageInfo)args[3];
+                return new PagedList<MatterAccountSummary>(page.PageIndex == 0 ? new[] { new MatterAccountSummary { MatterID = 1 } } : new MatterAccountSummary[0], 1, page.PageIndex, page.PageSize);
+            });
+            presenter.BusinessCoreService = Proxy<IBusinessCoreService>((name, args) => new MatterPagedList
+            {
+                Results = new PagedList<MatterSimpleAggregate>(new[] { new MatterSimpleAggregate() }, 1, 0, int.MaxValue)
+            });
+            presenter.EntityTranslatorService = Proxy<IEntityTranslatorService>((name, args) => new Matter { MatterID = 1, MatterNumber = "M-1", Client = new Client() });
+            presenter.ReportRegistryService = Proxy<IReportRegistryService>((name, args) => new LANBEREX.SmartClient.Accounting.Reports.TrustLedgerStatement());
+
+            var criteria = SerializationUtils.GetString(new PrintTrustLedgerFilterCriteria
+            {
+                StatementPeriod = new LANBEREX.Infrastructure.Library.DataTypes.Range<DateTime?>(new DateTime(2024, 1, 1), new DateTime(2024, 6, 30)),
+                BalanceAsAt = new DateTime(2024, 6, 30),
+            });
+            var task = (IBatchReportTaskPresenter)presenter;
+            var item = task.FindItems(criteria).Single();
+            task.Process(item);
+
+            Assert.NotNull(item.Distributable);
+            Assert.Equal(new DateTime(2024, 1, 1), asked.EntryDateBound1);
+            Assert.Equal(new DateTime(2024, 6, 30), asked.EntryDateBound2);
+        }
+
+        [Fact]
         public void TrustAudit_AuditsTheNewestReconciliationOfTheTrustBankAccountForItsMonth()
         {
             var bank = new Account { AccountID = 11, AccountName = "Trust Bank" };
