@@ -281,6 +281,17 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void OpeningBalances_AnUnbilledDisbursementsTaxFollowsItsAmount()
+        {
+            var disbursement = new UIDisbursementEntry { TaxExclusive = true, TaxCode = 1, TaxExpression = (code, amount) => amount / 10 };
+            disbursement.EditAmount = 100m;
+            disbursement.EditAmount = 200m;
+
+            Assert.Equal(20m, disbursement.Tax);
+            Assert.Equal(220m, disbursement.Total);
+        }
+
+        [Fact]
         public void OpeningBalances_AQueuedMattersCreditsAndTrustBalanceAreSavedAsItsOpeningBalancesFromTheMattersTab()
         {
             var saved = new Dictionary<long, object[]>();
