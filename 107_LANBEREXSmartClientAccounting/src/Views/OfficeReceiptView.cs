@@ -704,6 +704,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // lookups below throw KeyNotFoundException for any matter it leaves out.
             var matterSummaries = summaries.ToDictionary(ms => ms.MatterID, ms => ms.SummaryAmounts[SummaryAmountType.UnbilledFees].Total);
 
+            ErrorProvider.SetError(journalComboBox, null, DevExpress.XtraEditors.DXErrorProvider.ErrorType.None);
             foreach (var allocation in allocations)
             {
                 allocation.ClearErrors();
@@ -723,14 +724,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         ErrorProvider.SetError(journalComboBox, "Matter does not belong to the selected accounting division.",
                            crossJournalPosting ? DevExpress.XtraEditors.DXErrorProvider.ErrorType.Warning : DevExpress.XtraEditors.DXErrorProvider.ErrorType.Default);
                         // With cross-journal posting granted, the mismatch is shown as a warning
-                        // and the check still passes; without it, validation fails. Later rows
-                        // overwrite this flag, and the journal error icon, so the last matter or
-                        // invoice row decides.
+                        // and the check still passes; without it, validation fails.
                         error = !crossJournalPosting;
-                    }
-                    else
-                    {
-                        ErrorProvider.SetError(journalComboBox, null, DevExpress.XtraEditors.DXErrorProvider.ErrorType.None);
                     }
 
                     var id = ((FormattedMatter)allocation.Target).MatterID;
@@ -757,10 +752,6 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         ErrorProvider.SetError(journalComboBox, "Invoice does not belong to the selected accounting division.",
                             crossJournalPosting ? DevExpress.XtraEditors.DXErrorProvider.ErrorType.Warning : DevExpress.XtraEditors.DXErrorProvider.ErrorType.Default);
                         error = !crossJournalPosting;
-                    }
-                    else
-                    {
-                        ErrorProvider.SetError(journalComboBox, null, DevExpress.XtraEditors.DXErrorProvider.ErrorType.None);
                     }
                     // Unpaid disbursements only raise a row error and a confirmation warning. They
                     // do not set the error flag, so the user can still proceed.
@@ -794,10 +785,6 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         //An account not belonging to the selected journal has been chosen
                         ErrorProvider.SetError(journalComboBox, "Account does not belong to the selected journal.",
                             DevExpress.XtraEditors.DXErrorProvider.ErrorType.Warning);
-                    }
-                    else
-                    {
-                        ErrorProvider.SetError(journalComboBox, null, DevExpress.XtraEditors.DXErrorProvider.ErrorType.None);
                     }
                 }
                 else if (allocation.Target is FormattedDisbursement)
