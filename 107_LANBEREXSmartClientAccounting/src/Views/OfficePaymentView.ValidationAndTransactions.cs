@@ -344,14 +344,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 {
                     if (!_journal.JournalAccounts.Any((ja) => ja.AccountID == ((FormattedAccount)allocation.Target).AccountID))
                     {
-                        // An account outside the journal only shows a warning. The continue skips
-                        // the clear below, so a later valid account line can still clear the
-                        // warning.
+                        // An account outside the journal only shows a warning.
                         ErrorProvider.SetError(journalComboBox, "Account does not belong to the selected journal.", ErrorType.Warning);
                         continue;
                     }
-
-                    ErrorProvider.SetError(journalComboBox, null, ErrorType.None);
                 }
 
             }
