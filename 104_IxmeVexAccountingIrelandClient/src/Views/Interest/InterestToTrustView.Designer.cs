@@ -521,7 +521,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views.Interest
             this.amountAppliedTextEdit.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
             this.amountAppliedTextEdit.EditFormat.FormatString = "n2";
             this.amountAppliedTextEdit.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-            this.amountAppliedTextEdit.Mask.EditMask = "\\d+(\\.\\d{0,2})";
+            this.amountAppliedTextEdit.Mask.EditMask = "\\d+(\\.\\d{0,2})?";
             this.amountAppliedTextEdit.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.RegEx;
             this.amountAppliedTextEdit.Name = "amountAppliedTextEdit";
             this.amountAppliedTextEdit.ValidateOnEnterKey = true;
