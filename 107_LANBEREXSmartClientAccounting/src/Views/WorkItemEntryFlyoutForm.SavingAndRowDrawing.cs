@@ -485,6 +485,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     };
 
                     var createdTag = _presenter.AccountingService.CreateOrUpdateWorkItemTag(newTag);
+                    workItemTags.Remove(theTag);
                     workItemTags.Add(new FormattedWorkItemTag(createdTag));
                     // Rebinding to the list makes the new or re-enabled tag selectable at once.
                     formattedWorkItemTagBindingSource.DataSource = workItemTags;
