@@ -224,10 +224,14 @@ namespace LANBEREX.SmartClient.Accounting.Views {
             Action<object, ConvertEventArgs> convertFrom = (sender, e) => {
                 TimeSpan time;
                 // Text that TimeSpan.TryParse rejects is left as a string, so the binding gets an
-                // unconverted value instead of an exception. Note that TryParse reads "26:05:09"
-                // as a day count in its first field, not as 26 hours, so values over 23 hours do
-                // not round-trip as displayed.
-                if(e.Value is string && TimeSpan.TryParse((string)e.Value, out time)) {
+                // unconverted value instead of an exception. Text in the "hours:minutes:seconds" form
+                // shown above is read as total hours, so values over 23 hours round-trip.
+                var parts = (e.Value as string)?.Split(':');
+                int hours, minutes, seconds;
+                if(parts != null && parts.Length == 3 && int.TryParse(parts[0], out hours)
+                    && int.TryParse(parts[1], out minutes) && int.TryParse(parts[2], out seconds)) {
+                    e.Value = new TimeSpan(hours, minutes, seconds);
+                } else if(e.Value is string && TimeSpan.TryParse((string)e.Value, out time)) {
                     e.Value = time;
                 }
             };
