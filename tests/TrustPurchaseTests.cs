@@ -133,6 +133,19 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void TrustPayment_AMatterWithNoTrustMoneyYetOffersNothingToPay()
+        {
+            var presenter = Root((m, a) => null).Items.AddNew<TrustPaymentViewPresenter>();
+            presenter.AccountingClientServices = Service<IAccountingClientService>.Of((m, a) =>
+                m.Name == "GetMatterSummary" ? new UIMatterAccountSummary() : null);
+            var line = presenter.CreateAllocation();
+
+            line.Target = new LANBEREX.SmartClient.BusinessCore.BusinessEntities.FormattedMatter(new Matter { MatterID = 7 });
+
+            Assert.Equal(0m, line.TargetAccountBalance);
+        }
+
+        [Fact]
         public void TrustReceipt_ReplayedEventGivesItsMatterLinesBackTheirMatter()
         {
             var root = Root((m, a) => m.Name == "FindJournals" ? new JournalAggregate[0] : m.Name == "FindAccountingDivisions" ? new AccountingDivisionAggregate[0] : null,
