@@ -1,7 +1,9 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
+using System.Windows.Forms;
 using LANBEREX.Accounting.Interface.Configuration;
 using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Accounting.Interface.DataTypes;
@@ -96,6 +98,23 @@ namespace Program.Tests
             Assert.Equal(new[] { second }, presenter.TimedEntries.Keys);
             Assert.Equal((short)WorkItemType.ItemisedFee, finalised.WorkItemTypeID);
             presenter.StopTimer(second);
+        }
+
+        [Fact]
+        public void Duration_ADayOrMoreShownInTheListIsReadBackAsHours()
+        {
+            var view = new WorkItemEntryListView();
+            object Field(string name) => typeof(WorkItemEntryListView).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+            ((Timer)Field("autoSaveTimer")).Stop();
+            var binding = ((Control)Field("durationTextEdit")).DataBindings["Text"];
+            void Raise(string handler, ConvertEventArgs e) => typeof(Binding).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(binding, new object[] { e });
+
+            // 26 hours are shown as 26:05:09, and that text is stored again as 26 hours, not 26 days.
+            var shown = new ConvertEventArgs(new TimeSpan(26, 5, 9), typeof(string));
+            Raise("OnFormat", shown);
+            var keyed = new ConvertEventArgs(shown.Value, typeof(TimeSpan));
+            Raise("OnParse", keyed);
+            Assert.Equal(new object[] { "26:05:09", new TimeSpan(26, 5, 9) }, new[] { shown.Value, keyed.Value });
         }
 
         [Fact]
