@@ -148,6 +148,7 @@ namespace CMS.Aus.Ui.Render
         {
             get => displayOnly; set
             {
+                displayOnly = value;
                 textBox.Visible = !value;
                 textLabel.Visible = value;
             }
