@@ -276,6 +276,28 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void AMatterRoleAddedButNotYetFilledShowsNoInitials()
+        {
+            var matter = new FormattedMatter(new Matter { MatterID = 3, MatterNumber = "M-1" });
+            foreach (long role in new[] { 13L, 15L, 16L })
+                matter.GetMatterEmployee(role);
+            Assert.Null(matter.ResponsiblePersonInitials);
+            Assert.Null(matter.ActingPersonInitials);
+            Assert.Null(matter.AssistingPersonInitials);
+        }
+
+        [Fact]
+        public void AnAssociationTurnedAroundTakesANewOtherEntityOnItsOtherSide()
+        {
+            Entity ann = new Entity { EntityID = 1 }, bob = new Entity { EntityID = 2 }, cat = new Entity { EntityID = 3 };
+            var association = new FormattedEntityAssociation(new EntityAssociation { Entity = ann, EntityID = 1, AssociatedWith = bob, AssociateEntityID = 2, AssociationTypeID = 5 }, 1);
+            association.AssociationType = new DirectedAssociationType(5, true);
+            association.OtherEntity = new FormattedEntity(cat);
+            Assert.Same(cat, association.Entity);
+            Assert.Same(ann, association.AssociatedWith);
+        }
+
+        [Fact]
         public void MatterIsWrittenAsDocumentXmlWithItsClientAndAssociates()
         {
             var person = new Entity { EntityID = 7, EntityTypeID = (short)EntityType.Individual, FirstName = "Ann", LastName = "Lee" };
