@@ -44,6 +44,28 @@ namespace Program.Tests
             }
         }
 
+        // A large report goes to a spreadsheet: the row's number stands under "#" and each value
+        // under its own column's header, a hidden column taking no place.
+        [Fact]
+        public void ASpreadsheetReportPutsEachValueUnderItsHeader()
+        {
+            ReportInfo info = new ReportInfo();
+            info.Columns.Add(new ReportColumn("name", 0) { Title = "Name" });
+            info.Columns.Add(new ReportColumn("code", 1) { Title = "Code", IsHidden = true });
+            info.Columns.Add(new ReportColumn("fee", 2) { Title = "Fee" });
+            ReportRow row = new ReportRow();
+            row.Cells.Add(new ReportCell(string.Empty, string.Empty, "#", 1, 30));
+            row.Cells.Add(new ReportCell("name", string.Empty, "Name", "Smith", 100));
+            row.Cells.Add(new ReportCell("code", string.Empty, "Code", "S1", 100) { IsHidden = true });
+            row.Cells.Add(new ReportCell("fee", string.Empty, "Fee", "250.00", 100));
+
+            string file = new ReportUiFactory().SaveReportToXLS(info, new System.Collections.Generic.List<IReportRow> { row }, "Fees");
+            Aspose.Cells.Cells cells = new Aspose.Cells.Workbook(file).Worksheets[0].Cells;
+            System.IO.File.Delete(file);
+            Assert.Equal("Fee", cells[1, 2].StringValue);
+            Assert.Equal(new[] { "1", "Smith", "250.00" }, new[] { cells[2, 0].StringValue, cells[2, 1].StringValue, cells[2, 2].StringValue });
+        }
+
         private static IReportCell Cell(object value, ColumnFormat format)
         {
             return new ReportCell("a", string.Empty, "A", value, format, false, false, false, false, 100);
