@@ -676,7 +676,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			repositoryItemTextEdit3.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
 			repositoryItemTextEdit3.EditFormat.FormatString = "f2";
 			repositoryItemTextEdit3.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-			repositoryItemTextEdit3.Mask.EditMask = "\\d+(\\.\\d{0,2})";
+			repositoryItemTextEdit3.Mask.EditMask = "\\d+(\\.\\d{0,2})?";
 			repositoryItemTextEdit3.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.RegEx;
 			repositoryItemTextEdit3.Name = "repositoryItemTextEdit3";
 			// 
