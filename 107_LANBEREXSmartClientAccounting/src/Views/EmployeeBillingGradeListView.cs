@@ -68,7 +68,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         {
             // Soft-deleted rows stay in the tracking list so GetChanges can still report them as
             // deleted; this filter only hides them from the grid.
-            var r = (FormattedEmployeeBillingGrade)employeeBillingGradeGridView.GetRow(e.ListSourceRow);
+            var r = (FormattedEmployeeBillingGrade)employeeBillingGradeGridView.DataController.GetListSourceRow(e.ListSourceRow);
             if (r != null && r.IsDeleted)
             {
                 e.Visible = false;
