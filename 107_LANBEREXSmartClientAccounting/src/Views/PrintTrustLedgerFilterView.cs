@@ -184,7 +184,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             this.criteria.MatterNumber = null;
             if (this.matterCheckEdit.Checked && this.matterButtonEdit.EditValue != null)
             {
-                this.criteria.MatterNumber = ((FormattedMatter)this.matterButtonEdit.EditValue).MatterNumber;
+                this.criteria.MatterNumber = (this.matterButtonEdit.EditValue as FormattedMatter)?.MatterNumber;
             }
 
             this.criteria.ClientName = null;
