@@ -127,5 +127,43 @@ namespace Program.Tests
                 Thread.CurrentPrincipal = signedIn;
             }
         }
+
+        [Fact]
+        public void AClientsSummaryAddsEveryMattersAmountsAndTotalOwingSumsThem()
+        {
+            // Two matters: the first has 100 of unbilled fees, the second no amounts at all.
+            var fees = new MatterAccountSummary();
+            fees.SummaryAmounts[SummaryAmountType.UnbilledFees] = new LANBEREX.Infrastructure.Domain.DataTypes.Amount(100m);
+            var root = new WorkItem();
+            root.Services.Add<IAccountingService>(Service<IAccountingService>.Of((m, a) => m.Name == "FindMatterAccountSummaries"
+                ? new LANBEREX.Infrastructure.Interface.PagedList<MatterAccountSummary>(new[] { fees, new MatterAccountSummary() }, 2, 0, int.MaxValue)
+                : m.ReturnType.IsGenericType ? Activator.CreateInstance(m.ReturnType.IsInterface ? typeof(List<>).MakeGenericType(m.ReturnType.GetGenericArguments()) : m.ReturnType) : null));
+            root.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Of((m, a) => m.ReturnType == typeof(Matter) ? new Matter { Client = new Client() } : null));
+            root.Services.Add<IAccountingClientService>(Service<IAccountingClientService>.Of((m, a) => m.Name == "GetAccountingConfig" ? new LANBEREX.Accounting.Interface.Configuration.AccountingConfig() : null));
+            root.Services.Add<IBusinessCoreService>(Service<IBusinessCoreService>.Of());
+            root.Services.Add<IConfigurationService>(Service<IConfigurationService>.Of());
+            root.Services.Add<IReportRegistryService>(Service<IReportRegistryService>.Of());
+            root.Services.Add<IPrintingService>(Service<IPrintingService>.Of());
+            root.Services.Add<IMessageBoxService>(Service<IMessageBoxService>.Of());
+            root.Services.Add<IActionCatalogService>(Service<IActionCatalogService>.Of());
+            root.Services.Add<IBusinessCoreClientService>(Service<IBusinessCoreClientService>.Of());
+            root.Services.Add<ISmartClientService>(Service<ISmartClientService>.Of());
+            root.Services.Add<IxmeVex.Infrastructure.Interface.Services.IJobSchedulerService>(Service<IxmeVex.Infrastructure.Interface.Services.IJobSchedulerService>.Of());
+            IList<AmountSummaryItem> shown = null;
+            var loaded = new ManualResetEventSlim();
+            var presenter = root.Items.AddNew<ClientAccountingViewPresenter>();
+            presenter.View = Service<IClientAccountingView>.Of((m, a) =>
+            {
+                if (m.Name == "OnUpdateData") { shown = (IList<AmountSummaryItem>)a[0]; loaded.Set(); }
+                return null;
+            });
+            presenter.OnClientEditClientChanged(this, new EventArgs<FormattedClient>(new FormattedClient(new Client { ClientID = 4 })));
+
+            presenter.LoadClientSummary();
+
+            Assert.True(loaded.Wait(10000));
+            Assert.Equal(100m, shown.Single(i => i.Name == "Unbilled Fees").ValueAmount);
+            Assert.Equal(100m, shown.Single(i => i.Name == "Total Owing").ValueAmount);
+        }
     }
 }
