@@ -128,18 +128,15 @@ namespace Program.Tests
             }
         }
 
-        [Fact]
-        public void AClientsSummaryAddsEveryMattersAmountsAndTotalOwingSumsThem()
+        /// <summary>A presenter's services: the accounting service answers as given, else with an empty list for a list.</summary>
+        private static WorkItem AccountingRoot(Func<MethodInfo, object[], object> accounting, Func<MethodInfo, object[], object> translate = null)
         {
-            // Two matters: the first has 100 of unbilled fees, the second no amounts at all.
-            var fees = new MatterAccountSummary();
-            fees.SummaryAmounts[SummaryAmountType.UnbilledFees] = new LANBEREX.Infrastructure.Domain.DataTypes.Amount(100m);
             var root = new WorkItem();
-            root.Services.Add<IAccountingService>(Service<IAccountingService>.Of((m, a) => m.Name == "FindMatterAccountSummaries"
-                ? new LANBEREX.Infrastructure.Interface.PagedList<MatterAccountSummary>(new[] { fees, new MatterAccountSummary() }, 2, 0, int.MaxValue)
-                : m.ReturnType.IsGenericType ? Activator.CreateInstance(m.ReturnType.IsInterface ? typeof(List<>).MakeGenericType(m.ReturnType.GetGenericArguments()) : m.ReturnType) : null));
-            root.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Of((m, a) => m.ReturnType == typeof(Matter) ? new Matter { Client = new Client() } : null));
-            root.Services.Add<IAccountingClientService>(Service<IAccountingClientService>.Of((m, a) => m.Name == "GetAccountingConfig" ? new LANBEREX.Accounting.Interface.Configuration.AccountingConfig() : null));
+            root.Services.Add<IAccountingService>(Service<IAccountingService>.Of((m, a) => accounting(m, a)
+                ?? (m.ReturnType.IsGenericType ? Activator.CreateInstance(m.ReturnType.IsInterface ? typeof(List<>).MakeGenericType(m.ReturnType.GetGenericArguments()) : m.ReturnType) : null)));
+            root.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Of(translate));
+            root.Services.Add<IAccountingClientService>(Service<IAccountingClientService>.Of((m, a) => m.Name == "GetAccountingConfig" ? new LANBEREX.Accounting.Interface.Configuration.AccountingConfig()
+                : m.ReturnType.IsGenericType ? Activator.CreateInstance(typeof(List<>).MakeGenericType(m.ReturnType.GetGenericArguments())) : null));
             root.Services.Add<IBusinessCoreService>(Service<IBusinessCoreService>.Of());
             root.Services.Add<IConfigurationService>(Service<IConfigurationService>.Of());
             root.Services.Add<IReportRegistryService>(Service<IReportRegistryService>.Of());
@@ -148,7 +145,21 @@ namespace Program.Tests
             root.Services.Add<IActionCatalogService>(Service<IActionCatalogService>.Of());
             root.Services.Add<IBusinessCoreClientService>(Service<IBusinessCoreClientService>.Of());
             root.Services.Add<ISmartClientService>(Service<ISmartClientService>.Of());
+            root.Services.Add<IWorkspaceLocatorService>(Service<IWorkspaceLocatorService>.Of());
+            root.Services.Add<IStorageService>(Service<IStorageService>.Of());
             root.Services.Add<IxmeVex.Infrastructure.Interface.Services.IJobSchedulerService>(Service<IxmeVex.Infrastructure.Interface.Services.IJobSchedulerService>.Of());
+            return root;
+        }
+
+        [Fact]
+        public void AClientsSummaryAddsEveryMattersAmountsAndTotalOwingSumsThem()
+        {
+            // Two matters: the first has 100 of unbilled fees, the second no amounts at all.
+            var fees = new MatterAccountSummary();
+            fees.SummaryAmounts[SummaryAmountType.UnbilledFees] = new LANBEREX.Infrastructure.Domain.DataTypes.Amount(100m);
+            var root = AccountingRoot((m, a) => m.Name == "FindMatterAccountSummaries"
+                ? new LANBEREX.Infrastructure.Interface.PagedList<MatterAccountSummary>(new[] { fees, new MatterAccountSummary() }, 2, 0, int.MaxValue) : null,
+                (m, a) => m.ReturnType == typeof(Matter) ? new Matter { Client = new Client() } : null);
             IList<AmountSummaryItem> shown = null;
             var loaded = new ManualResetEventSlim();
             var presenter = root.Items.AddNew<ClientAccountingViewPresenter>();
@@ -164,6 +175,26 @@ namespace Program.Tests
             Assert.True(loaded.Wait(10000));
             Assert.Equal(100m, shown.Single(i => i.Name == "Unbilled Fees").ValueAmount);
             Assert.Equal(100m, shown.Single(i => i.Name == "Total Owing").ValueAmount);
+        }
+
+        [Fact]
+        public void APurchaseRequisitionSavedWithNoPaymentStillUpdatesItsScreen()
+        {
+            // A matter disbursement purchase is sent, and comes back, with no payment.
+            var root = AccountingRoot((m, a) => m.Name == "SaveChequeRequisition"
+                ? new LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.ChequeRequisitionAggregate { ChequeRequisition = new ChequeRequisition() } : null);
+            var saved = false;
+            var presenter = root.Items.AddNew<ChequeRequisitionEditViewPresenter>();
+            presenter.View = Service<IChequeRequisitionEditView>.Of((m, a) => { saved |= m.Name == "SaveUpdatedRequisitionView"; return null; });
+            presenter.CreateNew((FormattedMatter)null, ChequeRequisitionType.MatterDisbursementPurchase);
+            var requisition = (SelbeRa.SmartClient.Accounting.Interface.BusinessEntities.UIChequeRequisition)typeof(ChequeRequisitionEditViewPresenter)
+                .GetField("chequeRequisition", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(presenter);
+            requisition.TargetDivisionID = 3;
+            requisition.Amount = 50m;
+
+            presenter.CommitRequisition(null);
+
+            Assert.True(saved);
         }
     }
 }
