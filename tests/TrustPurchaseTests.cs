@@ -26,8 +26,9 @@ using Xunit;
 
 namespace Program.Tests
 {
-    // 107's trust and purchase screens: trust payments, statutory transfers, paying purchases and
-    // the purchases' opening balances, each through its presenter as the screen joins it.
+    // 107's trust and purchase screens: trust payments, statutory transfers, paying purchases, the
+    // purchases' opening balances and a client's account summary, each through its presenter as the
+    // screen joins it.
     public class TrustPurchaseTests
     {
         private class Service<T> : RealProxy
@@ -347,6 +348,53 @@ namespace Program.Tests
             Assert.Empty((AccountingEvent[])saved[41][2]);
             Assert.Equal(new object[] { 0m, 0m }, new[] { saved[42][4], saved[42][5] });
             Assert.Equal(0, matters.Count);
+        }
+
+        [Fact]
+        public void AClientsSummaryAddsEveryMattersAmountsAndTotalOwingSumsThem()
+        {
+            // Two matters: the first has 100 of unbilled fees, the second no amounts at all.
+            var fees = new MatterAccountSummary();
+            fees.SummaryAmounts[SummaryAmountType.UnbilledFees] = new LANBEREX.Infrastructure.Domain.DataTypes.Amount(100m);
+            var root = Root((m, a) => m.Name == "FindMatterAccountSummaries"
+                ? new PagedList<MatterAccountSummary>(new[] { fees, new MatterAccountSummary() }, 2, 0, int.MaxValue)
+                : m.ReturnType.IsGenericType ? Activator.CreateInstance(m.ReturnType.IsInterface ? typeof(List<>).MakeGenericType(m.ReturnType.GetGenericArguments()) : m.ReturnType) : null,
+                (type, value) => type == typeof(Matter) ? new Matter { Client = new Client() } : null);
+            IList<AmountSummaryItem> shown = null;
+            var loaded = new System.Threading.ManualResetEventSlim();
+            var presenter = root.Items.AddNew<ClientAccountingViewPresenter>();
+            presenter.View = Service<IClientAccountingView>.Of((m, a) =>
+            {
+                if (m.Name == "OnUpdateData") { shown = (IList<AmountSummaryItem>)a[0]; loaded.Set(); }
+                return null;
+            });
+            presenter.OnClientEditClientChanged(this, new LANBEREX.Infrastructure.Interface.EventArgs.EventArgs<LANBEREX.SmartClient.BusinessCore.BusinessEntities.FormattedClient>(new LANBEREX.SmartClient.BusinessCore.BusinessEntities.FormattedClient(new Client { ClientID = 4 })));
+
+            presenter.LoadClientSummary();
+
+            Assert.True(loaded.Wait(10000));
+            Assert.Equal(100m, shown.Single(i => i.Name == "Unbilled Fees").ValueAmount);
+            Assert.Equal(100m, shown.Single(i => i.Name == "Total Owing").ValueAmount);
+        }
+
+        [Fact]
+        public void APurchaseRequisitionSavedWithNoPaymentStillUpdatesItsScreen()
+        {
+            // A matter disbursement purchase is sent, and comes back, with no payment.
+            var root = Root((m, a) => m.Name == "SaveChequeRequisition"
+                ? new LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.ChequeRequisitionAggregate { ChequeRequisition = new ChequeRequisition() } : null);
+            var saved = false;
+            var presenter = root.Items.AddNew<ChequeRequisitionEditViewPresenter>();
+            presenter.View = Service<IChequeRequisitionEditView>.Of((m, a) => { saved |= m.Name == "SaveUpdatedRequisitionView"; return null; });
+            presenter.CreateNew((LANBEREX.SmartClient.BusinessCore.BusinessEntities.FormattedMatter)null, ChequeRequisitionType.MatterDisbursementPurchase);
+            var requisition = (SelbeRa.SmartClient.Accounting.Interface.BusinessEntities.UIChequeRequisition)typeof(ChequeRequisitionEditViewPresenter)
+                .GetField("chequeRequisition", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(presenter);
+            requisition.TargetDivisionID = 3;
+            requisition.Amount = 50m;
+
+            presenter.CommitRequisition(null);
+
+            Assert.True(saved);
         }
     }
 }
