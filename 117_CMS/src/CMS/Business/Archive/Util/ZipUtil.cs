@@ -34,7 +34,7 @@ namespace CMS.Business.Archive.Util
         /// <returns></returns>
         public static string NextFilename()
         {
-            return Interlocked.Increment(ref fileNameFactory).ToString() + tmpFileName;
+            return Interlocked.Increment(ref fileNameFactory).ToString() + Guid.NewGuid().ToString("N") + tmpFileName;
         }
 
         /// <summary>
@@ -160,6 +160,12 @@ namespace CMS.Business.Archive.Util
                 }
                 catch (Exception)
                 {
+                    outf.Close();
+                    File.Delete(target);
+                    s.Close();
+                    File.Delete(src);
+                    ReleaseFilename();
+                    throw;
                 }
                 outf.Close();
             }
