@@ -162,7 +162,7 @@ namespace CMS.Business.DataDriven
 				foreach (IDataDrivenAttribute attribute in attributes)
 				{
 					// Valid dates are indexed twice, as the long date and as the default ToString
-					// form, so either can be searched; a null value throws on ToString.
+					// form, so either can be searched; a null value adds an empty entry.
 					if (attribute.Value is DateTime)
 					{
 						DateTime dtval = (DateTime)attribute.Value;
@@ -171,7 +171,7 @@ namespace CMS.Business.DataDriven
 							sb.Append(dtval.ToLongDateString()).Append(SEARCH_SEPARATOR);
 						}
 					}
-					sb.Append(attribute.Value.ToString()).Append(SEARCH_SEPARATOR);
+					sb.Append(Convert.ToString(attribute.Value)).Append(SEARCH_SEPARATOR);
 				}
 				// Lower-cased so that searching can compare without regard to case.
 				return sb.ToString().ToLower();
@@ -573,12 +573,16 @@ namespace CMS.Business.DataDriven
 				}
 				finally
 				{
-					// Formatters run only on the first load; later loads end without calling
-					// EndUpdate, so the updating and dbUpdating flags remain set.
+					// Formatters run only on the first load; later loads end the update without
+					// running formatters.
 					if (this.runFormattersOnInitialisation)
 					{
 						EndUpdate();
 						this.runFormattersOnInitialisation = false;
+					}
+					else
+					{
+						EndUpdate(false);
 					}
 				}
 			}
@@ -748,14 +752,14 @@ namespace CMS.Business.DataDriven
 			List<string> dependants = this.dependencyAttributes.ContainsKey(changedAttribute.Model.Name) ? new List<string>(this.dependencyAttributes[changedAttribute.Model.Name]) : new List<string>(); // reduces exceptions in the next line
 			
 			// In preview, an empty dependency map means the dependants are found by scanning every
-			// formatter; a formatter that is not an IAttributeTextFormatter throws here.
+			// formatter; a formatter that is not an IAttributeTextFormatter is skipped.
 			if (this.IsPreview && dependants.Count == 0)
 			{
 				foreach (IDataDrivenAttribute attribute in this.Attributes)
 				{
 					if (attribute.Model != null && attribute.Model.AttributeFormatter != null)
 					{
-						if ((attribute.Model.AttributeFormatter as IAttributeTextFormatter).AttributeModelNames.Contains(changedAttribute.Model.Name) && !dependants.Contains(attribute.Model.Name))
+						if (attribute.Model.AttributeFormatter is IAttributeTextFormatter && (attribute.Model.AttributeFormatter as IAttributeTextFormatter).AttributeModelNames.Contains(changedAttribute.Model.Name) && !dependants.Contains(attribute.Model.Name))
 							 dependants.Add(attribute.Model.Name);
 					}
 				}
