@@ -134,15 +134,27 @@ namespace CMS.Business.DataDriven
     }
 
     /// <summary>
-    /// Unlike Reset, this always writes the name index and leaves the SQL name index unchanged.
+    /// Unlike Reset, this always writes the name index. Copies are updated and then swapped in.
     /// </summary>
     public void AddOrUpdateModel(IDataDrivenModel model)
     {
-      ddModelIdDict[model.ID] = model;
-      ddModelNameDict[model.ModelName] = model;
-      if(model is IDataDrivenCaseModel){
-        var casemodel = model as IDataDrivenCaseModel;
-        caseModelCategoryInstanceDict[string.Format("{0}:{1}", casemodel.Category, casemodel.Instance)] = casemodel;
+      lock (lockonme)
+      {
+        var idlist = new Dictionary<string, IDataDrivenModel>(ddModelIdDict, StringComparer.OrdinalIgnoreCase);
+        var namelist = new Dictionary<string, IDataDrivenModel>(ddModelNameDict, StringComparer.OrdinalIgnoreCase);
+        var sqllist = new Dictionary<string, string>(modelSqlDict, StringComparer.OrdinalIgnoreCase);
+        var caseCategory = new Dictionary<string, IDataDrivenCaseModel>(caseModelCategoryInstanceDict, StringComparer.OrdinalIgnoreCase);
+        idlist[model.ID] = model;
+        namelist[model.ModelName] = model;
+        sqllist[model.ModelName] = model.SqlName;
+        if(model is IDataDrivenCaseModel){
+          var casemodel = model as IDataDrivenCaseModel;
+          caseCategory[string.Format("{0}:{1}", casemodel.Category, casemodel.Instance)] = casemodel;
+        }
+        ddModelIdDict = idlist;
+        ddModelNameDict = namelist;
+        modelSqlDict = sqllist;
+        caseModelCategoryInstanceDict = caseCategory;
       }
 
       if (ModelCacheChanged != null) //tell everyone the model has changed
@@ -152,22 +164,37 @@ namespace CMS.Business.DataDriven
     }
 
     /// <summary>
-    /// Always returns true. The SQL name index keeps the removed model, so ModelOrSqlExists can
-    /// still report it.
+    /// Always returns true.
     /// </summary>
     public bool RemoveModel(IDataDrivenModel model, int userId)
     {
-        if (ddModelIdDict.ContainsKey(model.ID))
-            ddModelIdDict.Remove(model.ID);
-
-        if (ddModelNameDict.ContainsKey(model.ModelName))
-            ddModelNameDict.Remove(model.ModelName);
-
-        if (model is IDataDrivenCaseModel)
+        lock (lockonme)
         {
-            var casemodel = model as IDataDrivenCaseModel;
-            if (caseModelCategoryInstanceDict.ContainsKey(string.Format("{0}:{1}", casemodel.Category, casemodel.Instance)))
-                caseModelCategoryInstanceDict.Remove(string.Format("{0}:{1}", casemodel.Category, casemodel.Instance));
+            var idlist = new Dictionary<string, IDataDrivenModel>(ddModelIdDict, StringComparer.OrdinalIgnoreCase);
+            var namelist = new Dictionary<string, IDataDrivenModel>(ddModelNameDict, StringComparer.OrdinalIgnoreCase);
+            var sqllist = new Dictionary<string, string>(modelSqlDict, StringComparer.OrdinalIgnoreCase);
+            var caseCategory = new Dictionary<string, IDataDrivenCaseModel>(caseModelCategoryInstanceDict, StringComparer.OrdinalIgnoreCase);
+
+            if (idlist.ContainsKey(model.ID))
+                idlist.Remove(model.ID);
+
+            if (namelist.ContainsKey(model.ModelName))
+                namelist.Remove(model.ModelName);
+
+            if (sqllist.ContainsKey(model.ModelName))
+                sqllist.Remove(model.ModelName);
+
+            if (model is IDataDrivenCaseModel)
+            {
+                var casemodel = model as IDataDrivenCaseModel;
+                if (caseCategory.ContainsKey(string.Format("{0}:{1}", casemodel.Category, casemodel.Instance)))
+                    caseCategory.Remove(string.Format("{0}:{1}", casemodel.Category, casemodel.Instance));
+            }
+
+            ddModelIdDict = idlist;
+            ddModelNameDict = namelist;
+            modelSqlDict = sqllist;
+            caseModelCategoryInstanceDict = caseCategory;
         }
 
         if (ModelCacheChanged != null) //tell everyone the model has changed
