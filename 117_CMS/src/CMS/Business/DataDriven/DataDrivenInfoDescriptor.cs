@@ -89,6 +89,10 @@ namespace CMS.Business.DataDriven
 			{
 				// Copies into the existing dictionary, so it stays case-insensitive, and null
 				// simply clears it.
+				if (ReferenceEquals(value, summaryAttributes))
+				{
+					return;
+				}
 				summaryAttributes.Clear();
 				if (value == null)
 				{
