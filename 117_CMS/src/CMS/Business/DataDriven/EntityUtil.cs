@@ -857,7 +857,7 @@ namespace CMS.Business.DataDriven {
                     return;
 
                 string value = attribute.Model.Attributes.GetString(propertyName, string.Empty);
-                if ((!string.IsNullOrEmpty(value) && 0 == string.Compare(value, bool.TrueString, true)) || 0 == string.Compare(value, bool.FalseString, true)) {
+                if (!string.IsNullOrEmpty(value) && 0 != string.Compare(value, bool.TrueString, true) && 0 != string.Compare(value, bool.FalseString, true)) {
                     needsVariables = true;
                     loopState.Stop();
                 }
@@ -992,7 +992,7 @@ namespace CMS.Business.DataDriven {
             else
                 calculationString = string.Format("\"{0}\"", ToDateString(DateTime.SpecifyKind(dateTime, DateTimeKind.Utc), false));
 
-            if (dateTime == dateTime.Date)
+            if (dateTime == dateTime.Date && (dateTime.Kind != DateTimeKind.Local || dateTime.ToUniversalTime().TimeOfDay == TimeSpan.Zero))
                 calculationString = calculationString.Insert(calculationString.Length - 1, " 00:00:00");
             return calculationString;
         }
@@ -2169,7 +2169,7 @@ namespace CMS.Business.DataDriven {
 
             if (visited.ContainsKey(info.ID) && visited[info.ID] == info) {
                 CMSLogger.Logger.Warn(string.Format("Distinct possible circular loop with {0}:{1}", info.ModelId, info.ID));
-                return null;
+                return info;
             }
 
             if (visited.ContainsKey(info.ID))
@@ -2639,7 +2639,6 @@ namespace CMS.Business.DataDriven {
                     if (visited.Contains(subInfo.ID)) {
                         continue;
                     }				
-                    visited.Add(subInfo.ID);
                     SetDirty(attribute.Value as IDataDrivenInfo, status, visited);
                 }
                 if (attribute.Value is OneToManyCollection) {
