@@ -143,13 +143,14 @@ namespace CMS.Business.DataDriven
       foreach (var item in uninsertedA)
       {
         var found = false;
-        // Each item only has to appear in the other list; duplicates are not counted, so {p,p}
-        // matches {p,q} once the counts agree.
-        foreach (var test in uninsertedB)
+        // Each matched item is taken out of the other list, so duplicates must be matched one for
+        // one.
+        for (var i = 0; i < uninsertedB.Count; i++)
         {
-          if (item == test)
+          if (item == uninsertedB[i])
           {
             found = true;
+            uninsertedB.RemoveAt(i);
             break;
           }
         }
