@@ -54,10 +54,10 @@ namespace CMS.Business.DataDriven
       // ascending order of position
       var xPos = EntityUtil.GetAttribute(OneToManyConstants.LIST_POSITION, x);
       var yPos = EntityUtil.GetAttribute(OneToManyConstants.LIST_POSITION, y);
-      // If x has no integer position, the pair counts as equal, even when y has one.
+      // If x has no integer position, the pair is ordered by ID, even when y has one.
       if (xPos == null || !(xPos.Value is Int32))
       {
-        return 0;
+        return x.ID.CompareTo(y.ID);
       }
       else if (yPos == null || !(xPos.Value is Int32) || !(yPos.Value is Int32))
       {
