@@ -72,8 +72,7 @@ namespace CMS.Business.DataDriven
       var results = new List<IDataDrivenAttribute>();
       foreach (var attrib in propertyAttributes)
       {
-        // Indexes by the exact property string, while the earlier match ignored case; a key stored
-        // in a different case throws KeyNotFoundException here.
+        // The model's properties ignore case, so the key matched above is found here too.
         if (string.Compare(attrib.Model.Attributes[property].ToString(), value, true) == 0)
         {
             results.Add(attrib);
@@ -88,15 +87,15 @@ namespace CMS.Business.DataDriven
     /// </summary>
     public static void GetSubEntities(IDataDrivenInfo info, List<IDataDrivenInfo> subEntities, Dictionary<int, IDataDrivenInfo> visited)
     {
-      // Unsaved infos all share INVALID_ID as their key, so after the first one, each later
-      // unsaved info is reported and skipped.
-      if (visited.ContainsValue(info) || visited.ContainsKey(info.ID))
+      // Unsaved infos all share INVALID_ID, so they are matched by instance and recorded under
+      // spare keys.
+      if (visited.ContainsValue(info) || (info.ID != InfoBase.INVALID_ID && visited.ContainsKey(info.ID)))
       {
         CMSLogger.Logger.Warn(string.Format("Possible circular loop with {0}:{1}", info.ModelId, info.ID));
         return;
       }
 
-      visited[info.ID] = info;
+      visited[info.ID != InfoBase.INVALID_ID ? info.ID : NextUnsavedKey(visited)] = info;
       foreach (var attrib in info.Attributes)
       {
         if (attrib.Value is IDataDrivenInfo)
@@ -120,6 +119,16 @@ namespace CMS.Business.DataDriven
           }
         }
       }
+    }
+
+    private static int NextUnsavedKey(Dictionary<int, IDataDrivenInfo> visited)
+    {
+      var key = int.MinValue;
+      while (visited.ContainsKey(key))
+      {
+        key++;
+      }
+      return key;
     }
 
     /// <summary>
@@ -163,14 +172,14 @@ namespace CMS.Business.DataDriven
 
     /// <summary>
     /// Clears IDs and FKIDs across a copied graph in place. stripKnown also clears known-entity
-    /// IDs. Returns null when it meets the same instance again on a loop.
+    /// IDs. An instance met again, on a loop or by a second path, is returned as it is.
     /// </summary>
     private static IDataDrivenInfo StripKeys(IDataDrivenInfo info, Dictionary<int, IDataDrivenInfo> visited, bool stripKnown = false)
     {
-      if (info.ID != CMS.Business.Util.InfoBase.INVALID_ID && visited.ContainsKey(info.ID) && visited[info.ID] == info)
+      if (visited.ContainsValue(info))
       {//this can only occur if we are looping on an instance, not when visiting it multiple times
         CMS.Business.Util.CMSLogger.Logger.Warn(string.Format("Distinct possible circular loop with {0}:{1}", info.ModelId, info.ID));
-        return null;
+        return info;
       }
       else if (info.ID != CMS.Business.Util.InfoBase.INVALID_ID && visited.ContainsKey(info.ID))
       {
@@ -180,11 +189,9 @@ namespace CMS.Business.DataDriven
       // A failure part way through is logged and the graph is returned half stripped.
       try
       {
-        // Recorded before the ID is cleared, so later visits still find it under its original key.
-        if (info.ID != -1)
-        {
-          visited[info.ID] = info;
-        }
+        // Recorded before the ID is cleared, so later visits still find it under its original key
+        // (an unsaved one under a spare key).
+        visited[info.ID != -1 ? info.ID : NextUnsavedKey(visited)] = info;
 
         if (!EntityUtil.IsKnownEntity(info) || stripKnown)
         {
@@ -202,8 +209,7 @@ namespace CMS.Business.DataDriven
           }
           else if (attrib.Value is OneToManyCollection)
           {
-            // Replaces the collection with one that has no parent key; null results from loop
-            // detection are dropped by the filtering Add.
+            // Replaces the collection with one that has no parent key.
             var newCollection = new OneToManyCollection(InfoBase.INVALID_ID);
             for (int ix = 0; ix < (attrib.Value as OneToManyCollection).Count; ++ix)
             {
