@@ -34,9 +34,9 @@ namespace CMS.Business.DataDriven
 
 				if (!formattedcache.ContainsKey(modelId))
 				{
-					// An empty entry is stored first, so another thread may see a partial list,
-					// and after a cycle error the list stays empty.
-					formattedcache[modelId] = new List<string>();
+					// The list is built locally and stored only once complete; after a cycle
+					// error the stored list stays empty.
+					List<string> calculated = new List<string>();
 					var calculationFormatters = new Dictionary<string, IDataDrivenAttributeModel>(StringComparer.OrdinalIgnoreCase);
 
 					foreach (IDataDrivenAttributeModel attribute in info.Model.AttributeModels)
@@ -81,7 +81,7 @@ namespace CMS.Business.DataDriven
 							{
 								if (calculationFormatters.ContainsKey(attrName))
 								{
-									formattedcache[modelId].Add(calculationFormatters[attrName].Name);
+									calculated.Add(calculationFormatters[attrName].Name);
 								}
 							}
 						}
@@ -90,6 +90,8 @@ namespace CMS.Business.DataDriven
 							CMSLogger.Logger.Error(ex.Message, ex);
 						}
 					}
+					formattedcache[modelId] = calculated;
+					return calculated;
 				}
 				return formattedcache[modelId];
 			}
