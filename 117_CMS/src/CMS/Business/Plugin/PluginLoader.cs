@@ -51,7 +51,10 @@ namespace CMS.Business.Plugin
             {
                 files.AddRange(Directory.GetFiles(assemblyPath, LIBRARY_EXT));
             }
-            LoadPluginsFromPath(files);
+            lock (lockonme)
+            {
+                LoadPluginsFromPath(files);
+            }
         }
 
         public static List<T> Get<T>(Type type, bool interfacePlugin, bool reload = false)
@@ -71,9 +74,14 @@ namespace CMS.Business.Plugin
             if (plugins == null)
             {
                 plugins = new ConcurrentBag<Type>();
-                // Each task only reads Types while filling a thread-safe bag; the order of the
+                // Each task only reads a copy of Types while filling a thread-safe bag; the order of the
                 // results is not fixed.
-                Parallel.ForEach(Types, plugin =>
+                List<Type> typesSnapshot;
+                lock (lockonme)
+                {
+                    typesSnapshot = new List<Type>(Types);
+                }
+                Parallel.ForEach(typesSnapshot, plugin =>
                 {
                     // Interface matching is by full name; subclass matching does not include the
                     // type itself.
