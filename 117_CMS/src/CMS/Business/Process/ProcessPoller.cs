@@ -28,7 +28,9 @@ namespace CMS.Business.Process {
         public void Poll() {
             try {
                 while (true) {
-                    _session.Ping();
+                    if (!_session.Ping()) {
+                        throw new Exception(String.Format("Ping returned false for session {0}", _sessionName));
+                    }
                     Thread.Sleep(_pollTime);
                 }
             } catch (Exception e) {
