@@ -39,7 +39,9 @@ namespace CMS.Business.Search
 
             try
             {
-                XmlTextReader reader = new XmlTextReader(new StreamReader(filePath, Encoding.UTF8));
+                using (StreamReader streamReader = new StreamReader(filePath, Encoding.UTF8))
+                using (XmlTextReader reader = new XmlTextReader(streamReader))
+                {
                 // External entities and references are not resolved while reading.
                 reader.XmlResolver = null;
                 StringBuilder sb = new StringBuilder();
@@ -80,6 +82,7 @@ namespace CMS.Business.Search
                 string retVal = sb.ToString();
 
                 return retVal;
+                }
             }
             catch (Exception ex)
             {
