@@ -289,8 +289,9 @@ namespace CMS.Business.Util
 			if (match.Success)
 			{
 				StringBuilder str = new StringBuilder();
+				str.Append(text.Substring(0, match.Index));
 				str.Append(match.Value.Substring(0, match.Value.Length - 3));
-				str.Append(text.Substring(match.Value.Length - 1, text.Length - (match.Value.Length - 1)));
+				str.Append(text.Substring(match.Index + match.Value.Length - 1));
 				text = str.ToString();
 			}
 
