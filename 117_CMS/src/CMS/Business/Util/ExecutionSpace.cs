@@ -267,7 +267,7 @@ namespace CMS.Business.Util
 
         public string AccountsJoinString(IDataDrivenModel model)
         {
-            return string.Format(" LEFT JOIN [{0}].dbo.[JalravelMap] on [cases].[id] = [{0}].dbo.[JalravelMap].[JalravelID]", this.AccountsDb) + Environment.NewLine +
+            return string.Format(" LEFT JOIN [{0}].dbo.[JalravelMap] on [cases].[id] = [{0}].dbo.[JalravelMap].[JalravelID] AND [{0}].dbo.[JalravelMap].[EntityType] = 'Matter'", this.AccountsDb) + Environment.NewLine +
                     string.Format(" LEFT JOIN [{0}].dbo.[{1}] on [{0}].dbo.[JalravelMap].EvlaLinID = [{0}].dbo.[{1}].[MatterID]",
                         this.AccountsDb, model.SqlName);
         }
@@ -296,7 +296,7 @@ namespace CMS.Business.Util
 
             using (SqlConnection conn = new SqlConnection(AccountsDbConnectionString))
             {
-                using (SqlCommand command = new SqlCommand(String.Format("SELECT TOP (1) EvlaLinID FROM JalravelMap WHERE JalravelID = {0}", caseId), conn))
+                using (SqlCommand command = new SqlCommand(String.Format("SELECT TOP (1) EvlaLinID FROM JalravelMap WHERE JalravelID = {0} AND EntityType = 'Matter'", caseId), conn))
                 {
                     try
                     {
