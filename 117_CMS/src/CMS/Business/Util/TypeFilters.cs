@@ -204,7 +204,7 @@ namespace CMS.Business.Util
         {
             string type = typeName + "," + assemblyName;
             System.Type result;
-            var containsType = _seenTypes.TryGetValue(type, out result);
+            var containsType = _seenTypes.TryGetValue(type, out result) && !(assert && _unsafeTypes.ContainsKey(type));
             if (containsType == false)
             {
                 result = System.Type.GetType(type, throwOnError: true);
