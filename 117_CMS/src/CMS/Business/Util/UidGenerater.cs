@@ -74,17 +74,21 @@ namespace CMS.Business.Util
 
                 CMS.Business.Util.CMSLogger.Logger.Debug(Uid.ToString());
 
-				if (currentUid > databaseUid)
+				while (currentUid > databaseUid)
 				{
-					databaseUid += cacheUidNumber;
 					using (System.Data.SqlClient.SqlConnection conn = ConnectionManager.NewConnection)
 					{
 						conn.Open();
-                        using (System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(string.Format(UPDATE_TEXT, QuotedColumn, databaseUid), conn))
+                        using (System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(string.Format(UPDATE_TEXT, QuotedColumn, databaseUid + cacheUidNumber), conn))
 						{
 							if (cmd.ExecuteNonQuery() == 0)
 							{
 								InitialiseLatestUid();
+								Uid = currentUid = System.Threading.Interlocked.Increment(ref currentUid);
+							}
+							else
+							{
+								databaseUid += cacheUidNumber;
 							}
 						}
 					}
