@@ -22,8 +22,7 @@ namespace CMS.Cache
         private MemoryCache idToInstanceCache;
         private CacheItemPolicy policy;
         /// <summary>
-        /// Unsynchronised static map, so two threads creating the same cache name at once can both
-        /// build an InfoCache.
+        /// Static map of cache name to cache; access is synchronised on the map itself.
         /// </summary>
         private static Dictionary<string, InfoCache> cacheNameToCache = new Dictionary<string, InfoCache>();
 
@@ -41,6 +40,8 @@ namespace CMS.Cache
 
         public static InfoCache GetCache(string key, int timeToLiveSeconds)
         {
+            lock ( cacheNameToCache )
+            {
             if ( !cacheNameToCache.ContainsKey( key ) )
             {
                 cacheNameToCache[ key ] = new InfoCache( timeToLiveSeconds, key );
@@ -58,6 +59,7 @@ namespace CMS.Cache
             // A cached instance keeps its first TTL; later calls with another timeToLiveSeconds do
             // not change it.
             return cacheNameToCache[ key ];
+            }
         }
 
         /// <summary>
@@ -96,8 +98,11 @@ namespace CMS.Cache
         {
             lock (this.idToInstanceCache)
             {
-                // Trim(100) asks MemoryCache to evict 100 percent of entries.
-                this.idToInstanceCache.Trim(100);
+                // Removes every entry from the MemoryCache.
+                foreach (string cacheKey in this.idToInstanceCache.Select(i => i.Key).ToList())
+                {
+                    this.idToInstanceCache.Remove(cacheKey);
+                }
             }
         }
         /// <summary>
