@@ -192,9 +192,9 @@ namespace CMS.Config
 
             try
             {
-                // double.Parse uses the current culture, so "1.5" may fail on machines where the
-                // comma is the decimal separator and fall back to the default.
-                config = double.Parse(value);
+                // The value is read with the invariant culture, so the dot is the decimal
+                // separator on every machine.
+                config = double.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
             }
             catch (Exception) { }
 
