@@ -71,8 +71,7 @@ namespace CMS.Task
 		}
 
 		/// <summary>
-		/// The key is DateTime.Now.Ticks at registration, so two tasks registered in the same tick
-		/// overwrite each other's entry.
+		/// The key is DateTime.Now.Ticks at registration, advanced past any key already in use.
 		/// </summary>
 		private Dictionary<Int64, TimerScheduledItemWrapper> cookieToTimerTable = new Dictionary<long, TimerScheduledItemWrapper>();
 
@@ -145,6 +144,10 @@ namespace CMS.Task
 
 				// do some caching
 				cookie = System.DateTime.Now.Ticks;
+				while (this.cookieToTimerTable.ContainsKey(cookie))
+				{
+					cookie++;
+				}
 				
 				CMSLogger.Logger.Info("Registered scheduled task - " + task.GetName() + ". Next execution time - " + scheduledItem.NextRunTime(DateTime.Now, false).ToString());
 
