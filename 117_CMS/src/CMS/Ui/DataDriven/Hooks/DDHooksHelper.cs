@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using CMS.Business.DataDriven;
 using CMS.Business.User;
@@ -17,7 +18,7 @@ namespace CMS.Ui.DataDriven.Hooks
     /// <summary>
     /// Contains a list of instantiated CRUD hooks (of varying hook hierarchies)
     /// </summary>
-    static private Dictionary<string, IDDCrudHook> hookCache = new Dictionary<string, IDDCrudHook>(StringComparer.OrdinalIgnoreCase);
+    static private ConcurrentDictionary<string, IDDCrudHook> hookCache = new ConcurrentDictionary<string, IDDCrudHook>(StringComparer.OrdinalIgnoreCase);
 
 
     #region preCreate
@@ -33,9 +34,9 @@ namespace CMS.Ui.DataDriven.Hooks
         {
           continue;
         }
-        // The key does not include the hook kind, so whichever of the GUI or server lookups runs
-        // first for a model and class fixes the cached entry for both kinds.
-        string key = string.Format("{0}:{1}", ddInfo.ModelId, hook.ClassName);
+        // The key includes the hook kind, so GUI and server lookups for a model and class are
+        // cached separately.
+        string key = string.Format("{0}:{1}:{2}", ddInfo.ModelId, hook.ClassName, hookInterface.FullName);
 
         //Gui or Server hook invoke rules...
         if (hookInterface.FullName == typeof(IDDGuiCrudHook).FullName)
@@ -96,7 +97,7 @@ namespace CMS.Ui.DataDriven.Hooks
         {
           continue;
         }
-        string key = string.Format("{0}:{1}", ddInfo.ModelId, hook.ClassName);
+        string key = string.Format("{0}:{1}:{2}", ddInfo.ModelId, hook.ClassName, hookInterface.FullName);
 
         //Gui or Server hook invoke rules...
         if (hookInterface.FullName == typeof(IDDGuiCrudHook).FullName)
@@ -148,7 +149,7 @@ namespace CMS.Ui.DataDriven.Hooks
         {
           continue;
         }
-        string key = string.Format("{0}:{1}", ddInfo.ModelId, hook.ClassName);
+        string key = string.Format("{0}:{1}:{2}", ddInfo.ModelId, hook.ClassName, hookInterface.FullName);
 
         //Gui or Server hook invoke rules...
         if (hookInterface.FullName == typeof(IDDGuiCrudHook).FullName)
@@ -201,7 +202,7 @@ namespace CMS.Ui.DataDriven.Hooks
         {
           continue;
         }
-        string key = string.Format("{0}:{1}", ddInfo.ModelId, hook.ClassName);
+        string key = string.Format("{0}:{1}:{2}", ddInfo.ModelId, hook.ClassName, hookInterface.FullName);
 
         //Gui or Server hook invoke rules...
         if (hookInterface.FullName == typeof(IDDGuiCrudHook).FullName)
@@ -260,7 +261,7 @@ namespace CMS.Ui.DataDriven.Hooks
         }
         // Uses the model's ID, so convert shares cache entries with the other operations on the
         // same model.
-        string key = string.Format("{0}:{1}", ddm.ID, hook.ClassName);
+        string key = string.Format("{0}:{1}:{2}", ddm.ID, hook.ClassName, hookInterface.FullName);
 
         //Gui or Server hook invoke rules...
         if (hookInterface.FullName == typeof(IDDGuiCrudHook).FullName)
@@ -316,7 +317,7 @@ namespace CMS.Ui.DataDriven.Hooks
         {
           continue;
         }
-        string key = string.Format("{0}:{1}", ddInfo.ModelId, hook.ClassName);
+        string key = string.Format("{0}:{1}:{2}", ddInfo.ModelId, hook.ClassName, hookInterface.FullName);
 
         //Gui or Server hook invoke rules...
         if (hookInterface.FullName == typeof(IDDGuiCrudHook).FullName)
@@ -365,7 +366,7 @@ namespace CMS.Ui.DataDriven.Hooks
       {
         if (hook == null) continue;
 
-        string key = string.Format("{0}:{1}", ddInfo.ModelId, hook.ClassName);
+        string key = string.Format("{0}:{1}:{2}", ddInfo.ModelId, hook.ClassName, hookInterface.FullName);
 
         //Gui or Server hook invoke rules...
         if (hookInterface.FullName == typeof(IDDGuiCrudHook).FullName)
@@ -419,7 +420,7 @@ namespace CMS.Ui.DataDriven.Hooks
         {
           continue;
         }
-        string key = string.Format("{0}:{1}", ddInfo.ModelId, hook.ClassName);
+        string key = string.Format("{0}:{1}:{2}", ddInfo.ModelId, hook.ClassName, hookInterface.FullName);
 
         //Gui or Server hook invoke rules...
         if (hookInterface.FullName == typeof(IDDGuiCrudHook).FullName)
@@ -470,7 +471,7 @@ namespace CMS.Ui.DataDriven.Hooks
         {
           continue;
         }
-        string key = string.Format("{0}:{1}", ddInfo.ModelId, hook.ClassName);
+        string key = string.Format("{0}:{1}:{2}", ddInfo.ModelId, hook.ClassName, hookInterface.FullName);
 
         //Gui or Server hook invoke rules...
         if (hookInterface.FullName == typeof(IDDGuiCrudHook).FullName)
@@ -519,7 +520,7 @@ namespace CMS.Ui.DataDriven.Hooks
       foreach (IClassInitialiser hook in ddInfo.Model.HookClasses)
       {
         if (hook == null) continue;
-        string key = string.Format("{0}:{1}", ddInfo.ModelId, hook.ClassName);
+        string key = string.Format("{0}:{1}:{2}", ddInfo.ModelId, hook.ClassName, hookInterface.FullName);
 
         //Gui or Server hook invoke rules...
         if (hookInterface.FullName == typeof(IDDGuiCrudHook).FullName)
@@ -566,7 +567,7 @@ namespace CMS.Ui.DataDriven.Hooks
       foreach (IClassInitialiser hook in ddInfo.Model.HookClasses)
       {
         if (hook == null) continue;
-        string key = string.Format("{0}:{1}", ddInfo.ModelId, hook.ClassName);
+        string key = string.Format("{0}:{1}:{2}", ddInfo.ModelId, hook.ClassName, hookInterface.FullName);
 
         //Gui or Server hook invoke rules...
         if (hookInterface.FullName == typeof(IDDGuiCrudHook).FullName)
@@ -617,7 +618,7 @@ namespace CMS.Ui.DataDriven.Hooks
       foreach (IClassInitialiser hook in info.Model.HookClasses)
       {
         if (hook == null) continue;
-        string key = string.Format("{0}:{1}", info.ModelId, hook.ClassName);
+        string key = string.Format("{0}:{1}:{2}", info.ModelId, hook.ClassName, hookInterface.FullName);
 
         //Gui or Server hook invoke rules...
         if (hookInterface.FullName == typeof(IDDGuiCrudHook).FullName)
@@ -666,7 +667,7 @@ namespace CMS.Ui.DataDriven.Hooks
       foreach (IClassInitialiser hook in info.Model.HookClasses)
       {
         if (hook == null) continue;
-        string key = string.Format("{0}:{1}", info.ModelId, hook.ClassName);
+        string key = string.Format("{0}:{1}:{2}", info.ModelId, hook.ClassName, hookInterface.FullName);
 
         //Gui or Server hook invoke rules...
         if (hookInterface.FullName == typeof(IDDGuiCrudHook).FullName)
