@@ -43,14 +43,14 @@ namespace CMS.Util
             if (ddInfo == null)
                 return string.Empty;
 
-            // Every case model id maps to the common "oe.case". Other model ids, including the
-            // client model id, return an empty string.
+            // Every case model id maps to the common "oe.case". The client model id maps to
+            // "oe.client"; other model ids return an empty string.
             if (string.Compare(ddInfo.ModelId, "oe.case", StringComparison.CurrentCulture) == 0 || CaseModelIds.Contains(ddInfo.ModelId))
             {
                 return "oe.case";
             }
             else if (string.Compare(ddInfo.ModelId, "oe.client", StringComparison.CurrentCulture) == 0
-                || string.Compare(ddInfo.ModelId, "oe.client", StringComparison.CurrentCulture) == 0)
+                || string.Compare(ddInfo.ModelId, ClientModelId, StringComparison.CurrentCulture) == 0)
             {
                 return "oe.client";
             }
