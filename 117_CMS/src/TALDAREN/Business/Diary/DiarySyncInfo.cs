@@ -71,8 +71,8 @@ namespace CMS.Business.Diary
 		}
 
 		/// <summary>
-		/// With a null reference the hash falls back to the entity id, but Equals treats any two
-		/// null references as equal, so equal objects may hash differently.
+		/// With a null reference the hash is a constant, since Equals treats any two
+		/// null references as equal.
 		/// </summary>
 		public override int GetHashCode()
 		{
@@ -80,7 +80,7 @@ namespace CMS.Business.Diary
 			{
 				return externalReference.GetHashCode();
 			}
-			return diaryEntityId;
+			return 0;
 		}
 
 		public override bool Equals( object obj )
