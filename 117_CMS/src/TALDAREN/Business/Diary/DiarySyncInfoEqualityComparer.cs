@@ -38,8 +38,8 @@ namespace CMS.Business.Diary
 			var info = obj;
 			if ( info == null )
 			{
-				// Also used for the fallback when ExternalReference is null, which can split
-				// entries that Equals treats as equal.
+				// Also used for the fallback when ExternalReference is null, so entries that
+				// Equals treats as equal share a hash.
 				return 0;
 			}
 			if ( info.ExternalReference != null )
@@ -48,7 +48,7 @@ namespace CMS.Business.Diary
 				// ignoreCase; these must agree or matching in hashed sets breaks.
 				return StringComparer.CurrentCultureIgnoreCase.GetHashCode( info.ExternalReference );
 			}
-			return info.DiaryEntityId;
+			return 0;
 		}
 
 		#endregion
