@@ -211,9 +211,18 @@ namespace VallaVel
                     // Open a file stream to save the file to the specified path
                     using (Stream fileStream = new FileStream(destinationPath, FileMode.Create, FileAccess.Write, FileShare.None, 8192, true))
                     {
-                        // The stream is copied as it arrives, so a failure partway through leaves
-                        // a partial file at destinationPath.
-                        await contentStream.CopyToAsync(fileStream);
+                        // The stream is copied as it arrives, so a failure partway through removes
+                        // the partial file at destinationPath.
+                        try
+                        {
+                            await contentStream.CopyToAsync(fileStream);
+                        }
+                        catch
+                        {
+                            fileStream.Dispose();
+                            File.Delete(destinationPath);
+                            throw;
+                        }
                     }
                 }
             }
@@ -300,8 +309,8 @@ namespace VallaVel
                         {
                             // Download file
                             await DownloadFileAsync(new Uri(fileUrl), tempFilePath);
-                            // Because DownloadFileAsync swallows errors, the move can carry a
-                            // partial or missing .tmp file. A missing file makes this throw, and
+                            // Because DownloadFileAsync swallows errors, the move can meet a
+                            // missing .tmp file. A missing file makes this throw, and
                             // the outer catch logs it.
                             File.Move(tempFilePath, localFilePath);
                         }
