@@ -52,10 +52,10 @@ namespace CMS.Ui.Workflow.Editors.HotDocs
 		{
 
 			#region construct a representation of the UI
-			// Type.GetType returns null if the assembly cannot be loaded, and CreateInstance then
-			// throws instead of reaching the null check below.
+			// Type.GetType returns null if the assembly cannot be loaded; that case is handled by
+			// the null check below.
 			Type uiType = Type.GetType (LIBRARY_UI);
-			CMS.Business.Workflow.Activities.IActivityAttributeEditor ui = Activator.CreateInstance (uiType) as CMS.Business.Workflow.Activities.IActivityAttributeEditor;
+			CMS.Business.Workflow.Activities.IActivityAttributeEditor ui = uiType == null ? null : Activator.CreateInstance (uiType) as CMS.Business.Workflow.Activities.IActivityAttributeEditor;
 
 			if (ui == null) {
 				CMS.Business.Util.CMSLogger.Logger.Error (String.Format ("It was not possible to load the Editor for class {0}", LIBRARY_UI));
