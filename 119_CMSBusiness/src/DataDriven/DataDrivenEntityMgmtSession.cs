@@ -576,7 +576,7 @@ namespace CMS.Business.DataDriven
 							((value as IDataDrivenOneToManyInfo)).FKID=newColl.FKId;
 						}
 
-						if (!DataDrivenEntityPersistence.Instance.Create(DDMdlCache.Instance.GetModel(info.ModelId), ref value,null))
+						if (!DataDrivenEntityPersistence.Instance.Create(value.Model, ref value,null))
 						{
 							CMSLogger.Logger.Warn(string.Format("Failed to Add to collection {0} for {1}:{2}",attributeName,infoId,modelId));
 							return false;
@@ -894,6 +894,8 @@ namespace CMS.Business.DataDriven
 					IDataDrivenModel inMdl=mdl;
 					foreach (IDataDrivenAttributeModel attMdl in mdl.AttributeModels)
 					{
+						inMdl=mdl;
+
 						if (string.IsNullOrEmpty(attMdl.SqlName))
 						{
 							continue;
@@ -1205,41 +1207,9 @@ namespace CMS.Business.DataDriven
 					return false;
 				}
 
-				try
-				{
-					if (!DDHooksHelper.RunPreDeleteHooks(
-						info, 
-						UserDataSession.Instance.FindByPrimaryKey(user.UserId), 
-						typeof(IDDServerCrudHook)))
-					{
-						CMSLogger.Logger.Warn("EntityDataDrivenMgtSession: Delete - pre hooks failed");
-						return false;
-					}
-				}
-				catch (Exception)
-				{
-					throw;
-				}
-
 				if (!Delete(info.Model.ID,info,user.UserId))
 				{
 					return false;
-				}
-
-				try
-				{
-					if (!DDHooksHelper.RunPostDeleteHooks(
-						info, 
-						UserDataSession.Instance.FindByPrimaryKey(user.UserId), 
-						typeof(IDDServerCrudHook)))
-					{
-						CMSLogger.Logger.Warn("EntityDataDrivenMgtSession: Delete - post hooks failed");
-						return false;
-					}
-				}
-				catch (Exception)
-				{
-					throw;
 				}
 
 				return true;
@@ -3245,9 +3215,12 @@ namespace CMS.Business.DataDriven
 					{
 						try
 						{
-							if (encountered.Contains(involvement.Id) || involvement.Id==entityInfo.ID)
+							lock (encountered)
 							{
-								return;
+								if (encountered.Contains(involvement.Id) || involvement.Id==entityInfo.ID)
+								{
+									return;
+								}
 							}
 
 							UpdateAggregator(EditAggregator(entityInfo,involvement),commitMessage,userInfo, ref encountered);
@@ -3400,12 +3373,15 @@ namespace CMS.Business.DataDriven
 
 			private static void UpdateAggregator(IDataDrivenInfo aggregatorInfo,string commitMessage, IUserInfo userInfo, ref List<int> encountered)
 			{
-				if (aggregatorInfo ==null || encountered.Contains(aggregatorInfo.ID))
+				lock (encountered)
 				{
-					return;
-				}
+					if (aggregatorInfo ==null || encountered.Contains(aggregatorInfo.ID))
+					{
+						return;
+					}
 
-				encountered.Add(aggregatorInfo.ID);
+					encountered.Add(aggregatorInfo.ID);
+				}
 
 				CMSLogger.Logger.Debug(string.Format("PQ: EntityProcessQueue-UpdateAggregator for {0}:{1}",aggregatorInfo.ID,aggregatorInfo.ModelId));
 
