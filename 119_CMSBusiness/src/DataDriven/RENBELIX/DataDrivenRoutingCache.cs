@@ -39,7 +39,10 @@ namespace CMS.Business.DataDriven.RENBELIX
             {
                 return new List<int>();
             }
-            return items.Distinct().ToList<int>();
+            lock (items.SyncRoot)
+            {
+                return items.Distinct().ToList<int>();
+            }
         }
 
         /// <summary>
