@@ -403,7 +403,7 @@ namespace CMS.Business.DataDriven.RENBELIX
                 IDataDrivenModel model = DDMdlCache.Instance.GetModel(modelId);
                 if (RoleController.Instance.IsSecurityModel(model))
                 {
-                    RoleController.Instance.Check(modelId, new string[] { "DELETE" }, context.UserId);
+                    RoleController.Instance.Check(model.ModelName, new string[] { "DELETE" }, context.UserId);
                 }
 
                 // Delete works on a copy, so infoIds stays as passed while l is narrowed to the
