@@ -159,8 +159,11 @@ namespace CMS.Business.DataDriven.RENBELIX
                         return null;
                     }
                     attribute = GetAttributeByRole(role, values[i], infoAttribute);
-                    // A segment that is not found returns null here, so the next step throws
-                    // instead of returning null.
+                    // A segment that is not found returns null here, which ends the walk with null.
+                    if (attribute == null)
+                    {
+                        return null;
+                    }
                     infoAttribute = attribute.Value as IDataDrivenInfo;
                 }
                 return attribute;
