@@ -719,7 +719,7 @@ namespace CMS.Business.DataDriven.Case
                 foreach (IDataDrivenAttribute attr in Attributes)
                 {
                     if (attr.Model != null && attr.Model.AttributeFormatter != null) // some attribute definitions don't have formatters 
-                        if ((attr.Model.AttributeFormatter as IAttributeTextFormatter).AttributeModelNames.Contains(changedAttribute.Model.Name))
+                        if (attr.Model.AttributeFormatter is IAttributeTextFormatter && (attr.Model.AttributeFormatter as IAttributeTextFormatter).AttributeModelNames.Contains(changedAttribute.Model.Name))
                             if (!dependentAttributes.Contains(attr.Model.Name))
                                 dependentAttributes.Add(attr.Model.Name);
                 }
