@@ -189,6 +189,7 @@ namespace CMS.EvlaLin.UI.Views {
 					foreach(IDataDrivenAttribute childAttribute in (info as IDataDrivenCaseInfo).Attributes) {
 						if(childAttribute.Model != null
 						   && childAttribute.Model.AttributeFormatter != null
+						   && childAttribute.Model.AttributeFormatter is IAttributeTextFormatter
 						   && (childAttribute.Model.AttributeFormatter as IAttributeTextFormatter).AttributeModelNames.Contains(key)
 						   && !cachedCalculated.Contains(childAttribute.Model.Name)) {
 							cachedCalculated.Add(childAttribute.Model.Name);
