@@ -1029,7 +1029,7 @@ namespace CMS.Business.Util
             {
                 dateTimeCalculationString = string.Format("\"{0}\"", DateTimeUtil.ToString(DateTimeUtil.AsUtcDt(dateTime), false));
             }
-            if (dateTime == dateTime.Date)
+            if (dateTime == dateTime.Date && (!DateTimeUtil.IsLocalKind(dateTime) || DateTimeUtil.ToUtcDT(dateTime).TimeOfDay == TimeSpan.Zero))
             {
                 dateTimeCalculationString = dateTimeCalculationString.Insert(dateTimeCalculationString.Length - 1, " 00:00:00");
             }
