@@ -560,7 +560,7 @@ namespace CMS.Business.DataDriven
 
             // A date with no time part gets " 00:00:00" inserted before the closing quote, so the
             // engine always sees a full timestamp.
-            if (dateTime == dateTime.Date)
+            if (dateTime == dateTime.Date && (!DateTimeUtil.IsLocalKind(dateTime) || DateTimeUtil.ToUtcDT(dateTime).TimeOfDay == TimeSpan.Zero))
             {
                 dateTimeString = dateTimeString.Insert(dateTimeString.Length - 1, " 00:00:00");
             }
