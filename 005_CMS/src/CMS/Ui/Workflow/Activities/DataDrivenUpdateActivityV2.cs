@@ -578,7 +578,7 @@ namespace CMS.Ui.Workflow.Activities
 
             // A value at midnight gets " 00:00:00" inserted before the closing quote, so a
             // date-only value still carries a time part, for example "…" becomes "… 00:00:00".
-            if (dateTime == dateTime.Date)
+            if (dateTime == dateTime.Date && (!DateTimeUtil.IsLocalKind(dateTime) || DateTimeUtil.ToUtcDT(dateTime).TimeOfDay == TimeSpan.Zero))
             {
                 value = value.Insert(value.Length - 1, " 00:00:00");
             }
