@@ -380,7 +380,7 @@ namespace CMS.Ui.Workflow.Activities
             // A midnight value gets an explicit time of day, inserted before the closing quote,
             // e.g. "2020-01-31" becomes "2020-01-31 00:00:00", so the engine always sees a full
             // date-time.
-            if (dateTime == dateTime.Date)
+            if (dateTime == dateTime.Date && (!DateTimeUtil.IsLocalKind(dateTime) || DateTimeUtil.ToUtcDT(dateTime).TimeOfDay == TimeSpan.Zero))
             {
                 value = value.Insert(value.Length - 1, " 00:00:00");
             }
