@@ -673,7 +673,7 @@ namespace CMS.Ui.Workflow.Activities
 
             // A value with no time part gets " 00:00:00" inserted before the closing quote, so the
             // calculator always sees a full date and time.
-            if (dateTime == dateTime.Date)
+            if (dateTime == dateTime.Date && (!DateTimeUtil.IsLocalKind(dateTime) || DateTimeUtil.ToUtcDT(dateTime).TimeOfDay == TimeSpan.Zero))
             {
                 value = value.Insert(value.Length - 1, " 00:00:00");
             }
