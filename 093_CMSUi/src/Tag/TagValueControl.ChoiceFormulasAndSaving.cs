@@ -439,9 +439,9 @@ namespace CMS.Ui.Tag {
             } else {
                 now = string.Format("\"{0}\"", DateTimeUtil.ToString(DateTimeUtil.AsUtcDt(dateTime), false));
             }
-            // The midnight check is made on the value passed in, before UTC conversion; "
-            // 00:00:00" is inserted just before the closing quote.
-            if (dateTime == dateTime.Date) {
+            // A midnight value that stays midnight in UTC gets " 00:00:00" inserted just before
+            // the closing quote.
+            if (dateTime == dateTime.Date && (!DateTimeUtil.IsLocalKind(dateTime) || DateTimeUtil.ToUtcDT(dateTime).TimeOfDay == TimeSpan.Zero)) {
                 now = now.Insert(now.Length - 1, " 00:00:00");
             }
             return now;
