@@ -80,6 +80,37 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ARecordReadFromItsRowAgainEndsItsUpdate()
+        {
+            var info = (WatchedDocumentInfo)WatchedDocumentModel(true).MakeInstance(false);
+            for (int load = 0; load < 2; load++)
+                info.InfoReader = new ConcurrentDictionary<string, object>(new Dictionary<string, object>
+                {
+                    { "dd_watcheddoc.ID", 42 }, { "dd_watcheddoc.id", 42 }, { "dd_watcheddoc.status", 1 + load },
+                    { "dd_watcheddoc.updated", DateTimeUtil.ToDecimal(new DateTime(2024, 3, 1, 0, 0, 0, DateTimeKind.Utc)) },
+                });
+
+            Assert.False(info.Updating);
+            Assert.False(info.DBUpdating);
+            Assert.DoesNotContain(info.Attributes, a => a.IsDirty);
+        }
+
+        [Fact]
+        public void AModelAddedOrRemovedWhileRunningCountsInTheNameCheck()
+        {
+            IModelLoader loader = ModelLoaderFactory.Instance.Loader;
+            ModelLoaderFactory.Instance.Loader = new XMLSchemaManager.ServerSideModelLoader();
+            var model = new DataDrivenGenericOneToManyModel("tests.namecheck") { ModelName = "Name Check", SqlName = "dd_namecheck" };
+            DDMdlCache.Instance.AddOrUpdateModel(model);
+            bool added = DDMdlCache.Instance.ModelOrSqlExists("Name Check", "dd_othername");
+            DDMdlCache.Instance.RemoveModel(model, 0);
+            ModelLoaderFactory.Instance.Loader = loader;
+
+            Assert.True(added);
+            Assert.False(DDMdlCache.Instance.ModelOrSqlExists("Name Check", "dd_namecheck"));
+        }
+
+        [Fact]
         public void AModelIsRefusedWithoutAnIdRoleAndARoleHoldsOneAttribute()
         {
             DataDrivenModel model = WatchedDocumentModel(false);
