@@ -264,6 +264,34 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ACopyOfARecordWhoseChildPointsBackToItStopsAtTheLoop()
+        {
+            var model = new DataDrivenGenericOneToManyModel("oe.loopnote") { ModelName = "Loop Note" };
+            model.AddAttributeModel(new DataDrivenAttributeModel { Name = "Other", SqlName = "other" });
+            IModelLoader loader = ModelLoaderFactory.Instance.Loader;
+            ModelLoaderFactory.Instance.Loader = new XMLSchemaManager.ServerSideModelLoader();
+            DDMdlCache.Instance.AddOrUpdateModel(model);
+            ModelLoaderFactory.Instance.Loader = loader;
+            IDataDrivenInfo parent = model.MakeInstance(false), child = model.MakeInstance(false);
+            parent.ID = 5;
+            child.ID = 6;
+            parent["Other"].Value = child;
+            child["Other"].Value = parent;
+
+            IDataDrivenInfo root = OneToManyHelper.CloneAll(parent), copy = (IDataDrivenInfo)root["Other"].Value;
+            Assert.Equal(InfoBase.INVALID_ID, copy.ID);
+            Assert.Same(root, copy["Other"].Value);
+        }
+
+        [Fact]
+        public void ACollectionHoldingOneUnsavedItemTwiceDiffersFromOneHoldingItAndAnother()
+        {
+            var model = new DataDrivenGenericOneToManyModel("oe.twicenote") { ModelName = "Twice Note" };
+            IDataDrivenInfo p = model.MakeInstance(false), q = model.MakeInstance(false);
+            Assert.False(new OneToManyCollection(7) { p, p } == new OneToManyCollection(7) { p, q });
+        }
+
+        [Fact]
         public void ACaseSchemaWithoutAReferenceRoleIsRefused()
         {
             string folder = SchemaFolder("Conveyancing.schema.xml", CaseSchema.Replace(@"role=""Reference""", ""));
