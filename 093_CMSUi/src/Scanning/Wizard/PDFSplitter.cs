@@ -44,7 +44,7 @@ namespace CMS.Ui.Scanning.Wizard
             rgbThreshold = Convert.ToInt32(CMSConfigurationSettings.AppSettings["white.pixel.threshold"]);
             // Fraction trimmed from each edge before sampling, e.g. 0.05 on a 2000 px wide page
             // drops 100 px left and right, sampling 1800 px.
-            cropFactor = Convert.ToDouble(CMSConfigurationSettings.AppSettings["cms.pixel.cropfactor"]);
+            cropFactor = Convert.ToDouble(CMSConfigurationSettings.AppSettings["cms.pixel.cropfactor"], System.Globalization.CultureInfo.InvariantCulture);
             // Number of sampled non-white pixels allowed; the page counts as blank until the count
             // goes above this, so 0 means a single dark sample fails it.
             nonWhitePixelsThreshold = Convert.ToInt32(CMSConfigurationSettings.AppSettings["white.pixel.tolerance"]);
