@@ -79,6 +79,23 @@ namespace Program.Tests
             Assert.Equal("fallback", CMSConfigurationSettings.GetConfigString("cms.not.there", "fallback"));
         }
 
+        // Settings files write decimals with a dot, as the code's own defaults do.
+        [Fact]
+        public void ADecimalSettingIsReadAlikeOnAMachineThatWritesDecimalsWithAComma()
+        {
+            CMSConfigurationSettings.AppSettings["cms.max.search.properties.percentage"] = "0.8";
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(0.8, CMSConfigurationSettings.GetConfigDouble("cms.max.search.properties.percentage", 0.25));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         [Fact]
         public void IndexQueueWorksInItsQuietHoursOrOnUrgentItems()
         {

@@ -213,6 +213,23 @@ namespace Program.Tests
             Assert.Equal("phonenumber", Assert.Single(model.AttributeModels).SqlName);
         }
 
+        public class RefusingServerHook : ADDCrudHook, IDDServerCrudHook
+        {
+            public override bool PreCreateHook(IDataDrivenInfo ddInfo, CMS.Business.User.IUserInfo userInfo) { return false; }
+        }
+
+        [Fact]
+        public void AServerHookStillRefusesACreateAfterTheScreensHooksRanFirst()
+        {
+            var model = new DataDrivenGenericOneToManyModel("oe.hooked") { ModelName = "Hooked" };
+            model.HookClasses.Add(new ClassInitialiser { ClassName = typeof(RefusingServerHook).AssemblyQualifiedName });
+            IDataDrivenInfo record = model.MakeInstance(false);
+
+            // The class is no screen hook, so the screens' run passes it by.
+            Assert.True(CMS.Ui.DataDriven.Hooks.DDHooksHelper.RunPreCreateHooks(record, null, typeof(IDDGuiCrudHook)));
+            Assert.False(CMS.Ui.DataDriven.Hooks.DDHooksHelper.RunPreCreateHooks(record, null, typeof(IDDServerCrudHook)));
+        }
+
         const string CaseSchema = @"<?xml version=""1.0"" encoding=""utf-8""?>
 <ddmodels>
   <ddmodel name=""Conveyancing"" id=""oe.conveyancing"">
