@@ -204,6 +204,20 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void TruncatedArchiveIsNotImported()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "core13-zip-" + Guid.NewGuid());
+            Directory.CreateDirectory(Path.Combine(folder, "out"));
+            File.WriteAllText(Path.Combine(folder, "letter.txt"), "Dear Sir");
+            byte[] zipped;
+            ZipUtil.CompressRead(out zipped, folder, "letter.txt");
+            Array.Resize(ref zipped, 45);
+            Assert.ThrowsAny<Exception>(() => ZipUtil.DecompressWrite(zipped, Path.Combine(folder, "out")));
+            Assert.False(File.Exists(Path.Combine(folder, "out", "letter.txt")));
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
         public void EncryptedTextComesBackOnlyWithItsKey()
         {
             string secret = SimpleEncrypt.Encrypt("local store", "key-1");
