@@ -123,11 +123,9 @@ namespace CMS.Ui.Workflow.Activities
                     {
                         try
                         {
-                            // Strips an ordinal suffix from a leading day number so
+                            // Strips an ordinal suffix from a day number so
                             // Convert.ToDateTime can read the date. For example "21st March"
-                            // becomes "21 March". Only a match at the start of the string is
-                            // removed cleanly, because the substring always drops the first
-                            // m.Value.Length characters.
+                            // becomes "21 March"; the text before and after the match is kept.
                             Regex rex = new Regex(@"[0-9]+(st|nd|rd|th) *", RegexOptions.Singleline | RegexOptions.IgnoreCase, CMSConfigurationSettings.RegexTimeout);
                             Match m = rex.Match(strValue);
 
@@ -141,7 +139,7 @@ namespace CMS.Ui.Workflow.Activities
                                         sb.Append(c);
                                     }
                                 }
-                                strValue = string.Format("{0}{1}", sb, strValue.Substring(m.Value.Length, strValue.Length - m.Value.Length));
+                                strValue = string.Format("{0}{1}{2}", strValue.Substring(0, m.Index), sb, strValue.Substring(m.Index + m.Value.Length));
                             }
 
                             try
