@@ -41,10 +41,10 @@ namespace CMS.Ui.Workflow.Editors
             {
                 svc = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
 
-                // Type.GetType returns null if the UI assembly cannot be found, and
-                // Activator.CreateInstance then throws rather than reaching the null check below.
+                // Type.GetType returns null if the UI assembly cannot be found; the null check
+                // below handles that.
                 Type type = Type.GetType(UI);
-                IActivityAttributeEditor editor = Activator.CreateInstance(type) as IActivityAttributeEditor;
+                IActivityAttributeEditor editor = type == null ? null : Activator.CreateInstance(type) as IActivityAttributeEditor;
 
                 if (editor == null)
                 {
