@@ -63,7 +63,7 @@ namespace CMS.Ui.Workflow.Editors
         private object SelectFromLibrary(TemplateAttributeCollection currentTemplates)
         {
             Type type = Type.GetType(LIBRARY_UI);
-            IActivityAttributeEditor editor = Activator.CreateInstance(type) as IActivityAttributeEditor;
+            IActivityAttributeEditor editor = type == null ? null : Activator.CreateInstance(type) as IActivityAttributeEditor;
 
             if (editor == null)
             {
