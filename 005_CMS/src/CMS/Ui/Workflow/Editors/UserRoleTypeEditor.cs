@@ -37,7 +37,7 @@ namespace CMS.Ui.Workflow.Editors
                 svc = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
 
                 Type type = Type.GetType(UI);
-                IActivityAttributeEditor editor = Activator.CreateInstance(type) as IActivityAttributeEditor;
+                IActivityAttributeEditor editor = type == null ? null : Activator.CreateInstance(type) as IActivityAttributeEditor;
 
                 if (editor == null)
                 {
