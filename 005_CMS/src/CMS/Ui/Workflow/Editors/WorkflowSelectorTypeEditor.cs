@@ -35,7 +35,7 @@ namespace CMS.Ui.Workflow.Editors
             }
 
             Type type = Type.GetType(UI);
-            IActivityAttributeEditor editor = Activator.CreateInstance(type) as IActivityAttributeEditor;
+            IActivityAttributeEditor editor = type == null ? null : Activator.CreateInstance(type) as IActivityAttributeEditor;
 
             if (editor == null)
             {
