@@ -61,12 +61,11 @@ namespace CMS.Ui.Workflow.Editors
                 edSvc = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
 
                 // The dialog type is resolved by name at run time. If the assembly or type cannot
-                // be found, GetType returns null and CreateInstance throws, which is not the same
-                // path as the logged null check below.
+                // be found, GetType returns null, which the logged null check below handles.
                 Type t = System.Type.GetType(UI);
-                IActivityAttributeEditor editor = Activator.CreateInstance(t) as IActivityAttributeEditor;
-                // Reached when the type loads but does not implement IActivityAttributeEditor; the
-                // failure is logged and the original value is kept.
+                IActivityAttributeEditor editor = t == null ? null : Activator.CreateInstance(t) as IActivityAttributeEditor;
+                // Reached when the type is missing or does not implement IActivityAttributeEditor;
+                // the failure is logged and the original value is kept.
                 if (editor == null)
                 {
                     CMSLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
@@ -164,10 +163,9 @@ namespace CMS.Ui.Workflow.Editors
             {
                 edSvc = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
 
-                // The dialog is resolved by name at run time; a missing type makes CreateInstance
-                // throw instead of reaching the logged check.
+                // The dialog is resolved by name at run time; a missing type reaches the logged check.
                 Type t = System.Type.GetType(UI);
-                IActivityAttributeEditor editor = Activator.CreateInstance(t) as IActivityAttributeEditor;
+                IActivityAttributeEditor editor = t == null ? null : Activator.CreateInstance(t) as IActivityAttributeEditor;
                 if (editor == null)
                 {
                     CMSLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
@@ -233,10 +231,9 @@ namespace CMS.Ui.Workflow.Editors
             {
                 edSvc = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
 
-                // The dialog is resolved by name at run time; a missing type makes CreateInstance
-                // throw instead of reaching the logged check.
+                // The dialog is resolved by name at run time; a missing type reaches the logged check.
                 Type t = System.Type.GetType(UI);
-                IActivityAttributeEditor editor = Activator.CreateInstance(t) as IActivityAttributeEditor;
+                IActivityAttributeEditor editor = t == null ? null : Activator.CreateInstance(t) as IActivityAttributeEditor;
                 if (editor == null)
                 {
                     CMSLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
@@ -302,10 +299,9 @@ namespace CMS.Ui.Workflow.Editors
             {
                 edSvc = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
 
-                // The dialog is resolved by name at run time; a missing type makes CreateInstance
-                // throw instead of reaching the logged check.
+                // The dialog is resolved by name at run time; a missing type reaches the logged check.
                 Type t = System.Type.GetType(UI);
-                IActivityAttributeEditor editor = Activator.CreateInstance(t) as IActivityAttributeEditor;
+                IActivityAttributeEditor editor = t == null ? null : Activator.CreateInstance(t) as IActivityAttributeEditor;
                 if (editor == null)
                 {
                     CMSLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
@@ -371,10 +367,9 @@ namespace CMS.Ui.Workflow.Editors
             {
                 edSvc = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
 
-                // The dialog is resolved by name at run time; a missing type makes CreateInstance
-                // throw instead of reaching the logged check.
+                // The dialog is resolved by name at run time; a missing type reaches the logged check.
                 Type t = System.Type.GetType(UI);
-                IActivityAttributeEditor editor = Activator.CreateInstance(t) as IActivityAttributeEditor;
+                IActivityAttributeEditor editor = t == null ? null : Activator.CreateInstance(t) as IActivityAttributeEditor;
                 if (editor == null)
                 {
                     CMSLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
@@ -440,10 +435,9 @@ namespace CMS.Ui.Workflow.Editors
             {
                 edSvc = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
 
-                // The dialog is resolved by name at run time; a missing type makes CreateInstance
-                // throw instead of reaching the logged check.
+                // The dialog is resolved by name at run time; a missing type reaches the logged check.
                 Type t = System.Type.GetType(UI);
-                IActivityAttributeEditor editor = Activator.CreateInstance(t) as IActivityAttributeEditor;
+                IActivityAttributeEditor editor = t == null ? null : Activator.CreateInstance(t) as IActivityAttributeEditor;
                 if (editor == null)
                 {
                     CMSLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
@@ -509,10 +503,9 @@ namespace CMS.Ui.Workflow.Editors
             {
                 edSvc = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
 
-                // The dialog is resolved by name at run time; a missing type makes CreateInstance
-                // throw instead of reaching the logged check.
+                // The dialog is resolved by name at run time; a missing type reaches the logged check.
                 Type t = System.Type.GetType(UI);
-                IActivityAttributeEditor editor = Activator.CreateInstance(t) as IActivityAttributeEditor;
+                IActivityAttributeEditor editor = t == null ? null : Activator.CreateInstance(t) as IActivityAttributeEditor;
                 if (editor == null)
                 {
                     CMSLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
@@ -576,10 +569,9 @@ namespace CMS.Ui.Workflow.Editors
             {
                 edSvc = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
 
-                // The dialog is resolved by name at run time; a missing type makes CreateInstance
-                // throw instead of reaching the logged check.
+                // The dialog is resolved by name at run time; a missing type reaches the logged check.
                 Type t = System.Type.GetType(UI);
-                IActivityAttributeEditor editor = Activator.CreateInstance(t) as IActivityAttributeEditor;
+                IActivityAttributeEditor editor = t == null ? null : Activator.CreateInstance(t) as IActivityAttributeEditor;
                 if (editor == null)
                 {
                     CMSLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
@@ -645,10 +637,9 @@ namespace CMS.Ui.Workflow.Editors
             {
                 edSvc = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
 
-                // The dialog is resolved by name at run time; a missing type makes CreateInstance
-                // throw instead of reaching the logged check.
+                // The dialog is resolved by name at run time; a missing type reaches the logged check.
                 Type t = System.Type.GetType(UI);
-                IActivityAttributeEditor editor = Activator.CreateInstance(t) as IActivityAttributeEditor;
+                IActivityAttributeEditor editor = t == null ? null : Activator.CreateInstance(t) as IActivityAttributeEditor;
                 if (editor == null)
                 {
                     CMSLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
@@ -712,10 +703,9 @@ namespace CMS.Ui.Workflow.Editors
             {
                 edSvc = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
 
-                // The dialog is resolved by name at run time; a missing type makes CreateInstance
-                // throw instead of reaching the logged check.
+                // The dialog is resolved by name at run time; a missing type reaches the logged check.
                 Type t = System.Type.GetType(UI);
-                IActivityAttributeEditor editor = Activator.CreateInstance(t) as IActivityAttributeEditor;
+                IActivityAttributeEditor editor = t == null ? null : Activator.CreateInstance(t) as IActivityAttributeEditor;
                 if (editor == null)
                 {
                     CMSLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", UI));
