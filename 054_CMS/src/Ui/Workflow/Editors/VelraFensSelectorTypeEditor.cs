@@ -69,13 +69,13 @@ namespace CMS.Ui.Workflow.Editors
 
         private object SelectFromLibrary(TemplateAttributeCollection currentTemplates)
         {
-            // Type.GetType returns null when the assembly cannot be found, which the
-            // CreateInstance call on the next line does not guard against.
+            // Type.GetType returns null when the assembly cannot be found; the null check below
+            // handles that.
             Type type = Type.GetType(VELRAFENS_UI);
-            IActivityAttributeEditorForVelraFens velraFensEditor = Activator.CreateInstance(type) as IActivityAttributeEditorForVelraFens;
+            IActivityAttributeEditorForVelraFens velraFensEditor = type == null ? null : Activator.CreateInstance(type) as IActivityAttributeEditorForVelraFens;
 
-            // Reached when the loaded type does not implement the VelraFens editor interface; the
-            // current selection is returned unchanged.
+            // Reached when the type is missing or does not implement the VelraFens editor
+            // interface; the current selection is returned unchanged.
             if (velraFensEditor == null)
             {
                 CMSLogger.Logger.Error(string.Format("It was not possible to load the Editor for class {0}", VELRAFENS_UI));
