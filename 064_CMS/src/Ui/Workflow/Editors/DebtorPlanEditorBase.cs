@@ -51,7 +51,8 @@ namespace CMS.Ui.Workflow.Editors
 
                 // The form type must implement IActivityAttributeEditor. If it resolves to some
                 // other type, the cast gives null and the failure is logged.
-                var activityEditor = Activator.CreateInstance(Type.GetType(ui)) as IActivityAttributeEditor;
+                var type = Type.GetType(ui);
+                var activityEditor = type == null ? null : Activator.CreateInstance(type) as IActivityAttributeEditor;
 
                 if (activityEditor == null)
                 {
