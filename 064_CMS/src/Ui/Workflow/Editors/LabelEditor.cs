@@ -59,7 +59,8 @@ namespace CMS.Ui.Workflow.Editors
             {
 
 
-                var activityEditor = Activator.CreateInstance(Type.GetType(UI)) as IActivityAttributeEditor;
+                var type = Type.GetType(UI);
+                var activityEditor = type == null ? null : Activator.CreateInstance(type) as IActivityAttributeEditor;
 
                 if (activityEditor == null)
                 {
