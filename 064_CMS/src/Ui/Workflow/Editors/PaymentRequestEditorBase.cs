@@ -51,7 +51,8 @@ namespace CMS.Ui.Workflow.Editors
 
                 // The form is created fresh on every edit. A non-IActivityAttributeEditor type
                 // gives null and is logged.
-                var activityEditor = Activator.CreateInstance(Type.GetType(ui)) as IActivityAttributeEditor;
+                var type = Type.GetType(ui);
+                var activityEditor = type == null ? null : Activator.CreateInstance(type) as IActivityAttributeEditor;
 
                 if (activityEditor == null)
                 {
