@@ -51,7 +51,8 @@ namespace CMS.Ui.Workflow.Editors
 
                 // The form type is resolved by name on each edit. A failed cast is logged and
                 // leaves the value as it was.
-                var activityEditor = Activator.CreateInstance(Type.GetType(ui)) as IActivityAttributeEditor;
+                var type = Type.GetType(ui);
+                var activityEditor = type == null ? null : Activator.CreateInstance(type) as IActivityAttributeEditor;
 
                 if (activityEditor == null)
                 {
