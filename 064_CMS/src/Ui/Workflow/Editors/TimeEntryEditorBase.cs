@@ -47,7 +47,8 @@ namespace CMS.Ui.Workflow.Editors
 
                 // The form is created by type name. If the cast fails, the lookup is logged and
                 // the value is kept.
-                var activityEditor = Activator.CreateInstance(Type.GetType(ui)) as IActivityAttributeEditor;
+                var type = Type.GetType(ui);
+                var activityEditor = type == null ? null : Activator.CreateInstance(type) as IActivityAttributeEditor;
 
                 if (activityEditor == null)
                 {
