@@ -77,6 +77,12 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ADateWithItsOrdinalDayAfterTheMonthIsRead()
+        {
+            Assert.Equal(new DateTime(1999, 11, 20), DateTimeUtil.Parse("November 20th 1999"));
+        }
+
+        [Fact]
         public void LogonIsRefusedWithoutALicence()
         {
             var session = new UserMgmtSession();
