@@ -285,10 +285,7 @@ namespace Program.Tests
         {
             var model = new DataDrivenGenericOneToManyModel("oe.loopnote") { ModelName = "Loop Note" };
             model.AddAttributeModel(new DataDrivenAttributeModel { Name = "Other", SqlName = "other" });
-            IModelLoader loader = ModelLoaderFactory.Instance.Loader;
-            ModelLoaderFactory.Instance.Loader = new XMLSchemaManager.ServerSideModelLoader();
-            DDMdlCache.Instance.AddOrUpdateModel(model);
-            ModelLoaderFactory.Instance.Loader = loader;
+            DesktopJobsTests.Cache(model);
             IDataDrivenInfo parent = model.MakeInstance(false), child = model.MakeInstance(false);
             parent.ID = 5;
             child.ID = 6;

@@ -168,7 +168,7 @@ namespace Program.Tests
         }
 
         // Models as the desktop's model cache holds them once signed on.
-        static void Cache(params IDataDrivenModel[] models)
+        internal static void Cache(params IDataDrivenModel[] models)
         {
             IModelLoader loader = ModelLoaderFactory.Instance.Loader;
             ModelLoaderFactory.Instance.Loader = new XMLSchemaManager.ServerSideModelLoader();
