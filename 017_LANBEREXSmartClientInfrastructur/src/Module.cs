@@ -66,7 +66,6 @@ namespace LANBEREX.SmartClient.Infrastructure.Module
                     new Uri("3.2.7/remotelogging", UriKind.Relative), rootWorkItem,
                     ServiceUtils.GetDefaultBinding());
 
-            // added for CR25082
             rootWorkItem.Services.AddNew<LicenseRegistryService, ILicenseRegistryService>();
             // The servers the sign-in form offers.
             rootWorkItem.Services.AddNew<ServiceRegistryService, IServiceRegistryService>();

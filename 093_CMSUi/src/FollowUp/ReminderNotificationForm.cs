@@ -84,7 +84,7 @@ namespace CMS.Ui.FollowUp
         public ReminderNotificationForm()
         {
             // Added custom code to prevent multiple instance of
-            // the ReminderNotificationForm being created. Issue 13367
+            // the ReminderNotificationForm being created.
             isShown = false;
 
             //

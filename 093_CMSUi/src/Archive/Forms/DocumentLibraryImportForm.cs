@@ -1612,7 +1612,7 @@ namespace CMS.Ui.Archive.Forms
 
                         if (document != null)
                         {
-                            // Make sure that all views have an event as well which is responded to on ALL views: Bug 9744
+                            // Make sure that all views have an event as well which is responded to on ALL views
                             EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.UPDATE, document));
                             assembledDocuments.Add(document);
 
@@ -1807,7 +1807,7 @@ namespace CMS.Ui.Archive.Forms
 
                     if (document != null)
                     {
-                        // Make sure that all views have an event as well which is responded to on ALL views: Bug 9744
+                        // Make sure that all views have an event as well which is responded to on ALL views
                         EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.UPDATE, document));
                     }
 

@@ -443,7 +443,7 @@ namespace CMS.Ui.Client.MenuItems
 
                 IDataDrivenAttribute attrName = EntityUtil.GetAttribute("name", clientInfo);
 
-                // #34244 client name search should be a fields match
+                // client name search should be a fields match
                 if (attrName != null)
                 {
                     string clientNameAttr = attrName.Model.Attributes["searchName"];

@@ -298,7 +298,7 @@ namespace CMS.EvlaLin.UI.Views
             }
         }
 
-        //OnCancel - Defect: 14033 - We need to stop the grid from requerying the client as this causes the client grid not to refresh correctly
+        //OnCancel - We need to stop the grid from requerying the client as this causes the client grid not to refresh correctly
         //When we call a cancel
         [EventSubscription("BusinessCore.ClientEditQueryClose", ThreadOption.UserInterface)]
         public void OnClientEditClosing(object sender, CancelEventArgs e)

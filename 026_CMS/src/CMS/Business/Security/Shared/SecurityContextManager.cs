@@ -107,7 +107,7 @@ namespace CMS.Business.Security.Shared
 					return DefaultIsSupported(infoDes, uri, userInfo, sAction, feautureName);
 				}
 
-				// per story #3196, implemented SecurityPriority property
+				// implemented SecurityPriority property
 				// first context to return SecurityContext.Deny results, returns that result
 				foreach (ISecurityContext context in contexts)
 				{
