@@ -164,7 +164,7 @@ namespace Program.Tests
             SetField(typeof(FeatureCache), featureCache, "_rwLock", new ReaderWriterLock());
             SetField(typeof(FeatureCache), featureCache, "_cache", features.ToDictionary(f => f, f => Fake<IFeature>.Of(m => m == "get_Name" ? f : null), StringComparer.OrdinalIgnoreCase));
             SetField(typeof(FeatureCache), null, "_instance", featureCache);
-            Authentication.Instance.LoggedOnUser = Fake<IUserInfo>.Of(m => m == "get_ID" ? (object)12 : null);
+            Authentication.Instance.LoggedOnUser = Fake<IUserInfo>.Of(m => m == "get_ID" ? 12 : null);
 
             var ribbon = new RibbonControl();
             var main = new MainWorkspace();
@@ -316,9 +316,9 @@ namespace Program.Tests
             CMS.Business.Util.CMSLogger.CreateInstance(log4net.LogManager.GetLogger(typeof(BusinessCoreClientModulesTests)));
             var snapIn = (IxmeVex.AML.Jalravel.Client.RiskSnapIn)SnapInManager.Instance.SnapIns.Cast<object>().Single(s => s is IxmeVex.AML.Jalravel.Client.RiskSnapIn);
 
-            Assert.True(snapIn.IsSupported(Fake<ICaseInfoDescriptor>.Of(m => m == "get_Closed" ? (object)false : null), null));
-            Assert.True(snapIn.IsSupported(Fake<IClientInfoDescriptor>.Of(m => m == "get_Closed" ? (object)false : null), null));
-            Assert.False(snapIn.IsSupported(Fake<ICaseInfoDescriptor>.Of(m => m == "get_Closed" ? (object)true : null), null));
+            Assert.True(snapIn.IsSupported(Fake<ICaseInfoDescriptor>.Of(m => m == "get_Closed" ? false : null), null));
+            Assert.True(snapIn.IsSupported(Fake<IClientInfoDescriptor>.Of(m => m == "get_Closed" ? false : null), null));
+            Assert.False(snapIn.IsSupported(Fake<ICaseInfoDescriptor>.Of(m => m == "get_Closed" ? true : null), null));
             Assert.False(snapIn.IsSupported("a document", null));
         }
 

@@ -228,7 +228,7 @@ namespace Program.Tests
                 return null;
             }));
             workItem.Services.Add<IAccountingService>(Service<IAccountingService>.Answering((name, args) =>
-                name == "FindLabels" ? new List<Label>() : (object)new AgedWIPReportData { Rows = new List<AgedWIPReportDataRow>() }));
+                name == "FindLabels" ? new List<Label>() : new AgedWIPReportData { Rows = new List<AgedWIPReportDataRow>() }));
             workItem.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Answering((name, args) => new Property()));
             workItem.Services.Add<ISmartClientService>(Service<ISmartClientService>.Answering((name, args) => null));
             workItem.Services.Add<LANBEREX.SmartClient.BusinessCore.Interface.Services.IBusinessCoreClientService>(Service<LANBEREX.SmartClient.BusinessCore.Interface.Services.IBusinessCoreClientService>.Answering((name, args) => null));

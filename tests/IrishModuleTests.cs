@@ -271,7 +271,7 @@ namespace Program.Tests
             workItem.Services.Add<IxmeVex.Jalravel.Interface.Services.IIntegrationService>(Service<IxmeVex.Jalravel.Interface.Services.IIntegrationService>.Answering((name, args) =>
                 (string)args[0] == "Entity" ? new Dictionary<int, long> { { 5, 50 }, { 9, 90 } } : new Dictionary<int, long> { { 1, 10 }, { 2, 20 } }));
             workItem.Services.Add<IBusinessCoreService>(Service<IBusinessCoreService>.Answering((name, args) => name == "GetEntitiesByID"
-                ? (object)new List<EntityAggregate> { new EntityAggregate { Entity = new Entity { EntityID = 90 } } }
+                ? new List<EntityAggregate> { new EntityAggregate { Entity = new Entity { EntityID = 90 } } }
                 : new EmployeeAggregate { Employee = new Employee { EmployeeID = (long)args[0] } }));
             workItem.Services.Add<IProfileService>(Service<IProfileService>.Answering((name, args) => (long)args[0] == 20));
             workItem.Services.Add<IxmeVex.Infrastructure.Client.Interface.INotificationClientService>(Service<IxmeVex.Infrastructure.Client.Interface.INotificationClientService>.Answering((name, args) => null));

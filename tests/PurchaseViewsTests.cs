@@ -72,7 +72,7 @@ namespace Program.Tests
             root.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Of((m, a) =>
                 m.Name != "Translate" ? null
                 : m.ReturnType == typeof(Journal) ? new Journal { JournalID = 3, JournalName = "Office", JournalType = (short)LANBEREX.Accounting.Interface.Constants.JournalType.Office }
-                : m.ReturnType == typeof(AccountingDivision) ? (object)new AccountingDivision { DivisionID = 2, OfficeJournalID = 3 }
+                : m.ReturnType == typeof(AccountingDivision) ? new AccountingDivision { DivisionID = 2, OfficeJournalID = 3 }
                 : Activator.CreateInstance(m.ReturnType)));
             root.Services.Add<IAccountingClientService>(Service<IAccountingClientService>.Of((m, a) =>
                 m.Name == "GetAccountingConfig" ? new LANBEREX.Accounting.Interface.Configuration.AccountingConfig()
@@ -127,7 +127,7 @@ namespace Program.Tests
             view.TransactionCommitted += (s, e) => committed = e.Data;
 
             // as a paid cheque requisition becomes a purchase: the supplier's invoice, then its line
-            view.CreatePurchase((FormattedMatter)null);
+            view.CreatePurchase(null);
             view.SetPurchaseProperties(7, "Acme", null, DateTime.Today.AddDays(30), "INV1", "Stationery", DateTime.Today, 110m);
             AddOfficeLine(view);
             Field<DevExpress.XtraBars.BarButtonItem>(view, "saveBarButtonItem").PerformClick();

@@ -386,7 +386,7 @@ namespace Program.Tests
             var saved = false;
             var presenter = root.Items.AddNew<ChequeRequisitionEditViewPresenter>();
             presenter.View = Service<IChequeRequisitionEditView>.Of((m, a) => { saved |= m.Name == "SaveUpdatedRequisitionView"; return null; });
-            presenter.CreateNew((LANBEREX.SmartClient.BusinessCore.BusinessEntities.FormattedMatter)null, ChequeRequisitionType.MatterDisbursementPurchase);
+            presenter.CreateNew(null, ChequeRequisitionType.MatterDisbursementPurchase);
             var requisition = (SelbeRa.SmartClient.Accounting.Interface.BusinessEntities.UIChequeRequisition)typeof(ChequeRequisitionEditViewPresenter)
                 .GetField("chequeRequisition", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(presenter);
             requisition.TargetDivisionID = 3;

@@ -225,7 +225,7 @@ namespace Aspose.Cells
         private IWorkbook AsBook(bool xlsx)
         {
             if ((Book is XSSFWorkbook) == xlsx) return Book;
-            IWorkbook copy = xlsx ? (IWorkbook)new XSSFWorkbook() : new HSSFWorkbook();
+            IWorkbook copy = xlsx ? new XSSFWorkbook() : new HSSFWorkbook();
             for (int s = 0; s < Book.NumberOfSheets; s++)
             {
                 var from = Book.GetSheetAt(s);
@@ -719,7 +719,7 @@ namespace Aspose.Cells
                 if (bool.TryParse(value, out flag)) { PutValue(flag); return; }
                 if (value.Length > 5 && DateTime.TryParse(value, out date)) { PutValue(date); return; }
             }
-            PutValue((object)value);
+            PutValue(value);
         }
 
         public void PutValue(object value, bool isConverted)

@@ -185,7 +185,7 @@ namespace DotNetLib.Windows.Forms
             _sortColumns.Clear();
             _sortColumns.Add(sortColumn);
             IComparer comparer = sortColumn.CustomSortComparer != null
-                ? (IComparer)new SubItemComparer(column, sortColumn.CustomSortComparer)
+                ? new SubItemComparer(column, sortColumn.CustomSortComparer)
                 : new TextComparer(column, order);
             SortItems(Items, comparer, recursive);
             Invalidate();

@@ -80,7 +80,7 @@ namespace Spring.Core
             {
                 Type elementType = type.IsArray ? type.GetElementType() : typeArguments.Length == 1 ? typeArguments[0] : typeof(object);
                 IList list = type.IsArray
-                    ? (IList)Array.CreateInstance(elementType, items.Count)
+                    ? Array.CreateInstance(elementType, items.Count)
                     : (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(elementType));
                 for (int i = 0; i < items.Count; i++)
                 {

@@ -187,7 +187,7 @@ namespace SqlServer
                 if (result.Error != null)
                 {
                     answer.Error(result.Error.Number, 16, result.Error.Message, ServerName);
-                    answer.Done(doneToken, (ushort)(Done.Error | Done.More), 0, 0);
+                    answer.Done(doneToken, Done.Error | Done.More, 0, 0);
                     continue;
                 }
                 if (result.Columns != null)

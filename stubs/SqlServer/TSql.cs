@@ -142,7 +142,7 @@ namespace SqlServer
                     Token value = words[i];
                     object argument = value.Kind == 's' ? value.Text.Substring(1, value.Text.Length - 2).Replace("''", "'")
                         : value.Text.StartsWith("@") ? (parameters.ContainsKey(value.Text) ? parameters[value.Text] : null)
-                        : (object)Name(value);
+                        : Name(value);
                     arguments.Add(new KeyValuePair<string, object>(name, argument));
                 }
                 Call(words[0].Text, arguments, database, results);

@@ -211,7 +211,7 @@ namespace SqlServer
                     if (length == -1)
                         return null;
                     byte[] bytes = reader.Bytes(length);
-                    return type == 0x22 ? (object)bytes : Text(bytes, type == 0x63 ? Encoding.Unicode : Latin);
+                    return type == 0x22 ? bytes : Text(bytes, type == 0x63 ? Encoding.Unicode : Latin);
                 }
                 case 0x28: case 0x29: case 0x2A: case 0x2B:
                 {
@@ -235,7 +235,7 @@ namespace SqlServer
                 case 0x34: return (long)BitConverter.ToInt16(v, 0);
                 case 0x38: return (long)BitConverter.ToInt32(v, 0);
                 case 0x7F: return BitConverter.ToInt64(v, 0);
-                case 0x26: return size == 1 ? v[0] : size == 2 ? BitConverter.ToInt16(v, 0) : size == 4 ? (long)BitConverter.ToInt32(v, 0) : BitConverter.ToInt64(v, 0);
+                case 0x26: return size == 1 ? v[0] : size == 2 ? BitConverter.ToInt16(v, 0) : size == 4 ? BitConverter.ToInt32(v, 0) : BitConverter.ToInt64(v, 0);
                 case 0x3B: return (double)BitConverter.ToSingle(v, 0);
                 case 0x3E: return BitConverter.ToDouble(v, 0);
                 case 0x6D: return size == 4 ? (double)BitConverter.ToSingle(v, 0) : BitConverter.ToDouble(v, 0);

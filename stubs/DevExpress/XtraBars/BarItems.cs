@@ -109,7 +109,7 @@ namespace DevExpress.XtraBars
 
         protected virtual ToolStripItem CreateToolStripItem(BarItemLink link, bool inMenu)
         {
-            ToolStripItem view = inMenu ? (ToolStripItem)new ToolStripMenuItem() : new ToolStripButton();
+            ToolStripItem view = inMenu ? new ToolStripMenuItem() : new ToolStripButton();
             view.Click += (s, e) => OnClick(link);
             if (inMenu && ItemShortcut != null) ((ToolStripMenuItem)view).ShortcutKeys = ItemShortcut.Key;
             return view;
@@ -230,7 +230,7 @@ namespace DevExpress.XtraBars
                 if (!ActAsDropDown) menuItem.Click += (s, e) => OnClick(link);
                 return menuItem;
             }
-            ToolStripDropDownItem button = ActAsDropDown ? (ToolStripDropDownItem)new ToolStripDropDownButton() : new ToolStripSplitButton();
+            ToolStripDropDownItem button = ActAsDropDown ? new ToolStripDropDownButton() : new ToolStripSplitButton();
             button.DropDownItems.Add(new ToolStripSeparator());
             button.DropDownOpening += (s, e) => DropDownControl.Fill(button.DropDownItems);
             var split = button as ToolStripSplitButton;
@@ -288,7 +288,7 @@ namespace DevExpress.XtraBars
 
         protected override ToolStripItem CreateToolStripItem(BarItemLink link, bool inMenu)
         {
-            ToolStripDropDownItem view = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
+            ToolStripDropDownItem view = inMenu ? new ToolStripMenuItem() : new ToolStripDropDownButton();
             BarViews.Fill(view.DropDownItems, itemLinks, true);
             view.DropDownOpening += (s, e) =>
             {

@@ -76,7 +76,7 @@ namespace DevExpress.XtraCharts
             get
             {
                 if (diagram == null)
-                    diagram = series.Count > 0 && series[0].View != null && series[0].View.IsPie ? (Diagram)new SimpleDiagram() : new XYDiagram();
+                    diagram = series.Count > 0 && series[0].View != null && series[0].View.IsPie ? new SimpleDiagram() : new XYDiagram();
                 return diagram;
             }
             set { diagram = value; Invalidate(); }

@@ -159,7 +159,7 @@ namespace DevExpress.XtraCharts
         {
             Name = name;
             View = CreateView(viewType);
-            Label = View.IsPie ? (SeriesLabelBase)new PieSeriesLabel() : new SideBySideBarSeriesLabel();
+            Label = View.IsPie ? new PieSeriesLabel() : new SideBySideBarSeriesLabel();
         }
 
         public string Name { get; set; }

@@ -186,7 +186,7 @@ namespace DevExpress.XtraEditors
         protected override void SetText(string text)
         {
             DateTime date;
-            EditValue = string.IsNullOrWhiteSpace(text) ? null : DateTime.TryParse(text, out date) ? (object)date : EditValue;
+            EditValue = string.IsNullOrWhiteSpace(text) ? null : DateTime.TryParse(text, out date) ? date : EditValue;
         }
 
         protected override void OnEditValueChanged()

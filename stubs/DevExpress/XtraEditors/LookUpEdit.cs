@@ -164,7 +164,7 @@ namespace DevExpress.XtraEditors.Repository
         {
             columns.Clear();
             var rows = GetRows();
-            var properties = ListBindingHelper.GetListItemProperties(rows.Count > 0 ? (object)rows : DataSource);
+            var properties = ListBindingHelper.GetListItemProperties(rows.Count > 0 ? rows : DataSource);
             foreach (PropertyDescriptor property in properties)
                 if (property.IsBrowsable) columns.Add(new LookUpColumnInfo(property.Name, property.DisplayName));
         }

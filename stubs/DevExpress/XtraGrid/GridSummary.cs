@@ -34,7 +34,7 @@ namespace DevExpress.XtraGrid
             {
                 case SummaryItemType.Count: return list.Count;
                 case SummaryItemType.Sum: return list.Count == 0 ? 0m : list.Sum(v => ToDecimal(v));
-                case SummaryItemType.Average: return list.Count == 0 ? (object)null : list.Average(v => ToDecimal(v));
+                case SummaryItemType.Average: return list.Count == 0 ? null : list.Average(v => ToDecimal(v));
                 case SummaryItemType.Min: return list.Count == 0 ? null : list.OrderBy(v => v, ValueComparer.Default).First();
                 case SummaryItemType.Max: return list.Count == 0 ? null : list.OrderBy(v => v, ValueComparer.Default).Last();
             }

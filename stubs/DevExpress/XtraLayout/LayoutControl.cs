@@ -279,7 +279,7 @@ namespace DevExpress.XtraLayout
             if (group == null || delta == 0) return;
             var siblings = group.Items.Where(i => i != this && i.Visible).ToList();
             Func<BaseLayoutItem, bool> across = IsVertical
-                ? (Func<BaseLayoutItem, bool>)(i => i.Y < Y + Height && i.Y + i.Height > Y)
+                ? (i => i.Y < Y + Height && i.Y + i.Height > Y)
                 : (i => i.X < X + Width && i.X + i.Width > X);
             var before = siblings.Where(i => across(i) && (IsVertical ? i.X + i.Width == X : i.Y + i.Height == Y)).ToList();
             var after = siblings.Where(i => across(i) && (IsVertical ? i.X == X + Width : i.Y == Y + Height)).ToList();

@@ -1286,7 +1286,7 @@ namespace DevExpress.XtraTreeList
             AllowDrop = true;
             try
             {
-                object data = mode == DragNodesMode.Multiple && selection.Count > 1 ? (object)selection.ToArray() : node;
+                object data = mode == DragNodesMode.Multiple && selection.Count > 1 ? selection.ToArray() : node;
                 DoDragDrop(new DataObject(data is TreeListNode[] ? typeof(TreeListNode[]).FullName : typeof(TreeListNode).FullName, data), DragDropEffects.Move | DragDropEffects.Copy);
             }
             finally { draggingNodes = false; dragInsert = null; AllowDrop = allowDrop; Invalidate(); }

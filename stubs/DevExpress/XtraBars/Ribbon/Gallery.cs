@@ -83,7 +83,7 @@ namespace DevExpress.XtraBars.Ribbon
 
         protected override ToolStripItem CreateToolStripItem(BarItemLink link, bool inMenu)
         {
-            ToolStripDropDownItem view = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
+            ToolStripDropDownItem view = inMenu ? new ToolStripMenuItem() : new ToolStripDropDownButton();
             view.DropDownItems.Add(new ToolStripSeparator());
             view.DropDownOpening += (s, e) =>
             {

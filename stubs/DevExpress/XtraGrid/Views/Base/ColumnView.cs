@@ -1659,11 +1659,11 @@ namespace DevExpress.XtraGrid.Views.Base
             decimal a = Convert.ToDecimal(left), b = Convert.ToDecimal(right);
             switch (theOperator.OperatorType)
             {
-                case BinaryOperatorType.Plus: return left is string || right is string ? (object)(Convert.ToString(left) + Convert.ToString(right)) : a + b;
+                case BinaryOperatorType.Plus: return left is string || right is string ? Convert.ToString(left) + Convert.ToString(right) : a + b;
                 case BinaryOperatorType.Minus: return a - b;
                 case BinaryOperatorType.Multiply: return a * b;
-                case BinaryOperatorType.Divide: return b == 0 ? (object)null : a / b;
-                case BinaryOperatorType.Modulo: return b == 0 ? (object)null : a % b;
+                case BinaryOperatorType.Divide: return b == 0 ? null : a / b;
+                case BinaryOperatorType.Modulo: return b == 0 ? null : a % b;
                 case BinaryOperatorType.BitwiseAnd: return (long)a & (long)b;
                 case BinaryOperatorType.BitwiseOr: return (long)a | (long)b;
                 case BinaryOperatorType.BitwiseXor: return (long)a ^ (long)b;
@@ -1689,8 +1689,8 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 case UnaryOperatorType.Not: return !ToBool(value);
                 case UnaryOperatorType.IsNull: return value == null || value is DBNull;
-                case UnaryOperatorType.Minus: return value == null ? null : (object)(-Convert.ToDecimal(value));
-                case UnaryOperatorType.BitwiseNot: return value == null ? null : (object)(~Convert.ToInt64(value));
+                case UnaryOperatorType.Minus: return value == null ? null : -Convert.ToDecimal(value);
+                case UnaryOperatorType.BitwiseNot: return value == null ? null : ~Convert.ToInt64(value);
             }
             return value;
         }
@@ -1716,7 +1716,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 case FunctionOperatorType.Contains: return Text(0).IndexOf(Text(1), StringComparison.CurrentCultureIgnoreCase) >= 0;
                 case FunctionOperatorType.StartsWith: return Text(0).StartsWith(Text(1), StringComparison.CurrentCultureIgnoreCase);
                 case FunctionOperatorType.EndsWith: return Text(0).EndsWith(Text(1), StringComparison.CurrentCultureIgnoreCase);
-                case FunctionOperatorType.IsNull: return values.Count > 1 ? (values[0] ?? values[1]) : (object)(values.Count == 0 || values[0] == null || values[0] is DBNull);
+                case FunctionOperatorType.IsNull: return values.Count > 1 ? (values[0] ?? values[1]) : values.Count == 0 || values[0] == null || values[0] is DBNull;
                 case FunctionOperatorType.IsNullOrEmpty: return Text(0).Length == 0;
                 case FunctionOperatorType.Upper: return Text(0).ToUpper();
                 case FunctionOperatorType.Lower: return Text(0).ToLower();
