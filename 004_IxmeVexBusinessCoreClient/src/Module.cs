@@ -35,7 +35,7 @@ namespace IxmeVex.BusinessCore.Client {
         public override void Load() {
             
             // Start Loading
-            ((WorkItemController)WorkItem.Controller).Run();
+            WorkItem.Controller.Run();
         }
     }
 }
@@ -144,7 +144,7 @@ namespace IxmeVex.BusinessCore.Client {
                 // mapping returns null and is rejected below rather than opening a window with no
                 // case attached.
                 CMS.Business.DataDriven.ICaseInfoDescriptor oeMatter
-                    = ((CMS.Business.Case.ICaseMgmtSession)CMS.Business.Case.DDCaseMgmtSession.Session).GetCaseDescriptorById(iOEMatterID.Value);
+                    = CMS.Business.Case.DDCaseMgmtSession.Session.GetCaseDescriptorById(iOEMatterID.Value);
 
                 if (oeMatter == null) {
                     throw FaultUtils.CreateFaultException<MissingDataFault>(

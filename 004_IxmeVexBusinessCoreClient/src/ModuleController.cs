@@ -70,7 +70,7 @@ namespace IxmeVex.BusinessCore.Client
             {
                 try
                 {
-                    RoleController.Instance.Check("Clients", new string[] { "CREATE" }, ((IInfo)Authentication.Instance.LoggedOnUser).ID);
+                    RoleController.Instance.Check("Clients", new string[] { "CREATE" }, Authentication.Instance.LoggedOnUser.ID);
                     return true;
                 }
                 catch (NotAuthorizedException)

@@ -39,7 +39,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library
 
         public void SetMessage(string message, string caption)
         {
-            SetMessage(message, null, caption, (Image)null);
+            SetMessage(message, null, caption, null);
         }
 
         public void SetMessage(string message, string caption, MessageBoxIcon icon)

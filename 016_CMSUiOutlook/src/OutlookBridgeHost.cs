@@ -1258,7 +1258,7 @@ namespace CMS.Ui.Outlook
                             if (item.ID != document.ID)
                             {
                                 IDocumentShortcutInfo shortcut = DocumentShortcutHelper.CreateNewShortcut(emaildocumentInfo);
-                                shortcut = (IDocumentShortcutInfo)DocumentMgmtSessionSingleton.MasterSession.CreateShortcut(shortcut, item);
+                                shortcut = DocumentMgmtSessionSingleton.MasterSession.CreateShortcut(shortcut, item);
                                 EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.CREATE, shortcut));
                             }
                         }
@@ -1293,7 +1293,7 @@ namespace CMS.Ui.Outlook
                                     CMSConfigurationSettings.GetConfigBoolean("cms.email.existingattachmentasshortcut", false))
                                 {
                                     IDocumentShortcutInfo shortcut = DocumentShortcutHelper.CreateNewShortcut(item);
-                                    shortcut = (IDocumentShortcutInfo)DocumentMgmtSessionSingleton.MasterSession.CreateShortcut(shortcut, emaildocumentInfo);
+                                    shortcut = DocumentMgmtSessionSingleton.MasterSession.CreateShortcut(shortcut, emaildocumentInfo);
                                     EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.CREATE, shortcut));
                                 }
                                 alreadyExists = CMSConfigurationSettings.GetConfigBoolean("cms.email.existingattachmentasshortcut", false);

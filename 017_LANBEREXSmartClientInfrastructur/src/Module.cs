@@ -137,7 +137,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Module
             base.Load();
             // note: because of the way that Controller is an abstract class with non standard constructors, we need to use
             // a cast here ;(
-            WorkItemController workItemController = (WorkItemController)WorkItem.Controller;
+            WorkItemController workItemController = WorkItem.Controller;
             workItemController.Run();
         }
     }

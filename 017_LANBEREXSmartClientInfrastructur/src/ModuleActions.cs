@@ -224,7 +224,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Module
                     // otherwise the cast throws. The finally block still disposes the view in that
                     // case, which closes the window and, through the Disposed handler, the
                     // WorkItem.
-                    seTarget.SelectedEntities = ((object[])e1.SelectedItems).Cast<UISecurityEntity>().ToArray();
+                    seTarget.SelectedEntities = e1.SelectedItems.Cast<UISecurityEntity>().ToArray();
                 }
                 finally
                 {
@@ -296,7 +296,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Module
                 {
                     // The same rule applies here: the items must be SecurityAttributeEntry, and
                     // the view is disposed whether or not the cast succeeds.
-                    seTarget.SelectedAttributes = ((object[])e1.SelectedItems).Cast<SecurityAttributeEntry>().ToArray();
+                    seTarget.SelectedAttributes = e1.SelectedItems.Cast<SecurityAttributeEntry>().ToArray();
                 }
                 finally
                 {

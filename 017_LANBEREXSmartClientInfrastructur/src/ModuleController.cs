@@ -57,7 +57,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Module
             // exit code 0, so the application never runs without an authenticated identity.
             try
             {
-                ((Microsoft.Practices.CompositeUI.Services.IAuthenticationService) authenticationService).Authenticate();
+                authenticationService.Authenticate();
             }
             catch
             {
@@ -175,7 +175,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Module
             contrib = WorkItem.Items.AddNew<RibbonContributions>();
 
             // Application menu items
-            foreach (var linkItem in ((PopupMenuBase) contrib.applicationMenu).ItemLinks.OfType<BarItemLink>().ToArray())
+            foreach (var linkItem in contrib.applicationMenu.ItemLinks.OfType<BarItemLink>().ToArray())
             {
                 WorkItem.UIExtensionSites["ApplicationMenu"].Add(linkItem.Item);
             }

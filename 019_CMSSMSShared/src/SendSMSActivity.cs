@@ -86,7 +86,7 @@ namespace CMS.SMS.Shared
 
 		protected override ActivityExecutionStatus Execute( ActivityExecutionContext context )
 		{
-			IUserInfo user = WorkflowInstanceDataManager.Instance.GetUser( (IActivityInfo) this );
+			IUserInfo user = WorkflowInstanceDataManager.Instance.GetUser(this);
 			if (user == null)
 			{
 				return RequestUserResolve( context );
@@ -99,7 +99,7 @@ namespace CMS.SMS.Shared
 		{
 			try
 			{
-				IUserInfo user = WorkflowInstanceDataManager.Instance.GetUser( (IActivityInfo) this );
+				IUserInfo user = WorkflowInstanceDataManager.Instance.GetUser(this);
 				if (user == null)
 				{
 					CMSLogger.Logger.Error( "The user is still not available" );

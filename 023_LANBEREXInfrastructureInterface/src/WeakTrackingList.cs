@@ -136,14 +136,14 @@ namespace LANBEREX.Infrastructure.Interface
 
         private void StartMonitor(TEntity obj)
         {
-            ((INotifyPropertyChanged)obj).PropertyChanged += changedHandler;
-            ((INotifyPropertyChanging)obj).PropertyChanging += changingHandler;
+            obj.PropertyChanged += changedHandler;
+            obj.PropertyChanging += changingHandler;
         }
 
         private void StopMonitor(TEntity obj)
         {
-            ((INotifyPropertyChanged)obj).PropertyChanged -= changedHandler;
-            ((INotifyPropertyChanging)obj).PropertyChanging -= changingHandler;
+            obj.PropertyChanged -= changedHandler;
+            obj.PropertyChanging -= changingHandler;
 
             added.Remove(obj);
             updated.Remove(obj);

@@ -57,7 +57,7 @@ namespace IxmeVex.Infrastructure.Client
 
             // The controller runs inside its own child work item of the root, so the items and
             // services it adds stay scoped to that child.
-            var infrastructureController = (ModuleController)_rootWorkItem.WorkItems.AddNew<ControlledWorkItem<ModuleController>>().Controller;
+            var infrastructureController = _rootWorkItem.WorkItems.AddNew<ControlledWorkItem<ModuleController>>().Controller;
             
             infrastructureController.Run();
         }

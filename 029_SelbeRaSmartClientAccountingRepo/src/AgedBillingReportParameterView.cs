@@ -73,7 +73,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
             dateRangeCheckEdit.Checked = config.DateRangeSelected;
 
             // Matter label filter
-            var labels = this.AccountingService.FindLabels(new LabelCriteria { Type = (short)1 }).ToList();
+            var labels = this.AccountingService.FindLabels(new LabelCriteria { Type = 1 }).ToList();
             this.matterLabelFilterUserControl1.BindMatterLabels(labels);
         }
 
@@ -180,7 +180,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
 
             AgedBillingReportCriteria result = new AgedBillingReportCriteria()
             {
-                DivisionID = division == null ? (long?)null : (long?)division.DivisionID,
+                DivisionID = division == null ? null : division.DivisionID,
                 ResponsiblePersonID = responsiblePersonId,
                 ActingPersonID = actingPersonId,
                 AgeRanges = ageRanges,

@@ -183,7 +183,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
             // The department list comes from the employee Department property, and its raw values
             // are used as the choices.
             PropertyDataAggregate department = BusinessCoreService.GetProperty(LANBEREX.BusinessCore.Interface.Constants.EmployeePropertyID.Department);
-            departmentComboBoxEdit.Properties.Items.AddRange(new UIProperty(EntityTranslatorService.Translate<Property>(department)).PropertyValues.Select(pv => (object)pv.Value).ToArray());
+            departmentComboBoxEdit.Properties.Items.AddRange(new UIProperty(EntityTranslatorService.Translate<Property>(department)).PropertyValues.Select(pv => pv.Value).ToArray());
 
             var matterLabels = AccountingService.FindLabels(new LabelCriteria() { Type = 1 }).ToList();
             matterLabelFilterUserControl1.BindMatterLabels(matterLabels);
@@ -333,8 +333,8 @@ namespace SelbeRa.SmartClient.Accounting.Report
                 ActingPersonID = actingPersonID,
                 DebtorsStatus = debtorStatusCheckEdit.Checked ? getDebtorStatusValue((string)debtorStatusComboBoxEdit.EditValue) : null,
                 Department = departmentCheckEdit.Checked ? ((string)departmentComboBoxEdit.EditValue)?.Trim() : null,
-                MinAgeInDays = minAgeCheckEdit.Checked ? (int)minAgeSpinEdit.Value : (int?)null,
-                MinClientDebtInDays = clientsWithDebtDaysCheckEdit.Checked ? (int)clientWithDebtAgeSpinEdit.Value : (int?)null,
+                MinAgeInDays = minAgeCheckEdit.Checked ? (int)minAgeSpinEdit.Value : null,
+                MinClientDebtInDays = clientsWithDebtDaysCheckEdit.Checked ? (int)clientWithDebtAgeSpinEdit.Value : null,
                 ClientLabelIDs = String.IsNullOrWhiteSpace(labelTokenEdit.EditValue as string) ? null : ((string)labelTokenEdit.EditValue).Split(',').Select(lb => long.Parse(lb)).ToArray(),
                 IncludedMatterLabelIds = matterLabelFilterUserControl1.GetMatterLabels(false),
                 IncludedMatterLabelsOperator = matterLabelFilterUserControl1.GetMatterLabelsOperator(false),
@@ -363,7 +363,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
         private string getDebtorStatusValue(string Description)
         {
             string output = null;
-            var property = BusinessCoreService.FindPropertyValues(2006L).ToLookup(v => v.Name, v => (object)v.Value.Value);
+            var property = BusinessCoreService.FindPropertyValues(2006L).ToLookup(v => v.Name, v => v.Value.Value);
 
             if (property.Contains(Description))
                 output = property[Description].First()?.ToString();

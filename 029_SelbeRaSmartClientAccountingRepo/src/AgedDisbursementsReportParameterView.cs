@@ -95,7 +95,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
             // trimmed before it is sent.
             var allDepartments = BusinessCoreService.GetProperty(Constants.EmployeePropertyID.Department);
             var uiDepartments = new UIProperty(EntityTranslatorService.Translate<Property>(allDepartments));
-            departmentComboBoxEdit.Properties.Items.AddRange(uiDepartments.PropertyValues.Select(pv => (object)pv.Value).ToArray());
+            departmentComboBoxEdit.Properties.Items.AddRange(uiDepartments.PropertyValues.Select(pv => pv.Value).ToArray());
 
             // Matter Labels
             var labels = AccountingService.FindLabels(new LabelCriteria { Type = 1 }).ToList();
@@ -200,7 +200,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
             // create report criteria
             var reportCrit = new AgedDisbursementsReportCriteria()
                 {
-                    DivisionID = selectedDivision != null ? selectedDivision.DivisionID : (long?)null,
+                    DivisionID = selectedDivision != null ? selectedDivision.DivisionID : null,
                     BalanceAsAt = balanceAsAt,
                     ResponsiblePersonID = respEmpID,
                     ActingPersonID = actingEmpID,

@@ -111,7 +111,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
 
             this.departmentComboBoxEdit.Properties.Items.AddRange(
                 new UIProperty(this.EntityTranslatorService.Translate<Property>(propertyDataAggregate))
-                .PropertyValues.Select(pv => (object)pv.Value).ToArray());
+                .PropertyValues.Select(pv => pv.Value).ToArray());
 
             // Client Labels for filter
             this.clientLabels = this.AccountingService.FindLabels(new LabelCriteria { Type = 0 }).ToList();

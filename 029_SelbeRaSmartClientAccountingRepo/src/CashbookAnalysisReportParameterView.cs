@@ -49,7 +49,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
             accountLookUpEdit.Properties.DisplayMember = "AccountName";
             accountLookUpEdit.Properties.ValueMember = "AccountID";
             accountLookUpEdit.Properties.DataSource = accounts;
-            accountLookUpEdit.EditValue = accounts.Length > 0 ? (object)accounts[0].AccountID : null;
+            accountLookUpEdit.EditValue = accounts.Length > 0 ? accounts[0].AccountID : null;
         }
 
         protected override bool ValidateParameters()

@@ -81,7 +81,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
             IntroducerReportCriteria criteria = new IntroducerReportCriteria
             {
                 Period = new Range<DateTime>(activityMinDateEdit.DateTime, activityMaxDateEdit.DateTime),
-                ClientIntroducerID = clientIntroducerCheckEdit.Checked && clientIntroducerButtonEdit.EditValue != null ? ((FormattedEmployee) clientIntroducerButtonEdit.EditValue).EmployeeID : (long?)null,
+                ClientIntroducerID = clientIntroducerCheckEdit.Checked && clientIntroducerButtonEdit.EditValue != null ? ((FormattedEmployee) clientIntroducerButtonEdit.EditValue).EmployeeID : null,
                 ShowDetails = showDetailsCheckEdit.Checked,
                 Grouping = grouping
             };

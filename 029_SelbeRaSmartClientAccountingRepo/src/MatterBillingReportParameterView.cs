@@ -150,14 +150,14 @@ namespace SelbeRa.SmartClient.Accounting.Report
                 DivisionID = !divisionCheckEdit.Checked ? null : (long?)divisionLookUpEdit.EditValue,
                 IncludeOnlyBillableMatters = true,
                 IncludeAllActiveMatters = ShowMattersWithNoWorkItemsCheckbox.Checked,
-                ClientID = !clientCheckEdit.Checked || selectedClient == null ? null : (long?)selectedClient.ClientID,
+                ClientID = !clientCheckEdit.Checked || selectedClient == null ? null : selectedClient.ClientID,
                 MatterID = !matterCheckEdit.Checked || matterButtonEdit.EditValue == null ? null : (long?)((FormattedMatter)matterButtonEdit.EditValue).MatterID,
                 MatterCategory = !categoryCheckEdit.Checked || categoryLookUpEdit.EditValue == null ?  null :  ((SqlVariant)categoryLookUpEdit.EditValue).StringValue,
                 ActingEmployeeID = !actingPersonCheckEdit.Checked || actingPersonButtonEdit.EditValue == null ? null : (long?)((FormattedEmployee)actingPersonButtonEdit.EditValue).EmployeeID,
                 ResponsibleEmployeeID = !responsiblePersonCheckEdit.Checked || responsiblePersonButtonEdit.EditValue == null ? null : (long?)((FormattedEmployee)responsiblePersonButtonEdit.EditValue).EmployeeID,
-                MinWIPValue = !minWIPCheckEdit.Checked ? null : (decimal?) Convert.ToDecimal(minWIPTextEdit.EditValue),
-                MinExpenseValue = !minExpenseCheckEdit.Checked ? null : (decimal?) Convert.ToDecimal(minExpenseTextEdit.EditValue),
-                MinExposureValue = !exposureCheckEdit.Checked ? null : (decimal?) Convert.ToDecimal(exposureTextEdit.EditValue),
+                MinWIPValue = !minWIPCheckEdit.Checked ? null : Convert.ToDecimal(minWIPTextEdit.EditValue),
+                MinExpenseValue = !minExpenseCheckEdit.Checked ? null : Convert.ToDecimal(minExpenseTextEdit.EditValue),
+                MinExposureValue = !exposureCheckEdit.Checked ? null : Convert.ToDecimal(exposureTextEdit.EditValue),
                 GroupBy = (MatterLevelReportGrouping) groupingComboBoxEdit.SelectedIndex,
                 BillingContactID = !billingContactCheckEdit.Checked || billingContactButtonEdit.EditValue == null ? null : (long?)((FormattedEntity)billingContactButtonEdit.EditValue).EntityID
             };

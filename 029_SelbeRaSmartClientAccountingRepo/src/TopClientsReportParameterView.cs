@@ -137,7 +137,7 @@ namespace SelbeRa.SmartClient.Accounting.Report {
             OnSaveMySettings();
 
             return new TopClientsReportCriteria{
-                DivisionID = div != null? (long?)div.DivisionID : (long?)null,
+                DivisionID = div != null? div.DivisionID : null,
                                                        ResponsiblePersonID = personID,
                 ActingPersonID = actPersonID,
                 ClientPartnerID = clientPartnerID,

@@ -140,11 +140,11 @@ namespace SelbeRa.SmartClient.Accounting.Report
             // is picked. A null ID means no filter. The cast assumes the selector puts a
             // FormattedEmployee in EditValue.
             criteria.FeeEarnerID = this.feeEarnerCheckEdit.Checked && this.feeEarnerButtonEdit.EditValue != null ?
-                ((FormattedEmployee)this.feeEarnerButtonEdit.EditValue).EmployeeID : (long?)null;
+                ((FormattedEmployee)this.feeEarnerButtonEdit.EditValue).EmployeeID : null;
             criteria.ActingPersonID = this.actingPersonCheckEdit.Checked && this.actingPersonButtonEdit.EditValue != null ?
-                ((FormattedEmployee)this.actingPersonButtonEdit.EditValue).EmployeeID : (long?)null;
+                ((FormattedEmployee)this.actingPersonButtonEdit.EditValue).EmployeeID : null;
             criteria.ResponsiblePersonID = this.respPersonCheckEdit.Checked && this.respPersonButtonEdit.EditValue != null ?
-                ((FormattedEmployee)this.respPersonButtonEdit.EditValue).EmployeeID : (long?)null;
+                ((FormattedEmployee)this.respPersonButtonEdit.EditValue).EmployeeID : null;
             // Day resolution is fixed here; the panel offers no other choice.
             criteria.TimeResolution = TimeResolution.Day;
             // SelectedIndex is cast straight to the grouping enum, so the item order added in the

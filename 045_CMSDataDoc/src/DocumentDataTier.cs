@@ -113,7 +113,7 @@ namespace CMS.Data.Doc
                 return;
             }
 
-            using (SqlConnection cn = (SqlConnection)ConnectionManager.GetInstance().MakeSqlConnection())
+            using (SqlConnection cn = ConnectionManager.GetInstance().MakeSqlConnection())
             {
                 using (SqlCommand cmd = new SqlCommand(GetDocumentsShortcutsAlterText(), cn))
                 {
@@ -356,7 +356,7 @@ namespace CMS.Data.Doc
                     // unique each duplicated row        
                     foreach (ArrayList current in list)
                     {
-                        using (SqlCommand cmd = new SqlCommand((string)null, cn))
+                        using (SqlCommand cmd = new SqlCommand(null, cn))
                         {
                             cmd.Connection.Open();
                             StringBuilder sb = new StringBuilder();

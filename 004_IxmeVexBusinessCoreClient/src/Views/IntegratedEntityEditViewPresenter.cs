@@ -61,7 +61,7 @@ namespace IxmeVex.BusinessCore.Client.Views
             if (entity == null)
             {
                 LANBEREX.Infrastructure.Domain.Entity innerEntity = new LANBEREX.Infrastructure.Domain.Entity();
-                innerEntity.EntityTypeID = (short)EntityTypes.Employee;
+                innerEntity.EntityTypeID = EntityTypes.Employee;
 
                 entity = new FormattedEntity(innerEntity);
                 NotifyEntitySelected();//only notify event if the new argument, this other pass up original entity so we don't want to reflect that it was "selected" until the new entry is saved

@@ -137,7 +137,7 @@ namespace IxmeVex.BusinessCore.Client.WorkItems
             this.formattedClient = e.Data;
 
             if (this.formattedClient.EntityID != 0L)
-                this.editViewSpInfo.Title = string.Format("Client [{0}]", (object)EntityExpressions.EntitySortName().Invoke(this.formattedClient.Entity.Inner));
+                this.editViewSpInfo.Title = string.Format("Client [{0}]", EntityExpressions.EntitySortName().Invoke(this.formattedClient.Entity.Inner));
             else
                 this.editViewSpInfo.Title = "Client [New]";
 

@@ -83,7 +83,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
         {
             var frequency = (string)frequencyComboBoxEdit.EditValue;
             _job.StartAt = startDateTimePicker.Value;
-            _job.EndAt = endCheckEdit.Checked ? endDateTimePicker.Value.Date : (DateTime?)null;
+            _job.EndAt = endCheckEdit.Checked ? endDateTimePicker.Value.Date : null;
             _job.TriggerData = SerializationUtils.ToJson(new Dictionary<string, string>
             {
                 { "UIPattern", frequency },

@@ -317,7 +317,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // so no separate AccountID notification fires. For example, assigning an
                     // account with AccountID 42 sets AccountID to 42, and assigning null sets it
                     // to null.
-                    Inner.AccountID = value == null ? (long?)null : value.AccountID;
+                    Inner.AccountID = value == null ? null : value.AccountID;
                     NotifyPropertyChanged("Account");
                 }
             }

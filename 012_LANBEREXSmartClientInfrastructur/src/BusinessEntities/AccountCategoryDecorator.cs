@@ -255,7 +255,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // events without its own notification. For example, a parent with
                     // AccountCategoryID 7 sets ParentCategoryID to 7, and null makes the category
                     // a root with a null ParentCategoryID.
-                    Inner.ParentCategoryID = value == null ? (long?)null : value.AccountCategoryID;
+                    Inner.ParentCategoryID = value == null ? null : value.AccountCategoryID;
                     NotifyPropertyChanged("ParentCategory");
                 }
             }

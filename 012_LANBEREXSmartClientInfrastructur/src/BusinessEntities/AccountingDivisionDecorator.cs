@@ -311,7 +311,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // Clearing Division writes 0 to DivisionID because the field cannot hold null.
                     // For example, a division with DivisionID 3 sets 3, and null sets 0. No
                     // separate DivisionID event fires.
-                    Inner.DivisionID = value == null ? (long)0 : value.DivisionID;
+                    Inner.DivisionID = value == null ? 0 : value.DivisionID;
                     NotifyPropertyChanged("Division");
                 }
             }
@@ -354,7 +354,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.OfficeJournal = value;
                     // OfficeJournalID takes the journal's JournalID, or 0 when the journal is
                     // cleared, inside the OfficeJournal events. For example, journal 15 sets 15.
-                    Inner.OfficeJournalID = value == null ? (long)0 : value.JournalID;
+                    Inner.OfficeJournalID = value == null ? 0 : value.JournalID;
                     NotifyPropertyChanged("OfficeJournal");
                 }
             }
@@ -375,7 +375,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.TrustJournal = value;
                     // TrustJournalID follows the same rule as OfficeJournalID: the journal's
                     // JournalID, or 0 for null, with no event of its own.
-                    Inner.TrustJournalID = value == null ? (long)0 : value.JournalID;
+                    Inner.TrustJournalID = value == null ? 0 : value.JournalID;
                     NotifyPropertyChanged("TrustJournal");
                 }
             }

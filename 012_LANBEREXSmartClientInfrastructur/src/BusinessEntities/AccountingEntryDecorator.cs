@@ -292,7 +292,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                    Inner.LedgerEntry = value;
                    // The cast to long? is needed so both branches of the conditional share one
                    // type, which lets null be stored when the entry is cleared.
-                   Inner.LedgerEntryID = value == null ? null : (long?)value.LedgerEntryID;
+                   Inner.LedgerEntryID = value == null ? null : value.LedgerEntryID;
                    NotifyPropertyChanged("LedgerEntry");
                }
             }
@@ -313,7 +313,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                    Inner.Transaction = value;
                    // Same rule as LedgerEntry: clearing Transaction stores null in TransactionID,
                    // and the id write raises no notification of its own.
-                   Inner.TransactionID = value == null ? null : (long?)value.TransactionID;
+                   Inner.TransactionID = value == null ? null : value.TransactionID;
                    NotifyPropertyChanged("Transaction");
                }
             }

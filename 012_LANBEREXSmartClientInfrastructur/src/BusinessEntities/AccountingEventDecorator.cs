@@ -442,7 +442,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                    Inner.AdjustsEvent = value;
                    // The id is read at assignment. An adjusted event that has not been saved yet
                    // contributes whatever id it holds right now.
-                   Inner.AdjustsEventID = value == null ? null : (long?)value.AccountingEventID;
+                   Inner.AdjustsEventID = value == null ? null : value.AccountingEventID;
                    NotifyPropertyChanged("AdjustsEvent");
                }
             }
@@ -464,7 +464,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                 {
                    NotifyPropertyChanging("ParentEvent");
                    Inner.ParentEvent = value;
-                   Inner.ParentEventID = value == null ? null : (long?)value.AccountingEventID;
+                   Inner.ParentEventID = value == null ? null : value.AccountingEventID;
                    NotifyPropertyChanged("ParentEvent");
                }
             }

@@ -625,7 +625,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 					Inner.BillingPlan = value ;
 					// A null plan clears the nullable key to null, while a plan sets the key from
 					// its own id. For example, a plan with id 42 stores 42.
-					Inner.BillingPlanID = value == null ? (long?)null : value.BillingPlanID;
+					Inner.BillingPlanID = value == null ? null : value.BillingPlanID;
 					NotifyPropertyChanged("BillingPlan");
 				}
 			}
@@ -686,7 +686,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 					NotifyPropertyChanging("CostCentre");
 					Inner.CostCentre = value ;
 					// The key is read from CostCenterID on the CostCentre object.
-					Inner.CostCentreID = value == null ? (long?)null : value.CostCenterID;
+					Inner.CostCentreID = value == null ? null : value.CostCenterID;
 					NotifyPropertyChanged("CostCentre");
 				}
 			}
@@ -706,7 +706,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 				{
 					NotifyPropertyChanging("DebtorPlan");
 					Inner.DebtorPlan = value ;
-					Inner.DebtorPlanID = value == null ? (long?)null : value.DebtorPlanID;
+					Inner.DebtorPlanID = value == null ? null : value.DebtorPlanID;
 					NotifyPropertyChanged("DebtorPlan");
 				}
 			}
@@ -729,7 +729,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 					NotifyPropertyChanging("DisbursementLedger");
 					Inner.DisbursementLedger = value ;
 					// When the ledger is null, the key becomes 0.
-					Inner.DisbursementLedgerID = value == null ? (long)0 : value.LedgerID;
+					Inner.DisbursementLedgerID = value == null ? 0 : value.LedgerID;
 					NotifyPropertyChanged("DisbursementLedger");
 				}
 			}
@@ -749,7 +749,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 				{
 					NotifyPropertyChanging("Discount");
 					Inner.Discount = value ;
-					Inner.DiscountID = value == null ? (long?)null : value.DiscountID;
+					Inner.DiscountID = value == null ? null : value.DiscountID;
 					NotifyPropertyChanged("Discount");
 				}
 			}
@@ -770,7 +770,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 					NotifyPropertyChanging("Matter");
 					Inner.Matter = value ;
 					// MatterID is non-nullable, so clearing Matter sets it to 0.
-					Inner.MatterID = value == null ? (long)0 : value.MatterID;
+					Inner.MatterID = value == null ? 0 : value.MatterID;
 					NotifyPropertyChanged("Matter");
 				}
 			}
@@ -790,7 +790,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 				{
 					NotifyPropertyChanging("OfficeLedger");
 					Inner.OfficeLedger = value ;
-					Inner.OfficeLedgerID = value == null ? (long)0 : value.LedgerID;
+					Inner.OfficeLedgerID = value == null ? 0 : value.LedgerID;
 					NotifyPropertyChanged("OfficeLedger");
 				}
 			}
@@ -812,7 +812,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 					Inner.TrustInterestLedger = value ;
 					// TrustInterestLedgerID is nullable, unlike the other ledger keys, so a null
 					// ledger clears it to null.
-					Inner.TrustInterestLedgerID = value == null ? (long?)null : value.LedgerID;
+					Inner.TrustInterestLedgerID = value == null ? null : value.LedgerID;
 					NotifyPropertyChanged("TrustInterestLedger");
 				}
 			}
@@ -833,7 +833,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 					NotifyPropertyChanging("TrustLedger");
 					Inner.TrustLedger = value ;
 					// When TrustLedger is null, TrustLedgerID is set to 0.
-					Inner.TrustLedgerID = value == null ? (long)0 : value.LedgerID;
+					Inner.TrustLedgerID = value == null ? 0 : value.LedgerID;
 					NotifyPropertyChanged("TrustLedger");
 				}
 			}

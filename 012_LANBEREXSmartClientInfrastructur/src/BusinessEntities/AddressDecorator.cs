@@ -349,7 +349,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 					NotifyPropertyChanging("Entity");
 					Inner.Entity = value ;
 					// EntityID is non-nullable, so a null entity stores 0.
-					Inner.EntityID = value == null ? (long)0 : value.EntityID;
+					Inner.EntityID = value == null ? 0 : value.EntityID;
 					NotifyPropertyChanged("Entity");
 				}
 			}

@@ -458,7 +458,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // Keeps ACLGuid matched to the new ACL so the stored key travels with it; null
                     // clears the key. No ACLGuid event is raised, so bindings on ACLGuid are not
                     // refreshed by this setter.
-                    Inner.ACLGuid = value == null ? null : (Guid?)value.ACLGuid;
+                    Inner.ACLGuid = value == null ? null : value.ACLGuid;
                     NotifyPropertyChanged("ACL");
                 }
             }
@@ -480,7 +480,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // ApprovalJobID is not nullable, so clearing the job stores 0 rather than
                     // null; for example setting null after a job with ID 42 leaves ApprovalJobID
                     // at 0. No separate ApprovalJobID event is raised.
-                    Inner.ApprovalJobID = value == null ? 0 : (Int64)value.ApprovalJobID;
+                    Inner.ApprovalJobID = value == null ? 0 : value.ApprovalJobID;
                     NotifyPropertyChanged("ApprovalJob");
                 }
             }
@@ -501,7 +501,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.ApprovalStep = value;
                     // Null clears ApprovalStepID to null; otherwise the step's own ID is copied.
                     // Only the ApprovalStep event is raised, not ApprovalStepID.
-                    Inner.ApprovalStepID = value == null ? null : (Int64?)value.ApprovalStepID;
+                    Inner.ApprovalStepID = value == null ? null : value.ApprovalStepID;
                     NotifyPropertyChanged("ApprovalStep");
                 }
             }
@@ -522,7 +522,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.Approver = value;
                     // The approver's EmployeeID becomes ApproverID, or null when the approver is
                     // cleared. ApproverID raises no event of its own here.
-                    Inner.ApproverID = value == null ? null : (Int64?)value.EmployeeID;
+                    Inner.ApproverID = value == null ? null : value.EmployeeID;
                     NotifyPropertyChanged("Approver");
                 }
             }

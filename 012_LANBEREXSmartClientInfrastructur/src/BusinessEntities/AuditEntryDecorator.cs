@@ -391,13 +391,13 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 			{
 				// The object casts force a reference comparison, so any overloaded equality on
 				// User is bypassed. Only a different instance counts as a change.
-				if((object)Inner.User != (object)value)
+				if(Inner.User != value)
 				{
 					NotifyPropertyChanging("User");
 					Inner.User = value;
 					// Keeps UserID in step with the linked User, and null gives 0. UserID gets no
 					// notice of its own here, so listeners bound to UserID alone miss this change.
-					Inner.UserID = (object)value == null ? 0 : value.UserID;
+					Inner.UserID = value == null ? 0 : value.UserID;
 					NotifyPropertyChanged("User");
 				}
 			}

@@ -189,13 +189,13 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 			{
 				// The object casts compare instances, bypassing any overloaded equality, so only a
 				// different instance is a change.
-				if((object)Inner.BankFeedSite != (object)value)
+				if(Inner.BankFeedSite != value)
 				{
 					NotifyPropertyChanging("BankFeedSite");
 					Inner.BankFeedSite = value;
 					// Keeps BankFeedSiteID matching the linked site, with null giving 0. No
 					// separate BankFeedSiteID notice is raised.
-					Inner.BankFeedSiteID = (object)value == null ? 0 : value.BankFeedSiteID;
+					Inner.BankFeedSiteID = value == null ? 0 : value.BankFeedSiteID;
 					NotifyPropertyChanged("BankFeedSite");
 				}
 			}
@@ -212,7 +212,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 			{
 				// Only swapping the whole set raises notices here. Adding or removing items inside
 				// the set raises nothing from this wrapper.
-				if((object)Inner.BankFeedTransactions != (object)value)
+				if(Inner.BankFeedTransactions != value)
 				{
 					NotifyPropertyChanging("BankFeedTransactions");
 					Inner.BankFeedTransactions = value;

@@ -311,7 +311,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             {
                 // Comparing through object checks identity, not any Equals or == defined on
                 // Employee. A different instance for the same employee still counts as a change.
-                if ((object)Inner.Employee != (object)value)
+                if (Inner.Employee != value)
                 {
                     // The changing notice is raised once, for Employee only, even though
                     // EmployeeID is also rewritten below.

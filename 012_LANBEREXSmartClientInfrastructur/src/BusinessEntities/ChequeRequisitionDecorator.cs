@@ -768,7 +768,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                 {
                     NotifyPropertyChanging("Account");
                     Inner.Account = value;
-                    Inner.AccountID = (value == null) ? (long?)null : value.AccountID;
+                    Inner.AccountID = (value == null) ? null : value.AccountID;
                     NotifyPropertyChanged("Account");
                 }
             }
@@ -784,7 +784,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                 {
                     NotifyPropertyChanging("AccountingMatter");
                     Inner.AccountingMatter = value;
-                    Inner.AccountingMatterID = (value == null) ? (long?)null : value.AccountingMatterID;
+                    Inner.AccountingMatterID = (value == null) ? null : value.AccountingMatterID;
                     NotifyPropertyChanged("AccountingMatter");
                 }
             }
@@ -800,7 +800,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                 {
                     NotifyPropertyChanging("Approver");
                     Inner.Approver = value;
-                    Inner.ApproverID = (value == null) ? (long?)null : value.EmployeeID;
+                    Inner.ApproverID = (value == null) ? null : value.EmployeeID;
                     NotifyPropertyChanged("Approver");
                 }
             }
@@ -816,7 +816,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                 {
                     NotifyPropertyChanging("Entity");
                     Inner.Entity = value;
-                    Inner.OtherEntityID = (value == null) ? (long?)null : value.EntityID;
+                    Inner.OtherEntityID = (value == null) ? null : value.EntityID;
                     NotifyPropertyChanged("Entity");
                 }
             }
@@ -832,7 +832,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                 {
                     NotifyPropertyChanging("Issuer");
                     Inner.Issuer = value;
-                    Inner.IssuerID = (value == null) ? (long?)null : value.EmployeeID;
+                    Inner.IssuerID = (value == null) ? null : value.EmployeeID;
                     NotifyPropertyChanged("Issuer");
                 }
             }
@@ -848,7 +848,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                 {
                     NotifyPropertyChanging("Payment");
                     Inner.Payment = value;
-                    Inner.PaymentID = (value == null) ? (long?)null : value.PaymentID;
+                    Inner.PaymentID = (value == null) ? null : value.PaymentID;
                     NotifyPropertyChanged("Payment");
                 }
             }
@@ -864,7 +864,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                 {
                     NotifyPropertyChanging("ReleasedBy");
                     Inner.ReleasedBy = value;
-                    Inner.ReleasedByID = (value == null) ? (long?)null : value.EmployeeID;
+                    Inner.ReleasedByID = (value == null) ? null : value.EmployeeID;
                     NotifyPropertyChanged("ReleasedBy");
                 }
             }
@@ -895,7 +895,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                 {
                     NotifyPropertyChanging("Supplier");
                     Inner.Supplier = value;
-                    Inner.SupplierID = (value == null) ? (long?)null : value.SupplierID;
+                    Inner.SupplierID = (value == null) ? null : value.SupplierID;
                     NotifyPropertyChanged("Supplier");
                 }
             }
@@ -910,7 +910,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                 {
                     NotifyPropertyChanging("TargetDisbursement");
                     Inner.TargetDisbursement = value;
-                    Inner.TargetDisbursementID = (value == null) ? (long?)null : value.DisbursementID;
+                    Inner.TargetDisbursementID = (value == null) ? null : value.DisbursementID;
                     NotifyPropertyChanged("TargetDisbursement");
                 }
             }
@@ -926,7 +926,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                 {
                     NotifyPropertyChanging("TargetDivision");
                     Inner.TargetDivision = value;
-                    Inner.TargetDivisionID = (value == null) ? (long?)null : value.DivisionID;
+                    Inner.TargetDivisionID = (value == null) ? null : value.DivisionID;
                     NotifyPropertyChanged("TargetDivision");
                 }
             }
@@ -942,7 +942,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                 {
                     NotifyPropertyChanging("Transaction");
                     Inner.Transaction = value;
-                    Inner.TransactionID = (value == null) ? (long?)null : value.TransactionID;
+                    Inner.TransactionID = (value == null) ? null : value.TransactionID;
                     NotifyPropertyChanged("Transaction");
                 }
             }

@@ -199,7 +199,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // The ID is updated with the reference so the two cannot disagree. A null
                     // client sets ClientID to 0, and only the Client event is raised, not
                     // ClientID.
-                    Inner.ClientID = (value == null ? (long)0 : value.ClientID);
+                    Inner.ClientID = (value == null ? 0 : value.ClientID);
                     NotifyPropertyChanged("Client");
                 }
             }
@@ -217,7 +217,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.Label = value;
                     // Clearing Label sets LabelID to 0 because LabelID is a non-nullable long; no
                     // separate LabelID event is raised for this write.
-                    Inner.LabelID = (value == null ? (long)0 : value.LabelID);
+                    Inner.LabelID = (value == null ? 0 : value.LabelID);
                     NotifyPropertyChanged("Label");
                 }
             }

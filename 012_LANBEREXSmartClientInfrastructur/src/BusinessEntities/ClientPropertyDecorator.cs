@@ -366,7 +366,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // The nullable ID stays in step with the reference: a null parent gives null
                     // rather than 0. Only the ParentProperty event is raised, so anything bound to
                     // ParentPropertyID sees no notification for this write.
-                    Inner.ParentPropertyID = (value == null ? (long?)null : value.PropertyID);
+                    Inner.ParentPropertyID = (value == null ? null : value.PropertyID);
                     NotifyPropertyChanged("ParentProperty");
                 }
             }
@@ -434,7 +434,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // The ID is set after the reference so both describe the same definition;
                     // clearing the definition sets the ID to null, and only the WorkflowDefinition
                     // event fires.
-                    Inner.WorkflowDefinitionID = (value == null ? (long?)null : value.WorkflowDefinitionID);
+                    Inner.WorkflowDefinitionID = (value == null ? null : value.WorkflowDefinitionID);
                     NotifyPropertyChanged("WorkflowDefinition");
                 }
             }

@@ -210,7 +210,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.Client = value;
                     // A null client sets ClientID to 0, since the ID is a non-nullable long.
                     // ClientID changes without its own event, so listeners should watch Client.
-                    Inner.ClientID = (value == null ? (long)0 : value.ClientID);
+                    Inner.ClientID = (value == null ? 0 : value.ClientID);
                     NotifyPropertyChanged("Client");
                 }
             }
@@ -228,7 +228,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.Property = value;
                     // PropertyID follows the Property reference and becomes 0 when Property is
                     // cleared; only the Property event is raised.
-                    Inner.PropertyID = (value == null ? (long)0 : value.PropertyID);
+                    Inner.PropertyID = (value == null ? 0 : value.PropertyID);
                     NotifyPropertyChanged("Property");
                 }
             }

@@ -267,7 +267,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // user also clears the key to null. It is written before Changed fires, so
                     // handlers see both values already updated. Setting UserID directly leaves
                     // User as it is.
-                    Inner.UserID = (value == null) ? (long?)null : value.UserID;
+                    Inner.UserID = (value == null) ? null : value.UserID;
                     NotifyPropertyChanged("User");
                 }
             }

@@ -1003,7 +1003,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // 0, unlike the non-nullable keys in the other decorators. The key is copied
                     // once, when the parent is assigned. If the parent's PropertyID changes later,
                     // for example after it is saved, this value is not refreshed.
-                    Inner.ParentPropertyID = (value == null ? null : (long?)value.PropertyID);
+                    Inner.ParentPropertyID = (value == null ? null : value.PropertyID);
                     NotifyPropertyChanged("ParentProperty");
                 }
             }
@@ -1072,7 +1072,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // key goes straight to Inner without a WorkflowDefinitionID event. Setting
                     // WorkflowDefinitionID on its own leaves WorkflowDefinition untouched, so the
                     // two can disagree until one is set again.
-                    Inner.WorkflowDefinitionID = (value == null ? null : (long?)value.WorkflowDefinitionID);
+                    Inner.WorkflowDefinitionID = (value == null ? null : value.WorkflowDefinitionID);
                     NotifyPropertyChanged("WorkflowDefinition");
                 }
             }

@@ -542,7 +542,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // Keeps AccountID in step with the assigned account, and clears it to null
                     // when the account is cleared. This write goes to the inner record directly,
                     // so no AccountID notification is raised; only "Account" is reported.
-                    Inner.AccountID = value != null ? (long?)value.AccountID : null;
+                    Inner.AccountID = value != null ? value.AccountID : null;
                     NotifyPropertyChanged("Account");
                 }
             }
@@ -562,7 +562,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // Clears BillingStageID to null when the stage is cleared. The ID is read from
                     // MatterBillingStageID. Only "BillingStage" is reported; listeners bound to
                     // BillingStageID get no notification.
-                    Inner.BillingStageID = value != null ? (long?)value.MatterBillingStageID : null;
+                    Inner.BillingStageID = value != null ? value.MatterBillingStageID : null;
                     NotifyPropertyChanged("BillingStage");
                 }
             }
@@ -582,7 +582,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // Sets DisbursementCategoryID from the assigned category, or to null when the
                     // category is removed. This happens without a DisbursementCategoryID
                     // notification.
-                    Inner.DisbursementCategoryID = value != null ? (long?)value.DisbursementCategoryID : null;
+                    Inner.DisbursementCategoryID = value != null ? value.DisbursementCategoryID : null;
                     NotifyPropertyChanged("Category");
                 }
             }
@@ -620,7 +620,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // The ID is taken from the CostCenterID member of the assigned object; note
                     // the spelling differs from CostCentreID. It becomes null when the cost centre
                     // is cleared.
-                    Inner.CostCentreID = value != null ? (long?)value.CostCenterID : null;
+                    Inner.CostCentreID = value != null ? value.CostCenterID : null;
                     NotifyPropertyChanged("CostCentre");
                 }
             }
@@ -639,7 +639,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.DisbursementSet = value;
                     // Keeps DisbursementSetID matched to the assigned set, or null, without a
                     // separate DisbursementSetID notification.
-                    Inner.DisbursementSetID = value != null ? (long?)value.DisbursementSetID : null;
+                    Inner.DisbursementSetID = value != null ? value.DisbursementSetID : null;
                     NotifyPropertyChanged("DisbursementSet");
                 }
             }
@@ -690,7 +690,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.Matter = value;
                     // MatterID follows the assigned matter, or becomes null. Only "Matter" is
                     // reported.
-                    Inner.MatterID = value != null ? (long?)value.MatterID : null;
+                    Inner.MatterID = value != null ? value.MatterID : null;
                     NotifyPropertyChanged("Matter");
                 }
             }
@@ -709,7 +709,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.Supplier = value;
                     // SupplierID follows the assigned supplier, or becomes null. Only "Supplier"
                     // is reported.
-                    Inner.SupplierID = value != null ? (long?)value.SupplierID : null;
+                    Inner.SupplierID = value != null ? value.SupplierID : null;
                     NotifyPropertyChanged("Supplier");
                 }
             }

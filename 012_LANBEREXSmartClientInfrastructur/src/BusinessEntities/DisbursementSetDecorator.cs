@@ -658,7 +658,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // The key is written together with the linked record so the two cannot drift
                     // apart. A null division clears DivisionID to null, and only a "Division"
                     // event is raised; DivisionID itself announces nothing.
-                    Inner.DivisionID = (value != null) ? (long?)value.DivisionID : (long?)null;
+                    Inner.DivisionID = (value != null) ? value.DivisionID : null;
                     NotifyPropertyChanged("Division");
                 }
             }
@@ -727,7 +727,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.Supplier = value;
                     // A null supplier clears SupplierID to null. SupplierName and SupplierAddress
                     // keep whatever they held before and are not filled in from the new supplier.
-                    Inner.SupplierID = (value != null) ? (long?)value.SupplierID : (long?)null;
+                    Inner.SupplierID = (value != null) ? value.SupplierID : null;
                     NotifyPropertyChanged("Supplier");
                 }
             }
@@ -751,7 +751,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.Transaction = value;
                     // The key comes from the linked transaction when it is assigned; later changes
                     // to that transaction's own ID are not copied back.
-                    Inner.TransactionID = (value != null) ? (long?)value.TransactionID : (long?)null;
+                    Inner.TransactionID = (value != null) ? value.TransactionID : null;
                     NotifyPropertyChanged("Transaction");
                 }
             }

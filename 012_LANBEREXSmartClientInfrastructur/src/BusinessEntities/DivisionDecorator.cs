@@ -287,7 +287,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.ACL = value;
                     // Assigning an ACL copies its ACLGuid into the key, and null clears it. Only
                     // the "ACL" event is raised, not one for ACLGuid.
-                    Inner.ACLGuid = (value != null) ? (Guid?)value.ACLGuid : (Guid?)null;
+                    Inner.ACLGuid = (value != null) ? value.ACLGuid : null;
                     NotifyPropertyChanged("ACL");
                 }
             }
@@ -439,7 +439,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.ParentDivision = value;
                     // The key takes the parent's DivisionID as it is now. A parent that has not
                     // yet been given its ID leaves that value in the key.
-                    Inner.ParentDivisionID = (value != null) ? (long?)value.DivisionID : (long?)null;
+                    Inner.ParentDivisionID = (value != null) ? value.DivisionID : null;
                     NotifyPropertyChanged("ParentDivision");
                 }
             }

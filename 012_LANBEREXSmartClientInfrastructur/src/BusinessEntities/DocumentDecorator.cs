@@ -328,7 +328,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // ClientID is written on the inner document, not through the ClientID
                     // property. No "ClientID" notice is raised, and bindings on ClientID learn of
                     // the change only through "Client". A null client clears the ID.
-                    Inner.ClientID = value == null ? (long?)null : value.ClientID;
+                    Inner.ClientID = value == null ? null : value.ClientID;
                     NotifyPropertyChanged("Client");
                 }
             }
@@ -348,7 +348,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.Matter = value;
                     // MatterID is written directly, so only "Matter" is announced, not "MatterID".
                     // Passing null clears the ID along with the object.
-                    Inner.MatterID = value == null ? (long?)null : value.MatterID;
+                    Inner.MatterID = value == null ? null : value.MatterID;
                     NotifyPropertyChanged("Matter");
                 }
             }

@@ -292,7 +292,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.Client = value;
                     // The ID goes straight to the inner packet, so no "ClientID" notice is raised,
                     // only "Client". Null clears the ID.
-                    Inner.ClientID = value == null ? (long?)null : value.ClientID;
+                    Inner.ClientID = value == null ? null : value.ClientID;
                     NotifyPropertyChanged("Client");
                 }
             }
@@ -310,7 +310,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     NotifyPropertyChanging("Matter");
                     Inner.Matter = value;
                     // The ID is written without a "MatterID" notice. Null clears it.
-                    Inner.MatterID = value == null ? (long?)null : value.MatterID;
+                    Inner.MatterID = value == null ? null : value.MatterID;
                     NotifyPropertyChanged("Matter");
                 }
             }

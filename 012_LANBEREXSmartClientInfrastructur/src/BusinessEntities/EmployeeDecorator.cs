@@ -971,7 +971,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // whatever CostCentre is assigned here, and clearing CostCentre clears the key
                     // to null. Only Inner.CostCentreID is written, so no separate CostCentreID
                     // change notification is raised.
-                    Inner.CostCentreID = (value == null ? (long?) null : value.CostCenterID);
+                    Inner.CostCentreID = (value == null ? null : value.CostCenterID);
                     #endregion
                     NotifyPropertyChanged("CostCentre");
                 }

@@ -357,7 +357,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 					// Keeps the foreign key in step with the linked record: clearing the link sets
 					// ParentPropertyID to null, so the key never points at a parent that is no
 					// longer attached.
-					Inner.ParentPropertyID = ( value == null ) ? (long?)null : value.PropertyID;
+					Inner.ParentPropertyID = ( value == null ) ? null : value.PropertyID;
 					NotifyPropertyChanged( "ParentProperty" );
 				}
 			}
@@ -421,7 +421,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 					// Same rule as ParentProperty: a null workflow makes WorkflowDefinitionID
 					// null, otherwise it copies the linked definition's key at the moment of
 					// assignment.
-					Inner.WorkflowDefinitionID = ( value == null ) ? (long?)null : value.WorkflowDefinitionID;
+					Inner.WorkflowDefinitionID = ( value == null ) ? null : value.WorkflowDefinitionID;
 					NotifyPropertyChanged( "WorkflowDefinition" );
 				}
 			}

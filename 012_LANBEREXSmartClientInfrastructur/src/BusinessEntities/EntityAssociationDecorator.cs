@@ -238,14 +238,14 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             {
                 // Reference comparison only. Setting a different instance that stands for the same
                 // entity still replaces the object and overwrites the key.
-                if (((object)this.Inner.AssociatedWith != (object)value))
+                if ((this.Inner.AssociatedWith != value))
                 {
                     this.NotifyPropertyChanging("AssociatedWith");
                     this.Inner.AssociatedWith = value;
                     // Keeps AssociateEntityID in step with the object. A null value sets it to 0,
                     // because the key is not nullable here. The key is written on Inner, so only
                     // "AssociatedWith" is announced.
-                    this.Inner.AssociateEntityID = ((object)value == null ? default(long) : value.EntityID);
+                    this.Inner.AssociateEntityID = (value == null ? default(long) : value.EntityID);
                     this.NotifyPropertyChanged("AssociatedWith");
                 }
             }
@@ -260,14 +260,14 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             }
             set
             {
-                if (((object)this.Inner.AssociationType != (object)value))
+                if ((this.Inner.AssociationType != value))
                 {
                     this.NotifyPropertyChanging("AssociationType");
                     this.Inner.AssociationType = value;
                     // Clearing the type stores 0 as AssociationTypeID, not null. Code that reads
                     // the ID has to treat 0 as meaning no type. No separate notice is raised for
                     // the ID.
-                    this.Inner.AssociationTypeID = ((object)value == null ? default(long) : value.AssociationTypeID);
+                    this.Inner.AssociationTypeID = (value == null ? default(long) : value.AssociationTypeID);
                     this.NotifyPropertyChanged("AssociationType");
                 }
             }
@@ -282,13 +282,13 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             }
             set
             {
-                if (((object)this.Inner.Entity != (object)value))
+                if ((this.Inner.Entity != value))
                 {
                     this.NotifyPropertyChanging("Entity");
                     this.Inner.Entity = value;
                     // A null Entity leaves EntityID at 0. The new key is set without its own
                     // change notice, so anything bound to EntityID is not told.
-                    this.Inner.EntityID = ((object)value == null ? default(long) : value.EntityID);
+                    this.Inner.EntityID = (value == null ? default(long) : value.EntityID);
                     this.NotifyPropertyChanged("Entity");
                 }
             }

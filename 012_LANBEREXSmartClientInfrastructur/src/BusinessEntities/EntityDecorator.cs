@@ -681,14 +681,14 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             {
                 // Compares references, not contents. Handing in an equal but separate ACL object
                 // still replaces the inner one and raises both notices.
-                if (((object)this.Inner.ACL != (object)value))
+                if ((this.Inner.ACL != value))
                 {
                     this.NotifyPropertyChanging("ACL");
                     this.Inner.ACL = value;
                     // Keeps the stored key in step with the object: a null ACL clears ACLGuid to
                     // null, otherwise ACLGuid takes the new ACL's own ACLGuid. The key is written
                     // straight to Inner, so no separate change notice goes out for ACLGuid.
-                    this.Inner.ACLGuid = ((object)value == null ? default(System.Nullable<System.Guid>) : value.ACLGuid);
+                    this.Inner.ACLGuid = (value == null ? default(System.Nullable<System.Guid>) : value.ACLGuid);
                     this.NotifyPropertyChanged("ACL");
                 }
             }
@@ -706,7 +706,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                 // Reference check only. Assigning the same set instance does nothing; a different
                 // set with the same members is still announced. Changes inside the set never pass
                 // through this setter.
-                if (((object)this.Inner.Addresses != (object)value))
+                if ((this.Inner.Addresses != value))
                 {
                     this.NotifyPropertyChanging("Addresses");
                     this.Inner.Addresses = value;
@@ -724,7 +724,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             }
             set
             {
-                if (((object)this.Inner.ChequeRequisitions != (object)value))
+                if ((this.Inner.ChequeRequisitions != value))
                 {
                     this.NotifyPropertyChanging("ChequeRequisitions");
                     this.Inner.ChequeRequisitions = value;
@@ -742,7 +742,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             }
             set
             {
-                if (((object)this.Inner.ClientAssociates != (object)value))
+                if ((this.Inner.ClientAssociates != value))
                 {
                     this.NotifyPropertyChanging("ClientAssociates");
                     this.Inner.ClientAssociates = value;
@@ -760,7 +760,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             }
             set
             {
-                if (((object)this.Inner.Clients != (object)value))
+                if ((this.Inner.Clients != value))
                 {
                     this.NotifyPropertyChanging("Clients");
                     this.Inner.Clients = value;
@@ -778,7 +778,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             }
             set
             {
-                if (((object)this.Inner.Contacts != (object)value))
+                if ((this.Inner.Contacts != value))
                 {
                     this.NotifyPropertyChanging("Contacts");
                     this.Inner.Contacts = value;
@@ -796,7 +796,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             }
             set
             {
-                if (((object)this.Inner.Employees != (object)value))
+                if ((this.Inner.Employees != value))
                 {
                     this.NotifyPropertyChanging("Employees");
                     this.Inner.Employees = value;
@@ -814,7 +814,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             }
             set
             {
-                if (((object)this.Inner.EntityAssociations != (object)value))
+                if ((this.Inner.EntityAssociations != value))
                 {
                     this.NotifyPropertyChanging("EntityAssociations");
                     this.Inner.EntityAssociations = value;
@@ -832,7 +832,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             }
             set
             {
-                if (((object)this.Inner.Invoices != (object)value))
+                if ((this.Inner.Invoices != value))
                 {
                     this.NotifyPropertyChanging("Invoices");
                     this.Inner.Invoices = value;
@@ -850,7 +850,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             }
             set
             {
-                if (((object)this.Inner.InwardAssociations != (object)value))
+                if ((this.Inner.InwardAssociations != value))
                 {
                     this.NotifyPropertyChanging("InwardAssociations");
                     this.Inner.InwardAssociations = value;
@@ -868,7 +868,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             }
             set
             {
-                if (((object)this.Inner.Lodgements != (object)value))
+                if ((this.Inner.Lodgements != value))
                 {
                     this.NotifyPropertyChanging("Lodgements");
                     this.Inner.Lodgements = value;
@@ -886,7 +886,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             }
             set
             {
-                if (((object)this.Inner.MatterAssociates != (object)value))
+                if ((this.Inner.MatterAssociates != value))
                 {
                     this.NotifyPropertyChanging("MatterAssociates");
                     this.Inner.MatterAssociates = value;
@@ -907,14 +907,14 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             }
             set
             {
-                if (((object)this.Inner.PrimaryAssociate != (object)value))
+                if ((this.Inner.PrimaryAssociate != value))
                 {
                     this.NotifyPropertyChanging("PrimaryAssociate");
                     this.Inner.PrimaryAssociate = value;
                     // Keeps PrimaryAssociateID matching the object just set. Null clears it to
                     // null, otherwise it takes the associate's EntityID. It is written on Inner
                     // directly, so only "PrimaryAssociate" is announced, not "PrimaryAssociateID".
-                    this.Inner.PrimaryAssociateID = ((object)value == null ? default(System.Nullable<long>) : value.EntityID);
+                    this.Inner.PrimaryAssociateID = (value == null ? default(System.Nullable<long>) : value.EntityID);
                     this.NotifyPropertyChanged("PrimaryAssociate");
                 }
             }
@@ -929,7 +929,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             }
             set
             {
-                if (((object)this.Inner.Suppliers != (object)value))
+                if ((this.Inner.Suppliers != value))
                 {
                     this.NotifyPropertyChanging("Suppliers");
                     this.Inner.Suppliers = value;
@@ -947,7 +947,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             }
             set
             {
-                if (((object)this.Inner.Transactions != (object)value))
+                if ((this.Inner.Transactions != value))
                 {
                     this.NotifyPropertyChanging("Transactions");
                     this.Inner.Transactions = value;
@@ -965,13 +965,13 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             }
             set
             {
-                if (((object)this.Inner.User != (object)value))
+                if ((this.Inner.User != value))
                 {
                     this.NotifyPropertyChanging("User");
                     this.Inner.User = value;
                     // Copies the user's key into UserID, or null when the user is cleared. It goes
                     // straight to Inner, so binders hear of "User" but get no notice for "UserID".
-                    this.Inner.UserID = ((object)value == null ? default(System.Nullable<long>) : value.UserID);
+                    this.Inner.UserID = (value == null ? default(System.Nullable<long>) : value.UserID);
                     this.NotifyPropertyChanged("User");
                 }
             }

@@ -218,7 +218,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                 // The casts to object force a reference comparison, so replacing the set with
                 // another that has the same items still notifies, and assigning the same instance
                 // does not.
-                if ((object)Inner.TaskTypeFeeScales != (object)value)
+                if (Inner.TaskTypeFeeScales != value)
                 {
                     NotifyPropertyChanging("TaskTypeFeeScales");
                     Inner.TaskTypeFeeScales = value;

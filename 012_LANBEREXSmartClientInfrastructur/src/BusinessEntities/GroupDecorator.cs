@@ -225,7 +225,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             {
                 // The object casts make this a reference check, so only a different set instance
                 // counts as a change.
-                if ((object)Inner.MemberOf != (object)value)
+                if (Inner.MemberOf != value)
                 {
                     NotifyPropertyChanging("MemberOf");
                     Inner.MemberOf = value;
@@ -242,7 +242,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             {
                 // Replacing Members with an equal but distinct set still raises both events,
                 // because only references are compared.
-                if ((object)Inner.Members != (object)value)
+                if (Inner.Members != value)
                 {
                     NotifyPropertyChanging("Members");
                     Inner.Members = value;

@@ -207,14 +207,14 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             set
             {
                 // The reference check means an equal but distinct Group still counts as a change.
-                if ((object)Inner.Group != (object)value)
+                if (Inner.Group != value)
                 {
                     NotifyPropertyChanging("Group");
                     Inner.Group = value;
                     // GroupID is kept in step with Group and falls back to 0 on null. This write
                     // bypasses the GroupID setter, so no GroupID events are raised, only Group
                     // events.
-                    Inner.GroupID = (object)value == null ? 0 : value.GroupID;
+                    Inner.GroupID = value == null ? 0 : value.GroupID;
                     NotifyPropertyChanged("Group");
                 }
             }
@@ -226,13 +226,13 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             get { return Inner.MemberGroup; }
             set
             {
-                if ((object)Inner.MemberGroup != (object)value)
+                if (Inner.MemberGroup != value)
                 {
                     NotifyPropertyChanging("MemberGroup");
                     Inner.MemberGroup = value;
                     // Unlike Group, a null MemberGroup clears MemberGroupID to null rather than 0.
                     // Only MemberGroup events are raised.
-                    Inner.MemberGroupID = (object)value != null ? value.GroupID : (long?)null;
+                    Inner.MemberGroupID = value != null ? value.GroupID : null;
                     NotifyPropertyChanged("MemberGroup");
                 }
             }
@@ -244,13 +244,13 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             get { return Inner.MemberUser; }
             set
             {
-                if ((object)Inner.MemberUser != (object)value)
+                if (Inner.MemberUser != value)
                 {
                     NotifyPropertyChanging("MemberUser");
                     Inner.MemberUser = value;
                     // UserID follows MemberUser and is null when no user is set. No UserID events
                     // are raised for this write.
-                    Inner.UserID = (object)value != null ? value.UserID : (long?)null;
+                    Inner.UserID = value != null ? value.UserID : null;
                     NotifyPropertyChanged("MemberUser");
                 }
             }

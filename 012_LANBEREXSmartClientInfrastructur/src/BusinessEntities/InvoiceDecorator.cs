@@ -1508,7 +1508,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // so that handlers see the reference and the key in step. Only the name
                     // "BillingEntity" is raised, so anything bound to BillingEntityID must also
                     // listen for that name.
-                    this.Inner.BillingEntityID = (value == null) ? ((Int64?)null) : value.EntityID;
+                    this.Inner.BillingEntityID = (value == null) ? null : value.EntityID;
 					NotifyPropertyChanged("BillingEntity");
 				}
 			}
@@ -1536,7 +1536,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // A null plan clears DebtorPlanID to null. Any other plan copies its
                     // DebtorPlanID as it is right now. Only "DebtorPlan" is raised, so listeners
                     // bound to DebtorPlanID must also watch this name.
-                    this.Inner.DebtorPlanID = (value == null) ? ((Int64?)null) : value.DebtorPlanID;
+                    this.Inner.DebtorPlanID = (value == null) ? null : value.DebtorPlanID;
 					NotifyPropertyChanged("DebtorPlan");
 				}
 			}
@@ -1564,7 +1564,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // The key is taken from EmployeeID at assignment. The same employee may also
                     // hold FinalApprover, and each key is updated only by its own setter. Only
                     // "DraftApprover" is raised, not "DraftApproverID".
-                    this.Inner.DraftApproverID = (value == null) ? ((Int64?)null) : value.EmployeeID;
+                    this.Inner.DraftApproverID = (value == null) ? null : value.EmployeeID;
 					NotifyPropertyChanged("DraftApprover");
 				}
 			}
@@ -1591,7 +1591,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     this.Inner.FinalApprover = value;		
                     // The key is taken from EmployeeID at assignment and is null when the approver
                     // is cleared. Only "FinalApprover" is raised, not "FinalApproverID".
-                    this.Inner.FinalApproverID = (value == null) ? ((Int64?)null) : value.EmployeeID;
+                    this.Inner.FinalApproverID = (value == null) ? null : value.EmployeeID;
 					NotifyPropertyChanged("FinalApprover");
 				}
 			}
@@ -1648,7 +1648,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // old and new parent are left as they are. ParentInvoiceID takes
                     // value.InvoiceID as it stands now, so a parent whose InvoiceID is assigned
                     // later leaves a stale key behind.
-                    this.Inner.ParentInvoiceID = (value == null) ? ((Int64?)null) : value.InvoiceID;
+                    this.Inner.ParentInvoiceID = (value == null) ? null : value.InvoiceID;
 					NotifyPropertyChanged("Parent");
 				}
 			}
@@ -1676,7 +1676,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // A null transaction clears TransactionID to null. Otherwise the key is copied
                     // once from value.TransactionID. Only "Transaction" is raised, so bindings on
                     // TransactionID must also listen for it.
-                    this.Inner.TransactionID = (value == null) ? ((Int64?)null) : value.TransactionID;
+                    this.Inner.TransactionID = (value == null) ? null : value.TransactionID;
 					NotifyPropertyChanged("Transaction");
 				}
 			}

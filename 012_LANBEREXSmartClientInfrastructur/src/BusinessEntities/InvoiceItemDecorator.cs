@@ -747,7 +747,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // whose MatterBillingStageID is 42 sets BillingStageID to 42, and assigning
                     // null clears it to null. The write goes straight to Inner, so listeners bound
                     // to BillingStageID get no event and must refresh from "BillingStage".
-                    Inner.BillingStageID = value == null ? (Nullable<long>)null : value.MatterBillingStageID;
+                    Inner.BillingStageID = value == null ? null : value.MatterBillingStageID;
 					NotifyPropertyChanged("BillingStage");
 				}
 			}
@@ -764,7 +764,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 					Inner.Disbursement = value;
                     // Same pairing: a disbursement with DisbursementID 7 sets DisbursementID to 7;
                     // null clears it. No "DisbursementID" event is raised.
-                    Inner.DisbursementID = value == null ? (Nullable<long>)null : value.DisbursementID;
+                    Inner.DisbursementID = value == null ? null : value.DisbursementID;
 					NotifyPropertyChanged("Disbursement");
 				}
 			}
@@ -781,7 +781,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 					Inner.FeeEarner = value;
                     // The fee earner is an Employee, so the key copied is EmployeeID; for example
                     // EmployeeID 15 sets FeeEarnerID to 15. Null clears it.
-                    Inner.FeeEarnerID = value == null ? (Nullable<long>)null : value.EmployeeID;
+                    Inner.FeeEarnerID = value == null ? null : value.EmployeeID;
 					NotifyPropertyChanged("FeeEarner");
 				}
 			}
@@ -797,7 +797,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 					NotifyPropertyChanging("Invoice");
 					Inner.Invoice = value;
                     // Copies InvoiceID from the assigned invoice; null clears InvoiceID.
-                    Inner.InvoiceID = value == null ? (Nullable<long>)null : value.InvoiceID;
+                    Inner.InvoiceID = value == null ? null : value.InvoiceID;
 					NotifyPropertyChanged("Invoice");
 				}
 			}
@@ -833,7 +833,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // The parent's InvoiceItemID is copied at assignment time. If the parent's ID
                     // changes afterwards, ParentInvoiceItemID keeps the old number until the
                     // parent is assigned again.
-                    Inner.ParentInvoiceItemID = value == null ? (Nullable<long>)null : value.InvoiceItemID;
+                    Inner.ParentInvoiceItemID = value == null ? null : value.InvoiceItemID;
 					NotifyPropertyChanged("ParentInvoiceItem");
 				}
 			}
@@ -850,7 +850,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 					Inner.SourceInvoice = value;
                     // SourceInvoice shares the Invoice type with the Invoice property but feeds
                     // SourceInvoiceID, not InvoiceID. The two links stay independent.
-                    Inner.SourceInvoiceID = value == null ? (Nullable<long>)null : value.InvoiceID;
+                    Inner.SourceInvoiceID = value == null ? null : value.InvoiceID;
 					NotifyPropertyChanged("SourceInvoice");
 				}
 			}
@@ -867,7 +867,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 					Inner.WorkItemEntry = value;
                     // The key copied from WorkItemEntry is its EntryID; null clears
                     // WorkItemEntryID.
-                    Inner.WorkItemEntryID = value == null ? (Nullable<long>)null : value.EntryID;
+                    Inner.WorkItemEntryID = value == null ? null : value.EntryID;
 					NotifyPropertyChanged("WorkItemEntry");
 				}
 			}

@@ -233,7 +233,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 					// from a real key. The write goes straight to Inner, so only Invoice events
 					// fire, not InvoiceID events. For example, an Invoice with InvoiceID 7 stores
 					// 7, and a null Invoice stores null.
-					Inner.InvoiceID =value == null ? (long?)null : value.InvoiceID;
+					Inner.InvoiceID =value == null ? null : value.InvoiceID;
                     NotifyPropertyChanged("Invoice");
                 }
             }

@@ -523,7 +523,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.Account = value;
                     // The reference number follows the record: setting account 42 stores 42, and
                     // setting null clears AccountID to null.
-                    Inner.AccountID = (value != null ? (Nullable<long>)value.AccountID : default(Nullable<long>));
+                    Inner.AccountID = (value != null ? value.AccountID : default(Nullable<long>));
                     NotifyPropertyChanged("Account");
                 }
             }
@@ -566,7 +566,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.Disbursement = value;
                     // Keeps DisbursementID in step with the record, and clears it to null when the
                     // record is removed. The ID change is not announced separately.
-                    Inner.DisbursementID = (value != null ? (Nullable<long>)value.DisbursementID : default(Nullable<long>));
+                    Inner.DisbursementID = (value != null ? value.DisbursementID : default(Nullable<long>));
                     NotifyPropertyChanged("Disbursement");
                 }
             }
@@ -587,7 +587,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.DisbursementSet = value;
                     // Keeps DisbursementSetID in step with the record; null clears it. No separate
                     // notice is raised for the ID.
-                    Inner.DisbursementSetID = (value != null ? (Nullable<long>)value.DisbursementSetID : default(Nullable<long>));
+                    Inner.DisbursementSetID = (value != null ? value.DisbursementSetID : default(Nullable<long>));
                     NotifyPropertyChanged("DisbursementSet");
                 }
             }
@@ -608,7 +608,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.Invoice = value;
                     // Keeps InvoiceID in step with the record; null clears it. No separate notice
                     // is raised for the ID.
-                    Inner.InvoiceID = (value != null ? (Nullable<long>)value.InvoiceID : default(Nullable<long>));
+                    Inner.InvoiceID = (value != null ? value.InvoiceID : default(Nullable<long>));
                     NotifyPropertyChanged("Invoice");
                 }
             }
@@ -648,7 +648,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.JournalEntry = value;
                     // Keeps JournalEntryID in step with the record; null clears it. No separate
                     // notice is raised for the ID.
-                    Inner.JournalEntryID = (value != null ? (Nullable<long>)value.JournalEntryID : default(Nullable<long>));
+                    Inner.JournalEntryID = (value != null ? value.JournalEntryID : default(Nullable<long>));
                     NotifyPropertyChanged("JournalEntry");
                 }
             }
@@ -690,7 +690,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.Transaction = value;
                     // Keeps TransactionID in step with the record; null clears it. The type is
                     // fully qualified here, so the name refers to the domain Transaction.
-                    Inner.TransactionID = (value != null ? (Nullable<long>)value.TransactionID : default(Nullable<long>));
+                    Inner.TransactionID = (value != null ? value.TransactionID : default(Nullable<long>));
                     NotifyPropertyChanged("Transaction");
                 }
             }

@@ -616,7 +616,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.Account = value;
                     // A null Account clears AccountID to null. Otherwise AccountID takes
                     // value.AccountID, e.g. an account with key 42 sets AccountID to 42.
-                    Inner.AccountID = value == null ? null : (long?)value.AccountID;
+                    Inner.AccountID = value == null ? null : value.AccountID;
                     NotifyPropertyChanged("Account");
                 }
             }
@@ -634,7 +634,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.Journal = value;
                     // A null Journal clears JournalID to null. Otherwise JournalID takes the
                     // journal's key.
-                    Inner.JournalID = value == null ? null : (long?)value.JournalID;
+                    Inner.JournalID = value == null ? null : value.JournalID;
                     NotifyPropertyChanged("Journal");
                 }
             }
@@ -652,7 +652,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.LodgedBy = value;
                     // LodgedBy and ProcessedBy and ReceivedBy all take Employee. Each one writes
                     // only its own ID field, so the same employee can fill more than one role.
-                    Inner.LodgedByEmployeeID = value == null ? null : (long?)value.EmployeeID;
+                    Inner.LodgedByEmployeeID = value == null ? null : value.EmployeeID;
                     NotifyPropertyChanged("LodgedBy");
                 }
             }
@@ -670,7 +670,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.Matter = value;
                     // A null Matter clears MatterID to null. Otherwise MatterID takes the matter's
                     // key.
-                    Inner.MatterID = value == null ? null : (long?)value.MatterID;
+                    Inner.MatterID = value == null ? null : value.MatterID;
                     NotifyPropertyChanged("Matter");
                 }
             }
@@ -689,7 +689,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // The key is read from Entity.EntityID and stored in OtherEntityID.
                     // OtherEntityName and OtherEntityAddress are left as they are when the entity
                     // changes.
-                    Inner.OtherEntityID = value == null ? null : (long?)value.EntityID;
+                    Inner.OtherEntityID = value == null ? null : value.EntityID;
                     NotifyPropertyChanged("OtherEntity");
                 }
             }
@@ -725,7 +725,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.ProcessedBy = value;
                     // A null ProcessedBy clears ProcessedByEmployeeID to null. Otherwise it takes
                     // the employee's key.
-                    Inner.ProcessedByEmployeeID = value == null ? null : (long?)value.EmployeeID;
+                    Inner.ProcessedByEmployeeID = value == null ? null : value.EmployeeID;
                     NotifyPropertyChanged("ProcessedBy");
                 }
             }
@@ -743,7 +743,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.ReceivedBy = value;
                     // A null ReceivedBy clears ReceivedByEmployeeID to null. Otherwise it takes
                     // the employee's key.
-                    Inner.ReceivedByEmployeeID = value == null ? null : (long?)value.EmployeeID;
+                    Inner.ReceivedByEmployeeID = value == null ? null : value.EmployeeID;
                     NotifyPropertyChanged("ReceivedBy");
                 }
             }
@@ -761,7 +761,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.Transaction = value;
                     // A null Transaction clears TransactionID to null. Otherwise TransactionID
                     // takes the transaction's key.
-                    Inner.TransactionID = value == null ? null : (long?)value.TransactionID;
+                    Inner.TransactionID = value == null ? null : value.TransactionID;
                     NotifyPropertyChanged("Transaction");
                 }
             }

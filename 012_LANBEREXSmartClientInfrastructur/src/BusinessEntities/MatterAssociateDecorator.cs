@@ -218,7 +218,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 			        // The key is written directly on Inner, so no separate AssociationTypeID event
 			        // is raised. Listeners only see the AssociationType notification. Setting null
 			        // clears the key to null.
-			        Inner.AssociationTypeID = value == null ? null : (long?)value.AssociationTypeID;
+			        Inner.AssociationTypeID = value == null ? null : value.AssociationTypeID;
 			        NotifyPropertyChanged("AssociationType");
                 }
         	}

@@ -533,7 +533,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 			        Inner.BillingGrade = value;
 			        // The key is set directly on Inner, so no BillingGradeID event is raised. A
 			        // null grade clears the key to null.
-			        Inner.BillingGradeID = value == null ? null : (long?)value.BillingGradeID;
+			        Inner.BillingGradeID = value == null ? null : value.BillingGradeID;
 			        NotifyPropertyChanged("BillingGrade");
                 }
         	}
@@ -550,7 +550,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 			        Inner.BillingPlan = value;
 			        // A null plan clears BillingPlanID to null. The key change is reported only
 			        // through the BillingPlan event.
-			        Inner.BillingPlanID = value == null ? null : (long?)value.BillingPlanID;
+			        Inner.BillingPlanID = value == null ? null : value.BillingPlanID;
 			        NotifyPropertyChanged("BillingPlan");
                 }
         	}
@@ -599,7 +599,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 			        Inner.Invoice = value;
 			        // A null invoice clears InvoiceID to null. No InvoiceID event is raised for
 			        // this write.
-			        Inner.InvoiceID = value == null ? null : (long?)value.InvoiceID;
+			        Inner.InvoiceID = value == null ? null : value.InvoiceID;
 			        NotifyPropertyChanged("Invoice");
                 }
         	}
@@ -647,7 +647,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 			        // The parent's key is read from its MatterBillingStageID. A null parent makes
 			        // this a top-level stage with ParentStageID null. The parent's ChildStages set
 			        // is not updated here.
-			        Inner.ParentStageID = value == null ? null : (long?)value.MatterBillingStageID;
+			        Inner.ParentStageID = value == null ? null : value.MatterBillingStageID;
 			        NotifyPropertyChanged("ParentStage");
                 }
         	}

@@ -347,7 +347,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // ParentPropertyID follows the parent. Clearing it stores null, not 0, so a
                     // property with no parent stays distinct from one with identifier 0. No
                     // ParentPropertyID notice is raised for this write.
-                    Inner.ParentPropertyID = value == null ? (long?) null : value.PropertyID;
+                    Inner.ParentPropertyID = value == null ? null : value.PropertyID;
                     NotifyPropertyChanged("ParentProperty");
                 }
             }
@@ -410,7 +410,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.WorkflowDefinition = value;
                     // WorkflowDefinitionID is kept in step with the linked definition, and null
                     // clears it. Only the WorkflowDefinition notice is raised.
-                    Inner.WorkflowDefinitionID = value == null ? (long?) null : value.WorkflowDefinitionID;
+                    Inner.WorkflowDefinitionID = value == null ? null : value.WorkflowDefinitionID;
                     NotifyPropertyChanged("WorkflowDefinition");
                 }
             }

@@ -249,7 +249,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
     				// NotifyPropertyChanging/Changed("Matter") are raised, so bindings on MatterID
     				// do not refresh. A null matter sets MatterID to 0, never leaving the old
     				// identifier behind.
-    				Inner.MatterID = value == null ? (System.Int64) default(System.Int64) : value.MatterID;
+    				Inner.MatterID = value == null ? default : value.MatterID;
                     NotifyPropertyChanged("Matter");
                 }
             }
@@ -269,7 +269,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
     				Inner.Property = value;
     				// Same pairing as Matter: a null property sets PropertyID to 0, and no
     				// separate change notification is raised for PropertyID.
-    				Inner.PropertyID = value == null ? (System.Int64) default(System.Int64) : value.PropertyID;
+    				Inner.PropertyID = value == null ? default : value.PropertyID;
                     NotifyPropertyChanged("Property");
                 }
             }

@@ -638,7 +638,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 					// The matching ID is written to inner directly, so no ClientID event is
 					// raised; a screen bound to ClientID does not refresh when Client is set.
 					// Setting null clears the ID.
-					Inner.ClientID = value == null ? ( long? )null : value.ClientID;
+					Inner.ClientID = value == null ? null : value.ClientID;
 					NotifyPropertyChanged ( "Client" );
 				}
 			}
@@ -657,7 +657,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 				{
 					NotifyPropertyChanging ( "Matter" );
 					Inner.Matter = value;
-					Inner.MatterID = value == null ? ( long? )null : value.MatterID;
+					Inner.MatterID = value == null ? null : value.MatterID;
 					NotifyPropertyChanged ( "Matter" );
 				}
 			}
@@ -696,7 +696,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 					// assigning null clears it; neither raises a CheckOutBy event. CheckInBy is
 					// left alone.
 					Inner.Employee = value;
-					Inner.CheckOutBy = value == null ? ( long? )null : value.EmployeeID;
+					Inner.CheckOutBy = value == null ? null : value.EmployeeID;
 					NotifyPropertyChanged ( "Employee" );
 					
 				}

@@ -825,7 +825,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // sets AccountID to null, and a new Account copies its AccountID. The ID is
                     // written directly to Inner, so no AccountID notification is raised; listeners
                     // only hear about "Account".
-                    this.Inner.AccountID = (value == null ? (long?)null : value.AccountID);
+                    this.Inner.AccountID = (value == null ? null : value.AccountID);
                     this.NotifyPropertyChanged("Account");
                 }		
             }
@@ -891,7 +891,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // PaymentMethodID is not nullable, so clearing PaymentMethod stores 0 rather
                     // than null. As with Account, the ID is written to Inner without its own
                     // notification.
-                    this.Inner.PaymentMethodID = (value == null ? (long)0 : value.PaymentMethodID);
+                    this.Inner.PaymentMethodID = (value == null ? 0 : value.PaymentMethodID);
                     this.NotifyPropertyChanged("PaymentMethod");
                 }		
             }

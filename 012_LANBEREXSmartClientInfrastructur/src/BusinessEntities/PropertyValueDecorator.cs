@@ -266,7 +266,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.ParentPropertyValue = value;
                     // The stored key follows the linked record: a null parent clears the key to
                     // null, otherwise the key becomes the parent's PropertyValueID.
-                    Inner.ParentPropertyValueID = value == null ? (Nullable<System.Int64>) null : value.PropertyValueID;
+                    Inner.ParentPropertyValueID = value == null ? null : value.PropertyValueID;
                     // The key changes here without a notice of its own, so a control bound to
                     // ParentPropertyValueID is not told about it.
                     NotifyPropertyChanged("ParentPropertyValue");

@@ -403,7 +403,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.BillingGrade = value;
                     // Setting the linked record also sets BillingGradeID, to null when the grade
                     // is null, but raises no BillingGradeID notice.
-                    Inner.BillingGradeID = value == null ? (Nullable<System.Int64>) null : value.BillingGradeID;
+                    Inner.BillingGradeID = value == null ? null : value.BillingGradeID;
                     // Only the BillingGrade notice is raised, so screens bound to the key alone do
                     // not refresh.
                     NotifyPropertyChanged("BillingGrade");
@@ -426,7 +426,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.Client = value;
                     // ClientID is kept in step with Client, and becomes null when the client is
                     // cleared.
-                    Inner.ClientID = value == null ? (Nullable<System.Int64>) null : value.ClientID;
+                    Inner.ClientID = value == null ? null : value.ClientID;
                     NotifyPropertyChanged("Client");
                 }
             }
@@ -447,7 +447,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.Employee = value;
                     // EmployeeID is kept in step with Employee, and becomes null when the employee
                     // is cleared.
-                    Inner.EmployeeID = value == null ? (Nullable<System.Int64>) null : value.EmployeeID;
+                    Inner.EmployeeID = value == null ? null : value.EmployeeID;
                     NotifyPropertyChanged("Employee");
                 }
             }
@@ -468,7 +468,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.Matter = value;
                     // MatterID is kept in step with Matter, and becomes null when the matter is
                     // cleared.
-                    Inner.MatterID = value == null ? (Nullable<System.Int64>) null : value.MatterID;
+                    Inner.MatterID = value == null ? null : value.MatterID;
                     NotifyPropertyChanged("Matter");
                 }
             }
@@ -489,7 +489,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.RateSet = value;
                     // RateSetID is copied from the rate set's own key. This setter does not add
                     // this definition to that set's RateDefinitions.
-                    Inner.RateSetID = value == null ? (Nullable<System.Int64>) null : value.RateSetID;
+                    Inner.RateSetID = value == null ? null : value.RateSetID;
                     NotifyPropertyChanged("RateSet");
                 }
             }
@@ -510,7 +510,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     Inner.TaskType = value;
                     // TaskTypeID is kept in step with TaskType, and becomes null when the task
                     // type is cleared.
-                    Inner.TaskTypeID = value == null ? (Nullable<System.Int64>) null : value.TaskTypeID;
+                    Inner.TaskTypeID = value == null ? null : value.TaskTypeID;
                     NotifyPropertyChanged("TaskType");
                 }
             }

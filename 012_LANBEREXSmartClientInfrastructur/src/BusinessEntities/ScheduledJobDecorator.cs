@@ -500,7 +500,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 					// The key is synced inside the changing/changed pair, so listeners see ACL and
 					// ACLGuid agree once the changed event fires. Null clears the key to null, not
 					// to an empty Guid. No separate ACLGuid notification is raised for this write.
-					Inner.ACLGuid = value != null ? value.ACLGuid : (Guid?)null;
+					Inner.ACLGuid = value != null ? value.ACLGuid : null;
 					NotifyPropertyChanged("ACL");
 				}
 			}

@@ -568,7 +568,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                 // Compared by reference, so assigning a different Employee instance that describes
                 // the same person still counts as a change. It rewrites AssignerEmployeeID and
                 // raises both notifications.
-                if ((object)Inner.AssignerEmployee != (object)value)
+                if (Inner.AssignerEmployee != value)
                 {
                     NotifyPropertyChanging("AssignerEmployee");
                     Inner.AssignerEmployee = value;
@@ -576,7 +576,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // rather than null; code reading the ID has to treat 0 as "no assigner".
                     // Unlike the other links, a 0 here cannot be told apart from a real 0 ID by
                     // nullability.
-                    Inner.AssignerEmployeeID = (object)value == null ? (long)0 : value.EmployeeID;
+                    Inner.AssignerEmployeeID = value == null ? 0 : value.EmployeeID;
                     NotifyPropertyChanged("AssignerEmployee");
                 }
             }
@@ -591,14 +591,14 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             }
             set
             {
-                if ((object)Inner.Client != (object)value)
+                if (Inner.Client != value)
                 {
                     NotifyPropertyChanging("Client");
                     Inner.Client = value;
                     // The ID is written after the object but before PropertyChanged, so a handler
                     // already sees both in step. Only a "Client" notification is raised; bindings
                     // on ClientID alone are not told that it moved.
-                    Inner.ClientID = (object)value == null ? (long?)null : value.ClientID;
+                    Inner.ClientID = value == null ? null : value.ClientID;
                     NotifyPropertyChanged("Client");
                 }
             }
@@ -613,14 +613,14 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             }
             set
             {
-                if ((object)Inner.Employee != (object)value)
+                if (Inner.Employee != value)
                 {
                     NotifyPropertyChanging("Employee");
                     Inner.Employee = value;
                     // Clearing Employee sets EmployeeID to null. Setting EmployeeID directly
                     // leaves Employee untouched, so the two agree only when changes go through
                     // this setter.
-                    Inner.EmployeeID = (object)value == null ? (long?)null : value.EmployeeID;
+                    Inner.EmployeeID = value == null ? null : value.EmployeeID;
                     NotifyPropertyChanged("Employee");
                 }
             }
@@ -638,7 +638,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                 // Collection properties swap the whole set and compare by reference. Adding to or
                 // removing from the existing set does not pass through here and raises no
                 // notification from this class.
-                if ((object)Inner.Events != (object)value)
+                if (Inner.Events != value)
                 {
                     NotifyPropertyChanging("Events");
                     Inner.Events = value;
@@ -656,13 +656,13 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             }
             set
             {
-                if ((object)Inner.Matter != (object)value)
+                if (Inner.Matter != value)
                 {
                     NotifyPropertyChanging("Matter");
                     Inner.Matter = value;
                     // Keeps MatterID in step with the Matter object; null clears the ID. Only
                     // "Matter" is announced, not "MatterID".
-                    Inner.MatterID = (object)value == null ? (long?)null : value.MatterID;
+                    Inner.MatterID = value == null ? null : value.MatterID;
                     NotifyPropertyChanged("Matter");
                 }
             }
@@ -677,13 +677,13 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             }
             set
             {
-                if ((object)Inner.WorkItemTaskType != (object)value)
+                if (Inner.WorkItemTaskType != value)
                 {
                     NotifyPropertyChanging("WorkItemTaskType");
                     Inner.WorkItemTaskType = value;
                     // The ID comes from TaskTypeID on the linked type. Setting WorkItemTaskTypeID
                     // by itself does not replace or clear this object.
-                    Inner.WorkItemTaskTypeID = (object)value == null ? (long?)null : value.TaskTypeID;
+                    Inner.WorkItemTaskTypeID = value == null ? null : value.TaskTypeID;
                     NotifyPropertyChanged("WorkItemTaskType");
                 }
             }

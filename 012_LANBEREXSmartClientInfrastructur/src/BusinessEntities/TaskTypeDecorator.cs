@@ -431,7 +431,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             {
                 // Replacing the set is checked by reference. Edits inside the existing set bypass
                 // this setter and produce no notification from this wrapper.
-                if ((object)Inner.RateDefinitions != (object)value)
+                if (Inner.RateDefinitions != value)
                 {
                     NotifyPropertyChanging("RateDefinitions");
                     Inner.RateDefinitions = value;
@@ -451,7 +451,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             {
                 // Tasks pointing at this type are not updated when the set is swapped, so their
                 // WorkItemTaskTypeID values are left as they were.
-                if ((object)Inner.Tasks != (object)value)
+                if (Inner.Tasks != value)
                 {
                     NotifyPropertyChanging("Tasks");
                     Inner.Tasks = value;
@@ -469,7 +469,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             }
             set
             {
-                if ((object)Inner.TaskTypeFeeScales != (object)value)
+                if (Inner.TaskTypeFeeScales != value)
                 {
                     NotifyPropertyChanging("TaskTypeFeeScales");
                     Inner.TaskTypeFeeScales = value;
@@ -489,14 +489,14 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             {
                 // Compared by reference, so a different instance carrying the same
                 // TaxCodeDefinitionID still rewrites the ID and raises notifications.
-                if ((object)Inner.TaxCodeDefinition != (object)value)
+                if (Inner.TaxCodeDefinition != value)
                 {
                     NotifyPropertyChanging("TaxCodeDefinition");
                     Inner.TaxCodeDefinition = value;
                     // Only the tax code link keeps an ID in step; a null TaxCodeDefinition clears
                     // TaxCodeDefinitionID to null. The announcement names "TaxCodeDefinition"
                     // only.
-                    Inner.TaxCodeDefinitionID = (object)value == null ? (long?)null : value.TaxCodeDefinitionID;
+                    Inner.TaxCodeDefinitionID = value == null ? null : value.TaxCodeDefinitionID;
                     NotifyPropertyChanged("TaxCodeDefinition");
                 }
             }
@@ -511,7 +511,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
             }
             set
             {
-                if ((object)Inner.WorkItemEntries != (object)value)
+                if (Inner.WorkItemEntries != value)
                 {
                     NotifyPropertyChanging("WorkItemEntries");
                     Inner.WorkItemEntries = value;

@@ -787,7 +787,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 					// property, so only "Client" change notifications are raised. Anything bound
 					// to ClientID is not told the value moved. The same holds for the other
 					// navigation setters below.
-					Inner.ClientID = value == null ? (long?)null : value.ClientID;
+					Inner.ClientID = value == null ? null : value.ClientID;
 					NotifyPropertyChanged("Client");
 				}
 			}
@@ -807,7 +807,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 					// reference and the key cannot drift apart through this setter. Setting
 					// MatterID alone leaves Inner.Matter untouched, so the two can still disagree
 					// that way.
-					Inner.MatterID = value == null ? (long?)null : value.MatterID;
+					Inner.MatterID = value == null ? null : value.MatterID;
 					NotifyPropertyChanged("Matter");
 				}
 			}
@@ -845,7 +845,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 					// The Employee navigation is tied to CheckOutBy, not to CheckInBy or any other
 					// employee column. Assigning an employee here records who checked the cheque
 					// out, and setting it to null clears CheckOutBy.
-					Inner.CheckOutBy = value == null ? (long?)null : value.EmployeeID;
+					Inner.CheckOutBy = value == null ? null : value.EmployeeID;
 					NotifyPropertyChanged("Employee");
 				}
 			}

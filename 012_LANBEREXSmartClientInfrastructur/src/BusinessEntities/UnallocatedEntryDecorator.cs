@@ -455,7 +455,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 					// The cast to long? is needed so both branches of the conditional share a
 					// type. Unlike CashAccountID, clearing the lodgement stores null, not 0. No
 					// LodgementID events are raised for this write.
-					Inner.LodgementID = value == null ? null : (long?)value.LodgementID;
+					Inner.LodgementID = value == null ? null : value.LodgementID;
 		            NotifyPropertyChanged("Lodgement");
 				}
 
@@ -478,7 +478,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 
 					// Clearing the reconciliation stores null in ReconciliationID; the ID is
 					// written to Inner without raising its own events.
-					Inner.ReconciliationID = value == null ? null : (long?)value.ReconciliationID;
+					Inner.ReconciliationID = value == null ? null : value.ReconciliationID;
 		            NotifyPropertyChanged("Reconciliation");
 				}
 
@@ -501,7 +501,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
 
 					// Clearing the transaction stores null in TransactionID; the ID is written to
 					// Inner without raising its own events.
-					Inner.TransactionID = value == null ? null : (long?)value.TransactionID;
+					Inner.TransactionID = value == null ? null : value.TransactionID;
 		            NotifyPropertyChanged("Transaction");
 				}
 

@@ -838,7 +838,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
           // through this setter. Only "BillingStage" is announced; listeners bound to
           // BillingStageID receive no event for this change. A null stage clears the id to null
           // rather than leaving the old id behind.
-          Inner.BillingStageID = value == null ? (long?)null : value.MatterBillingStageID;
+          Inner.BillingStageID = value == null ? null : value.MatterBillingStageID;
           NotifyPropertyChanged("BillingStage");
         }
       }
@@ -860,7 +860,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
           // BillingTask holds a MatterBillingStage as well, so its id comes from
           // MatterBillingStageID, the same key that BillingStage uses. Only "BillingTask" is
           // announced, not "BillingTaskID".
-          Inner.BillingTaskID = value == null ? (long?)null : value.MatterBillingStageID;
+          Inner.BillingTaskID = value == null ? null : value.MatterBillingStageID;
           NotifyPropertyChanged("BillingTask");
         }
       }
@@ -929,7 +929,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
           Inner.Matter = value;
           // Assigning a matter keeps MatterID in step, and null clears it to null. Setting
           // MatterID directly does the reverse of nothing: it leaves the Matter object untouched.
-          Inner.MatterID = value == null ? (long?)null : value.MatterID;
+          Inner.MatterID = value == null ? null : value.MatterID;
           NotifyPropertyChanged("Matter");
         }
       }
@@ -972,7 +972,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
           // ReversesID is copied from the reversed entry's EntryID at the moment of assignment. If
           // that entry's EntryID changes afterwards, ReversesID keeps the earlier value until
           // Reverses is assigned again. Only "Reverses" is announced.
-          Inner.ReversesID = value == null ? (long?)null : value.EntryID;
+          Inner.ReversesID = value == null ? null : value.EntryID;
           NotifyPropertyChanged("Reverses");
         }
       }
@@ -993,7 +993,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
           Inner.TaskType = value;
           // TaskTypeID follows the assigned task type and becomes null when it is cleared. No
           // "TaskTypeID" event is raised here.
-          Inner.TaskTypeID = value == null ? (long?)null : value.TaskTypeID;
+          Inner.TaskTypeID = value == null ? null : value.TaskTypeID;
           NotifyPropertyChanged("TaskType");
         }
       }

@@ -13,7 +13,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.Services
     {
         private ReadOnlyCollection<Exception> exceptions;
 
-        public DistributorException() : this((string)null) { }
+        public DistributorException() : this(null) { }
         public DistributorException(string message) : this(message, null) { }
 
         public DistributorException(string message, IEnumerable<Exception> innerExceptions)

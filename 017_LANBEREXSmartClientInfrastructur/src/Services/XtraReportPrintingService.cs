@@ -30,7 +30,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Module.Services
         /// <param name="report">An XtraReport from the DevExpress framework.</param>
         public void ShowPrintPreview(string documentName, object report, EMailMessage eMailMessage = null)
         {
-            ShowPrintPreview(documentName, report, (Action<object>)null, eMailMessage);
+            ShowPrintPreview(documentName, report, null, eMailMessage);
         }
 
         public void ShowPrintPreview(string documentName, object report, PrintSetupInfo setupInfo)
@@ -80,7 +80,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Module.Services
         /// <param name="workspace">Where to show the SmartPart.</param>
         public void ShowPrintPreview(string documentName, object report, IWorkspace workspace)
         {
-            this.ShowPrintPreview(documentName, report, workspace, (Action<object>)null);
+            this.ShowPrintPreview(documentName, report, workspace, null);
         }
 
         /// <summary>

@@ -158,7 +158,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Module.Services
 
             if (re.Report == null)
                 throw new InvalidOperationException("No report generated");
-            return (TReport)(object)re.Report;
+            return (TReport)re.Report;
 
         }
 
@@ -418,7 +418,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Module.Services
 
             if (prototype != null)
             {
-                var control = ((XtraReport)prototype);
+                var control = prototype;
 
                 var data = new MemoryStream();
                 control.SaveLayout(data);

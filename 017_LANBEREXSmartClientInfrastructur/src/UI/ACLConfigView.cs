@@ -144,7 +144,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Module.UI
               SecurityGuid = sg,
               Granted = true,
               Permissions =
-                (long) Enum.GetValues(opsEnum).Cast<int>().Aggregate((a, b) => a | b)
+                Enum.GetValues(opsEnum).Cast<int>().Aggregate((a, b) => a | b)
             }).Concat(new[]
               {
                 new ResourceACLEntry
@@ -152,7 +152,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Module.UI
                     SecurityGuid = BuiltInSID.Employees,
                     Granted = true,
                     Permissions =
-                      (long) Enum.GetValues(opsEnum).Cast<int>().Aggregate((a, b) => a | b)
+                      Enum.GetValues(opsEnum).Cast<int>().Aggregate((a, b) => a | b)
                   }
               }));
         resource.ACL = acl;

@@ -63,7 +63,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Module.Views
         {
             base.OnLoad(e);
 
-            SearchBar = (SecurityEntitySearchBarView)WorkItem.SmartParts.AddNew<SecurityEntitySearchBarView>();
+            SearchBar = WorkItem.SmartParts.AddNew<SecurityEntitySearchBarView>();
 
             SearchBar.AdvancedOptionsVisible = false;
 

@@ -29,7 +29,7 @@ namespace LANBEREX.SmartClient.BusinessCore
             // The controller runs inside its own child work item of the root, so it is removed
             // together with that work item.
             ControlledWorkItem<AddInModuleController> controller = _rootWorkItem.WorkItems.AddNew<ControlledWorkItem<AddInModuleController>>();
-            ((WorkItemController)controller.Controller).Run();
+            controller.Controller.Run();
         }
     }
 }

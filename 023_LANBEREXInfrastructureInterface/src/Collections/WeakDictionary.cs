@@ -19,12 +19,12 @@ namespace LANBEREX.Infrastructure.Interface.Collections
 		private WeakKeyComparer<TKey> comparer;
 
 		public WeakDictionary()
-			: this(0, (IEqualityComparer<TKey>)null)
+			: this(0, null)
 		{
 		}
 
 		public WeakDictionary(int capacity)
-			: this(capacity, (IEqualityComparer<TKey>)null)
+			: this(capacity, null)
 		{
 		}
 

@@ -64,7 +64,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Controllers
 			// showed before.
 			if (_data != null)
 			{
-				var report = (UICashbookAnalysisReportData) _data;
+				var report = _data;
 				_report.SetData(report);
 			}
 		}

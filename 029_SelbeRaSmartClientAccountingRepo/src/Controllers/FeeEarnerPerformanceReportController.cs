@@ -158,8 +158,8 @@ namespace SelbeRa.SmartClient.Accounting.Report.Controllers
             data.DepartmentSummaries = data.Rows.GroupBy(dp => dp.FeeEarnerDepartment?.Trim() ?? string.Empty).Select(gp => new FeeEarnerPerformanceReportDepartmentRow()
             {
                 DepartmentName = gp.Key,
-                PercentFee = totalFees != decimal.Zero ? gp.Sum(r => r.BilledFees) / totalFees : (decimal?)null,
-                PercentWIP = totalWip != decimal.Zero ? gp.Sum(r => r.ChargeableValue) / totalWip : (decimal?)null,
+                PercentFee = totalFees != decimal.Zero ? gp.Sum(r => r.BilledFees) / totalFees : null,
+                PercentWIP = totalWip != decimal.Zero ? gp.Sum(r => r.ChargeableValue) / totalWip : null,
             }).ToList();
 
             // Without details, rows are merged per fee earner, month and descriptive fields, so

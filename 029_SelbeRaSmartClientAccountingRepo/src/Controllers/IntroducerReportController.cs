@@ -91,8 +91,8 @@ namespace SelbeRa.SmartClient.Accounting.Report.Controllers
             .Select(gp => new FeeEarnerPerformanceReportDepartmentRow()
             {
                 DepartmentName = gp.Key,
-                PercentFee = totalFees != 0 ? gp.Sum(r => r.BilledFees) / totalFees : (decimal?)null,
-                PercentWIP = totalWip != 0 ? gp.Sum(r => r.ChargeableValue) / totalWip : (decimal?)null
+                PercentFee = totalFees != 0 ? gp.Sum(r => r.BilledFees) / totalFees : null,
+                PercentWIP = totalWip != 0 ? gp.Sum(r => r.ChargeableValue) / totalWip : null
             }).ToList();
         }
 

@@ -35,7 +35,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Reports
 
             // This is a fraction of the month, not multiplied by 100: 12 of 20 working days gives
             // 0.6.
-            _workdaysPercent = (decimal)_workdaysCompleted / (decimal)_workdaysThisMonth;
+            _workdaysPercent = _workdaysCompleted / (decimal)_workdaysThisMonth;
 
             decimal totalMTDbill = 0;
             decimal totalYTDbill = 0;

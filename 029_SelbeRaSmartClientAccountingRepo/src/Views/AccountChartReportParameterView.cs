@@ -33,7 +33,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             AccountingService.GetAccountingConfig();
 
             UpdateLookUp(
-                AccountingService.FindJournals((JournalType?) null).Select(ja => EntityTranslatorService.Translate<Journal>(ja)).Select(
+                AccountingService.FindJournals(null).Select(ja => EntityTranslatorService.Translate<Journal>(ja)).Select(
                     jn => new FormattedJournal(jn)).ToList());
         }
 

@@ -66,8 +66,8 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 			// The as-at date is sent only while its box is checked, otherwise it is null.
 			return new AgedCreditorsReportCriteria()
 			{
-				JournalID = journalID != 0 ? journalID : (long?)null,
-				CreditorsAsAt = creditorsAsAtCheckEdit.Checked ? creditorsAsAtDateEdit.DateTime : (DateTime?)null,
+				JournalID = journalID != 0 ? journalID : null,
+				CreditorsAsAt = creditorsAsAtCheckEdit.Checked ? creditorsAsAtDateEdit.DateTime : null,
 				GroupByAgeing = groupByAging
 			};
 		}

@@ -156,7 +156,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 			               		AccrualBasis = reportMethodComboBoxEdit.SelectedIndex == 0, // 0 = Accrual Basis, 1 = Cash Basis
 			               		HideZeroBalanceWithoutBudget = hideZeroBalanceCheckEdit.Checked,
 			               		ExcludeClosingEntriesAfter =
-			               			excludeClosingCheckEdit.Checked ? (DateTime?) excludeClosingAfterDateEdit.DateTime : null,
+			               			excludeClosingCheckEdit.Checked ? excludeClosingAfterDateEdit.DateTime : null,
 			               	};
 
 			if (secondPeriodCheckEdit.Checked)

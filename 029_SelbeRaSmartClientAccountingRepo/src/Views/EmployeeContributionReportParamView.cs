@@ -124,7 +124,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             //  according to their check boxes.
             criteria.EmployeeID = employeeCheckEdit.Checked && employeeButtonEdit.EditValue != null
                 ? ((FormattedEmployee)employeeButtonEdit.EditValue).EmployeeID
-                : (long?)null;
+                : null;
             // The "as" cast yields null when nothing is picked in the lookup, so a checked
             // division box with no selection behaves like no division filter.
             criteria.DivisionID = divisionCheckEdit.Checked

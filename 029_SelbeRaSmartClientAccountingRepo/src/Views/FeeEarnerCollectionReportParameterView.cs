@@ -84,7 +84,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             UIProperty p = new UIProperty(EntityTranslatorService.Translate<Property>(dpa));
             // Department choices are the values of the employee Department property, stored as
             // plain strings so GetCriteria can cast EditValue to string.
-            departmentComboBoxEdit.Properties.Items.AddRange(p.PropertyValues.Select(pv => (object)pv.Value).ToArray());
+            departmentComboBoxEdit.Properties.Items.AddRange(p.PropertyValues.Select(pv => pv.Value).ToArray());
 
             var groupingInfos = EnumUtils.ToBindingList<FeeEarnerCollectionReportGrouping, FeeEarnerCollectionReportGroupingInfo>();
             groupingComboBoxEdit.Properties.Items.Clear();
@@ -145,7 +145,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             FeeEarnerCollectionReportCriteria criteria = new FeeEarnerCollectionReportCriteria()
             {
                 Period = period,
-                FeeEarnerID = feeEarnerCheckEdit.Checked && feeEarnerButtonEdit.EditValue != null ? ((FormattedEmployee)feeEarnerButtonEdit.EditValue).EmployeeID : (long?)null,
+                FeeEarnerID = feeEarnerCheckEdit.Checked && feeEarnerButtonEdit.EditValue != null ? ((FormattedEmployee)feeEarnerButtonEdit.EditValue).EmployeeID : null,
                 TimeResolution = grouping.InternalValue == FeeEarnerCollectionReportGrouping.MonthThenByDepartmentThenByFeeEarner ? TimeResolution.Value : TimeResolution.None,
                 Grouping = WIPBillingCollectionGrouping.None,
                 Department = departmentCheckEdit.Checked ? ((string)departmentComboBoxEdit.EditValue)?.Trim() : null,

@@ -124,7 +124,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             FeeEarnerWIPBillingCollectionReportCriteria criteria = new FeeEarnerWIPBillingCollectionReportCriteria
             {
                 Period = period,
-                FeeEarnerID = feeEarnerCheckEdit.Checked && feeEarnerButtonEdit.EditValue != null ? ((FormattedEmployee)feeEarnerButtonEdit.EditValue).EmployeeID : (long?)null,
+                FeeEarnerID = feeEarnerCheckEdit.Checked && feeEarnerButtonEdit.EditValue != null ? ((FormattedEmployee)feeEarnerButtonEdit.EditValue).EmployeeID : null,
                 TimeResolution = TimeResolution.Day,
                 Grouping = WIPBillingCollectionGrouping.FeeEarner,
                 ShowDetails = showDetailsCheckEdit.Checked,

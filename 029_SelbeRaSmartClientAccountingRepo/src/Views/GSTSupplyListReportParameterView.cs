@@ -119,7 +119,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 							PeriodStart = fromDateEdit.DateTime,
 							PeriodEnd = toDateEdit.DateTime,
 							AccrualBasis = reportMethodComboBoxEdit.SelectedIndex == 0,
-							BillingPeriod = billPeriodCheckEdit.Checked ? new Range<DateTime>(billPeriodStartDateEdit.DateTime, billPeriodEndDateEdit.DateTime) : (Range<DateTime>?)null
+							BillingPeriod = billPeriodCheckEdit.Checked ? new Range<DateTime>(billPeriodStartDateEdit.DateTime, billPeriodEndDateEdit.DateTime) : null
 							
 						};
 

@@ -139,10 +139,10 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             uiInvoiceReportCriteria.MaxInvoiceDate = invoiceDateCheckBox.Checked ? (DateTime?)invoiceDateToDateEdit.EditValue : null;
             // The casts assume the selector stores a FormattedClient or FormattedEmployee; any
             // other non-null type throws InvalidCastException here.
-            uiInvoiceReportCriteria.ClientID = clientCheckEdit.Checked && clientButtonEdit.EditValue != null ? ((FormattedClient) clientButtonEdit.EditValue).ClientID : (long?)null;
-            uiInvoiceReportCriteria.ResponsiblePersonID = respPersonCheckEdit.Checked && employeeButtonEdit.EditValue != null ? ((FormattedEmployee) employeeButtonEdit.EditValue).EmployeeID : (long?)null;
-            uiInvoiceReportCriteria.ActingPersonID = actingCheckEdit.Checked && actingButtonEdit.EditValue != null ? ((FormattedEmployee)actingButtonEdit.EditValue).EmployeeID : (long?)null;
-            uiInvoiceReportCriteria.ClientPartnerID = clientPartnerCheckEdit.Checked && clientPartnerButtonEdit.EditValue != null ? ((FormattedEmployee)clientPartnerButtonEdit.EditValue).EmployeeID : (long?)null;
+            uiInvoiceReportCriteria.ClientID = clientCheckEdit.Checked && clientButtonEdit.EditValue != null ? ((FormattedClient) clientButtonEdit.EditValue).ClientID : null;
+            uiInvoiceReportCriteria.ResponsiblePersonID = respPersonCheckEdit.Checked && employeeButtonEdit.EditValue != null ? ((FormattedEmployee) employeeButtonEdit.EditValue).EmployeeID : null;
+            uiInvoiceReportCriteria.ActingPersonID = actingCheckEdit.Checked && actingButtonEdit.EditValue != null ? ((FormattedEmployee)actingButtonEdit.EditValue).EmployeeID : null;
+            uiInvoiceReportCriteria.ClientPartnerID = clientPartnerCheckEdit.Checked && clientPartnerButtonEdit.EditValue != null ? ((FormattedEmployee)clientPartnerButtonEdit.EditValue).EmployeeID : null;
             // The lookup's ValueMember is "Value", so EditValue is expected to be a SqlVariant and
             // only its string form is passed on.
             uiInvoiceReportCriteria.MatterCategory = categoryCheckEdit.Checked && categoryLookUpEdit.EditValue != null ? ((SqlVariant)categoryLookUpEdit.EditValue).StringValue : null;
@@ -152,7 +152,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             uiInvoiceReportCriteria.MinMatterNumber = matterNumberCheckEdit.Checked ? minMatterNumberTextEdit.EditValue as string : null;
             uiInvoiceReportCriteria.MaxMatterNumber = matterNumberCheckEdit.Checked ? maxMatterNumberTextEdit.EditValue as string : null;
             uiInvoiceReportCriteria.ShowBreakdown = showBreakdownCheckEdit.Checked;
-            uiInvoiceReportCriteria.BillingContactID = billingContactCheckEdit.Checked && billingContactButtonEdit.EditValue != null ? ((FormattedEntity)billingContactButtonEdit.EditValue).EntityID : (long?)null;
+            uiInvoiceReportCriteria.BillingContactID = billingContactCheckEdit.Checked && billingContactButtonEdit.EditValue != null ? ((FormattedEntity)billingContactButtonEdit.EditValue).EntityID : null;
             // This throws when no grouping is selected, because SelectedItem is then null.
             uiInvoiceReportCriteria.GroupMode = (InvoiceReportGrouping)((InvoiceReportGroupingInfo)groupingComboBoxEdit.SelectedItem).InternalValue;
 

@@ -133,7 +133,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             // Only the ProBono characteristic is offered. Every other value is filtered out.
             List<MatterCharacteristicsInfo> characteristics =
                         EnumUtils.ToBindingList<MatterCharacteristics, MatterCharacteristicsInfo>().
-                            Where(mc => new[] { MatterCharacteristics.ProBono }.Contains((MatterCharacteristics)mc.InternalValue)).
+                            Where(mc => new[] { MatterCharacteristics.ProBono }.Contains(mc.InternalValue)).
                             ToList();
             UpdateLookUp(divisions, categories, statuses, characteristics
                         );
@@ -271,27 +271,27 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             {
                 OpenPeriod = openedPeriodCheckEdit.Checked
                     ? new Range<DateTime>((DateTime)(openedMinDateEdit.EditValue), ((DateTime)openedMaxDateEdit.EditValue))
-                    : (Range<DateTime>?)null,
+                    : null,
                 ActivityPeriod = periodCheckEdit.Checked
                     ? new Range<DateTime>((DateTime)(activityMinDateEdit.EditValue), ((DateTime)activityMaxDateEdit.EditValue))
-                    : (Range<DateTime>?)null,
+                    : null,
                 DivisionID = divisionLookUpEdit.EditValue as long?,
-                ClientID = (clientCheckEdit.Checked && selectedClient != null) ? selectedClient.ClientID : (long?)null,
-                MatterID = matterCheckEdit.Checked && matterButtonEdit.EditValue != null ? ((FormattedMatter)matterButtonEdit.EditValue).MatterID : (long?) null,
+                ClientID = (clientCheckEdit.Checked && selectedClient != null) ? selectedClient.ClientID : null,
+                MatterID = matterCheckEdit.Checked && matterButtonEdit.EditValue != null ? ((FormattedMatter)matterButtonEdit.EditValue).MatterID : null,
                 MatterCategory = categoryCheckEdit.Checked && categoryLookUpEdit.EditValue != null ? ((SqlVariant)(categoryLookUpEdit.EditValue)).StringValue : null,
                 MatterStatuses = statusArray,
                 ResponsibleEmployeeID =
                     responsiblePersonCheckEdit.Checked && responsiblePersonButtonEdit.EditValue != null
-                        ? ((FormattedEmployee) responsiblePersonButtonEdit.EditValue).EmployeeID : (long?) null,
+                        ? ((FormattedEmployee) responsiblePersonButtonEdit.EditValue).EmployeeID : null,
                 ActingEmployeeID = actingPersonCheckEdit.Checked && actingPersonButtonEdit.EditValue != null
-                        ? ((FormattedEmployee)actingPersonButtonEdit.EditValue).EmployeeID : (long?)null,
+                        ? ((FormattedEmployee)actingPersonButtonEdit.EditValue).EmployeeID : null,
                 ClientPartnerEmployeeID  = clientPartnerCheckEdit.Checked && clientPartnerButtonEdit.EditValue != null
-                        ? ((FormattedEmployee)clientPartnerButtonEdit.EditValue).EmployeeID : (long?)null,
+                        ? ((FormattedEmployee)clientPartnerButtonEdit.EditValue).EmployeeID : null,
                 FeeEarnerID = feeEarnerCheckEdit.Checked && feeEarnerButtonEdit.EditValue != null
-                        ? ((FormattedEmployee)feeEarnerButtonEdit.EditValue).EmployeeID : (long?)null,
+                        ? ((FormattedEmployee)feeEarnerButtonEdit.EditValue).EmployeeID : null,
                 Characteristics = characteristicsCheckEdit.Checked
                     ? (MatterCharacteristics?)(characteristicsLookUpEdit.EditValue)
-                    : (MatterCharacteristics?) null,IncludedMatterLabelIds = matterLabelFilterUserControl1.GetMatterLabels(false),
+                    : null,IncludedMatterLabelIds = matterLabelFilterUserControl1.GetMatterLabels(false),
                 IncludedMatterLabelsOperator = matterLabelFilterUserControl1.GetMatterLabelsOperator(false),
                 ExcludedMatterLabelIds = matterLabelFilterUserControl1.GetMatterLabels(true),
                 ExcludedMatterLabelsOperator = matterLabelFilterUserControl1.GetMatterLabelsOperator(true),

@@ -565,7 +565,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
                     OpenPeriodEnd = periodCheckEdit.Checked ? (DateTime?)maxDateEdit.EditValue : null,
                     DivisionID = divisionCheckEdit.Checked ? divisionLookUpEdit.EditValue as long? : null,
                     IncludeMatterComments = showCommentsCheckEdit.Checked,
-                    ClientID = clientCheckEdit.Checked && selectedClient != null ? (long?)selectedClient.ClientID : null,
+                    ClientID = clientCheckEdit.Checked && selectedClient != null ? selectedClient.ClientID : null,
                     MatterCategory = categoryCheckEdit.Checked && categoryLookUpEdit.EditValue != null ? ((SqlVariant)categoryLookUpEdit.EditValue).StringValue : null,
                     MatterStatuses = matterStatuses, 
                     ActingEmployeeID = employeeCheckEdit.Checked && employeeButtonEdit.EditValue != null ? (long?)((FormattedEmployee)employeeButtonEdit.EditValue).EmployeeID : null,

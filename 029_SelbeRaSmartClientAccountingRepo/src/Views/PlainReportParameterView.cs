@@ -55,7 +55,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             edit.Properties.DisplayMember = "JournalName";
             edit.Properties.ValueMember = "JournalID";
             edit.Properties.DataSource = journals;
-            edit.EditValue = journals.Count > 0 ? (object)journals[0].JournalID : null;
+            edit.EditValue = journals.Count > 0 ? journals[0].JournalID : null;
         }
 
         /// <summary>A look-up's choice: required.</summary>

@@ -269,7 +269,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
                 ClientID = clientCheckEdit.Checked ? (clientButtonEdit.EditValue as FormattedClient)?.ClientID : null,
                 PaymentStatuses = paymentStatusComboBoxEdit.Properties.Items.Cast<DevExpress.XtraEditors.Controls.CheckedListBoxItem>()
                     .Where(i => i.CheckState == CheckState.Checked).Select(i => (PaymentStatusType)i.Value).ToArray(),
-                PaymentPeriod = paidDateCheckBox.Checked ? new LANBEREX.Infrastructure.Library.DataTypes.Range<DateTime?>(invoiceDateFromDateEdit.DateTime, invoiceDateToDateEdit.DateTime) : (LANBEREX.Infrastructure.Library.DataTypes.Range<DateTime?>?)null,
+                PaymentPeriod = paidDateCheckBox.Checked ? new LANBEREX.Infrastructure.Library.DataTypes.Range<DateTime?>(invoiceDateFromDateEdit.DateTime, invoiceDateToDateEdit.DateTime) : null,
                 HideMatterDisbursements = purchaseTypeComboBoxEdit.SelectedIndex == 2,
                 CategoryAccounts = popupContainerEdit1.Enabled ? GetAccountFilter(accountsTreeList.Nodes).ToArray() : null,
                 Ordering = sortOrderComboBoxEdit.Text,

@@ -106,7 +106,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 			this.comboBoxEditDepartment.Properties.Items.Clear();
 			var departmentProperty = BusinessCoreService.GetProperty(LANBEREX.BusinessCore.Interface.Constants.EmployeePropertyID.Department);
 			var propertyDecorator = new UIProperty(EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Property>(departmentProperty));
-			this.comboBoxEditDepartment.Properties.Items.AddRange((from pv in propertyDecorator.PropertyValues select (object)pv.Value).ToArray());
+			this.comboBoxEditDepartment.Properties.Items.AddRange((from pv in propertyDecorator.PropertyValues select pv.Value).ToArray());
 
 
 			//for matter label multi select
@@ -199,7 +199,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 
 			var searchCriteria = new FeeEarnerWIPBillingCollectionReportCriteria
 			{
-				DivisionID = (selectedDivision == null) ? null : (long?)selectedDivision.DivisionID,
+				DivisionID = (selectedDivision == null) ? null : selectedDivision.DivisionID,
 				FeeEarnerID = feeEarnerId,
 				ClientID = clientId,
 				Department = checkEditDepartment.Checked ? (string)this.comboBoxEditDepartment.EditValue : null,

@@ -75,7 +75,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
                 JournalIDs = this.journalLookupEdit.EditValue == null ? new long[0] : new[] { (long) this.journalLookupEdit.EditValue },
                 PointInTime = this.pointInTime.DateTime,
                 AccrualBasis = this.reportMethodComboBoxEdit.SelectedIndex == 0,
-                ExcludeClosingEntriesAfter = excludeClosingCheckEdit.Checked ? excludeClosingAfterDateEdit.DateTime : (DateTime?)null
+                ExcludeClosingEntriesAfter = excludeClosingCheckEdit.Checked ? excludeClosingAfterDateEdit.DateTime : null
             };
 
             return criteria;

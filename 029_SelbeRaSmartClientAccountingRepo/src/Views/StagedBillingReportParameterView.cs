@@ -223,17 +223,17 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
                     CommencePeriod = billingStatusUpdatedWithinRange,
                     CompletePeriod = completePeriodRange,
                     IsInvoiced = invoicedFilterCheckEdit.Checked,
-                    FixedFee = feeBasisCheckEdit.Checked ? true : (bool?)null
+                    FixedFee = feeBasisCheckEdit.Checked ? true : null
                 };
 
             matterCriteria = new MatterSearchCriteria
             {
                 DivisionID = (long?)divisionLookUpEdit.EditValue,
-                ClientID = clientCheckEdit.Checked && selectedClient != null ? selectedClient.ClientID : (long?)null,
-                MatterID = matterCheckEdit.Checked && matterButtonEdit.EditValue != null ? ((FormattedMatter)matterButtonEdit.EditValue).MatterID : (long?)null,
+                ClientID = clientCheckEdit.Checked && selectedClient != null ? selectedClient.ClientID : null,
+                MatterID = matterCheckEdit.Checked && matterButtonEdit.EditValue != null ? ((FormattedMatter)matterButtonEdit.EditValue).MatterID : null,
                 MatterCategories = categoryLookUpEdit.EditValue == null ? null : new[] { (string)categoryLookUpEdit.EditValue },
-                ResponsibleEmployeeID = responsiblePersonCheckEdit.Checked && responsiblePersonButtonEdit.EditValue != null ? ((FormattedEmployee)responsiblePersonButtonEdit.EditValue).EmployeeID : (long?)null,
-                ActingEmployeeID = actingPersonCheckEdit.Checked && actingPersonButtonEdit.EditValue != null ? ((FormattedEmployee)actingPersonButtonEdit.EditValue).EmployeeID : (long?)null,
+                ResponsibleEmployeeID = responsiblePersonCheckEdit.Checked && responsiblePersonButtonEdit.EditValue != null ? ((FormattedEmployee)responsiblePersonButtonEdit.EditValue).EmployeeID : null,
+                ActingEmployeeID = actingPersonCheckEdit.Checked && actingPersonButtonEdit.EditValue != null ? ((FormattedEmployee)actingPersonButtonEdit.EditValue).EmployeeID : null,
                 IncludedMatterLabelIds = matterLabelFilterUserControl1.GetMatterLabels(false),
                 IncludedMatterLabelsOperator = matterLabelFilterUserControl1.GetMatterLabelsOperator(false),
                 ExcludedMatterLabelIds = matterLabelFilterUserControl1.GetMatterLabels(true),

@@ -194,7 +194,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             // Only labels of type 0 are offered. Each token shows the label name and carries
             // LabelID as its value, and GetCriteria parses that value back.
             List<LANBEREX.Infrastructure.Domain.Label> labels = AccountingService.FindLabels(
-                new LabelCriteria() { Type = (short)0 }).ToList();
+                new LabelCriteria() { Type = 0 }).ToList();
             foreach (UILabel label in new DecoratedItemTrackingList<LANBEREX.Infrastructure.Domain.Label, UILabel>(
                 labels, entity => new UILabel(entity)).OrderBy(lb => lb.Name))
             {
@@ -338,21 +338,21 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
                 IncludeMatterComments = this.showCommentsCheckEdit.Checked,
                 IncludeDetailedListing = this.checkEdit1.Checked,
                 ClientID = (this.clientCheckEdit.Checked && this.selectedClient != null) ?
-                    selectedClient.ClientID : (long?)null,
+                    selectedClient.ClientID : null,
                 MatterID = (this.matterCheckEdit.Checked && this.matterButtonEdit.EditValue != null) ?
-                    ((FormattedMatter)this.matterButtonEdit.EditValue).MatterID : (long?)null,
+                    ((FormattedMatter)this.matterButtonEdit.EditValue).MatterID : null,
                 MatterCategory = (SqlVariant)this.categoryLookUpEdit.EditValue == null ?
                     null : ((SqlVariant)this.categoryLookUpEdit.EditValue).StringValue,
                 EmployeeID = (this.employeeCheckEdit.Checked && this.employeeButtonEdit.EditValue != null) ?
-                    ((FormattedEmployee)this.employeeButtonEdit.EditValue).EmployeeID : (long?)null,
+                    ((FormattedEmployee)this.employeeButtonEdit.EditValue).EmployeeID : null,
                 ResponsiblePersonID = (this.responsiblePersonCheckEdit.Checked && this.responsiblePersonButtonEdit.EditValue != null) ?
-                    ((FormattedEmployee)responsiblePersonButtonEdit.EditValue).EmployeeID : (long?)null,
+                    ((FormattedEmployee)responsiblePersonButtonEdit.EditValue).EmployeeID : null,
                 ActingPersonID = (this.actingPersonCheckEdit.Checked && this.actingPersonButtonEdit.EditValue != null) ?
-                    ((FormattedEmployee)actingPersonButtonEdit.EditValue).EmployeeID : (long?)null,
+                    ((FormattedEmployee)actingPersonButtonEdit.EditValue).EmployeeID : null,
                 ClientPartnerID = (this.clientPartnerCheckEdit.Checked && this.clientPartnerButtonEdit.EditValue != null) ?
-                    ((FormattedEmployee)this.clientPartnerButtonEdit.EditValue).EmployeeID : (long?)null,                
+                    ((FormattedEmployee)this.clientPartnerButtonEdit.EditValue).EmployeeID : null,                
                 BillingContactID = (this.billingContactCheckEdit.Checked && this.billingContactButtonEdit.EditValue != null) ?
-                    ((FormattedEntity)this.billingContactButtonEdit.EditValue).EntityID : (long?)null,
+                    ((FormattedEntity)this.billingContactButtonEdit.EditValue).EntityID : null,
                 EntryStatus = statusTypes.Count == 0 ? null : statusTypes.ToArray(),
                 BillingStatuses = billingTypes,
                 EntryTypes = workItemTypes,
@@ -362,7 +362,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
                 CalculateMatterUnbilledWIP = this.calcUnbilledWIPTotalCheckEdit.Checked,
                 IncludeDeletedEntries = this.showDeletedCheckEdit.Checked,
                 CreatedByID = (this.createdByCheckEdit.Checked && this.createdByButtonEdit.EditValue != null) ?
-                    ((FormattedEmployee)this.createdByButtonEdit.EditValue).EmployeeID : (long?)null,
+                    ((FormattedEmployee)this.createdByButtonEdit.EditValue).EmployeeID : null,
                 CreatedOnPeriod = createdOnPeriod,
                 ClientLabelIDs = string.IsNullOrWhiteSpace((string)this.labelTokenEdit.EditValue) ? null :
                 ((string)this.labelTokenEdit.EditValue).Split(',').Select(lb => long.Parse(lb)).ToArray()

@@ -24,7 +24,7 @@ namespace CMS.Business.Risk
 				// Convert.ToInt32 throws on a value that is not numeric, which aborts
 				// construction.
 				int infoId = Convert.ToInt32(SummaryAttributes[UndertakingConstants.INFO_ID_ATTR_NAME]);
-				Case = ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseDescriptorById(infoId);
+				Case = DDCaseMgmtSession.Session.GetCaseDescriptorById(infoId);
 				if (Case != null)
 				{
 					Client = ClientMgmtSession.Session.GetClientDescriptor(Case.ClientId);

@@ -100,7 +100,7 @@ namespace IxmeVex.BusinessCore.Ireland.Client.WorkItems
                 editView.Disposed += delegate { Dispose(); };
 
                 // PE-5206: Ensure the Edit window uses the typical applications main window icon rather than the PE logo:
-                Icon icon = System.Drawing.Icon.FromHandle(((Bitmap)IconResources.Matters_16).GetHicon());
+                Icon icon = System.Drawing.Icon.FromHandle(IconResources.Matters_16.GetHicon());
                 Workspaces["MainWorkspace"].Show(editView, new LANBEREX.SmartClient.Infrastructure.Library.UI.WindowSmartPartInfo { Title = "Matter Editor", Icon = icon });
                 // Show is expected to have taken what it needs from the icon by now. The GetHicon
                 // handle itself is not destroyed here.

@@ -563,7 +563,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Services
                                                                   {
                                                                       EventTypes.JobCompleted, EventTypes.UserMessage
                                                                   },
-                                                          ExceptUserID = identity == null ? (long?)null : identity.UserID
+                                                          ExceptUserID = identity == null ? null : identity.UserID
                                                       };
                     foreach (
                         Event evt in

@@ -252,7 +252,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                 // topic; their Cancel decision then replaces the local one, so a subscriber can
                 // both enable and suppress the menu.
                 this.WorkItem.EventTopics["BusinessCore.ClientContextMenuRequested"].Fire(this, newMenu, null, PublicationScope.Global);
-                ((SelectEventArgs)e).Cancel = ((SelectEventArgs)newMenu).Cancel;
+                e.Cancel = newMenu.Cancel;
             }
             base.OnShowContextMenu(e);
         }

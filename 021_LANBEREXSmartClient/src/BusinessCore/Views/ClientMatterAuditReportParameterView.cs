@@ -40,9 +40,9 @@ namespace LANBEREX.SmartClient.BusinessCore.Views {
         /// </summary>
         public AuditEntryCriteria GetCriteria() {
             var criteria = new AuditEntryCriteria() {
-                MinDateTime = periodCheckEdit.Checked ? minDateEdit.DateTime : (DateTime?)null,
-                MaxDateTime = periodCheckEdit.Checked ? maxDateEdit.DateTime : (DateTime?)null,
-                UserID = employeeCheckEdit.Checked && this.employeeButtonEdit.EditValue != null && this.employeeButtonEdit.EditValue is FormattedEmployee ? ((FormattedEmployee)this.employeeButtonEdit.EditValue).Entity.UserID : (long?)null,
+                MinDateTime = periodCheckEdit.Checked ? minDateEdit.DateTime : null,
+                MaxDateTime = periodCheckEdit.Checked ? maxDateEdit.DateTime : null,
+                UserID = employeeCheckEdit.Checked && this.employeeButtonEdit.EditValue != null && this.employeeButtonEdit.EditValue is FormattedEmployee ? ((FormattedEmployee)this.employeeButtonEdit.EditValue).Entity.UserID : null,
                 EventName = new string[]{"BusinessCore.ClientChanged","BusinessCore.MatterChanged" },
             };
 

@@ -244,7 +244,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
 			if (currentMode == ListViewModes.EntitySelectorView)
 			{
 				employeeGridControl.MainView = entitySelectorView;
-				ItemXtraGridView = (GridView)entitySelectorView;
+				ItemXtraGridView = entitySelectorView;
 			}
 			else
 			{

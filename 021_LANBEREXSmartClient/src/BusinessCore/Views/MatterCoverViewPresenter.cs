@@ -227,7 +227,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
             if (args.Error != null)
                 throw args.Error;
             View.UpdateData(matter.MatterAssociates);
-            View.UpdateData((FormattedMatter)matter, matterPropertyValues);
+            View.UpdateData(matter, matterPropertyValues);
         }
 
         /// <summary>

@@ -155,14 +155,14 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
             // New Criteria
             var criteria = new MatterListReportCriteria
             {
-                OpenPeriod = periodCheckEdit.Checked ? new Range((DateTime?)minDateEdit.EditValue, (DateTime?)maxDateEdit.EditValue) : (Range?)null,
-                DivisionID = division == null ? (long?)null : division.DivisionID,
-                ClientID = clientCheckEdit.Checked && selectedClient != null ? selectedClient.ClientID : (long?)null,
+                OpenPeriod = periodCheckEdit.Checked ? new Range((DateTime?)minDateEdit.EditValue, (DateTime?)maxDateEdit.EditValue) : null,
+                DivisionID = division == null ? null : division.DivisionID,
+                ClientID = clientCheckEdit.Checked && selectedClient != null ? selectedClient.ClientID : null,
                 MatterCategories = categoryCheckEdit.Checked && categoryLookUpEdit.EditValue != null ? new[] { ((SqlVariant)categoryLookUpEdit.EditValue).StringValue } : null,
                 MatterStatuses = matterStatuses,
-                ActingEmployeeID = employeeCheckEdit.Checked && employeeButtonEdit.EditValue != null ? ((FormattedEmployee)employeeButtonEdit.EditValue).EmployeeID : (long?)null,
-                ResponsibleEmployeeID = responsiblePersonCheckEdit.Checked && responsiblePersonButtonEdit.EditValue != null ? ((FormattedEmployee)responsiblePersonButtonEdit.EditValue).EmployeeID : (long?)null,
-                AssistingEmployeeID = assistingCheckEdit.Checked && assistingButtonEdit.EditValue != null ? ((FormattedEmployee)assistingButtonEdit.EditValue).EmployeeID : (long?)null,
+                ActingEmployeeID = employeeCheckEdit.Checked && employeeButtonEdit.EditValue != null ? ((FormattedEmployee)employeeButtonEdit.EditValue).EmployeeID : null,
+                ResponsibleEmployeeID = responsiblePersonCheckEdit.Checked && responsiblePersonButtonEdit.EditValue != null ? ((FormattedEmployee)responsiblePersonButtonEdit.EditValue).EmployeeID : null,
+                AssistingEmployeeID = assistingCheckEdit.Checked && assistingButtonEdit.EditValue != null ? ((FormattedEmployee)assistingButtonEdit.EditValue).EmployeeID : null,
                 Grouping = group == null ? MatterListReportGrouping.DivisionThenByClient : (MatterListReportGrouping)group.InternalValue, // defaults to division
                 IncludedMatterLabelIds = matterLabelFilterUserControl1.GetMatterLabels(),
                 IncludedMatterLabelsOperator = matterLabelFilterUserControl1.GetMatterLabelsOperator(),

@@ -185,7 +185,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
             // The lookup's ValueMember is EmployeeID, so EditValue holds a long or null. Unticking
             // the box already cleared it.
             criteria.EmployeeID = employeeCheckEdit.Checked ? (long?)employeeLookUpEdit.EditValue : null;
-            criteria.DivisionID = (divisionsCheckEdit.Checked && division != null) ? division.DivisionID : (long?)null;
+            criteria.DivisionID = (divisionsCheckEdit.Checked && division != null) ? division.DivisionID : null;
             // An unticked credit rating gives an empty string rather than null, unlike the other
             // text filters.
             criteria.ClientCreditRating = creditRatingCheckEdit.Checked ? creditRatingTextEdit.Text : string.Empty;

@@ -321,7 +321,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
 
         private void resultsGridView_ShowGridMenu(object sender, GridMenuEventArgs e)
         {
-            var gridMenuArgs = e as GridMenuEventArgs;
+            var gridMenuArgs = e;
             // The menu opens only for a right click on a row cell.
             if (!gridMenuArgs.HitInfo.InRowCell) return;
             var view = resultsGridView;

@@ -83,7 +83,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
 
                 // The search bar is created when the presenter is injected, before OnLoad runs.
                 // The advanced options stay hidden.
-                SearchBar = (TaskSearchBarView)_presenter.WorkItem.SmartParts.AddNew<TaskSearchBarView>();
+                SearchBar = _presenter.WorkItem.SmartParts.AddNew<TaskSearchBarView>();
                 SearchBar.AdvancedOptionsVisible = false;
             }
         }

@@ -129,23 +129,23 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                 {
                     ShowDispatched = showDispatchedCheckEdit.Checked,
                     ReceivedOn = receivedMinDateEdit.EditValue == null || receivedMaxDateEdit.EditValue == null
-                                     ? (Range<DateTime>?)null
+                                     ? null
                                      : new Range<DateTime>(receivedMinDateEdit.DateTime, receivedMaxDateEdit.DateTime),
                     DispatchedOn = dispatchedMinDateEdit.EditValue == null || dispatchedMaxDateEdit.EditValue == null
-                                       ? (Range<DateTime>?)null
+                                       ? null
                                        : new Range<DateTime>(dispatchedMinDateEdit.DateTime, dispatchedMaxDateEdit.DateTime),
                     ChequeDate = chequeDateMinDate.EditValue == null || chequeDateMaxDate.EditValue == null
-                                    ? (Range<DateTime>?)null
+                                    ? null
                                     : new Range<DateTime>(chequeDateMinDate.DateTime, chequeDateMaxDate.DateTime),
                     DocumentDate = documentDateMinDateEdit.EditValue == null || documentDateMaxDateEdit.EditValue == null
-                                       ? (Range<DateTime>?)null
+                                       ? null
                                        : new Range<DateTime>(documentDateMinDateEdit.DateTime, documentDateMaxDateEdit.DateTime),
                     DocumentName = string.IsNullOrWhiteSpace(documentNameTextEdit.Text) ? null : documentNameTextEdit.Text,
                     MatterID = matterCheckEdit.Checked && (matterButtonEdit.EditValue != null)
-                                   ? (long?)((FormattedMatter)matterButtonEdit.EditValue).MatterID
+                                   ? ((FormattedMatter)matterButtonEdit.EditValue).MatterID
                                    : null,
                     ClientID = clientCheckEdit.Checked && (clientButtonEdit.EditValue != null)
-                                   ? (long?)((FormattedClient)clientButtonEdit.EditValue).ClientID
+                                   ? ((FormattedClient)clientButtonEdit.EditValue).ClientID
                                    : null,
                     DivisionID = (long?)divisionLookUpEdit.EditValue,
                     PacketNumber = !string.IsNullOrWhiteSpace(packetNumberTextEdit.Text) ? packetNumberTextEdit.Text : null

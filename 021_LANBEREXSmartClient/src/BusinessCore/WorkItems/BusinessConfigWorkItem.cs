@@ -58,7 +58,7 @@ namespace LANBEREX.SmartClient.BusinessCore.WorkItems
                     SettingsViewItem item = parent.Where(sv => sv.Name == parentName).FirstOrDefault();
                     if (item == null)
                     {
-                        item = new SettingsViewItem { Name = parentName, Glyph = (Image)IconResources.FirmDetails_32 };
+                        item = new SettingsViewItem { Name = parentName, Glyph = IconResources.FirmDetails_32 };
                         parent.Add(item);
                     }
 
@@ -82,7 +82,7 @@ namespace LANBEREX.SmartClient.BusinessCore.WorkItems
                         {
                             Name = firmDetailsId,
                             SmartPart = SmartParts.AddNew<FirmDetailsConfigView>(),
-                            Glyph = (Image)IconResources.FirmDetails_32
+                            Glyph = IconResources.FirmDetails_32
                         });
                     }
 

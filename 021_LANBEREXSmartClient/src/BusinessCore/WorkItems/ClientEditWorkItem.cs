@@ -48,7 +48,7 @@ namespace LANBEREX.SmartClient.BusinessCore.WorkItems
             if (editViewSpInfo == null)
             {
                 editViewSpInfo = new WindowSmartPartInfo { Title = "Client [Loading...]" };
-                ((Microsoft.Practices.CompositeUI.WinForms.WindowSmartPartInfo)editViewSpInfo).Icon = System.Drawing.Icon.FromHandle(IconResources.Clients_16.GetHicon());
+                editViewSpInfo.Icon = System.Drawing.Icon.FromHandle(IconResources.Clients_16.GetHicon());
             }
             return editViewSpInfo;
         }

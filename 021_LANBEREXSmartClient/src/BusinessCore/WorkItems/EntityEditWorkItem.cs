@@ -153,9 +153,9 @@ namespace LANBEREX.SmartClient.BusinessCore.WorkItems
             // titles and are left alone here.
             if (entityEditView.GetType() == typeof(EntityEditView))
             {
-                if (((LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities.EntityDecorator)formattedEntity).EntityID != 0)
+                if (formattedEntity.EntityID != 0)
                 {
-                    editViewSpInfo.Title = "Entity [" + ((LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities.EntityDecorator)formattedEntity).FullName + "]";
+                    editViewSpInfo.Title = "Entity [" + formattedEntity.FullName + "]";
                 }
 
                 else

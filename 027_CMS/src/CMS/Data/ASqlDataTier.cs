@@ -147,7 +147,7 @@ namespace CMS.Data
             conn.Open();
             SqlCommand checkTableExists = new SqlCommand(null, conn);
             checkTableExists.CommandText = GetFindTableSql(tableName);
-            checkTableExists.Parameters.AddWithValue("@tableName", tableName == null ? (object)DBNull.Value : tableName.Trim());
+            checkTableExists.Parameters.AddWithValue("@tableName", tableName == null ? DBNull.Value : tableName.Trim());
 
             SqlDataReader reader = checkTableExists.ExecuteReader();
             bool tableExists = reader.Read();
@@ -289,8 +289,8 @@ namespace CMS.Data
                 // Get the column to check the size
                 SqlCommand tableColumn = new SqlCommand(null, conn);
                 tableColumn.CommandText = "sp_columns @table_name=@tableName, @column_name=@columnName";
-                tableColumn.Parameters.AddWithValue("@tableName", tableName == null ? (object)DBNull.Value : tableName);
-                tableColumn.Parameters.AddWithValue("@columnName", columnName == null ? (object)DBNull.Value : columnName);
+                tableColumn.Parameters.AddWithValue("@tableName", tableName == null ? DBNull.Value : tableName);
+                tableColumn.Parameters.AddWithValue("@columnName", columnName == null ? DBNull.Value : columnName);
                 SqlDataReader reader = tableColumn.ExecuteReader();
 
                 int charSize = -1;

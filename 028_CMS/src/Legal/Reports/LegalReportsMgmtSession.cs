@@ -398,7 +398,7 @@ namespace CMS.Legal.Reports
                             {
                                 // A matter is looked up only when the dictation carries a
                                 // reference. Without one there is no acting person or department.
-                                caseDes = ((Case.ICaseMgmtSession)Case.DDCaseMgmtSession.Session).GetCaseByReference(matterRef);
+                                caseDes = Case.DDCaseMgmtSession.Session.GetCaseByReference(matterRef);
                             }
 
                             User.IUserInfo actingPerson = null;
@@ -407,7 +407,7 @@ namespace CMS.Legal.Reports
                                 int actingPersonId = GetActingPerson(caseDes);
                                 if (actingPersonId != -1)
                                 {
-                                    actingPerson = usersDictionary.ContainsKey(actingPersonId) ? usersDictionary[actingPersonId] as User.IUserInfo : null;
+                                    actingPerson = usersDictionary.ContainsKey(actingPersonId) ? usersDictionary[actingPersonId] : null;
                                 }
                             }
 
@@ -618,7 +618,7 @@ namespace CMS.Legal.Reports
 
                 if(model.AttributeRoles.ContainsKey("actingPerson"))
                 {
-                    DataDriven.IDataDrivenAttributeModel actingPersonAttributeModel = model.AttributeModels.Where(m => m.Name == model.AttributeRoles["actingPerson"]).FirstOrDefault() as DataDriven.IDataDrivenAttributeModel;
+                    DataDriven.IDataDrivenAttributeModel actingPersonAttributeModel = model.AttributeModels.Where(m => m.Name == model.AttributeRoles["actingPerson"]).FirstOrDefault();
                     if(actingPersonAttributeModel == null)
                     {
                         continue;
@@ -682,7 +682,7 @@ namespace CMS.Legal.Reports
 
                 if (model.AttributeRoles.ContainsKey("comment"))
                 {
-                    commentAttributeModel = model.AttributeModels.Where(m => m.Name == model.AttributeRoles["comment"]).FirstOrDefault() as DataDriven.IDataDrivenAttributeModel;
+                    commentAttributeModel = model.AttributeModels.Where(m => m.Name == model.AttributeRoles["comment"]).FirstOrDefault();
                     if (commentAttributeModel == null)
                     {
                         continue;
@@ -986,7 +986,7 @@ namespace CMS.Legal.Reports
                 // Only the first item of the client's "Client Name" collection is inspected for
                 // parties.
                 DataDriven.IDataDrivenInfo dd = ((client as DataDriven.IDataDrivenInfo)["Client Name"].Value as DataDriven.OneToManyCollection)[0];
-                DataDriven.OneToManyCollection parties = ((DataDriven.IDataDrivenInfo)dd)["Parties"].Value as DataDriven.OneToManyCollection;
+                DataDriven.OneToManyCollection parties = dd["Parties"].Value as DataDriven.OneToManyCollection;
 
                 if (parties == null)
                 {

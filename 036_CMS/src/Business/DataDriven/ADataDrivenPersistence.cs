@@ -39,7 +39,7 @@ namespace CMS.Business.DataDriven
 				// join.
 				if (ddAttModel.Attributes.GetBoolean(OneToManyConstants.ONE_TO_ONE, false) &&
 					ddAttModel.SqlClass != null &&
-					((IClassInitialiser)ddAttModel.SqlClass).Attributes.ContainsKey(OneToManyConstants.MODEL))
+					ddAttModel.SqlClass.Attributes.ContainsKey(OneToManyConstants.MODEL))
 				{
 					EntityUtil.AddOneToOneJoin(ddModel, ddAttModel, ref models, ref joins);
 				}
@@ -101,7 +101,7 @@ namespace CMS.Business.DataDriven
 						// or class name are selected but never copied into the row dictionary.
 						if (joinAttMdl.SqlClass == null ||
 							string.IsNullOrWhiteSpace(joinAttMdl.SqlName) ||
-							String.IsNullOrEmpty(((IClassInitialiser)joinAttMdl.SqlClass).ClassName))
+							String.IsNullOrEmpty(joinAttMdl.SqlClass.ClassName))
 						{
 							continue;
 						}

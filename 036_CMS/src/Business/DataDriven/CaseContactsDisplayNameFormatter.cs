@@ -85,13 +85,13 @@ namespace CMS.Business.DataDriven
                     if (ad_contactEntityEntityCollection != null &&
                          ad_contactEntityEntityCollection.Value != null &&
                          ad_contactEntityEntityCollection.Value is OneToManyCollection &&
-                        ((List<IDataDrivenOneToManyInfo>)(ad_contactEntityEntityCollection.Value as OneToManyCollection)).Count == 1)
+                        (ad_contactEntityEntityCollection.Value as OneToManyCollection).Count == 1)
                     {
                         ad_contactEntityEntityCollection = EntityUtil.GetAttribute(KnownEntityAttributeRoles.PARTIES, ((List<IDataDrivenOneToManyInfo>)(ad_contactEntityEntityCollection.Value as OneToManyCollection))[0]);
                         if (ad_contactEntityEntityCollection != null && ad_contactEntityEntityCollection.Value != null && ad_contactEntityEntityCollection.Value is OneToManyCollection)
                         {
                             OneToManyCollection contactEntityPartiesCollection = ad_contactEntityEntityCollection.Value as OneToManyCollection;
-                            if (contactEntityPartiesCollection != null && ((List<IDataDrivenOneToManyInfo>)contactEntityPartiesCollection).Count == 1)
+                            if (contactEntityPartiesCollection != null && contactEntityPartiesCollection.Count == 1)
                             {
                                 IDataDrivenAttribute ad_contactEntityParty = EntityUtil.GetAttribute(KnownContactAttributeRoles.ENTITY, ((List<IDataDrivenOneToManyInfo>)contactEntityPartiesCollection)[0]);
                                 IDataDrivenInfo party = ad_contactEntityParty != null && ad_contactEntityParty .Value != null && ad_contactEntityParty.Value is IDataDrivenInfo ? ad_contactEntityParty.Value as IDataDrivenInfo : null;

@@ -937,7 +937,7 @@ namespace CMS.Business.DataDriven
                 // clear out string fields unless they are marked to be retained.
                 IDataDrivenCaseInfo ddCaseInfo = caseInfo as IDataDrivenCaseInfo;
 
-                foreach (IDataDrivenAttribute info in ((IDataDrivenInfo)ddCaseInfo).Attributes)
+                foreach (IDataDrivenAttribute info in ddCaseInfo.Attributes)
                 {
                     if (info.Model?.SqlClass?.ClassName.Replace(" ", string.Empty) == stringSqlClass)
                     {
@@ -1462,7 +1462,7 @@ namespace CMS.Business.DataDriven
 
                 watch.Stop();
 
-                DataDrivenLogUtil.Debug(string.Format("{0}.CloseCase in {1}", Name, watch.Elapsed), ddCaseInfo as IDataDrivenInfo);
+                DataDrivenLogUtil.Debug(string.Format("{0}.CloseCase in {1}", Name, watch.Elapsed), ddCaseInfo);
 
                 updatedCaseInfo = ddCaseInfo;
             }
@@ -2465,8 +2465,8 @@ namespace CMS.Business.DataDriven
             }
             foreach (CaseTransistion.AttributeMapping mapping in caseTransistion.attrMappingList)
             {
-                IDataDrivenAttribute fromAttr = existingCaseInfo[mapping.fromAttribute] as IDataDrivenAttribute;
-                IDataDrivenAttribute toAttr = upgradedCase[mapping.toAttribute] as IDataDrivenAttribute;
+                IDataDrivenAttribute fromAttr = existingCaseInfo[mapping.fromAttribute];
+                IDataDrivenAttribute toAttr = upgradedCase[mapping.toAttribute];
                 if (fromAttr == null || toAttr == null)
                 {
                     continue;

@@ -52,7 +52,7 @@ namespace CMS.Business.DataDriven
             }
             // The preferred check runs even when not mandatory, whenever the value is a
             // collection.
-            if (col != (OneToManyCollection) null)
+            if (col != null)
             {
                 int preferredSiblingCount = 0;
                 foreach (IDataDrivenOneToManyInfo ddInfoz in col)

@@ -31,7 +31,7 @@ namespace CMS.Business.DataDriven
 				for (var i = 0; i < this.value.Length; i++)
 				{
 					theID = theID + i;
-					theID = theID + (int) this.value[i];
+					theID = theID + this.value[i];
 				}
 				return theID;
 			} 

@@ -109,7 +109,7 @@ namespace CMS.Business.DataDriven
                         entitiesChanged = true;
                         // The new row's type comes from the "model" setting on the attribute's SQL
                         // class.
-                        foundEntity = DDMdlCache.Instance.GetModel(((IClassInitialiser)attribute.Model.SqlClass).Attributes["model"].ToString()).MakeInstance(true);
+                        foundEntity = DDMdlCache.Instance.GetModel(attribute.Model.SqlClass.Attributes["model"].ToString()).MakeInstance(true);
                         returnValue.Add(foundEntity);
                     }
 

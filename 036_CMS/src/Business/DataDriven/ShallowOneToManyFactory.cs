@@ -57,7 +57,7 @@ namespace CMS.Business.DataDriven
             if (fkId == -1) return result;
 
             //gets through a special light doman model
-            IDataDrivenModel model = DDMdlCache.Instance.GetModel(((IClassInitialiser)attributeModel.SqlClass).Attributes["model"] as string);
+            IDataDrivenModel model = DDMdlCache.Instance.GetModel(attributeModel.SqlClass.Attributes["model"] as string);
             Dictionary<int, IDataDrivenEntityInfoDescriptor> infos = new Dictionary<int, IDataDrivenEntityInfoDescriptor>();
             List<int> manyToManyIds = new List<int>();
 

@@ -529,7 +529,7 @@ namespace CMS.Business.Hooks
                         {
                             // When no category matches, one is created with the type as its name
                             // and the space-free type as its prefix.
-                            id = ((InfoBase)ContactCategoryDataSession.Instance.Create(new ContactCategoryInfo(InfoBase.INVALID_ID, types[0], types[0].Replace(" ", string.Empty)))).ID;
+                            id = ContactCategoryDataSession.Instance.Create(new ContactCategoryInfo(InfoBase.INVALID_ID, types[0], types[0].Replace(" ", string.Empty))).ID;
                         }
                         command.Parameters.Clear();
 

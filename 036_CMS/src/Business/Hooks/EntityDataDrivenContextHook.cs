@@ -201,7 +201,7 @@ namespace CMS.Business.Hooks
 			int queueMaxIteration = CMSConfigurationSettings.GetConfigInt(EntityUtil.ASYNC_ON_THREAD_QUEUE_MAX_ITERATION, EntityUtil.ASYNC_ON_THREAD_QUEUE_MAX_ITERATION_DEFAULT);
 
 			// context to perform all the background events
-			Thread.CurrentPrincipal = (IPrincipal)new AdminUserLogonContext().CreateContext("EntityDataContextHooks");
+			Thread.CurrentPrincipal = new AdminUserLogonContext().CreateContext("EntityDataContextHooks");
 
 			while (processQueue)
 			{

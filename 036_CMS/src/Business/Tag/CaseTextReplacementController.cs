@@ -319,7 +319,7 @@ namespace CMS.Business.Tag
                                     IDataDrivenAttribute targetAttribute = EntityUtil.GetAttribute(substitutionTask.Value.TargetAttributeType, onetomanyInfo);
                                     if (targetAttribute != null)
                                     {
-                                        targetAttribute.Value = (bool)(onetomanyInfoId == substitutionTask.Value.Id);
+                                        targetAttribute.Value = onetomanyInfoId == substitutionTask.Value.Id;
                                     }
                                 }
                             }

@@ -520,7 +520,7 @@ namespace CMS.Business.Tag
                         display);
                     List<string> impersonatedAttributeIds = new List<string>();
                     if (parentAttribute != null && parentAttribute.Value is IDataDrivenInfo &&
-                        state.HasImpersonateAttributes(((IDataDrivenInfo)display).Model))
+                        state.HasImpersonateAttributes(display.Model))
                     {
                         List<IDataDrivenAttribute> impersonateAttributes = state.GetImpersonateAttributes(display);
                         foreach (IDataDrivenAttribute impersonateAttribute in impersonateAttributes)
@@ -715,7 +715,7 @@ namespace CMS.Business.Tag
                             {
                                 List<string> contexts =
                                     RuntimeContextOverrides(
-                                        (value as List<IDataDrivenOneToManyInfo>)[0] as IDataDrivenInfo, state);
+                                        (value as List<IDataDrivenOneToManyInfo>)[0], state);
                                 foreach (String c in contexts)
                                 {
                                     GetOne2ManyCollectionTextReplacements(state, JoinContexts(context, c), alignment,
@@ -773,7 +773,7 @@ namespace CMS.Business.Tag
                                                 .FKId);
                                         clone.Add(childParentInfo);
                                         DataDrivenAttribute overrideAttribute = new DataDrivenAttribute(
-                                            attribute.Model, (IDataDrivenInfo)info);
+                                            attribute.Model, info);
                                         overrideAttribute.Value = clone;
                                         GetOne2ManyCollectionTextReplacements(state, JoinContexts(context, c),
                                             alignment,
@@ -876,10 +876,10 @@ namespace CMS.Business.Tag
             // composite replacements
 
             foreach (IDataDrivenCompositeReplacement compositeReplacement in
-                     ((IDataDrivenInfo)info).Model.CompositeReplacements)
+                     info.Model.CompositeReplacements)
             {
                 Hashtable compositeReplacements =
-                    compositeReplacement.GetReplacements((IDataDrivenInfo)info);
+                    compositeReplacement.GetReplacements(info);
 
                 InfoLite infoLite = InfoLite.Instance(info);
                 foreach (string key in compositeReplacements.Keys)

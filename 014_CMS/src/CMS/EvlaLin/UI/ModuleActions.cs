@@ -103,7 +103,7 @@ namespace CMS.EvlaLin.UI
             {
                 var jalravelId = IntegrationService.GetJalravelID("Matter", selectDocumentTarget.MatterID.Value);
                 if (jalravelId.HasValue)
-                    descriptor = ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseDescriptorById(jalravelId.Value);
+                    descriptor = DDCaseMgmtSession.Session.GetCaseDescriptorById(jalravelId.Value);
             }
             else if (selectDocumentTarget.ClientID.HasValue)
             {

@@ -127,7 +127,7 @@ namespace CMS.Ui.Forms
                     if (!int.TryParse(line, out var id))
                         continue;
 
-                    var descriptor = ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseDescriptorById(id);
+                    var descriptor = DDCaseMgmtSession.Session.GetCaseDescriptorById(id);
 
                     if (!sessionMgmt.HasPermission(logonContext.UserId, descriptor))
                         continue;

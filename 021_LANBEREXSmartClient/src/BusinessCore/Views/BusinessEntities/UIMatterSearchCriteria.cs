@@ -45,8 +45,8 @@ namespace LANBEREX.SmartClient.BusinessCore.Views.BusinessEntities
             // The statuses array is kept as is, not copied.
             this.MatterStatuses = criteria.MatterStatuses;
             this.MatterType = criteria.MatterType;
-            this.OpenedOnMax = criteria.OpenPeriod.HasValue ? criteria.OpenPeriod.Value.Max : (DateTime?)null;
-            this.OpenedOnMin = criteria.OpenPeriod.HasValue ? criteria.OpenPeriod.Value.Min : (DateTime?)null;
+            this.OpenedOnMax = criteria.OpenPeriod.HasValue ? criteria.OpenPeriod.Value.Max : null;
+            this.OpenedOnMin = criteria.OpenPeriod.HasValue ? criteria.OpenPeriod.Value.Min : null;
             this.ResponsiblePersonID = criteria.ResponsibleEmployeeID;
             this.Keyword = criteria.Keywords;
             this.ClientCreditRating = criteria.ClientCreditRating;
@@ -195,8 +195,8 @@ namespace LANBEREX.SmartClient.BusinessCore.Views.BusinessEntities
                 DivisionID = this.DivisionID,
                 ResponsibleEmployeeID = this.ResponsiblePersonID,
                 ActingEmployeeID = this.ActingPersonID,
-                MatterNumberRange = (MatterNumberMin == null && MatterNumberMax == null) ? (Range<string>?)null : new Range<string>(MatterNumberMin, MatterNumberMax),
-                OpenPeriod = (OpenedOnMin == null && OpenedOnMax == null) ? (Range<DateTime?>?)null : new Range<DateTime?>((OpenedOnMin.HasValue ? OpenedOnMin.Value : (DateTime?)null),
+                MatterNumberRange = (MatterNumberMin == null && MatterNumberMax == null) ? null : new Range<string>(MatterNumberMin, MatterNumberMax),
+                OpenPeriod = (OpenedOnMin == null && OpenedOnMax == null) ? null : new Range<DateTime?>((OpenedOnMin.HasValue ? OpenedOnMin.Value : null),
                                                                                                         (OpenedOnMax.HasValue ? OpenedOnMax.Value:(DateTime?)null)),
                 ClientCreditRating = this.ClientCreditRating
             };

@@ -43,7 +43,7 @@ namespace CMS.Legal.Ireland.Server
                 {
                     // Skips IDs already blacklisted and never blacklists the creator. If the
                     // creator is in the createdby exclude list, every ID is skipped.
-                    if ((perms.Blacklisted != null && perms.Blacklisted.Contains(id)) || ((IInfo)userInfo).ID == id || createdby_exclude.Contains(((IInfo)userInfo).ID))
+                    if ((perms.Blacklisted != null && perms.Blacklisted.Contains(id)) || userInfo.ID == id || createdby_exclude.Contains(userInfo.ID))
                     {
                         CMSLogger.Logger.Info("CaseSecurityBlacklistHook continue");
                         continue;
@@ -64,7 +64,7 @@ namespace CMS.Legal.Ireland.Server
                 // unchanged config do no write.
                 if (save)
                 {
-                    svc.SetPermissions(new DataDrivenInfoDescriptor(ddInfo, false), perms, ((IInfo)user).ID);
+                    svc.SetPermissions(new DataDrivenInfoDescriptor(ddInfo, false), perms, user.ID);
                     CMSLogger.Logger.Info("CaseSecurityBlacklistHook saving");
                 }
             }

@@ -70,11 +70,11 @@ namespace CMS.Business.DataDriven.Persistence
             if (attribute.Value == null || !(attribute.Value is string) || string.IsNullOrEmpty(attribute.Value as string))
             {
                 int num = GetNextSequenceNumber(attribute);
-                if (((IClassInitialiser)attribute.Model.SqlClass).Attributes.ContainsKey("format"))
+                if (attribute.Model.SqlClass.Attributes.ContainsKey("format"))
                 {
                     // The model's "format" attribute is used as a string.Format pattern with the
                     // number as {0}. For example, "REF-{0:00000}" with 42 gives "REF-00042".
-                    string format = ((IClassInitialiser)attribute.Model.SqlClass).Attributes["format"] as string;
+                    string format = attribute.Model.SqlClass.Attributes["format"] as string;
                     string value = string.Format(format, num);
                     // Each "[date:pattern]" token is replaced with the current local time
                     // formatted by that pattern. For example, "[date:yyyy]" becomes the four-digit

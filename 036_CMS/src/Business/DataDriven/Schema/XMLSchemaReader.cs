@@ -955,7 +955,7 @@ namespace CMS.Business.DataDriven.Schema
             {
                 // A hook class already present, matched by class name ignoring case, is not
                 // inherited again.
-                if (destinationHookClassNames.Contains(((AbstractClassInitialiser)sourceClass).ClassName, StringComparer.OrdinalIgnoreCase)) continue;
+                if (destinationHookClassNames.Contains(sourceClass.ClassName, StringComparer.OrdinalIgnoreCase)) continue;
                 destinationModel.HookClasses.Add(EntityUtil.DeepCopy<ClassInitialiser>(sourceClass));
             }
         }

@@ -259,7 +259,7 @@ namespace CMS.Business.DataDriven.Timesheet
             List<IDataDrivenModel> oneToOneModels = new List<IDataDrivenModel>();
             foreach (IDataDrivenAttributeModel am in model.AttributeModels) {
                 if (am.Attributes.GetBoolean(OneToManyConstants.ONE_TO_ONE, false) && am.SqlClass != null
-                    && ((IClassInitialiser)am.SqlClass).Attributes.ContainsKey(OneToManyConstants.MODEL)) {
+                    && am.SqlClass.Attributes.ContainsKey(OneToManyConstants.MODEL)) {
                     EntityUtil.AddOneToOneJoin(model, am, ref oneToOneModels, ref processedAttributes);
                 }
             }
@@ -378,7 +378,7 @@ namespace CMS.Business.DataDriven.Timesheet
             List<IDataDrivenModel> oneToOneModels = new List<IDataDrivenModel>();
             foreach (IDataDrivenAttributeModel am in model.AttributeModels) {
                 if (am.Attributes.GetBoolean(OneToManyConstants.ONE_TO_ONE, false) && am.SqlClass != null
-                    && ((IClassInitialiser)am.SqlClass).Attributes.ContainsKey(OneToManyConstants.MODEL)) {
+                    && am.SqlClass.Attributes.ContainsKey(OneToManyConstants.MODEL)) {
                     EntityUtil.AddOneToOneJoin(model, am, ref oneToOneModels, ref processedAttributes);
                 }
             }
@@ -481,7 +481,7 @@ namespace CMS.Business.DataDriven.Timesheet
             List<IDataDrivenModel> oneToOneModels = new List<IDataDrivenModel>();
             foreach (IDataDrivenAttributeModel am in model.AttributeModels) {
                 if (am.Attributes.GetBoolean(OneToManyConstants.ONE_TO_ONE, false) && am.SqlClass != null
-                    && ((IClassInitialiser)am.SqlClass).Attributes.ContainsKey(OneToManyConstants.MODEL)) {
+                    && am.SqlClass.Attributes.ContainsKey(OneToManyConstants.MODEL)) {
                     EntityUtil.AddOneToOneJoin(model, am, ref oneToOneModels, ref processedAttributes);
                 }
             }

@@ -385,10 +385,10 @@ namespace DueDiligence.Jalravel.Client
             matterDueDiligenceCriteria.AMLStatus = AMLStatusCheckEdit.Checked ? AMLStatusComboBoxEdit.EditValue == null ? null : AMLStatusComboBoxEdit.EditValue.ToString() : null;
             // Item 0 is "Verified" and maps to true; item 1, "Not Verified", maps to false. An
             // empty combo or an unchecked box sends null, meaning no filter.
-            matterDueDiligenceCriteria.AMLStatusVerified = AMLStatusVerCheckEdit.Checked ? (AMLStatusVerComboBoxEdit.EditValue == null ? (bool?)null : AMLStatusVerComboBoxEdit.SelectedIndex == 0 ? true : false) : null;
+            matterDueDiligenceCriteria.AMLStatusVerified = AMLStatusVerCheckEdit.Checked ? (AMLStatusVerComboBoxEdit.EditValue == null ? null : AMLStatusVerComboBoxEdit.SelectedIndex == 0 ? true : false) : null;
 
             matterDueDiligenceCriteria.AMLAssessmentLevel = AMLAssessmentLevelCheckEdit.Checked ? AMLAssessmentLevelComboBoxEdit.EditValue == null ? null : AMLAssessmentLevelComboBoxEdit.EditValue.ToString() : null;
-            matterDueDiligenceCriteria.AMLAssmtLevelVer = AMLAssmtLevelVerCheckEdit.Checked ? (AMLAssmtLevelVerComboBoxEdit.EditValue == null ? (bool?)null : AMLAssmtLevelVerComboBoxEdit.SelectedIndex == 0 ? true : false) : null;
+            matterDueDiligenceCriteria.AMLAssmtLevelVer = AMLAssmtLevelVerCheckEdit.Checked ? (AMLAssmtLevelVerComboBoxEdit.EditValue == null ? null : AMLAssmtLevelVerComboBoxEdit.SelectedIndex == 0 ? true : false) : null;
             return matterDueDiligenceCriteria;
         }
 

@@ -932,7 +932,7 @@ namespace CMS.Ui.Dictation
 					// Get the dictation from the list
 					DictationListItem dictation = holder.dictations[index] as DictationListItem;
 					string	filename = string.Empty;
-					IDocumentInfo document = new DocumentInfo((AccessControlList)null, true);
+					IDocumentInfo document = new DocumentInfo(null, true);
 					filename = dictation.DictationFilename;
 					document.Name = dictation.DictationName;
 					FileInfo fileInfo = new FileInfo(dictation.DictationFilename);

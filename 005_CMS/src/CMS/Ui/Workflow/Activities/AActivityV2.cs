@@ -303,7 +303,7 @@ namespace CMS.Ui.Workflow.Activities
 							// sub-workflows read the record of their top-level workflow.
 							IDataDrivenAttribute userAttribute = GetUserAttribute(SourceObjectBroker.Broker.Obtain<IDataDrivenInfo>(WorkflowInstanceDataManager.Instance.GetRootInstance(instance.InstanceId).SourceObject, UserAttribute != null && !string.IsNullOrWhiteSpace(UserAttribute.Attribute) ? new List<string>() { UserAttribute.Attribute } : null, false));
 							IUserInfo attributeUser = userAttribute != null ? userAttribute.Value as IUserInfo : null;
-							if (attributeUser != null && ((IInfo)attributeUser).ID != ((IInfo)user).ID)
+							if (attributeUser != null && attributeUser.ID != user.ID)
 							{
 								if (string.IsNullOrEmpty(User) || attributeUser.HasRole(User))
 								{
@@ -718,7 +718,7 @@ namespace CMS.Ui.Workflow.Activities
 						assignedUser = WorkflowInstanceDataManager.Instance.GetUser(UserName);
 						// The role check is skipped for EmptyUser, which is then treated as "not
 						// found" below.
-						if (assignedUser != null && ((IInfo)assignedUser).ID != ((InfoBase)UserInfo.EmptyUser).ID)
+						if (assignedUser != null && assignedUser.ID != UserInfo.EmptyUser.ID)
 						{
 							if (!string.IsNullOrEmpty(User) && !assignedUser.HasRole(User))
 							{
@@ -1103,7 +1103,7 @@ namespace CMS.Ui.Workflow.Activities
 					return true;
 				}
 				userAttribute.Value = userInfo;
-				if (((ICaseMgmtSession)DDCaseMgmtSession.Session).Update(ref sourceInfo, adminInfo))
+				if (DDCaseMgmtSession.Session.Update(ref sourceInfo, adminInfo))
 				{
 					ObjectEventArgs caseEvent = new ObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, new CaseInfoDescriptor(sourceInfo as IDataDrivenCaseInfo), adminInfo.ID);
 					WorkflowInstanceDataManager.Instance.EventSession.Fire(caseEvent);

@@ -1094,7 +1094,7 @@ namespace CMS.Ui.Workflow.Activities
 
                 // The update event is raised only after a successful save; a failed save is
                 // tracked, but the method still returns true.
-                if (((ICaseMgmtSession)DDCaseMgmtSession.Session).Update(ref ddCase, updateUser))
+                if (DDCaseMgmtSession.Session.Update(ref ddCase, updateUser))
                 {
                     ObjectEventArgs e = new ObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, new CaseInfoDescriptor(ddCase as CMS.Business.DataDriven.Case.IDataDrivenCaseInfo), updateUser.ID);
                     WorkflowInstanceDataManager.Instance.EventSession.Fire(e);

@@ -122,9 +122,9 @@ namespace CMS.Ui.Workflow.Activities
                 appointment.StartDate = DateTimeUtil.AsLocalDt(DateTimeUtil.StartOfHour(DateTime.Now));
                 appointment.EndDate = DateTimeUtil.AsLocalDt(DateTimeUtil.EndOfHour(DateTime.Now));
 
-                appointment.CalendarId = session.GetDefaultCalendarIdForUser(((IInfo) users[0]).ID);
+                appointment.CalendarId = session.GetDefaultCalendarIdForUser(users[0].ID);
 
-                session.CreateAppointment(appointment, (AppointmentSMSReminderDetails) null);
+                session.CreateAppointment(appointment, null);
 
             }
             catch (Exception ex)

@@ -315,11 +315,11 @@ namespace CMS.Ui.Workflow.Activities
                 IDataDrivenInfo sourceObject = null;
                 if (wid.SourceObject is ICaseInfoDescriptor)
                 {
-                    sourceObject = (IDataDrivenCaseInfo)DDCaseMgmtSession.Session.GetCaseByCaseID(wid.SourceObject.ID, null);
+                    sourceObject = DDCaseMgmtSession.Session.GetCaseByCaseID(wid.SourceObject.ID, null);
                 }
                 else if (wid.SourceObject is IClientInfoDescriptor)
                 {
-                    sourceObject = (IClientInfo)ClientMgmtSessionSingleton.Session.GetClientByID(wid.SourceObject.ID, null);
+                    sourceObject = ClientMgmtSessionSingleton.Session.GetClientByID(wid.SourceObject.ID, null);
                 }
                 else
                 {
@@ -436,7 +436,7 @@ namespace CMS.Ui.Workflow.Activities
 
                             // Only element 0 is compared, so an empty collection throws here and
                             // goes to the catch below.
-                            var entity = (IDataDrivenOneToManyInfo)oneToManyCollection[0];
+                            var entity = oneToManyCollection[0];
                             if (entity.ID == (entityIdObject as IDataDrivenInfo).ID)
                             {
                                 oneToManyCollection.Clear();

@@ -463,8 +463,8 @@ namespace CMS.Ui.Workflow.Activities
                     replacementStrings = DocumentLibraryUtil.Instance.TextSubstitution(
                         wid.SourceObject,
                         replacementStrings,
-                        (IDDInfoDescriptor)null,
-                        (IDDInfoDescriptor)null);
+                        null,
+                        null);
                 }
             }
             else
@@ -472,8 +472,8 @@ namespace CMS.Ui.Workflow.Activities
                 replacementStrings = DocumentLibraryUtil.Instance.TextSubstitution(
                     wid.SourceObject,
                     replacementStrings,
-                    (IDDInfoDescriptor)null,
-                    (IDDInfoDescriptor)null);
+                    null,
+                    null);
             }
 
             var activityTitle = replacementStrings[0];

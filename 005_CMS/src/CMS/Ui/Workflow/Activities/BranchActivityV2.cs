@@ -291,13 +291,13 @@ namespace CMS.Ui.Workflow.Activities
                 // including 'Otherwise'.
                 if (sourceAttribute == null)
                 {
-                    this.TrackData(new UserActionTrackData(instance.InstanceOwner, this.Name, title, string.Format("Could not get {0} on Source Object for '{1}'.", this.BranchOn.Attribute, ((IInfo)sourceObject).ID)));
+                    this.TrackData(new UserActionTrackData(instance.InstanceOwner, this.Name, title, string.Format("Could not get {0} on Source Object for '{1}'.", this.BranchOn.Attribute, sourceObject.ID)));
                     return ActivityExecutionStatus.Closed;
                 }
 
                 if (sourceAttribute.Value == null)
                 {
-                    this.TrackData(new UserActionTrackData(instance.InstanceOwner, this.Name, title, string.Format("{0} has not been set for '{1}'.", this.BranchOn.Attribute, ((IInfo)sourceObject).ID)));
+                    this.TrackData(new UserActionTrackData(instance.InstanceOwner, this.Name, title, string.Format("{0} has not been set for '{1}'.", this.BranchOn.Attribute, sourceObject.ID)));
                     return ActivityExecutionStatus.Closed;
                 }
 

@@ -124,7 +124,7 @@ namespace CMS.Ui.Workflow.Activities
             {
                 // The document is loaded with no attribute list because only its FSID is needed to
                 // find the client.
-                IDocumentInfo di = SourceObjectBroker.Broker.Obtain<IDocumentInfo>(so, (List<string>)null, false);
+                IDocumentInfo di = SourceObjectBroker.Broker.Obtain<IDocumentInfo>(so, null, false);
                 if (di == null)
                     return null;
 
@@ -164,7 +164,7 @@ namespace CMS.Ui.Workflow.Activities
             if (so is IDocumentInfoDescriptor)
             {
                 // The document's InfoID and FSID identify the owning case.
-                IDocumentInfo di = SourceObjectBroker.Broker.Obtain<IDocumentInfo>(so, (List<string>)null, false);
+                IDocumentInfo di = SourceObjectBroker.Broker.Obtain<IDocumentInfo>(so, null, false);
                 if (di == null)
                     return null;
 
@@ -204,7 +204,7 @@ namespace CMS.Ui.Workflow.Activities
 
             // Built-in names are matched case-insensitively, and each date accepts two spellings.
             if (string.Compare(Attribute, "Name", true) == 0)
-                return ((IInfo)di).Name;
+                return di.Name;
             else if (string.Compare(Attribute, "Create Date", true) == 0 ||
                 CaseInsensitiveComparer.Default.Compare(Attribute, "Creation Date") == 0)
                 return di.Created;

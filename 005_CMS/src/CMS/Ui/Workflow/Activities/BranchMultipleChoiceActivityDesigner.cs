@@ -47,7 +47,7 @@ namespace CMS.Ui.Workflow.Activities
                 return;
             }
 
-            CompositeActivity newChoice = this.OnCreateNewBranch() as CompositeActivity;
+            CompositeActivity newChoice = this.OnCreateNewBranch();
             newChoice.Activities.Add(child);
 
             Activity[] newActivities = new Activity[] { newChoice };

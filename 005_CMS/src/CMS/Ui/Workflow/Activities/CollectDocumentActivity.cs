@@ -392,7 +392,7 @@ namespace CMS.Ui.Workflow.Activities
                 }
 
                 // The document's InfoID is tried as a client id first and then as a case id.
-                return ((ICaseMgmtSession)WorkflowUtil.Instance.CaseSession).GetCaseDescriptorById(doc.InfoID);
+                return WorkflowUtil.Instance.CaseSession.GetCaseDescriptorById(doc.InfoID);
             }
 
             #endregion

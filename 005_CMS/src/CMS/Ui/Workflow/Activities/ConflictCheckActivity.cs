@@ -155,7 +155,7 @@ namespace CMS.Ui.Workflow.Activities
             string clientName = instanceData.SourceObject.Name;
             if (instanceData.SourceObject is ICaseInfoDescriptor)
             {
-                clientName = ((IDDInfoDescriptor)ClientMgmtSession.Session.GetClientDescriptor(((ICaseInfoDescriptor)instanceData.SourceObject).ClientId)).Name;
+                clientName = ClientMgmtSession.Session.GetClientDescriptor(((ICaseInfoDescriptor)instanceData.SourceObject).ClientId).Name;
             }
 
             IActivityRequestInfo request = new ConflictCheckActivityRequestInfo(UidGenerater.Instance.Next, "Conflict Check: " + clientName, string.Empty, WorkflowInstanceId, instanceData.SourceObject, user);

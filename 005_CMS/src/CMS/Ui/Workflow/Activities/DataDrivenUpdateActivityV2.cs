@@ -350,7 +350,7 @@ namespace CMS.Ui.Workflow.Activities
                 }
                 // For user-typed attributes the value replaces whatever was computed above with
                 // the user found by the name in Value.
-                if (((IClassInitialiser)attribute.Model.SqlClass).ClassName == "CMS.Business.DataDriven.Persistence.UserSqlTypeFactory,CMSDataDrivenServerLibrary")
+                if (attribute.Model.SqlClass.ClassName == "CMS.Business.DataDriven.Persistence.UserSqlTypeFactory,CMSDataDrivenServerLibrary")
                 {
                     t = WorkflowInstanceDataManager.Instance.UserSession.GetUserByName(this.Value);
                 }

@@ -140,7 +140,7 @@ namespace CMS.Ui.Workflow.Activities
            {
                // The queue name is the subscription id; the timer delivers to the queue with this
                // name.
-               return (IComparable)SubscriptionID; 
+               return SubscriptionID; 
            }
         }
 
@@ -429,13 +429,13 @@ namespace CMS.Ui.Workflow.Activities
         public void Unsubscribe(ActivityExecutionContext parentContext, IActivityEventListener<QueueEventArgs> parentEventHandler)
         {
             // remove unused subscriptions; as there can be only one, we have the QueueName as ID to get the right one.
-            WorkflowQueuingService workflowQueuingService = (WorkflowQueuingService)parentContext.GetService<WorkflowQueuingService>();
+            WorkflowQueuingService workflowQueuingService = parentContext.GetService<WorkflowQueuingService>();
             WorkflowQueue workflowQueue                   = null;
             try
             {
                 // Getting a queue that does not exist throws, which is expected when the timer has
                 // already fired or the deadline sequence closed first.
-                workflowQueue = (WorkflowQueue)workflowQueuingService.GetWorkflowQueue(QueueName);
+                workflowQueue = workflowQueuingService.GetWorkflowQueue(QueueName);
             }
             catch (InvalidOperationException)
             {

@@ -296,7 +296,7 @@ namespace CMS.Ui.Workflow.Activities
 			{
 				IDataDrivenInfo SourceObject;
 				SourceObject = SourceObjectBroker.Broker.Obtain<IDataDrivenInfo>(instance.SourceObject, null, false);
-				IDataDrivenInfo dataDrivenInfo = EntityUtil.Instance.Session.FindByPrimaryKey(SourceObject.Model.ID, ((IInfo)SourceObject).ID, null);
+				IDataDrivenInfo dataDrivenInfo = EntityUtil.Instance.Session.FindByPrimaryKey(SourceObject.Model.ID, SourceObject.ID, null);
 				DateTime modificationTime = DiaryDueTime.CalculateDueTime(dataDrivenInfo, unit, instance.InstanceId);
 				// A result not later than MIN_VALUE means the attribute has no date, so the users
 				// are asked for one.
@@ -468,7 +468,7 @@ namespace CMS.Ui.Workflow.Activities
 			bool changed = false;
 			foreach (IDataDrivenInfo keyDateEntity in otmCollection)
 			{
-				if (string.Compare(((IInfo)keyDateEntity).Name, keyDateName, true) == 0)
+				if (string.Compare(keyDateEntity.Name, keyDateName, true) == 0)
 				{
 					keyDate = keyDateEntity;
 
@@ -543,7 +543,7 @@ namespace CMS.Ui.Workflow.Activities
 			IDataDrivenInfo keyDate = null;
 			foreach (IDataDrivenInfo keyDateEntity in otmCollection)
 			{
-				if (string.Compare(((IInfo)keyDateEntity).Name, keyDateName, true) == 0)
+				if (string.Compare(keyDateEntity.Name, keyDateName, true) == 0)
 				{
 					keyDate = keyDateEntity;
 					newCollection.Remove(keyDateEntity as IDataDrivenOneToManyInfo);
@@ -647,7 +647,7 @@ namespace CMS.Ui.Workflow.Activities
 					{
 						IDataDrivenInfo SourceObject;
 						SourceObject = dataDrivenInfo;
-						IDataDrivenInfo dataDrivenInfo2 = EntityUtil.Instance.Session.FindByPrimaryKey(SourceObject.Model.ID, ((IInfo)SourceObject).ID, null);
+						IDataDrivenInfo dataDrivenInfo2 = EntityUtil.Instance.Session.FindByPrimaryKey(SourceObject.Model.ID, SourceObject.ID, null);
 						DateTime modificationTime = DiaryDueTime.CalculateDueTime(dataDrivenInfo2, When.Unit, data.InstanceId);
 						if (modificationTime > DateTimeUtil.MIN_VALUE)
 						{
@@ -1027,7 +1027,7 @@ namespace CMS.Ui.Workflow.Activities
 		{
 			// Timer subscriptions live on the root activity, so the code walks up to the top of
 			// the tree.
-			Activity topLevelActivity = this as Activity;
+			Activity topLevelActivity = this;
 			while (topLevelActivity.Parent != null)
 				topLevelActivity = topLevelActivity.Parent;
 
@@ -1040,7 +1040,7 @@ namespace CMS.Ui.Workflow.Activities
 
 		private void RemoveTimerSubscription(Guid subscriptionId)
 		{
-			Activity topLevelActivity = this as Activity;
+			Activity topLevelActivity = this;
 			while (topLevelActivity.Parent != null)
 				topLevelActivity = topLevelActivity.Parent;
 

@@ -118,7 +118,7 @@ namespace CMS.Ui.Workflow.Activities
             // order in this list must match the indexes 0 and 1 used below.
             substitutedText = DocumentLibraryUtil.Instance.TextSubstitution(
                 workflowInstance.SourceObject,
-                substitutedText, (IDDInfoDescriptor)null, (IDDInfoDescriptor)null);
+                substitutedText, null, null);
             string title = substitutedText[0];
             string description = substitutedText[1];
 

@@ -167,7 +167,7 @@ namespace CMS.Ui.Workflow.Activities
             List<string> substitutedText = new List<string>() { Title, Description };
             substitutedText = DocumentLibraryUtil.Instance.TextSubstitution(
                     workflowInstance.SourceObject, 
-                    substitutedText, (IDDInfoDescriptor)null, (IDDInfoDescriptor)null);
+                    substitutedText, null, null);
             string title = substitutedText[0];
             string description = substitutedText[1];
 
@@ -412,7 +412,7 @@ namespace CMS.Ui.Workflow.Activities
                 List<string> substitutedText = new List<string>() { Title, Description };
                 substitutedText = DocumentLibraryUtil.Instance.TextSubstitution(
                     workflowInstance.SourceObject,
-                    substitutedText, (IDDInfoDescriptor)null, (IDDInfoDescriptor)null);
+                    substitutedText, null, null);
                 string title = substitutedText[0];
                 string description = substitutedText[1];
 

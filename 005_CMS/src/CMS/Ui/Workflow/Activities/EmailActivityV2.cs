@@ -33,7 +33,7 @@ namespace CMS.Ui.Workflow.Activities {
         [Category("Email")]
         [Description("The is the attribute that will be used as the recipient email address.")]
         [RefreshProperties(RefreshProperties.Repaint)]
-        [DefaultValue((string)null)]
+        [DefaultValue(null)]
         public BranchAttribute EmailAddress {
             get {
                 BranchAttribute emailAddress = GetValue(EmailAddressProperty) as BranchAttribute;

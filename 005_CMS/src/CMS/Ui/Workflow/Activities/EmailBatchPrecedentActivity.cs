@@ -551,7 +551,7 @@ namespace CMS.Ui.Workflow.Activities
                 {
                     return client;
                 }
-                return ((Business.Case.ICaseMgmtSession)WorkflowUtil.Instance.CaseSession).GetCaseDescriptorById(document.InfoID);
+                return WorkflowUtil.Instance.CaseSession.GetCaseDescriptorById(document.InfoID);
             }
 
             return sourceObject;

@@ -167,7 +167,7 @@ namespace CMS.Ui.Workflow.Activities
             foreach (IDDInfoDescriptor obj in searchObjects)
             {
                 // create a copy of this activity
-                System.Workflow.ComponentModel.Activity dynamicActivity = this.EnabledActivities[0].Clone() as Activity;
+                System.Workflow.ComponentModel.Activity dynamicActivity = this.EnabledActivities[0].Clone();
                 // Each copy gets its own title, e.g. "For Each - Invoice42", so tracking and the
                 // wrapper name tell the iterations apart.
                 string foreachTitle = String.Format("{0} - {1}", this.Title, obj.Name);

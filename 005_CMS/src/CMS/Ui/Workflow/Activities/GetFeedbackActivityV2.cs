@@ -620,7 +620,7 @@ namespace CMS.Ui.Workflow.Activities
                 }
 
                 DateTime now = DateTimeUtil.CurrentUtcTime;
-                IDocumentInfo newDocInfo = new DocumentInfo((AccessControlList)null, true);
+                IDocumentInfo newDocInfo = new DocumentInfo(null, true);
                 newDocInfo.ID = DocumentMgmtSessionSingleton.MasterSession.GetUID;
                 newDocInfo.InfoID = infoId;
                 newDocInfo.FSID = fsId;

@@ -336,13 +336,13 @@ namespace CMS.Ui.Workflow.Activities
 
                 if (attribute == null)
                 {
-                    TrackData(new UserActionTrackData(instance.InstanceOwner, Name, Title, string.Format("Could not get {0} on Source Object for '{1}'.", Attribute.Attribute, ((IInfo)sourceObject).ID)));
+                    TrackData(new UserActionTrackData(instance.InstanceOwner, Name, Title, string.Format("Could not get {0} on Source Object for '{1}'.", Attribute.Attribute, sourceObject.ID)));
                     return ActivityExecutionStatus.Closed;
                 }
 
                 if (attribute.Value == null)
                 {
-                    TrackData(new UserActionTrackData(instance.InstanceOwner, Name, Title, string.Format("{0} has not been set for '{1}'.", Attribute.Attribute, ((IInfo)sourceObject).ID)));
+                    TrackData(new UserActionTrackData(instance.InstanceOwner, Name, Title, string.Format("{0} has not been set for '{1}'.", Attribute.Attribute, sourceObject.ID)));
                     return ActivityExecutionStatus.Closed;
                 }
 

@@ -79,7 +79,7 @@ namespace CMS.Ui.Workflow.Activities
             {
                 // Toolbox availability depends on the logged-on user holding CREATE permission on
                 // the "oe.doc" model.
-                bool hasPermission = RoleController.Instance.HasPermission(DDMdlCache.Instance.GetModel("oe.doc").ModelName, new List<string>() { "CREATE" }, ((IInfo)Authentication.Instance.LoggedOnUser).ID);
+                bool hasPermission = RoleController.Instance.HasPermission(DDMdlCache.Instance.GetModel("oe.doc").ModelName, new List<string>() { "CREATE" }, Authentication.Instance.LoggedOnUser.ID);
                 return hasPermission;
             }
         }

@@ -124,7 +124,7 @@ namespace CMS.Ui.Workflow.Activities
                 // Appends TaskActivity to the inherited ancestry so this activity is treated as
                 // that type as well.
                 List<Type> ancestry = base.Ancestry;
-                ((List<Type>)ancestry).Add(typeof(TaskActivity));
+                ancestry.Add(typeof(TaskActivity));
                 return ancestry;
             }
         }

@@ -50,7 +50,7 @@ namespace CMS.Ui.Workflow.Activities
             get
             {
                 List<Type> ancestry = base.Ancestry;
-                ((List<Type>)ancestry).Add(typeof(TeamAssignMemberActivity));
+                ancestry.Add(typeof(TeamAssignMemberActivity));
                 return ancestry;
             }
         }

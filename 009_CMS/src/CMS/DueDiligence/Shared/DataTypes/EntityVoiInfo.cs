@@ -48,7 +48,7 @@ namespace CMS.DueDiligence.Shared.DataTypes
         public int EntityID
         {
             // Throws if the wrapped entity is null, unlike EntityName, which falls back to empty.
-            get { return ((IInfo)entityInfo).ID; }
+            get { return entityInfo.ID; }
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace CMS.DueDiligence.Shared.DataTypes
                 IDataDrivenInfo saved;
                 // An ID of -1 marks an unsaved record, so it is created; any other ID is updated.
                 // The stored copy is what the session returns, not the value passed in.
-                if (((IInfo)value).ID == -1)
+                if (value.ID == -1)
                 {
                     EntityUtil.Instance.Session.Create(value, out saved);
                 }
@@ -154,7 +154,7 @@ namespace CMS.DueDiligence.Shared.DataTypes
             {
                 IDataDrivenInfo saved;
                 // Create or update by ID as for VOI, then the parent entity is saved again.
-                if (((IInfo)value).ID == -1)
+                if (value.ID == -1)
                 {
                     EntityUtil.Instance.Session.Create(value, out saved);
                 }

@@ -60,7 +60,7 @@ namespace CMS.EvlaLin.UI.Views
             int? evlaLinMatterID = IntegrationService.GetJalravelID("Matter", e.Data.MatterID);
             if (evlaLinMatterID != null)
             {
-                var cmsInfoDescriptor = ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseDescriptorById(evlaLinMatterID.Value);
+                var cmsInfoDescriptor = DDCaseMgmtSession.Session.GetCaseDescriptorById(evlaLinMatterID.Value);
                 if (cmsInfoDescriptor != null)
                 {
                     control.Info = cmsInfoDescriptor;

@@ -43,7 +43,7 @@ namespace CMS.EvlaLin.UI.Views
                 // reload it.
                 if (evlalinID != null && Explorer.InfoDes == null)
                 {
-                    Explorer.InfoDes = (CMS.Business.DataDriven.IDDInfoDescriptor)CMS.Business.Client.ClientMgmtSession.Session.GetClientDescriptor(evlalinID.Value);
+                    Explorer.InfoDes = CMS.Business.Client.ClientMgmtSession.Session.GetClientDescriptor(evlalinID.Value);
                     Explorer.LoadExplorer();
                     // The preference key must match the key used when saving on close.
                     Explorer.LoadPreferences("documentExplorerList");

@@ -291,7 +291,7 @@ namespace CMS.EvlaLin.UI.Views {
 					// The conflicting case is refetched with all attributes so that client,
 					// category and instance can be compared. A client move or a category
 					// conversion cannot be merged and forces a reopen.
-					ICaseInfo currentInfo = DDCaseMgmtSession.Session.GetCaseByCaseID(info.ID) as ICaseInfo; // Get ALL Attributes
+					ICaseInfo currentInfo = DDCaseMgmtSession.Session.GetCaseByCaseID(info.ID); // Get ALL Attributes
 					if(currentInfo.ClientId != info.ClientId ) {
 						MessageBox.Show(string.Format("'{0}' has been moved by '{1}', please reopen the {2} before attempting to save your changes",
 						                              info.Name,
@@ -302,7 +302,7 @@ namespace CMS.EvlaLin.UI.Views {
 						              DomainManager.Instance.CaseSingular),
 						                MessageBoxButtons.OK,
 						                MessageBoxIcon.Asterisk);
-						info = currentInfo as ICaseInfo;
+						info = currentInfo;
 						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(ex.NotificationClass, ex.NotificationType, ex.Desc));
 						return;
 					}else if(string.Compare(currentInfo.Category, info.Category, true) != 0 || string.Compare(currentInfo.Instance, info.Instance, true) != 0) {
@@ -317,7 +317,7 @@ namespace CMS.EvlaLin.UI.Views {
 						              DomainManager.Instance.CaseSingular),
 						                MessageBoxButtons.OK,
 						                MessageBoxIcon.Asterisk);
-						info = currentInfo as ICaseInfo;
+						info = currentInfo;
 						EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(ex.NotificationClass, ex.NotificationType, ex.Desc));
 						return;
 					}else {
@@ -343,7 +343,7 @@ namespace CMS.EvlaLin.UI.Views {
 						              DomainManager.Instance.CaseSingular),
 						                   MessageBoxButtons.YesNo,
 						                   MessageBoxIcon.Question) == DialogResult.Yes) {
-							info = currentInfo as ICaseInfo;
+							info = currentInfo;
 							DataDrivenCaseForm alternativesForm = new DataDrivenCaseForm();
 							alternativesForm.AcceptText = "Merge";
 							alternativesForm.CancelText = "Cancel";
@@ -372,7 +372,7 @@ namespace CMS.EvlaLin.UI.Views {
 								info = updated;
 							}
 						}else {
-							info = currentInfo as ICaseInfo;
+							info = currentInfo;
 						}
 					}
 
@@ -429,7 +429,7 @@ namespace CMS.EvlaLin.UI.Views {
 				// For multi-group models only the first group's attributes are loaded up front.
 				// With one group or none, null is passed instead.
 				List<string> groupAttributes = model.Groups.Count <= 1 ? null : EntityUtil.GetGroupAttributes(model, model.Groups[0], true);
-				control.Case = ddInfo = DDCaseMgmtSession.Session.GetCaseByCaseID(descriptor.ID, groupAttributes, true) as IDataDrivenCaseInfo;
+				control.Case = ddInfo = DDCaseMgmtSession.Session.GetCaseByCaseID(descriptor.ID, groupAttributes, true);
 			} else {
 				control.Case = ddInfo = CMS.Business.Case.DDCaseMgmtSession.Session.GetCaseByCaseID((int)id) as IDataDrivenCaseInfo;
 			}

@@ -100,7 +100,7 @@ namespace CMS.EvlaLin.UI.Views
                         {
                             SecurityGuid = sg,
                             Granted = true,
-                            Permissions = (long)Enum.GetValues(typeof(WebPortalDocOperations)).Cast<int>().Aggregate((a, b) => a | b)
+                            Permissions = Enum.GetValues(typeof(WebPortalDocOperations)).Cast<int>().Aggregate((a, b) => a | b)
                         }
                     ).Concat(
                         new[]
@@ -109,7 +109,7 @@ namespace CMS.EvlaLin.UI.Views
                             {
                                 SecurityGuid = BuiltInSID.WebUsers,
                                 Granted = true,
-                                Permissions = (long) Enum.GetValues(typeof(WebPortalDocOperations)).Cast<int>().Aggregate((a,b) => a | b)
+                                Permissions = Enum.GetValues(typeof(WebPortalDocOperations)).Cast<int>().Aggregate((a,b) => a | b)
                             }
                         }
                     )

@@ -53,7 +53,7 @@ namespace CMS.EvlaLin.UI.Views
         {
             try
             {
-                int? jalravelID = this.IntegrationService.GetJalravelID("Entity", ((SupplierDecorator) e.Data).EntityID);
+                int? jalravelID = this.IntegrationService.GetJalravelID("Entity", e.Data.EntityID);
                 if (jalravelID.HasValue && (this.Explorer.InfoDes == null))
                 {
                     IDataDrivenInfo info2 = CMS.Business.DataDriven.EntityUtil.Instance.Session.FindByPrimaryKey(KnownDataDrivenEntities.ENTITY, jalravelID.Value);

@@ -56,7 +56,7 @@ namespace CMS.EvlaLin.UI.Views
         [EventSubscription("BusinessCore.ClientEditClientChanged", ThreadOption.UserInterface)]
         public void OnClientChanged(object sender, EventArgs<FormattedClient> e)
         {
-            int? jalravelID = this.IntegrationService.GetJalravelID("Client", ((ClientDecorator) e.Data).ClientID);
+            int? jalravelID = this.IntegrationService.GetJalravelID("Client", e.Data.ClientID);
             if (jalravelID.HasValue && (this.control.CurrentViewInfo == null))
             {
                 IClientInfoDescriptor descriptor = ClientMgmtSession.Session.GetClientDescriptor(jalravelID.Value);
@@ -64,7 +64,7 @@ namespace CMS.EvlaLin.UI.Views
                 // corruption and thrown, not silently shown as an empty list.
                 if (descriptor == null)
                 {
-                    throw new ApplicationException(string.Format("Accounts Client ID {0} is mapped to Documents Client ID {1}, but it cannot be found in the Documents database", ((ClientDecorator) e.Data).ClientID, jalravelID));
+                    throw new ApplicationException(string.Format("Accounts Client ID {0} is mapped to Documents Client ID {1}, but it cannot be found in the Documents database", e.Data.ClientID, jalravelID));
                 }
                 this.control.CurrentViewInfo = descriptor;
                 this.control.RegisterForEvents = true;
@@ -101,10 +101,10 @@ namespace CMS.EvlaLin.UI.Views
         [EventSubscription("BusinessCore.MatterEditMatterChanged", ThreadOption.UserInterface)]
         public void OnMatterChanged(object sender, EventArgs<FormattedMatter> e)
         {
-            int? jalravelID = this.IntegrationService.GetJalravelID("Matter", ((MatterDecorator) e.Data).MatterID);
+            int? jalravelID = this.IntegrationService.GetJalravelID("Matter", e.Data.MatterID);
             if (jalravelID.HasValue && (this.control.CurrentViewInfo == null))
             {
-                ICaseInfoDescriptor caseDescriptorById = ((ICaseMgmtSession) DDCaseMgmtSession.Session).GetCaseDescriptorById(jalravelID.Value);
+                ICaseInfoDescriptor caseDescriptorById = DDCaseMgmtSession.Session.GetCaseDescriptorById(jalravelID.Value);
                 if (caseDescriptorById != null)
                 {
                     this.control.CurrentViewInfo = caseDescriptorById;
@@ -117,7 +117,7 @@ namespace CMS.EvlaLin.UI.Views
                 }
                 else
                 {
-                    throw new ApplicationException(string.Format("Accounts Matter ID {0} is mapped to Documents Matter ID {1}, but it cannot be found in the Documents database", ((MatterDecorator) e.Data).MatterID, jalravelID));
+                    throw new ApplicationException(string.Format("Accounts Matter ID {0} is mapped to Documents Matter ID {1}, but it cannot be found in the Documents database", e.Data.MatterID, jalravelID));
                 }
             }
         }

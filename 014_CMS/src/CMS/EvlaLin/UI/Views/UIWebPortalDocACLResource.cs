@@ -18,7 +18,7 @@ namespace CMS.EvlaLin.UI.Views
         public UIWebPortalDocACLResource(IDocumentInfo docInfo, ResourceACL acl, Type opsEnum)
         {
             this._acl = new UIResourceACL(acl, opsEnum);
-            this._resourceName = ((IInfo) docInfo).Name;
+            this._resourceName = docInfo.Name;
         }
 
         public string ResourceName =>

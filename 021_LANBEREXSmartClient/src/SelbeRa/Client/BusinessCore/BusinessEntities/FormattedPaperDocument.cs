@@ -20,7 +20,7 @@ namespace SelbeRa.Client.BusinessCore.BusinessEntities
         /// </summary>
         protected override void OnDecorate(PaperDocument inner)
         {
-            PaperDocument paperDocument = inner as PaperDocument;
+            PaperDocument paperDocument = inner;
             if (paperDocument.Client != null) formattedClient = new FormattedClient(paperDocument.Client);
             if (paperDocument.Matter != null) formattedMatter = new FormattedMatter(paperDocument.Matter);
         }

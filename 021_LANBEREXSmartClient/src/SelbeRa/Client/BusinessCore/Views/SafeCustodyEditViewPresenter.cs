@@ -168,7 +168,7 @@ namespace SelbeRa.Client.BusinessCore.Views
             paperDoc.PacketID = packet.PacketID;
             paperDoc.ReceivedOn = DateTime.Now;
             paperDoc.ReceivedFrom = receivedFrom;
-            paperDoc.DeedStatus = (Int16)3;
+            paperDoc.DeedStatus = 3;
             View.OnUpdateData(document, transit);
         }
 
@@ -215,7 +215,7 @@ namespace SelbeRa.Client.BusinessCore.Views
                 transit.SentOutToID = document.SentOutToID;
                 transit.SentToAddress = document.SentToAddress;
                 transit.StorageID = document.StorageID;
-                transit.Inner.DeedStatus = ((PaperDocument)document.Inner).DeedStatus;
+                transit.Inner.DeedStatus = document.Inner.DeedStatus;
 
                 // The document is rebuilt around the transit cheque so later saves persist the
                 // TransitCheque subtype.
@@ -254,7 +254,7 @@ namespace SelbeRa.Client.BusinessCore.Views
 
         public void LoadDocument(PaperDocument paperDocument)
         {
-            PaperDocument item = paperDocument as PaperDocument;
+            PaperDocument item = paperDocument;
 
             if (item is TransitCheque)
             {

@@ -500,7 +500,7 @@ namespace SelbeRa.Client.BusinessCore.Views
 				var documentPackets = PagedListBuilder.Build(_presenter.BusinessCoreService.FindDocumentPackets(_criteria, new PageInfo(pageIndex, pageSize)),
 										dp => { return new UIDocumentPacket(_presenter.EntityTranslatorService.Translate<DocumentPacket>(dp)); });
 
-				return new ItemTrackingList<UIDocumentPacket>(documentPackets as IPagedList<UIDocumentPacket>);
+				return new ItemTrackingList<UIDocumentPacket>(documentPackets);
 			}
 
 			protected override void Apply(CriteriaOperator filterCriteria, ICollection<DevExpress.Data.ServerModeOrderDescriptor> sortInfo)

@@ -24,7 +24,7 @@ namespace CMS.Business.Security.Shared
           {
             if (entry.UserRoleId == role.ID)
             {
-              flag = entry.HasPermission((IList<string>)new string[] { operation });
+              flag = entry.HasPermission(new string[] { operation });
               if (flag) break;
             }
           }

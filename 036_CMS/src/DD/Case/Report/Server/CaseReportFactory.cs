@@ -47,7 +47,7 @@ namespace CMS.DD.Case.Report.Server
             rowIndex = 1;
 
             // populate query result data into Excel
-            foreach (var row in (List<List<object>>)dataResult.Rows)
+            foreach (var row in dataResult.Rows)
             {
                 colIndex = 0;
 

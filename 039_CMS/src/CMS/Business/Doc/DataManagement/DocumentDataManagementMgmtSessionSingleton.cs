@@ -46,7 +46,7 @@ namespace CMS.Business.Doc.DataManagement
                     }
                 }
 
-                return (IDocumentDataManagementMgmtSession)_instance;
+                return _instance;
             }
         }
 

@@ -66,9 +66,9 @@ namespace CMS.Ui.Forms.Doc
             {
                 buttonControl.SetButton2("OK");
                 buttonControl.SetButton2ClickHandler(new System.EventHandler(OnAcceptButtonClick));
-                this.AcceptButton = (System.Windows.Forms.IButtonControl)buttonControl.GetButton2();
+                this.AcceptButton = buttonControl.GetButton2();
                 buttonControl.SetButton3("Cancel");
-                this.CancelButton = (System.Windows.Forms.IButtonControl)buttonControl.GetButton3();
+                this.CancelButton = buttonControl.GetButton3();
                 titlePanel.Title = TITLE;
                 titlePanel.Description = DESCRIPTION;
                 _textBox.SelectAll();

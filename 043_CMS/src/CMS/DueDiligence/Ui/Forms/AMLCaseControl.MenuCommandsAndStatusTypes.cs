@@ -171,7 +171,7 @@ namespace CMS.DueDiligence.Ui.Forms
                 // For the client's row, the edited PEP data also becomes the case-level
                 // PEPDetails. The collection is keyed by the original instance's ID, and the risk
                 // assessment binding is reset so the bound controls show the new data.
-                control.Info.PEPDetails = new OneToManyCollection(((IInfo)originalInfo).ID) { dataDrivenForm.DataDrivenInfo };
+                control.Info.PEPDetails = new OneToManyCollection(originalInfo.ID) { dataDrivenForm.DataDrivenInfo };
                 control.ResetRiskAssessmentBindingSource();
 			}
 		}
@@ -248,7 +248,7 @@ namespace CMS.DueDiligence.Ui.Forms
 	{
 		private VoiDocumentInfo doc;
 
-		public OpenDocumentMenuCommand(VoiDocumentInfo doc) : base(((IInfo)doc.DocInfo).Name)
+		public OpenDocumentMenuCommand(VoiDocumentInfo doc) : base(doc.DocInfo.Name)
 		{
 			this.doc = doc;
 		}
@@ -286,7 +286,7 @@ namespace CMS.DueDiligence.Ui.Forms
 		protected override void OnClick(EventArgs e)
 		{
 			base.OnClick(e);
-			OpenAttachmentDocument(((IInfo)doc.DocInfo).ID);
+			OpenAttachmentDocument(doc.DocInfo.ID);
 		}
 	}
 

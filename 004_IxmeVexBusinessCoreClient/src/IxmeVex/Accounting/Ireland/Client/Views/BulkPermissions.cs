@@ -78,7 +78,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
             {
                 if (row.Inner is IDataDrivenCaseInfo)
                 {
-                    var evlaLinId = IntegrationService.GetEvlaLinID("Matter", ((IInfo)row.Inner).ID);
+                    var evlaLinId = IntegrationService.GetEvlaLinID("Matter", row.Inner.ID);
 
                     if (evlaLinId.HasValue)
                     {
@@ -378,7 +378,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
 
                     // Rows with no matching case come back null and are skipped, so the entity
                     // list can be shorter than the report.
-                    var entity = (IDataDrivenCaseInfo)DDCaseMgmtSession.Session.GetCaseByCaseID(row.ID, null, false, true);
+                    var entity = DDCaseMgmtSession.Session.GetCaseByCaseID(row.ID, null, false, true);
 
                     if (entity != null)
                     {

@@ -58,7 +58,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
 				buttonControl.SetButton2("OK");
 				buttonControl.SetButton3("Cancel");
 				// Esc maps to the Cancel button. Only the OK button gets a click handler here.
-				this.CancelButton = buttonControl.GetButton3() as System.Windows.Forms.IButtonControl;
+				this.CancelButton = buttonControl.GetButton3();
 
 				titlePanel.Title = EDITOR_NAME;
 				if( _readOnly == false )
@@ -212,7 +212,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
 			}
 			// No data-driven info exists for a template, so a placeholder descriptor is passed. It
 			// only answers ID; its other members throw.
-			bController.SetView( (IBookletView)_bookletTreeControl, new BTDummyInfoDescriptor(), e.Node.Tag as IBooklet, controlState, null, -1 );
+			bController.SetView(_bookletTreeControl, new BTDummyInfoDescriptor(), e.Node.Tag as IBooklet, controlState, null, -1 );
 			_bookletTreeControl.Controller.DirtyEvent += new CMS.Events.DirtyEventHandler( _bTreeControl_DirtyEvent );
 			_bookletTreeControl.Controller.RenameEvent += new CMS.Events.RenameEventHandler( _bTreeControl_RenameEvent );
 

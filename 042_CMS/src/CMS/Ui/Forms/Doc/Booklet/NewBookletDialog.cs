@@ -278,7 +278,7 @@ namespace CMS.Ui.Forms.Doc.Booklet
 			{
 				return;
 			}
-			IDocumentInfo doc = selectionForm.Documents[0] as IDocumentInfo;
+			IDocumentInfo doc = selectionForm.Documents[0];
 
 			try
 			{

@@ -128,7 +128,7 @@ namespace IxmeVex.CloudServices.OnRamp.LocalServices.Client.Views
                 {
                     if (t.IsFaulted)
                     {
-                        NotifyException(t.Exception as AggregateException);                        
+                        NotifyException(t.Exception);                        
                         return;
                     }
                     try
@@ -155,13 +155,13 @@ namespace IxmeVex.CloudServices.OnRamp.LocalServices.Client.Views
                             string.Format("Matter {0} is not setup in Documents", _localMatter.MatterID));
                     }
 
-                    _localOeMatter = (IDataDrivenCaseInfo)((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseByCaseID(id.Value); 
+                    _localOeMatter = (IDataDrivenCaseInfo)DDCaseMgmtSession.Session.GetCaseByCaseID(id.Value); 
 
                 }).ContinueWith(t =>
                 {
                     if (t.IsFaulted)
                     {
-                        NotifyException(t.Exception as AggregateException);
+                        NotifyException(t.Exception);
                         return;
                     }
                     try
