@@ -35,7 +35,7 @@ namespace CMS.Ui.Risk
                     return false;
                 }
                 IUndertakingMgmtSession sesh = (IUndertakingMgmtSession)SessionResolver.Resolve(typeof(IUndertakingMgmtSession), "UndertakingMgmtSession");
-                IDataDrivenInfo undertaking = EntityUtil.Instance.FindByPrimaryKey(sOid.ModelId, sOid.ID, (List<string>)null);
+                IDataDrivenInfo undertaking = EntityUtil.Instance.FindByPrimaryKey(sOid.ModelId, sOid.ID, null);
                 // A false result from the server update returns false before any change
                 // notification is raised.
                 if (!(sesh.UpdateUndertaking(undertaking, Authentication.Instance.LoggedOnUser)))
@@ -48,7 +48,7 @@ namespace CMS.Ui.Risk
                 IDataDrivenAttribute infoIdAttr = EntityUtil.GetAttribute("le.undertaking.infoid", undertaking);
                 if ((infoIdAttr != null) && (infoIdAttr.Value is int))
                 {
-                    ICaseInfoDescriptor oid = ((Business.Case.ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseDescriptorById((int)infoIdAttr.Value);
+                    ICaseInfoDescriptor oid = DDCaseMgmtSession.Session.GetCaseDescriptorById((int)infoIdAttr.Value);
                     // An unknown case id yields no case notification.
                     if (oid != null)
                     {

@@ -49,7 +49,7 @@ namespace LANBEREX.Infrastructure.UnitTesting
 			var values = EnumUtils.ToBindingList<WorkItemStatusType, WorkItemStatusTypeInfo>();
 			// The list must not be empty. An empty list makes RandomInt(0) return 0, and indexing
 			// element 0 then fails.
-			var status = (WorkItemStatusType)((EnumInfo)values[RandomInt(values.Count)]).InternalValue;
+			var status = (WorkItemStatusType)values[RandomInt(values.Count)].InternalValue;
 
 			#endregion //Variables
 
@@ -80,7 +80,7 @@ namespace LANBEREX.Infrastructure.UnitTesting
 
 				// Half the time the entry has no tax. Otherwise tax is 10% of hours times rate.
 				// For example, 90 min at rate 200 gives 1.5 × 200 × 0.1 = 30.
-				workItemEntry.Tax = RandomInt(2) != 0 ? (decimal?)null : (decimal)timeSpan.TotalHours * rate * 0.1M;
+				workItemEntry.Tax = RandomInt(2) != 0 ? null : (decimal)timeSpan.TotalHours * rate * 0.1M;
 				workItemEntry.TaxCode = 3;
 			}
 			else
@@ -102,7 +102,7 @@ namespace LANBEREX.Infrastructure.UnitTesting
 
 				// Itemised entries have Units = 1 here, so tax is simply 10% of the rate. For
 				// example, rate 350 gives 35.
-				workItemEntry.Tax = RandomInt(2) != 0 ? (decimal?)null : units * rate * 0.1M;
+				workItemEntry.Tax = RandomInt(2) != 0 ? null : units * rate * 0.1M;
 				workItemEntry.TaxCode = 3;
 			}
 

@@ -219,7 +219,7 @@ namespace Velrafen.Integrate
                                          target,
                                          parameters,
                                          modifier,
-                                         (CultureInfo)null,
+                                         null,
                                          null);
             }
             catch (COMException ex)

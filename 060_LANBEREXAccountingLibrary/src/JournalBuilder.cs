@@ -57,7 +57,7 @@ namespace LANBEREX.Accounting.Library
                 // advanced even when an existing category with the same name is reused below. A
                 // Code must name an AccountCategoryIDs member, and that member's value becomes the
                 // category ID.
-                var categoryCode = aCategoryElem.Attribute("Code") == null ? (long)++context.LastCustomCategoryID : (int)(AccountCategoryIDs)Enum.Parse(typeof(AccountCategoryIDs), aCategoryElem.Attribute("Code").Value);
+                var categoryCode = aCategoryElem.Attribute("Code") == null ? ++context.LastCustomCategoryID : (int)(AccountCategoryIDs)Enum.Parse(typeof(AccountCategoryIDs), aCategoryElem.Attribute("Code").Value);
                 var ac = accountCategories.ContainsKey(categoryCode) ? accountCategories[categoryCode] : null;
 
                 if (ac == null)
@@ -75,7 +75,7 @@ namespace LANBEREX.Accounting.Library
                         AccountCategoryID = categoryCode,
                         CategoryName = categoryName,
                         ParentCategory = parentCategory,
-                        ParentCategoryID = parentCategory == null ? (long?)null : parentCategory.AccountCategoryID
+                        ParentCategoryID = parentCategory == null ? null : parentCategory.AccountCategoryID
                     };
 
                     ac = newAC;
@@ -139,7 +139,7 @@ namespace LANBEREX.Accounting.Library
             if (accountElem.Attribute("TaxCode") != null)
             {
                 taxCode = accountElem.Attribute("TaxCode").Value;
-                taxCodeDefinitionID = context.TaxCodeDefinitions.ContainsKey(taxCode) ? (long?)context.TaxCodeDefinitions[taxCode] : (long?)null;
+                taxCodeDefinitionID = context.TaxCodeDefinitions.ContainsKey(taxCode) ? context.TaxCodeDefinitions[taxCode] : null;
                 // A tax code found in the context's definitions is tracked by its definition ID,
                 // and the text code is set back to "N-T". An unknown code keeps its text and falls
                 // back to definition 1 below.

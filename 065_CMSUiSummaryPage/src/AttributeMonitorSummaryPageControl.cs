@@ -60,7 +60,7 @@ namespace CMS.Ui.SummaryPage
 
                 // ComponentLoading and Loaded are invoked without a null check; if no handler is
                 // attached, the exception is caught and logged below.
-                ComponentLoading((ISummaryPageComponent)this);
+                ComponentLoading(this);
                 try
                 {
                     // Controls must be created on the UI thread, so the build is marshalled there
@@ -70,7 +70,7 @@ namespace CMS.Ui.SummaryPage
                     else
                         ThreadSafeInitialize(new object[] { });
 
-                    Loaded((ISummaryPageComponent)this);
+                    Loaded(this);
                     // This is set only after the tabs are built and Loaded has been raised; a
                     // failure at any earlier step leaves it false.
                     IsInitialized = true;

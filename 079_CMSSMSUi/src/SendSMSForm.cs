@@ -307,11 +307,11 @@ namespace CMS.SMS.Ui
                 if (entitySearchForm.ShowDialog() != DialogResult.OK) return;
                 if (entitySearchForm.SelectedEntity == null) return;
 
-                List<SMSRecipient> phoneNumbers = _numberExtracter.ExtractPhoneNumbers((IDDInfoDescriptor)entitySearchForm.SelectedEntity);
+                List<SMSRecipient> phoneNumbers = _numberExtracter.ExtractPhoneNumbers(entitySearchForm.SelectedEntity);
                 if (phoneNumbers.Count == 0)
                 {
                     MessageBox.Show(string.Format("No numbers found for {0}",
-                                ((IDDInfoDescriptor)entitySearchForm.SelectedEntity).Name), DomainManager.Instance.Domain,
+                                entitySearchForm.SelectedEntity.Name), DomainManager.Instance.Domain,
                                 MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
                 }

@@ -158,7 +158,7 @@ namespace LANBEREX.Infrastructure.Domain
             {
                 var tax = this.TotalTax;
                 // This is null whenever the tax is null, even though TotalAmount is always set.
-                return (tax.HasValue) ? this.TotalAmount - tax.Value : (decimal?)null;
+                return (tax.HasValue) ? this.TotalAmount - tax.Value : null;
             }
         }
 

@@ -322,7 +322,7 @@ namespace LANBEREX.Infrastructure.Domain
                     _employee = value;
                     // An employee with an EmployeeID of 0 clears FeeEarnerID instead of storing 0,
                     // so an unsaved employee leaves the foreign key null.
-                    FeeEarnerID = value != null && value.EmployeeID != 0 ? value.EmployeeID : (long?)null;
+                    FeeEarnerID = value != null && value.EmployeeID != 0 ? value.EmployeeID : null;
                 }
             }
         }

@@ -37,7 +37,7 @@ namespace LANBEREX.Infrastructure.Domain
         {
             // Read order is string, bool, DateTime, decimal, long, and the first non-null wins. An
             // int set as 5 reads back boxed as long 5.
-            get { return StringValue ?? (object)BooleanValue ?? (object)DateTimeValue ?? (object)DecimalValue ?? (object)IntegerValue; }
+            get { return StringValue ?? (object)BooleanValue ?? (object)DateTimeValue ?? (object)DecimalValue ?? IntegerValue; }
             set
             {
                 // Initialise

@@ -64,17 +64,17 @@ namespace LANBEREX.Accounting.Library.EntityTranslators
 
 				// The expressions are built once per call and then invoked directly against the
 				// loaded matter and client.
-				var introducerIDExpand = ClientExpressions.AssociatedEmployeeID( ( long )EntityAssociationType.ClientIntroducer );
-				var introducerExpand = ClientExpressions.AssociatedEmployee( ( long )EntityAssociationType.ClientIntroducer );
+				var introducerIDExpand = ClientExpressions.AssociatedEmployeeID(EntityAssociationType.ClientIntroducer);
+				var introducerExpand = ClientExpressions.AssociatedEmployee(EntityAssociationType.ClientIntroducer);
 				var matterCategoryPropertyExpand = MatterExpressions.PropertyValue<string>( ( long )MatterPropertyType.MatterCategories );
-				var feeBasisExpand = MatterExpressions.PropertyValue<string>( ( long )MatterPropertyType.FeeBasis );
+				var feeBasisExpand = MatterExpressions.PropertyValue<string>(MatterPropertyType.FeeBasis);
 				var instructionDateExpand = MatterExpressions.PropertyValue<DateTime?>( ( long )MatterPropertyType.MatterInstructionDate );
-				var debtorFallbackExpand = MatterExpressions.PropertyValue<string>( ( long )MatterPropertyType.DebtorStatus );
+				var debtorFallbackExpand = MatterExpressions.PropertyValue<string>(MatterPropertyType.DebtorStatus);
 
 				var cacheName = "LANBEREX.BuinsessCoreService::MatterReportAggregate";
 
-				var fallbackBillingEntityExpand = MatterExpressions.MatterAssociate( ( long )EntityAssociationType.MatterBillingContact );
-				var fallbackClientBillingEntityExpand = ClientExpressions.ClientAssociate( ( long )EntityAssociationType.ClientBillingContact );
+				var fallbackBillingEntityExpand = MatterExpressions.MatterAssociate(EntityAssociationType.MatterBillingContact);
+				var fallbackClientBillingEntityExpand = ClientExpressions.ClientAssociate(EntityAssociationType.ClientBillingContact);
 
 				// Report summaries are cached per matter ID and shared by every caller of this
 				// cache name.
@@ -218,7 +218,7 @@ namespace LANBEREX.Accounting.Library.EntityTranslators
 				if ( inData.IntroducingPerson != null )
 					outData.EmployeeMatters.Add( new EmployeeMatter()
 						{
-							AssociationTypeID = ( long )EntityAssociationType.ClientIntroducer,
+							AssociationTypeID = EntityAssociationType.ClientIntroducer,
 							Employee = new Employee()
 							{
 								Entity = new Entity()
@@ -235,7 +235,7 @@ namespace LANBEREX.Accounting.Library.EntityTranslators
 				if ( inData.ResponsiblePerson != null )
 					outData.EmployeeMatters.Add( new EmployeeMatter()
 						{
-							AssociationTypeID = ( long )EntityAssociationType.MatterResponsiblePerson,
+							AssociationTypeID = EntityAssociationType.MatterResponsiblePerson,
 							Employee = new Employee()
 							{
 								EmployeeID = inData.ResponsiblePersonID.Value,
@@ -251,7 +251,7 @@ namespace LANBEREX.Accounting.Library.EntityTranslators
 				if ( inData.ActingPerson != null )
 					outData.EmployeeMatters.Add( new EmployeeMatter()
 						{
-							AssociationTypeID = ( long )EntityAssociationType.MatterActingPerson,
+							AssociationTypeID = EntityAssociationType.MatterActingPerson,
 							Employee = new Employee()
 							{
 								EmployeeID = inData.ActingPersonID.Value,
@@ -268,7 +268,7 @@ namespace LANBEREX.Accounting.Library.EntityTranslators
 				if ( inData.AssistingPerson != null )
 					outData.EmployeeMatters.Add( new EmployeeMatter()
 						{
-							AssociationTypeID = ( long )EntityAssociationType.MatterTeamMemberPerson,
+							AssociationTypeID = EntityAssociationType.MatterTeamMemberPerson,
 							Employee = new Employee()
 							{
 								Entity = new Entity()
@@ -285,7 +285,7 @@ namespace LANBEREX.Accounting.Library.EntityTranslators
 				if ( !string.IsNullOrWhiteSpace( inData.MatterBillingContactName ) )
 					outData.MatterAssociates.Add( new MatterAssociate()
 						{
-							AssociationTypeID = ( long )EntityAssociationType.MatterBillingContact,
+							AssociationTypeID = EntityAssociationType.MatterBillingContact,
 							Entity = new Entity()
 							{
 								PreferredName = inData.MatterBillingContactName,

@@ -106,7 +106,7 @@ namespace LANBEREX.Accounting.Library.EntityTranslators
                         WorkItemEntry = ii.WorkItemEntry != null ? ii.WorkItemEntry.Clone() : null,
                         ChildItems = ii.InvoiceItems.Select(ii2 => service.Translate<InvoiceItemAggregate>(ii2)).ToArray(),
                         SourceInvoiceID = ii.SourceInvoiceID,
-                        SourceMatterID = ii.SourceInvoiceID != null ? ii.SourceInvoice.MatterID : (long?)null
+                        SourceMatterID = ii.SourceInvoiceID != null ? ii.SourceInvoice.MatterID : null
                     };
                 return ret;
             }

@@ -169,7 +169,7 @@ namespace LANBEREX.Accounting.Library.EntityTranslators
                     Memo = cpm.Memo,
                     Payee = cpm.Payee,
                     PaymentMethodID = cpm.PaymentMethodID,
-                    PaymentMethodType = cpm.PaymentMethod == null ? null : (Int16?)cpm.PaymentMethod.PaymentMethodType,
+                    PaymentMethodType = cpm.PaymentMethod == null ? null : cpm.PaymentMethod.PaymentMethodType,
                     PaymentStatus = cpm.PaymentStatus,
                     ReceiptStatus = cpm.ReceiptStatus,
                     RequesterName = cpm.RequesterName,

@@ -92,7 +92,7 @@ namespace LANBEREX.Accounting.Library.Expressions
             // 2.001, which rounds to 2.00. Rounding is to two places with midpoints away from
             // zero, so 0.125 becomes 0.13 rather than banker's 0.12.
             return string.IsNullOrEmpty(definition.Expression) ?
-                (Expression<Func<decimal, decimal>>)(amount => precise
+                (amount => precise
                     ? amount * definition.TaxRate
                     : decimal.Round(amount * definition.TaxRate, 2, MidpointRounding.AwayFromZero)) :
                 DynamicExpressionParser.ParseLambda<decimal, decimal>(ParsingConfig.Default, false, definition.Expression);
@@ -119,7 +119,7 @@ namespace LANBEREX.Accounting.Library.Expressions
             // example, 120 at rate 0.2 gives 24. The inverse formula is used as written, and
             // precise skips only the rate-path rounding.
             return string.IsNullOrEmpty(definition.InverseExpression) ?
-            (Expression<Func<decimal, decimal>>)(amount => precise
+            (amount => precise
                 ? amount * definition.TaxRate / (1m + definition.TaxRate)
                 : decimal.Round(amount * definition.TaxRate / (1m + definition.TaxRate), 2, MidpointRounding.AwayFromZero)) :
             DynamicExpressionParser.ParseLambda<decimal, decimal>(ParsingConfig.Default, false, definition.InverseExpression);

@@ -36,7 +36,7 @@ namespace LANBEREX.Accounting.Library.Expressions
         public static Expression<Func<Invoice, InvoiceItemType, bool, decimal>> InvoiceCategorisedTotal() =>
             (iv, itemType, hasTax) =>
             iv.RootInvoiceItems
-              .Where(ii => (int)ii.ItemType == (int)(short)itemType &&
+              .Where(ii => ii.ItemType == (short)itemType &&
                            (hasTax && ii.Tax != decimal.Zero || !hasTax && ii.Tax == decimal.Zero))
               .Sum(ii => (decimal?)ii.LineTotal) ?? decimal.Zero;
 

@@ -72,7 +72,7 @@ namespace LANBEREX.Accounting.Library.Expressions
         public static Expression<Func<WorkItemEntry, decimal>> TimedEntryChargeableHours()
         {
             return entry =>
-                          (int)entry.WorkItemTypeID != (int)WorkItemType.TimedFee ? 0 :
+                          entry.WorkItemTypeID != (int)WorkItemType.TimedFee ? 0 :
                           ((entry.Rate ?? 0) == 0 ?
                               (entry.ReversesID != null ? -(((decimal)entry.DurationTicks) / TimeSpan.TicksPerHour) :
                                   ((decimal)entry.DurationTicks / TimeSpan.TicksPerHour)

@@ -46,7 +46,7 @@ namespace LANBEREX.BusinessCore.Library.EntityTranslators
                 if (ev is ReminderEvent)
                     ((ReminderEvent)ev).Task = eagg.ReminderEventTask;
                 
-                return (object)eagg.Event;
+                return eagg.Event;
             }
             else
             {

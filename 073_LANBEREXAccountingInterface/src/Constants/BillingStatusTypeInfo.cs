@@ -19,7 +19,7 @@ namespace LANBEREX.Accounting.Interface.Constants
 
 		public short Value
 		{
-			get { return (short) (BillingStatusType) InternalValue; }
+			get { return (short)InternalValue; }
 		}
     }
 }

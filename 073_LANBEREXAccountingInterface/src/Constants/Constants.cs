@@ -419,7 +419,7 @@ namespace LANBEREX.Accounting.Interface.Constants
 
 		public short Value
 		{
-			get { return (short)(WorkItemType)InternalValue; }
+			get { return (short)InternalValue; }
 		}
 	}
 }

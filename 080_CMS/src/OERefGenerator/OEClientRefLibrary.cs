@@ -264,7 +264,7 @@ namespace OERefGenerator
                 OneToManyCollection cltName = clientInfo["Client Name"].Value as OneToManyCollection;
 
                 // Only the first Client Name entry is used.
-                IDataDrivenInfo nameAttrib  = cltName[0] as IDataDrivenInfo;
+                IDataDrivenInfo nameAttrib  = cltName[0];
                 
                 if (nameAttrib.AttributePairs.ContainsKey("Type"))
                 {

@@ -101,7 +101,7 @@ namespace OERefGeneratorLibrary
 					return;
 				}
 
-				SqlConnection connection = (SqlConnection)ConnectionManager.GetInstance().MakeSqlConnection();
+				SqlConnection connection = ConnectionManager.GetInstance().MakeSqlConnection();
 				{
 					if (connection == null)
 					{

@@ -145,7 +145,7 @@ namespace OERefGeneratorLibrary
             // only when divisionsequence is true.
             if (divisionSequence && caseInfo.Model.AttributeRoles.ContainsKey("MatterNumberPrefix"))
             {                                
-                divisionPrefix = ((IDataDrivenInfo)caseInfo).AttributePairs[caseInfo.Model.AttributeRoles["MatterNumberPrefix"]].Value as string;
+                divisionPrefix = caseInfo.AttributePairs[caseInfo.Model.AttributeRoles["MatterNumberPrefix"]].Value as string;
             }
 
             string refStartStringFull = GetRefStartString(duration, divisionPrefix);

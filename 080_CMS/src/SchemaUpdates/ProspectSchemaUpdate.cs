@@ -46,17 +46,17 @@ namespace CMS.SchemaUpdates
 		{
             get {
 				return new List<CMS.Business.DataDriven.SchemaUpdateDefinition>() {
-					(SchemaUpdateDefinition)new StringDefinitionBuilder(KnownDataDrivenEntities.PROSPECT, "Description")
+					new StringDefinitionBuilder(KnownDataDrivenEntities.PROSPECT, "Description")
 					{
 						AddToAttributeGroup = PROSPECTTAB,
 					},
-					(SchemaUpdateDefinition)new ComboDefinitionBuilder(KnownDataDrivenEntities.PROSPECT, "Stage", "Prospect;Create Client;Existing Client - Create New Matter;Closed Lost to Competition;Closed Not Proceeding", true)
+					new ComboDefinitionBuilder(KnownDataDrivenEntities.PROSPECT, "Stage", "Prospect;Create Client;Existing Client - Create New Matter;Closed Lost to Competition;Closed Not Proceeding", true)
 					{
 						// Stage's choices are passed as one semicolon-separated string of five
 						// options, with the last argument set to true.
 						AddToAttributeGroup = PROSPECTTAB,
 					},
-					(SchemaUpdateDefinition)new UserComboDefinitionBuilder(KnownDataDrivenEntities.PROSPECT, "Acting Person")
+					new UserComboDefinitionBuilder(KnownDataDrivenEntities.PROSPECT, "Acting Person")
 					{
 						AddToAttributeGroup = PROSPECTTAB,
 					},
@@ -71,28 +71,28 @@ namespace CMS.SchemaUpdates
 						SqlName =  "areaoflaw",
 						SqlSize =  "100",
 					},
-					(SchemaUpdateDefinition)new IntDefinitionBuilder(KnownDataDrivenEntities.PROSPECT, "Probability")
+					new IntDefinitionBuilder(KnownDataDrivenEntities.PROSPECT, "Probability")
 					{
 						// Probability is a plain integer. No range is set for it here.
 						AddToAttributeGroup = PROSPECTTAB,
 					},
-					(SchemaUpdateDefinition)new CurrencyDefinitionBuilder(KnownDataDrivenEntities.PROSPECT, "Expected Revenue")
+					new CurrencyDefinitionBuilder(KnownDataDrivenEntities.PROSPECT, "Expected Revenue")
 					{
 						AddToAttributeGroup = PROSPECTTAB,
 					},
-					(SchemaUpdateDefinition)new StringDefinitionBuilder(KnownDataDrivenEntities.PROSPECT, "Referred By")
+					new StringDefinitionBuilder(KnownDataDrivenEntities.PROSPECT, "Referred By")
 					{
 						AddToAttributeGroup = PROSPECTTAB,
 					},
-					(SchemaUpdateDefinition)new DateDefinitionBuilder(KnownDataDrivenEntities.PROSPECT, "Last Contacted")
+					new DateDefinitionBuilder(KnownDataDrivenEntities.PROSPECT, "Last Contacted")
 					{
 						AddToAttributeGroup = PROSPECTTAB,
 					},
-					(SchemaUpdateDefinition)new DateDefinitionBuilder(KnownDataDrivenEntities.PROSPECT, "Close Date")
+					new DateDefinitionBuilder(KnownDataDrivenEntities.PROSPECT, "Close Date")
 					{
 						AddToAttributeGroup = PROSPECTTAB,
 					},
-					(SchemaUpdateDefinition)new MemoDefinitionBuilder(KnownDataDrivenEntities.PROSPECT, "Notes")
+					new MemoDefinitionBuilder(KnownDataDrivenEntities.PROSPECT, "Notes")
 					{
 						AddToAttributeGroup = PROSPECTTAB,
 					},

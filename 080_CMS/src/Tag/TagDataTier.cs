@@ -227,7 +227,7 @@ namespace CMS.Tag
                         sql.Append(" AND ( ");
                     }
                     string valueParam = "@tagValue" + tagIndex + "_" + idx;
-                    parameters.Add(new SqlParameter(valueParam, (object)value.Trim()));
+                    parameters.Add(new SqlParameter(valueParam, value.Trim()));
                     sql.Append("[tag].value LIKE '%' + ");
                     sql.Append(valueParam);
                     sql.Append(" + '%'");

@@ -210,13 +210,13 @@ namespace CMS.Business.Case
         private ArrayList GetClientCases(IClientInfo client)
         {
             List<ICaseInfoDescriptor> caseDescriptors =
-                ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseDescriptorsByClientID(client.ID);
+                DDCaseMgmtSession.Session.GetCaseDescriptorsByClientID(client.ID);
 
             // Go through the caseinfos to get all document infos
             ArrayList caseInfos = new ArrayList();
             foreach (ICaseInfoDescriptor caseDescriptor in caseDescriptors)
             {
-                caseInfos.Add(((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseByCaseID(caseDescriptor.ID));
+                caseInfos.Add(DDCaseMgmtSession.Session.GetCaseByCaseID(caseDescriptor.ID));
             }
             return caseInfos;
         }

@@ -120,7 +120,7 @@ namespace CMS.Business.InternalEmail
             writer.WriteEndElement();
             
             //Download attachment
-            DocumentController.DownloadDocument(document, (IProgressCallback)null);
+            DocumentController.DownloadDocument(document, null);
         }
 
         /// <summary>

@@ -524,8 +524,8 @@ namespace CMS.Ui.Archive
             if (string.Compare(e.Column.FieldName, "Checkin", true) == 0)
             {
                 BindingList<AuditRow> models = documentHistoryGridControl.DataSource as BindingList<AuditRow>;
-                AuditRow model1 = models[e.ListSourceRowIndex1] as AuditRow;
-                AuditRow model2 = models[e.ListSourceRowIndex2] as AuditRow;
+                AuditRow model1 = models[e.ListSourceRowIndex1];
+                AuditRow model2 = models[e.ListSourceRowIndex2];
                 if (model1 != null && model2 != null)
                 {
                     e.Handled = true;
@@ -582,7 +582,7 @@ namespace CMS.Ui.Archive
         private void OnCustomUnboundColumnData(object sender, CustomColumnDataEventArgs e)
         {
             BindingList<AuditRow> models = documentHistoryGridControl.DataSource as BindingList<AuditRow>;
-            AuditRow model = models[e.ListSourceRowIndex] as AuditRow;
+            AuditRow model = models[e.ListSourceRowIndex];
             if (model != null)
             {
                 if (e.Column.UnboundType == UnboundColumnType.DateTime)

@@ -62,7 +62,7 @@ namespace CMS.Ui.Archive
                 innerListView.Items.Clear();
                 foreach ( var iObj in value )
                 {
-                    var docInfo = iObj as IDocumentInfo;
+                    var docInfo = iObj;
                     // Descriptors are reloaded by ID into full documents; a failed load yields
                     // null and the entry is skipped below.
                     if(iObj is IDocumentInfoDescriptor)
@@ -74,7 +74,7 @@ namespace CMS.Ui.Archive
                         continue;
 
                     //[Permissions]: Special code to test for case level permissions
-                    ICaseInfoDescriptor caseInfoDescriptor = ((ICaseMgmtSession)BusinessAdapter.Instance.Case).GetCaseDescriptorById(docInfo.InfoID);
+                    ICaseInfoDescriptor caseInfoDescriptor = BusinessAdapter.Instance.Case.GetCaseDescriptorById(docInfo.InfoID);
                     // Documents whose case the logged-on user may not access are left out;
                     // documents with no case descriptor are always listed.
                     if (caseInfoDescriptor != null && !BusinessAdapter.Instance.Security.HasPermission(Authentication.Instance.LoggedOnUser.ID, caseInfoDescriptor))

@@ -62,7 +62,7 @@ namespace CMS.Ui.Archive
                         {
                             // Names match case-insensitively, so a profile item "Inbox" marks a
                             // root folder named "INBOX" as special.
-                            if (string.Compare(profitem, ((IInfo)folderInfo.Folder).Name, true) == 0)
+                            if (string.Compare(profitem, folderInfo.Folder.Name, true) == 0)
                             {
                                 return ExplorerContextState.SpecialFolder;
                             }
@@ -72,7 +72,7 @@ namespace CMS.Ui.Archive
                     {
                         foreach (string profitem in model.Profile)
                         {
-                            if (string.Compare(profitem, ((IInfo)folderInfo.Folder).Name, true) == 0)
+                            if (string.Compare(profitem, folderInfo.Folder.Name, true) == 0)
                             {
                                 return ExplorerContextState.SpecialFolder;
                             }

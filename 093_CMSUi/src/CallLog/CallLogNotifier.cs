@@ -397,7 +397,7 @@ namespace CMS.Ui.CallLog
             // Captures the calling thread's synchronization context, so Start must run on the UI
             // thread for UiEventSink to post events there.
             EventSink sink = new EventSink(SynchronizationContext.Current);
-            INotificationSink notificationSink = sink as CMS.Business.Notification.INotificationSink;
+            INotificationSink notificationSink = sink;
             // Calling Start twice overwrites the cookies and leaves the first registrations
             // without a matching Unregister.
             callLogCookie = BusinessAdapter.Instance.Notification.Register(

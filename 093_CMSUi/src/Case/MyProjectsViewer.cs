@@ -268,7 +268,7 @@ namespace CMS.Ui.Case
             // Create Project menu command
             if (GenericClientProviders.Instance.Providers.Count > 0)
                 contextMenuList.Add(
-                    new MenuCommands.CreateCaseMenuCommand(GenericClientProviders.Instance.Providers[0] as Client.MenuItems.IClientProvider));
+                    new MenuCommands.CreateCaseMenuCommand(GenericClientProviders.Instance.Providers[0]));
 
             contextMenuList.AddRange(snapInContextMenuList);
 

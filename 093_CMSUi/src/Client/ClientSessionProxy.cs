@@ -116,7 +116,7 @@ namespace CMS.Ui.Client
                     // would hand later full-record callers a partial client.
                     if (attributes != null)
                     {
-                        info = EntityUtil.Strip((IDataDrivenInfo)EntityUtil.DeepCopy<IClientInfo>(info), attributes, true) as IClientInfo;
+                        info = EntityUtil.Strip(EntityUtil.DeepCopy<IClientInfo>(info), attributes, true) as IClientInfo;
                     }
                 }
                 else

@@ -582,7 +582,7 @@ namespace CMS.Ui.Client
 
         // Place client node in correct position, according to hierarchy
         TreeNode parent
-          = GetInfoTreeNodeParent((IInfo)BusinessAdapter.Instance.Client.GetClientByID(caseDescriptor.ClientId));
+          = GetInfoTreeNodeParent(BusinessAdapter.Instance.Client.GetClientByID(caseDescriptor.ClientId));
         innerTreeView.Invoke(new ThreadSafeTreeNodeMethod(ThreadSafeAddNode),
                              new object[] { new object[] { parent, client } });
 
@@ -681,7 +681,7 @@ namespace CMS.Ui.Client
         }
         else if (descriptor.Closed)
         {
-          TreeNode clientNode = GetInfoTreeNodeParent((IDDInfoDescriptor)descriptor);
+          TreeNode clientNode = GetInfoTreeNodeParent(descriptor);
           ClosedCaseTreeNode node = new ClosedCaseTreeNode(descriptor);
           node.Initialize();
           innerTreeView.Invoke(new ThreadSafeTreeNodeMethod(ThreadSafeAddNode),
@@ -691,7 +691,7 @@ namespace CMS.Ui.Client
         }
         else
         {
-          TreeNode case_parent = GetInfoTreeNodeParent((IDDInfoDescriptor)descriptor);
+          TreeNode case_parent = GetInfoTreeNodeParent(descriptor);
           CaseInstanceTreeNode child = CaseInstanceTreeNodeFactory.Instance.Create(case_parent, descriptor);
 
           // The case is loaded so that its folder children exist before searching them for the

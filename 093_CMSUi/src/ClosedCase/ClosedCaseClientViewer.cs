@@ -236,7 +236,7 @@ namespace CMS.Ui.ClosedCase
 
         private void OnClosedCaseTreeNodeSelect()
         {
-            ICaseInfoDescriptor caseInfoDescriptor = (innerTreeView.SelectedNode as ClosedCaseTreeNode).ClosedCase as ICaseInfoDescriptor;
+            ICaseInfoDescriptor caseInfoDescriptor = (innerTreeView.SelectedNode as ClosedCaseTreeNode).ClosedCase;
             CaseInfo selectedClosedCase = BusinessAdapter.Instance.Case.GetCaseByCaseID(caseInfoDescriptor.ID) as CaseInfo;
             // If the case is not found, the list keeps its previous contents.
             if (selectedClosedCase != null)

@@ -995,7 +995,7 @@ namespace CMS.Ui.Controller
                 emailDoc.ReplaceItemValue("Form", "Memo");
                 emailDoc.ReplaceItemValue("SentTo", allEmailRecipients.ToArray());
                 emailDoc.ReplaceItemValue("Subject", string.Empty);
-                Domino.NotesRichTextItem body = (Domino.NotesRichTextItem)emailDoc.CreateRichTextItem("body");
+                Domino.NotesRichTextItem body = emailDoc.CreateRichTextItem("body");
 
                 /// Track all tempfiles in a list of strings.  We will delete
                 /// them in a finally clause just like we would any other

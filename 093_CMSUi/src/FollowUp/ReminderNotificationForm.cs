@@ -143,7 +143,7 @@ namespace CMS.Ui.FollowUp
         {
             Display();
 
-            while ((object)listView == null || !listView.IsHandleCreated)
+            while (listView == null || !listView.IsHandleCreated)
             {
                 await System.Threading.Tasks.Task.Delay(250);
             }

@@ -62,8 +62,8 @@ namespace CMS.Ui.Forms
         }
         public DevExpress.XtraEditors.Controls.TextEditStyles TextEditStyle
         {
-            get { return ((DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)popupContainerControl.PopupContainerProperties).TextEditStyle; }
-            set { ((DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)popupContainerControl.PopupContainerProperties).TextEditStyle = value; }
+            get { return popupContainerControl.PopupContainerProperties.TextEditStyle; }
+            set { popupContainerControl.PopupContainerProperties.TextEditStyle = value; }
         }
         public List<ComboBoxTreeViewEditItem> Values
         {

@@ -91,7 +91,7 @@ namespace CMS.Ui.Forms
 
         private void CustomInitializeComponent()
         {
-            ((TreeView)explorerTreeView).HideSelection = false;
+            explorerTreeView.HideSelection = false;
 
             ((TreeView)this.explorerTreeView).BeforeExpand += new TreeViewCancelEventHandler(this.OnBeforeExpand);
             ((TreeView)this.explorerTreeView).AfterSelect += new TreeViewEventHandler(this.OnAfterSelect);
@@ -107,7 +107,7 @@ namespace CMS.Ui.Forms
             this.Text = string.Format(this.Text, DomainManager.Instance.Domain);
             // Same rule as in the selection and check handlers; keep the three in step when
             // changing it.
-            acceptButton.Enabled = MultiSelect || (((ListView)documentsListView).CheckedItems.Count != 0
+            acceptButton.Enabled = MultiSelect || (documentsListView.CheckedItems.Count != 0
                 && ((TreeView)this.explorerTreeView).SelectedNode != null
                 && ((TreeView)this.explorerTreeView).SelectedNode is FolderTreeNode);
             
@@ -150,21 +150,21 @@ namespace CMS.Ui.Forms
         private void OnAfterSelect(object sender, TreeViewEventArgs e)
         {
             // Import needs at least one checked file and a selected node that is a folder.
-            importButton.Enabled = ((ListView)documentsListView).CheckedItems.Count != 0
+            importButton.Enabled = documentsListView.CheckedItems.Count != 0
                 && ((TreeView)this.explorerTreeView).SelectedNode != null
                 && ((TreeView)this.explorerTreeView).SelectedNode is FolderTreeNode;
-            acceptButton.Enabled = MultiSelect || (((ListView)documentsListView).CheckedItems.Count != 0
+            acceptButton.Enabled = MultiSelect || (documentsListView.CheckedItems.Count != 0
                 && ((TreeView)this.explorerTreeView).SelectedNode != null
                 && ((TreeView)this.explorerTreeView).SelectedNode is FolderTreeNode);
         }
 
         private void OnDocumentChecked(object sender, ItemCheckedEventArgs e)
         {
-            addButton.Enabled = ((ListView)documentsListView).CheckedItems.Count == 0;
-            importButton.Enabled = ((ListView)documentsListView).CheckedItems.Count != 0
+            addButton.Enabled = documentsListView.CheckedItems.Count == 0;
+            importButton.Enabled = documentsListView.CheckedItems.Count != 0
                 && ((TreeView)this.explorerTreeView).SelectedNode != null
                 && ((TreeView)this.explorerTreeView).SelectedNode is FolderTreeNode;
-            acceptButton.Enabled = MultiSelect || (((ListView)documentsListView).CheckedItems.Count != 0
+            acceptButton.Enabled = MultiSelect || (documentsListView.CheckedItems.Count != 0
                 && ((TreeView)this.explorerTreeView).SelectedNode != null
                 && ((TreeView)this.explorerTreeView).SelectedNode is FolderTreeNode);
         }
@@ -200,7 +200,7 @@ namespace CMS.Ui.Forms
         {
             // On OK, any files still listed are imported first, so a single-select caller can rely
             // on OK alone.
-            if (((ListView)documentsListView).Items.Count > 0)
+            if (documentsListView.Items.Count > 0)
             {
                 OnImportDocuments(sender, e);
             }
@@ -237,7 +237,7 @@ namespace CMS.Ui.Forms
                 // Items are matched by their full path in Tag, so picking the same file twice adds
                 // it only once. The match is case-sensitive.
                 bool alreadyAdded = false;
-                foreach (ListViewItem item in ((ListView)documentsListView).Items)
+                foreach (ListViewItem item in documentsListView.Items)
                 {
                     if (item.Tag != null && item.Tag.Equals(filename))
                     {
@@ -248,19 +248,19 @@ namespace CMS.Ui.Forms
                 if (alreadyAdded)
                     continue;
 
-                ListViewItem lvItem = ((ListView)documentsListView).Items.Add(FileSystemLayer.GetFileName(filename));
+                ListViewItem lvItem = documentsListView.Items.Add(FileSystemLayer.GetFileName(filename));
                 lvItem.Tag = filename;
                 lvItem.ImageIndex = DocumentImageUtil.GetImageIndex(filename);
                 lvItem.Checked = true;
             }
 
-            importButton.Enabled = ((ListView)documentsListView).CheckedItems.Count != 0
+            importButton.Enabled = documentsListView.CheckedItems.Count != 0
                 && ((TreeView)this.explorerTreeView).SelectedNode != null
                 && ((TreeView)this.explorerTreeView).SelectedNode is FolderTreeNode;
 
             // Add stays disabled while any item is checked, so the user imports or unchecks before
             // adding more.
-            addButton.Enabled = ((ListView)documentsListView).CheckedItems.Count == 0;
+            addButton.Enabled = documentsListView.CheckedItems.Count == 0;
         }
 
         private void OnImportDocuments(object sender, EventArgs e)
@@ -268,13 +268,13 @@ namespace CMS.Ui.Forms
 
             // With no items, shows a message and returns. With items but none checked, shows a
             // different message and returns.
-            if (((ListView)documentsListView).Items.Count == 0)
+            if (documentsListView.Items.Count == 0)
             {
                 MessageBox.Show("Please add a document before attempting to perform an import.",
                     DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
-            else if (((ListView)documentsListView).CheckedItems.Count == 0)
+            else if (documentsListView.CheckedItems.Count == 0)
             {
                 MessageBox.Show("Please check the document you would like to import.",
                     DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -292,7 +292,7 @@ namespace CMS.Ui.Forms
                 files.Add(item.Tag as string);
             }
 
-            acceptButton.Enabled = MultiSelect || (((ListView)documentsListView).CheckedItems.Count != 0
+            acceptButton.Enabled = MultiSelect || (documentsListView.CheckedItems.Count != 0
                 && ((TreeView)this.explorerTreeView).SelectedNode != null
                 && ((TreeView)this.explorerTreeView).SelectedNode is FolderTreeNode);
 
@@ -329,7 +329,7 @@ namespace CMS.Ui.Forms
                     }
                     foreach (string file in files)
                     {
-                        foreach (ListViewItem item in ((ListView)documentsListView).Items)
+                        foreach (ListViewItem item in documentsListView.Items)
                         {
                             // Removes only checked items whose path was sent. Unchecked files stay
                             // listed for a later import.
@@ -340,7 +340,7 @@ namespace CMS.Ui.Forms
                             }
                         }
                     }
-                    addButton.Enabled = ((ListView)documentsListView).CheckedItems.Count == 0;
+                    addButton.Enabled = documentsListView.CheckedItems.Count == 0;
                 }
                 catch (System.Exception)
                 {

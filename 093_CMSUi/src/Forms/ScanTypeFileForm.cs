@@ -128,11 +128,11 @@ namespace CMS.Ui.Forms
 							document.Modified = document.Created;
 
 							ScanMgmtSession sh = SessionResolver.Resolve(typeof(ScanMgmtSession), "ScanMgmtSession") as ScanMgmtSession;
-							sh.ImportScanAsDocument(scan as ScanInfo, ref document);
+							sh.ImportScanAsDocument(scan, ref document);
 						}
 						else
 						{
-							fileType.FileDocument(caseInfo.ClientId, caseInfo.ID, scan as ScanInfo, scan.Name);
+							fileType.FileDocument(caseInfo.ClientId, caseInfo.ID, scan, scan.Name);
 						}
 						// Added only after filing succeeds, so FiledDocuments lists exactly the
 						// items that went through.

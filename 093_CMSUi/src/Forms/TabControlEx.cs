@@ -317,7 +317,7 @@ namespace CMS.Ui.Forms
             {
                 return;
             }
-            if (this.dragpage == null || e.Data == null || e.Data.GetData(this.GetType()) != (object)this ||
+            if (this.dragpage == null || e.Data == null || e.Data.GetData(this.GetType()) != this ||
                 tab.TabPages.IndexOf(this.dragpage) < 0)
             {
                 e.Effect = DragDropEffects.None;

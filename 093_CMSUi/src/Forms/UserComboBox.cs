@@ -422,7 +422,7 @@ namespace CMS.Ui.Forms
                 var allGroups = BusinessAdapter.Instance.User.GetAllUserGroups();
                 // When groups can be chosen, the current group selection is replaced by every
                 // group, with only the first group kept for each name.
-                autoCompleteTextBox.SelectedGroups = allGroups.GroupBy(g => ((IInfo)g).Name).Select(g => g.First()).ToList();
+                autoCompleteTextBox.SelectedGroups = allGroups.GroupBy(g => g.Name).Select(g => g.First()).ToList();
             }
 
             ufForm.Groups = autoCompleteTextBox.SelectedGroups;

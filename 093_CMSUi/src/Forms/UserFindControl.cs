@@ -550,7 +550,7 @@ namespace CMS.Ui.Forms
 				item.Text = user.Name;
 				item.SubItems.Add(user.FriendlyName);
 				item.SubItems.Add(user.DepartmentName);
-				item.ImageIndex = (int)CMSImageList.Instance.User;
+				item.ImageIndex = CMSImageList.Instance.User;
 				item.Tag = user;
 
 				if (_checkedItems != null)
@@ -595,7 +595,7 @@ namespace CMS.Ui.Forms
 
 					item.Text = userGroup.Name;
 					item.SubItems.Add(userGroup.Name);
-					item.ImageIndex = (int)CMSImageList.Instance.User;
+					item.ImageIndex = CMSImageList.Instance.User;
 					item.Tag = userGroup;
 
 					userListView.Items.Add(item);

@@ -679,7 +679,7 @@ namespace CMS.Ui.OutlookApi
 				// The contact's name data lives in the first row of its "Contact Name" collection;
 				// an empty collection makes the indexer throw, which is logged and rethrown below.
 				OneToManyCollection entcCol = contactInfo["Contact Name"].Value as OneToManyCollection;
-				IDataDrivenInfo entityInfo = entcCol[0] as IDataDrivenInfo;
+				IDataDrivenInfo entityInfo = entcCol[0];
 
 				contactItem.Title = entityInfo["Title"].Value as string;
 				contactItem.FullName = contactInfo.Name;
@@ -1232,7 +1232,7 @@ namespace CMS.Ui.OutlookApi
 				
 				if (pattern.RecurrenceType == OlRecurrenceType.olRecursDaily)
 				{
-					if ((int)pattern.DayOfWeekMask != 0)
+					if (pattern.DayOfWeekMask != 0)
 					{
 						diaryEntryInfo.RecurrencePattern.WeekDays = ToEvolveWeekDays(pattern.DayOfWeekMask);
 					}

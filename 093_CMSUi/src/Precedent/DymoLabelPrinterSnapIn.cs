@@ -110,7 +110,7 @@ namespace CMS.Ui.Precedent
 
 				// Assumes at least one document is selected; an empty selection throws here and
 				// ends in the generic error message below.
-				string documentPath = DocumentController.DownloadDocument(docs[0], (IProgressCallback)null);
+				string documentPath = DocumentController.DownloadDocument(docs[0], null);
 				if (!FileSystemLayer.FileExists(documentPath))
 				{
 					MessageBox.Show("It was not possible to read the label template");

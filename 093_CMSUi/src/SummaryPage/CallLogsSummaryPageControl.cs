@@ -416,7 +416,7 @@ namespace CMS.Ui.SummaryPage
         for ( int i = _callLogs.Count; i > 0; i-- )
         {
           Boolean foundOrder = false;
-          LinkCheckBox ctrl = _callLogs[ i - 1 ] as LinkCheckBox;
+          LinkCheckBox ctrl = _callLogs[ i - 1 ];
           CallLogInfo tag = ctrl.Tag as CallLogInfo;
 
           if ( tag.ID == callLogID )

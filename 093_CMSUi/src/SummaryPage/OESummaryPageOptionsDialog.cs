@@ -385,7 +385,7 @@ namespace CMS.Ui.SummaryPage
             {
                 if (component != null)
                 {
-                    ((IPreference)component).SavePreferences(string.Empty);
+                    component.SavePreferences(string.Empty);
                 }
             }
 

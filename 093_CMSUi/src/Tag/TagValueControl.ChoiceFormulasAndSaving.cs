@@ -560,7 +560,7 @@ namespace CMS.Ui.Tag {
                             }else if( info is IClientInfo) {
                                 IClientInfo clientInfo = info as IClientInfo;
                                 if (ClientMgmtSessionSingleton.Session.UpdateClient(ref clientInfo, Authentication.Instance.LoggedOnUser)) {
-                                    info = (IDataDrivenInfo)clientInfo;
+                                    info = clientInfo;
                                 }
                             }else{
                                 EntityUtil.Instance.Session.Update(ref info);

@@ -147,7 +147,7 @@ namespace CMS.Ui.Tag
             {
                 get
                 {
-                    if (OwnerEdit == null || ((BaseEdit)OwnerEdit).InplaceType != InplaceType.Standalone ||
+                    if (OwnerEdit == null || OwnerEdit.InplaceType != InplaceType.Standalone ||
                         (Item.ScrollBars != ScrollBars.Horizontal && Item.ScrollBars != ScrollBars.Both))
                         return DefaultMemoTextOptions;
 
@@ -187,7 +187,7 @@ namespace CMS.Ui.Tag
                 // Otherwise only the memo bounds are filled, using the back brush.
                 if (!vi.FillBackground || vi.MemoBounds.IsEmpty) base.DrawTextBoxArea(info);
                 else
-                    DrawRectangle(info as ControlGraphicsInfoArgs, vi.PaintAppearance.GetBackBrush(info.Cache), vi.MemoBounds, 1);
+                    DrawRectangle(info, vi.PaintAppearance.GetBackBrush(info.Cache), vi.MemoBounds, 1);
             }
         }
 

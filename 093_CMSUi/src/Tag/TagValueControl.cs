@@ -239,7 +239,7 @@ namespace CMS.Ui.Tag
                     foreach (TreeListNode instanceNode in node.Nodes)
                     {
                         InfoLite info = instanceNode.Tag as InfoLite;
-                        if (info == (InfoLite)null)
+                        if (info == null)
                         {
                             continue;
                         }
@@ -379,7 +379,7 @@ namespace CMS.Ui.Tag
         public bool LoadPreferences()
         {
 
-            Dictionary<string, object> settings = (Dictionary<string, object>)PreferenceController.Instance.ReadPreferences(
+            Dictionary<string, object> settings = PreferenceController.Instance.ReadPreferences(
                 PREFERENCE);
 
             foreach (var pref in settings)

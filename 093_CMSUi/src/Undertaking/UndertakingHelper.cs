@@ -42,7 +42,7 @@ namespace CMS.Ui.Undertaking
             
             // The case descriptor is found by InfoID, not the document ID, and is sent as a
             // modified Document event.
-            ICaseInfoDescriptor _doc = ((ICaseMgmtSession)BusinessAdapter.Instance.Case).GetCaseDescriptorById(documentInfo.InfoID);
+            ICaseInfoDescriptor _doc = BusinessAdapter.Instance.Case.GetCaseDescriptorById(documentInfo.InfoID);
             LocalObjectEventArgs e = new LocalObjectEventArgs(
             NotificationClass.DOCUMENT, NotificationType.UPDATE, _doc);
             EventSinkResponse.Instance.Respond(e);

@@ -1037,7 +1037,7 @@ namespace CMS.Ui.Util
                 {
                     if( this.calendarMgmtSession == null )
                     {
-                        this.calendarMgmtSession = (IDiaryCalendarMgmtSession)SessionResolver.Resolve<IDiaryCalendarMgmtSession>( "DiaryCalendarMgmtSession" );
+                        this.calendarMgmtSession = SessionResolver.Resolve<IDiaryCalendarMgmtSession>("DiaryCalendarMgmtSession");
                     }
                 }
                 return this.calendarMgmtSession;

@@ -653,7 +653,7 @@ namespace CMS.Business.Doc
                 //Check for fake folders
                 if (model != null && EntityUtil.IsAggregateModel(model.ID, true))
                 {
-                    IDataDrivenInfo workspace = EntityUtil.GetAggregatedEntity(EntityUtil.Instance.FindByPrimaryKey(model.ID, infoId, (List<string>)null));
+                    IDataDrivenInfo workspace = EntityUtil.GetAggregatedEntity(EntityUtil.Instance.FindByPrimaryKey(model.ID, infoId, null));
                     if (workspace != null)
                         folders.AddRange(Folder.DocumentFolderMgmtSessionSingleton.Instance.GetRootFolders(workspace.ID, workspace.ModelId));
                 }

@@ -131,7 +131,7 @@ namespace CMS.Data.Doc
                         // When the comment is empty it is stored as DBNull only if the column
                         // allows nulls; otherwise the original value is passed through, so an
                         // empty string stays empty and a null Comment is sent as-is.
-                        sp.Value = string.IsNullOrEmpty(documentHistory.Comment) == false || commentIsNullable == false ? (object)documentHistory.Comment : DBNull.Value;
+                        sp.Value = string.IsNullOrEmpty(documentHistory.Comment) == false || commentIsNullable == false ? documentHistory.Comment : DBNull.Value;
                         cmd.Parameters.Add("@version_tag", SqlDbType.NVarChar, 30).Value = documentHistory.Version;
 
                         // Open the connection

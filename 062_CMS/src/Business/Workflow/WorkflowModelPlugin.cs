@@ -38,7 +38,7 @@ namespace CMS.Business.Workflow {
         /// Turns a stored case id back into its descriptor through the case session.
         /// </summary>
         public IDDInfoDescriptor ResolveOid(int id) {
-            return ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseDescriptorById(id);
+            return DDCaseMgmtSession.Session.GetCaseDescriptorById(id);
         }
     }
     

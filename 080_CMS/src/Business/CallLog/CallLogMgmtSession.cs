@@ -229,7 +229,7 @@ namespace CMS.Business.CallLog
                 // deleted.
                 for (int i = 0; i < callLogs.Count; i++)
                 {
-                    CallLogInfo callLog = callLogs[i] as CallLogInfo;
+                    CallLogInfo callLog = callLogs[i];
                     if (callLog == null)
                     {
                         continue;
@@ -341,7 +341,7 @@ namespace CMS.Business.CallLog
 
                 for (int i = 0; i < callLogs.Count; i++)
                 {
-                    CallLogInfo callLog = callLogs[i] as CallLogInfo;
+                    CallLogInfo callLog = callLogs[i];
                     if (callLog == null)
                     {
                         continue;
@@ -575,7 +575,7 @@ namespace CMS.Business.CallLog
                 if (des is IClientInfoDescriptor)
                 {
                     monikers.Add(MonikerHelper.GetMoniker("oe.client", des.ID));
-                    List<ICaseInfoDescriptor> cases = ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseDescriptorsByClientID(des.ID);
+                    List<ICaseInfoDescriptor> cases = DDCaseMgmtSession.Session.GetCaseDescriptorsByClientID(des.ID);
                     foreach (IDDInfoDescriptor tmp in cases)
                     {
                         monikers.Add(MonikerHelper.GetMoniker("oe.case", tmp.ID));

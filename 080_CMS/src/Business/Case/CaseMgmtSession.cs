@@ -144,7 +144,7 @@ namespace CMS.Business.Case
                 // written.
                 caseDataSession.Update(ref caseInfo);
 
-                ICaseInfoDescriptor updatedInfo = ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseDescriptorById(caseInfo.ID);
+                ICaseInfoDescriptor updatedInfo = DDCaseMgmtSession.Session.GetCaseDescriptorById(caseInfo.ID);
                 NotificationMgmtSessionSingleton.Session.Fire(new ObjectEventArgs(NotificationClass.CASE, NotificationType.UPDATE, updatedInfo, userInfo.ID));
 
                 return true;
@@ -170,7 +170,7 @@ namespace CMS.Business.Case
         {
             try
             {
-                return ((ICaseMgmtSession)_ddCaseMgmtSession).UpdateClosedCase(ref caseInfo, userInfo);
+                return _ddCaseMgmtSession.UpdateClosedCase(ref caseInfo, userInfo);
             }
             catch (NotAuthorizedException)
             {
@@ -192,7 +192,7 @@ namespace CMS.Business.Case
         /// <returns>true if successful, otherwise false</returns>
         public bool UpdateUndertaking(ICaseInfo caseInfo, Undertakings undertaking)
         {
-            return ((ICaseMgmtSession)_ddCaseMgmtSession).UpdateUndertaking(caseInfo, undertaking);
+            return _ddCaseMgmtSession.UpdateUndertaking(caseInfo, undertaking);
         }
 
         /// <summary>
@@ -242,7 +242,7 @@ namespace CMS.Business.Case
                 UserLogonContext context = UserLogonContextHelper.LogonContext;
                 RoleController.Instance.Check("Cases", new string[] { "UPDATE" }, context.UserId);
 
-                ((ICaseMgmtSession)_ddCaseMgmtSession).CloseCase(caseInfo, out updatedCaseInfo, userInfo);
+                _ddCaseMgmtSession.CloseCase(caseInfo, out updatedCaseInfo, userInfo);
             }
             catch (ArchiveCaseUnderatkingHeldException)
             {
@@ -270,7 +270,7 @@ namespace CMS.Business.Case
                 UserLogonContext context = UserLogonContextHelper.LogonContext;
                 RoleController.Instance.Check("Cases", new string[] { "READ" }, context.UserId);
 
-                return ((ICaseMgmtSession)_ddCaseMgmtSession).GetClosedCases(userInfo);
+                return _ddCaseMgmtSession.GetClosedCases(userInfo);
             }
             catch (NotAuthorizedException)
             {
@@ -296,7 +296,7 @@ namespace CMS.Business.Case
                 UserLogonContext context = UserLogonContextHelper.LogonContext;
                 RoleController.Instance.Check("Cases", new string[] { "UPDATE" }, context.UserId);
 
-                return ((ICaseMgmtSession)_ddCaseMgmtSession).ReopenCase(closedCaseInfo, userInfo);
+                return _ddCaseMgmtSession.ReopenCase(closedCaseInfo, userInfo);
             }
             catch (NotAuthorizedException)
             {
@@ -321,7 +321,7 @@ namespace CMS.Business.Case
                 UserLogonContext context = UserLogonContextHelper.LogonContext;
                 RoleController.Instance.Check("Cases", new string[] { "READ" }, context.UserId);
 
-                return ((ICaseMgmtSession)_ddCaseMgmtSession).GetCaseByReference(caseReference);
+                return _ddCaseMgmtSession.GetCaseByReference(caseReference);
             }
             catch (NotAuthorizedException)
             {
@@ -346,7 +346,7 @@ namespace CMS.Business.Case
                 UserLogonContext context = UserLogonContextHelper.LogonContext;
                 RoleController.Instance.Check("Cases", new string[] { "READ" }, context.UserId);
 
-                return ((ICaseMgmtSession)_ddCaseMgmtSession).GetClientsOfClosedCases(category);
+                return _ddCaseMgmtSession.GetClientsOfClosedCases(category);
             }
             catch (NotAuthorizedException)
             {
@@ -543,7 +543,7 @@ namespace CMS.Business.Case
                     // returned as null entries.
                     if (info != null)
                     {
-                        cases.Add(((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseDescriptorById(info.ID));
+                        cases.Add(DDCaseMgmtSession.Session.GetCaseDescriptorById(info.ID));
                     }
                 }
 
@@ -960,7 +960,7 @@ namespace CMS.Business.Case
         /// <returns>case descriptor for the case</returns>
         public List<ICaseInfoDescriptor> GetCaseDescriptors(List<int> caseIds)
         {
-            return ((ICaseMgmtSession)_ddCaseMgmtSession).GetCaseDescriptors(caseIds);
+            return _ddCaseMgmtSession.GetCaseDescriptors(caseIds);
         }
 
         #endregion
@@ -977,7 +977,7 @@ namespace CMS.Business.Case
         /// <returns></returns>
         public bool MoveChildMatter(int parentId, ref ICaseInfo childCaseInfo, IUserInfo userInfo)
         {
-            return ((ICaseMgmtSession) _ddCaseMgmtSession).MoveChildMatter(parentId, ref childCaseInfo, userInfo);
+            return _ddCaseMgmtSession.MoveChildMatter(parentId, ref childCaseInfo, userInfo);
         }
         
         #endregion

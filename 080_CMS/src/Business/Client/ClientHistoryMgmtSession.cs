@@ -271,9 +271,9 @@ namespace CMS.Business.Client
 
 				// The data session returns an object. The cast unboxes it and, if it is not a
 				// bool, throws into the catch below.
-				bool results = (bool)ClientHistoryDataSession.Instance.SetFollowUp(followUpInfo);
+				bool results = ClientHistoryDataSession.Instance.SetFollowUp(followUpInfo);
 
-				if (results) { this.notificationSession.Fire(new ObjectEventArgs(NotificationClass.CLIENTAUDIT, NotificationType.UPDATE, followUpInfo, ((IInfo)userInfo).ID)); }
+				if (results) { this.notificationSession.Fire(new ObjectEventArgs(NotificationClass.CLIENTAUDIT, NotificationType.UPDATE, followUpInfo, userInfo.ID)); }
 
 				return results;
 			}
@@ -297,8 +297,8 @@ namespace CMS.Business.Client
 					return false;
 				}
 
-				bool results = (bool)FollowUpDataSession.Instance.Delete(followUpInfo );
-				if (results) { this.notificationSession.Fire(new ObjectEventArgs(NotificationClass.CLIENTAUDIT, NotificationType.UPDATE,followUpInfo, ((IInfo)userInfo).ID)); }
+				bool results = FollowUpDataSession.Instance.Delete(followUpInfo);
+				if (results) { this.notificationSession.Fire(new ObjectEventArgs(NotificationClass.CLIENTAUDIT, NotificationType.UPDATE,followUpInfo, userInfo.ID)); }
 
 				return results;
 			}
@@ -320,7 +320,7 @@ namespace CMS.Business.Client
 			try 
 			{
 				ArrayList followUpList = ClientHistoryDataSession.Instance.FindByUserID(
-					((IInfo)userInfo).ID, start, end);
+					userInfo.ID, start, end);
                 // Explicitly create the list as an ArrayList so it is compatible with the 
                 // constructor of FollowUpIterator (passing a List<IFollowUpInfo>) throws an exception
                 ArrayList activeFollowUps = new ArrayList();

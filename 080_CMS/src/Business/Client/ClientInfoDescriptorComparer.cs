@@ -13,8 +13,8 @@ namespace CMS.Business.Client
      /// </summary>
      public int Compare(IClientInfoDescriptor x, IClientInfoDescriptor y)
       {
-         IClientInfoDescriptor ddInfo1 = x as IClientInfoDescriptor;
-         IClientInfoDescriptor ddInfo2 = y as IClientInfoDescriptor;
+         IClientInfoDescriptor ddInfo1 = x;
+         IClientInfoDescriptor ddInfo2 = y;
 
          return CaseInsensitiveComparer.Default.Compare(ddInfo1.Name, ddInfo2.Name);
       }

@@ -37,7 +37,7 @@ namespace CMS.Business.Client
         /// <summary>
         /// Constructor.
         /// </summary>
-        public EmptyOneToManyInfo(int id, string model, int fkId) : base((IDataDrivenModel)null, true, false)
+        public EmptyOneToManyInfo(int id, string model, int fkId) : base(null, true, false)
         {
             // id is inherited from the base class. No model object is given to the base, so the
             // model is kept only as its id string.

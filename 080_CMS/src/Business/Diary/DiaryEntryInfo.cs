@@ -230,7 +230,7 @@ namespace CMS.Business.Diary
 					else if (d is IDocumentInfoDescriptor)
 						documents.Add(d as IDocumentInfoDescriptor);
 					else if (string.Compare(d.ModelId, KnownDataDrivenEntities.CONTACT, true) == 0)
-						contacts.Add(d as IDDInfoDescriptor);
+						contacts.Add(d);
 				}
 			}
 		}

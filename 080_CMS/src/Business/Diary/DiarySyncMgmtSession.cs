@@ -153,7 +153,7 @@ namespace CMS.Business.Diary {
                 var dateTime = DateTime.Now;
                 var list = new ArrayList();
                 foreach (var entry in diarySyncToDiaryEntry.Keys) {
-                    var diarySyncInfo = entry as DiarySyncInfo;
+                    var diarySyncInfo = entry;
                     if (diarySyncInfo == null) {
                         CMSLogger.Logger.Error("CreateDiaryEntries: diarySyncInfo is null or of the incorrect type. Ignoring.");
                         continue;

@@ -113,7 +113,7 @@ namespace CMS.Business.Hooks
                         var infoIds = new List<int>();
                         while (reader.Read())
                         {
-                            infoIds.Add((int)reader.GetInt32(0));
+                            infoIds.Add(reader.GetInt32(0));
                         }
                         reader.Close();
 
@@ -234,7 +234,7 @@ namespace CMS.Business.Hooks
                         var infoIds = new List<int>();
                         while (reader.Read())
                         {
-                            infoIds.Add((int)reader.GetInt32(0));
+                            infoIds.Add(reader.GetInt32(0));
                         }
                         reader.Close();
 
@@ -757,7 +757,7 @@ namespace CMS.Business.Hooks
                             CMSLogger.Logger.Debug(string.Format("Creating new Task Link task:{0} keydate:{1}", taskId, info.ID));
                             // The record stays registered only for the duration of the reminder
                             // write and link save.
-                            IgnoreSync[taskId] = info as DataDriven.IDataDrivenInfo;
+                            IgnoreSync[taskId] = info;
                             Session.CreateReminder(ref newTask, userInfo, true);
                             SaveTaskId(info.ID, newTask.ID, info.FKID);
                             DataDriven.IDataDrivenInfo val = null;
@@ -777,7 +777,7 @@ namespace CMS.Business.Hooks
                             if (reminders == null || reminders.Count == 0 || !reminders.ContainsKey(taskId) || (reminders.ContainsKey(taskId) && reminders[taskId] == null))
                             {
                                 CMSLogger.Logger.Debug(string.Format("Relinking Task Link task:{0} keydate:{1}", taskId, info.ID));
-                                IgnoreSync[taskId] = info as DataDriven.IDataDrivenInfo;
+                                IgnoreSync[taskId] = info;
                                 DeleteTaskId(taskId);
                                 newTask.ID = taskId;
                                 Session.CreateReminder(ref newTask, userInfo, true);
@@ -814,7 +814,7 @@ namespace CMS.Business.Hooks
                                 taskInfo.Status = newTask.Status;
                                 taskInfo.KeyDate = true;
 
-                                IgnoreSync[taskInfo.ID] = info as DataDriven.IDataDrivenInfo;
+                                IgnoreSync[taskInfo.ID] = info;
                                 Session.UpdateReminder(taskInfo, userInfo);
                                 DataDriven.IDataDrivenInfo val2 = null;
                                 IgnoreSync.TryRemove(taskInfo.ID, out val2);

@@ -125,7 +125,7 @@ namespace CMS.Business.Search
                         && ((IClassInitialiser)attribute.SqlClass).Attributes.ContainsKey("model")
                         && !string.IsNullOrEmpty((string)((IClassInitialiser)attribute.SqlClass).Attributes["model"]))
                     {
-                        string linkModel = (string)((IClassInitialiser)attribute.SqlClass).Attributes["model"];
+                        string linkModel = (string)attribute.SqlClass.Attributes["model"];
                         // skip child models already parsed
                         if (parsed.Contains(linkModel))
                         {

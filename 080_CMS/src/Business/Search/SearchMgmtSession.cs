@@ -892,7 +892,7 @@ namespace CMS.Business.Search
 								continue;
 							}
 
-							IIndexContributer contrib = (IIndexContributer)_contributers[searchQueueItem.Modeld];
+							IIndexContributer contrib = _contributers[searchQueueItem.Modeld];
 							if (contrib == null)
 							{
 								Util.CMSLogger.Logger.Warn(string.Format("Null IIndexContrbuter found for notification model id {0}", searchQueueItem.Modeld));
@@ -2314,7 +2314,7 @@ namespace CMS.Business.Search
 			this.iteratorCache.Set(combinedPagedResults.Id.ToString(), combinedPagedResults, this.iteratorCachePolicy);
 			lock (this.processQueue) { this.processQueue.Enqueue(combinedPagedResults.Id.ToString()); }
 
-			Util.CMSLogger.Logger.Info(string.Format("CombineCategorisedPagedResults(): Pages returning: {0}", combinedPagedResults == null ? "No combinedPagedResults returning" : (object)combinedPagedResults.TotalPages));
+			Util.CMSLogger.Logger.Info(string.Format("CombineCategorisedPagedResults(): Pages returning: {0}", combinedPagedResults == null ? "No combinedPagedResults returning" : combinedPagedResults.TotalPages));
 			return new Tuple<Dictionary<string, Tuple<int, int>>, ISearchPagedResult>((combinedPagedResults != null) ? categorisedHitCounts : null, (combinedPagedResults.TotalPages > 0) ? combinedPagedResults[0] : null);
 		}
 
@@ -3059,7 +3059,7 @@ namespace CMS.Business.Search
 					return null;
 				}
 
-				IIndexContributer contrib = (IIndexContributer)_contributers[modelId];
+				IIndexContributer contrib = _contributers[modelId];
 				if (contrib == null)
 				{
 					CMSLogger.Logger.Warn(string.Format("Cannot add object of id {0} and model {1} to index as contributer is null", info.ID, info.ModelId));
@@ -3197,7 +3197,7 @@ namespace CMS.Business.Search
 					modelId = "oe.client";
 				else if (info is DataDriven.ICaseInfoDescriptor)
 					modelId = "oe.case";
-				IIndexContributer contrib = (IIndexContributer)_contributers[info.ModelId];
+				IIndexContributer contrib = _contributers[info.ModelId];
 				if (contrib == null)
 				{
 					CMSLogger.Logger.Warn(string.Format("Cannot add object of id {0} and model {1} to index as contributer is null", info.ID, info.ModelId));

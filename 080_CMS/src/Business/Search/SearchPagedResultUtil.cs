@@ -34,7 +34,7 @@ namespace CMS.Business.Search
             }
 
             List<ISearchResult> results =
-                    new List<ISearchResult>(page.Results) as List<ISearchResult>;
+                    new List<ISearchResult>(page.Results);
 
             if (results.Count < min)
             {

@@ -375,7 +375,7 @@ namespace CMS.Data.Client
 					IClientHistoryInfo clientHistory = new ClientHistoryInfo(
 						(string) reader["operationtype"], DateTime.Now
 						);
-					((IInfo) clientHistory).ID		= (int)reader["auto_id"];
+					clientHistory.ID		= (int)reader["auto_id"];
 					clientHistory.ClientId			= (int)reader["clientid"];
 					clientHistory.UserId			= (int)reader["userid"];
 					clientHistory.Timestamp		=  DateTimeUtil.ToDateTime((decimal)reader["operationtimestamp"]);

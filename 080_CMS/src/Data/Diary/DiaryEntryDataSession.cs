@@ -310,7 +310,7 @@ namespace CMS.Data.Diary
             diaryEntryInfo.AttachedCases = DiaryEntryCaseDataSession.Instance.FindCasesByDiaryEntryID(diaryEntryInfo.ID);
             diaryEntryInfo.AttachedDocuments = DiaryEntryDocumentDataSession.Instance.FindDocumentsByDiaryEntryID(diaryEntryInfo.ID);
             diaryEntryInfo.AttachedContacts = DiaryEntryContactDataSession.Instance.FindContactsByDiaryEntryID(diaryEntryInfo.ID);
-            diaryEntryInfo.CopyFollowUp(FollowUpDataSession.Instance.GetFollowUpByID((int)diaryEntryInfo.ID, diaryEntryInfo.ModelId));
+            diaryEntryInfo.CopyFollowUp(FollowUpDataSession.Instance.GetFollowUpByID(diaryEntryInfo.ID, diaryEntryInfo.ModelId));
         }
 
         /// <summary>

@@ -72,7 +72,7 @@ namespace CMS.Data.Diary
                     {
                         // The id comes from UidGenerater before the insert, and through ref the
                         // caller's object keeps it even if the insert then fails.
-                        diaryEntryInfo.ID = (int)UidGenerater.Instance.Next;
+                        diaryEntryInfo.ID = UidGenerater.Instance.Next;
                         diaryEntryInfo.LastModifiedDate = DateTime.Now;
                         cmd.CommandText = "INSERT INTO [diaryentry] ([id], [subject], [name], [startdate], [enddate], [type], [userid], [fromid], [createdate], [modifydate]) VALUES (@id, @subject, @name, @startdate, @enddate, @type, @userid, @fromid, @createdate, @modifydate)";
                         cmd.Parameters.Add("@id", System.Data.SqlDbType.Int).Value = diaryEntryInfo.ID;

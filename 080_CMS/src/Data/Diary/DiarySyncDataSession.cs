@@ -324,7 +324,7 @@ namespace CMS.Data.Diary
 						List<IInfo> results = new List<IInfo>();
 						while (reader.Read())
 						{
-							results.Add((IInfo)EntityUtil.Instance.Session.FindByPrimaryKey(KnownDataDrivenEntities.CONTACT, (int)reader["id"]));
+							results.Add(EntityUtil.Instance.Session.FindByPrimaryKey(KnownDataDrivenEntities.CONTACT, (int)reader["id"]));
 						}
 
 						reader.Close();

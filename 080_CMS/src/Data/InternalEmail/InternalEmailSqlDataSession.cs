@@ -408,7 +408,7 @@ namespace CMS.Data.InternalEmail
                         command.Parameters.Add("@unread", System.Data.SqlDbType.Bit).Value = info.UnRead;
                         // readdate stays null while a message is unread. A message created as
                         // already read gets the current local time.
-                        command.Parameters.Add("@readdate", System.Data.SqlDbType.DateTime).Value = info.UnRead ? System.DBNull.Value : (object)DateTime.Now;
+                        command.Parameters.Add("@readdate", System.Data.SqlDbType.DateTime).Value = info.UnRead ? System.DBNull.Value : DateTime.Now;
                         command.Parameters.Add("@action", System.Data.SqlDbType.NVarChar).Value = info.Action;
 
                         command.Connection.Open();
@@ -989,7 +989,7 @@ namespace CMS.Data.InternalEmail
                             internalEmail.ToId = (int)reader["toid"];
                             // FromId is taken from the user record loaded by fromid, so a missing
                             // user makes the cast fail and ends the loop.
-                            internalEmail.FromId = ((IUserInfo)UserDataSession.Instance.FindByPrimaryKey((int)reader["fromid"])).ID;
+                            internalEmail.FromId = UserDataSession.Instance.FindByPrimaryKey((int)reader["fromid"]).ID;
                             internalEmail.Folder = (string)reader["folder"];
 
                             // update follow up

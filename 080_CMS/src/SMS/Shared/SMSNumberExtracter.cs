@@ -85,7 +85,7 @@ namespace CMS.SMS.Shared
                     ExtractFromIDataDrivenInfo(client, recipients, visited, info);
                 }
 
-                IDataDrivenCaseInfo dataDrivenCaseInfo = ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseByCaseID(caseInfo.ID) as IDataDrivenCaseInfo;
+                IDataDrivenCaseInfo dataDrivenCaseInfo = DDCaseMgmtSession.Session.GetCaseByCaseID(caseInfo.ID) as IDataDrivenCaseInfo;
                 ExtractFromIDataDrivenInfo(dataDrivenCaseInfo, recipients, visited, info);
 
             }

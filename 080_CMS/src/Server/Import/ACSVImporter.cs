@@ -176,7 +176,7 @@ namespace CMS.Server.Import
 
             string format = string.Empty;
 
-            Type typeOfAttrModel = Type.GetType(((IClassInitialiser)ddAttrModel.SqlClass).ClassName);
+            Type typeOfAttrModel = Type.GetType(ddAttrModel.SqlClass.ClassName);
             if (typeOfAttrModel != null && _typeConvertors.ContainsKey(typeOfAttrModel.Name))
             {
                 return _typeConvertors[typeOfAttrModel.Name](strValue);

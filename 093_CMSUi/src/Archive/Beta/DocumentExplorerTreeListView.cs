@@ -840,7 +840,7 @@ namespace CMS.Ui.Archive.Beta
 								IDocumentInfo doc = (selectedDocs[i] is IDocumentShortcutInfo) ?
 									DocumentMgmtSessionSingleton.MasterSession.GetDocument((selectedDocs[i] as IDocumentShortcutInfo).TargetDocumentId, null) : selectedDocs[i];
 								IDocumentShortcutInfo shortcut = DocumentShortcutHelper.CreateNewShortcut(doc);
-								shortcut = DocumentMgmtSessionSingleton.MasterSession.CreateShortcut(shortcut, null) as IDocumentShortcutInfo; // The CreateShortcut is in fact a DB transaction call for shortcuts
+								shortcut = DocumentMgmtSessionSingleton.MasterSession.CreateShortcut(shortcut, null); // The CreateShortcut is in fact a DB transaction call for shortcuts
 								// Notifcation part
 								EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, shortcut));
 

@@ -118,7 +118,7 @@ namespace CMS.Ui.Archive.Beta
                     // expand placeholder below.
                     folders.Add(doc.ID);
                     node.Document = doc;
-                    nodes.Add(node as DocumentParentTreeListNode);
+                    nodes.Add(node);
                 }
 
                 foreach (DocumentParentTreeListNode node in nodes)

@@ -138,14 +138,14 @@ namespace CMS.Ui.Archive.MenuCommands
                 // documents plus those of every case under that client.
                 if (caseInfoDes != null)
                 {
-                    infos.Add(caseInfoDes as IDDInfoDescriptor);
+                    infos.Add(caseInfoDes);
                 }
                 else if (clientInfoDes != null)
                 {
-                    infos.Add(clientInfoDes as IDDInfoDescriptor);
+                    infos.Add(clientInfoDes);
                     foreach (ICaseInfoDescriptor caseInfoDescriptor in BusinessAdapter.Instance.Case.GetCaseDescriptorsByClientID(clientInfoDes.ID))
                     {
-                        infos.Add(caseInfoDescriptor as IDDInfoDescriptor);
+                        infos.Add(caseInfoDescriptor);
                     }
                 }
 

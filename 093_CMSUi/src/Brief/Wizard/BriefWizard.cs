@@ -591,19 +591,19 @@ namespace CMS.Ui.Brief.Wizard{
 
 				//added to fix the tab sequence
 				List<System.Windows.Forms.Control> tabOrder = new List<Control> { 
-					(System.Windows.Forms.Control)coverControl,
+					coverControl,
 					(System.Windows.Forms.Control)this.documentNameText,
 					(System.Windows.Forms.Control)this.addIntroductionCheck, 
 					(System.Windows.Forms.Control)this.addAppendixCheck, 
 					(System.Windows.Forms.Control)this.saveBriefCheckBox, 
 					(System.Windows.Forms.Control)this.createTocComboBox, 
-					(System.Windows.Forms.Control)bundleControl,
+					bundleControl,
 					(System.Windows.Forms.Control)this.createPdfCheckBox, 
 					(System.Windows.Forms.Control)this.pageNumbersComboBox, 
 					(System.Windows.Forms.Control)this.fontComboBox,
 					(System.Windows.Forms.Control)this.pageNumberFormatTextBox, 
-					(System.Windows.Forms.Control)retainDocBookmarksCheckbox, 
-					(System.Windows.Forms.Control)includePageNumberInBookmarksCheckbox,
+					retainDocBookmarksCheckbox, 
+					includePageNumberInBookmarksCheckbox,
 					(System.Windows.Forms.Control)this.spinBox,
 					(System.Windows.Forms.Control)this.showEllipsisCheckbox,
 					(System.Windows.Forms.Control)this.boldHeadingsCheckbox,

@@ -43,7 +43,7 @@ namespace CMS.Search
             }
             else
             {
-                ICaseInfoDescriptor c = ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseDescriptorById(folderInfoId);
+                ICaseInfoDescriptor c = DDCaseMgmtSession.Session.GetCaseDescriptorById(folderInfoId);
 
                 if (c != null)
                 {

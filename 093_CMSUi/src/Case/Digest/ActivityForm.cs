@@ -48,7 +48,7 @@ namespace CMS.Ui.Case.Digest
             if (infoDes is ICaseInfoDescriptor)
             {
                 ICaseInfoDescriptor caseDes = infoDes as ICaseInfoDescriptor;
-                TimesheetCase = caseDes as ICaseInfoDescriptor;
+                TimesheetCase = caseDes;
                 IClientInfoDescriptor clientDes = ClientMgmtSessionSingleton.Session.GetClientDescriptor(caseDes.ClientId);
 
                 // The client lookup uses the case's ClientId, and the title assumes that client

@@ -100,7 +100,7 @@ namespace CMS.Ui.Case.Digest
             if (infoDes is IClientInfoDescriptor)
             {
                 if (isMatterViewActivitiesVisible)
-                    infoList.AddRange(((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseDescriptorsByClientID(infoDes.ID));
+                    infoList.AddRange(DDCaseMgmtSession.Session.GetCaseDescriptorsByClientID(infoDes.ID));
             }
 
             Dictionary<int, Tuple<DateTime, IDDInfoDescriptor>> activityItemWithInfo = new Dictionary<int, Tuple<DateTime, IDDInfoDescriptor>>();
@@ -142,7 +142,7 @@ namespace CMS.Ui.Case.Digest
         public override ArrayList GetFollowUps(IUserInfo userInfo, DateTime start, DateTime end)
         {
           
-            FollowUpIterator iter = ((IFollowUpMgmtSession)BusinessAdapter.Instance.Document).GetFollowUps(userInfo, start, end);
+            FollowUpIterator iter = BusinessAdapter.Instance.Document.GetFollowUps(userInfo, start, end);
             if (iter == null)
             {
                 return new ArrayList(0);
@@ -220,7 +220,7 @@ namespace CMS.Ui.Case.Digest
                     attrs = EntityUtil.GetDescriptorAttributes(cInfo);
                     EntityUtil.Instance.Session.SetDescriptors(cInfo, attrs);
                 } else { 
-                    var caseInfo = ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseByCaseID(document.InfoID);
+                    var caseInfo = DDCaseMgmtSession.Session.GetCaseByCaseID(document.InfoID);
                     if (caseInfo != null) {
                         attrs = EntityUtil.GetDescriptorAttributes(caseInfo as IDataDrivenInfo);
                         EntityUtil.Instance.Session.SetDescriptors(caseInfo as IDataDrivenInfo, attrs);
@@ -290,7 +290,7 @@ namespace CMS.Ui.Case.Digest
 
         public override bool SetFollowUp(IFollowUpInfo followUpInfo, IUserInfo userInfo)
         {
-            bool successful = ((IFollowUpMgmtSession)BusinessAdapter.Instance.Document).SetFollowUp(followUpInfo, userInfo);
+            bool successful = BusinessAdapter.Instance.Document.SetFollowUp(followUpInfo, userInfo);
             if (successful)
             {
                 // After a successful change, a local Update event is raised so that open activity
@@ -304,7 +304,7 @@ namespace CMS.Ui.Case.Digest
 
         public override bool RemoveFollowUp(IFollowUpInfo followUpInfo, IUserInfo userInfo)
         {
-            bool successful = ((IFollowUpMgmtSession)BusinessAdapter.Instance.Document).RemoveFollowUp(followUpInfo, userInfo);
+            bool successful = BusinessAdapter.Instance.Document.RemoveFollowUp(followUpInfo, userInfo);
             if (successful)
             {
                 EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DOCUMENT, 

@@ -184,7 +184,7 @@ namespace CMS.Ui.Case.Digest
             }
 
             // The call log's To user ID is what the activity records as its user.
-            return new ActivityInfo( callLogInfo, callLogInfo.Subject, callLogInfo.When, this, (int)CMSImageList.Instance.CallLog, callLogInfo.To.ID, infoDescriptor );
+            return new ActivityInfo( callLogInfo, callLogInfo.Subject, callLogInfo.When, this, CMSImageList.Instance.CallLog, callLogInfo.To.ID, infoDescriptor );
         }
 
         public override Dictionary<string, string> GetDisplayProperties( IInfo info )

@@ -98,7 +98,7 @@ namespace CMS.Ui.Case.Digest
             if (infoDes is IClientInfoDescriptor)
             {
                 if (isMatterViewActivitiesVisible)
-                    validDescriptors.AddRange(((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseDescriptorsByClientID(infoDes.ID));
+                    validDescriptors.AddRange(DDCaseMgmtSession.Session.GetCaseDescriptorsByClientID(infoDes.ID));
             }
            
             Dictionary<int, Tuple<DateTime, IDDInfoDescriptor>> activityItemWithInfo = new Dictionary<int, Tuple<DateTime, IDDInfoDescriptor>>();

@@ -155,7 +155,7 @@ namespace CMS.Ui.Case.Digest
 				return null;
 			}
 
-			return new ActivityInfo( historyInfo, historyInfo.Action, historyInfo.Timestamp, this, (int)CMSImageList.Instance.ShowHistory, historyInfo.User.ID, infoDescriptor );
+			return new ActivityInfo( historyInfo, historyInfo.Action, historyInfo.Timestamp, this, CMSImageList.Instance.ShowHistory, historyInfo.User.ID, infoDescriptor );
 		}
 
 		public override Dictionary<string, string> GetDisplayProperties( IInfo info )

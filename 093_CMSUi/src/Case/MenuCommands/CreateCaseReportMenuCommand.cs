@@ -613,7 +613,7 @@ namespace CMS.Ui.Case.MenuCommands
                 if (!timeItem.Confirmed)
                 {
                     //Skip unconfirmed entries with a negative duration.
-                    if (timeItem.Duration.TotalMinutes < (double)0)
+                    if (timeItem.Duration.TotalMinutes < 0)
                     {
                         continue;
                     }

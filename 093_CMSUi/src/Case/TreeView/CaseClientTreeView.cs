@@ -384,7 +384,7 @@ namespace CMS.Ui.Case.TreeView
 				TreeNode clientNode = GetClientTreeNode(clientInfoDes.ID, category, false);
 				if(clientNode == null)
 					continue;
-				((ClientTreeNode) clientNode).InfoDescriptor = clientInfoDes as IClientInfoDescriptor;
+				((ClientTreeNode) clientNode).InfoDescriptor = clientInfoDes;
 			}
 		}
 

@@ -318,7 +318,7 @@ namespace CMS.Ui.Case.TreeView
 
 					// A file that is still open elsewhere is skipped with a warning and the loop
 					// moves on.
-					if (FileSystemLayer.IsFileOpen((string)filename))
+					if (FileSystemLayer.IsFileOpen(filename))
 					{
 						MessageBox.Show(Local.Instance.GetText(500032, new string[] { filesToImport[filename].ToString() }), Local.Instance.GetText(500019, new string[] { DomainManager.Instance.Domain }), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					}

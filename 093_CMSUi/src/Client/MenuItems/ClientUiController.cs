@@ -324,7 +324,7 @@ namespace CMS.Ui.Client.MenuItems
             menuCommands.Add(new DeleteClientMenuItem(clientDes));
 
             // A closed client gets Reopen and an open client gets Close, never both.
-            menuCommands.Add(clientDes.Closed ? (CMSMenuCommand)new ReopenClientMenuItem(clientDes) : (CMSMenuCommand)new CloseClientMenuItem(clientDes));
+            menuCommands.Add(clientDes.Closed ? new ReopenClientMenuItem(clientDes) : new CloseClientMenuItem(clientDes));
 
             // Closed clients never get the user list, case creation, diary, email, browser or My
             // Clients items.
@@ -373,7 +373,7 @@ namespace CMS.Ui.Client.MenuItems
                 menuCommands.Add(new SeparatorMenuCommand());
 
                 //Add or remove from my clients
-                menuCommands.Add(!myClients ? (CMSMenuCommand)new AddToMyClientsMenuItem(clientDes) : (CMSMenuCommand)new RemoveFromMyClientsMenuItem(clientDes));
+                menuCommands.Add(!myClients ? new AddToMyClientsMenuItem(clientDes) : new RemoveFromMyClientsMenuItem(clientDes));
             }
 
 
@@ -912,7 +912,7 @@ namespace CMS.Ui.Client.MenuItems
 
             foreach (CMSMenuCommand command in clientCommands)
             {
-                commands.Add(command as ICMSMenuCommand);
+                commands.Add(command);
             }
 
             return commands;

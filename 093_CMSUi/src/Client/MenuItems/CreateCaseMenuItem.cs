@@ -104,7 +104,7 @@ namespace CMS.Ui.Client.MenuItems
                         if (!CMSConfigurationSettings.GetConfigBoolean("cms.use.case.category.hierarchy", true))
                         {
                             // remove sub categories only if the categories are not displayed hierarchically
-                            removeCatSub.Add((CMSMenuCommand)instance);
+                            removeCatSub.Add(instance);
                         }
                         else
                         {
@@ -149,7 +149,7 @@ namespace CMS.Ui.Client.MenuItems
                             {
                                 if( String.Compare ( dontShowInCategory, bool.TrueString, true ) != 0 )
                                 {
-                                    removeCatSub.Add((CMSMenuCommand)instance);
+                                    removeCatSub.Add(instance);
                                 }
                             }
                         }

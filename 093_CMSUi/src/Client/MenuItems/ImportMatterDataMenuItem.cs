@@ -102,10 +102,10 @@ namespace CMS.Ui.Client.MenuItems
 					string reference = worksheet.Cells[curRowIndex, 0].StringValue;
 
 					// Get matters
-					ICaseInfoDescriptor matterInfoDesc = ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseByReference(reference);
+					ICaseInfoDescriptor matterInfoDesc = DDCaseMgmtSession.Session.GetCaseByReference(reference);
 					if (matterInfoDesc != null)
 					{
-						ICaseInfo matter = ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseByCaseID(matterInfoDesc.ID);
+						ICaseInfo matter = DDCaseMgmtSession.Session.GetCaseByCaseID(matterInfoDesc.ID);
 
 						// Add the current cell value as value of first cell of header row as key
 						for (int j = 1; j < totalCols; j++)

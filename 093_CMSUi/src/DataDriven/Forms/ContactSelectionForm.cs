@@ -374,7 +374,7 @@ namespace CMS.Ui.DataDriven.Forms
 		public void InitializeData() 
 		{
 			// The cast picks the list overload. A null filter loads every category.
-			this.InitializeData((List<string>)null); 
+			this.InitializeData(null); 
 		}
 
 		public void InitializeData(System.Collections.Generic.List<string> categories) 

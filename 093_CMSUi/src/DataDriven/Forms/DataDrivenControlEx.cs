@@ -2256,7 +2256,7 @@ namespace CMS.Ui.DataDriven.Forms
     /// </summary>
     protected virtual void CustomInitializeComponent()
     {
-      groupStyle = CMSConfigurationSettings.GetConfigBoolean("cms.use.old.datadriven.lookandfeel", false) ? (IDataDrivenGroupStyle)new OldDataDrivenGroupStyle() : (IDataDrivenGroupStyle)new TabbedDataDrivenGroupStyle();
+      groupStyle = CMSConfigurationSettings.GetConfigBoolean("cms.use.old.datadriven.lookandfeel", false) ? new OldDataDrivenGroupStyle() : new TabbedDataDrivenGroupStyle();
       groupStyle.MinimumSizeChanged += OnGroupMinimumSizeChanged;
       (groupStyle as Control).Dock = DockStyle.Fill;
 

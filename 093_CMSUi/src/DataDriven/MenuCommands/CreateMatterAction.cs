@@ -48,12 +48,12 @@ namespace CMS.Ui.DataDriven.MenuCommands
                         return;
                     }
 
-                    ((CaseInfo)newCase).ClientId = clientId;
+                    newCase.ClientId = clientId;
                     ((ICaseInfo)newCase).ClientId = clientId;
 
                     // The client is looked up from the id just set on the case, so the status
                     // check below always applies to the client passed in.
-                    IDataDrivenInfo cli = ClientMgmtSessionSingleton.Session.GetClientByID(((CaseInfo)newCase).ClientId);
+                    IDataDrivenInfo cli = ClientMgmtSessionSingleton.Session.GetClientByID(newCase.ClientId);
 
                     IDataDrivenAttribute attrib = EntityUtil.GetAttribute("clientstatus", cli, true);
                     // A missing client status attribute gives a null status, and whether that is

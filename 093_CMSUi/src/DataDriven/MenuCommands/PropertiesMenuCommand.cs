@@ -15,7 +15,7 @@ namespace CMS.Ui.DataDriven.MenuCommands
         /// </summary>
         /// <param name="gridView">the gridView that should be affected by the operation.</param>
         public PropertiesMenuCommand(DataDrivenGridView gridView)
-            : this(gridView, (List<string>)null)
+            : this(gridView, null)
         { }
 
         /// <summary>

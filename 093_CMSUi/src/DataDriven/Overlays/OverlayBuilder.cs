@@ -590,7 +590,7 @@ namespace CMS.Ui.DataDriven.Overlays {
 		private XAttribute[] GetModelAttributes() {
 			var ret = new List<XAttribute>();
 			foreach (string key in model.Attributes.Keys) {
-				ret.Add(new XAttribute((string)key, (string)model.Attributes[key]));
+				ret.Add(new XAttribute(key, model.Attributes[key]));
 			}
 
 			return ret.ToArray();

@@ -153,7 +153,7 @@ namespace CMS.Ui.DataDriven.Render
             edit.Properties.Mask.MaskType = MaskType.Numeric;
             edit.Properties.Mask.EditMask = string.Format("c{0}", decimalFormat);
             edit.Properties.Mask.UseMaskAsDisplayFormat = true;
-            edit.EditValue = attribute.Value == null ? (object)string.Empty : Convert.ToDecimal(attribute.Value);
+            edit.EditValue = attribute.Value == null ? string.Empty : Convert.ToDecimal(attribute.Value);
 
 
             return edit.Text;

@@ -341,7 +341,7 @@ namespace CMS.Ui.DataDriven.Render
 			Value = searchLookUpEdit.EditValue;
 
 			string lookUpValue = string.Empty;
-			lookUpValue = LookUpEquivalentDescription(searchLookUpEdit.Text as string);
+			lookUpValue = LookUpEquivalentDescription(searchLookUpEdit.Text);
 
 			if(!string.IsNullOrEmpty(lookUpAttributeName))
             {

@@ -146,7 +146,7 @@ namespace CMS.Ui.DataDriven.Render
 				bool parsed;
 				Value = value is bool
 				        	? value
-				        	: (value is string && Boolean.TryParse((string) value, out parsed) ? (object) parsed : null);
+				        	: (value is string && Boolean.TryParse((string) value, out parsed) ? parsed : null);
 			}
 		}
 

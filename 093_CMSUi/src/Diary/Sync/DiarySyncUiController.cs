@@ -662,7 +662,7 @@ namespace CMS.Ui.Diary.Sync
                     IDiaryCalendarMgmtSession session = SessionResolver.Resolve<IDiaryCalendarMgmtSession>("DiaryCalendarMgmtSession");
                     foreach (int diaryId in diaryIDList)
                     {
-                        idToInfoTable.Add(diaryId, (IInfo)session.GetAppointmentById(diaryId));
+                        idToInfoTable.Add(diaryId, session.GetAppointmentById(diaryId));
                     }
                     outlookFolder = outlookConnector.GetAppointmentFolder();
                     break;
@@ -670,7 +670,7 @@ namespace CMS.Ui.Diary.Sync
                     idToInfoTable = new Dictionary<int, IInfo>();
                     foreach (int diaryId in (int[])diaryIDList.ToArray(typeof(int)))
                     {
-                        idToInfoTable.Add(diaryId, (IInfo)CMS.Business.DataDriven.EntityUtil.Instance.Session.FindByPrimaryKey(KnownDataDrivenEntities.CONTACT, diaryId));
+                        idToInfoTable.Add(diaryId, CMS.Business.DataDriven.EntityUtil.Instance.Session.FindByPrimaryKey(KnownDataDrivenEntities.CONTACT, diaryId));
                     }
                     outlookFolder = outlookConnector.GetContactsFolder();
                     break;

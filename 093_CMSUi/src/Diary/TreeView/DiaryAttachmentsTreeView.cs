@@ -79,7 +79,7 @@ namespace CMS.Ui.Diary.TreeView
                                                                                              (caseNode as CaseTreeNode).CaseDescriptor.ID, 
                                                                                              (caseNode as CaseTreeNode).CaseDescriptor.Name,
                                                                                              // Passing in null for acl at the 4th constructor parameter.
-                                                                                             (AccessControlList)null);
+                                                                                             null);
 									
 								    results.Add( newCase );
 								}

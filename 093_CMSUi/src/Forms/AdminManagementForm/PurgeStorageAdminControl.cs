@@ -71,7 +71,7 @@ namespace CMS.Ui.Forms.AdminManagementForm
         {
 
             // The retain count is between 1 and 100000, the limits set on numRetainVersion.
-            _masterSession.PurgeDocumentVersions(((DateTime)fromDate.Value).Date, ((DateTime)toDate.Value).AddDays(1).AddTicks(-1), (int)numRetainVersion.Value, textBoxComment.Text.ToString());
+            _masterSession.PurgeDocumentVersions(fromDate.Value.Date, toDate.Value.AddDays(1).AddTicks(-1), (int)numRetainVersion.Value, textBoxComment.Text.ToString());
             // After Cancel, _cancel is already true, so the completion message and the reset are
             // skipped even though the session call returns.
             if (!_cancel)
@@ -126,10 +126,10 @@ namespace CMS.Ui.Forms.AdminManagementForm
                 return;
             }
 
-            DateTime fromDateValue = ((DateTime) fromDate.Value).Date;
+            DateTime fromDateValue = fromDate.Value.Date;
             // Both bounds cover whole days. For example, From 3 March and To 5 March give 3 March
             // 00:00:00.0000000 through 5 March 23:59:59.9999999.
-            DateTime toDateValue = ((DateTime) toDate.Value).Date.AddDays(1).AddTicks(-1);
+            DateTime toDateValue = toDate.Value.Date.AddDays(1).AddTicks(-1);
             
             // Equal From and To dates pass this check and purge that one day.
             if (fromDateValue > toDateValue)
@@ -140,7 +140,7 @@ namespace CMS.Ui.Forms.AdminManagementForm
                 return;
             }
 
-            DialogResult result = MessageBox.Show(string.Format("Are you sure to delete the documents for Entity, Client and Matter? From {0} To {1}", ((DateTime)fromDate.Value).Date.ToShortDateString(), ((DateTime)toDate.Value).Date.AddDays(1).AddTicks(-1).ToShortDateString()),
+            DialogResult result = MessageBox.Show(string.Format("Are you sure to delete the documents for Entity, Client and Matter? From {0} To {1}", fromDate.Value.Date.ToShortDateString(), toDate.Value.Date.AddDays(1).AddTicks(-1).ToShortDateString()),
             DomainManager.Instance.Domain, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (result == DialogResult.Yes)
             {

@@ -237,7 +237,7 @@ namespace CMS.Ui.Forms.Case
             this.chkShow = new System.Windows.Forms.CheckBox() { AutoSize = true, Checked = true, CheckState = System.Windows.Forms.CheckState.Checked, Location = new System.Drawing.Point(305, 16), Name = "chkShow", Size = new System.Drawing.Size(230, 17), TabIndex = 2, Text = "Show Archive Details Form when adding new item", UseVisualStyleBackColor = true };
             this.toolTip = new ToolTip(this.components) { AutomaticDelay = 1000 };
             
-            this.toolTip.SetToolTip((Control)this.txtMatterNumber.Controls["_textBoxPanel"].Controls["_autoCompleteTextBox"], "Enter the matter number you want to archive.");
+            this.toolTip.SetToolTip(this.txtMatterNumber.Controls["_textBoxPanel"].Controls["_autoCompleteTextBox"], "Enter the matter number you want to archive.");
             this.toolTip.SetToolTip(this.chkShow, "When selected the Archive Details form will be shown.");
             this.txtMatterNumber.MatchedEvent += new System.EventHandler(this.OnReferenceMatched);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnTxtAutoReferencePreviewKeyDown);
@@ -465,10 +465,10 @@ namespace CMS.Ui.Forms.Case
 					// Rows added after the run started have no result and are left untouched.
 					if (!results.ContainsKey(info.ID))
 						continue;
-					row.SetFieldValue(archiveStatusFieldName, results[((IDataDrivenInfo)info).ID]);
-					if (String.Compare(results[((IDataDrivenInfo)info).ID], "Success", true) == 0)
+					row.SetFieldValue(archiveStatusFieldName, results[info.ID]);
+					if (String.Compare(results[info.ID], "Success", true) == 0)
 					{
-						archivedCases.Add((IDataDrivenInfo)info);
+						archivedCases.Add(info);
 					}
 					else
 					{
@@ -539,7 +539,7 @@ namespace CMS.Ui.Forms.Case
 						bool allClosed = true;
 						foreach (int id in childIDs)
 						{
-							ICaseInfoDescriptor caseDesc = Ui.Util.BusinessAdapter.Instance.Case.GetCaseDescriptorById(id) as ICaseInfoDescriptor;
+							ICaseInfoDescriptor caseDesc = Ui.Util.BusinessAdapter.Instance.Case.GetCaseDescriptorById(id);
 							if (caseDesc == null || !caseDesc.Closed)
 							{
 								allClosed = false;
@@ -629,7 +629,7 @@ namespace CMS.Ui.Forms.Case
 						// grid, so unchanged values come from the session copy. Attributes with a
 						// DummyDataDrivenAttributeModel have no counterpart to write to.
 						IDataDrivenCaseInfo updated = DDCaseMgmtSession.Session.GetCaseByCaseID(dataDrivenCase.ID) as IDataDrivenCaseInfo;
-						foreach (var item in ((IDataDrivenInfo)dataDrivenCase).Attributes.Where(a => a.IsDirty))
+						foreach (var item in dataDrivenCase.Attributes.Where(a => a.IsDirty))
 						{
 							if (!(item.Model is DummyDataDrivenAttributeModel))
 							{

@@ -548,7 +548,7 @@ namespace CMS.Ui.Forms.Case
 
                     try
                     {
-                        if (((ICaseMgmtSession)DDCaseMgmtSession.Session).Delete(caseInfo as ICaseInfo, Authentication.Instance.LoggedOnUser, true))
+                        if (DDCaseMgmtSession.Session.Delete(caseInfo as ICaseInfo, Authentication.Instance.LoggedOnUser, true))
                             results[caseInfo.ID] = SUCCESS;
                         else
                             results[caseInfo.ID] = "Matter delete failed";
@@ -567,7 +567,7 @@ namespace CMS.Ui.Forms.Case
 
                             if (documentsDeleted)
                             {
-                                if (((ICaseMgmtSession)DDCaseMgmtSession.Session).PermanentlyDeleteMatter(caseInfo as ICaseInfo, Authentication.Instance.LoggedOnUser))
+                                if (DDCaseMgmtSession.Session.PermanentlyDeleteMatter(caseInfo as ICaseInfo, Authentication.Instance.LoggedOnUser))
                                     results[caseInfo.ID] = SUCCESS;
                                 else
                                     results[caseInfo.ID] = "Delete failed";

@@ -241,7 +241,7 @@ namespace CMS.Ui.Forms.Contacts
                         List<int> visibleFolders = ContactCategoryMgmtSessionSingleton.Session.GetFoldersWithChildren(loadedFolders);
                         foreach (int treeNodeId in visibleFolders)
                         {
-                            FolderTreeNode treeNode = ContactViewerUtil.GetFolderTreeNode(node, treeNodeId) as FolderTreeNode;
+                            FolderTreeNode treeNode = ContactViewerUtil.GetFolderTreeNode(node, treeNodeId);
                             treeNode.Nodes.Add("Loading...");
                         }
                     }
@@ -288,7 +288,7 @@ namespace CMS.Ui.Forms.Contacts
 
                     foreach (int treeNodeId in visibleFolders)
                     {
-                        FolderTreeNode treeNode = ContactViewerUtil.GetFolderTreeNode(categoryNode as CategoryTreeNode, treeNodeId) as FolderTreeNode;
+                        FolderTreeNode treeNode = ContactViewerUtil.GetFolderTreeNode(categoryNode as CategoryTreeNode, treeNodeId);
                         treeNode.Nodes.Add("Loading...");
                     }
 				}

@@ -383,7 +383,7 @@ namespace CMS.Ui.Forms.DataDriven
 
                 // Sorting happens after filtering, newest "Date" first. Every record must carry a
                 // "Date" attribute, or the sort throws and the whole search is only logged.
-                conflictChecks = conflictChecks.OrderByDescending(p => ((IDataDrivenInfo)p).AttributePairs["Date"].Value).ToList();
+                conflictChecks = conflictChecks.OrderByDescending(p => p.AttributePairs["Date"].Value).ToList();
                 viewGroup.Text = conflictChecks.Count == 0 ? "Conflict Check" : $"Conflict Check ({conflictChecks.Count})";
                 // The first page is filled only when at least one full page of records exists.
                 // After that, pageRangeIndex points to the start of page 2. With fewer records

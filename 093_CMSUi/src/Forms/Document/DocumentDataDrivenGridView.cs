@@ -669,7 +669,7 @@ namespace CMS.Ui.Forms.Document
                     // RemoveDocument and the add/update calls go through the queue check again.
                     // CurrentlyActive was set by the caller before this point, so they apply
                     // directly instead of re-queuing.
-                    if (localRemoves.ContainsKey(key)) { RemoveDocument((IDocumentInfo)allInfo[key]); }
+                    if (localRemoves.ContainsKey(key)) { RemoveDocument(allInfo[key]); }
                 }
             }
             catch (Exception e) { CMSLogger.Logger.Error(e); }

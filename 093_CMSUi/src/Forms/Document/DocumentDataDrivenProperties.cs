@@ -46,7 +46,7 @@ namespace CMS.Ui.Forms.Document
             // Without UPDATE permission on the document's model for the logged-on user, the form
             // opens read-only.
             form.DisplayOnly = !RoleController.Instance.HasPermission(documentInfo.Model.ModelName,
-                (IList<string>)new string[] { "UPDATE" },
+                new string[] { "UPDATE" },
                 Authentication.Instance.LoggedOnUser.ID);
 
             // Show the form as a model dialog box with the specified owner.

@@ -1761,7 +1761,7 @@ namespace CMS.Ui.Forms.Document
 
                     if (docNode != null)
                     {
-                        TreeListNode subDocNode = docNode.Nodes.Add((object)"Loading...");
+                        TreeListNode subDocNode = docNode.Nodes.Add("Loading...");
                         subDocNode.Tag = "Loading";
                     }
                 }
@@ -1845,7 +1845,7 @@ namespace CMS.Ui.Forms.Document
 
                     if (docNode != null)
                     {
-                        TreeListNode subDocNode = docNode.Nodes.Add((object)"Loading...");
+                        TreeListNode subDocNode = docNode.Nodes.Add("Loading...");
                         subDocNode.Tag = "Loading";
                     }
                 }
@@ -1999,8 +1999,8 @@ namespace CMS.Ui.Forms.Document
                 // adding a folder
                 if (CMSConfigurationSettings.GetConfigBoolean("cms.explorer.createroot", true) || Authentication.Instance.LoggedOnUser.HasRole("Administrator"))
                 {
-                    menuCommands.Add(new CreateFolderMenuCommand(new InfoFolder(infoDes, (IFolderInfo)null)));
-                    menuCommands.Add(new ImportRootFolderMenuCommand(new InfoFolder(infoDes, (IFolderInfo)null)));
+                    menuCommands.Add(new CreateFolderMenuCommand(new InfoFolder(infoDes, null)));
+                    menuCommands.Add(new ImportRootFolderMenuCommand(new InfoFolder(infoDes, null)));
                 }
 
                 return menuCommands;
@@ -2487,7 +2487,7 @@ namespace CMS.Ui.Forms.Document
                 {
                     foreach (TreeListNode newNode in folderNodes.Values)
                     {
-                        TreeListNode dummyNode = newNode.Nodes.Add((object)"Loading...");
+                        TreeListNode dummyNode = newNode.Nodes.Add("Loading...");
                         dummyNode.Tag = "Loading";
                     }
                 }
@@ -2725,10 +2725,10 @@ namespace CMS.Ui.Forms.Document
         private int CompareDocuments(IDocumentInfo documentX, IDocumentInfo documentY, string column)
         {
             IDataDrivenAttribute attribute = EntityUtil.GetAttribute(column, documentX);
-            object valueX = (attribute != null && attribute.Value != null) ? attribute.Value : (object)string.Empty;
+            object valueX = (attribute != null && attribute.Value != null) ? attribute.Value : string.Empty;
 
             attribute = EntityUtil.GetAttribute(column, documentY);
-            object valueY = (attribute != null && attribute.Value != null) ? attribute.Value : (object)string.Empty;
+            object valueY = (attribute != null && attribute.Value != null) ? attribute.Value : string.Empty;
 
             // Objects
             // Users

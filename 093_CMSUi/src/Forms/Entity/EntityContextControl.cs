@@ -1797,7 +1797,7 @@ namespace CMS.Ui.Forms.Entity
             else
             {
                 //Store the dominant role in the MasterRow, even if later you re-focus on a sub row
-                if (sender == (object)resultsGridView)
+                if (sender == resultsGridView)
                 {
                     this.masterFocusdRow = this.focusedRow;
                 }

@@ -1272,7 +1272,7 @@ namespace CMS.Ui.Forms.Entity
                                         if (involvement.ModelName.ToLower() == "oe.client")
                                         {
                                             var client = ClientMgmtSession.Session.GetClientByID(involvement.Id, new List<string>() { "Client Partner" });
-                                            IDataDrivenAttribute attribute = EntityUtil.GetAttribute("Client Partner", (IDataDrivenInfo)client);
+                                            IDataDrivenAttribute attribute = EntityUtil.GetAttribute("Client Partner", client);
                                             if (attribute.Value is UserInfo)
                                             {
                                                 clientCarePartner = attribute.Value as UserInfo;
@@ -1544,7 +1544,7 @@ namespace CMS.Ui.Forms.Entity
                             {
                                 // The attributes already loaded in the grid are reused where the
                                 // ID and model match, so the selected rows keep the values shown.
-                                List<IDataDrivenEntityDescriptorAttribute> selectedValue = control.DataSource.Where(b => b.Entity.ID == item.ID && b.Entity.ModelId == item.ModelId).Select(m => m.Entity.Attributes).SingleOrDefault() as List<IDataDrivenEntityDescriptorAttribute>;
+                                List<IDataDrivenEntityDescriptorAttribute> selectedValue = control.DataSource.Where(b => b.Entity.ID == item.ID && b.Entity.ModelId == item.ModelId).Select(m => m.Entity.Attributes).SingleOrDefault();
                                 if (selectedValue != null)
                                 {
                                     item.Attributes = selectedValue;

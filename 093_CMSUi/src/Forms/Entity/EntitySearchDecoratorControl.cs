@@ -141,7 +141,7 @@ namespace CMS.Ui.Forms.Entity
         #region Event Handler Methods
         private void OnItemCheck(object sender, DevExpress.XtraEditors.Controls.ItemCheckEventArgs e)
         {
-            if (((EventHandler)CheckChanged) != null)
+            if (CheckChanged != null)
             {
                 CheckChanged(this, EventArgs.Empty);
             }

@@ -36,14 +36,14 @@ public class LocalDataDrivenEntityInfoDescriptor : CMS.Business.DataDriven.DataD
         var list = new BindingList<IEntityGridRow>();
         // Parties are read only when the role attribute holds a non-empty one-to-many collection;
         // otherwise Children stays an empty list.
-        if (att != null && att.Value is CMS.Business.DataDriven.OneToManyCollection && ((List<CMS.Business.DataDriven.IDataDrivenOneToManyInfo>)(att.Value as CMS.Business.DataDriven.OneToManyCollection)).Count != 0)
+        if (att != null && att.Value is CMS.Business.DataDriven.OneToManyCollection && (att.Value as CMS.Business.DataDriven.OneToManyCollection).Count != 0)
         {
             foreach (CMS.Business.DataDriven.IDataDrivenInfo subInfo in (List<CMS.Business.DataDriven.IDataDrivenOneToManyInfo>)(att.Value as CMS.Business.DataDriven.OneToManyCollection))
             {
                 var att2 = CMS.Business.DataDriven.EntityUtil.GetAttribute("Party", subInfo);
                 // A party link is kept only when it holds exactly one party; links with none or
                 // several are skipped.
-                if (att2 != null && att2.Value is CMS.Business.DataDriven.OneToManyCollection && ((List<CMS.Business.DataDriven.IDataDrivenOneToManyInfo>)(att2.Value as CMS.Business.DataDriven.OneToManyCollection)).Count == 1)
+                if (att2 != null && att2.Value is CMS.Business.DataDriven.OneToManyCollection && (att2.Value as CMS.Business.DataDriven.OneToManyCollection).Count == 1)
                 {
                     var subSubInfo = ((List<CMS.Business.DataDriven.IDataDrivenOneToManyInfo>)(att2.Value as CMS.Business.DataDriven.OneToManyCollection))[0];
                     var list2 = CMS.Business.DataDriven.EntityUtil.GetDescriptorAttributes(subSubInfo);

@@ -54,8 +54,8 @@ namespace CMS.Ui.Forms.Search
 
                 foreach (DevExpress.XtraGrid.Localization.GridStringId StringId in unableMenuText)
                 {
-                    var item = ((DevExpress.Utils.Menu.DXSubMenuItem)e.Menu).Items[DevExpress.XtraGrid.Localization.GridLocalizer.Active.GetLocalizedString(StringId)];
-                    if (item != null) ((DevExpress.Utils.Menu.DXSubMenuItem)e.Menu).Items.Remove(item);
+                    var item = e.Menu.Items[DevExpress.XtraGrid.Localization.GridLocalizer.Active.GetLocalizedString(StringId)];
+                    if (item != null) e.Menu.Items.Remove(item);
                 }
             };
         }

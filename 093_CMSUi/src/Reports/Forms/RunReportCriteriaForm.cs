@@ -213,7 +213,7 @@ namespace CMS.Ui.Reports.Forms
                 // A multi report is shown as one group box per sub-report. Criteria shared by more
                 // than one merge report are gathered into a single common group box, and each
                 // criterion is filled in once.
-                this.reportInfo = value as IReportInfo;
+                this.reportInfo = value;
                 // This uses a 35 pixel margin, where the single-report layout uses 40.
                 int requiredHeight = this.southPanel.Height + 35;
                 int maxLabelWidth = 0;

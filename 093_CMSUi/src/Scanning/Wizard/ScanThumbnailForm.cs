@@ -599,7 +599,7 @@ namespace CMS.Ui.Scanning.Wizard
                     SplitDocumentListViewItem item = mergedListViewItem.Tag as SplitDocumentListViewItem;
 
                     // Cast<string> throws if any page is not a string.
-                    this.thumbnailView.AddItems(((IEnumerable)item.SplitDocument.pages).Cast<string>().ToArray());
+                    this.thumbnailView.AddItems(item.SplitDocument.pages.Cast<string>().ToArray());
 
                     toBeRemoved.Add(mergedListViewItem);
                     // ArrayList.Remove drops only the first equal name, so with duplicate names

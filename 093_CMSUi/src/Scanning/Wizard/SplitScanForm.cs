@@ -224,7 +224,7 @@ namespace CMS.Ui.Scanning.Wizard
 
                             // get the case by its reference
                             ICaseInfoDescriptor caseInfo = 
-                                ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseByReference(
+                                DDCaseMgmtSession.Session.GetCaseByReference(
                                     newReference.ToString());
                             // A match with no case behind it is not an error. The file goes back
                             // into the list that is announced for manual handling, the same as a

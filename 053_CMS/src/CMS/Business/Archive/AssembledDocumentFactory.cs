@@ -445,7 +445,7 @@ namespace CMS.Business.Archive
                     documentInfo = OneToManyHelper.Clone (documents[0]) as IDocumentInfo;
 
                     List<IDataDrivenAttribute> updatedAtts = new List<IDataDrivenAttribute> ();
-                    foreach (IDataDrivenAttribute att in EntityUtil.GetAttributesByProperty ("autopopulate", (IDataDrivenInfo)documentInfo, "false"))
+                    foreach (IDataDrivenAttribute att in EntityUtil.GetAttributesByProperty ("autopopulate", documentInfo, "false"))
                     {
                         ISqlTypeFactoryEx factory = SqlTypeFactoryCache.Instance[att.Model] as ISqlTypeFactoryEx;
                         if (null != factory)
@@ -458,7 +458,7 @@ namespace CMS.Business.Archive
 
                     foreach (string role in KnownDocumentAttributeRoles.NO_AUTOPOPULATE)
                     {
-                        IDataDrivenAttribute attr = EntityUtil.GetAttribute(role, (IDataDrivenInfo)documentInfo);
+                        IDataDrivenAttribute attr = EntityUtil.GetAttribute(role, documentInfo);
                         if (attr == null || updatedAtts.Contains(attr))
                             continue;
 

@@ -42,7 +42,7 @@ namespace CMS.Business.Archive
         {
             // The literal value wins when set; otherwise Attribute.Value is used, which throws if
             // the attribute is null, or if its value is null.
-            get { return value ?? ((object)Attribute.Value).ToString(); }
+            get { return value ?? Attribute.Value.ToString(); }
         }
 
         public override string ToString()

@@ -598,7 +598,7 @@ namespace CMS.Business.Booklet
             string highlightMarker = "^";
 
             // Each row is a deep clone, so the template rows stay unchanged for the next insert.
-            Node row = headingRow != null ? ((CompositeNode)table).AppendChild(headingRow.Clone(true)) : null;
+            Node row = headingRow != null ? table.AppendChild(headingRow.Clone(true)) : null;
             if (row != null)
             {
                 foreach (string field in heading.Substitutes.Keys)
@@ -625,7 +625,7 @@ namespace CMS.Business.Booklet
                     // built-in fields, with an empty <DocumentName>.
                     Dictionary<string, string> documentSubstitute = document.Substitutes(EntityUtil.Instance.FindByPrimaryKey(KnownDataDrivenEntities.DOCUMENT, document.DocumentId, null));
 
-                    row = ((CompositeNode)table).AppendChild(documentRow.Clone(true));
+                    row = table.AppendChild(documentRow.Clone(true));
                     foreach (string field in documentSubstitute.Keys)
                     {
                         row.Range.Replace(field, documentSubstitute[field], new FindReplaceOptions(FindReplaceDirection.Forward));
@@ -636,7 +636,7 @@ namespace CMS.Business.Booklet
                         // This is the hyperlink page reference in the first cell
                         var cell = ((Aspose.Words.Tables.Row)row).Cells[0];
                         Aspose.Words.Paragraph p = cell.FirstParagraph;
-                        Run r = new Run(((Node)table).Document);
+                        Run r = new Run(table.Document);
                         // The marker looks like "^12^". Documents that link to the same page share
                         // one key, which the hyperlink pass handles once for all matches.
                         r.Text = string.Format("{0}{1}{2}", highlightMarker, document.HyperlinkPage, highlightMarker);

@@ -1155,8 +1155,8 @@ namespace CMS.Business.Brief
                     // taller than the page.
                     newPage.PageInfo.IsLandscape = (bitmap.Height < bitmap.Width && (bitmap.Height > newPage.PageInfo.Height));
                     
-                    double height = (double)bitmap.Height;
-                    double width = (double)bitmap.Width;
+                    double height = bitmap.Height;
+                    double width = bitmap.Width;
 
                     //code to size the page to portrait fitnesss if the pic is taller than the page height
                     if (height > newPage.PageInfo.Height)

@@ -109,7 +109,7 @@ namespace CMS.Ui.Workflow.Activities
                 // The stored value is read but ignored, so this getter always reports true
                 // whatever was set.
                 object result = this.GetValue(PromptProperty);
-                return (bool)true;
+                return true;
             }
             set
             {

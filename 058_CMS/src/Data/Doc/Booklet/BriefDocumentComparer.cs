@@ -140,7 +140,7 @@ namespace CMS.Data.Doc.Booklet
 			{
 				// Folders may not belong to the appropriate booklet category so only check the top most root
 				// folder in the category path.
-				string categoryName = categories[i].Split(new Char[] {(char) '\\'})[0];
+				string categoryName = categories[i].Split(new Char[] {'\\'})[0];
                 if (name.Equals(categoryName))
 				{
 					index = i;

@@ -201,7 +201,7 @@ namespace CMS.Data.Doc.Booklet
                         List<int> documentIdList = new List<int>();
                         documentIdList.Add((int)reader["archiveid"]);
 
-                        List<IDocumentInfo> infoList = ((IDocumentDataSource)DocumentDataTierManager.Instance).Get(documentIdList, false, null);
+                        List<IDocumentInfo> infoList = DocumentDataTierManager.Instance.Get(documentIdList, false, null);
                         if (infoList.Count != 1)
                         {
                             // Skip documents that cannot be found

@@ -402,7 +402,7 @@ namespace CMS.Data.Doc.Upgrade
                 // For example, 5 of 8 documents gives 0.625, rounded to 0.62 and shown as 62.00.
                 // Errors are ignored for the same reason as for folders.
                 CMSLogger.Logger.Debug(string.Format("Document migration: {0} % complete",
-                    Math.Round((decimal)_documentsCompleted.Count / (decimal)_legacyDocumentIds.Count,
+                    Math.Round(_documentsCompleted.Count / (decimal)_legacyDocumentIds.Count,
                     2) * 100.00m));
             }
             catch (Exception)
@@ -832,7 +832,7 @@ namespace CMS.Data.Doc.Upgrade
                             parentId.Add(legacyDoc.LinkId);
                             // The parent must already be in the new document table, which is why
                             // roots are migrated before their children.
-                            List<IDocumentInfo> parentDocs = ((IDocumentDataSource)DocumentDataTierManager.Instance).Get(parentId, false, null);
+                            List<IDocumentInfo> parentDocs = DocumentDataTierManager.Instance.Get(parentId, false, null);
                             if (parentDocs == null || parentDocs.Count == 0)
                             {
                                 // we cannot link this document
@@ -868,7 +868,7 @@ namespace CMS.Data.Doc.Upgrade
                         if (legacyDoc.LinkId != 0)
                         {
                             //Create the child link in [document_child]
-                            ((IDocumentDataSource)DocumentDataTierManager.Instance).AddChildDocument(legacyDoc.LinkId, id);
+                            DocumentDataTierManager.Instance.AddChildDocument(legacyDoc.LinkId, id);
                             CMSLogger.Logger.Debug(string.Format("ArchiveUpgrader: Successfully added link between child document {0} and parent document {1}", id, legacyDoc.LinkId));
                         }
                         else
@@ -1101,7 +1101,7 @@ namespace CMS.Data.Doc.Upgrade
         {
             // The legacy values go through a DocumentInfo before reaching the parameters. Master
             // and owner site are always 0 for migrated documents.
-            IDocumentInfo document = new DocumentInfo((AccessControlList)null, true);
+            IDocumentInfo document = new DocumentInfo(null, true);
             document.ID = legacyDoc.Id;
             document.FSID = legacyDoc.FSID;
             document.InfoID = legacyDoc.InfoId;

@@ -54,7 +54,7 @@ namespace CMS.Business.Workflow.AutoStart
 
 		public bool PostCreateHook(IDataDrivenInfo ddInfo, IUserInfo userInfo)
 		{
-			((IDDCrudHook)AutoStartGenericCaseHook.Instance).PostCreateHook(ddInfo, userInfo);
+			AutoStartGenericCaseHook.Instance.PostCreateHook(ddInfo, userInfo);
 			// The check runs on the calling thread, so no thread is started when no rule exists
 			// for this model and action.
 			if (AutoStartPersistence.Instance.FindCount(ddInfo.Model.ModelName, AutoStartAction.AfterCreate) == 0)
@@ -91,7 +91,7 @@ namespace CMS.Business.Workflow.AutoStart
 
 		public bool PreUpdateHook(IDataDrivenInfo ddInfo, IUserInfo userInfo)
 		{
-			((IDDCrudHook)AutoStartGenericCaseHook.Instance).PreUpdateHook(ddInfo, userInfo);
+			AutoStartGenericCaseHook.Instance.PreUpdateHook(ddInfo, userInfo);
 			List<string> dirtyAttributes = new List<string>();
 			foreach (IDataDrivenAttribute attribute in ddInfo.Attributes)
 			{
@@ -113,7 +113,7 @@ namespace CMS.Business.Workflow.AutoStart
 
 		public bool PostUpdateHook(IDataDrivenInfo ddInfo, IUserInfo userInfo)
 		{
-			((IDDCrudHook)AutoStartGenericCaseHook.Instance).PostUpdateHook(ddInfo, userInfo);
+			AutoStartGenericCaseHook.Instance.PostUpdateHook(ddInfo, userInfo);
 			if (AutoStartPersistence.Instance.FindCount(ddInfo.Model.ModelName, AutoStartAction.AfterUpdate) == 0)
 			{
 				return true;
@@ -166,7 +166,7 @@ namespace CMS.Business.Workflow.AutoStart
 
 		public bool PostArchiveHook(IDataDrivenInfo ddInfo, IUserInfo userInfo)
 		{
-			((IDDCrudHook)AutoStartGenericCaseHook.Instance).PostArchiveHook(ddInfo, userInfo);
+			AutoStartGenericCaseHook.Instance.PostArchiveHook(ddInfo, userInfo);
 			if (AutoStartPersistence.Instance.FindCount(ddInfo.Model.ModelName, AutoStartAction.AfterArchive) == 0)
 			{
 				return true;
@@ -202,7 +202,7 @@ namespace CMS.Business.Workflow.AutoStart
 
 		public bool PostReactivateHook(IDataDrivenInfo ddInfo, IUserInfo userInfo)
 		{
-			((IDDCrudHook)AutoStartGenericCaseHook.Instance).PostReactivateHook(ddInfo, userInfo);
+			AutoStartGenericCaseHook.Instance.PostReactivateHook(ddInfo, userInfo);
 			if (AutoStartPersistence.Instance.FindCount(ddInfo.Model.ModelName, AutoStartAction.AfterReactivate) == 0)
 			{
 				return true;

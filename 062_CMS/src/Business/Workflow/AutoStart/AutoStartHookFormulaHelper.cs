@@ -56,7 +56,7 @@ namespace CMS.Business.Workflow.AutoStart
 			}
 			if (ddAttribute.Value is DateTime)
 			{
-				return ToCalculationString((DateTime)ddAttribute.Value, (ddAttribute.Model.UiControl != null && ((IClassInitialiser)ddAttribute.Model.UiControl).Attributes != null && ((IClassInitialiser)ddAttribute.Model.UiControl).Attributes.ContainsKey("dateformat")) ? Convert.ToString(((IClassInitialiser)ddAttribute.Model.UiControl).Attributes["dateformat"]) : string.Empty);
+				return ToCalculationString((DateTime)ddAttribute.Value, (ddAttribute.Model.UiControl != null && ddAttribute.Model.UiControl.Attributes != null && ddAttribute.Model.UiControl.Attributes.ContainsKey("dateformat")) ? Convert.ToString(ddAttribute.Model.UiControl.Attributes["dateformat"]) : string.Empty);
 			}
 			// Numbers and booleans go in unquoted so the engine compares them as values; any other
 			// type is quoted as text.

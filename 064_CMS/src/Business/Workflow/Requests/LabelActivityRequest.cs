@@ -25,7 +25,7 @@ namespace CMS.Business.Workflow.Requests
             : base(requestId, name, instanceId, sourceObject, broadcast, broadcastId, userInfo, ActivityRequestDataStringFactory.Instance)
         {
             dataFactory = ActivityRequestLabelFactory.Instance;
-            Data = new LabelRequestData((long)sourceObject.ID, labels, action, type);
+            Data = new LabelRequestData(sourceObject.ID, labels, action, type);
         }
 
         /// <summary>

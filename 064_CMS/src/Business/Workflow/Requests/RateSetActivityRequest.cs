@@ -24,7 +24,7 @@ namespace CMS.Business.Workflow.Requests
             : base(requestId, name, instanceId, sourceObject, broadcast, broadcastId, userInfo, ActivityRequestDataStringFactory.Instance)
         {
             dataFactory = ActivityRequestRateSetFactory.Instance;
-            Data = new RateSetRequestData(isClient, (long)sourceObject.ID, RateSetID);
+            Data = new RateSetRequestData(isClient, sourceObject.ID, RateSetID);
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace CMS.Business.Workflow.Requests
             : base(requestId, name, instanceId, sourceObject, broadcast, broadcastId, userInfo, ActivityRequestDataStringFactory.Instance)
         {
             dataFactory = ActivityRequestDebtorPlanFactory.Instance;
-            Data = new DebtorPlanRequestData((long)sourceObject.ID, debtorPlanID);
+            Data = new DebtorPlanRequestData(sourceObject.ID, debtorPlanID);
         }
 
         /// <summary>

@@ -721,7 +721,7 @@ namespace CMS.Ui.Workflow.Activities
 
                 PRTarget.RequisitionType.DisplayName = RequisitionType.PaymentRequestTypeName;
                 // A null type ID falls back to requisition type 1.
-                PRTarget.RequisitionType.InternalValue = RequisitionType.PaymentRequestTypeID != null ? RequisitionType.PaymentRequestTypeID : (short)1;
+                PRTarget.RequisitionType.InternalValue = RequisitionType.PaymentRequestTypeID != null ? RequisitionType.PaymentRequestTypeID : 1;
 
 
 

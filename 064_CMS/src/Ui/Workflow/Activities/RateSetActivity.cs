@@ -40,7 +40,7 @@ namespace CMS.Ui.Workflow.Activities
         { 
             get
             {
-                object value = (object)(this.GetValue(PromptProperty));
+                object value = this.GetValue(PromptProperty);
                 // An unset property yields true, so a newly added step asks for confirmation
                 // unless the designer turns it off.
                 return (value == null ? true : (bool)value);
@@ -132,7 +132,7 @@ namespace CMS.Ui.Workflow.Activities
         };
                 // Title and Description may hold placeholders filled from the source object; the
                 // result keeps the input order, so index 0 is the title and 1 is the comment.
-                List<string> stringList = DocumentLibraryUtil.Instance.TextSubstitution(instance.SourceObject, textList, (IDDInfoDescriptor) null, (IDDInfoDescriptor) null);
+                List<string> stringList = DocumentLibraryUtil.Instance.TextSubstitution(instance.SourceObject, textList, null, null);
                 string activityTitle = stringList[0];
                 string comment = stringList[1];
                 // check to make sure it is only usable on a client or matter
@@ -170,7 +170,7 @@ namespace CMS.Ui.Workflow.Activities
                             $"Broadcasting request for attribute update for '{activityTitle}' to '{User}' users."));
                     }
 
-                    return ConfirmRequest(context, (IActivityRequestInfo) request);
+                    return ConfirmRequest(context, request);
                 }
                 else
                 {
@@ -183,7 +183,7 @@ namespace CMS.Ui.Workflow.Activities
                     {
                         foreach (object control in updatecontrols.GetPlugins())
                         {
-                            ((IUpdateRateSetRequestControl) control).Commit(isClient, (long)instance.SourceObject.ID, RateSet.RateSetID);
+                            ((IUpdateRateSetRequestControl) control).Commit(isClient, instance.SourceObject.ID, RateSet.RateSetID);
                         }
                         TrackData(new UserActionTrackData(instance.InstanceOwner, this.Name, activityTitle, "Rate Set updated to " + RateSet.RateName));
                     }

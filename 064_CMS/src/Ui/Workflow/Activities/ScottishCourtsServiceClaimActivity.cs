@@ -102,7 +102,7 @@ namespace CMS.Ui.Workflow.Activities
                 var textList = new List<string>() { this.Title, this.Description };
                 // The list is replaced by the substituted one, with the title at index 0 and the
                 // comment at index 1.
-                textList = DocumentLibraryUtil.Instance.TextSubstitution(instance.SourceObject, textList, (IDDInfoDescriptor) null, (IDDInfoDescriptor) null);
+                textList = DocumentLibraryUtil.Instance.TextSubstitution(instance.SourceObject, textList, null, null);
 
                 string activityTitle = textList[0];
                 string comment = textList[1];
@@ -125,7 +125,7 @@ namespace CMS.Ui.Workflow.Activities
                 {
                     var caseInfoDescriptor = instance.SourceObject as ICaseInfoDescriptor;
                     // The case is loaded by the descriptor's ID so the upload gets the full case.
-                    UploadCourtsAction.UploadMock(((Business.Case.ICaseMgmtSession)Business.Case.DDCaseMgmtSession.Session).GetCaseByCaseID(((IDDInfoDescriptor)caseInfoDescriptor).ID));
+                    UploadCourtsAction.UploadMock(Business.Case.DDCaseMgmtSession.Session.GetCaseByCaseID(caseInfoDescriptor.ID));
                 }
                 // Reached for any source object; only matters get an upload first.
                 return ConfirmRequest(context, request);

@@ -38,7 +38,7 @@ namespace CMS.Ui.Workflow.Activities
         { 
             get
             {
-                object value = (object)(this.GetValue(PromptProperty));
+                object value = this.GetValue(PromptProperty);
                 // An unset property yields true, so a newly added step asks for confirmation
                 // unless the designer turns it off.
                 return (value == null ? true : (bool)value);
@@ -130,7 +130,7 @@ namespace CMS.Ui.Workflow.Activities
         };
                 // Substituted texts keep the input order, so index 0 is the title and 1 is the
                 // comment.
-                List<string> stringList = DocumentLibraryUtil.Instance.TextSubstitution(instance.SourceObject, textList, (IDDInfoDescriptor) null, (IDDInfoDescriptor) null);
+                List<string> stringList = DocumentLibraryUtil.Instance.TextSubstitution(instance.SourceObject, textList, null, null);
                 string activityTitle = stringList[0];
                 string comment = stringList[1];
                 // check to make sure it is only usable on client
@@ -139,16 +139,16 @@ namespace CMS.Ui.Workflow.Activities
                     // The format string has no placeholders, so the title and user name arguments
                     // do not appear in the message.
                     TrackData(new UserActionTrackData(destination[0], this.Name, activityTitle,
-                        string.Format("Update Debtor Plan Activity only runs on Clients", (object)activityTitle,
-                            (object) destination[0].FriendlyName)));
+                        string.Format("Update Debtor Plan Activity only runs on Clients", activityTitle,
+                            destination[0].FriendlyName)));
                     CMSLogger.Logger.Error("Update Debtor Plan Activity only runs on Clients");
                     return ActivityExecutionStatus.Closed;
                 }
 
-                IActivityRequestInfo request = (IActivityRequestInfo) new UpdateDebtorPlanActivityRequest(UidGenerater.Instance.Next, activityTitle, this.WorkflowInstanceId, instance.SourceObject, this.Broadcast, this.broadcastId, destination[0], DebtorPlan.DebtorPlanID);
+                IActivityRequestInfo request = new UpdateDebtorPlanActivityRequest(UidGenerater.Instance.Next, activityTitle, this.WorkflowInstanceId, instance.SourceObject, this.Broadcast, this.broadcastId, destination[0], DebtorPlan.DebtorPlanID);
                 if (Prompt)
                 {
-                    if (!WorkflowInstanceDataManager.Instance.IssueRequest((IActivityInfo) this, request, comment))
+                    if (!WorkflowInstanceDataManager.Instance.IssueRequest(this, request, comment))
                     {
                         return ActivityExecutionStatus.Closed;
                     }
@@ -156,14 +156,14 @@ namespace CMS.Ui.Workflow.Activities
                     if (this.broadcastId == -1L)
                     {
                         TrackData(new UserActionTrackData(destination[0], Name, activityTitle,
-                            string.Format("Requesting attribute update for '{0}' by {1}.", (object) activityTitle,
-                                (object) destination[0].FriendlyName)));
+                            string.Format("Requesting attribute update for '{0}' by {1}.", activityTitle,
+                                destination[0].FriendlyName)));
                     }
                     else
                     {
                         TrackData(new UserActionTrackData(instance.InstanceOwner, Name, activityTitle,
                             string.Format("Broadcasting request for attribute update for '{0}' to '{1}' users.",
-                                (object) activityTitle, (object) User)));
+                                activityTitle, User)));
                     }
 
                     return ConfirmRequest(context, request);
@@ -180,7 +180,7 @@ namespace CMS.Ui.Workflow.Activities
                         foreach (object control in updatecontrols.GetPlugins())
                         {
                             ((IUpdateDebtorPlanRequestControl) control).Commit(
-                                new long?((long)instance.SourceObject.ID), DebtorPlan.DebtorPlanID);
+                                new long?(instance.SourceObject.ID), DebtorPlan.DebtorPlanID);
                         }
                         // The cast cannot fail, because non-client sources returned earlier.
                         TrackData(new UserActionTrackData(instance.InstanceOwner, this.Name, activityTitle,

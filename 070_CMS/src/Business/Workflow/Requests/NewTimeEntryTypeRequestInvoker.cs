@@ -51,7 +51,7 @@ namespace CMS.Business.Workflow.Requests
             };
             if (entry.BillingUserID != null)
                 target.EmployeeID = IntegrationService.GetEvlaLinID("Employee", entry.BillingUserID.Value);
-            int? caseId = entry.CaseID ?? (requestInfo.SourceObject == null ? (int?)null : requestInfo.SourceObject.ID);
+            int? caseId = entry.CaseID ?? (requestInfo.SourceObject == null ? null : requestInfo.SourceObject.ID);
             if (caseId != null)
                 target.MatterID = IntegrationService.GetEvlaLinID("Matter", caseId.Value);
 

@@ -52,10 +52,10 @@ namespace CMS.Business.Workflow.Requests
                 RequisitionType = new ChequeRequisitionTypeInfo
                 {
                     DisplayName = request.RequisitionType == null ? null : request.RequisitionType.PaymentRequestTypeName,
-                    InternalValue = request.RequisitionType == null || request.RequisitionType.PaymentRequestTypeID == null ? (short)1 : request.RequisitionType.PaymentRequestTypeID
+                    InternalValue = request.RequisitionType == null || request.RequisitionType.PaymentRequestTypeID == null ? 1 : request.RequisitionType.PaymentRequestTypeID
                 }
             };
-            int? caseId = request.CaseID ?? (requestInfo.SourceObject == null ? (int?)null : requestInfo.SourceObject.ID);
+            int? caseId = request.CaseID ?? (requestInfo.SourceObject == null ? null : requestInfo.SourceObject.ID);
             target.MatterID = request.MatterID ?? (caseId == null ? null : IntegrationService.GetEvlaLinID("Matter", caseId.Value));
 
             ActionCatalog.Execute("O:Accounting.CreatePaymentRequestPrompt", Module.WorkItem, this, target);

@@ -45,7 +45,7 @@ namespace CMS.Business.Workflow.Requests
                 // Value.
                 var matterID = IntegrationService.GetEvlaLinID("Matter", requestInfo.SourceObject.ID);
                 var matterAggregate = BusinessCoreService.GetMatterByID(matterID.Value);
-                matter = (Matter)EntityTranslatorService.Translate<Matter>(matterAggregate);
+                matter = EntityTranslatorService.Translate<Matter>(matterAggregate);
                 // The boolean result is discarded, so a rejected save still makes Invoke return
                 // true.
                 UpdateMatterPermission(matter,message.SecurityEntity.SecurityGuid.Value, message.AddOrRemove);

@@ -116,7 +116,7 @@ namespace CMS.Business.Doc.DataManagement
             if (fileSegments.Length < 2) return null;
 
             ICaseInfoDescriptor caseDes =
-                ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseByReference(fileSegments[1].Trim());
+                DDCaseMgmtSession.Session.GetCaseByReference(fileSegments[1].Trim());
             return caseDes;
         }
 

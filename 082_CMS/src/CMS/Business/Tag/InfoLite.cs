@@ -180,7 +180,7 @@ namespace CMS.Business.Tag
 
         static public bool operator ==(InfoLite a, InfoLite b)
         {
-            if ((object)a == (object)b)
+            if (a == (object)b)
                 return true;
 
             if ((object)a == null || (object)b == null)

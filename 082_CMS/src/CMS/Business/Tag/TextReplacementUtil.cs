@@ -221,7 +221,7 @@ namespace CMS.Business.Tag
             {
                 // The type checks run in order, so a descriptor that is both a case and a client
                 // descriptor is looked up as a case.
-                info = ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseByCaseID(desc.ID) as IDataDrivenInfo;
+                info = DDCaseMgmtSession.Session.GetCaseByCaseID(desc.ID) as IDataDrivenInfo;
             }
             else if (desc is IClientInfoDescriptor)
             {

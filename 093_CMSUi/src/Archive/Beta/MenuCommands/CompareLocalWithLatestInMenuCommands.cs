@@ -108,7 +108,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 IDocumentVersionInfo latestVersion = docVersions[docVersions.Count - 1];
 
                 //Download the latest version
-                string filepath = DocumentController.DownloadVersionedDocument((IDocumentInfo)latestVersion, null);
+                string filepath = DocumentController.DownloadVersionedDocument(latestVersion, null);
 
                 //Compare the latest version with the local document
                 WordDocCompareController.Compare(filepath, localDocPath);

@@ -210,7 +210,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                     DocumentMgmtSessionSingleton.MasterSession.Log(info, "DocuSign Properties Updated", string.Empty);
                     // Other views are notified per document so they can refresh the properties
                     // that DocuSign changed.
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(((IDataDrivenInfo)info).Model.ID, NotificationType.UPDATE, info));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(info.Model.ID, NotificationType.UPDATE, info));
                 }
             }
             catch (Exception ex)

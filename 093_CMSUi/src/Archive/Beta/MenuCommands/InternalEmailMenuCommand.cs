@@ -69,7 +69,7 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
                 // some users are going to be allowed on the document  others will not 
                 foreach (CMS.Business.User.IUserInfo userInfo in activeUsers)
                 {
-                    if (BusinessAdapter.Instance.Security.HasPermission(userInfo.ID, (Business.DataDriven.IDDInfoDescriptor)caseInfoDesc))
+                    if (BusinessAdapter.Instance.Security.HasPermission(userInfo.ID, caseInfoDesc))
                     {
                         allowedUserIdList.Add(userInfo.ID);
                     }

@@ -102,7 +102,7 @@ namespace CMS.Ui.Archive.Combine.Forms
                 else
                     if (value is ICaseInfoDescriptor)
                     {
-                        info = ((ICaseMgmtSession)BusinessAdapter.Instance.Case).GetCaseByCaseID(infoId);
+                        info = BusinessAdapter.Instance.Case.GetCaseByCaseID(infoId);
                     }
                     else
                         if (value is IDocumentLibraryInfoDescriptor)

@@ -56,7 +56,7 @@ namespace CMS.Ui.Archive.Util.MergeEngine
 		{
 			for(int i = index;i<List.Count;i++)
 			{
-				col.Add((Word)this[i]);
+				col.Add(this[i]);
 			}
 		}
 		public void CopyTo(WordsCollection col)

@@ -475,7 +475,7 @@ namespace CMS.Ui.Forms
                 //get the correspondence folder of the matter
                 IFolderPath folderPath = DocumentFolderMgmtSessionSingleton.Instance.GetFolderPath(infoDes.ID, -1, "Correspondence", true);
 
-                IDocumentInfo documentInfo = DocumentController.Import(ClientDocumentHelper.GetFsId(infoDes), infoDes.ID, ((IInfo)folderPath.LeafFolder).ID, docName, filename, status, progress);
+                IDocumentInfo documentInfo = DocumentController.Import(ClientDocumentHelper.GetFsId(infoDes), infoDes.ID, folderPath.LeafFolder.ID, docName, filename, status, progress);
                 if (documentInfo == null) { return null; }
                 {
                     EventSinkResponse.Instance.Respond(new global::CMS.Ui.Notification.LocalObjectEventArgs(NotificationClass.DOCUMENT, NotificationType.CREATE, documentInfo));

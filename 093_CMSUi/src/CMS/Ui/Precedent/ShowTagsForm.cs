@@ -345,7 +345,7 @@ namespace CMS.Ui.Precedent
 			List<TextReplacement> list = new List<TextReplacement>();
 			bool byTagOnly = true;
 			
-			foreach (TreeListNode node in (DevExpress.XtraTreeList.TreeListMultiSelection)treeListControl.Selection)
+			foreach (TreeListNode node in treeListControl.Selection)
 			{
 				
 				if (node.Tag is TextReplacement)

@@ -128,7 +128,7 @@ namespace CMS.Ui.Client.TreeView.TreeNodes
         {
             long start = DateTime.Now.Ticks;
             
-            List<ICaseInfoDescriptor> clientCaseDescrptr = ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseDescriptorsByClientID(clientDes.ID);
+            List<ICaseInfoDescriptor> clientCaseDescrptr = DDCaseMgmtSession.Session.GetCaseDescriptorsByClientID(clientDes.ID);
             long finish = DateTime.Now.Ticks;
             
             if (CMSLogger.Logger.IsDebugEnabled)
@@ -153,7 +153,7 @@ namespace CMS.Ui.Client.TreeView.TreeNodes
         protected void LoadClosedCases(ClientCaseTreeView treeView, ClientTreeNode clientTreeNode, IDDInfoDescriptor clientDes)
         {
             long start = DateTime.Now.Ticks;
-            List<ICaseInfoDescriptor> clientCases = ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseDescriptorsByClientID(clientDes.ID);
+            List<ICaseInfoDescriptor> clientCases = DDCaseMgmtSession.Session.GetCaseDescriptorsByClientID(clientDes.ID);
             List<ICaseInfoDescriptor> closedCases = new List<ICaseInfoDescriptor>();
             //close cases list from client case list
             foreach (ICaseInfoDescriptor caseDescriptor in clientCases)

@@ -400,7 +400,7 @@ namespace CMS.Ui.Controls.Archive.Util
                         // The made-up HRESULT is caught by the matching case in the COMException
                         // handler below. That case builds the driver message from scannerName and
                         // brandUrl, which the property loop above has just filled in.
-                        throw new COMException("", unchecked((int)0x12345678));
+                        throw new COMException("", unchecked(0x12345678));
                     }
 
                     WIA.Items availableSources = dialog.ShowSelectItems(device, WIA.WiaImageIntent.UnspecifiedIntent, WIA.WiaImageBias.MaximizeQuality, true, true, false);
@@ -456,7 +456,7 @@ namespace CMS.Ui.Controls.Archive.Util
                 // compare against it.
                 switch (comException.ErrorCode)
                 {
-                    case unchecked((int)0x12345678):
+                    case unchecked(0x12345678):
                         scanErrorMessage = "The current driver is not compatible.\n\nPlease, download the Scanner driver ( " + scannerName + " ) from the official webpage: " + brandUrl;
                         break;
                     case unchecked((int)0x80210001):

@@ -34,7 +34,7 @@ namespace CMS.Ui.Controls.Contact.MenuItems
             {
                 // The selected node's Tag must hold a ContactCategoryInfo; any other node type
                 // throws here and is reported as a failed delete by the catch below.
-                var category = (ContactCategoryInfo)((System.Windows.Forms.TreeView)innerTreeView).SelectedNode.Tag;
+                var category = (ContactCategoryInfo)innerTreeView.SelectedNode.Tag;
 
                 // We don't allow this one to be deleted
                 if (category.Name.Equals("Financial Institutions"))

@@ -54,7 +54,7 @@ namespace CMS.Ui.Controls.Contact.MenuItems
             try
             {
                 // Get the node tag, it represents the contact category that will be open
-                var category = (ContactCategoryInfo)((System.Windows.Forms.TreeView)innerTreeView).SelectedNode.Tag;
+                var category = (ContactCategoryInfo)innerTreeView.SelectedNode.Tag;
 
                 // Also close the category node if a wizard is open for this node
                 ContactCategoryDetails currentWizard = ContactCategoryDetails.GetInstance(category);

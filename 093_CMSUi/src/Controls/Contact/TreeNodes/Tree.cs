@@ -223,7 +223,7 @@ namespace CMS.Ui.Controls.Contact.TreeNodes
                 Nodes.Clear();
 
                 // Load folders
-                ArrayList folderInfos = IteratorUtil.GetAllAndRelease((IIterator)CMS.Ui.Util.BusinessAdapter.Instance.ContactFolder.GetAllFolders(ContactCategory));
+                ArrayList folderInfos = IteratorUtil.GetAllAndRelease(CMS.Ui.Util.BusinessAdapter.Instance.ContactFolder.GetAllFolders(ContactCategory));
 
                 // FolderInfos will be distinct
                 List<int> folderIds = new List<int>();
@@ -591,14 +591,14 @@ namespace CMS.Ui.Controls.Contact.TreeNodes
                 int multiCountIndex = (selectedContact.AccessControlList == null) ? 11 : 12;
 
                 defaultContextMenuItems = new CMSMenuCommand[multiCountIndex];
-                defaultContextMenuItems[0] = new OpenContactMenuItem(selectedContact as IDataDrivenEntityInfoDescriptor, propView);
-                defaultContextMenuItems[1] = new DeleteContactMenuItem(selectedContact as IDataDrivenEntityInfoDescriptor);
-                defaultContextMenuItems[2] = new MoveContactMenuItem(selectedContact as IDataDrivenEntityInfoDescriptor);
+                defaultContextMenuItems[0] = new OpenContactMenuItem(selectedContact, propView);
+                defaultContextMenuItems[1] = new DeleteContactMenuItem(selectedContact);
+                defaultContextMenuItems[2] = new MoveContactMenuItem(selectedContact);
                 defaultContextMenuItems[3] = new SeparatorMenuCommand();
-                defaultContextMenuItems[7] = new EmailContactMenuItem(selectedContact as IDataDrivenEntityInfoDescriptor);
-                defaultContextMenuItems[8] = new CreateDiaryEntryMenuItem(selectedContact as IDataDrivenEntityInfoDescriptor);
-                defaultContextMenuItems[9] = new CopyContactMenuItem(selectedContact as IDataDrivenEntityInfoDescriptor);
-                defaultContextMenuItems[10] = new CopyContactAddressMenuItem(selectedContact as IDataDrivenEntityInfoDescriptor);
+                defaultContextMenuItems[7] = new EmailContactMenuItem(selectedContact);
+                defaultContextMenuItems[8] = new CreateDiaryEntryMenuItem(selectedContact);
+                defaultContextMenuItems[9] = new CopyContactMenuItem(selectedContact);
+                defaultContextMenuItems[10] = new CopyContactAddressMenuItem(selectedContact);
 
                 // The reference menu always has 13 slots: the default items plus an open-reference
                 // item and extra separators, laid out by hand index by index.
@@ -608,7 +608,7 @@ namespace CMS.Ui.Controls.Contact.TreeNodes
                 referenceContextMenuItems[1] = defaultContextMenuItems[1];
                 referenceContextMenuItems[2] = defaultContextMenuItems[2];
                 referenceContextMenuItems[3] = defaultContextMenuItems[3];
-                referenceContextMenuItems[4] = new OpenContactReferenceMenuItem(innerTreeView, selectedContact as IDataDrivenEntityInfoDescriptor);
+                referenceContextMenuItems[4] = new OpenContactReferenceMenuItem(innerTreeView, selectedContact);
                 referenceContextMenuItems[5] = new SeparatorMenuCommand();
                 // Default slots 4 and 5 are never filled, so reference slots 6 and 7 always end up
                 // null.
@@ -653,7 +653,7 @@ namespace CMS.Ui.Controls.Contact.TreeNodes
                     (attr.Value is OneToManyCollection && (attr.Value as OneToManyCollection).Count == 1))) return;
 
                 IDataDrivenInfo entity = attr.Value is IDataDrivenOneToManyInfo
-                    ? attr.Value as IDataDrivenOneToManyInfo : (attr.Value as OneToManyCollection)[0] as IDataDrivenOneToManyInfo;
+                    ? attr.Value as IDataDrivenOneToManyInfo : (attr.Value as OneToManyCollection)[0];
 
                 if (entity == null) return;
 
@@ -670,7 +670,7 @@ namespace CMS.Ui.Controls.Contact.TreeNodes
                     // nodes.
                     if ((nameAttr == null) || !(nameAttr.Value is OneToManyCollection) || !((nameAttr.Value as OneToManyCollection).Count == 1)) continue;
 
-                    IDataDrivenInfo nameInfo = (nameAttr.Value as OneToManyCollection)[0] as IDataDrivenInfo;
+                    IDataDrivenInfo nameInfo = (nameAttr.Value as OneToManyCollection)[0];
 
                     // Child nodes here are added only through ContactTreeView.AddNode, so this
                     // load expects the tree to be a ContactTreeView.

@@ -51,7 +51,7 @@ namespace CMS.Ui.Controls.Contact.Util
                         continue;
                     }
                     
-                    ICaseInfo involvedCase = ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseByCaseID(relation.Case.ID);
+                    ICaseInfo involvedCase = DDCaseMgmtSession.Session.GetCaseByCaseID(relation.Case.ID);
                     if (involvedCase == null)
                     {
                         continue;
@@ -165,7 +165,7 @@ namespace CMS.Ui.Controls.Contact.Util
             CaseContactRelationInfo caseRelationInfo = involvementListView.SelectedItems[0].Tag as CaseContactRelationInfo;
             Cursor.Current = Cursors.WaitCursor;
             OpenCaseArchiveHelper helper = new OpenCaseArchiveHelper();
-            helper.Open(((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseDescriptorById(caseRelationInfo.Case.ID));
+            helper.Open(DDCaseMgmtSession.Session.GetCaseDescriptorById(caseRelationInfo.Case.ID));
             // If opening the case throws, the wait cursor is not reset here.
             Cursor.Current = Cursors.Default;
         }

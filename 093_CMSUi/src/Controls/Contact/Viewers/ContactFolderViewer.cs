@@ -68,7 +68,7 @@ namespace CMS.Ui.Controls.Contact.Viewers
 		{
 			get
 			{
-				if ((TreeNode)_innerTreeView.SelectedNode == null || !(_innerTreeView.SelectedNode is FolderTreeNode))
+				if (_innerTreeView.SelectedNode == null || !(_innerTreeView.SelectedNode is FolderTreeNode))
 				{
 					return null;
 				}
@@ -84,7 +84,7 @@ namespace CMS.Ui.Controls.Contact.Viewers
 		{
 			get
 			{
-				if ((TreeNode)_innerTreeView.SelectedNode == null || !(_innerTreeView.SelectedNode is CategoryTreeNode))
+				if (_innerTreeView.SelectedNode == null || !(_innerTreeView.SelectedNode is CategoryTreeNode))
 				{
 					return null;
 				}
@@ -271,7 +271,7 @@ namespace CMS.Ui.Controls.Contact.Viewers
 			}
 			else
 			{
-                if ((TreeNode)_innerTreeView.SelectedNode == null)
+                if (_innerTreeView.SelectedNode == null)
                 {
 					return;
 				}

@@ -106,7 +106,7 @@ namespace CMS.Ui.Controls.Contact.Viewers
 			this.cancelBtn.Click += new System.EventHandler(this.cancelBtn_Click);
 
 			this.contactCategoryTreeViewGroupBox.Anchor = ( (System.Windows.Forms.AnchorStyles)( ( ( (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom ) 
-				| System.Windows.Forms.AnchorStyles.Left ) 
+				| System.Windows.Forms.AnchorStyles.Left) 
 				| System.Windows.Forms.AnchorStyles.Right ) ) );
 			this.contactCategoryTreeViewGroupBox.Location = new System.Drawing.Point( 7, 6 );
 			this.contactCategoryTreeViewGroupBox.Name = "contactCategoryTreeViewGroupBox";

@@ -40,7 +40,7 @@ namespace CMS.Ui.Controls.InternalEmail.MenuCommands
 					default:
 					    // Only a mail in the Inbox can be approved; the Folder value is compared
 					    // case-sensitively.
-					    this.Enabled = (internalEmails.Count > 0 && ((InternalEmailInfo)this.internalEmails[0]).Folder == "Inbox");
+					    this.Enabled = (internalEmails.Count > 0 && this.internalEmails[0].Folder == "Inbox");
 						break;						
 				}
 			}

@@ -39,7 +39,7 @@ namespace CMS.Ui.Controls.InternalEmail.MenuCommands
 
 					default:
 					    // Only a mail in the Inbox can be rejected, matching Approve.
-					    this.Enabled = internalEmails.Count > 0 && ((InternalEmailInfo)this.internalEmails[0]).Folder == "Inbox";
+					    this.Enabled = internalEmails.Count > 0 && this.internalEmails[0].Folder == "Inbox";
 						break;						
 				}
 

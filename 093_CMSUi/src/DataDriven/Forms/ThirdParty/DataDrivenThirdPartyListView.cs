@@ -285,7 +285,7 @@ namespace CMS.Ui.DataDriven.Forms.ThirdParty
 			base.OnClick (e);
 			// Only reachable from an item's own menu, which is shown only when one row is
 			// selected.
-			DataDrivenThirdPartyListViewItem lvItem = (DataDrivenThirdPartyListViewItem)((ListView)innerListView).SelectedItems[0];
+			DataDrivenThirdPartyListViewItem lvItem = (DataDrivenThirdPartyListViewItem)innerListView.SelectedItems[0];
 			DataDrivenThirdPartyForm dlg = new DataDrivenThirdPartyForm(lvItem.ThirdParty);
 			dlg.StartPosition = FormStartPosition.CenterParent;
 			if (dlg.ShowDialog() != DialogResult.OK)
@@ -310,7 +310,7 @@ namespace CMS.Ui.DataDriven.Forms.ThirdParty
 		public override void OnClick(EventArgs e)
 		{
 			base.OnClick (e);
-			DataDrivenThirdPartyListViewItem lvItem = (DataDrivenThirdPartyListViewItem)((ListView)innerListView).SelectedItems[0];
+			DataDrivenThirdPartyListViewItem lvItem = (DataDrivenThirdPartyListViewItem)innerListView.SelectedItems[0];
 
 			// Prompt user
 			if (MessageBox.Show("Are you sure you want to delete this item?", DomainManager.Instance.Domain + " - " + innerListView.Key + " - Delete", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)

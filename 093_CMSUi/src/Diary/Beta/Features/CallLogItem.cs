@@ -53,7 +53,7 @@ namespace CMS.Ui.Diary.Beta.Features
 
                 // Colouring applies only to call logs deriving from FollowUpInfoBase; others keep
                 // their earlier cell colours.
-                IFollowUpInfo followUp = value as FollowUpInfoBase;
+                IFollowUpInfo followUp = value;
                 if (null == followUp)
                 {
                     return;

@@ -187,7 +187,7 @@ namespace CMS.Ui.Diary.Beta.Forms
             {
                 // The list is copied, sorted and reloaded so that the calendar collection stays
                 // ordered by AppointmentItemComparer. Appending directly would break that order.
-                ArrayList appointmentArrayList = (ArrayList)new ArrayList(monthlyCalendar.Appointments.ToArray());
+                ArrayList appointmentArrayList = new ArrayList(monthlyCalendar.Appointments.ToArray());
                 appointmentArrayList.Add(new OldAppointmentItem(appointmentInfo, CurrentUser));
                 appointmentArrayList.Sort(new AppointmentItemComparer());
 

@@ -167,7 +167,7 @@ namespace CMS.Ui.Diary.Beta.Forms
             {
                 // Copying, sorting and reloading keeps the calendar collection ordered by
                 // AppointmentItemComparer.
-                ArrayList appointmentArrayList = (ArrayList)new ArrayList(weeklyCalendar.Appointments.ToArray());
+                ArrayList appointmentArrayList = new ArrayList(weeklyCalendar.Appointments.ToArray());
                 appointmentArrayList.Add(new OldAppointmentItem(appointmentInfo, CurrentUser));
                 appointmentArrayList.Sort(new AppointmentItemComparer());
                 weeklyCalendar.Appointments.Clear();

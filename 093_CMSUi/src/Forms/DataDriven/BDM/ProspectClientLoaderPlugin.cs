@@ -141,7 +141,7 @@ namespace CMS.Ui.Forms.DataDriven.BDM
             try
             {
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-                IDataDrivenInfo info = EntityUtil.Instance.Session.FindByPrimaryKey(this.Oid.ModelId, this.Oid.ID)as IDataDrivenInfo;
+                IDataDrivenInfo info = EntityUtil.Instance.Session.FindByPrimaryKey(this.Oid.ModelId, this.Oid.ID);
                 if (info == null)
                 {
                     return;
@@ -356,7 +356,7 @@ namespace CMS.Ui.Forms.DataDriven.BDM
                 // is found, to read its Stage.
                 if (prospectInfo == null)
                 {
-                    prospectInfo = EntityUtil.Instance.Session.FindByPrimaryKey(this.ModelId, (e.EventObject as IDDInfoDescriptor).ID) as IDataDrivenInfo;
+                    prospectInfo = EntityUtil.Instance.Session.FindByPrimaryKey(this.ModelId, (e.EventObject as IDDInfoDescriptor).ID);
                 }
 
                 string stage = EntityUtil.GetAttributeValue<string>("Stage", prospectInfo, string.Empty);

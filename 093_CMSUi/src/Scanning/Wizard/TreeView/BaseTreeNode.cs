@@ -496,7 +496,7 @@ namespace CMS.Ui.Scanning.Wizard.TreeView
                 {
                     // Cases the user has no permission for are left out before any other
                     // filtering.
-                    if (!BusinessAdapter.Instance.Security.HasPermission(((IInfo)Authentication.Instance.LoggedOnUser).ID, caseDes))
+                    if (!BusinessAdapter.Instance.Security.HasPermission(Authentication.Instance.LoggedOnUser.ID, caseDes))
                         continue;
 
                     // Client archiving can get pretty slow if lots of cases

@@ -269,7 +269,7 @@ namespace CMS.Ui.Scanning.Wizard.TreeView
                 ImageIndex = CMSImageList.Instance.CreateFolder;
                 // The command is enabled only if the logged-on user has CREATE permission on the
                 // "oe.doc" model; this is checked once, when the menu is built.
-                Enabled = RoleController.Instance.HasPermission(DDMdlCache.Instance.GetModel("oe.doc").ModelName, new List<string> { "CREATE" }, ((IInfo)Authentication.Instance.LoggedOnUser).ID);
+                Enabled = RoleController.Instance.HasPermission(DDMdlCache.Instance.GetModel("oe.doc").ModelName, new List<string> { "CREATE" }, Authentication.Instance.LoggedOnUser.ID);
                 this.node = node;
             }
 
@@ -294,7 +294,7 @@ namespace CMS.Ui.Scanning.Wizard.TreeView
                     Cursor.Current = Cursors.WaitCursor;
 
                     IFolderInfo parentFolder = node.Folder;
-                    IFolderInfo subFolder = CMS.Business.Doc.Folder.DocumentFolderMgmtSessionSingleton.Instance.CreateSubFolder(((IInfo)parentFolder).ID, selector.FolderName);
+                    IFolderInfo subFolder = CMS.Business.Doc.Folder.DocumentFolderMgmtSessionSingleton.Instance.CreateSubFolder(parentFolder.ID, selector.FolderName);
                     // A null result means the folder was not created; the user is told and the
                     // tree is left unchanged.
                     if (subFolder == null)

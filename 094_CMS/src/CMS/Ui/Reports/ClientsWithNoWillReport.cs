@@ -142,7 +142,7 @@ namespace CMS.Ui.Reports
 
 				foreach (var client in selectedClients)
 				{
-					rows.Add(ToReportRow(client as IDataDrivenInfo, attributes));					
+					rows.Add(ToReportRow(client, attributes));					
 				}
 				
 				// Sets ROW Indexes

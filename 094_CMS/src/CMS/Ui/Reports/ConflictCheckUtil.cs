@@ -67,7 +67,7 @@ namespace CMS.Ui.Reports
 				IDataDrivenModel model = DDMdlCache.Instance.GetModel(KnownDataDrivenEntities.ENTITY);
 				if (model == null)
 				{
-					return (IDataDrivenEntityPaggedResult)DataDrivenEntityPaggedResult.Empty;
+					return DataDrivenEntityPaggedResult.Empty;
 				}
 
 				// Build the search terms
@@ -154,7 +154,7 @@ namespace CMS.Ui.Reports
 								{
 									if (attrModels.Count == 1)
 									{
-										return (IDataDrivenEntityPaggedResult)DataDrivenEntityPaggedResult.Empty;
+										return DataDrivenEntityPaggedResult.Empty;
 									}
 
 									continue;
@@ -290,12 +290,12 @@ namespace CMS.Ui.Reports
 				// Search
 				byte[] summaryResults = EntityUtil.Instance.Session.FindEntityWithContexts(rootQueryGroup, orderOn, orderAscending);
 				// Results arrive as compressed serialised bytes, and null means nothing was found.
-				return (summaryResults == null) ? (IDataDrivenEntityPaggedResult)DataDrivenEntityPaggedResult.Empty : ZipUtil.DecompressSerialisedBytes<IDataDrivenEntityPaggedResult>(summaryResults);
+				return (summaryResults == null) ? DataDrivenEntityPaggedResult.Empty : ZipUtil.DecompressSerialisedBytes<IDataDrivenEntityPaggedResult>(summaryResults);
 			}
 			catch (Exception e)
 			{
 				CMSLogger.Logger.Error(e);
-				return (IDataDrivenEntityPaggedResult)DataDrivenEntityPaggedResult.Empty;
+				return DataDrivenEntityPaggedResult.Empty;
 			}
 		}
 

@@ -30,7 +30,7 @@ namespace CMS.Ui.User.TreeView
             { 
                 // The node stores a clone, so the value must implement ICloneable. A null value or
                 // a non-cloneable value throws here.
-                userGroupInfo = ((ICloneable)value).Clone() as IUserGroupInfo;
+                userGroupInfo = value.Clone() as IUserGroupInfo;
                 // The node text follows the group name at the time it is assigned.
                 this.Text = userGroupInfo.Name;
             }

@@ -31,7 +31,7 @@ namespace CMS.Ui.User.TreeView
             { 
                 // The node stores a clone, so changes to the caller's object do not reach it. A
                 // value that is null or not ICloneable throws here.
-                userInfo = ((ICloneable)value).Clone() as IUserInfo;
+                userInfo = value.Clone() as IUserInfo;
                 // The node text follows the user's friendly name at the time it is assigned.
                 this.Text = userInfo.FriendlyName;
             }

@@ -31,7 +31,7 @@ namespace CMS.Business.DataDriven.Archive
         /// No access control list is passed; the descriptor carries only id, name and feature flag.
         /// </summary>
         public DocumentLibraryInfoDescriptor(string ddModelId, int id, string name, bool isFeature)
-            : base(ddModelId, id, name, (AccessControlList)null)
+            : base(ddModelId, id, name, null)
         {
             this.isFeature = isFeature;
         }

@@ -248,7 +248,7 @@ namespace CMS.Business.DataDriven.Archive
 
         private static int? UserId(IUserInfo userInfo)
         {
-            return userInfo == null ? (int?)null : userInfo.ID;
+            return userInfo == null ? null : userInfo.ID;
         }
 
         private void Notify(NotificationType type, object library, IUserInfo userInfo)

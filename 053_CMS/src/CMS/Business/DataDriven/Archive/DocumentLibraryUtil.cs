@@ -154,7 +154,7 @@ namespace CMS.Business.DataDriven.Archive
             var libraries = session.FindAll();
             foreach (var library in libraries)
             {
-                IDocumentLibraryInfo libraryInfo = library as IDocumentLibraryInfo;
+                IDocumentLibraryInfo libraryInfo = library;
                 // Assumes every item FindAll returns is an IDocumentLibraryInfo. Any other type
                 // gives null here and throws on .ID.
                 LibraryCache[libraryInfo.ID] = libraryInfo;

@@ -161,7 +161,7 @@ namespace CMS.Business.Tag.Language
             {
                 uniqueData.Append(tag.Name);
                 uniqueData.Append(tag.Data);
-                ITagEx tagEx = tag as ITagEx;
+                ITagEx tagEx = tag;
                 if (tagEx != null)
                 {
                     InterpretationDataEx ide = tagEx.DataEx as InterpretationDataEx;

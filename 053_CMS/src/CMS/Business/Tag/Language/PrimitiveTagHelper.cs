@@ -1816,7 +1816,7 @@ namespace CMS.Business.Tag.Language
                     IDocumentInfo document = null;
                     try
                     {
-                        document = DocumentMgmtSessionSingleton.MasterSession.GetDocument(id, (List<string>)null);
+                        document = DocumentMgmtSessionSingleton.MasterSession.GetDocument(id, null);
                         if (document != null) { return document; }
                     }
                     catch (Exception ex)

@@ -467,7 +467,7 @@ namespace CMS.Business.Tag.Language
             {
                 // Without document info a placeholder with a fixed ID is used, and no cache path
                 // is read or written.
-                this.documentInfo = new Doc.Impl.DocumentInfo((CMS.Business.Security.Shared.AccessControlList)null, true);
+                this.documentInfo = new Doc.Impl.DocumentInfo(null, true);
                 this.documentInfo.Name = FileSystemLayer.GetFileName(filename);
                 this.documentInfo.ID = 2000000000;
             }
@@ -600,10 +600,10 @@ namespace CMS.Business.Tag.Language
             // Table paragraphs are handled here, one sentence each. The visitor then still
             // descends into the table, where the visited lists stop repeat processing.
             List<Paragraph> paragraphs = new List<Paragraph>();
-            TagDocument.CollapseParagraphs((CompositeNode)table, paragraphs);
+            TagDocument.CollapseParagraphs(table, paragraphs);
             foreach (Paragraph p in paragraphs)
             {
-                VisitComposite(p as CompositeNode);
+                VisitComposite(p);
                 VisitParagraphEnd(p);
             }
             return VisitorAction.Continue;

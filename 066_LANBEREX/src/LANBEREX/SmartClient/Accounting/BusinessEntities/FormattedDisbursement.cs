@@ -179,7 +179,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                 }
 
                 // do this last for any error handling
-                this.MatterID = value == null ? (long?) null : value.MatterID;
+                this.MatterID = value == null ? null : value.MatterID;
             }
         }
 
@@ -218,7 +218,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                 }
 
                 // do this last for any error handling
-                this.AccountID = value == null ? (long?) null : value.AccountID;
+                this.AccountID = value == null ? null : value.AccountID;
             }
         }
 
@@ -235,7 +235,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                     base.CostCentre = (value == null ? null : value.Inner);
                     // CostCentreID is only updated when the reference changes, unlike MatterID and
                     // AccountID.
-                    this.CostCentreID = value == null ? (long?)null : value.CostCenterID;
+                    this.CostCentreID = value == null ? null : value.CostCenterID;
 
                     NotifyPropertyChanged("CostCentre");
                 }
@@ -492,7 +492,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                 {
                     NotifyPropertyChanging("DivisionID");
                     _divisionID = value;
-                    base.DivisionID = value.HasValue ? value.Value : (long?)null;
+                    base.DivisionID = value.HasValue ? value.Value : null;
                     NotifyPropertyChanged("DivisionID");
                 }
             }
@@ -571,7 +571,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                     return Inner.Balance;
                 
                 return Inner.Balance == null
-                           ? (decimal?)null
+                           ? null
                            : Inner.Balance + decimal.Round((Inner.Balance.Value/Amount)*(BillingTax ?? 0), 2,
                                                            MidpointRounding.AwayFromZero);
             }
@@ -608,7 +608,6 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                     if (BillingStatus == (int) LANBEREX.Accounting.Interface.Constants.BillingStatusType.Billed &&
                         Balance == 0m)
                         return EnumUtils.GetDisplayName(
-                            (LANBEREX.Accounting.Interface.Constants.PaymentStatusType)
                             LANBEREX.Accounting.Interface.Constants.PaymentStatusType.Paid);
                 }
                 else
@@ -773,7 +772,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
             {
                 _billingStage = value;
                 base.BillingStage = (value == null ? null : value.Inner);
-                this.BillingStageID = value == null ? (long?)null : value.MatterBillingStageID;
+                this.BillingStageID = value == null ? null : value.MatterBillingStageID;
             }
         }
 
@@ -784,7 +783,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
             {
                 _category = value;
                 base.Category = (value == null ? null : value.Inner);
-                this.DisbursementCategoryID = value == null ? (long?)null : value.DisbursementCategoryID;
+                this.DisbursementCategoryID = value == null ? null : value.DisbursementCategoryID;
             }
         }
 

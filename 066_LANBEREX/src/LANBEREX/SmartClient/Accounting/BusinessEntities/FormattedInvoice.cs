@@ -56,10 +56,10 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 			// parent's InvoiceItems, so the root list and the inner flat list differ in length
 			// once any group exists.
 			rootInvoiceItems = new InvoiceItemBindingList(this, inner.InvoiceItems.Where(ii => ii.ParentInvoiceItem == null).ToList());
-			((BindingList<FormattedInvoiceItem>)rootInvoiceItems).AddingNew += OnRootInvoiceItemAddingNew;
-			((ItemTrackingList<FormattedInvoiceItem>)rootInvoiceItems).EntityAdded += OnRootInvoiceItemAdded;
-			((ItemTrackingList<FormattedInvoiceItem>)rootInvoiceItems).EntityRemoved += OnRootInvoiceItemRemoved;
-			((BindingList<FormattedInvoiceItem>)rootInvoiceItems).ListChanged += OnRootInvoiceItemsChanged;
+			rootInvoiceItems.AddingNew += OnRootInvoiceItemAddingNew;
+			rootInvoiceItems.EntityAdded += OnRootInvoiceItemAdded;
+			rootInvoiceItems.EntityRemoved += OnRootInvoiceItemRemoved;
+			rootInvoiceItems.ListChanged += OnRootInvoiceItemsChanged;
 
 			_childInvoices = new DecoratedItemTrackingList<Invoice, FormattedInvoice>(
 									inner.ChildInvoices,
@@ -426,7 +426,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 				{
 					_draftApprover = value;
 					DraftApprover = value != null ? value.Inner : null;
-					DraftApproverID = (value != null) ? (long?)value.EmployeeID : null;
+					DraftApproverID = (value != null) ? value.EmployeeID : null;
 				}
 			}
 		}
@@ -445,7 +445,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 				{
 					_finalApprover = value;
 					base.FinalApprover = value != null ? value.Inner : null;
-					FinalApproverID = (value != null) ? (long?)value.EmployeeID : null;
+					FinalApproverID = (value != null) ? value.EmployeeID : null;
 				}
 			}
 		}
@@ -464,7 +464,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 				{
 					_billingEntity = value;
 					base.BillingEntity = value == null ? null : value.Inner;
-					BillingEntityID = value == null ? null : (long?)value.EntityID;
+					BillingEntityID = value == null ? null : value.EntityID;
 				}
 			}
 		}
@@ -501,14 +501,14 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 
 		public virtual decimal? ClearedTrustBalance
 		{
-			get { return MatterAccountSummary == null ? (decimal?)null : MatterAccountSummary.ClearedTrustBalance; }
+			get { return MatterAccountSummary == null ? null : MatterAccountSummary.ClearedTrustBalance; }
 		}
 
 		public virtual decimal? UnprotectedTrustBalance
 		{
 			// Adds ProtectedTrustAmount, treating a null protected amount as 0. Money held in trust
 			// is a negative balance: TrustBalance -1000 and protected 200 give -800.
-			get { return MatterAccountSummary == null ? (decimal?)null : MatterAccountSummary.TrustBalance + (MatterAccountSummary.ProtectedTrustAmount ?? 0); }
+			get { return MatterAccountSummary == null ? null : MatterAccountSummary.TrustBalance + (MatterAccountSummary.ProtectedTrustAmount ?? 0); }
 		}
 
 		public virtual decimal? UnpaidDisbursements
@@ -523,7 +523,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 
 		public virtual decimal? ProtectedTrustAmount
 		{
-			get { return MatterAccountSummary == null ? (decimal?)null : MatterAccountSummary.ProtectedTrustAmount; }
+			get { return MatterAccountSummary == null ? null : MatterAccountSummary.ProtectedTrustAmount; }
 		}
 
 		public virtual string MatterDetails
@@ -598,7 +598,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 		/// </summary>
 		public decimal? MatterTrustBalance
 		{
-			get { return MatterAccountSummary == null ? (decimal?)null : MatterAccountSummary.TrustBalance; }
+			get { return MatterAccountSummary == null ? null : MatterAccountSummary.TrustBalance; }
 		}
 
 		public override ObservableSet<InvoiceLabel> InvoiceLabels
@@ -623,7 +623,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 		/// </summary>
 		public decimal? MatterOfficeBalance
 		{
-			get { return MatterAccountSummary == null ? (decimal?)null : MatterAccountSummary.OfficeBalance; } 
+			get { return MatterAccountSummary == null ? null : MatterAccountSummary.OfficeBalance; } 
 		}
 
 		public Image ResponsiblePersonSignature

@@ -280,7 +280,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 
         public long? WorkItemEntryTaskTypeID
         {
-            get { return WorkItemEntry != null ? WorkItemEntry.TaskTypeID : (long?)null; }
+            get { return WorkItemEntry != null ? WorkItemEntry.TaskTypeID : null; }
         }
 
         public string WorkItemEntryTaskTypeName
@@ -487,7 +487,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                                     // Setting a child's EditLineTotal runs this same setter on the
                                     // child, so its tax, adjusted total and any grandchildren are
                                     // recalculated as well.
-                                    item.EditLineTotal = (allZero ? 1 : item.OriginalEditLineTotal) / (allZero ? (decimal)iis.Count  : groupAmount) * groupAlloc;
+                                    item.EditLineTotal = (allZero ? 1 : item.OriginalEditLineTotal) / (allZero ? iis.Count : groupAmount) * groupAlloc;
                                 }
                                 return true;
                             }).ToArray();
@@ -521,7 +521,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 
                             foreach (var item in iis)
                             {
-                                item.EditLineTotal = (allZero ? 1 : item.EditLineTotal) / (allZero ? (decimal)iis.Count  : groupAmount) * groupAlloc;
+                                item.EditLineTotal = (allZero ? 1 : item.EditLineTotal) / (allZero ? iis.Count : groupAmount) * groupAlloc;
                             }
                             return true;
                         }).ToArray();
@@ -541,7 +541,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
             {
                 // A line that has children reports no units of its own; UnitsTotal gives their sum
                 // instead.
-                return InvoiceItems.Count > 0 ? (int?)null : base.Units;
+                return InvoiceItems.Count > 0 ? null : base.Units;
             }
             set
             {
@@ -685,7 +685,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
             BeginUpdate();
             SuspendMonitoring();
             for (int i = 0; i < Count; i++)
-                this[i].OrderIndex = (long)i;
+                this[i].OrderIndex = i;
             ResumeMonitoring();
             EndUpdate();
         }
@@ -715,7 +715,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
             {
                 RaiseListChangedEvents = true;
                 for (int i = 0; i < Count; i++)
-                    this[i].OrderIndex = (long)i;
+                    this[i].OrderIndex = i;
             }
         }
 

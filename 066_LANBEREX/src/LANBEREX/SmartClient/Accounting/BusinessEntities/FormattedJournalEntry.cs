@@ -199,7 +199,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         {
             // Setting Debit stores the amount before flipping the side, so ApplyEditAmount runs
             // with the previous IsDebit.
-            get { return (IsDebit && !IsOpening) ? EditAmount : (decimal?)null; }
+            get { return (IsDebit && !IsOpening) ? EditAmount : null; }
             set
             {
                 if (value == null)

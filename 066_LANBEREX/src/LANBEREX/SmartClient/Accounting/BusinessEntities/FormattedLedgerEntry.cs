@@ -102,12 +102,12 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 
         public virtual decimal? Credit
         {
-            get { return !IsDebit ? (decimal?) Amount : null; }
+            get { return !IsDebit ? Amount : null; }
         }
 
         public virtual decimal? Debit
         {
-            get { return IsDebit ? (decimal?)Amount : null; }
+            get { return IsDebit ? Amount : null; }
         }
         public virtual decimal? Balance
 		{

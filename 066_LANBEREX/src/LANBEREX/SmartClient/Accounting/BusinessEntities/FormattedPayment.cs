@@ -81,7 +81,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 		{
 			get
 			{
-				return Transaction != null ? Transaction.TransactionDate : (DateTime?)null;
+				return Transaction != null ? Transaction.TransactionDate : null;
 			}
 		}
 

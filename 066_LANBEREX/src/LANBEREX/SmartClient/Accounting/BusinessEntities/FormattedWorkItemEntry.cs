@@ -297,7 +297,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 		public TimeSpan? Duration
 		{
 			get => WorkItemTypeID == (short)WorkItemType.TimedFee || WorkItemTypeID == (short)WorkItemType.SlavedTimeEntry ?
-				   DurationTicks.HasValue ? new TimeSpan(DurationTicks.Value) : (TimeSpan?)null : null;
+				   DurationTicks.HasValue ? new TimeSpan(DurationTicks.Value) : null : null;
 			set
 			{
 				DurationTicks = value?.Ticks;
@@ -310,7 +310,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 		/// Hours come from Units, not from the raw ticks. With 7 units and MinutesPerUnit 6, that
 		/// is 42 minutes, or 0.7 hours.
 		/// </summary>
-		public double? DurationHours => Duration.HasValue ? ((Units ?? 0) * config.MinutesPerUnit) / 60.0 : (double?)null;
+		public double? DurationHours => Duration.HasValue ? ((Units ?? 0) * config.MinutesPerUnit) / 60.0 : null;
 
 	    public override short WorkItemTypeID
 		{
@@ -514,9 +514,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 			}
 		}
 
-		public virtual string EmployeeName => this.Employee == null ? (string)null : this.formattedEmployee.FullName;
+		public virtual string EmployeeName => this.Employee == null ? null : this.formattedEmployee.FullName;
 
-		public virtual string EmployeeInitials => this.Employee == null ? (string)null : this.formattedEmployee.Initials;
+		public virtual string EmployeeInitials => this.Employee == null ? null : this.formattedEmployee.Initials;
 
 		public virtual string WorkItemTypeName => EnumUtils.GetDisplayName((WorkItemType)WorkItemTypeID);
 
@@ -608,7 +608,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 
 					// Prevent Tax calculated when customTaxSet is true.
 					if (!customTaxSet)
-						base.Tax = editRate == null ? (decimal?)null : itemTaxFunc(TaxCode.Value, AdjustedTotal ?? Total.GetValueOrDefault());
+						base.Tax = editRate == null ? null : itemTaxFunc(TaxCode.Value, AdjustedTotal ?? Total.GetValueOrDefault());
 				}
 			}
 			else
@@ -659,7 +659,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 				// 150.
 				AdjustedTotal = BillAsItemised ?
 					AdjustedRate * AdjustedUnits :
-					(decimal?)AdjustedUnits * (AdjustedRate / (60 / config.MinutesPerUnit));
+					AdjustedUnits * (AdjustedRate / (60 / config.MinutesPerUnit));
 			}
 		}
 

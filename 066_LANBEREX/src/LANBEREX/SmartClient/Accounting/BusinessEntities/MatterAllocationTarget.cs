@@ -57,7 +57,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 				{
 					this.matter = value;
                     // Throws InvalidCastException if the matter is not a MatterDecorator.
-                    this.Inner.MatterID = value == null ? (long?)null : ((MatterDecorator)value).MatterID;
+                    this.Inner.MatterID = value == null ? null : value.MatterID;
 
                     // Only MatterTrust and MatterOffice are valid for a matter; any other type is
                     // reset to MatterOffice, and an existing trust or office choice is kept.

@@ -801,7 +801,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                 // The two disbursement figures return null when their keys are missing, but the
                 // cost recovery figure returns 0. So a missing disbursement entry makes the whole
                 // result null, while a missing cost recovery entry just adds nothing.
-                decimal? disb = (i == null || j == null) ? null : (decimal?)(i + j);
+                decimal? disb = (i == null || j == null) ? null : i + j;
 
                 var k = this.UnbilledCostRecoveries;
 
@@ -823,7 +823,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 
                 // The null handling matches UnbilledExpenses: the disbursement tax figures can be
                 // null, and the cost recovery tax defaults to 0.
-                decimal? disb = (i == null || j == null) ? null : (decimal?)(i + j);
+                decimal? disb = (i == null || j == null) ? null : i + j;
 
 
                 var k = this.UnbilledCostRecoveriesTax;
@@ -847,7 +847,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                 // Billed disbursements and billed anticipated disbursements must both be present.
                 // Billed cost recoveries are treated as 0 when absent. For example, 40 + 10 +
                 // (missing) gives 50.
-                decimal? disb = (i == null || j == null) ? null : (decimal?)(i + j);
+                decimal? disb = (i == null || j == null) ? null : i + j;
 
 
                 var k = this.BilledCostRecoveries;
@@ -869,7 +869,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                 var j = this.BilledAnticipatedDisbursementsTax;
 
                 // The null rules match BilledExpenses, applied to the tax parts.
-                decimal? disb = (i == null || j == null) ? null : (decimal?)(i + j);
+                decimal? disb = (i == null || j == null) ? null : i + j;
 
 
                 var k = this.BilledCostRecoveriesTax;
@@ -994,13 +994,13 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                 // entry is missing, the result is null rather than 135.
                 var assoc1 = this.Inner.SummaryAmounts.ContainsKey(SummaryAmountType.DebtorBalance) ? this.Inner.SummaryAmounts[SummaryAmountType.DebtorBalance].Value : (decimal?)null;
                 var assoc2 = this.Inner.SummaryAmounts.ContainsKey(SummaryAmountType.UnbilledDisbursementTotal) ? this.Inner.SummaryAmounts[SummaryAmountType.UnbilledDisbursementTotal].Value : (decimal?)null;
-                var assoc3 = (assoc1 != null && assoc2 != null) ? assoc1 + assoc2 : (decimal?)null;
+                var assoc3 = (assoc1 != null && assoc2 != null) ? assoc1 + assoc2 : null;
                 var assoc4 = this.Inner.SummaryAmounts.ContainsKey(SummaryAmountType.UnbilledCostRecovery) ? this.Inner.SummaryAmounts[SummaryAmountType.UnbilledCostRecovery].Value : (decimal?)null;
-                var assoc5 = (assoc3 != null && assoc4 != null) ? assoc3 + assoc4 : (decimal?)null;
+                var assoc5 = (assoc3 != null && assoc4 != null) ? assoc3 + assoc4 : null;
                 var assoc6 = this.Inner.SummaryAmounts.ContainsKey(SummaryAmountType.UnbilledAnticipatedDisbursement) ? this.Inner.SummaryAmounts[SummaryAmountType.UnbilledAnticipatedDisbursement].Value : (decimal?)null;
-                var assoc7 = (assoc5 != null && assoc6 != null) ? assoc5 + assoc6 : (decimal?)null;
+                var assoc7 = (assoc5 != null && assoc6 != null) ? assoc5 + assoc6 : null;
                 var assoc9 = this.Inner.SummaryAmounts.ContainsKey(SummaryAmountType.UnbilledFees) ? this.Inner.SummaryAmounts[SummaryAmountType.UnbilledFees].Value : (decimal?)null;
-                var assoc10 = (assoc7 != null && assoc9 != null) ? assoc7 + assoc9 : (decimal?)null;
+                var assoc10 = (assoc7 != null && assoc9 != null) ? assoc7 + assoc9 : null;
 
                 return assoc10;
             }

@@ -131,7 +131,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         {
             get
             {
-                return base.Inner.IsDebit ? Amount : (decimal?)null;
+                return base.Inner.IsDebit ? Amount : null;
             }
 
             // Setting Debit always marks the entry as a debit. A null value keeps the current
@@ -149,7 +149,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         {
             get
             {
-                return base.Inner.IsDebit ? (decimal?)null : Amount;
+                return base.Inner.IsDebit ? null : Amount;
             }
 
             // Setting Credit marks the entry as a credit. A null value keeps the existing Amount.
@@ -174,7 +174,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
             {
                 NotifyPropertyChanging("TargetAccount");
                 _account = value;
-                TargetAccountID = value != null ? value.AccountID : (long?)null;
+                TargetAccountID = value != null ? value.AccountID : null;
                 NotifyPropertyChanged("TargetAccount");
             }
         }

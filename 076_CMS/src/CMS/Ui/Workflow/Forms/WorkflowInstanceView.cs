@@ -130,7 +130,7 @@ namespace CMS.Ui.Workflow.Forms
             taskListViewControl.CheckBoxes = true;
 
             taskListViewControl.LoadPreferences("workflow_task_list_view");
-            ((APreferenceListView)workflowInstanceAuditLog.InnerListView).LoadPreferences("workflow_audit_view");
+            workflowInstanceAuditLog.InnerListView.LoadPreferences("workflow_audit_view");
 
             workflowInstanceControl.LoadPreferences("workflow_instance_view");
 
@@ -623,7 +623,7 @@ namespace CMS.Ui.Workflow.Forms
             // Preferences are saved under the same keys used when they were loaded, so layout and
             // column settings come back next time.
             taskListViewControl.SavePreferences("workflow_task_list_view");
-            ((APreferenceListView)workflowInstanceAuditLog.InnerListView).SavePreferences("workflow_audit_view");
+            workflowInstanceAuditLog.InnerListView.SavePreferences("workflow_audit_view");
 
             workflowInstanceControl.SavePreferences("workflow_instance_view");
 

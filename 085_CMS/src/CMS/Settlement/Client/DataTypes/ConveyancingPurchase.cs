@@ -101,7 +101,7 @@ namespace CMS.Settlement.Client.DataTypes {
       sc.Description = item.Type.ChequeDescription;
       // The amount outstanding is rounded to cents half away from zero, and a null amount stays
       // null.
-      sc.Amount = item.AmountOutstanding.HasValue ? Math.Round(item.AmountOutstanding.Value, 2, MidpointRounding.AwayFromZero) : (decimal?)null;
+      sc.Amount = item.AmountOutstanding.HasValue ? Math.Round(item.AmountOutstanding.Value, 2, MidpointRounding.AwayFromZero) : null;
       sc.ExcludeFromTotal = ((item.PurchaserPaysAmount ?? 0) < (item.VendorPaysAmount ?? 0)) && (item.PurchaserPaysAmount != null && item.VendorPaysAmount != null);
       Guid? chequeID = item.ChequeID;
       // A missing or empty ChequeID gets a new Guid, which is written back to the item so

@@ -150,7 +150,7 @@ namespace CMS.Settlement.Client.DataTypes
                 {
                     // Scales by units over lots, e.g. 25 units of 1000 lots gives 0.025, so 2000
                     // becomes 50. The check is on both units and lots being non-zero.
-                    decimal? ord = ((decimal)item.UnitEntitlementUnits.Value / (decimal)item.UnitEntitlementLots.Value);
+                    decimal? ord = (item.UnitEntitlementUnits.Value / (decimal)item.UnitEntitlementLots.Value);
 
                     amountOwing = amountOwing * ord;
                 }
@@ -303,7 +303,7 @@ namespace CMS.Settlement.Client.DataTypes
                 {
                     decimal numerator = item.Amount.Value;
                     decimal? dom = item.VendorPaid ? item.PurchaserAllowsDays : item.VendorAllowsDays;
-                    decimal? denominator = dom == null ? null : (decimal?)dom;
+                    decimal? denominator = dom == null ? null : dom;
 
                     // Amount times allowed days over covered days, e.g. 900 over 90 days with 30
                     // allowed gives 300; rounded to cents half away from zero.
@@ -421,7 +421,7 @@ namespace CMS.Settlement.Client.DataTypes
             {
                 // For example 2 mortgages at 150 each gives 300; either value missing clears the
                 // amount.
-                item.Amount = (decimal?)item.MortgagestobeDischarged * item.PriceperMortgagetobeDischarged;
+                item.Amount = item.MortgagestobeDischarged * item.PriceperMortgagetobeDischarged;
             }
             else
             {

@@ -345,7 +345,7 @@ namespace CMS.Settlement.Client.Render
             // Only attributes from the conveyancing list that have no formatter, not counting the
             // worksheet attribute itself, block generation when dirty. The sheet is built from
             // saved values, so unsaved edits would not appear.
-            if (((CMS.Business.DataDriven.Case.IDataDrivenCaseInfo)_matter.Target).Attributes
+            if (_matter.Target.Attributes
                     .Where(attlist =>
                         attlist.Model.Name != "Rate Adjustment Worksheet" &&
                         attlist.Model.AttributeFormatter == null &&

@@ -829,7 +829,7 @@ namespace CMS.Ui.DataDriven.Render
                         {
                             AddFromLibraryOneToManyMenuCommand libraryCommand = new AddFromLibraryOneToManyMenuCommand(this, info);
                             AddQuickOneToManyMenuCommand quickCommand = new AddQuickOneToManyMenuCommand(this, info);
-                            if (((ToolStripItem)libraryCommand).Visible || ((ToolStripItem)quickCommand).Visible)
+                            if (libraryCommand.Visible || quickCommand.Visible)
                             {
                                 commands.Add(new OneToManySeparatorMenuCommand());
                             }

@@ -328,7 +328,7 @@ namespace CMS.Ui.DataDriven.Render
                 // check for proxies
                 if (!(values[i] is OneToManyCollection.LiteDataDrivenInfo))
                 {
-                    existingCollection.Add((IDataDrivenInfo)values[i]);
+                    existingCollection.Add(values[i]);
                 }
                 else
                 {

@@ -176,7 +176,7 @@ namespace CMS.Diary.Calendar.Ui
 		{
 			// GetAllAndRelease reads the whole iterator into a list before the loop, so the
 			// follow-ups are iterated after release.
-			ArrayList followUps = IteratorUtil.GetAllAndRelease(((IFollowUpMgmtSession)BusinessAdapter.Instance.Calendar).GetFollowUps(userInfo, start, end));
+			ArrayList followUps = IteratorUtil.GetAllAndRelease(BusinessAdapter.Instance.Calendar.GetFollowUps(userInfo, start, end));
 			ArrayList activities = new ArrayList(followUps.Count);
 			foreach (IDiaryAppointment info in followUps)
 			{

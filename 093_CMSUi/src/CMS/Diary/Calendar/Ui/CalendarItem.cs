@@ -212,7 +212,7 @@ namespace CMS.Diary.Calendar.Ui
 			Calendar.Color = color.ToArgb();
 			// The calendar returned by the session replaces the edit value, so later reads of
 			// Calendar see the saved copy.
-			Calendar = calendarMgmtSession.UpdateUserCalendar(Calendar) as IDiaryUserCalendar;
+			Calendar = calendarMgmtSession.UpdateUserCalendar(Calendar);
 
 			if (CalendarColorChanged != null)
 				CalendarColorChanged(this, EventArgs.Empty);

@@ -78,7 +78,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
                     wizard.EndDate = appointmentControl.CurrentEndDate;
                 }
                 //ITS 95827 - Diary wizard user is wrong; workaround to set default user to logged on user
-                int id = CMS.Config.CMSConfigurationSettings.GetConfigInt("cms.app.default.user", ((IInfo)Authentication.Instance.LoggedOnUser).ID);
+                int id = CMS.Config.CMSConfigurationSettings.GetConfigInt("cms.app.default.user", Authentication.Instance.LoggedOnUser.ID);
                 // Any configured ID other than -1 replaces the user set above, for both attachment
                 // and view entries.
                 if(id != -1)

@@ -29,7 +29,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
 			this.Text = TITLE;
 			this.userInfo = Authentication.Instance.LoggedOnUser;
 			this.ImageIndex = Images.CMSImageList.Instance.CreateReminder;
-			this.Enabled = RoleController.Instance.HasPermission( "Tasks", new[] { "CREATE" }, ((IInfo)Authentication.Instance.LoggedOnUser).ID );
+			this.Enabled = RoleController.Instance.HasPermission( "Tasks", new[] { "CREATE" }, Authentication.Instance.LoggedOnUser.ID );
 		}
 
 		/// <summary>

@@ -84,7 +84,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
       foreach (CallLogInfo callLog in callLogs)
       {
         string followUpType = string.Empty;
-        IFollowUpInfo followUpInfo = callLog as IFollowUpInfo;
+        IFollowUpInfo followUpInfo = callLog;
         if (followUpInfo != null)
         {
           // FollowUpType.None gives an empty "Followup:" line.

@@ -30,7 +30,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
     {
       // Only this constructor checks the UPDATE permission; it sets no task, so clicking it does
       // nothing.
-      this.Enabled = RoleController.Instance.HasPermission("Tasks", new[] { "UPDATE" }, ((IInfo)Authentication.Instance.LoggedOnUser).ID);
+      this.Enabled = RoleController.Instance.HasPermission("Tasks", new[] { "UPDATE" }, Authentication.Instance.LoggedOnUser.ID);
     }
 
     /// <summary>

@@ -134,7 +134,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
         string followUpType = string.Empty;
         System.Drawing.Color followUpBackColor = System.Drawing.Color.White;
         System.Drawing.Color followUpForeColor = System.Drawing.Color.Black;
-        IFollowUpInfo followUpInfo = callLog as IFollowUpInfo;
+        IFollowUpInfo followUpInfo = callLog;
         if (followUpInfo != null)
         {
           CMS.Ui.Case.Digest.FollowUpDisplayManager.Instance.GetDetails(followUpInfo, ref followUpDescription, ref followUpBackColor, ref followUpForeColor);

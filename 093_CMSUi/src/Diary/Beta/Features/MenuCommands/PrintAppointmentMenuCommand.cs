@@ -77,10 +77,10 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
                 // Page 1
                 Page pg = doc.Pages.Add();
                 // All four margins use the same helper value.
-                pg.PageInfo.Margin.Left = (double)AsposeReportingHelper.Instance.BorderMargin;
-                pg.PageInfo.Margin.Top = (double)AsposeReportingHelper.Instance.BorderMargin;
-                pg.PageInfo.Margin.Bottom = (double)AsposeReportingHelper.Instance.BorderMargin;
-                pg.PageInfo.Margin.Right = (double)AsposeReportingHelper.Instance.BorderMargin;
+                pg.PageInfo.Margin.Left = AsposeReportingHelper.Instance.BorderMargin;
+                pg.PageInfo.Margin.Top = AsposeReportingHelper.Instance.BorderMargin;
+                pg.PageInfo.Margin.Bottom = AsposeReportingHelper.Instance.BorderMargin;
+                pg.PageInfo.Margin.Right = AsposeReportingHelper.Instance.BorderMargin;
 
                 // Add page footer & header stamps
                 TextStamp pageNo = new TextStamp("page $p of $P", AsposeReportingHelper.Instance.CellText);

@@ -136,7 +136,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
         System.Drawing.Color followUpForeColor = System.Drawing.Color.Black;
         // Call logs that are not IFollowUpInfo keep an empty follow-up label and a white cell
         // background.
-        IFollowUpInfo followUpInfo = callLog as IFollowUpInfo;
+        IFollowUpInfo followUpInfo = callLog;
         if (followUpInfo != null)
         {
           CMS.Ui.Case.Digest.FollowUpDisplayManager.Instance.GetDetails(followUpInfo, ref followUpDescription, ref followUpBackColor, ref followUpForeColor);

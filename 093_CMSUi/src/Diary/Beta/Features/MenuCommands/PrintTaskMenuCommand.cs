@@ -157,7 +157,7 @@ namespace CMS.Ui.Diary.Beta.Features.MenuCommands
                 Color fore = Color.Black;
                 // Only follow-up reminders fill the follow-up cell and its colour. Other tasks
                 // keep a white background and an empty cell.
-                IFollowUpInfo follow = ri as IFollowUpInfo;
+                IFollowUpInfo follow = ri;
                 if (follow != null)
                 {
                     // Only the colours from GetDetails are kept here; its description output is

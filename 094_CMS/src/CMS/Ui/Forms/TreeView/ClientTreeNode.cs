@@ -111,7 +111,7 @@ namespace CMS.Ui.Forms.TreeView
 							}
 							
 							// check that the user has permission on the child case itself
-							if (!CMS.Ui.Util.BusinessAdapter.Instance.Security.HasPermission(((IInfo)Authentication.Instance.LoggedOnUser).ID, caseDes))
+							if (!CMS.Ui.Util.BusinessAdapter.Instance.Security.HasPermission(Authentication.Instance.LoggedOnUser.ID, caseDes))
 								continue;
 
 							// The parent node is created when the user may see the child. A child can
@@ -135,7 +135,7 @@ namespace CMS.Ui.Forms.TreeView
 					else
 					{
 						// check that the user has permission on the case
-                        if (!CMS.Ui.Util.BusinessAdapter.Instance.Security.HasPermission(((IInfo)Authentication.Instance.LoggedOnUser).ID, caseDes))
+                        if (!CMS.Ui.Util.BusinessAdapter.Instance.Security.HasPermission(Authentication.Instance.LoggedOnUser.ID, caseDes))
                             continue;
 
 						CaseTreeNode caseTreeNode = null;

@@ -226,7 +226,7 @@ namespace CMS.Ui.Forms.TreeView
         {
           if (clientDes == null) continue;
           // Only clients the logged-on user has permission for get a node.
-          if (!BusinessAdapter.Instance.Security.HasPermission(Authentication.Instance.LoggedOnUser.ID, (IDDInfoDescriptor)clientDes)) continue;
+          if (!BusinessAdapter.Instance.Security.HasPermission(Authentication.Instance.LoggedOnUser.ID, clientDes)) continue;
           ClientTreeNode clientTreeNode = new ClientTreeNode(clientDes);
           Nodes.Add(clientTreeNode);
         }

@@ -296,7 +296,7 @@ namespace CMS.Ui.Will.Details
 				// copy.
 				string willDocumentUri = WillMgmtSessionSingleton.Session.GetWillDocument( willInfo );
 				string localWillFilename = MakeLocalWillFilename( willInfo );
-				new FileTransferClient().Download( localWillFilename, willDocumentUri, (IProgressCallback)null );
+				new FileTransferClient().Download( localWillFilename, willDocumentUri, null);
 				DocumentOpenHelper.OpenDocument( localWillFilename );
 			}
 			finally

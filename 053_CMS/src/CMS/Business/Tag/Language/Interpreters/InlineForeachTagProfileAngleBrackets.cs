@@ -171,7 +171,7 @@ namespace CMS.Business.Tag.Language.Interpreters
 
 					if (!string.IsNullOrEmpty(sortBy))
 					{
-						TagHelper.Add((ITag)new PrimitiveTag(sortBy,
+						TagHelper.Add(new PrimitiveTag(sortBy,
 							SpecialTagConstants.INLINE_OPENING, 
 							SpecialTagConstants.INLINE_CLOSING),
 							inlineForeachTag.Tags) ;

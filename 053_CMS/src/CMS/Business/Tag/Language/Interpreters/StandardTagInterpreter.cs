@@ -195,7 +195,7 @@ namespace CMS.Business.Tag.Language.Interpreters
         /// Constructor without a document.
         /// </summary>
         public StandardTagInterpreter()
-            : this((IDocumentInfo)null)
+            : this(null)
         {
 
         }

@@ -73,7 +73,7 @@ namespace CMS.Business.Tag.Language.Interpreters
                 }
 
                 // we need a scratch copy, since Word manipulates files.
-                downloadedCopy = AsposeSaveHelper.ToAsposeCompatibleFile(FileSystemLayer.GetTempFileName(), FileSystemLayer.GetExtension(((IInfo)document).Name), true);
+                downloadedCopy = AsposeSaveHelper.ToAsposeCompatibleFile(FileSystemLayer.GetTempFileName(), FileSystemLayer.GetExtension(document.Name), true);
                 // Locks on the interned path, so every copy taken from the same downloaded file
                 // within this process runs one at a time.
                 lock (String.Intern(archiveFile))

@@ -82,7 +82,7 @@ namespace CMS.Business.Tag.Language.Interpreters
 
                 DocumentBuilder dbuilder = new DocumentBuilder();
                 TagHelper.SetFont(dbuilder.Font, ((args.MatchNode as Run) as Inline).Font);
-                dbuilder.MoveTo(((Body)dbuilder.Document.FirstSection.Body).FirstParagraph);
+                dbuilder.MoveTo(dbuilder.Document.FirstSection.Body.FirstParagraph);
                 if (!string.IsNullOrEmpty(prepad))
                     dbuilder.Write(prepad);
                 dbuilder.Write(args.Match.Value);
@@ -178,7 +178,7 @@ namespace CMS.Business.Tag.Language.Interpreters
 
                 DocumentBuilder dbuilder = new DocumentBuilder();
                 TagHelper.SetFont(dbuilder.Font, ((args.MatchNode as Run) as Inline).Font);
-                dbuilder.MoveTo(((Body)dbuilder.Document.FirstSection.Body).FirstParagraph);
+                dbuilder.MoveTo(dbuilder.Document.FirstSection.Body.FirstParagraph);
                 if (!string.IsNullOrEmpty(prepad))
                     dbuilder.Write(prepad);
                 dbuilder.Write(args.Match.Value);

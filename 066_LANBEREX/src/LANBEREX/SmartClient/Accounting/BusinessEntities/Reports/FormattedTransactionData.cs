@@ -138,7 +138,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities.Reports
         {
             get
             {
-                return TransactionType == TransactionType.General ? (decimal?)null : base.Inner.Amount;
+                return TransactionType == TransactionType.General ? null : base.Inner.Amount;
             }
         }
         

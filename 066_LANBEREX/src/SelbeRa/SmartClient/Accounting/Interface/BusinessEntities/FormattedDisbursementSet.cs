@@ -88,7 +88,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
 					// Keeps the inner supplier and SupplierID in sync with the wrapper; null
 					// clears all three.
 					base.Supplier = value == null ? null : value.Inner;
-					SupplierID = value == null ? (long?) null : value.SupplierID;
+					SupplierID = value == null ? null : value.SupplierID;
 					NotifyPropertyChanged("SupplierDisplayName");
 				}
 			}

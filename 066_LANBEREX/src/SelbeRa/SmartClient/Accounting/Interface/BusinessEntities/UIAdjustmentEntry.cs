@@ -50,7 +50,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
 		{
 			get
 			{
-				return Inner.UnallocatedEntry == null ? (long?) null : Inner.UnallocatedEntry.UnallocatedEntryID;
+				return Inner.UnallocatedEntry == null ? null : Inner.UnallocatedEntry.UnallocatedEntryID;
 			}
 		}
 
@@ -85,7 +85,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
 		{
 			// Debit and Credit are two views of a single Amount; exactly one of them is non-null
 			// at any time.
-			get { return IsDebit ? Amount : (decimal?) null; }
+			get { return IsDebit ? Amount : null; }
 			set
 			{
 				IsDebit = true;
@@ -99,7 +99,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
 		/// <value>The credit.</value>
 		public decimal? Credit
 		{
-			get { return IsDebit ? (decimal?) null : Amount; }
+			get { return IsDebit ? null : Amount; }
 			set
 			{
 				IsDebit = false;

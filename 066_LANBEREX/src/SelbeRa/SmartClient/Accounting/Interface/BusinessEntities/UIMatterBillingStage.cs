@@ -150,7 +150,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
                 // setting true again keeps the original commencement date.
                 if ((CommencedOn == null) == value)
                 {
-                    CommencedOn = (value == false) ? (DateTime?)null : (DateTime?)DateTime.Today;
+                    CommencedOn = (value == false) ? null : DateTime.Today;
                     // Children read their state from this stage, so they have to be told to raise
                     // their own change events or bound rows stay stale.
                     ChildStages.ForEach(cs => cs.NotifyPropertyChanged("IsCommenced"));
@@ -186,7 +186,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
                 // CompletedOn.
                 if ((CompletedOn == null) == value)
                 {
-                    CompletedOn = (value == false) ? (DateTime?)null : (DateTime?)DateTime.Today;
+                    CompletedOn = (value == false) ? null : DateTime.Today;
 
                     // notify child stages
                     ChildStages.ForEach(cs => cs.NotifyPropertyChanged("IsCompleted"));

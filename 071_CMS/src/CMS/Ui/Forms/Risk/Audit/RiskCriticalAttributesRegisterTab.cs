@@ -247,7 +247,7 @@ namespace CMS.Ui.Forms.Risk.Audit
 
                 if (enabled)
                 {
-					ICaseMgmtSession session = DDCaseMgmtSession.Session as ICaseMgmtSession;
+					ICaseMgmtSession session = DDCaseMgmtSession.Session;
 
 					// The Tag holds the case id set when the list was filled.
 					ICaseInfoDescriptor descriptor = session.GetCaseDescriptorById((int)_listView.SelectedItems[0].Tag);
@@ -276,7 +276,7 @@ namespace CMS.Ui.Forms.Risk.Audit
                     continue;
                 }
 
-				ICaseMgmtSession session = DDCaseMgmtSession.Session as ICaseMgmtSession;
+				ICaseMgmtSession session = DDCaseMgmtSession.Session;
 
 				ICaseInfoDescriptor descriptor = session.GetCaseDescriptorById((int)item.Tag);
 

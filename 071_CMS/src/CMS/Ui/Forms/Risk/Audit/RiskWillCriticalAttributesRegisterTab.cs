@@ -332,7 +332,7 @@ namespace CMS.Ui.Forms.Risk.Audit
             {
                 // This cast assumes every row's Tag is an int, which LoadData always sets from
                 // CaseId.
-                var descriptor = ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseDescriptorById((int)_listView.SelectedItems[0].Tag);
+                var descriptor = DDCaseMgmtSession.Session.GetCaseDescriptorById((int)_listView.SelectedItems[0].Tag);
                 menu.MenuCommands.Add(new DataDrivenPropertiesCaseCommand(descriptor));
             }
             
@@ -350,7 +350,7 @@ namespace CMS.Ui.Forms.Risk.Audit
                 if ((item.Tag is int) == false)
                     continue;
 
-                ICaseInfoDescriptor descriptor = ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseDescriptorById((int)item.Tag);
+                ICaseInfoDescriptor descriptor = DDCaseMgmtSession.Session.GetCaseDescriptorById((int)item.Tag);
 
                 if (descriptor != null)
                 {

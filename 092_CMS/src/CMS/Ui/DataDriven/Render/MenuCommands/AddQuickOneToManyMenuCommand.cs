@@ -215,7 +215,7 @@ namespace CMS.Ui.DataDriven.Render.MenuCommands
                         }
 
                         importForm.DocumentLibrary =
-                            (IDataDrivenInfo) DocumentLibraryUtil.Instance.LibraryCache[
+                            DocumentLibraryUtil.Instance.LibraryCache[
                                 documentInfo.InfoID];
 
                         importForm.SubInfoDes =
