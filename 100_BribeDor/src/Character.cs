@@ -699,7 +699,7 @@ namespace BribeDor
 
             // Convert.ToInt32 rounds to even. For height 20 the threshold is 16 thick runs; for
             // height 18 it is 14 (14.4 rounds down).
-            threshold = System.Convert.ToInt32((double)height * 0.8);
+            threshold = System.Convert.ToInt32(height * 0.8);
 
             if (totalThickRuns < threshold)
             {
@@ -1507,8 +1507,8 @@ namespace BribeDor
 
             // Both steps use the square side, so cells are square. Example: side 30 with stride 12
             // gives a step of 2.5.
-            double targetWidthX = (double)((double)countWidth / (double)countWidthSmaller);
-            double targetHeightY = (double)((double)countWidth / (double)countHeightSmaller);
+            double targetWidthX = (double)(countWidth / (double)countWidthSmaller);
+            double targetHeightY = (double)(countWidth / (double)countHeightSmaller);
             
             for (int yPositionLoop = 0; yPositionLoop < countHeightSmaller; yPositionLoop++)
             {

@@ -301,7 +301,7 @@ namespace BribeDor
 			MapItem Item = (MapItem) mMapList[Index];
 			mMapList.RemoveAt(Index);
 			mMapList.Insert(Index + 1, Item);
-			System.Windows.Forms.ListViewItem ViewItem = (System.Windows.Forms.ListViewItem) pList.Items[Index];
+			System.Windows.Forms.ListViewItem ViewItem = pList.Items[Index];
 			pList.Items.RemoveAt(Index);
 			pList.Items.Insert(Index + 1, ViewItem);
 		}
@@ -318,7 +318,7 @@ namespace BribeDor
 			MapItem Item = (MapItem) mMapList[Index];
 			mMapList.RemoveAt(Index);
 			mMapList.Insert(Index - 1, Item);
-			System.Windows.Forms.ListViewItem ViewItem = (System.Windows.Forms.ListViewItem) pList.Items[Index];
+			System.Windows.Forms.ListViewItem ViewItem = pList.Items[Index];
 			pList.Items.RemoveAt(Index);
 			pList.Items.Insert(Index - 1, ViewItem);
 		}

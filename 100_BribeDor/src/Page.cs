@@ -1690,7 +1690,7 @@ namespace BribeDor
 			{
 				// The margin is 14% of the height, rounded half away from zero. Height 25 gives
 				// 3.5, rounded to 4, so TopMargin = Y0 + 4 and BottomMargin = Y1 − 4.
-				vars_w_Word.Margin = Convert.ToInt32( RoundDecimal( ( decimal )vars_w_Word.Height * MarginRatio ) );
+				vars_w_Word.Margin = Convert.ToInt32( RoundDecimal(vars_w_Word.Height * MarginRatio ) );
 				vars_w_Word.TopMargin = vars_w_Word.Y0 + vars_w_Word.Margin;
 				vars_w_Word.BottomMargin = vars_w_Word.Y1 - vars_w_Word.Margin;
 				vars_w_Word.SetZones_HalfHeight( );
@@ -1813,8 +1813,8 @@ namespace BribeDor
 												// 15–25 give 20 − 15 = 5, compared with half of each
 												// width.
 												vars_c_Overlap = vars_b_Right - vars_a_Left;
-												if( ( decimal )vars_c_Overlap >= 0.5m * vars_q_Element.Width &&
-													( decimal )vars_c_Overlap >= 0.5m * vars_r_Element2.Width )
+												if(vars_c_Overlap >= 0.5m * vars_q_Element.Width &&
+													vars_c_Overlap >= 0.5m * vars_r_Element2.Width )
 												{
 													vars_m_MergeElement.ElementList.Add( vars_r_Element2 );
 													vars_b_Found = true;
@@ -2725,7 +2725,7 @@ namespace BribeDor
 			Console.WriteLine( Strings.SectionResultsHeader );
 			foreach( Section vars_s_Section in this.SectionList )
 			{
-				vars_a_Section = ( Section )vars_s_Section;
+				vars_a_Section = vars_s_Section;
 				Console.WriteLine( vars_a_Section.PrintOrder.ToString( ) + ":" +
 					vars_a_Section.SectionNumber
 					+ ": (" + vars_a_Section.X0.ToString( "D5" ) +
@@ -2887,7 +2887,7 @@ namespace BribeDor
 				int vars_b_Result = 0;
 				if( num > 0 )
 				{
-					vars_b_Result = Convert.ToInt32( Round( ( decimal )( numB / num + 2 ) ) );
+					vars_b_Result = Convert.ToInt32( Round(numB / num + 2) );
 					// Moves the threshold up across any gap widths just above it that do occur.
 					// The move is kept only when it is shorter than 4 px, so a close cluster of
 					// gaps is not split.

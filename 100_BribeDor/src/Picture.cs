@@ -207,25 +207,25 @@ public sealed class Picture
 		{
 			if (currentImage.Width > originalImage.Width)
 			{
-				scaleX = (double)currentImage.Width / (double)originalImage.Width;
+				scaleX = currentImage.Width / (double)originalImage.Width;
 			}
 			else
 			{
-				scaleX = (double)originalImage.Width / (double)currentImage.Width;
+				scaleX = originalImage.Width / (double)currentImage.Width;
 			}
 			if (currentImage.Height > originalImage.Height)
 			{
-				scaleY = (double)currentImage.Height / (double)originalImage.Height;
+				scaleY = currentImage.Height / (double)originalImage.Height;
 			}
 			else
 			{
-				scaleY = (double)originalImage.Height / (double)currentImage.Height;
+				scaleY = originalImage.Height / (double)currentImage.Height;
 			}
 		}
-		selectionX = (int)((double)startX * scaleX);
-		selectionY = (int)((double)startY * scaleY);
-		selectionWidth = (int)((double)rectWidth * scaleX);
-		selectionHeight = (int)((double)rectHeight * scaleY);
+		selectionX = (int)(startX * scaleX);
+		selectionY = (int)(startY * scaleY);
+		selectionWidth = (int)(rectWidth * scaleX);
+		selectionHeight = (int)(rectHeight * scaleY);
 	}
 
 	/// <summary>
@@ -254,26 +254,26 @@ public sealed class Picture
 			{
 				if (currentImage.Width > originalImage.Width)
 				{
-					scaleX = (double)currentImage.Width / (double)originalImage.Width;
+					scaleX = currentImage.Width / (double)originalImage.Width;
 				}
 				else
 				{
-					scaleX = (double)originalImage.Width / (double)currentImage.Width;
+					scaleX = originalImage.Width / (double)currentImage.Width;
 				}
 				if (currentImage.Height > originalImage.Height)
 				{
-					scaleY = (double)currentImage.Height / (double)originalImage.Height;
+					scaleY = currentImage.Height / (double)originalImage.Height;
 				}
 				else
 				{
-					scaleY = (double)originalImage.Height / (double)currentImage.Height;
+					scaleY = originalImage.Height / (double)currentImage.Height;
 				}
 				// Converts the drag fields in place to original-image pixels; the selection fields
 				// are not used here.
-				startX = (int)((double)startX * scaleX);
-				startY = (int)((double)startY * scaleY);
-				rectWidth = (int)((double)rectWidth * scaleX);
-				rectHeight = (int)((double)rectHeight * scaleY);
+				startX = (int)(startX * scaleX);
+				startY = (int)(startY * scaleY);
+				rectWidth = (int)(rectWidth * scaleX);
+				rectHeight = (int)(rectHeight * scaleY);
 			}
 			pictureBox.Invalidate();
 			pictureBox.Refresh();
@@ -476,11 +476,11 @@ public sealed class Picture
 		double ratio = 0.0;
 		if (currentImageHeight > currentImageWidth)
 		{
-			ratio = ((desiredImageHeight <= desiredImageWidth) ? ((double)desiredImageHeight / (double)currentImageHeight) : ((double)desiredImageWidth / (double)currentImageWidth));
+			ratio = ((desiredImageHeight <= desiredImageWidth) ? (desiredImageHeight / (double)currentImageHeight) : (desiredImageWidth / (double)currentImageWidth));
 		}
 		else
 		{
-			ratio = ((desiredImageHeight <= desiredImageWidth) ? ((double)desiredImageHeight / (double)currentImageHeight) : ((double)desiredImageWidth / (double)currentImageWidth));
+			ratio = ((desiredImageHeight <= desiredImageWidth) ? (desiredImageHeight / (double)currentImageHeight) : (desiredImageWidth / (double)currentImageWidth));
 		}
 		return new Size((int)((double)currentImageWidth * ratio), (int)((double)currentImageHeight * ratio));
 	}

@@ -2453,7 +2453,7 @@ namespace BribeDor
             int first = 0;
             int last = 0;
             decimal percent = new Decimal(1, 0, 0, false, 2);
-            decimal limit = Round(((decimal)pPixelCount * ((decimal)mHolePercent * percent)));
+            decimal limit = Round((pPixelCount * (mHolePercent * percent)));
             int maximumHoles = Convert.ToInt32(limit);
             try {
                 if ((pOrientation == 0)) {

@@ -35,7 +35,7 @@ public partial class TextDecoder
     // Functions
     public static int GetParityFactor(int value)
     {
-        int factor = (int) Conversions.ToInteger(Interaction.IIf(value / 2d == (int) Math.Round((double) value / 2d), 2, 1));
+        int factor = Conversions.ToInteger(Interaction.IIf(value / 2d == (int)Math.Round(value / 2d), 2, 1));
         return factor;
     }
 }

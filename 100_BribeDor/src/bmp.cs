@@ -328,9 +328,9 @@ namespace BribeDor
                 // Height follows the width scale to keep the aspect ratio, e.g. 200x100 at pTimes
                 // 1.5 gives 300x150.
                 float aspectRatio = 
-                    (float)result.Height / (float)result.Width;
+                    result.Height / (float)result.Width;
                 int newWidth =
-                    Convert.ToInt32( (decimal)result.Width * pTimes );
+                    Convert.ToInt32(result.Width * pTimes );
                 int newHeight =
                     Convert.ToInt32( newWidth * aspectRatio );
                 // Non-square pixels stretch the height by the integer DPI ratio, e.g. 200x100 DPI

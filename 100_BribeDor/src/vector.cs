@@ -116,9 +116,9 @@ namespace BribeDor
                                     _bits[ _index ] |= _mask;
                                 }
                                 else if ( System.Drawing.Color.FromArgb(
-                                    (int)rgbValues[ _index + 2 ],
-                                    (int)rgbValues[ _index + 1 ],
-                                    (int)rgbValues[ _index ] ).GetBrightness()
+                                    rgbValues[_index + 2],
+                                    rgbValues[_index + 1],
+                                    rgbValues[_index]).GetBrightness()
                                     <= _brightness  )
                                 {
                                     // A grey pixel accepted by brightness means the image is not

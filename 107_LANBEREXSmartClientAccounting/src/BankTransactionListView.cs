@@ -182,7 +182,7 @@ namespace LANBEREX.SmartClient.Accounting
                 JournalId = selectedJournal.JournalID;
                 // A journal with no cash accounts leaves defaultAccount null, and AccountId is
                 // then cleared.
-                AccountId = defaultAccount != null ? (long?)defaultAccount.AccountID : null;
+                AccountId = defaultAccount != null ? defaultAccount.AccountID : null;
                 _transactionListView.SetContextForMatchedJournalEntries(selectedJournal, AccountId);
             }
             else

@@ -122,13 +122,13 @@ namespace LANBEREX.SmartClient.Accounting
             PrintInvoiceTarget onTarget = new PrintInvoiceTarget { InvoiceID = invoiceId };
             // Printing is dispatched through the action catalog under this WorkItem; nothing here
             // checks that the invoice exists.
-            ActionCatalog.Execute("O:Accounting.PrintInvoice", this.WorkItem, this, (object)onTarget);
+            ActionCatalog.Execute("O:Accounting.PrintInvoice", this.WorkItem, this, onTarget);
         }
 
         internal void PrintCreditNote(long creditNoteID)
         {
             PrintCreditNoteTarget onTarget = new PrintCreditNoteTarget { CreditNoteID = creditNoteID };
-            ActionCatalog.Execute("O:Accounting.PrintCreditNote", this.WorkItem, this, (object)onTarget);
+            ActionCatalog.Execute("O:Accounting.PrintCreditNote", this.WorkItem, this, onTarget);
         }
         #endregion PublicMehods
     }

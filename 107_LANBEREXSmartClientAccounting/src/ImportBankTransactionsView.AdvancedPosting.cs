@@ -147,8 +147,8 @@ namespace LANBEREX.SmartClient.Accounting
                             // before the dialog opened, so the rebuilt event matches the action
                             // that was run.
                             transaction.NewPosting = journal.JournalType == (short)JournalType.Office
-                                ? new OfficePaymentEvent(ae) as IAccountingEvent
-                                : new TrustPaymentEvent(ae) as IAccountingEvent;
+                                ? new OfficePaymentEvent(ae)
+                                : new TrustPaymentEvent(ae);
 
                             this.DrawActionPane(BankPostingAction.New, bankGridView.FocusedRowHandle);
                         }
@@ -174,8 +174,8 @@ namespace LANBEREX.SmartClient.Accounting
                             // The rebuild mirrors the action choice above: an office journal gives
                             // an OfficeReceiptEvent, any other journal gives a TrustReceiptEvent.
                             transaction.NewPosting = journal.JournalType == (short)JournalType.Office
-                                ? new OfficeReceiptEvent(ae) as IAccountingEvent
-                                : new TrustReceiptEvent(ae) as IAccountingEvent;
+                                ? new OfficeReceiptEvent(ae)
+                                : new TrustReceiptEvent(ae);
 
                             this.DrawActionPane(BankPostingAction.New, bankGridView.FocusedRowHandle);
                         }

@@ -115,7 +115,7 @@ namespace LANBEREX.SmartClient.Accounting
             }
 
             postNewReasonTextEdit.Text = description;
-            paymentInfoView.LoadPayment(new FormattedPayment((LANBEREX.Infrastructure.Domain.Payment)EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Payment>(ped.PaymentInfo)));
+            paymentInfoView.LoadPayment(new FormattedPayment(EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Payment>(ped.PaymentInfo)));
         }
 
         private void SetPostNewFields(ReceiptEventData red, string description)
@@ -139,7 +139,7 @@ namespace LANBEREX.SmartClient.Accounting
 
             postNewReasonTextEdit.Text = description;
 
-            paymentInfoView.LoadPayment(new FormattedPayment((LANBEREX.Infrastructure.Domain.Payment)EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Payment>(red.PaymentInfo)));
+            paymentInfoView.LoadPayment(new FormattedPayment(EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Payment>(red.PaymentInfo)));
         }
 
         private void SetPostNewFieldsEnabled(bool enable)

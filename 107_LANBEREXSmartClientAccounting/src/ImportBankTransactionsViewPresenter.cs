@@ -404,7 +404,7 @@ namespace LANBEREX.SmartClient.Accounting
                 // Confidence and payment reference come from the cashbook matches found above.
                 tx.ConvertToUIJournalEntry = ((ids) =>
                 {
-                    return AccountingService.FindJournalEntries((long)tx.Account.AccountID, new TransactionCriteria
+                    return AccountingService.FindJournalEntries(tx.Account.AccountID, new TransactionCriteria
                     {
                         JournalEntryIDs = ids.ToArray()
                     }, new PageInfo(0, int.MaxValue)).JournalEntries.Build(je =>
@@ -656,7 +656,7 @@ namespace LANBEREX.SmartClient.Accounting
                 .Select(tx => new BankFeedTransactionPosting
                 {
                     BankTransaction = tx.Inner,
-                    JournalEntryID = tx.PostingMethod == BankPostingAction.Matched ? (long?)tx.MatchedJournalEntryID : null,
+                    JournalEntryID = tx.PostingMethod == BankPostingAction.Matched ? tx.MatchedJournalEntryID : null,
                     NewPosting = tx.PostingMethod == BankPostingAction.New ? tx.NewPosting.GetState() : null,
                     Lodgement = tx.PostingMethod == BankPostingAction.Lodgement ? tx.LodgementUpdate : null,
                 })

@@ -159,7 +159,7 @@ namespace LANBEREX.SmartClient.Accounting
             var criteria =
                 new InvoiceSearchCriteria
                     ()
-                { MatterID = this.matter == null ? null : (long?)matter.MatterID, ClientID = this.client == null ? null : (long?)client.ClientID, Keyword = keywords };
+                { MatterID = this.matter == null ? null : matter.MatterID, ClientID = this.client == null ? null : client.ClientID, Keyword = keywords };
             // Not awaited, so any exception stays inside the returned task; FindBySearchCriteria
             // catches its own failures anyway.
             FindBySearchCriteria(criteria, pageInfo);

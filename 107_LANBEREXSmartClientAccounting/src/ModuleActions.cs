@@ -284,7 +284,7 @@ namespace LANBEREX.SmartClient.Accounting
             distributionItem.DistributionArgs[DistributionItemArgKey.MatterID] = invoice.MatterID;
             // The matter is cast to MatterDecorator to read ClientID, so GetMatterByID must return
             // that type.
-            distributionItem.DistributionArgs[DistributionItemArgKey.ClientID] = ((MatterDecorator)matter).ClientID;
+            distributionItem.DistributionArgs[DistributionItemArgKey.ClientID] = matter.ClientID;
             distributionItem.DistributionArgs[DistributionItemArgKey.DistributableItemType] = DistributionItemType.CreditNote;
             distributionItem.DistributionArgs[DistributionItemArgKey.DistributableItemTypeName] =
                 "Credit Note Report";
@@ -487,7 +487,7 @@ namespace LANBEREX.SmartClient.Accounting
             }
             else
             {
-                wi.Controller.RunRecordPurchase((FormattedMatter)null, caller);
+                wi.Controller.RunRecordPurchase(null, caller);
             }
         }
 
@@ -630,7 +630,7 @@ namespace LANBEREX.SmartClient.Accounting
 			if (_workItem.WorkItems.Contains("Accounting.WorkItems.ListLodgements") == true)
 			{
 				WorkItem tWorkItem = _workItem.WorkItems.Get("Accounting.WorkItems.ListLodgements");
-				var listView = tWorkItem.SmartParts.FindByType<Views.LodgementListView>().FirstOrDefault() as Views.LodgementListView;
+				var listView = tWorkItem.SmartParts.FindByType<Views.LodgementListView>().FirstOrDefault();
 				if (listView != null)
 				{
 					tWorkItem.Workspaces.Get("MainWorkspace").Show(listView);
@@ -668,7 +668,7 @@ namespace LANBEREX.SmartClient.Accounting
 
 			_workspace.Show(view, info);
 			icon.Dispose();
-			view.CreateNew((FormattedMatter)null, null);
+			view.CreateNew(null, null);
 		}
 
 		[Action("O:Accounting.ListChequeRequisition")]
@@ -679,7 +679,7 @@ namespace LANBEREX.SmartClient.Accounting
 			if (_workItem.WorkItems.Contains("Accounting.WorkItems.ListChequeRequisition") == true)
 			{
 				WorkItem tWorkItem = _workItem.WorkItems.Get("Accounting.WorkItems.ListChequeRequisition");
-				var listView = tWorkItem.SmartParts.FindByType<Views.ChequeRequisitionListView>().FirstOrDefault() as Views.ChequeRequisitionListView;
+				var listView = tWorkItem.SmartParts.FindByType<Views.ChequeRequisitionListView>().FirstOrDefault();
 				if (listView != null)
 				{
 					tWorkItem.Workspaces.Get("MainWorkspace").Show(listView);
@@ -1020,7 +1020,7 @@ namespace LANBEREX.SmartClient.Accounting
 			else if (eventTarget.Matter != null)
 				wi.Controller.RunRecordOfficePayment(eventTarget.Matter);
 			else if (eventTarget.Journal != null && eventTarget.CashAccount != null)
-                wi.Controller.RunRecordOfficePayment((eventTarget.Division != null) ? (long?)eventTarget.Division.DivisionID : null, eventTarget.Journal, eventTarget.CashAccount);
+                wi.Controller.RunRecordOfficePayment((eventTarget.Division != null) ? eventTarget.Division.DivisionID : null, eventTarget.Journal, eventTarget.CashAccount);
             else if (eventTarget.Journal != null)
                 wi.Controller.RunRecordOfficePayment(eventTarget.Journal);
             else if (eventTarget.Disbursement != null)
@@ -1107,7 +1107,7 @@ namespace LANBEREX.SmartClient.Accounting
 			// When none of the target's fields match, the work item is created but the controller
 			// is not invoked.
 			if (eventTarget == null)
-				wi.Controller.RunRecordTrustPayment((FormattedMatter)null);
+				wi.Controller.RunRecordTrustPayment(null);
 			else if (eventTarget.EventData != null)
 				wi.Controller.RunRecordTrustPayment(eventTarget.EventData, eventTarget.OnSucceeded);
 			else if (eventTarget.Matter != null && eventTarget.Disbursement != null)
@@ -1117,7 +1117,7 @@ namespace LANBEREX.SmartClient.Accounting
 			else if (eventTarget.Journal != null && eventTarget.CashAccount != null)
 				wi.Controller.RunRecordTrustPayment(eventTarget.Journal, eventTarget.CashAccount);
 			else if (eventTarget.Journal != null)
-				wi.Controller.RunRecordTrustPayment(eventTarget.Journal, (FormattedAccount)null);
+				wi.Controller.RunRecordTrustPayment(eventTarget.Journal, null);
 			else if (eventTarget.UnallocatedEntryID != null)
 				wi.Controller.RunRecordTrustPaymentForUnallocatedEntry((long)eventTarget.UnallocatedEntryID, eventTarget.OnSucceeded);
 
@@ -1131,7 +1131,7 @@ namespace LANBEREX.SmartClient.Accounting
 			// journal without a cash account passes a null account and a null division.
 			var eventTarget = (RecordReceiptActionTarget)target;
 			if (eventTarget == null)
-				wi.Controller.RunRecordTrustReceipt((FormattedMatter)null);
+				wi.Controller.RunRecordTrustReceipt(null);
 			else if (eventTarget.EventData != null)
 				wi.Controller.RunRecordTrustReceipt(eventTarget.EventData, eventTarget.OnSucceeded);
 			else if (eventTarget.Matter != null)
@@ -1141,7 +1141,7 @@ namespace LANBEREX.SmartClient.Accounting
 			else if (eventTarget.Journal != null && eventTarget.CashAccount != null)
 				wi.Controller.RunRecordTrustReceipt(eventTarget.Journal, eventTarget.CashAccount, eventTarget.DivisionID);
 			else if (eventTarget.Journal != null)
-				wi.Controller.RunRecordTrustReceipt(eventTarget.Journal, (FormattedAccount)null, null);
+				wi.Controller.RunRecordTrustReceipt(eventTarget.Journal, null, null);
 		}
 
 		[Action("O:Accounting.MakeStatutoryTransfer")]
@@ -1814,7 +1814,7 @@ namespace LANBEREX.SmartClient.Accounting
             {
                 // The invoice is taken from the first ledger entry only. If the transaction has no
                 // ledger entries, the result is null and nothing is printed for it.
-                long? invoiceId = transaction.LedgerEntries.Select(le => le.InvoiceID).Select(id => (long?)id).FirstOrDefault();
+                long? invoiceId = transaction.LedgerEntries.Select(le => le.InvoiceID).Select(id => id).FirstOrDefault();
 
                 if (invoiceId != null)
                 {
@@ -1985,7 +1985,7 @@ namespace LANBEREX.SmartClient.Accounting
                 reportWorkItem = _workItem.WorkItems.AddNew<WorkItem>();
                 reportWorkItem.SmartParts.Add(controller.ParameterView);
 
-                var view = (Control) (object) controller.ParameterView;
+                var view = (Control)controller.ParameterView;
                 view.Disposed += ((s1, e1) =>
                 {
                     // The controller is removed before disposal so that disposing the work item

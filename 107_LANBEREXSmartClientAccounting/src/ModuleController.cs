@@ -161,26 +161,26 @@ namespace LANBEREX.SmartClient.Accounting
             // Each PostingPermission here is built with the same name, and the extra flags
             // (PrepareDeposit, BankReconciliation) narrow the check, so a user can see the office
             // page but not the deposit or reconciliation buttons.
-            bool printOffice = ((LANBEREX.Infrastructure.Security.BDPrincipalPermission)new PostingPermission("P:Accounting.OfficePosting", false)).IsGranted();
+            bool printOffice = new PostingPermission("P:Accounting.OfficePosting", false).IsGranted();
             bool prepareOfficeDepositPermission = (new PostingPermission("P:Accounting.OfficePosting", false) { PrepareDeposit = true }).IsGranted();
-            bool officeBankReconciliationPermission = ((LANBEREX.Infrastructure.Security.BDPrincipalPermission)new PostingPermission("P:Accounting.OfficePosting", false) { BankReconciliation = true }).IsGranted();
-            bool printTrust = ((LANBEREX.Infrastructure.Security.BDPrincipalPermission)new PostingPermission("P:Accounting.TrustPosting", false)).IsGranted();
+            bool officeBankReconciliationPermission = new PostingPermission("P:Accounting.OfficePosting", false) { BankReconciliation = true }.IsGranted();
+            bool printTrust = new PostingPermission("P:Accounting.TrustPosting", false).IsGranted();
             bool prepareTrustDepositPermission = (new PostingPermission("P:Accounting.TrustPosting", false) { PrepareDeposit = true }).IsGranted();
-            bool trustBankReconciliationPermission = ((LANBEREX.Infrastructure.Security.BDPrincipalPermission)new PostingPermission("P:Accounting.TrustPosting", false) { BankReconciliation = true }).IsGranted();
+            bool trustBankReconciliationPermission = new PostingPermission("P:Accounting.TrustPosting", false) { BankReconciliation = true }.IsGranted();
             bool manageInvoicesPermission = (new InvoicingPermission() { CanView = true }).IsGranted();
             bool issueInvoicesPermission = (new InvoicingPermission() { CanDraft = true }).IsGranted();
             bool viewWhenActingPermission = (new InvoicingPermission() { CanViewWhenActing = true }).IsGranted();
             bool viewWhenResponsiblePermission = (new InvoicingPermission() { CanViewWhenResponsible = true }).IsGranted();
-            bool managementFunctions = ((LANBEREX.Infrastructure.Security.BDPrincipalPermission)new AccountingPermission()).IsGranted();
+            bool managementFunctions = new AccountingPermission().IsGranted();
             bool chequeRequisitionRequestPermission = (new ChequeRequisitionPermission() { CanRequest = true }).IsGranted();
             ChequeRequisitionPermission chequeRequisitionViewPermission = new ChequeRequisitionPermission();
-            bool chequeRequisitionViewGranted = ((LANBEREX.Infrastructure.Security.BDPrincipalPermission)chequeRequisitionViewPermission).IsGranted();
-            bool journalAccess = ((LANBEREX.Infrastructure.Security.BDPrincipalPermission)new NamedAccountingPermission("P:Accounting.ManageJournals")).IsGranted();
+            bool chequeRequisitionViewGranted = chequeRequisitionViewPermission.IsGranted();
+            bool journalAccess = new NamedAccountingPermission("P:Accounting.ManageJournals").IsGranted();
             bool approvalSetupPermission = (new ApprovalsPermission() { CanSetupApproval = true }).IsGranted();
             WorkItemEntryPermission workItemEntryPermission = new WorkItemEntryPermission();
-            bool workItemEntryGranted = ((LANBEREX.Infrastructure.Security.BDPrincipalPermission)workItemEntryPermission).IsGranted();
+            bool workItemEntryGranted = workItemEntryPermission.IsGranted();
             
-            bool lodgementGranted = ((LANBEREX.Infrastructure.Security.BDPrincipalPermission)new LodgementPermission()).IsGranted();
+            bool lodgementGranted = new LodgementPermission().IsGranted();
             // The ribbon pages and buttons are created once per module start; every visibility
             // flag below is set from permissions taken at this moment and is not re-evaluated
             // later.
@@ -714,7 +714,7 @@ namespace LANBEREX.SmartClient.Accounting
 
             // Without dashboard permission no dashboard module or widget is registered at all, so
             // none appear in the dashboard picker.
-            bool grantDashboard = ((BDPrincipalPermission)new DashboardPermission()).IsGranted();
+            bool grantDashboard = new DashboardPermission().IsGranted();
             if (grantDashboard)
             {
                 RegisterPersonalDashboardWidgets(registry);
@@ -1274,7 +1274,7 @@ namespace LANBEREX.SmartClient.Accounting
         {
             // Three separate rights decide the settings tree: full config, task types, and billing
             // rates; any one of them shows the General node.
-            var grantConfig = ((LANBEREX.Infrastructure.Security.BDPrincipalPermission)new AccountingConfigPermission(true)).IsGranted();
+            var grantConfig = new AccountingConfigPermission(true).IsGranted();
             var grantTaskTypes = (new AccountingConfigPermission() { ManageTaskTypes = true }).IsGranted();
             var grantBillingRates = (new AccountingConfigPermission() { ManageBillingRates = true }).IsGranted();
             var grantConfigOrTaskType = grantConfig || grantTaskTypes || grantBillingRates;

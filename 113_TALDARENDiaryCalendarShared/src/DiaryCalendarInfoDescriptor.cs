@@ -26,7 +26,7 @@ namespace CMS.Diary.Calendar.Shared
         /// The color.
         /// </param>
         public DiaryCalendarInfoDescriptor(string modelId, int id, string name, int color)
-            : base(modelId, id, name, (AccessControlList)null)
+            : base(modelId, id, name, null)
         {
             // Null is passed as the access list, so the descriptor carries no access control of
             // its own.

@@ -60,7 +60,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
             {
                 if (this._view == null)
                 {
-                    this._view = (MattersReportParameterView)base.WorkItem.SmartParts.AddNew<MattersReportParameterView>();                   
+                    this._view = base.WorkItem.SmartParts.AddNew<MattersReportParameterView>();                   
 
                     this._view.SetSortingVisible(false);
                 }

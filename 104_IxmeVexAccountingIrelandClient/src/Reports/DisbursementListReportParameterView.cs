@@ -175,12 +175,12 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
                 MatterID = matterCheckEdit.Checked ? (matterButtonEdit.EditValue as FormattedMatter)?.MatterID : null,
                 ResponsiblePersonID = responsiblePersonCheckEdit.Checked ? (responsiblePersonButtonEdit.EditValue as FormattedEmployee)?.EmployeeID : null,
                 ActingPersonID = actingPersonCheckEdit.Checked ? (actingPersonButtonEdit.EditValue as FormattedEmployee)?.EmployeeID : null,
-                PeriodStart = dateRangeCheckEdit.Checked ? startDateEdit.DateTime : (DateTime?)null,
-                PeriodEnd = dateRangeCheckEdit.Checked ? endDateEdit.DateTime : (DateTime?)null,
+                PeriodStart = dateRangeCheckEdit.Checked ? startDateEdit.DateTime : null,
+                PeriodEnd = dateRangeCheckEdit.Checked ? endDateEdit.DateTime : null,
                 PaymentStatuses = paymentStatusCheckEdit.Checked ? CheckedValues(paymentStatusComboBoxEdit).Cast<PaymentStatusType>().ToArray() : null,
                 BillingStatuses = billingStatusCheckEdit.Checked ? CheckedValues(billingStatusCheckedComboBoxEdit).Cast<BillingStatusType>().ToArray() : null,
                 DisbursementTypes = disbursementTypeCheckEdit.Checked ? CheckedValues(disbursementTypeCheckedComboBoxEdit).Cast<DisbursementType>().ToArray() : null,
-                ShowOnlyReceipted = receivedCheckEdit.Checked ? receivedComboBoxEdit.SelectedIndex == 0 : (bool?)null,
+                ShowOnlyReceipted = receivedCheckEdit.Checked ? receivedComboBoxEdit.SelectedIndex == 0 : null,
                 ShowListing = true
             };
         }

@@ -67,7 +67,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
                 // Cleared first so that loading again does not add the departments twice.
                 departmentComboBoxEdit.Properties.Items.Clear();
                 var propertyAggregate = BusinessCoreService.GetProperty(LANBEREX.BusinessCore.Interface.Constants.EmployeePropertyID.Department);
-                departmentComboBoxEdit.Properties.Items.AddRange(new UIProperty(EntityTranslatorService.Translate<Property>(propertyAggregate)).PropertyValues.Select(pv => (object)(pv.Value)).ToArray());
+                departmentComboBoxEdit.Properties.Items.AddRange(new UIProperty(EntityTranslatorService.Translate<Property>(propertyAggregate)).PropertyValues.Select(pv => pv.Value).ToArray());
 
                 IList<PropertyValue> categories =
                     BusinessCoreService.FindPropertyValues(9L)

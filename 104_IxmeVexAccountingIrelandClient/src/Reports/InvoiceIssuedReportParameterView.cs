@@ -98,7 +98,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
                 var departmentProperties = BusinessCoreService.GetProperty(EmployeePropertyID.Department);
                 // Department values are added as plain objects with no blank entry, so turning the
                 // filter off is done only through the check box.
-                departmentComboBoxEdit.Properties.Items.AddRange(new LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities.UIProperty(EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Property>(departmentProperties)).PropertyValues.Select(pv => (object)pv.Value).ToArray());
+                departmentComboBoxEdit.Properties.Items.AddRange(new LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities.UIProperty(EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Property>(departmentProperties)).PropertyValues.Select(pv => pv.Value).ToArray());
 
                 var matterCategories = BusinessCoreService.FindPropertyValues(9L).Select(pv => EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.PropertyValue>(pv)).ToList();
                 // As with divisions, a leading null entry lets the user clear the category, which

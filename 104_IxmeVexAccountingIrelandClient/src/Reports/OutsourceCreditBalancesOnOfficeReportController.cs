@@ -111,7 +111,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
                         ? lastOfficeLedgerEntries[matterSummary.MatterID]
                         : null,
                     LastTimeEntry = lastMatterWorkItemDates.ContainsKey(matterSummary.MatterID)
-                        ? (DateTime?)lastMatterWorkItemDates[matterSummary.MatterID]
+                        ? lastMatterWorkItemDates[matterSummary.MatterID]
                         : null,
                     OfficeBalance = matterSummary.OfficeBalance,
                     UnbilledFees =

@@ -116,7 +116,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
                     DepositBalance = matterSummary.ControlledMoniesBalance,
                     FeeEarnerName = matterSummary.ActingPerson,
                     LastOfficeEntry = lastOfficeLedgerEntries.ContainsKey(matterSummary.MatterID)
-                                          ? (DateTime?)lastOfficeLedgerEntries[matterSummary.MatterID]
+                                          ? lastOfficeLedgerEntries[matterSummary.MatterID]
                                           : null,
                     LastTimeEntry = lastMatterWorkItemDates.ContainsKey(matterSummary.MatterID)
                                         ? new DateTime?(lastMatterWorkItemDates[matterSummary.MatterID])
@@ -159,7 +159,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
             {
                 // The as cast gives null if the view returns a different criteria type. True is
                 // still returned in that case.
-                criteria = _view.GetCriteria() as IrishMattersReportCriteria;
+                criteria = _view.GetCriteria();
                 return true;
             }
 

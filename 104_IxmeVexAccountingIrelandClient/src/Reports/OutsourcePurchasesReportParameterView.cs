@@ -111,7 +111,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
             //Mainly I selected these statuses as outsource purchases will merely be Approved/Paid or Billed
             this.paymentStatusBindingSource.DataSource = paymentstatusInfoList;
             // Approved is the only status ticked at first; the others can be added by the user.
-            foreach (DevExpress.XtraEditors.Controls.CheckedListBoxItem item in ((IEnumerable)this.paymentStatusComboBoxEdit.Properties.GetItems()).Cast<CheckedListBoxItem>())
+            foreach (DevExpress.XtraEditors.Controls.CheckedListBoxItem item in this.paymentStatusComboBoxEdit.Properties.GetItems().Cast<CheckedListBoxItem>())
             {
                 if (object.Equals(item.Value, PaymentStatusType.ApprovedForPayment))
                 {
@@ -255,7 +255,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
             DisbursementsReportCriteria criteria = new DisbursementsReportCriteria();
 
             PaymentStatusType[] paymentStatuses =
-                (from checkedListBoxItem in ((IEnumerable)this.paymentStatusComboBoxEdit.Properties.GetItems()).Cast<CheckedListBoxItem>()
+                (from checkedListBoxItem in this.paymentStatusComboBoxEdit.Properties.GetItems().Cast<CheckedListBoxItem>()
                  where checkedListBoxItem.CheckState == CheckState.Checked
                  select (PaymentStatusType)checkedListBoxItem.Value).ToArray();
 
@@ -283,15 +283,15 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
             // follows the same check box.
             criteria.PaymentPeriod = this.paidDateCheckBox.Checked ? 
                 new Range<DateTime?>(this.invoiceDateFromDateEdit.DateTime, this.invoiceDateToDateEdit.DateTime) 
-                : (Range<DateTime?>?)null;
+                : null;
             // A client is only used when its check box is ticked and the editor holds a real
             // client; typed text alone gives null, which means all clients.
             criteria.ClientID = this.clientCheckEdit.Checked && this.clientButtonEdit.EditValue != null && this.clientButtonEdit.EditValue is LANBEREX.SmartClient.BusinessCore.BusinessEntities.FormattedClient
                 ? ((LANBEREX.SmartClient.BusinessCore.BusinessEntities.FormattedClient)this.clientButtonEdit.EditValue).ClientID
-                : (long?)null;
+                : null;
             criteria.SupplierID = this.supplierCheckEdit.Checked && this.supplierButtonEdit.EditValue != null && this.supplierButtonEdit.EditValue is FormattedSupplier
                 ? ((FormattedSupplier)this.supplierButtonEdit.EditValue).SupplierID
-                : (long?)null;
+                : null;
             criteria.IncludeBillingStatus = this.showOnlyCollectedCheckEdit.Checked;
             criteria.ShowMonthlyBreakdown = this.showMonthlyBreakdownCheckEdit.Checked;
             criteria.UseTransactionDivisionID = true;

@@ -76,7 +76,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
                     DivisionID = divisionLookUpEdit.EditValue as long?,
                     Period = new Range<DateTime>(invoiceDateFromDateEdit.DateTime, invoiceDateFromDateEdit.DateTime),
                     ClientID = clientCheckEdit.Checked && clientButtonEdit.EditValue != null ?
-                      ( (FormattedClient) clientButtonEdit.EditValue ).ClientID : (long?) null,
+                      ( (FormattedClient) clientButtonEdit.EditValue ).ClientID : null,
                     ExcludeReversals = false
                 };
 

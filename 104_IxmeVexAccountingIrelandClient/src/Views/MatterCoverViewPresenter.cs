@@ -281,9 +281,9 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
             else
                 summaryItems.Add(new AmountSummaryItem(SelbeRa.Accounting.Resources.UIResources.ClearedTrustBalance, matterSummary.ClearedTrustBalance, SelbeRa.Accounting.Resources.FormatResources.CurrencyCreditPositive));
             if (_ShowCombinedBalance)
-                summaryItems.Add(new AmountSummaryItem("Protected Client Funds", matterSummary.ProtectedTrustAmount, (string)null));
+                summaryItems.Add(new AmountSummaryItem("Protected Client Funds", matterSummary.ProtectedTrustAmount, null));
             else
-                summaryItems.Add(new AmountSummaryItem(SelbeRa.Accounting.Resources.UIResources.TrustProtectedAmount, matterSummary.ProtectedTrustAmount, (string)null));
+                summaryItems.Add(new AmountSummaryItem(SelbeRa.Accounting.Resources.UIResources.TrustProtectedAmount, matterSummary.ProtectedTrustAmount, null));
             if (!_ShowCombinedBalance)
                 summaryItems.Add(new AmountSummaryItem(SelbeRa.Accounting.Resources.UIResources.OfficeBalance, matterSummary.OfficeBalance, SelbeRa.Accounting.Resources.FormatResources.CurrencyDebitPositive));
             summaryItems.Add(new AmountSummaryItem(SelbeRa.Accounting.Resources.UIResources.ControlledMoniesBalance, matterSummary.ControlledMoniesBalance, SelbeRa.Accounting.Resources.FormatResources.CurrencyCreditPositive));
@@ -308,7 +308,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
             // as 0.
             summaryItems.Add(new AmountSummaryItem("Total Owing", (matterSummary.UnbilledFees + matterSummary.UnbilledCostRecoveries +
                 matterSummary.UnbilledDisbursementsBalance + matterSummary.UnbilledAnticipatedDisbursements +
-                matterSummary.UnbilledFeesTax + matterSummary.UnbilledExpensesTax + invoiceSummaries.Sum(ivs => ivs.Invoice.Balance ?? 0) + matterSummary.OfficeCredits) ?? 0, (string)null));
+                matterSummary.UnbilledFeesTax + matterSummary.UnbilledExpensesTax + invoiceSummaries.Sum(ivs => ivs.Invoice.Balance ?? 0) + matterSummary.OfficeCredits) ?? 0, null));
 
             // Billed amounts
             summaryItems.Add(new AmountSummaryItem("Billed Fees", matterSummary.BilledFees, matterSummary.BilledFeesTax));

@@ -318,17 +318,17 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
                 ? statusesCheckedComboBox.Properties.GetItems().Cast<CheckedListBoxItem>().Where(item => item.CheckState == CheckState.Checked).Select(item => (MatterStatusType)item.Value).ToArray()
                 : null;
             criteria.Department = departmentCheckEdit.Checked ? departmentComboboxEdit.EditValue as string : null;
-            criteria.ClientBalanceOver = clientBalanceCheckEdit.Checked ? Convert.ToDecimal(textClientBalanceOver.EditValue) : (decimal?)null;
+            criteria.ClientBalanceOver = clientBalanceCheckEdit.Checked ? Convert.ToDecimal(textClientBalanceOver.EditValue) : null;
             criteria.ClientBalanceComparison = ToComparison(cboClientBalComparison.Text);
-            criteria.DebtorBalanceOver = debtorBalCheckEdit.Checked ? Convert.ToDecimal(textDebtorBalanceOver.EditValue) : (decimal?)null;
+            criteria.DebtorBalanceOver = debtorBalCheckEdit.Checked ? Convert.ToDecimal(textDebtorBalanceOver.EditValue) : null;
             criteria.DebtorBalanceComparison = ToComparison(cboDebtorBalanceComparison.Text);
-            criteria.DisbursementBalanceOver = disbursementBalanceCheckEdit.Checked ? Convert.ToDecimal(textDisbursementBalanceOver.EditValue) : (decimal?)null;
+            criteria.DisbursementBalanceOver = disbursementBalanceCheckEdit.Checked ? Convert.ToDecimal(textDisbursementBalanceOver.EditValue) : null;
             criteria.DisbursementBalanceComparison = ToComparison(cboDisbursementBalanceComparison.Text);
-            criteria.CalculatedOutlayBalanceOver = calculatedOutlayCheckEdit.Checked ? Convert.ToDecimal(textCalculatedOutlayBalanceOver.EditValue) : (decimal?)null;
+            criteria.CalculatedOutlayBalanceOver = calculatedOutlayCheckEdit.Checked ? Convert.ToDecimal(textCalculatedOutlayBalanceOver.EditValue) : null;
             criteria.CalculatedOutlayBalanceComparison = ToComparison(cboCalculatedOutlayBalanceComparison.Text);
-            criteria.WIPBalanceOver = wipBalanceCheckEdit.Checked ? Convert.ToDecimal(textWIPBalanceOver.EditValue) : (decimal?)null;
+            criteria.WIPBalanceOver = wipBalanceCheckEdit.Checked ? Convert.ToDecimal(textWIPBalanceOver.EditValue) : null;
             criteria.WIPBalanceComparison = ToComparison(cboWIPBalance.Text);
-            criteria.MatterCreditsBalanceOver = matterCreditsCheckEdit.Checked ? Convert.ToDecimal(textMatterCreditsOver.EditValue) : (decimal?)null;
+            criteria.MatterCreditsBalanceOver = matterCreditsCheckEdit.Checked ? Convert.ToDecimal(textMatterCreditsOver.EditValue) : null;
             criteria.MatterCreditsBalanceComparison = ToComparison(cboMatterCredits.Text);
             criteria.InactiveSince = inactiveSinceCheckEdit.Checked ? dateInactiveSince.EditValue as DateTime? : null;
             criteria.ClientLabelIds = GetSelectedClientLabels();
@@ -406,7 +406,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
             // Cleared first so a repeated load does not duplicate the departments.
             this.departmentComboboxEdit.Properties.Items.Clear();
             PropertyDataAggregate propertyData = BusinessCoreService.GetProperty(LANBEREX.BusinessCore.Interface.Constants.EmployeePropertyID.Department);
-            this.departmentComboboxEdit.Properties.Items.AddRange(new UIProperty(EntityTranslatorService.Translate<Property>(propertyData)).PropertyValues.Select(pv => (object)pv.Value).ToArray());
+            this.departmentComboboxEdit.Properties.Items.AddRange(new UIProperty(EntityTranslatorService.Translate<Property>(propertyData)).PropertyValues.Select(pv => pv.Value).ToArray());
             this.departmentCheckEdit.Checked = false;
             // Applies the default passed to SetCharacteristics. It stays false if that was never
             // called.
@@ -414,10 +414,10 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
 
             // Type 0 loads the client labels kept for GetSelectedClientLabels. Type 1 loads the
             // labels for the matter label control.
-            this.clientLabels = AccountingService.FindLabels(new LabelCriteria { Type = (Int16)0 }).ToList();
+            this.clientLabels = AccountingService.FindLabels(new LabelCriteria { Type = 0 }).ToList();
             this.clientLabelsBindingSource.DataSource = this.clientLabels;
 
-            List<Label> matterLabels = AccountingService.FindLabels(new LabelCriteria { Type = (Int16)1 }).ToList();
+            List<Label> matterLabels = AccountingService.FindLabels(new LabelCriteria { Type = 1 }).ToList();
             this.matterLabelFilterUserControl1.BindMatterLabels(matterLabels);
         }
 

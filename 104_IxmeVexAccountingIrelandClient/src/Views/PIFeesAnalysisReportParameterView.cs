@@ -72,8 +72,8 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
 
 			var reportCriteria = new PIFeesAnalysisReportCriteria
 			{
-				DivisionID = division != null ? (long?)division.DivisionID : null,
-				JournalID = journal != null ? (long?)journal.JournalID : null,
+				DivisionID = division != null ? division.DivisionID : null,
+				JournalID = journal != null ? journal.JournalID : null,
 				Period = new Range<DateTime>(invoiceDateFromDateEdit.DateTime, invoiceDateToDateEdit.DateTime),
 				GroupByType = groupByType,
 			};

@@ -117,7 +117,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views {
             // Asks whether the current principal holds CanModifyAll; the result is only used to
             // decide the permissions editor's edit rights.
             SecurityTemplatePermission task = new SecurityTemplatePermission() { CanModifyAll = true };
-            _canModifyAll = ((LANBEREX.Infrastructure.Security.BDPrincipalPermission) task).IsGranted();
+            _canModifyAll = task.IsGranted();
 
             if (_securityTemplate != null) {
                 nameTextEdit.EditValue = _securityTemplate.SecurityTemplateACL.SecurityTemplateName;

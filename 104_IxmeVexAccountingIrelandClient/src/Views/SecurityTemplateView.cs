@@ -69,7 +69,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
             _canModifyAll = new SecurityTemplatePermission { CanModifyAll = true }.IsGranted();
             _canView = new SecurityTemplatePermission { CanView = true }.IsGranted();
 
-            ((Presenter<ISecurityTemplateView>)_presenter).OnViewReady();
+            _presenter.OnViewReady();
             ResultSummaryVisible = false;
 
             RefreshScreenData(true);
@@ -80,7 +80,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
             // instead.
             if (!WorkItem.UIExtensionSites.Contains("ContextualRibbonTabPage"))
             {
-                ((Presenter<ISecurityTemplateView>)_presenter).WorkItem.UIExtensionSites["ContextualMainMenu"].Add<RibbonPage>(securityTemplatesRibbonPage);
+                _presenter.WorkItem.UIExtensionSites["ContextualMainMenu"].Add<RibbonPage>(securityTemplatesRibbonPage);
 
             }
             _presenter.LoadUserAttributes();
@@ -100,7 +100,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
             set
             {
                 _presenter = value;
-                ((Presenter<ISecurityTemplateView>)_presenter).View = this;
+                _presenter.View = this;
             }
         }
 
@@ -121,7 +121,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
             }
             else
             {
-                ((Presenter<ISecurityTemplateView>)_presenter).WorkItem.UIExtensionSites["ContextualMainMenu"].Add<RibbonPageGroup>(securityTemplatesRibbonPageGroup);
+                _presenter.WorkItem.UIExtensionSites["ContextualMainMenu"].Add<RibbonPageGroup>(securityTemplatesRibbonPageGroup);
             }
         }
 
@@ -133,7 +133,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
             }
             else
             {
-                ((Presenter<ISecurityTemplateView>)_presenter).WorkItem.UIExtensionSites["ContextualMainMenu"].Remove(securityTemplatesRibbonPageGroup);
+                _presenter.WorkItem.UIExtensionSites["ContextualMainMenu"].Remove(securityTemplatesRibbonPageGroup);
             }
         }
 

@@ -59,7 +59,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
                 Period = new Range<DateTime>(this.invoiceDateFromDateEdit.DateTime, this.invoiceDateToDateEdit.DateTime),
                 EntityID = this.entityCheckEdit.Checked && this.entityButtonEdit.EditValue != null
                                 ? ((FormattedEntity)this.entityButtonEdit.EditValue).EntityID
-                                : (long?)null
+                                : null
             };
             return criteria;
         }

@@ -343,7 +343,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
                 this.departmentComboBoxEdit.Properties.Items.Clear();
                 var departmentProperty = this.BusinessCoreService.GetProperty(EmployeePropertyID.Department);
                 this.departmentComboBoxEdit.Properties.Items.AddRange(
-                    new UIProperty(EntityTranslatorService.Translate<Property>(departmentProperty)).PropertyValues.Select(pv => (object)pv.Value).ToArray());
+                    new UIProperty(EntityTranslatorService.Translate<Property>(departmentProperty)).PropertyValues.Select(pv => pv.Value).ToArray());
 
                 // The default range runs from the start of the current financial year to today,
                 // using the configured start month.

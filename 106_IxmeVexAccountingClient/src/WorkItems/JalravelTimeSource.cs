@@ -55,7 +55,7 @@ namespace IxmeVex.Accounting.Client.WorkItems
                     var timed = new AvailableTimeEntry
                     {
                         Date = CMS.Business.Util.DateTimeUtil.ToLocalDt(info.StartDate),
-                        Duration = (long)(CMS.Business.Util.DateTimeUtil.ToLocalDt(info.EndDate).Ticks - CMS.Business.Util.DateTimeUtil.ToLocalDt(info.StartDate).Ticks),
+                        Duration = CMS.Business.Util.DateTimeUtil.ToLocalDt(info.EndDate).Ticks - CMS.Business.Util.DateTimeUtil.ToLocalDt(info.StartDate).Ticks,
                         EmployeeID = (long)employeeId,
                         MatterID = id,
                         MatterName = matter.DisplayName,
@@ -85,7 +85,7 @@ namespace IxmeVex.Accounting.Client.WorkItems
             // The update notification is raised whether or not the update succeeded.
             EventSinkResponse.Instance.Respond(barg);
             
-            var caseid =  (int?)new int?(timesheet.Case.ID);
+            var caseid = new int?(timesheet.Case.ID);
             if (result)
             {
                 var wie = new TimesheetEntryAggregate()
@@ -95,8 +95,8 @@ namespace IxmeVex.Accounting.Client.WorkItems
                     Finalised = false,
                     TaskTypeID = null,
                     EntryDate = CMS.Business.Util.DateTimeUtil.ToLocalDt(timesheet.StartDate),
-                    CaseID = (int?)caseid,
-                    UserID = (int?)timesheet.User.ID,
+                    CaseID = caseid,
+                    UserID = timesheet.User.ID,
                     EntryType = "Timed Fee",
                     Rate = null,
                     Units = null,

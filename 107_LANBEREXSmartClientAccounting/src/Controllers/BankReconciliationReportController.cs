@@ -81,7 +81,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
 
         public override void ConstructReport(ReportContext context)
         {
-            _report = (BankReconciliationReport)this.ConstructReport<BankReconciliationReport>("report://LANBEREX.SmartClient.Accounting/BankReconciliationReport");
+            _report = this.ConstructReport<BankReconciliationReport>("report://LANBEREX.SmartClient.Accounting/BankReconciliationReport");
         }
         public override object Report
         {

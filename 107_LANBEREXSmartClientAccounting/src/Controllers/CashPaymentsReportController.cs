@@ -12,7 +12,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
     {
         public override void ConstructReport(ReportContext context)
         {
-            _report = (CashPaymentReport)this.ConstructReport<CashPaymentReport>("report://Accounting/Report/CashPaymentsReport");
+            _report = this.ConstructReport<CashPaymentReport>("report://Accounting/Report/CashPaymentsReport");
         }
 
         public override void DisplayReport(ReportContext context)
@@ -30,7 +30,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
                 // Stores the last page number printed. For example, start page 5 with 3 pages
                 // stores 7.
                 _report.CreateDocument();
-                numberSequence.Value = (long)(_report.Pages.Count + _reportData.StartPage.Value - 1);
+                numberSequence.Value = _report.Pages.Count + _reportData.StartPage.Value - 1;
                 BusinessCoreService.SaveNumberSequence(numberSequence);
             }
         }

@@ -11,7 +11,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
     {
         public override void ConstructReport(ReportContext context)
         {
-            _report = (CashReceiptsReport)this.ConstructReport<CashReceiptsReport>("report://Accounting/Report/CashReceiptsReport");
+            _report = this.ConstructReport<CashReceiptsReport>("report://Accounting/Report/CashReceiptsReport");
         }
 
         public override void DisplayReport(ReportContext context)
@@ -29,7 +29,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
                 // Stores the last printed page number. For example, start page 10 with 2 pages
                 // stores 11.
                 _report.CreateDocument();
-                numberSequence.Value = (long)(_report.Pages.Count + _reportData.StartPage.Value - 1);
+                numberSequence.Value = _report.Pages.Count + _reportData.StartPage.Value - 1;
                 BusinessCoreService.SaveNumberSequence(numberSequence);
             }
         }

@@ -151,7 +151,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
                 var key = string.Format("sequence://CashBookReportStartPage/Journal[{0}]", _reportData.JournalID);
                 NumberSequence numberSequence = BusinessCoreService.GetNumberSequenceByName(key);
                 // Last page number used. For example, start page 1 with 12 merged pages stores 12.
-                numberSequence.Value = (long)(mergedReport.Pages.Count + _reportData.StartPage.Value - 1);
+                numberSequence.Value = mergedReport.Pages.Count + _reportData.StartPage.Value - 1;
                 BusinessCoreService.SaveNumberSequence(numberSequence);
             }
         }

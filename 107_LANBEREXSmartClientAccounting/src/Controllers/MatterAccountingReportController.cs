@@ -108,8 +108,8 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
 				.Translate<IList<LANBEREX.Infrastructure.Domain.WorkItemEntry>>(AccountingService.FindWorkItemEntries(new WorkItemEntrySearchCriteria
 				{
 					MatterID = matter.MatterID,
-					EntryDateBound1 = criteria.BillingPeriod == null ? null : criteria.BillingPeriod.Value.Min as DateTime?,
-					EntryDateBound2 = criteria.BillingPeriod == null ? null : criteria.BillingPeriod.Value.Max as DateTime?,
+					EntryDateBound1 = criteria.BillingPeriod == null ? null : criteria.BillingPeriod.Value.Min,
+					EntryDateBound2 = criteria.BillingPeriod == null ? null : criteria.BillingPeriod.Value.Max,
 				})).Select(wa => new FormattedWorkItemEntry(wa, WorkItem))
 				.ToList();
 
@@ -126,11 +126,11 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
 				var invoiceItemSummaries = AccountingService.FindInvoiceItemsByWorkItemEntryID(entriesResults.Where(w => (BillingStatusType)w.BillingStatus == BillingStatusType.WriteOff).Select(wie => wie.EntryID).Distinct().ToArray()).ToLookup(ii => ii.WorkItemEntryID, ii => ii).ToDictionary(ii => ii.Key, ii => ii.First());
 				// Timed and fixed-fee entries, restricted to the visible billing statuses. Draft
 				// entries always show "Draft" as the invoice number, whatever the lookup holds.
-				timedEntryResults = entriesResults.Where(we => ((WorkItemType)we.WorkItemTypeID == WorkItemType.TimedFee || (WorkItemType)we.WorkItemTypeID == WorkItemType.ItemisedFee) && (visibleStatuses == null || visibleStatuses.Contains((BillingStatusType)we.BillingStatus))).Select(wie => new AccountingWorkItemEntry(wie, WorkItem) {InvoiceDate = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].InvoiceDate : null, InvoiceNumber = (BillingStatusType)wie.BillingStatus == BillingStatusType.Drafted ? "Draft" : (invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].InvoiceNumber : null), InvoiceItemTotal = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].AdjustedTotal : (decimal?) null, InvoiceItemTax = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].Tax : (decimal?) null, WrittenUp = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].WrittenUp : (decimal?) null, WrittenDown = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].WrittenDown : (decimal?) null }).ToList();
+				timedEntryResults = entriesResults.Where(we => ((WorkItemType)we.WorkItemTypeID == WorkItemType.TimedFee || (WorkItemType)we.WorkItemTypeID == WorkItemType.ItemisedFee) && (visibleStatuses == null || visibleStatuses.Contains((BillingStatusType)we.BillingStatus))).Select(wie => new AccountingWorkItemEntry(wie, WorkItem) {InvoiceDate = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].InvoiceDate : null, InvoiceNumber = (BillingStatusType)wie.BillingStatus == BillingStatusType.Drafted ? "Draft" : (invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].InvoiceNumber : null), InvoiceItemTotal = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].AdjustedTotal : null, InvoiceItemTax = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].Tax : null, WrittenUp = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].WrittenUp : null, WrittenDown = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].WrittenDown : null }).ToList();
 				// Same projection as the timed entries but without the status filter, so the fee
 				// earner summary covers every timed and fixed-fee entry in the period even when
 				// only billable entries are listed.
-				feeEarnerSummaryTimeEntryResults = entriesResults.Where(we => ((WorkItemType)we.WorkItemTypeID == WorkItemType.TimedFee || (WorkItemType)we.WorkItemTypeID == WorkItemType.ItemisedFee)).Select(wie => new AccountingWorkItemEntry(wie, WorkItem) {InvoiceDate = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].InvoiceDate : null, InvoiceNumber = (BillingStatusType)wie.BillingStatus == BillingStatusType.Drafted ? "Draft" : (invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].InvoiceNumber : null), InvoiceItemTotal = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].AdjustedTotal : (decimal?) null, InvoiceItemTax = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].Tax : (decimal?) null, WrittenUp = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].WrittenUp : (decimal?) null, WrittenDown = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].WrittenDown : (decimal?) null }).ToList();
+				feeEarnerSummaryTimeEntryResults = entriesResults.Where(we => ((WorkItemType)we.WorkItemTypeID == WorkItemType.TimedFee || (WorkItemType)we.WorkItemTypeID == WorkItemType.ItemisedFee)).Select(wie => new AccountingWorkItemEntry(wie, WorkItem) {InvoiceDate = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].InvoiceDate : null, InvoiceNumber = (BillingStatusType)wie.BillingStatus == BillingStatusType.Drafted ? "Draft" : (invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].InvoiceNumber : null), InvoiceItemTotal = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].AdjustedTotal : null, InvoiceItemTax = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].Tax : null, WrittenUp = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].WrittenUp : null, WrittenDown = invoiceItemSummaries.ContainsKey(wie.EntryID) ? invoiceItemSummaries[wie.EntryID].WrittenDown : null }).ToList();
 			}
 
 			var costRecoveryResults = (List<FormattedWorkItemEntry>)null;
@@ -146,8 +146,8 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
 				{
 					MatterID = matter.MatterID,
 					BillingStatus = visibleStatuses,
-					EntryMinDate = criteria.BillingPeriod == null ? null : criteria.BillingPeriod.Value.Min as DateTime?,
-					EntryMaxDate = criteria.BillingPeriod == null ? null : criteria.BillingPeriod.Value.Max as DateTime?
+					EntryMinDate = criteria.BillingPeriod == null ? null : criteria.BillingPeriod.Value.Min,
+					EntryMaxDate = criteria.BillingPeriod == null ? null : criteria.BillingPeriod.Value.Max
 				}, new PageInfo()).Select(ag => new FormattedDisbursement(EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Disbursement>(ag)) {TaxExpression = AccountingExpressions.Tax(taxCodeDefns), TaxComponentExpression = AccountingExpressions.TaxComponent(taxCodeDefns)})
 					.ToList();
 				// One search is split by type: anticipated disbursements go to their own section
@@ -218,8 +218,8 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
 				TrustLedgerEntries = trustLedgerResults,
 				ControlledMoneyLedgers = ledgerReports,
 				
-				PeriodStart = criteria.BillingPeriod == null ? null : criteria.BillingPeriod.Value.Min as DateTime?,
-				PeriodEnd = criteria.BillingPeriod == null ? null : criteria.BillingPeriod.Value.Max as DateTime?,
+				PeriodStart = criteria.BillingPeriod == null ? null : criteria.BillingPeriod.Value.Min,
+				PeriodEnd = criteria.BillingPeriod == null ? null : criteria.BillingPeriod.Value.Max,
 			};
 		}
 

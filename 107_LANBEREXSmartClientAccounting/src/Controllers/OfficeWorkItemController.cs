@@ -98,7 +98,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
 
             // The null-conditional operators let this overload run with no journal, account or
             // division. Each missing value is passed on as null.
-            officeReceiptView.SetJournalAccount(divsionID, (long?)journal?.JournalID, (long?)cashAccount?.AccountID);
+            officeReceiptView.SetJournalAccount(divsionID, journal?.JournalID, cashAccount?.AccountID);
 
             workspace.Show(officeReceiptView, windowInfo);
             workspace.Show(officeReceiptView, windowInfo);
@@ -266,7 +266,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
         /// When matter is null, divisionId is passed as null too.
         /// </summary>
         public void RunRecordOfficePayment(FormattedMatter matter) => 
-            RunRecordOfficePayment(matter, matter != null ? matter.DivisionID : (long?)null, null, null, null, null);
+            RunRecordOfficePayment(matter, matter != null ? matter.DivisionID : null, null, null, null, null);
 
         public void RunRecordOfficePayment(FormattedJournal journal) => 
             RunRecordOfficePayment(null, null, journal, null, null, null);
@@ -281,7 +281,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
             FormattedDisbursement disbursement = new FormattedDisbursement(EntityTranslatorService.Translate<Disbursement>(AccountingService.GetDisbursementByID(disbursementId)));
             // The division is taken from the disbursement's matter. It stays null when the
             // disbursement has no matter.
-            RunRecordOfficePayment(null, disbursement.Matter != null ? disbursement.Matter.DivisionID : (long?)null, null, disbursement, null, null);
+            RunRecordOfficePayment(null, disbursement.Matter != null ? disbursement.Matter.DivisionID : null, null, disbursement, null, null);
         }
 
         public void RunRecordOfficePaymentForUnallocatedEntry(long unallocatedEntryId, Action<AccountingEvent> onSucceeded)
@@ -537,7 +537,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
 
             // A disbursement payment is posted against the outlay-receivable account type rather
             // than a specific cash account.
-            AccountType? accountType = disbursement != null ? (AccountType?)AccountType.Disbursements : null;
+            AccountType? accountType = disbursement != null ? AccountType.Disbursements : null;
 
             // A concrete cash account id is used only when no disbursement is involved. For a
             // disbursement, any cash account from an unallocated entry or the caller is ignored,

@@ -314,7 +314,7 @@ namespace LANBEREX.SmartClient.Accounting.Controllers
                 // page of 10 and 5 pages gives 14.
                 var nextPage = totalPages + _criteria.StartPage.Value - 1;
 
-                numberSequence.Value = (long)nextPage;
+                numberSequence.Value = nextPage;
                 BusinessCoreService.SaveNumberSequence(numberSequence);
             }
         }

@@ -67,12 +67,12 @@ namespace LANBEREX.SmartClient.Accounting.Dashboards
                 Series = Enumerable.Range(0, 5).Select(i => new DashboardChartDataPoint
                 {
                     Name = categories[i],
-                    Value = (decimal)rnd.Next(1, 100) * 99999m / 100
+                    Value = rnd.Next(1, 100) * 99999m / 100
                 }).ToList(),
                 Series2 = Enumerable.Range(0, 5).Select(i => new DashboardChartDataPoint
                 {
                     Name = categories[i],
-                    Value = (decimal)rnd.Next(1, 100) * 99999m / 100
+                    Value = rnd.Next(1, 100) * 99999m / 100
                 }).ToList()
             };
 

@@ -64,7 +64,7 @@ namespace LANBEREX.SmartClient.Accounting.EntityTranslators
                 // than passing null to the service.
                 if (ms.Matter == null)
                 {
-                    return new UIMatterAccountSummary(ms, (FormattedMatter)null);
+                    return new UIMatterAccountSummary(ms, null);
                 }
                 return new UIMatterAccountSummary(
                     ms,

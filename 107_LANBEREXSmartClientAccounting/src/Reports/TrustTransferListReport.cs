@@ -36,7 +36,7 @@ namespace LANBEREX.SmartClient.Accounting.Reports
         {
             Subtitle = string.Format("{0} to {1}", data.SourceAccount == null ? null : data.SourceAccount.AccountName,
                 data.TargetAccount == null ? null : data.TargetAccount.AccountName);
-            SetRows(data.TrustToOffice ? (object)data.Targets : data.Matters, null);
+            SetRows(data.TrustToOffice ? data.Targets : data.Matters, null);
         }
     }
 }

@@ -215,18 +215,18 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     DivisionID = ab.Key.DivisionID,
                     CostCentreID = ab.Key.CostCentreID,
                     AccountBudgetSetID = budgetSetID,
-                    Period1 = ab.Where(am => am.Period == startPeriod).Count() > 0 ? ab.Where(am => am.Period == startPeriod).Sum(am => am.Value) : (decimal?)null, // select for period 1, sumary up
-                    Period2 = ab.Where(am => am.Period == startPeriod.AddMonths(1)).Count() > 0 ? ab.Where(am => am.Period == startPeriod.AddMonths(1)).Sum(am => am.Value) : (decimal?)null, // select for period 2, sumary up
-                    Period3 = ab.Where(am => am.Period == startPeriod.AddMonths(2)).Count() > 0 ? ab.Where(am => am.Period == startPeriod.AddMonths(2)).Sum(am => am.Value) : (decimal?)null,
-                    Period4 = ab.Where(am => am.Period == startPeriod.AddMonths(3)).Count() > 0 ? ab.Where(am => am.Period == startPeriod.AddMonths(3)).Sum(am => am.Value) : (decimal?)null,
-                    Period5 = ab.Where(am => am.Period == startPeriod.AddMonths(4)).Count() > 0 ? ab.Where(am => am.Period == startPeriod.AddMonths(4)).Sum(am => am.Value) : (decimal?)null,
-                    Period6 = ab.Where(am => am.Period == startPeriod.AddMonths(5)).Count() > 0 ? ab.Where(am => am.Period == startPeriod.AddMonths(5)).Sum(am => am.Value) : (decimal?)null,
-                    Period7 = ab.Where(am => am.Period == startPeriod.AddMonths(6)).Count() > 0 ? ab.Where(am => am.Period == startPeriod.AddMonths(6)).Sum(am => am.Value) : (decimal?)null,
-                    Period8 = ab.Where(am => am.Period == startPeriod.AddMonths(7)).Count() > 0 ? ab.Where(am => am.Period == startPeriod.AddMonths(7)).Sum(am => am.Value) : (decimal?)null,
-                    Period9 = ab.Where(am => am.Period == startPeriod.AddMonths(8)).Count() > 0 ? ab.Where(am => am.Period == startPeriod.AddMonths(8)).Sum(am => am.Value) : (decimal?)null,
-                    Period10 = ab.Where(am => am.Period == startPeriod.AddMonths(9)).Count() > 0 ? ab.Where(am => am.Period == startPeriod.AddMonths(9)).Sum(am => am.Value) : (decimal?)null,
-                    Period11 = ab.Where(am => am.Period == startPeriod.AddMonths(10)).Count() > 0 ? ab.Where(am => am.Period == startPeriod.AddMonths(10)).Sum(am => am.Value) : (decimal?)null,
-                    Period12 = ab.Where(am => am.Period == startPeriod.AddMonths(11)).Count() > 0 ? ab.Where(am => am.Period == startPeriod.AddMonths(11)).Sum(am => am.Value) : (decimal?)null,
+                    Period1 = ab.Where(am => am.Period == startPeriod).Count() > 0 ? ab.Where(am => am.Period == startPeriod).Sum(am => am.Value) : null, // select for period 1, sumary up
+                    Period2 = ab.Where(am => am.Period == startPeriod.AddMonths(1)).Count() > 0 ? ab.Where(am => am.Period == startPeriod.AddMonths(1)).Sum(am => am.Value) : null, // select for period 2, sumary up
+                    Period3 = ab.Where(am => am.Period == startPeriod.AddMonths(2)).Count() > 0 ? ab.Where(am => am.Period == startPeriod.AddMonths(2)).Sum(am => am.Value) : null,
+                    Period4 = ab.Where(am => am.Period == startPeriod.AddMonths(3)).Count() > 0 ? ab.Where(am => am.Period == startPeriod.AddMonths(3)).Sum(am => am.Value) : null,
+                    Period5 = ab.Where(am => am.Period == startPeriod.AddMonths(4)).Count() > 0 ? ab.Where(am => am.Period == startPeriod.AddMonths(4)).Sum(am => am.Value) : null,
+                    Period6 = ab.Where(am => am.Period == startPeriod.AddMonths(5)).Count() > 0 ? ab.Where(am => am.Period == startPeriod.AddMonths(5)).Sum(am => am.Value) : null,
+                    Period7 = ab.Where(am => am.Period == startPeriod.AddMonths(6)).Count() > 0 ? ab.Where(am => am.Period == startPeriod.AddMonths(6)).Sum(am => am.Value) : null,
+                    Period8 = ab.Where(am => am.Period == startPeriod.AddMonths(7)).Count() > 0 ? ab.Where(am => am.Period == startPeriod.AddMonths(7)).Sum(am => am.Value) : null,
+                    Period9 = ab.Where(am => am.Period == startPeriod.AddMonths(8)).Count() > 0 ? ab.Where(am => am.Period == startPeriod.AddMonths(8)).Sum(am => am.Value) : null,
+                    Period10 = ab.Where(am => am.Period == startPeriod.AddMonths(9)).Count() > 0 ? ab.Where(am => am.Period == startPeriod.AddMonths(9)).Sum(am => am.Value) : null,
+                    Period11 = ab.Where(am => am.Period == startPeriod.AddMonths(10)).Count() > 0 ? ab.Where(am => am.Period == startPeriod.AddMonths(10)).Sum(am => am.Value) : null,
+                    Period12 = ab.Where(am => am.Period == startPeriod.AddMonths(11)).Count() > 0 ? ab.Where(am => am.Period == startPeriod.AddMonths(11)).Sum(am => am.Value) : null,
                 }).ToList();
             }).ContinueWith(_ =>
             {

@@ -239,18 +239,18 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // A blank cell clears that month to null rather than keeping the old amount. Any
                 // non-blank text must parse as a decimal under the current culture, or
                 // decimal.Parse throws and the import stops partway.
-                matchingBudget.Period1 = !String.IsNullOrWhiteSpace(sheet.Cells[rowNo, Columns.Period1].StringValue) ? (Decimal?)decimal.Parse(sheet.Cells[rowNo, Columns.Period1].StringValue) : null;
-                matchingBudget.Period2 = !String.IsNullOrWhiteSpace(sheet.Cells[rowNo, Columns.Period2].StringValue) ? (Decimal?)decimal.Parse(sheet.Cells[rowNo, Columns.Period2].StringValue) : null;
-                matchingBudget.Period3 = !String.IsNullOrWhiteSpace(sheet.Cells[rowNo, Columns.Period3].StringValue) ? (Decimal?)decimal.Parse(sheet.Cells[rowNo, Columns.Period3].StringValue) : null;
-                matchingBudget.Period4 = !String.IsNullOrWhiteSpace(sheet.Cells[rowNo, Columns.Period4].StringValue) ? (Decimal?)decimal.Parse(sheet.Cells[rowNo, Columns.Period4].StringValue) : null;
-                matchingBudget.Period5 = !String.IsNullOrWhiteSpace(sheet.Cells[rowNo, Columns.Period5].StringValue) ? (Decimal?)decimal.Parse(sheet.Cells[rowNo, Columns.Period5].StringValue) : null;
-                matchingBudget.Period6 = !String.IsNullOrWhiteSpace(sheet.Cells[rowNo, Columns.Period6].StringValue) ? (Decimal?)decimal.Parse(sheet.Cells[rowNo, Columns.Period6].StringValue) : null;
-                matchingBudget.Period7 = !String.IsNullOrWhiteSpace(sheet.Cells[rowNo, Columns.Period7].StringValue) ? (Decimal?)decimal.Parse(sheet.Cells[rowNo, Columns.Period7].StringValue) : null;
-                matchingBudget.Period8 = !String.IsNullOrWhiteSpace(sheet.Cells[rowNo, Columns.Period8].StringValue) ? (Decimal?)decimal.Parse(sheet.Cells[rowNo, Columns.Period8].StringValue) : null;
-                matchingBudget.Period9 = !String.IsNullOrWhiteSpace(sheet.Cells[rowNo, Columns.Period9].StringValue) ? (Decimal?)decimal.Parse(sheet.Cells[rowNo, Columns.Period9].StringValue) : null;
-                matchingBudget.Period10 = !String.IsNullOrWhiteSpace(sheet.Cells[rowNo, Columns.Period10].StringValue) ? (Decimal?)decimal.Parse(sheet.Cells[rowNo, Columns.Period10].StringValue) : null;
-                matchingBudget.Period11 = !String.IsNullOrWhiteSpace(sheet.Cells[rowNo, Columns.Period11].StringValue) ? (Decimal?)decimal.Parse(sheet.Cells[rowNo, Columns.Period11].StringValue) : null;
-                matchingBudget.Period12 = !String.IsNullOrWhiteSpace(sheet.Cells[rowNo, Columns.Period12].StringValue) ? (Decimal?)decimal.Parse(sheet.Cells[rowNo, Columns.Period12].StringValue) : null;
+                matchingBudget.Period1 = !String.IsNullOrWhiteSpace(sheet.Cells[rowNo, Columns.Period1].StringValue) ? decimal.Parse(sheet.Cells[rowNo, Columns.Period1].StringValue) : null;
+                matchingBudget.Period2 = !String.IsNullOrWhiteSpace(sheet.Cells[rowNo, Columns.Period2].StringValue) ? decimal.Parse(sheet.Cells[rowNo, Columns.Period2].StringValue) : null;
+                matchingBudget.Period3 = !String.IsNullOrWhiteSpace(sheet.Cells[rowNo, Columns.Period3].StringValue) ? decimal.Parse(sheet.Cells[rowNo, Columns.Period3].StringValue) : null;
+                matchingBudget.Period4 = !String.IsNullOrWhiteSpace(sheet.Cells[rowNo, Columns.Period4].StringValue) ? decimal.Parse(sheet.Cells[rowNo, Columns.Period4].StringValue) : null;
+                matchingBudget.Period5 = !String.IsNullOrWhiteSpace(sheet.Cells[rowNo, Columns.Period5].StringValue) ? decimal.Parse(sheet.Cells[rowNo, Columns.Period5].StringValue) : null;
+                matchingBudget.Period6 = !String.IsNullOrWhiteSpace(sheet.Cells[rowNo, Columns.Period6].StringValue) ? decimal.Parse(sheet.Cells[rowNo, Columns.Period6].StringValue) : null;
+                matchingBudget.Period7 = !String.IsNullOrWhiteSpace(sheet.Cells[rowNo, Columns.Period7].StringValue) ? decimal.Parse(sheet.Cells[rowNo, Columns.Period7].StringValue) : null;
+                matchingBudget.Period8 = !String.IsNullOrWhiteSpace(sheet.Cells[rowNo, Columns.Period8].StringValue) ? decimal.Parse(sheet.Cells[rowNo, Columns.Period8].StringValue) : null;
+                matchingBudget.Period9 = !String.IsNullOrWhiteSpace(sheet.Cells[rowNo, Columns.Period9].StringValue) ? decimal.Parse(sheet.Cells[rowNo, Columns.Period9].StringValue) : null;
+                matchingBudget.Period10 = !String.IsNullOrWhiteSpace(sheet.Cells[rowNo, Columns.Period10].StringValue) ? decimal.Parse(sheet.Cells[rowNo, Columns.Period10].StringValue) : null;
+                matchingBudget.Period11 = !String.IsNullOrWhiteSpace(sheet.Cells[rowNo, Columns.Period11].StringValue) ? decimal.Parse(sheet.Cells[rowNo, Columns.Period11].StringValue) : null;
+                matchingBudget.Period12 = !String.IsNullOrWhiteSpace(sheet.Cells[rowNo, Columns.Period12].StringValue) ? decimal.Parse(sheet.Cells[rowNo, Columns.Period12].StringValue) : null;
             }
         }
 

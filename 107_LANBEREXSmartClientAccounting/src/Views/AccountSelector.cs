@@ -154,7 +154,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     {
                         accounts = AccountingService.FindAccounts(new AccountSearchCriteria()
                         {
-                             JournalID = contextJournalId != 0 ? (long?)contextJournalId : null,
+                             JournalID = contextJournalId != 0 ? contextJournalId : null,
                              Keywords = (string)e.Value
                         }).Select(ac => new FormattedAccount(ac)).ToList();
                     }

@@ -54,7 +54,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         public bool Commit()
         {
             int interval = (int)(decimal)autoSaveIntervalSpinEdit.EditValue;
-            config.WorkItemEntriesAutoSaveInterval = interval > 0 ? interval : (int?)null;
+            config.WorkItemEntriesAutoSaveInterval = interval > 0 ? interval : null;
             config.AutoFinaliseEntries = autoFinaliseCheckEdit.Checked;
             config.NewItemRowAtBottom = newItemRowAtBottomCheckEdit.Checked;
             config.AutoStartTimer = autoStartTimerCheckEdit.Checked;

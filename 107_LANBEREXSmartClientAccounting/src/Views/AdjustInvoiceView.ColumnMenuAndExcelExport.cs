@@ -27,7 +27,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 // The menu captions are matched as literal strings, so a different caption text
                 // leaves that item unchanged.
-                DXMenuItem localmenu = ((DXSubMenuItem)e.Menu).Items.FirstOrDefault(m => m.Caption == "Show Group By Box");
+                DXMenuItem localmenu = e.Menu.Items.FirstOrDefault(m => m.Caption == "Show Group By Box");
                 if (localmenu != null)
                     localmenu.Visible = false;
                 // Clicks on the column panel rather than on a column carry no column, so only the
@@ -38,19 +38,19 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // column is the reverse.
                 if (e.HitInfo.Column.Caption == "Type")
                 {
-                    DXMenuItem localmenu1 = ((DXSubMenuItem)e.Menu).Items.FirstOrDefault(m => m.Caption == "Group By This Column");
+                    DXMenuItem localmenu1 = e.Menu.Items.FirstOrDefault(m => m.Caption == "Group By This Column");
                     if (localmenu1 != null)
                         localmenu1.Visible = true;
-                    DXMenuItem localmenu2 = ((DXSubMenuItem)e.Menu).Items.FirstOrDefault(m => m.Caption == "Hide This Column");
+                    DXMenuItem localmenu2 = e.Menu.Items.FirstOrDefault(m => m.Caption == "Hide This Column");
                     if (localmenu2 != null)
                         localmenu2.Visible = false;
                 }
                 else
                 {
-                    DXMenuItem localmenu1 = ((DXSubMenuItem)e.Menu).Items.FirstOrDefault(m => m.Caption == "Group By This Column");
+                    DXMenuItem localmenu1 = e.Menu.Items.FirstOrDefault(m => m.Caption == "Group By This Column");
                     if (localmenu1 != null)
                         localmenu1.Visible = false;
-                    DXMenuItem localmenu2 = ((DXSubMenuItem)e.Menu).Items.FirstOrDefault(m => m.Caption == "Hide This Column");
+                    DXMenuItem localmenu2 = e.Menu.Items.FirstOrDefault(m => m.Caption == "Hide This Column");
                     if (localmenu2 != null)
                         localmenu2.Visible = true;
                 }

@@ -85,7 +85,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // Row handles can differ from list positions when the grid is sorted or grouped.
                 // The binding source index is therefore mapped to a handle before the row is
                 // selected again.
-                mainInvoiceItemGridView.SelectRow(mainInvoiceItemGridView.GetRowHandle(((BindingSource) invoiceItemBindingSource).IndexOf(invoiceItem)));
+                mainInvoiceItemGridView.SelectRow(mainInvoiceItemGridView.GetRowHandle(invoiceItemBindingSource.IndexOf(invoiceItem)));
             }
             selectedInvoice.EndUpdate();
         }
@@ -360,7 +360,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             }
             else
             {
-                ErrorProvider.SetError(invoiceDateEdit, (string) null);
+                ErrorProvider.SetError(invoiceDateEdit, null);
             }
         }
         private void applyToAllSimpleButton_Click(object sender, EventArgs e)
@@ -420,7 +420,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         private void retainedAmountTextEdit_Validating(object sender, CancelEventArgs e)
         {
-            ErrorProvider.SetError(retainedAmountTextEdit, (string) null);
+            ErrorProvider.SetError(retainedAmountTextEdit, null);
             e.Cancel = false;
             decimal availableAmount;
             decimal retainedAmount;

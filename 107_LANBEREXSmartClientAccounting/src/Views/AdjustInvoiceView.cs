@@ -406,7 +406,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             AdjustmentInstruction instruction = new AdjustmentInstruction()
             {
-                EmployeeID = employeeId != -1 ? employeeId : (long?)null,
+                EmployeeID = employeeId != -1 ? employeeId : null,
                 AdjustByEmployee = _adjustByEmployee,
                 OriginalTotal = _originalTotal
             };

@@ -779,7 +779,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // When the matter property is set, true selects the default tax-free code and false
             // the default taxable code. When it is unset, the disbursement's own codes decide.
             bool? matterTaxFreeProp = disbursement.Matter.GetMatterProperty(20L)?.PropertyValue?.BooleanValue;
-            long? taxCode = matterTaxFreeProp.HasValue ? (matterTaxFreeProp.Value ? AccountingConfig.DefaultTaxFreeCodeID : AccountingConfig.DefaultTaxableCodeID) : (long?)null;
+            long? taxCode = matterTaxFreeProp.HasValue ? (matterTaxFreeProp.Value ? AccountingConfig.DefaultTaxFreeCodeID : AccountingConfig.DefaultTaxableCodeID) : null;
             string supplierName = null;
             if (disbursement.Supplier != null)
             {
@@ -840,7 +840,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             bool? matterTaxFreeProp = entry.Matter.GetMatterProperty(20L)?.PropertyValue?.BooleanValue;
             // Same matter tax rule as disbursements, falling back to the entry's code and then to
             // 1.
-            long? taxCode = matterTaxFreeProp.HasValue ? (matterTaxFreeProp.Value ? AccountingConfig.DefaultTaxFreeCodeID : AccountingConfig.DefaultTaxableCodeID) : (long?)null;
+            long? taxCode = matterTaxFreeProp.HasValue ? (matterTaxFreeProp.Value ? AccountingConfig.DefaultTaxFreeCodeID : AccountingConfig.DefaultTaxableCodeID) : null;
 
             var item = new InvoiceItem()
                         {

@@ -68,7 +68,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 this._presenter.View = this;
 
                 // add new SearchBar into managed collection of Parent View
-                SearchBar = _searchBar = (ApplyInterestSearchBarView)_presenter.WorkItem.SmartParts.AddNew<ApplyInterestSearchBarView>();
+                SearchBar = _searchBar = _presenter.WorkItem.SmartParts.AddNew<ApplyInterestSearchBarView>();
              }
         }
         #endregion

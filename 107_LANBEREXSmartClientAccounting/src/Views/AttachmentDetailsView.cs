@@ -86,7 +86,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         public string CommitAttachmentData()
         {
             bool hasItem = _context != null && _context.Context != AttachmentContextType.None;
-            return _presenter.CommitAttachmentData(hasItem ? _context.Context.ToString() : null, hasItem ? _context.ContextItemId : (long?)null);
+            return _presenter.CommitAttachmentData(hasItem ? _context.Context.ToString() : null, hasItem ? _context.ContextItemId : null);
         }
 
         /// <summary>Stores the new files for the given record (the purchase screen names its supplier's entity).</summary>

@@ -83,7 +83,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             accountingConfigBindingSource.DataSource = this.accountingConfig = accountingConfig;
             officeSurchargeBindingSource.DataSource= this.officeSurchargeConfig = officeSurchargeConfig;
             invoiceNumberFormatTextEdit.Text = invoiceNumberSequence != null ? invoiceNumberSequence.Format : null;
-            lastInvoiceNumberTextEdit.EditValue = invoiceNumberSequence != null ? (object)invoiceNumberSequence.Value : null;
+            lastInvoiceNumberTextEdit.EditValue = invoiceNumberSequence != null ? invoiceNumberSequence.Value : null;
             // First throws if the loaded FeeAllocationRecipient has no matching entry in the list
             // built in OnLoad, so OnLoad must run before UpdateData.
             cbFeeAllocation.EditValue= feeAllocationRecipients.First(recipient => recipient.Value == accountingConfig.FeeAllocationRecipient);

@@ -63,7 +63,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             var propertyDataAggregate = BusinessCoreService.GetProperty(4000L);
             var UIProperty = new UIProperty(EntityTranslatorService.Translate<Property>(propertyDataAggregate));
             jobTitleItemComboBox.Items.Clear();
-            jobTitleItemComboBox.Items.AddRange(UIProperty.PropertyValues.Select(pv => (object)pv.Value).ToArray());
+            jobTitleItemComboBox.Items.AddRange(UIProperty.PropertyValues.Select(pv => pv.Value).ToArray());
 
             // New rows wrap an empty BillingGrade so the grid always has an inner object to bind
             // and validate.

@@ -141,7 +141,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             UIProperty jobTitle = new UIProperty(this.EntityTranslatorService.Translate<Property>(property));
 
             jobTitleComboBoxEdit.Properties.Items.Clear();
-            jobTitleComboBoxEdit.Properties.Items.AddRange(jobTitle.PropertyValues.OrderBy(pv => pv.Value).Select(pv => (object)pv.Value).ToArray());
+            jobTitleComboBoxEdit.Properties.Items.AddRange(jobTitle.PropertyValues.OrderBy(pv => pv.Value).Select(pv => pv.Value).ToArray());
 
             var costings = this.AccountingService.FindCostings(new LANBEREX.Accounting.Interface.DataTypes.CostingsCriteria() { EffectiveBefore = DateTime.Now });
             _jobTitleCostings = new Dictionary<string, decimal>();
@@ -575,9 +575,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         newStage.FeesFixed = YES.Equals(sheet.Cells[row, (int)Columns.FeesFixed].StringValue);
                         // Fee numbers are parsed with the current culture. An empty or unparsable
                         // cell gives null rather than an error.
-                        newStage.FeesValue = decimal.TryParse(sheet.Cells[row, (int)Columns.FeesValue].StringValue, out decimal feesValue) ? feesValue : (decimal?)null;
-                        newStage.FeesMinimum = decimal.TryParse(sheet.Cells[row, (int)Columns.FeesMinimum].StringValue, out decimal feesMin) ? feesMin : (decimal?)null;
-                        newStage.FeesMaximum = decimal.TryParse(sheet.Cells[row, (int)Columns.FeesMaximum].StringValue, out decimal feesMax) ? feesMax : (decimal?)null;
+                        newStage.FeesValue = decimal.TryParse(sheet.Cells[row, (int)Columns.FeesValue].StringValue, out decimal feesValue) ? feesValue : null;
+                        newStage.FeesMinimum = decimal.TryParse(sheet.Cells[row, (int)Columns.FeesMinimum].StringValue, out decimal feesMin) ? feesMin : null;
+                        newStage.FeesMaximum = decimal.TryParse(sheet.Cells[row, (int)Columns.FeesMaximum].StringValue, out decimal feesMax) ? feesMax : null;
                         newStage.AdjustToValue = YES.Equals(sheet.Cells[row, (int)Columns.AdjustToValue].StringValue, StringComparison.InvariantCultureIgnoreCase);
                         // The template is matched by display name, ignoring case, and the stored
                         // value is the Variation. An unknown name leaves TemplateID null, which

@@ -77,9 +77,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // Entry dates are read straight from the pickers at search time. Unchecked gives null,
             // meaning no bound.
-            this.searchCriteria.MinEntryDate = this.dateCriteriaCheckBox.Checked ? this.minEntryDatePicker.DateTime : (DateTime?)null;
-            this.searchCriteria.MaxEntryDate = this.dateCriteriaCheckBox.Checked ? this.maxEntryDatePicker.DateTime : (DateTime?)null;
-            this.searchCriteria.DueDate = this.DueDateRange.Checked ? this.dueEntryDatePicker.DateTime : (DateTime?)null;
+            this.searchCriteria.MinEntryDate = this.dateCriteriaCheckBox.Checked ? this.minEntryDatePicker.DateTime : null;
+            this.searchCriteria.MaxEntryDate = this.dateCriteriaCheckBox.Checked ? this.maxEntryDatePicker.DateTime : null;
+            this.searchCriteria.DueDate = this.DueDateRange.Checked ? this.dueEntryDatePicker.DateTime : null;
 
             this.searchCriteria.BillingStatusType = billingStatusType;
             this.searchCriteria.EFTPurchasesOnly = EFTPurchasesOnlyCheckEdit.Checked;
@@ -89,7 +89,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // Only a FormattedSupplier picked through the selector yields an ID. The
                 // designer's empty-string EditValue, or typed text, gives null, which means no
                 // supplier filter.
-                this.searchCriteria.SupplierID = (this.supplierCheckEdit.Checked && this.supplierButtonEdit.EditValue != null && this.supplierButtonEdit.EditValue is FormattedSupplier) ? ((FormattedSupplier)this.supplierButtonEdit.EditValue).SupplierID : (long?)null;
+                this.searchCriteria.SupplierID = (this.supplierCheckEdit.Checked && this.supplierButtonEdit.EditValue != null && this.supplierButtonEdit.EditValue is FormattedSupplier) ? ((FormattedSupplier)this.supplierButtonEdit.EditValue).SupplierID : null;
             }
 
             if (this.amountCriteriaCheckBox.Checked)

@@ -34,12 +34,12 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // Populate the lookup entities
             List<FormattedAccountingDivision> accountingDivisions = AccountingService
                 .FindAccountingDivisions()
-                .Select(dv => new FormattedAccountingDivision((AccountingDivision)base.EntityTranslatorService.Translate<AccountingDivision>(dv)))
+                .Select(dv => new FormattedAccountingDivision(base.EntityTranslatorService.Translate<AccountingDivision>(dv)))
                 .ToList();
 
             List<FormattedJournal> journals = AccountingService
                 .FindJournals(JournalType.General)
-                .Select(ja => (Journal)base.EntityTranslatorService.Translate<Journal>(ja))
+                .Select(ja => base.EntityTranslatorService.Translate<Journal>(ja))
                 .Select(jn => new FormattedJournal(jn)).ToList();
 
             View.UpdateLookUp(accountingDivisions, journals);
@@ -80,7 +80,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             decimal sumOfPurchases = 0;
             IList<TaxCodeDefinition> taxCodeDefinitions = AccountingClientServices.FindTaxCodeDefinitions();
-            List<FormattedAccountingDivision> accountingDivisions = AccountingService.FindAccountingDivisions().Select(dv => new FormattedAccountingDivision((AccountingDivision)base.EntityTranslatorService.Translate<AccountingDivision>(dv))).ToList();
+            List<FormattedAccountingDivision> accountingDivisions = AccountingService.FindAccountingDivisions().Select(dv => new FormattedAccountingDivision(base.EntityTranslatorService.Translate<AccountingDivision>(dv))).ToList();
             BindingList<DisbursementAllocationTarget> allocations = new BindingList<DisbursementAllocationTarget>();
 
             // Supplier, division and journal are all taken from the first purchase, so the

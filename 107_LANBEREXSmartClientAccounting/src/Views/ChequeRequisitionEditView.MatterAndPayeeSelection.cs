@@ -140,7 +140,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // zero). A refused matter is still accepted when the requisition is already
                 // Authorised, Created or Rejected.
                 if ((statusLookUpEdit.EditValue == null || ((short?)(statusLookUpEdit.EditValue) ?? 0) == 0) &&
-                    _presenter.AccountingService.IsMatterPaymentRequestPermitted((long?)selected.MatterID) == false)
+                    _presenter.AccountingService.IsMatterPaymentRequestPermitted(selected.MatterID) == false)
                 {
                     switch (_chequeRequisition.Status)
                     {

@@ -222,7 +222,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // The bank account is passed only when the status lookup is CommitAndIssue, the same
             // rule used by the save button. The cast to long throws if that lookup has no account
             // while CommitAndIssue is chosen.
-            _presenter.CommitStatus(status, (string)statusReasonMemoEdit.EditValue, (short)statusLookUpEdit.EditValue == (short)ChequeRequisitionStatus.CommitAndIssue ? (long)accountLookUpEdit.EditValue : (long?)null, (DateTime?)transactionDateEdit.EditValue, _chequeRequisition.Payment.Inner);
+            _presenter.CommitStatus(status, (string)statusReasonMemoEdit.EditValue, (short)statusLookUpEdit.EditValue == (short)ChequeRequisitionStatus.CommitAndIssue ? (long)accountLookUpEdit.EditValue : null, (DateTime?)transactionDateEdit.EditValue, _chequeRequisition.Payment.Inner);
         }
 
         private void statusLookUpEdit_EditValueChanged(object sender, EventArgs e)

@@ -104,7 +104,7 @@ namespace LANBEREX.SmartClient.Accounting.Views {
                 IsTaxInclusive = target.TaxInclusive,
                 PreApproval = target.HoldUntilReleased,
                 Description = target.BeingFor,
-                RequisitionType = (object)target.RequisitionType.InternalValue != null ? (short)target.RequisitionType.InternalValue : (short)0
+                RequisitionType = target.RequisitionType.InternalValue != null ? (short)target.RequisitionType.InternalValue : (short)0
             };
 
             View.OnUpdateData(chequeRequisition);

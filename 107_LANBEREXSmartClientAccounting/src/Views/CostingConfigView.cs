@@ -46,7 +46,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // Cleared first because LoadSettings runs again after every successful Commit, and the
             // items would otherwise be added twice.
             jobTitleItemComboBox.Items.Clear();
-            jobTitleItemComboBox.Items.AddRange(jobTitleProperty.PropertyValues.Select(pv => (object)pv.Value).ToArray());
+            jobTitleItemComboBox.Items.AddRange(jobTitleProperty.PropertyValues.Select(pv => pv.Value).ToArray());
         }
 
         public override bool ValidateChildren()

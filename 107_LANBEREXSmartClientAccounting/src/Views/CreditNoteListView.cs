@@ -44,7 +44,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 				// The search bar is created through the presenter's WorkItem, so the presenter
 				// must be injected before OnLoad uses _presenter; the setter also wires View back
 				// to this instance.
-				this.SearchBar = (SearchBarView)_presenter.WorkItem.SmartParts.AddNew<CreditNoteSearchBarView>();
+				this.SearchBar = _presenter.WorkItem.SmartParts.AddNew<CreditNoteSearchBarView>();
 			}
 		}
 		#endregion

@@ -217,11 +217,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
             if (this.divisionCheckEdit.Checked)
             {
                 var division = this.divisionLookUpEdit.EditValue as Division;
-                criteria.DivisionID = this.divisionCheckEdit.Checked && division != null ? (long?)division.DivisionID : null;
+                criteria.DivisionID = this.divisionCheckEdit.Checked && division != null ? division.DivisionID : null;
             }
             // DateEdit.DateTime gives a default value when the editor is empty. So a checked box
             // with no date chosen still sends a date.
-            criteria.LastNoticeSentBefore = lastNoticeCheckBox.Checked ? (DateTime?)lastStatementDateEdit.DateTime : null;
+            criteria.LastNoticeSentBefore = lastNoticeCheckBox.Checked ? lastStatementDateEdit.DateTime : null;
             // Trimmed so that padding spaces are not part of the keyword.
             criteria.ClientKeyword = clientNameContainingCheckBox.Checked ? clientNameContainingTextBox.Text.Trim() : null;
             if (outstandingInvoicesCheckBox.Checked)

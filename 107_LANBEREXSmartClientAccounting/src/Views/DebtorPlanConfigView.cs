@@ -148,7 +148,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // The recipient ID is kept only for the "Specified" choice with an employee
                 // picked; any other combination clears it to null, so a stale employee is not
                 // saved.
-                _accountingConfig.DebtorNotice.SummaryRecipientID = _accountingConfig.DebtorNotice.SummaryRecipient == DebtorSummaryRecipient.SpecifiedPerson && recipient != null ? recipient.EmployeeID : (long?)null;
+                _accountingConfig.DebtorNotice.SummaryRecipientID = _accountingConfig.DebtorNotice.SummaryRecipient == DebtorSummaryRecipient.SpecifiedPerson && recipient != null ? recipient.EmployeeID : null;
 
                 // The config is saved before the plans. If the plan save then throws, the config
                 // change has already been stored and the method still returns false.

@@ -65,7 +65,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             var clientMatterTypeProperty = BusinessCoreService.GetProperty(4000L);
             var CMC_Type = new UIProperty(EntityTranslatorService.Translate<Property>(clientMatterTypeProperty));
             jobTitleItemComboBox.Items.Clear();
-            jobTitleItemComboBox.Items.AddRange(CMC_Type.PropertyValues.Select(pv => (object)pv.Value).ToArray());
+            jobTitleItemComboBox.Items.AddRange(CMC_Type.PropertyValues.Select(pv => pv.Value).ToArray());
 
             // Rows created through AddNew get an empty wrapped entity, so new rows are never null
             // and are tracked as Added.
@@ -164,7 +164,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         #region Private Methods
         private void addPlanButton_Click(object sender, EventArgs e)
         {
-            var item = _categories.AddNew() as FormattedDisbursementCategory;
+            var item = _categories.AddNew();
             // The list index is turned into a grid row handle because sorting or filtering can
             // make the two differ.
             categoryGridView.FocusedRowHandle = categoryGridView.GetRowHandle(_categories.IndexOf(item));

@@ -66,7 +66,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // Only bands with TargetType 0 are loaded, and AddingNew tags new bands with the same
             // 0, so bands added here are found again on the next load.
-            var rateBands = _accountingService.FindInterestRateBands(new InterestRateBandCriteria { TargetType = (short)0 });
+            var rateBands = _accountingService.FindInterestRateBands(new InterestRateBandCriteria { TargetType = 0 });
 
             var formattedRateBands = rateBands.Select(rd => new FormattedInterestRateBand(rd)).ToList();
             _rates = new ItemTrackingList<FormattedInterestRateBand>(formattedRateBands);
@@ -80,7 +80,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     FromAmount = 0m,
                     InterestRate = 0m,
                     EffectiveFrom = DateTime.Today,
-                    TargetType = (short)0
+                    TargetType = 0
                 };
 
                 e2.NewObject = rateBand;

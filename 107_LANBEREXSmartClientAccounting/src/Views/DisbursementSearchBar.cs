@@ -255,8 +255,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
             }
             // The dates are read from the pickers here, not taken only from the binding, so an
             // unchecked range always sends null.
-            searchCriteria.MinEntryDate = dateCriteriaCheckBox.Checked ? minEntryDatePicker.DateTime : (DateTime?)null;
-            searchCriteria.MaxEntryDate = dateCriteriaCheckBox.Checked ? maxEntryDatePicker.DateTime : (DateTime?)null;
+            searchCriteria.MinEntryDate = dateCriteriaCheckBox.Checked ? minEntryDatePicker.DateTime : null;
+            searchCriteria.MaxEntryDate = dateCriteriaCheckBox.Checked ? maxEntryDatePicker.DateTime : null;
             searchCriteria.PaymentStatusType = paymentStatuses;
             searchCriteria.BillingStatusType = billingStatuses;
 
@@ -265,9 +265,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
             if (supplierCheckEdit.Checked)
                 searchCriteria.SupplierID = (supplierCheckEdit.Checked && supplierButtonEdit.EditValue != null && supplierButtonEdit.EditValue is FormattedSupplier) ? (long?)((supplierButtonEdit.EditValue) as FormattedSupplier).SupplierID : null;
             if (matterCheckEdit.Checked)
-                searchCriteria.MatterID = !matterCheckEdit.Checked || matterButtonEdit.EditValue == null ? (long?)null : ((FormattedMatter)matterButtonEdit.EditValue).MatterID;
+                searchCriteria.MatterID = !matterCheckEdit.Checked || matterButtonEdit.EditValue == null ? null : ((FormattedMatter)matterButtonEdit.EditValue).MatterID;
             if (clientCheckEdit.Checked)
-                searchCriteria.ClientID = !clientCheckEdit.Checked || clientButtonEdit.EditValue == null ? (long?)null : ((FormattedClient)clientButtonEdit.EditValue).ClientID;
+                searchCriteria.ClientID = !clientCheckEdit.Checked || clientButtonEdit.EditValue == null ? null : ((FormattedClient)clientButtonEdit.EditValue).ClientID;
             if (amountCriteriaCheckBox.Checked)
             {
                 decimal min;
@@ -275,9 +275,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // display text parses back. For example, "$1,234.50" under en-US gives 1234.50. A
                 // failed parse clears AmountMin, and the same holds for
                 // AmountMax.
-                searchCriteria.AmountMin = decimal.TryParse(minAmountTextEdit.Text, NumberStyles.Currency, null, out min) ? min : (decimal?)null;
+                searchCriteria.AmountMin = decimal.TryParse(minAmountTextEdit.Text, NumberStyles.Currency, null, out min) ? min : null;
                 decimal max;
-                searchCriteria.AmountMax = decimal.TryParse(maxAmountTextEdit.Text, NumberStyles.Currency, null, out max) ? max : (decimal?)null;
+                searchCriteria.AmountMax = decimal.TryParse(maxAmountTextEdit.Text, NumberStyles.Currency, null, out max) ? max : null;
             }
             // The criteria must be complete before the base call raises the search.
             base.OnSearchClick(e);

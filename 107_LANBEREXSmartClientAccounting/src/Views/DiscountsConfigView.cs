@@ -44,7 +44,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			
 			discountBindingSource.DataSource = _discounts;
 
-			((BindingList<FormattedDiscount>)_discounts).AddingNew += (s, e) =>
+			_discounts.AddingNew += (s, e) =>
 			{
 				// Supplies a wrapped empty Discount when AddNew runs, so new rows carry an Inner
 				// entity for validation and saving.

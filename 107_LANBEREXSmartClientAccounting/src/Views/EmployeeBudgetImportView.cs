@@ -555,7 +555,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 									AccountID = ab.AccountID.Value,
 									Period = ab.Period,
 									CostCentreID = ab.CostCentreID,
-									AccountBudgetSetID = (long?)ab.AccountBudgetSetID ?? budgetSetId ?? 1,
+									AccountBudgetSetID = ab.AccountBudgetSetID ?? budgetSetId ?? 1,
 									Value = ab.Value,
 								})
 								.ToArray(),

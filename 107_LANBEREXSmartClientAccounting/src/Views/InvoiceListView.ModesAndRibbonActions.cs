@@ -63,7 +63,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                 var taskCriteria = new ApprovalTaskCriteria()
                 {
-                    ApprovalJobID = (long?)job.ApprovalJob.ApprovalJobID,
+                    ApprovalJobID = job.ApprovalJob.ApprovalJobID,
                     ShowDecided = true,
                 };
 

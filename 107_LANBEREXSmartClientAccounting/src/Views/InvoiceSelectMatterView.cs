@@ -120,7 +120,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // run.
                 UnbilledInvoiceSearchView searchView = _presenter.WorkItem.SmartParts.AddNew<UnbilledInvoiceSearchView>();
                 searchView.HideKeywordPanel = true;
-                base.SearchBar = (SearchBarView)searchView;
+                base.SearchBar = searchView;
             }
         }
         #endregion

@@ -57,7 +57,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                 // The report tabs appear as pages on this ribbon page, and their content is shown
                 // in the report panel.
-                this.ribbonTabbedWorkspace = new RibbonTabbedWorkspace(issueClientReportRibbonPage, (Control)reportPanelControl);
+                this.ribbonTabbedWorkspace = new RibbonTabbedWorkspace(issueClientReportRibbonPage, reportPanelControl);
                 this._presenter.WorkItem.Workspaces.Add(this.ribbonTabbedWorkspace, "IssueClientReportWorkspace");
                 // Switching report tabs refreshes the distribution panel with that report's
                 // options.
@@ -65,7 +65,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                 this._presenter.View = this;
 
-                this.distroView = (IDistributionView)this._presenter.DistributionService.CreateUI(this._presenter.WorkItem);
+                this.distroView = this._presenter.DistributionService.CreateUI(this._presenter.WorkItem);
 
                 Control ctl = (Control)this.distroView;
                 ctl.Dock = DockStyle.Fill;

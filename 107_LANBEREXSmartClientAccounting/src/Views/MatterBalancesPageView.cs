@@ -119,8 +119,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
         public void OnUpdateData(MatterBalances balances)
         {
             _balances = null;
-            invoicesBindingSource.DataSource = balances != null ? (object)balances.Invoices : typeof(UITransactionEntry);
-            disbursementsBindingSource.DataSource = balances != null ? (object)balances.Disbursements : typeof(UIDisbursementEntry);
+            invoicesBindingSource.DataSource = balances != null ? balances.Invoices : typeof(UITransactionEntry);
+            disbursementsBindingSource.DataSource = balances != null ? balances.Disbursements : typeof(UIDisbursementEntry);
             unappliedCreditsEdit.Value = balances?.UnappliedCredits ?? 0;
             trustBalanceEdit.Value = balances?.TrustBalance ?? 0;
             _balances = balances;

@@ -53,7 +53,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         public void LoadLookUpData()
         {
             var matterPendingTaskAssignees = new UIProperty(this.EntityTranslatorService.Translate<Property>(this.BusinessCoreService.GetProperty(4000L)));
-            var priceChangePendingFilterUsers = matterPendingTaskAssignees.PropertyValues.OrderBy(pv => (object)pv.Value).Select(pv => (string)(object)pv.Value).ToArray();
+            var priceChangePendingFilterUsers = matterPendingTaskAssignees.PropertyValues.OrderBy(pv => pv.Value).Select(pv => (string)pv.Value).ToArray();
 
             var billingGrades = this.AccountingClientServices.FindBillingGrades(false);
 

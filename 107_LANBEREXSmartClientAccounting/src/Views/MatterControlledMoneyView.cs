@@ -372,7 +372,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 				if (!(e.Column.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemTokenEdit)) return;
 
 				var view = sender as DevExpress.XtraGrid.Views.Grid.GridView;
-				var viewInfo = view.GetViewInfo() as DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo;
+				var viewInfo = view.GetViewInfo();
 				var cellInfo = viewInfo.GetGridCellInfo(e.RowHandle, e.Column);
 
 				var tokenEditCoreViewInfo = cellInfo.ViewInfo as DevExpress.XtraEditors.ViewInfo.TokenEditViewInfo;

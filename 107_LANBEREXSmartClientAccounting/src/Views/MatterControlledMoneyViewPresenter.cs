@@ -263,7 +263,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // A null date range queries the whole history. Otherwise its Min and Max bound the
             // query and the report period alike.
-            var transactions = AccountingService.FindControlledMoneyTransactions(selectedLedger.ControlledMoneyLedgerID, dateRange == null ? (DateTime?)null : dateRange.Value.Min, dateRange == null ? (DateTime?)null : dateRange.Value.Max);
+            var transactions = AccountingService.FindControlledMoneyTransactions(selectedLedger.ControlledMoneyLedgerID, dateRange == null ? null : dateRange.Value.Min, dateRange == null ? null : dateRange.Value.Max);
             transactions.Transactions.ForEach(tx => tx.LedgerEntry.Transaction = tx.Transaction);
 
             // The report flattens every ledger entry of every transaction and orders the entries
@@ -275,8 +275,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 Ledger = ledger,
                 LedgerEntries = ledgerEntries,
-                PeriodStart = dateRange == null ? (DateTime?)null : dateRange.Value.Min,
-                PeriodEnd = dateRange == null ? (DateTime?)null : dateRange.Value.Max,
+                PeriodStart = dateRange == null ? null : dateRange.Value.Min,
+                PeriodEnd = dateRange == null ? null : dateRange.Value.Max,
                 OpeningBalance = transactions.OpeningBalance
             });
             GenericDistributableItem distributionRequest = new GenericDistributableItem

@@ -143,7 +143,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     // Aggregate throws on an empty saved array, and the call fails on a null one.
                     // The empty catch then leaves the filter as it was. Saved values 2 and 8
                     // combine to 10 before they are applied.
-                    filterComboBox.SetEditValue(config.OfficeLedgerEntryType.Aggregate((flagResult, next) => (LedgerEntryType)(next | flagResult)));
+                    filterComboBox.SetEditValue(config.OfficeLedgerEntryType.Aggregate((flagResult, next) => next | flagResult));
                 }
                 catch { }
             }
@@ -165,7 +165,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                 try
                 {
-                    filterComboBox.SetEditValue(config.TrustLedgerEntryType.Aggregate((flagResult, next) => (LedgerEntryType)(next | flagResult)));
+                    filterComboBox.SetEditValue(config.TrustLedgerEntryType.Aggregate((flagResult, next) => next | flagResult));
                 }
                 catch { }
             }
@@ -174,7 +174,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 colRunningBalance.DisplayFormat.FormatString = FormatResources.CurrencyDebitNegative;
                 try
                 {
-                    filterComboBox.SetEditValue(config.SupplierLedgerEntryType.Aggregate((flagResult, next) => (LedgerEntryType)(next | flagResult)));
+                    filterComboBox.SetEditValue(config.SupplierLedgerEntryType.Aggregate((flagResult, next) => next | flagResult));
                 }
                 catch { }
             }

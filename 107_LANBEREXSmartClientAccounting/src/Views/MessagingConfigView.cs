@@ -171,7 +171,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             return new SMTPConfig()
                               {
                                  SmtpHost = smtpHostTextEdit.Text.Trim(),
-                                 SmtpPort = !string.IsNullOrEmpty(smtpPortTextEdit.Text) ? (int?) int.Parse(smtpPortTextEdit.Text) : null,
+                                 SmtpPort = !string.IsNullOrEmpty(smtpPortTextEdit.Text) ? int.Parse(smtpPortTextEdit.Text) : null,
                                  SmtpDomain = smtpDomainTextEdit.Text.Trim(),
                                  UseAuthentication = useAuthCheckEdit.Checked,
                                  FileBackIfPossible = saveBackCheckEdit.Checked,

@@ -55,7 +55,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // The index counts only selections that survive the duplicate filter. The first of
             // them replaces the focused row and the rest become new rows.
             int index = 0;
-            ((object[])e.SelectedItems)
+            e.SelectedItems
                 .Select(da =>
                     {
                         // Need to create an allocation

@@ -133,7 +133,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // only once.
             long[] otherMatterIDs = allocations
                 .Where((at) => at.AllocationTargetType == AllocationTargetTypes.MatterCredits && at.Target != null)
-                .Select((at) => (object)at.Target)
+                .Select((at) => at.Target)
                 .Cast<FormattedMatter>()
                 .Select((mt) => mt.MatterID).Distinct().ToArray();
 

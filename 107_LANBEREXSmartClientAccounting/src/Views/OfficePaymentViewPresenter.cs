@@ -509,7 +509,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 SummarisedFormattedMatter matterSummary = GetMatterSummary((FormattedMatter)allocation.Target);
                 // The matter's office balance is shown with its sign reversed, so an OfficeBalance
                 // of -250 becomes 250. A null balance stays null rather than turning into zero.
-                allocation.TargetAccountBalance = matterSummary.MatterAccountSummary.OfficeBalance == null ? (decimal?)null : -(matterSummary.MatterAccountSummary.OfficeBalance);
+                allocation.TargetAccountBalance = matterSummary.MatterAccountSummary.OfficeBalance == null ? null : -(matterSummary.MatterAccountSummary.OfficeBalance);
             }
             else
             {

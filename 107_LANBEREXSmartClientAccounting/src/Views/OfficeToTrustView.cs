@@ -81,7 +81,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
 			// insert matter search bar view
 			MatterSearchBarView _searchBar =
-				(MatterSearchBarView)_presenter.WorkItem.SmartParts.AddNew<MatterSearchBarView>();
+				_presenter.WorkItem.SmartParts.AddNew<MatterSearchBarView>();
 			SearchBar = _searchBar;
 
 			//we override and clear the advanced options, because they do not apply here
@@ -340,9 +340,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			((ISupportInitialize)selectionBindingSource).BeginInit();
 			entityListPanel.SuspendLayout();
 			((ISupportInitialize)xtraTabControl1).BeginInit();
-			((Control)xtraTabControl1).SuspendLayout();
-			((Control)searchTabPage).SuspendLayout();
-			((Control)selectedTabPage).SuspendLayout();
+			xtraTabControl1.SuspendLayout();
+			searchTabPage.SuspendLayout();
+			selectedTabPage.SuspendLayout();
 			((ISupportInitialize)ValidationProvider).BeginInit();
 			((ISupportInitialize)ErrorProvider).BeginInit();
 			((ISupportInitialize)gridControl1).BeginInit();
@@ -367,7 +367,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			// contextualRibbonControl
 			// 
 			contextualRibbonControl.ExpandCollapseItem.Id = 0;
-			((Control)contextualRibbonControl).Location = new System.Drawing.Point(3, 121);
+			contextualRibbonControl.Location = new System.Drawing.Point(3, 121);
 			// 
 			// selectionBindingSource
 			// 
@@ -382,20 +382,20 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			// 
 			xtraTabControl1.SelectedTabPage = searchTabPage;
 			xtraTabControl1.ShowTabHeader = DevExpress.Utils.DefaultBoolean.True;
-			((Control)xtraTabControl1).Size = new System.Drawing.Size(721, 265);
-			((Control)xtraTabControl1).TabStop = true;
+			xtraTabControl1.Size = new System.Drawing.Size(721, 265);
+			xtraTabControl1.TabStop = true;
 			// 
 			// searchTabPage
 			// 
 			searchTabPage.Size = new System.Drawing.Size(715, 234);
-			((Control)searchTabPage).Text = "Search Result (0)";
+			searchTabPage.Text = "Search Result (0)";
 			// 
 			// selectedTabPage
 			// 
-			((Control)selectedTabPage).Controls.Add(gridControl2);
+			selectedTabPage.Controls.Add(gridControl2);
 			selectedTabPage.PageVisible = true;
 			selectedTabPage.Size = new System.Drawing.Size(715, 329);
-			((Control)selectedTabPage).Text = "Selection (0)";
+			selectedTabPage.Text = "Selection (0)";
 			// 
 			// gridControl1
 			// 
@@ -404,7 +404,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			gridControl1.Location = new System.Drawing.Point(0, 0);
 			gridControl1.MainView = searchedMattersGridView;
 			gridControl1.Name = "gridControl1";
-			((Control)gridControl1).Size = new System.Drawing.Size(715, 234);
+			gridControl1.Size = new System.Drawing.Size(715, 234);
 			gridControl1.TabIndex = 1;
 			gridControl1.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[]
 												{
@@ -526,17 +526,17 @@ namespace LANBEREX.SmartClient.Accounting.Views
 													ribbonControl1.ExpandCollapseItem,
 													openMatterBarButtonItem
 											});
-			((Control)ribbonControl1).Location = new System.Drawing.Point(3, 3);
+			ribbonControl1.Location = new System.Drawing.Point(3, 3);
 			ribbonControl1.MaxItemId = 3;
-			((Control)ribbonControl1).Name = "ribbonControl1";
+			ribbonControl1.Name = "ribbonControl1";
 			ribbonControl1.Pages.AddRange(new DevExpress.XtraBars.Ribbon.RibbonPage[]
 											{
 													ribbonPage1
 											});
 			ribbonControl1.ShowPageHeadersMode = DevExpress.XtraBars.Ribbon.ShowPageHeadersMode.Show;
-			((Control)ribbonControl1).Size = new System.Drawing.Size(721, 95);
+			ribbonControl1.Size = new System.Drawing.Size(721, 95);
 			ribbonControl1.ToolbarLocation = DevExpress.XtraBars.Ribbon.RibbonQuickAccessToolbarLocation.Hidden;
-			((Control)ribbonControl1).Visible = false;
+			ribbonControl1.Visible = false;
 			// 
 			// gridControl2
 			// 
@@ -549,7 +549,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 													{
 															repositoryItemTextEdit3
 													});
-			((Control)gridControl2).Size = new System.Drawing.Size(715, 329);
+			gridControl2.Size = new System.Drawing.Size(715, 329);
 			gridControl2.TabIndex = 2;
 			gridControl2.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[]
 												{
@@ -696,9 +696,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
 			((ISupportInitialize)selectionBindingSource).EndInit();
 			entityListPanel.ResumeLayout(false);
 			((ISupportInitialize)xtraTabControl1).EndInit();
-			((Control)xtraTabControl1).ResumeLayout(false);
-			((Control)searchTabPage).ResumeLayout(false);
-			((Control)selectedTabPage).ResumeLayout(false);
+			xtraTabControl1.ResumeLayout(false);
+			searchTabPage.ResumeLayout(false);
+			selectedTabPage.ResumeLayout(false);
 			((ISupportInitialize)ValidationProvider).EndInit();
 			((ISupportInitialize)ErrorProvider).EndInit();
 			((ISupportInitialize)gridControl1).EndInit();

@@ -307,13 +307,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
 				//Set default payment method
 				if ((transactionTypeComboBox.EditValue == null) && (methodsBindingSource.Count > 0))
 				{
-					transactionTypeComboBox.EditValue = ((IEnumerable)methodsBindingSource).Cast<UIPaymentMethod>().Select(pm => pm.PaymentMethodID).First();
+					transactionTypeComboBox.EditValue = methodsBindingSource.Cast<UIPaymentMethod>().Select(pm => pm.PaymentMethodID).First();
 				}
 
 				//Set default cheque type
 				if ((chequeTypeLookUpEdit.EditValue == null) && (chequeTypeBindingSource.Count > 0))
 				{
-					chequeTypeLookUpEdit.EditValue = ((IEnumerable)chequeTypeBindingSource).Cast<ChequeTypeInfo>().First().Value;
+					chequeTypeLookUpEdit.EditValue = chequeTypeBindingSource.Cast<ChequeTypeInfo>().First().Value;
 				}
 
 				//Reminder to set default values to remove from the ToConfirm queue

@@ -157,7 +157,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             Division selectedDivision = divisionLookUpEdit.EditValue as Division;
             // A null division means all divisions.
-            criteria.DivisionID = selectedDivision != null ? (long?)selectedDivision.DivisionID : null;
+            criteria.DivisionID = selectedDivision != null ? selectedDivision.DivisionID : null;
             ReloadData();
         }
 

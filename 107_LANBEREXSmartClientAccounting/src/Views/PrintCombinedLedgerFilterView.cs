@@ -102,7 +102,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // The division filter is set only when it is checked and EditValue holds a Division;
             // otherwise it is null, meaning all divisions.
-            this.criteria.DivisionID = (this.divisionCheckEdit.Checked) && (division != null) ? division.DivisionID : (long?)null;
+            this.criteria.DivisionID = (this.divisionCheckEdit.Checked) && (division != null) ? division.DivisionID : null;
             this.criteria.ResponsiblePersonID = responsibleID;
             this.criteria.ActingPersonID = actingID;
             this.criteria.MatterID = matterID;

@@ -123,7 +123,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // The three sources are merged and then sorted by entry date. This relies on every
             // LedgerEntry being a LedgerEntryDecorator, otherwise the cast throws.
-            combinedResults = combinedResults.OrderBy(ce => ((LedgerEntryDecorator)ce.LedgerEntry).EntryDate).ToList();
+            combinedResults = combinedResults.OrderBy(ce => ce.LedgerEntry.EntryDate).ToList();
 
             UIMatterAccountSummary accountSummary = AccountingClientService.GetMatterSummary(matter.MatterID);
             var combinedMatterLedgerReportData = new CombinedLedgerReportData()

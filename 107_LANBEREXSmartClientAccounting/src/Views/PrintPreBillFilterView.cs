@@ -123,10 +123,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 actingPersonID = ((FormattedEmployee)this.actingButtonEdit.EditValue).EmployeeID;
             }
 
-            long? matterID = (this.matterCheckEdit.Checked && this.matterButtonEdit.EditValue is FormattedMatter ? ((FormattedMatter)this.matterButtonEdit.EditValue).MatterID : (long?)null);
-            long? clientID = (this.clientCheckEdit.Checked && this.clientButtonEdit.EditValue is FormattedClient ? ((FormattedClient)this.clientButtonEdit.EditValue).ClientID : (long?)null);
+            long? matterID = (this.matterCheckEdit.Checked && this.matterButtonEdit.EditValue is FormattedMatter ? ((FormattedMatter)this.matterButtonEdit.EditValue).MatterID : null);
+            long? clientID = (this.clientCheckEdit.Checked && this.clientButtonEdit.EditValue is FormattedClient ? ((FormattedClient)this.clientButtonEdit.EditValue).ClientID : null);
 
-            this.criteria.DivisionID = (this.divisionCheckEdit.Checked && selectedDivision != null ? selectedDivision.DivisionID : (long?)null);
+            this.criteria.DivisionID = (this.divisionCheckEdit.Checked && selectedDivision != null ? selectedDivision.DivisionID : null);
             this.criteria.ResponsiblePersonID = responsiblePersonID;
             this.criteria.ActingPersonID = actingPersonID;
             this.criteria.MatterID = matterID;

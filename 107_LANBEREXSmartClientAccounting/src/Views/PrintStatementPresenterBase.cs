@@ -57,7 +57,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // at once, while different clients can still run in parallel.
             lock (statement)
             {
-                var statementData = AccountingService.GetStatementReport((long)statement.Client.ClientID, criteria.MatterID, criteria.BillingEntityID, criteria);
+                var statementData = AccountingService.GetStatementReport(statement.Client.ClientID, criteria.MatterID, criteria.BillingEntityID, criteria);
                 var clientFullName = statement.FullName;
 
                 return GetStatementReport(statementData, clientFullName, templateId);

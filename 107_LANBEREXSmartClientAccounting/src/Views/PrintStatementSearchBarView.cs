@@ -360,7 +360,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // argument.
             this.searchCriteria.ResponsiblePersonID =
                 this.responsibleCheckEdit.Checked && this.responsibleButtonEdit.EditValue is FormattedEmployee
-                    ? (long?)
+                    ?
                       ((FormattedEmployee)this.responsibleButtonEdit.EditValue).EmployeeID
                     : null;
             this.searchCriteria.ActingPersonID =

@@ -471,7 +471,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             if (_SelectAll)
             {
-                ((Control)selectAllSimpleButton).Text = "Deselect All";
+                selectAllSimpleButton.Text = "Deselect All";
                 xtraTabControl1.SelectedTabPage = searchTabPage;
 
                 colIsSelected.Visible = true;
@@ -483,7 +483,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             }
             else
             {
-                ((Control)selectAllSimpleButton).Text = "Select All";
+                selectAllSimpleButton.Text = "Select All";
                 colIsSelected.Visible = false;
 
                 SetFilterDescription("0 items selected.");

@@ -139,23 +139,23 @@ public class PrintStatementViewPresenter : PrintStatementPresenterBase<ISelectCl
         // value unchanged.
         if (!preview)
         {
-            base.BusinessCoreService.UpdateClientPropertyValue(((ClientDecorator)item.Client).ClientID, 21L, DateTime.Now);
+            base.BusinessCoreService.UpdateClientPropertyValue(item.Client.ClientID, 21L, DateTime.Now);
         }
         IDistributableItem distributableItem = item;
         FormattedMatter formattedMatter = base.WorkItem.Items["item://LANBEREX.SmartClient.Accounting/IssueStatementWorkItem/ContextMatter"] as FormattedMatter;
         // For example, a client with ID 42 gets a title such as "Statement-<today as
         // yyyy-MM-dd>-<full name>[42]".
-        distributableItem.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableTitle"] = $"Statement-{DateTime.Today:yyyy-MM-dd}-{item.FormattedClient.FullName}[{((ClientDecorator)item.FormattedClient).ClientID}]";
+        distributableItem.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableTitle"] = $"Statement-{DateTime.Today:yyyy-MM-dd}-{item.FormattedClient.FullName}[{item.FormattedClient.ClientID}]";
         distributableItem.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.MatterIDs"] = (from iv in item.Invoices
                                                     select iv.MatterID).ToArray();
-        distributableItem.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.ClientID"] = ((ClientDecorator)item.FormattedClient).ClientID;
+        distributableItem.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.ClientID"] = item.FormattedClient.ClientID;
         // When a context matter is present, the title is replaced by one built from the matter
         // number and the single matter ID is added; the client and matter ID list set above are
         // kept.
         if (formattedMatter != null)
         {
-            distributableItem.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableTitle"] = $"Statement-{DateTime.Today:yyyy-MM-dd}-{((MatterDecorator)formattedMatter).MatterNumber}";
-            distributableItem.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.MatterID"] = ((MatterDecorator)formattedMatter).MatterID;
+            distributableItem.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.DistributableTitle"] = $"Statement-{DateTime.Today:yyyy-MM-dd}-{formattedMatter.MatterNumber}";
+            distributableItem.DistributionArgs["LANBEREX.SmartClient.Infrastructure.Module.Constants.DistributionItemArgKey.MatterID"] = formattedMatter.MatterID;
         }
         // The status is set before the remaining arguments, but all are in place before the report
         // is returned.
@@ -202,7 +202,7 @@ public class PrintStatementViewPresenter : PrintStatementPresenterBase<ISelectCl
 
     internal void OpenMatter(long matterId, WorkItem workitem)
     {
-        ActionCatalog.Execute("O:BusinessCore.EditMatter", workitem, this, (object)matterId);
+        ActionCatalog.Execute("O:BusinessCore.EditMatter", workitem, this, matterId);
     }
 
     internal void PrintInvoice(long invoiceId, WorkItem workItem)

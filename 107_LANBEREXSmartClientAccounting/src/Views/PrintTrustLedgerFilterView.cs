@@ -148,11 +148,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         this.periodStartDateEdit.DateTime >= SqlDateTime.MinValue &&
                         this.periodStartDateEdit.DateTime <= SqlDateTime.MaxValue
                             ? this.periodStartDateEdit.DateTime
-                            : (DateTime?)null,
+                            : null,
                         this.periodEndDateEdit.DateTime >= SqlDateTime.MinValue &&
                         this.periodEndDateEdit.DateTime <= SqlDateTime.MaxValue
                             ? this.periodEndDateEdit.DateTime
-                            : (DateTime?)null);
+                            : null);
             }
             else
             {
@@ -162,17 +162,17 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // This reuses the statement period, so ticking the activity box has no effect while
             // the period box is unticked.
             this.criteria.LastActivityInPeriod = this.onlyShowAccountInPeriodCheckEdit.Checked ? this.criteria.StatementPeriod : null;
-            this.criteria.LastStatementPrintedBefore = this.lastPrintedBeforeCheckEdit.Checked ? this.lastPrintedBeforeDateEdit.DateTime : (DateTime?)null;
+            this.criteria.LastStatementPrintedBefore = this.lastPrintedBeforeCheckEdit.Checked ? this.lastPrintedBeforeDateEdit.DateTime : null;
             // The box's caption says "Only show ledgers with a balance", so its meaning is
             // inverted here: checked means zero balances are excluded.
             this.criteria.IncludeZeroBalance = !this.includeLedgerWithBalanceCheckEdit.Checked;
-            this.criteria.LastStatementPrintedOn = this.lastPrintedOnCheckEdit.Checked ? this.lastPrintedOnDateEdit.DateTime : (DateTime?)null;
+            this.criteria.LastStatementPrintedOn = this.lastPrintedOnCheckEdit.Checked ? this.lastPrintedOnDateEdit.DateTime : null;
             // The balance date follows the period end under the same range check, so it is null
             // when the period is off or its end date is unusable.
             this.criteria.BalanceAsAt = this.periodCheckEdit.Checked && this.periodEndDateEdit.DateTime >= SqlDateTime.MinValue
                                                                      && this.periodEndDateEdit.DateTime <= SqlDateTime.MaxValue
                                            ? this.periodEndDateEdit.DateTime
-                                           : (DateTime?)null;
+                                           : null;
 
             // Only fully checked items count; with none checked the filter is an empty array.
             this.criteria.MatterStatuses = this.statusesCheckedComboBox.Properties.Items.Cast<CheckedListBoxItem>()
@@ -193,8 +193,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 this.criteria.ClientName = this.clientNameContainingTextBox.Text;
             }
 
-            this.criteria.ResponsiblePersonID = this.responsibleCheckEdit.Checked ? (this.responsibleButtonEdit.EditValue as FormattedEmployee)?.EmployeeID : (long?)null;
-            this.criteria.ActingPersonID = this.actingCheckEdit.Checked ? (this.actingButtonEdit.EditValue as FormattedEmployee)?.EmployeeID : (long?)null;
+            this.criteria.ResponsiblePersonID = this.responsibleCheckEdit.Checked ? (this.responsibleButtonEdit.EditValue as FormattedEmployee)?.EmployeeID : null;
+            this.criteria.ActingPersonID = this.actingCheckEdit.Checked ? (this.actingButtonEdit.EditValue as FormattedEmployee)?.EmployeeID : null;
 
             this.criteria.HasBalanceAndUnreportedActivity = this.hasBalanceAndUnreportedCheckEdit.Checked;
             this.criteria.MatterCreatedBefore = this.matterCreatedBeforeCheckEdit.Checked ? (DateTime?)this.matterCreatedBeforeDateEdit.EditValue : null;

@@ -63,9 +63,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     // Footer menu items are found by their localized caption. A caption not
                     // present in the menu gives null and is skipped.
                     var item =
-                        ((DXSubMenuItem)e.Menu).Items[DevExpress.XtraGrid.Localization.GridLocalizer.Active.GetLocalizedString(id)];
+                        e.Menu.Items[DevExpress.XtraGrid.Localization.GridLocalizer.Active.GetLocalizedString(id)];
                     if (item != null)
-                        ((DXSubMenuItem)e.Menu).Items.Remove(item);
+                        e.Menu.Items.Remove(item);
                 }
             };
 

@@ -161,8 +161,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                 data.LineItems = entry.Allocation.Select(en => new PurchaseLineItem()
                 {
-                    MatterID = en.AllocationTargetType == AllocationTargetTypes.MatterJob ? ((FormattedMatter)en.Target).MatterID : (long?)null,
-                    AccountID = en.AllocationTargetType == AllocationTargetTypes.Account ? ((FormattedAccount)en.Target).AccountID : (long?)null,
+                    MatterID = en.AllocationTargetType == AllocationTargetTypes.MatterJob ? ((FormattedMatter)en.Target).MatterID : null,
+                    AccountID = en.AllocationTargetType == AllocationTargetTypes.Account ? ((FormattedAccount)en.Target).AccountID : null,
 
                     BillingStatus = BillingStatusType.Billable,
                     Description = en.Description,

@@ -78,7 +78,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 SearchEventArgs.PageInfo = new LANBEREX.Infrastructure.Interface.PageInfo(0, 200);
                 // The search bar is created through the presenter's WorkItem, so the presenter
                 // must be injected before this view is loaded.
-                SearchBar = (SearchBarView)_presenter.WorkItem.SmartParts.AddNew<DisbursementSearchBar>();
+                SearchBar = _presenter.WorkItem.SmartParts.AddNew<DisbursementSearchBar>();
             }
         }
 
@@ -248,7 +248,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
 			// A handler is added on each call, but on the new source each time; the result count
 			// follows the latest total reported by that source.
-			disbursements.TotalCountChanged += (s, e) => this.SetResultCount((long)e.Data);
+			disbursements.TotalCountChanged += (s, e) => this.SetResultCount(e.Data);
 		}
 
         void IPurchaseListView.OnUpdateLookUp(IList<FormattedJournal> journals)

@@ -717,7 +717,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         // the same button index, where 0 means Allocate.
         if (entry.UnallocatedEntryID == null)
         {
-          e.RepositoryItem = entry.IsDebit ? lodgeButtonEdit : (RepositoryItem)disabledButtonEdit;
+          e.RepositoryItem = entry.IsDebit ? lodgeButtonEdit : disabledButtonEdit;
           return;
         }
 

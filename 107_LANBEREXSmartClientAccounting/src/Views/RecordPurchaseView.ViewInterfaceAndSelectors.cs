@@ -80,7 +80,7 @@ namespace LANBEREX.SmartClient.Accounting.Views {
         {
            
             _creditNoteMode = false;
-            CreatePurchase((FormattedMatter)null);
+            CreatePurchase(null);
 
             return _disbursementSet;
         }

@@ -176,7 +176,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 var matterSummary = this.GetMatterSummary((LANBEREX.SmartClient.BusinessCore.BusinessEntities.FormattedMatter)allocation.Target);
                 // The office balance is shown with its sign flipped, so a balance of 250.00
                 // displays as -250.00; a missing balance stays null rather than becoming zero.
-                allocation.TargetAccountBalance = matterSummary.MatterAccountSummary.OfficeBalance == null ? (decimal?)null : (-matterSummary.MatterAccountSummary.OfficeBalance.GetValueOrDefault());
+                allocation.TargetAccountBalance = matterSummary.MatterAccountSummary.OfficeBalance == null ? null : (-matterSummary.MatterAccountSummary.OfficeBalance.GetValueOrDefault());
             }
             else
             {

@@ -209,7 +209,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // invoice template is chosen.
             if (selectedReport.Name == "report://LANBEREX.SmartClient.Accounting/InvoiceReport")
             {
-                accountingConfig.DefaultInvoiceTemplate = selectedReport.Variation == Guid.Empty.ToString() ? (Guid?)null : new Guid(selectedReport.Variation);
+                accountingConfig.DefaultInvoiceTemplate = selectedReport.Variation == Guid.Empty.ToString() ? null : new Guid(selectedReport.Variation);
             }
 
             // Set after the settings update so the grid flag and the config agree for invoice

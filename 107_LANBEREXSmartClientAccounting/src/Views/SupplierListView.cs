@@ -56,7 +56,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // The search bar is created in the presenter's WorkItem, so the injected presenter
                 // must be set before this view loads.
                 SearchBar =
-                    (SupplierSearchBarView)_presenter.WorkItem.SmartParts.AddNew<SupplierSearchBarView>();
+                    _presenter.WorkItem.SmartParts.AddNew<SupplierSearchBarView>();
             }
         }
 

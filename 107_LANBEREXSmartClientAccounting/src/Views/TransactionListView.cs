@@ -344,16 +344,16 @@ namespace LANBEREX.SmartClient.Accounting.Views
         /// </summary>
         public void OnUpdateLookUpData(IList<Account> list)
         {
-            this.accountBindingSource.DataSource = (object)list;
+            this.accountBindingSource.DataSource = list;
         }
 
         public void OnUpdateLookUpData(IList<LANBEREX.Accounting.Interface.Constants.TransactionTypeInfo> transactionTypes, IList<TaxCodeDefinition> taxCodes, IList<UICostCentre> costCentres, IList<Journal> journals, IList<Division> divisions)
         {
-            this.transactionTypeBindingSource.DataSource = (object)transactionTypes;
-            this.taxCodesBindingSource.DataSource = (object)taxCodes;
-            this.costCentreBindingSource.DataSource = (object)costCentres;
-            this.journalBindingSource.DataSource = (object)journals;
-            this.divisonNameBindingSource.DataSource = (object)divisions;
+            this.transactionTypeBindingSource.DataSource = transactionTypes;
+            this.taxCodesBindingSource.DataSource = taxCodes;
+            this.costCentreBindingSource.DataSource = costCentres;
+            this.journalBindingSource.DataSource = journals;
+            this.divisonNameBindingSource.DataSource = divisions;
             // Both cost centre columns are shown only when at least one cost centre exists. Any
             // restored layout is overruled in that case.
             colCostCentreID.Visible = colCostCentreID1.Visible = costCentres.Count > 0;

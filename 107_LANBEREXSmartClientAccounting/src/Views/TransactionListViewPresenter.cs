@@ -163,7 +163,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         EndDate = criteria.EntryDateBound2 ?? DateTime.Today
                     }).FirstOrDefault();
             //get opening balance + total debit - total credit
-            return result is null ? (decimal?)null :
+            return result is null ? null :
                 result.OpeningBalance + result.TotalDebits - result.TotalCredits;
         }
 
@@ -565,7 +565,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 AccountCode = s.Account.AccountCode,
                 Name = s.Account.AccountName,
                 Balance = s.OpeningBalance + s.TotalDebits - s.TotalCredits,
-                AvailableBalance = s.ClearedBalance == 0M ? (decimal?)null : s.ClearedBalance
+                AvailableBalance = s.ClearedBalance == 0M ? null : s.ClearedBalance
             }).ToList();
 
             // Categories come first so the loop below only recalculates category rows. Account

@@ -273,7 +273,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // IsMatched is forced to true only in matched-entry mode. Otherwise it is null, so a
             // search is never restricted by match state.
-            searchCriteria.IsMatched = _matchedJournalEntryMode ? true : (bool?) null;
+            searchCriteria.IsMatched = _matchedJournalEntryMode ? true : null;
             
             base.OnSearchClick(e);
         }

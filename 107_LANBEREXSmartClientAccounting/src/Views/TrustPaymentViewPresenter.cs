@@ -227,7 +227,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 eventData.Transaction.OtherEntityAddress = "";
 
                 //Allocation to the disbursement
-                AccountType? defaultAccountType = disbursement != null ? AccountType.TrustBalance : (AccountType?)null;
+                AccountType? defaultAccountType = disbursement != null ? AccountType.TrustBalance : null;
                 // The office side uses the first cash journal linked to this division, along with
                 // that journal's trust-balance account. SingleOrDefault throws if the journal has
                 // more than one such account, and a missing journal or account fails with a null
@@ -272,7 +272,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     string.Format("{0} {1}", "[Payment from " + Properties.Resources.AccountingTrustConfig_Title + "]",
                                                  journalEntry.Transaction.Description ?? string.Format(MemoResources.TrustPayment, journalEntry.Transaction.OtherEntityName) ?? ""),
                     journalEntry.Transaction.Memo,
-                    (LANBEREX.Accounting.Interface.AccountingEvents.PaymentEventData)eventPaymentInfo,
+                    eventPaymentInfo,
                     paymentInfo,
                     out savedPayment,
                     out TransactionAggregate _);
@@ -431,7 +431,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 TaxCode = 1,
                 TaxExclusive = true
             };
-            ((Infrastructure.Interface.Decorator<AllocationTarget>)allocation).PropertyChanged += allocation_PropertyChanged;
+            allocation.PropertyChanged += allocation_PropertyChanged;
             return allocation;
         }
 

@@ -61,7 +61,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             List<AllocationTarget> allocationTargets = new List<AllocationTarget>();
             foreach (var target in View.AllocationTargets)
             {
-                allocationTargets.Add(((FormattedAllocationTarget)target).Inner);
+                allocationTargets.Add(target.Inner);
             }
 
             // Every allocation row in the view is cast to FormattedAllocationTarget, so the view
@@ -205,7 +205,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             List<AllocationTarget> allocationTargets = new List<AllocationTarget>();
             foreach (var target in View.AllocationTargets)
             {
-                allocationTargets.Add(((FormattedAllocationTarget)target).Inner);
+                allocationTargets.Add(target.Inner);
             }
 
            this.journalEntry.Transaction.Payment.PaymentStatus = (short) PaymentStatusType.Unpaid;
@@ -355,7 +355,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
         public bool IsDuplicateRecieptNumber(string number, long journalId, string sequenceName)
         {
             // The constant 1 is passed as the number type for this receipt check.
-            return AccountingService.IsDuplicateNumber(number, (short)1, journalId, sequenceName);
+            return AccountingService.IsDuplicateNumber(number, 1, journalId, sequenceName);
         }
 
         public bool AllowDuplicates()

@@ -46,7 +46,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // Background must be filled first, because the editor is drawn over it; the editor
                 // paints only its value at CellValueRect, not the whole cell.
                 e.Appearance.FillRectangle(e.Cache, e.Bounds);
-                ((DevExpress.XtraGrid.Helpers.IViewController)view.GridControl).EditorHelper.DrawCellEdit(new GridViewDrawArgs(e.Cache, view.GetViewInfo() as GridViewInfo, e.Bounds),
+                ((DevExpress.XtraGrid.Helpers.IViewController)view.GridControl).EditorHelper.DrawCellEdit(new GridViewDrawArgs(e.Cache, view.GetViewInfo(), e.Bounds),
                                                            (e.Cell as DevExpress.XtraGrid.Views.Grid.ViewInfo.GridCellInfo).Editor,
                                                            (e.Cell as DevExpress.XtraGrid.Views.Grid.ViewInfo.GridCellInfo).ViewInfo,
                                                            e.Appearance, (e.Cell as DevExpress.XtraGrid.Views.Grid.ViewInfo.GridCellInfo).CellValueRect.Location);

@@ -97,8 +97,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 RateInfo billingRateInfo = _presenter.FindRateDefinitions(entry, false).FirstOrDefault();
                 RateInfo wipRateInfo = _presenter.FindRateDefinitions(entry, true).FirstOrDefault();
 
-                entry.Rate = billingRateInfo != null ? billingRateInfo.Amount : (decimal?)null;
-                entry.AdjustedRate = wipRateInfo != null ? wipRateInfo.Amount : (decimal?)null;
+                entry.Rate = billingRateInfo != null ? billingRateInfo.Amount : null;
+                entry.AdjustedRate = wipRateInfo != null ? wipRateInfo.Amount : null;
                 // Any entry that is not a Time entry is always itemised. A Time entry is itemised
                 // only if the WIP rate found says so.
                 entry.BillAsItemised = entry.WorkItemTypeID != (short)WorkItemType.TimedFee || (wipRateInfo != null && wipRateInfo.BillAsItemised);
@@ -179,8 +179,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                 RateInfo adjustedRateInfo = _presenter.FindRateDefinitions(wipRateCriteria).FirstOrDefault();
 
-                entry.Rate = rateInfo == null ? (decimal?)null : rateInfo.Amount;
-                entry.AdjustedRate = adjustedRateInfo == null ? (decimal?)null : adjustedRateInfo.Amount;
+                entry.Rate = rateInfo == null ? null : rateInfo.Amount;
+                entry.AdjustedRate = adjustedRateInfo == null ? null : adjustedRateInfo.Amount;
 
                 // Gives the same itemised rule as in OnTaskTypeSelected: non-Time entries are
                 // always itemised, and Time entries follow the WIP rate if one is found.

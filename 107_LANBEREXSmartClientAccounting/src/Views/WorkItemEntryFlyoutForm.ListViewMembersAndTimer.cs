@@ -311,7 +311,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     // A Diary row shows the stop button while the presenter is timing it, and the
                     // start button otherwise.
                     e.RepositoryItem = _presenter.TimedEntries.ContainsKey(entry)
-                                           ? (RepositoryItem)stopTimerButtonEdit
+                                           ? stopTimerButtonEdit
                                            : startTimerButtonEdit;
                 }
                 else if (entry.WorkItemTypeID == (int)WorkItemType.ItemisedFee)

@@ -396,7 +396,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 StopTimer(_currentEntry);
                 durationTextEdit.BackColor = Color.Empty;
                 resumePauseButton.Image = IconResources.WorkItemEntry_Start_16;
-                trayIcon.Icon = Icon.FromHandle(((Bitmap)IconResources.WorkItemEntry_Start_16).GetHicon());
+                trayIcon.Icon = Icon.FromHandle(IconResources.WorkItemEntry_Start_16.GetHicon());
                 UpdateTrayIconTooltip();
             }
             else
@@ -404,7 +404,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 StartTimer(_currentEntry);
                 durationTextEdit.BackColor = Color.FromArgb(0xc0, 0xff, 0xc0);
                 resumePauseButton.Image = IconResources.WorkItemEntry_Stop_16;
-                trayIcon.Icon = Icon.FromHandle(((Bitmap)IconResources.WorkItemEntry_Stop_16).GetHicon());
+                trayIcon.Icon = Icon.FromHandle(IconResources.WorkItemEntry_Stop_16.GetHicon());
                 UpdateTrayIconTooltip();
             }
         }

@@ -110,7 +110,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 view.FocusedRowHandle = hi.RowHandle;
 
                 // Create a new popup menu and populate it with items
-                PopupMenu popupMenu = new PopupMenu(contextualRibbonControl.Manager as BarManager);
+                PopupMenu popupMenu = new PopupMenu(contextualRibbonControl.Manager);
                 // With exactly one selected row only the focused row is passed. With more than
                 // one, every selected row object goes in the array.
                 ContextMenuEventArgs args = view.SelectedRowsCount == 1
@@ -130,7 +130,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // The submenu shows a pressed state only when every selected entry shares one
                 // billing status. All items are cleared above so a mixed selection shows none
                 // pressed.
-                var selectedBillingStatusItems = ((object[])args.SelectedItems).Cast<FormattedWorkItemEntry>().Select(item => (short)item.BillingStatus).Distinct().ToArray();
+                var selectedBillingStatusItems = args.SelectedItems.Cast<FormattedWorkItemEntry>().Select(item => item.BillingStatus).Distinct().ToArray();
                 if (selectedBillingStatusItems.Length == 1)
                 {
                     // if all selected items have the same billing status, set relevant menu item down.
@@ -142,7 +142,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                 // Status submenu
                 entryStatusSubMenu.ItemLinks.Cast<BarItemLink>().ForEach(b => ((BarButtonItem)b.Item).Down = false);
-                var selectedStatusItems = ((object[])args.SelectedItems).Cast<FormattedWorkItemEntry>().Select(item => item.WorkItemStatus).Distinct().ToArray();
+                var selectedStatusItems = args.SelectedItems.Cast<FormattedWorkItemEntry>().Select(item => item.WorkItemStatus).Distinct().ToArray();
                 if (selectedStatusItems.Length == 1)
                 {
                     BarItemLink link = entryStatusSubMenu.ItemLinks.Cast<BarItemLink>()
@@ -249,7 +249,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // UnitsPerDay / (60 / MinutesPerUnit) is the number of hours in one day. With
                 // 6-minute units and 80 units per day that is 80 / 10 = 8, so typing 1.5 stores a
                 // TimeSpan of 12 hours.
-                var num = (decimal)_presenter.AccountingConfig.UnitsPerDay / (new decimal(60) / (decimal)_presenter.AccountingConfig.MinutesPerUnit);
+                var num = _presenter.AccountingConfig.UnitsPerDay / (new decimal(60) / _presenter.AccountingConfig.MinutesPerUnit);
                 // 10,000,000 ticks per second times 3600 seconds per hour turns the hour count
                 // into TimeSpan ticks. The cast to long truncates, so any fraction of a tick is
                 // dropped.
@@ -391,10 +391,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
                                         ClientID = matter.ClientID,
                                         EmployeeID = workItemEntry.EmployeeID,
                                         EmployeeRateSetID = workItemEntry.Employee == null
-                                                                ? (long?)null
+                                                                ? null
                                                                 : workItemEntry.Employee.RateSetID,
                                         BillingGradeID = workItemEntry.Employee == null
-                                                            ? (long?)null
+                                                            ? null
                                                             : workItemEntry.Employee.EffectiveAsAtBillingGradeId(workItemEntry.StartTime),
                                         JobTitle = workItemEntry.Employee == null
                                                                 ? null
@@ -413,10 +413,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
                                         ClientID = matter.ClientID,
                                         EmployeeID = workItemEntry.EmployeeID,
                                         EmployeeRateSetID = workItemEntry.Employee == null
-                                                                ? (long?)null
+                                                                ? null
                                                                 : workItemEntry.Employee.RateSetID,
                                         BillingGradeID = workItemEntry.Employee == null
-                                                             ? (long?)null
+                                                             ? null
                                                                 : workItemEntry.Employee.EffectiveAsAtBillingGradeId(workItemEntry.StartTime),
                                         JobTitle = workItemEntry.Employee == null ? null : workItemEntry.Employee.JobTitle,
                                         MatterCategory = matter.MatterCategory,
@@ -425,8 +425,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                                         GetBillingRate = true
                                     }).FirstOrDefault();
 
-                                workItemEntry.Rate = rateDefinition == null ? (decimal?)null : rateDefinition.Amount;
-                                workItemEntry.AdjustedRate = adjustedRateDefinition == null ? (decimal?)null : adjustedRateDefinition.Amount;
+                                workItemEntry.Rate = rateDefinition == null ? null : rateDefinition.Amount;
+                                workItemEntry.AdjustedRate = adjustedRateDefinition == null ? null : adjustedRateDefinition.Amount;
                             }
                             // Fixed-fee entries always lose both rates on a move, whatever the
                             // recalculation choice.

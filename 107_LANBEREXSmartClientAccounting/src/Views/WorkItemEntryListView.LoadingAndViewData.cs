@@ -187,7 +187,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 this.distributionDropDownButton.Visible = this.distributionDropDownButton1.Visible = true;
                 // The main buttons always use the first non-standard distributor. Any others are
                 // reachable only from the popup menu.
-                var firstItem = ((BarButtonItem)distributors.First()).Tag as IDistributor;
+                var firstItem = distributors.First().Tag as IDistributor;
                 distributionDropDownButton.Click += (s1, e1) => DistributeItemClick(firstItem);
                 distributionDropDownButton1.Click += (s1, e1) => DistributeItemClick(firstItem);
                 distributionDropDownButton.Image = firstItem.Glyph;

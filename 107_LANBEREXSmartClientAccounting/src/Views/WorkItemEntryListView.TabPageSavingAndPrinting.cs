@@ -59,7 +59,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             var selectedEmployee = control.EditValue as FormattedEmployee;
 			// A missing matter leaves the client unknown, so the rate lookups below match without
 			// a client.
-			long? clientID = currentEntry.Matter != null ? currentEntry.Matter.ClientID : (long?) null;
+			long? clientID = currentEntry.Matter != null ? currentEntry.Matter.ClientID : null;
             if (selectedEmployee != null)
             {
                 // The department is taken from the presenter's employee list when it has a match,
@@ -102,8 +102,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                                                 GetBillingRate = true
                                             }).FirstOrDefault();
             
-                currentEntry.Rate = rateInfo == null ? (decimal?)null : rateInfo.Amount;
-                currentEntry.AdjustedRate = billingRateInfo == null ? (decimal?) null : billingRateInfo.Amount;
+                currentEntry.Rate = rateInfo == null ? null : rateInfo.Amount;
+                currentEntry.AdjustedRate = billingRateInfo == null ? null : billingRateInfo.Amount;
                 if (billingRateInfo != null)
                 {
                     // A non-zero WorkItemTypeID always forces itemised billing. Only type 0 takes
@@ -120,7 +120,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
 				// File notes carry no rates. The values looked up above are cleared here even
 				// though the grade and itemised flag stay set.
-				if ((short)currentEntry.WorkItemTypeID == (short)WorkItemType.FileNote)
+				if (currentEntry.WorkItemTypeID == (short)WorkItemType.FileNote)
 				{
 					currentEntry.Rate = null;
 					currentEntry.AdjustedRate = null;

@@ -372,11 +372,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 EnumUtils.ToBindingList<BillingStatusType, BillingStatusTypeInfo>()
                     .Where(
                         wt =>
-                            (BillingStatusType) wt.InternalValue == BillingStatusType.UnCaptured
-                            || (BillingStatusType) wt.InternalValue == BillingStatusType.Pending
-                            || (BillingStatusType) wt.InternalValue == BillingStatusType.WriteOff
-                            || (BillingStatusType) wt.InternalValue == BillingStatusType.Billed
-                            || (BillingStatusType) wt.InternalValue == BillingStatusType.Billable
+                            wt.InternalValue == BillingStatusType.UnCaptured
+                            || wt.InternalValue == BillingStatusType.Pending
+                            || wt.InternalValue == BillingStatusType.WriteOff
+                            || wt.InternalValue == BillingStatusType.Billed
+                            || wt.InternalValue == BillingStatusType.Billable
                     ).ToList();
 
             // The view is updated through Send, so this call blocks until the UI thread has
@@ -535,7 +535,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 data = new ItemTrackingList<FormattedWorkItemEntry>();
                 
-                ((BindingList<FormattedWorkItemEntry>)data).AddingNew += (sender, e) =>
+                data.AddingNew += (sender, e) =>
                                                     {
                                                         // Rows added through the grid are built with this
                                                         // load's criteria, so they take its employee, dates
@@ -651,8 +651,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
             RateInfo matterRate = FindRateDefinitions(entry, false).FirstOrDefault();
             RateInfo billingRate = FindRateDefinitions(entry, true).FirstOrDefault();
 
-            entry.Rate = matterRate == null ? (Decimal?)null : matterRate.Amount;
-            entry.AdjustedRate = billingRate == null ? (Decimal?)null : billingRate.Amount;
+            entry.Rate = matterRate == null ? null : matterRate.Amount;
+            entry.AdjustedRate = billingRate == null ? null : billingRate.Amount;
 
             // Any entry that is not a task summary is always billed as itemised; a task summary is
             // billed as itemised only when its billing rate definition says so.
@@ -1386,8 +1386,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 MatterID = entry.MatterID,
                 ClientID = clientID,
                 EmployeeID = entry.EmployeeID,
-                EmployeeRateSetID = entry.Employee != null ? entry.Employee.RateSetID : (long?)null,
-                BillingGradeID = entry.Employee != null ? entry.Employee.EffectiveAsAtBillingGradeId(entry.StartTime) : (long?)null,
+                EmployeeRateSetID = entry.Employee != null ? entry.Employee.RateSetID : null,
+                BillingGradeID = entry.Employee != null ? entry.Employee.EffectiveAsAtBillingGradeId(entry.StartTime) : null,
                 JobTitle = entry.Employee == null ? null : entry.Employee.JobTitle,
                 MatterCategory = entry.Matter == null ? null : entry.Matter.MatterCategory,
                 EntryTypeID = entry.WorkItemTypeID,

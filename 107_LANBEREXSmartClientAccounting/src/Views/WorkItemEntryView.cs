@@ -638,7 +638,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             if (filterMinDate.HasValue != barButton.Down)
             {
                 filterMinDate = filterMaxDate = (barButton.Down) ?
-                    (DateTime?)monthCalendar.DateTime : null;
+                    monthCalendar.DateTime : null;
                 LoadData();
             }
             // The calendar only drives the filter while Selected Day is down. Disabling it
@@ -749,7 +749,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 MaxDate = filterMaxDate,
                 EmployeeID = filterEmployeeId,
                 WorkItemStatus = filterPendingOnly ?
-                    (WorkItemStatusType?)WorkItemStatusType.Pending : null,
+                    WorkItemStatusType.Pending : null,
             });
 
             //Update Calendar Info

@@ -216,7 +216,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 }
                 else
                 {
-                    dailyChargeableAmountTarget = ((decimal?) employee.DailyTargetUnits);
+                    dailyChargeableAmountTarget = employee.DailyTargetUnits;
                 }
 
                 // The year is taken from startDate, not from the previous month's date. For a
@@ -286,7 +286,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                                                     MetBillingTarget = metBillableUnitTarget && metDailyChargeableTarget,
                                                     ChargeableUnits = chargeableUnits,
                                                     ChargeableAmount = chargeableAmount,
-                                                    ChargeableAmountTarget = (isPublicHoliday) ? (decimal?) 0 : amountTarget,
+                                                    ChargeableAmountTarget = (isPublicHoliday) ? 0 : amountTarget,
                                                     NonChargeableUnits = nonChargeableUnits,
                                                     NonChargeableAmount = nonChargeableAmount
                 }

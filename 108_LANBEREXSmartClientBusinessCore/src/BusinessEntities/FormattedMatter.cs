@@ -118,7 +118,7 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
                     base.Client = value == null ? null : value.Inner;
                     // A null property name signals that all properties may have changed, since
                     // many derived values depend on the client.
-                    NotifyPropertyChanged((string)null);
+                    NotifyPropertyChanged(null);
                 }
             }
         }

@@ -101,7 +101,7 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
             {
                 return formattedEntity == null
                     ? null
-                    : new BindingList<Contact>((IList<Contact>)formattedEntity.Contacts);
+                    : new BindingList<Contact>(formattedEntity.Contacts);
             }
         }
 
@@ -114,7 +114,7 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
             {
                 return formattedEntity == null
                     ? null
-                    : new BindingList<Address>((IList<Address>)formattedEntity.Addresses);
+                    : new BindingList<Address>(formattedEntity.Addresses);
             }
         }
 

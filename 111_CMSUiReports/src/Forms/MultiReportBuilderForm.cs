@@ -292,7 +292,7 @@ namespace CMS.Ui.Reports.Forms
 				{
 					// Checked rows go to MergeReports and unchecked rows go to Reports. The
 					// combined order of the list view is not kept across the two lists.
-					List<IReportInfo> list = ((bool)item.Checked) ? this.reportInfo.MergeReports : this.reportInfo.Reports;
+					List<IReportInfo> list = item.Checked ? this.reportInfo.MergeReports : this.reportInfo.Reports;
 					list.Add(item.Tag as IReportInfo);
 				}
 

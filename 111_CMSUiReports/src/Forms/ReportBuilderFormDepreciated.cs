@@ -548,7 +548,7 @@ namespace CMS.Ui.Reports.Forms
             // attributes, and attributes with no UI control class, are not put back.
             if ( attributeModels == null || (attributeModels.Count == 0 || string.IsNullOrEmpty(attribute)) || !attributeModels.ContainsKey(attribute)) return;
 
-			IDataDrivenAttributeModel ddAttribute = (IDataDrivenAttributeModel)this.attributeModels[attribute];
+			IDataDrivenAttributeModel ddAttribute = this.attributeModels[attribute];
 
 			if( ddAttribute == null || ddAttribute.UiControl == null || string.IsNullOrEmpty(ddAttribute.UiControl.ClassName ) )
 				return;

@@ -62,7 +62,7 @@ namespace CMS.Ui.Reports.Forms
                 }
 
                 EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(ReportConstants.NOTIFICATIONCLASS,
-                     NotificationType.CREATE, (object)reportInfo));
+                     NotificationType.CREATE, reportInfo));
                 return reportInfo;
 			}
 			catch (NotAuthorizedException)

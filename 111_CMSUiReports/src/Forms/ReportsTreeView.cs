@@ -215,7 +215,7 @@ namespace CMS.Ui.Reports.Forms
 				}
 				else if (node != null && node.Report != null && OnReportInvoked != null)
 				{
-					OnReportInvoked((IReportInfo) node.Report);
+					OnReportInvoked(node.Report);
 				}
 			}
 		}

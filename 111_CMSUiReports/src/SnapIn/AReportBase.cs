@@ -126,7 +126,7 @@ namespace CMS.Ui.Reports.SnapIn
             for (int i = 0; i < rows.Count; i++)
             {
                 CMS.Business.Reports.ReportRow r = new CMS.Business.Reports.ReportRow();
-                r.Cells.Add(new CMS.Business.Reports.ReportCell("#", string.Empty, "#", (object)(i + 1),
+                r.Cells.Add(new CMS.Business.Reports.ReportCell("#", string.Empty, "#", i + 1,
                     CMS.Business.Reports.ReportCell.NUMBER_WIDTH));
                 foreach (CMS.Business.Reports.ReportCell reportrow in rows[i].Cells)
                 {

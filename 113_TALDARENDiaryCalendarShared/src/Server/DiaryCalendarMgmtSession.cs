@@ -753,19 +753,19 @@ namespace CMS.Diary.Calendar.Server
             p.Add("@canInvite", SqlDbType.Bit).Value = a.GuestsCanInviteOthers;
             p.Add("@parent", SqlDbType.Int).Value = a.RecurrenceParentId;
             p.Add("@exceptionIndex", SqlDbType.Int).Value = a.RecurrenceExceptionIndex;
-            p.Add("@timeZone", SqlDbType.NVarChar, 200).Value = a.TimeZone != null ? (object)a.TimeZone.Id : DBNull.Value;
+            p.Add("@timeZone", SqlDbType.NVarChar, 200).Value = a.TimeZone != null ? a.TimeZone.Id : DBNull.Value;
             p.Add("@sms", SqlDbType.Int).Value = a.SMSReminderId;
-            p.Add("@recType", SqlDbType.Int).Value = r != null ? (object)r.RecurrenceType : DBNull.Value;
-            p.Add("@recDay", SqlDbType.Int).Value = r != null ? (object)r.DayNumber : DBNull.Value;
-            p.Add("@recStart", SqlDbType.Decimal).Value = r != null ? (object)DateTimeUtil.ToDecimal(r.RecurrenceStart) : DBNull.Value;
-            p.Add("@recEnd", SqlDbType.Decimal).Value = r != null ? (object)DateTimeUtil.ToDecimal(r.RecurrenceEnd) : DBNull.Value;
-            p.Add("@recDuration", SqlDbType.BigInt).Value = r != null ? (object)r.Duration.Ticks : DBNull.Value;
-            p.Add("@recWeekDays", SqlDbType.Int).Value = r != null ? (object)r.WeekDays : DBNull.Value;
-            p.Add("@recWeekOfMonth", SqlDbType.Int).Value = r != null ? (object)r.WeekOfMonth : DBNull.Value;
-            p.Add("@recMonth", SqlDbType.Int).Value = r != null ? (object)r.Month : DBNull.Value;
-            p.Add("@recCount", SqlDbType.Int).Value = r != null ? (object)r.OccurrenceCount : DBNull.Value;
-            p.Add("@recPeriodicity", SqlDbType.Int).Value = r != null ? (object)r.Periodicity : DBNull.Value;
-            p.Add("@recRange", SqlDbType.Int).Value = r != null ? (object)r.Range : DBNull.Value;
+            p.Add("@recType", SqlDbType.Int).Value = r != null ? r.RecurrenceType : DBNull.Value;
+            p.Add("@recDay", SqlDbType.Int).Value = r != null ? r.DayNumber : DBNull.Value;
+            p.Add("@recStart", SqlDbType.Decimal).Value = r != null ? DateTimeUtil.ToDecimal(r.RecurrenceStart) : DBNull.Value;
+            p.Add("@recEnd", SqlDbType.Decimal).Value = r != null ? DateTimeUtil.ToDecimal(r.RecurrenceEnd) : DBNull.Value;
+            p.Add("@recDuration", SqlDbType.BigInt).Value = r != null ? r.Duration.Ticks : DBNull.Value;
+            p.Add("@recWeekDays", SqlDbType.Int).Value = r != null ? r.WeekDays : DBNull.Value;
+            p.Add("@recWeekOfMonth", SqlDbType.Int).Value = r != null ? r.WeekOfMonth : DBNull.Value;
+            p.Add("@recMonth", SqlDbType.Int).Value = r != null ? r.Month : DBNull.Value;
+            p.Add("@recCount", SqlDbType.Int).Value = r != null ? r.OccurrenceCount : DBNull.Value;
+            p.Add("@recPeriodicity", SqlDbType.Int).Value = r != null ? r.Periodicity : DBNull.Value;
+            p.Add("@recRange", SqlDbType.Int).Value = r != null ? r.Range : DBNull.Value;
         }
 
         /// <summary>

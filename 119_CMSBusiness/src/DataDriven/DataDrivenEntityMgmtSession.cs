@@ -1486,7 +1486,7 @@ namespace CMS.Business.DataDriven
 
 				DataDrivenLogUtil.Debug(string.Format("Entity Find Info(b): {0} {1} found",coll.Count,modelId));
 
-				return ZipUtil.SerialiseAndCompressToBytes((object) coll);
+				return ZipUtil.SerialiseAndCompressToBytes(coll);
 			}
 			catch (NotAuthorizedException)
 			{
@@ -1541,7 +1541,7 @@ namespace CMS.Business.DataDriven
 				
 				DataDrivenLogUtil.Debug(string.Format("Entity Find Info(c): {0} {1} found",coll.Count,modelId));
 
-				return ZipUtil.SerialiseAndCompressToBytes((object) coll);
+				return ZipUtil.SerialiseAndCompressToBytes(coll);
 			}
 			catch (NotAuthorizedException)
 			{
@@ -1601,7 +1601,7 @@ namespace CMS.Business.DataDriven
 
 				DataDrivenLogUtil.Debug(string.Format("Entity All Find Info(b): {0} {1} found", coll.Count, modelId));
 
-				return ZipUtil.SerialiseAndCompressToBytes((object) coll);
+				return ZipUtil.SerialiseAndCompressToBytes(coll);
 			}
 			catch (NotAuthorizedException)
 			{
@@ -1821,7 +1821,7 @@ namespace CMS.Business.DataDriven
 
 			if (descriptors.Count==0)
 			{
-				IDataDrivenInfo info=string.Compare(modelName,KnownDataDrivenEntities.CASE,/*inc*/true)==0 ? ((ICaseMgmtSession) DDCaseMgmtSession.Session).GetCaseByCaseID(id) as IDataDrivenInfo : this.FindByPrimaryKey(modelName,id);
+				IDataDrivenInfo info=string.Compare(modelName,KnownDataDrivenEntities.CASE,/*inc*/true)==0 ? DDCaseMgmtSession.Session.GetCaseByCaseID(id) as IDataDrivenInfo : this.FindByPrimaryKey(modelName,id);
 
 				if (info==null)
 				{
@@ -3631,7 +3631,7 @@ namespace CMS.Business.DataDriven
 					newProgress.ProcessingIds = this.FindAll(KnownDataDrivenEntities.CONTACT).ToDictionary(k => k.ID, v => KnownDataDrivenEntities.CONTACT);
 					break;
 				case "Matters":
-					newProgress.ProcessingIds = ((ICaseMgmtSession) DDCaseMgmtSession.Session).GetAllCaseDescriptors().ToDictionary(k => k.ID, v => v.ModelId);
+					newProgress.ProcessingIds = DDCaseMgmtSession.Session.GetAllCaseDescriptors().ToDictionary(k => k.ID, v => v.ModelId);
 					break;
 				case "Prospects":
 					newProgress.ProcessingIds = this.FindAll(KnownDataDrivenEntities.PROSPECT).ToDictionary(k => k.ID, v => KnownDataDrivenEntities.PROSPECT);
@@ -3686,7 +3686,7 @@ namespace CMS.Business.DataDriven
 						if (id.Value == KnownDataDrivenEntities.CLIENT && info.AttributePairs.ContainsKey("Client Name") 
 							&& info.AttributePairs["Client Name"].Value is OneToManyCollection 
 							&& (info.AttributePairs["Client Name"].Value as OneToManyCollection).Count > 0
-							&& (client = (info.AttributePairs["Client Name"].Value as OneToManyCollection)[0] as IDataDrivenEntityInfo)!= null)
+							&& (client = (info.AttributePairs["Client Name"].Value as OneToManyCollection)[0])!= null)
 						{
 							info.AttributePairs["Client Name"].IsDirty = true;
 							client.Attributes[0].IsDirty = true;
@@ -3698,7 +3698,7 @@ namespace CMS.Business.DataDriven
 							if (id.Value == KnownDataDrivenEntities.CONTACT && info.AttributePairs.ContainsKey("Contact Name")
 								&& info.AttributePairs["Contact Name"].Value is OneToManyCollection
 								&& (info.AttributePairs["Contact Name"].Value as OneToManyCollection).Count > 0
-								&& (contact = (info.AttributePairs["Contact Name"].Value as OneToManyCollection)[0] as IDataDrivenEntityInfo) != null)
+								&& (contact = (info.AttributePairs["Contact Name"].Value as OneToManyCollection)[0]) != null)
 							{
 								info.AttributePairs["Contact Name"].IsDirty = true;
 								contact.Attributes[0].IsDirty = true;
@@ -3710,7 +3710,7 @@ namespace CMS.Business.DataDriven
 								if (id.Value == KnownDataDrivenEntities.PROSPECT && info.AttributePairs.ContainsKey("Prospect") 
 									&& info.AttributePairs["Prospect"].Value is OneToManyCollection 
 									&& (info.AttributePairs["Prospect"].Value as OneToManyCollection).Count > 0
-									&& (prospect = (info.AttributePairs["Prospect"].Value as OneToManyCollection)[0] as IDataDrivenEntityInfo) != null)
+									&& (prospect = (info.AttributePairs["Prospect"].Value as OneToManyCollection)[0]) != null)
 								{
 									info.AttributePairs["Prospect"].IsDirty = true;
 									prospect.Attributes[0].IsDirty = true;

@@ -472,7 +472,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views.Interest
                 TransferItem transferTarget = new TransferItem()
                 {
                     InvoiceID = item.InvoiceID,
-                    MatterID = (item.Disbursement != null) ? (long?)null : item.MatterID,
+                    MatterID = (item.Disbursement != null) ? null : item.MatterID,
                     DisbursementID = item.Disbursement?.DisbursementID,
                     AmountToPay = item.AmountToPay ?? 0
                 };

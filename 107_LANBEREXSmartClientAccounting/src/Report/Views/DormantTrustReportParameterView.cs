@@ -34,7 +34,7 @@ namespace LANBEREX.SmartClient.Accounting.Report.Views
             {
                 JournalID = JournalID,
                 PeriodEnding = periodEndingDateEdit.DateTime.Date,
-                NoActivityDays = int.TryParse(noActivityDaysTextEdit.Text, out days) ? days : (int?)null,
+                NoActivityDays = int.TryParse(noActivityDaysTextEdit.Text, out days) ? days : null,
                 IncludeZeroBalance = zeroBalanceCheckEdit.Checked,
                 Grouping = (string)groupingComboBoxEdit.SelectedItem
             };

@@ -146,7 +146,7 @@ namespace LANBEREX.SmartClient.Accounting.Report.Views
                 TaxCodes = taxCodeCheckEdit.Checked ? taxCodeComboBoxEdit.Properties.Items.Cast<CheckedListBoxItem>()
                   .Where(tc => tc.CheckState == CheckState.Checked).Select(tc => (short)(long)tc.Value).ToArray() : null
                 ,
-                ExcludeClosingEntriesAfter = excludeClosingCheckEdit.Checked ? new DateTime(1900, 1, 1) : (DateTime?) null
+                ExcludeClosingEntriesAfter = excludeClosingCheckEdit.Checked ? new DateTime(1900, 1, 1) : null
             };
         }
 

@@ -53,7 +53,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.Reports
             target.ShowBillableOnly = billableOnlyCheckEdit.Checked;
             target.BillingPeriod = billingPeriodCheckEdit.Checked
                 ? new Range<DateTime>(FromDateEdit.DateTime.Date, ToDateEdit.DateTime.Date)
-                : (Range<DateTime>?)null;
+                : null;
         }
     }
 }

@@ -70,9 +70,9 @@ namespace LANBEREX.SmartClient.Accounting.Views.Reports
     {
       // Only trust journals are offered. The first one is selected, and that raises
       // journalComboBox_EditValueChanged, which fills the cash accounts.
-      IList<FormattedJournal> list = (IList<FormattedJournal>) this.AccountingService.FindJournals(new JournalType?(JournalType.Trust)).Select<JournalAggregate, FormattedJournal>((Func<JournalAggregate, FormattedJournal>) (jn => new FormattedJournal(this.EntityTranslatorService.Translate<Journal>((object) jn)))).ToList<FormattedJournal>();
-      this.journalBindingSource.DataSource = (object) list;
-      this.journalComboBox.EditValue = (object) list.FirstOrDefault<FormattedJournal>();
+      IList<FormattedJournal> list = this.AccountingService.FindJournals(new JournalType?(JournalType.Trust)).Select<JournalAggregate, FormattedJournal>(jn => new FormattedJournal(this.EntityTranslatorService.Translate<Journal>(jn))).ToList<FormattedJournal>();
+      this.journalBindingSource.DataSource = list;
+      this.journalComboBox.EditValue = list.FirstOrDefault<FormattedJournal>();
       // The start-page spinner is enabled only while the check box is ticked. OnPropertyChanged
       // applies the change as soon as the box toggles, without waiting for focus to leave it.
       this.startPageSpinEdit.DataBindings.Add("Enabled", (object) this.pageStartCheckEdit, "Checked", false, DataSourceUpdateMode.OnPropertyChanged);
@@ -88,10 +88,10 @@ namespace LANBEREX.SmartClient.Accounting.Views.Reports
       this.cashAccountBindingSource.DataSource = (object) editValue?.GetAccounts(new AccountType?(AccountType.Cash));
       // Selecting the first cash account sets off the cascade: it loads that account's
       // reconciliations, and they in turn set the audit period.
-      this.bankAccountLookUpEdit.EditValue = (object) this.cashAccountBindingSource.Cast<Account>().FirstOrDefault<Account>();
+      this.bankAccountLookUpEdit.EditValue = this.cashAccountBindingSource.Cast<Account>().FirstOrDefault<Account>();
       // The suggested start page comes from a separate sequence for each journal, so changing the
       // journal reloads it.
-      string str = editValue == null ? null : this.BusinessCoreService.PeekNextNumber(string.Format("sequence://TrustAuditReportStartPage/Journal[{0}]", (object) editValue.JournalID));
+      string str = editValue == null ? null : this.BusinessCoreService.PeekNextNumber(string.Format("sequence://TrustAuditReportStartPage/Journal[{0}]", editValue.JournalID));
       this.startPageSpinEdit.Value = string.IsNullOrEmpty(str) ? Decimal.One : Decimal.Parse(str);
     }
 
@@ -101,7 +101,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.Reports
       if (editValue == null)
       {
         // Clearing the account also clears the reconciliation list.
-        this.bankRecBindingSource.DataSource = (object) editValue;
+        this.bankRecBindingSource.DataSource = editValue;
       }
       else
       {
@@ -110,9 +110,9 @@ namespace LANBEREX.SmartClient.Accounting.Views.Reports
         List<Reconciliation> list = AccountingService.FindReconciliations(new ReconciliationCriteria()
         {
           AccountID = new long?(editValue.AccountID)
-        }).OrderByDescending<Reconciliation, DateTime>((Func<Reconciliation, DateTime>) (rc => rc.ReconciliationDate)).ToList<Reconciliation>();
+        }).OrderByDescending<Reconciliation, DateTime>(rc => rc.ReconciliationDate).ToList<Reconciliation>();
         bankRecBindingSource.DataSource = editValue != null ? (object) list : null;
-        bankRecsLookUpEdit.EditValue = (object) list.FirstOrDefault<Reconciliation>();
+        bankRecsLookUpEdit.EditValue = list.FirstOrDefault<Reconciliation>();
       }
     }
 
@@ -162,7 +162,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.Reports
 
     private void InitializeComponent()
     {
-      this.components = (IContainer) new System.ComponentModel.Container();
+      this.components = new System.ComponentModel.Container();
       ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof (TrustAuditReportParameterView));
       this.labelControl3 = new DevExpress.XtraEditors.LabelControl();
       this.journalBindingSource = new BindingSource(this.components);
@@ -204,8 +204,8 @@ namespace LANBEREX.SmartClient.Accounting.Views.Reports
       this.labelControl3.Size = new System.Drawing.Size(70, 13);
       this.labelControl3.TabIndex = 5;
       this.labelControl3.Text = "Cash Account:";
-      this.journalBindingSource.DataSource = (object) typeof (FormattedJournal);
-      this.cashAccountBindingSource.DataSource = (object) typeof (Account);
+      this.journalBindingSource.DataSource = typeof(FormattedJournal);
+      this.cashAccountBindingSource.DataSource = typeof(Account);
       this.labelControl1.Location = new System.Drawing.Point(3, 46);
       this.labelControl1.Name = "labelControl1";
       this.labelControl1.Size = new System.Drawing.Size(39, 13);
@@ -276,7 +276,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.Reports
       this.bankRecsLookUpEdit.Size = new System.Drawing.Size(196, 20);
       this.bankRecsLookUpEdit.TabIndex = 8;
       this.bankRecsLookUpEdit.EditValueChanged += new EventHandler(this.bankRecsLookUpEdit_EditValueChanged);
-      this.bankRecBindingSource.DataSource = (object) typeof (Reconciliation);
+      this.bankRecBindingSource.DataSource = typeof(Reconciliation);
       this.labelControl4.Location = new System.Drawing.Point(308, 46);
       this.labelControl4.Name = "labelControl4";
       this.labelControl4.Size = new System.Drawing.Size(100, 13);
@@ -292,7 +292,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.Reports
       this.labelControl6.Size = new System.Drawing.Size(89, 13);
       this.labelControl6.TabIndex = 12;
       this.labelControl6.Text = "Audit Period From:";
-      this.dateEdit2.EditValue = (object) null;
+      this.dateEdit2.EditValue = null;
       this.dateEdit2.Location = new System.Drawing.Point(582, 69);
       this.dateEdit2.Name = "dateEdit2";
       this.dateEdit2.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[1]
@@ -305,7 +305,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.Reports
       });
       this.dateEdit2.Size = new System.Drawing.Size(81, 20);
       this.dateEdit2.TabIndex = 9;
-      this.dateEdit1.EditValue = (object) null;
+      this.dateEdit1.EditValue = null;
       this.dateEdit1.Location = new System.Drawing.Point(467, 69);
       this.dateEdit1.Name = "dateEdit1";
       this.dateEdit1.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[1]
@@ -323,7 +323,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.Reports
       this.pageStartCheckEdit.Properties.Caption = "Start report from page number:";
       this.pageStartCheckEdit.Size = new System.Drawing.Size(187, 20);
       this.pageStartCheckEdit.TabIndex = 19;
-      this.startPageSpinEdit.EditValue = (object) new Decimal(new int[4]
+      this.startPageSpinEdit.EditValue = new Decimal(new int[4]
       {
         1,
         0,
@@ -357,7 +357,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.Reports
       this.labelControl8.Size = new System.Drawing.Size(63, 13);
       this.labelControl8.TabIndex = 12;
       this.labelControl8.Text = "days or more";
-      this.noActivityDaysSpinEdit.EditValue = (object) new Decimal(new int[4]
+      this.noActivityDaysSpinEdit.EditValue = new Decimal(new int[4]
       {
         90,
         0,
@@ -371,7 +371,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.Reports
         new DevExpress.XtraEditors.Controls.EditorButton()
       });
       this.noActivityDaysSpinEdit.Properties.IsFloatValue = false;
-      this.noActivityDaysSpinEdit.Properties.MaskSettings.Set("mask", (object) "N00");
+      this.noActivityDaysSpinEdit.Properties.MaskSettings.Set("mask", "N00");
       this.noActivityDaysSpinEdit.Properties.MaxValue = new Decimal(new int[4]
       {
         999999,

@@ -383,7 +383,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Interface.BusinessEntities
                 if (this.formattedClient != value)
                 {
                     this.formattedClient = value;
-                    base.Client = value == null ? null : (Client)value.Inner;
+                    base.Client = value == null ? null : value.Inner;
 
                     // Reset matter to avoid that matter is for wrong client
                     base.Matter = null;
@@ -419,7 +419,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Interface.BusinessEntities
                     if (value != null)
                     {
                         this.formattedClient = value.Client;
-                        base.Client = value.Client == null ? null : (Client)value.Client.Inner;
+                        base.Client = value.Client == null ? null : value.Client.Inner;
                     }
 
                     this.NotifyPropertyChanged(null);

@@ -94,7 +94,7 @@ namespace CMS.Ui.Notification
                 {
                     // Pulls only events for the class given at construction; the event type is
                     // filtered afterwards, per event.
-                    IIterator rtn = (IIterator)source.Pull(new string[] { this.notifyClass });
+                    IIterator rtn = source.Pull(new string[] { this.notifyClass });
                     System.Collections.ArrayList notifyEvents = IteratorUtil.GetAllAndRelease(rtn);
 
                     // Every item is cast to ObjectEventArgs; one of any other type throws and ends

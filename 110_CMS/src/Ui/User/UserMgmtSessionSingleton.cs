@@ -22,7 +22,7 @@ namespace CMS.Ui.User
                     {
                         // The cast throws when the proxy does not implement IUserMgmtSession,
                         // which the catch below reports the same way as a failed lookup.
-                        _instance = (IUserMgmtSession)UserSessionProxy.Instance;
+                        _instance = UserSessionProxy.Instance;
                     }
                     catch (Exception ex)
                     {

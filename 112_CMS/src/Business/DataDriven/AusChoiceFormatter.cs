@@ -42,7 +42,7 @@ namespace CMS.Business.DataDriven
         public override object Format(IDataDrivenInfo ddInfo, IDataDrivenAttribute ddAttr)
         {
             // A missing chooser name gives a message string instead of throwing.
-            string chosenAttribute = (string)ddAttr.Model.Attributes[CHOOSE_ATTR];
+            string chosenAttribute = ddAttr.Model.Attributes[CHOOSE_ATTR];
             if (chosenAttribute == null)
                 return "No 'chooserAttribute' selected";
 

@@ -134,7 +134,7 @@ namespace CMS.Ui.HotDocs
 
                 _returnDocument = null;
 
-                ICaseInfoDescriptor caseDes = ((ICaseMgmtSession)DDCaseMgmtSession.Session).
+                ICaseInfoDescriptor caseDes = DDCaseMgmtSession.Session.
                     GetCaseDescriptorById(DocumentFolderMgmtSessionSingleton.Instance.GetInfoIdForFolder(folderInfo.ID));
 
                 if (caseDes == null)

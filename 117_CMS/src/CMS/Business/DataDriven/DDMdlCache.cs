@@ -297,7 +297,7 @@ namespace CMS.Business.DataDriven
     public T GetModel<T>(string id)
     {
       IDataDrivenModel model = this.GetModel(id);
-      return (object)model is T ? (T)(object)model : default(T);
+      return model is T ? (T)(object)model : default(T);
     }
 
     public Dictionary<string, IDataDrivenModel> GetModels(Boolean includeObsolete = true)

@@ -96,7 +96,7 @@ namespace CMS.Business.DataDriven
     /// </summary>
     public static bool operator ==(OneToManyCollection a, OneToManyCollection b)
     {
-      if ((object)a == (object)b)
+      if (a == (object)b)
       {
         return true;
       }

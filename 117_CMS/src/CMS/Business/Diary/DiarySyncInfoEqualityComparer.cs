@@ -22,8 +22,8 @@ namespace CMS.Business.Diary
 			if ( ( y.GetType() != x.GetType() ) )
 				return false;
 
-			var s1 = ( DiarySyncInfo )x;
-			var s2 = ( DiarySyncInfo )y;
+			var s1 = x;
+			var s2 = y;
 
 			// Only ExternalReference is compared, ignoring case; two null references count as
 			// equal.

@@ -70,7 +70,7 @@ namespace CMS.Business.Serialization
 				{
 					T value = decompress ?
                         ZipUtil.DecompressSerialisedBytes< T >( bytes ) :
-                        (T)EntityUtil.DeserializeBytes< T >( bytes );
+                        EntityUtil.DeserializeBytes<T>(bytes);
 					// Items that decode to null are dropped, so the result can be shorter than the
 					// list that was stored.
 					if ( value != null ) // Since the bytes give 'null' for errors

@@ -84,8 +84,8 @@ namespace CMS.Business.Serialization
                 for ( int i = 0; i < serValues.Count; )
                 {
                     // Each pass consumes two items, so the index advances by two per loop.
-                    TKey key = (TKey)EntityUtil.DeserializeBytes< TKey >( serValues[ i++ ] );
-                    TValue value = (TValue)EntityUtil.DeserializeBytes< TValue >( serValues[ i++ ] );
+                    TKey key = EntityUtil.DeserializeBytes<TKey>(serValues[i++]);
+                    TValue value = EntityUtil.DeserializeBytes<TValue>(serValues[i++]);
                     // The indexer overwrites, so a key already present in the passed-in dictionary
                     // takes the deserialized value.
                     values[ key ] = value;

@@ -405,7 +405,7 @@ namespace CMS.Business.Util
 		{
 			// This is the reverse of ToDateTime, but the Kind is not stored, so it reads back as
 			// Utc.
-			return (decimal)dateTime.Ticks;
+			return dateTime.Ticks;
 		}
 
 		/// <summary>
@@ -717,7 +717,7 @@ namespace CMS.Business.Util
 		public static bool IsGreaterThanMinValue(DateTime testTime)
 		{
 			// This is strictly greater, so MIN_VALUE itself fails.
-			return ((DateTime)testTime).Ticks > MIN_VALUE.Ticks;
+			return testTime.Ticks > MIN_VALUE.Ticks;
 		}
 
 		/// <summary>
@@ -728,7 +728,7 @@ namespace CMS.Business.Util
 		public static bool IsLessThanMaxValue(DateTime testTime)
 		{
 			// This is strictly less, so MAX_VALUE itself fails.
-			return ((DateTime)testTime).Ticks < MAX_VALUE.Ticks;
+			return testTime.Ticks < MAX_VALUE.Ticks;
 		}
 
 		/// <summary>

@@ -51,7 +51,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
             // raises a change and re-enables the date editor through the binding.
             debtorsAsAtCheckEdit.Checked = false;
 
-            (from v in BusinessCoreService.FindPropertyValues((long)2006) select v.Name).ToList();
+            (from v in BusinessCoreService.FindPropertyValues(2006) select v.Name).ToList();
 
             // Cleared first so a repeated load does not add each department value twice.
             departmentComboBoxEdit.Properties.Items.Clear();
@@ -139,7 +139,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
         {
             String retVal = null;
 
-            var prop = (from v in BusinessCoreService.FindPropertyValues((long)2006)
+            var prop = (from v in BusinessCoreService.FindPropertyValues(2006)
                         select new
                         {
                             name = v.Name,

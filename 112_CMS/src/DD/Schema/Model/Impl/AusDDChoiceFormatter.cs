@@ -35,7 +35,7 @@ namespace CMS.DD.Schema.Model.Impl
         {
             // The model names the attribute whose value picks the label; without that name a
             // message string is returned instead.
-            string chosenAttribute = (string)ddAttr.Model.Attributes[CHOOSE_ATTR];
+            string chosenAttribute = ddAttr.Model.Attributes[CHOOSE_ATTR];
             if (chosenAttribute == null)
                 return "No 'chooserAttribute' selected";
 

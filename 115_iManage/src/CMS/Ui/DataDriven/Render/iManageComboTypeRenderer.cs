@@ -73,7 +73,7 @@ namespace CMS.Ui.DataDriven.Render
                     // value. FirstOrDefault on an empty match yields a default pair whose Key is
                     // null, which the check below treats as no class chosen.
                     var selectedClass
-                        = this.classes.Where(c => ((GARVARO.Integrations.iManageCloud.ApiModel.ApiTypes.ApiDocumentClass)c.Key).Id
+                        = this.classes.Where(c => c.Key.Id
                             == this.docInfo.AttributePairs["class"].Value.ToString()).FirstOrDefault().Key;
                     if (selectedClass == null)
                     {
@@ -89,7 +89,7 @@ namespace CMS.Ui.DataDriven.Render
                     // cleared from both the editor and the document. This stops a stale subclass
                     // from an earlier class being kept.
                     if (this.comboBox.EditValue == null || !(from sb in this.classes[selectedClass]
-                                                             where ((GARVARO.Integrations.iManageCloud.ApiModel.ApiTypes.ApiDocumentSubclass)sb).Id
+                                                             where sb.Id
                                                                 == this.comboBox.EditValue.ToString()
                                                              select sb)
                                                              .Any())
@@ -115,7 +115,7 @@ namespace CMS.Ui.DataDriven.Render
                     // Same class lookup as in the pop-up handler. No checks run when the
                     // document's class matches no known class.
                     var selectedClass
-                        = this.classes.Where(c => ((GARVARO.Integrations.iManageCloud.ApiModel.ApiTypes.ApiDocumentClass)c.Key).Id
+                        = this.classes.Where(c => c.Key.Id
                         == this.docInfo.AttributePairs["class"].Value.ToString()).FirstOrDefault().Key;
                     if (selectedClass == null)
                     {
@@ -276,7 +276,7 @@ namespace CMS.Ui.DataDriven.Render
                     else if (configAttributeModel.Name == "subclass" && this.classes != null && this.classes.Any())
                     {
                         var selectedClass
-                            = this.classes.Where(c => ((GARVARO.Integrations.iManageCloud.ApiModel.ApiTypes.ApiDocumentClass)c.Key).Id
+                            = this.classes.Where(c => c.Key.Id
                             == this.docInfo.AttributePairs["class"].Value.ToString()).FirstOrDefault().Key;
                         if (selectedClass != null)
                         {

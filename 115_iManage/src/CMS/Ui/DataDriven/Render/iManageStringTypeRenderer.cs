@@ -67,7 +67,7 @@ namespace CMS.Ui.DataDriven.Render
                     {
                         // The cast requires every Caption here to be an ApiCaption; otherwise the
                         // cast throws and the catch block hides the field.
-                        ApiCaption caption = (ApiCaption)captions[attributeModel.SqlName].FirstOrDefault();
+                        ApiCaption caption = captions[attributeModel.SqlName].FirstOrDefault();
                         if (attributeModel.UiControl.Attributes.ContainsKey("label.title"))
                         {
                             attributeModel.UiControl.Attributes["label.title"] = caption?.Label;

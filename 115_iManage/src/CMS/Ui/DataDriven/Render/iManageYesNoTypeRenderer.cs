@@ -64,7 +64,7 @@ namespace CMS.Ui.DataDriven.Render
                     {
                         // FirstOrDefault yields null on an empty caption array, which the ?. below
                         // turns into a null label.
-                        ApiCaption caption = (ApiCaption)captions[attributeModel.SqlName].FirstOrDefault();
+                        ApiCaption caption = captions[attributeModel.SqlName].FirstOrDefault();
                         if (attributeModel.UiControl.Attributes.ContainsKey("label.title"))
                         {
                             attributeModel.UiControl.Attributes["label.title"] = caption?.Label;

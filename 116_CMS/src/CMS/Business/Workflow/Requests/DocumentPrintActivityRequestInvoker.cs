@@ -99,7 +99,7 @@ namespace CMS.Business.Workflow.Requests
             {
                 MessageBox.Show(string.Format("The documents '{0}' no longer seem to be present within the system.",
                                                           this.requestInfo.SourceObject.Name),
-                                 string.Format("{0} - {1}", DomainManager.Instance.Domain, ((IInfo)this.requestInfo).Name),
+                                 string.Format("{0} - {1}", DomainManager.Instance.Domain, this.requestInfo.Name),
                                  MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 this.requestInfo.Result = false;
                 return true;
@@ -162,7 +162,7 @@ namespace CMS.Business.Workflow.Requests
                     // check the result as well as the return value.
                     MessageBox.Show(string.Format("The document '{0}' no longer seems to be present within the system.",
                                                   requestInfo.SourceObject.Name),
-                                    string.Format("{0} - {1}", DomainManager.Instance.Domain, ((IInfo)requestInfo).Name),
+                                    string.Format("{0} - {1}", DomainManager.Instance.Domain, requestInfo.Name),
                                     MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     requestInfo.Result = false;
                     return true;

@@ -18,7 +18,7 @@ namespace CMS.Search.Data.Shared
             Priority = priority;
         }
         public SearchQueueItem(long id, string name, int objectId, string modelId, string eventType, int attempts, object obj)
-            : this(id, name, objectId, modelId, eventType, attempts, (byte[])null)
+            : this(id, name, objectId, modelId, eventType, attempts, null)
         {
             this.obj = obj;
         }

@@ -46,14 +46,14 @@ namespace CMS.Ui.DataDriven.Hooks
             // GetClass is only called the first time a key is seen. If the class does not
             // implement the requested interface the cast yields null and the hook is skipped
             // below.
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDGuiCrudHook);
+            hookCache[key] = hook.GetClass() as IDDGuiCrudHook;
           }
         }
         else
         {
           if (!hookCache.ContainsKey(key))
           {
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDServerCrudHook);
+            hookCache[key] = hook.GetClass() as IDDServerCrudHook;
           }
         }
 
@@ -104,14 +104,14 @@ namespace CMS.Ui.DataDriven.Hooks
         {
           if (!hookCache.ContainsKey(key))
           {
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDGuiCrudHook);
+            hookCache[key] = hook.GetClass() as IDDGuiCrudHook;
           }
         }
         else
         {
           if (!hookCache.ContainsKey(key))
           {
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDServerCrudHook);
+            hookCache[key] = hook.GetClass() as IDDServerCrudHook;
           }
         }
 
@@ -156,14 +156,14 @@ namespace CMS.Ui.DataDriven.Hooks
         {
           if (!hookCache.ContainsKey(key))
           {
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDGuiCrudHook);
+            hookCache[key] = hook.GetClass() as IDDGuiCrudHook;
           }
         }
         else
         {
           if (!hookCache.ContainsKey(key))
           {
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDServerCrudHook);
+            hookCache[key] = hook.GetClass() as IDDServerCrudHook;
           }
         }
 
@@ -209,14 +209,14 @@ namespace CMS.Ui.DataDriven.Hooks
         {
           if (!hookCache.ContainsKey(key))
           {
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDGuiCrudHook);
+            hookCache[key] = hook.GetClass() as IDDGuiCrudHook;
           }
         }
         else
         {
           if (!hookCache.ContainsKey(key))
           {
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDServerCrudHook);
+            hookCache[key] = hook.GetClass() as IDDServerCrudHook;
           }
         }
 
@@ -268,14 +268,14 @@ namespace CMS.Ui.DataDriven.Hooks
         {
           if (!hookCache.ContainsKey(key))
           {
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDGuiCrudHook);
+            hookCache[key] = hook.GetClass() as IDDGuiCrudHook;
           }
         }
         else
         {
           if (!hookCache.ContainsKey(key))
           {
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDServerCrudHook);
+            hookCache[key] = hook.GetClass() as IDDServerCrudHook;
           }
         }
 
@@ -324,14 +324,14 @@ namespace CMS.Ui.DataDriven.Hooks
         {
           if (!hookCache.ContainsKey(key))
           {
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDGuiCrudHook);
+            hookCache[key] = hook.GetClass() as IDDGuiCrudHook;
           }
         }
         else
         {
           if (!hookCache.ContainsKey(key))
           {
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDServerCrudHook);
+            hookCache[key] = hook.GetClass() as IDDServerCrudHook;
           }
         }
 
@@ -373,14 +373,14 @@ namespace CMS.Ui.DataDriven.Hooks
         {
           if (!hookCache.ContainsKey(key))
           {
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDGuiCrudHook);
+            hookCache[key] = hook.GetClass() as IDDGuiCrudHook;
           }
         }
         else
         {
           if (!hookCache.ContainsKey(key))
           {
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDServerCrudHook);
+            hookCache[key] = hook.GetClass() as IDDServerCrudHook;
           }
         }
 
@@ -427,14 +427,14 @@ namespace CMS.Ui.DataDriven.Hooks
         {
           if (!hookCache.ContainsKey(key))
           {
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDGuiCrudHook);
+            hookCache[key] = hook.GetClass() as IDDGuiCrudHook;
           }
         }
         else
         {
           if (!hookCache.ContainsKey(key))
           {
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDServerCrudHook);
+            hookCache[key] = hook.GetClass() as IDDServerCrudHook;
           }
         }
 
@@ -478,14 +478,14 @@ namespace CMS.Ui.DataDriven.Hooks
         {
           if (!hookCache.ContainsKey(key))
           {
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDGuiCrudHook);
+            hookCache[key] = hook.GetClass() as IDDGuiCrudHook;
           }
         }
         else
         {
           if (!hookCache.ContainsKey(key))
           {
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDServerCrudHook);
+            hookCache[key] = hook.GetClass() as IDDServerCrudHook;
           }
         }
 
@@ -527,14 +527,14 @@ namespace CMS.Ui.DataDriven.Hooks
         {
           if (!hookCache.ContainsKey(key))
           {
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDGuiCrudHook);
+            hookCache[key] = hook.GetClass() as IDDGuiCrudHook;
           }
         }
         else
         {
           if (!hookCache.ContainsKey(key))
           {
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDServerCrudHook);
+            hookCache[key] = hook.GetClass() as IDDServerCrudHook;
           }
         }
 
@@ -574,14 +574,14 @@ namespace CMS.Ui.DataDriven.Hooks
         {
           if (!hookCache.ContainsKey(key))
           {
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDGuiCrudHook);
+            hookCache[key] = hook.GetClass() as IDDGuiCrudHook;
           }
         }
         else
         {
           if (!hookCache.ContainsKey(key))
           {
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDServerCrudHook);
+            hookCache[key] = hook.GetClass() as IDDServerCrudHook;
           }
         }
 
@@ -625,14 +625,14 @@ namespace CMS.Ui.DataDriven.Hooks
         {
           if (!hookCache.ContainsKey(key))
           {
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDGuiCrudHook);
+            hookCache[key] = hook.GetClass() as IDDGuiCrudHook;
           }
         }
         else
         {
           if (!hookCache.ContainsKey(key))
           {
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDServerCrudHook);
+            hookCache[key] = hook.GetClass() as IDDServerCrudHook;
           }
         }
 
@@ -674,14 +674,14 @@ namespace CMS.Ui.DataDriven.Hooks
         {
           if (!hookCache.ContainsKey(key))
           {
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDGuiCrudHook);
+            hookCache[key] = hook.GetClass() as IDDGuiCrudHook;
           }
         }
         else
         {
           if (!hookCache.ContainsKey(key))
           {
-            hookCache[key] = (IDDCrudHook)(hook.GetClass() as IDDServerCrudHook);
+            hookCache[key] = hook.GetClass() as IDDServerCrudHook;
           }
         }
 

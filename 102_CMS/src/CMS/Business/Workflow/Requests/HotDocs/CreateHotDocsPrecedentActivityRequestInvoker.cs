@@ -100,25 +100,25 @@ namespace CMS.Business.Workflow.Requests.HotDocs
                     // exists is the same ID tried as a case ID.
                     if (clientInfo != null)
                     {
-                        return (IInfo)clientInfo;
+                        return clientInfo;
                     }
                     // Null when the ID is neither a client nor a case, which the caller treats as
                     // failure.
-                    var caseInfo = ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseByCaseID(documentInfo.InfoID);
-                    return (IInfo)caseInfo;
+                    var caseInfo = DDCaseMgmtSession.Session.GetCaseByCaseID(documentInfo.InfoID);
+                    return caseInfo;
                 }
 
                 // Case with Folder is the typical case
                 if (requestInfo.SourceObject is CaseInfoDescriptor)
                 {
-                    var caseInfo = ((ICaseMgmtSession)DDCaseMgmtSession.Session).GetCaseByCaseID(requestInfo.SourceObject.ID);
-                    return (IInfo)caseInfo;
+                    var caseInfo = DDCaseMgmtSession.Session.GetCaseByCaseID(requestInfo.SourceObject.ID);
+                    return caseInfo;
                 }
                 // Client connected to the Workflow is less typical
                 if (requestInfo.SourceObject is ClientInfoDescriptor)
                 {
                     var clientInfo = ClientMgmtSessionSingleton.Session.GetClientByID(requestInfo.SourceObject.ID);
-                    return (IInfo)clientInfo;
+                    return clientInfo;
                 }
 
                 return null;
