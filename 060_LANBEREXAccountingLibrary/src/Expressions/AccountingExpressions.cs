@@ -135,7 +135,7 @@ namespace LANBEREX.Accounting.Library.Expressions
             // to decimal? lets an empty set sum to null, which becomes 0 rather than failing when
             // the expression is run as a query.
             return ds => ds.LedgerEntries
-                .Where(le => le.Ledger.LedgerType == 3)
+                .Where(le => le.Ledger.LedgerType == (short)LedgerType.Supplier)
                 .Sum(le => (decimal?)((le.IsDebit ? -1 : 1) * le.Amount)) ?? 0;
         }
 
@@ -148,7 +148,7 @@ namespace LANBEREX.Accounting.Library.Expressions
             // Entry type 2 counts for funds and entry type 16 for VAT. The same signed, null-safe
             // sum is used so an empty ledger gives 0.
             return ld => ld.LedgerEntries
-                .Where(le => creditFunds ? le.EntryType == 2 : le.EntryType == 16)
+                .Where(le => creditFunds ? le.EntryType == (short)LedgerEntryType.CreditFunds : le.EntryType == (short)LedgerEntryType.CreditNote)
                 .Sum(le => (decimal?)((le.IsDebit ? -1 : 1) * le.Amount)) ?? 0;
         }
 
