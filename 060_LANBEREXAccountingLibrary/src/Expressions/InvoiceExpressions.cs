@@ -72,13 +72,13 @@ namespace LANBEREX.Accounting.Library.Expressions
         /// ItemType 3 count here, child items included, and none at all gives zero.
         /// </summary>
         public static Expression<Func<Invoice, decimal>> DiscountGiven() =>
-            iv => -(iv.InvoiceItems.Where(ii => ii.ItemType == 3).Sum(ii => (decimal?)ii.LineTotal) ?? decimal.Zero);
+            iv => -(iv.InvoiceItems.Where(ii => ii.ItemType == (short)InvoiceItemType.Discount).Sum(ii => (decimal?)ii.LineTotal) ?? decimal.Zero);
 
         /// <summary>
         /// This uses the same ItemType filter and sign flip as DiscountGiven, applied to Tax, so
         /// tax of -1.50 on the matching items gives 1.50.
         /// </summary>
         public static Expression<Func<Invoice, decimal>> DiscountGivenTax() =>
-            iv => -(iv.InvoiceItems.Where(ii => ii.ItemType == 3).Sum(ii => (decimal?)ii.Tax) ?? decimal.Zero);
+            iv => -(iv.InvoiceItems.Where(ii => ii.ItemType == (short)InvoiceItemType.Discount).Sum(ii => (decimal?)ii.Tax) ?? decimal.Zero);
     }
 }
