@@ -59,7 +59,7 @@ namespace LANBEREX.BusinessCore.Library.Expressions
                     if (criteria.IncludeOverdue)
                     {
                         datetimeExpression = datetimeExpression.Or(
-                            tsk => tsk.DueOn<= DateTime.Now && tsk.TaskStatus != 3);
+                            tsk => tsk.DueOn<= DateTime.Now && tsk.TaskStatus != (short)TaskStatusType.Completed);
                     }
 
                     expression = expression.And(datetimeExpression);
