@@ -31,7 +31,7 @@ namespace LANBEREX.Infrastructure.Domain
             {
                 // Transaction type 7 skips the balance check, and a transaction with no journal
                 // entries is accepted as balanced.
-                if ((this.TransactionType != 7) &&
+                if ((this.TransactionType != (short)LANBEREX.Accounting.Interface.Constants.TransactionType.LedgerTransfer) &&
                      (this.JournalEntries.Count > 0 ))
                 {
                     // Debits count negative and credits positive, so a balanced set sums to zero;
