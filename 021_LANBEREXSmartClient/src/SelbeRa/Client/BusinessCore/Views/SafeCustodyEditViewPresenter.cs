@@ -168,7 +168,7 @@ namespace SelbeRa.Client.BusinessCore.Views
             paperDoc.PacketID = packet.PacketID;
             paperDoc.ReceivedOn = DateTime.Now;
             paperDoc.ReceivedFrom = receivedFrom;
-            paperDoc.DeedStatus = 3;
+            paperDoc.DeedStatus = (short)PaperDocumentStatus.New;
             View.OnUpdateData(document, transit);
         }
 
