@@ -623,11 +623,11 @@ namespace CMS.Ui.Workflow.Activities
                 // Payment method 2 and requisition types 3 and 5 always require user confirmation,
                 // overriding the designer setting. Assigning Prompt stores the override on the
                 // activity itself.
-                if (PaymentMethod.PaymentMethodID == 2)
+                if (PaymentMethod.PaymentMethodID == (long)PaymentMethodType.EFTPayment)
                     Prompt = true;
 
-                if (RequisitionType.PaymentRequestTypeID == 3 ||
-                    RequisitionType.PaymentRequestTypeID == 5)
+                if (RequisitionType.PaymentRequestTypeID == (short)ChequeRequisitionType.OfficeExpense ||
+                    RequisitionType.PaymentRequestTypeID == (short)ChequeRequisitionType.OfficeExpensePurchase)
                 { this.Prompt = true; }
 
                 decimal amount;
