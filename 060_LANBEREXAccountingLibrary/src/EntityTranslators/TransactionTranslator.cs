@@ -294,7 +294,7 @@ namespace LANBEREX.Accounting.Library.EntityTranslators
                 // the first transaction on each payment in the first deposit slip, for example
                 // "Bank Deposit - Receipts: R100, R101". Each deposited payment must have at least
                 // one transaction.
-                if( t.TransactionType == 4 )
+                if( t.TransactionType == (short)TransactionType.Banking )
                 {
                     DepositSlip depositSlip = t.DepositSlips.FirstOrDefault( );
                     if( depositSlip != null )
@@ -312,7 +312,7 @@ namespace LANBEREX.Accounting.Library.EntityTranslators
                 // Type 1 reports its credit-side journal entries as allocations; every other type
                 // reports the debit side.
                 data.JournalEntries =
-                    t.JournalEntries.Where( je => t.TransactionType == 1
+                    t.JournalEntries.Where( je => t.TransactionType == (short)TransactionType.Receipt
                                                       ? !je.IsDebit
                                                       : je.IsDebit )
                      .Select( je =>
