@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using LANBEREX.Infrastructure.Domain;
+using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
 using System.Runtime.Serialization;
 
@@ -25,8 +26,8 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                 payments = paymentsList.ToList();
                 // Payment method type 1 marks a cheque; every other type, including unknown ones,
                 // falls into the non-cheque list.
-                chequePayments = payments.Where(pm => pm.PaymentMethod.PaymentMethodType == 1/*cheque*/).ToList();
-                nonChequePayments = payments.Where(pm => pm.PaymentMethod.PaymentMethodType != 1/*cheque*/).ToList();
+                chequePayments = payments.Where(pm => pm.PaymentMethod.PaymentMethodType == (short)PaymentMethodType.ChequePayment).ToList();
+                nonChequePayments = payments.Where(pm => pm.PaymentMethod.PaymentMethodType != (short)PaymentMethodType.ChequePayment).ToList();
             }
         }
 
@@ -49,8 +50,8 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                 // The cheque split is recomputed from a snapshot here; later edits to the assigned
                 // list are not reflected in ChequePayments or NonChequePayments.
                 payments = value;
-                chequePayments = payments.Where(pm => pm.PaymentMethod.PaymentMethodType == 1/*cheque*/).ToList();
-                nonChequePayments = payments.Where(pm => pm.PaymentMethod.PaymentMethodType != 1/*cheque*/).ToList();
+                chequePayments = payments.Where(pm => pm.PaymentMethod.PaymentMethodType == (short)PaymentMethodType.ChequePayment).ToList();
+                nonChequePayments = payments.Where(pm => pm.PaymentMethod.PaymentMethodType != (short)PaymentMethodType.ChequePayment).ToList();
             }
         }
 
