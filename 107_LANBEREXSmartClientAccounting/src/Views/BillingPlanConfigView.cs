@@ -321,7 +321,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 if (!stage.ActivityType.HasValue)
                 {
-                    stage.ActivityType = 1;
+                    stage.ActivityType = (short)BillingPlanActivityType.Fees;
                 }                
             }
 

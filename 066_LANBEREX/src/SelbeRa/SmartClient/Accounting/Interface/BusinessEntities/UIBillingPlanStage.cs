@@ -1,5 +1,6 @@
 using System.Linq;
 using LANBEREX.Infrastructure.Domain;
+using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Infrastructure.Interface;
 using LANBEREX.SmartClient.BusinessCore.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface;
@@ -96,7 +97,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
 		{
 			// For activity type 1, a job title is required when no billing grade is set; all other
 			// cases pass.
-			if (this.ActivityType == 1)
+			if (this.ActivityType == (short)BillingPlanActivityType.Fees)
 			{
 				if (!this.BillingGradeID.HasValue)
 				{

@@ -319,7 +319,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
         {
             // An activity of type 1 needs either a billing grade or a job title. Other activity
             // types always pass.
-            return !(ActivityType == 1 && BillingGradeID == null && string.IsNullOrEmpty(JobTitle));
+            return !(ActivityType == (short)BillingPlanActivityType.Fees && BillingGradeID == null && string.IsNullOrEmpty(JobTitle));
         }
     }
 }
