@@ -871,7 +871,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // For type 0 entries not billed as itemised, the adjusted unit price is derived. For
             // example, an adjusted total of 300 over 2 adjusted units gives 150. Zero adjusted
             // units leave it unset.
-            if (entry.WorkItemTypeID == 0 && !entry.BillAsItemised && entry.AdjustedUnits != null && entry.AdjustedTotal != null)
+            if (entry.WorkItemTypeID == (short)WorkItemType.TimedFee && !entry.BillAsItemised && entry.AdjustedUnits != null && entry.AdjustedTotal != null)
             {
                 if (item.AdjustedUnits != 0)
                 {
@@ -883,7 +883,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 item.AdjustedUnitPrice = entry.AdjustedRate;
             }
 
-            if (entry.WorkItemTypeID == 0)
+            if (entry.WorkItemTypeID == (short)WorkItemType.TimedFee)
             {
                 item.ItemType = (short)InvoiceItemType.Fee;
                 // For type 0 the unit price is backed out of the total, for example 500 over 4
@@ -894,13 +894,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 }
                 item.Tax = entry.Tax.GetValueOrDefault();
             }
-            else if (entry.WorkItemTypeID == 2)
+            else if (entry.WorkItemTypeID == (short)WorkItemType.ItemisedFee)
             {
                 item.ItemType = (short)InvoiceItemType.Fee;
                 item.UnitPrice = entry.Rate.Value;
                 item.Tax = entry.Tax.GetValueOrDefault();
             }
-            else if (entry.WorkItemTypeID == 1)
+            else if (entry.WorkItemTypeID == (short)WorkItemType.CostRecovery)
             {
                     item.ItemType = (short)InvoiceItemType.CostRecovery;
                     item.UnitPrice = entry.Rate.Value;

@@ -57,7 +57,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         // leaves the task type's status.
                         MatterPropertyValue nonBillableMatter = entry.Matter.GetMatterProperty(2001L);
                         if (nonBillableMatter != null && nonBillableMatter.PropertyValue.BooleanValue.GetValueOrDefault(false))
-                            billingStatus = 0;
+                            billingStatus = (short)BillingStatusType.NonBillable;
                     }
                     entry.BillingStatus = billingStatus;
                 }

@@ -86,7 +86,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 // Itemised entries are stored as work item type 2. A quantity that is not a whole
                 // number falls back to 1, so "3" gives 3 while "abc" or an empty box gives 1.
-                _currentEntry.WorkItemTypeID = 2;
+                _currentEntry.WorkItemTypeID = (short)WorkItemType.ItemisedFee;
                 int number;
                 _currentEntry.Units = int.TryParse(quantityTextEdit.Text, out number) ? number : 1;
             }

@@ -1,4 +1,5 @@
 using System.Linq;
+using LANBEREX.Accounting.Interface.Constants;
 
 namespace LANBEREX.SmartClient.Accounting.Views
 {
@@ -62,8 +63,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 // Only entries with BillingStatus 1 and WorkItemStatus 1 take the rate; the rest
                 // keep their own rate without any message.
-                if (((entry.BillingStatus == 1) 
-                            && (entry.WorkItemStatus == 1)))
+                if (((entry.BillingStatus == (short)BillingStatusType.Billable) 
+                            && (entry.WorkItemStatus == (short)WorkItemStatusType.Pending)))
                 {
                     entry.EditRate = rowSource.EditRate;
                 }
@@ -230,13 +231,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
             if ((this.isMatterSpecificMode == false))
             {
                 this.entryListDataGridView.OptionsBehavior.Editable = ((entry == null) 
-                            || (entry.WorkItemStatus == 1));
+                            || (entry.WorkItemStatus == (short)WorkItemStatusType.Pending));
             }
             else
             {
                 this.entryListDataGridView.OptionsBehavior.Editable = ((entry == null) 
-                            || ((entry.BillingStatus != 3) 
-                            && (entry.BillingStatus != 4)));
+                            || ((entry.BillingStatus != (short)BillingStatusType.Billed) 
+                            && (entry.BillingStatus != (short)BillingStatusType.Drafted)));
             }
             // Taken before the ownership check below, so the panel editors follow status alone,
             // not ownership.
@@ -309,10 +310,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
             System.Collections.Generic.IDictionary<int, LANBEREX.SmartClient.Accounting.BusinessEntities.FormattedWorkItemEntry> syncEntries = entryListDataGridView.GetSelectedRows().Union(new [] { entryListDataGridView.FocusedRowHandle }).Where(handle => (entryListDataGridView.GetRow(handle) != null)).ToDictionary(handle => handle, handle => ((LANBEREX.SmartClient.Accounting.BusinessEntities.FormattedWorkItemEntry)(entryListDataGridView.GetRow(handle))));
             // Type 1 entries are checked by the presenter, and the whole deletion is refused if
             // any of them fails the latest-cost-recovery rule.
-            if (syncEntries.Any(pv => (pv.Value.WorkItemTypeID == 1)))
+            if (syncEntries.Any(pv => (pv.Value.WorkItemTypeID == (short)WorkItemType.CostRecovery)))
             {
                 long[] latestCR;
-                if ((_presenter.ValidateCostRecoveryDeletion(syncEntries.Where(pv => (pv.Value.WorkItemTypeID == 1)).Select(pv => (pv.Value)).ToList(), out latestCR) == false))
+                if ((_presenter.ValidateCostRecoveryDeletion(syncEntries.Where(pv => (pv.Value.WorkItemTypeID == (short)WorkItemType.CostRecovery)).Select(pv => (pv.Value)).ToList(), out latestCR) == false))
                 {
                     _presenter.MessageBoxService.Show("Only the latest Cost Recovery can be deleted", "Delete Timesheet Entry", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                     return;
@@ -320,9 +321,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
             }
             // The prompt appears only if some entry has BillingStatus 0, 1 or 2; if none does, the
             // method returns without a message.
-            if (syncEntries.Any(pv => ((pv.Value.BillingStatus == 1) 
-                            || ((pv.Value.BillingStatus == 0) 
-                            || (pv.Value.BillingStatus == 2)))))
+            if (syncEntries.Any(pv => ((pv.Value.BillingStatus == (short)BillingStatusType.Billable) 
+                            || ((pv.Value.BillingStatus == (short)BillingStatusType.NonBillable) 
+                            || (pv.Value.BillingStatus == (short)BillingStatusType.WriteOff)))))
             {
                 if ((_presenter.MessageBoxService.Show("Are you sure you want to delete the selected entries?", "Delete Timesheet Entry", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button2) == System.Windows.Forms.DialogResult.No))
                 {
@@ -338,9 +339,9 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // A confirmed set can still contain rows that stay, such as other statuses or
                 // other employees' entries without permission; these are skipped without a
                 // message.
-                if (((((pair.Value.BillingStatus == 1) 
-                            || (pair.Value.BillingStatus == 0)) 
-                            || (pair.Value.BillingStatus == 2)) 
+                if (((((pair.Value.BillingStatus == (short)BillingStatusType.Billable) 
+                            || (pair.Value.BillingStatus == (short)BillingStatusType.NonBillable)) 
+                            || (pair.Value.BillingStatus == (short)BillingStatusType.WriteOff)) 
                             && ((_presenter.CanManageOthersEntries 
                             || ((pair.Value.Employee == null) 
                             || (pair.Value.Employee.EmployeeID == _presenter.Identity.Employee.EmployeeID))) 

@@ -109,10 +109,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     // A non-zero WorkItemTypeID always forces itemised billing. Only type 0 takes
                     // the flag from the billing rate, and falls back to false when no billing rate
                     // is found.
-                    currentEntry.BillAsItemised = (currentEntry.WorkItemTypeID != 0) ? true : billingRateInfo.BillAsItemised;
+                    currentEntry.BillAsItemised = (currentEntry.WorkItemTypeID != (short)WorkItemType.TimedFee) ? true : billingRateInfo.BillAsItemised;
                 }
                 else
-                    currentEntry.BillAsItemised = (currentEntry.WorkItemTypeID != 0) ? true : false;
+                    currentEntry.BillAsItemised = (currentEntry.WorkItemTypeID != (short)WorkItemType.TimedFee) ? true : false;
 
 				// The billing grade is resolved as at the entry's start time, the same time used
 				// for the rate lookups, so a later grade change does not reprice older entries.

@@ -308,7 +308,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 				entry.AdjustedRate = adjustedRateInfo?.Amount;
 				// Any non-zero entry type forces BillAsItemised, whatever the adjusted rate says.
 				// Only an entry type of 0 lets the rate definition decide.
-				entry.BillAsItemised = entry.WorkItemTypeID != 0 || //When prompt receives a count, related entry will be forcibly be Unitised(Hard Code) 
+				entry.BillAsItemised = entry.WorkItemTypeID != (short)WorkItemType.TimedFee || //When prompt receives a count, related entry will be forcibly be Unitised(Hard Code) 
 															 (adjustedRateInfo != null && adjustedRateInfo.BillAsItemised);
 			}
 
@@ -366,14 +366,14 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
 				if (rateInfo != null)
 				{
-					entry.BillAsItemised = entry.WorkItemTypeID != 0 || //When prompt receives a count, related entry will be forcibly be Unitised(Hard Code) 
+					entry.BillAsItemised = entry.WorkItemTypeID != (short)WorkItemType.TimedFee || //When prompt receives a count, related entry will be forcibly be Unitised(Hard Code) 
 					                       rateInfo.BillAsItemised;
 				}
 				else
 				{
 					// With no rate found, BillAsItemised depends only on whether the entry type is
 					// non-zero.
-					entry.BillAsItemised = entry.WorkItemTypeID != 0;
+					entry.BillAsItemised = entry.WorkItemTypeID != (short)WorkItemType.TimedFee;
 				}
 
 				//We should only load matter stages once matter has been selected
@@ -440,7 +440,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
 				// The rate can be typed freely when the entry type is non-zero or the user may set
 				// a custom billing rate. Otherwise only a listed rate can be picked.
-				rateDefinitionComboBox.Properties.TextEditStyle = entry.WorkItemTypeID != 0 || _presenter.CanSetCustomBillingRate
+				rateDefinitionComboBox.Properties.TextEditStyle = entry.WorkItemTypeID != (short)WorkItemType.TimedFee || _presenter.CanSetCustomBillingRate
 					                                                  ? TextEditStyles.Standard
 					                                                  : TextEditStyles.DisableTextEditor;
 
