@@ -152,7 +152,7 @@ namespace LANBEREX.SmartClient.Accounting.Views {
                 // Requisition types 4 and 5 are saved with no Payment. AdvancedIssueCheque uses
                 // the same pair to pick the purchases issuing action, so change both places
                 // together.
-                var specialChequeRequisition = chequeRequisition.RequisitionType == 4 || chequeRequisition.RequisitionType == 5;
+                var specialChequeRequisition = chequeRequisition.RequisitionType == (short)ChequeRequisitionType.MatterDisbursementPurchase || chequeRequisition.RequisitionType == (short)ChequeRequisitionType.OfficeExpensePurchase;
 
                 if (!string.IsNullOrWhiteSpace(storageId)) {
                     chequeRequisition.StorageID = storageId;
@@ -323,7 +323,7 @@ namespace LANBEREX.SmartClient.Accounting.Views {
                 error = "Choose the matter or the division the requisition draws on.";
             } else if (requisition.Amount <= 0) {
                 error = "Enter the amount of the requisition.";
-            } else if (requisition.RequisitionType != 4 && requisition.RequisitionType != 5 && (requisition.Payment == null || requisition.Payment.PaymentMethodID == 0)) {
+            } else if (requisition.RequisitionType != (short)ChequeRequisitionType.MatterDisbursementPurchase && requisition.RequisitionType != (short)ChequeRequisitionType.OfficeExpensePurchase && (requisition.Payment == null || requisition.Payment.PaymentMethodID == 0)) {
                 error = "Choose the payment method.";
             }
 
@@ -391,7 +391,7 @@ namespace LANBEREX.SmartClient.Accounting.Views {
             // holds only this requisition.
             CloseView();
 
-            var specialChequeRequisition = chequeRequisition.RequisitionType == 4 || chequeRequisition.RequisitionType == 5;
+            var specialChequeRequisition = chequeRequisition.RequisitionType == (short)ChequeRequisitionType.MatterDisbursementPurchase || chequeRequisition.RequisitionType == (short)ChequeRequisitionType.OfficeExpensePurchase;
 
             ActionCatalog.Execute(specialChequeRequisition ? "O:Accounting.IssueChequeRequisitionsForPurchases" : "O:Accounting.IssueChequeRequisitions",
                 WorkItem.Parent, this, new IssueChequesRequisitionTarget {
@@ -423,7 +423,7 @@ namespace LANBEREX.SmartClient.Accounting.Views {
             // Types 1 and 7 are posted to the division's trust journal and every other type to the
             // office journal. If a new trust type is not added here it will load the office
             // journal.
-            if (chequeRequisition.RequisitionType == 1 || chequeRequisition.RequisitionType == 7) {
+            if (chequeRequisition.RequisitionType == (short)ChequeRequisitionType.TrustLedger || chequeRequisition.RequisitionType == (short)ChequeRequisitionType.ExistingADTrustPayment) {
                 journalId = accountingDivision.TrustJournalID;
             } else {
                 journalId = accountingDivision.OfficeJournalID;

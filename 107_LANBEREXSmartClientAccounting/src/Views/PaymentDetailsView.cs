@@ -286,7 +286,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 					{
 						// Only requisitions in status 0 or 2 with no OtherEntityID reopen the bank
 						// fields for editing; any other status keeps the locks set above.
-						if (chequeRequisition.ChequeRequisition.Status == 0 || chequeRequisition.ChequeRequisition.Status == 2)
+						if (chequeRequisition.ChequeRequisition.Status == (short)ChequeRequisitionStatus.Pending || chequeRequisition.ChequeRequisition.Status == (short)ChequeRequisitionStatus.Rejected)
 						{
 							if (chequeRequisition.ChequeRequisition.OtherEntityID == null)
 							{
