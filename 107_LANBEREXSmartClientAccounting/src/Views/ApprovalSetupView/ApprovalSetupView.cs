@@ -548,7 +548,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.ApprovalSetupView
                     errors.Add(message);
                 }
 
-                if (step.AssigneeType == 2) {
+                if (step.AssigneeType == (short)ApprovalAssigneeType.UserOrGroup) {
                     if (!step.AssigneeSID.HasValue) {
                         var message = $"A step under the \"{stream.Name}\" stream is missing a required Assignee";
                         step.SetPropertyError(nameof(step.AssigneeSecurityEntity), message);
@@ -629,7 +629,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.ApprovalSetupView
             // Only this assignee type gets the selector's button editor. Other types keep the
             // column's default read-only editor.
             if (e.Column?.Name == colAssignee.Name
-                && step.AssigneeType == 2)
+                && step.AssigneeType == (short)ApprovalAssigneeType.UserOrGroup)
             {
                 e.RepositoryItem = this.securityEntityRepositoryItemButtonEdit;
             }
