@@ -15,6 +15,7 @@ using LANBEREX.SmartClient.BusinessCore.Interface.BusinessEntities;
 using LANBEREX.Infrastructure.Resources;
 using LANBEREX.SmartClient.Infrastructure.Interface;
 using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
+using LANBEREX.Accounting.Interface.Constants;
 using DevExpress.Data;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
@@ -354,7 +355,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // A non-zero Status is treated as an earlier finalized version. Changing its date only
             // shows an informational marker and never blocks the edit.
-            if(invoice.InvoiceDate != invoiceDateEdit.DateTime && invoice.Status != 0)
+            if(invoice.InvoiceDate != invoiceDateEdit.DateTime && invoice.Status != (short)InvoiceStatusType.Draft)
             {
                 ErrorProvider.SetError(invoiceDateEdit, "Invoice date differs from the previous version of this invoice", ErrorType.Information);
             }

@@ -400,7 +400,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // Status 5 is treated as pending approval. Every selected invoice must have it, so one
             // invoice with another status blocks the whole batch.
             var isPendingApproval = selectedInvoices.All(invs =>
-                invs.Status == 5);
+                invs.Status == (short)InvoiceStatusType.PendingApproval);
 
             if (!isPendingApproval)
             {
@@ -437,7 +437,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 return;
 
             var isPendingApproval = selectedInvoices.All(invs =>
-                invs.Status == 5);
+                invs.Status == (short)InvoiceStatusType.PendingApproval);
 
             if (!isPendingApproval)
             {
