@@ -732,7 +732,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
             // Check XXXJournalID or LedgerTypeID
 
-            if (ledgerEntry.EntryType == 32)
+            if (ledgerEntry.EntryType == (short)LedgerEntryType.Historical)
                 color = Color.LightGray;
             else if (activeJournalID != null && ledgerEntry.JournalID != activeJournalID)
                 color = Color.MistyRose;
