@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using LANBEREX.Accounting.Interface.DataTypes;
+using LANBEREX.Accounting.Interface.Constants;
 using LANBEREX.Infrastructure.Library;
 using LANBEREX.SmartClient.Accounting.BusinessEntities;
 using LANBEREX.SmartClient.Infrastructure.Interface;
@@ -351,7 +352,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 }
                 // Amounts on disbursements of type 1 cannot be edited; other disbursements and
                 // non-disbursement rows can.
-                e.Cancel = disbursement != null && disbursement.DisbursementType == 1; // Do NOT allow editng for this disbursement type
+                e.Cancel = disbursement != null && disbursement.DisbursementType == (short)DisbursementType.Disbursement; // Do NOT allow editng for this disbursement type
             }
             else if (allocationGridView.FocusedColumn == colTargetCostCentre)
             {

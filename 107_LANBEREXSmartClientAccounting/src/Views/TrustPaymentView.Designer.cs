@@ -717,7 +717,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 if (e.Column != colProtectedTrust && e.Column != colDescription)
                 {
-                    if (e.Column != colAmountApplied || (formattedDisbursement.DisbursementType == 1 && e.Column == colAmountApplied))
+                    if (e.Column != colAmountApplied || (formattedDisbursement.DisbursementType == (short)DisbursementType.Disbursement && e.Column == colAmountApplied))
                     {
                         e.RepositoryItem.ReadOnly = true;
 
