@@ -9,6 +9,7 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
 	using System.Xml;
 	using System.Xml.Schema;
 	using LANBEREX.Infrastructure.Domain;
+	using LANBEREX.BusinessCore.Interface.Constants;
 	using LANBEREX.SmartClient.BusinessCore.Interface.BusinessEntities;
 	using LANBEREX.SmartClient.Infrastructure.Interface;
 	using LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities;
@@ -232,7 +233,7 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
 		{
 			// An entity with type ID 0 is its own primary associate, whatever PrimaryAssociate
 			// holds.
-			get { return Entity == null ? null : Entity.PrimaryAssociate == null || Entity.EntityTypeID == 0 ? Entity : Entity.PrimaryAssociate; }
+			get { return Entity == null ? null : Entity.PrimaryAssociate == null || Entity.EntityTypeID == (short)EntityType.Individual ? Entity : Entity.PrimaryAssociate; }
 		}
 
 		public string SortName

@@ -22,6 +22,7 @@ using DevExpress.XtraBars;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using DevExpress.XtraGrid.Columns;
 using LANBEREX.Infrastructure.Domain;
+using LANBEREX.BusinessCore.Interface.Constants;
 using LANBEREX.SmartClient.BusinessCore.Services;
 using LANBEREX.Infrastructure.Library;
 using DevExpress.XtraEditors.Controls;
@@ -151,7 +152,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
         {
             entityBindingSource.DataSource = entity;
             // The primary associate panel is shown only when the entity's type ID is 1.
-            primaryAssociatePanelControl.Visible = entity.EntityTypeID == 1;
+            primaryAssociatePanelControl.Visible = entity.EntityTypeID == (short)EntityType.Organisation;
 
                     associations.EntityAdded += (s, e) =>
                     {
@@ -259,18 +260,18 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                 // example, ThisEntity 0 with OtherEntity 1 keeps types with IsReverse false, and
                 // ThisEntity 1 with OtherEntity 0 keeps IsReverse true. Any other mixed pair also
                 // gives true.
-                if (assoc.ThisEntity.EntityTypeID == 0 && assoc.OtherEntity.EntityTypeID == 0)
+                if (assoc.ThisEntity.EntityTypeID == (short)EntityType.Individual && assoc.OtherEntity.EntityTypeID == (short)EntityType.Individual)
                 {
                     category = "II";
                 }
-                else if (assoc.ThisEntity.EntityTypeID == 1 && assoc.OtherEntity.EntityTypeID == 1)
+                else if (assoc.ThisEntity.EntityTypeID == (short)EntityType.Organisation && assoc.OtherEntity.EntityTypeID == (short)EntityType.Organisation)
                 {
                     category = "OO";
                 }
                 else
                 {
                     category = "IO";
-                    isReverse = assoc.ThisEntity.EntityTypeID == 0 && assoc.OtherEntity.EntityTypeID == 1 ? false : true;
+                    isReverse = assoc.ThisEntity.EntityTypeID == (short)EntityType.Individual && assoc.OtherEntity.EntityTypeID == (short)EntityType.Organisation ? false : true;
                 }
 
                 ((DevExpress.XtraEditors.LookUpEdit)associationGridView.ActiveEditor).Properties.DataSource =
@@ -289,7 +290,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
                 return;
             }
 
-            primaryAssociatePanelControl.Visible = entity.EntityTypeID == 1;
+            primaryAssociatePanelControl.Visible = entity.EntityTypeID == (short)EntityType.Organisation;
         }
 
         private void primaryAssociateLookUpEdit_ButtonClick(object sender, ButtonPressedEventArgs e)
