@@ -7,6 +7,7 @@ using System.Linq.Expressions;
 using System.Runtime.Serialization;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.ComponentModel.DataAnnotations;
+using LANBEREX.Accounting.Interface.Constants;
 
 namespace LANBEREX.Infrastructure.Domain
 {
@@ -166,7 +167,7 @@ namespace LANBEREX.Infrastructure.Domain
         {
             
             InvoiceItems = new ObservableSet<InvoiceItem>();
-            PaymentStatus = 1;
+            PaymentStatus = (short)PaymentStatusType.Unpaid;
         }
         
         /// <summary>
