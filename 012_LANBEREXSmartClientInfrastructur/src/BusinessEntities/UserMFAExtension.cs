@@ -15,7 +15,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
         {
             // MFAStatus -1 marks MFA as inactive. A system user counts as inactive whatever its
             // status is.
-            return user.MFAStatus == -1 || user.IsSystem;
+            return user.MFAStatus == (int)TMFAStatus.Inactive || user.IsSystem;
         }
 
         /// <summary>
@@ -26,7 +26,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
         public static bool IsMFAActive(this User user)
         {
             // Any MFAStatus other than -1 counts as active, including 0 and any undefined values.
-            return user.MFAStatus != -1 && !user.IsSystem;
+            return user.MFAStatus != (int)TMFAStatus.Inactive && !user.IsSystem;
         }
     }
 }

@@ -640,16 +640,16 @@ namespace LANBEREX.SmartClient.Infrastructure.Module.Views
                             // with a missing or invalid e-mail, and -1 when it is off.
                             if (!IsEmailValid(MFAEmailTextBox.Text.Trim()))
                             {
-                                user.MFAStatus = 0;
+                                user.MFAStatus = (int)TMFAStatus.Pending;
                             }
                             else
                             {
-                                user.MFAStatus = 1;
+                                user.MFAStatus = (int)TMFAStatus.Active;
                             }
                         }
                         else
                         {
-                            user.MFAStatus = -1;
+                            user.MFAStatus = (int)TMFAStatus.Inactive;
                         }
                     }
 
