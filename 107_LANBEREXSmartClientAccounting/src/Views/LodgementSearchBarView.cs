@@ -51,7 +51,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // The cast assumes each status value is a boxed short; any other type throws here.
                 // Only the status with value 3 starts unchecked, and every other status starts
                 // checked.
-                item.CheckState = ((short) item.Value == 3 ? CheckState.Unchecked : CheckState.Checked);
+                item.CheckState = ((short) item.Value == (short)LodgementState.Processed ? CheckState.Unchecked : CheckState.Checked);
             }
         }
 
