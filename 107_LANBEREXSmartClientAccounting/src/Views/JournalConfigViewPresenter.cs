@@ -299,7 +299,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 // Only error code 7090 offers the forced delete. Any other AccountingFault is
                 // swallowed here, and the journal is still removed from the list.
-                if ((int) e.Detail.ErrorCode == 7090)
+                if (e.Detail.ErrorCode == AccountingErrorCode.CannotDeleteJournal)
                 {
                     res = ShowMessageDialog(
                         e.Detail.Message + Environment.NewLine + Environment.NewLine + "Do you want to attempt to forcefully mark it as deleted?",
