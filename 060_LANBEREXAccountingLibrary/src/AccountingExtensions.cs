@@ -58,7 +58,7 @@ namespace LANBEREX.Accounting.Library
         public static bool IsBillable(this Matter matter)
         {
             // Reads property 2001, the matter's non-billable flag (Constants.MatterNonBillable).
-            var value = matter.MatterPropertyValues.Where(mpv => mpv.PropertyID == 2001L)
+            var value = matter.MatterPropertyValues.Where(mpv => mpv.PropertyID == MatterPropertyID.MatterNonBillable)
                 .Select(mpv => mpv.PropertyValue.BooleanValue).FirstOrDefault();
 
             // A missing property or null value counts as billable; only an explicit true makes

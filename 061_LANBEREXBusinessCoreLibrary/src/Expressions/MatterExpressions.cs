@@ -1,4 +1,5 @@
 using LANBEREX.Infrastructure.Domain;
+using LANBEREX.BusinessCore.Interface.Constants;
 using LANBEREX.Infrastructure.Library;
 using System;
 using System.Linq;
@@ -15,7 +16,7 @@ namespace LANBEREX.BusinessCore.Library.Expressions
         {
             // Yields null when the matter has no value for property 9; if several rows exist,
             // FirstOrDefault takes whichever the query returns first, since no order is applied.
-            return m => m.MatterPropertyValues.Where(mpv => mpv.PropertyID == 9).Select(mpv => mpv.PropertyValue.StringValue).FirstOrDefault();
+            return m => m.MatterPropertyValues.Where(mpv => mpv.PropertyID == MatterPropertyID.MatterCategories).Select(mpv => mpv.PropertyValue.StringValue).FirstOrDefault();
         }
 
         /// <summary>

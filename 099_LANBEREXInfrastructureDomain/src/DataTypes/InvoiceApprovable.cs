@@ -1,5 +1,6 @@
 using System.Linq;
 using LANBEREX.Infrastructure.Domain.DataTypes;
+using LANBEREX.BusinessCore.Interface.Constants;
 using SelbeRa.BusinessCore.Resources;
 
 namespace LANBEREX.Infrastructure.Domain.DataTypes
@@ -102,7 +103,7 @@ namespace LANBEREX.Infrastructure.Domain.DataTypes
             // The property with ID 9 is read as "category/instance". Invoice.Matter is
             // dereferenced without a null check here.
             var matterType = invoice.Matter.MatterPropertyValues
-                .Where(mpv => mpv.PropertyID == 9)
+                .Where(mpv => mpv.PropertyID == MatterPropertyID.MatterCategories)
                 .Select(mpv => mpv.PropertyValue.StringValue)
                 .FirstOrDefault()?.ToLower();
 

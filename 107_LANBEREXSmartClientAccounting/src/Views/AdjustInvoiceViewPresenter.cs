@@ -778,7 +778,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             var TaxFunc = AccountingExpressions.Tax(taxCodeDefinitions, AccountingConfig.CalculateTaxOnTotal);
             // When the matter property is set, true selects the default tax-free code and false
             // the default taxable code. When it is unset, the disbursement's own codes decide.
-            bool? matterTaxFreeProp = disbursement.Matter.GetMatterProperty(20L)?.PropertyValue?.BooleanValue;
+            bool? matterTaxFreeProp = disbursement.Matter.GetMatterProperty(MatterPropertyID.MatterTaxFree)?.PropertyValue?.BooleanValue;
             long? taxCode = matterTaxFreeProp.HasValue ? (matterTaxFreeProp.Value ? AccountingConfig.DefaultTaxFreeCodeID : AccountingConfig.DefaultTaxableCodeID) : null;
             string supplierName = null;
             if (disbursement.Supplier != null)
@@ -837,7 +837,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             }
             var TaxFunc = AccountingExpressions.Tax(taxCodeDefinitions, AccountingConfig.CalculateTaxOnTotal);
 
-            bool? matterTaxFreeProp = entry.Matter.GetMatterProperty(20L)?.PropertyValue?.BooleanValue;
+            bool? matterTaxFreeProp = entry.Matter.GetMatterProperty(MatterPropertyID.MatterTaxFree)?.PropertyValue?.BooleanValue;
             // Same matter tax rule as disbursements, falling back to the entry's code and then to
             // 1.
             long? taxCode = matterTaxFreeProp.HasValue ? (matterTaxFreeProp.Value ? AccountingConfig.DefaultTaxFreeCodeID : AccountingConfig.DefaultTaxableCodeID) : null;

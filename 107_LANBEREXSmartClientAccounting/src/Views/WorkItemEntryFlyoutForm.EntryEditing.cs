@@ -55,7 +55,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         // If the matter's boolean property 2001 is true, billing status is forced
                         // to 0 whatever the task type sets. A missing property or a null value
                         // leaves the task type's status.
-                        MatterPropertyValue nonBillableMatter = entry.Matter.GetMatterProperty(2001L);
+                        MatterPropertyValue nonBillableMatter = entry.Matter.GetMatterProperty(MatterPropertyID.MatterNonBillable);
                         if (nonBillableMatter != null && nonBillableMatter.PropertyValue.BooleanValue.GetValueOrDefault(false))
                             billingStatus = (short)BillingStatusType.NonBillable;
                     }
@@ -75,7 +75,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                         // If the matter's boolean property 20 is true, the task type's tax code is
                         // replaced by the configured default tax-free code, or by 1 when none is
                         // configured. With no matter, the task type's code stands.
-                        MatterPropertyValue taxFreeMatter = entry.Matter.GetMatterProperty(20L);
+                        MatterPropertyValue taxFreeMatter = entry.Matter.GetMatterProperty(MatterPropertyID.MatterTaxFree);
                         if (taxFreeMatter != null && taxFreeMatter.PropertyValue.BooleanValue.GetValueOrDefault(false))
                             taxCodeDefinitionID = this._presenter.AccountingConfig.DefaultTaxFreeCodeID.GetValueOrDefault(1);
                     }

@@ -68,7 +68,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
                     if (entry.Matter is not null)
                     {
-                        MatterPropertyValue matterProperty = entry.Matter.GetMatterProperty(2001L);
+                        MatterPropertyValue matterProperty = entry.Matter.GetMatterProperty(MatterPropertyID.MatterNonBillable);
                         if (matterProperty is not null && (matterProperty.PropertyValue.BooleanValue ?? false))
                         {
                             // A matter with property 2001 set true overrides the task type's
@@ -90,7 +90,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     long taxCode = selectedTaskType.TaxCodeDefinitionID.Value;
                     if (entry.Matter is not null)
                     {
-                        MatterPropertyValue matterProperty = entry.Matter.GetMatterProperty(20L);
+                        MatterPropertyValue matterProperty = entry.Matter.GetMatterProperty(MatterPropertyID.MatterTaxFree);
                         bool isNonGST = matterProperty is not null && (matterProperty.PropertyValue.BooleanValue ?? false);
                         if (isNonGST)
                         {

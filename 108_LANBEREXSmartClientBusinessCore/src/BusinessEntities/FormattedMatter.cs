@@ -336,7 +336,7 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
             get
             {
                 // Property 11 holds the instruction date.
-                var mpv = GetMatterProperty(11L);
+                var mpv = GetMatterProperty(MatterPropertyID.MatterInstructionDate);
                 return mpv == null ? null : mpv.PropertyValue.DateTimeValue;
             }
         }
@@ -430,12 +430,12 @@ namespace LANBEREX.SmartClient.BusinessCore.BusinessEntities
             {
                 // Property 9 holds the category, which may carry an instance suffix after a slash;
                 // for example "Lease/2" gives "Lease" in MatterCategoryWithoutInstance.
-                var pv = GetMatterProperty(9L);
+                var pv = GetMatterProperty(MatterPropertyID.MatterCategories);
                 return pv == null ? null : pv.PropertyValue.StringValue;
             }
             set
             {
-                SetMatterProperty(9L, value);
+                SetMatterProperty(MatterPropertyID.MatterCategories, value);
             }
         }
 

@@ -148,13 +148,13 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
 					{
 						#region Validate taxfree Matters
 
-						var taxFreeProperty = formattedMatter.GetMatterProperty(20);
+						var taxFreeProperty = formattedMatter.GetMatterProperty(MatterPropertyID.MatterTaxFree);
 						var isTaxFree = taxFreeProperty?.PropertyValue.BooleanValue ?? false;
 						base.TaxCode = (short)(isTaxFree ? (config.DefaultTaxFreeCodeID ?? 1) : (base.TaxCode ?? config.DefaultTaxableCodeID ?? 1));
 
 						#endregion
 
-						var dontBillMatterProperty = formattedMatter.GetMatterProperty(2001);
+						var dontBillMatterProperty = formattedMatter.GetMatterProperty(MatterPropertyID.MatterNonBillable);
 						if (dontBillMatterProperty?.PropertyValue.BooleanValue == true)
 							base.BillingStatus = (short)BillingStatusType.NonBillable;
 					}
