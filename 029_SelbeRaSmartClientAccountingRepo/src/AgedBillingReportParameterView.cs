@@ -73,7 +73,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
             dateRangeCheckEdit.Checked = config.DateRangeSelected;
 
             // Matter label filter
-            var labels = this.AccountingService.FindLabels(new LabelCriteria { Type = 1 }).ToList();
+            var labels = this.AccountingService.FindLabels(new LabelCriteria { Type = (short)LANBEREX.Accounting.Interface.Constants.LabelType.Matter }).ToList();
             this.matterLabelFilterUserControl1.BindMatterLabels(labels);
         }
 

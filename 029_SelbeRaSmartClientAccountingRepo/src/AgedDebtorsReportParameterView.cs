@@ -152,7 +152,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
             // constructor.
             debtorsAsAtCheckEdit.Checked = false;
 
-            var labels = AccountingService.FindLabels(new LabelCriteria() { Type = 0 }).ToList();
+            var labels = AccountingService.FindLabels(new LabelCriteria() { Type = (short)LANBEREX.Accounting.Interface.Constants.LabelType.Client }).ToList();
             // Tokens are sorted by name for display, but each carries the LabelID. The TokenEdit
             // value is therefore a comma-separated list of IDs that GetCriteria parses as longs.
             foreach (var label in (from lb in new DecoratedItemTrackingList<LANBEREX.Infrastructure.Domain.Label, UILabel>(labels, entity => new UILabel(entity)) orderby lb.Name select lb))
@@ -185,7 +185,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
             PropertyDataAggregate department = BusinessCoreService.GetProperty(LANBEREX.BusinessCore.Interface.Constants.EmployeePropertyID.Department);
             departmentComboBoxEdit.Properties.Items.AddRange(new UIProperty(EntityTranslatorService.Translate<Property>(department)).PropertyValues.Select(pv => pv.Value).ToArray());
 
-            var matterLabels = AccountingService.FindLabels(new LabelCriteria() { Type = 1 }).ToList();
+            var matterLabels = AccountingService.FindLabels(new LabelCriteria() { Type = (short)LANBEREX.Accounting.Interface.Constants.LabelType.Matter }).ToList();
             matterLabelFilterUserControl1.BindMatterLabels(matterLabels);
         }
 

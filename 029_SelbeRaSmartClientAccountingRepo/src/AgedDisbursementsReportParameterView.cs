@@ -98,7 +98,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
             departmentComboBoxEdit.Properties.Items.AddRange(uiDepartments.PropertyValues.Select(pv => pv.Value).ToArray());
 
             // Matter Labels
-            var labels = AccountingService.FindLabels(new LabelCriteria { Type = 1 }).ToList();
+            var labels = AccountingService.FindLabels(new LabelCriteria { Type = (short)LANBEREX.Accounting.Interface.Constants.LabelType.Matter }).ToList();
             matterLabelFilterUserControl1.BindMatterLabels(labels);
         }
 

@@ -114,11 +114,11 @@ namespace SelbeRa.SmartClient.Accounting.Report
                 .PropertyValues.Select(pv => pv.Value).ToArray());
 
             // Client Labels for filter
-            this.clientLabels = this.AccountingService.FindLabels(new LabelCriteria { Type = 0 }).ToList();
+            this.clientLabels = this.AccountingService.FindLabels(new LabelCriteria { Type = (short)LANBEREX.Accounting.Interface.Constants.LabelType.Client }).ToList();
             this.clientLabelsBindingSource.DataSource = this.clientLabels;
 
             // Matter Labels for filter
-            var matterLabels = this.AccountingService.FindLabels(new LabelCriteria { Type = 1 }).ToList();
+            var matterLabels = this.AccountingService.FindLabels(new LabelCriteria { Type = (short)LANBEREX.Accounting.Interface.Constants.LabelType.Matter }).ToList();
             this.matterLabelFilterUserControl1.BindMatterLabels(matterLabels);
         }
 

@@ -76,7 +76,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views {
                 System.DateTime financialYear = LANBEREX.Infrastructure.Library.DateUtils.FinancialYearStart(AccountingClientService.GetAccountingConfig().FinancialYearStart.Month, System.DateTime.Today);
                 invoiceDateFromDateEdit.DateTime = financialYear; 
                 invoiceDateToDateEdit.DateTime = System.DateTime.Today;
-                System.Collections.Generic.List<LANBEREX.Infrastructure.Domain.Label> matterLabels = AccountingService.FindLabels(new LANBEREX.Accounting.Interface.DataTypes.LabelCriteria { Type=(short)1 }).ToList(); 
+                System.Collections.Generic.List<LANBEREX.Infrastructure.Domain.Label> matterLabels = AccountingService.FindLabels(new LANBEREX.Accounting.Interface.DataTypes.LabelCriteria { Type=(short)LANBEREX.Accounting.Interface.Constants.LabelType.Matter }).ToList(); 
                 this.matterLabelFilterUserControl1.BindMatterLabels(matterLabels); 
             }
         }

@@ -45,7 +45,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 			// into a null DivisionID.
 			IList<Division> divisions = new Division[] { null }.Concat(BusinessCoreService.FindDivisions(null)).ToList();
 			this.divisionBindingSource.DataSource = divisions;
-			var clientLabels = AccountingService.FindLabels(new LabelCriteria { Type = 0 }).ToList();
+			var clientLabels = AccountingService.FindLabels(new LabelCriteria { Type = (short)LANBEREX.Accounting.Interface.Constants.LabelType.Client }).ToList();
 			foreach (var cl in new DecoratedItemTrackingList<Label, UILabel>(clientLabels, entity => new UILabel(entity)).OrderBy(lb => lb.Name))
 			{
 				this.clientLabelsTokenEdit.Properties.Tokens.Add(new TokenEditToken(cl.Name, cl.LabelID));
@@ -64,7 +64,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 			// the financial year start.
 			this.rangeComboBoxEdit.EditValue = MatterCategoryPerformanceReportPeriodTypeInfos.FirstOrDefault(ei => ei.InternalValue == MatterCategoryPerformanceReportPeriodType.YearToDate);
 
-			var matterLabels = AccountingService.FindLabels(new LabelCriteria { Type = 1 }).ToList();
+			var matterLabels = AccountingService.FindLabels(new LabelCriteria { Type = (short)LANBEREX.Accounting.Interface.Constants.LabelType.Matter }).ToList();
 			this.matterLabelFilterUserControl1.BindMatterLabels(matterLabels);
 		}
 

@@ -529,7 +529,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             WorkItem.Items.Add(assistingPersonSelector);
 
             // Labels are fetched with Type 1 and handed to the label filter control.
-            var matterLabels = AccountingService.FindLabels(new LabelCriteria() { Type = 1 }).ToList();
+            var matterLabels = AccountingService.FindLabels(new LabelCriteria() { Type = (short)LANBEREX.Accounting.Interface.Constants.LabelType.Matter }).ToList();
             matterLabelFilterUserControl1.BindMatterLabels(matterLabels);
         }
 

@@ -194,7 +194,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
             // Only labels of type 0 are offered. Each token shows the label name and carries
             // LabelID as its value, and GetCriteria parses that value back.
             List<LANBEREX.Infrastructure.Domain.Label> labels = AccountingService.FindLabels(
-                new LabelCriteria() { Type = 0 }).ToList();
+                new LabelCriteria() { Type = (short)LabelType.Client }).ToList();
             foreach (UILabel label in new DecoratedItemTrackingList<LANBEREX.Infrastructure.Domain.Label, UILabel>(
                 labels, entity => new UILabel(entity)).OrderBy(lb => lb.Name))
             {

@@ -264,7 +264,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
 
             // Labels of type 1 are fetched, disabled ones included, so labels already assigned
             // still resolve in the view.
-            var labels = AccountingService.FindLabels(new LabelCriteria { Type = 1, ShowEnabledOnly = false }).ToList();
+            var labels = AccountingService.FindLabels(new LabelCriteria { Type = (short)LabelType.Matter, ShowEnabledOnly = false }).ToList();
             var labelList = new DecoratedItemTrackingList<LANBEREX.Infrastructure.Domain.Label, UILabel>(
                 labels,
                 entity => new UILabel(entity));

@@ -414,10 +414,10 @@ namespace IxmeVex.Accounting.Ireland.Client.Views
 
             // Type 0 loads the client labels kept for GetSelectedClientLabels. Type 1 loads the
             // labels for the matter label control.
-            this.clientLabels = AccountingService.FindLabels(new LabelCriteria { Type = 0 }).ToList();
+            this.clientLabels = AccountingService.FindLabels(new LabelCriteria { Type = (short)LabelType.Client }).ToList();
             this.clientLabelsBindingSource.DataSource = this.clientLabels;
 
-            List<Label> matterLabels = AccountingService.FindLabels(new LabelCriteria { Type = 1 }).ToList();
+            List<Label> matterLabels = AccountingService.FindLabels(new LabelCriteria { Type = (short)LabelType.Matter }).ToList();
             this.matterLabelFilterUserControl1.BindMatterLabels(matterLabels);
         }
 

@@ -23,7 +23,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             Controls.Add(labelsListBox);
             Controls.Add(okButton);
             AcceptButton = okButton;
-            labelsListBox.Items.AddRange(accountingService.FindLabels(new LabelCriteria { Type = 3 }).Cast<object>().ToArray());
+            labelsListBox.Items.AddRange(accountingService.FindLabels(new LabelCriteria { Type = (short)LANBEREX.Accounting.Interface.Constants.LabelType.Invoice }).Cast<object>().ToArray());
         }
 
         /// <summary>The ids of the ticked labels.</summary>

@@ -132,7 +132,7 @@ public class ClientAccountingViewPresenter : BaseAccountingPresenter<IClientAcco
             {
                 var labelCollection = AccountingService.FindLabels(new LabelCriteria
                 {
-                    Type = 0,
+                    Type = (short)LabelType.Client,
                     ShowEnabledOnly = false
                 }).ToList();
                 // Labels of type 0 are loaded with disabled ones included, and each is shown

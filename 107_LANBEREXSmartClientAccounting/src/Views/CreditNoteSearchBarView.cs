@@ -109,7 +109,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 WorkItem.Items.Add(actingPersonSelector);
 
                 // Invoice Labels
-                invoiceLabels = AccountingService.FindLabels(new LabelCriteria { Type = 3 }).ToList();
+                invoiceLabels = AccountingService.FindLabels(new LabelCriteria { Type = (short)LabelType.Invoice }).ToList();
                 invLabelsBindingSource.DataSource = invoiceLabels;
 
                 // Client Partner

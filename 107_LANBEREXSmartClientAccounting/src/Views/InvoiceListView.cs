@@ -114,7 +114,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     }
                     // Labels are looked up with type 3; this filter sets which labels are offered
                     // in the list.
-                    labelNameBindingSource.DataSource = Presenter.AccountingService.FindLabels(new LabelCriteria { Type = 3 });
+                    labelNameBindingSource.DataSource = Presenter.AccountingService.FindLabels(new LabelCriteria { Type = (short)LANBEREX.Accounting.Interface.Constants.LabelType.Invoice });
                     Presenter.LoadDefaultData(currentPage);
                 }
                 // Set in every mode except design mode, so invoices can never be deleted from this

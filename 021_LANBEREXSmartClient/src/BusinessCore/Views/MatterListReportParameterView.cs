@@ -107,7 +107,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
             WorkItem.Items.Add(responsiblePerson);
 
             // Only labels of type 1 are offered to the label filter.
-            var labels = this.AccountingService.FindLabels(new LANBEREX.Accounting.Interface.DataTypes.LabelCriteria { Type = 1 }).ToList();
+            var labels = this.AccountingService.FindLabels(new LANBEREX.Accounting.Interface.DataTypes.LabelCriteria { Type = (short)LANBEREX.Accounting.Interface.Constants.LabelType.Matter }).ToList();
             matterLabelFilterUserControl1.BindMatterLabels(labels);
         }
         #endregion
