@@ -27,8 +27,8 @@ namespace CMS.Ui.Workflow.Activities
                 throw new ArgumentNullException("obj");
             }
 
-            DocumentDeleteActivityV2 obj2 = obj as DocumentDeleteActivityV2;
-            if (obj2 == null)
+            DocumentDeleteActivityV2 activity = obj as DocumentDeleteActivityV2;
+            if (activity == null)
             {
                 // The validator is bound to this one type and throws if it is given any other
                 // activity.
@@ -36,40 +36,40 @@ namespace CMS.Ui.Workflow.Activities
             }
 
             ValidationErrorCollection errors = base.Validate(manager, obj);
-            if (obj2.Parent != null)
+            if (activity.Parent != null)
             {
                 // User must be specified when strict user checking configured
                 if (CMSConfigurationSettings.GetConfigBoolean("cms.workflow.strict.user", false))
                 {
                     // The user check only runs when strict user checking is switched on in
                     // configuration; by default an activity with no user passes.
-                    if (string.IsNullOrEmpty(obj2.User))
+                    if (string.IsNullOrEmpty(activity.User))
                     {
                         ValidationError item = new ValidationError(string.Format(
                             "{0} - A Delete Document Activity must be associated with a user to perform the Delete.",
-                            obj2.Title),
+                            activity.Title),
                             0);
                         errors.Add(item);
                     }
                 }
 
                 // Broadcast not supported by this activity.
-                if (obj2.Broadcast)
+                if (activity.Broadcast)
                 {
                     // Broadcast is reported as an error because the delete closes unless exactly
                     // one user is resolved.
                     ValidationError item = new ValidationError(string.Format(
                         "{0} - Broadcast is not supported by this Activity.", 
-                        obj2.Title), 
+                        activity.Title), 
                         0);
                     errors.Add(item);
                 }
 
                 // A user name and a non-empty user attribute are two ways of naming the user, and
                 // setting both is reported as a conflict.
-                if (!string.IsNullOrEmpty(obj2.UserName) && obj2.UserAttribute != null && !string.IsNullOrEmpty(obj2.UserAttribute.Attribute))
+                if (!string.IsNullOrEmpty(activity.UserName) && activity.UserAttribute != null && !string.IsNullOrEmpty(activity.UserAttribute.Attribute))
                 {
-                    ValidationError item = new ValidationError(string.Format("{0} - User Attribute cannot be used in conjunction with User Name.", obj2.Title), 0);
+                    ValidationError item = new ValidationError(string.Format("{0} - User Attribute cannot be used in conjunction with User Name.", activity.Title), 0);
                     errors.Add(item);
                 }
             }

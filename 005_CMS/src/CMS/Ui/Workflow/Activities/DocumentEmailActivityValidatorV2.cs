@@ -32,49 +32,49 @@ namespace CMS.Ui.Workflow.Activities
                 throw new ArgumentNullException("obj");
             }
 
-            DocumentEmailActivityV2 obj2 = obj as DocumentEmailActivityV2;
-            if (obj2 == null)
+            DocumentEmailActivityV2 activity = obj as DocumentEmailActivityV2;
+            if (activity == null)
             {
                 throw new ArgumentException("This validator can only be used by the DocumentEmailActivity", "obj");
             }
 
             ValidationErrorCollection errors = base.Validate(manager, obj);
-            if (obj2.Parent != null)
+            if (activity.Parent != null)
             {
                 // Broadcast sends requests to many users, so it cannot be combined with Automatic
                 // or with any setting that names a single user.
-                if (obj2.Broadcast && obj2.Automatic)
+                if (activity.Broadcast && activity.Automatic)
                 {
-                    ValidationError item = new ValidationError(string.Format("{0} - Broadcast cannot be used in conjunction with Automatic.", obj2.Title), 0);
+                    ValidationError item = new ValidationError(string.Format("{0} - Broadcast cannot be used in conjunction with Automatic.", activity.Title), 0);
                     errors.Add(item);
                 }
 
-                if (obj2.Broadcast && obj2.UserAttribute != null && !string.IsNullOrEmpty(obj2.UserAttribute.Attribute))
+                if (activity.Broadcast && activity.UserAttribute != null && !string.IsNullOrEmpty(activity.UserAttribute.Attribute))
                 {
-                    ValidationError item = new ValidationError(string.Format("{0} - Broadcast cannot be used in conjunction with User Attribute.", obj2.Title), 0);
+                    ValidationError item = new ValidationError(string.Format("{0} - Broadcast cannot be used in conjunction with User Attribute.", activity.Title), 0);
                     errors.Add(item);
                 }
 
-                if (obj2.Broadcast && !string.IsNullOrEmpty(obj2.UserName))
+                if (activity.Broadcast && !string.IsNullOrEmpty(activity.UserName))
                 {
-                    ValidationError item = new ValidationError(string.Format("{0} - Broadcast cannot be used in conjunction with User Name.", obj2.Title), 0);
+                    ValidationError item = new ValidationError(string.Format("{0} - Broadcast cannot be used in conjunction with User Name.", activity.Title), 0);
                     errors.Add(item);
                 }
 
                 // A user name and a user attribute are two ways of naming the user, and setting
                 // both is reported as a conflict.
-                if (!string.IsNullOrEmpty(obj2.UserName) && obj2.UserAttribute != null && !string.IsNullOrEmpty(obj2.UserAttribute.Attribute))
+                if (!string.IsNullOrEmpty(activity.UserName) && activity.UserAttribute != null && !string.IsNullOrEmpty(activity.UserAttribute.Attribute))
                 {
-                    ValidationError item = new ValidationError(string.Format("{0} - User Attribute cannot be used in conjunction with User Name.", obj2.Title), 0);
+                    ValidationError item = new ValidationError(string.Format("{0} - User Attribute cannot be used in conjunction with User Name.", activity.Title), 0);
                     errors.Add(item);
                 }
             }
 
             // This check runs even when the activity has no parent; turning Prompt off with a
             // custom document management integration is always reported.
-            if (!obj2.Prompt && SessionResolver.Resolve<ICustomDMS>("DocumentMgmtSession").UseCustomDMS())
+            if (!activity.Prompt && SessionResolver.Resolve<ICustomDMS>("DocumentMgmtSession").UseCustomDMS())
             {
-                ValidationError item = new ValidationError(string.Format("{0} - Unprompted creation cannot be used with a custom document management integration.", obj2.Title), 0);
+                ValidationError item = new ValidationError(string.Format("{0} - Unprompted creation cannot be used with a custom document management integration.", activity.Title), 0);
                 errors.Add(item);
             }
 
