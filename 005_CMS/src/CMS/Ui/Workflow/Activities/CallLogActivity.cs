@@ -291,9 +291,9 @@ namespace CMS.Ui.Workflow.Activities
 
                 // CreateCallLog takes the list by reference, so it may replace the list it was
                 // given.
-                ArrayList list1 = new ArrayList();
-                list1.Add(info);
-                proxy.CreateCallLog(ref list1, data.InstanceOwner);
+                ArrayList callLogItems = new ArrayList();
+                callLogItems.Add(info);
+                proxy.CreateCallLog(ref callLogItems, data.InstanceOwner);
             }
             catch (Exception ex)
             {
