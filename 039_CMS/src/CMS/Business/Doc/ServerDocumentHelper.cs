@@ -49,30 +49,30 @@ namespace CMS.Business.Doc
             }
             for (int i = 0; i < archiveRoots.Count; i++)
             {
-                string item = archiveRoots[i];
-                if (!FileSystemLayer.DirectoryExists(item))
+                string archiveRoot = archiveRoots[i];
+                if (!FileSystemLayer.DirectoryExists(archiveRoot))
                 {
-                    FileSystemLayer.CreateDirectory(item);
+                    FileSystemLayer.CreateDirectory(archiveRoot);
                 }
                 // A trailing separator is required because later paths are built by plain
                 // concatenation, as "D:\a" + "3\7\".
-                if (!item.EndsWith(Path.DirectorySeparatorChar.ToString()))
+                if (!archiveRoot.EndsWith(Path.DirectorySeparatorChar.ToString()))
                 {
-                    item = item + Path.DirectorySeparatorChar.ToString();
-                    archiveRoots[i] = item;
+                    archiveRoot = archiveRoot + Path.DirectorySeparatorChar.ToString();
+                    archiveRoots[i] = archiveRoot;
                 }
             }
             for (int j = 0; j < secondaryArchiveRoots.Count; j++)
             {
-                string str2 = secondaryArchiveRoots[j];
-                if (!FileSystemLayer.DirectoryExists(str2))
+                string secondaryArchiveRoot = secondaryArchiveRoots[j];
+                if (!FileSystemLayer.DirectoryExists(secondaryArchiveRoot))
                 {
-                    FileSystemLayer.CreateDirectory(str2);
+                    FileSystemLayer.CreateDirectory(secondaryArchiveRoot);
                 }
-                if (!str2.EndsWith(Path.DirectorySeparatorChar.ToString()))
+                if (!secondaryArchiveRoot.EndsWith(Path.DirectorySeparatorChar.ToString()))
                 {
-                    str2 = str2 + Path.DirectorySeparatorChar.ToString();
-                    secondaryArchiveRoots[j] = str2;
+                    secondaryArchiveRoot = secondaryArchiveRoot + Path.DirectorySeparatorChar.ToString();
+                    secondaryArchiveRoots[j] = secondaryArchiveRoot;
                 }
             }
             // At least one archive root must be configured; otherwise this throws and the type
@@ -108,22 +108,22 @@ namespace CMS.Business.Doc
         /// </summary>
         public static string GetArchiveLocation(int fsId, int infoId, int documentId, int version)
         {
-            foreach (string str in archiveRoots)
+            foreach (string archiveRoot in archiveRoots)
             {
                 // File names take the form documentId#version, as "12#3" for document 12, version
                 // 3.
-                string path = string.Format("{0}{1}{2}{3}", new object[] { MakeArchivePath(str, fsId, infoId), documentId, "#", version });
+                string path = string.Format("{0}{1}{2}{3}", new object[] { MakeArchivePath(archiveRoot, fsId, infoId), documentId, "#", version });
                 if (FileSystemLayer.FileExists(path))
                 {
                     return path;
                 }
             }
-            foreach (string str3 in secondaryArchiveRoots)
+            foreach (string secondaryArchiveRoot in secondaryArchiveRoots)
             {
-                string str4 = string.Format("{0}{1}{2}{3}", new object[] { MakeArchivePath(str3, fsId, infoId), documentId, "#", version });
-                if (FileSystemLayer.FileExists(str4))
+                string path = string.Format("{0}{1}{2}{3}", new object[] { MakeArchivePath(secondaryArchiveRoot, fsId, infoId), documentId, "#", version });
+                if (FileSystemLayer.FileExists(path))
                 {
-                    return str4;
+                    return path;
                 }
             }
             return string.Empty;
@@ -171,13 +171,13 @@ namespace CMS.Business.Doc
         /// </summary>
         public static string MakeArchiveLocation(int fsId, int infoId, int documentId, int version)
         {
-            foreach (string str in archiveRoots)
+            foreach (string archiveRoot in archiveRoots)
             {
-                if (FileSystemLayer.GetPercentageDiskSpaceUsed(str) > DISK_SPACE_PERCENTAGE_THRESHOLD)
+                if (FileSystemLayer.GetPercentageDiskSpaceUsed(archiveRoot) > DISK_SPACE_PERCENTAGE_THRESHOLD)
                 {
                     continue;
                 }
-                return string.Format("{0}{1}{2}{3}", new object[] { MakeArchivePath(str, fsId, infoId), documentId, "#", version });
+                return string.Format("{0}{1}{2}{3}", new object[] { MakeArchivePath(archiveRoot, fsId, infoId), documentId, "#", version });
             }
             CMSLogger.Logger.Warn("All archive locations are above disk space threshold, reverting to primary archive");
             return string.Format("{0}{1}{2}{3}", new object[] { MakeArchivePath(PrimaryArchive, fsId, infoId), documentId, "#", version });
@@ -231,13 +231,13 @@ namespace CMS.Business.Doc
         /// </summary>
         public static string MakeSecondaryArchiveLocation(int fsId, int infoId, int documentId, int version)
         {
-            foreach (string str in secondaryArchiveRoots)
+            foreach (string secondaryArchiveRoot in secondaryArchiveRoots)
             {
-                if (FileSystemLayer.GetPercentageDiskSpaceUsed(str) > DISK_SPACE_PERCENTAGE_THRESHOLD)
+                if (FileSystemLayer.GetPercentageDiskSpaceUsed(secondaryArchiveRoot) > DISK_SPACE_PERCENTAGE_THRESHOLD)
                 {
                     continue;
                 }
-                return string.Format("{0}{1}{2}{3}", new object[] { MakeArchivePath(str, fsId, infoId), documentId, "#", version });
+                return string.Format("{0}{1}{2}{3}", new object[] { MakeArchivePath(secondaryArchiveRoot, fsId, infoId), documentId, "#", version });
             }
             CMSLogger.Logger.Warn("All secondary archive locations are above disk space threshold, reverting to first listed secondary archive");
             return string.Format("{0}{1}{2}{3}", new object[] { MakeArchivePath(SecondaryArchive, fsId, infoId), documentId, "#", version });
@@ -249,17 +249,17 @@ namespace CMS.Business.Doc
         /// </summary>
         public static string GetAvailableArchivePath(int fsId, int infoId)
         {
-            string str = archiveRoots[0];
-            foreach (string str2 in archiveRoots)
+            string availableRoot = archiveRoots[0];
+            foreach (string archiveRoot in archiveRoots)
             {
-                if (FileSystemLayer.GetPercentageDiskSpaceUsed(str2) > DISK_SPACE_PERCENTAGE_THRESHOLD)
+                if (FileSystemLayer.GetPercentageDiskSpaceUsed(archiveRoot) > DISK_SPACE_PERCENTAGE_THRESHOLD)
                 {
                     continue;
                 }
-                str = str2;
+                availableRoot = archiveRoot;
                 break;
             }
-            var path = string.Format(@"{0}{1}\{2}\", str, fsId, infoId);
+            var path = string.Format(@"{0}{1}\{2}\", availableRoot, fsId, infoId);
             if (!Directory.Exists(path))
             {
                 Directory.CreateDirectory(path);
@@ -274,9 +274,9 @@ namespace CMS.Business.Doc
         public static List<string> MakeArchivePaths(int fsId, int infoId)
         {
             List<string> list = new List<string>();
-            foreach (string str in archiveRoots)
+            foreach (string archiveRoot in archiveRoots)
             {
-                string path = string.Format(@"{0}{1}\{2}\", str, fsId, infoId);
+                string path = string.Format(@"{0}{1}\{2}\", archiveRoot, fsId, infoId);
                 if (!Directory.Exists(path))
                 {
                     Directory.CreateDirectory(path);
