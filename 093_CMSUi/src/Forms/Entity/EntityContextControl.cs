@@ -1589,21 +1589,21 @@ namespace CMS.Ui.Forms.Entity
 
             // The row indexes are list-source indexes, and GetEntityGridRow returns null when out
             // of range, so entity1 or entity2 may be null here.
-            string obj1 = (string)entity1.GetFieldValue(e.Column.FieldName);
-            string obj2 = (string)entity2.GetFieldValue(e.Column.FieldName);
+            string value1 = (string)entity1.GetFieldValue(e.Column.FieldName);
+            string value2 = (string)entity2.GetFieldValue(e.Column.FieldName);
 
             if (string.Compare(e.Column.FieldName, "role", true) == 0)
             {
-                e.Result = this.CustomGroupByRole(obj1, obj2);
+                e.Result = this.CustomGroupByRole(value1, value2);
                 e.Handled = true;
             }
             else if (this.customDrawDateColumns.Contains(e.Column.FieldName))
             {
                 DateTime date1 = DateTimeUtil.MIN_VALUE.Date;
-                DateTime.TryParse(obj1, out date1);
+                DateTime.TryParse(value1, out date1);
 
                 DateTime date2 = DateTimeUtil.MIN_VALUE.Date;
-                DateTime.TryParse(obj2, out date2);
+                DateTime.TryParse(value2, out date2);
 
                 e.Result = this.CustomGroupByDate(date1, date2);
                 e.Handled = true;
