@@ -427,11 +427,11 @@ namespace CMS.Business.Tag.Language.Standard
                     }
 
                     Dictionary<int, List<int>> interim = null;
-                    string text1 = string.Empty;
-                    BuildMatrix(inlines, out interim, out text1);
+                    string inlineText = string.Empty;
+                    BuildMatrix(inlines, out interim, out inlineText);
 
-                    text1 = text1.Replace(oldValue, newValue);
-                    SetRuns(text1, inlines);
+                    inlineText = inlineText.Replace(oldValue, newValue);
+                    SetRuns(inlineText, inlines);
                     // The replaced text stays in the last node; every other node that was merged
                     // is dropped from contextNodes.
                     for (int j = 0; j < inlines.Count - 1; j++)
