@@ -188,15 +188,15 @@ namespace CMS.Data.Workflow {
 
                 // Actions and users are loaded only after the main reader is closed, and each
                 // lookup opens its own connection.
-                foreach (IAutoStartInfo item in list) {
-                    item.Actions = FindAutoStartActions(item);
+                foreach (IAutoStartInfo autoStart in list) {
+                    autoStart.Actions = FindAutoStartActions(autoStart);
                     // Actions are sorted after loading, so callers get them in comparer order
                     // whatever order the rows come back in.
-                    item.Actions.Sort(new AutoStartActionComparer());
+                    autoStart.Actions.Sort(new AutoStartActionComparer());
                 }
 
-                foreach (IAutoStartInfo item2 in list) {
-                    item2.Users = FindAutoStartUsers(item2);
+                foreach (IAutoStartInfo autoStart in list) {
+                    autoStart.Users = FindAutoStartUsers(autoStart);
                 }
 
                 return list;
@@ -317,15 +317,15 @@ namespace CMS.Data.Workflow {
                     }
                 }
 
-                foreach (IAutoStartInfo item in list) {
+                foreach (IAutoStartInfo autoStart in list) {
                     using (ConnectionManager.GetInstance().MakeSqlConnection()) {
-                        item.Actions = FindAutoStartActions(item);
-                        item.Actions.Sort(new AutoStartActionComparer());
+                        autoStart.Actions = FindAutoStartActions(autoStart);
+                        autoStart.Actions.Sort(new AutoStartActionComparer());
                     }
                 }
 
-                foreach (IAutoStartInfo item2 in list) {
-                    item2.Users = FindAutoStartUsers(item2);
+                foreach (IAutoStartInfo autoStart in list) {
+                    autoStart.Users = FindAutoStartUsers(autoStart);
                 }
 
                 return list;
