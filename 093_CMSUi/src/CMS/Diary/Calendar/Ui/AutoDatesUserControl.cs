@@ -101,9 +101,9 @@ namespace CMS.Diary.Calendar.Ui
             users.Add(user.ID);
           }
           List<int> userRoles = new List<int>();
-          foreach (ListViewItem item2 in _userRolesListView.CheckedItems)
+          foreach (ListViewItem roleItem in _userRolesListView.CheckedItems)
           {
-            userRoles.Add((item2.Tag as IUserRoleInfo).ID);
+            userRoles.Add((roleItem.Tag as IUserRoleInfo).ID);
           }
 
           // NumericUpDown holds a decimal. Casting it to int drops any fraction.
