@@ -134,13 +134,13 @@ namespace CMS.Ui.Forms
             int i = 0;
             foreach (string library in libSyncDict.Keys)
             {
-                ListViewItem item1 = new ListViewItem(StringUtil.FixCapitalization(library));
-                item1.Tag = library;
-                _listView.Items.Add(item1);
-                item1.SubItems.Add(new ListViewItem.ListViewSubItem());
+                ListViewItem libraryItem = new ListViewItem(StringUtil.FixCapitalization(library));
+                libraryItem.Tag = library;
+                _listView.Items.Add(libraryItem);
+                libraryItem.SubItems.Add(new ListViewItem.ListViewSubItem());
                 _listView.AddComboBoxCell(i, 1, comboboxValues.ToArray());
                 // Shows the stored mode. It is not checked against the three combo values.
-                item1.SubItems[1].Text = libSyncDict[library];
+                libraryItem.SubItems[1].Text = libSyncDict[library];
                 i++;
             }
 
