@@ -541,12 +541,12 @@ namespace CMS.Ui.Scanning.Wizard
                 dialog.Dispose();
                 splitDocument.pages = pages;
 
-                SplitDocumentListViewItem item1 = new SplitDocumentListViewItem(splitDocument);
-                this.splitItems.Add(item1);
+                SplitDocumentListViewItem splitItem = new SplitDocumentListViewItem(splitDocument);
+                this.splitItems.Add(splitItem);
                 docNames.Add(splitDocument.documentName);
 
                 System.Windows.Forms.ListViewItem listItem = new ListViewItem(Path.GetFileName(splitDocument.documentName));
-                listItem.Tag = item1;
+                listItem.Tag = splitItem;
                 this.mergedListView.Items.Add(listItem);
 
                 //Remove merged items from thumbnail listview
