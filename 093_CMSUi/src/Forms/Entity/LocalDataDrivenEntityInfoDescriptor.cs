@@ -46,7 +46,7 @@ public class LocalDataDrivenEntityInfoDescriptor : CMS.Business.DataDriven.DataD
                 if (att2 != null && att2.Value is CMS.Business.DataDriven.OneToManyCollection && (att2.Value as CMS.Business.DataDriven.OneToManyCollection).Count == 1)
                 {
                     var subSubInfo = ((List<CMS.Business.DataDriven.IDataDrivenOneToManyInfo>)(att2.Value as CMS.Business.DataDriven.OneToManyCollection))[0];
-                    var list2 = CMS.Business.DataDriven.EntityUtil.GetDescriptorAttributes(subSubInfo);
+                    var descriptorAttributes = CMS.Business.DataDriven.EntityUtil.GetDescriptorAttributes(subSubInfo);
                     list.Add(new InnerEntityGridRow(new CMS.Business.DataDriven.DataDrivenEntityInfoDescriptor(subSubInfo), new List<string>()));
                 }
             }
