@@ -701,8 +701,7 @@ namespace CMS.Ui.Tag
                             text = DateTimeUtil.ToString(CalculationEngine.Instance.CalculateDate(formula));
                             break;
                         case SumTagFormat.Bool:
-                            bool text2 = CalculationEngine.Instance.CalculateBoolean(formula);
-                            text = text2.ToString();
+                            text = CalculationEngine.Instance.CalculateBoolean(formula).ToString();
                             break;
                         case SumTagFormat.Text:
                             text = CalculationEngine.Instance.CalculateText(formula);
