@@ -164,16 +164,16 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     if (!disbursement.Matter.MatterNotifications.Any(n => n.NotificationName == "MatterApproachingDisbursementEstimate"))
                         return;
 
-                    string text2 = string.Empty;
+                    string notificationText = string.Empty;
 
                     // Distinct on the notification objects removes only duplicate references. Two
                     // equal messages from separate objects both appear.
                     foreach (var message in disbursement.Matter.MatterNotifications.Where(n => n.NotificationName == "MatterApproachingDisbursementEstimate").Distinct())
                     {
-                        text2 += message.Message + Environment.NewLine;
+                        notificationText += message.Message + Environment.NewLine;
                     }
 
-                    e.Info = new ToolTipControlInfo(objectid, text2, "Notifications", ToolTipIconType.Question);
+                    e.Info = new ToolTipControlInfo(objectid, notificationText, "Notifications", ToolTipIconType.Question);
                 }
             }
         }
