@@ -125,16 +125,16 @@ namespace LANBEREX.SmartClient.Accounting.Views
 				});
 				// A fresh directory per open keeps the remote file name while avoiding clashes
 				// with earlier downloads of the same name.
-				string text = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-				Directory.CreateDirectory(text);
+				string downloadFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+				Directory.CreateDirectory(downloadFolder);
 				// GetFileName removes any directory part from the remote name, so the file is
 				// written inside the new folder.
-				string text2 = Path.Combine(text, Path.GetFileName(remoteFileInfo.FileName));
-				File.WriteAllBytes(text2, remoteFileInfo.Data);
-				if (File.Exists(text2))
+				string localFilePath = Path.Combine(downloadFolder, Path.GetFileName(remoteFileInfo.FileName));
+				File.WriteAllBytes(localFilePath, remoteFileInfo.Data);
+				if (File.Exists(localFilePath))
 				{
 					// Opens the file with the shell's default program for its extension.
-					Process.Start(text2);
+					Process.Start(localFilePath);
 				}
 			}
 		}
