@@ -196,8 +196,8 @@ public class PrintStatementViewPresenter : PrintStatementPresenterBase<ISelectCl
     /// </summary>
     void IBatchReportTaskPresenter.Process(IDistributableItem item)
     {
-        UIClientAccountSummary item2 = (UIClientAccountSummary)item;
-        ((IDistributableItem)item2).Distributable = Process(item2);
+        UIClientAccountSummary clientSummary = (UIClientAccountSummary)item;
+        ((IDistributableItem)clientSummary).Distributable = Process(clientSummary);
     }
 
     internal void OpenMatter(long matterId, WorkItem workitem)
