@@ -1969,11 +1969,11 @@ namespace CMS.Ui.Outlook
                 // Tokens split on ';' are kept once each, in first-seen order. An empty token
                 // counts as one value as well.
                 string[] words = item.UserInformation.Split(new char[] { ';' });
-                foreach (string item1 in words)
+                foreach (string word in words)
                 {
-                    if (!userInformations.Contains(item1))
+                    if (!userInformations.Contains(word))
                     {
-                        userInformations.Add(item1);
+                        userInformations.Add(word);
                     }
                 }
             }
