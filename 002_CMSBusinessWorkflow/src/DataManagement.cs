@@ -34,12 +34,12 @@ namespace CMS.Business.Workflow
 
 		public static string GetDataPath(string root, IDocumentInfo documentInfo)
 		{
-			int num = 1;
+			int suffix = 1;
 
 			string dataPath = string.Format("{0}\\{1}", root, FileSystemLayer.GetFileNameWithoutExtension(documentInfo.Name));
 			while (FileSystemLayer.FileExists(dataPath))
 			{
-				dataPath = string.Format("{0}\\{1} {2}", root, FileSystemLayer.GetFileNameWithoutExtension(documentInfo.Name), num++);
+				dataPath = string.Format("{0}\\{1} {2}", root, FileSystemLayer.GetFileNameWithoutExtension(documentInfo.Name), suffix++);
 			}
 
 			return dataPath;
