@@ -611,7 +611,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Module.Services
             MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
             byte[] aHash = md5.ComputeHash(a);
             byte[] bHash = md5.ComputeHash(b);
-            bool flag = false;
+            bool hashesEqual = false;
             if (aHash.Length == bHash.Length)
             {
                 int i = 0;
@@ -621,10 +621,10 @@ namespace LANBEREX.SmartClient.Infrastructure.Module.Services
                 }
                 if (i == aHash.Length)
                 {
-                    flag = true;
+                    hashesEqual = true;
                 }
             }
-            return flag;
+            return hashesEqual;
         }
 
     }
