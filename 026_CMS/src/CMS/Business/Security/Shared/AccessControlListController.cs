@@ -16,7 +16,7 @@ namespace CMS.Business.Security.Shared
       bool accessControlled = false;
       foreach (string operation in operations)
       {
-        bool flag = false;
+        bool hasPermission = false;
 
         foreach (IUserRoleInfo role in userInfo.UserRoles)
         {
@@ -24,14 +24,14 @@ namespace CMS.Business.Security.Shared
           {
             if (entry.UserRoleId == role.ID)
             {
-              flag = entry.HasPermission(new string[] { operation });
-              if (flag) break;
+              hasPermission = entry.HasPermission(new string[] { operation });
+              if (hasPermission) break;
             }
           }
-          if (flag) break;
+          if (hasPermission) break;
         }
 
-        accessControlled = flag;
+        accessControlled = hasPermission;
         if (!accessControlled)
           break;
       }
