@@ -114,14 +114,14 @@ namespace CMS.Business.Security.Shared
 							foreach (string crud in CrudTypes.Types)
 							{
 								bool hasPermission = roleToFeature.HasPermission(new[] { crud });
-								string key2 = featureName + crud;
-								if (!userPermissionCache.ContainsKey(key2))
+								string crudKey = featureName + crud;
+								if (!userPermissionCache.ContainsKey(crudKey))
 								{
-									userPermissionCache[key2] = hasPermission;
+									userPermissionCache[crudKey] = hasPermission;
 								}
 								else if (hasPermission)
 								{
-									userPermissionCache[key2] = hasPermission;
+									userPermissionCache[crudKey] = hasPermission;
 								}
 							}
 						}
@@ -153,7 +153,7 @@ namespace CMS.Business.Security.Shared
 				if (sb.Length != 0) { sb.Append(" "); }
 				sb.Append(operation);
 
-				bool flag = false;
+				bool hasPermission = false;
 				foreach (IUserRoleInfo userRoleInfo in userInfo.UserRoles)
 				{
 					if (userRoleInfo == null) { continue; }
@@ -169,10 +169,10 @@ namespace CMS.Business.Security.Shared
 						roleToFeature = securitySession.GetRoleToFeature(feature.Id, userRoleInfo.ID);
 					}
 
-					flag = roleToFeature.HasPermission(new[] { operation });
-					if (flag) { break; }
+					hasPermission = roleToFeature.HasPermission(new[] { operation });
+					if (hasPermission) { break; }
 				}
-				accessControlled = flag;
+				accessControlled = hasPermission;
 
 				// fail on the first one found
 				if (!accessControlled)
