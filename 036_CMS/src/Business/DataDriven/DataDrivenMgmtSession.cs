@@ -1116,13 +1116,13 @@ namespace CMS.Business.DataDriven
                                 {
                                     continue;
                                 }
-                                //if num>0, delete from the row in each table
+                                //if rowCount>0, delete from the row in each table
                                 sqlCmd.CommandText = string.Format("SELECT COUNT(*) FROM [{0}] WHERE [{0}].[id]={1}", ddModel.SqlName, caseDes.ID);
                                 SqlDataReader reader = sqlCmd.ExecuteReader();
                                 reader.Read();
-                                int num = (int)reader[0];
+                                int rowCount = (int)reader[0];
                                 reader.Close();
-                                if (num != 0)
+                                if (rowCount != 0)
                                 {
                                     sqlCmd.CommandText = string.Format("DELETE FROM [{0}] WHERE [{0}].[id]={1}", ddModel.SqlName, caseDes.ID);
                                     sqlCmd.ExecuteNonQuery();
@@ -2048,8 +2048,8 @@ namespace CMS.Business.DataDriven
                     }
                     throw new DataDrivenVersionException(msgDetail, versionData);
                 }
-                int num = DocumentMgmtSessionSingleton.MasterSession.GetCheckedOutDocumentCount(childCaseInfo.ID);
-                if (num > 0)
+                int checkedOutCount = DocumentMgmtSessionSingleton.MasterSession.GetCheckedOutDocumentCount(childCaseInfo.ID);
+                if (checkedOutCount > 0)
                 {
                     throw new Doc.Exceptions.DocumentCheckedOutException("The case cannot be moved as it contains checked out documents");
                 }
@@ -2146,8 +2146,8 @@ namespace CMS.Business.DataDriven
                     }
                     throw new DataDrivenVersionException(msgDetail, versionData);
                 }
-                int num = DocumentMgmtSessionSingleton.MasterSession.GetCheckedOutDocumentCount(caseId);
-                if (num > 0)
+                int checkedOutCount = DocumentMgmtSessionSingleton.MasterSession.GetCheckedOutDocumentCount(caseId);
+                if (checkedOutCount > 0)
                 {
                     throw new Doc.Exceptions.DocumentCheckedOutException("The case cannot be moved as it contains checked out documents");
                 }
@@ -2342,8 +2342,8 @@ namespace CMS.Business.DataDriven
             }
             try
             {
-                int num = DocumentMgmtSessionSingleton.MasterSession.GetCheckedOutDocumentCount(sourceId);
-                if (num > 0)
+                int checkedOutCount = DocumentMgmtSessionSingleton.MasterSession.GetCheckedOutDocumentCount(sourceId);
+                if (checkedOutCount > 0)
                 {
                     throw new Doc.Exceptions.DocumentCheckedOutException("The case cannot be merged as it contains checked out documents");
                 }
