@@ -57,14 +57,14 @@ namespace CMS.Business.DataDriven.Persistence
             // non-string value also triggers a new number and replaces the existing one.
             if (attribute.Value == null || !(attribute.Value is string) || string.IsNullOrEmpty(attribute.Value as string))
             {
-                int num;
+                int sequenceNumber;
                 lock (SeqLock)
                 {
-                    num = GetNextSequenceNumber(attribute);
+                    sequenceNumber = GetNextSequenceNumber(attribute);
                 }
                 // The number is stored as a string. SqlParameter converts it to int when the
                 // command runs.
-                attribute.Value = num.ToString();
+                attribute.Value = sequenceNumber.ToString();
             }
             //SqlParameter, SqlDbType
             SqlParameter param = new SqlParameter("@" + attribute.Model.SqlName, System.Data.SqlDbType.Int);
@@ -179,13 +179,13 @@ namespace CMS.Business.DataDriven.Persistence
             SqlConnection conn = ConnectionManager.GetInstance().MakeSqlConnection();
             conn.Open();
             SqlCommand cmd = new SqlCommand(sqlQ, conn);
-            int num = -1;
+            int currentNumber = -1;
             try
             {
                 SqlDataReader dr = cmd.ExecuteReader();
                 if (dr.Read())
                 {
-                    num = dr.GetInt32(0);
+                    currentNumber = dr.GetInt32(0);
                 }
                 dr.Close();
             }
@@ -193,7 +193,7 @@ namespace CMS.Business.DataDriven.Persistence
             {
                 conn.Close();
             }
-            return num;
+            return currentNumber;
         }
 
         /// <summary>

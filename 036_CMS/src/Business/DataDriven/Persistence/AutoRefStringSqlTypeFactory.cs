@@ -69,13 +69,13 @@ namespace CMS.Business.DataDriven.Persistence
             // is already set is sent unchanged, so re-saving keeps its reference.
             if (attribute.Value == null || !(attribute.Value is string) || string.IsNullOrEmpty(attribute.Value as string))
             {
-                int num = GetNextSequenceNumber(attribute);
+                int sequenceNumber = GetNextSequenceNumber(attribute);
                 if (attribute.Model.SqlClass.Attributes.ContainsKey("format"))
                 {
                     // The model's "format" attribute is used as a string.Format pattern with the
                     // number as {0}. For example, "REF-{0:00000}" with 42 gives "REF-00042".
                     string format = attribute.Model.SqlClass.Attributes["format"] as string;
-                    string value = string.Format(format, num);
+                    string value = string.Format(format, sequenceNumber);
                     // Each "[date:pattern]" token is replaced with the current local time
                     // formatted by that pattern. For example, "[date:yyyy]" becomes the four-digit
                     // year.
@@ -95,7 +95,7 @@ namespace CMS.Business.DataDriven.Persistence
                 }
                 else
                 {
-                    attribute.Value = num.ToString();
+                    attribute.Value = sequenceNumber.ToString();
                 }
             }
             //SqlParameter, SqlDbType
@@ -228,13 +228,13 @@ namespace CMS.Business.DataDriven.Persistence
             SqlConnection conn = ConnectionManager.GetInstance().MakeSqlConnection();
             conn.Open();
             SqlCommand cmd = new SqlCommand(sqlQ, conn);
-            int num = -1;
+            int currentNumber = -1;
             try
             {
                 SqlDataReader dr = cmd.ExecuteReader();
                 if (dr.Read())
                 {
-                    num = dr.GetInt32(0);
+                    currentNumber = dr.GetInt32(0);
                 }
                 dr.Close();
             }
@@ -242,7 +242,7 @@ namespace CMS.Business.DataDriven.Persistence
             {
                 conn.Close();
             }
-            return num;
+            return currentNumber;
         }
 
         /// <summary>
