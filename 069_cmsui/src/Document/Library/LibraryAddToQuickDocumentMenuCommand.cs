@@ -104,9 +104,9 @@ namespace CMS.Ui.Document.Library
                         // Notifies other views that a library was created.
                         EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.LIBRARY, NotificationType.CREATE, quickLibrary));
                     }
-                    catch (Exception exception2)
+                    catch (Exception exception)
                     {
-                        CMSLogger.Logger.Error(exception2);
+                        CMSLogger.Logger.Error(exception);
                         MessageBox.Show("A problem occurred while attempting to obtain the Quick Templates library.", CMS.Business.Domain.DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     }
@@ -121,13 +121,13 @@ namespace CMS.Ui.Document.Library
             {
                 List<IFolderInfo> rootFolders = DocumentFolderMgmtSessionSingleton.Instance.GetRootFolders(quickLibrary.ID);
                 IFolderInfo quickRootFolder = null;
-                foreach (IFolderInfo info3 in rootFolders)
+                foreach (IFolderInfo rootFolder in rootFolders)
                 {
                     // Each user's folder is a root folder named after the user's friendly name,
                     // matched case-insensitively.
-                    if (string.Compare(Authentication.Instance.LoggedOnUser.FriendlyName, info3.Name, true) == 0)
+                    if (string.Compare(Authentication.Instance.LoggedOnUser.FriendlyName, rootFolder.Name, true) == 0)
                     {
-                        quickRootFolder = info3;
+                        quickRootFolder = rootFolder;
                         break;
                     }
                 }
@@ -138,9 +138,9 @@ namespace CMS.Ui.Document.Library
                         quickRootFolder = DocumentFolderMgmtSessionSingleton.Instance.CreateRootFolder(quickLibrary.ID, Authentication.Instance.LoggedOnUser.FriendlyName, false);
                         EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.FOLDER, NotificationType.CREATE, quickRootFolder));
                     }
-                    catch (Exception exception3)
+                    catch (Exception exception)
                     {
-                        CMSLogger.Logger.Error(exception3);
+                        CMSLogger.Logger.Error(exception);
                         MessageBox.Show("It was not possible to create your Quick Templates folder.", CMS.Business.Domain.DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     }
@@ -150,18 +150,18 @@ namespace CMS.Ui.Document.Library
                 List<IDocumentInfo> docsInFolder = DocumentMgmtSessionSingleton.MasterSession.GetDocuments(quickRootFolder.ID);
                 foreach (InfoDocument doc in base.documents)
                 {
-                    bool flag = false;
-                    foreach (IDocumentInfo info5 in docsInFolder)
+                    bool shortcutExists = false;
+                    foreach (IDocumentInfo folderDocument in docsInFolder)
                     {
                         // Skips documents that already have a shortcut in the folder, so repeated
                         // use does not add duplicates.
-                        if ((info5 is IDocumentShortcutInfo) && ((info5 as IDocumentShortcutInfo).TargetDocumentId == doc.Document.ID))
+                        if ((folderDocument is IDocumentShortcutInfo) && ((folderDocument as IDocumentShortcutInfo).TargetDocumentId == doc.Document.ID))
                         {
-                            flag = true;
+                            shortcutExists = true;
                             break;
                         }
                     }
-                    if (!flag)
+                    if (!shortcutExists)
                     {
                         IDocumentInfo targetDoc = doc.Document;
                         IDocumentShortcutInfo shortcut = DocumentShortcutHelper.CreateNewShortcut(doc.Document);
