@@ -763,16 +763,16 @@ namespace CMS.Ui.Forms.Doc
                     if (!string.IsNullOrEmpty(filter))
                     {
                         string[] parts = filter.Split(';');
-                        bool flag = true;
+                        bool filteredOut = true;
                         foreach (string part in parts)
                         {
                             if (string.Compare(part, FileSystemLayer.GetExtension(doc.Name), true) == 0)
                             {
-                                flag = false;
+                                filteredOut = false;
                                 break;
                             }
                         }
-                        if (flag)
+                        if (filteredOut)
                         {
                             continue;
                         }
