@@ -108,10 +108,10 @@ namespace iManage.Jalravel.Interface.Plugin
 		/// </summary>
 		public bool DocuSignFileLocationExists(string fileLocation, IDocumentInfo docInfo)
 		{
-			if (FileSystemLayer.FileExists(fileLocation) is bool flag && !flag)
+			if (!FileSystemLayer.FileExists(fileLocation))
 			{
 				fileLocation = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(fileLocation), docInfo.Name);
-				if ((flag = FileSystemLayer.FileExists(fileLocation)) is bool bl && !bl)
+				if (!FileSystemLayer.FileExists(fileLocation))
 				{
 					return false;
 				}
