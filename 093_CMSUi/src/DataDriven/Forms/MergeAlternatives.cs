@@ -80,21 +80,21 @@ namespace CMS.Ui.DataDriven.Forms
 			Dictionary<string, List<object>> dictionary = new Dictionary<string, List<object>>();
 			foreach (IDataDrivenInfo current in redundants)
 			{
-				foreach (IDataDrivenAttribute current2 in current.Attributes)
+				foreach (IDataDrivenAttribute redundantAttribute in current.Attributes)
 				{
-					if (!dictionary.ContainsKey(current2.Model.Name))
+					if (!dictionary.ContainsKey(redundantAttribute.Model.Name))
 					{
-						dictionary[current2.Model.Name] = new List<object>();
+						dictionary[redundantAttribute.Model.Name] = new List<object>();
 					}
-					bool flag = false;
-					IDataDrivenAttribute attribute = EntityUtil.GetAttribute(current2.Model.Name, primaryInfo);
-					object value = current2.Value;
+					bool skipValue = false;
+					IDataDrivenAttribute attribute = EntityUtil.GetAttribute(redundantAttribute.Model.Name, primaryInfo);
+					object value = redundantAttribute.Value;
 					if (!(value is OneToManyCollection))
 					{
 						// A scratch attribute uses the IsDirty flag as the equality test: it is
 						// set to one value, cleared, then set to the other, and stays clean only
 						// if the two match.
-						DataDrivenAttribute dataDrivenAttribute = new DataDrivenAttribute(primaryInfo.ModelId, current2.Model);
+						DataDrivenAttribute dataDrivenAttribute = new DataDrivenAttribute(primaryInfo.ModelId, redundantAttribute.Model);
 						dataDrivenAttribute.Value = attribute.Value;
 						dataDrivenAttribute.IsDirty = false;
 						dataDrivenAttribute.Value = value;
@@ -105,14 +105,14 @@ namespace CMS.Ui.DataDriven.Forms
 						}
 						// Skips a value already collected from an earlier redundant record, so
 						// each alternative is listed once.
-						foreach (object obj in dictionary[current2.Model.Name])
+						foreach (object obj in dictionary[redundantAttribute.Model.Name])
 						{
 							dataDrivenAttribute.Value = value;
 							dataDrivenAttribute.IsDirty = false;
 							dataDrivenAttribute.Value = obj;
 							if (!dataDrivenAttribute.IsDirty)
 							{
-								flag = true;
+								skipValue = true;
 								break;
 							}
 						}
@@ -121,7 +121,7 @@ namespace CMS.Ui.DataDriven.Forms
 					{
 						// For one-to-many values, only child rows the primary lacks are kept as
 						// the alternative; if none are left, the attribute is skipped.
-						flag = ((value as OneToManyCollection).Count == 0);
+						skipValue = ((value as OneToManyCollection).Count == 0);
 						OneToManyCollection oneToManyCollection = new OneToManyCollection(InfoBase.INVALID_ID);
 						foreach (IDataDrivenOneToManyInfo info in (value as OneToManyCollection))
 						{
@@ -136,25 +136,25 @@ namespace CMS.Ui.DataDriven.Forms
 						}
 						value = oneToManyCollection;
 					}
-					if (!flag)
+					if (!skipValue)
 					{
-						dictionary[current2.Model.Name].Add(value);
+						dictionary[redundantAttribute.Model.Name].Add(value);
 					}
 				}
 			}
 			// Keys are gathered first and removed afterwards, because removing from a Dictionary
 			// while enumerating its Keys throws.
 			List<string> list = new List<string>();
-			foreach (string current3 in dictionary.Keys)
+			foreach (string attributeName in dictionary.Keys)
 			{
-				if (dictionary[current3].Count == 0)
+				if (dictionary[attributeName].Count == 0)
 				{
-					list.Add(current3);
+					list.Add(attributeName);
 				}
 			}
-			foreach (string current4 in list)
+			foreach (string attributeName in list)
 			{
-				dictionary.Remove(current4);
+				dictionary.Remove(attributeName);
 			}
 			return dictionary;
 		}
@@ -167,7 +167,7 @@ namespace CMS.Ui.DataDriven.Forms
 		{
 			foreach (IDataDrivenInfo iDataDrivenInfo in collection)
 			{
-				bool flag = true;
+				bool rowsMatch = true;
 				foreach (IDataDrivenAttribute current in iDataDrivenInfo.Attributes)
 				{
 					IDataDrivenAttribute attribute = EntityUtil.GetAttribute(current.Model.Name, info);
@@ -177,11 +177,11 @@ namespace CMS.Ui.DataDriven.Forms
 					}
 					if (!object.Equals(attribute.Value, current.Value))
 					{
-						flag = false;
+						rowsMatch = false;
 						break;
 					}
 				}
-				if (flag)
+				if (rowsMatch)
 				{
 					return true;
 				}
