@@ -330,16 +330,16 @@ namespace CMS.Ui.About
                     string[] directoryTokens = x.Split('\\');
                     if (directoryTokens.Length > 0)
                     {
-                        string get = directoryTokens.GetValue(directoryTokens.Length - 1) as string;
-                        if (get.StartsWith("v"))
+                        string folderName = directoryTokens.GetValue(directoryTokens.Length - 1) as string;
+                        if (folderName.StartsWith("v"))
                         {
                             try
                             {
-                                int num = int.Parse(get.Substring(0, 4).Replace(".", string.Empty).Replace("v", string.Empty));
+                                int versionNumber = int.Parse(folderName.Substring(0, 4).Replace(".", string.Empty).Replace("v", string.Empty));
                                 // Only a strictly higher number replaces the folder name, so on a
                                 // tie the first folder listed is kept.
-                                dir = num > highestDir ? get : dir;
-                                highestDir = num > highestDir ? num : highestDir;
+                                dir = versionNumber > highestDir ? folderName : dir;
+                                highestDir = versionNumber > highestDir ? versionNumber : highestDir;
                             }
                             catch (Exception)
                             {
