@@ -67,11 +67,11 @@ namespace CMS.Ui
 
         public bool IsSupported(object obj, CMS.Business.User.IUserInfo userInfo)
         {
-            bool flag = CMS.Config.CMSConfigurationSettings.GetConfigBoolean("cms.archive.clients.old", false);
+            bool oldArchiveEnabled = CMS.Config.CMSConfigurationSettings.GetConfigBoolean("cms.archive.clients.old", false);
 
             // The object passed in must be the IClientInfo type itself, not an instance, and the
             // config flag must be on; a null object or any other value hides the action.
-            return obj != null && obj == typeof(IClientInfo) && flag;
+            return obj != null && obj == typeof(IClientInfo) && oldArchiveEnabled;
 
         }
 
