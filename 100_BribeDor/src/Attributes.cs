@@ -254,9 +254,9 @@ namespace BribeDor
 			Page.ElementX base_ElementX = (Page.ElementX)pElement.MergeList[0];
 			Page.ElementX dia_ElementX = (Page.ElementX)pElement.MergeList[1];
 			Page.ElementX base_ElementX2 = (Page.ElementX)pElement.MergeList[2];
-			int num = 0;
-			int num2 = 0;
-			int num3 = 0;
+			int marksSpan = 0;
+			int marksTop = 0;
+			int marksBottom = 0;
 			if (base_ElementX.Y0 < dia_ElementX.Y1 && base_ElementX.Y1 > dia_ElementX.Y0 && base_ElementX.Y0 < base_ElementX2.Y1 && base_ElementX.Y1 > base_ElementX2.Y0 && dia_ElementX.Y0 < base_ElementX2.Y1 && dia_ElementX.Y1 > base_ElementX2.Y0)
 			{
 				return;
@@ -308,27 +308,27 @@ namespace BribeDor
 			}
 			if (elementX.Y0 < elementX2.Y0)
 			{
-				num2 = elementX.Y0;
+				marksTop = elementX.Y0;
 			}
 			else
 			{
-				num2 = elementX2.Y0;
+				marksTop = elementX2.Y0;
 			}
 			if (elementX.Y1 > elementX2.Y1)
 			{
-				num3 = elementX.Y1;
+				marksBottom = elementX.Y1;
 			}
 			else
 			{
-				num3 = elementX2.Y1;
+				marksBottom = elementX2.Y1;
 			}
 			// Span of the two marks taken together, in rows, with both ends inclusive. For
 			// example, marks covering rows 2 to 4 and rows 3 to 6 give 6 - 2 + 1 = 5.
-			num = num3 - num2 + 1;
+			marksSpan = marksBottom - marksTop + 1;
 			// The marks are accepted only when their combined span is less than
 			// mBaseCharacterProportion times the base height. Otherwise the halves stay flagged
 			// but no base or mark is set.
-			if (num < this.mBaseCharacterProportion * base_ElementX.Height)
+			if (marksSpan < this.mBaseCharacterProportion * base_ElementX.Height)
 			{
 				// When the base is on top, the marks hang below it.
 				if (base_ElementX.TopHalf)
@@ -575,31 +575,31 @@ namespace BribeDor
 			{
 				return;
 			}
-			int num = 1;
-			int num2 = 0;
-			while (num > 0)
+			int disqualifiedCount = 1;
+			int passes = 0;
+			while (disqualifiedCount > 0)
 			{
-				if (num2 >= 20)
+				if (passes >= 20)
 				{
 					return;
 				}
-				num = 0;
+				disqualifiedCount = 0;
 				if (pElement.UpperItem != null && pElement.UpperItem.Disjoint)
 				{
 					pElement.UpperCodeResult2 = this.mr2e30;
-					num++;
+					disqualifiedCount++;
 				}
 				if (pElement.LowerItem != null && pElement.LowerItem.Disjoint)
 				{
 					pElement.LowerCodeResult2 = this.mr2e30;
-					num++;
+					disqualifiedCount++;
 				}
-				if (num > 0)
+				if (disqualifiedCount > 0)
 				{
 					ResetErrors(pElement);
 					pElement.Process();
 				}
-				num2++;
+				passes++;
 			}
 		}
 
@@ -628,26 +628,26 @@ namespace BribeDor
 		/// </summary>
 		public bool ResetErrors(Page.ElementX pElement)
 		{
-			int num = 0;
+			int failingCount = 0;
 			if (!pElement.UpperIgnore && pElement.UpperCodeResult2 < 0.0)
 			{
-				num++;
+				failingCount++;
 			}
 			if (!pElement.LowerIgnore && pElement.LowerCodeResult2 < 0.0)
 			{
-				num++;
+				failingCount++;
 			}
 			if (!pElement.SpecialIgnore && pElement.SpecialCodeResult2 < 0.0)
 			{
-				num++;
+				failingCount++;
 			}
 			if (!pElement.NumericIgnore && pElement.NumericCodeResult2 < 0.0)
 			{
-				num++;
+				failingCount++;
 			}
 			if (!pElement.UpperIgnore && pElement.UpperCodeResult2 < 0.0)
 			{
-				num++;
+				failingCount++;
 			}
 			if (!pElement.UpperIgnore && pElement.UpperCodeResult2 < 0.0)
 			{
@@ -945,8 +945,8 @@ namespace BribeDor
 		/// </summary>
 		private bool characteristic_middle_hole(Page.ElementX pElement)
 		{
-			int num = pElement.WinnerCount();
-			if (num == 1)
+			int winnerCount = pElement.WinnerCount();
+			if (winnerCount == 1)
 			{
 				return false;
 			}
@@ -1131,7 +1131,7 @@ namespace BribeDor
 
 		private void characteristic_rule_exception3(Page.ElementX pElement)
 		{
-			bool flag = false;
+			bool patternMatches = false;
 			if (pElement.WinnerCount() <= 1)
 			{
 				return;
@@ -1139,11 +1139,11 @@ namespace BribeDor
 			// The corner tolerance is one fifth of the matrix width; for a width of 23, that is 4
 			// by integer division. The small tolerance is 3, or 1 for glyphs 12 or fewer rows
 			// high.
-			int num = this.chars.Matrix.Width / 5;
-			int num2 = 3;
+			int cornerTolerance = this.chars.Matrix.Width / 5;
+			int smallTolerance = 3;
 			if (this.chars.Height <= 12)
 			{
-				num2 = 1;
+				smallTolerance = 1;
 			}
 			// Corners are measured once per glyph.
 			if (!this.reset_holefunc5)
@@ -1159,11 +1159,11 @@ namespace BribeDor
 				// Each rule re-checks for a positive score, so once one rule rejects a candidate
 				// the later ones leave it alone. Rule numbers are stored in CustomRule or
 				// CustomRule2 on the map item.
-				if (pElement.UpperCodeResult2 > 0.0 && (pElement.UpperItem.CustomRule == 5 || pElement.UpperItem.CustomRule2 == 5) && this.corner_ur > num)
+				if (pElement.UpperCodeResult2 > 0.0 && (pElement.UpperItem.CustomRule == 5 || pElement.UpperItem.CustomRule2 == 5) && this.corner_ur > cornerTolerance)
 				{
 					pElement.UpperCodeResult2 = this.mr2e8;
 				}
-				if (pElement.UpperCodeResult2 > 0.0 && (pElement.UpperItem.CustomRule == 6 || pElement.UpperItem.CustomRule2 == 6) && this.corner_ll > num)
+				if (pElement.UpperCodeResult2 > 0.0 && (pElement.UpperItem.CustomRule == 6 || pElement.UpperItem.CustomRule2 == 6) && this.corner_ll > cornerTolerance)
 				{
 					pElement.UpperCodeResult2 = this.mr2e93;
 				}
@@ -1190,8 +1190,8 @@ namespace BribeDor
 				// pattern matches.
 				if (pElement.LowerItem.CustomRule == 4 || pElement.LowerItem.CustomRule2 == 4)
 				{
-					flag = characteristic_rule_check_lrg1(pElement);
-					if (!flag)
+					patternMatches = characteristic_rule_check_lrg1(pElement);
+					if (!patternMatches)
 					{
 						pElement.LowerCodeResult2 = this.mr2e0;
 					}
@@ -1234,19 +1234,19 @@ namespace BribeDor
 			}
 			if (!pElement.SpecialIgnore && pElement.SpecialCodeResult2 > 0.0)
 			{
-				if (pElement.SpecialCodeResult2 > 0.0 && (pElement.SpecialItem.CustomRule == 1 || pElement.SpecialItem.CustomRule2 == 1) && (this.corner_ur <= num2 || this.corner_ll <= num2))
+				if (pElement.SpecialCodeResult2 > 0.0 && (pElement.SpecialItem.CustomRule == 1 || pElement.SpecialItem.CustomRule2 == 1) && (this.corner_ur <= smallTolerance || this.corner_ll <= smallTolerance))
 				{
 					pElement.SpecialCodeResult2 = this.mr2e2;
 				}
-				if (pElement.SpecialCodeResult2 > 0.0 && (pElement.SpecialItem.CustomRule == 2 || pElement.SpecialItem.CustomRule2 == 2) && (this.corner_ul <= num2 || this.corner_lr <= num2 || (pElement.TopLeftSlope > 0.0 && pElement.TopLeftSlope <= 0.27000001072883606)))
+				if (pElement.SpecialCodeResult2 > 0.0 && (pElement.SpecialItem.CustomRule == 2 || pElement.SpecialItem.CustomRule2 == 2) && (this.corner_ul <= smallTolerance || this.corner_lr <= smallTolerance || (pElement.TopLeftSlope > 0.0 && pElement.TopLeftSlope <= 0.27000001072883606)))
 				{
 					pElement.SpecialCodeResult2 = this.mr2e3;
 				}
-				if (pElement.SpecialCodeResult2 > 0.0 && (pElement.SpecialItem.CustomRule == 5 || pElement.SpecialItem.CustomRule2 == 5) && this.corner_ur > num)
+				if (pElement.SpecialCodeResult2 > 0.0 && (pElement.SpecialItem.CustomRule == 5 || pElement.SpecialItem.CustomRule2 == 5) && this.corner_ur > cornerTolerance)
 				{
 					pElement.SpecialCodeResult2 = this.mr2e8;
 				}
-				if (pElement.SpecialCodeResult2 > 0.0 && (pElement.SpecialItem.CustomRule == 6 || pElement.SpecialItem.CustomRule2 == 6) && this.corner_ll > num)
+				if (pElement.SpecialCodeResult2 > 0.0 && (pElement.SpecialItem.CustomRule == 6 || pElement.SpecialItem.CustomRule2 == 6) && this.corner_ll > cornerTolerance)
 				{
 					pElement.SpecialCodeResult2 = this.mr2e93;
 				}
