@@ -2871,23 +2871,23 @@ namespace BribeDor
 					x = 99;
 					return x;
 				}
-				int num = 0;
-				int numB = 0;
-				// Averages the distinct gap widths that occur, not weighted by how often. numB /
-				// num is integer division, and 2 is then added. Gaps 2, 3 and 10 give 15 / 3 + 2 =
+				int widthCount = 0;
+				int widthSum = 0;
+				// Averages the distinct gap widths that occur, not weighted by how often. widthSum /
+				// widthCount is integer division, and 2 is then added. Gaps 2, 3 and 10 give 15 / 3 + 2 =
 				// 7.
 				for( y = 0; y < 99; y++ )
 				{
 					if( datax[ y ] > 0 )
 					{
-						num++;
-						numB = numB + y;
+						widthCount++;
+						widthSum = widthSum + y;
 					}
 				}
 				int vars_b_Result = 0;
-				if( num > 0 )
+				if( widthCount > 0 )
 				{
-					vars_b_Result = Convert.ToInt32( Round(numB / num + 2) );
+					vars_b_Result = Convert.ToInt32( Round(widthSum / widthCount + 2) );
 					// Moves the threshold up across any gap widths just above it that do occur.
 					// The move is kept only when it is shorter than 4 px, so a close cluster of
 					// gaps is not split.
