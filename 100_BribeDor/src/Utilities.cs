@@ -40,16 +40,16 @@ namespace BribeDor
                 bool pNegativeValue )
         {
             double _RESULT = 0;
-            int num = 0;
-            num = RANDOMGENERATOR.RandomRange( pLow, pHigh );
-            _RESULT = double.Parse( num.ToString() );
+            int randomValue = 0;
+            randomValue = RANDOMGENERATOR.RandomRange( pLow, pHigh );
+            _RESULT = double.Parse( randomValue.ToString() );
             do
             { _RESULT /= 10; }
             while ( _RESULT >= 1 );
             if ( pNegativeValue )
             {
-                num = RANDOMGENERATOR.RandomRange( 1, 2 );
-                if ( num == 1 )
+                randomValue = RANDOMGENERATOR.RandomRange( 1, 2 );
+                if ( randomValue == 1 )
                 {
                     _RESULT *= -1;
                 }
