@@ -339,19 +339,19 @@ namespace CMS.Business.Archive
                     {
                         TagProfile messageProfile = messageTag.Profile;
                         TagId wordTagId = messageTag.Id;
-                        int flag = 0;
+                        int assignedCount = 0;
 
                         foreach (ITag documentTag in tags)
                         {
                             // Each Word tag passes its id to at most one caller tag with the same
                             // profile. Email-header tags are excluded, and an id already recorded
                             // in tagIdList is not reused.
-                            if (documentTag.Profile.Equals(messageProfile) && messageProfile != TagProfile.EmailTags && flag == 0 && !tagIdList.Contains(documentTag.Id))
+                            if (documentTag.Profile.Equals(messageProfile) && messageProfile != TagProfile.EmailTags && assignedCount == 0 && !tagIdList.Contains(documentTag.Id))
                             {
                                 //Assign Word TagId to Message Tag ID
                                 documentTag.Id = wordTagId;
                                 tagIdList.Add(documentTag.Id);
-                                flag++;
+                                assignedCount++;
                             }
                         }
 
