@@ -69,9 +69,9 @@ namespace CMS.Business.Doc
             // Takes the first numbered match; for "Doc - Copy (3).xls" the number 3 becomes 4.
             string docCopyString = matches[0].Value;
 
-            string num = docCopyString.Substring(docCopyString.IndexOf('(') + 1, docCopyString.IndexOf(')') - docCopyString.IndexOf('(') - 1);
+            string copyNumberText = docCopyString.Substring(docCopyString.IndexOf('(') + 1, docCopyString.IndexOf(')') - docCopyString.IndexOf('(') - 1);
 
-            int docNum = int.Parse(num);
+            int docNum = int.Parse(copyNumberText);
 
             int newDocNum = ++docNum;
 
