@@ -318,13 +318,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 {
                     ChequeRequisitionApprover chequeRequisitionApprover = (ChequeRequisitionApprover)ei.InternalValue;
                     UIChequeRequisition chequeRequisition = _chequeRequisition;
-                    bool? flag = ((chequeRequisition != null) ? new bool?(chequeRequisition.NotifySID.HasValue) : null);
+                    bool? hasNotifySid = ((chequeRequisition != null) ? new bool?(chequeRequisition.NotifySID.HasValue) : null);
 
                     // Approver values 2 and 3 are compared by their underlying int: a requisition
                     // with a NotifySID selects the approver whose value is 2, otherwise the one
                     // whose value is 3. A null requisition counts as having no NotifySID, so it
                     // also gets 3.
-                    return (int)chequeRequisitionApprover == ((flag.GetValueOrDefault()) ? 2 : 3);
+                    return (int)chequeRequisitionApprover == ((hasNotifySid.GetValueOrDefault()) ? 2 : 3);
                 });
             }
             else
@@ -363,8 +363,8 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 ChequeRequisitionApprover chequeRequisitionApprover = (ChequeRequisitionApprover)ei.InternalValue;
                 UIChequeRequisition chequeRequisition = _chequeRequisition;
-                bool? flag = ((chequeRequisition != null) ? new bool?(chequeRequisition.NotifySID.HasValue) : null);
-                return (int)chequeRequisitionApprover == ((flag.GetValueOrDefault()) ? 2 : 3);
+                bool? hasNotifySid = ((chequeRequisition != null) ? new bool?(chequeRequisition.NotifySID.HasValue) : null);
+                return (int)chequeRequisitionApprover == ((hasNotifySid.GetValueOrDefault()) ? 2 : 3);
             });
         }
 
