@@ -249,11 +249,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // UnitsPerDay / (60 / MinutesPerUnit) is the number of hours in one day. With
                 // 6-minute units and 80 units per day that is 80 / 10 = 8, so typing 1.5 stores a
                 // TimeSpan of 12 hours.
-                var num = _presenter.AccountingConfig.UnitsPerDay / (new decimal(60) / _presenter.AccountingConfig.MinutesPerUnit);
+                var hoursPerDay = _presenter.AccountingConfig.UnitsPerDay / (new decimal(60) / _presenter.AccountingConfig.MinutesPerUnit);
                 // 10,000,000 ticks per second times 3600 seconds per hour turns the hour count
                 // into TimeSpan ticks. The cast to long truncates, so any fraction of a tick is
                 // dropped.
-                e.Value = new TimeSpan((long)(t * 10000000 * 60 * 60 * num));
+                e.Value = new TimeSpan((long)(t * 10000000 * 60 * 60 * hoursPerDay));
                 e.Handled = true;
             }
         }
@@ -265,11 +265,11 @@ namespace LANBEREX.SmartClient.Accounting.Views
                 // This must stay the inverse of the hours-per-day figure used in
                 // daysTextEdit_ParseEditValue. If it does not, a stored duration shown in days
                 // will not parse back to the same TimeSpan.
-                var num = _presenter.AccountingConfig.UnitsPerDay / (60d / _presenter.AccountingConfig.MinutesPerUnit);
+                var hoursPerDay = _presenter.AccountingConfig.UnitsPerDay / (60d / _presenter.AccountingConfig.MinutesPerUnit);
 
                 TimeSpan ts = (TimeSpan)e.Value;
                 // With 8 hours per day, a 12-hour TimeSpan is shown as 1.5 days.
-                e.Value = ts.TotalHours / num;
+                e.Value = ts.TotalHours / hoursPerDay;
                 e.Handled = true;
             }
             else if (e.Value == null)
