@@ -671,17 +671,17 @@ namespace CMS.Business.DataDriven
                     // notification is fired.
                     return false;
                 }
-                object info2 = new object[] { clientInfo, userInfo, NotificationType.CREATE };
+                object commitData = new object[] { clientInfo, userInfo, NotificationType.CREATE };
                 if (overrideAsyncCommitThread || !CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT))
                 {
-                    this._AsyncCommit(info2);
+                    this._AsyncCommit(commitData);
                 }
                 else //add to queue
                 {
                     // Queued by client ID, so a later create, update or delete for the same client
                     // overwrites this entry before the background thread reaches it, and only the
                     // last operation's descriptor and dependency refresh runs.
-                    this.queueData[clientInfo.ID] = (object[])info2;
+                    this.queueData[clientInfo.ID] = (object[])commitData;
                 }
 
                 // Fired after the async commit is queued or run, so listeners may see the new
@@ -755,14 +755,14 @@ namespace CMS.Business.DataDriven
                 ClientClientDataSession.Instance.DeleteWhereParent(clientInfo.ID);
                 ClientClientDataSession.Instance.DeleteWhereAssociate(clientInfo.ID);
 
-                object info = new object[] { clientInfo, userInfo, NotificationType.DELETE };
+                object commitData = new object[] { clientInfo, userInfo, NotificationType.DELETE };
                 if (overrideAsyncCommitThread || !CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT))
                 {
-                    this._AsyncCommit(info);
+                    this._AsyncCommit(commitData);
                 }
                 else //add to queue
                 {
-                    this.queueData[clientInfo.ID] = (object[])info;
+                    this.queueData[clientInfo.ID] = (object[])commitData;
                 }
 
                 this.clientCache.Remove(clientInfo);
@@ -977,14 +977,14 @@ namespace CMS.Business.DataDriven
 
                 ClientDataDrivenContextHook.Update(clientInfo.ID, true);
 
-                IDataDrivenInfo info2 = clientInfo;
-                if (!DataDrivenEntityPersistence.Instance.Update(clientInfo.Model, ref info2))
+                IDataDrivenInfo updatedInfo = clientInfo;
+                if (!DataDrivenEntityPersistence.Instance.Update(clientInfo.Model, ref updatedInfo))
                 {
                     CMSLogger.Logger.ErrorFormat("Failed to persist update to client {0} in the database", clientInfo.ID);
                     return false;
                 }
 
-                clientInfo = info2 as IClientInfo;
+                clientInfo = updatedInfo as IClientInfo;
 
                 //delete components
                 ClientClientDataSession.Instance.DeleteWhereParent(infoId);
@@ -1026,14 +1026,14 @@ namespace CMS.Business.DataDriven
 
                 SourceObjectRegistry.Instance.Update(clientInfo, changedAttributes);
 
-                object info3 = new object[] { clientInfo, userInfo, NotificationType.UPDATE };
+                object commitData = new object[] { clientInfo, userInfo, NotificationType.UPDATE };
                 if (overrideAsyncCommitThread || !CMSConfigurationSettings.GetConfigBoolean(EntityUtil.ASYNC_ON_THREAD_CONFIG, EntityUtil.ASYNC_ON_THREAD_CONFIG_DEFAULT))
                 {
-                    this._AsyncCommit(info3);
+                    this._AsyncCommit(commitData);
                 }
                 else //add to queue
                 {
-                    this.queueData[clientInfo.ID] = (object[])info3;
+                    this.queueData[clientInfo.ID] = (object[])commitData;
                 }
 
                 // Archive and reactivate post hooks run after the async commit is queued or done,
