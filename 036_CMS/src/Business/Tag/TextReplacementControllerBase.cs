@@ -890,37 +890,37 @@ namespace CMS.Business.Tag
                     List<string> prefixes = new List<string> { string.Empty, state.GetNextOrdinal(info, context, "1").ToString() };
                     foreach (var prefix in prefixes)
                     {
-                        string key1 = key;
+                        string contextKey = key;
                         string newContext = context;
                         if (!string.IsNullOrEmpty(context))
                         {
                             switch (alignment)
                             {
                                 case OneToManyReplacementAlignment.Left:
-                                    key1 = string.Format("{0}{1}{2}", prefix, context, key);
+                                    contextKey = string.Format("{0}{1}{2}", prefix, context, key);
                                     newContext = JoinContexts(prefix.ToString(), context);
                                     break;
                                 case OneToManyReplacementAlignment.Right:
-                                    key1 = string.Format("{0}{1}{2}", context, key, prefix);
+                                    contextKey = string.Format("{0}{1}{2}", context, key, prefix);
                                     newContext = JoinContexts(context, prefix.ToString());
                                     break;
                                 case OneToManyReplacementAlignment.None:
-                                    key1 = string.Format("{0}{1}", context, key);
+                                    contextKey = string.Format("{0}{1}", context, key);
                                     newContext = context;
                                     break;
                                 default:
-                                    key1 = string.Format("{0}{1}{2}", context, prefix, key);
+                                    contextKey = string.Format("{0}{1}{2}", context, prefix, key);
                                     newContext = JoinContexts(context, prefix.ToString());
                                     break;
                             }
                         }
 
                         AddRecursiveContextualisedTextReplacement(state, ref textReplacementObject,
-                            key1, alignment,
+                            contextKey, alignment,
                             new TextReplacement(
                                 infoLite,
                                 newContext,
-                                key1,
+                                contextKey,
                                 compositeReplacements[key].ToString()));
                     }
                 }
@@ -973,9 +973,9 @@ namespace CMS.Business.Tag
 
                 foreach (string key in compositeReplacements.Keys)
                 {
-                    string key1 = string.Format("{0}{1}", context, key);
+                    string contextKey = string.Format("{0}{1}", context, key);
                     textReplacementObject.Add(
-                        new TextReplacement(infoLite, key1, compositeReplacements[key].ToString()));
+                        new TextReplacement(infoLite, contextKey, compositeReplacements[key].ToString()));
                 }
             }
         }
@@ -1297,12 +1297,12 @@ namespace CMS.Business.Tag
                 {
                     List<IDataDrivenOneToManyInfo> oneToManyCollection =
                         attribute.Value as List<IDataDrivenOneToManyInfo>;
-                    foreach (IDataDrivenOneToManyInfo info1 in oneToManyCollection)
+                    foreach (IDataDrivenOneToManyInfo childInfo in oneToManyCollection)
                     {
                         // Recurses through nested one-to-many items with the same property. A
                         // record reached again under this property returns the list already cached
                         // for it.
-                        foreach (String c in RuntimeContextOverrides(info1, property, state))
+                        foreach (String c in RuntimeContextOverrides(childInfo, property, state))
                         {
                             if (!string.IsNullOrEmpty(c))
                             {
