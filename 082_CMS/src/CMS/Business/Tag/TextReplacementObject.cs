@@ -457,11 +457,11 @@ namespace CMS.Business.Tag
                     if (!isNeededLookup.ContainsKey(value.Context))
                     {
                         bool isNeeded = false;
-                        foreach (string s1 in forceIdentifiedContexts)
+                        foreach (string contextPrefix in forceIdentifiedContexts)
                         {
                             // The prefix test means any context starting with "User", "Division",
                             // "Firm" or the client model name is left out of padding.
-                            if (value.Context.StartsWith(s1))
+                            if (value.Context.StartsWith(contextPrefix))
                             {
                                 isNeeded = true;
                                 break;
@@ -1684,9 +1684,9 @@ namespace CMS.Business.Tag
                         if (knownInfo == value.Info)
                         {
                             bool found = false;
-                            foreach (string key2 in infoContexts[knownInfo])
+                            foreach (string knownContext in infoContexts[knownInfo])
                             {
-                                if (String.Compare(value.Context, key2, true) == 0)
+                                if (String.Compare(value.Context, knownContext, true) == 0)
                                 {
                                     found = true;
                                     break;
