@@ -442,15 +442,15 @@ namespace CMS.Ui.Tag
                                 string prefix = string.Format("{0}{1}", name, dtorx.Values[key][0].Value);
                                 // iterate backed up PREFIXES
                                 // duplicate items
-                                foreach (string key2 in textReplacementObject.Values.Keys)
+                                foreach (string replacementKey in textReplacementObject.Values.Keys)
                                 {
-                                    if (key2.StartsWith(prefix) && key2.Length > prefix.Length && Char.IsLetter(key2[prefix.Length]))
+                                    if (replacementKey.StartsWith(prefix) && replacementKey.Length > prefix.Length && Char.IsLetter(replacementKey[prefix.Length]))
                                     {
-                                        foreach (TextReplacement tr in textReplacementObject.Values[key2])
+                                        foreach (TextReplacement tr in textReplacementObject.Values[replacementKey])
                                         {
                                             if (dtorx.RootFamilyTree.Contains(tr.Info))
                                             {
-                                                string tName = string.Format("{0}{1}", name, key2.Substring(prefix.Length, key2.Length - prefix.Length));
+                                                string tName = string.Format("{0}{1}", name, replacementKey.Substring(prefix.Length, replacementKey.Length - prefix.Length));
                                                 TextReplacement ltr = new TextReplacement(tr.Info, tr.Context, tName, tr.Value, tr.Padded, tr.OriginalValue, tr.ValueType);
                                                 dtorx.Add(ltr);
                                             }
