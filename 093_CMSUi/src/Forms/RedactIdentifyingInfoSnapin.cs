@@ -269,8 +269,8 @@ namespace CMS.Ui.Forms
                             if (activity.Info != null && activity.Info is CaseHistoryInfo)
                             {
                                 var dirty = false;
-                                var info2 = activity.Info as CaseHistoryInfo;
-                                var notes = info2.Notes;
+                                var caseHistory = activity.Info as CaseHistoryInfo;
+                                var notes = caseHistory.Notes;
                                 foreach(var redactedAttribute in concatedAttributes)
                                 {
                                     // Notes are expected to hold "Name=value" pairs separated by
@@ -304,8 +304,8 @@ namespace CMS.Ui.Forms
                                 // saved after the scan.
                                 if (dirty)
                                 {
-                                    info2.Notes = notes;
-                                    caseHistoryList.Add(info2);
+                                    caseHistory.Notes = notes;
+                                    caseHistoryList.Add(caseHistory);
                                 }
                             }
                         }
