@@ -1181,9 +1181,9 @@ namespace CMS.Ui.Archive.Forms
             alert.LookAndFeel.UseWindowsXPTheme = CMS.Ui.Forms.LookAndFeel.UseWindowsXPTheme;
             // Adds a plural "s" unless exactly one document is created, e.g. 3 documents gives
             // "Your Documents will be available shortly".
-            DevExpress.XtraBars.Alerter.AlertInfo info1 = new DevExpress.XtraBars.Alerter.AlertInfo("Add From Library", string.Format("Your Document{0} will be available shortly", documents.Count == 1 ? string.Empty : "s"));
+            DevExpress.XtraBars.Alerter.AlertInfo alertInfo = new DevExpress.XtraBars.Alerter.AlertInfo("Add From Library", string.Format("Your Document{0} will be available shortly", documents.Count == 1 ? string.Empty : "s"));
             alert.AutoFormDelay = 2000;
-            alert.Show(Desktop.DesktopMdiParent.Instance.MdiParent, info1);
+            alert.Show(Desktop.DesktopMdiParent.Instance.MdiParent, alertInfo);
 
             IFolderInfoDescriptor descriptor = new FolderInfoDescriptor(folderTreeView.SelectedFolder);
 
