@@ -392,9 +392,9 @@ namespace CMS.Ui.Forms.DataDriven.BDM
 			stageChart.Size = new Size(graphPanels.Width, graphPanels.Height / 3);
 			pg.Controls.Add(stageChart);
 
-			Splitter s1 = new Splitter();
-			s1.Dock = DockStyle.Top;
-			pg.Controls.Add(s1);
+			Splitter chartSplitter = new Splitter();
+			chartSplitter.Dock = DockStyle.Top;
+			pg.Controls.Add(chartSplitter);
 		
 			revenueChart = new ProspectChartControl();
 			revenueChart.ChartType = ProspectChartType.Bar;
