@@ -513,13 +513,13 @@ namespace CMS.Ui.Reports.Forms
 
                     foreach (IDataDrivenModel m in Models)
                     {
-                        IDataDrivenInfo info1 = m.MakeInstance(false);
+                        IDataDrivenInfo modelInstance = m.MakeInstance(false);
 
-                        if (ReportsUtil.Instance.GetAttribute(attributeUri, info1, ref refAttrib, ref refModel,
+                        if (ReportsUtil.Instance.GetAttribute(attributeUri, modelInstance, ref refAttrib, ref refModel,
                             Authentication.Instance.LoggedOnUser))
                         {
                             List<string> els = ComboBoxDataSourceUtil.Instance.GetDistinctElements(overrides,
-                                info1, attribute.Model, refModel);
+                                modelInstance, attribute.Model, refModel);
 
                             list.AddRange(els);
                         }
