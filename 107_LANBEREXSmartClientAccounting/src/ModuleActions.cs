@@ -1067,9 +1067,9 @@ namespace LANBEREX.SmartClient.Accounting
             ImportBankTransactionsView view = workItem.SmartParts.AddNew<ImportBankTransactionsView>();
 
             Icon icon16 = Icon.FromHandle(IconUtils.ResizeBitmap(IconResources.BankReconciliation_32, 16, 16).GetHicon());
-            SmartPartInfo info1 = new RibbonWindowSmartPartInfo { Title = UIResources.ImportBankTransactions, Icon = icon16 };
+            SmartPartInfo smartPartInfo = new RibbonWindowSmartPartInfo { Title = UIResources.ImportBankTransactions, Icon = icon16 };
             view.SetContextJournalType(journalType);
-            workspace.Show(view, info1);
+            workspace.Show(view, smartPartInfo);
             icon16.Dispose();
 
             // The work item is terminated rather than disposed once the import view closes.
