@@ -154,13 +154,13 @@ namespace CMS.Ui.Forms {
 					string key = p + ".column." + col.Text + ".Width";
 					Preferences.Add(key, col.Width);
 
-					string key1 = p + ".column." + col.Text + ".Index";
-					Preferences.Add(key1, col.DisplayIndex);
+					string indexKey = p + ".column." + col.Text + ".Index";
+					Preferences.Add(indexKey, col.DisplayIndex);
 
 					if (saveColumnVisibilityPreferences)
 					{
-						string key2 = p + ".column." + col.Text + ".Visible";
-						Preferences.Add(key2, col.Visible);
+						string visibleKey = p + ".column." + col.Text + ".Visible";
+						Preferences.Add(visibleKey, col.Visible);
 					}
 				}
 
