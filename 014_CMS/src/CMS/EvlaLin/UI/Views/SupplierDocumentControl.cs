@@ -56,8 +56,8 @@ namespace CMS.EvlaLin.UI.Views
                 int? jalravelID = this.IntegrationService.GetJalravelID("Entity", e.Data.EntityID);
                 if (jalravelID.HasValue && (this.Explorer.InfoDes == null))
                 {
-                    IDataDrivenInfo info2 = CMS.Business.DataDriven.EntityUtil.Instance.Session.FindByPrimaryKey(KnownDataDrivenEntities.ENTITY, jalravelID.Value);
-                    this.Explorer.InfoDes = new DataDrivenEntityInfoDescriptor(info2);
+                    IDataDrivenInfo entityInfo = CMS.Business.DataDriven.EntityUtil.Instance.Session.FindByPrimaryKey(KnownDataDrivenEntities.ENTITY, jalravelID.Value);
+                    this.Explorer.InfoDes = new DataDrivenEntityInfoDescriptor(entityInfo);
                     this.Explorer.LoadExplorer();
                     this.Explorer.LoadPreferences("documentExplorerList");
                 }
@@ -69,9 +69,9 @@ namespace CMS.EvlaLin.UI.Views
                     MessageBox.Show(exception.Message + "\nDocuments cannot be displayed as you do not have access to the iManage workspace", "iManage", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
-                CMSLogger.Logger.Error(exception2);
+                CMSLogger.Logger.Error(exception);
             }
         }
 
