@@ -167,16 +167,16 @@ namespace CMS.Business.InternalEmail
         /// <returns></returns>
         public override bool Equals(Object obj)
         {
-            InternalEmailInfo info1 = obj as InternalEmailInfo;
+            InternalEmailInfo other = obj as InternalEmailInfo;
 
-            if (info1 == null) return false;
+            if (other == null) return false;
 
             // Only the calendar date of the UTC Day counts, together with Name and Document.ID.
             // Messages at 09:00 and 17:30 on the same UTC day are equal. Both instances need a
             // non-null Document.
-            return (info1.Day.Date.Ticks == this.Day.Date.Ticks
-                && info1.Name.Equals(this.Name)
-                && info1.Document.ID.Equals(this.Document.ID));
+            return (other.Day.Date.Ticks == this.Day.Date.Ticks
+                && other.Name.Equals(this.Name)
+                && other.Document.ID.Equals(this.Document.ID));
         }
 
         public override int GetHashCode()
