@@ -22,12 +22,9 @@ namespace CMS.Business.Diary
 			if ( ( y.GetType() != x.GetType() ) )
 				return false;
 
-			var s1 = x;
-			var s2 = y;
-
 			// Only ExternalReference is compared, ignoring case; two null references count as
 			// equal.
-			if (string.Compare(s1.ExternalReference, s2.ExternalReference, true) != 0)
+			if (string.Compare(x.ExternalReference, y.ExternalReference, true) != 0)
 				return false;
 
 			return true;
