@@ -199,10 +199,10 @@ namespace SelbeRa.SmartClient.Accounting.Report
             {
                 // The spin edits hold whole numbers from 1 to 999999 as decimal, so the double
                 // cast loses nothing. It matches what GetCriteria passes to AddDays.
-                double p1 = (double)(decimal)this.dateRange1SpinEdit.Value;
-                double p2 = (double)(decimal)this.dateRange2SpinEdit.Value;
-                double p3 = (double)(decimal)this.dateRange3SpinEdit.Value;
-                double p4 = (double)(decimal)this.dateRange4SpinEdit.Value;
+                double p1 = (double)this.dateRange1SpinEdit.Value;
+                double p2 = (double)this.dateRange2SpinEdit.Value;
+                double p3 = (double)this.dateRange3SpinEdit.Value;
+                double p4 = (double)this.dateRange4SpinEdit.Value;
                 // The age limits must be strictly ascending, so equal values such as 30 and 30
                 // also fail. GetCriteria repeats this check and throws if it is reached with a bad
                 // order, so callers should validate first.
@@ -293,10 +293,10 @@ namespace SelbeRa.SmartClient.Accounting.Report
                 // The limits count back from the as-at date, not from the current date, so a past
                 // as-at date moves every bucket with it.
                 DateTime ageStartDate = debtorsAsAt ?? DateTime.Today;
-                double p1 = (double)(decimal)this.dateRange1SpinEdit.Value;
-                double p2 = (double)(decimal)this.dateRange2SpinEdit.Value;
-                double p3 = (double)(decimal)this.dateRange3SpinEdit.Value;
-                double p4 = (double)(decimal)this.dateRange4SpinEdit.Value;
+                double p1 = (double)this.dateRange1SpinEdit.Value;
+                double p2 = (double)this.dateRange2SpinEdit.Value;
+                double p3 = (double)this.dateRange3SpinEdit.Value;
+                double p4 = (double)this.dateRange4SpinEdit.Value;
                 // Four limits give five age buckets, each ending where the next newer one starts.
                 // With 7/30/60/90 and an as-at day D, they are: after D-7 (open-ended); D-30 to
                 // D-7; D-60 to D-30; D-90 to D-60; and before D-90 (open-ended).

@@ -133,9 +133,9 @@ namespace SelbeRa.SmartClient.Accounting.Report
             if (this.dateRangeCheckEdit.Checked == true)
             {
                 // Check the range values.
-                double rvalue1 = (double)(decimal)this.dateRange1SpinEdit.Value;
-                double rvalue2 = (double)(decimal)this.dateRange2SpinEdit.Value;
-                double rvalue3 = (double)(decimal)this.dateRange3SpinEdit.Value;
+                double rvalue1 = (double)this.dateRange1SpinEdit.Value;
+                double rvalue2 = (double)this.dateRange2SpinEdit.Value;
+                double rvalue3 = (double)this.dateRange3SpinEdit.Value;
 
                 // Strictly ascending is required: equal neighbours would make an empty bracket.
                 // The spin edits only hold whole numbers from 1 to 999999, so the double casts are
@@ -229,7 +229,7 @@ namespace SelbeRa.SmartClient.Accounting.Report
             // Unlike the balance date, an unchecked report date is sent as null.
             DateTime? reportAsAt =
                 this.reportAsAtCheckEdit.Checked
-                    ? (DateTime?)this.reportAsAtDateEdit.DateTime
+                    ? this.reportAsAtDateEdit.DateTime
                     : null;
 
             Range<DateTime?>[] ranges = null;
@@ -240,9 +240,9 @@ namespace SelbeRa.SmartClient.Accounting.Report
                 DateTime workingDate = (balanceAsAt ?? DateTime.Today).AddDays(1);
 
                 // Get the range values.
-                double rvalue1 = (double)(decimal)this.dateRange1SpinEdit.Value;
-                double rvalue2 = (double)(decimal)this.dateRange2SpinEdit.Value;
-                double rvalue3 = (double)(decimal)this.dateRange3SpinEdit.Value;
+                double rvalue1 = (double)this.dateRange1SpinEdit.Value;
+                double rvalue2 = (double)this.dateRange2SpinEdit.Value;
+                double rvalue3 = (double)this.dateRange3SpinEdit.Value;
 
                 // Repeats the ValidateChildren ordering test, because GetCriteria can run without
                 // validation having passed; equal or descending values throw instead of building

@@ -82,7 +82,7 @@ namespace LANBEREX.Infrastructure.Domain
                 {
                     // Store int
                     Value = null;
-                    IntegerValue = (long?)(int?)value;
+                    IntegerValue = (int?)value;
                 }
                 else if (value is decimal?)
                 {

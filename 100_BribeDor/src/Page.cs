@@ -3928,7 +3928,7 @@ namespace BribeDor
 			{
 				// The midline sits half the inclusive height below Y0, rounded to even by
 				// Convert.ToInt32. Y0 10 and Y1 29 give 10 + 10 = 20.
-				HalfwayPoint = Convert.ToInt32( ( decimal )this.Y0 + ( decimal )0.5 * ( decimal )( this.Y1 - this.Y0 + 1 ) );
+				HalfwayPoint = Convert.ToInt32( this.Y0 + ( decimal )0.5 * ( this.Y1 - this.Y0 + 1 ) );
 				this.MixedHalfHeight = false;
 				foreach( ElementX vars_q_Element in this.ElementList )
 				{
@@ -3956,9 +3956,9 @@ namespace BribeDor
 			/// </summary>
 			public void SetZones_HalfHeight_Obsolete( )
 			{
-				this.HalfwayPoint = Convert.ToInt32( ( decimal )this.Y0 + ( decimal )0.5 * ( decimal )( this.Y1 - this.Y0 + 1 ) );
+				this.HalfwayPoint = Convert.ToInt32( this.Y0 + ( decimal )0.5 * ( this.Y1 - this.Y0 + 1 ) );
 				// A line halfway between the top of the word and TopMargin.
-				int vars_d_TopLine = Convert.ToInt32( ( decimal )this.Y0 + ( decimal )0.5 * ( decimal )( this.TopMargin - this.Y0 + 1 ) );
+				int vars_d_TopLine = Convert.ToInt32( this.Y0 + ( decimal )0.5 * ( this.TopMargin - this.Y0 + 1 ) );
 
 				foreach( ElementX vars_q_Element in this.ElementList )
 				{

@@ -170,7 +170,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
                     // after Apply) reloads the whole page holding that index. For index 250 with a
                     // page size of 100, page 2 is fetched, startRowIndex becomes 200, and the row
                     // returned is rows[50].
-                    var newStartRowIndex = (int) ((decimal) index/ (decimal) DefaultPageSize);
+                    var newStartRowIndex = (int) (index/ (decimal) DefaultPageSize);
                     this.startRowIndex = (newStartRowIndex * DefaultPageSize);
                     // GetValues receives the page number, not a row offset. The cached array is
                     // sized to however many items the provider returns for that page.

@@ -161,7 +161,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
             this.repositorySearchLookUpEdit.PopupFormSize = new Size(defaultSize.Width, autoSize.Height);
             // With no initial values the paged source is bound at once; otherwise the initial list
             // is shown until the first popup replaces it with the source.
-            this.repositorySearchLookUpEdit.DataSource = this.InitialValues?.Count == 0 ? this.source : (object)this.InitialValues;
+            this.repositorySearchLookUpEdit.DataSource = this.InitialValues?.Count == 0 ? this.source : this.InitialValues;
             // These wrappers check ReadOnly on every event, not once at attach time, so a
             // repository item made read-only later stops parsing and formatting.
             this.repositorySearchLookUpEdit.FormatEditValue += delegate (object s, ConvertEditValueEventArgs e)

@@ -321,7 +321,7 @@ namespace LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities
                     // the key to null, and otherwise the key is copied from the employee. No
                     // EmployeeID notice is raised for this write, so listeners bound to EmployeeID
                     // are not told that it changed.
-                    Inner.EmployeeID = value==null?(System.Nullable<System.Int64>)null:value.EmployeeID;
+                    Inner.EmployeeID = value==null?null:value.EmployeeID;
                     // This is raised after both the object and the key are written, so handlers
                     // see a consistent pair.
                     this.NotifyPropertyChanged("Employee"); 

@@ -32,7 +32,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Reports
         {
             // Each '+' or '-' in the hierarchy key adds four spaces of indent, so "1+2-3" gives 8
             // spaces. A null key gives no indent.
-            get { return new string(' ', ((Hierarchy ?? "") as string).Count(c => c == '+' || c == '-') * 4); }
+            get { return new string(' ', (Hierarchy ?? "").Count(c => c == '+' || c == '-') * 4); }
         }
         public string UniqueID
         {

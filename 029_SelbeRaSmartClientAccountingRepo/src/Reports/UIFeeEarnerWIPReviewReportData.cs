@@ -42,7 +42,7 @@ namespace SelbeRa.SmartClient.Accounting.Report.Reports
             // Ratio of completed to total working days, e.g. 10 of 20 gives 0.5. Decimal division
             // throws DivideByZeroException when WorkdaysThisMonth is zero, so construction fails
             // for such a month.
-            _workdaysPercent = (decimal)this._workdaysCompleted / (decimal)this._workdaysThisMonth;
+            _workdaysPercent = this._workdaysCompleted / (decimal)this._workdaysThisMonth;
 
             decimal mtdTotalWIP = 0m;
             decimal ytdTotalWIP = 0m;

@@ -49,7 +49,7 @@ namespace LANBEREX.Accounting.Library.Expressions
         public static Expression<Func<Invoice, InvoiceItemType, decimal>> InvoiceCategorisedTotalTax() =>
             (iv, itemType) =>
             iv.RootInvoiceItems
-              .Where(ii => (int)ii.ItemType == (int)(short)itemType)
+              .Where(ii => ii.ItemType == (int)(short)itemType)
               .Sum(ii => (decimal?)ii.Tax) ?? decimal.Zero;
 
         /// <summary>

@@ -202,7 +202,7 @@ namespace CMS.Ui.Case
                 // fewer entries than the stored list.
                 foreach (int caseID in lastAccessed)
                 {
-                    ICaseInfoDescriptor caseDes = (DDCaseMgmtSession.Session as ICaseMgmtSession).GetCaseDescriptorById(caseID);
+                    ICaseInfoDescriptor caseDes = DDCaseMgmtSession.Session.GetCaseDescriptorById(caseID);
                     if (caseDes == null)
                         continue;
                     _innerTreeView.AddCaseInstanceTreeNode(caseDes);

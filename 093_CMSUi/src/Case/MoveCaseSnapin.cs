@@ -144,7 +144,7 @@ namespace CMS.Ui.Case
 
                         // The case is read again after the move, so the descriptor sent in the
                         // Added notification carries the new client and reference.
-                        ICaseInfo caseInfo = (DDCaseMgmtSession.Session as ICaseMgmtSession).GetCaseByCaseID(caseDes.ID);
+                        ICaseInfo caseInfo = DDCaseMgmtSession.Session.GetCaseByCaseID(caseDes.ID);
                         ICaseInfoDescriptor parentDescriptor = new CaseInfoDescriptor((caseInfo as IDataDrivenCaseInfo));
 
                         EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.CASE, NotificationType.CREATE, parentDescriptor));

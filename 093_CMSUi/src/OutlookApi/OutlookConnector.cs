@@ -778,8 +778,8 @@ namespace CMS.Ui.OutlookApi
 					// Only the first address row is copied: address lines 1 and 2 form the street,
 					// each followed by a line break, and "Address Line 3" goes into the city
 					// field.
-					street.Append((addresses[0] as IDataDrivenInfo).GetAttributeForRole("oe.pc.addr1").Value).AppendLine();
-					street.Append((addresses[0] as IDataDrivenInfo).GetAttributeForRole("oe.pc.addr2").Value).AppendLine();
+					street.Append(addresses[0].GetAttributeForRole("oe.pc.addr1").Value).AppendLine();
+					street.Append(addresses[0].GetAttributeForRole("oe.pc.addr2").Value).AppendLine();
 
 					oCt.BusinessAddressPostalCode = (addresses[0] as IDataDrivenInfo)["Post Code"].Value as string;
 					oCt.BusinessAddressState = (addresses[0] as IDataDrivenInfo)["State in Full"].Value as string;

@@ -11,7 +11,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
             {
                 // Unboxing to short throws InvalidCastException unless InternalValue holds a boxed
                 // short exactly. An int or enum value fails.
-                return (short)(object)InternalValue;
+                return (short)InternalValue;
             }
         }
     }

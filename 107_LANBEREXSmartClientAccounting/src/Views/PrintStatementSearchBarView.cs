@@ -365,7 +365,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     : null;
             this.searchCriteria.ActingPersonID =
                 this.actingCheckEdit.Checked && this.actingButtonEdit.EditValue is FormattedEmployee
-                    ? (long?)((FormattedEmployee)this.actingButtonEdit.EditValue).EmployeeID
+                    ? ((FormattedEmployee)this.actingButtonEdit.EditValue).EmployeeID
                     : null;
             DateTime? debtorsAsAt = null;
             if (this.debtorsAsAtCheckEdit.Checked)

@@ -83,10 +83,10 @@ namespace LANBEREX.SmartClient.Accounting.Views
                     // Menu items are looked up by their localised caption, so this lookup follows
                     // the active GridLocalizer. The removal runs only when the click is inside a
                     // row.
-                    DevExpress.Utils.Menu.DXMenuItem curMenuItem = e.HitInfo.InRow ? (e.Menu as DevExpress.Utils.Menu.DXSubMenuItem).Items[GridLocalizer.Active.GetLocalizedString(gridString)] : null;
+                    DevExpress.Utils.Menu.DXMenuItem curMenuItem = e.HitInfo.InRow ? e.Menu.Items[GridLocalizer.Active.GetLocalizedString(gridString)] : null;
                     if (curMenuItem != null)
                     {
-                        (e.Menu as DevExpress.Utils.Menu.DXSubMenuItem).Items.Remove(curMenuItem);
+                        e.Menu.Items.Remove(curMenuItem);
                     }
                 }
             };

@@ -334,7 +334,7 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         public void LoadEventData(TrustPaymentEvent aEvent)
         {
-            this.journalEntry = ((IRecordPaymentView)View).CreateTransaction((Payment)null);
+            this.journalEntry = View.CreateTransaction((Payment)null);
             var taxInclusive = aEvent.EventInfo.TaxInclusive;
 
             FormattedTransaction transaction = this.journalEntry.Transaction;

@@ -165,13 +165,13 @@ namespace LANBEREX.SmartClient.Accounting.Views
             // it is null.
             this.searchCriteria.ResponsiblePersonID =
                 this.responsiblePersonCheckEdit.Checked && this.responsiblePersonButtonEdit.EditValue != null
-                    ? (long?)((FormattedEmployee)this.responsiblePersonButtonEdit.EditValue).EmployeeID
+                    ? ((FormattedEmployee)this.responsiblePersonButtonEdit.EditValue).EmployeeID
                     : null;
 
 
             this.searchCriteria.ActingPersonID =
                 this.actingPersonCheckEdit.Checked && this.actingPersonButtonEdit.EditValue != null
-                    ? (long?)((FormattedEmployee)this.actingPersonButtonEdit.EditValue).EmployeeID
+                    ? ((FormattedEmployee)this.actingPersonButtonEdit.EditValue).EmployeeID
                     : null;
 
             // Unticking the box drops the typed name from the search without touching the text.

@@ -49,7 +49,7 @@ namespace LANBEREX.SmartClient.Accounting.WorkItems {
 			bool canPrintControlledMoneyLedger = new PostingPermission( "P:Accounting.InvestmentPosting", false ).IsGranted(); 
 
 			// Statement data is keyed by a long id; the dictionary is created empty for each run.
-			Items.Add( (object)new Dictionary<long,StatementReportData>() , ClientStatementsKey );	// statement data tracking
+			Items.Add( new Dictionary<long,StatementReportData>() , ClientStatementsKey );	// statement data tracking
 
 			// An existing report view is reused rather than added again.
 			IssueClientReportView view = SmartParts.FindByType<IssueClientReportView>().FirstOrDefault();

@@ -447,7 +447,7 @@ namespace CMS.Ui.Reports.Forms
                 get
                 {
                     List<CMSMenuCommand> menus = new List<CMSMenuCommand>();
-                    menus.Add(reportInfo != null?(CMSMenuCommand)new RunReportMenuCommand(reportInfo, (TreeView as ReportsTreeView).Preview)
+                    menus.Add(reportInfo != null?new RunReportMenuCommand(reportInfo, (TreeView as ReportsTreeView).Preview)
                         : new RunReportMenuCommand(reportSnapIn, (TreeView as ReportsTreeView).Preview));
 
                     if (reportInfo == null || !RoleController.Instance.HasPermission("Reports", new List<string>() { "CREATE", "UPDATE" }, Authentication.Instance.LoggedOnUser.ID))

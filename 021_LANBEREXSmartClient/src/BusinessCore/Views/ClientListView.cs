@@ -233,8 +233,8 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
 
         protected override void OnShowContextMenu(ContextMenuEventArgs e)
         {
-            ((SelectEventArgs)e).Cancel = true;
-            if (((SelectEventArgs)e).SelectedItem == null)
+            e.Cancel = true;
+            if (e.SelectedItem == null)
             {
                 return;
             }

@@ -998,7 +998,7 @@ namespace CMS.Legal.Reports
                 {
                     // Each party's first "Party" item is compared by ID. The loop keeps running
                     // after a match, so the result depends only on whether any party matched.
-                    if((((dde as DataDriven.IDataDrivenInfo)["Party"].Value as DataDriven.OneToManyCollection)[0] as DataDriven.IDataDrivenInfo).ID == lookupEntityId)
+                    if((dde["Party"].Value as DataDriven.OneToManyCollection)[0].ID == lookupEntityId)
                     {
                         contains = true;
                     }

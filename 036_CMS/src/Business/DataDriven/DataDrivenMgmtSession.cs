@@ -666,7 +666,7 @@ namespace CMS.Business.DataDriven
             {
                 DataDrivenVersionData versionData = DataDrivenVersionManager.Instance.GetData(caseInfo as IDataDrivenInfo);
 
-                IUserInfo updatedByUser = (versionData != null && versionData.userId != UserInfo.EmptyUser.ID) ? (UserDataSession.Instance.FindByPrimaryKey(versionData.userId) as IUserInfo) : UserInfo.EmptyUser as IUserInfo;
+                IUserInfo updatedByUser = (versionData != null && versionData.userId != UserInfo.EmptyUser.ID) ? UserDataSession.Instance.FindByPrimaryKey(versionData.userId) : UserInfo.EmptyUser;
 
                 string msgDetail = string.Format("'{0}' has been updated by another user, please reopen and attempt to save your changes again.", caseInfo.Name);
                 if (updatedByUser.ID != UserInfo.EmptyUser.ID)
@@ -779,7 +779,7 @@ namespace CMS.Business.DataDriven
             {
                 DataDrivenVersionData versionData = DataDrivenVersionManager.Instance.GetData(caseInfo as IDataDrivenInfo);
 
-                IUserInfo updatedByUser = (versionData != null && versionData.userId != UserInfo.EmptyUser.ID) ? (UserDataSession.Instance.FindByPrimaryKey(versionData.userId) as IUserInfo) : UserInfo.EmptyUser as IUserInfo;
+                IUserInfo updatedByUser = (versionData != null && versionData.userId != UserInfo.EmptyUser.ID) ? UserDataSession.Instance.FindByPrimaryKey(versionData.userId) : UserInfo.EmptyUser;
 
                 string msgDetail = string.Format("'{0}' has been updated by another user, please reopen and attempt to save your changes again.", caseInfo.Name);
                 if (updatedByUser.ID != UserInfo.EmptyUser.ID)
@@ -842,7 +842,7 @@ namespace CMS.Business.DataDriven
             {
                 DataDrivenVersionData versionData = DataDrivenVersionManager.Instance.GetData(caseInfo as IDataDrivenInfo);
 
-                IUserInfo updatedByUser = (versionData != null && versionData.userId != UserInfo.EmptyUser.ID) ? (UserDataSession.Instance.FindByPrimaryKey(versionData.userId) as IUserInfo) : UserInfo.EmptyUser as IUserInfo;
+                IUserInfo updatedByUser = (versionData != null && versionData.userId != UserInfo.EmptyUser.ID) ? UserDataSession.Instance.FindByPrimaryKey(versionData.userId) : UserInfo.EmptyUser;
 
                 string msgDetail = string.Format("'{0}' has been updated by another user, please reopen and attempt to save your changes again.", caseInfo.Name);
                 if (updatedByUser.ID != UserInfo.EmptyUser.ID)
@@ -1353,7 +1353,7 @@ namespace CMS.Business.DataDriven
             {
                 DataDrivenVersionData versionData = DataDrivenVersionManager.Instance.GetData(ddCaseInfo);
 
-                IUserInfo updatedByUser = (versionData != null && versionData.userId != UserInfo.EmptyUser.ID) ? (UserDataSession.Instance.FindByPrimaryKey(versionData.userId) as IUserInfo) : UserInfo.EmptyUser as IUserInfo;
+                IUserInfo updatedByUser = (versionData != null && versionData.userId != UserInfo.EmptyUser.ID) ? UserDataSession.Instance.FindByPrimaryKey(versionData.userId) : UserInfo.EmptyUser;
 
                 string msgDetail = string.Format("'{0}' has been updated by another user, please reopen and attempt to save your changes again.", ddCaseInfo.Name);
                 if (updatedByUser.ID != UserInfo.EmptyUser.ID)
@@ -1507,7 +1507,7 @@ namespace CMS.Business.DataDriven
             {
                 DataDrivenVersionData versionData = DataDrivenVersionManager.Instance.GetData(caseInfo as IDataDrivenInfo);
 
-                IUserInfo updatedByUser = (versionData != null && versionData.userId != UserInfo.EmptyUser.ID) ? (UserDataSession.Instance.FindByPrimaryKey(versionData.userId) as IUserInfo) : UserInfo.EmptyUser as IUserInfo;
+                IUserInfo updatedByUser = (versionData != null && versionData.userId != UserInfo.EmptyUser.ID) ? UserDataSession.Instance.FindByPrimaryKey(versionData.userId) : UserInfo.EmptyUser;
 
                 string msgDetail = string.Format("'{0}' has been updated by another user, please reopen and attempt to save your changes again.", caseInfo.Name);
                 if (updatedByUser.ID != UserInfo.EmptyUser.ID)
@@ -1990,8 +1990,8 @@ namespace CMS.Business.DataDriven
             {
                 UserLogonContext userLogonContext = UserLogonContextHelper.LogonContext;
                 RoleController.Instance.Check("Cases", new string[] { "UPDATE" }, userLogonContext.UserId);
-                ICaseInfo parentInfo = (DDCaseMgmtSession.Session as ICaseMgmtSession).GetCaseByCaseID(parentCaseId);
-                ICaseInfoDescriptor caseDescriptor = (DDCaseMgmtSession.Session as ICaseMgmtSession).GetCaseDescriptorById(childCaseInfo.ID);
+                ICaseInfo parentInfo = DDCaseMgmtSession.Session.GetCaseByCaseID(parentCaseId);
+                ICaseInfoDescriptor caseDescriptor = DDCaseMgmtSession.Session.GetCaseDescriptorById(childCaseInfo.ID);
                 IClientInfo caseClient = ClientMgmtSession.Session.GetClientByID(caseDescriptor.ClientId);
 
                 if (caseClient == null)
@@ -2040,7 +2040,7 @@ namespace CMS.Business.DataDriven
                 {
                     DataDrivenVersionData versionData = DataDrivenVersionManager.Instance.GetData(childCaseInfo as IDataDrivenInfo);
                     IUserInfo recentUpdatedByUser = (versionData != null && versionData.userId != UserInfo.EmptyUser.ID) ?
-                                                    (UserDataSession.Instance.FindByPrimaryKey(versionData.userId) as IUserInfo) : UserInfo.EmptyUser as IUserInfo;
+                                                    UserDataSession.Instance.FindByPrimaryKey(versionData.userId) : UserInfo.EmptyUser;
                     string msgDetail = string.Format("'{0}' has been updated by another user, please reopen and attempt to save your changes again.", childCaseInfo.Name);
                     if (recentUpdatedByUser.ID != UserInfo.EmptyUser.ID)
                     {
@@ -2061,7 +2061,7 @@ namespace CMS.Business.DataDriven
                 }
                 relationshipMgmtSession.DeleteParentRelationship(childCaseInfo.ID);
                 relationshipMgmtSession.AddParentChildRelationship(parentInfo.ID, childCaseInfo as CaseInfo);
-                ICaseInfoDescriptor newInfo = (DDCaseMgmtSession.Session as ICaseMgmtSession).GetCaseDescriptorById(childCaseInfo.ID);
+                ICaseInfoDescriptor newInfo = DDCaseMgmtSession.Session.GetCaseDescriptorById(childCaseInfo.ID);
                 UpdateCaseDesCache(newInfo);
                 var caseHistoryInfo = new CaseHistoryInfo("Moved");
                 caseHistoryInfo.CaseId = childCaseInfo.ID;
@@ -2117,7 +2117,7 @@ namespace CMS.Business.DataDriven
 
         public string GetNextReference(int caseId, int clientId, bool consumeReference)
         {
-            ICaseInfo caseInfo = (DDCaseMgmtSession.Session as ICaseMgmtSession).GetCaseByCaseID(caseId);
+            ICaseInfo caseInfo = DDCaseMgmtSession.Session.GetCaseByCaseID(caseId);
             if (clientId != -1)
                 caseInfo.ClientId = clientId;
             return consumeReference ? CaseReferencePluginManager.Instance.Plugin.NextReference(caseInfo as IDataDrivenCaseInfo) : CaseReferencePluginManager.Instance.Plugin.PeekNextReference(caseInfo as IDataDrivenCaseInfo);
@@ -2138,7 +2138,7 @@ namespace CMS.Business.DataDriven
                 {
                     DataDrivenVersionData versionData = DataDrivenVersionManager.Instance.GetData(caseInfo as IDataDrivenInfo);
                     IUserInfo recentUpdatedByUser = (versionData != null && versionData.userId != UserInfo.EmptyUser.ID) ?
-                                                    (UserDataSession.Instance.FindByPrimaryKey(versionData.userId) as IUserInfo) : UserInfo.EmptyUser as IUserInfo;
+                                                    UserDataSession.Instance.FindByPrimaryKey(versionData.userId) : UserInfo.EmptyUser;
                     string msgDetail = string.Format("'{0}' has been updated by another user, please reopen and attempt to save your changes again.", caseInfo.Name);
                     if (recentUpdatedByUser.ID != UserInfo.EmptyUser.ID)
                     {
@@ -2332,7 +2332,7 @@ namespace CMS.Business.DataDriven
             {
                 DataDrivenVersionData versionData = DataDrivenVersionManager.Instance.GetData(sourceInfo);
                 IUserInfo recentUpdatedByUser = (versionData != null && versionData.userId != UserInfo.EmptyUser.ID) ?
-                                                (UserDataSession.Instance.FindByPrimaryKey(versionData.userId) as IUserInfo) : UserInfo.EmptyUser as IUserInfo;
+                                                UserDataSession.Instance.FindByPrimaryKey(versionData.userId) : UserInfo.EmptyUser;
                 string msgDetail = string.Format("'{0}' has been updated by another user, please reopen and attempt to save your changes again.", sourceInfo.Name);
                 if (recentUpdatedByUser.ID != UserInfo.EmptyUser.ID)
                 {
@@ -2570,7 +2570,7 @@ namespace CMS.Business.DataDriven
 
             foreach (KeyValuePair<int, string> caseIdStorage in caseIdStorageDict)
             {
-                ICaseInfoDescriptor caseDesc = (DDCaseMgmtSession.Session as ICaseMgmtSession).GetCaseDescriptorById(caseIdStorage.Key);
+                ICaseInfoDescriptor caseDesc = DDCaseMgmtSession.Session.GetCaseDescriptorById(caseIdStorage.Key);
                 if (caseDesc == null)
                 {
                     continue;

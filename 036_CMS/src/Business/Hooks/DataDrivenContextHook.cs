@@ -349,7 +349,7 @@ namespace CMS.Business.Hooks
           {
             foreach (IDataDrivenInfo partyEntityInfo in ddAttr.Value as OneToManyCollection)
             {
-              if (string.Compare((partyEntityInfo as IInfo).ModelId, KnownDataDrivenEntities.CONTACT, true) == 0)
+              if (string.Compare(partyEntityInfo.ModelId, KnownDataDrivenEntities.CONTACT, true) == 0)
               {
                 SaveContactEntityContext(ddInfo, partyEntityInfo, new List<string>() { AttributeDecorator(ddAttr.Model) });
               }
@@ -579,7 +579,7 @@ namespace CMS.Business.Hooks
 
           // Only contact context rows supply acting-for decorators. Other rows pass an empty list,
           // and SaveContactEntityContext then adds the empty decorator to it.
-          if (string.Compare((contextInfo as IInfo).ModelId, KnownDataDrivenEntities.CONTACT_CONTEXT, true) == 0)
+          if (string.Compare(contextInfo.ModelId, KnownDataDrivenEntities.CONTACT_CONTEXT, true) == 0)
           {
             decorators.AddRange(AttributeDecorators(contextInfo, KnownEntityAttributeRoles.ACTING_FOR));
           }

@@ -179,7 +179,7 @@ namespace CMS.Business.Tag
 			{
 				ordinals[context] = new Dictionary<int, int>()
 				{
-					{(info as IInfo).ID, !string.IsNullOrEmpty(ordinalStartAt) ? Convert.ToInt32(ordinalStartAt) : 1}
+					{info.ID, !string.IsNullOrEmpty(ordinalStartAt) ? Convert.ToInt32(ordinalStartAt) : 1}
 				};
 
 			}
@@ -199,7 +199,7 @@ namespace CMS.Business.Tag
 							next = map[key] + 1;
 						}
 					}
-					map[(info as IInfo).ID] = next;
+					map[info.ID] = next;
 				}
 			}
 

@@ -3117,7 +3117,7 @@ namespace CMS.Business.Doc
                         aceList.Add(new AccessControlEntry(roleToFeature.RoleId, roleToFeature.Permissions));
                     }
 
-                    (documentShortcutInfo as IDocumentInfo).AccessControlList = new AccessControlList(aceList);
+                    documentShortcutInfo.AccessControlList = new AccessControlList(aceList);
                 }
 #endregion // Security
 

@@ -325,7 +325,7 @@ namespace CMS.Business.Diary
 					{
 						if (attachment.Length > 0)
 							attachment.Append("; ");
-						attachment.Append((d as IDDInfoDescriptor).Name);
+						attachment.Append(d.Name);
 					}
 					result.Add("Clients", attachment.ToString());
 				}
@@ -336,7 +336,7 @@ namespace CMS.Business.Diary
 					{
 						if (attachment.Length > 0)
 							attachment.Append("; ");
-						attachment.Append((d as IDDInfoDescriptor).Name);
+						attachment.Append(d.Name);
 					}
 					result.Add("Cases", attachment.ToString());
 				}
@@ -347,7 +347,7 @@ namespace CMS.Business.Diary
 					{
 						if (attachment.Length > 0)
 							attachment.Append("; ");
-						attachment.Append((d as IDDInfoDescriptor).Name);
+						attachment.Append(d.Name);
 					}
 					result.Add("Documents", attachment.ToString());
 				}

@@ -122,7 +122,7 @@ namespace CMS.Business.Search
                     }
                     // must have a 1-1 or 1-many attribute with a linked child model
                     if ((attribute).SqlClass != null
-                        && ((IClassInitialiser)attribute.SqlClass).Attributes.ContainsKey("model")
+                        && attribute.SqlClass.Attributes.ContainsKey("model")
                         && !string.IsNullOrEmpty((string)((IClassInitialiser)attribute.SqlClass).Attributes["model"]))
                     {
                         string linkModel = (string)attribute.SqlClass.Attributes["model"];

@@ -147,7 +147,7 @@ namespace CMS.Ui.Archive.Beta
 
                     foreach (int id in childIDs)
                         if (_treeListView.DocumentCache.Contains(id))
-                            (_treeListView.DocumentCache[id] as DocumentParentTreeListNode).Items.Add("Loading...");
+                            _treeListView.DocumentCache[id].Items.Add("Loading...");
                 }
             }
             finally

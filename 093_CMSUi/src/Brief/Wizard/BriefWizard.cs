@@ -592,23 +592,23 @@ namespace CMS.Ui.Brief.Wizard{
 				//added to fix the tab sequence
 				List<System.Windows.Forms.Control> tabOrder = new List<Control> { 
 					coverControl,
-					(System.Windows.Forms.Control)this.documentNameText,
-					(System.Windows.Forms.Control)this.addIntroductionCheck, 
-					(System.Windows.Forms.Control)this.addAppendixCheck, 
-					(System.Windows.Forms.Control)this.saveBriefCheckBox, 
-					(System.Windows.Forms.Control)this.createTocComboBox, 
+					this.documentNameText,
+					this.addIntroductionCheck, 
+					this.addAppendixCheck, 
+					this.saveBriefCheckBox, 
+					this.createTocComboBox, 
 					bundleControl,
-					(System.Windows.Forms.Control)this.createPdfCheckBox, 
-					(System.Windows.Forms.Control)this.pageNumbersComboBox, 
-					(System.Windows.Forms.Control)this.fontComboBox,
-					(System.Windows.Forms.Control)this.pageNumberFormatTextBox, 
+					this.createPdfCheckBox, 
+					this.pageNumbersComboBox, 
+					this.fontComboBox,
+					this.pageNumberFormatTextBox, 
 					retainDocBookmarksCheckbox, 
 					includePageNumberInBookmarksCheckbox,
-					(System.Windows.Forms.Control)this.spinBox,
-					(System.Windows.Forms.Control)this.showEllipsisCheckbox,
-					(System.Windows.Forms.Control)this.boldHeadingsCheckbox,
-					(System.Windows.Forms.Control)this.boldDocumentsCheckbox,
-					(System.Windows.Forms.Control)this.createHyperlinksCheckbox 
+					this.spinBox,
+					this.showEllipsisCheckbox,
+					this.boldHeadingsCheckbox,
+					this.boldDocumentsCheckbox,
+					this.createHyperlinksCheckbox 
 				};
 				for (int idx = 0; idx < tabOrder.Count; idx++) {
 					tabOrder[idx].TabIndex = idx + 1;

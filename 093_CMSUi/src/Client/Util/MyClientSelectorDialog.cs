@@ -284,7 +284,7 @@ namespace CMS.Ui.Client.Util
             this.pagedControl.Dock = DockStyle.Left;
             this.pagedControl.Location = new System.Drawing.Point(3, 3);
 			this.pagedControl.Padding = new System.Windows.Forms.Padding(3);
-            this.pagedControl.Size = new System.Drawing.Size((int)CMS.Ui.Forms.Entity.PagedEntityControl.WIDTH, 40);
+            this.pagedControl.Size = new System.Drawing.Size(CMS.Ui.Forms.Entity.PagedEntityControl.WIDTH, 40);
             this.pagedControl.PageChanged += new CMS.Ui.Forms.Entity.PagedEntityControl.PagedEventHandler(OnPageChanged);
             this.pagedControl.EnableAll = CMS.Business.Client.ClientMgmtSessionSingleton.Session.ActiveClientCount < CMS.Config.CMSConfigurationSettings.GetConfigInt("cms.disable.all.in.client.paging", 2500);
             this.clientGroupBox.Controls.Add(this.pagedControl);

@@ -1261,7 +1261,7 @@ namespace CMS.Ui.Controls.InternalEmail {
             // matches the first mail in the list. Rows are looked up in the inbox data source.
             for (int currentIndex = 0; currentIndex < gridView.RowCount; currentIndex++)
             {
-                InternalEmailInfoGridRow row = CurrentRows[(gridView as GridView).GetDataSourceRowIndex(currentIndex)];
+                InternalEmailInfoGridRow row = CurrentRows[gridView.GetDataSourceRowIndex(currentIndex)];
 
                 gridView.UnselectRow(currentIndex);
 
@@ -1373,9 +1373,9 @@ namespace CMS.Ui.Controls.InternalEmail {
             List<InternalEmailInfo> emailInfos = new List<InternalEmailInfo>();
             BindingList<InternalEmailInfoGridRow> CurrentRows = gridView.DataSource as BindingList<InternalEmailInfoGridRow>;
             List<IDocumentInfo> documentList = new List<IDocumentInfo>();
-            foreach (int imapUidIndex in (gridView as GridView).GetSelectedRows())
+            foreach (int imapUidIndex in gridView.GetSelectedRows())
             {
-                var informationEmailRow = CurrentRows[(gridView as GridView).GetDataSourceRowIndex(imapUidIndex)];
+                var informationEmailRow = CurrentRows[gridView.GetDataSourceRowIndex(imapUidIndex)];
                 InternalEmailInfo emailBodyCache = informationEmailRow.GetInfo();
                 documentList.Add(emailBodyCache.Document);
                 IDDInfoDescriptor container = new CMS.Business.Doc.Impl.DocumentInfoDescriptor(documentList[0]);

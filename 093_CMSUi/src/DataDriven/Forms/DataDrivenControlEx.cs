@@ -610,7 +610,7 @@ namespace CMS.Ui.DataDriven.Forms
             // unmerged.
             if (otmCollection == null || otmCollection.Count == 0)
             {
-              asInfo = DDMdlCache.Instance.MakeInstance((attribute.Model.UiControl as IClassInitialiser).Attributes[OneToManyConstants.MODEL] as string, true);
+              asInfo = DDMdlCache.Instance.MakeInstance(attribute.Model.UiControl.Attributes[OneToManyConstants.MODEL] as string, true);
               if (asInfo == null)
               {
                 continue;

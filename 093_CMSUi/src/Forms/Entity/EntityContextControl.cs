@@ -1812,7 +1812,7 @@ namespace CMS.Ui.Forms.Entity
         {
             if (e.KeyCode == Keys.Down || e.KeyCode == Keys.Up || e.KeyCode == Keys.Next || e.KeyCode == Keys.Prior)
             {
-                if (sender == (object)this.resultsGridView && this.resultsGridView.SelectedRowsCount > 0)
+                if (sender == this.resultsGridView && this.resultsGridView.SelectedRowsCount > 0)
                 {
                     // Focus follows the first selected row after up, down or page keys; a sub-view
                     // changes only focusedRow.
@@ -1854,7 +1854,7 @@ namespace CMS.Ui.Forms.Entity
             // Only the multi-select results view updates focus here; OnFocusedRowChanged covers
             // single-select.
             if (this.resultsGridView.OptionsSelection.MultiSelect &&
-                        sender == (object)this.resultsGridView && this.resultsGridView.SelectedRowsCount > 0)
+                        sender == this.resultsGridView && this.resultsGridView.SelectedRowsCount > 0)
             {
                 int[] selectedRows = this.resultsGridView.GetSelectedRows();
 
@@ -1871,7 +1871,7 @@ namespace CMS.Ui.Forms.Entity
         void OnFocusedRowChanged(object sender, FocusedRowChangedEventArgs e)
         {
             if (!this.resultsGridView.OptionsSelection.MultiSelect &&
-                        sender == (object)this.resultsGridView && this.resultsGridView.SelectedRowsCount > 0)
+                        sender == this.resultsGridView && this.resultsGridView.SelectedRowsCount > 0)
             {
                 this.focusedRow = this.masterFocusdRow = this.resultsGridView.GetRow(this.resultsGridView.GetSelectedRows()[0]) as IEntityGridRow;
 

@@ -240,7 +240,7 @@ namespace CMS.Ui.Reports.Forms
                     // each control that is added.
                     fillPanel.Size = new Size(this.Width, 25);
                     fillPanel.Dock = DockStyle.Top;
-                    fillPanel.Text = (multiReport as IInfo).Name;
+                    fillPanel.Text = multiReport.Name;
                     // The tag carries the report, its renderer cache and its templates, so that
                     // GetParameters(IReportInfo) can find the box by report ID.
                     fillPanel.Tag = new ReportData(multiReport, criteriaCache, ddInfos);
@@ -345,7 +345,7 @@ namespace CMS.Ui.Reports.Forms
                     GroupBox fillPanel = new GroupBox();
                     fillPanel.Size = new Size(this.Width, 25);
                     fillPanel.Dock = DockStyle.Top;
-                    fillPanel.Text = (multiReport as IInfo).Name;
+                    fillPanel.Text = multiReport.Name;
                     fillPanel.Tag = multiMergedMonikers;
                     for (int i = multiRenderers.Count - 1; i >= 0; --i)
                     {
@@ -552,7 +552,7 @@ namespace CMS.Ui.Reports.Forms
                     // The date format comes from the attribute's UI control settings. If both are
                     // set, it is date then time, joined by a space. If neither is set, a 12-hour
                     // date-time pattern is used.
-                    Hashtable ht = attr.Model != null && attr.Model.UiControl != null ? (attr.Model.UiControl as IClassInitialiser).Attributes : new Hashtable();
+                    Hashtable ht = attr.Model != null && attr.Model.UiControl != null ? attr.Model.UiControl.Attributes : new Hashtable();
                     if (ht.ContainsKey(DateTypeRenderer.TIME_FORMAT) && ht.ContainsKey(DateTypeRenderer.DATE_FORMAT))
                     {
                         dateFormat = String.Format("{0} {1}", ht[DateTypeRenderer.DATE_FORMAT], ht[DateTypeRenderer.TIME_FORMAT]);
@@ -618,7 +618,7 @@ namespace CMS.Ui.Reports.Forms
                 if (renderer.Value is DateTime)
                 {
                     string dateFormat = String.Empty;
-                    Hashtable ht = attr.Model != null && attr.Model.UiControl != null ? (attr.Model.UiControl as IClassInitialiser).Attributes : new Hashtable();
+                    Hashtable ht = attr.Model != null && attr.Model.UiControl != null ? attr.Model.UiControl.Attributes : new Hashtable();
                     if (ht.ContainsKey(DateTypeRenderer.TIME_FORMAT) && ht.ContainsKey(DateTypeRenderer.DATE_FORMAT))
                     {
                         dateFormat = String.Format("{0} {1}", ht[DateTypeRenderer.DATE_FORMAT], ht[DateTypeRenderer.TIME_FORMAT]);
@@ -733,7 +733,7 @@ namespace CMS.Ui.Reports.Forms
                 if (parameter.Value is DateTime)
                 {
                     string dateFormat = String.Empty;
-                    Hashtable ht = attr.Model != null && attr.Model.UiControl != null ? (attr.Model.UiControl as IClassInitialiser).Attributes : new Hashtable();
+                    Hashtable ht = attr.Model != null && attr.Model.UiControl != null ? attr.Model.UiControl.Attributes : new Hashtable();
                     if (ht.ContainsKey(DateTypeRenderer.TIME_FORMAT) && ht.ContainsKey(DateTypeRenderer.DATE_FORMAT))
                     {
                         dateFormat = String.Format("{0} {1}", ht[DateTypeRenderer.DATE_FORMAT], ht[DateTypeRenderer.TIME_FORMAT]);

@@ -75,10 +75,10 @@ namespace LANBEREX.SmartClient.Accounting.Views.Reports
       this.journalComboBox.EditValue = list.FirstOrDefault<FormattedJournal>();
       // The start-page spinner is enabled only while the check box is ticked. OnPropertyChanged
       // applies the change as soon as the box toggles, without waiting for focus to leave it.
-      this.startPageSpinEdit.DataBindings.Add("Enabled", (object) this.pageStartCheckEdit, "Checked", false, DataSourceUpdateMode.OnPropertyChanged);
+      this.startPageSpinEdit.DataBindings.Add("Enabled", this.pageStartCheckEdit, "Checked", false, DataSourceUpdateMode.OnPropertyChanged);
       // PeekNextNumber only reads the stored sequence value and does not advance it, so opening
       // the panel does not use up a page number. An empty result falls back to page 1.
-      string dependingOn = list.Count == 0 ? null : this.BusinessCoreService.PeekNextNumber(string.Format("sequence://TrustAuditReportStartPage/Journal[{0}]", (object) list.FirstOrDefault<FormattedJournal>().JournalID));
+      string dependingOn = list.Count == 0 ? null : this.BusinessCoreService.PeekNextNumber(string.Format("sequence://TrustAuditReportStartPage/Journal[{0}]", list.FirstOrDefault<FormattedJournal>().JournalID));
       this.startPageSpinEdit.Value = string.IsNullOrEmpty(dependingOn) ? Decimal.One : Decimal.Parse(dependingOn);
     }
 
@@ -221,7 +221,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.Reports
       {
         new DevExpress.XtraEditors.Controls.LookUpColumnInfo("AccountName", "Account Name", 72, DevExpress.Utils.FormatType.None, "", true, DevExpress.Utils.HorzAlignment.Near, DevExpress.Data.ColumnSortOrder.None, DevExpress.Utils.DefaultBoolean.Default)
       });
-      this.bankAccountLookUpEdit.Properties.DataSource = (object) this.cashAccountBindingSource;
+      this.bankAccountLookUpEdit.Properties.DataSource = this.cashAccountBindingSource;
       this.bankAccountLookUpEdit.Properties.DisplayMember = "AccountName";
       this.bankAccountLookUpEdit.Properties.NullText = "";
       this.bankAccountLookUpEdit.Properties.ShowFooter = false;
@@ -240,7 +240,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.Reports
         new DevExpress.XtraEditors.Controls.LookUpColumnInfo("JournalName", "JournalName", 150, DevExpress.Utils.FormatType.None, "", true, DevExpress.Utils.HorzAlignment.Near, DevExpress.Data.ColumnSortOrder.None, DevExpress.Utils.DefaultBoolean.Default),
         new DevExpress.XtraEditors.Controls.LookUpColumnInfo("JournalTypeName", "JournalTypeName", 50, DevExpress.Utils.FormatType.None, "", true, DevExpress.Utils.HorzAlignment.Near, DevExpress.Data.ColumnSortOrder.None, DevExpress.Utils.DefaultBoolean.Default)
       });
-      this.journalComboBox.Properties.DataSource = (object) this.journalBindingSource;
+      this.journalComboBox.Properties.DataSource = this.journalBindingSource;
       this.journalComboBox.Properties.DisplayMember = "JournalName";
       this.journalComboBox.Properties.NullText = "";
       this.journalComboBox.Properties.ShowFooter = false;
@@ -266,7 +266,7 @@ namespace LANBEREX.SmartClient.Accounting.Views.Reports
         new DevExpress.XtraEditors.Controls.LookUpColumnInfo("ReconciliationDate", "Reconciled On", 101, DevExpress.Utils.FormatType.DateTime, "d/MM/yyyy", true, DevExpress.Utils.HorzAlignment.Near, DevExpress.Data.ColumnSortOrder.None, DevExpress.Utils.DefaultBoolean.Default),
         new DevExpress.XtraEditors.Controls.LookUpColumnInfo("LastUpdatedBy", "Prepared By", 89, DevExpress.Utils.FormatType.None, "", true, DevExpress.Utils.HorzAlignment.Near, DevExpress.Data.ColumnSortOrder.None, DevExpress.Utils.DefaultBoolean.Default)
       });
-      this.bankRecsLookUpEdit.Properties.DataSource = (object) this.bankRecBindingSource;
+      this.bankRecsLookUpEdit.Properties.DataSource = this.bankRecBindingSource;
       this.bankRecsLookUpEdit.Properties.DisplayFormat.FormatString = "d";
       this.bankRecsLookUpEdit.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.DateTime;
       this.bankRecsLookUpEdit.Properties.DisplayMember = "ReconciliationDate";
@@ -383,22 +383,22 @@ namespace LANBEREX.SmartClient.Accounting.Views.Reports
       this.noActivityDaysSpinEdit.TabIndex = 21;
       this.AutoScaleDimensions = new System.Drawing.SizeF(96f, 96f);
       this.AutoScaleMode = AutoScaleMode.Dpi;
-      this.Controls.Add((Control) this.noActivityDaysSpinEdit);
-      this.Controls.Add((Control) this.startPageSpinEdit);
-      this.Controls.Add((Control) this.pageStartCheckEdit);
-      this.Controls.Add((Control) this.labelControl5);
-      this.Controls.Add((Control) this.labelControl8);
-      this.Controls.Add((Control) this.labelControl7);
-      this.Controls.Add((Control) this.labelControl6);
-      this.Controls.Add((Control) this.dateEdit2);
-      this.Controls.Add((Control) this.dateEdit1);
-      this.Controls.Add((Control) this.bankRecsLookUpEdit);
-      this.Controls.Add((Control) this.labelControl2);
-      this.Controls.Add((Control) this.labelControl3);
-      this.Controls.Add((Control) this.labelControl4);
-      this.Controls.Add((Control) this.labelControl1);
-      this.Controls.Add((Control) this.bankAccountLookUpEdit);
-      this.Controls.Add((Control) this.journalComboBox);
+      this.Controls.Add(this.noActivityDaysSpinEdit);
+      this.Controls.Add(this.startPageSpinEdit);
+      this.Controls.Add(this.pageStartCheckEdit);
+      this.Controls.Add(this.labelControl5);
+      this.Controls.Add(this.labelControl8);
+      this.Controls.Add(this.labelControl7);
+      this.Controls.Add(this.labelControl6);
+      this.Controls.Add(this.dateEdit2);
+      this.Controls.Add(this.dateEdit1);
+      this.Controls.Add(this.bankRecsLookUpEdit);
+      this.Controls.Add(this.labelControl2);
+      this.Controls.Add(this.labelControl3);
+      this.Controls.Add(this.labelControl4);
+      this.Controls.Add(this.labelControl1);
+      this.Controls.Add(this.bankAccountLookUpEdit);
+      this.Controls.Add(this.journalComboBox);
       this.MinimumSize = new System.Drawing.Size(688, 135);
       this.Name = nameof (TrustAuditReportParameterView);
       this.Size = new System.Drawing.Size(710, 135);

@@ -197,7 +197,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views.BusinessEntities
                 ActingEmployeeID = this.ActingPersonID,
                 MatterNumberRange = (MatterNumberMin == null && MatterNumberMax == null) ? null : new Range<string>(MatterNumberMin, MatterNumberMax),
                 OpenPeriod = (OpenedOnMin == null && OpenedOnMax == null) ? null : new Range<DateTime?>((OpenedOnMin.HasValue ? OpenedOnMin.Value : null),
-                                                                                                        (OpenedOnMax.HasValue ? OpenedOnMax.Value:(DateTime?)null)),
+                                                                                                        (OpenedOnMax.HasValue ? OpenedOnMax.Value:null)),
                 ClientCreditRating = this.ClientCreditRating
             };
             return criteria;

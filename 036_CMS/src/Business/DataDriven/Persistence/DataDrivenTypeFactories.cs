@@ -422,7 +422,7 @@ namespace CMS.Business.DataDriven.Persistence
           OneToManyCollection otmc = new OneToManyCollection((a.Value as OneToManyCollection).FKId);
 
           // find the party with the entity id
-          foreach (IDataDrivenInfo ddi in (a.Value as OneToManyCollection) as OneToManyCollection)
+          foreach (IDataDrivenInfo ddi in a.Value as OneToManyCollection)
           {
             IDataDrivenAttribute a1 = EntityUtil.GetAttribute(KnownContactAttributeRoles.ENTITY, ddi);
             IDataDrivenInfo ddi1 = (a1 != null && a1.Value is IDataDrivenInfo) ? (a1.Value as IDataDrivenInfo) : null;

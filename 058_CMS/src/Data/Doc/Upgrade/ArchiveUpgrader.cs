@@ -385,7 +385,7 @@ namespace CMS.Data.Doc.Upgrade
                 // gives 0.33, shown as 33.00. An empty folder list makes the division throw, and
                 // that is swallowed so logging never stops the migration.
                 CMSLogger.Logger.Debug(string.Format("Folder migration: {0} % complete",
-                    Math.Round((decimal)_foldersCompleted.Count /(decimal)_legacyFolders.Count,
+                    Math.Round(_foldersCompleted.Count /(decimal)_legacyFolders.Count,
                     2)* 100.00m));
             }
             catch (Exception)

@@ -47,7 +47,7 @@ namespace CMS.Business.Workflow.AutoStart
 			{
 				// A create that changes no attribute stores nothing. Nothing on the create path
 				// removes this entry; the next pre-update of the same ID replaces or removes it.
-				DIRTY_ATTRIBUTES[(ddInfo as IInfo).ID] = dirtyAttributes;
+				DIRTY_ATTRIBUTES[ddInfo.ID] = dirtyAttributes;
 			}
 			return true;
 		}
@@ -102,11 +102,11 @@ namespace CMS.Business.Workflow.AutoStart
 			}
 			if (dirtyAttributes.Count != 0)
 			{
-				DIRTY_ATTRIBUTES[(ddInfo as IInfo).ID] = dirtyAttributes;
+				DIRTY_ATTRIBUTES[ddInfo.ID] = dirtyAttributes;
 			}
 			else
 			{
-				DIRTY_ATTRIBUTES.TryRemove((ddInfo as IInfo).ID, out _);
+				DIRTY_ATTRIBUTES.TryRemove(ddInfo.ID, out _);
 			}
 			return true;
 		}
@@ -138,7 +138,7 @@ namespace CMS.Business.Workflow.AutoStart
 				List<string> value = null;
 				// TryRemove makes each dirty list serve one update only. The plain update rules
 				// run first, and the attribute-specific rules run after them.
-				if (DIRTY_ATTRIBUTES.TryRemove((ddInfo as IInfo).ID, out value) && value != null)
+				if (DIRTY_ATTRIBUTES.TryRemove(ddInfo.ID, out value) && value != null)
 				{
 					Instantiate(value, ddInfo, descriptor, userInfo, AutoStartAction.AfterUpdate, string.Empty);
 				}

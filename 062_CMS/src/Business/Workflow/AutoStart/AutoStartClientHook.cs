@@ -84,7 +84,7 @@ namespace CMS.Business.Workflow.AutoStart
 			if (dirtyAttributes.Count != 0)
 			{
 				// Only updates record dirty attributes for clients. The create hook records none.
-				DIRTY_ATTRIBUTES[(ddInfo as IInfo).ID] = dirtyAttributes;
+				DIRTY_ATTRIBUTES[ddInfo.ID] = dirtyAttributes;
 			}
 			return true;
 		}
@@ -112,7 +112,7 @@ namespace CMS.Business.Workflow.AutoStart
 				List<string> value = null;
 				// The dirty list is removed even when the plain update rules are the only ones
 				// that apply, so a list never carries over to a later update.
-				if (DIRTY_ATTRIBUTES.TryRemove((ddInfo as IInfo).ID, out value) && value != null)
+				if (DIRTY_ATTRIBUTES.TryRemove(ddInfo.ID, out value) && value != null)
 				{
 					Instantiate(value, ddInfo, descriptor, userInfo, AutoStartAction.AfterUpdate, string.Empty);
 				}

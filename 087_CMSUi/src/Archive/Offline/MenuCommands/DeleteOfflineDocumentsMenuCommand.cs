@@ -102,7 +102,7 @@ namespace CMS.Ui.Archive.Offline.MenuCommands
 				
 
 					// Finally we must remove the control from the tree list as well.
-					(item.ParentNode() as TreeListNode).Nodes.Remove(item);
+					item.ParentNode().Nodes.Remove(item);
 					// The cursor is reset after the first deleted document, so the wait cursor
 					// does not last for the rest of the loop.
 					Cursor.Current = Cursors.Default;

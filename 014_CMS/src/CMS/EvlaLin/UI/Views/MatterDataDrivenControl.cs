@@ -411,13 +411,13 @@ namespace CMS.EvlaLin.UI.Views {
 
 		[EventSubscription("BusinessCore.MatterEditMatterChanged", ThreadOption.UserInterface)]
 		public void OnMatterChanged(object sender, LANBEREX.Infrastructure.Interface.EventArgs.EventArgs<FormattedMatter> e) {
-			int? id = IntegrationService.GetJalravelID("Matter", (e.Data as MatterDecorator).MatterID );
+			int? id = IntegrationService.GetJalravelID("Matter", e.Data.MatterID );
 			// A case is loaded only once per view. Later matter-changed events are ignored while a
 			// case is bound, and matters with no mapped document ID are ignored too.
 			if(id == null || control.Case != null) { return; }
 			ICaseInfoDescriptor descriptor = CMS.Business.Case.DDCaseMgmtSession.Session.GetCaseDescriptorById(id.Value);
 			if(descriptor == null) {
-				throw new ApplicationException(string.Format("Accounts Matter ID {0} is mapped to Documents Matter ID {1}, but it cannot be found in the Documents database", (e.Data as MatterDecorator).MatterID, id));
+				throw new ApplicationException(string.Format("Accounts Matter ID {0} is mapped to Documents Matter ID {1}, but it cannot be found in the Documents database", e.Data.MatterID, id));
 			}
 			// The view is read-only without general Cases UPDATE permission. For archived cases it
 			// also needs the "Cases- Edit Archived" UPDATE permission.
@@ -489,10 +489,10 @@ namespace CMS.EvlaLin.UI.Views {
 			long? evlaLinSystemId = null;
 			// A MatterID of 0 means the accounts matter is new. Its ID is then resolved through
 			// the integration mapping from the document case ID.
-			if((e.State as MatterDecorator).MatterID != 0) {
-				evlaLinSystemId = (e.State as MatterDecorator).MatterID;
+			if(e.State.MatterID != 0) {
+				evlaLinSystemId = e.State.MatterID;
 			}else {
-				evlaLinSystemId = IntegrationService.GetEvlaLinID("Matter", (control.Case as IInfo).ID);
+				evlaLinSystemId = IntegrationService.GetEvlaLinID("Matter", control.Case.ID);
 			}
 			if(evlaLinSystemId == null) {
 				throw new ApplicationException("The accounting system failed to create the matter.");

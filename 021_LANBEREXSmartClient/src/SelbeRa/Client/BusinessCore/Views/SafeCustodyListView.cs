@@ -179,7 +179,7 @@ namespace SelbeRa.Client.BusinessCore.Views
             // When the host has no contextual ribbon tab, the whole Documents page goes into the
             // main menu. When it does have one, OnPageActivate adds only the two groups.
             if (!base.WorkItem.UIExtensionSites.Contains("ContextualRibbonTabPage"))
-                (_presenter.WorkItem as WorkItem).UIExtensionSites["ContextualMainMenu"].Add<DevExpress.XtraBars.Ribbon.RibbonPage>(documentsRibbonPage);
+                _presenter.WorkItem.UIExtensionSites["ContextualMainMenu"].Add<DevExpress.XtraBars.Ribbon.RibbonPage>(documentsRibbonPage);
         }
 
         private void clientSelector_ItemSelectionCommitted(object sender, SelectEventArgs e)
@@ -302,7 +302,7 @@ namespace SelbeRa.Client.BusinessCore.Views
             }
             else
             {
-                var site = (_presenter.WorkItem as WorkItem).UIExtensionSites["ContextualMainMenu"];
+                var site = _presenter.WorkItem.UIExtensionSites["ContextualMainMenu"];
                 site.Add<DevExpress.XtraBars.Ribbon.RibbonPageGroup>(packetRibbonPageGroup);
                 site.Add<DevExpress.XtraBars.Ribbon.RibbonPageGroup>(documentsRibbonPageGroup);
             }
@@ -318,7 +318,7 @@ namespace SelbeRa.Client.BusinessCore.Views
             }
             else
             {
-                var site = (_presenter.WorkItem as WorkItem).UIExtensionSites["ContextualMainMenu"];
+                var site = _presenter.WorkItem.UIExtensionSites["ContextualMainMenu"];
                 site.Remove(packetRibbonPageGroup);
                 site.Remove(documentsRibbonPageGroup);
             }

@@ -216,7 +216,7 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
         /// </summary>
         public decimal? Credit
         {
-            get { return (!IsDebit && !IsOpening) ? EditAmount : (decimal?)null;}
+            get { return (!IsDebit && !IsOpening) ? EditAmount : null;}
             set
             {
                 if (value == null)

@@ -823,7 +823,7 @@ namespace CMS.Ui.Workflow.Forms
 
                 // The last visible column stretches to fill the width; if none is visible the last
                 // column overall is used.
-                IEnumerable<TreeListColumn> colList = (this.treeListView.VisibleColumns.Count > 0) ? (IEnumerable<TreeListColumn>)this.treeListView.VisibleColumns : this.treeListView.Columns;
+                IEnumerable<TreeListColumn> colList = (this.treeListView.VisibleColumns.Count > 0) ? this.treeListView.VisibleColumns : this.treeListView.Columns;
                 this.treeListView.AutoFillColumn = colList.ToList()[colList.Count() - 1];
 			}
 			catch (Exception ex)

@@ -84,7 +84,7 @@ namespace CMS.Ui.DataDriven.Render
                     // last open is shown without re-initialising the renderer.
                     this.comboBox.Properties.Items.Clear();
                     this.comboBox.Properties.Items.AddRange((from s in this.classes[selectedClass]
-                                                             select ((GARVARO.Integrations.iManageCloud.ApiModel.ApiTypes.ApiDocumentSubclass)s).Id).ToList());
+                                                             select s.Id).ToList());
                     // A subclass that is empty or not among the chosen class's subclasses is
                     // cleared from both the editor and the document. This stops a stale subclass
                     // from an earlier class being kept.
@@ -126,7 +126,7 @@ namespace CMS.Ui.DataDriven.Render
                     // class that does not require one passes.
                     if (this.comboBox.EditValue != null && !string.IsNullOrEmpty(this.comboBox.EditValue.ToString()) &&
                         !(from a in this.classes[selectedClass]
-                         where ((GARVARO.Integrations.iManageCloud.ApiModel.ApiTypes.ApiDocumentSubclass)a).Id
+                         where a.Id
                             == this.comboBox.EditValue.ToString()
                           select a).Any())
                     {

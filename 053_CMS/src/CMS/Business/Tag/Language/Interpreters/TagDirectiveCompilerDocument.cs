@@ -232,7 +232,7 @@ namespace CMS.Business.Tag.Language.Interpreters
         /// </summary>
         private InsertFormatting DetectFormatting(Node node)
         {
-            Paragraph cp = (node is Run) ? (((node as Run) as Inline).ParentParagraph) : node as Paragraph;
+            Paragraph cp = (node is Run) ? ((node as Run).ParentParagraph) : node as Paragraph;
             return (cp != null && cp.IsListItem && cp.ListFormat.List.IsMultiLevel) ? InsertFormatting.UseDestinationMultilevel : InsertFormatting.UseDestinationFormatting;
         }
 
@@ -247,10 +247,10 @@ namespace CMS.Business.Tag.Language.Interpreters
             Aspose.Words.Lists.List sourceList = null;
             foreach (Run r in runs)
             {
-                if (sourceList == null && (r as Inline).ParentParagraph != null && (r as Inline).ParentParagraph.IsListItem)
-                    sourceList = (r as Inline).ParentParagraph.ListFormat.List;
-                if ((r as Inline).ParentParagraph != null && (r as Inline).ParentParagraph.IsListItem && sourceList == (r as Inline).ParentParagraph.ListFormat.List && !applicable.Contains((r as Inline).ParentParagraph))
-                    applicable.Add((r as Inline).ParentParagraph);
+                if (sourceList == null && r.ParentParagraph != null && r.ParentParagraph.IsListItem)
+                    sourceList = r.ParentParagraph.ListFormat.List;
+                if (r.ParentParagraph != null && r.ParentParagraph.IsListItem && sourceList == r.ParentParagraph.ListFormat.List && !applicable.Contains(r.ParentParagraph))
+                    applicable.Add(r.ParentParagraph);
             }
             return applicable;
         }

@@ -81,7 +81,7 @@ namespace CMS.Business.Tag.Language.Interpreters
                 string postpad = (startIndex + vCount) == count ? string.Empty : args.MatchNode.Range.Text.Substring(startIndex + vCount, count - (startIndex + vCount));
 
                 DocumentBuilder dbuilder = new DocumentBuilder();
-                TagHelper.SetFont(dbuilder.Font, ((args.MatchNode as Run) as Inline).Font);
+                TagHelper.SetFont(dbuilder.Font, (args.MatchNode as Run).Font);
                 dbuilder.MoveTo(dbuilder.Document.FirstSection.Body.FirstParagraph);
                 if (!string.IsNullOrEmpty(prepad))
                     dbuilder.Write(prepad);
@@ -100,7 +100,7 @@ namespace CMS.Business.Tag.Language.Interpreters
                     // order is kept, and it takes the font of the matched run.
                     node = args.MatchNode.ParentNode.InsertAfter(importer.ImportNode(n, true), node);
                     if (node is Run)
-                        TagHelper.SetFont(((node as Run) as Inline).Font, ((args.MatchNode as Run) as Inline).Font);
+                        TagHelper.SetFont((node as Run).Font, (args.MatchNode as Run).Font);
                 }
 
                 // The run holding the tag text comes right after the match node, or after the
@@ -177,7 +177,7 @@ namespace CMS.Business.Tag.Language.Interpreters
                 string postpad = (startIndex + vCount) == count ? string.Empty : text.Substring(startIndex + vCount, count - (startIndex + vCount));
 
                 DocumentBuilder dbuilder = new DocumentBuilder();
-                TagHelper.SetFont(dbuilder.Font, ((args.MatchNode as Run) as Inline).Font);
+                TagHelper.SetFont(dbuilder.Font, (args.MatchNode as Run).Font);
                 dbuilder.MoveTo(dbuilder.Document.FirstSection.Body.FirstParagraph);
                 if (!string.IsNullOrEmpty(prepad))
                     dbuilder.Write(prepad);
@@ -192,7 +192,7 @@ namespace CMS.Business.Tag.Language.Interpreters
                 {
                     node = args.MatchNode.ParentNode.InsertAfter(importer.ImportNode(n, true), node);
                     if (node is Run)
-                        TagHelper.SetFont(((node as Run) as Inline).Font, ((args.MatchNode as Run) as Inline).Font);
+                        TagHelper.SetFont((node as Run).Font, (args.MatchNode as Run).Font);
                 }
 
                 Node afterNode = string.IsNullOrEmpty(prepad) ? args.MatchNode.NextSibling : args.MatchNode.NextSibling.NextSibling;

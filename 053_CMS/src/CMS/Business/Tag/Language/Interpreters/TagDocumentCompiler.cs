@@ -2466,7 +2466,7 @@ namespace CMS.Business.Tag.Language.Interpreters
 						{
 							DocumentBuilder inner = new DocumentBuilder();
 							inner.InsertBreak(BreakType.PageBreak);
-							Node imp = (inner.Document.FirstSection.Body.FirstParagraph as Paragraph).FirstChild;
+							Node imp = inner.Document.FirstSection.Body.FirstParagraph.FirstChild;
 							NodeImporter breakImporter = new NodeImporter(inner.Document, builder.Document, ImportFormatMode.UseDestinationStyles);
 							imp = breakImporter.ImportNode(imp, true);
 							builder.MoveTo(insertParagraph);

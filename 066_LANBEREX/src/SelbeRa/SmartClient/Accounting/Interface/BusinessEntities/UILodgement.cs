@@ -487,7 +487,7 @@ namespace SelbeRa.SmartClient.Accounting.Interface.BusinessEntities
 						Allocations = new AllocationTarget[]{
 							new AllocationTarget{
 								AllocationTargetType = AllocationTargetTypes.Invoice,
-								InvoiceID= (long?)this.InvoiceID,
+								InvoiceID= this.InvoiceID,
 								AmountApplied = this.Amount,
 								Description = this.Reason
 							}

@@ -2270,11 +2270,11 @@ namespace CMS.Ui.Forms.DataDriven.Forms
             // height. Example: with a height of 500, Y below 50 scrolls up and Y above 450 scrolls
             // down.
             if (!this.VScroll) return;
-            if ((decimal)point.Y < (decimal)this.Height * 0.1m)
+            if (point.Y < this.Height * 0.1m)
             {
                 this.VerticalScroll.Value -= this.VerticalScroll.SmallChange;
             }
-            else if ((decimal)point.Y > (decimal)this.Height*0.9m)
+            else if (point.Y > this.Height*0.9m)
             {
                 this.VerticalScroll.Value += this.VerticalScroll.SmallChange;
             }
