@@ -323,15 +323,17 @@ namespace IxmeVex.Infrastructure.Client.Services
                         // Port 0 asks the OS for a free loopback port. The listener is closed
                         // again, so another process could take that port before the endpoint binds
                         // it.
+                        // The endpoint is addressed by the loopback IP with an exact host match, so
+                        // it listens on that address alone and not on every interface.
                         int port = GetFreeTcpPort();
-                        Uri uri = new Uri(new Uri("net.tcp://localhost:" + port), "3.2/ui-service");
+                        Uri uri = new Uri(new Uri("net.tcp://" + IPAddress.Loopback + ":" + port), "3.2/ui-service");
                         Log.Info(m => m("Attempting to register document generator service at {0}", uri));
                         // 2147483647 is Int32.MaxValue, so message size is effectively not capped
                         // for large documents.
                         container.Services.Publish<IUIDocumentGeneratorService>(
                                            docGenSvc,
                                            uri,
-                                           new NetTcpBinding(SecurityMode.None) { MaxReceivedMessageSize = 2147483647 },
+                                           new NetTcpBinding(SecurityMode.None) { MaxReceivedMessageSize = 2147483647, HostNameComparisonMode = HostNameComparisonMode.Exact },
                                            new IEndpointBehavior[0]);
 
                         // The server is told the worker URI only after publishing succeeds, so it
