@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Linq;
+using System.Reflection;
 using Aspose.Pdf;
 using Aspose.Pdf.Text;
 using CMS.Business.DataDriven;
@@ -92,6 +93,30 @@ namespace Program.Tests
                 note.SetValue("File note: called the client", false);
                 Assert.Equal("File note: called the client", note.Value);
             }
+        }
+
+        // Whether a drop-down over the shared list "matter.types" shows its edit button to a user
+        // holding the given roles.
+        static bool EditButtonShown(ADefaultRenderer field, params string[] roles)
+        {
+            var user = new CMS.Business.User.UserInfo(7, "user7", "", "Eve Lynch", "", "", TimeZoneInfo.Utc, "E", true);
+            foreach (string role in roles)
+                user.UserRoles.Add(new CMS.Business.User.UserRoleInfo(1, role, "", 0));
+            CMS.Ui.Util.Authentication.Instance.LoggedOnUser = user;
+            var lists = (System.Collections.Generic.Dictionary<string, string>)typeof(ComboBoxDataSourceUtil).GetField("datasources", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ComboBoxDataSourceUtil.Instance);
+            lists["matter.types"] = "Lease;Commercial lease";
+            using (field)
+            {
+                field.Initialise(new Hashtable { { "datasource", "matter.types" }, { ADefaultRenderer.INFO_ATTRIBUTE_MODEL, new DataDrivenAttributeModel { Name = "Type" } } });
+                return ((System.Windows.Forms.Control)field.GetType().GetField("rightPanel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(field)).Visible;
+            }
+        }
+
+        [Fact]
+        public void ALookUpsSharedListCanBeEditedOnlyByAnEditor()
+        {
+            Assert.False(EditButtonShown(new LookUpTypeRenderer()));
+            Assert.True(EditButtonShown(new LookUpTypeRenderer(), "Dropdown Editor"));
         }
 
         [Fact]

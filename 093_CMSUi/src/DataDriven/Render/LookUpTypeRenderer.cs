@@ -16,8 +16,8 @@ namespace CMS.Ui.DataDriven.Render
 {
 	/// <summary>
 	/// Drop-down look-up editor. Items come from the "elements" attribute, which can be split by
-	/// category, plus a stored list under a data source key. An edit button lets the user change
-	/// that stored list.
+	/// category, plus a stored list under a data source key. An edit button, shown only to a user
+	/// holding one of the editor roles, lets that user change the stored list.
 	/// </summary>
 	public class LookUpTypeRenderer : ADefaultRenderer, IRendererEx
 	{
@@ -438,7 +438,7 @@ namespace CMS.Ui.DataDriven.Render
             //set the uniqies here
 			comboBox.Properties.MouseWheel += new MouseEventHandler(OnComboMouseWheel);
 
-            this.rightPanel.Visible = true;
+            this.rightPanel.Visible = false;
 			this.comboBox.GotFocus += new EventHandler(OnFocusChanged);
 			this.comboBox.LostFocus += new EventHandler(OnFocusChanged);
             
@@ -565,6 +565,7 @@ namespace CMS.Ui.DataDriven.Render
 				}
                 if (configAttributes.ContainsKey(DATASOURCE_EDITOR_ROLES) && !String.IsNullOrWhiteSpace((string)configAttributes[DATASOURCE_EDITOR_ROLES]))
                     UserRoleList.AddRange(((string)configAttributes[DATASOURCE_EDITOR_ROLES]).Split(ELEMENT_SEPARATER));
+                rightPanel.Visible = UserRoleList.Exists(r => Ui.Util.Authentication.Instance.LoggedOnUser.HasRole(r));
 
 				dataSourceElements = ComboBoxDataSourceUtil.Instance.Get(dataSourceKey);
 			}
