@@ -456,6 +456,38 @@ namespace Program.Tests
             decimal GetRate(string code);
         }
 
+        /// <summary>Pages of 'row N' strings; while Fails is set each page fetch throws, as a lost connection does.</summary>
+        private class Pages : AsyncListServer<string>
+        {
+            public bool Fails;
+
+            protected override void Apply(DevExpress.Data.Filtering.CriteriaOperator filterCriteria, ICollection<DevExpress.Data.ServerModeOrderDescriptor> sortInfo) { }
+
+            protected override object GetKey(string item) { return item; }
+
+            protected override int GetCount() { return 300; }
+
+            protected override string[] GetValues(int pageIndex, int pageSize)
+            {
+                if (Fails) throw new TimeoutException();
+                return Enumerable.Range(pageIndex * pageSize, pageSize).Select(i => "row " + i).ToArray();
+            }
+        }
+
+        [Fact]
+        public void APagedListWhosePageFailedToLoadFetchesThatPageAgainOnTheNextRead()
+        {
+            var pages = new Pages();
+            System.Collections.IList rows = pages;
+            Assert.Equal("row 0", rows[0]);
+
+            pages.Fails = true;
+            Assert.Throws<TimeoutException>(() => rows[150]);
+            pages.Fails = false;
+
+            Assert.Equal("row 150", rows[150]);
+        }
+
         [Fact]
         public void AServiceCallRefusedForAnExpiredSignInIsSignedInAgainAndRetriedOnceWhileTheStatusBarShowsWork()
         {

@@ -165,18 +165,18 @@ namespace LANBEREX.SmartClient.Infrastructure.Library.UI
             {
                 if (this.isResultDirty || index < this.startRowIndex || index >= this.startRowIndex + DefaultPageSize)
                 {
-                    this.isResultDirty = false;
                     // Rows are cached one page at a time, so a read outside the cached window (or
                     // after Apply) reloads the whole page holding that index. For index 250 with a
                     // page size of 100, page 2 is fetched, startRowIndex becomes 200, and the row
-                    // returned is rows[50].
+                    // returned is rows[50]. The window moves only once the page has arrived.
                     var newStartRowIndex = (int) (index/ (decimal) DefaultPageSize);
-                    this.startRowIndex = (newStartRowIndex * DefaultPageSize);
                     // GetValues receives the page number, not a row offset. The cached array is
                     // sized to however many items the provider returns for that page.
                     var entities = GetValues(newStartRowIndex, DefaultPageSize);
                     this.rows = Array.CreateInstance(typeof(object), Enumerable.Count(entities));
                     Array.Copy(entities, this.rows, entities.Length);
+                    this.startRowIndex = (newStartRowIndex * DefaultPageSize);
+                    this.isResultDirty = false;
                 }
 
                 return this.rows.GetValue(index - this.startRowIndex);
