@@ -120,6 +120,13 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ASearchLookUpsSharedListCanBeEditedOnlyByAnEditor()
+        {
+            Assert.False(EditButtonShown(new SearchLookUpTypeRenderer()));
+            Assert.True(EditButtonShown(new SearchLookUpTypeRenderer(), "Administrator"));
+        }
+
+        [Fact]
         public void ATimesheetDateLeftAtItsConfiguredDefaultHoldsThatDefault()
         {
             var renderer = new TimesheetDateTypeRenderer();

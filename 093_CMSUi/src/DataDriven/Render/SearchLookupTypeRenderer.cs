@@ -494,7 +494,7 @@ namespace CMS.Ui.DataDriven.Render
 
 			searchLookUpEdit.Properties.MouseWheel += new MouseEventHandler(OnComboMouseWheel);
 
-			rightPanel.Visible = true;
+			rightPanel.Visible = false;
 
 			searchLookUpEdit.GotFocus += new EventHandler(OnFocusChanged);
 			searchLookUpEdit.LostFocus += new EventHandler(OnFocusChanged);
@@ -622,6 +622,9 @@ namespace CMS.Ui.DataDriven.Render
 					// '|'-separated entry counts as one role.
 					UserRoleList.AddRange(((string)configAttributes[DATASOURCE_EDITOR_ROLES]).Split(ELEMENT_SEPARATER));
 				}
+				// The edit button, which rewrites the shared list, shows only to a holder of one of
+				// these roles.
+				rightPanel.Visible = UserRoleList.Exists(r => Authentication.Instance.LoggedOnUser.HasRole(r));
 
 				dataSourceElements = ComboBoxDataSourceUtil.Instance.Get(dataSourceKey);
 			}
