@@ -257,8 +257,8 @@ namespace CMS.Ui.Workflow.Explorer
             {
                 Cursor.Current = Cursors.WaitCursor;
                 Dictionary<string, int> parentIds = new Dictionary<string, int>();
-                // The read-security check uses only the first document, and its result gates the
-                // whole batch.
+                // A refused read of the first document stops the whole batch; in the loop below
+                // each document is checked in turn and skipped when refused.
                 parentIds.Add(InfoDes.ModelId, InfoDes.ID);
                 parentIds.Add(KnownDataDrivenEntities.DOCUMENT, documents[0].ID);
                 IDDInfoDescriptor descriptor = new DocumentInfoDescriptor(documents[0]);
@@ -270,6 +270,15 @@ namespace CMS.Ui.Workflow.Explorer
                 }
                 foreach (IDocumentInfo docInfo in documents)
                 {
+                    parentIds[KnownDataDrivenEntities.DOCUMENT] = docInfo.ID;
+                    descriptor = new DocumentInfoDescriptor(docInfo);
+                    descriptor.ModelId = KnownDataDrivenEntities.DOCUMENT;
+                    if (SecurityContextManager.Instance.IsSupported(
+                        descriptor, new IDDUri(parentIds), Authentication.Instance.LoggedOnUser, SecurityContextManager.SecurityAction.RETRIEVE, "Workflow") == SecurityContext.Deny)
+                    {
+                        continue;
+                    }
+
                     if (!OeSite.IsAccessibleSite(docInfo))
                     {
                         // Documents not at an accessible site are reported and skipped, and the
