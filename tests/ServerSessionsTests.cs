@@ -3,11 +3,17 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
+using System.Threading;
 using CMS.Business.Backup;
 using CMS.Business.Case;
+using CMS.Business.Diary;
+using CMS.Business.Exceptions;
+using CMS.Business.Feature.Shared;
 using CMS.Business.Job;
 using CMS.Business.Job.Appointment;
 using CMS.Business.Search;
+using CMS.Business.Security.Shared;
 using CMS.Business.Util;
 using CMS.Config;
 using CMS.Diary.Calendar.Server;
@@ -48,6 +54,64 @@ namespace Program.Tests
             var trigger = (IOperableTrigger)createTrigger.Invoke(new SMSAppointmentReminderScheduledJobFactory(), new object[] { scheduledJob, job, appointment });
             Assert.Equal(job.Key, trigger.JobKey);
             return TriggerUtils.ComputeFireTimes(trigger, null, count).Select(t => t.UtcDateTime).ToList();
+        }
+
+        // The role cache of a user (7) whose roles grant nothing.
+        class NoRights : IRoleToFeatureCache
+        {
+            public IRoleToFeatureCacheEventSink EventSink { set { } }
+            public IRoleToFeature Get(int roleId, Guid featureId) { return null; }
+            public List<IRoleToFeature> Get(int roleId) { return null; }
+            public void Remove(IRoleToFeature roleToFeature) { }
+            public void UpdateOrAdd(IRoleToFeature roleToFeature) { }
+            public bool HasUserPermissionCache(int user, string feature) { return true; }
+            public Dictionary<string, bool> GetUserPermissionCache(int user, string feature) { return new Dictionary<string, bool>(); }
+            public void SetUserPermissionCache(int user, string feature, Dictionary<string, bool> userPermissions) { }
+            public void ClearUserPermissionCache() { }
+        }
+
+        static readonly object RightsGate = new object();
+
+        // Runs the action as user 7 on a server whose feature list holds the features named and whose
+        // role cache grants that user none of them; the list, the cache and the principal are put back.
+        internal static void AsUserWithoutRights(Action action, params string[] features)
+        {
+            lock (RightsGate)
+            {
+                FieldInfo instance = typeof(FeatureCache).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic);
+                object previous = instance.GetValue(null);
+                var featureCache = (FeatureCache)FormatterServices.GetUninitializedObject(typeof(FeatureCache));
+                typeof(FeatureCache).GetField("_cache", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(featureCache,
+                    features.ToDictionary(f => f, f => (IFeature)new FeatureImpl(Guid.NewGuid(), f, "1"), StringComparer.OrdinalIgnoreCase));
+                typeof(FeatureCache).GetField("_rwLock", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(featureCache, new ReaderWriterLock());
+                var principal = Thread.CurrentPrincipal;
+                instance.SetValue(null, featureCache);
+                RoleController.Instance.Cache = new NoRights();
+                Thread.CurrentPrincipal = new UserLogonContext(new UserLogonIdentity("clerk", "s7", 7), new string[0], "CMS");
+                try
+                {
+                    action();
+                }
+                finally
+                {
+                    Thread.CurrentPrincipal = principal;
+                    RoleController.Instance.Cache = null;
+                    instance.SetValue(null, previous);
+                }
+            }
+        }
+
+        // A user who may not change appointments neither sets nor removes an appointment's follow-up:
+        // the diary session refuses both, as it refuses him an update of the appointment.
+        [Fact]
+        public void AnAppointmentsFollowUpIsNeitherSetNorRemovedWithoutTheRightToChangeAppointments()
+        {
+            var session = new DiaryEntryMgmtSession();
+            AsUserWithoutRights(() =>
+            {
+                Assert.Throws<NotAuthorizedException>(() => session.SetFollowUp(new DiaryEntryInfo(), null));
+                Assert.Throws<NotAuthorizedException>(() => session.RemoveFollowUp(new DiaryEntryInfo(), null));
+            }, "Appointments");
         }
 
         // The server finds its sessions as the IComponent plugins of the *Library.dll files beside it.

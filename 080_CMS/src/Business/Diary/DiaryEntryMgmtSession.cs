@@ -1054,15 +1054,21 @@ namespace CMS.Business.Diary
 				{
 					return false;
 				}
+				UserLogonContext logonContext = UserLogonContextHelper.LogonContext;
+				RoleController.Instance.Check("Appointments", new string[] { "UPDATE" }, logonContext.UserId);
 				bool result = CMS.Data.Diary.DiaryEntryDataSession.Instance.SetFollowUp(followUpInfo);
-				// MODIFIED is fired only when the data session reports success. Any exception is
-				// logged and reported as false.
+				// MODIFIED is fired only when the data session reports success. Any exception but
+				// a refused role is logged and reported as false.
 				if (result)
 				{
 					notificationConnection.Fire(new ObjectEventArgs(NotificationClass.DIARY,
 																	 NotificationType.UPDATE, followUpInfo, userInfo.ID));
 				}
 				return result;
+			}
+			catch (NotAuthorizedException)
+			{
+				throw;
 			}
 			catch (Exception exc)
 			{
@@ -1084,6 +1090,8 @@ namespace CMS.Business.Diary
 				{
 					return false;
 				}
+				UserLogonContext logonContext = UserLogonContextHelper.LogonContext;
+				RoleController.Instance.Check("Appointments", new string[] { "UPDATE" }, logonContext.UserId);
 				// MODIFIED is fired only when the follow-up was actually deleted.
 				bool result = CMS.Data.FollowUp.FollowUpDataSession.Instance.Delete(followUpInfo);
 				if (result)
@@ -1092,6 +1100,10 @@ namespace CMS.Business.Diary
 																	 NotificationType.UPDATE, followUpInfo, userInfo.ID));
 				}
 				return result;
+			}
+			catch (NotAuthorizedException)
+			{
+				throw;
 			}
 			catch (Exception exc)
 			{
