@@ -2872,7 +2872,7 @@ namespace CMS.Business.DataDriven
 			{
 				if (builder.Length!=0)
 				{
-					builder.Append(group.Op);
+					builder.Append(DDQueryOperators.SqlOperator(group.Op));
 				}
 
 				builder.Append("(");
@@ -2881,7 +2881,7 @@ namespace CMS.Business.DataDriven
 				{
 					if (i!=0)
 					{
-						builder.Append(group.Parameters[i].BoolOp);
+						builder.Append(DDQueryOperators.SqlOperator(group.Parameters[i].BoolOp));
 					}
 
 					mangled+=i+1;
@@ -2892,8 +2892,8 @@ namespace CMS.Business.DataDriven
 					{
 						builder.AppendFormat(
 							"{0}{1}{2}{3}",
-							group.Parameters[i].Column,
-							group.Parameters[i].ComparisonOp,
+							DDQueryOperators.SqlColumn(group.Parameters[i].Column),
+							DDQueryOperators.SqlOperator(group.Parameters[i].ComparisonOp),
 							string.IsNullOrEmpty(group.Parameters[i].ComparisonOp) ? string.Empty : "@",
 							string.IsNullOrEmpty(group.Parameters[i].ComparisonOp) ? string.Empty : Convert.ToString(mangled));
 
@@ -2947,7 +2947,7 @@ namespace CMS.Business.DataDriven
 
 						builder.AppendFormat("[{0}].[{1}]",sqlName,attrModel.SqlName);
 
-						builder.Append(group.Parameters[i].ComparisonOp);
+						builder.Append(DDQueryOperators.SqlOperator(group.Parameters[i].ComparisonOp));
 
 						builder.AppendFormat("@{0}{1}",attrModel.SqlName,mangled);
 

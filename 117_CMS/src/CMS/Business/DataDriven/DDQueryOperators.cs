@@ -121,6 +121,29 @@ namespace CMS.Business.DataDriven
     /// Space
     /// </summary>
     public const string SPACE = " ";
+
+    private static readonly string[] SqlOperators = { NONE, EQUALS, NOT_EQUALS, LESS_THAN, LESS_THAN_EQUAL, GREATER_THAN, GREATER_THAN_EQUAL, LIKE, NOT_LIKE, IN, AND, OR };
+
+    /// <summary>
+    /// The comparison or logical operator a query puts between its columns and values; any other text is refused.
+    /// </summary>
+    public static string SqlOperator(string op)
+    {
+      if (Array.FindIndex(SqlOperators, known => string.Equals(known.Trim(), (op ?? string.Empty).Trim(), StringComparison.OrdinalIgnoreCase)) < 0)
+      {
+        throw new ArgumentException(string.Format("'{0}' is not a query operator", op));
+      }
+
+      return op;
+    }
+
+    /// <summary>
+    /// A column that names no attribute, each dot-separated part bracketed, e.g. [EntityContext].[decorator].
+    /// </summary>
+    public static string SqlColumn(string column)
+    {
+      return string.Join(".", Array.ConvertAll((column ?? string.Empty).Split('.'), part => "[" + part.Trim().TrimStart('[').TrimEnd(']').Replace("]", "]]") + "]"));
+    }
   }
 
     /// <summary>
