@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using CMS.Business.Archive;
 using CMS.Business.DataDriven;
+using CMS.Business.DataDriven.Schema;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Impl;
 using CMS.Business.Doc.Transfer;
@@ -125,6 +126,28 @@ namespace Program.Tests
             document.Name = "";
             Assert.Equal("The document name cannot be blank", Assert.Throws<ValidationException>(() => session.ImportLinked(ref document, null, transfer, "")).Message);
             File.Delete(transfer.UniqueName);
+        }
+
+        // A user who may not read documents is refused a document looked up by its unique id, as by its id.
+        [Fact]
+        public void ADocumentLookedUpByItsUniqueIdNeedsTheRightToReadDocuments()
+        {
+            IModelLoader loader = ModelLoaderFactory.Instance.Loader;
+            ModelLoaderFactory.Instance.Loader = new XMLSchemaManager.ServerSideModelLoader();
+            var previous = DDMdlCache.Instance.GetModel(KnownDataDrivenEntities.DOCUMENT);
+            var model = previous ?? new DataDrivenModel(KnownDataDrivenEntities.DOCUMENT) { ModelName = "Document" };
+            DDMdlCache.Instance.AddOrUpdateModel(model);
+            try
+            {
+                ServerSessionsTests.AsUserWithoutRights(() =>
+                    Assert.Throws<NotAuthorizedException>(() => new DocumentMgmtSession().GetDocumentByUniqueId(Guid.NewGuid())), model.ModelName);
+            }
+            finally
+            {
+                if (previous == null)
+                    DDMdlCache.Instance.RemoveModel(model, 0);
+                ModelLoaderFactory.Instance.Loader = loader;
+            }
         }
 
         // A Word file with the text "Dear Sirs" and its own custom properties: a .docx, or a binary

@@ -3027,7 +3027,14 @@ namespace CMS.Business.Doc
         /// <returns>The DocumentInfo that has that UniqueID</returns>
         public IDocumentInfo GetDocumentByUniqueId(Guid uniqueId)
         {
-            return DocumentDataTierManager.Instance.GetDocumentByUniqueID(uniqueId);
+            UserLogonContext context = UserLogonContextHelper.LogonContext;
+            CheckFeaturePermissions(DocumentModel.ModelName, context, new[] { "READ" });
+            IDocumentInfo doc = DocumentDataTierManager.Instance.GetDocumentByUniqueID(uniqueId);
+            if (doc != null)
+            {
+                CheckAclPermissions(DocumentModel.ModelName, doc.AccessControlList, context, new[] { "READ" });
+            }
+            return doc;
         }
 
         public bool IntegrationModeEnabled()
