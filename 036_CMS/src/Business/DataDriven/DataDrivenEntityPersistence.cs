@@ -1836,7 +1836,7 @@ namespace CMS.Business.DataDriven
                 // and not in the first
                 if (builder.Length != 0)
                 {
-                    builder.Append(group.Op);
+                    builder.Append(DDQueryOperators.SqlOperator(group.Op));
                 }
 
                 builder.Append("(");
@@ -1845,7 +1845,7 @@ namespace CMS.Business.DataDriven
                     // This is to allow the query to execute as a logical ((a && b && c) || (x && y && z))
                     if (i != 0)
                     {
-                        builder.Append(group.Parameters[i].BoolOp);
+                        builder.Append(DDQueryOperators.SqlOperator(group.Parameters[i].BoolOp));
                     }
 
                     mangled = mangled + i + 1;
@@ -1853,8 +1853,8 @@ namespace CMS.Business.DataDriven
                     if (attribute == null || attribute.SqlClass == null || string.IsNullOrEmpty(attribute.SqlClass.ClassName))
                     {
                         builder.AppendFormat("{0}{1}{2}{3}",
-                            group.Parameters[i].Column,
-                            group.Parameters[i].ComparisonOp,
+                            DDQueryOperators.SqlColumn(group.Parameters[i].Column),
+                            DDQueryOperators.SqlOperator(group.Parameters[i].ComparisonOp),
                             string.IsNullOrEmpty(group.Parameters[i].ComparisonOp) ? string.Empty : "@",
                             string.IsNullOrEmpty(group.Parameters[i].ComparisonOp) ? string.Empty : Convert.ToString(mangled));
 
@@ -1902,7 +1902,7 @@ namespace CMS.Business.DataDriven
                             }
                         }
                         builder.AppendFormat("[{0}].[{1}]", sqlModelName, attribute.SqlName);
-                        builder.Append(group.Parameters[i].ComparisonOp);
+                        builder.Append(DDQueryOperators.SqlOperator(group.Parameters[i].ComparisonOp));
                         builder.AppendFormat("@{0}{1}", attribute.SqlName, mangled);
                         ISqlTypeFactory factory = SqlTypeFactoryCache.Instance[attribute];
                         if (factory != null)
