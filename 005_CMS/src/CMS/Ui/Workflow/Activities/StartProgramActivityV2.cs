@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Workflow.ComponentModel;
 using System.Workflow.ComponentModel.Design;
 using CMS.Business.DataDriven.Archive;
@@ -203,7 +204,7 @@ namespace CMS.Ui.Workflow.Activities
 
                     Process process = new Process();
                     process.StartInfo.FileName = Program;
-                    process.StartInfo.Arguments = !TextSubstituteArguments ? Arguments : DocumentLibraryUtil.Instance.TextSubstitution(instance.SourceObject, Arguments);
+                    process.StartInfo.Arguments = !TextSubstituteArguments ? Arguments : SubstituteArguments(instance.SourceObject);
                     process.Start();
 
                     if (Wait)
@@ -287,7 +288,7 @@ namespace CMS.Ui.Workflow.Activities
 
             foreach (var user in users)
             {
-                var args = !TextSubstituteArguments ? Arguments : DocumentLibraryUtil.Instance.TextSubstitution(instance.SourceObject, Arguments);
+                var args = !TextSubstituteArguments ? Arguments : SubstituteArguments(instance.SourceObject);
 
                 IActivityRequestInfo request = new StartProgramActivityRequestInfo(
                     UidGenerater.Instance.Next,
@@ -343,6 +344,34 @@ namespace CMS.Ui.Workflow.Activities
                 CMSLogger.Logger.Error(ex);
                 (sender as ActivityExecutionContext)?.CloseActivity();
             }
+        }
+
+        // =====================================================================================
+
+        /// <summary>
+        /// Substitutes each argument of Arguments on its own and quotes what needs it, so that a
+        /// value of the source object stays one argument, whatever spaces or quotes it holds.
+        /// </summary>
+        /// <param name="sourceObject">The source object whose attributes fill the tags.</param>
+        /// <returns>The command line of the substituted arguments.</returns>
+        private string SubstituteArguments(CMS.Business.DataDriven.IDDInfoDescriptor sourceObject)
+        {
+            // An argument ends at white space outside quotes and outside a tag's brackets.
+            var args = new List<string>();
+            foreach (Match match in Regex.Matches(Arguments, @"(?:""[^""]*""|<[^>]*>|\[[^\]]*\]|\{[^}]*\}|«[^»]*»|[^\s""])+"))
+            {
+                args.Add(match.Value.Replace("\"", string.Empty));
+            }
+            args = DocumentLibraryUtil.Instance.TextSubstitution(sourceObject, args, null, null);
+            for (int i = 0; i < args.Count; i++)
+            {
+                if (args[i].Length == 0 || args[i].IndexOfAny(new[] { ' ', '\t', '"' }) >= 0)
+                {
+                    // Backslashes before a quote, and at the end, are doubled and each quote is escaped.
+                    args[i] = "\"" + Regex.Replace(Regex.Replace(args[i], @"(\\*)""", @"$1$1\"""), @"(\\+)$", "$1$1") + "\"";
+                }
+            }
+            return string.Join(" ", args);
         }
 
         // =====================================================================================
