@@ -166,7 +166,7 @@ namespace CMS.Business.Workflow
                     // event patches it.
                     if ( recache )
                     {
-                        cache.Set( ( t as IDataDrivenInfo ).ID.ToString(), t, policy );
+                        cache.Set( ( c as IDataDrivenInfo ).ID.ToString(), c, policy );
                     }
                 }
             }
@@ -182,7 +182,7 @@ namespace CMS.Business.Workflow
                         new ObjectEventArgs( NotificationClass.CLIENT, NotificationType.UPDATE, new ClientInfoDescriptor( c, uniqueId ), userInfo.ID ) );
                     if ( recache )
                     {
-                        cache.Set( ( t as IDataDrivenInfo ).ID.ToString(), t, policy );
+                        cache.Set( ( c as IDataDrivenInfo ).ID.ToString(), c, policy );
                     }
                 }
             }
@@ -195,7 +195,7 @@ namespace CMS.Business.Workflow
                         new ObjectEventArgs( i.ModelId, NotificationType.UPDATE, new DataDrivenEntityInfoDescriptor( i ), userInfo.ID ) );
                     if ( recache )
                     {
-                        cache.Set( ( t as IDataDrivenInfo ).ID.ToString(), t, policy );
+                        cache.Set( i.ID.ToString(), i, policy );
                     }
                 }
             }
