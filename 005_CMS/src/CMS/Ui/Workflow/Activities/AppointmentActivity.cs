@@ -280,11 +280,11 @@ namespace CMS.Ui.Workflow.Activities
                         return ActivityExecutionStatus.Closed;
                     }
                     // The entry covers the current hour, from its start to its end, in local time.
-                    // For example, 14:25 gives 14:00 to the end of 14:00's hour. The message is
-                    // not stored; the description is left empty.
+                    // For example, 14:25 gives 14:00 to the end of 14:00's hour. The substituted
+                    // message is its text, as in the prompted request (empty when no message is set).
                     DiaryEntryInfo diaryEntry = new DiaryEntryInfo(DiaryEntryInfo.INVALID_DIARYENTRY_ID,
                         tmpSubject,
-                        string.Empty,
+                        tmpMessage ?? string.Empty,
                         DateTimeUtil.AsLocalDt(DateTimeUtil.StartOfHour(DateTime.Now)),
                         DateTimeUtil.AsLocalDt(DateTimeUtil.EndOfHour(DateTime.Now)),
                         DiaryEntryType.Appointment,
