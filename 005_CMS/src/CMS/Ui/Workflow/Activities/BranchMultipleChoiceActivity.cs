@@ -216,7 +216,9 @@ namespace CMS.Ui.Workflow.Activities
             }
 
             string subject = DocumentLibraryUtil.Instance.TextSubstitution(data.SourceObject, Title);
-            IActivityRequestInfo request = new BranchMultipleChoiceActivityRequestInfo(UidGenerater.Instance.Next, subject, WorkflowInstanceId, data.SourceObject, user, Options, options);
+            // AtLeastOne rules out an empty choice, which only ZeroOrMore would let the user make.
+            BranchMultipleChoiceOptions cardinality = AtLeastOne && Options == BranchMultipleChoiceOptions.ZeroOrMore ? BranchMultipleChoiceOptions.OneOrMore : Options;
+            IActivityRequestInfo request = new BranchMultipleChoiceActivityRequestInfo(UidGenerater.Instance.Next, subject, WorkflowInstanceId, data.SourceObject, user, cardinality, options);
    
             bool result = WorkflowInstanceDataManager.Instance.IssueRequest(this, request);
             if (!result)
