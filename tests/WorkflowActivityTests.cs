@@ -31,6 +31,17 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ANewFolderRequestsFolderNameComesBackFromItsStoredText()
+        {
+            var issued = new NewFolderActivityRequestInfo(4, "File the letters", Guid.NewGuid(), null, false, -1, null, "Correspondence", null);
+
+            var reloaded = new NewFolderActivityRequestInfo();
+            reloaded.Data = reloaded.DataFactory.Deserialize(issued.DataFactory.Serialize(issued.Data));
+
+            Assert.Equal("Correspondence", ((NewFolderActivityRequestData)reloaded.Data).FolderName);
+        }
+
+        [Fact]
         public void AnActivitysUserRoleIsExportedAsAnEmptyRoleFileInTheActivitysFolder()
         {
             string root = Path.Combine(Path.GetTempPath(), "wfexport-" + Guid.NewGuid().ToString("N"));

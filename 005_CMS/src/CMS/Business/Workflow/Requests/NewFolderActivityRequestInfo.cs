@@ -21,10 +21,11 @@ namespace CMS.Business.Workflow.Requests
         }
 
         public NewFolderActivityRequestInfo(int requestId, string name, Guid instanceId, IDDInfoDescriptor sourceObject, bool broadcast, int broadcastId, IUserInfo userInfo, string folder, string parent)
-            : base(requestId, name, instanceId, sourceObject, broadcast, broadcastId, userInfo, ActivityRequestDataPrecedentFactory.Instance)
+            : base(requestId, name, instanceId, sourceObject, broadcast, broadcastId, userInfo, ActivityRequestNewFolderFactory.Instance)
         {
             this.activityRequestInvokerClassname = "CMS.Business.Workflow.Requests.NewFolderActivityRequestInvoker, IxvoTor";
-            NewFolderActivityRequestData data = new NewFolderActivityRequestData();
+            NewFolderActivityRequestData data = new NewFolderActivityRequestData(folder);
+            this.Data = data;
         }
 
         #endregion
