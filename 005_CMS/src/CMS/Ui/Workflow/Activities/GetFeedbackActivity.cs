@@ -312,19 +312,11 @@ namespace CMS.Ui.Workflow.Activities
 				// We need to rejoin the queue. So we just have our current component subscribe to the
 				// completed request queue and handle it locally.
 				WorkflowQueue queue = base.GetQueue(context, dynamicInstanceData.QueueName);
-				// A sub-workflow can finish before we subscribe. Its item is then consumed at
-				// once, and no GetFeedbackCompleted call happens for it.
-				if (queue.Count > 0)
-				{
-					queue.Dequeue();
-					this.RemoveQueue(context, dynamicInstanceData.QueueName);
-				}
-				else
-				{
-					// There is one handler per sub-workflow. Each completion re-checks every
-					// stored entry, so the order in which they finish does not matter.
-					queue.QueueItemAvailable += new EventHandler<QueueEventArgs>(GetFeedbackCompleted);
-				}
+				// There is one handler per sub-workflow. Each completion re-checks every
+				// stored entry, so the order in which they finish does not matter. A sub-workflow
+				// can finish before we subscribe: its item then waits in the queue, and the runtime
+				// hands it to the handler as it subscribes, so that completion is checked as well.
+				queue.QueueItemAvailable += new EventHandler<QueueEventArgs>(GetFeedbackCompleted);
 			}
 			// Stays Executing until the document has been filed in GetFeedbackDocumentIdentified.
 			return ActivityExecutionStatus.Executing;
