@@ -350,13 +350,12 @@ namespace CMS.Ui.Workflow.Activities
                 var childInst = WorkflowEngine.Instance.StartDynamic(inst.InstanceId, inst.SourceObject, u, new List<WorkflowInstanceUser>(), fileName);
                 WorkflowQueue childQueue = GetQueue(context, childInst.QueueName);
                 // A child workflow can finish before this activity subscribes to its queue; if its
-                // completion item is already queued, GetFeedbackCompleted is hooked up and the item
-                // is queued again so the handler runs the pending check for it. Otherwise
+                // completion item is already queued, the runtime hands it to GetFeedbackCompleted as
+                // it is hooked up, so the handler runs the pending check for it. Otherwise
                 // GetFeedbackCompleted is hooked up to wait for it.
                 if (childQueue.Count > 0)
                 {
                     childQueue.QueueItemAvailable += new EventHandler<QueueEventArgs>(GetFeedbackCompleted);
-                    childQueue.Enqueue(childQueue.Dequeue());
                 }
                 else
                 {
