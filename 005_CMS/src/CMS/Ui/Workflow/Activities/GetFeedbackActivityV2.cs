@@ -349,18 +349,10 @@ namespace CMS.Ui.Workflow.Activities
                 // Start the feedback workflow for the user
                 var childInst = WorkflowEngine.Instance.StartDynamic(inst.InstanceId, inst.SourceObject, u, new List<WorkflowInstanceUser>(), fileName);
                 WorkflowQueue childQueue = GetQueue(context, childInst.QueueName);
-                // A child workflow can finish before this activity subscribes to its queue; if its
-                // completion item is already queued, the runtime hands it to GetFeedbackCompleted as
-                // it is hooked up, so the handler runs the pending check for it. Otherwise
-                // GetFeedbackCompleted is hooked up to wait for it.
-                if (childQueue.Count > 0)
-                {
-                    childQueue.QueueItemAvailable += new EventHandler<QueueEventArgs>(GetFeedbackCompleted);
-                }
-                else
-                {
-                    childQueue.QueueItemAvailable += new EventHandler<QueueEventArgs>(GetFeedbackCompleted);
-                }
+                // A child workflow can finish before this activity subscribes to its queue; its
+                // completion item then waits there, and the runtime hands it to GetFeedbackCompleted
+                // as it is hooked up, so the handler runs the pending check for it as well.
+                childQueue.QueueItemAvailable += new EventHandler<QueueEventArgs>(GetFeedbackCompleted);
             }
 
             return (ActivityExecutionStatus.Executing);
