@@ -58,7 +58,29 @@ namespace ApplicationServer
         {
             var server = new ApplicationServerHost(baseAddress, users);
             server.host.Open();
+            // This Mono's net.tcp listener looks through the channels it has accepted for each new connection, and one that
+            // is closing meanwhile can throw there: the new connection is dropped unanswered, and its client fails with "connection
+            // reset by peer" once the socket is collected. The listener needs no list of its session channels.
+            const System.Reflection.BindingFlags field = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            foreach (System.ServiceModel.Dispatcher.ChannelDispatcher dispatcher in server.host.ChannelDispatchers)
+            {
+                object listener = dispatcher.Listener;
+                listener = listener.GetType().GetField("inner_listener", field)?.GetValue(listener) ?? listener;
+                System.Reflection.FieldInfo accepted = listener.GetType().GetField("accepted_channels", field);
+                if (accepted != null && accepted.FieldType == typeof(SynchronizedCollection<IDuplexSessionChannel>))
+                {
+                    accepted.SetValue(listener, new UnlistedChannels());
+                }
+            }
             return server;
+        }
+
+        /// <summary>A list of accepted channels that keeps none (see Open).</summary>
+        private sealed class UnlistedChannels : SynchronizedCollection<IDuplexSessionChannel>
+        {
+            protected override void InsertItem(int index, IDuplexSessionChannel item)
+            {
+            }
         }
 
         public void Dispose()
