@@ -199,12 +199,11 @@ namespace CMS.Business.Deed
 			{
                 dataSession.Update(ref deedInfo);
 
-                // the Archivist might have changed the associated file so
-                // remove the old document from the Archive.
-                CleanDeedArchive(deedInfo);
-
                 if (ftContext != null &&
                     FileSystemLayer.FileExists(ftContext.UniqueName)) {
+                    // the Archivist might have changed the associated file so
+                    // remove the old document from the Archive.
+                    CleanDeedArchive(deedInfo);
                     string archivedFilename = MakeDeedFilename(deedInfo, deedInfo.DocumentName);
                     FileSystemLayer.DeleteIfExists(archivedFilename);
                     FileSystemLayer.GetOrCreateDirectory(
