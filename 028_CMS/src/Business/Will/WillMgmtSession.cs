@@ -189,12 +189,11 @@ namespace CMS.Business.Will
 			{
 				dataSession.Update(ref willInfo);
 				
-				// The whole archive folder is emptied and removed, so an update with no uploaded
-				// file also leaves the will with no document.
-				CleanWillArchive(willInfo);
-
 				if (ftContext != null && FileSystemLayer.FileExists(ftContext.UniqueName))
 				{
+					// The whole archive folder is emptied and removed before the uploaded file
+					// takes its place.
+					CleanWillArchive(willInfo);
 					String filename = MakeWillFilename(willInfo, willInfo.DocumentName);
 					FileSystemLayer.DeleteIfExists(filename);
 					FileSystemLayer.GetOrCreateDirectory(FileSystemLayer.GetFilePath(filename));
