@@ -1868,9 +1868,9 @@ namespace CMS.Business.Doc
 
                 foreach (var childDocInfo in childDocInfoList)
                 {
-                    if (context.UserId != docInfo.Owner)
+                    if (childDocInfo.Owner != -1 && childDocInfo.Owner != context.UserId)
                     {
-                        ThrowDocNotCheckedOutException(docInfo);
+                        ThrowDocNotCheckedOutException(childDocInfo);
                     }
                 }
 
