@@ -143,16 +143,15 @@ namespace CMS.Data.Doc
             {
                 using (var comm = new SqlCommand("select count(id) from document_folder", conn))
                 {
-                    // reader.Read() is true whenever the count row exists, even when the count is
-                    // 0, so the code after this block is reached only if the query returns no row.
+                    // With no folders there is no acl to fill.
                     comm.Connection.Open();
 
 
                     using (var reader = comm.ExecuteReader())
                     {
-                        if (reader.Read())
+                        if (reader.Read() && (int)reader[0] == 0)
                         {
-                            //existing stuff, return
+                            //no existing stuff, return
                             return;
                         }
                     }
