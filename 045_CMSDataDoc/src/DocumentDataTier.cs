@@ -188,7 +188,7 @@ namespace CMS.Data.Doc
                     cmd.Connection.Open();
                     using (SqlDataReader reader = cmd.ExecuteReader())
                     {
-                        if (reader.Read())
+                        if (reader.Read() && (int)reader[0] == 0)
                         {
                             return;
                         }
@@ -257,7 +257,7 @@ namespace CMS.Data.Doc
                     cmd.Connection.Open();
                     using (SqlDataReader reader = cmd.ExecuteReader())
                     {
-                        if (reader.Read())
+                        if (reader.Read() && (int)reader[0] == 0)
                         {
                             return;
                         }
