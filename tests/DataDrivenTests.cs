@@ -8,6 +8,8 @@ using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Descriptor;
 using CMS.Business.DataDriven.Persistence;
 using CMS.Business.Exceptions;
+using CMS.Business.Tag;
+using CMS.Business.User;
 using CMS.Business.Util;
 using Xunit;
 
@@ -303,6 +305,31 @@ namespace Program.Tests
             var model = new DataDrivenGenericOneToManyModel("oe.twicenote") { ModelName = "Twice Note" };
             IDataDrivenInfo p = model.MakeInstance(false), q = model.MakeInstance(false);
             Assert.False(new OneToManyCollection(7) { p, p } == new OneToManyCollection(7) { p, q });
+        }
+
+        [Fact]
+        public void ADateAndTimeOfAnItemReachedUnderTwoContextsIsShownInTheUsersZoneOnceUnderEach()
+        {
+            var model = new DataDrivenGenericOneToManyModel("oe.hearingnote") { ModelName = "Hearing Note" };
+            var heardAt = new DataDrivenAttributeModel { Name = "Heard At", UiControl = new UIControl("CMS.Ui.DataDriven.Render.DateTypeRenderer") };
+            heardAt.UiControl.Attributes["timeformat"] = "HH:mm";
+            heardAt.Replacements["HeardAt"] = new ReplacementTag { Tag = "HeardAt" };
+            model.AddAttributeModel(heardAt);
+            var item = (IDataDrivenOneToManyInfo)model.MakeInstance(false);
+            item.ID = 8;
+            var at = new DateTime(2024, 3, 1, 9, 0, 0);
+            item["Heard At"].Value = at;
+            TimeZoneInfo zone = TimeZoneInfo.CreateCustomTimeZone("Two Ahead", TimeSpan.FromHours(2), "Two Ahead", "Two Ahead");
+            var state = new TextReplacementState(item, new UserInfo(1, "user1", "", "Test Run", "", "", zone, "U", true));
+            var replacements = new TextReplacementObject(InfoLite.Instance(item));
+
+            var controller = new TextReplacementControllerBase();
+            controller.GetOne2ManyTextReplacements(state, "First", item, OneToManyReplacementAlignment.None, ref replacements);
+            controller.GetOne2ManyTextReplacements(state, "Second", item, OneToManyReplacementAlignment.None, ref replacements);
+
+            string once = TimeZoneInfo.ConvertTime(at, zone).ToString();
+            Assert.Equal(once, replacements.Values["FirstHeardAt"][0].Value);
+            Assert.Equal(once, replacements.Values["SecondHeardAt"][0].Value);
         }
 
         [Fact]

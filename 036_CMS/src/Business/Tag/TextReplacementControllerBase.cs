@@ -42,10 +42,11 @@ namespace CMS.Business.Tag
                     if (userInfo != null)
                     {
                         // Only date-and-time attributes are converted. The converted value is
-                        // written back to the attribute, so a second pass over the same attribute
-                        // converts it again.
-                        if (EntityUtil.IsDateAndTimeDateAttribute(attribute.Model))
+                        // written back to the attribute, which is marked as visited so that a later
+                        // pass in this run does not convert it again.
+                        if (EntityUtil.IsDateAndTimeDateAttribute(attribute.Model) && !state.Visited.ContainsKey(attribute))
                         {
+                            state.Visited[attribute] = new List<string>();
                             value = attribute.Value = TimeZoneInfo.ConvertTime((DateTime)value, userInfo.Timezone);
                         }
                     }
@@ -638,8 +639,9 @@ namespace CMS.Business.Tag
 
                     if (userInfo != null)
                     {
-                        if (EntityUtil.IsDateAndTimeDateAttribute(attribute.Model))
+                        if (EntityUtil.IsDateAndTimeDateAttribute(attribute.Model) && !state.Visited.ContainsKey(attribute))
                         {
+                            state.Visited[attribute] = new List<string>();
                             value = attribute.Value = TimeZoneInfo.ConvertTime((DateTime)value, userInfo.Timezone);
                         }
                     }
