@@ -308,6 +308,27 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void APairedElementIsTakenAtTheSelectedElementsPlaceWhenThePairsRepeatAnItem()
+        {
+            var model = new DataDrivenGenericOneToManyModel("oe.addressee") { ModelName = "Addressee" };
+            foreach (string[] list in new[] { new[] { "Title", "Mr;Mrs;Ms;Dr" }, new[] { "Salutation", "Sir;Madam;Madam;Sir" } })
+            {
+                var attribute = new DataDrivenAttributeModel { Name = list[0], UiControl = new UIControl("CMS.Ui.DataDriven.Render.ComboTypeRenderer") };
+                attribute.UiControl.Attributes["datasource"] = "addressee." + list[0];
+                attribute.UiControl.Attributes["elements"] = list[1];
+                model.AddAttributeModel(attribute);
+            }
+            IDataDrivenInfo info = model.MakeInstance(false);
+            info["Title"].Value = "Dr";
+            info["Salutation"].Value = "Sir or Madam";
+            var formatter = new PairElementsIndexFormatter();
+            formatter.AddAttributes(new System.Collections.ArrayList { new CMS.Business.DataDriven.Attribute("Title", new AttributeProperties()) });
+
+            using (StandInServer.Serve("ElementsDataSourceMgmtSession", call => string.Empty))
+                Assert.Equal("Sir", formatter.Format(info, info["Salutation"]));
+        }
+
+        [Fact]
         public void ADateAndTimeOfAnItemReachedUnderTwoContextsIsShownInTheUsersZoneOnceUnderEach()
         {
             var model = new DataDrivenGenericOneToManyModel("oe.hearingnote") { ModelName = "Hearing Note" };

@@ -135,8 +135,7 @@ namespace CMS.Business.DataDriven
             var pairElements = GetElements(info, attribute);
 
             int index = -1;
-            // The first case-insensitive match fixes the index. Duplicates were removed when the
-            // list was built, so indexes follow the order of first appearance.
+            // The first case-insensitive match fixes the index, its place in the list as given.
             for (int i = 0; i < baseElements.Count; i ++) 
             {
                 if (string.Compare(baseElements[i], selectedAttributeValue, true) != 0) 
@@ -199,13 +198,8 @@ namespace CMS.Business.DataDriven
 			{
                 foreach (string dataSourceItem in inlinedelements.Split(';')) 
 				{
-                    // Duplicate items are dropped with a case-sensitive comparison. An empty item,
-                    // as from "a;;b", is kept once.
-                    if (dataSourceItems.Contains(dataSourceItem) == true)
-                    {
-                        continue;    
-                    }
-
+                    // Each item keeps its place, repeated ones too, so that the two lists pair up
+                    // by position.
                     dataSourceItems.Add(dataSourceItem);
 				}
 			}
