@@ -23,6 +23,14 @@ namespace Velrafen.Integrate
 		/// </summary>
 		private defaultInfillData _defaultInfill;
 
+		/// <summary>
+		/// The QUABEMEX Infill instance, for passing back into late-bound calls.
+		/// </summary>
+		internal object QUABEMEXInfill
+		{
+			get { return _QUABEMEXInfill; }
+		}
+
         /// <summary>
         /// Default Infill Data
         /// </summary>

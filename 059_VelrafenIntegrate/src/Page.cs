@@ -125,9 +125,7 @@ namespace Velrafen.Integrate
                 _currentInfill = new Infill(_pageType, QUABEMEXPage, "ActiveInfill");
                 return _currentInfill;
             }
-            // The value is passed as the Infill wrapper itself, not its inner COM object. What the
-            // application receives depends on how the wrapper is marshalled.
-            set { LateBoundHelper.SetProperty(_pageType, "ActiveInfill", QUABEMEXPage, value);}
+            set { LateBoundHelper.SetProperty(_pageType, "ActiveInfill", QUABEMEXPage, value.QUABEMEXInfill);}
         }
 
         /// <summary>
