@@ -462,13 +462,13 @@ namespace CMS.Business.Doc
                     throw new CMSException("Failed to lookup folder-" + folderId);
                 }
 
-                // The folder is read before deletion because the event needs its name and parent.
-                // The info ID, though, is looked up after the delete.
+                // The folder and its info ID are read before deletion because the event needs
+                // its name, parent and info.
+                int parentInfoId = DocumentFolderDataTierManager.Instance.GetInfoIdForFolder(folderId);
                 DocumentFolderDataTierManager.Instance.DeleteFolder(
                     folderId);
 
                 // now fire event
-                int parentInfoId = DocumentFolderDataTierManager.Instance.GetInfoIdForFolder(folderId);
                 FolderWithParentInfo folderInfoToFire = new FolderWithParentInfo
                     (
                     folderToDelete.ID,
