@@ -197,5 +197,29 @@ namespace Program.Tests
             Assert.False(fetched);
             Assert.Equal("Start Date must be earlier than End Date.", error);
         }
+
+        [Fact]
+        public void TheBalanceSheetsComparisonThisTimeLastYearFollowsAPointInTimeChosenAfterIt()
+        {
+            SFPoReportCriteria asked = null;
+            WithModule((m, a) => m.Name == "GetAccountingConfig" ? new LANBEREX.Accounting.Interface.Configuration.AccountingConfig { FinancialYearStart = new DateTime(2000, 7, 1) } : null, registry =>
+            {
+                IReportController controller = Prepared(registry, "report://Accounting/BalanceSheetReport", v =>
+                {
+                    Func<ComboBoxEdit, LANBEREX.Accounting.Interface.DataTypes.GLReportPointInTimeType, object> item = (combo, type) => combo.Properties.Items.Cast<LANBEREX.Accounting.Interface.DataTypes.GLReportPointInTimeTypeInfo>()
+                        .Single(i => (LANBEREX.Accounting.Interface.DataTypes.GLReportPointInTimeType)i.InternalValue == type);
+                    Editor<CheckEdit>(v, "secondPeriodCheckEdit").Checked = true;
+                    var second = Editor<ComboBoxEdit>(v, "secondRangeComboBoxEdit");
+                    second.EditValue = item(second, LANBEREX.Accounting.Interface.DataTypes.GLReportPointInTimeType.ThisTimeLastYear);
+                    var first = Editor<ComboBoxEdit>(v, "firstRangeComboBoxEdit");
+                    first.EditValue = item(first, LANBEREX.Accounting.Interface.DataTypes.GLReportPointInTimeType.ThisTimeLastMonth);
+                });
+                Assert.True(controller.PrepareCriteria(new ReportContext()));
+                asked = ((SelbeRa.SmartClient.Accounting.Report.Views.BalanceSheetReportParameterView)controller.ParameterView).GetCriteria();
+            });
+
+            Assert.Equal(DateTime.Today.AddMonths(-1), asked.PointInTime.DateTime);
+            Assert.Equal(DateTime.Today.AddMonths(-1).AddYears(-1), asked.ComparisonPointInTime);
+        }
     }
 }

@@ -78,8 +78,8 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
 			secondRangeComboBoxEdit.Properties.Items.Clear();
 			secondRangeComboBoxEdit.Properties.Items.AddRange(points.ToArray());
 			// This runs after the first combo is set, because PreviousYear and PreviousMonth here
-			// are derived from firstMinDate. Later changes to the first date do not recompute the
-			// comparison date.
+			// are derived from firstMinDate. Later changes to the first date recompute the
+			// comparison date (firstDateEdit_EditValueChanged).
 			secondRangeComboBoxEdit.EditValue = points.FirstOrDefault(ei => (GLReportPointInTimeType) ei.InternalValue == GLReportPointInTimeType.LastYearEnd);
 		}
 
@@ -251,6 +251,10 @@ namespace SelbeRa.SmartClient.Accounting.Report.Views
                 firstRangeComboBoxEdit.EditValue =
                     firstRangeComboBoxEdit.Properties.Items.Cast<GLReportPointInTimeTypeInfo>().Where(
                         item => (GLReportPointInTimeType) item.InternalValue == GLReportPointInTimeType.Custom).FirstOrDefault();
+			}
+			if (secondRangeComboBoxEdit.EditValue != null)
+			{
+				secondRangeComboBoxEdit_SelectedValueChanged(sender, e);
 			}
 		}
 
