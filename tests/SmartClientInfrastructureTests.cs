@@ -317,6 +317,31 @@ namespace Program.Tests
             Assert.Equal("My Tasks", hidden.Caption);
         }
 
+        /// <summary>A widget that keeps the data the dashboard hands it.</summary>
+        private class Shown : IxmeVex.Infrastructure.Client.Interface.Views.DashboardWidget
+        {
+            public object Data;
+
+            public override void SetData(object data) { Data = data; }
+        }
+
+        [Fact]
+        public void ADashboardWidgetWhoseDataFailsToLoadLeavesTheOthersLoadedAndNoneLoading()
+        {
+            var module = new IxmeVex.Infrastructure.Client.Interface.Views.DashboardModule();
+            var failing = new Shown { DataProvider = Fake<IDashboardDataProvider>.Of((m, a) => System.Threading.Tasks.Task.FromException<object>(new InvalidOperationException("The server is down."))) };
+            var next = new Shown { DataProvider = Fake<IDashboardDataProvider>.Of((m, a) => System.Threading.Tasks.Task.FromResult<object>("figures")) };
+            module.AddWidget(failing);
+            module.AddWidget(next);
+
+            var error = Assert.Throws<AggregateException>(() => module.LoadData().Wait());
+
+            Assert.Equal("The server is down.", error.InnerException.Message);
+            Assert.False(failing.IsLoading);
+            Assert.False(next.IsLoading);
+            Assert.Equal("figures", next.Data);
+        }
+
         [Fact]
         public void TheShellLoadsTheInfrastructureModuleOfItsCatalogIntoItsMenus()
         {

@@ -79,8 +79,8 @@ namespace IxmeVex.Infrastructure.Client.Interface.Views
     /// <summary>
     /// Every widget is flagged as loading before any fetch begins. The fetches then run one after
     /// another, not in parallel. A widget with no DataProvider gets one from the registry keyed by
-    /// WidgetId, falling back to its type's full name. A failing fetch ends the loop and leaves the
-    /// remaining widgets flagged as loading.
+    /// WidgetId, falling back to its type's full name. A failing fetch clears that widget's loading
+    /// flag and the loop goes on to the others; the first failure is thrown once all have run.
     /// </summary>
     protected async Task LoadWidgetData(IList<IDashboardWidget> widgets)
     {
@@ -89,29 +89,42 @@ namespace IxmeVex.Infrastructure.Client.Interface.Views
         w.IsLoading = true;
       }
 
+      Exception error = null;
       foreach (var widget in widgets)
       {
-        var dataProvider = widget.DataProvider;
-        if (dataProvider == null)
-          dataProvider = Registry.CreateDataProvider(widget.WidgetId ?? widget.GetType().FullName);
-        var data = await dataProvider.GetData(widget.GetConfig());
-
-        if (_uiContext != null)
+        try
         {
-          // SetData is posted to the UI context and may run after IsLoading has already been
-          // cleared.
-          _uiContext.Post(a =>
+          var dataProvider = widget.DataProvider;
+          if (dataProvider == null)
+            dataProvider = Registry.CreateDataProvider(widget.WidgetId ?? widget.GetType().FullName);
+          var data = await dataProvider.GetData(widget.GetConfig());
+
+          if (_uiContext != null)
+          {
+            // SetData is posted to the UI context and may run after IsLoading has already been
+            // cleared.
+            _uiContext.Post(a =>
+            {
+              widget.SetData(data);
+            }, null);
+          }
+          else
           {
             widget.SetData(data);
-          }, null);
+          }
         }
-        else
+        catch (Exception ex)
         {
-          widget.SetData(data);
+          error = error ?? ex;
         }
-
-        widget.IsLoading = false;
+        finally
+        {
+          widget.IsLoading = false;
+        }
       }
+
+      if (error != null)
+        System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
     }
 
     public async Task ShowSampleData()
