@@ -28,6 +28,7 @@ namespace AlteMex
         private UserToRoleEditControl _userToRoleView = null;
         private CMSRoleManagementControl _roleMgmtControl = null;
         private UserManagementViewController _controller = null;
+        private bool _saveFailed = false;
         private IContainer components = null;
 
         #region IUserManagementView members
@@ -120,10 +121,11 @@ namespace AlteMex
                 // stays modal until AsynchSave calls End.
                 ThreadPool.QueueUserWorkItem(AsynchSave, arg);
                 progressCb.ShowDialog();
-                // Shown only after the dialog closes, whether or not the save threw on the worker
-                // thread.
-                MessageBox.Show(String.Format(CMS.Business.Localisation.Local.Instance.GetText(200213), string.Join(";", names.ToArray())),
-                    DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                // Shown only after the dialog closes, and only when the save did not throw on the
+                // worker thread (which has shown its error).
+                if (!_saveFailed)
+                    MessageBox.Show(String.Format(CMS.Business.Localisation.Local.Instance.GetText(200213), string.Join(";", names.ToArray())),
+                        DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
             {
@@ -149,10 +151,12 @@ namespace AlteMex
 
             try
             {
+                _saveFailed = false;
                 Controller.Save(progressCb);
             }
             catch (Exception ex)
             {
+                _saveFailed = true;
                 CMSLogger.Logger.Error(ex);
                 // Owned by the progress window so the error is shown above it rather than behind
                 // it.
@@ -182,12 +186,16 @@ namespace AlteMex
                         object[] arg = new object[] { progressCb };
                         ThreadPool.QueueUserWorkItem(AsynchSave, arg);
                         progressCb.ShowDialog();
+                        // A failed save has shown its error; the form stays open with the changes
+                        // not saved.
+                        if (_saveFailed)
+                            return;
                         MessageBox.Show(String.Format(CMS.Business.Localisation.Local.Instance.GetText(200213), string.Join(";", names.ToArray())),
                             DomainManager.Instance.Domain, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                 }
-                // Reached after a save or a refusal; an exception before it is logged and leaves
-                // the form open.
+                // Reached after a save or a refusal; a failed save, or an exception before it
+                // (logged), leaves the form open.
                 Close();
             }
             catch (Exception ex)
