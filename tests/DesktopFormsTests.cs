@@ -12,12 +12,17 @@ using CMS.Business.DataDriven;
 using CMS.Business.Id.Generation;
 using CMS.Business.Tag;
 using CMS.Business.Tag.Language;
+using CMS.Business.User;
 using CMS.Business.Util;
+using CMS.PerfectPortal.Jalravel.Interface.Models;
 using CMS.Ui.Id.Generation;
 using CMS.Ui.Options;
 using CMS.Ui.SnapIn;
 using CMS.Ui.Tag;
 using CMS.Ui.Util;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraTab;
+using IxmeVex.PerfectPortal.Jalravel.Client;
 using Xunit;
 
 namespace Program.Tests
@@ -165,6 +170,51 @@ namespace Program.Tests
 
                 Assert.True(editor.Dirty);
                 Assert.Equal("Blue", editor.GetTags(CMS.Ui.Tag.Forms.TagListViewItem.TagItemStatus.Modified).Single().Value);
+            }
+        }
+
+        [Fact]
+        public void APerfectPortalUsersEditIsSavedOnApplyAfterTheUserOpensTheContactsTab()
+        {
+            var users = new List<PerfectPortalSetting> { new PerfectPortalSetting { PerfectPortalName = "jo", Category = "Jo Bloggs", Setting = "1", SettingGuid = Guid.NewGuid() } };
+            List<PerfectPortalSetting> saved = null;
+            Func<System.Runtime.Remoting.Messaging.IMethodCallMessage, object> portal = call =>
+            {
+                switch (call.MethodName)
+                {
+                    case "ValidatePEModels": return new Dictionary<string, string> { { KnownDataDrivenEntities.ENTITY, "" }, { KnownDataDrivenEntities.CLIENT, "" } };
+                    case "GetCaseTypes": return new List<PerfectPortalSetting>();
+                    case "CheckConnection": return new PerfectPortalConnection { Success = true };
+                    case "GetUsers": return new List<PerfectPortalSetting>();
+                    case "GetUserMappings": return users;
+                    case "GetCaseTypeMappings": return new List<PerfectPortalSetting>();
+                    case "SaveUsers": saved = (List<PerfectPortalSetting>)call.Args[0]; return null;
+                }
+                throw new NotSupportedException(call.MethodName);
+            };
+            using (StandInServer.Serve("PefectPortalMgmtSession", portal))
+            using (StandInServer.Serve("UserMgmtSession", call => new UserIterator(new ArrayList())))
+            using (var form = new System.Windows.Forms.Form())
+            {
+                // As the Other Integrations tab loads and shows it, then the user's edit on the Users tab.
+                var settings = new PerfectPortalSettings();
+                settings.LoadSettings();
+                settings.EnableDirtyCheck();
+                form.Controls.Add(settings);
+                form.Show();
+                Func<string, object> field = name => typeof(PerfectPortalSettings).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(settings);
+                var tabs = (XtraTabControl)field("perfectPortalTabControl");
+                tabs.SelectedTabPage = (XtraTabPage)field("usersTabPage");
+                ((GridView)field("usersGridView")).SetRowCellValue(0, "Default", true);
+                tabs.SelectedTabPage = (XtraTabPage)field("contactMappingsTabPage");
+
+                // Apply, as the Other Integrations tab saves it.
+                settings.DisableDirtyCheck();
+                settings.SaveSettings();
+                settings.EnableDirtyCheck();
+
+                Assert.Same(users, saved);
+                Assert.True(users[0].Default);
             }
         }
     }

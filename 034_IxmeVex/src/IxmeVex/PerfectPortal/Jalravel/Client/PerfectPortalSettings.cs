@@ -424,6 +424,7 @@ namespace IxmeVex.PerfectPortal.Jalravel.Client
             }
 
             contactMappingsGridControl.DataSource = new BindingList<PerfectPortalContactMapping>(perfectPortalContactMappings);
+            contactMappingsGridIsDirty = false;
         }
 
         /// <summary>
@@ -1248,10 +1249,7 @@ namespace IxmeVex.PerfectPortal.Jalravel.Client
         /// </summary>
         public override void EnableDirtyCheck()
         {
-            isDirty = false;
-            caseTypesGridIsDirty = false;
-            usersGridIsDirty = false;
-            contactMappingsGridIsDirty = false;
+            isDirty = caseTypesGridIsDirty || usersGridIsDirty || contactMappingsGridIsDirty;
 
             caseTypesGridView.CellValueChanged += new CellValueChangedEventHandler(base.setDirty);
             caseTypesGridView.CellValueChanged += new CellValueChangedEventHandler(SetGridDirty);
