@@ -320,6 +320,44 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ABundleDocumentDraggedWhereTheTreeHasNoNodeIsRefused()
+        {
+            var pleadings = Content(BookletContentType.Section, 1, "Pleadings", 1, -1);
+            var claim = Content(BookletContentType.Document, 2, "Claim", 2, 11);
+            var contents = new List<IBookletContent> { pleadings, claim };
+            object booklets = Answering<IBookletMgmtSession>.Install(typeof(BookletMgmtSessionSingleton), "_instance",
+                (method, args) => method == "GetBookletContent" ? contents : null);
+            object documents = Answering<IDocumentMgmtSession>.Install(typeof(DocumentMgmtSessionSingleton), "_masterInstance",
+                (method, args) => new DocumentInfo(new DataDrivenDocumentDescriptor().MakeModel(KnownDataDrivenEntities.DOCUMENT), null) { ID = (int)args[0], Name = args[0] + ".docx" });
+
+            var tabs = new BookletTabControl { Dock = DockStyle.Fill };
+            try
+            {
+                tabs.Initialise(Case(3), new List<IBooklet> { new BookletImpl { ID = 7, Name = "Trial Bundle", InfoId = 3 } });
+                using (var form = new Form())
+                {
+                    form.Controls.Add(tabs);
+                    form.Show();
+                    Application.DoEvents();
+                    var tree = Find<BundleTreeList>(Find<BundleTreeControl>(form));
+
+                    // The document is dragged over the column headers, where no node is.
+                    var over = tree.PointToScreen(new System.Drawing.Point(tree.Width / 2, 2));
+                    var drag = new DragEventArgs(new DataObject(typeof(DevExpress.XtraTreeList.Nodes.TreeListNode).FullName, tree.GetNode(claim)),
+                        0, over.X, over.Y, DragDropEffects.Move, DragDropEffects.Move);
+                    typeof(Control).GetMethod("OnDragOver", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { drag });
+
+                    Assert.Equal(DragDropEffects.None, drag.Effect);
+                }
+            }
+            finally
+            {
+                Answering<IBookletMgmtSession>.Install(typeof(BookletMgmtSessionSingleton), "_instance", null, booklets);
+                Answering<IDocumentMgmtSession>.Install(typeof(DocumentMgmtSessionSingleton), "_masterInstance", null, documents);
+            }
+        }
+
+        [Fact]
         public void AWorkareaPurgeDeletesOldReadOnlyCopiesAndTheFoldersItEmpties()
         {
             string root = Path.Combine(Path.GetTempPath(), "workarea-" + Guid.NewGuid().ToString("N"));

@@ -255,7 +255,7 @@ namespace CMS.Ui.Forms.Doc.Booklet {
         private void OnDragOver(object sender, DragEventArgs e) {
 			DXDragEventArgs de = this.GetDXDragEventArgs(e);
 
-            if (this.GetContent(de.TargetNode).Type == BookletContentType.Document)
+            if (this.GetContent(de.TargetNode)?.Type == BookletContentType.Document)
             {
                 // A document cannot be dropped after another document.
                 if (de.DragInsertPosition == DragInsertPosition.After) { e.Effect = DragDropEffects.None; }
@@ -289,7 +289,7 @@ namespace CMS.Ui.Forms.Doc.Booklet {
                 {
                     e.Effect = DragDropEffects.None;
                 }
-                else if (GetContent(de.TargetNode).Type == BookletContentType.Section && de.DragInsertPosition == DragInsertPosition.AsChild)
+                else if (GetContent(de.TargetNode)?.Type == BookletContentType.Section && de.DragInsertPosition == DragInsertPosition.AsChild)
                     {
                         e.Effect = DragDropEffects.None;
                     }
