@@ -358,6 +358,43 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void TheDeleteKeyRemovesNothingFromABundleInTheViewingState()
+        {
+            var pleadings = Content(BookletContentType.Section, 1, "Pleadings", 1, -1);
+            var claim = Content(BookletContentType.Document, 2, "Claim", 2, 11);
+            var contents = new List<IBookletContent> { pleadings, claim };
+            object booklets = Answering<IBookletMgmtSession>.Install(typeof(BookletMgmtSessionSingleton), "_instance",
+                (method, args) => method == "GetBookletContent" ? contents : null);
+            object documents = Answering<IDocumentMgmtSession>.Install(typeof(DocumentMgmtSessionSingleton), "_masterInstance",
+                (method, args) => new DocumentInfo(new DataDrivenDocumentDescriptor().MakeModel(KnownDataDrivenEntities.DOCUMENT), null) { ID = (int)args[0], Name = args[0] + ".docx" });
+
+            // The tab control shows its bundles in the Viewing state unless told otherwise.
+            var tabs = new BookletTabControl { Dock = DockStyle.Fill };
+            try
+            {
+                tabs.Initialise(Case(3), new List<IBooklet> { new BookletImpl { ID = 7, Name = "Trial Bundle", InfoId = 3 } });
+                using (var form = new Form())
+                {
+                    form.Controls.Add(tabs);
+                    form.Show();
+                    Application.DoEvents();
+                    var bundle = Find<BundleTreeControl>(form);
+                    var tree = Find<BundleTreeList>(bundle);
+                    tree.Select(new List<IBookletContent> { claim }, true);
+                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { new KeyEventArgs(Keys.Delete) });
+
+                    Assert.Equal(contents, tree.Contents);
+                    Assert.False(bundle.Controller.Dirty);
+                }
+            }
+            finally
+            {
+                Answering<IBookletMgmtSession>.Install(typeof(BookletMgmtSessionSingleton), "_instance", null, booklets);
+                Answering<IDocumentMgmtSession>.Install(typeof(DocumentMgmtSessionSingleton), "_masterInstance", null, documents);
+            }
+        }
+
+        [Fact]
         public void AWorkareaPurgeDeletesOldReadOnlyCopiesAndTheFoldersItEmpties()
         {
             string root = Path.Combine(Path.GetTempPath(), "workarea-" + Guid.NewGuid().ToString("N"));

@@ -753,14 +753,15 @@ namespace CMS.Ui.Forms.Doc.Booklet
         {
             if (e.KeyCode == Keys.F2)
             {
-                // F2 renames only when exactly one item is selected. Delete and Ctrl+S go straight
-                // to their actions, which check their own conditions.
-                if (SelectedContents.Count == 1)
+                // F2 renames only when exactly one item is selected. F2 and Delete do nothing in
+                // the Viewing state, where their commands are off. Ctrl+S goes straight to its
+                // action, which checks its own conditions.
+                if (SelectedContents.Count == 1 && controller?.State != CMS.Ui.Doc.Booklet.BookletControlState.ReadOnly)
                 {
                     RenameAction();
                 }
             }
-            else if (e.KeyCode == Keys.Delete)
+            else if (e.KeyCode == Keys.Delete && controller?.State != CMS.Ui.Doc.Booklet.BookletControlState.ReadOnly)
             {
                 RemoveAction();
             }
