@@ -40,6 +40,22 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ARowEditedThenRemovedIsPutBackAsItWasWhenTheChangesAreRejected()
+        {
+            var row = new Row { Name = "saved" };
+            var list = new ItemTrackingList<Row>(new List<Row> { row });
+
+            row.BeginEdit();
+            row.Name = "edited";
+            list.Remove(row);
+            list.RejectChanges();
+
+            Assert.Equal(new[] { row }, list.ToArray());
+            Assert.False(list.HasChanges);
+            Assert.Equal("saved", row.Name);
+        }
+
+        [Fact]
         public void TheOperationSerializerKnowsTheDomainEntities()
         {
             var serializer = HttpSerializerOperationBehavior.CreateDataContractSerializer(typeof(EntityBase), "value", "urn:test", null);
@@ -69,6 +85,7 @@ namespace Program.Tests
         private sealed class Row : INotifyPropertyChanging, INotifyPropertyChanged, IEditableObject
         {
             private string name;
+            private string before;
 
             public event PropertyChangingEventHandler PropertyChanging;
 
@@ -90,14 +107,18 @@ namespace Program.Tests
 
             public void BeginEdit()
             {
+                before = before ?? name;
             }
 
             public void CancelEdit()
             {
+                if (before != null)
+                    Name = before;
             }
 
             public void EndEdit()
             {
+                before = null;
             }
         }
     }

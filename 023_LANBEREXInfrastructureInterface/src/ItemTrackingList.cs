@@ -360,10 +360,14 @@ namespace LANBEREX.Infrastructure.Interface
             foreach (var item in updated)
                 item.CancelEdit();
 
-            // Re-adding deleted entities goes through InsertItem, which puts them in added again
-            // until the lists are cleared below. They end up present with no pending change.
+            // A deleted entity's edits are cancelled too, since removing it dropped its updated
+            // mark. Re-adding goes through InsertItem, which puts them in added again until the
+            // lists are cleared below. They end up present with no pending change.
             foreach (var item in deleted)
+            {
+                item.CancelEdit();
                 this.Add(item);
+            }
 
             added.Clear();
             deleted.Clear();
