@@ -68,23 +68,28 @@ namespace Program.Tests
         /// <summary>A service of the application server as a test answers it; unanswered calls give empty results.</summary>
         private class Fake<T> : RealProxy
         {
-            private readonly Func<MethodInfo, object> answer;
+            private readonly Func<MethodInfo, object[], object> answer;
 
-            private Fake(Func<MethodInfo, object> answer) : base(typeof(T))
+            private Fake(Func<MethodInfo, object[], object> answer) : base(typeof(T))
             {
                 this.answer = answer;
             }
 
             public static T Of(Func<MethodInfo, object> answer = null)
             {
-                return (T)new Fake<T>(answer ?? (m => null)).GetTransparentProxy();
+                return Of((m, args) => answer == null ? null : answer(m));
+            }
+
+            public static T Of(Func<MethodInfo, object[], object> answer)
+            {
+                return (T)new Fake<T>(answer).GetTransparentProxy();
             }
 
             public override IMessage Invoke(IMessage message)
             {
                 IMethodCallMessage call = (IMethodCallMessage)message;
                 Type type = ((MethodInfo)call.MethodBase).ReturnType;
-                object result = answer((MethodInfo)call.MethodBase)
+                object result = answer((MethodInfo)call.MethodBase, call.Args)
                     ?? (type.IsArray ? Array.CreateInstance(type.GetElementType(), 0)
                         : type.IsInterface && type.IsGenericType ? Array.CreateInstance(type.GetGenericArguments()[0], 0)
                         : type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null);
@@ -273,6 +278,35 @@ namespace Program.Tests
             Assert.Equal((short)TaskStatusType.Completed, task.TaskStatus);
             task.Completed = false;
             Assert.Equal((short)TaskStatusType.InProgress, task.TaskStatus);
+        }
+
+        [Fact]
+        public void ReloadingTheTaskListRunsTheLastSearchAgain()
+        {
+            var asked = new System.Collections.Concurrent.BlockingCollection<TaskSearchCriteria>();
+            var presenter = new LANBEREX.SmartClient.BusinessCore.Views.TaskListViewPresenter { WorkItem = new WorkItem() };
+            presenter.View = Fake<LANBEREX.SmartClient.BusinessCore.Views.ITaskListView>.Of();
+            presenter.BusinessCoreService = Fake<IBusinessCoreService>.Of((m, args) =>
+            {
+                if (m.Name == "FindEmployeesByCriteria")
+                    return new LANBEREX.Infrastructure.Interface.PagedList<EmployeeSimpleAggregate>(new EmployeeSimpleAggregate[0], 0, 0, int.MaxValue);
+                if (m.Name != "FindTasks")
+                    return null;
+                asked.Add((TaskSearchCriteria)args[0]);
+                return new LANBEREX.Infrastructure.Interface.PagedList<TaskSimpleAggregate>(new TaskSimpleAggregate[0], 0, 0, 200);
+            });
+            var from = new DateTime(2026, 3, 2);
+
+            presenter.LoadByCriteria(new FormattedTaskSearchCriteria { MinDateTime = from, MaxDateTime = from.AddDays(7), EmployeeID = 5, ShowCompleted = false });
+            TaskSearchCriteria searched, reloaded;
+            Assert.True(asked.TryTake(out searched, 10000));
+            presenter.Reload();
+            Assert.True(asked.TryTake(out reloaded, 10000));
+
+            Assert.Equal(from, reloaded.MinDateTime);
+            Assert.Equal(from.AddDays(7), reloaded.MaxDateTime);
+            Assert.Equal(new[] { 5L }, reloaded.EmployeeIDs);
+            Assert.Equal(searched.TaskStatusTypes, reloaded.TaskStatusTypes);
         }
 
         [Fact]

@@ -217,9 +217,17 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
 		{
 			if (serviceCriteria != null)
 			{
-				// With criteria already in place this reruns the search without the bar's filters;
-				// only the open matter and employee context is applied again.
-				LoadByCriteria(null);
+				// With criteria already in place this reruns the stored search; the open matter and
+				// employee context is applied again on top of it.
+				LoadByCriteria(new FormattedTaskSearchCriteria
+				{
+					EmployeeID = serviceCriteria.EmployeeIDs?.FirstOrDefault(),
+					MinDateTime = serviceCriteria.MinDateTime,
+					MaxDateTime = serviceCriteria.MaxDateTime,
+					MatterID = serviceCriteria.MatterID,
+					ShowCompleted = serviceCriteria.TaskStatusTypes == null,
+					IncludeOverdue = serviceCriteria.IncludeOverdue
+				});
 			}
 			else
 				LoadDefaultData();
