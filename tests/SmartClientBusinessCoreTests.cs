@@ -281,7 +281,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void ReloadingTheTaskListRunsTheLastSearchAgain()
+        public void ATaskSearchThatHidesCompletedTasksKeepsEveryOtherStatusAndReloadRunsItAgain()
         {
             var asked = new System.Collections.Concurrent.BlockingCollection<TaskSearchCriteria>();
             var presenter = new LANBEREX.SmartClient.BusinessCore.Views.TaskListViewPresenter { WorkItem = new WorkItem() };
@@ -300,6 +300,7 @@ namespace Program.Tests
             presenter.LoadByCriteria(new FormattedTaskSearchCriteria { MinDateTime = from, MaxDateTime = from.AddDays(7), EmployeeID = 5, ShowCompleted = false });
             TaskSearchCriteria searched, reloaded;
             Assert.True(asked.TryTake(out searched, 10000));
+            Assert.Equal("InProgress, Awaiting, OnHold", string.Join(", ", searched.TaskStatusTypes.Distinct().OrderBy(t => t)));
             presenter.Reload();
             Assert.True(asked.TryTake(out reloaded, 10000));
 

@@ -111,7 +111,7 @@ namespace LANBEREX.SmartClient.BusinessCore.Views
 				{
 					// Leaving the status list unset when completed tasks are shown lets the
 					// service return every status.
-					serviceCriteria.TaskStatusTypes = new[] { TaskStatusType.InProgress, TaskStatusType.InProgress, TaskStatusType.Awaiting };
+					serviceCriteria.TaskStatusTypes = new[] { TaskStatusType.InProgress, TaskStatusType.OnHold, TaskStatusType.Awaiting };
 				}
 				if (criteria.IncludeOverdue)
                 {
