@@ -200,10 +200,13 @@ namespace LANBEREX.SmartClient.Infrastructure.Module.Services
         /// </summary>
         public void RegisterReport(ReportInfo reportInfo, object prototype)
         {
-            if (localReportStore.ContainsKey(reportInfo.ReportID))
+            lock (localReportStoreLock)
             {
-                // Make sure the local store contains correct information first
-                reportInfo = localReportStore[reportInfo.ReportID];
+                if (localReportStore.ContainsKey(reportInfo.ReportID))
+                {
+                    // Make sure the local store contains correct information first
+                    reportInfo = localReportStore[reportInfo.ReportID];
+                }
             }
             RegisterReport(reportInfo, ReportDefinitionSource.Prototype, (XtraReport)prototype);
         }
@@ -414,7 +417,10 @@ namespace LANBEREX.SmartClient.Infrastructure.Module.Services
 
             // The entry is stored before the definition checks below, so it stays registered even
             // when the exception is thrown.
-            localReportStore[reportInfo.ReportID] = reportInfo;
+            lock (localReportStoreLock)
+            {
+                localReportStore[reportInfo.ReportID] = reportInfo;
+            }
 
             if (prototype != null)
             {
