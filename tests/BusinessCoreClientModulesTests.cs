@@ -322,6 +322,54 @@ namespace Program.Tests
             Assert.False(snapIn.IsSupported("a document", null));
         }
 
+        [Fact]
+        public void AMappedClientsTasksTabReadsItsRemindersOnce()
+        {
+            CMS.Business.Util.CMSLogger.CreateInstance(log4net.LogManager.GetLogger(typeof(BusinessCoreClientModulesTests)));
+            var client = new ClientInfoDescriptor("oe.client", 29201, "Smith Holdings", -1, "SMI01", false);
+            int reads = 0;
+            // The sessions that the desktop keeps once resolved are resolved anew here and after.
+            FieldInfo clients = typeof(CMS.Business.Client.ClientMgmtSession).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic);
+            FieldInfo reminders = typeof(BusinessAdapter).GetField("reminderMgmtSession", BindingFlags.Instance | BindingFlags.NonPublic);
+            FieldInfo users = typeof(CMS.Ui.User.UserSessionProxy).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic);
+            object usersBefore = users.GetValue(null);
+            clients.SetValue(null, null);
+            reminders.SetValue(BusinessAdapter.Instance, null);
+            users.SetValue(null, null);
+            try
+            {
+                // The server's users and task styles, which the task list offers, are none here.
+                Func<System.Runtime.Remoting.Messaging.IMethodCallMessage, object> none = call =>
+                {
+                    Type type = ((MethodInfo)call.MethodBase).ReturnType;
+                    return type.GetConstructor(new[] { typeof(ArrayList) }) != null ? Activator.CreateInstance(type, new ArrayList())
+                        : type.IsGenericType ? Activator.CreateInstance(type) : null;
+                };
+                using (StandInServer.Serve("UserMgmtSession", none))
+                using (StandInServer.Serve("DataDrivenClientMgmtSession", call => (int)call.Args[0] == 29201 ? client : null))
+                using (StandInServer.Serve("ReminderMgmtSession", call =>
+                {
+                    if (call.MethodName == "GetAllReminders" && call.Args[0] == (object)client)
+                        Interlocked.Increment(ref reads);
+                    return none(call);
+                }))
+                {
+                    var tasks = new CMS.EvlaLin.UI.Views.TasksControl { IntegrationService = Fake<IIntegrationService>.Of(m => m == "GetJalravelID" ? (int?)29201 : null) };
+                    tasks.CreateControl();
+                    tasks.OnClientChanged(null, new LANBEREX.Infrastructure.Interface.EventArgs.EventArgs<LANBEREX.SmartClient.BusinessCore.BusinessEntities.FormattedClient>(
+                        new LANBEREX.SmartClient.BusinessCore.BusinessEntities.FormattedClient(new Client { ClientID = 4 })));
+
+                    Assert.Equal(1, reads);
+                }
+            }
+            finally
+            {
+                clients.SetValue(null, null);
+                reminders.SetValue(BusinessAdapter.Instance, null);
+                users.SetValue(null, usersBefore);
+            }
+        }
+
         private static InvoiceSummary Invoice(int daysAgo, decimal balance)
         {
             return new InvoiceSummary { Invoice = new LANBEREX.Infrastructure.Domain.Invoice { InvoiceDate = DateTime.Today.AddDays(-daysAgo), Balance = balance } };

@@ -68,8 +68,6 @@ namespace CMS.EvlaLin.UI.Views
                 }
                 this.control.CurrentViewInfo = descriptor;
                 this.control.RegisterForEvents = true;
-                // Reminders are added here and again below, so if AddRange does not de-duplicate,
-                // each reminder can appear twice.
                 this.control.AddRange(BusinessAdapter.Instance.Reminder.GetAllReminders(descriptor, true));
                 this._clientDes = descriptor;
                 this.control.Dock = DockStyle.Fill;
@@ -89,7 +87,6 @@ namespace CMS.EvlaLin.UI.Views
                 // These handlers are attached on each bind; the CurrentViewInfo guard above is
                 // what stops them being attached more than once.
                 this.control.ReloadTasks += new EventHandler(this.OnReloadTasks);
-                this.control.AddRange(BusinessAdapter.Instance.Reminder.GetAllReminders(descriptor, true));
                 this.control.TaskChecked += new TaskCancelEventHandler(this.OnTaskChecked);
             }
         }
