@@ -323,7 +323,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void AMappedClientsTasksTabReadsItsRemindersOnce()
+        public void AMappedClientsTasksTabReadsItsRemindersOnceAndHandlesATickOnce()
         {
             CMS.Business.Util.CMSLogger.CreateInstance(log4net.LogManager.GetLogger(typeof(BusinessCoreClientModulesTests)));
             var client = new ClientInfoDescriptor("oe.client", 29201, "Smith Holdings", -1, "SMI01", false);
@@ -360,6 +360,9 @@ namespace Program.Tests
                         new LANBEREX.SmartClient.BusinessCore.BusinessEntities.FormattedClient(new Client { ClientID = 4 })));
 
                     Assert.Equal(1, reads);
+                    // A tick on a task is handed to the tab once (one question, one update).
+                    var ticked = (Delegate)typeof(CMS.Ui.Diary.Beta.Features.TaskListViewControl).GetField("TaskChecked", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(tasks.Control);
+                    Assert.Single(ticked.GetInvocationList());
                 }
             }
             finally

@@ -84,10 +84,9 @@ namespace CMS.EvlaLin.UI.Views
                 this.control.CurrentView = TaskViews.AllTime;
                 this.control.EnablePriority = false;
                 this.control.RegisterForEvents = true;
-                // These handlers are attached on each bind; the CurrentViewInfo guard above is
-                // what stops them being attached more than once.
+                // The reload handler is attached on each bind; the CurrentViewInfo guard above is
+                // what stops it being attached more than once. TaskChecked is attached in OnLoad.
                 this.control.ReloadTasks += new EventHandler(this.OnReloadTasks);
-                this.control.TaskChecked += new TaskCancelEventHandler(this.OnTaskChecked);
             }
         }
 
