@@ -338,10 +338,14 @@ namespace LANBEREX.Infrastructure.Interface
             foreach (var item in updated)
                 item.CancelEdit();
 
-            // Add marks each restored entity as added again; the Clear calls below erase that
-            // mark.
+            // A deleted entity's edits are cancelled too, since removing it dropped its updated
+            // mark. Add marks each restored entity as added again; the Clear calls below erase
+            // that mark.
             foreach (var item in deleted)
+            {
+                item.CancelEdit();
                 this.Add(item);
+            }
 
             added.Clear();
             deleted.Clear();
