@@ -161,6 +161,19 @@ namespace Program.Tests
             }
         }
 
+        [Fact]
+        public void TaxCollectedOnASupplyIsPostedToTheTaxCollectedAccountNotTheTaxPaidOne()
+        {
+            using (var db = new EvlaLinDataContext(ConnectionString, true))
+            {
+                var journal = OfficeJournal();
+                journal.JournalAccounts.Add(new JournalAccount { AccountType = (short)AccountType.TaxPaid, TaxCodeDefinitionID = 7, AccountID = 3, Account = new Account { AccountID = 3 } });
+                journal.JournalAccounts.Add(new JournalAccount { AccountType = (short)AccountType.TaxCollected, TaxCodeDefinitionID = 7, AccountID = 4, Account = new Account { AccountID = 4 } });
+
+                Assert.Equal(4, new TransactionBuilder(db, journal).GetTaxCollectionAccount(7).AccountID);
+            }
+        }
+
         // A reversal dated earlier on the original's day is posted just after the original; an
         // earlier day is refused, and so is reversing a reversal.
         [Fact]

@@ -868,11 +868,11 @@ namespace LANBEREX.Accounting.Library
         /// <exception cref="ArgumentException">Thrown if there is no tax collection account for the given tax code</exception>
         public Account GetTaxCollectionAccount(long taxDefinitionId)
         {
-            // The lookup uses the TaxPayment account type with the given tax definition.
-            Account account = this.OnGetAccount(AccountType.TaxPaid, taxDefinitionId, null);
+            // The lookup uses the TaxCollected account type with the given tax definition.
+            Account account = this.OnGetAccount(AccountType.TaxCollected, taxDefinitionId, null);
             if (account == null)
             {
-                throw new ArgumentException("Journal does not contain an account for tax paid", "accountType");
+                throw new ArgumentException("Journal does not contain an account for tax collected", "accountType");
             }
             return account;
         }
