@@ -396,5 +396,13 @@ namespace Program.Tests
             Assert.Equal(30m, ui.ControlledMoniesBalance);
             Assert.Null(ui.OfficeBalance);
         }
+
+        [Fact]
+        public void AMatterWithNoProtectedTrustShowsAllItsTrustMoneyAsUnprotected()
+        {
+            var summary = new MatterAccountSummary { SummaryAmounts = new Dictionary<SummaryAmountType, Amount> { { SummaryAmountType.TrustBalance, new Amount(-1000m) } } };
+
+            Assert.Equal(-1000m, new UIMatterAccountSummary(summary).UnprotectedTrustBalance);
+        }
     }
 }

@@ -331,10 +331,9 @@ namespace LANBEREX.SmartClient.Accounting.BusinessEntities
                     return null;
 
                 // The BalanceHeldInTrust amount and the ProtectedTrustAmount amount are combined
-                // with Amount's own addition before Total is taken. Amount.Zero replaces a null
-                // protected entry, so the result then equals the held-in-trust total. Only the
-                // BalanceHeldInTrust key is checked before indexing.
-                return (Inner.SummaryAmounts[SummaryAmountType.TrustBalance] + (Inner.SummaryAmounts[SummaryAmountType.ProtectedTrustAmount] ?? Amount.Zero)).Total;
+                // with Amount's own addition before Total is taken. Amount.Zero replaces a missing
+                // or null protected entry, so the result then equals the held-in-trust total.
+                return (Inner.SummaryAmounts[SummaryAmountType.TrustBalance] + (Inner.SummaryAmounts.ContainsKey(SummaryAmountType.ProtectedTrustAmount) ? Inner.SummaryAmounts[SummaryAmountType.ProtectedTrustAmount] ?? Amount.Zero : Amount.Zero)).Total;
             }
         }
 
