@@ -74,6 +74,18 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void TheLastLibrariesInTheUpdateTagsListAreNotHiddenUnderItsFindTagsButtons()
+        {
+            using (var form = new cms.ui.doc.forms.UpdateLibraryTagsForm())
+            {
+                // The libraries' box lays out its list and its buttons as the shown form does.
+                form.Controls.Find("libraryGroupBox", true).Single().PerformLayout();
+
+                Assert.True(form.Controls.Find("libraryPanel", true).Single().Bottom <= form.Controls.Find("findTagsPanel", true).Single().Top);
+            }
+        }
+
+        [Fact]
         public void ANewPurchaseTakesItsFirstPriceAndAdjustmentDate()
         {
             var model = new CMS.Business.DataDriven.Case.DataDrivenCaseModel("oe.purchase085") { ModelName = "Purchase085" };

@@ -86,8 +86,8 @@ namespace cms.ui.doc.forms
             // 
             // libraryGroupBox
             // 
-            this.libraryGroupBox.Controls.Add(this.findTagsPanel);
             this.libraryGroupBox.Controls.Add(this.libraryPanel);
+            this.libraryGroupBox.Controls.Add(this.findTagsPanel);
             this.libraryGroupBox.Dock = System.Windows.Forms.DockStyle.Fill;
             this.libraryGroupBox.Location = new System.Drawing.Point(0, 0);
             this.libraryGroupBox.Name = "libraryGroupBox";
