@@ -106,7 +106,7 @@ namespace Program.Tests
         }
 
         // A server session that answers each call through the given function.
-        class Session<T> : RealProxy
+        internal class Session<T> : RealProxy
         {
             readonly Func<string, object[], object> answer;
 
@@ -149,7 +149,7 @@ namespace Program.Tests
 
         // Publishes the server's session of the given type on this machine, where the session table
         // sends the desktop for it.
-        static void Publish(string name, Type session)
+        internal static void Publish(string name, Type session)
         {
             if (port == 0)
             {

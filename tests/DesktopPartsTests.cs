@@ -74,6 +74,25 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void OpeningARiskAuditShowsTheStoredAuditForEditing()
+        {
+            var model = new CMS.Business.DataDriven.DataDrivenGenericOneToManyModel("riskaudit071") { ModelName = "Risk Audit", SqlName = "dd_riskaudit071" };
+            DesktopJobsTests.Cache(model);
+            CMS.Business.DataDriven.IDataDrivenInfo audit = model.MakeInstance(false), shown = null;
+            audit.ID = 71005;
+
+            // The server holds the audit and the settings; the user looks at the audit and closes it.
+            DesktopJobsTests.Publish("ConfigurationMgmtSession", typeof(CMS.Business.Configuration.ConfigurationRemoteMgmtSession));
+            using (DesktopJobsTests.Session<CMS.Business.DataDriven.IDataDrivenEntityMgmtSession>.Serve(typeof(CMS.Business.DataDriven.EntityUtil), "session",
+                CMS.Business.DataDriven.EntityUtil.Instance, (method, args) => audit))
+            using (DesktopJobsTests.Answer<System.Windows.Forms.Form>(DesktopJobsTests.CloseMessageBox))
+            using (DesktopJobsTests.Answer<CMS.Ui.DataDriven.Forms.DataDrivenForm>(form => { shown = form.DataDrivenInfo; form.Close(); }))
+                new CMS.Ui.Forms.Risk.OpenRiskAuditMenuItem(new CMS.Business.DataDriven.DataDrivenEntityInfoDescriptor(model.ID, 71005, "Annual review")).PerformClick();
+
+            Assert.Same(audit, shown);
+        }
+
+        [Fact]
         public void TheLastLibrariesInTheUpdateTagsListAreNotHiddenUnderItsFindTagsButtons()
         {
             using (var form = new cms.ui.doc.forms.UpdateLibraryTagsForm())

@@ -37,7 +37,7 @@ namespace CMS.Ui.Forms.Risk
 
             try
             {
-                IDataDrivenInfo compInfo = DDMdlCache.Instance.MakeInstance(_oid.ModelId, true);
+                IDataDrivenInfo compInfo = EntityUtil.Instance.Session.FindByPrimaryKey(_oid.ModelId, _oid.ID);
                 DataDrivenForm form = new DataDrivenForm();
                 form.DataDrivenInfo = compInfo;
 
