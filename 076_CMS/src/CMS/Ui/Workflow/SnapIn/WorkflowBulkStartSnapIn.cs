@@ -120,9 +120,8 @@ namespace CMS.Ui.Workflow.SnapIn
             if(reportRows != null && reportRows.Count > 0){
                 //Passes the workflow and report rows to the form for bulk start of the workflow. 
                 startForm.Report = selectedReport;
-                // A descriptor gives null here, so the form gets no workflow unless a full
-                // document was passed.
-                startForm.Workflow = obj as IDocumentInfo;
+                // A descriptor is loaded as a full document, so the form gets the workflow either way.
+                startForm.Workflow = obj as IDocumentInfo ?? DocumentMgmtSessionSingleton.MasterSession.GetDocument((obj as IDocumentInfoDescriptor).ID, null);
                 startForm.ReportRows = reportRows;
             } 
 
