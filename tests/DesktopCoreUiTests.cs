@@ -320,6 +320,32 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void AMattersDocumentsSortedOnAFieldOfNumbersComeInNumberOrder()
+        {
+            var model = (DataDrivenModel)new DataDrivenDocumentDescriptor().MakeModel(KnownDataDrivenEntities.DOCUMENT);
+            model.AddAttributeModel(new DataDrivenAttributeModel { Name = "Pages", SqlName = "pages" });
+            using (var explorer = new CMS.Ui.Archive.Beta.DocumentExplorerTreeListView())
+            {
+                // The explorer's seven fixed columns, then one for the documents' field.
+                for (int i = 0; i <= 7; i++)
+                    explorer.Columns.Add(new TreeListViewColumnHeader { Tag = i == 7 ? "Pages" : null });
+                explorer.Columns[7].CustomSortComparer = new CMS.Ui.Archive.Beta.ExplorerTreeListNodeComparer(SortOrder.Ascending, 7, new string[0], Case(3));
+                foreach (int pages in new[] { 10, 9 })
+                {
+                    var document = new DocumentInfo(model, null) { ID = pages, Name = pages + " pages.docx" };
+                    document["Pages"].Value = pages;
+                    var node = new CMS.Ui.Archive.Beta.DocumentTreeListNode(explorer);
+                    explorer.Items.Add(node);
+                    node.Document = document;
+                }
+
+                explorer.Sort(7, SortOrder.Ascending, false);
+
+                Assert.Equal(new[] { 9, 10 }, explorer.Items.Cast<CMS.Ui.Archive.Beta.DocumentTreeListNode>().Select(n => n.Document.ID));
+            }
+        }
+
+        [Fact]
         public void ABundleDocumentDraggedWhereTheTreeHasNoNodeIsRefused()
         {
             var pleadings = Content(BookletContentType.Section, 1, "Pleadings", 1, -1);

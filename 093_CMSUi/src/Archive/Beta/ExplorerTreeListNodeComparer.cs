@@ -90,8 +90,10 @@ namespace CMS.Ui.Archive.Beta
                 return retVal;
             }
 
-            // For every other pair, the direction comes from the column's current sort order.
+            // For every other pair, the direction comes from the column's current sort order, and
+            // the attribute of a field column from the column's tag.
             sortOrder = subItemx.Item.ListView.Columns[column].SortOrder;
+            attribute = subItemx.Item.ListView.Columns[column].Tag as string;
 
             if (subItemx.Item is FolderTreeListNode && subItemy.Item is FolderTreeListNode)
                 retVal = CompareFolders(subItemx.Item, subItemy.Item);
