@@ -19,6 +19,8 @@ using CMS.Business.Case;
 using CMS.Business.Configuration;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Case;
+using CMS.Business.Doc.Folder;
+using CMS.Business.Doc.Folder.Impl;
 using CMS.Security;
 using CMS.Business.DataDriven.Schema;
 using CMS.Business.User;
@@ -26,12 +28,14 @@ using CMS.Business.Search;
 using CMS.Business.Util;
 using CMS.Config;
 using CMS.Ui;
+using CMS.Ui.Archive.Beta.MenuCommands;
 using CMS.Ui.Calendar;
 using CMS.Ui.Case;
 using CMS.Ui.Case.Digest;
 using CMS.Ui.Client;
 using CMS.Ui.Client.TreeView.TreeNodes;
 using CMS.Ui.DataDriven.Render;
+using CMS.Ui.Doc.Folder;
 using CMS.Ui.Desktop;
 using CMS.Diary.Calendar.Shared;
 using CMS.Diary.Calendar.Ui;
@@ -403,6 +407,29 @@ namespace Program.Tests
             // recurrence dialog sets it; the editor itself needs the server's users).
             Assert.Equal("Repeats: Weekly every 2 week(s) on Monday, Wednesday. Effective from " + start.ToLocalTime().ToShortDateString() +
                 " until " + start.AddMonths(2).ToLocalTime().ToShortDateString(), new AppointmentUiController().GetRecurrenceDescription(fortnightly));
+        }
+
+        [Fact]
+        public void RenamingAFolderTwoLevelsDownToItsSistersNameIsRefused()
+        {
+            if (DDMdlCache.Instance.GetModel(KnownDataDrivenEntities.FOLDER) == null)
+                Cache(new DataDrivenModel(KnownDataDrivenEntities.FOLDER) { ModelName = "Folder" });
+            var drafts = new FolderInfo(3, "Drafts", 2);
+            // Correspondence (1) holds Letters (2), which holds Drafts and Final.
+            var children = new Dictionary<int, IFolderInfo[]> { { 1, new IFolderInfo[] { new FolderInfo(2, "Letters", 1) } }, { 2, new IFolderInfo[] { drafts, new FolderInfo(4, "Final", 2) } } };
+            var updated = new List<IFolderInfo>();
+
+            using (Session<IDocumentFolderMgmtSession>.Serve(typeof(DocumentFolderMgmtSessionSingleton), "_instance", null, (method, args) => method == "GetRootFolders"
+                ? new List<IFolderInfo> { new FolderInfo(1, "Correspondence", -1) } : new List<IFolderInfo>(children.ContainsKey((int)args[0]) ? children[(int)args[0]] : new IFolderInfo[0])))
+            using (Session<IDocumentFolderMgmtSession>.Serve("documentFolderMgmtSession", (method, args) => { updated.Add((IFolderInfo)args[0]); return null; }))
+            using (Answer<FolderNameSelectorDialog>(dialog => { dialog.FolderName = "final"; Click(dialog, "okButton"); }))
+            using (Answer<Form>(CloseMessageBox))
+            {
+                new RenameFolderMenuCommand(new InfoFolder(new CaseInfoDescriptor("oe.claim093", 93002, 41, "Smith v Jones", "L-1", false), drafts)).Execute();
+            }
+
+            Assert.Empty(updated);
+            Assert.Equal("Drafts", drafts.Name);
         }
 
         [Fact]

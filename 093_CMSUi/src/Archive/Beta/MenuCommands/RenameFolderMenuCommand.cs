@@ -94,10 +94,11 @@ namespace CMS.Ui.Archive.Beta.MenuCommands
 
 				Cursor.Current = Cursors.WaitCursor;
 
-				// Check whether the new folder name is valid
-				var subFolders = folderInfo.Folder != null
+				// Check whether the new folder name is valid: a root folder's siblings are the root
+				// folders, any other folder's the sub folders of its parent.
+				var subFolders = folderInfo.Folder.ParentFolderId == InfoBase.INVALID_ID
 					? DocumentFolderMgmtSessionSingleton.Instance.GetRootFolders(folderInfo.InfoDescriptor.ID)
-					: DocumentFolderMgmtSessionSingleton.Instance.GetSubFolders(folderInfo.Folder.ID);
+					: DocumentFolderMgmtSessionSingleton.Instance.GetSubFolders(folderInfo.Folder.ParentFolderId);
 				List<IFolderInfo> allSubFolders = new List<IFolderInfo>();
 				foreach (IFolderInfo f in subFolders)
 				{
