@@ -410,6 +410,26 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ACalendarTheUserChoosesNotToDeleteStaysInTheList()
+        {
+            var calendar = new DiaryCalendar(93006, "Court dates", 6, 6, DateTime.UtcNow, DateTime.UtcNow, false, false, 0, -1);
+
+            // No user has it as default and it has no appointments; the user answers No.
+            using (StandInServer.Serve("DiaryCalendarMgmtSession", call => call.MethodName == "GetDefaultUserForCalendar" ? -1 : 0))
+            using (Answer<Form>(box => box.Controls.OfType<Button>().Where(b => b.Text.Replace("&", string.Empty) == "No").ToList().ForEach(b => b.PerformClick())))
+            using (var form = new Form())
+            {
+                var list = new CalendarListControl { Dock = DockStyle.Fill };
+                form.Controls.Add(list);
+                form.Show();
+                list.Calendars = new List<IDiaryUserCalendar> { calendar.ToUserCalendar(6) };
+                list.Controls.OfType<Button>().Single(b => b.Text == "Delete").PerformClick();
+
+                Assert.Equal("Court dates", list.Controls.OfType<Label>().Single().Text);
+            }
+        }
+
+        [Fact]
         public void RenamingAFolderTwoLevelsDownToItsSistersNameIsRefused()
         {
             if (DDMdlCache.Instance.GetModel(KnownDataDrivenEntities.FOLDER) == null)

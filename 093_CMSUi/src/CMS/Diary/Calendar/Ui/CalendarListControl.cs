@@ -141,12 +141,13 @@ namespace CMS.Diary.Calendar.Ui
 
 			CalendarUiController calendarUiEngine = new CalendarUiController();
 
-			calendarUiEngine.DeleteCalendar(
+			// The row goes only when the calendar was deleted, not when the user answers No or
+			// the default-calendar guard blocks the delete.
+			if (!calendarUiEngine.DeleteCalendar(
 				calendar.ToDescriptor(
-					Authentication.Instance.LoggedOnUser.ID));
+					Authentication.Instance.LoggedOnUser.ID)))
+				return;
 
-			// The list is rebuilt even when the user answers No or the default-calendar guard
-			// blocks the delete, since DeleteCalendar returns nothing.
 			calendars.Remove(calendar);
 			Calendars = calendars;
 

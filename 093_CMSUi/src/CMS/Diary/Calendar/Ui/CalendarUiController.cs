@@ -85,7 +85,7 @@ namespace CMS.Diary.Calendar.Ui
 				form.Close();
 		}
 
-		public void DeleteCalendar(IDiaryCalendarInfoDescriptor calendar)
+		public bool DeleteCalendar(IDiaryCalendarInfoDescriptor calendar)
 		{
 			// -1 means no user has this calendar as default; any other value blocks the delete.
 			int defaultUser = _session.GetDefaultUserForCalendar(calendar.ID);
@@ -114,8 +114,10 @@ namespace CMS.Diary.Calendar.Ui
 					// The notification carries the descriptor, not a calendar, since the calendar
 					// is gone.
 					EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(nObjClass.ToString(), NotificationType.DELETE, calendar));
+					return true;
 				}
 			}
+			return false;
 		}
 
 		public void UpdateCalendar(IDiaryUserCalendar userCalendar, IWin32Window parentWindow)
