@@ -318,29 +318,34 @@ namespace CMS.Ui.Client
             {
                 return;
             }
-            switch(clientEvent.EventType)
+            // The caches are changed under the lock that their readers take, as the notification
+            // comes on a thread of its own.
+            lock (this)
             {
-                case NotificationType.UPDATE:
-                case NotificationType.Assign:
-                    // The cached full record is dropped so the next GetClientByID refetches it.
-                    // The descriptor is replaced by the one carried in the event.
-                    RemoveFromCache(data.ID);
-                    RemoveClientDescriptor(data.ID);
-                    // Closed clients are kept out of the active descriptor set, so an update that
-                    // closes a client removes it from GetActiveClientDescriptors.
-                    if (!data.Closed)
-                    {
-                        // Add cannot throw for a duplicate here because RemoveClientDescriptor ran
-                        // just before.
-                        idToclientDesDict.Add(data.ID, data);
-                    }
-                    return;
-                case NotificationType.DELETE:
-                    RemoveFromCache(data.ID); //远程客户端有删除操作
-                    RemoveClientDescriptor(data.ID);
-                    return;
-                default:
-                    return;
+                switch(clientEvent.EventType)
+                {
+                    case NotificationType.UPDATE:
+                    case NotificationType.Assign:
+                        // The cached full record is dropped so the next GetClientByID refetches it.
+                        // The descriptor is replaced by the one carried in the event.
+                        RemoveFromCache(data.ID);
+                        RemoveClientDescriptor(data.ID);
+                        // Closed clients are kept out of the active descriptor set, so an update that
+                        // closes a client removes it from GetActiveClientDescriptors.
+                        if (!data.Closed)
+                        {
+                            // Add cannot throw for a duplicate here because RemoveClientDescriptor ran
+                            // just before.
+                            idToclientDesDict.Add(data.ID, data);
+                        }
+                        return;
+                    case NotificationType.DELETE:
+                        RemoveFromCache(data.ID); //远程客户端有删除操作
+                        RemoveClientDescriptor(data.ID);
+                        return;
+                    default:
+                        return;
+                }
             }
         }
 
