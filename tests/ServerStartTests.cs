@@ -4,14 +4,17 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
 using System.Threading;
+using CMS.Business.DataDriven.Case;
 using CMS.Business.Exceptions;
 using CMS.Business.Process;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Config;
+using CMS.Data.Case;
 using Xunit;
 
 namespace Program.Tests
@@ -105,6 +108,38 @@ namespace Program.Tests
                 Stop(server, dir);
                 Stop(sql, sqlDir);
             });
+        }
+
+        // A case's history, as the server's data session makes its table ready on the stand-in's new database, keeps a second
+        // entry of the same case beside the first.
+        [Fact]
+        public void ACaseKeepsEachEntryOfItsHistory()
+        {
+            string sqlPort = FreePort();
+            string sqlDir = CopyProgram("stubs/SqlServer", "SqlServer.exe.config", "\"1433\"", "\"" + sqlPort + "\"");
+            string schema = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../CMSServer/Schema.sql"));
+            Process sql = Process.Start(new ProcessStartInfo("mono", "SqlServer.exe \"" + schema + "\"") { WorkingDirectory = sqlDir, UseShellExecute = false, RedirectStandardOutput = true });
+            sql.BeginOutputReadLine();
+            FieldInfo connection = typeof(ConnectionManager).GetField("connectionString", BindingFlags.Instance | BindingFlags.NonPublic);
+            FieldInfo initialised = typeof(ConnectionManager).GetField("initialised", BindingFlags.Instance | BindingFlags.NonPublic);
+            object before = connection.GetValue(ConnectionManager.GetInstance()), wasInitialised = initialised.GetValue(ConnectionManager.GetInstance());
+            try
+            {
+                CMSLogger.CreateInstance(log4net.LogManager.GetLogger(typeof(ServerStartTests)));
+                ConnectionManager.GetInstance().InitialiseWithConnectionString("Data Source=localhost," + sqlPort + ";Initial Catalog=CMS;User ID=cms;Password=cms;Connect Timeout=5");
+                var history = new CaseHistorySqlDataSession();
+                history.Create(new CaseHistoryInfo(CaseHistoryInfo.Operations.CREATED) { CaseId = 1 });
+                history.Create(new CaseHistoryInfo(CaseHistoryInfo.Operations.NOTE) { CaseId = 1 });
+                Assert.Equal(2, history.FindByCaseID(1).Count);
+            }
+            finally
+            {
+                connection.SetValue(ConnectionManager.GetInstance(), before);
+                initialised.SetValue(ConnectionManager.GetInstance(), wasInitialised);
+                UidGenerater unused;
+                ((System.Collections.Concurrent.ConcurrentDictionary<string, UidGenerater>)typeof(UidGenerater).GetField("instanceDict", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).TryRemove("uid", out unused);
+                Stop(sql, sqlDir);
+            }
         }
 
         // With no database the server publishes its process sessions, pings its master and then waits at the database

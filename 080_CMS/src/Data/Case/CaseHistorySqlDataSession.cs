@@ -207,7 +207,7 @@ namespace CMS.Data.Case
                 // exception from it escapes both ValidateDatabase and the constructor.
                 if (!SqlUtil.VerifyIndexExists(CASEID_INDEX_NAME))
                 {
-                    SqlUtil.CreateIndex("CASE_HISTORY", CASEID_INDEX_NAME, "caseid", SqlUtil.INDEX_TYPE.UNIQUE, false);
+                    SqlUtil.CreateIndex("CASE_HISTORY", CASEID_INDEX_NAME, "caseid", SqlUtil.INDEX_TYPE.NONCLUSTERED, false);
                 }
 
                 return true;
