@@ -73,8 +73,8 @@ namespace CMS.Business.Reminder {
 
 			ReminderDataSession.Instance.CheckThenRunNameColumnNvarcharUpgrade();
 
-			// register ourselves as listeners for notification on the client class
-			cookie = PullNotificationSessionProxy.Instance.Register(this, NotificationClass.CLIENT.ToString(), NotificationType.DELETE);
+			// register ourselves as listeners for notification on the document class
+			cookie = PullNotificationSessionProxy.Instance.Register(this, NotificationClass.DOCUMENT.ToString(), NotificationType.DELETE);
 
 			return true;
 		}
