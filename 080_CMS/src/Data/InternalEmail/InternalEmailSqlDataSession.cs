@@ -191,7 +191,7 @@ namespace CMS.Data.InternalEmail
 
                     // Every existing message lands in the Inbox folder here. Sent copies are added
                     // further down, after the commit.
-                    cmd.CommandText = @"insert into TEMP_INTERNALEMAIL (emaildate, toid, fromid, name, documentid, status, notes, folder) (select id, toid, fromid, name, documentid, status, notes, 'Inbox' from internalemail)";
+                    cmd.CommandText = @"insert into TEMP_INTERNALEMAIL (emaildate, toid, fromid, name, documentid, status, notes, folder) (select emaildate, toid, fromid, name, documentid, status, notes, 'Inbox' from internalemail)";
                     logSql(cmd.CommandText);
                     int numRows = cmd.ExecuteNonQuery();
 
