@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CMS.Business.DataDriven;
 using CMS.Business.Plugin;
 using CMS.Business.User;
 using CMS.Business.Util;
@@ -173,6 +174,29 @@ namespace Program.Tests
             Assert.Equal("Your documents are ready", gateway.SentText);
             Assert.Single(view.Errors);
             Assert.True(view.Closed);
+        }
+
+        // The numbers offered for a record whose linked record links back to it, as a contact and its client do: each
+        // record's mobile number once, and the search ends.
+        [Fact]
+        public void TwoRecordsThatLinkToEachOtherOfferEachMobileNumberOnce()
+        {
+            var model = new DataDrivenGenericOneToManyModel("oe.smslink") { ModelName = "SMS Link" };
+            model.AddAttributeModel(new DataDrivenAttributeModel { Name = "Other", SqlName = "other" });
+            var mobile = new DataDrivenAttributeModel { Name = "Mobile", SqlName = "mobile" };
+            mobile.Attributes["role"] = "MobileNumber";
+            model.AddAttributeModel(mobile);
+            DesktopJobsTests.Cache(model);
+            IDataDrivenInfo contact = model.MakeInstance(false), client = model.MakeInstance(false);
+            contact.ID = 5;
+            client.ID = 6;
+            contact["Other"].Value = client;
+            client["Other"].Value = contact;
+            contact["Mobile"].Value = "087 111 2222";
+            client["Mobile"].Value = "086 333 4444";
+
+            var numbers = new SMSNumberExtracter(null).ExtractPhoneNumbers(contact).Select(r => r.Number);
+            Assert.Equal(new[] { "086 333 4444", "087 111 2222" }, numbers);
         }
 
         [Fact]

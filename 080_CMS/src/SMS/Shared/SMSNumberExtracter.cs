@@ -122,12 +122,13 @@ namespace CMS.SMS.Shared
 
         private void ExtractFromIDataDrivenInfo(IDataDrivenInfo ddInfo, List<SMSRecipient> recipients, List<int> visited, IDDInfoDescriptor rootInfo)
         {
-            // An ID is added only after all its attributes have been walked. So this check skips
-            // records that are finished, not records still being walked.
+            // An ID is added before its attributes are walked, so this check skips records that
+            // are finished or still being walked, and records that link back to each other end.
             if (visited.Contains(ddInfo.ID))
             {
                 return;
             }
+            visited.Add(ddInfo.ID);
 
             foreach (IDataDrivenAttribute att in ddInfo.Attributes)
             {
@@ -177,8 +178,6 @@ namespace CMS.SMS.Shared
 
             // add all the additional numbers, if any
             AddAdditionaNumbers(recipients, ddInfo);
-
-            visited.Add(ddInfo.ID);
         }
        
 
