@@ -180,10 +180,30 @@ AND ic.[object_id] = Object_id(column_lookup.table_name)";
                 connection.Close();
             }
 
+            // An index's definition: its kind, its key and included columns in order, and its filter.
+            string sqlGetIndex = @"SELECT i.NAME AS index_name,
+       i.is_unique,
+       i.type_desc,
+       i.filter_definition,
+       c.NAME AS column_name,
+       ic.is_descending_key,
+       ic.is_included_column
+FROM   [sys].[indexes] i
+       INNER JOIN [sys].[index_columns] ic
+               ON ic.[object_id] = i.[object_id]
+                  AND ic.[index_id] = i.[index_id]
+       INNER JOIN [sys].[columns] c
+               ON c.[object_id] = ic.[object_id]
+                  AND c.[column_id] = ic.[column_id]
+WHERE  '[' + Object_name(i.[object_id]) + '].[' + i.NAME + ']' = @index
+ORDER  BY ic.key_ordinal,
+          ic.index_column_id";
+
             // Each statement runs on its own connection. A failure ends work on that column only
             // and is collected in fails.
             var fails = new List<string>();
             var droppedIndexes = new HashSet<string>();
+            var createIndexes = new List<string>();
             var count = 1;
             var total = list.Count;
             while (list.Count > 0)
@@ -213,7 +233,8 @@ AND ic.[object_id] = Object_id(column_lookup.table_name)";
                     if (indexes.ContainsKey(c.Key))
                     {
                         // SQL Server refuses ALTER COLUMN while an index depends on the column, so
-                        // each such index is dropped first.
+                        // each such index is dropped first. Its definition is read before the drop,
+                        // and it is created again once every column has been converted.
                         foreach (string index in indexes[c.Key])
                         {
                             if (droppedIndexes.Contains(index))
@@ -223,11 +244,30 @@ AND ic.[object_id] = Object_id(column_lookup.table_name)";
                             using (SqlConnection cn = ConnectionManager.GetInstance().MakeSqlConnection())
                             {
                                 cn.Open();
+                                string sqlCreateIndex = null, keys = null, included = null, filter = null;
+                                using (SqlCommand cmd = new SqlCommand(sqlGetIndex, cn))
+                                {
+                                    cmd.Parameters.AddWithValue("@index", index);
+                                    using (SqlDataReader reader = cmd.ExecuteReader())
+                                    {
+                                        while (reader.Read())
+                                        {
+                                            string column = $"[{reader["column_name"]}]";
+                                            if ((bool)reader["is_included_column"])
+                                                included = included == null ? column : $"{included}, {column}";
+                                            else
+                                                keys = (keys == null ? column : $"{keys}, {column}") + ((bool)reader["is_descending_key"] ? " DESC" : string.Empty);
+                                            sqlCreateIndex = $"CREATE {((bool)reader["is_unique"] ? "UNIQUE " : string.Empty)}{reader["type_desc"]} INDEX [{reader["index_name"]}] ON [{c.TableName}]";
+                                            filter = reader["filter_definition"] as string;
+                                        }
+                                    }
+                                }
                                 using (SqlCommand cmd = new SqlCommand(sqlDropIndex, cn))
                                 {
                                     cmd.ExecuteNonQuery();
                                 }
                                 droppedIndexes.Add(index);
+                                createIndexes.Add($"{sqlCreateIndex} ({keys})" + (included == null ? string.Empty : $" INCLUDE ({included})") + (filter == null ? string.Empty : $" WHERE {filter}") + ";");
                                 cn.Close();
                             }
                         }
@@ -302,6 +342,30 @@ AND ic.[object_id] = Object_id(column_lookup.table_name)";
                 {
                     string failmsg = $"Failed to update {c.Key}: ({ex})";
                     CMSLogger.Logger.Error("*** NVarChar updater - " + failmsg + " - skipping column. Please review.");
+                    fails.Add(failmsg);
+                }
+            }
+
+            // The dropped indexes are created again as they were, now that their columns are converted.
+            foreach (string sqlCreateIndex in createIndexes)
+            {
+                try
+                {
+                    CMSLogger.Logger.Info($"Creating index again {sqlCreateIndex}");
+                    using (SqlConnection cn = ConnectionManager.GetInstance().MakeSqlConnection())
+                    {
+                        cn.Open();
+                        using (SqlCommand cmd = new SqlCommand(sqlCreateIndex, cn) { CommandTimeout = 300 })
+                        {
+                            cmd.ExecuteNonQuery();
+                        }
+                        cn.Close();
+                    }
+                }
+                catch (Exception ex)
+                {
+                    string failmsg = $"Failed to create index again {sqlCreateIndex}: ({ex})";
+                    CMSLogger.Logger.Error("*** NVarChar updater - " + failmsg + " - Please review.");
                     fails.Add(failmsg);
                 }
             }
