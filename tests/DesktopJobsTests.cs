@@ -545,6 +545,23 @@ namespace Program.Tests
             Assert.NotEmpty(message);
         }
 
+        [Fact]
+        public void RecordsTheUserDeletesAreAnnouncedToTheOtherViewsAsDeletedNotAsNew()
+        {
+            var record = new DataDrivenEntityInfoDescriptor("oe.person093", 93006, "Jane Smith");
+            var announced = new List<CMS.Business.Notification.NotificationType>();
+
+            // The server accepts the delete; the client's hub hears what the desktop announces.
+            using (Session<IDataDrivenEntityMgmtSession>.Serve(typeof(EntityUtil), "session", EntityUtil.Instance, (method, args) => true))
+            using (Session<CMS.Business.Notification.INotificationSink>.Serve(typeof(CMS.Ui.Notification.EventSinkResponse), "eventSink", CMS.Ui.Notification.EventSinkResponse.Instance,
+                (method, args) => { announced.Add(((CMS.Business.Notification.ObjectEventArgs)args[0]).EventType); return null; }))
+            {
+                Assert.True(CMS.Ui.DataDriven.DataDrivenInfoController.Instance.OnDeleteItem(new List<IDDInfoDescriptor> { record }));
+            }
+
+            Assert.Equal(CMS.Business.Notification.NotificationType.DELETE, Assert.Single(announced));
+        }
+
         static List<T> All<T>(Control parent) where T : Control
         {
             var found = new List<T>();

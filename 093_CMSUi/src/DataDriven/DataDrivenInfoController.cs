@@ -123,7 +123,7 @@ namespace CMS.Ui.DataDriven
                         continue;
                     }
                     // Only deletions the session accepted are announced.
-                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(oid.ModelId, CMS.Business.Notification.NotificationType.CREATE, oid));
+                    EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(oid.ModelId, CMS.Business.Notification.NotificationType.DELETE, oid));
                 }
 
                 return true;
