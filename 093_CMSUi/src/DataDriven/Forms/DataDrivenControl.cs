@@ -56,6 +56,7 @@ namespace CMS.Ui.DataDriven.Forms
 		
 		public DataDrivenControl()
 		{
+			InitializeComponent();
 		}
 	}
 }
