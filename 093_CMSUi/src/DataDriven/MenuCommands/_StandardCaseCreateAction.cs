@@ -53,6 +53,9 @@ namespace CMS.Ui.DataDriven.MenuCommands
             wnd.CanCancel = false;
             wnd.Text = string.Format("Saving {0}", caseInfo.Name);
             object [] parms = new object [] { wnd };
+            // Cleared before the work items are queued, so the progress loop cannot see a true
+            // value left from an earlier run, and a save that ends first is not undone.
+            caseCreated = false;
             // Both work items share the same window through the array; the progress loop stops
             // once caseCreated turns true or the window is closed or aborted.
             ThreadPool.QueueUserWorkItem(_ShowProgress, parms);
@@ -60,9 +63,6 @@ namespace CMS.Ui.DataDriven.MenuCommands
 
             try
             {
-                // Cleared before the dialog is shown so the progress loop cannot see a true value
-                // left from an earlier run.
-                caseCreated = false;
                 // Blocks until the progress loop calls End, which happens only after the save
                 // thread sets caseCreated.
                 wnd.ShowDialog();
