@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using BribeDor;
 using Xunit;
@@ -109,6 +110,27 @@ namespace Program.Tests
             ocr.Process();
             ocr.ProcessOptions = ProcessType.Process;
             Assert.Equal(ocr.DemoMessage, ocr.Text);
+        }
+
+        [Theory]
+        [InlineData("10100011010100111010111101111010001001011001101010100001010000101000010111010010000101100110101", 1, "4006381333931")]
+        [InlineData("10100011010110011001101101111010100011011100101010101000010001001001000111010011100101110010101", 2, "5012345678900")]
+        public void AnEan13RowDecodesToItsDigitsWithTheLeadingOneFromTheLeftParities(string pModules, int pModuleWidth, string pDigits)
+        {
+            // A space, then the bars and spaces of the symbol, each as wide as its run of modules.
+            var row = new RowStatisticBar();
+            row.Items.Add(new RowStatisticBar.Item { TrueWidth = 10 });
+            foreach (Match run in Regex.Matches(pModules, "1+|0+"))
+            {
+                row.Items.Add(new RowStatisticBar.Item { Black = run.Value[0] == '1', TrueWidth = run.Length * pModuleWidth });
+            }
+            row.BarCount = 30;
+            AutoScaleImage registration = null;
+            Segment segment = null;
+            var barcode = new Barcode(ref registration, ref segment, 0) { BarcodeType = BarcodeTypes.EAN_13, Checksum = true, DisplayChecksum = true };
+
+            Assert.True(barcode.ProcessOneBarcode(row), row.StatusMessage);
+            Assert.Equal(pDigits, row.BarcodeValue);
         }
     }
 }

@@ -2309,6 +2309,7 @@ namespace BribeDor
 			{
 				RowStatisticBar.Character RC = new RowStatisticBar.Character();
 				ResetBarcodeValues(RS);
+				RS.NarrowWidth = -1;
 				RowStatisticBar.CharacterItem RCItem;
 				// EAN-13 layout in elements: a 3-element guard, six 4-element digits, a 5-element
 				// centre guard, then six 4-element digits plus the 3-element end guard. In total
@@ -2446,8 +2447,8 @@ namespace BribeDor
 					}
 					RCItem.Black = RSItem.Black;
 					RC.CharacterItems.Add(RCItem);
-					// RS.NarrowWidth is only lowered here, never reset, so it keeps the smallest
-					// width across every offset iteration and every width list tried on this row.
+					// RS.NarrowWidth starts at -1 on each iteration and is lowered here, so it
+					// ends as the narrowest element of the width list and offsets being decoded.
 					if (RSFbar.NarrowWidth < 0 || RCItem.Width < RSFbar.NarrowWidth)
 					{
 						RSFbar.NarrowWidth = RCItem.Width;
@@ -2817,10 +2818,9 @@ namespace BribeDor
 				}
 			}
 			int FirstNumber = GetFirstNumber(RS);
-			// Total is 10 minus the weighted sum mod 10, so a sum ending in 0 gives 10, never 0,
-			// and cannot equal a single-digit check value read from the bars. Example: weighted
-			// sum 57 gives 10 - 7 = 3.
-			int Total = 10 - (EvenInt1 + EvenInt2 + FirstNumber)%10;
+			// Total is 10 minus the weighted sum mod 10, taken mod 10 again so a sum ending in 0
+			// gives 0. Example: weighted sum 57 gives 10 - 7 = 3.
+			int Total = (10 - (EvenInt1 + EvenInt2 + FirstNumber)%10)%10;
 			if (RS.CheckSum != Total)
 			{
 				RS.StatusCode = StatusCodeTypes.Invalid_CheckSum_Value;
@@ -2835,8 +2835,8 @@ namespace BribeDor
 			RowStatisticBar RS = pRS;
 			int Count = RS.Characters.Count;
 			string Parity = "";
-			int PositiveParity = 0;
-			int NegativeParity = 1;
+			int PositiveParity = 1;
+			int NegativeParity = 0;
 			int I;
 			// Builds one parity letter per left or right data digit, but only ODD (0) and EVEN (1)
 			// add a letter. Right-half digits decoded with parity ALL (2) add nothing, so the
