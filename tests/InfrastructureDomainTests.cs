@@ -82,6 +82,16 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void TheAutoTextNameMigrationAddsANameThatTheAutoTextTableDoesNotHaveYet()
+        {
+            var created = (CreateTableOperation)UpOperations(new LANBEREX.Infrastructure.Domain.Migrations.AutoText()).Single();
+            var added = (AddColumnOperation)UpOperations(new LANBEREX.Infrastructure.Domain.Migrations.AutoTextName()).Single();
+
+            Assert.Equal(created.Name, added.Table);
+            Assert.DoesNotContain(created.Columns, c => c.Name == added.Column.Name);
+        }
+
+        [Fact]
         public void ValidationStampsANewEntityAndFiresItsEvent()
         {
             var broker = new RecordingEventBroker();
@@ -158,6 +168,12 @@ namespace Program.Tests
         {
             return typeof(EvlaLinDataContext).Assembly.GetTypes()
                 .Where(t => typeof(DbMigration).IsAssignableFrom(t) && typeof(IMigrationMetadata).IsAssignableFrom(t) && !t.IsAbstract);
+        }
+
+        private static IEnumerable<MigrationOperation> UpOperations(DbMigration migration)
+        {
+            migration.Up();
+            return (IEnumerable<MigrationOperation>)typeof(DbMigration).GetProperty("Operations", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(migration, null);
         }
 
         /// <summary>

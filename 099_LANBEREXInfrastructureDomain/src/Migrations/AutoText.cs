@@ -34,7 +34,6 @@ namespace LANBEREX.Infrastructure.Domain.Migrations
                     {
                         AutoTextID = c.Long(nullable: false, identity: true),
                         AutoTextType = c.Short(nullable: false),
-                        Name = c.String(nullable: false, maxLength: 4000),
                         Text = c.String(),
                         IsDefault = c.Boolean(nullable: false),
                         RowVersion = c.Binary(nullable: false, fixedLength: true, timestamp: true, storeType: "rowversion"),
