@@ -92,6 +92,14 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void EachAssociationTypeKeyNamesOneType()
+        {
+            var keys = typeof(LANBEREX.BusinessCore.Interface.Constants.AssociationTypeID).GetFields().Select(f => f.GetRawConstantValue()).ToList();
+
+            Assert.Equal(keys.Count, keys.Distinct().Count());
+        }
+
+        [Fact]
         public void ValidationStampsANewEntityAndFiresItsEvent()
         {
             var broker = new RecordingEventBroker();

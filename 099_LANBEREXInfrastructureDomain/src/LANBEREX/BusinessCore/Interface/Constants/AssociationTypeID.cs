@@ -105,18 +105,18 @@ namespace LANBEREX.BusinessCore.Interface.Constants
         /// <summary>
         /// The Matter-Associate Entity.
         /// </summary>
-        public const long MatterAssociate = 20;
+        public const long MatterAssociate = 23;
 
         /// <summary>
         /// The 200-range codes are client-level relationships, separate from the matter roles in
-        /// the 13–21 range.
+        /// 13–19, 23 and 24.
         /// </summary>
         public const long ClientRelationshipManager = 200;
         public const long ClientIntroducer = 201;
         /// <summary>
         /// The billing contact for a matter, kept alongside the matter roles.
         /// </summary>
-        public const long MatterBillingContact = 21;
+        public const long MatterBillingContact = 24;
 
         /// <summary>
         /// The billing contact at client level.
