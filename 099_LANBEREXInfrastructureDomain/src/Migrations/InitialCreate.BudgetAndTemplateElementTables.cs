@@ -213,7 +213,7 @@ namespace LANBEREX.Infrastructure.Domain.Migrations {
             Sql("ALTER TABLE BusinessData.CurrencyRateItemConversionRate ADD CONSTRAINT DF_CurrencyRateItemConversionRate_TCIC_UserID DEFAULT '' FOR TCIC_UserID");
             Sql("ALTER TABLE BusinessData.CurrencyRateItemConversionRate ADD CONSTRAINT DF_CurrencyRateItemConversionRate_TCIC_TimeStamp_o DEFAULT '19700101 0:00:00' FOR TCIC_TimeStamp_Original");
             Sql("ALTER TABLE BusinessData.CurrencyRateItemConversionRate ADD CONSTRAINT DF_CurrencyRateItemConversionRate_TCIC_UserID_o DEFAULT '' FOR TCIC_UserID_Original");
-            CreateIndex("BusinessData.BudgetItemBasis", "TBIB_TimeStamp", true, "UK BusinessData.BudgetItemBasis.TBIB_TimeStamp");
+            CreateIndex("BusinessData.BudgetItemBasis", "TBIB_TimeStamp", false, "UK BusinessData.BudgetItemBasis.TBIB_TimeStamp");
             CreateIndex("BusinessData.BudgetItemBasis", "TBIB_UserID");
             CreateIndex("BusinessData.BudgetItemBasis", "TBIB_UserID_Original");
             CreateIndex("BusinessData.BudgetRequestItem", "TBRI_BudgetCode");
@@ -223,12 +223,12 @@ namespace LANBEREX.Infrastructure.Domain.Migrations {
             CreateIndex("BusinessData.BudgetRequestItem", "TBRI_GovernmentID");
             Sql("CREATE INDEX IX_TBRI_Notes ON BusinessData.BudgetRequestItem (TBRI_Id) INCLUDE (TBRI_Notes)");
             CreateIndex("BusinessData.BudgetRequestItem", "TBRI_RequestedValueEndOfStudent");
-            CreateIndex("BusinessData.BudgetRequestItem", "TBRI_TimeStamp", true, "UK BusinessData.BudgetRequestItem.TBRI_TimeStamp");
+            CreateIndex("BusinessData.BudgetRequestItem", "TBRI_TimeStamp", false, "UK BusinessData.BudgetRequestItem.TBRI_TimeStamp");
             CreateIndex("BusinessData.BudgetRequestItem", "TBRI_UserID");
             CreateIndex("BusinessData.BudgetRequestItem", "TBRI_UserID_Original");
             CreateIndex("TemplateELM.TemplateElement", "UTEC_UserID");
             CreateIndex("TemplateELM.TemplateElement", "UTEC_UserID_Original");
-            CreateIndex("TemplateELM.TemplateELMDefinition", "UTED_TimeStamp", true, "UK TemplateELM.TemplateELMDefinition.UTED_TimeStamp");
+            CreateIndex("TemplateELM.TemplateELMDefinition", "UTED_TimeStamp", false, "UK TemplateELM.TemplateELMDefinition.UTED_TimeStamp");
             CreateIndex("TemplateELM.TemplateELMDefinition", "UTED_UserID");
             CreateIndex("TemplateELM.TemplateELMDefinition", "UTED_UserID_Original");
             CreateIndex("TemplateELM.Language", "UTLN_UserID");
