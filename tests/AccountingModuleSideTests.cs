@@ -23,7 +23,7 @@ using Xunit;
 
 namespace Program.Tests
 {
-    // 107's module side: the report controllers its ribbon and matter screens run.
+    // 107's module side: the report controllers its ribbon and matter screens run and the scheduled reports it registers.
     public class AccountingModuleSideTests
     {
         class Answering<T> : RealProxy
@@ -128,6 +128,22 @@ namespace Program.Tests
                 // A zero budget shows no target line.
                 Assert.Equal("", card("collectedThisMonthWidget").Line3);
             }
+        }
+
+        [Fact]
+        public void ScheduledReports_EachPresenterUnderTheReportNameItsJobCarries()
+        {
+            var registered = new Dictionary<string, Type>();
+            var registry = Answering<LANBEREX.SmartClient.Infrastructure.Interface.Services.IScheduledReportRegistry>.Of(call =>
+            {
+                registered[(string)call.Args[0]] = ((MethodInfo)call.MethodBase).GetGenericArguments()[0];
+                return null;
+            });
+            typeof(LANBEREX.SmartClient.Accounting.ModuleController).GetMethod("RegisterScheduledReports", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(new LANBEREX.SmartClient.Accounting.ModuleController(), new object[] { registry });
+
+            Assert.Equal(typeof(LANBEREX.SmartClient.Accounting.Views.PrintPreBillViewPresenter), registered["report://Accounting/MatterPreBillReport"]);
+            Assert.Equal(typeof(LANBEREX.SmartClient.Accounting.Views.PrintControlledMoneyLedgerViewPresenter), registered["Controlled Money Ledger"]);
         }
     }
 }

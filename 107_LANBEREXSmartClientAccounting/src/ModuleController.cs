@@ -792,9 +792,7 @@ namespace LANBEREX.SmartClient.Accounting
             // used when the report job is scheduled.
             registry.Register<DebtorNoticeViewPresenter>(typeof(DebtorNoticeViewPresenter).AssemblyQualifiedName);            
             registry.Register<PrintControlledMoneyLedgerViewPresenter>("Controlled Money Ledger");            
-            // Both the pre-bill presenter and the ledger presenter are registered under the key
-            // "Controlled Money Ledger".
-            registry.Register<PrintPreBillViewPresenter>("Controlled Money Ledger");           
+            registry.Register<PrintPreBillViewPresenter>("report://Accounting/MatterPreBillReport");           
             registry.Register<PrintStatementViewPresenter>("report://LANBEREX.SmartClient.Accounting/ClientStatement");
             registry.Register<PrintTrustLedgerViewPresenter>("Trust Ledger Summary");
         }
