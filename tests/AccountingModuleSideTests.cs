@@ -23,7 +23,8 @@ using Xunit;
 
 namespace Program.Tests
 {
-    // 107's module side: the report controllers its ribbon and matter screens run and the scheduled reports it registers.
+    // 107's module side: the report controllers its ribbon and matter screens run, the scheduled reports it registers
+    // and a bank feed line's posting candidates.
     public class AccountingModuleSideTests
     {
         class Answering<T> : RealProxy
@@ -144,6 +145,25 @@ namespace Program.Tests
 
             Assert.Equal(typeof(LANBEREX.SmartClient.Accounting.Views.PrintPreBillViewPresenter), registered["report://Accounting/MatterPreBillReport"]);
             Assert.Equal(typeof(LANBEREX.SmartClient.Accounting.Views.PrintControlledMoneyLedgerViewPresenter), registered["Controlled Money Ledger"]);
+        }
+
+        [Fact]
+        public void BankFeedLine_OffersItsPostingCandidatesBeforeATargetIsChosen()
+        {
+            var candidate = new LANBEREX.Accounting.Interface.DataTypes.BankFeedAllocationTarget();
+            var line = new UIBankFeedTransaction(new LANBEREX.Accounting.Interface.DataTypes.BankFeedTransactionData(), null)
+            {
+                NewPostingCandidates = new List<LANBEREX.Accounting.Interface.DataTypes.BankFeedAllocationTarget> { candidate },
+                ConvertToUIAllocationTarget = c => new UIBankFeedAllocationTarget(c)
+            };
+            Assert.Same(candidate, line.GetNewPostingCandidatesBindingList().Single().Inner);
+
+            // A target chosen by hand on a line with no candidates: an empty list.
+            var bare = new UIBankFeedTransaction(new LANBEREX.Accounting.Interface.DataTypes.BankFeedTransactionData(), null)
+            {
+                NewPostingAllocationTarget = new UIBankFeedAllocationTarget(candidate)
+            };
+            Assert.Empty(bare.GetNewPostingCandidatesBindingList());
         }
     }
 }

@@ -91,12 +91,12 @@ namespace LANBEREX.SmartClient.Accounting
 
         public BindingList<UIBankFeedAllocationTarget> GetNewPostingCandidatesBindingList()
         {
-            // The list is built on first call and cached. Later changes to NewPostingCandidates or
-            // NewPostingAllocationTarget do not alter it.
+            // The list is built on first call and cached. Later changes to NewPostingCandidates do
+            // not alter it.
             if (_newPostingCandidates == null)
             {
-                // When no allocation target is set, the list stays empty even if candidates exist.
-                if (NewPostingAllocationTarget != null)
+                // With no candidates the list stays empty.
+                if (NewPostingCandidates != null)
                 {
                     _newPostingCandidates = new BindingList<UIBankFeedAllocationTarget>(
                         NewPostingCandidates.Select(c => ConvertToUIAllocationTarget(c)).ToList());
