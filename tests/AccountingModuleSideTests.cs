@@ -23,8 +23,8 @@ using Xunit;
 
 namespace Program.Tests
 {
-    // 107's module side: the report controllers its ribbon and matter screens run, the scheduled reports it registers
-    // and a bank feed line's posting candidates.
+    // 107's module side: the report controllers its ribbon and matter screens run, the scheduled reports it registers,
+    // a bank feed line's posting candidates and the account selector's keyword search.
     public class AccountingModuleSideTests
     {
         class Answering<T> : RealProxy
@@ -164,6 +164,27 @@ namespace Program.Tests
                 NewPostingAllocationTarget = new UIBankFeedAllocationTarget(candidate)
             };
             Assert.Empty(bare.GetNewPostingCandidatesBindingList());
+        }
+
+        [Fact]
+        public void AccountSelector_KeywordSearchKeepsToTheJournalLoadedBeforeItsListIsMade()
+        {
+            LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.AccountSearchCriteria asked = null;
+            var edit = new DevExpress.XtraEditors.ButtonEdit();
+            var selector = new LANBEREX.SmartClient.Accounting.Views.AccountSelector(edit)
+            {
+                AccountingService = Answering<IAccountingService>.Of(call =>
+                {
+                    if (call.MethodName != "FindAccounts") return null;
+                    asked = (LANBEREX.WebService.ServiceContracts.Accounting.DataTypes.AccountSearchCriteria)call.Args[0];
+                    return new[] { new Account { AccountID = 5 } };
+                })
+            };
+            selector.LoadAccounts(7);
+            edit.EditValue = "Cash";
+
+            Assert.Equal(7L, asked.JournalID);
+            Assert.Equal(5L, ((LANBEREX.SmartClient.Accounting.BusinessEntities.FormattedAccount)edit.EditValue).AccountID);
         }
     }
 }

@@ -91,14 +91,14 @@ namespace LANBEREX.SmartClient.Accounting.Views
 
         public void LoadAccounts(long journalId, AccountType[] types = null, AccountCategoryIDs[] categories = null)
         {
-            // Until CreateItemListView has run there is no list to fill, and the call returns
-            // without recording the journal.
+            // The journal is recorded for keyword searches; until CreateItemListView has run there
+            // is no list to fill.
+            this.contextJournalId = journalId;
             if (this.list == null)
             {
                 return;
             }
 
-            this.contextJournalId = journalId;
             this.list.LoadAccounts(journalId, types, categories);
         }
         #endregion
