@@ -114,7 +114,7 @@ namespace Program.Tests
         {
             readonly Func<string, object[], object> answer;
 
-            Session(Func<string, object[], object> answer) : base(typeof(T))
+            internal Session(Func<string, object[], object> answer) : base(typeof(T))
             {
                 this.answer = answer;
             }
@@ -560,6 +560,49 @@ namespace Program.Tests
             }
 
             Assert.Equal(CMS.Business.Notification.NotificationType.DELETE, Assert.Single(announced));
+        }
+
+        [Fact]
+        public void AClientsDocumentsAreTakenOfflineOnceEachWhetherTheyFillOnePageOrMore()
+        {
+            new DocumentFilesTests();
+            string file = CMS.Ui.Doc.DocPathFormatter.MakeWorkareaLocation(1, 5, 1, "d.txt", 1);
+            File.WriteAllText(file, "held");
+            CMSConfigurationSettings.AppSettings[CMS.Ui.Forms.Offline.OfflineDataManager.OFFLINE_RUN_CHOKE] = "0";
+            var client = (IDataDrivenInfo)new Session<IDataDrivenInfo>((method, args) => 5).GetTransparentProxy();
+            try
+            {
+                foreach (int total in new[] { 2, 101 })
+                {
+                    var taken = new List<int>();
+                    var pages = new List<int>();
+                    // Each document is held in the work area already (all at one path), so taking it offline only asks for its place.
+                    Func<int, CMS.Business.Doc.IDocumentInfo> document = n => (CMS.Business.Doc.IDocumentInfo)new Session<CMS.Business.Doc.IDocumentInfo>((method, args) =>
+                    {
+                        if (method != "get_Owner") return method == "get_Name" ? (object)"d.txt" : method == "get_FSID" ? 1 : method == "get_InfoID" ? 5 : 1;
+                        if (taken.Contains(n)) throw new InvalidOperationException("document " + n + " taken again");
+                        taken.Add(n);
+                        return -1;
+                    }).GetTransparentProxy();
+                    using (Session<CMS.Business.Doc.IDocumentMgmtSession>.Serve(typeof(CMS.Business.Doc.DocumentMgmtSessionSingleton), "_masterInstance", null, (method, args) =>
+                    {
+                        var page = (DataDrivenPageDetail)args[2];
+                        pages.Add(page.StartRowIndex);
+                        return new DataDrivenPagedCollection<CMS.Business.Doc.IDocumentInfo>(Enumerable.Range(page.StartRowIndex,
+                            Math.Min(page.MaxRows, total - page.StartRowIndex)).Select(document).ToList(), page.StartRowIndex, page.MaxRows, total);
+                    }))
+                    {
+                        typeof(CMS.Ui.Forms.Offline.OfflineDataManager).GetMethod("OfflineDocuments", BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Invoke(CMS.Ui.Forms.Offline.OfflineDataManager.Instance, new object[] { client });
+                    }
+                    Assert.Equal(Enumerable.Range(0, total), taken);
+                    Assert.Equal(total == 2 ? new[] { 0 } : new[] { 0, 100 }, pages);
+                }
+            }
+            finally
+            {
+                CMSConfigurationSettings.AppSettings[CMS.Ui.Forms.Offline.OfflineDataManager.OFFLINE_RUN_CHOKE] = null;
+            }
         }
 
         static List<T> All<T>(Control parent) where T : Control

@@ -208,13 +208,16 @@ namespace CMS.Ui.Forms.Offline
             DataDrivenPagedCollection<IDocumentInfo> collection = DocumentMgmtSessionSingleton.MasterSession.GetDocuments(parms, new List<string>() { KnownDocumentAttributeRoles.ID }, detail, false, true);
 
             Int32 choke = CMSConfigurationSettings.GetConfigInt(OFFLINE_RUN_CHOKE, OFFLINE_RUN_CHOKE_DEFAULT);
-            while (collection.HasMore)
+            while (true)
             {
                 Thread.Sleep(choke);
                 foreach (IDocumentInfo doc in collection.Values)
                 {
                     DocumentController.DownloadDocument(doc, null);
                 }
+                if (!collection.HasMore) break;
+                detail.StartRowIndex += detail.MaxRows;
+                collection = DocumentMgmtSessionSingleton.MasterSession.GetDocuments(parms, new List<string>() { KnownDocumentAttributeRoles.ID }, detail, false, true);
             }
         }
 
