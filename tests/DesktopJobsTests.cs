@@ -605,6 +605,23 @@ namespace Program.Tests
             }
         }
 
+        [Fact]
+        public void EachClientsWebsiteOpensInABrowserWindowOfItsOwnNamedForTheClient()
+        {
+            using (Answer<Form>(CloseMessageBox))
+            using (Session<IDataDrivenCaseMgmtSession>.Serve(typeof(DDCaseMgmtSession), "instance", null, (method, args) => null))
+            using (Session<CMS.Business.Client.IDataDrivenClientMgmtSession>.Serve(typeof(CMS.Business.Client.ClientMgmtSession), "instance", null,
+                (method, args) => new ClientInfoDescriptor("oe.client", (int)args[0], "Client " + args[0], -1, "C" + args[0], false)))
+            {
+                var first = CMS.Ui.Forms.WebBrowserForm.ShowInstance(9341, "about:blank");
+                var second = CMS.Ui.Forms.WebBrowserForm.ShowInstance(9342, "about:blank");
+                Assert.Equal("Web Browser - Client 9341", first.Text);
+                Assert.Equal("Web Browser - Client 9342", second.Text);
+                first.Close();
+                second.Close();
+            }
+        }
+
         static List<T> All<T>(Control parent) where T : Control
         {
             var found = new List<T>();

@@ -103,11 +103,11 @@ namespace CMS.Ui.Forms
 
         /// <summary>
         /// Shows the shared form as a maximized MDI child and navigates it to url. The form is
-        /// keyed by the signed-in user's ID, so each user keeps one browser window across calls.
+        /// keyed by the info ID, so each case or client keeps one browser window across calls.
         /// </summary>
         public static WebBrowserForm ShowInstance(int infoId, string url)
         {
-            WebBrowserForm frm = WebBrowserSingleton.GetInstance(Authentication.Instance.LoggedOnUser.ID);
+            WebBrowserForm frm = WebBrowserSingleton.GetInstance(infoId);
 
             frm.MdiParent = MDIHosting.Instance.MdiParent;
             frm.WindowState = FormWindowState.Maximized;
