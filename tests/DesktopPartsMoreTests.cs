@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
 using CMS.Business.DataDriven;
 using CMS.Business.DataDriven.Archive;
 using CMS.Business.Doc;
 using CMS.Business.Doc.Impl;
+using CMS.Business.Tag.Language;
 using CMS.Business.User;
 using CMS.Business.Util;
 using CMS.Config;
@@ -10,12 +14,15 @@ using CMS.DueDiligence.Shared.DataTypes;
 using CMS.DueDiligence.Ui.Forms;
 using CMS.SMS.Ui;
 using CMS.Ui.Doc.Forms;
+using CMS.Ui.Tag;
+using DevExpress.XtraEditors.Repository;
 using Xunit;
 
 namespace Program.Tests
 {
     // The desktop parts, further: which records the SMS snap-in is offered for, which
-    // documents the library's PDF and bundle snap-ins take, and a CDD level set from the AML panel.
+    // documents the library's PDF and bundle snap-ins take, a CDD level set from the AML panel, and a
+    // question's answer popup.
     [Collection("CMS settings")]
     public class DesktopPartsMoreTests
     {
@@ -99,6 +106,22 @@ namespace Program.Tests
             Assert.Equal("Incomplete", record.CompletedStatus);
             Assert.Equal("Verification invalidated by Ann Lee", record.CompletedStatusJustification);
             Assert.False(new StandardCDDLevel().UpdateMethod(null, "x", user));
+        }
+
+        [Fact]
+        public void AQuestionsAnswerWithNoValuesToOfferIsStillTypedInItsPopup()
+        {
+            using (var control = new TagValueControl())
+            {
+                var answer = new TagDataSource(new PrimitiveTag("Answer", SpecialTagConstants.OPENING, SpecialTagConstants.CLOSING));
+                foreach (List<string> options in new[] { null, new List<string>() })
+                {
+                    var editor = (RepositoryItemPopupContainerEdit)typeof(TagValueControl).GetMethod("CreateRedirectedRepositoryItem", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(control, new object[] { answer, options });
+                    var box = (TextBox)typeof(TagValueControl).GetField("choicewhenvalueTextbox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(control);
+                    Assert.True(editor.PopupControl.Contains(box));
+                }
+            }
         }
     }
 }

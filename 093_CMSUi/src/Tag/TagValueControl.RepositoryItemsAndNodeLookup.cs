@@ -234,6 +234,7 @@ namespace CMS.Ui.Tag
             choicewhenvalueTextbox.Tag = popupControl;
             choicewhenvalueTextbox.Text = ds.Value;
             textPanel.Controls.Add(choicewhenvalueTextbox);
+            popupControl.Controls.Add(main);
 
             if (options != null && options.Count != 0)
             {
@@ -248,7 +249,6 @@ namespace CMS.Ui.Tag
 
                 // The leading empty entry lets the user pick a blank value.
                 comboBox.Items.Add(string.Empty);
-                popupControl.Controls.Add(main);
                 foreach (string option in options)
                 {
                     comboBox.Items.Add(option);
