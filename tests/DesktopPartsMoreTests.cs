@@ -15,14 +15,16 @@ using CMS.DueDiligence.Ui.Forms;
 using CMS.SMS.Ui;
 using CMS.Ui.Doc.Forms;
 using CMS.Ui.Tag;
+using CMS.Ui.Timesheet;
+using ComponentGo.Calendars;
 using DevExpress.XtraEditors.Repository;
 using Xunit;
 
 namespace Program.Tests
 {
     // The desktop parts, further: which records the SMS snap-in is offered for, which
-    // documents the library's PDF and bundle snap-ins take, a CDD level set from the AML panel, and a
-    // question's answer popup.
+    // documents the library's PDF and bundle snap-ins take, a CDD level set from the AML panel, a
+    // question's answer popup and the timesheet's zoom resolutions.
     [Collection("CMS settings")]
     public class DesktopPartsMoreTests
     {
@@ -121,6 +123,23 @@ namespace Program.Tests
                     var box = (TextBox)typeof(TagValueControl).GetField("choicewhenvalueTextbox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(control);
                     Assert.True(editor.PopupControl.Contains(box));
                 }
+            }
+        }
+
+        [Fact]
+        public void TheTimesheetZoomOffersTheResolutionsOfTheConfiguredBase()
+        {
+            CMSConfigurationSettings.AppSettings["cms.timesheet.resolution"] = "10";
+            try
+            {
+                // Read in a method of its own, so that the settings are in place before the class is first used.
+                Func<TimesheetResolutionUtil> util = () => TimesheetResolutionUtil.Instance;
+                Assert.Equal(new[] { HoursResolutions.OneMinute, HoursResolutions.FiveMinutes, HoursResolutions.TenMinutes, HoursResolutions.TwentyMinutes,
+                    HoursResolutions.ThirtyMinutes, HoursResolutions.OneHour, HoursResolutions.TwoHours, HoursResolutions.ThreeHours }, util().ToHoursResolutions);
+            }
+            finally
+            {
+                CMSConfigurationSettings.AppSettings["cms.timesheet.resolution"] = null;
             }
         }
     }

@@ -20,13 +20,6 @@ namespace CMS.Ui.Timesheet
         public static string RESOLUTION_CONFIG_KEY = "cms.timesheet.resolution";
 
         /// <summary>
-        /// Created eagerly, so the first access to Instance reads, and may write, the
-        /// configuration.
-        /// </summary>
-        private static TimesheetResolutionUtil instance = new TimesheetResolutionUtil();
-
-
-        /// <summary>
         /// Each RES_* array lists the resolutions offered when the base resolution equals the value
         /// in its name. They are public and mutable, so any change affects every user of the
         /// singleton.
@@ -102,6 +95,12 @@ namespace CMS.Ui.Timesheet
             TimesheetResolution.TwoHours,
             TimesheetResolution.ThreeHours
         };
+
+        /// <summary>
+        /// Created eagerly, so the first access to Instance reads, and may write, the
+        /// configuration.
+        /// </summary>
+        private static TimesheetResolutionUtil instance = new TimesheetResolutionUtil();
 
         /// <summary>
         /// These defaults of 15 minutes apply whenever the stored value cannot be read.
