@@ -174,6 +174,35 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void AnEntitySearchGivesTheEntitiesTheUserSelectedWithTheirTags()
+        {
+            if (!(ModelLoaderFactory.Instance.Loader is CMS.Business.DataDriven.Schema.XMLSchemaManager.ServerSideModelLoader))
+                ModelLoaderFactory.Instance.Loader = new CMS.Business.DataDriven.Schema.XMLSchemaManager.ServerSideModelLoader();
+            var previous = DDMdlCache.Instance.GetModel(KnownDataDrivenEntities.ENTITY);
+            var entity = new DataDrivenGenericOneToManyModel(KnownDataDrivenEntities.ENTITY) { ModelName = "Entity" };
+            DDMdlCache.Instance.AddOrUpdateModel(entity);
+            try
+            {
+                using (var search = new CMS.Ui.Forms.Entity.EntitySearchControl())
+                {
+                    var smith = new DataDrivenEntityInfoDescriptor(KnownDataDrivenEntities.ENTITY, 12, "Jo Smith");
+                    var context = (CMS.Ui.Forms.Entity.EntityContextControl)typeof(CMS.Ui.Forms.Entity.EntitySearchControl).GetField("control", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(search);
+                    // The selection as the Add Results button leaves it: the rows the user took from a search.
+                    context.SelectedDataSource = new List<CMS.Ui.Forms.Entity.IEntityGridRow> { new CMS.Ui.Forms.Entity.EntityGridRow(smith, new List<string> { "Client" }) };
+
+                    Assert.Equal(new[] { "Client" }, search.SelectedResults[smith]);
+                }
+            }
+            finally
+            {
+                if (previous != null)
+                    DDMdlCache.Instance.AddOrUpdateModel(previous);
+                else
+                    DDMdlCache.Instance.RemoveModel(entity, 0);
+            }
+        }
+
+        [Fact]
         public void APerfectPortalUsersEditIsSavedOnApplyAfterTheUserOpensTheContactsTab()
         {
             var users = new List<PerfectPortalSetting> { new PerfectPortalSetting { PerfectPortalName = "jo", Category = "Jo Bloggs", Setting = "1", SettingGuid = Guid.NewGuid() } };

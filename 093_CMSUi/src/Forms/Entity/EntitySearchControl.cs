@@ -1499,7 +1499,7 @@ namespace CMS.Ui.Forms.Entity
         {
             get
             {
-                return SelectedResults;
+                return SelectedRes.GroupBy(row => row.Entity).ToDictionary(group => group.Key, group => group.First().GetDecorators());
             }
 
             set
