@@ -177,6 +177,34 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void AConflictCheckWindowTakesItsModelAndCriteriaBeforeItIsShown()
+        {
+            // The grid's menu asks the document store whether iManage is integrated: here it is not.
+            using (StandInServer.Serve("iManageMgmtSession", call => false))
+            using (var form = new CMS.Ui.Forms.DataDriven.ConflictCheckForm())
+            {
+                if (!(ModelLoaderFactory.Instance.Loader is CMS.Business.DataDriven.Schema.XMLSchemaManager.ServerSideModelLoader))
+                    ModelLoaderFactory.Instance.Loader = new CMS.Business.DataDriven.Schema.XMLSchemaManager.ServerSideModelLoader();
+                var model = new DataDrivenGenericOneToManyModel("ConflictCheck") { ModelName = "Conflict Check" };
+                DDMdlCache.Instance.AddOrUpdateModel(model);
+                var criteria = new System.Collections.Generic.List<DDQueryParameter> { new DDQueryParameter("entity", 12, " AND ", " = ") };
+                try
+                {
+                    // As the entity menu's command sets it up before it shows it.
+                    form.MandatoryParameters = criteria;
+                    form.Model = "ConflictCheck";
+                    form.SearchOnLoad = true;
+                    Assert.Same(criteria, form.MandatoryParameters);
+                    Assert.Equal("ConflictCheck", form.Model);
+                }
+                finally
+                {
+                    DDMdlCache.Instance.RemoveModel(model, 0);
+                }
+            }
+        }
+
+        [Fact]
         public void TheDiarySyncTabIsAmongTheOptionsAndAChangeNamesItsItemFromTheSideItFlowsFrom()
         {
             var tabs = OptionsController.LoadAllOptionTabs().Cast<object>().Select(t => t.GetType().FullName).ToList();

@@ -16,8 +16,8 @@ namespace CMS.Ui.Forms.DataDriven
 		#region Properties
 
 		/// <summary>
-		/// The control is created only in OnLoad, so setting Model, MandatoryParameters or
-		/// SearchOnLoad before the form loads throws a null reference.
+		/// The control is created with the form, so Model, MandatoryParameters and SearchOnLoad
+		/// can be set before the form is shown.
 		/// </summary>
 		public string Model
 		{
@@ -51,6 +51,7 @@ namespace CMS.Ui.Forms.DataDriven
 		public ConflictCheckForm()
 		{
 			this.FormBorderStyle = FormBorderStyle.Sizable;
+			control = new InfoControl(true);
 		}
 
 		#endregion
@@ -61,9 +62,8 @@ namespace CMS.Ui.Forms.DataDriven
 		{
 			base.OnLoad (e);
 
-			// Built here rather than in the constructor, so preferences load after the control
-			// exists.
-			control = new InfoControl(true);
+			// Added here rather than in the constructor, so preferences load after the control
+			// is in place, under the model set before the form was shown.
 			control.Dock = DockStyle.Fill;
 			this.Controls.Add(control);
 			base.LoadPreferences(this.Model);
