@@ -11,6 +11,7 @@ using CMS.Business.Util;
 using CMS.Business.Reminder;
 using CMS.Ui.DataDriven.Forms;
 using CMS.Ui.DataDriven.Render;
+using CMS.Ui.Forms.DataDriven.BDM;
 using CMS.Ui.Diary.Sync;
 using CMS.Ui.Options;
 using CMS.Ui.Timesheet.MenuCommands;
@@ -201,6 +202,28 @@ namespace Program.Tests
                 {
                     DDMdlCache.Instance.RemoveModel(model, 0);
                 }
+            }
+        }
+
+        [Fact]
+        public void TheProspectChartsCountTheProspectsASearchFoundBeforeTheGridIsFilled()
+        {
+            var model = new DataDrivenGenericOneToManyModel("oe.prospect093") { ModelName = "Prospect", SqlName = "dd_prospect" };
+            Attribute(model, "Stage", "CMS.Ui.DataDriven.Render.LookUpTypeRenderer").UiControl.Attributes["elements"] = "Lead;Won";
+            var found = new[] { "Lead", "Won", "Won" }.Select(stage =>
+            {
+                IDataDrivenInfo prospect = model.MakeInstance(false);
+                prospect["Stage"].Value = stage;
+                return prospect;
+            }).ToList();
+
+            using (var prospects = new ProspectsControl())
+            {
+                // As a search does: the grid cleared, the charts given what it found, the grid filled after.
+                prospects.RefreshGraphData(found);
+                var chart = (ProspectChartControl)typeof(ProspectsControl).GetField("stageChart", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(prospects);
+                var points = ((DevExpress.XtraCharts.ChartControl)chart.Controls[0]).Series[0].Points;
+                Assert.Equal(new[] { "Lead 1", "Won 2" }, points.Select(p => p.Argument + " " + p.Values[0]));
             }
         }
 

@@ -643,9 +643,8 @@ namespace CMS.Ui.Forms.DataDriven.BDM
 
 		#region Prospect Graphs
 		/// <summary>
-		/// Counts use view.DataDrivenInfos, which are the rows currently in the grid, not the infos
-		/// argument. The argument only decides the empty case and which attribute definition
-		/// supplies the stage list.
+		/// Counts the infos given: after a search, every prospect it found, whether or not its page
+		/// is in the grid yet. The first info's attribute definition supplies the stage list.
 		/// </summary>
 		private void SetStageChart(List<IDataDrivenInfo> infos)
 		{
@@ -671,7 +670,7 @@ namespace CMS.Ui.Forms.DataDriven.BDM
 
 			// go throuh the infos and start to aggregate up retrieved values
 			// break out of the loop if we can't find the attribute we're looking for
-			foreach(IDataDrivenInfo info in view.DataDrivenInfos)
+			foreach(IDataDrivenInfo info in infos)
 			{
 				attr = EntityUtil.GetAttribute("Stage", info);
 				if(attr == null || attr.Value == null)
@@ -702,8 +701,8 @@ namespace CMS.Ui.Forms.DataDriven.BDM
 		}
 
 		/// <summary>
-		/// Sums estimated fees per stage over the grid rows. A row whose fee is not a decimal stops
-		/// the loop.
+		/// Sums estimated fees per stage over the infos given. An info whose fee is not a decimal
+		/// stops the loop.
 		/// </summary>
 		private void SetRevenueChart(List<IDataDrivenInfo> infos)
 		{
@@ -726,7 +725,7 @@ namespace CMS.Ui.Forms.DataDriven.BDM
 
 			// go throuh the infos and start to aggregate up retrieved values
 			// break out of the loop if we can't find the attribute we're looking for
-			foreach(IDataDrivenInfo info in view.DataDrivenInfos)
+			foreach(IDataDrivenInfo info in infos)
 			{
 				attr = EntityUtil.GetAttribute("Stage", info);
 				if(attr == null || attr.Value == null)
@@ -757,7 +756,7 @@ namespace CMS.Ui.Forms.DataDriven.BDM
 		}
 
 		/// <summary>
-		/// Unlike stage, no categories are pre-seeded: only probabilities that occur in the grid
+		/// Unlike stage, no categories are pre-seeded: only probabilities that occur in the infos
 		/// get a slice.
 		/// </summary>
 		private void SetProbabilityChart(List<IDataDrivenInfo> infos)
@@ -777,7 +776,7 @@ namespace CMS.Ui.Forms.DataDriven.BDM
 			Dictionary<string, decimal> data = new Dictionary<string, decimal>(StringComparer.InvariantCultureIgnoreCase);
 
 			// go throuh the infos and start to aggregate up retrieved values
-			foreach(IDataDrivenInfo info in view.DataDrivenInfos)
+			foreach(IDataDrivenInfo info in infos)
 			{
 				attr = EntityUtil.GetAttribute("Probability", info);
 				if(attr == null || attr.Value == null)
