@@ -605,7 +605,7 @@ namespace CMS.Ui.Dictation
 						// the order matters because moving it first would lose it on a failed
 						// create.
 						BackupDictation(localDictation);
-						innerListView.Items.Remove(item);
+						Invoke((MethodInvoker)delegate { innerListView.Items.Remove(item); });
                         EventSinkResponse.Instance.Respond(new LocalObjectEventArgs(NotificationClass.DICTATION, NotificationType.CREATE, dictation));
 						currentProgress.StepTo(iListViewItem);
 					}
@@ -842,7 +842,7 @@ namespace CMS.Ui.Dictation
 				var item = dictationItems[localDictation] as DictationListItem;
 
 				BackupDictation(localDictation);
-				innerListView.Items.Remove(item);
+				Invoke((MethodInvoker)delegate { innerListView.Items.Remove(item); });
 			}
 
 			holder.progressWindow.End();
