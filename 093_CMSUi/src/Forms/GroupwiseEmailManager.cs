@@ -96,18 +96,12 @@ namespace CMS.Ui.Forms
                 }
                 gwComm.Execute(setMailBody, out err);
 
-                // For each document, the inner loop downloads the same doc once per entry in
-                // documents. Three documents give nine downloads and three times as many
-                // attachments.
+                // Each document is downloaded once and attached once.
                 foreach (IDocumentInfo doc in documents)
                 {
                     ArrayList downloadedFilePath = new ArrayList();
 
-                    foreach (IDocumentInfo subDoc in documents)
-                    {
-
-                        downloadedFilePath.Add(DocumentController.DownloadDocument(doc, null));
-                    }
+                    downloadedFilePath.Add(DocumentController.DownloadDocument(doc, null));
 
                     foreach (string fileName in downloadedFilePath)
                     {
@@ -142,9 +136,9 @@ namespace CMS.Ui.Forms
                         {
                             foreach (string fileToAttach in downloadedFilePath)
                             {
-                                // convertedToPdf is never reset, so after one conversion every
-                                // later attachment uses newFileName.
-                                if (convertedToPdf == false)
+                                // The converted or encrypted copy made for this file, if any,
+                                // is attached in place of the download.
+                                if (newFileName.Length == 0)
                                 {
                                     // The subject is set again for each attachment, so the last
                                     // document's name wins.
