@@ -362,6 +362,31 @@ namespace Program.Tests
             Assert.Contains(lines, line => line.Contains("INV-77"));
         }
 
+        [Fact]
+        public void TheAgedCreditorsReportTakesTheTickedAsAtDateAndAsksForItsData()
+        {
+            AgedCreditorsReportCriteria asked = null;
+            var workItem = ReportWorkItem();
+            workItem.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Answering((name, args) => null));
+            workItem.Services.Add<LANBEREX.SmartClient.BusinessCore.Interface.Services.IBusinessCoreClientService>(Service<LANBEREX.SmartClient.BusinessCore.Interface.Services.IBusinessCoreClientService>.Answering((name, args) => null));
+            workItem.Services.Add<IAccountingService>(Service<IAccountingService>.Answering((name, args) =>
+            {
+                asked = (AgedCreditorsReportCriteria)args[0];
+                return new AgedCreditorsReportData();
+            }));
+            var controller = workItem.Items.AddNew<OutsourceAgedCreditorsReportController>();
+            var context = new ReportContext();
+
+            var view = controller.ParameterView;
+            Set(view, "creditorsAsAtCheckEdit", "Checked", true);
+            Set(view, "creditorsAsAtDateEdit", "DateTime", new DateTime(2024, 6, 30));
+            Assert.True(controller.PrepareCriteria(context));
+            controller.Execute(context, CancellationToken.None);
+
+            Assert.Equal(new DateTime(2024, 6, 30), asked.CreditorsAsAt);
+            Assert.Null(asked.JournalID);
+        }
+
         private static MatterAccountSummary Matter(long id, string number, string category, decimal trust)
         {
             return new MatterAccountSummary

@@ -49,7 +49,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
         private AgedCreditorsReportCriteria _criteria;
 
         /// <summary>
-        /// Stores the criteria and returns false when the view's validation passes. Returns true
+        /// Stores the criteria and returns true when the view's validation passes. Returns false
         /// otherwise and leaves _criteria as it was.
         /// </summary>
         public override bool PrepareCriteria(LANBEREX.SmartClient.Infrastructure.Interface.BusinessEntities.ReportContext context)
@@ -57,9 +57,9 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
             if (_view.ValidateChildren())
             {
                 _criteria = _view.GetCriteria();
-                return false;
+                return true;
             }
-            return true;
+            return false;
         }
 
         private AgedCreditorsReportData _reportData;
