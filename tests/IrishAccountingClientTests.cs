@@ -387,6 +387,39 @@ namespace Program.Tests
             Assert.Null(asked.JournalID);
         }
 
+        [Fact]
+        public void TheAuditTrailOverSeveralJournalsNamesEachEntrysAccountFromTheJournalsThatHoldIt()
+        {
+            var office = new Journal { JournalID = 1, JournalName = "Office" };
+            office.JournalAccounts.Add(new JournalAccount { AccountID = 10, Account = new Account { AccountID = 10, AccountName = "Fees" } });
+            var client = new Journal { JournalID = 2, JournalName = "Client" };
+            client.JournalAccounts.Add(new JournalAccount { AccountID = 20, Account = new Account { AccountID = 20, AccountName = "Client Bank" } });
+            var transactions = new[] { new Transaction { JournalID = 1, ReferenceNumber = "R-1" }, new Transaction { JournalID = 2, ReferenceNumber = "R-2" } };
+            transactions[0].JournalEntries.Add(new JournalEntry { AccountID = 10, Amount = 40m });
+            transactions[1].JournalEntries.Add(new JournalEntry { AccountID = 20, Amount = 75m });
+            var workItem = ReportWorkItem();
+            workItem.Services.Add<IIrishAccountingService>(Service<IIrishAccountingService>.Answering((name, args) => null));
+            workItem.Services.Add<IEntityTranslatorService>(Service<IEntityTranslatorService>.Answering((name, args) =>
+                args[0] is JournalAggregate ? (object)((JournalAggregate)args[0]).Journal : ((TransactionSimpleAggregate)args[0]).Transaction));
+            workItem.Services.Add<IAccountingService>(Service<IAccountingService>.Answering((name, args) => name == "FindCostCentres" ? new List<CostCentre>() : (object)new JournalTransactionsAggregate
+            {
+                Journals = new List<JournalAggregate> { new JournalAggregate { Journal = office }, new JournalAggregate { Journal = client } },
+                Transactions = new LANBEREX.Infrastructure.Interface.PagedList<TransactionSimpleAggregate>(transactions.Select(t => new TransactionSimpleAggregate { Transaction = t }), 2, 0, 0),
+            }));
+            var controller = workItem.Items.AddNew<OutsourceAuditTrailReportController>();
+            controller.ReportInfo = new ReportInfo("report://Accounting/Ireland/AuditTrailReport");
+            var context = new ReportContext();
+
+            controller.ConstructReport(context);
+            Assert.NotNull(controller.ParameterView);
+            Assert.True(controller.PrepareCriteria(context));
+            controller.Execute(context, CancellationToken.None);
+            controller.DisplayReport(context);
+
+            var entries = ((IEnumerable<FormattedTransaction>)((XtraReport)controller.Report).DataSource).SelectMany(t => t.JournalEntries);
+            Assert.Equal(new[] { "Fees", "Client Bank" }, entries.Select(e => e.AccountName));
+        }
+
         private static MatterAccountSummary Matter(long id, string number, string category, decimal trust)
         {
             return new MatterAccountSummary

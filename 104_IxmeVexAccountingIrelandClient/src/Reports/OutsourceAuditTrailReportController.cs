@@ -63,15 +63,16 @@ namespace IxmeVex.Accounting.Ireland.Client.Reports
 
 		public override void DisplayReport(ReportContext context)
 		{
-			// Only the first journal supplies the header name and the account list used for every
-			// entry below.
-			var header = EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Journal>(_data.Journals.FirstOrDefault());
+			// The first journal supplies the header name; every journal found supplies the accounts
+			// used for the entries below.
+			var journals = _data.Journals.Select(ag => EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Journal>(ag)).ToList();
+			var header = journals.FirstOrDefault();
 			var txs = _data.Transactions.Select(ag => new FormattedTransaction(EntityTranslatorService.Translate<LANBEREX.Infrastructure.Domain.Transaction>(ag))).ToList();
 			txs.SelectMany(tx => tx.JournalEntries).ForEach(je =>
 			{
-				// Every entry's AccountID must match an account on that first journal, or
+				// Every entry's AccountID must match an account on one of those journals, or
 				// FirstOrDefault yields null and reading Account throws.
-				je.Account = new FormattedAccount(header.JournalAccounts.FirstOrDefault(ja => ja.AccountID == je.AccountID).Account);
+				je.Account = new FormattedAccount(journals.SelectMany(j => j.JournalAccounts).FirstOrDefault(ja => ja.AccountID == je.AccountID).Account);
 				// Entries without a cost centre, or whose centre is absent from the lookup, keep
 				// CostCentreName unset.
 				if (je.CostCentreID.HasValue)
