@@ -293,6 +293,17 @@ namespace Program.Tests
     
 
         [Fact]
+        public void TheInterestPresenterTheContainerBuildsAsksTheIrishServiceForTheMattersNegativeInterestPosted()
+        {
+            var posted = new List<WorkItemEntry> { new WorkItemEntry() };
+            var workItem = WithServices(false).WorkItems.AddNew<WorkItem>();
+            workItem.Services.Add<IIrishAccountingService>(Service<IIrishAccountingService>.Answering((name, args) => name == "GetCostRecoveryWorkItemEntries" ? posted : null));
+            var presenter = workItem.Items.AddNew<IxmeVex.Accounting.Ireland.Client.Views.Interest.InterestCalculationViewPresenter>();
+
+            Assert.Same(posted, presenter.GetType().GetMethod("NegativeInterestPosted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(presenter, new object[] { 42, null, null }));
+        }
+
+        [Fact]
         public void InBarristerModeRecordingAnOfficeReceiptOpensTheBarristersReceiptInTheMainWorkspace()
         {
             var shown = AsAdmin(() =>

@@ -23,6 +23,7 @@ namespace IxmeVex.Accounting.Ireland.Client.Views.Interest
     /// </summary>
     public class InterestCalculationViewPresenter : BaseAccountingPresenter<InterestCalculationView>
     {
+        [ServiceDependency]
         public IIrishAccountingService irishAccountingService;
         [ServiceDependency]
         public IAccountingService accountingService;
