@@ -502,15 +502,21 @@ namespace IxmeVex.Accounting.Ireland.Client.Views.Interest
                 workItem.Workspaces["ModalWindows"].Show(view, new LANBEREX.SmartClient.Infrastructure.Library.UI.RibbonWindowSmartPartInfo() { Title = "Import Allocations", Modal = true, MaximizeBox = false, MinimizeBox = false });
 
                 IList<FormattedAllocationTarget> result = view.GetAllocationTargets();
+                // Null means the import view has warned of rows it could not take, and nothing is
+                // imported.
+                if (result == null)
+                {
+                    return;
+                }
 
-                // The selection source holds UITrustInterestTarget items, so the as-cast to
-                // IList<FormattedInvoice> can yield null, and then the Add call throws.
-                IList<FormattedInvoice> source = selectionBindingSource.DataSource as IList<FormattedInvoice>;
+                // The selection source holds UITrustInterestTarget items, so each imported invoice
+                // joins it as an invoice target carrying its amount to pay.
+                IList<UITrustInterestTarget> source = selectionBindingSource.DataSource as IList<UITrustInterestTarget>;
                 foreach (FormattedAllocationTarget targets in result)
                 {
                     FormattedInvoice invoice = (FormattedInvoice)targets.Target;
                     invoice.AmountToPay = targets.EditAmount ?? 0;
-                    source.Add(invoice);
+                    source.Add(new UITrustInterestTarget { TargetType = AllocationTargetTypes.Invoice, Invoice = invoice, AmountToPay = invoice.AmountToPay });
                 }
             }
         }
